@@ -1,0 +1,74 @@
+using Newtonsoft.Json.Linq;
+using Garletor.Core.Settings.Implementation.Json;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
+using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
+using Garletor.FileTypeSupport.Filters.Xml.Preview.Common;
+using Garletor.FileTypeSupport.Filters.Xml.Preview.XsltPreview;
+using Garletor.FileTypeSupport.Filters.Xml.Preview.XsltPreview.Settings;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+
+namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
+{
+	///<summary>Inspired by Okapi's XML File Preview.
+	///Mine differs in having the annotator component separate (and being written in C# and executable in .NET Core).</summary>
+	internal class SingleXsltBasedFileTypePreviewComponent : AbstractFileTypePreviewComponentForSerializedBcm
+	{
+		internal const string Id = "SingleXsltBasedFileTypePreviewComponent";
+		private readonly SingleXsltBasedPreviewSettings _previewSettings;
+		public override string FileTypePreviewComponentId => Id;
+		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
+
+		/// <summary>
+		/// Settings start with their defaults until InitializeSettings finds a stored preview type.
+		/// </summary>
+		public SingleXsltBasedFileTypePreviewComponent() : base()
+		{
+			_previewSettings = new SingleXsltBasedPreviewSettings();
+		}
+
+		/// <summary>
+		/// Reads from the group named after the file type, for example "myType_PreviewTypes". A
+		/// null or unknown preview type keeps the current settings unchanged.
+		/// </summary>
+		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
+		{
+			var previewTypesGroup = bundle.GetSettingsGroup(fileTypeId + "_PreviewTypes");
+			if (previewTypeId == null || !previewTypesGroup.ContainsSetting(previewTypeId))
+			{
+				return;
+			}
+			var previewType = previewTypesGroup.GetSetting<JObject>(previewTypeId).Value;
+			_previewSettings.ReadFrom(previewType);
+		}
+
+		/// <summary>
+		/// Writes to a group named after the preview type itself, not the "_PreviewTypes" group
+		/// used for reading, so saved values are not where InitializeSettings looks.
+		/// </summary>
+		public override void SaveSettingsToBundle(JsonSettingsBundle bundle, string previewTypeId)
+		{
+			if (previewTypeId == null)
+			{
+				return;
+			}
+			var previewTypeSetting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			// A preview type with no stored object gets an empty one, so SaveTo always has a
+			// target.
+			if (previewTypeSetting.Value == null)
+			{
+				previewTypeSetting.Value = new JObject();
+			}
+			_previewSettings.SaveTo(previewTypeSetting.Value);
+		}
+
+		public override IPartialBcmBasedSegmentAnnotator GetAnnotator()
+		{
+			return new SimpleXmlBcmAnnotator();
+		}
+
+		public override void Transform(string inputFilePath, string outputFilePath)
+		{
+			new XsltPreviewHtmlTransformer().Transform(inputFilePath, outputFilePath, _previewSettings);
+		}
+	}
+}

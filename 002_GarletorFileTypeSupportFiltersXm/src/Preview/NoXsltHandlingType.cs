@@ -1,0 +1,8 @@
+namespace Garletor.FileTypeSupport.Filters.Xml.Preview
+{
+    internal enum NoXsltHandlingType
+    {
+        UseNodeTreeXslt,
+        KeepFileWithoutTransform
+    }
+}

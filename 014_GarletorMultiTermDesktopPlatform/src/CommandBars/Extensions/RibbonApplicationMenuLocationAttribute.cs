@@ -1,0 +1,83 @@
+using System;
+
+using Garletor.Core.PluginFramework;
+using Garletor.Core.PluginFramework.Extensions;
+using Garletor.Core.PluginFramework.Validation;
+using Garletor.Core.Settings;
+
+using Garletor.MultiTerm.Desktop.Platform.CommandBars;
+using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
+
+namespace Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions
+{
+    /// <summary>
+    /// Identifies the location of a command bar item in a studio <see cref="Garletor.MultiTerm.Desktop.Platform.IView">view</see> 
+    /// or <see cref="Garletor.MultiTerm.Desktop.Platform.IViewPart">view part</see> ribbon application menu.
+    /// </summary>
+    /// <remarks>
+    /// <para>
+    /// A <see cref="Garletor.MultiTerm.Desktop.Platform.IView">view</see> or <see cref="Garletor.MultiTerm.Desktop.Platform.IViewPart">view part</see> 
+    /// can declare an application menu location on an extension type derived from <see cref="Garletor.MultiTerm.Desktop.Platform.IView"/> 
+    /// or <see cref="Garletor.MultiTerm.Desktop.Platform.IViewPart"/>, by using the <see cref="RibbonApplicationMenuLocationAttribute"/>.
+    /// </para>
+    /// <para>
+    /// The attribute is reserved and will be ignored if it is found in a <see cref="IPluginDescription"/>, <see cref="IExtensionType"/> 
+    /// that is not a <see cref="Garletor.MultiTerm.Desktop.Platform.IView"/> or <see cref="Garletor.MultiTerm.Desktop.Platform.IViewPart"/>.
+    /// </para>
+    /// </remarks>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RibbonApplicationMenuLocationAttribute : AbstractCommandBarItemLocationAttribute
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RibbonApplicationMenuLocationAttribute"/> class.
+        /// </summary>
+        public RibbonApplicationMenuLocationAttribute()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RibbonApplicationMenuLocationAttribute"/> class.
+        /// </summary>
+        /// <param name="ribbonApplicationMenuId">The ribbon application menu ID.</param>
+        /// <param name="path">The <see cref="AbstractCommandBarItemLocationAttribute.Path"/></param>
+        public RibbonApplicationMenuLocationAttribute(string ribbonApplicationMenuId, string path)
+            : base(path)
+        {
+            // Stored as given; a null or empty value is not rejected here but is reported when the
+            // attribute is validated.
+            RibbonApplicationMenuId = ribbonApplicationMenuId;
+        }
+
+        /// <summary>
+        /// Gets or sets the ribbon application menu ID.
+        /// </summary>
+        public string RibbonApplicationMenuId { get; set; }
+
+        /// <summary>
+        /// Validates the extension attribute and reports any validation errors to the specified extension validation context.
+        /// </summary>
+        /// <param name="info">The extension attribute information.</param>
+        /// <param name="context">The extension validation context.</param>
+        public override void Validate(IExtensionAttributeInfo info, IExtensionValidationContext context)
+        {
+            // The base checks run first, so errors common to every command bar location attribute
+            // are reported before the menu ID check.
+            base.Validate(info, context);
+
+            // Every RibbonApplicationMenuLocationAttribute among the auxiliary attributes is
+            // checked, not only this instance, because AllowMultiple lets one type carry several.
+            // Attributes of other types in the array are skipped by the predicate.
+            foreach (RibbonApplicationMenuLocationAttribute locationAttribute in Array.FindAll(info.AuxiliaryExtensionAttributes, att => att is RibbonApplicationMenuLocationAttribute))
+            {
+                // Both null and the empty string count as a missing ID, since either leaves no
+                // application menu to place the item in.
+                if (string.IsNullOrEmpty(locationAttribute.RibbonApplicationMenuId))
+                {
+                    // Each offending attribute reports its own error under the same code, so two
+                    // attributes without an ID give two errors rather than one.
+                    context.ReportError("RibbonApplicationMenuLocationAttribute001", "The 'RibbonApplicationMenuId' property of the 'RibbonApplicationMenuLocationAttribute' attribute is null or empty.");
+                }
+            }
+        }
+    }
+}

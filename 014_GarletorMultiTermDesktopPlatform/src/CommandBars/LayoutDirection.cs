@@ -1,0 +1,8 @@
+namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
+{
+    public enum LayoutDirection
+    {
+        Vertical,
+        Horizontal
+    }
+}

@@ -1,0 +1,13 @@
+namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
+{
+	/// <summary>
+	/// Where a plug-in's command bar item is placed.
+	/// </summary>
+	public enum PluginTargetCommandBarSiteType
+	{
+		Window,
+		View,
+		ViewPart,
+		ViewPartCommandBarProvider
+	}
+}

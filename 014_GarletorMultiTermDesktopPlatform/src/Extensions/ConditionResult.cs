@@ -1,0 +1,11 @@
+namespace Garletor.MultiTerm.Desktop.Platform.Extensions
+{
+    /// <summary>
+    /// Whether a condition governs an item's availability or its enabled state.
+    /// </summary>
+    public enum ConditionResult
+    {
+        Available,
+        Enabled
+    }
+}

@@ -1,0 +1,22 @@
+using Garletor.MultiTerm.Desktop.Platform.CommandBars;
+using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
+
+namespace Garletor.MultiTerm.Desktop.Platform.Implementation
+{
+    /// <summary>
+    /// Group on the add-ins tab; it adds only the open-exchange command, and the manage-plugins
+    /// action places itself after that command.
+    /// </summary>
+    [PluginRibbonGroup("AddinsConfigurationRibbonGroup",
+    "AddinsConfigurationRibbonGroup_Name", "AddinsConfigurationRibbonGroup_Description",
+    CommandBars.PluginTargetCommandBarSiteType.Window, Size = CommandBars.ActionSize.Large)]
+
+    [RibbonGroupLocation("AddinsRibbonTab")]
+    internal class AddinsConfigurationRibbonGroup : IPluginRibbonGroup
+    {
+        public void FillRibbonGroup(IRibbonGroup group)
+        {
+            ((ICommandBar)group).Add("garletorOpenExchange");
+        }
+    }
+}

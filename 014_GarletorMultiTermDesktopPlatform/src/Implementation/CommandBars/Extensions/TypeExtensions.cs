@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions
+{
+    internal static class TypeExtensions
+    {
+        /// <summary>
+        /// Returns null when the attribute is absent; GetCustomAttribute throws if more than one is
+        /// applied.
+        /// </summary>
+        public static TAttribute GetAttributeOrDefault<TAttribute>(this Type type) where TAttribute : Attribute
+        {
+            var attributes = Attribute.GetCustomAttribute(type, typeof(TAttribute)) as TAttribute;
+
+            return attributes;
+        }
+
+        public static IEnumerable<TAttribute> GetAttributes<TAttribute>(this Type type)
+        {
+            // direct query execution
+            var attributes = Attribute.GetCustomAttributes(type, typeof(TAttribute)).Cast<TAttribute>().ToArray();
+
+            return attributes;
+        }
+    }
+}

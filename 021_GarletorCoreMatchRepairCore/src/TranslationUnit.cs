@@ -1,0 +1,21 @@
+namespace Garletor.Core.MatchRepair.Core
+{
+    /// <summary>
+    /// Tm is zero, so an unassigned source reads as Tm.
+    /// </summary>
+    public enum TranslationSourceType
+    {
+        Tm,
+        Termbase,
+        Mt,
+        StaticDictionary,
+        Composite,
+        Other,
+        Metadata
+    }
+
+    public enum TranslationPurpose {
+        Alignment,
+        Proposal
+    }
+}

@@ -1,0 +1,6 @@
+namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
+{
+	internal partial class ImportDefinition : IImportDefinition
+	{
+	}
+}

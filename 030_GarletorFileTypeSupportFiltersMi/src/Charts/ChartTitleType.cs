@@ -1,0 +1,11 @@
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Charts
+{
+    /// <summary>
+    /// Whether a title belongs to the whole chart or to an axis.
+    /// </summary>
+    internal enum ChartTitleType
+    {
+        Chart,
+        Axis
+    }
+}

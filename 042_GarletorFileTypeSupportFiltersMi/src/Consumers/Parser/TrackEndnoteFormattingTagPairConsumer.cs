@@ -1,0 +1,31 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
+{
+    internal class TrackEndnoteFormattingTagPairConsumer
+    {
+        private readonly DocxParserContext _context;
+        private readonly FormattingContext _formattingContext;
+
+        public TrackEndnoteFormattingTagPairConsumer(DocxParserContext context, FormattingContext formattingContext)
+        {
+            _context = context;
+            _formattingContext = formattingContext;
+        }
+
+        /// <summary>
+        /// Formatting is tracked before the style id is read, so the endnote reference keeps its
+        /// run formatting as well as its style.
+        /// </summary>
+        public virtual void Consume(ITagPair tagPair)
+        {
+            _formattingContext.TrackContentFormattingTagPair(tagPair);
+            // The "rStyle" metadata on the start tag holds the endnote reference style id, stored
+            // on the paragraph for use when the document is written back.
+            string referenceStyleId = ((IMetaDataContainer)tagPair.StartTagProperties).GetMetaData("rStyle");
+            _context.AddMetaDataToParagraph("EndnoteReferenceStyleId", referenceStyleId);
+        }
+    }
+}

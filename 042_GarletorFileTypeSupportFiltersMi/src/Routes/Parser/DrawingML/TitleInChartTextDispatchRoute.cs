@@ -1,0 +1,40 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration.DrawingML;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.DrawingML
+{
+	/// <summary>
+	/// Matches any element whose local name is tx, so it catches text elements under every
+	/// namespace prefix.
+	/// </summary>
+	internal class TitleInChartTextDispatchRoute : IRoute<Entity>
+	{
+		private readonly DocxParserContext _docxParserContext;
+		private readonly ActiveDispatchRoutesService _activeDispatchRoutesService;
+		private readonly TitleInChartTextDispatchConfiguration _dispatchConfiguration;
+
+		public TitleInChartTextDispatchRoute(DocxParserContext docxParserContext,
+											 ActiveDispatchRoutesService activeDispatchRoutesService,
+											 TitleInChartTextDispatchConfiguration dispatchConfiguration)
+		{
+			_docxParserContext = docxParserContext;
+			_activeDispatchRoutesService = activeDispatchRoutesService;
+			_dispatchConfiguration = dispatchConfiguration;
+		}
+
+		public bool CanHandle(Entity entity)
+		{
+			return entity.LocalNameIs("tx");
+		}
+
+		public void Handle(Entity entity)
+		{
+			_docxParserContext.SetEntityHandled();
+
+			_activeDispatchRoutesService.Process(entity.EntityType, _dispatchConfiguration);
+		}
+	}
+}

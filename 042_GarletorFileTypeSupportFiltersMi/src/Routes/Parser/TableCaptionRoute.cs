@@ -1,0 +1,35 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
+{
+	/// <summary>
+	/// Routes a non-empty table caption to the alternative-text extractor, but only while
+	/// alternative text is set to be translatable.
+	/// </summary>
+	internal class TableCaptionRoute : IRoute<Entity>
+	{
+		private readonly TableAlternativeTextParserService _tableAlternativeTextParserService;
+		private readonly TextVisibilityService _styleService;
+
+		public TableCaptionRoute(TableAlternativeTextParserService tableAlternativeTextParserService, TextVisibilityService styleService)
+		{
+			_tableAlternativeTextParserService = tableAlternativeTextParserService;
+			_styleService = styleService;
+		}
+
+		public bool CanHandle(Entity entity)
+		{
+			// A self-closing caption carries no text to extract, so only start or end tags pass.
+			return entity.Name == Constants.w_tblCaption
+					&& entity.EntityType != EntityType.EmptyTag
+					&& _styleService.IsAlternativeTextTranslatable();
+		}
+
+		public void Handle(Entity entity)
+		{
+			_tableAlternativeTextParserService.ExtractTableCaption(entity);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Tables
+{
+	/// <summary>
+	/// Which part of a table the content belongs to.
+	/// </summary>
+	internal enum TableContentType
+	{
+		Header,
+		Body
+	}
+}

@@ -1,0 +1,26 @@
+namespace Garletor.FileTypeSupport.Filters.Icml.Datacontainers.ContentInfo
+{
+    /// <summary>
+    /// How much of the content information is extracted: none, only the description, or every tab.
+    /// </summary>
+    public enum ContentInfoExtractMode
+    {
+        None,
+        DescriptionOnly,
+        All
+    }
+
+    public enum ContentInfoTabs
+    {
+        Description,
+        IPTC,
+        IPTCExtension,
+        VideoData,
+        AudioData,
+        MobileSWF,
+        Categories,
+        Origin,
+        DICOM,
+        Table
+    }
+}

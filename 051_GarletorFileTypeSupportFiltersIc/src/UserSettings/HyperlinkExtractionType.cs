@@ -1,0 +1,12 @@
+namespace Garletor.FileTypeSupport.Filters.Icml.UserSettings
+{
+    /// <summary>
+    /// Which hyperlinks are extracted for translation.
+    /// </summary>
+    public enum HyperlinkExtractionType
+    {
+        DoNotExtract,
+        CommonTypes,
+        AllTypes
+    }
+}

@@ -1,0 +1,12 @@
+namespace Garletor.FileTypeSupport.Filters.Subtitles.Infrastructure
+{
+    internal enum DispatchBehaviour
+    {
+        SendToAllConsumers,
+
+        /// <summary>
+        /// Dispatch ends once a consumer's Consume returns true.
+        /// </summary>
+        StopAtFirstSuccessfulConsumption
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Garletor.Desktop.IntegrationApi;
+using Garletor.Desktop.IntegrationApi.Extensions;
+
+namespace OpenAI.Provider
+{
+    [ApplicationInitializer]
+    internal class ApplicationInstance : IApplicationInitializer
+    {
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "GetFocus")]
+        internal static extern IntPtr GetFocus();
+
+        public void Execute()
+        {
+            Log.Setup();
+        }
+
+        /// <summary>
+        /// Prefers the form whose type name is StudioWindowForm. Otherwise it falls back to the
+        /// most recently opened form, and it throws if no forms are open (the index would be -1).
+        /// </summary>
+        public static Form GetActiveForm()
+        {
+            FormCollection formCollection = Application.OpenForms;
+            Form activeForm = formCollection[formCollection.Count - 1];
+
+            foreach (Form form in formCollection)
+            {
+                if (form.GetType().Name == "StudioWindowForm")
+                {
+                    activeForm = form;
+                    break;
+                }
+            }
+
+            return activeForm;
+        }
+
+        /// <summary>
+        /// Returns null when no window has focus, or when the focused handle does not belong to a
+        /// WinForms control, such as a WPF or native window.
+        /// </summary>
+        public static Control GetFocusedControl()
+        {
+            Control focusedControl = null;
+            IntPtr focusedHandle = GetFocus();
+
+            if (focusedHandle != IntPtr.Zero)
+                focusedControl = Control.FromHandle(focusedHandle);
+
+            return focusedControl;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Windows.Documents;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+
+namespace OpenAI.Provider.Model
+{
+    /// <summary>
+    /// Represents the result of a translation item.
+    /// </summary>
+    public class TranslationItemResult : BaseModel
+    {
+        /// <summary>
+        /// Span is a WPF document element, so it should be created and used on the UI thread. It
+        /// notifies on every set; the other properties never notify.
+        /// </summary>
+        private Span _span;
+        public Span Span 
+        { 
+            get => _span; 
+            set
+            {
+                _span = value;
+                OnPropertyChanged(nameof(Span));
+            }
+        }
+        public string Comment { get; set; }
+        public ISegment Segment { get; set; }
+        public List<Element> Elements { get; set; }
+        public List<TagMapping> TagMappings { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Garletor.ProjectApi.Reporting
+{
+	/// <summary>
+	/// Class NamespaceDoc
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

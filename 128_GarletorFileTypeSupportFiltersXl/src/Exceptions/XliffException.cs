@@ -1,0 +1,11 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Filters.Xliff2.Exceptions
+{
+	public class XliffException : Exception
+	{
+		public XliffException(string message) : base(message)
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Garletor.ApiClientSdk.DataHubImport.Model
+{
+    /// <summary>
+    /// Base Event Object
+    /// </summary>
+    public class BaseEvent
+    {
+    }
+}

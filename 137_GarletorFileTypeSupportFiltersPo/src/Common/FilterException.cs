@@ -1,0 +1,24 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Filters.PowerPoint.Common
+{
+    [Serializable]
+    public class FilterException : Exception
+    {
+        public FilterException(Exception ex)
+        {
+            if (ex.InnerException != null)
+            {
+                throw ex.InnerException;
+            }
+            else
+            {
+                throw ex;
+            }
+        }
+        public FilterException(string message)
+        {
+            throw new Exception(message);
+        }
+    }
+}

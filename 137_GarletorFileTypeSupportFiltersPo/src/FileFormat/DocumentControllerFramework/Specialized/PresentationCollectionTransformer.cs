@@ -1,0 +1,5 @@
+namespace Garletor.FileTypeSupport.Filters.PowerPoint.FileFormat.DocumentControllerFramework.Specialized
+{
+    class PresentationCollectionTransformer : AbstractTransformer
+    { }
+}

@@ -1,0 +1,16 @@
+namespace Garletor.FileTypeSupport.Filters.PowerPoint.FileFormat.DocumentControllerFramework.Specialized
+{
+    class RelationshipTransformer : AbstractTransformer
+    {
+        public override void Transform()
+        {
+            TransformHelper _TransformHelper = new TransformHelper();
+            this.InializeTransformResources(_TransformHelper);
+        }
+
+        public override string GetRuleName()
+        {
+            return "RelationshipTable";
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Garletor.FileTypeSupport.Filters.PowerPoint.FileFormat.DocumentControllerFramework.Specialized
+{
+    class TableStyleTransformer : AbstractTransformer
+    {
+        public override void Transform()
+        {
+            TransformHelper _TransformHelper = new TransformHelper();
+            this.InializeTransformResources(_TransformHelper);
+
+        }
+
+        public override string GetRuleName()
+        {
+            return "application/vnd.openxmlformats-officedocument.presentationml.tableStyles+xml";
+        }
+
+    }
+}

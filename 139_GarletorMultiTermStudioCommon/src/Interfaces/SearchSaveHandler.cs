@@ -1,0 +1,7 @@
+namespace Garletor.MultiTerm.Studio.Common.Interfaces
+{
+	/// <summary>
+	/// Notifies search terminated.
+	/// </summary>
+	public delegate void SearchSaveHandler();
+}

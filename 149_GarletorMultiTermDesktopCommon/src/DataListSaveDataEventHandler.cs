@@ -1,0 +1,9 @@
+using Garletor.MultiTerm.Desktop.Common;
+
+namespace Garletor.MultiTerm.Desktop.Common
+{
+    /// <summary>
+    /// The editor passes itself, so the list can read its value through GetValue.
+    /// </summary>
+    public delegate void DataListSaveDataEventHandler(IDataListCellEditor editor);
+}

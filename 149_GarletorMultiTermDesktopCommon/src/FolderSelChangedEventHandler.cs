@@ -1,0 +1,4 @@
+namespace Garletor.MultiTerm.Desktop.Common
+{
+    public delegate void FolderSelChangedEventHandler(object sender, FolderSelChangedEventArgs e);
+}

@@ -1,0 +1,21 @@
+using System.Text;
+
+namespace Garletor.FileTypeSupport.Native.Xml
+{
+    class CharReferenceEncoderFallback : EncoderFallback
+    {
+        /// <summary>
+        /// Each call creates its own buffer, so no buffer instance is shared between encoders.
+        /// </summary>
+        public override EncoderFallbackBuffer CreateFallbackBuffer()
+        {
+            EncoderFallbackBuffer buffer = new CharReferenceEncoderFallbackBuffer();
+            return buffer;
+        }
+
+        public override int MaxCharCount
+        {
+            get { throw new System.Exception("The method or operation is not implemented."); }
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Garletor.TranslationStudio.Terminology.Search;
+
+namespace Garletor.TranslationStudio.Terminology;
+
+/// <summary>
+/// Immutable payload for a selection change; all three values are fixed at construction.
+/// </summary>
+public class HitListSelectionChangedEvent
+{
+	public TermHit SelectedTerm { get; }
+
+	public TermHit SelectedTargetTerm { get; }
+
+	public HitListNodeType NodeType { get; }
+
+	public HitListSelectionChangedEvent(TermHit selectedTerm, TermHit selectedTargetTerm, HitListNodeType nodeType)
+	{
+		SelectedTerm = selectedTerm;
+		SelectedTargetTerm = selectedTargetTerm;
+		NodeType = nodeType;
+	}
+}

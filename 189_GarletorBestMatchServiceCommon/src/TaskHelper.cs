@@ -1,0 +1,9 @@
+namespace Garletor.BestMatchService.Common
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class TaskHelper
+    {
+    }
+}

@@ -1,0 +1,70 @@
+using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
+using Garletor.FileTypeSupport.Filters.Visio.Extensions;
+using Garletor.FileTypeSupport.Filters.Visio.Messaging;
+using Garletor.FileTypeSupport.Filters.Visio.Services.Writer;
+
+namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
+{
+    internal class DocumentPropertiesParagraphUnitConsumer : Consumer<ParagraphUnitFound>
+    {
+        private readonly WriterContext _writerContext;
+        private readonly ParagraphUnitTextExtractor _paragraphUnitTextExtractor;
+        public DocumentPropertiesParagraphUnitConsumer(WriterContext writerContext, ParagraphUnitTextExtractor paragraphUnitTextExtractor)
+        {
+            _writerContext = writerContext;
+            _paragraphUnitTextExtractor = paragraphUnitTextExtractor;
+        }
+
+        protected override bool CanConsume(ParagraphUnitFound message)
+        {
+            // Only paragraph units tagged with a DocumentProperty name are handled here.
+            return message.ParagraphUnit.DefaultContextContainsMetadata("DocumentProperty");
+        }
+
+        protected override void Consume(ParagraphUnitFound message)
+        {
+            var pu = message.ParagraphUnit;
+            var documentProperty = pu.GetDefaultContextMetadata("DocumentProperty");
+            var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(pu);
+            UpdateDocumentProperty(documentProperty, text);
+        }
+
+        private void UpdateDocumentProperty(string propertyName, string targetText)
+        {
+            var documentProperties = _writerContext.CurrentDiagram.DocumentProps;
+            // Property names not listed here are ignored, so the translated text for them is
+            // discarded.
+            switch (propertyName)
+            {
+                case "Title":
+                    documentProperties.Title = targetText;
+                    break;
+                case "Subject":
+                    documentProperties.Subject = targetText;
+                    break;
+                case "Creator":
+                    documentProperties.Creator = targetText;
+                    break;
+                case "Manager":
+                    documentProperties.Manager = targetText;
+                    break;
+                case "Company":
+                    documentProperties.Company = targetText;
+                    break;
+                case "Category":
+                    documentProperties.Category = targetText;
+                    break;
+                case "Keywords":
+                    documentProperties.Keywords = targetText;
+                    break;
+                // The "Comments" property is stored in Desc; it has no Comments member of its own.
+                case "Comments":
+                    documentProperties.Desc = targetText;
+                    break;
+                case "HyperlinkBase":
+                    documentProperties.HyperlinkBase = targetText;
+                    break;
+            }
+        }
+    }
+}

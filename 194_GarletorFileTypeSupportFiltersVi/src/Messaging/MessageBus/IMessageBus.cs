@@ -1,0 +1,15 @@
+using Garletor.FileTypeSupport.Filters.Visio.Consumers;
+
+namespace Garletor.FileTypeSupport.Filters.Visio.Messaging.MessageBus
+{
+	/// <summary>
+	/// Consumers registered for a message type receive the messages published for that type.
+	/// </summary>
+	internal interface IMessageBus
+	{
+		void Publish(IMessage message);
+
+		void RegisterConsumer<T>(Consumer<T> consumer)
+			where T : IMessage;
+	}
+}

@@ -1,0 +1,34 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using Infragistics.Framework;
+using System.ComponentModel.Design;
+using System.Windows;
+using System.Windows.Media.Effects;
+using Infragistics.Controls.Menus;
+using Infragistics.Shared;
+using System.ComponentModel.Design.Serialization;
+using Infragistics.Controls.Editors;
+using Infragistics.Controls.Editors.Primitives;
+using System.ComponentModel;
+using Infragistics.Controls.Description;
+
+
+
+namespace Infragistics.Controls.Description {
+    /// <summary>
+/// Description module for WebListHeaderDescription
+/// </summary>
+[DontObfuscateAttribute]
+public class WebListHeaderDescriptionModule{
+/// <summary>
+/// Registers type metadata provided in this module for use in the infragistics {platform} library
+/// </summary>
+/// <param name="context">A {platform}Context</param>
+public static void Register(TypeDescriptionContext context) {
+// Registers only the list header metadata and factory, with no dependent types.
+WebListHeaderDescriptionMetadata.Register(context);
+ }
+}
+
+
+}

@@ -1,0 +1,11 @@
+namespace Garletor.AppStoreIntegration
+{
+    /// <summary>
+    /// Whether a filter applies to pricing or to category.
+    /// </summary>
+    public enum FilterType
+    {
+        Pricing,
+        Category
+    }
+}

@@ -1,0 +1,10 @@
+using Garletor.FileTypeSupport.Filters.FileProcessingCore.Sniffer;using Garletor.FileTypeSupport.Filters.Odf.Common;namespace Garletor.FileTypeSupport.Filters.Odf.Sniffer
+{
+	/// <summary>
+	/// Binds the shared OdfSniffer logic to text documents through the OdfType override.
+	/// </summary>
+	public class OdtSniffer : OdfSniffer
+	{
+		protected override OdfType OdfType => OdfType.Odt;
+	}
+}

@@ -1,0 +1,14 @@
+namespace Garletor.Tools.ProcessTools
+{
+	class Program
+	{
+		static int Main(string[] args)
+		{
+			
+			ProcessRunner pr = new ProcessRunner();
+			// The runner's result becomes the process exit code.
+			var returncode = pr.Run(args);
+			return returncode;
+		}
+	}
+}

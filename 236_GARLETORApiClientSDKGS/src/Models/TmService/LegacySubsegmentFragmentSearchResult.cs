@@ -1,0 +1,13 @@
+using Garletor.Core.Bcm.BcmModel;
+
+namespace GARLETOR.ApiClientSDK.GS.Models.TmService
+{
+
+    public class LegacySubsegmentFragmentSearchResult : LegacySubsegmentSearchResultBase
+    {
+
+        public Fragment MemoryTranslationUnit { get; set; }
+
+        public Fragment TranslationProposal { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace GARLETOR.ApiClientSDK.GS.Models.TmService
+{
+    public class RequestEditActionDeleteAllFieldValues : IRequestEditAction
+    {
+        public bool DeleteSystemFields { get; set; }
+
+        public string Type
+        {
+            get { return "DeleteAllFieldValues"; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Garletor.BestMatchService.TranslationProvider
+{
+    /// <summary>
+    /// Category of a task; the member names are used as they stand.
+    /// </summary>
+    internal enum TaskType
+    {
+        Translation,
+        UserAcces,
+        General
+    }
+}

@@ -1,0 +1,16 @@
+using System.Xml.Linq;
+
+namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.Model
+{
+    public interface ILanguageCloudCredentialRepository
+    {
+        /// <summary>
+        /// The persist flag decides whether the credentials are kept beyond this session.
+        /// </summary>
+        void Save(CredentialData credentials, bool persist);
+
+        CredentialData Load(XElement element);
+
+        CredentialData Load(string credentialString);
+    }
+}

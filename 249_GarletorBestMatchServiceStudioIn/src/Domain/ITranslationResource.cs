@@ -1,0 +1,9 @@
+namespace Garletor.BestMatchServiceStudioIntegration.Common.Domain
+{
+    public interface ITranslationResource
+    {
+        string Id { get; set; }
+
+        string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Garletor.BestMatchServiceStudioIntegration.Common
+{
+    public enum ExtraAuth
+    {
+        None,
+
+        Mfa,
+
+        Idp,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Garletor.Community.Studio.Project.Automation.Service.Models
+{
+	public enum DisplayType
+	{
+		Count,
+		Percentage
+	}
+}

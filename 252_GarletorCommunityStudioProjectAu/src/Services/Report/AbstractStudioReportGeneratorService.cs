@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Garletor.Community.Studio.Project.Automation.Service.Infrastructure;
+using Garletor.Community.Studio.Project.Automation.Service.Models;
+using Garletor.ProjectApi.Reporting;
+using Garletor.ProjectApi.Reporting.XmlReporting;
+using System.Reflection;
+
+namespace Garletor.Community.Studio.Project.Automation.Service.Services.Report
+{
+	/// <summary>
+	/// Renders the project's own analysis reports with a renderer, writing one file per requested
+	/// language direction.
+	/// </summary>
+	public abstract class AbstractStudioReportGeneratorService : AbstractReportGeneratorService
+	{
+		protected abstract IXmlReportRenderer Renderer { get; }
+
+		public override IList<string> GenerateReportInternally(ReportGeneratorData reportData)
+		{
+			var generatedReports = new List<string>();
+			foreach (var report in reportData.Project.GetAnalyseReport())
+			{
+				// Directions not listed in LanguagePairs are skipped, so an empty list yields no
+				// files.
+				if (reportData.LanguagePairs.Contains(report.LanguageDirection))
+				{
+					var sourceLanguage = report.LanguageDirection.SourceLanguage.IsoAbbreviation;
+					var targetLanguage = report.LanguageDirection.TargetLanguage.IsoAbbreviation;
+					var reportFilePath = GetReportFilePath(reportData.ReportFolderPath, sourceLanguage, targetLanguage);
+					// Only the renderer's first format is used.
+					var reportFormat = Renderer.ReportFormats.FirstOrDefault();
+					byte[] content = Renderer.RenderReport(report.GetXml(), GetReportDefinition(), reportFormat);
+
+					using (Stream stream = File.Create(reportFilePath))
+					{
+						stream.Write(content, 0, content.Length);
+					}
+
+					generatedReports.Add(reportFilePath);
+				}
+			}
+
+			return generatedReports;
+
+		}
+
+		/// <summary>
+		/// The XSL template comes from the first .xsl resource embedded in that assembly, loaded by
+		/// relative path from the working directory.
+		/// </summary>
+		private ReportDefinition GetReportDefinition()
+		{
+			var reportDefinition = new ReportDefinition();
+			var assembly = Assembly.LoadFrom("Garletor.ProjectApi.AutomaticTasks.Analysis.dll");
+			var resources = assembly.GetManifestResourceNames();
+			var targetResource2 = resources.FirstOrDefault(resourceName => resourceName.EndsWith(".xsl"));
+			using (var stream2 = assembly.GetManifestResourceStream(targetResource2))
+			{
+				reportDefinition.Uri = assembly.GetName().FullName;
+				var length = (int)stream2.Length;
+				var buffer = new byte[length];
+				// Reads the whole resource in one call, sized from the stream length.
+				stream2.Read(buffer, 0, length);
+				reportDefinition.Data = buffer;
+			}
+			return reportDefinition;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Garletor.Core.Cryptography
+{
+	public interface ISymmetricCryptographer : IEncrypter
+	{
+		string GenerateKey();
+
+		ISymmetricCryptographer ImportSymmetricKey(string symmetricKey);
+	}
+}

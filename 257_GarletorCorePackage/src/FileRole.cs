@@ -1,0 +1,20 @@
+using System;
+using System.CodeDom.Compiler;
+
+namespace Garletor.Core.Package
+{
+	[GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+	[Serializable()]
+	public enum FileRole
+	{
+		Unknown,
+		
+		Translatable,
+		
+		Localizable,
+		
+		Reference,
+		
+		Auxiliary,
+	}
+}

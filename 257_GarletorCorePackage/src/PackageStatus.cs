@@ -1,0 +1,26 @@
+using System;
+using System.CodeDom.Compiler;
+
+namespace Garletor.Core.Package
+{
+    [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+	[Serializable()]
+	public enum PackageStatus {
+		
+		Invalid,
+		
+		NotStarted,
+		
+		Scheduled,
+		
+		InProgress,
+		
+		Failed,
+		
+		Completed,
+		
+		Cancelling,
+		
+		Cancelled,
+	}
+}

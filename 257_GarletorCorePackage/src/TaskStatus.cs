@@ -1,0 +1,30 @@
+using System;
+using System.CodeDom.Compiler;
+
+namespace Garletor.Core.Package
+{
+    [GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+	[Serializable()]
+	public enum TaskStatus {
+		
+		Invalid,
+		
+		Created,
+		
+		Assigned,
+		
+		Started,
+		
+		Rejected,
+		
+		Completed,
+		
+		PartiallyCompleted,
+		
+		Failed,
+		
+		Cancelling,
+		
+		Cancelled,
+	}
+}

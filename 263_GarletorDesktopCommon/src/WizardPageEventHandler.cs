@@ -1,0 +1,7 @@
+namespace Garletor.Desktop.Common
+{
+	/// <summary>
+	/// Summary description for WizardPageEventHandler.
+	/// </summary>
+	public delegate void WizardPageEventHandler( WizardPage p );
+}

@@ -1,0 +1,9 @@
+namespace Garletor.Desktop.IntegrationApi.DefaultLocations
+{
+    /// <summary>
+    /// Holds no view locations yet.
+    /// </summary>
+    public class StudioDefaultViews
+    {
+    }
+}

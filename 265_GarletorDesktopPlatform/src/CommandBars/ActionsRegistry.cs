@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Extensions.Logging;
+using Garletor.Desktop.Logger;
+using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Desktop.Platform.Implementation.CommandBars;
+using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
+using SimpleInjector;
+using ContextMenuLocationAttribute=Garletor.Desktop.Platform.CommandBars.Extensions.ContextMenuLocationAttribute;
+using RibbonGroupLocationAttribute=Garletor.Desktop.Platform.CommandBars.Extensions.RibbonGroupLocationAttribute;
+using RibbonApplicationMenuLocationAttribute=Garletor.Desktop.Platform.CommandBars.Extensions.RibbonApplicationMenuLocationAttribute;
+
+namespace Garletor.Desktop.Platform.CommandBars;
+
+/// <summary>
+/// Turns the registered action types into shortcut maps and placement descriptors by reading the
+/// class attributes of each implementation type.
+/// </summary>
+internal class ActionsRegistry : IActionRegistry
+{
+	/// <summary>
+	/// One entry per registered action; both methods walk it in list order.
+	/// </summary>
+	private readonly IList<DependencyMetadata<IAction>> _actionsMetaData;
+
+	public ActionsRegistry(IList<DependencyMetadata<IAction>> actionsMetaData)
+	{
+		_actionsMetaData = actionsMetaData;
+	}
+
+	/// <summary>
+	/// Keys are action IDs, so two actions declaring the same ID make Add throw; a type without an
+	/// ActionAttribute throws when its Id is read.
+	/// </summary>
+	public Dictionary<string, ShortcutAttribute[]> GetInternalActionsShortCuts()
+	{
+		var shortcuts = new Dictionary<string, ShortcutAttribute[]>();
+		foreach (var metaData in _actionsMetaData)
+		{
+			// Yields an empty array, not null, when the type declares no shortcuts.
+			var shortcutAttributes = (ShortcutAttribute[])Attribute.GetCustomAttributes(metaData.ImplementationType, typeof(ShortcutAttribute));
+			var actionAttribute = (ActionAttribute)Attribute.GetCustomAttribute(metaData.ImplementationType, typeof(ActionAttribute));
+			shortcuts.Add(actionAttribute.Id, shortcutAttributes);
+		}
+		return shortcuts;
+	}
+
+	/// <summary>
+	/// Builds one descriptor per action, in registration order, whether or not it declares any
+	/// locations.
+	/// </summary>
+	public List<IPluginCommandBarItemDescriptor> GetActionDescriptors()
+	{
+		var actionDescriptors = new List<IPluginCommandBarItemDescriptor>();
+        foreach (var metaData in _actionsMetaData)
+        {
+            var actionDescriptor = new ActionDescriptor();
+            var attributes = Attribute.GetCustomAttributes(metaData.ImplementationType);
+            foreach (var attr in attributes)
+            {
+                switch (attr)
+                {
+                    // If ActionAttribute is missing, the descriptor keeps default identity and
+                    // target values.
+                    case ActionAttribute actionAttribute:
+                        actionDescriptor.Id = actionAttribute.Id;
+                        actionDescriptor.TargetCommandBarSiteId = actionAttribute.TargetCommandBarSiteId;
+                        actionDescriptor.TargetCommandBarSiteType = actionAttribute.TargetCommandBarSiteType;
+                        break;
+                    case ContextMenuLocationAttribute contextMenuLocationAttribute:
+                        actionDescriptor.ContextMenuLocations.Add(contextMenuLocationAttribute);
+                        break;
+                    case RibbonApplicationMenuLocationAttribute ribbonApplicationMenuLocationAttribute:
+                        actionDescriptor.RibbonApplicationMenuLocations.Add(ribbonApplicationMenuLocationAttribute);
+                        break;
+                    case RibbonQuickAccessToolbarLocationAttribute ribbonQuickAccessToolbarLocationAttribute:
+                        actionDescriptor.RibbonQuickAccessToolbarLocations.Add(ribbonQuickAccessToolbarLocationAttribute);
+                        break;
+                    case RibbonRightSideTabItemsToolbarLocationAttribute ribbonRightSideTabItemsToolbarLocationAttribute:
+                        actionDescriptor.RibbonRightSideTabItemsToolbarLocations.Add(ribbonRightSideTabItemsToolbarLocationAttribute);
+                        break;
+                    case RibbonGroupLocationAttribute ribbonGroupLocationAttribute:
+                        actionDescriptor.RibbonGroupLocations.Add(ribbonGroupLocationAttribute);
+                        break;
+                    // Attributes of other kinds, such as shortcuts, play no part in placement.
+                    default:
+                        break;
+                }
+            }
+            actionDescriptors.Add(actionDescriptor);
+        }
+		return actionDescriptors;
+	}
+}

@@ -1,0 +1,21 @@
+using Garletor.Platform.Interfaces.CommandBars;
+
+namespace Garletor.Desktop.Platform.CommandBars.Extensions
+{
+    /// <summary>
+    /// Common placement data for command bar items; empty strings mean no path and no insert
+    /// anchor.
+    /// </summary>
+    public abstract class AbstractCommandBarItemLocation
+    {
+        /// <summary>
+        /// Internal, so add-ins cannot set the integration location themselves.
+        /// </summary>
+        internal ILocation IntegrationLocation { get;set;}
+        public CustomizationType? CustomizationType { get; set; }
+        public bool? IsCustomItem { get; set; }
+        public string Path { get; set; } = string.Empty;
+        public string InsertBefore { get; set; } = string.Empty;
+        public string InsertAfter { get; set; } = string.Empty;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Garletor.Core.PluginFramework;
+using Garletor.Core.PluginFramework.Configuration;
+using Garletor.Desktop.IntegrationApi.Extensions.Internal;
+
+namespace Garletor.Desktop.Platform.CommandBars.Extensions;
+
+/// <summary>
+/// Used for identifying a CommandBars ribbon application menu to an action.  It may be used more 
+/// than once.  If an action does not specify a location the application ribbon actions view will 
+/// be used.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public sealed class RibbonApplicationMenuLocationAttribute : Attribute
+{
+	/// <summary>
+	/// Defaults to empty strings so readers need not test for null; this type has no validation of
+	/// its own and does not derive from the shared location base.
+	/// </summary>
+	public string Path { get; set; } = String.Empty;
+	public string InsertBefore { get; set; } = String.Empty;
+	public string InsertAfter { get; set; } = String.Empty;
+}

@@ -1,0 +1,33 @@
+using Garletor.Platform.Interfaces.CommandBars;
+
+namespace Garletor.Desktop.Platform.CommandBars
+{
+	/// <summary>
+	/// Defines a placement location for an action that should appear in the ribbon
+	/// tabs side items. This attribute should be used at the class level of a class
+	/// that implements <see cref="IDynamicAction"/> and contains <see cref="DynamicActionAttribute"/>.
+	/// class level extension attribute.
+	/// </summary>
+	public sealed class RibbonRightSideTabItemsToolbarLocationAttribute : IActionLocation
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="RibbonRightSideTabItemsToolbarLocationAttribute"/> class.
+		/// </summary>
+		public RibbonRightSideTabItemsToolbarLocationAttribute()
+		{
+			// The empty defaults keep both values non-null.
+			InsertBefore = string.Empty;
+			InsertAfter = string.Empty;
+		}
+
+		/// <summary>
+		/// Gets/sets the id of the item to insert this action before.
+		/// </summary>
+		public string InsertBefore { get; set; }
+
+		/// <summary>
+		/// Gets/sets the id of the action to insert this action after.
+		/// </summary>
+		public string InsertAfter { get; set; }
+    }
+}

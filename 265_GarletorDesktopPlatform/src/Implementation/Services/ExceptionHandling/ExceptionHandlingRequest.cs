@@ -1,0 +1,16 @@
+using System;
+using Garletor.Platform.Interfaces.ExceptionHandling;
+
+namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
+{
+    /// <summary>
+    /// Data passed along the exception handler chain. Any property may be null, and each handler
+    /// copes with that.
+    /// </summary>
+    internal class ExceptionHandlingRequest
+    {
+        public Exception Exception { get; set; }
+        public ExceptionDisplayInfo Info { get; set; }
+        public string DedicatedMessage { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Garletor.Desktop.Platform.Implementation.Services.Updater
+{
+	/// <summary>
+	/// Starts the update client process and reports whether it is already running.
+	/// </summary>
+	internal interface IUpdateClientCaller
+	{
+		bool IsRunning(string processFilePath);
+
+		/// <summary>
+		/// Calls the UpdateClient.exe.
+		/// </summary>
+		/// <param name="updateClientFilePath">The path of the updateclient.exe.</param>
+		/// <param name="updateClientParameters">The updateclient.exe parameters.</param>
+		void Call(string updateClientFilePath, string updateClientParameters);
+	}
+}

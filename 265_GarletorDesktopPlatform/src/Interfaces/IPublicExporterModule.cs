@@ -1,0 +1,16 @@
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Platform.Interfaces.DI;
+
+namespace Garletor.Desktop.Platform.Interfaces
+{
+	/// <summary>
+	/// Implementations expose module types from the internal container to plugins.
+	/// </summary>
+	public interface IPublicExporterModule
+	{
+		/// <summary>
+		/// Registers public type(s) for the specific module.
+		/// </summary>
+		void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer);
+	}
+}

@@ -1,0 +1,16 @@
+using System.Drawing;
+
+namespace Garletor.Desktop.Platform.Services
+{
+	/// <summary>
+	/// Common options of single and compound job requests.
+	/// </summary>
+	public interface IAbstractJobRequest
+	{
+		string Name { get; }
+		Icon Icon { get; }
+		bool ReportsProgress { get; }
+		bool ReportsStatusText { get; }
+		bool IsBackground { get; }
+	}
+}

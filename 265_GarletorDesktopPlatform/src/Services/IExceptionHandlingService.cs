@@ -1,0 +1,16 @@
+using System;
+
+namespace Garletor.Desktop.Platform.Services
+{
+	/// <summary>
+	/// Represents a component that handles exceptions in an application.
+	/// </summary>
+	public interface IExceptionHandlingService : IService
+	{
+		/// <summary>
+		/// Central exception handling; the overload adds a message for context.
+		/// </summary>
+		void HandleException(Exception ex);
+		void HandleException(Exception ex, string message);
+	}
+}

@@ -1,0 +1,10 @@
+namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer
+{
+    /// <summary>
+    /// Lets holders free their resources explicitly.
+    /// </summary>
+    public interface ISupportRelease
+    {
+        void Release();
+    }
+}

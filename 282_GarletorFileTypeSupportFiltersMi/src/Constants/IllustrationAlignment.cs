@@ -1,0 +1,11 @@
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants
+{
+    public enum IllustrationAlignment
+    {
+        Left,
+        Right,
+        Top,
+        Bottom,
+        Center
+    }
+}

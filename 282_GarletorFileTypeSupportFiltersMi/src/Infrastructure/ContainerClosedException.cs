@@ -1,0 +1,14 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+{
+    /// <summary>
+    /// Thrown when a Container is used after Close.
+    /// </summary>
+    internal class ContainerClosedException : ApplicationException
+    {
+        public ContainerClosedException()
+        {
+        }
+    }
+}

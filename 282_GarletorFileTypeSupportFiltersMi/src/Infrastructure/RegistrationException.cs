@@ -1,0 +1,15 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+{
+    /// <summary>
+    /// Carries only a message; there is no inner-exception constructor.
+    /// </summary>
+    internal class RegistrationException : ApplicationException
+    {
+        public RegistrationException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Garletor.LanguageCloud.Common
+{
+    /// <summary>
+    /// No members.
+    /// </summary>
+    public class TaskHelper
+    {
+    }
+}

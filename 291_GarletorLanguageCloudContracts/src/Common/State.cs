@@ -1,0 +1,18 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System.Net.Http;
+
+namespace Garletor.LanguageCloud.Contracts.Common
+{
+   /// <summary>
+   /// State code and name pair.
+   /// </summary>
+   public class State
+    {
+        [JsonProperty("code")]
+        public string Code { get; set; }
+
+        [JsonProperty("name")]
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Garletor.LanguageCloud.TerminologyProvider.Service;
+using Garletor.Terminology.TerminologyProvider.Core;
+
+namespace Garletor.LanguageCloud.TerminologyProvider
+{
+	/// <summary>
+	/// Combines markup, lookup, disposal, connection awareness and multiple termbases in one
+	/// contract, so implementers must satisfy all five base interfaces.
+	/// </summary>
+	public interface ILanguageCloudTerminologyProvider : ITerminologyMarkupProvider, ITerminologyProvider, IDisposable, IConnectionAwareTerminologyProvider, IMultipleTerminologyProvider
+	{
+		Uri TerminologyProviderUri { get; set; }
+		SharingService SharingService { get; }
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace Garletor.Platform.Interfaces.UI
+{
+    /// <summary>
+    /// Each single button owns one bit, so any set is a bitwise OR and tests use HasFlag or a mask.
+    /// </summary>
+    [Flags]
+    public enum Buttons
+    {
+        None = 0,
+        OK = 1,
+        IgnoreAll = 1 << 1,
+        Cancel = 1 << 2,
+        Help = 1 << 3,
+        Yes = 1 << 4,
+        No = 1 << 5,
+        YesToAll = 1 << 6,
+        NoToAll = 1 << 7,
+        Close = 1 << 8,
+        Apply = 1 << 9,
+        AddReferenceFile = 1 << 10,
+        /// <summary>
+        /// New buttons must take the next free power of two, or sets would overlap.
+        /// </summary>
+        AddSourceFile = 1 << 11,
+
+        OKIgnoreAllCancel = OK | IgnoreAll | Cancel,
+        OKHelp = OK | Help,
+        AddReferenceFileAddSourceFile = AddReferenceFile | AddSourceFile,
+        CloseHelp = Close | Help,
+        OKCancel = OK | Cancel,
+        OKCancelHelp = OK | Cancel | Help,
+        YesNo = Yes | No,
+        YesNoCancel = Yes | No | Cancel,
+        YesNoCancelHelp = Yes | No | Cancel | Help,
+        YesNoYesToAllNoToAll = Yes | No | YesToAll | NoToAll,
+        YesNoYesToAllNoToAllCancel = Yes | No | YesToAll | NoToAll | Cancel,
+        /// <summary>
+        /// OR with None adds no bit, so this equals Cancel | Close.
+        /// </summary>
+        CancelCloseNone = Cancel | Close | None
+    }
+}

@@ -1,0 +1,22 @@
+using System.Runtime.Serialization;
+
+namespace Garletor.ProjectApi
+{
+	public enum MessageLevel
+	{
+		Information,
+		Warning,
+		Error
+	}
+
+	/// <summary>
+	/// Only this enum carries [DataContract]; MessageLevel above does not.
+	/// </summary>
+	[DataContract]
+	public enum MessageIgnoredStatus
+	{
+		MessageNotIgnored,
+		MessageIgnoredByInstance,
+		MessageIgnoredByType
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.Serialization;
+using Garletor.Core.Globalization;
+
+namespace Garletor.ProjectApi.Settings
+{
+    /// <summary>
+    /// All four properties are data members, so renaming one changes the stored name and breaks
+    /// reading saved data.
+    /// </summary>
+    [DataContract]
+    public class ExternalReviewMappingItem:IFileMappingItem
+    {
+        [DataMember]
+        public Guid Guid{ get; set; }
+
+        [DataMember]
+        public string XliffFilePath { get; set; }
+
+        [DataMember]
+        public Language Language { get; set; }
+
+        [DataMember]
+        public string ReviewFileFullPath { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.Serialization;
+
+using Garletor.Core.Globalization;
+
+namespace Garletor.ProjectApi.Settings
+{
+    /// <summary>
+    /// Retrofit file mapping item
+    /// </summary>
+    [DataContract]
+    public class RetrofitFileMappingItem : IFileMappingItem
+    {
+        /// <summary>
+        /// Project Guid
+        /// </summary>
+        [DataMember]
+        public Guid Guid { get; set; }
+
+        /// <summary>
+        /// Full path of review file
+        /// </summary>
+        [DataMember]
+        public string ReviewFileFullPath { get; set; }
+
+        /// <summary>
+        /// Full path of target sdlxliff file
+        /// </summary>
+        [DataMember]
+        public string XliffFilePath { get; set; }
+
+        /// <summary>
+        /// Target language of target sdlxliff file
+        /// </summary>
+        [DataMember]
+        public Language Language { get; set; }
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public RetrofitFileMappingItem(string xliffFilePath, Guid projectGuid, string nativeReviewFileFullPath)
+        {
+            // Language is not set here and stays null until assigned, so code reading a freshly
+            // built item must allow for a missing target language. The project Guid and review
+            // path are stored as passed, without checks for empty values.
+            XliffFilePath = xliffFilePath;
+            Guid = projectGuid;
+            ReviewFileFullPath = nativeReviewFileFullPath;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Garletor.TmService.Sdk.Model
+{
+    /// <summary>
+    /// Identifies a container by database server and container id, with its display data.
+    /// </summary>
+    public class RestContainer
+    {
+        public Guid DatabaseServerId { get; set; }
+        public Guid ContainerId { get; set; }
+        public string DatabaseName { get; set; }
+        public string DisplayName { get; set; }
+        public string OwnerId { get; set; }
+        public string Location { get; set; }
+    }
+}

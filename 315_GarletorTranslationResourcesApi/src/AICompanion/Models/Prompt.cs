@@ -1,0 +1,17 @@
+namespace Garletor.TranslationResourcesApi.AICompanion.Models
+{
+	/// <summary>
+	/// Named AI prompt; ToString returns Name so list controls display it.
+	/// </summary>
+	public class Prompt
+	{
+		public string Id { get; set; }
+		public string Name { get; set; }
+
+		public override string ToString()
+		{
+			return Name;
+		}
+
+	}
+}

@@ -1,0 +1,18 @@
+namespace Garletor.TranslationResourcesApi.AICompanion.Models
+{
+	/// <summary>
+	/// The trigger source of the event used to retrieve an AI Companion match.
+	/// </summary>
+	public enum SearchTriggerSource 
+	{
+		/// <summary>
+		/// Search triggered via e.g. Ctrl+Enter.
+		/// </summary>
+		Search,
+
+		/// <summary>
+		/// Navigation triggered via e.g. the Next button, goto next segment etc.
+		/// </summary>
+		Navigation
+	}
+}

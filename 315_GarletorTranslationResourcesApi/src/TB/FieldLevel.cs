@@ -1,0 +1,21 @@
+namespace Garletor.TranslationResourcesApi.TB
+{
+	/// <summary>
+	/// TermBase Field Levels.
+	/// </summary>
+	public enum FieldLevel
+	{
+		/// <summary>
+		/// Fields referring to the entire entry. (In core.tb, it is also termbase level.)
+		/// </summary>
+		EntryLevel = 1,
+		/// <summary>
+		/// Fields applying to various languages in an entry.
+		/// </summary>
+		LanguageLevel = 2,
+		/// <summary>
+		/// Fields applying to a single term (in an entry).
+		/// </summary>
+		TermLevel = 3
+	}
+}

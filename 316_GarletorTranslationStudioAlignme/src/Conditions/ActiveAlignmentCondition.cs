@@ -1,0 +1,25 @@
+using System.Linq;
+
+namespace Garletor.TranslationStudio.AlignmentEditor.Conditions
+{
+    /// <summary>
+    /// Enabled only outside edit mode, when the active alignment has segments on both sides.
+    /// </summary>
+    internal class ActiveAlignmentCondition : ActiveAlignmentSessionNotInEditModeCondition
+    {
+        protected override bool GetValue()
+        {
+            // Returns early so the view part is not read when there is no session.
+            if (ActiveAlignmentSession == null)
+            {
+                return false;
+            }
+
+            var activeSessionAlignmentEditorViewPart = ActiveAlignmentSession.ViewPartReference.AlignmentEditorViewPart;
+
+            return base.GetValue() && activeSessionAlignmentEditorViewPart.ActiveAlignment != null && 
+                    activeSessionAlignmentEditorViewPart.ActiveAlignment.LeftIds.Any() && 
+                    activeSessionAlignmentEditorViewPart.ActiveAlignment.RightIds.Any();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Garletor.TranslationStudio.AlignmentEditor.View;
+using Garletor.TranslationStudio.ProjectApi;
+
+namespace Garletor.TranslationStudio.AlignmentEditor
+{
+	/// <summary>
+	/// Three independently settable folder paths.
+	/// </summary>
+	interface IOpenAlignmentSettings
+	{
+		string SourceFolder { get; set; }
+		string TargetFolder { get; set; }
+		string GarletorAlignSourceFolder { get; set; }
+	}
+}

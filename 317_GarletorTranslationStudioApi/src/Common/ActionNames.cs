@@ -1,0 +1,56 @@
+namespace Garletor.TranslationStudio.Api.Common
+{
+	/// <summary>
+	/// Names of project and file actions; code may depend on their order or numeric value, so
+	/// append new names rather than insert them.
+	/// </summary>
+	public enum ActionNames
+	{
+		LocalProject,
+		NewCloudProject,
+		OpenPackage,
+		OpenProject,
+		Translate,
+		Review,
+		SignOff,
+		ProjectSettings,
+		CompleteProject,
+		RevertToInProgress,
+		OpenProjectFolder,
+		CreateProjectTemplate,
+		PublishProject,
+		UnpublishProject,
+		SaveToCloud,
+		CreateProjectPackage,
+		CreateReturnPackage,
+		RemoveProject,
+		AddFilesFromFolder,
+		OpenServerProject,
+		CheckInFile,
+		CheckOutFile,
+		GetLatestVersion,
+		PreparationGs,
+		FinalisationGs,
+		TranslateGs,
+		ReviewGs,
+		CancelCheckOut,
+		GetSpecificServerFileVersion,
+		AssignUsers,
+		CreateWorldServerReturnPackage,
+		OpenWorldServerPackage,
+		RefreshCloudProjects,
+		RefreshCloudProject,
+		DownloadCloudProject,
+		CompleteTask,
+		RevertToXliff,
+		OpenProjectInCloud,
+		OpenFileInOnlineEditor,
+		ReleaseTask,
+		BatchTasks,
+		UpdateFile,
+		DeleteFiles,
+		ForceCheckInFile,
+		UndoCheckOut,
+		DownloadAllFiles
+	}
+}

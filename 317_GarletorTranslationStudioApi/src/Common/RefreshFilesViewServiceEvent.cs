@@ -1,0 +1,9 @@
+namespace Garletor.TranslationStudio.Api.Common
+{
+    /// <summary>
+    /// Tells the view to refresh
+    /// </summary>
+    public class RefreshFilesViewServiceEvent
+    {
+    }
+}

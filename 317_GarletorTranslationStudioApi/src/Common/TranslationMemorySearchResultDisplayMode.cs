@@ -1,0 +1,11 @@
+namespace Garletor.TranslationStudio.Api.Common
+{
+	public enum TranslationMemorySearchResultDisplayMode
+	{
+		/// <summary>
+		/// Zero is the default, so an unset value shows the memory unit.
+		/// </summary>
+		DisplayMemoryUnit = 0,
+		DisplayTranslationProposal
+	}
+}

@@ -1,0 +1,12 @@
+namespace Garletor.TranslationStudio.Api.Editor
+{
+	/// <summary>
+	/// Whether auto-propagation prompts always, only under set conditions, or never.
+	/// </summary>
+	public enum AutopropagatePromptUserOption
+	{
+		Always = 0,
+		Conditional,
+		Never
+	}
+}

@@ -1,0 +1,9 @@
+namespace Garletor.TranslationStudio.Api.ProjectManagement
+{
+    /// <summary>
+    /// Event raised when selected reports has changed.
+    /// </summary>
+    public class ActiveReportsChangedEvent
+    {
+    }
+}

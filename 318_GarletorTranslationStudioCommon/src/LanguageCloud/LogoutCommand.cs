@@ -1,0 +1,34 @@
+using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
+using Garletor.Platform.Interfaces.Threading;
+using Garletor.BestMatchServiceStudioIntegration.Common;
+using System;
+
+namespace Garletor.TranslationStudio.Common.LanguageCloud
+{
+	/// <summary>
+	/// Notification command that is only enabled while the cloud service reports a signed-in user.
+	/// </summary>
+	public class LogoutCommand:NotificationCommand
+	{
+		private readonly ILanguageCloudService _languageCloudService;
+		private readonly IJoinableTaskFactory _joinableTaskFactory;
+
+
+		public LogoutCommand(ILanguageCloudService languageCloudService, IJoinableTaskFactory joinableTaskFactory)
+		{
+			_languageCloudService = languageCloudService;
+			_joinableTaskFactory = joinableTaskFactory;
+		}
+
+		/// <summary>
+		/// Settable hook for callers to attach extra work; it is not read anywhere in this class.
+		/// </summary>
+		public Action Cleanup { get; set; }
+
+		public override bool CanExecute(object parameter)
+		{
+			var isLoggedIn = _languageCloudService.IsLoggedIn();
+			return isLoggedIn;
+		}
+	}
+}

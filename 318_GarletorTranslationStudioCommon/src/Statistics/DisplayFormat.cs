@@ -1,0 +1,21 @@
+namespace Garletor.TranslationStudio.Common.Statistics
+{
+	/// <summary>
+	/// The display format.
+	/// </summary>
+	public enum DisplayFormat
+	{
+		/// <summary>
+		/// Show number only.
+		/// </summary>
+		ShowNumber,
+		/// <summary>
+		/// Show percentage only.
+		/// </summary>
+		ShowPercentage,
+		/// <summary>
+		/// Show both number and percentage.
+		/// </summary>
+		ShowNumberAndPercentage
+	}
+}

@@ -1,0 +1,12 @@
+namespace Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Helpers
+{ 
+  public static class OutputTranslationMemoryHelper
+  {
+    public static System.String GetOutputTranslationMemoryShortDisplayName(this Garletor.LanguagePlatform.TranslationMemoryApi.Upgrade.IOutputTranslationMemory outputTranslationMemory)
+    {
+      // Output memories are always named after their setup name with the file-based memory
+      // extension, e.g. "Main" gives "Main.sdltm".
+      return outputTranslationMemory.Setup.Name + ".sdltm";
+    }
+  }
+}

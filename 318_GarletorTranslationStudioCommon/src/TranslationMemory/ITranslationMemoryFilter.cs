@@ -1,0 +1,19 @@
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Platform.Controls;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.LanguagePlatform.TranslationMemoryTools;
+using Garletor.TranslationStudio.Api.SettingsBundle;
+using Garletor.TranslationStudio.GARLETOR.Api.SettingsBundle;
+
+namespace Garletor.TranslationStudio.Common.TranslationMemory
+{
+    /// <summary>
+    /// Predicate that decides whether a translation memory is kept; true means it passes the
+    /// filter.
+    /// </summary>
+    public interface ITranslationMemoryFilter
+    {
+        bool Filter(ITranslationMemory tm);
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using Garletor.Desktop.Platform.Controls;
+using Garletor.TranslationStudio.Properties;
+
+namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls
+{
+	/// <summary>
+	/// Interaction logic for TmTasksView.xaml
+	/// </summary>
+	public partial class TmTasksView
+	{
+		/// <summary>
+		/// Markup-only view; all behaviour comes from its XAML.
+		/// </summary>
+		public TmTasksView()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Garletor.Platform.UI.MVVM;
+using Garletor.TranslationResourcesApi.AICompanion;
+using Garletor.TranslationStudio.Editor.AIAssistant.Models;
+
+namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
+{
+	/// <summary>
+	/// A single AI companion panel with its search results and current selection.
+	/// </summary>
+	public interface IAICompanionViewModel
+	{
+		SearchResult SelectedSearchResult { get; set; }
+
+		ObservableCollection<SearchResult> SearchResults { get; set; }
+
+		/// <summary>
+		/// Applies SelectedSearchResult to the active segment.
+		/// </summary>
+		void ApplySelectedTranslation();
+
+		void RefreshDisplaySettings();
+
+		Task RefreshSearchResultsAsync();
+
+		/// <summary>
+		/// Sets the provider used by later searches.
+		/// </summary>
+		void SetAIProvider(IAICompanion aiProvider);
+	}
+}

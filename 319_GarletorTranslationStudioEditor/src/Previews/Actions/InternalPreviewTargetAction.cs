@@ -1,0 +1,38 @@
+using System.Windows.Forms;
+
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Api.Editor.Conditions;
+using Garletor.Desktop.Platform.CommandBars;
+
+namespace Garletor.TranslationStudio.Editor.Previews.Actions
+{
+	/// <summary>
+	/// Ctrl+K.
+	/// </summary>
+	[Shortcut(Keys.K | Keys.Control)]
+	internal class InternalPreviewTargetAction : AbstractPreviewButtonAction
+	{
+		#region Constructor
+		public InternalPreviewTargetAction(IControlPreviewManager previewManager, IActiveDocumentCondition condition) : base(condition)
+		{
+			_previewManager = previewManager;
+		}
+		#endregion Constructor
+
+		#region Protected methods
+		public override void Execute()
+		{
+			if (Enabled)
+			{
+				// Regenerates only when the manager reports ExternalTarget as available.
+				_previewManager.RegeneratePreview(GenerateType.ExternalTarget);
+			}
+		}
+
+		protected override bool IsActionEnabled()
+		{
+			return _previewManager.IsGenerateTypeEnabled(GenerateType.ExternalTarget);
+		}
+		#endregion Protected methods
+	}
+}

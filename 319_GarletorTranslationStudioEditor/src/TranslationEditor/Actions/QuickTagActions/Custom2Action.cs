@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using Garletor.TranslationStudio.Api.Editor.Conditions;
+using Garletor.Desktop.Platform.CommandBars;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using ImageResources = Garletor.TranslationStudio.Editor.Properties.Resources;
+using StringResources = Garletor.TranslationStudio.Editor.Properties.StringResources;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
+{
+	/// <summary>
+	/// The digit key matches the slot number passed to the base constructor; keep both in step when
+	/// copying this class.
+	/// </summary>
+	[Shortcut(Keys.Control | Keys.Shift | Keys.D2)]
+	class Custom2Action : AbstractQuickTagAction
+	{
+		/// <summary>
+		/// Slot 2 uses the extended-character default; the number selects which custom quick tag
+		/// this command inserts.
+		/// </summary>
+		public Custom2Action(IActiveSegmentCondition condition, IActiveQuickTagsHandler handler) : base(condition, handler, QuickTagDefaultId.ExtendedCharacter, 2)
+		{
+		}
+
+        /// <summary>
+        /// Restores the label, tooltip and icon to the resource defaults.
+        /// </summary>
+        protected override void Reset()
+        {
+            Icon = ImageResources.quickTagDefault;
+            Text = StringResources.QuickTagCustom2_Name;
+            ToolTipText = StringResources.QuickTagCustom2_Name;
+        }
+    }
+}

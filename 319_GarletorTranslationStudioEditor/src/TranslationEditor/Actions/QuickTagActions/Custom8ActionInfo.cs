@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+
+using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
+
+using ImageResources = Garletor.TranslationStudio.Editor.Properties.Resources;
+using StringResources = Garletor.TranslationStudio.Editor.Properties.StringResources;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
+{
+	/// <summary>
+	/// Ribbon metadata for the eighth custom quick-insert slot, paired with Custom8Action through
+	/// ActionType.
+	/// </summary>
+	public class Custom8ActionInfo : IActionMetaData
+	{
+		#region IActionMetaData Implementation
+
+		/// <summary>
+		/// Other entries refer to commands by Id when ordering the group, so keep this Id stable.
+		/// </summary>
+		public string Id => "Custom8";
+
+        public string Text => StringResources.QuickTagCustom8_Name;
+
+        public string TooltipText => StringResources.QuickTagCustom8_Name;
+
+        public System.Drawing.Icon Icon => ImageResources.quickTagDefault;
+
+        public ActionSize Size => ActionSize.Small;
+
+        public PluginTargetCommandBarSiteType TargetCommandBarSiteType => PluginTargetCommandBarSiteType.Editor;
+
+        public string TargetCommandBarSiteId => "EditorView";
+
+        public string Category => StringResources.Category_Editor_QuickTags;
+
+        public bool CanChangeShortcut => true;
+
+        public bool VisibleToUsers => true;
+
+        public Type ActionType => typeof(Custom8Action);
+        public IEnumerable<IActionLocation> Locations
+        {
+            get
+            {
+                var list = new List<IActionLocation>();
+                // Chains after "Custom1", following the same pattern as slot 7 after Custom0 and
+                // slot 9 after Custom2.
+                list.Add(new RibbonGroupLocation { Path = "TranslationStudio.HomeRibbon/QuickInsertRibbonGroup", InsertAfter = "Custom1" });
+                return list;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
+
+namespace Garletor.TranslationStudio.LanguageCloud.Actions.Conditions
+{
+    /// <summary>
+    /// Adds the owning project to the selected-task condition for the release action.
+    /// </summary>
+    public interface ISelectedTaskForReleaseTaskCondition : ISelectedTaskCondition
+    {
+        IProject Project { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garletor.TranslationStudio.LanguageCloud.Common.Interfaces
+{
+    public interface ICyclicRedundacyChecker
+    {
+        /// <summary>
+        /// Returns a CRC checksum of the file at the given path.
+        /// </summary>
+        uint GetFileCRC(string path);
+    }
+}

@@ -1,0 +1,12 @@
+namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
+{
+    public interface IConnectionChecker
+    {
+        /// <summary>
+        /// Start and Stop bracket the connection checking.
+        /// </summary>
+        void Start();
+
+        void Stop();
+    }
+}

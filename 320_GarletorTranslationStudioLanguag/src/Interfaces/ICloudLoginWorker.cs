@@ -1,0 +1,7 @@
+namespace Garletor.TranslationStudio.LanguageCloud.Interfaces
+{
+    public interface ICloudLoginWorker
+    {
+        void Execute();
+    }
+}

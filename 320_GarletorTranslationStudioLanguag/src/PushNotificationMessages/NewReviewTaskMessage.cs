@@ -1,0 +1,117 @@
+using Microsoft.Extensions.Logging;
+
+using Garletor.Desktop.Platform.DispatcherWrapper;
+using Garletor.Desktop.Platform.Extensions;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Events;
+using Garletor.ProjectApi.Implementation.LanguageCloud;
+using Garletor.TranslationStudio.Api.Common;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.LanguageCloud.PushNotificationMessages.PushNotificationMessageModels;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+using MideLix.PushNotificationProvider.Messages;
+
+namespace Garletor.TranslationStudio.LanguageCloud.PushNotificationMessages
+{
+	/// <summary>
+	/// Handles the "NewReviewTask" push message for a project that is already in the local project
+	/// list.
+	/// </summary>
+	public class NewReviewTaskMessage : IMessage
+	{
+		private readonly INotificationShower _notificationShower;
+		private readonly IProjectManagementService _projectManagementService;
+		private readonly IEventAggregator _eventAggregator;
+		private readonly IApplicationDispatcher _applicationDispatcher;
+		private readonly ILogger<NewReviewTaskMessage> _logger;
+
+		/// <summary>
+		///		"NewReviewTask" specifies that
+		///		project files finished the human-level translation now and need to conduct
+		///		human-level review by review-group users.
+		/// </summary>
+		public string Key => "NewReviewTask";
+
+		/// <summary>
+		///		It is possible that process notifications will be loading before projects, therefore this method specifies whether
+		///		project with current id is exists.
+		/// </summary>
+		/// <param name="guid">The project id</param>
+		/// <returns>True - if message is ready for processing; False - when it is not</returns>
+		public bool CanProcessFor(Guid guid) => _projectManagementService.Projects.Any(project => project.Guid == guid);
+
+		/// <summary>
+		/// Gets project id from payload
+		/// </summary>
+		/// <param name="payload">The JSON payload with required parameters</param>
+		/// <returns>The project id</returns>
+		public Guid GetTargetId(string payload)
+		{
+			// The same model is used by the sign-off and customer review handlers, so changing it
+			// affects all three.
+			var payloadModel = Newtonsoft.Json.JsonConvert.DeserializeObject<NewReviewTaskModel>(payload);
+			return payloadModel.ProjectId.ToGuid();
+		}
+		public NewReviewTaskMessage(INotificationShower notificationShower, IProjectManagementService projectManagementService, IEventAggregator eventAggregator, IApplicationDispatcher applicationDispatcher, ILogger<NewReviewTaskMessage> logger)
+		{
+			_notificationShower = notificationShower;
+			_projectManagementService = projectManagementService;
+			_eventAggregator = eventAggregator;
+			_applicationDispatcher = applicationDispatcher;
+			_logger = logger;
+		}
+
+		/// <summary>
+		///		Execution using passed payload, when current user is the part of the project
+		/// </summary>
+		/// <param name="payload">JSON payload</param>
+		public async Task ProcessAsync(string payload)
+		{
+			var model = Newtonsoft.Json.JsonConvert.DeserializeObject<NewReviewTaskModel>(payload);
+			var projectGuid = model.ProjectId.ToGuid();
+			_logger.LogInformation($"Processing {Key} message for {projectGuid}");
+
+			// A message for a project that is not in the list is dropped without logging;
+			// CanProcessFor is what holds it back until projects have loaded.
+			var localLCProject = _projectManagementService.Projects.FirstOrDefault(project => project.Guid == projectGuid);
+			if (localLCProject is not null)
+			{
+
+				var projectOperationResult = await _projectManagementService.ProjectListSynchronizer.RefreshProjectAsync(localLCProject, nameof(SyncCloudProjectOperation));
+				// The user is notified only when the refresh actually ran; a refresh that was
+				// skipped or returned another result type stays silent.
+				if (projectOperationResult.Result is RefreshOperationsResult result && result.WasPerformed)
+				{
+					// UI work is marshalled to the application dispatcher because this
+					// continuation may run off the UI thread; BeginInvoke queues it without
+					// waiting.
+					_applicationDispatcher.BeginInvoke(() =>
+					{
+						// Each call shows a new notification under its own Guid, owned by the
+						// project, inside the shared push notification group.
+						_notificationShower
+							.Create(StringResources.PushNotificationNewReviewTaskTitle, Guid.NewGuid())
+							.WithOwner(projectGuid)
+							.WithAlwaysVisibleDetails(new List<string>
+							{
+								string.Format(StringResources.PushNotificationNewReviewTaskDescription, localLCProject.Name)
+							})
+							.Show(Constants.PushNotificationGroupKey, StringResources.PushNotificationGroupTitle);
+						// These events are published only after the notification is shown, and
+						// both run in the same dispatcher callback.
+						_eventAggregator.Publish(new RefreshFilesViewServiceEvent());
+						_eventAggregator.Publish(new FilesCountChangedEvent(localLCProject.Guid));
+						_eventAggregator.Publish(new ProjectFilesUpdatedEvent(localLCProject.Guid));
+					});
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using Garletor.Platform.Interfaces.Settings;
+using System;
+using System.Drawing;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Settings
+{
+    /// <summary>
+    /// Metadata for the in-project file type category; it is not root and accepts any configuration
+    /// mode.
+    /// </summary>
+    class StudioFilterAdministratorSettingsCategoryInfo : IProjectSettingsPageCategoryMetadata
+    {
+        #region ISettingsPageCategoryMetadata Members
+
+        /// <summary>
+        /// Gets the identifier, which uniquely identifies a settings category at design-time
+        /// </summary>
+        public string Id { get { return "FilterAdministratorSettingsCategory"; } }
+
+        /// <summary>
+        /// Gets the Id of the root category.
+        /// Pass an empty string for root categories otherwise the 'Parent' category
+        /// will be created earlier
+        /// </summary>
+        public string ParentSettingsPageCategoryId { get { return string.Empty; } }
+
+        /// <summary>
+        /// Gets the name of the help topic, associated with the settings page category.
+        /// If the name is not specified, <see cref="SettingsIdsMetadata.Id"/> is used instead.
+        /// </summary>
+        public string HelpTopic { get { return string.Empty; } }
+
+        /// <summary>
+        /// Gets the unique ID of the settings page before which to create the settings page category
+        /// </summary>
+        public string InsertBefore { get { return string.Empty; } }
+
+        /// <summary>
+        /// Gets the unique ID of the settings page after which to create the settings page category
+        /// </summary>
+        public string InsertAfter { get { return string.Empty; } }
+
+        /// <summary>
+        /// Gets the concrete type of the settings page category to be instantiated by the platform's settings framework.
+        /// </summary>
+        public Type SettingsPageCategoryType { get { return typeof(StudioFilterAdministratorSettingsCategory); } }
+
+        /// <summary>
+        /// Gets the name of the project settings page category
+        /// </summary>
+        public string Name { get; set; } = StringResources.FilterAdministratorSettingsCategory_Name;
+
+        /// <summary>
+        /// Gets the description of the project settings page category
+        /// </summary>
+        public string Description { get; set; } = StringResources.FilterAdministratorSettingsCategory_Description;
+
+        /// <summary>
+        /// Gets the icon of the project settings page category
+        /// </summary>
+        public Icon Icon { get; set; } = ImageResources.FilterAdministratorSettingsCategory;
+
+        #endregion
+
+        #region IProjectSettingsPageCategoryMetadata Members
+
+        /// <summary>
+        /// Gets the configuration mode (type) of the project
+        /// </summary>
+        public ProjectConfigurationMode Mode { get { return ProjectConfigurationMode.Any; } }
+
+        /// <summary>
+        /// Gets a value indicating whether the settings page category
+        /// should be created as a root of a separate category tree.
+        /// That is, it is shown immediately after the General category.
+        /// </summary>
+        public bool IsRoot { get { return false; } }
+
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garletor.TranslationStudio.UI.Start.RSS
+{
+    public interface IRssService
+    {
+        /// <summary>
+        /// Hooks RSS handling into application startup.
+        /// </summary>
+        void RegisterToStartUpEvent();
+    }
+}

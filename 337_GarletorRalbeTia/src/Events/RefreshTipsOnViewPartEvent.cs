@@ -1,0 +1,9 @@
+namespace Garletor.RalbeTia.Events
+{
+	/// <summary>
+	/// Carries no data; receiving it is the signal to reload tips.
+	/// </summary>
+	public class RefreshTipsOnViewPartEvent
+	{
+	}
+}
