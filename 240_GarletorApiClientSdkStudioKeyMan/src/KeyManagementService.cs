@@ -18,7 +18,7 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
       var url = "studio-key-management/v1/studiokeys";
 
       // No body; the response text is returned as-is whatever the status code.
-      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, content: null, cancellationToken: cancellationToken).ConfigureAwait(false))
+      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, requestContent: null, cancellationToken: cancellationToken).ConfigureAwait(false))
       {
         var responseData = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
         return responseData;
@@ -29,7 +29,7 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
     {
       var url = "studio-key/v1/studiokeys";
 
-      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Get, content: null, cancellationToken: cancellationToken).ConfigureAwait(false))
+      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Get, requestContent: null, cancellationToken: cancellationToken).ConfigureAwait(false))
       {
         var responseData = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
@@ -41,7 +41,7 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
       // Encoding keeps a userId with '/', '?' or spaces inside a single path segment.
       var url = $"studio-key/v1/studiokeys/{HttpUtility.UrlEncode(userId)}";
 
-      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Delete, content: null, cancellationToken: cancellationToken).ConfigureAwait(false))
+      using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Delete, requestContent: null, cancellationToken: cancellationToken).ConfigureAwait(false))
       {
         var responseData = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 

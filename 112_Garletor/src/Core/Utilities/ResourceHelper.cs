@@ -39,11 +39,14 @@ public class ResourceHelper
 		if (stream == null)
 			return null;
 
-		// SetSource is called before the stream is disposed.
+		// The image is loaded in full before the stream is disposed.
 		using (stream)
 		{
 			BitmapImage image = new BitmapImage();
-			image.SetSource(stream);
+			image.BeginInit();
+			image.CacheOption = BitmapCacheOption.OnLoad;
+			image.StreamSource = stream;
+			image.EndInit();
 			return image;
 		}
 	}
@@ -80,8 +83,8 @@ public class ResourceHelper
 		if (xaml == null)
 			return null;
 
-		// Malformed markup makes XamlReader.Load throw. Only a missing resource returns null.
-		object result = XamlReader.Load(xaml);
+		// Malformed markup makes XamlReader.Parse throw. Only a missing resource returns null.
+		object result = XamlReader.Parse(xaml);
 		return result;
 	}
 
