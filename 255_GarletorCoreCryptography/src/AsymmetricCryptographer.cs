@@ -36,7 +36,7 @@ namespace Garletor.Core.Cryptography
 		}
 
 		public (RSAParametersJson publicParameters, RSAParametersJson privateParameters) GetImportedPublicPrivateKeys()
-			=> (ToJson(_rsa, true), ToJson(_rsa, false));
+			=> (ToJson(_rsa, false), ToJson(_rsa, true));
 
 		public string Encrypt(string plainText)
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.EntityClient;
 using System.Data.SQLite;
@@ -29,7 +30,8 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 		#region Properties
 		public static string ConnectionString
 		{
-			get { return Encoding.ASCII.GetString(Convert.FromBase64String(connectionString)); }
+			// The application's configuration names the database where it has an entry of this id.
+			get { return ConfigurationManager.ConnectionStrings[AppConfigConnectionStringId]?.ConnectionString ?? Encoding.ASCII.GetString(Convert.FromBase64String(connectionString)); }
 		}
 		#endregion
 
@@ -91,9 +93,16 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 
 		private static string ExecuteSqlScalar(SQLiteConnection connection, string sql)
 		{
+			// Joins the values of every row, so that a column name listed by a table_info query
+			// can be looked for; the first value alone is the column number.
 			using (var command = new SQLiteCommand(sql, connection))
+			using (var reader = command.ExecuteReader())
 			{
-				return (string)command.ExecuteScalar();
+				var values = new StringBuilder();
+				while (reader.Read())
+					for (var i = 0; i < reader.FieldCount; i++)
+						values.Append(reader.GetValue(i)).Append(';');
+				return values.ToString();
 			}
 		}
 
@@ -115,7 +124,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 				if (!string.IsNullOrEmpty(providerConnectionString))
 				{
 					const string groupName = "path";
-					var match = Regex.Match(providerConnectionString, @"data source=(\|DataDirectory\|\\)?(?<" + groupName + @">[^;]+)");
+					var match = Regex.Match(providerConnectionString, @"data source=(\|DataDirectory\|[\\/])?(?<" + groupName + @">[^;]+)");
 					var path = match.Groups[groupName].Value;
 					if (!Path.IsPathRooted(path))
 					{
