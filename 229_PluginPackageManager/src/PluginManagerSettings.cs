@@ -56,6 +56,7 @@ namespace PluginPackageManager
         /// the section element.
         /// </summary>
         [ConfigurationProperty("products", IsDefaultCollection = false)]
+        [ConfigurationCollection(typeof(ProductConfigElement), AddItemName = "product")]
         public ProductsCollection Products
         {
             get { return (ProductsCollection)this["products"]; }

@@ -94,7 +94,7 @@ namespace Garletor.Core.PluginFramework.Build
                 // output files are not added to GeneratedFiles.
                 generator.WriteResources();
             }
-            else // generate the localized resource files if the plug-in is not for Silverlight
+            else if (pluginResxFilePath != null) // generate the localized resource files if the plug-in is not for Silverlight and has a resx file
             {
                 var resourceWriter = new PluginResourceWriter(pluginResxFilePath, PluginAssemblyInfo);
                 resourceWriter.Message += OnMessage;
@@ -103,8 +103,7 @@ namespace Garletor.Core.PluginFramework.Build
                 {
                     return false;
                 }
-                // Added only after the resource writer reports no errors. A null resx path is
-                // passed through to the writer as is.
+                // Added only after the resource writer reports no errors.
                 _generatedFiles.Add(resourceWriter.NeutralResourcesFile);
                 _generatedFiles.AddRange(resourceWriter.LocalizedResourcesFiles);
             }

@@ -101,7 +101,6 @@ namespace Garletor.Core.PluginFramework.Build
                 _localizedResourcesFiles = new List<string>();
                 foreach (string localizedResxFilePath in Directory.GetFiles(resxFileFolder, resxFileNamePattern))
                 {
-                    // An entry is null when ResGen could not be found.
                     _localizedResourcesFiles.Add(CompileResourceFile(localizedResxFilePath, false));
                 }
             }
@@ -148,10 +147,10 @@ namespace Garletor.Core.PluginFramework.Build
         {
             string resourcesFilePath = MakeTargetResourceFilePath(resxFilePath, isNeutral);
 
+            // Where no Windows SDK has ResGen.exe, the resource manager classes compile the file.
             if (String.IsNullOrEmpty(this.ResGenExePath))
             {
-                OnMessage(MessageLevel.Error, String.Empty, String.Format("Failed to locate ResGen.exe and unable to compile plug-in resource file '{0}'", resxFilePath));
-                return null;
+                return CompileResourceFile_Original(resxFilePath, isNeutral);
             }
 
             OnMessage(MessageLevel.Info, String.Empty, " -- (ResGen.exe) --> " + resourcesFilePath);
