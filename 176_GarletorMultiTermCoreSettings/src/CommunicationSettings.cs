@@ -1,7 +1,6 @@
 namespace Garletor.MultiTerm.Core.Settings
 {
 	using Garletor.Core.Settings;
-    using Garletor.MultiTerm.Desktop.Platform;
 	using Garletor.MultiTerm.Core.Logging;
  
 	/// <summary>

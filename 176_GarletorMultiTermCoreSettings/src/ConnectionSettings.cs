@@ -1,7 +1,7 @@
 namespace Garletor.MultiTerm.Core.Settings
 {
     using Garletor.Core.Settings;
-    using Garletor.MultiTerm.Desktop.Platform; using System.IO;
+    using System.IO;
     using System;
     
     /// <summary>

@@ -69,10 +69,6 @@ namespace OpenAI.TerminologyScoreCalculator
         {
             var sourceWithoutDiacritics = RemoveDiacritics(source);
             var targetWithoutDiacritics = RemoveDiacritics(target);
-            // These assignments replace the stripped strings, so distance is measured on the text
-            // with its diacritics.
-            sourceWithoutDiacritics = source;
-            targetWithoutDiacritics = target;
 
             var distance = LevenshteinDistance(sourceWithoutDiacritics, targetWithoutDiacritics);
             var maxLength = Math.Max(sourceWithoutDiacritics.Length, targetWithoutDiacritics.Length);

@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using System.Text;
 using System.ComponentModel.DataAnnotations;
 using Garletor.ApiClientSdk.AccountUsers;
+using Garletor.ApiClientSdk.AccountUsers.Model;
 
 namespace Garletor.ApiClientSdk.AccountUsers
 {
@@ -43,7 +44,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 		/// <param name="token">The invitation token.</param>
         /// <returns>Successfully redeemed invitation.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> RedeemInvitationAsync(string token, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> RedeemInvitationAsync(string token, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (token == null)
 				throw new System.ArgumentNullException("token");
@@ -55,7 +56,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
 		/// <param name="token">The confirmation token.</param>
@@ -169,7 +170,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 		/// <param name="invitationId">The invitation identifier.</param>
         /// <returns>Invitation retrieved.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> GetInvitationAsync(string invitationId, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> GetInvitationAsync(string invitationId, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (invitationId == null)
 				throw new System.ArgumentNullException("invitationId");
@@ -181,13 +182,13 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
 		/// <param name="invitationId">The invitation identifier.</param>
         /// <returns>Invitation updated.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> UpdateInvitationAsync(string invitationId, InvitationInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> UpdateInvitationAsync(string invitationId, InvitationRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (invitationId == null)
 				throw new System.ArgumentNullException("invitationId");
@@ -199,7 +200,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
 		/// <param name="invitationId">The invitation identifier.</param>
@@ -226,7 +227,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <returns>Ok: invitation found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Get all <b>Invitations</b> by query using paginate mechanism if desire.</remarks>
-		public async System.Threading.Tasks.Task<Response> ListInvitationsAsync(string accountUserId = null, Status? status = default, int? page = default, int? pageSize = default, string location = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<Response7> ListInvitationsAsync(string accountUserId = null, Status? status = default, int? page = default, int? pageSize = default, string location = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/invitations");
@@ -237,12 +238,12 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<Response>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<Response7>(stream_);
 		}
 
 		/// <returns>Ok: invitation output.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> CreateInvitationAsync(InvitationInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> CreateInvitationAsync(InvitationRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/invitations");
@@ -251,14 +252,14 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
 		/// <param name="bulkJobId">The account users bulk job identifier.</param>
         /// <returns>Check account users bulk job status.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Check account users bulk job status by id.</remarks>
-		public async System.Threading.Tasks.Task<Response2> CheckAccountUsersBulkStatusAsync(string bulkJobId, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<Response> CheckAccountUsersBulkStatusAsync(string bulkJobId, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (bulkJobId == null)
 				throw new System.ArgumentNullException("bulkJobId");
@@ -270,14 +271,14 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<Response2>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<Response>(stream_);
 		}
 
 		/// <param name="accountId">The account identifier.</param>
         /// <returns>Accountuser created.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Create an <i>Active <b>Account User</b></i>. System Admin action.</remarks>
-		public async System.Threading.Tasks.Task<AccountuserOutput> AdminCreateActiveAccountUserAsync(string accountId, AdminAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> AdminCreateActiveAccountUserAsync(string accountId, AdminAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountId == null)
 				throw new System.ArgumentNullException("accountId");
@@ -289,7 +290,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="accountId">The account identifier.</param>
@@ -315,7 +316,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <returns>Account users bulk creation job identifier.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Create <i>Active <b>Account Users</b></i>. System Admin action.</remarks>
-		public async System.Threading.Tasks.Task<Response3> CreateAccountUsersBulkAsync(string accountId, Body body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<Response> CreateAccountUsersBulkAsync(string accountId, Body body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountId == null)
 				throw new System.ArgumentNullException("accountId");
@@ -327,7 +328,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<Response3>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<Response>(stream_);
 		}
 
 		/// <param name="status">Status</param>
@@ -373,7 +374,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <returns>Ok: accountusers found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Get all <b>Account Users</b> by query using paginate mechanism if desire.</remarks>
-		public async System.Threading.Tasks.Task<AccountusersOutput> ListAccountUsersAsync(Status2? status = default, Membership? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, UserType? userType = default, string location = null, string ancestor = null, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, int? page = default, int? pageSize = default, bool? showPermissions = default, bool? showPath = default, bool? showProfile = default, string displayName = null, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, bool? showAnonymizedUsers = default, System.Collections.Generic.IEnumerable<string> groupIds = null, string email = null, string strategy = null, string folder = null, bool? showResourceProperties = default, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUsersResponse> ListAccountUsersAsync(Status2? status = default, Membership? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, UserType? userType = default, string location = null, string ancestor = null, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, int? page = default, int? pageSize = default, bool? showPermissions = default, bool? showPath = default, bool? showProfile = default, string displayName = null, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, bool? showAnonymizedUsers = default, System.Collections.Generic.IEnumerable<string> groupIds = null, string email = null, string strategy = null, string folder = null, bool? showResourceProperties = default, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers");
@@ -384,12 +385,29 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountusersOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
+		}
+
+		/// <summary>
+		/// Lists account users with the filters of a query parameters object, which maps them to
+		/// the query string itself.
+		/// </summary>
+		public async System.Threading.Tasks.Task<AccountUsersResponse> ListAccountUsersAsync(QueryParameters.AccountUserQueryParameters queryParameters, System.Threading.CancellationToken cancellationToken = default)
+		{
+			var urlBuilder_ = new System.Text.StringBuilder();
+			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers");
+			var url_ = UrlBuilder.BuildWithParameters(urlBuilder_.ToString(), queryParameters.UrlParamMapping);
+
+			var method_ = new System.Net.Http.HttpMethod("GET");
+
+			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
+			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
 		}
 
 		/// <returns>Ok: accountuser output.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> CreateAccountUserAsync(AccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> CreateAccountUserAsync(AccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers");
@@ -398,12 +416,12 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <returns>Ok: account users found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountusersOutput> AccountUserInputBulkAsync(AccountuserInputBulk body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUsersResponse> AccountUserInputBulkAsync(AccountuserInputBulk body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers/bulk");
@@ -412,12 +430,12 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountusersOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
 		}
 
 		/// <returns>Account user invitation and sent or not e-mail</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InviteAccountUserOutput> CreateAccountUserInvitationAsync(InviteAccountUserInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InviteAccountUserResponse> CreateAccountUserInvitationAsync(InviteAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers/invite");
@@ -426,7 +444,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InviteAccountUserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InviteAccountUserResponse>(stream_);
 		}
 
 		/// <param name="accountId">The account identifier.</param>
@@ -474,7 +492,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <param name="serviceUsersMustHaveDelegates">Service Users Must Have Delegates</param>
         /// <returns>Ok: accountusers found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountusersOutput> AdminListAccountUsersAsync(string accountId, int? page = default, int? pageSize = default, Status3? status = default, Membership2? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, bool? showPath = default, string email = null, string displayName = null, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string location = null, string ancestor = null, UserType2? userType = default, string accessQuery = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = default, bool? showPermissions = default, bool? showProfile = default, bool? showResourceProperties = default, string strategy = null, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUsersResponse> AdminListAccountUsersAsync(string accountId, int? page = default, int? pageSize = default, Status3? status = default, Membership? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, bool? showPath = default, string email = null, string displayName = null, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string location = null, string ancestor = null, UserType? userType = default, string accessQuery = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = default, bool? showPermissions = default, bool? showProfile = default, bool? showResourceProperties = default, string strategy = null, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountId == null)
 				throw new System.ArgumentNullException("accountId");
@@ -488,7 +506,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountusersOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
 		}
 
 		/// <param name="accountId">The account identifier.</param>
@@ -547,7 +565,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 		/// <returns>Ok: accountuser updated.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> UpdateActiveAccountUserAsync(UpdateAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> UpdateActiveAccountUserAsync(UpdateAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers/me");
@@ -556,13 +574,13 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="includeGroups">Include the account user's groups</param>
         /// <returns>Ok: accountuser found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> GetActiveAccountUserAsync(bool? includeGroups = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> GetActiveAccountUserAsync(bool? includeGroups = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/accountusers/me");
@@ -573,7 +591,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="accountUserId">ID of the account user</param>
@@ -586,7 +604,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// </param>
         /// <returns>Ok: accountuser found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> GetAccountUserAsync(string accountUserId, bool? showPermissions = default, bool? showPath = default, bool? showProfile = default, bool? includeGroups = default, bool? showResourceProperties = default, bool? showAnonymizedUsers = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> GetAccountUserAsync(string accountUserId, bool? showPermissions = default, bool? showPath = default, bool? showProfile = default, bool? includeGroups = default, bool? showResourceProperties = default, bool? showAnonymizedUsers = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountUserId == null)
 				throw new System.ArgumentNullException("accountUserId");
@@ -600,7 +618,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="accountUserId">ID of the accountuser.</param>
@@ -624,7 +642,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 		/// <param name="accountUserId">ID of the account user</param>
         /// <returns>Ok: accountuser updated.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> UpdateAccountUserAsync(string accountUserId, UpdateAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> UpdateAccountUserAsync(string accountUserId, UpdateAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountUserId == null)
 				throw new System.ArgumentNullException("accountUserId");
@@ -636,7 +654,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="groupId">The group ID</param>
@@ -684,7 +702,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <param name="serviceUsersMustHaveDelegates">Service Users Must Have Delegates</param>
         /// <returns>Ok: accountusers found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountusersOutput> GetAccountUsersFromGroupAsync(string groupId, Status4? status = default, Membership3? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? page = default, int? pageSize = default, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, string location = null, string ancestor = null, bool? showPath = default, bool? showPermissions = default, bool? showProfile = default, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, string displayName = null, string email = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = default, bool? showResourceProperties = default, string strategy = null, UserType3? userType = default, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUsersResponse> GetAccountUsersFromGroupAsync(string groupId, Status4? status = default, Membership? membership = default, string search = null, bool? includeGroups = default, bool? includeHiddenGroups = default, bool? includeInactiveUsers = default, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = default, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? page = default, int? pageSize = default, int? top = default, int? skip = default, string sortField = null, string sortOrder = null, string location = null, string ancestor = null, bool? showPath = default, bool? showPermissions = default, bool? showProfile = default, System.DateTimeOffset? createdStart = default, System.DateTimeOffset? createdEnd = default, System.DateTimeOffset? lastModifiedStart = default, System.DateTimeOffset? lastModifiedEnd = default, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, string displayName = null, string email = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = default, bool? showResourceProperties = default, string strategy = null, UserType? userType = default, bool? existsUserId = default, bool? invitationSent = default, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (groupId == null)
 				throw new System.ArgumentNullException("groupId");
@@ -698,7 +716,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountusersOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
 		}
 
 		/// <returns>Ok: domain names retrieved.</returns>
@@ -879,7 +897,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <returns>The user has enterprise email</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Check if the user has enterprise email.</remarks>
-		public async System.Threading.Tasks.Task<CheckIsEnterpriseEmailResponse> VerifyUserHasEnterpriseEmailAsync(string email = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<VerifyEnterpriseEmailResponse> VerifyUserHasEnterpriseEmailAsync(string email = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/enterprisedomains/verify-enterprise-email");
@@ -890,13 +908,13 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<CheckIsEnterpriseEmailResponse>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<VerifyEnterpriseEmailResponse>(stream_);
 		}
 
 		/// <param name="token">The token informed by email link.</param>
         /// <returns>Ok: invitation found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> GetInvitationByTokenAsync(string token, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> GetInvitationByTokenAsync(string token, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (token == null)
 				throw new System.ArgumentNullException("token");
@@ -908,10 +926,10 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
-		public async System.Threading.Tasks.Task<AccountuserOutput> GETAdminAccountUserByIdAsync(string accountUserId, bool? showPath = default, bool? showPermissions = default, bool? showProfile = default, bool? includeGroups = default, bool? showResourceProperties = default, bool? showAnonymizedUsers = default, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> GETAdminAccountUserByIdAsync(string accountUserId, bool? showPath = default, bool? showPermissions = default, bool? showProfile = default, bool? includeGroups = default, bool? showResourceProperties = default, bool? showAnonymizedUsers = default, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountUserId == null)
 				throw new System.ArgumentNullException("accountUserId");
@@ -925,7 +943,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(url_, method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="syncWithOos">Same parameter from legacy getAccount method on accounts microservice.</param>
@@ -982,7 +1000,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 		/// <returns>Ok: accountuser created.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> CreateInternalAccountUserActiveAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> CreateInternalAccountUserActiveAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/internal/accountusers/active");
@@ -991,12 +1009,12 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <returns>Ok: accountUserCreated</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> CreateAccountUserGarletorProvisionedAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> CreateAccountUserGarletorProvisionedAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/internal/accountusers/garletor-provisioned");
@@ -1005,7 +1023,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <returns>Ok: domains deleted.</returns>
@@ -1036,7 +1054,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 		/// <param name="accountUserId">ID of the account user</param>
         /// <returns>Ok: accountuser found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountuserOutput> GetAccountUserInternalAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUserResponse> GetAccountUserInternalAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountUserId == null)
 				throw new System.ArgumentNullException("accountUserId");
@@ -1048,13 +1066,13 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountuserOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUserResponse>(stream_);
 		}
 
 		/// <param name="accountUserId">ID of the account user</param>
         /// <returns>Invitation retrieved.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<InvitationOutput> GetInvitationByAccountUserIdAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<InvitationResponse> GetInvitationByAccountUserIdAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountUserId == null)
 				throw new System.ArgumentNullException("accountUserId");
@@ -1066,7 +1084,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, null, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<InvitationOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<InvitationResponse>(stream_);
 		}
 
 		/// <param name="accountId">The account identifier.</param>
@@ -1078,7 +1096,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
         /// <returns>Ok: invitation found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
 		/// <remarks>Get all <b>Accounts Invitations</b> by query using paginate mechanism if desire.</remarks>
-		public async System.Threading.Tasks.Task<Response7> AdminListInvitationsAsync(string accountId, string accountUserId = null, Status5? status = default, int? page = default, int? pageSize = default, string location = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<Response7> AdminListInvitationsAsync(string accountId, string accountUserId = null, Status? status = default, int? page = default, int? pageSize = default, string location = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			if (accountId == null)
 				throw new System.ArgumentNullException("accountId");
@@ -1133,7 +1151,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 		/// <returns>Ok: account users found.</returns>
         /// <exception cref="ApiException">A server side error occurred.</exception>
-		public async System.Threading.Tasks.Task<AccountusersOutput> PostListAccountusersAsync(ListAccountUsersRequest body = null, System.Threading.CancellationToken cancellationToken = default)
+		public async System.Threading.Tasks.Task<AccountUsersResponse> PostListAccountusersAsync(ListAccountUsersRequest body = null, System.Threading.CancellationToken cancellationToken = default)
 		{
 			var urlBuilder_ = new System.Text.StringBuilder();
 			urlBuilder_.Append((BaseUrl != null ? BaseUrl.TrimEnd('/') : "")).Append("/list/accountusers");
@@ -1142,7 +1160,7 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
 			using var response_ = await RestClient.SendRequestAsync(urlBuilder_.ToString(), method_, body, cancellationToken).ConfigureAwait(false);
 			using var stream_ = await response_.Content.ReadAsStreamAsync().ConfigureAwait(false);
-			return JsonConvertHelper.TryDeserializeObjectStream<AccountusersOutput>(stream_);
+			return JsonConvertHelper.TryDeserializeObjectStream<AccountUsersResponse>(stream_);
 		}
 
 	}

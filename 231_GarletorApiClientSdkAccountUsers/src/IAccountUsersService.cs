@@ -12,12 +12,14 @@
 #pragma warning disable 1591   // Disable "CS1591: Missing XML comment for publicly visible type or member"
 #pragma warning disable 8073   // Disable "CS8073: The result of the expression is always 'false' since a value of type 'X' is never equal to 'null' of type 'X?'"
 
+using Garletor.ApiClientSdk.AccountUsers.Model;
+
 namespace Garletor.ApiClientSdk.AccountUsers
 {
     [System.CodeDom.Compiler.GeneratedCode("NSwag", "14.6.3.0 (NJsonSchema v11.5.2.0 (Newtonsoft.Json v13.0.0.0))")]
     public interface IAccountUsersService
     {
-        System.Threading.Tasks.Task<InvitationOutput> RedeemInvitationAsync(string token, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> RedeemInvitationAsync(string token, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<ConfirmationOutput> ApproveConfirmationAsync(string token, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
@@ -31,33 +33,35 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
         System.Threading.Tasks.Task<GenericResponse> ResendConfirmationByAccountUserAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InvitationOutput> GetInvitationAsync(string invitationId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> GetInvitationAsync(string invitationId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InvitationOutput> UpdateInvitationAsync(string invitationId, InvitationInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> UpdateInvitationAsync(string invitationId, InvitationRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task DeleteInvitationAsync(string invitationId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<Response> ListInvitationsAsync(string accountUserId = null, Status? status = null, int? page = null, int? pageSize = null, string location = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<Response7> ListInvitationsAsync(string accountUserId = null, Status? status = null, int? page = null, int? pageSize = null, string location = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InvitationOutput> CreateInvitationAsync(InvitationInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> CreateInvitationAsync(InvitationRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<Response2> CheckAccountUsersBulkStatusAsync(string bulkJobId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<Response> CheckAccountUsersBulkStatusAsync(string bulkJobId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> AdminCreateActiveAccountUserAsync(string accountId, AdminAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> AdminCreateActiveAccountUserAsync(string accountId, AdminAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<ConfirmationOutput> CreateActiveFreeAccountUserAsync(string accountId, AdminAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<Response3> CreateAccountUsersBulkAsync(string accountId, Body body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<Response> CreateAccountUsersBulkAsync(string accountId, Body body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountusersOutput> ListAccountUsersAsync(Status2? status = null, Membership? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, UserType? userType = null, string location = null, string ancestor = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, int? page = null, int? pageSize = null, bool? showPermissions = null, bool? showPath = null, bool? showProfile = null, string displayName = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, bool? showAnonymizedUsers = null, System.Collections.Generic.IEnumerable<string> groupIds = null, string email = null, string strategy = null, string folder = null, bool? showResourceProperties = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUsersResponse> ListAccountUsersAsync(Status2? status = null, Membership? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, UserType? userType = null, string location = null, string ancestor = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, int? page = null, int? pageSize = null, bool? showPermissions = null, bool? showPath = null, bool? showProfile = null, string displayName = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, bool? showAnonymizedUsers = null, System.Collections.Generic.IEnumerable<string> groupIds = null, string email = null, string strategy = null, string folder = null, bool? showResourceProperties = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> CreateAccountUserAsync(AccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUsersResponse> ListAccountUsersAsync(QueryParameters.AccountUserQueryParameters queryParameters, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountusersOutput> AccountUserInputBulkAsync(AccountuserInputBulk body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> CreateAccountUserAsync(AccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InviteAccountUserOutput> CreateAccountUserInvitationAsync(InviteAccountUserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUsersResponse> AccountUserInputBulkAsync(AccountuserInputBulk body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountusersOutput> AdminListAccountUsersAsync(string accountId, int? page = null, int? pageSize = null, Status3? status = null, Membership2? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, bool? showPath = null, string email = null, string displayName = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string location = null, string ancestor = null, UserType2? userType = null, string accessQuery = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = null, bool? showPermissions = null, bool? showProfile = null, bool? showResourceProperties = null, string strategy = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InviteAccountUserResponse> CreateAccountUserInvitationAsync(InviteAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+
+        System.Threading.Tasks.Task<AccountUsersResponse> AdminListAccountUsersAsync(string accountId, int? page = null, int? pageSize = null, Status3? status = null, Membership? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, bool? showPath = null, string email = null, string displayName = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string location = null, string ancestor = null, UserType? userType = null, string accessQuery = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = null, bool? showPermissions = null, bool? showProfile = null, bool? showResourceProperties = null, string strategy = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task AdminDeleteAccountUsersAsync(string accountId, string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
@@ -65,17 +69,17 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
         System.Threading.Tasks.Task<AccountUserPreferencesResponse> UpdateAccountUserPreferencesAsync(AccountUserPreferencesRequest body = null, bool? applyToAllTenants = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> UpdateActiveAccountUserAsync(UpdateAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> UpdateActiveAccountUserAsync(UpdateAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> GetActiveAccountUserAsync(bool? includeGroups = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> GetActiveAccountUserAsync(bool? includeGroups = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> GetAccountUserAsync(string accountUserId, bool? showPermissions = null, bool? showPath = null, bool? showProfile = null, bool? includeGroups = null, bool? showResourceProperties = null, bool? showAnonymizedUsers = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> GetAccountUserAsync(string accountUserId, bool? showPermissions = null, bool? showPath = null, bool? showProfile = null, bool? includeGroups = null, bool? showResourceProperties = null, bool? showAnonymizedUsers = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<object> DeleteAccountUserAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> UpdateAccountUserAsync(string accountUserId, UpdateAccountuserInput body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> UpdateAccountUserAsync(string accountUserId, UpdateAccountUserRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountusersOutput> GetAccountUsersFromGroupAsync(string groupId, Status4? status = null, Membership3? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? page = null, int? pageSize = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, string location = null, string ancestor = null, bool? showPath = null, bool? showPermissions = null, bool? showProfile = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, string displayName = null, string email = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = null, bool? showResourceProperties = null, string strategy = null, UserType3? userType = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUsersResponse> GetAccountUsersFromGroupAsync(string groupId, Status4? status = null, Membership? membership = null, string search = null, bool? includeGroups = null, bool? includeHiddenGroups = null, bool? includeInactiveUsers = null, System.Collections.Generic.IEnumerable<string> userIds = null, System.Collections.Generic.IEnumerable<string> accountUserIds = null, System.Collections.Generic.IEnumerable<string> serviceTypes = null, string sourceLanguage = null, bool? free = null, System.Collections.Generic.IEnumerable<string> targetLanguages = null, int? page = null, int? pageSize = null, int? top = null, int? skip = null, string sortField = null, string sortOrder = null, string location = null, string ancestor = null, bool? showPath = null, bool? showPermissions = null, bool? showProfile = null, System.DateTimeOffset? createdStart = null, System.DateTimeOffset? createdEnd = null, System.DateTimeOffset? lastModifiedStart = null, System.DateTimeOffset? lastModifiedEnd = null, System.Collections.Generic.IEnumerable<string> sortDomains = null, string accessQuery = null, string displayName = null, string email = null, string folder = null, System.Collections.Generic.IEnumerable<string> groupIds = null, bool? showAnonymizedUsers = null, bool? showResourceProperties = null, string strategy = null, UserType? userType = null, bool? existsUserId = null, bool? invitationSent = null, System.Collections.Generic.IEnumerable<string> providedServices = null, bool? serviceUsersMustHaveDelegates = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<Response4> GetAccountUserDomainsAsync(System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
@@ -97,11 +101,11 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
         System.Threading.Tasks.Task<EnterpriseDomainMappingResponse> PutEnterprisedomainsMappingsMappingIdAsync(string mappingId, EnterpriseDomainMappingRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<CheckIsEnterpriseEmailResponse> VerifyUserHasEnterpriseEmailAsync(string email = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<VerifyEnterpriseEmailResponse> VerifyUserHasEnterpriseEmailAsync(string email = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InvitationOutput> GetInvitationByTokenAsync(string token, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> GetInvitationByTokenAsync(string token, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> GETAdminAccountUserByIdAsync(string accountUserId, bool? showPath = null, bool? showPermissions = null, bool? showProfile = null, bool? includeGroups = null, bool? showResourceProperties = null, bool? showAnonymizedUsers = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> GETAdminAccountUserByIdAsync(string accountUserId, bool? showPath = null, bool? showPermissions = null, bool? showProfile = null, bool? includeGroups = null, bool? showResourceProperties = null, bool? showAnonymizedUsers = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<UseraccountOutput> ListUserAccountsAsync(bool? syncWithOos = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
@@ -109,25 +113,25 @@ namespace Garletor.ApiClientSdk.AccountUsers
 
         System.Threading.Tasks.Task<UseraccountOutput> ListUserAccountsInternalAsync(string userId = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> CreateInternalAccountUserActiveAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> CreateInternalAccountUserActiveAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> CreateAccountUserGarletorProvisionedAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> CreateAccountUserGarletorProvisionedAsync(AccountuserInputWithIds body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<Response6> DelateAccountUserDomainsInternalAsync(FindDomainsRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task UpdateOosAccountIdAsync(UpdateAccountuserOosAccountIdRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountuserOutput> GetAccountUserInternalAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUserResponse> GetAccountUserInternalAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<InvitationOutput> GetInvitationByAccountUserIdAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<InvitationResponse> GetInvitationByAccountUserIdAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<Response7> AdminListInvitationsAsync(string accountId, string accountUserId = null, Status5? status = null, int? page = null, int? pageSize = null, string location = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<Response7> AdminListInvitationsAsync(string accountId, string accountUserId = null, Status? status = null, int? page = null, int? pageSize = null, string location = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<UpdateConnectionIdResponse> PutAccountsConnectionIdAsync(UpdateConnectionIdRequest body = null, int? top = null, int? skip = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
         System.Threading.Tasks.Task<ConfirmationOutput> GetConfirmationsAccountuserAccountUserIdAsync(string accountUserId, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
 
-        System.Threading.Tasks.Task<AccountusersOutput> PostListAccountusersAsync(ListAccountUsersRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
+        System.Threading.Tasks.Task<AccountUsersResponse> PostListAccountusersAsync(ListAccountUsersRequest body = null, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken));
     }
 }
 

@@ -36,10 +36,10 @@ namespace Garletor.ApiClientSdk.Pricing
         Task<string> CreateQuoteAsync(QuoteRequest body, CancellationToken cancellationToken);
 
         /// <summary>
-        /// Listing returns a single QuoteResponse rather than a page type.
+        /// Listing returns one page of quotes.
         /// </summary>
-        Task<QuoteResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters);
+        Task<QuoteListResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters);
 
-        Task<QuoteResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters, CancellationToken cancellationToken);
+        Task<QuoteListResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters, CancellationToken cancellationToken);
     }
 }

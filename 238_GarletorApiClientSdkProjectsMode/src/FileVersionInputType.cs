@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using Garletor.ApiClientSdk.Core.CustomHandlers.Converters;
 using System.Runtime.Serialization;
 
 namespace Garletor.ApiClientSdk.Projects.Models

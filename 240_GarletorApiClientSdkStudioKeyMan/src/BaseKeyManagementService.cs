@@ -28,9 +28,7 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
             // the shared client to resolve it.
             if (_endpoint.StartsWith("http"))
             {
-                // The direct path always targets _endpoint and ignores url, so a sub-path passed
-                // in url is not used here.
-                return await SendDirectRequestAsync(method, requestContent, cancellationToken).ConfigureAwait(false);
+                return await SendDirectRequestAsync(url, method, requestContent, cancellationToken).ConfigureAwait(false);
             }
             else
             {
@@ -38,7 +36,7 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
             }
         }
 
-        private async Task<HttpResponseMessage> SendDirectRequestAsync(HttpMethod method, object requestContent,
+        private async Task<HttpResponseMessage> SendDirectRequestAsync(string url, HttpMethod method, object requestContent,
             CancellationToken cancellationToken)
         {
             // A new handler and client per call, disposed when the response is returned; the
@@ -54,20 +52,20 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
                     var message = requestContent is null ? null : CreateMessage(requestContent);
                     if (method == HttpMethod.Post)
                     {
-                        return await httpClient.PostAsync(_endpoint, message, cancellationToken);
+                        return await httpClient.PostAsync(url, message, cancellationToken);
                     }
                     else if (method == HttpMethod.Get)
                     {
                         // GET and DELETE send no body even when content is given.
-                        return await httpClient.GetAsync(_endpoint, cancellationToken);
+                        return await httpClient.GetAsync(url, cancellationToken);
                     }
                     else if (method == HttpMethod.Put)
                     {
-                        return await httpClient.PutAsync(_endpoint, message, cancellationToken);
+                        return await httpClient.PutAsync(url, message, cancellationToken);
                     }
                     else if (method == HttpMethod.Delete)
                     {
-                        return await httpClient.DeleteAsync(_endpoint, cancellationToken);
+                        return await httpClient.DeleteAsync(url, cancellationToken);
                     }
                     else
                     {

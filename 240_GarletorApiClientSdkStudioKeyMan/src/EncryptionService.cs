@@ -81,9 +81,8 @@ namespace Garletor.ApiClientSdk.StudioKeyManagement
 
     public async Task<string> Encrypt(CancellationToken cancellationToken, Model.EncryptedFileContentRequest dataToEncrypt)
     {
-      // url is built but the request is sent to _endpoint, so the "/encrypt" path is not used.
       var url = $"{this._endpoint}/encrypt";
-      using (var response = await SendRequestAsync(this._endpoint, HttpMethod.Post,
+      using (var response = await SendRequestAsync(url, HttpMethod.Post,
        dataToEncrypt, cancellationToken).ConfigureAwait(false))
       {
         var responseData = await response.Content.ReadAsStringAsync().ConfigureAwait(false);

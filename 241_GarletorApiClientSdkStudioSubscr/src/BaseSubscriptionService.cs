@@ -30,9 +30,7 @@ namespace Garletor.ApiClientSdk.StudioSubscription
             // straight to that absolute URL instead of through the shared RestClient.
             if (this._endpoint.StartsWith("http"))
             {
-                // The url argument is not used on this branch: the call always goes to _endpoint
-                // itself, without any path or query added by the caller.
-                return await this.SendDirectRequestAsync(method, requestContent, cancellationToken).ConfigureAwait(false);
+                return await this.SendDirectRequestAsync(url, method, requestContent, cancellationToken).ConfigureAwait(false);
             }
 
             return await this.RestClient.SendRequestAsync(url, method, requestContent, cancellationToken).ConfigureAwait(false);
@@ -41,7 +39,7 @@ namespace Garletor.ApiClientSdk.StudioSubscription
         /// <summary>
         /// Perform a direct request call.
         /// </summary>
-        private async Task<HttpResponseMessage> SendDirectRequestAsync(HttpMethod method, object requestContent, CancellationToken cancellationToken)
+        private async Task<HttpResponseMessage> SendDirectRequestAsync(string url, HttpMethod method, object requestContent, CancellationToken cancellationToken)
         {
             // A new handler and client are created and disposed for every call; the response is
             // returned before disposal and stays readable by the caller.
@@ -59,19 +57,19 @@ namespace Garletor.ApiClientSdk.StudioSubscription
                 var httpContent = (requestContent != null) ? CreateMessage(requestContent, false) : null;
                 if (method == HttpMethod.Post)
                 {
-                    return await httpClient.PostAsync(this._endpoint, httpContent, cancellationToken);
+                    return await httpClient.PostAsync(url, httpContent, cancellationToken);
                 }
                 if (method == HttpMethod.Get)
                 {
-                    return await httpClient.GetAsync(this._endpoint, cancellationToken);
+                    return await httpClient.GetAsync(url, cancellationToken);
                 }
                 if (method == HttpMethod.Put)
                 {
-                    return await httpClient.PutAsync(this._endpoint, httpContent, cancellationToken);
+                    return await httpClient.PutAsync(url, httpContent, cancellationToken);
                 }
                 if (method == HttpMethod.Delete)
                 {
-                    return await httpClient.DeleteAsync(this._endpoint, cancellationToken);
+                    return await httpClient.DeleteAsync(url, cancellationToken);
                 }
 
                 // Any verb other than POST, GET, PUT or DELETE ends here.

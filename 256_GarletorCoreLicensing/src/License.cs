@@ -229,6 +229,55 @@ namespace Garletor.Core.Licensing
        }
 
        /// <summary>
+       /// Checks out one licence of the feature from the license location, with this object's settings.
+       /// </summary>
+       /// <exception cref="LicenseException">Thrown if the license is already checked out or the licensing library
+       /// cannot start a job</exception>
+       /// <exception cref="LicenseCheckoutException">Thrown if the checkout is refused</exception>
+       public unsafe void CheckOut(string feature, string version, string userName, string hostName,
+           LicenseCheckOutMode mode, LicenseReusePolicy reusePolicy)
+       {
+           if(_checkedOut)
+               throw new LicenseException("The license is already checked out.");
+
+           lm_handle* job;
+           if(NativeMethods.lc_new_job(&job) != 0)
+               throw new LicenseException("Cannot start a licensing job.");
+           _job = new IntPtr(job);
+
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_LICENSE_FILE, LicenseLocation);
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_PROMPT_FOR_FILE, _promptForLicenseLocation ? 1 : 0);
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_RETRY_COUNT, _retryCount);
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_RETRY_INTERVAL, _retryInterval);
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_CHECK_INTERVAL, _heartBeatInterval);
+           NativeMethods.lc_set_attr(job, NativeMethods.LM_A_TCP_TIMEOUT, _tcpTimeout);
+           if(userName != null)
+               NativeMethods.lc_set_attr(job, NativeMethods.LM_A_USER_OVERRIDE, userName);
+           if(hostName != null)
+               NativeMethods.lc_set_attr(job, NativeMethods.LM_A_HOST_OVERRIDE, hostName);
+
+           int result = NativeMethods.lc_checkout(job, feature, version, 1, (int)mode, (int)reusePolicy);
+           if(result != 0)
+           {
+               try
+               {
+                   ThrowCheckoutException(result);
+               }
+               finally
+               {
+                   NativeMethods.lc_free_job(job);
+                   _job = IntPtr.Zero;
+               }
+           }
+
+           config* licenseFileInfo = NativeMethods.lc_auth_data(job, feature);
+           _pFeature = feature;
+           _licenseInformation = licenseFileInfo == null ? null : new LicenseInformation(licenseFileInfo);
+           _expireDays = NativeMethods.lc_expire_days(job, licenseFileInfo);
+           _checkedOut = true;
+       }
+
+       /// <summary>
        /// Heartbeat
        /// </summary>
        /// <remarks>Call this method on a regular interval to ensure the license have not been revoked</remarks>

@@ -105,7 +105,7 @@ namespace Garletor.LanguageCloud.Common
             return request;
         }
 
-        protected HttpResponseMessage SendRequest(string path, HttpMethod method, object content, Dictionary<string, string> headers = null, bool requiresAuth = true)
+        protected HttpResponseMessage SendRequest(string path, HttpMethod method, object content = null, Dictionary<string, string> headers = null, bool requiresAuth = true)
         {
             var apiUrl = Context.ApiUrl;
             if (!apiUrl.EndsWith("/") && !path.StartsWith("/"))
@@ -279,7 +279,8 @@ namespace Garletor.LanguageCloud.Common
 
         /// <summary>
         /// Each "{name}" placeholder in the url is replaced by its value; names with no placeholder
-        /// are appended as query parameters. A null value throws.
+        /// are appended as query parameters. A list value is comma-joined, e.g. ["a","b"] gives
+        /// "a,b". A null value throws.
         /// </summary>
         protected string ReplaceUrlParameters(string url, Dictionary<string, object> urlParamMapping)
         {
@@ -287,14 +288,16 @@ namespace Garletor.LanguageCloud.Common
             string parameter;
             foreach (var parameterName in urlParamMapping.Keys)
             {
+                var value = urlParamMapping[parameterName];
+                var text = value is IEnumerable list && !(value is string) ? String.Join(",", list.Cast<object>()) : value.ToString();
                 parameter = "{" + parameterName + "}";
                 if (resultUrl.Contains(parameter))
                 {
-                    resultUrl = resultUrl.Replace("{" + parameterName + "}", urlParamMapping[parameterName].ToString());
+                    resultUrl = resultUrl.Replace("{" + parameterName + "}", text);
                     continue;
                 }
 
-                resultUrl = AppendParamToUrl(resultUrl, parameterName, urlParamMapping[parameterName].ToString());
+                resultUrl = AppendParamToUrl(resultUrl, parameterName, text);
             }
 
             return resultUrl;

@@ -26,7 +26,7 @@ namespace Garletor.ApiClientSdk.AccountUsers.Model
         /// </summary>
         [JsonProperty(PropertyName = "status", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         [JsonConverter(typeof(StringEnumConverter))]
-        public InvitationResponseStatus Status { get; set; }
+        public AccountUserInvitationResponseStatus Status { get; set; }
 
         /// <summary>
         /// The ID of the account user that is invited

@@ -9,7 +9,7 @@ namespace Garletor.ApiClientSdk.Pricing.Models
     /// <summary>
     /// Client for the quote endpoints of the pricing service.
     /// </summary>
-    internal class QuoteService : ClientBase, IQuoteService
+    public class QuoteService : ClientBase, IQuoteService
     {
         /// <summary>
         /// Base path; the id is appended after a slash for single-quote calls.
@@ -89,20 +89,19 @@ namespace Garletor.ApiClientSdk.Pricing.Models
             }
         }
 
-        public Task<QuoteResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters)
+        public Task<QuoteListResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters)
         {
             return GetAllQuotesAsync(quoteQueryParameters, CancellationToken.None);
         }
 
-        public async Task<QuoteResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters, CancellationToken cancellationToken)
+        public async Task<QuoteListResponse> GetAllQuotesAsync(QuotesQueryParameters quoteQueryParameters, CancellationToken cancellationToken)
         {
             // Throws NullReferenceException if the parameters object is null.
             string url = UrlBuilder.BuildWithParameters(QuotesPath, quoteQueryParameters.UrlParamMapping);
             using (HttpResponseMessage response = await RestClient.SendRequestAsync(url, HttpMethod.Get, null, cancellationToken).ConfigureAwait(false))
             {
                 string content = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                // The list result is parsed as a single QuoteResponse, not as QuoteListResponse.
-                return JsonConvertHelper.TryDeserializeObject<QuoteResponse>(content);
+                return JsonConvertHelper.TryDeserializeObject<QuoteListResponse>(content);
             }
         }
     }

@@ -184,9 +184,8 @@ namespace Garletor.Core.Configuration.Spring
             {
                 foreach (string dir in Directory.GetDirectories(searchRoot))
                 {
-                    // The match requires a backslash before the name, so it relies on Windows path
-                    // separators.
-                    if (dir.EndsWith(@"\" + pattern, StringComparison.CurrentCultureIgnoreCase))
+                    // The match requires a path separator before the name.
+                    if (dir.EndsWith(Path.DirectorySeparatorChar + pattern, StringComparison.CurrentCultureIgnoreCase))
                     {
                         resultDirs.Add(dir, index);
                     }

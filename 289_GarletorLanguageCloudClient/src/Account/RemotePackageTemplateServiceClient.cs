@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Account.Service;
 using Garletor.LanguageCloud.Contracts.Account.To;
 
 using Newtonsoft.Json;

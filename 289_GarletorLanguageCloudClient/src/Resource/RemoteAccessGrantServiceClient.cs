@@ -1,5 +1,4 @@
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Permissions.Service;
 using Garletor.LanguageCloud.Contracts.Permissions;
 using Garletor.LanguageCloud.Contracts.Web.To;
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Resource.Service;
 using Garletor.LanguageCloud.Contracts.Resource.To;
 using Garletor.LanguageCloud.Contracts.Web.To;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Session.Service;
 using Garletor.LanguageCloud.Contracts.Session.To;
 using Garletor.LanguageCloud.Contracts.Web.To;
 

@@ -1,7 +1,6 @@
 using Garletor.LanguageCloud.Common;
 using Garletor.LanguageCloud.Contracts.Account;
 using Garletor.LanguageCloud.Contracts.Job.To;
-using Garletor.LanguageCloud.Contracts.Session.Service;
 using Garletor.LanguageCloud.Contracts.Session.To;
 
 using Newtonsoft.Json;

@@ -1,6 +1,5 @@
 using Garletor.LanguageCloud.Common;
 using Garletor.LanguageCloud.Contracts.Job.To;
-using Garletor.LanguageCloud.Contracts.Terminology.Service;
 using Garletor.LanguageCloud.Contracts.Terminology.To;
 using Garletor.LanguageCloud.Contracts.Web.To;
 

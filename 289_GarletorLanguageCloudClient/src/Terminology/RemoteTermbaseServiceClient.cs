@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Terminology.Service;
 using Garletor.LanguageCloud.Contracts.Terminology.To;
 
 using Newtonsoft.Json;

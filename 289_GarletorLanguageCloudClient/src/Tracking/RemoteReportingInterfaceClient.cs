@@ -1,6 +1,5 @@
 using System.Net.Http;
 using Garletor.LanguageCloud.Common;
-using Garletor.LanguageCloud.Contracts.Tracking.Service;
 
 namespace Garletor.LanguageCloud.Client.Tracking
 {

@@ -4,8 +4,6 @@ using Garletor.LanguageCloud.Common;
 using Newtonsoft.Json;
 using Garletor.LanguageCloud.Contracts.Web.To;
 using Garletor.LanguageCloud.Contracts.Tracking.Model;
-using Garletor.LanguageCloud.Contracts.Errors.Model;
-using Garletor.LanguageCloud.Contracts.Errors.Ex;
 using Garletor.LanguageCloud.Contracts.Tracking.To;
 
 namespace Garletor.LanguageCloud.Client.Tracking

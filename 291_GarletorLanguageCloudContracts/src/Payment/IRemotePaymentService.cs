@@ -1,5 +1,4 @@
 using Garletor.LanguageCloud.Contracts.Payment.To;
-using Garletor.LanguageCloud.Contracts.Payment.Model;
 using Garletor.LanguageCloud.Contracts.Web.To;
 
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Garletor.LanguageCloud.Contracts.Job.To.Commons;
 using Garletor.LanguageCloud.Contracts.Job.To.V2;
-using Garletor.LanguageCloud.Contracts.Json.Cloud;
 using Garletor.LanguageCloud.Contracts.Web.To;
 
 namespace Garletor.LanguageCloud.Contracts.Job.V2;
