@@ -5,7 +5,6 @@ using System.Net.Http;
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.Core.Exceptions;
 using Garletor.ApiClientSdk.Core.Models;
-using Garletor.ApiClientSdk.Core.Sessions;
 using Garletor.ApiClientSdk.StudioBFF;
 
 namespace Garletor.BestMatchService.Common

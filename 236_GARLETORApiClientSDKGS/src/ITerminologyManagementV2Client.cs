@@ -4,6 +4,7 @@ namespace GARLETOR.ApiClientSDK.GS
     using System.Threading.Tasks;
     using Models.Terminology;
     using Models.Terminology.Enums;
+    using Models.Terminology.Multimedia;
 
     /// <summary>
     /// Client interface for terminology management V2

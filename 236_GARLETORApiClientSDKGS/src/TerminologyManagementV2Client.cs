@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using GARLETOR.ApiClientSDK.GS.Interfaces;
 using GARLETOR.ApiClientSDK.GS.Models.Terminology;
 using GARLETOR.ApiClientSDK.GS.Models.Terminology.Enums;
+using GARLETOR.ApiClientSDK.GS.Models.Terminology.Multimedia;
 using GARLETOR.ApiClientSDK.GS.Rest;
 
 namespace GARLETOR.ApiClientSDK.GS

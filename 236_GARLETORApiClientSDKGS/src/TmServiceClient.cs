@@ -7,7 +7,6 @@ namespace GARLETOR.ApiClientSDK.GS
     using System.Threading.Tasks;
     using Interfaces;
     using Newtonsoft.Json;
-    using IO;
     using Rest;
     using System.Collections.Generic;
     using System.Linq;

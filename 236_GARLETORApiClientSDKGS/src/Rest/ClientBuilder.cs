@@ -2,7 +2,6 @@ using System;
 using System.Net.Http.Headers;
 using System.Net.Http;
 using Microsoft.Extensions.Logging;
-using GARLETOR.ApiClientSDK.GS.Rest.Logging;
 
 namespace GARLETOR.ApiClientSDK.GS.Rest
 {

@@ -281,4 +281,14 @@ namespace Garletor.BestMatchService.Contracts.Translation.V2
         public TranslationSettingsTranslationContract Translation { get; set; }
         public string OutputFormat { get; set; }
     }
+
+    /// <summary>
+    /// One translation proposed for a source: its text, where it came from and how well it scored.
+    /// </summary>
+    public class TranslationContract
+    {
+        public TranslationProposalContract Translation { get; set; }
+        public TranslationOriginContract Origin { get; set; }
+        public StatisticsContract Statistics { get; set; }
+    }
 }

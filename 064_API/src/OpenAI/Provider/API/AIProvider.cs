@@ -890,7 +890,7 @@ namespace OpenAI.Provider.API
                             Messages = messages,                            
                             MaxTokens = 300,
                             Model = selectedConnection.Model,
-                            Temperature = selectedConnection.Temperature,
+                            Temperature = (float)selectedConnection.Temperature / 100,
                         };
                         return JsonConvert.SerializeObject(chatRequest);
                     case "Chat Completions (Reasoning)":
@@ -913,7 +913,7 @@ namespace OpenAI.Provider.API
                     Prompt = StringResources.PromptText_SayThisIsATest,
                     MaxTokens = 100,
                     Model = selectedConnection.Model,
-                    Temperature = selectedConnection.Temperature,
+                    Temperature = (float)selectedConnection.Temperature / 100,
                 };
 
                 return JsonConvert.SerializeObject(completionsRequest);

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+
+namespace GARLETOR.ApiClientSDK.GS.Models.ProjectTemplates
+{
+    /// <summary>
+    /// A translation memory a template uses, with its language pairs.
+    /// </summary>
+    public class TranslationMemoryDetails
+    {
+        public string Name { get; set; }
+        public Guid TranslationMemoryId { get; set; }
+        public string Uri { get; set; }
+        public List<LanguagePair> LangPairs { get; set; }
+        public string Scope { get; set; }
+        public bool IsForAllLanguagePairs { get; set; }
+        public string ParentUri { get; set; }
+        public bool IsDeleted { get; set; }
+        public bool IsLocal { get; set; }
+        public bool OverrideParent { get; set; }
+    }
+}
