@@ -9,6 +9,7 @@ using System.Windows.Threading;
 using System.Xml.Serialization;
 using log4net.Config;
 using Microsoft.Extensions.Configuration;
+using ConfigurationBuilder = Microsoft.Extensions.Configuration.ConfigurationBuilder;
 using Microsoft.Extensions.Logging;
 using Garletor.Common.Licensing.NetworkLicenseServer.BusinessLogic;
 using Garletor.Common.Licensing.NetworkLicenseServer.Logger;

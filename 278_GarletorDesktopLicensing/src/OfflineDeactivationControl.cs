@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Garletor.Core.App;
 using Garletor.Core.FileCheck;
 using Garletor.DesktopLicensing.Core.Logging;
 using Garletor.DesktopLicensing.Properties;

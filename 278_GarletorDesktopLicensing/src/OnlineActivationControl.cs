@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Garletor.Core.App;
 
 namespace Garletor.DesktopLicensing
 {

@@ -1,0 +1,8 @@
+namespace Garletor.Common.Licensing.Provider.Core
+{
+    public enum LicenseModeDetails
+    {
+        None,
+        LicenseServerNotRunning
+    }
+}

@@ -1,0 +1,9 @@
+namespace Garletor.Common.Licensing.Provider.Core
+{
+    public enum LicenseStatus
+    {
+        NotActivated,
+        Activated,
+        Expired
+    }
+}
