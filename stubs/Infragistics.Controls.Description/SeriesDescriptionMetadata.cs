@@ -1,0 +1,34 @@
+// Stand-in for Infragistics' SeriesDescriptionMetadata (Infragistics.Controls.Description): registers the
+// Series description type; the metadata of derived types starts from its (empty) metadata.
+using System.Collections.Generic;
+
+namespace Infragistics.Controls.Description
+{
+	public class SeriesDescriptionMetadata
+	{
+		private static Dictionary<string, string> _metadata;
+
+		private static void EnsureMetadata(TypeDescriptionContext context)
+		{
+			if (_metadata == null)
+			{
+				_metadata = new Dictionary<string, string>();
+				FillMetadata(_metadata);
+			}
+			if (context.HasMetadata(_metadata))
+				return;
+			context.MarkSeen(_metadata);
+		}
+
+		internal static void FillMetadata(Dictionary<string, string> metadata)
+		{
+		}
+
+		public static void Register(TypeDescriptionContext context)
+		{
+			EnsureMetadata(context);
+			context.RegisterDescriptionConstructor("Series", delegate() { return new SeriesDescription(); });
+			context.Register("Series", _metadata);
+		}
+	}
+}
