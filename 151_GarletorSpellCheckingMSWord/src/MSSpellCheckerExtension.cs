@@ -75,6 +75,15 @@ namespace Garletor.SpellChecking.MSWord
             }
         }
 
+        /// <summary>
+        /// Word keeps its own custom dictionaries, so this checker has no dictionary settings page.
+        /// </summary>
+        public ICustomDictionaryConfigControl GetCustomDictionaryConfigControl(IUIMessageService messageService) => null;
+
+        public void PersistCustomDictionaryConfig(ICustomDictionaryConfigControl configControl)
+        {
+        }
+
         public void Dispose()
         {
             Dispose(true);

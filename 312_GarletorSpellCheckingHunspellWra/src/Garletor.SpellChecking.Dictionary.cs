@@ -91,6 +91,49 @@ namespace Garletor.SpellChecking.HunspellWrapper
 			return _dictionaryEncoding;
 		}
 
+		/// <summary>
+		/// True when the engine accepts the word, passed to it in the dictionary's encoding.
+		/// </summary>
+		public unsafe bool IsValidWord(string word)
+		{
+			fixed (byte* pWord = GetWordBytes(word))
+			{
+				return _hunspell->spell(pWord) != 0;
+			}
+		}
+
+		/// <summary>
+		/// Null when the word is spelled correctly, else the engine's suggestions (null when it has none).
+		/// </summary>
+		public unsafe IList<string> CheckWord(string word)
+		{
+			byte[][] suggestions;
+			fixed (byte* pWord = GetWordBytes(word))
+			{
+				if (_hunspell->spell(pWord) != 0)
+				{
+					return null;
+				}
+				suggestions = _hunspell->suggest(pWord);
+			}
+			if (suggestions.Length == 0)
+			{
+				return null;
+			}
+			var result = new List<string>(suggestions.Length);
+			foreach (byte[] suggestion in suggestions)
+			{
+				result.Add(_dictionaryEncoding.GetString(suggestion));
+			}
+			return result;
+		}
+
+		private byte[] GetWordBytes(string word)
+		{
+			// The engine takes NUL-terminated words in the encoding of its dictionary.
+			return _dictionaryEncoding.GetBytes(word + "\0");
+		}
+
 
 		[HandleProcessCorruptedStateExceptions]
 

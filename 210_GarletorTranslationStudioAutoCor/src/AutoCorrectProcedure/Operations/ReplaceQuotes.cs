@@ -2,7 +2,7 @@ using System;
 using Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Extensions;
 using Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Models;
 using Garletor.TranslationStudio.AutoCorrect.SettingsManagement;
-using Constants = Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Internal.Constants;
+using Constants = Garletor.TranslationStudio.AutoCorrect.Constants;
 
 namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Models;
 using Garletor.TranslationStudio.AutoCorrect.SettingsManagement;
 using System.Collections.ObjectModel;
-using Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Internal;
 
 namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 {
@@ -112,11 +111,11 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             var penultimateIndexOfSmilie = existingText.Length - 1;
 
             return new AutoCorrectOperationResult( 
-                autoCorrectReplacementString: replacementSmiley, 
-                autoCorrectStartIndex: lastIndexOfSmilie, 
-                autoCorrectEndIndex: penultimateIndexOfSmilie, 
-                cursorAlreadyAtEnd: false, 
-                remainderOffset: 0);
+                text: replacementSmiley, 
+                startOffset: lastIndexOfSmilie, 
+                endOffset: penultimateIndexOfSmilie, 
+                keepCursorPosition: false, 
+                keepCursorDistance: 0);
         }
     }
 }
