@@ -1,7 +1,16 @@
 #!/usr/bin/env bash
-# Builds the solution and runs every test project under Mono and Xvfb.
+# Builds the solution and runs every test project under Mono and Xvfb. The translation memory tests get a throwaway
+# PostgreSQL cluster on 127.0.0.1 (tests/Language.Tests/postgres.sh), stopped again at the end.
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Garletor.slnx -v minimal -nologo
+if [ -z "${GARLETOR_TEST_PG:-}" ]; then
+  eval "$(bash tests/Language.Tests/postgres.sh)"
+  stop() {
+    local run=(); [ "$(id -u)" = 0 ] && run=(runuser -u postgres --)
+    "${run[@]}" "$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)/pg_ctl" -D "$GARLETOR_TEST_PG_DIR/data" stop -m fast >/dev/null || true
+  }
+  trap stop EXIT
+fi
 xvfb-run -a dotnet test Garletor.slnx --no-build -v minimal -nologo

@@ -46,6 +46,7 @@ namespace Garletor.MultiTerm.Import.Interop
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	public class MtImportClass : IMtImport, MtImport, _ICommonEvents_Event
 	{
+		public virtual extern event _ICommonEvents_OnProgressEventHandler OnProgress;
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1)]
 		public virtual extern void ShowWizard();
@@ -334,7 +335,7 @@ namespace Garletor.MultiTerm.Import.Interop
 
 		public void Dispose()
 		{
-			Finalize();
+			typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this, null);
 			GC.SuppressFinalize(this);
 		}
 	}

@@ -6,6 +6,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryImpl.Storage;
+using TranslationUnit = Garletor.LanguagePlatform.TranslationMemory.TranslationUnit;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 {
@@ -200,7 +201,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 					break;
 
 				case FieldValueType.MultipleString:
-				case FieldValueType.MultiplePickList:
+				case FieldValueType.MultiplePicklist:
 					result.UnionWith(await _context.Storage.UpdateComplexAttributeValuesAsync(
 						tmId.Id,
 						tuIds,
@@ -249,7 +250,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 											(int)fromField.ValueType);
 
 				case FieldValueType.SinglePicklist:
-				case FieldValueType.MultiplePickList:
+				case FieldValueType.MultiplePicklist:
 					{
 						Dictionary<int, int> mapping = new Dictionary<int, int>();
 
@@ -353,7 +354,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 					typedValues = ConvertEnumToList(typedFieldMultiString.Values);
 					break;
 
-				case FieldValueType.MultiplePickList:
+				case FieldValueType.MultiplePicklist:
 					var typedFieldPicklist = changeFieldAction.FieldValue as MultiplePicklistFieldValue;
 					typedValues = ConvertEnumToList(typedFieldPicklist.Values);
 					break;

@@ -1,6 +1,7 @@
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.Core.FineGrainedAlignment;
+using Garletor.Core.FineGrainedAlignment.Model;
 using Garletor.Core.Globalization;
 using System;
 using System.Collections.Generic;

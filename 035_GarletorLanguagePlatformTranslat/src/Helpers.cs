@@ -12,7 +12,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
         /// </summary>
         internal static async Task<CultureInfo> GetCultureInfoAsync(this ICultureMetadataManager cultureMetadataManager, string cultureName)
         {
-            Language language = await cultureMetadataManager.GetLanguageAsync(cultureName);
+            LanguageBase language = await cultureMetadataManager.GetLanguageAsync(cultureName);
             return await language.GetCultureInfoAsync();
         }
     }

@@ -223,7 +223,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 						: StorageFactory.CreateReadOnly(_storageOptions, CultureMetadataManager);
 					// Database logging starts once, when the storage is created, not on every
 					// access.
-					if (_dbLoggingLevel != DbLoggingLevel.Off)
+					if (_dbLoggingLevel != DbLoggingLevel.none)
 					{
 						_readOnlyStorage.BeginLogging(_dbLoggingLevel);
 					}

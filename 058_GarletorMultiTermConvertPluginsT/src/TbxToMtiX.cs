@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 namespace Garletor.MultiTerm.Convert.Plugins.Tbx
 {
     [Guid("9E256909-FA9C-44d3-AA3C-73EFD8274F93")]
-    public class TbxToMtiX : IOtherToMtiX, IPlugin
+    public class TbxToMtiX : IOtherToMtiX, IPlugin, IConversionPlugin, IWizardPagesHost
     {
         private ConversionDefinition conversionDefinition;
         private WizardPageCollection wizardPages;
@@ -375,7 +375,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
                 {
                     string locale = lang.Substring(0, lang.IndexOf("+"));
                     string label = lang.Substring(lang.IndexOf("+") + 1);
-                    definitionBuilder.Indexes.Add(new Index(locale, label));
+                    definitionBuilder.Indexes.Add(new Index(label, locale));
                 }
                 else
                 {
@@ -383,7 +383,6 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
                     // Without a plus the string is used as the label and the locale is looked up
                     // through the reader.
                     string locale = this.reader.getLanguageCode(label);
-                    // Argument order here is label then locale, the reverse of the branch above.
                     definitionBuilder.Indexes.Add(new Index(label, locale));
                 }
             }
@@ -426,7 +425,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
                     {
                         HistoryField field = new HistoryField();
                         field.Label = value;
-                        field.Type = HistoryFieldTypes.Text;
+                        field.Type = (value == "origination") ? HistoryFieldTypes.CreationUser : HistoryFieldTypes.ModificationUser;
                         DefinitionBuilder.HistoryFields.Add(field);
                     }
                 }

@@ -732,7 +732,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
                 entryField.RenamedLabel = defField.RenamedLabel;
                 // This lookup in the termbase definition assumes that every defined field label
                 // also exists there.
-                if (FieldTypes.Date == _DefinitionBuilder.DescriptiveFields[label].Type)
+                if (FieldTypes.DateTime == _DefinitionBuilder.DescriptiveFields[label].Type)
                 {
                     entryField.Value = OlifEntry.NormaliseDateTime(entryField.Value);
                 }

@@ -3,6 +3,7 @@ using System.Text;
 using Garletor.MultiTerm.Convert.Plugins;
 using Garletor.MultiTerm.Convert.Api;
 using Garletor.MultiTerm.Convert.Builders;
+using TermbaseDefinition = Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
 using System.Runtime.InteropServices;
 using Garletor.MultiTerm.Convert.Wizard;
 using System.Data.OleDb;
@@ -355,10 +356,10 @@ WHERE
             // 3, falls through to the bare Exception below.
             switch ( t ) {
                 case 0: return TermbaseDefinition.FieldTypes.Text; // 'can mean entry : should be text'
-                case 1: return TermbaseDefinition.FieldTypes.Date; // date
+                case 1: return TermbaseDefinition.FieldTypes.DateTime; // date
                 case 2: return TermbaseDefinition.FieldTypes.Picklist; // picklist
                 case 4: return TermbaseDefinition.FieldTypes.Text; // wizard
-                case 8: return TermbaseDefinition.FieldTypes.Numeric; // numeric
+                case 8: return TermbaseDefinition.FieldTypes.Number; // numeric
             }
 
             // Thrown with no message, so the caller cannot tell which field or code caused it.
@@ -546,10 +547,10 @@ WHERE
             // 3, falls through to the bare Exception below.
             switch ( t ) {
                 case 0: return TermbaseDefinition.FieldTypes.Text; // 'can mean entry : should be text'
-                case 1: return TermbaseDefinition.FieldTypes.Date; // date
+                case 1: return TermbaseDefinition.FieldTypes.DateTime; // date
                 case 2: return TermbaseDefinition.FieldTypes.Picklist; // picklist
                 case 4: return TermbaseDefinition.FieldTypes.Text; // wizard
-                case 8: return TermbaseDefinition.FieldTypes.Numeric; // numeric
+                case 8: return TermbaseDefinition.FieldTypes.Number; // numeric
             }
 
             // Thrown with no message, so the caller cannot tell which field or code caused it.

@@ -982,6 +982,38 @@ namespace Garletor.LanguagePlatform.Core
 		/// Provided corpus factory resource is null or empty.
 		/// </summary>
 		[EnumMember]
-		EmptyData
+		EmptyData,
+		[EnumMember]
+		TMHierarchyIncompatibleLanguageDirections,
+		[EnumMember]
+		TranslationProviderNullProvider,
+		[EnumMember]
+		TranslationMemoryDoesNotExist,
+		[EnumMember]
+		AuthenticationFailed,
+		[EnumMember]
+		DatabaseIsNewerThanApplication,
+		[EnumMember]
+		DatabaseIsOutOfDate,
+		[EnumMember]
+		DatabaseOutdated,
+		[EnumMember]
+		EngineOutdated,
+		[EnumMember]
+		FieldsLimitExceeded,
+		[EnumMember]
+		PicklistValuesLimitExceeded,
+		[EnumMember]
+		ImportEditScriptEditingStandardField,
+		[EnumMember]
+		ReadOnlyTranslationMemory,
+		[EnumMember]
+		SourceSegmentLengthLimitExceeded,
+		[EnumMember]
+		TargetSegmentLengthLimitExceeded,
+		[EnumMember]
+		SourceTagNestingLimitExceeded,
+		[EnumMember]
+		TargetTagNestingLimitExceeded
 	}
 }

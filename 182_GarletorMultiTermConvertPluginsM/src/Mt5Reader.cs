@@ -482,17 +482,17 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			// A change date or change user also fills the creation value when it is empty.
 			// Example: a lone change date 21.12.09 gives the origination and the modification the
 			// same date.
-			if (field.Type == TermDesc.HistoryFieldTypes.Created)
+			if (field.Type == TermDesc.HistoryFieldTypes.CreationDate)
 			{
 				XmlElement xmlTransacGrp = GetTransacGrp(xmlParent, true); //always gets a creation transactioning
 				SetTransacDate(xmlTransacGrp, tagValue);				
 			}
-			else if(field.Type == TermDesc.HistoryFieldTypes.CreatedUser)
+			else if(field.Type == TermDesc.HistoryFieldTypes.CreationUser)
 			{
 				XmlElement xmlTransacGrp = GetTransacGrp(xmlParent, true); //always gets a creation transactioning
 				SetTransacUser(xmlTransacGrp, tagValue);
 			}
-			else if(field.Type == TermDesc.HistoryFieldTypes.DateChanged)
+			else if(field.Type == TermDesc.HistoryFieldTypes.ModificationDate)
 			{
 				XmlElement xmlCreationTransacGrp = GetTransacGrp(xmlParent, true); //always gets a creation transactioning
 				XmlElement xmlModificationTransacGrp = GetTransacGrp(xmlParent, false);

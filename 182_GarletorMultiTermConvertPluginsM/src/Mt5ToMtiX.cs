@@ -669,7 +669,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			// A Graphic field is always appended, whatever the file declares, so media references
 			// can be mapped and copied.
 			DescriptiveField graphicField = new DescriptiveField("Graphic");
-			graphicField.Type             = FieldTypes.Graphic;
+			graphicField.Type             = FieldTypes.MultimediaFile;
 			DefinitionBuilder.DescriptiveFields.Add(graphicField);
 		}
 

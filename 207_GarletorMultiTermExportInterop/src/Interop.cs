@@ -306,6 +306,7 @@ namespace Garletor.MultiTerm.Export.Interop
 	[ComImport]
 	public class MtExportClass : IMtExport, MtExport, _ICommonEvents_Event
 	{
+		public virtual extern event _ICommonEvents_OnProgressEventHandler OnProgress;
 		[DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void ShowWizard();
 

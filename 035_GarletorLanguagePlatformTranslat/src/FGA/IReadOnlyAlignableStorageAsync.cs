@@ -33,11 +33,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.FGA
 
         Task<List<TranslationUnit>> GetAlignableTusAsync(int tmId, int startAfter, int count, bool unalignedOnly, bool unalignedOrPostdated);
 
-        Task<List<(int, DateTime)>> GetAlignmentTimestampsAsync(int tmId, HashSet<int> tuIds);
+        Task<List<(int tuid, DateTime modeldate)>> GetAlignmentTimestampsAsync(int tmId, HashSet<int> tuIds);
 
         /// <summary>
         /// Paged by TU id: pass the last id seen as startAfter and the page size as count.
         /// </summary>
-        Task<List<(int, DateTime)>> GetAlignmentTimestampsAsync(int tmId, int startAfter, int count, DateTime modelDate);
+        Task<List<(int tuid, DateTime modeldate)>> GetAlignmentTimestampsAsync(int tmId, int startAfter, int count, DateTime modelDate);
     }
 }

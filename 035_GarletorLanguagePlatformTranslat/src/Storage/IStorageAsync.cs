@@ -1,3 +1,4 @@
+using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -75,7 +76,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
         /// <param name="indexes"></param>
         /// <param name="tokenizationSignatureHash"></param>
         /// <returns></returns>
-        Task<Dictionary<System.Guid, int>> AddTusAsync((TranslationUnit, ImportParameters)?[] batchTUs, FuzzyIndexes indexes, long tokenizationSignatureHash, int tmid);
+        Task<Dictionary<System.Guid, int>> AddTusAsync((TranslationUnit tu, ImportParameters importParameters)?[] batchTUs, FuzzyIndexes indexes, long tokenizationSignatureHash, int tmid);
 
         /// <summary>
         /// Returns no result, so no per-TU status comes back. A failure can surface only as a

@@ -4,11 +4,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryImpl.FGA;
 
-using static Garletor.LanguagePlatform.TranslationMemory.Fields;
-using static Garletor.LanguagePlatform.TranslationMemoryImpl.DbUtilities;
-using static Garletor.LanguagePlatform.TranslationMemoryImpl.LogUtility;
 using static Garletor.LanguagePlatform.TranslationMemoryImpl.Storage.DbStorageBase;
-using static Garletor.LanguagePlatform.TranslationMemoryImpl.Storage.SqlStorage;
 
 using System;
 using System.Collections.Generic;

@@ -73,7 +73,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
                     // The procedure takes smallint flags; this one is set only for
                     // PrecedingFollowing matching.
                     cmd.Parameters.Add("par_cm_is_preceding_following", NpgsqlDbType.Smallint).Value =
-                        ToShort(textContextMatchType == TextContextMatchType.PrecedingFollowing);
+                        ToShort(textContextMatchType == TextContextMatchType.PrecedingAndFollowingSource);
                     cmd.Parameters.Add("par_delete_orphan_contexts", NpgsqlDbType.Smallint).Value =
                         ToShort(deleteOrphanContexts);
                     return await GetTuIds(cmd);
@@ -97,7 +97,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
                     UpdateCommandWithFilterParameters(filter, cmd);
 
                     cmd.Parameters.Add("par_cm_is_preceding_following", NpgsqlDbType.Smallint).Value =
-                        ToShort(textContextMatchType == TextContextMatchType.PrecedingFollowing);
+                        ToShort(textContextMatchType == TextContextMatchType.PrecedingAndFollowingSource);
                     cmd.Parameters.Add("par_delete_orphan_contexts", NpgsqlDbType.Smallint).Value =
                         ToShort(deleteOrphanContexts);
 

@@ -530,12 +530,6 @@ SET log_statement = 'none' ;
             return SetResultsOrderAndAttributeIds(resultTokens, attributes);
         }
 
-        private struct groupedtuids
-        {
-            public int tuid;
-            public int groupid;
-        }
-        
         /// <summary>
         /// Appends whole groups from the front of groupedTuIds to dt until at least minTUsPerBatch
         /// rows have been added. It then removes those groups from the list. If the whole list fits

@@ -520,7 +520,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 				var updatetudata = new updatetudata2();
 				// Each unit's features are split into four lists, one per fuzzy index, and all are
 				// sent in a single call.
-				this.Buildupdatetudata2Row(indexes, fuzzydata1s, fuzzydata2s, fuzzydata4s, fuzzydata8s, tu, updatetudata);
+				Buildupdatetudata2Row(indexes, fuzzydata1s, fuzzydata2s, fuzzydata4s, fuzzydata8s, tu, updatetudata);
 				updatetudatas.Add(updatetudata);
 			}
 

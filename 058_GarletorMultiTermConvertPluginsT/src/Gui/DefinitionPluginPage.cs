@@ -7,6 +7,8 @@ using System.Collections;
 using System.Text;
 using Garletor.MultiTerm.Convert.Builders;
 using Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
+using TermbaseDefinition = Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
+using Entry = Garletor.MultiTerm.Convert.Builders.Entry;
 namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 {
 	/// <summary>
@@ -173,7 +175,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 					fields.Add(f);
 					// Picklist values stay because they are used as definition fields; for every
 					// other kept field they are cleared.
-					if ( f.Type != TermbaseDefinition.FieldTypes.PickList)
+					if ( f.Type != TermbaseDefinition.FieldTypes.Picklist)
 					{
 						// because picklist values are used as definition fields 
 						// do not clear values of a pick-list

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Garletor.MultiTerm.Convert.Wizard;
 using Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
+using TermbaseDefinition = Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
 
 namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 {

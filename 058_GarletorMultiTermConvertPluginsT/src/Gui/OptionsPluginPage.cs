@@ -39,7 +39,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 		{
 			base.OnShow();
 			// Re-enable the back button - we can go back and re-select a new option
-			WizardController.EnableButtons(WizardButtons.Previous, true);
+			WizardController.EnableButtons(WizardButtons.Back, true);
 			// The boxes are filled from the stored options each time the page is shown, which
 			// replaces the designer's default path.
 			this.txtXsd.Text = _Parent.Options.XsdFile;

@@ -177,7 +177,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif.Gui
 					fields.Add(field);
 
 					//clear the picklist values of fields which aren't lists.
-					if (field.Type != FieldTypes.List)
+					if (field.Type != FieldTypes.Picklist)
 					{
 						field.PicklistValues.Clear();
 					}

@@ -8,7 +8,7 @@ namespace Garletor.MultiTerm.Convert.Api
 	/// <summary>
 	/// The interface for all conversion plugins.
 	/// </summary>
-	public interface IConversionPlugin
+	public interface IConversionPlugin : IPlugin
 		{
 		/// <summary>
 		/// Assigned by ConversionDefinition when the plugin is set on it.

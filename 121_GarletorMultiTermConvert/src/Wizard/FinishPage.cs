@@ -28,7 +28,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
     public override void Init()
     {
       base.Init ();
-      Style = WizardPageStyle.Welcome;
+      Style = (int)WizardPageStyle.Picture;
       // The resource name must match a bitmap embedded under this exact name, or no side image is
       // shown.
       Bitmap sideBitmap = General.GetBitmapFromResource("Garletor.MultiTerm.Convert.Api.Resource.key_visual.BMP");

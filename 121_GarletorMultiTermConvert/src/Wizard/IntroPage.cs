@@ -27,7 +27,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
     {
       base.Init ();
       // Same style and side bitmap as FinishPage.
-      Style = WizardPageStyle.Welcome;
+      Style = (int)WizardPageStyle.Picture;
       Bitmap sideBitmap = General.GetBitmapFromResource("Garletor.MultiTerm.Convert.Api.Resource.key_visual.BMP");
       SideImage = sideBitmap;
     }

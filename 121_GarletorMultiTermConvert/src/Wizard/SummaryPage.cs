@@ -34,7 +34,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 
 			// The box mirrors the current process style. OptionPage sets PerformProcess, so it
 			// starts checked.
-			processCheck.Checked = wizard.ProcessHost.ProcessStyle != ProcessStyles.OnlySettings;
+			processCheck.Checked = wizard.ProcessHost.ProcessStyle != ProcessStyles.NoProcess;
 			// Only a saved session lets the user switch to saving the settings without converting.
 			processCheck.Enabled = wizard.Definition.SaveSession;
 
@@ -56,7 +56,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			ConversionWizard wizard = (ConversionWizard)this.WizardController;
 			// Unchecking the box means the process host only handles the settings, with no
 			// conversion.
-			wizard.ProcessHost.ProcessStyle = processCheck.Checked ? ProcessStyles.PerformProcess : ProcessStyles.OnlySettings;
+			wizard.ProcessHost.ProcessStyle = processCheck.Checked ? ProcessStyles.PerformProcess : ProcessStyles.NoProcess;
 			wizard.EnablePages();
 
 			return true;

@@ -40,7 +40,7 @@ namespace Garletor.MultiTerm.Core.JsonProcessor.Serialization
             {
                 foreach (Enum val in Enum.GetValues(typeof(T)))
                 {
-                    if (!val.ToString().Equals(enumString, StringComparison.OrdinalIgnoreCase))
+                    if (val.ToString().Equals(enumString, StringComparison.OrdinalIgnoreCase))
                     {
                         retVal = val;
                     }

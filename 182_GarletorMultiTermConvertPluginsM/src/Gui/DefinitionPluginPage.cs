@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
+using TermbaseDefinition = Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
 
 namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 {

@@ -7,8 +7,8 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://communityapi.translation.example/v1")]
-    [global::System.Xml.Serialization.XmlRootAttribute(Namespace="https://communityapi.translation.example/v1", IsNullable=false)]
+    [global::System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="https://communityapi.translation-service.example/v1")]
+    [global::System.Xml.Serialization.XmlRootAttribute(Namespace="https://communityapi.translation-service.example/v1", IsNullable=false)]
     public partial class response {
         
         /// <summary>
@@ -98,7 +98,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class response_data_type {
         
         /// <summary>
@@ -189,7 +189,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class comment_types {
         
         /// <summary>
@@ -215,7 +215,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class comment_type {
         
         private string commentField;
@@ -236,7 +236,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class timezone_types {
         
         /// <summary>
@@ -261,7 +261,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class timezone_type {
         
         private string idField;
@@ -309,7 +309,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class packages_get_types {
         
         /// <summary>
@@ -334,7 +334,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class packages_get_type {
         
         private string idField;
@@ -459,7 +459,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class lifetime_limitations_type {
         
         /// <summary>
@@ -496,7 +496,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class limitations_type {
         
         /// <summary>
@@ -545,7 +545,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class daily_limitations_type {
         
         /// <summary>
@@ -582,7 +582,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class user_current_usage_type {
         
         /// <summary>
@@ -632,7 +632,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class server_info_type {
         
         private string versionField;
@@ -653,7 +653,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class language_pair_types {
         
         /// <summary>
@@ -678,7 +678,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class language_pair_type {
         
         private string idField;
@@ -779,7 +779,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class language_type {
         
         private string idField;
@@ -828,7 +828,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity.Data {
     [global::System.SerializableAttribute()]
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]
     [global::System.ComponentModel.DesignerCategoryAttribute("code")]
-    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation.example/v1")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="https://communityapi.translation-service.example/v1")]
     public partial class user_types {
         
         /// <summary>

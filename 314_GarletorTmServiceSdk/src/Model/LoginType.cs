@@ -7,6 +7,7 @@ namespace Garletor.TmService.Sdk.Model
     {
         WindowsUser,
         GarletorUser,
-        SsoUser
+        SsoUser,
+        CloudUser
     }
 }

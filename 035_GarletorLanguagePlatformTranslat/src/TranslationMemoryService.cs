@@ -1,0 +1,356 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Garletor.Core.Globalization;
+using Garletor.Core.Globalization.CultureMetadataManager;
+using Garletor.Core.Globalization.LanguageRegistry;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
+using Garletor.LanguagePlatform.TranslationMemoryImpl.Storage;
+using Segment = Garletor.LanguagePlatform.Core.Segment;
+using TranslationUnit = Garletor.LanguagePlatform.TranslationMemory.TranslationUnit;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryImpl
+{
+	/// <summary>
+	/// The translation memory service, in process: each call opens a call context on the
+	/// container's storage, does its work through the context's resource manager and, when it
+	/// wrote, commits. A call that fails writes nothing.
+	/// </summary>
+	public class TranslationMemoryService : ITranslationMemoryService
+	{
+		private readonly AnnotatedTmManager _atmManager = new AnnotatedTmManager();
+		private readonly ICultureMetadataManager _cultureMetadataManager;
+
+		public TranslationMemoryService()
+			: this(LanguageRegistryApi.Instance.CultureMetadataManager)
+		{
+		}
+
+		public TranslationMemoryService(ICultureMetadataManager cultureMetadataManager)
+		{
+			_cultureMetadataManager = cultureMetadataManager;
+		}
+
+		private T Read<T>(Container container, string method, Func<ReadOnlyCallContext, Task<T>> work)
+		{
+			return LegacyAsyncHelpers.WrapAsyncCode(async () =>
+			{
+				using (ReadOnlyCallContext context = new ReadOnlyCallContext(container, null, _atmManager, null, method, DbLoggingLevel.none, _cultureMetadataManager))
+					return await work(context);
+			});
+		}
+
+		private T Write<T>(Container container, string method, Func<CallContext, Task<T>> work)
+		{
+			return LegacyAsyncHelpers.WrapAsyncCode(async () =>
+			{
+				using (CallContext context = new CallContext(container, null, _atmManager, null, method, DbLoggingLevel.none, _cultureMetadataManager))
+				{
+					T result = await work(context);
+					context.Complete();
+					return result;
+				}
+			});
+		}
+
+		public ServerInfo QueryServerInfo(Container container)
+		{
+			return Read(container, nameof(QueryServerInfo), async c =>
+				new ServerInfo(ServerInfo.ServerStatus.Running, "OK") { Version = await c.ReadOnlyStorage.GetVersionAsync() });
+		}
+
+		public PersistentObjectToken CreateTranslationMemory(Container container, TranslationMemorySetup setup)
+		{
+			return Write(container, nameof(CreateTranslationMemory), c => c.ResourceManager.CreateTranslationMemoryAsync(setup));
+		}
+
+		public TranslationMemorySetup GetTranslationMemoryFromId(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetTranslationMemoryFromId), c => c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(tmId));
+		}
+
+		public TranslationMemorySetup GetTranslationMemoryFromName(Container container, string name)
+		{
+			return Read(container, nameof(GetTranslationMemoryFromName), c => c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(name));
+		}
+
+		public bool ChangeTranslationMemory(Container container, TranslationMemorySetup setup)
+		{
+			return Write(container, nameof(ChangeTranslationMemory), c => c.ResourceManager.ChangeTranslationMemoryAsync(setup));
+		}
+
+		public bool DeleteTranslationMemory(Container container, PersistentObjectToken tmId)
+		{
+			return Write(container, nameof(DeleteTranslationMemory), c => c.ResourceManager.DeleteTranslationMemoryAsync(tmId));
+		}
+
+		public int GetTuCount(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetTuCount), c => c.ReadOnlyResourceManager.GetTuCountAsync(tmId));
+		}
+
+		public ImportResult AddTranslationUnit(Container container, PersistentObjectToken tmId, TranslationUnit tu, ImportSettings settings)
+		{
+			return AddTranslationUnits(container, tmId, new[] { tu }, settings)[0];
+		}
+
+		public ImportResult[] AddTranslationUnits(Container container, PersistentObjectToken tmId, TranslationUnit[] tus, ImportSettings settings)
+		{
+			return AddTranslationUnitsMasked(container, tmId, tus, settings, null);
+		}
+
+		public ImportResult[] AddTranslationUnitsMasked(Container container, PersistentObjectToken tmId, TranslationUnit[] tus, ImportSettings settings, bool[] mask)
+		{
+			return Write(container, nameof(AddTranslationUnitsMasked), c => c.ResourceManager.AddTranslationUnitsAsync(tmId, tus, settings, mask));
+		}
+
+		/// <summary>
+		/// Like adding; the previous translation hashes are those of the document's earlier
+		/// translations, which adding the units replaces in any case.
+		/// </summary>
+		public ImportResult[] AddOrUpdateTranslationUnits(Container container, PersistentObjectToken tmId, TranslationUnit[] tus, int[] previousTranslationHashes, ImportSettings settings)
+		{
+			return AddTranslationUnitsMasked(container, tmId, tus, settings, null);
+		}
+
+		public ImportResult[] AddOrUpdateTranslationUnitsMasked(Container container, PersistentObjectToken tmId, TranslationUnit[] tus, int[] previousTranslationHashes, ImportSettings settings, bool[] mask)
+		{
+			return AddTranslationUnitsMasked(container, tmId, tus, settings, mask);
+		}
+
+		public ImportResult UpdateTranslationUnit(Container container, PersistentObjectToken tmId, TranslationUnit tu)
+		{
+			return UpdateTranslationUnitsMasked(container, tmId, new[] { tu }, null)[0];
+		}
+
+		public ImportResult[] UpdateTranslationUnits(Container container, PersistentObjectToken tmId, TranslationUnit[] tus)
+		{
+			return UpdateTranslationUnitsMasked(container, tmId, tus, null);
+		}
+
+		public ImportResult[] UpdateTranslationUnitsMasked(Container container, PersistentObjectToken tmId, TranslationUnit[] tus, bool[] mask)
+		{
+			return Write(container, nameof(UpdateTranslationUnitsMasked), c => c.ResourceManager.UpdateTranslationUnitsAsync(tmId, tus, mask));
+		}
+
+		public TranslationUnit GetTranslationUnit(Container container, PersistentObjectToken tmId, PersistentObjectToken tuId)
+		{
+			return Read(container, nameof(GetTranslationUnit), c => c.ReadOnlyResourceManager.GetTranslationUnitAsync(tmId, tuId));
+		}
+
+		public TranslationUnit[] GetTranslationUnits(Container container, PersistentObjectToken tmId, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			TranslationUnit[] result = Read(container, nameof(GetTranslationUnits), async c => (await c.ReadOnlyResourceManager.GetTranslationUnitsAsync(tmId, it)).ToArray());
+			iter = it;
+			return result;
+		}
+
+		public TranslationUnit[] GetDuplicateTranslationUnits(Container container, PersistentObjectToken tmId, ref DuplicateIterator iter)
+		{
+			DuplicateIterator it = iter;
+			TranslationUnit[] result = Read(container, nameof(GetDuplicateTranslationUnits), async c => (await c.ReadOnlyResourceManager.GetDuplicateTranslationUnitsAsync(tmId, it, false)).ToArray());
+			iter = it;
+			return result;
+		}
+
+		public bool DeleteTranslationUnit(Container container, PersistentObjectToken tmId, PersistentObjectToken tuId)
+		{
+			return DeleteTranslationUnits(container, tmId, new[] { tuId }) == 1;
+		}
+
+		public int DeleteTranslationUnits(Container container, PersistentObjectToken tmId, PersistentObjectToken[] tuIds)
+		{
+			return Write(container, nameof(DeleteTranslationUnits), c => c.ResourceManager.DeleteTranslationUnitsAsync(tmId, tuIds));
+		}
+
+		public int DeleteTranslationUnitsWithIterator(Container container, PersistentObjectToken tmId, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			int result = Write(container, nameof(DeleteTranslationUnitsWithIterator), c => c.ResourceManager.DeleteTranslationUnitsAsync(tmId, it));
+			iter = it;
+			return result;
+		}
+
+		public int DeleteAllTranslationUnits(Container container, PersistentObjectToken tmId)
+		{
+			return Write(container, nameof(DeleteAllTranslationUnits), c => c.ResourceManager.DeleteAllTranslationUnitsAsync(tmId));
+		}
+
+		public int EditTranslationUnits(Container container, PersistentObjectToken tmId, EditScript editScript, EditUpdateMode updateMode, PersistentObjectToken[] tuIds)
+		{
+			return Write(container, nameof(EditTranslationUnits), async c =>
+			{
+				var tus = new System.Collections.Generic.List<TranslationUnit>();
+				foreach (PersistentObjectToken id in tuIds)
+				{
+					TranslationUnit tu = await c.ResourceManager.GetTranslationUnitAsync(tmId, id);
+					if (tu != null)
+						tus.Add(tu);
+				}
+				return await c.ResourceManager.EditTranslationUnitsAsync(tmId, editScript, updateMode, tus);
+			});
+		}
+
+		public int EditTranslationUnitsWithIterator(Container container, PersistentObjectToken tmId, EditScript editScript, EditUpdateMode updateMode, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			int result = Write(container, nameof(EditTranslationUnitsWithIterator), async c =>
+				await c.ResourceManager.EditTranslationUnitsAsync(tmId, editScript, updateMode, await c.ResourceManager.GetTranslationUnitsAsync(tmId, it)));
+			iter = it;
+			return result;
+		}
+
+		/// <summary>
+		/// The units of the iterator's next batch as the script would change them; nothing is stored.
+		/// </summary>
+		public TranslationUnit[] PreviewEditTranslationUnitsWithIterator(Container container, PersistentObjectToken tmId, EditScript editScript, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			TranslationUnit[] result = Read(container, nameof(PreviewEditTranslationUnitsWithIterator), async c =>
+				(await c.ReadOnlyResourceManager.GetTranslationUnitsAsync(tmId, it)).Where(editScript.Apply).ToArray());
+			iter = it;
+			return result;
+		}
+
+		public bool ReindexTranslationUnits(Container container, PersistentObjectToken tmId, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			bool result = Write(container, nameof(ReindexTranslationUnits), c => c.ResourceManager.ReindexTranslationUnitsAsync(tmId, it));
+			iter = it;
+			return result;
+		}
+
+		public bool ApplyFieldsToTranslationUnit(Container container, PersistentObjectToken tmId, FieldValues values, bool overwrite, PersistentObjectToken tuId)
+		{
+			return ApplyFieldsToTranslationUnits(container, tmId, values, overwrite, new[] { tuId }) == 1;
+		}
+
+		public int ApplyFieldsToTranslationUnits(Container container, PersistentObjectToken tmId, FieldValues values, bool overwrite, PersistentObjectToken[] tuIds)
+		{
+			return Write(container, nameof(ApplyFieldsToTranslationUnits), c => c.ResourceManager.ApplyFieldsToTranslationUnitsAsync(tmId, values, overwrite, tuIds));
+		}
+
+		public SearchResults SearchSegment(Container container, PersistentObjectToken tmId, SearchSettings settings, Segment segment)
+		{
+			return Read(container, nameof(SearchSegment), c => c.ReadOnlyResourceManager.SearchSegmentAsync(tmId, settings, segment));
+		}
+
+		public SearchResults[] SearchSegmentsMasked(Container container, PersistentObjectToken tmId, SearchSettings settings, Segment[] segments, bool[] mask)
+		{
+			return Read(container, nameof(SearchSegmentsMasked), async c =>
+			{
+				SearchResults[] results = new SearchResults[segments.Length];
+				for (int i = 0; i < segments.Length; i++)
+				{
+					if (mask == null || i >= mask.Length || mask[i])
+						results[i] = await c.ReadOnlyResourceManager.SearchSegmentAsync(tmId, settings, segments[i]);
+				}
+				return results;
+			});
+		}
+
+		/// <summary>
+		/// Searches plain text, as a segment in the memory's source language (the target language
+		/// for a target concordance search).
+		/// </summary>
+		public SearchResults SearchText(Container container, PersistentObjectToken tmId, SearchSettings settings, string segment)
+		{
+			return Read(container, nameof(SearchText), async c =>
+			{
+				TranslationMemorySetup setup = await c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(tmId);
+				if (setup == null)
+					throw new LanguagePlatformException(ErrorCode.TMNotFound, tmId.ToString());
+				Segment s = new Segment(settings.Mode == SearchMode.TargetConcordanceSearch ? setup.LanguageDirection.TargetCulture : setup.LanguageDirection.SourceCulture);
+				s.Add(segment);
+				return await c.ReadOnlyResourceManager.SearchSegmentAsync(tmId, settings, s);
+			});
+		}
+
+		public SearchResults SearchTranslationUnit(Container container, PersistentObjectToken tmId, SearchSettings settings, TranslationUnit tu)
+		{
+			return SearchSegment(container, tmId, settings, tu.SourceSegment);
+		}
+
+		public SearchResults[] SearchTranslationUnitsMasked(Container container, PersistentObjectToken tmId, SearchSettings settings, TranslationUnit[] tus, bool[] mask)
+		{
+			return SearchSegmentsMasked(container, tmId, settings, tus.Select(t => t.SourceSegment).ToArray(), mask);
+		}
+
+		public void RecomputeStatistics(Container container, PersistentObjectToken tmId)
+		{
+			Write(container, nameof(RecomputeStatistics), async c =>
+			{
+				await c.Storage.RecomputeFrequenciesAsync(tmId.Id);
+				return true;
+			});
+		}
+
+		public FuzzyIndexTuningSettings GetFuzzyIndexTuningSettings(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetFuzzyIndexTuningSettings), async c =>
+			{
+				IReadOnlyStorageAsync s = c.ReadOnlyStorage;
+				return new FuzzyIndexTuningSettings
+				{
+					MinScoreIncrease = await IntParameter(s, tmId, nameof(FuzzyIndexTuningSettings.MinScoreIncrease)),
+					MinSearchVectorLengthSourceWordIndex = await IntParameter(s, tmId, nameof(FuzzyIndexTuningSettings.MinSearchVectorLengthSourceWordIndex)),
+					MinSearchVectorLengthSourceCharIndex = await IntParameter(s, tmId, nameof(FuzzyIndexTuningSettings.MinSearchVectorLengthSourceCharIndex)),
+					MinSearchVectorLengthTargetWordIndex = await IntParameter(s, tmId, nameof(FuzzyIndexTuningSettings.MinSearchVectorLengthTargetWordIndex)),
+					MinSearchVectorLengthTargetCharIndex = await IntParameter(s, tmId, nameof(FuzzyIndexTuningSettings.MinSearchVectorLengthTargetCharIndex))
+				};
+			});
+		}
+
+		private static async Task<int> IntParameter(IReadOnlyStorageAsync storage, PersistentObjectToken tmId, string name)
+		{
+			string value = await storage.GetParameterAsync(tmId.Id, name);
+			int result;
+			return int.TryParse(value, out result) ? result : 0;
+		}
+
+		public void SetFuzzyIndexTuningSettings(Container container, PersistentObjectToken tmId, FuzzyIndexTuningSettings settings)
+		{
+			Write(container, nameof(SetFuzzyIndexTuningSettings), async c =>
+			{
+				await c.Storage.SetParameterAsync(tmId.Id, nameof(settings.MinScoreIncrease), settings.MinScoreIncrease.ToString());
+				await c.Storage.SetParameterAsync(tmId.Id, nameof(settings.MinSearchVectorLengthSourceWordIndex), settings.MinSearchVectorLengthSourceWordIndex.ToString());
+				await c.Storage.SetParameterAsync(tmId.Id, nameof(settings.MinSearchVectorLengthSourceCharIndex), settings.MinSearchVectorLengthSourceCharIndex.ToString());
+				await c.Storage.SetParameterAsync(tmId.Id, nameof(settings.MinSearchVectorLengthTargetWordIndex), settings.MinSearchVectorLengthTargetWordIndex.ToString());
+				await c.Storage.SetParameterAsync(tmId.Id, nameof(settings.MinSearchVectorLengthTargetCharIndex), settings.MinSearchVectorLengthTargetCharIndex.ToString());
+				return true;
+			});
+		}
+
+		/// <summary>
+		/// Creates the translation memory schema in the container's database.
+		/// </summary>
+		public void CreateSchema(Container container)
+		{
+			Write(container, nameof(CreateSchema), async c =>
+			{
+				await c.Storage.CreateSchemaAsync(container);
+				return true;
+			});
+		}
+
+		public bool SchemaExists(Container container)
+		{
+			return Read(container, nameof(SchemaExists), c => c.ReadOnlyStorage.SchemaExistsAsync());
+		}
+
+		/// <summary>
+		/// Drops every translation memory and the schema of the container's database.
+		/// </summary>
+		public void DropSchema(Container container)
+		{
+			Write(container, nameof(DropSchema), async c =>
+			{
+				await c.Storage.DropSchemaAsync();
+				return true;
+			});
+		}
+	}
+}

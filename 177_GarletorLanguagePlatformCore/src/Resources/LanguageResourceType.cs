@@ -1,0 +1,28 @@
+namespace Garletor.LanguagePlatform.Core.Resources
+{
+	/// <summary>
+	/// The kinds of language resources a translation memory or the tokenizer can use. The values
+	/// are stored with the resources; keep the numbers as they are.
+	/// </summary>
+	public enum LanguageResourceType
+	{
+		Undefined = 0,
+		Variables = 1,
+		Abbreviations = 2,
+		OrdinalFollowers = 3,
+		SegmentationRules = 4,
+		Tokenizer = 5,
+		Spellchecker = 6,
+		LexiconLookup = 7,
+		Thesaurus = 8,
+		NumberFstEx = 9,
+		MeasureFstEx = 10,
+		CurrencyFstEx = 11,
+		CurrencyFstMask = 12,
+		DateTimeFstEx = 13,
+		DateTimeFstEx32 = 14,
+		DateTimeFstEx64 = 15,
+		UserLanguageResource = 16,
+		Unknown = 17
+	}
+}

@@ -1,0 +1,27 @@
+namespace Garletor.LanguagePlatform.Core.Tokenization
+{
+	/// <summary>
+	/// The kinds of tokens the tokenizer produces.
+	/// </summary>
+	public enum TokenType
+	{
+		Unknown = 0,
+		Word,
+		Abbreviation,
+		CharSequence,
+		GeneralPunctuation,
+		OpeningPunctuation,
+		ClosingPunctuation,
+		Whitespace,
+		Tag,
+		Date,
+		Time,
+		Variable,
+		Number,
+		Measurement,
+		Acronym,
+		Uri,
+		OtherTextPlaceable,
+		AlphaNumeric
+	}
+}

@@ -1,0 +1,271 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+
+namespace Garletor.LanguagePlatform.Core.Tokenization
+{
+	/// <summary>
+	/// Breaks a segment into tokens: words, white space, punctuation, tags, and, where the setup
+	/// asks for them, numbers, measurements, dates, acronyms and alphanumeric strings. Ideographic
+	/// scripts, which write no spaces, give one token a character.
+	/// </summary>
+	public class Tokenizer
+	{
+		private static readonly HashSet<string> Units = new HashSet<string>(StringComparer.Ordinal)
+		{
+			"%", "mm", "cm", "dm", "m", "km", "mg", "g", "kg", "t", "ml", "cl", "dl", "l", "s", "ms", "min", "h",
+			"in", "ft", "yd", "mi", "oz", "lb", "°C", "°F", "K", "W", "kW", "V", "A", "Hz", "kHz", "MHz", "GHz",
+			"B", "KB", "MB", "GB", "TB", "m²", "m³", "km²"
+		};
+
+		private readonly TokenizerSetup _setup;
+
+		public Tokenizer(TokenizerSetup setup)
+		{
+			_setup = setup ?? throw new ArgumentNullException(nameof(setup));
+		}
+
+		public Tokenizer(CultureInfo culture)
+			: this(new TokenizerSetup { Culture = culture ?? CultureInfo.InvariantCulture })
+		{
+		}
+
+		public TokenizerSetup Setup => _setup;
+
+		/// <summary>
+		/// Tokenizes the segment and returns its tokens; the segment itself is left as it is.
+		/// </summary>
+		public List<Token> Tokenize(Segment segment)
+		{
+			if (segment == null)
+				throw new ArgumentNullException(nameof(segment));
+
+			List<Token> result = new List<Token>();
+			for (int index = 0; index < segment.Elements.Count; index++)
+			{
+				SegmentElement element = segment.Elements[index];
+				Text text = element as Text;
+				if (text != null)
+				{
+					TokenizeText(text.Value ?? string.Empty, index, result);
+					continue;
+				}
+				Tag tag = element as Tag;
+				if (tag != null)
+				{
+					result.Add(new TagToken(tag) { Span = new SegmentRange(index, 0, 0) });
+					continue;
+				}
+				Token token = element as Token;
+				if (token != null)
+				{
+					Token copy = (Token)token.Duplicate();
+					copy.Span = new SegmentRange(index, 0, 0);
+					result.Add(copy);
+				}
+			}
+			return result;
+		}
+
+		private bool Has(BuiltinRecognizers r) => (_setup.BuiltinRecognizers & r) == r;
+
+		private bool Breaks(TokenizerFlags f) => (_setup.TokenizerFlags & f) == f;
+
+		private void TokenizeText(string s, int index, List<Token> result)
+		{
+			int p = 0;
+			while (p < s.Length)
+			{
+				char c = s[p];
+				int start = p;
+				if (char.IsWhiteSpace(c))
+				{
+					while (p < s.Length && char.IsWhiteSpace(s[p]))
+						p++;
+					if (_setup.CreateWhitespaceTokens)
+						Add(result, new SimpleToken(s.Substring(start, p - start), TokenType.Whitespace), index, start, p - start);
+					continue;
+				}
+				if (IsIdeographic(c))
+				{
+					p++;
+					Add(result, new SimpleToken(s.Substring(start, 1), TokenType.CharSequence), index, start, 1);
+					continue;
+				}
+				if (char.IsLetterOrDigit(c))
+				{
+					p = ScanWord(s, p);
+					string word = s.Substring(start, p - start);
+					Token token = ClassifyWord(word);
+					// A number directly followed by a unit (with at most one space) is a measurement.
+					NumberToken number = token as NumberToken;
+					if (number != null && Has(BuiltinRecognizers.RecognizeMeasurements))
+					{
+						int q = p;
+						if (q < s.Length && s[q] == ' ')
+							q++;
+						int u = q;
+						while (u < s.Length && (char.IsLetter(s[u]) || s[u] == '%' || s[u] == '°' || s[u] == '²' || s[u] == '³'))
+							u++;
+						if (u > q && Units.Contains(s.Substring(q, u - q)))
+						{
+							string unit = s.Substring(q, u - q);
+							token = new MeasureToken(s.Substring(start, u - start), number.Value, unit);
+							p = u;
+						}
+					}
+					Add(result, token, index, start, p - start);
+					continue;
+				}
+				p++;
+				Add(result, new SimpleToken(s.Substring(start, 1), PunctuationType(c)), index, start, 1);
+			}
+		}
+
+		private static void Add(List<Token> result, Token token, int index, int start, int length)
+		{
+			token.Span = new SegmentRange(index, start, length);
+			result.Add(token);
+		}
+
+		/// <summary>
+		/// A word runs over letters and digits, and over a joiner that has a letter or digit on
+		/// both sides: a decimal or group separator between digits, a hyphen, or an apostrophe,
+		/// unless the flags break on it; a date written as 2024-01-31 stays one word.
+		/// </summary>
+		private int ScanWord(string s, int p)
+		{
+			while (p < s.Length)
+			{
+				char c = s[p];
+				if (char.IsLetterOrDigit(c) && !IsIdeographic(c))
+				{
+					p++;
+					continue;
+				}
+				bool joinable = p + 1 < s.Length && char.IsLetterOrDigit(s[p + 1]) && !IsIdeographic(s[p + 1]) && p > 0;
+				if (!joinable)
+					break;
+				char prev = s[p - 1];
+				char next = s[p + 1];
+				if ((c == '.' || c == ',') && char.IsDigit(prev) && char.IsDigit(next))
+				{
+					p++;
+					continue;
+				}
+				if (c == '-' && !Breaks(TokenizerFlags.BreakOnHyphen))
+				{
+					p++;
+					continue;
+				}
+				if (c == '-' && char.IsDigit(prev) && char.IsDigit(next) && Has(BuiltinRecognizers.RecognizeDates))
+				{
+					p++;
+					continue;
+				}
+				if ((c == '\'' || c == '\u2019') && char.IsLetter(prev) && char.IsLetter(next) && !Breaks(TokenizerFlags.BreakOnApostrophe))
+				{
+					p++;
+					continue;
+				}
+				break;
+			}
+			return p;
+		}
+
+		private Token ClassifyWord(string word)
+		{
+			bool hasLetter = false, hasDigit = false, allUpper = true;
+			foreach (char c in word)
+			{
+				if (char.IsDigit(c))
+					hasDigit = true;
+				else if (char.IsLetter(c))
+				{
+					hasLetter = true;
+					if (!char.IsUpper(c))
+						allUpper = false;
+				}
+			}
+
+			if (hasDigit && !hasLetter)
+			{
+				DateTime date;
+				if (Has(BuiltinRecognizers.RecognizeDates) && word.Length == 10
+					&& DateTime.TryParseExact(word, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+					return new DateTimeToken(word, date, TokenType.Date);
+				double value;
+				if (Has(BuiltinRecognizers.RecognizeNumbers) && TryParseNumber(word, out value))
+					return new NumberToken(word, value);
+				return new SimpleToken(word, TokenType.Word);
+			}
+			if (hasDigit && hasLetter)
+				return new SimpleToken(word, Has(BuiltinRecognizers.RecognizeAlphaNumeric) ? TokenType.AlphaNumeric : TokenType.Word);
+			if (allUpper && word.Length > 1 && Has(BuiltinRecognizers.RecognizeAcronyms))
+				return new SimpleToken(word, TokenType.Acronym);
+			return new SimpleToken(word, TokenType.Word);
+		}
+
+		/// <summary>
+		/// Reads a number written with the culture's separators; a lone separator followed by
+		/// exactly three digits is taken as a group separator.
+		/// </summary>
+		private bool TryParseNumber(string word, out double value)
+		{
+			NumberFormatInfo nfi = (_setup.Culture ?? CultureInfo.InvariantCulture).NumberFormat;
+			string dec = nfi.NumberDecimalSeparator;
+			string grp = nfi.NumberGroupSeparator;
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < word.Length; i++)
+			{
+				char c = word[i];
+				if (char.IsDigit(c))
+				{
+					sb.Append((char)('0' + (int)char.GetNumericValue(c)));
+					continue;
+				}
+				string sep = c.ToString();
+				if (sep == grp && !(sep == dec))
+					continue;
+				if (sep == dec)
+				{
+					sb.Append('.');
+					continue;
+				}
+				// The other separator of the pair: a group separator when three digits follow.
+				int digitsAfter = 0;
+				for (int j = i + 1; j < word.Length && char.IsDigit(word[j]); j++)
+					digitsAfter++;
+				if (digitsAfter == 3)
+					continue;
+				sb.Append('.');
+			}
+			return double.TryParse(sb.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+		}
+
+		private static TokenType PunctuationType(char c)
+		{
+			switch (char.GetUnicodeCategory(c))
+			{
+				case UnicodeCategory.OpenPunctuation:
+				case UnicodeCategory.InitialQuotePunctuation:
+					return TokenType.OpeningPunctuation;
+				case UnicodeCategory.ClosePunctuation:
+				case UnicodeCategory.FinalQuotePunctuation:
+					return TokenType.ClosingPunctuation;
+				default:
+					return TokenType.GeneralPunctuation;
+			}
+		}
+
+		/// <summary>
+		/// Han ideographs, kana and the CJK punctuation block: scripts written without spaces.
+		/// </summary>
+		public static bool IsIdeographic(char c)
+		{
+			return (c >= '\u4E00' && c <= '\u9FFF') || (c >= '\u3400' && c <= '\u4DBF') || (c >= '\u3040' && c <= '\u30FF')
+				|| (c >= '\uF900' && c <= '\uFAFF');
+		}
+	}
+}

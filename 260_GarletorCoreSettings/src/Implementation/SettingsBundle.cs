@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Garletor.Core.Settings.Implementation
+{
+    /// <summary>
+    /// A settings bundle kept in memory and serialized as XML by <see cref="SettingsUtil"/>.
+    /// </summary>
+    public class SettingsBundle : ISettingsBundle
+    {
+        private readonly Dictionary<string, Dictionary<string, object>> _groups = new Dictionary<string, Dictionary<string, object>>(StringComparer.Ordinal);
+
+        public SettingsBundle(ISettingsBundle parent, bool isDefault)
+        {
+            Parent = parent;
+            IsDefault = isDefault;
+        }
+
+        public ISettingsBundle Parent { get; }
+
+        public bool IsDefault { get; }
+
+        public bool IsEmpty => _groups.Values.All(g => g.Count == 0);
+
+        public ISettingsGroup GetSettingsGroup(string id) => GetSettingsGroup<SettingsGroup>(id);
+
+        public T GetSettingsGroup<T>() where T : ISettingsGroup, new() => GetSettingsGroup<T>(typeof(T).Name);
+
+        public T GetSettingsGroup<T>(string id) where T : ISettingsGroup, new()
+        {
+            if (id == null)
+            {
+                throw new ArgumentNullException(nameof(id));
+            }
+            var group = new T();
+            if (!(group is SettingsGroup settingsGroup))
+            {
+                throw new InvalidOperationException("Settings group types must derive from SettingsGroup: " + typeof(T).FullName);
+            }
+            if (!_groups.TryGetValue(id, out var values))
+            {
+                values = new Dictionary<string, object>(StringComparer.Ordinal);
+                _groups.Add(id, values);
+            }
+            settingsGroup.Attach(this, id, values);
+            return group;
+        }
+
+        public bool ContainsSettingsGroup(string id) => id != null && _groups.ContainsKey(id);
+
+        public void RemoveSettingsGroup(string id)
+        {
+            if (id != null)
+            {
+                _groups.Remove(id);
+            }
+        }
+
+        public IEnumerable<string> GetSettingsGroupIds() => _groups.Keys.ToList();
+
+        internal IEnumerable<KeyValuePair<string, Dictionary<string, object>>> Groups => _groups;
+
+        internal Dictionary<string, object> GetOrAddValues(string groupId)
+        {
+            if (!_groups.TryGetValue(groupId, out var values))
+            {
+                values = new Dictionary<string, object>(StringComparer.Ordinal);
+                _groups.Add(groupId, values);
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Converts a stored value to the type asked for.
+        /// </summary>
+        internal virtual T ConvertValue<T>(object raw) => SettingValueConverter.Convert<T>(raw);
+    }
+}

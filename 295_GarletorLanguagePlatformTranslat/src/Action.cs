@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+
+namespace Garletor.LanguagePlatform.TranslationMemory
+{
+	/// <summary>
+	/// What an import did with a translation unit.
+	/// </summary>
+	[DataContract]
+	public enum Action
+	{
+		[EnumMember] Add,
+		[EnumMember] Merge,
+		[EnumMember] Overwrite,
+		[EnumMember] Discard,
+		[EnumMember] Delete,
+		[EnumMember] Error
+	}
+}

@@ -1,0 +1,11 @@
+namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
+{
+	/// <summary>
+	/// How an edited unit is stored.
+	/// </summary>
+	public enum EditUpdateMode
+	{
+		Normal,
+		Prepend
+	}
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace Garletor.LanguagePlatform.TranslationMemory
+{
+	/// <summary>
+	/// When a server-based translation memory search also asks machine translation.
+	/// </summary>
+	[DataContract]
+	public enum MachineTranslationLookupMode
+	{
+		[EnumMember] None,
+		[EnumMember] AsFallback,
+		[EnumMember] Always,
+		[EnumMember] NTM
+	}
+}

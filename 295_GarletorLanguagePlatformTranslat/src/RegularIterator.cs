@@ -1,0 +1,67 @@
+using System.Runtime.Serialization;
+
+namespace Garletor.LanguagePlatform.TranslationMemory
+{
+	/// <summary>
+	/// Walks the units of a translation memory in batches, in id order, optionally through a
+	/// filter; each call moves the position on.
+	/// </summary>
+	[DataContract]
+	public class RegularIterator
+	{
+		public const int DefaultMaxCount = 100;
+
+		public RegularIterator()
+			: this(DefaultMaxCount)
+		{
+		}
+
+		public RegularIterator(int maxCount)
+		{
+			MaxCount = maxCount;
+			MaxScan = 0;
+			Forward = true;
+		}
+
+		/// <summary>
+		/// The most units a batch returns.
+		/// </summary>
+		[DataMember]
+		public int MaxCount { get; set; }
+
+		/// <summary>
+		/// The most units a batch reads through the filter; 0 for no limit.
+		/// </summary>
+		[DataMember]
+		public int MaxScan { get; set; }
+
+		[DataMember]
+		public bool Forward { get; set; }
+
+		[DataMember]
+		public FilterExpression Filter { get; set; }
+
+		/// <summary>
+		/// The id of the last unit read; the next batch starts after it.
+		/// </summary>
+		[DataMember]
+		public int PositionFrom { get; set; }
+
+		[DataMember]
+		public int PositionTo { get; set; }
+
+		[DataMember]
+		public int ProcessedTranslationUnits { get; set; }
+
+		[DataMember]
+		public int ScannedTranslationUnits { get; set; }
+
+		public void Reset()
+		{
+			PositionFrom = 0;
+			PositionTo = 0;
+			ProcessedTranslationUnits = 0;
+			ScannedTranslationUnits = 0;
+		}
+	}
+}

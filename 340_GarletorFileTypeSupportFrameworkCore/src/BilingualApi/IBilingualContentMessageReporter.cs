@@ -1,0 +1,14 @@
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.FileTypeSupport.Framework.BilingualApi
+{
+    /// <summary>
+    /// Reports messages about bilingual content, at a location in the content.
+    /// </summary>
+    public interface IBilingualContentMessageReporter
+    {
+        void ReportMessage(object source, string origin, ErrorLevel level, string message, TextLocation fromLocation, TextLocation uptoLocation);
+
+        void ReportMessage(object source, string origin, ErrorLevel level, string message, string locationDescription);
+    }
+}

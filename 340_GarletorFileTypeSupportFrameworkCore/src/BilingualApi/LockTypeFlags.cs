@@ -1,0 +1,16 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Framework.BilingualApi
+{
+    /// <summary>
+    /// Why content is locked.
+    /// </summary>
+    [Flags]
+    public enum LockTypeFlags
+    {
+        Unlocked = 0,
+        Structure = 1,
+        Externalized = 2,
+        Manual = 4
+    }
+}

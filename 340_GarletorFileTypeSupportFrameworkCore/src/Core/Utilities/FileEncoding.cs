@@ -1,0 +1,147 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using Garletor.Core.Globalization;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.FileTypeSupport.Framework.Core.Utilities
+{
+    /// <summary>
+    /// Detects the encoding and the line breaks of text files.
+    /// </summary>
+    public static class FileEncoding
+    {
+        private const int SampleSize = 64 * 1024;
+
+        /// <summary>
+        /// The encoding of the file: certain from a byte order mark, likely when the content is valid UTF-8 (or pure ASCII),
+        /// else <paramref name="suggestedCodepage"/> (or the system's ANSI codepage) as a guess.
+        /// </summary>
+        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Codepage suggestedCodepage, out string lineBreakType, out bool hasUtf8Bom)
+        {
+            byte[] sample;
+            using (var stream = File.OpenRead(filePath))
+            {
+                sample = new byte[(int)Math.Min(SampleSize, stream.Length)];
+                var read = 0;
+                while (read < sample.Length)
+                {
+                    var n = stream.Read(sample, read, sample.Length - read);
+                    if (n == 0)
+                    {
+                        break;
+                    }
+                    read += n;
+                }
+            }
+            hasUtf8Bom = sample.Length >= 3 && sample[0] == 0xEF && sample[1] == 0xBB && sample[2] == 0xBF;
+            var result = DetectFromBytes(sample, suggestedCodepage, hasUtf8Bom);
+            lineBreakType = DetectLineBreak(result.First.Encoding ?? Encoding.UTF8, sample);
+            return result;
+        }
+
+        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Codepage suggestedCodepage, out string lineBreakType)
+        {
+            return Detect(filePath, suggestedCodepage, out lineBreakType, out _);
+        }
+
+        /// <summary>
+        /// The ANSI codepage of the culture (e.g. 1252 for English).
+        /// </summary>
+        public static int GetDefaultAnsiCodepage(CultureInfo culture)
+        {
+            return (culture ?? CultureInfo.InvariantCulture).TextInfo.ANSICodePage;
+        }
+
+        private static Pair<Codepage, DetectionLevel> DetectFromBytes(byte[] bytes, Codepage suggestedCodepage, bool hasUtf8Bom)
+        {
+            if (hasUtf8Bom)
+            {
+                return new Pair<Codepage, DetectionLevel>(new Codepage(new UTF8Encoding(true)), DetectionLevel.Certain);
+            }
+            if (bytes.Length >= 2 && bytes[0] == 0xFF && bytes[1] == 0xFE)
+            {
+                return new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.Unicode), DetectionLevel.Certain);
+            }
+            if (bytes.Length >= 2 && bytes[0] == 0xFE && bytes[1] == 0xFF)
+            {
+                return new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.BigEndianUnicode), DetectionLevel.Certain);
+            }
+            if (suggestedCodepage != null && suggestedCodepage.IsValid && suggestedCodepage.IsSupported)
+            {
+                return new Pair<Codepage, DetectionLevel>(suggestedCodepage, DetectionLevel.Likely);
+            }
+            if (IsValidUtf8(bytes))
+            {
+                return new Pair<Codepage, DetectionLevel>(new Codepage(new UTF8Encoding(false)), DetectionLevel.Likely);
+            }
+            var ansi = Encoding.GetEncoding(GetDefaultAnsiCodepage(CultureInfo.CurrentCulture));
+            return new Pair<Codepage, DetectionLevel>(new Codepage(ansi), DetectionLevel.Guess);
+        }
+
+        private static bool IsValidUtf8(byte[] bytes)
+        {
+            var i = 0;
+            while (i < bytes.Length)
+            {
+                var b = bytes[i];
+                int following;
+                if (b < 0x80)
+                {
+                    following = 0;
+                }
+                else if ((b & 0xE0) == 0xC0)
+                {
+                    following = 1;
+                }
+                else if ((b & 0xF0) == 0xE0)
+                {
+                    following = 2;
+                }
+                else if ((b & 0xF8) == 0xF0)
+                {
+                    following = 3;
+                }
+                else
+                {
+                    return false;
+                }
+                if (i + following >= bytes.Length)
+                {
+                    // A character cut off by the end of the sample does not count against UTF-8.
+                    return true;
+                }
+                for (var k = 1; k <= following; k++)
+                {
+                    if ((bytes[i + k] & 0xC0) != 0x80)
+                    {
+                        return false;
+                    }
+                }
+                i += following + 1;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The first line break of the text ("\r\n", "\n" or "\r"), or "\r\n" when it has none.
+        /// </summary>
+        private static string DetectLineBreak(Encoding encoding, byte[] bytes)
+        {
+            var text = encoding.GetString(bytes);
+            for (var i = 0; i < text.Length; i++)
+            {
+                if (text[i] == '\r')
+                {
+                    return i + 1 < text.Length && text[i + 1] == '\n' ? "\r\n" : "\r";
+                }
+                if (text[i] == '\n')
+                {
+                    return "\n";
+                }
+            }
+            return "\r\n";
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.FileTypeSupport.Framework.IntegrationApi
+{
+    /// <summary>
+    /// Knows the file type definitions, finds the one for a file, builds the framework's parts of file type components
+    /// and the converters between native and bilingual files.
+    /// </summary>
+    public interface IFileTypeManager
+    {
+        /// <summary>
+        /// The definitions in the order they are tried.
+        /// </summary>
+        IFileTypeDefinition[] FileTypeDefinitions { get; }
+
+        /// <summary>
+        /// The settings the file types read their settings from.
+        /// </summary>
+        ISettingsBundle SettingsBundle { get; set; }
+
+        IFileTypeDefinition FindFileTypeDefinition(FileTypeDefinitionId id);
+
+        void AddFileTypeDefinition(IFileTypeDefinition definition);
+
+        void InsertFileTypeDefinition(int index, IFileTypeDefinition definition);
+
+        void RemoveFileTypeDefinition(IFileTypeDefinition definition);
+
+        void ClearFileTypeDefinitions();
+
+        IFileTypeDefinition CreateFileTypeDefinition(IFileTypeComponentBuilder componentBuilder, FileTypeProfile profile);
+
+        IFileTypeDefinition CreateFileTypeDefinition(string fileTypeDefinitionId, FileTypeProfile profile);
+
+        /// <summary>
+        /// The definition whose sniffer is most sure it supports the file, with what it found; null when none supports it.
+        /// </summary>
+        Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, INativeTextLocationMessageReporter messageReporter);
+
+        Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, Language suggestedSourceLanguage, Codepage suggestedCodepage, INativeTextLocationMessageReporter messageReporter);
+
+        IFileTypeInformation BuildFileTypeInformation();
+
+        IPreviewSetsFactory BuildPreviewSetsFactory();
+
+        IQuickTagsFactory BuildQuickTagsFactory();
+
+        IVerifierCollection BuildVerifierCollection();
+
+        IFileExtractor BuildFileExtractor(IBilingualParser parser, IFileTypeComponentBuilder componentBuilder);
+
+        IFileExtractor BuildFileExtractor(INativeExtractor nativeExtractor, IFileTypeComponentBuilder componentBuilder);
+
+        INativeExtractor BuildNativeExtractor(INativeFileParser parser);
+
+        INativeGenerator BuildNativeGenerator(INativeFileWriter writer);
+
+        IFileGenerator BuildFileGenerator(IBilingualWriter writer);
+
+        IFileGenerator BuildFileGenerator(INativeGenerator nativeGenerator);
+
+        /// <summary>
+        /// A converter from native files to a bilingual document, with the generator to write it.
+        /// </summary>
+        IMultiFileConverter GetConverterToBilingual(string[] nativeFilePaths, IBilingualDocumentGenerator bilingualGenerator, EventHandler<MessageEventArgs> messageHandler, Language suggestedSourceLanguage = null);
+
+        /// <summary>
+        /// A converter from native files to a bilingual document in the default bilingual format.
+        /// </summary>
+        IMultiFileConverter GetConverterToDefaultBilingual(string[] nativeFilePaths, string bilingualOutputFilePath, Language targetLanguage, Codepage suggestedCodepage, EventHandler<MessageEventArgs> messageHandler);
+
+        /// <summary>
+        /// A converter from the content a parser reads to a bilingual document in the default bilingual format.
+        /// </summary>
+        IMultiFileConverter GetConverterToDefaultBilingual(IBilingualParser parser, string bilingualOutputFilePath);
+
+        /// <summary>
+        /// A converter from a bilingual document to native files.
+        /// </summary>
+        IMultiFileConverter GetConverterToNative(string bilingualFilePath, EventHandler<MessageEventArgs> messageHandler);
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Garletor.MultiTerm.Convert.Plugins.SpreadSheet;
+using Xunit;
+
+namespace Garletor.MultiTerm.Tests.Convert
+{
+    public class SpreadSheetConversionTests
+    {
+        [Fact]
+        public void DelimitedTextIsReadAsHeaderAndRows()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "terms-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(file, "English;German;Note\r\nwater;Wasser;\"clear; liquid\"\r\n;Salz;x\r\n", new System.Text.UTF8Encoding(true));
+            var reader = new CsvReader(file) { Separator = new[] { ';' } };
+
+            Assert.Equal(new[] { "English", "German", "Note" }, reader.GetHeaderFields());
+            Assert.Equal(new[] { "water", "Wasser", "clear; liquid" }, reader.GetNextLine());
+            Assert.Equal(new[] { "", "Salz", "x" }, reader.GetNextLine());
+            Assert.Null(reader.GetNextLine());
+            reader.Close();
+        }
+
+        [Fact]
+        public void ExcelWorkbookNeedsExcel()
+        {
+            var definition = ConvertHost.Definition(ConvertHost.Plugin<ExcelToMtiX>(), "terms.xlsx", "");
+
+            var error = Assert.Throws<Exception>(() => definition.ConversionPlugin.Init());
+
+            Assert.Equal("Microsoft Excel cannot be started. Verify if it is installed on this machine.", error.Message);
+        }
+    }
+}
