@@ -1,0 +1,13 @@
+// Stand-in for the terminology engine's COM interop interface IIndex (one language index); only the members that
+// callers read.
+namespace Garletor.MultiTerm.TMO.Interop
+{
+    public interface IIndex
+    {
+        /// <summary>The index's language name, by which the engine counts its entries.</summary>
+        string Language { get; }
+
+        /// <summary>The index's locale, such as "en-US".</summary>
+        string Locale { get; }
+    }
+}

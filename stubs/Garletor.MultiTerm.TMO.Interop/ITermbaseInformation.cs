@@ -1,0 +1,10 @@
+// Stand-in for the terminology engine's COM interop interface ITermbaseInformation; only the members that callers
+// read. The indexed property NumberOfEntriesInIndex appears to C# as its accessor method, as COM interop shows it.
+namespace Garletor.MultiTerm.TMO.Interop
+{
+    public interface ITermbaseInformation
+    {
+        /// <summary>The number of entries that have terms in the index of the given language.</summary>
+        int get_NumberOfEntriesInIndex(string IndexName);
+    }
+}
