@@ -1,4 +1,5 @@
 using Garletor.Core.DataAccess;
+using Garletor.SpellChecking.DictionaryImporter.Dal;
 
 namespace Garletor.SpellChecking.NHunspell
 {
