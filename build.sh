@@ -13,4 +13,5 @@ if [ -z "${GARLETOR_TEST_PG:-}" ]; then
   }
   trap stop EXIT
 fi
-xvfb-run -a dotnet test Garletor.slnx --no-build -v minimal -nologo
+# One test project at a time: Windows Forms tests of several hosts at once lose the X display under Mono.
+xvfb-run -a dotnet test Garletor.slnx --no-build -m:1 -v minimal -nologo
