@@ -37,5 +37,10 @@ namespace Garletor.Desktop.Platform
 		public int MinimumHeight { get; set; }
 
 		public bool CreateNewGroup { get; set; }
+
+		/// <summary>
+		/// The area of the view the part is docked in.
+		/// </summary>
+		public DockedArea DockedArea { get; set; }
 	}
 }

@@ -22,7 +22,7 @@ namespace Garletor.Desktop.Platform
 		/// Declared before the fields that read it, because static initializers run in text order
 		/// and this must be set first.
 		/// </summary>
-		private static readonly Settings _settings = Settings.Default;
+		private static readonly Properties.Settings _settings = Properties.Settings.Default;
 
 		/// <summary>
 		/// Values are captured once when the type initializes, so later settings changes are not

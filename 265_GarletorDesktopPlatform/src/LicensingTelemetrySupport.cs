@@ -16,6 +16,8 @@ namespace Garletor.Desktop.Platform
 			_telemetryService = telemetryService;
 		}
 
+		public bool IsStarted => _telemetryService.IsStarted;
+
 		public void TrackException(Exception e)
 		{
 			_telemetryService.TrackException(e);
@@ -27,6 +29,16 @@ namespace Garletor.Desktop.Platform
 		public void TrackExceptionWithEvent(Exception e, IDictionary<string, string> properties = null, IDictionary<string, double> metrics = null)
 		{
 			_telemetryService.TrackException(e, properties, metrics);
+		}
+
+		/// <summary>
+		/// The event name is sent with the exception as the "EventName" property.
+		/// </summary>
+		public void TrackExceptionWithEvent(Exception e, string eventName, IDictionary<string, string> properties = null, IDictionary<string, double> metrics = null)
+		{
+			var withEvent = properties == null ? new Dictionary<string, string>() : new Dictionary<string, string>(properties);
+			withEvent["EventName"] = eventName;
+			_telemetryService.TrackException(e, withEvent, metrics);
 		}
 
 		public void TrackUnhandledException(UnhandledExceptionEventArgs e)

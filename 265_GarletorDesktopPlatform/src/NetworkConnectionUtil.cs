@@ -4,6 +4,7 @@ using System.Management;
 using System.Net.Http;
 
 using Garletor.Desktop.Platform.Implementation;
+using Garletor.Desktop.Platform.Interfaces;
 
 namespace Garletor.Desktop.Platform
 {

@@ -3,6 +3,7 @@ using System.Drawing;
 using MideLix.API.UI.Action;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
+using IActionLocation = Garletor.Platform.Interfaces.CommandBars.IActionLocation;
 
 namespace Garletor.Desktop.Platform.Adapters
 {

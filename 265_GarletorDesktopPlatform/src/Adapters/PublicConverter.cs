@@ -10,6 +10,7 @@ using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandLine;
 using CtxSiteType = Garletor.Platform.Interfaces.CommandBars.PluginTargetCommandBarSiteType;
+using RibbonGroupLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonGroupLocation;
 
 namespace Garletor.Desktop.Platform.Adapters
 {

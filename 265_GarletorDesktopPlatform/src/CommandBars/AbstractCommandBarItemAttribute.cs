@@ -1,4 +1,5 @@
 using Garletor.Core.PluginFramework;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.CommandBars
 {

@@ -1,4 +1,3 @@
-using Garletor.Desktop.Platform.CommandBars.ViewActions;
 
 namespace Garletor.Desktop.Platform.CommandBars
 {
@@ -29,7 +28,7 @@ namespace Garletor.Desktop.Platform.CommandBars
 			//Search for the view part in the initial state.
 			if (_studioWindow.ActiveView is IViewWithParts viewWithViewParts)
 			{
-				var viewPart = viewWithViewParts.ViewParts[ViewPartId];
+				var viewPart = viewWithViewParts.ViewParts[ViewPartId]?.ViewPart;
 				if (viewPart != null)
 				{
 					ViewPart = viewPart;

@@ -33,7 +33,7 @@ internal class ActionsRegistry : IActionRegistry
 	/// Keys are action IDs, so two actions declaring the same ID make Add throw; a type without an
 	/// ActionAttribute throws when its Id is read.
 	/// </summary>
-	public Dictionary<string, ShortcutAttribute[]> GetInternalActionsShortCuts()
+	public Dictionary<string, ShortcutAttribute[]> GetActionsShortCuts()
 	{
 		var shortcuts = new Dictionary<string, ShortcutAttribute[]>();
 		foreach (var metaData in _actionsMetaData)
@@ -50,6 +50,20 @@ internal class ActionsRegistry : IActionRegistry
 	/// Builds one descriptor per action, in registration order, whether or not it declares any
 	/// locations.
 	/// </summary>
+	public IEnumerable<IActionInfo> GetActionInfos()
+	{
+		var actionInfos = new List<IActionInfo>();
+		foreach (var metaData in _actionsMetaData)
+		{
+			var actionAttribute = (ActionAttribute)Attribute.GetCustomAttribute(metaData.ImplementationType, typeof(ActionAttribute));
+			if (actionAttribute != null)
+			{
+				actionInfos.Add(new RegisteredActionInfo(metaData, actionAttribute));
+			}
+		}
+		return actionInfos;
+	}
+
 	public List<IPluginCommandBarItemDescriptor> GetActionDescriptors()
 	{
 		var actionDescriptors = new List<IPluginCommandBarItemDescriptor>();
@@ -69,10 +83,21 @@ internal class ActionsRegistry : IActionRegistry
                         actionDescriptor.TargetCommandBarSiteType = actionAttribute.TargetCommandBarSiteType;
                         break;
                     case ContextMenuLocationAttribute contextMenuLocationAttribute:
-                        actionDescriptor.ContextMenuLocations.Add(contextMenuLocationAttribute);
+                        actionDescriptor.ContextMenuLocations.Add(new ContextMenulocation(contextMenuLocationAttribute.ContextMenuId, contextMenuLocationAttribute.Path)
+                        {
+                            InsertBefore = contextMenuLocationAttribute.InsertBefore,
+                            InsertAfter = contextMenuLocationAttribute.InsertAfter,
+                            CustomizationType = contextMenuLocationAttribute.CustomizationType,
+                            IsCustomItem = contextMenuLocationAttribute.IsCustomItem
+                        });
                         break;
                     case RibbonApplicationMenuLocationAttribute ribbonApplicationMenuLocationAttribute:
-                        actionDescriptor.RibbonApplicationMenuLocations.Add(ribbonApplicationMenuLocationAttribute);
+                        actionDescriptor.RibbonApplicationMenuLocations.Add(new RibbonApplicationMenuLocation
+                        {
+                            Path = ribbonApplicationMenuLocationAttribute.Path,
+                            InsertBefore = ribbonApplicationMenuLocationAttribute.InsertBefore,
+                            InsertAfter = ribbonApplicationMenuLocationAttribute.InsertAfter
+                        });
                         break;
                     case RibbonQuickAccessToolbarLocationAttribute ribbonQuickAccessToolbarLocationAttribute:
                         actionDescriptor.RibbonQuickAccessToolbarLocations.Add(ribbonQuickAccessToolbarLocationAttribute);
@@ -81,7 +106,16 @@ internal class ActionsRegistry : IActionRegistry
                         actionDescriptor.RibbonRightSideTabItemsToolbarLocations.Add(ribbonRightSideTabItemsToolbarLocationAttribute);
                         break;
                     case RibbonGroupLocationAttribute ribbonGroupLocationAttribute:
-                        actionDescriptor.RibbonGroupLocations.Add(ribbonGroupLocationAttribute);
+                        actionDescriptor.RibbonGroupLocations.Add(new RibbonGroupLocation
+                        {
+                            Path = ribbonGroupLocationAttribute.Path,
+                            InsertBefore = ribbonGroupLocationAttribute.InsertBefore,
+                            InsertAfter = ribbonGroupLocationAttribute.InsertAfter,
+                            CustomizationType = ribbonGroupLocationAttribute.CustomizationType,
+                            IsCustomItem = ribbonGroupLocationAttribute.IsCustomItem,
+                            InstanceAvailable = ribbonGroupLocationAttribute.InstanceAvailable,
+                            InstanceName = ribbonGroupLocationAttribute.InstanceName
+                        });
                         break;
                     // Attributes of other kinds, such as shortcuts, play no part in placement.
                     default:

@@ -1,3 +1,4 @@
+using Garletor.Platform.Interfaces.CommandBars;
 namespace Garletor.Desktop.Platform.CommandBars
 {
 	/// <summary>
@@ -16,24 +17,4 @@ namespace Garletor.Desktop.Platform.CommandBars
 		bool? IsCustomItem { get; set; }
 	}
 
-	/// <summary>
-	/// A enumeration of types of customization possible for this item.
-	/// </summary>
-	public enum CustomizationType
-	{
-		/// <summary>
-		/// Add the item.
-		/// </summary>
-		Add,
-
-		/// <summary>
-		/// Remove the item.
-		/// </summary>
-		Remove,
-
-		/// <summary>
-		/// Rename the item.
-		/// </summary>
-		Renamed
-	}
 }

@@ -20,6 +20,11 @@ namespace Garletor.Desktop.Platform.CommandBars
     {
         Visible,
         Hidden,
-        Default
+        Default,
+        /// <summary>
+        /// Shown when the tool bar's host names it, or when it was shown the last time the host was used.
+        /// </summary>
+        VisibleIfSpecifiedOrLastUsedInTool,
+        NotVisible = Hidden
     }
 }

@@ -8,7 +8,7 @@ namespace Garletor.Desktop.Platform.CommandBars
 	/// that implements <see cref="IDynamicAction"/> and contains <see cref="DynamicActionAttribute"/>.
 	/// class level extension attribute.
 	/// </summary>
-	public sealed class RibbonRightSideTabItemsToolbarLocationAttribute : IActionLocation
+	public sealed class RibbonRightSideTabItemsToolbarLocationAttribute : Garletor.Desktop.Platform.CommandBars.Extensions.AbstractCommandBarItemLocationAttribute, IActionLocation
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="RibbonRightSideTabItemsToolbarLocationAttribute"/> class.

@@ -1,4 +1,3 @@
-using Garletor.Desktop.Platform.CommandBars.ViewActions;
 
 namespace Garletor.Desktop.Platform.Events
 {

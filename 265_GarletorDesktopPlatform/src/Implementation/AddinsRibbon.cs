@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.Implementation
 {
@@ -44,7 +45,7 @@ namespace Garletor.Desktop.Platform.Implementation
         private readonly Platform.Services.IMessageService _messageService;
 
         public AddinsConfigurationManagePlugins(Garletor.Platform.Interfaces.Services.IDisplayService displayService,
-            IStudio studio, IStudioWindow studioWindow, Services.IMessageService messageService)
+            IStudio studio, IStudioWindow studioWindow, Platform.Services.IMessageService messageService)
         {
             _displayService = displayService;
             _studio = studio;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.Implementation
 {

@@ -111,7 +111,7 @@ namespace Garletor.Desktop.Platform.Implementation
         public void InitializeIntegrationControllers()
         {
             // The created actions are not kept here.
-            ExtensionsFactory.Create<BindActionAttribute, IAction>();
+            ExtensionsFactory.Create<BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
         }
     }
 }

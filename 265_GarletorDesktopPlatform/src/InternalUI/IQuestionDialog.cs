@@ -1,4 +1,5 @@
 using System;
+using Garletor.Platform.Interfaces.UI;
 
 namespace Garletor.Desktop.Platform.InternalUI
 {

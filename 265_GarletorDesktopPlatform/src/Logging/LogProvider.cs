@@ -1,3 +1,5 @@
+using Microsoft.Extensions.Logging;
+
 namespace Garletor.Desktop.Platform.Logging
 {
 	public static class LogProvider

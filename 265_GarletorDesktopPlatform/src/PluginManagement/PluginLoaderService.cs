@@ -5,7 +5,6 @@ using System.Linq;
 using System.Security;
 using Microsoft.Extensions.Logging;
 using Garletor.Core.PluginFramework;
-using Garletor.Desktop.Platform.AssemblyResolver;
 using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.API;
 using Garletor.Platform.Interfaces.UI;

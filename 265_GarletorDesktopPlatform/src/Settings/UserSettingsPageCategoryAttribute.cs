@@ -1,6 +1,5 @@
 using System;
 using Garletor.Core.PluginFramework;
-using Garletor.Desktop.Platform.SettingsEditor;
 
 namespace Garletor.Desktop.Platform.Settings
 {

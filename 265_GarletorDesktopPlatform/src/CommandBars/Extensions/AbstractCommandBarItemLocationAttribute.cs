@@ -1,6 +1,5 @@
 using System;
 using Garletor.Core.PluginFramework;
-using Garletor.Core.PluginFramework.Configuration;
 using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.Platform.Interfaces.CommandBars;
 

@@ -54,9 +54,16 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions
         public DynamicActionAttribute DynamicActionAttribute { get; }
     }
 
-    public sealed class PluginMenuAttribute
+    [Garletor.Core.PluginFramework.ExtensionPointInfo("Plugin menus", Garletor.Core.PluginFramework.ExtensionPointBehavior.Static)]
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class PluginMenuAttribute : AbstractCommandBarItemAttribute
     {
         public PluginMenuAttribute()
+        {
+        }
+
+        public PluginMenuAttribute(string id, string name, string description, PluginTargetCommandBarSiteType targetCommandBarSiteType)
+            : base(id, name, description, targetCommandBarSiteType)
         {
         }
     }
@@ -64,9 +71,16 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions
     /// <summary>
     /// Defines a plugin ribbon tab 
     /// </summary>
-    public sealed class PluginRibbonTabAttribute
+    [Garletor.Core.PluginFramework.ExtensionPointInfo("Ribbon tabs", Garletor.Core.PluginFramework.ExtensionPointBehavior.Static)]
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class PluginRibbonTabAttribute : AbstractCommandBarItemAttribute
     {
         public PluginRibbonTabAttribute()
+        {
+        }
+
+        public PluginRibbonTabAttribute(string id, string name, string description, PluginTargetCommandBarSiteType targetCommandBarSiteType)
+            : base(id, name, description, targetCommandBarSiteType)
         {
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using Garletor.Core.PluginFramework;
-using Garletor.Core.PluginFramework.Configuration;
 using Garletor.Core.PluginFramework.Validation;
 using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 

@@ -1,5 +1,6 @@
 using System;
 using Garletor.Core.PluginFramework;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.CommandBars.Extensions
 {

@@ -1,5 +1,6 @@
 using Garletor.Core.PluginFramework;
 using Garletor.Core.PluginFramework.Validation;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.CommandBars.Extensions
 {

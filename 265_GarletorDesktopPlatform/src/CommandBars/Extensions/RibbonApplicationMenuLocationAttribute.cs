@@ -1,6 +1,5 @@
 using System;
 using Garletor.Core.PluginFramework;
-using Garletor.Core.PluginFramework.Configuration;
 using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 
 namespace Garletor.Desktop.Platform.CommandBars.Extensions;
@@ -11,7 +10,7 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions;
 /// be used.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-public sealed class RibbonApplicationMenuLocationAttribute : Attribute
+public sealed class RibbonApplicationMenuLocationAttribute : AbstractCommandBarItemLocationAttribute
 {
 	/// <summary>
 	/// Defaults to empty strings so readers need not test for null; this type has no validation of

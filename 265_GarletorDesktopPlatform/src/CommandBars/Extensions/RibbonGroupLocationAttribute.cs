@@ -1,6 +1,5 @@
 using System;
 using Garletor.Core.PluginFramework;
-using Garletor.Core.PluginFramework.Configuration;
 using Garletor.Core.PluginFramework.Validation;
 using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.Platform.Interfaces.CommandBars;
@@ -15,6 +14,18 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions;
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public sealed class RibbonGroupLocationAttribute : AbstractCommandBarItemLocationAttribute, IRibbonCustomizationItem
 {
+	public RibbonGroupLocationAttribute()
+	{
+	}
+
+	/// <summary>
+	/// Places the item in the ribbon group at <paramref name="path"/>, e.g. "AddinsRibbonTab/AddinsConfigurationRibbonGroup".
+	/// </summary>
+	public RibbonGroupLocationAttribute(string path)
+		: base(path)
+	{
+	}
+
 	/// <summary>
 	/// If true, the component registry will check the instance has been added and if not, ignore this item.
 	/// </summary>

@@ -9,7 +9,7 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions;
 /// The new ribbon tab will be inserted immediately after the specified existing tab.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-public sealed class RibbonTabLocationAttribute : Attribute, IRibbonCustomizationItem
+public sealed class RibbonTabLocationAttribute : AbstractCommandBarItemLocationAttribute, IRibbonCustomizationItem
 {
 	/// <summary>
 	/// The GUID specifying the existing ribbon tab.  The new tab will be placed immediately after this tab.  

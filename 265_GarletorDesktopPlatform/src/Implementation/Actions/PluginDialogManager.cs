@@ -32,11 +32,11 @@ namespace Garletor.Desktop.Platform.Implementation.Actions
 			// question even if RequiresRestart was set.
 			if (result.HasValue && result.Value && pluginDialogData.RequiresRestart)
 			{
-				var dialogResult = messageService.AskYesNoQuestion(owner, StringResources.ManagePluginsAction_RestartQuestion);
+				var dialogResult = messageService.AskYesNoQuestion(StringResources.ManagePluginsAction_RestartQuestion);
 
 				// Any answer other than Yes leaves the studio running, so changes that need a
 				// restart stay pending.
-				if (dialogResult == DialogResult.Yes)
+				if (dialogResult == Buttons.Yes)
 				{
 					studio.Restart();
 				}

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
-using Garletor.Desktop.Platform.CommandBars.ViewActions;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.Implementation.Actions
 {

@@ -3,8 +3,6 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
 	using System;
 
 	using Garletor.Desktop.Platform.CommandBars;
-	using Garletor.Desktop.Platform.IntegrationApi;
-	using Garletor.Desktop.Platform.Interface;
 	using Garletor.Platform.Interfaces.CommandBars;
 
 	/// <summary>

@@ -8,7 +8,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
 	/// </summary>
 	internal class ActionContext : IActionContext
     {
-        public ActionContext(PluginTargetCommandBarSiteType type, string id)
+        public ActionContext(PluginTargetCommandBarSiteType type, string id = null)
         {
             TargetCommandBarSiteType = type;
             TargetCommandBarSiteId = id;

@@ -10,6 +10,7 @@ using System.Linq;
 using MideLix.API.UI;
 using MideLix.API.UI.Action;
 using IActionLocation = Garletor.Platform.Interfaces.CommandBars.IActionLocation;
+using IActionMetaData = MideLix.API.UI.Action.IActionMetaData;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars
 {

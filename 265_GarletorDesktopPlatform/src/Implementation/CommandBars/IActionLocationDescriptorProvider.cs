@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
 using MideLix.API.UI.Action;
+using IActionLocation = Garletor.Platform.Interfaces.CommandBars.IActionLocation;
+using IActionMetaData = MideLix.API.UI.Action.IActionMetaData;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars
 {

@@ -1,6 +1,8 @@
 using System;
 using Garletor.ComponentModel;
 using Garletor.Desktop.Platform.Logging;
+using Garletor.Platform.Interfaces.ExceptionHandling;
+using Garletor.Core.Utilities.Logging;
 
 namespace Garletor.Desktop.Platform.Implementation.Exceptions
 {

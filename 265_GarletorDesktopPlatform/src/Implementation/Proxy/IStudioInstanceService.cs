@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using Garletor.Platform.Interfaces.CommandLine;
 
 namespace Garletor.Desktop.Platform.Implementation.Proxy
 {

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Garletor.Desktop.Platform.Settings;
-using SettingsPageReference = Garletor.Desktop.Platform.Settings.SettingsPageReference;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.Desktop.Platform.Implementation.Settings;
 

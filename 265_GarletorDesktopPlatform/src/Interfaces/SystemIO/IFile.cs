@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
+using Garletor.Platform.Interfaces.SystemIO;
 
 namespace Garletor.Desktop.Platform.Interfaces.SystemIO
 {

@@ -10,10 +10,17 @@ namespace Garletor.Platform.Interfaces.UI
     {
         None = 0,
         OK = 1,
+        /// <summary>
+        /// Another name of OK, which some callers use.
+        /// </summary>
+        Ok = OK,
         IgnoreAll = 1 << 1,
         Cancel = 1 << 2,
         Help = 1 << 3,
         Yes = 1 << 4,
+        YES = Yes,
+        /// <summary>The affirmative answer of a question (Yes).</summary>
+        Primary = Yes,
         No = 1 << 5,
         YesToAll = 1 << 6,
         NoToAll = 1 << 7,

@@ -3,6 +3,8 @@ using Garletor.Core.PluginFramework;
 using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
+using AbstractCommandBarItemAttribute = Garletor.Desktop.Platform.CommandBars.AbstractCommandBarItemAttribute;
+using ActionAttribute = Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 {

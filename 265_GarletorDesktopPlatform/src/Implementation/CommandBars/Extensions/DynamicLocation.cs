@@ -1,62 +1,18 @@
-using System;
-using Garletor.Desktop.Platform;
+using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 {
 	/// <summary>
-	/// Provides additional information about the dynamic location of a command bar item.
+	/// A location computed at run time, such as the place of a plug-in ribbon group's item
+	/// under the group's own path.
 	/// </summary>
-	public class DynamicLocation : ILocation
+	public class DynamicLocation : AbstractLocation
 	{
-		/// <summary>
-		/// The insert before location.
-		/// </summary>
-		public string InsertBefore { get; private set; }
-
-		/// <summary>
-		/// The insert after location.
-		/// </summary>
-		public string InsertAfter { get; private set; }
-
-		/// <summary>
-		/// The path to a command bar item.
-		/// </summary>
-		public string Path { get; private set; }
-
-		/// <summary>
-		/// The target command bar site attribute type.
-		/// Each command bar site is identified by a class called an attribute. 
-		/// </summary>
-		public Type TargetAttributeType { get; set; }
-
-		/// <summary>
-		/// Gets or sets the z index.
-		/// </summary>
-		/// <value>
-		/// The z index.
-		/// </value>
-		public uint ZIndex { get; set; }
-
-		/// <summary>
-		/// Is current item only spearator
-		/// </summary>	  
-		public bool IsSeparator { get; set; }
-
-        /// <summary>
-        /// Every string property starts as empty rather than null, while TargetAttributeType stays
-        /// null.
-        /// </summary>
         public DynamicLocation()
         {
-            InsertAfter = string.Empty;
-            InsertBefore = string.Empty;
-            Path = string.Empty;
         }
 
-        /// <summary>
-        /// Copies every ILocation value except the path, which is replaced by the path argument.
-        /// </summary>
         public DynamicLocation(string path, ILocation location)
 		{
 			Path = path;
@@ -65,6 +21,14 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 			TargetAttributeType = location.TargetAttributeType;
 			ZIndex = location.ZIndex;
 			IsSeparator = location.IsSeparator;
+		}
+
+		/// <summary>
+		/// A copy of <paramref name="location"/> at <paramref name="path"/>.
+		/// </summary>
+		public static DynamicLocation CreateFrom(ILocation location, string path)
+		{
+			return new DynamicLocation(path, location);
 		}
 	}
 }

@@ -4,7 +4,6 @@ using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.UI;
 using Garletor.Platform.Interfaces.ExceptionHandling;
 using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.UI;

@@ -2,7 +2,6 @@ using Garletor.Desktop.Platform.Implementation.Notifications;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Implementation.Notifications.Model;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.UI;
 using Garletor.Platform.Interfaces.Services;
 
 namespace Garletor.Desktop.Platform.Implementation.Services.Updater

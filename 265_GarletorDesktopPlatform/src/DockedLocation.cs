@@ -1,0 +1,34 @@
+using System.Windows.Forms;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.CommandBars;
+
+namespace Garletor.Desktop.Platform
+{
+    public enum DockedLocation
+    {
+        /// <summary>
+        /// Docked at the top.
+        /// </summary>
+        Top,
+        /// <summary>
+        /// Docked at the left.
+        /// </summary>
+        Left,
+        /// <summary>
+        /// Docked at the bottom.
+        /// </summary>
+        Bottom,
+        /// <summary>
+        /// Docked at the right.
+        /// </summary>
+        Right,
+        /// <summary>
+        /// Docked in the center.
+        /// </summary>
+        Center,
+        /// <summary>
+        /// Floating.
+        /// </summary>
+        Floating
+    }
+}

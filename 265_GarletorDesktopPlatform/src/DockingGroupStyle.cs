@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.CommandBars;
+
+namespace Garletor.Desktop.Platform
+{
+    public enum DockingGroupStyle
+    {
+        /// <summary>
+        /// The view parts are displayed as tabs.
+        /// </summary>
+        Tab,
+        /// <summary>
+        /// The view parts are split vertically.
+        /// </summary>
+        VerticalSplit,
+        /// <summary>
+        /// The view parts are split horizontally.
+        /// </summary>
+        HorizontalSplit
+    }
+
+#pragma warning disable 1591
+#pragma warning restore 1591
+}

@@ -1,0 +1,12 @@
+using Garletor.Desktop.Logger;
+
+namespace Garletor.Desktop.Platform.Services
+{
+    /// <summary>
+    /// Hands out the application's named loggers as a service.
+    /// </summary>
+    public interface ILoggingService : IService
+    {
+        ILog GetLogger(string name);
+    }
+}

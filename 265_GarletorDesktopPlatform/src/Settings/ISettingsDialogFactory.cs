@@ -1,0 +1,27 @@
+using System;
+
+namespace Garletor.Desktop.Platform.Settings
+{
+    /// <summary>
+    /// Creates settings dialogs and embeddable settings controls over a data source.
+    /// </summary>
+    public interface ISettingsDialogFactory
+    {
+        /// <summary>
+        /// The options dialog over the user settings.
+        /// </summary>
+        ISettingsDialog CreateUserSettingsDialog();
+
+        ISettingsControl CreateSettingsControl(object dataSource, ISettingsUIFilter filter,
+            EventHandler<SettingsPageEventArgs> initializingSettingsPage,
+            EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory);
+
+        ISettingsControl CreateSettingsControl(object dataSource, ISettingsPageCategoryReference rootCategory, ISettingsUIFilter filter,
+            EventHandler<SettingsPageEventArgs> initializingSettingsPage,
+            EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory);
+
+        ISettingsControl CreateSettingsControl(object dataSource, string rootCategoryId, ISettingsUIFilter filter,
+            EventHandler<SettingsPageEventArgs> initializingSettingsPage,
+            EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory);
+    }
+}

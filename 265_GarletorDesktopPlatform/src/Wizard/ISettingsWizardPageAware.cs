@@ -1,0 +1,22 @@
+using Garletor.Desktop.Platform.Wizard.Interfaces;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Garletor.Desktop.Platform.Wizard
+{
+
+
+
+    /// <summary>
+    /// Interface to be implemented by wizard page controls that want to interact with their owning wizardpage.
+    /// </summary>
+    public interface ISettingsWizardPageAware<TWizardData> where TWizardData : IWizardData
+    {
+        /// <summary>
+        /// Gets or sets the wizard page that owns this control.
+        /// </summary>
+        IWizardPage<TWizardData> WizardPage { set; }
+    }
+}

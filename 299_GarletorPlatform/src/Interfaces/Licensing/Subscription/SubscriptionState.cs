@@ -1,0 +1,25 @@
+namespace Garletor.Platform.Interfaces.Licensing.Subscription
+{
+    /// <summary>
+    /// Where the user's subscription stands.
+    /// </summary>
+    public enum SubscriptionState
+    {
+        NotAvailable,
+        Available,
+        Expired,
+        /// <summary>
+        /// The service cannot be reached, and the grace period still runs.
+        /// </summary>
+        ConnectToService,
+        GracePeriodExpired,
+        /// <summary>
+        /// A paid subscription is active.
+        /// </summary>
+        ActiveSubscription,
+        /// <summary>
+        /// The subscription has lapsed, and its grace period still runs.
+        /// </summary>
+        Grace
+    }
+}

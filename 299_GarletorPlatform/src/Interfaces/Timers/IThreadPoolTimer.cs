@@ -1,0 +1,17 @@
+using System.Threading;
+
+namespace Garletor.Platform.Interfaces.Timers
+{
+    /// <summary>
+    /// A timer whose ticks run on the thread pool.
+    /// </summary>
+    public interface IThreadPoolTimer
+    {
+        /// <summary>
+        /// Calls <paramref name="tick"/> with <paramref name="state"/> after <paramref name="interval"/> milliseconds.
+        /// </summary>
+        void Start(TimerCallback tick, long interval, object state = null);
+
+        void Stop();
+    }
+}

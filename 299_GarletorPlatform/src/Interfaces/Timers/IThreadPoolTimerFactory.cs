@@ -1,0 +1,7 @@
+namespace Garletor.Platform.Interfaces.Timers
+{
+    public interface IThreadPoolTimerFactory
+    {
+        IThreadPoolTimer GetTimer();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Garletor.Platform.Interfaces.UI
+{
+    /// <summary>
+    /// Follows the system's light, dark and high-contrast settings and applies them to the application's windows.
+    /// </summary>
+    public interface IThemeManager
+    {
+        void ApplyTheme();
+    }
+}

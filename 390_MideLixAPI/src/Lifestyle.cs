@@ -1,0 +1,18 @@
+namespace MideLix.API
+{
+    /// <summary>
+    /// How long an object registered in the plug-in container lives.
+    /// </summary>
+    public enum Lifestyle
+    {
+        /// <summary>
+        /// A new object for every request.
+        /// </summary>
+        Transient,
+
+        /// <summary>
+        /// One object for the container's lifetime.
+        /// </summary>
+        Singleton
+    }
+}
