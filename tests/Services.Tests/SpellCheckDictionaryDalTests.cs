@@ -15,21 +15,15 @@ namespace Garletor.Services.Tests
 
         static readonly Lazy<DalConfiguration> Configuration = new Lazy<DalConfiguration>(() =>
         {
-            var server = Environment.GetEnvironmentVariable("GARLETOR_TEST_PG");
-            if (string.IsNullOrEmpty(server))
-                throw new InvalidOperationException("GARLETOR_TEST_PG is not set: start a database with tests/Language.Tests/postgres.sh");
-            // The data access reads the connection string from the configuration file: it is pointed at the server
-            // and read again, and the file gets its own back.
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-            var settings = config.ConnectionStrings.ConnectionStrings[ConnectionName];
-            var original = settings.ConnectionString;
-            settings.ConnectionString = server;
-            config.Save();
-            ConfigurationManager.RefreshSection("connectionStrings");
-            Assert.Equal(server, ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString);
-            settings.ConnectionString = original;
-            config.Save();
+            // The data access reads its connection string from the configuration file (App.config): the server that
+            // tests/Core.Tests/start-postgres.sh starts on this machine.
+            var script = System.IO.Path.Combine(Garletor.Tests.Programs.Root, "tests", "Core.Tests", "start-postgres.sh");
+            using (var start = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "\"" + script + "\"") { UseShellExecute = false }))
+            {
+                start.WaitForExit();
+                Assert.True(start.ExitCode == 0, "start-postgres.sh failed: PostgreSQL is needed for this test");
+            }
+            var server = ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString;
 
             using (var connection = new NpgsqlConnection(server))
             {
