@@ -45,6 +45,16 @@ namespace Garletor.Core.Settings
         void RemoveSettingsGroup(string id);
 
         /// <summary>
+        /// Sets the values of the group (under its id) to those of <paramref name="settingsGroup"/>.
+        /// </summary>
+        void AddSettingsGroup(ISettingsGroup settingsGroup);
+
+        /// <summary>
+        /// Removes all the bundle's own settings.
+        /// </summary>
+        void Reset();
+
+        /// <summary>
         /// The ids of the bundle's own groups.
         /// </summary>
         IEnumerable<string> GetSettingsGroupIds();

@@ -8,6 +8,7 @@ namespace Garletor.FileTypeSupport.Framework
         Inherit,
         LeftToRight,
         RightToLeft,
-        NotDetermined
+        NotDetermined,
+        NotSpecified
     }
 }

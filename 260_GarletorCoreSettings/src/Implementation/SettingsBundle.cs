@@ -59,6 +59,23 @@ namespace Garletor.Core.Settings.Implementation
 
         public IEnumerable<string> GetSettingsGroupIds() => _groups.Keys.ToList();
 
+        public void AddSettingsGroup(ISettingsGroup settingsGroup)
+        {
+            if (settingsGroup == null)
+            {
+                throw new ArgumentNullException(nameof(settingsGroup));
+            }
+            if (ReferenceEquals(settingsGroup.SettingsBundle, this))
+            {
+                return;
+            }
+            var group = GetSettingsGroup(settingsGroup.Id ?? settingsGroup.GetType().Name);
+            group.Reset();
+            group.ImportSettings(settingsGroup);
+        }
+
+        public void Reset() => _groups.Clear();
+
         internal IEnumerable<KeyValuePair<string, Dictionary<string, object>>> Groups => _groups;
 
         internal Dictionary<string, object> GetOrAddValues(string groupId)

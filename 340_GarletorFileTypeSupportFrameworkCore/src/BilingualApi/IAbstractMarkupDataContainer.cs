@@ -24,6 +24,17 @@ namespace Garletor.FileTypeSupport.Framework.BilingualApi
         IAbstractMarkupData Find(Predicate<IAbstractMarkupData> match);
 
         /// <summary>
+        /// Splits the container before the item at the index: the items from there on go into a copy of the container
+        /// (without items of its own) put right after it in its parent; the copy is returned.
+        /// </summary>
+        IAbstractMarkupDataContainer Split(int splitBeforeItemIndex);
+
+        /// <summary>
+        /// Calls the action for every item, depth first.
+        /// </summary>
+        void ForEachSubItem(Action<IAbstractMarkupData> action);
+
+        /// <summary>
         /// The location of the first item after <paramref name="startLocation"/> that the predicate accepts, or null.
         /// </summary>
         Location Find(Location startLocation, Predicate<Location> match);

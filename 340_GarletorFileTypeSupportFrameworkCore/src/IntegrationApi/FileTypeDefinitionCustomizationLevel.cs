@@ -7,7 +7,9 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
     {
         Standard,
         CustomizedStandard,
-        Custom,
-        Imported
+        /// <summary>
+        /// A copy of another definition, made to be customized.
+        /// </summary>
+        CloneCustomization
     }
 }

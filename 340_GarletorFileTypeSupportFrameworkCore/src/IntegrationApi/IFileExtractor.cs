@@ -16,5 +16,10 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         INativeExtractor NativeExtractor { get; }
 
         IFileTypeComponentBuilder ComponentBuilder { get; set; }
+
+        /// <summary>
+        /// How the file the extractor reads is converted.
+        /// </summary>
+        IPersistentFileConversionProperties FileConversionProperties { get; }
     }
 }

@@ -22,6 +22,11 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         /// </summary>
         ISettingsBundle SettingsBundle { get; set; }
 
+        /// <summary>
+        /// The definition of the program's own bilingual file type, that files are converted to.
+        /// </summary>
+        IFileTypeDefinition DefaultBilingualFileTypeDefinition { get; }
+
         IFileTypeDefinition FindFileTypeDefinition(FileTypeDefinitionId id);
 
         void AddFileTypeDefinition(IFileTypeDefinition definition);
@@ -81,6 +86,12 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         /// <summary>
         /// A converter from a bilingual document to native files.
         /// </summary>
+        /// <summary>
+        /// A converter that reads the file through the file type that supports it, with no output of its own: the
+        /// processors added to it see the content.
+        /// </summary>
+        IMultiFileConverter GetConverter(string filePath, EventHandler<MessageEventArgs> messageHandler);
+
         IMultiFileConverter GetConverterToNative(string bilingualFilePath, EventHandler<MessageEventArgs> messageHandler);
     }
 }

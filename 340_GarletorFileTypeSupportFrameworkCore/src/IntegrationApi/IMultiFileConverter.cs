@@ -17,6 +17,11 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         IDocumentItemFactory ItemFactory { get; set; }
 
         /// <summary>
+        /// The extractors of the files the converter reads, in order.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<IFileExtractor> Extractors { get; }
+
+        /// <summary>
         /// Objects the components of the conversion share, by id.
         /// </summary>
         ISharedObjects SharedObjects { get; }

@@ -87,6 +87,11 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         }
 
         /// <summary>
+        /// The icon as an image of about <paramref name="size"/>, or null when it cannot be found.
+        /// </summary>
+        public Image GetImage(Size size) => GetIcon(size)?.ToBitmap();
+
+        /// <summary>
         /// The icon in the size nearest to <paramref name="size"/>, or null when it cannot be found.
         /// </summary>
         public Icon GetIcon(Size size)

@@ -12,6 +12,11 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
 
         int Count { get; }
 
+        /// <summary>
+        /// The comments as XML.
+        /// </summary>
+        string Xml { get; set; }
+
         void Add(IComment comment);
 
         void AddComments(ICommentProperties comments);

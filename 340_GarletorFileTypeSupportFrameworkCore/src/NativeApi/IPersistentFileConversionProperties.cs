@@ -27,6 +27,11 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
         /// </summary>
         string OriginalFilePath { get; set; }
 
+        /// <summary>
+        /// When the file was converted.
+        /// </summary>
+        DateTime CreationDate { get; set; }
+
         Codepage OriginalEncoding { get; set; }
 
         Codepage PreferredTargetEncoding { get; set; }

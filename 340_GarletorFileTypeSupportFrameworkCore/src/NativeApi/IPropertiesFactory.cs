@@ -38,6 +38,11 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
 
         IRevisionProperties CreateRevisionProperties(RevisionType type);
 
+        /// <summary>
+        /// Properties of feedback (a revision marker of one of the feedback types).
+        /// </summary>
+        IRevisionProperties CreateFeedbackProperties(RevisionType type);
+
         ICustomInfoProperties CreateCustomInfoProperties();
 
         IDependencyFileProperties CreateDependencyFileProperties(string currentFilePath);

@@ -47,6 +47,11 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
 
         public bool HasValue(string key) => MetaDataContainsKey(key);
 
+        /// <summary>
+        /// The values kept for the file type's components.
+        /// </summary>
+        public IEnumerable<KeyValuePair<string, string>> Values => _metaData;
+
         public object Clone()
         {
             var clone = new SniffInfo

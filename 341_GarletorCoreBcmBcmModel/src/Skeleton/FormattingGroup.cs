@@ -33,5 +33,12 @@ namespace Garletor.Core.Bcm.BcmModel.Skeleton
             return other is FormattingGroup group && group.Items.Count == Items.Count
                 && Items.All(pair => group.Items.TryGetValue(pair.Key, out var value) && value == pair.Value);
         }
+
+        /// <summary>
+        /// Groups are equal when they hold the same formatting, whatever their ids.
+        /// </summary>
+        public override bool Equals(object obj) => obj is FormattingGroup group && IsEquivalentTo(group);
+
+        public override int GetHashCode() => Items.Aggregate(0, (hash, pair) => hash ^ (pair.Key.GetHashCode() * 31 + (pair.Value?.GetHashCode() ?? 0)));
     }
 }

@@ -1,24 +1,25 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Garletor.FileTypeSupport.Framework.Core.Settings.QuickInserts
 {
     /// <summary>
-    /// One quick insert: its id, names, and the markup it inserts.
+    /// A quick insert: its command, names, whether it is on the toolbar, and the markup it inserts.
     /// </summary>
     [Serializable]
     public class QuickInsertSettings
     {
-        public string Id { get; set; }
+        public string CommandId { get; set; }
 
-        public string Name { get; set; }
+        public string CommandName { get; set; }
 
         public string Description { get; set; }
 
-        /// <summary>
-        /// The markup the quick insert inserts, as it is kept in the settings.
-        /// </summary>
-        public string MarkupDataContent { get; set; }
+        public bool DisplayOnToolbar { get; set; }
 
-        public bool DisplayOnToolBar { get; set; }
+        [XmlElement(typeof(TagPairMarkup))]
+        [XmlElement(typeof(TextPairMarkup))]
+        [XmlElement(typeof(PlaceholderTagMarkup))]
+        public BaseMarkupDataType Markup { get; set; }
     }
 }

@@ -9,13 +9,13 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi
     {
         public BilingualContentHandlerAdapter(IBilingualContentHandler bilingualHandler)
         {
-            BilingualHandler = bilingualHandler;
+            Impl = bilingualHandler;
         }
 
         /// <summary>
         /// The handler the calls go to.
         /// </summary>
-        public IBilingualContentHandler BilingualHandler { get; }
+        public IBilingualContentHandler Impl { get; }
 
         public override IDocumentItemFactory ItemFactory
         {
@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi
             set
             {
                 base.ItemFactory = value;
-                if (BilingualHandler is IBilingualFileTypeComponent component)
+                if (Impl is IBilingualFileTypeComponent component)
                 {
                     component.ItemFactory = value;
                 }
@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi
             set
             {
                 base.MessageReporter = value;
-                if (BilingualHandler is IBilingualFileTypeComponent component)
+                if (Impl is IBilingualFileTypeComponent component)
                 {
                     component.MessageReporter = value;
                 }
@@ -45,31 +45,31 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi
 
         public override void Initialize(IDocumentProperties documentInfo)
         {
-            BilingualHandler.Initialize(documentInfo);
+            Impl.Initialize(documentInfo);
             base.Initialize(documentInfo);
         }
 
         public override void SetFileProperties(IFileProperties fileInfo)
         {
-            BilingualHandler.SetFileProperties(fileInfo);
+            Impl.SetFileProperties(fileInfo);
             base.SetFileProperties(fileInfo);
         }
 
         public override void ProcessParagraphUnit(IParagraphUnit paragraphUnit)
         {
-            BilingualHandler.ProcessParagraphUnit(paragraphUnit);
+            Impl.ProcessParagraphUnit(paragraphUnit);
             base.ProcessParagraphUnit(paragraphUnit);
         }
 
         public override void FileComplete()
         {
-            BilingualHandler.FileComplete();
+            Impl.FileComplete();
             base.FileComplete();
         }
 
         public override void Complete()
         {
-            BilingualHandler.Complete();
+            Impl.Complete();
             base.Complete();
         }
     }

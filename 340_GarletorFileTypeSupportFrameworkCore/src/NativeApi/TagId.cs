@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Framework.BilingualApi
+namespace Garletor.FileTypeSupport.Framework.NativeApi
 {
     /// <summary>
     /// The id of a tag; the tags of a source and its target with the same id correspond.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Framework.IntegrationApi
+namespace Garletor.FileTypeSupport.Framework.NativeApi
 {
     /// <summary>
     /// The id of a file in a bilingual document.

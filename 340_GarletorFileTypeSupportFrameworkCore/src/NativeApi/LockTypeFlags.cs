@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Framework.BilingualApi
+namespace Garletor.FileTypeSupport.Framework.NativeApi
 {
     /// <summary>
     /// Why content is locked.
