@@ -11,7 +11,8 @@ namespace Garletor.Core.MatchRepair.Core
         StaticDictionary,
         Composite,
         Other,
-        Metadata
+        Metadata,
+        Echo
     }
 
     public enum TranslationPurpose {

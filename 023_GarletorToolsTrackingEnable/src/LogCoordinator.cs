@@ -2,10 +2,14 @@
 
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Text;
 
 using log4net;
+using log4net.Appender;
 using log4net.Core;
+using log4net.Layout;
+using log4net.Repository.Hierarchy;
 using Garletor.Tools.Common;
 using Garletor.Tools.Chainer.Customisation;
 
@@ -19,6 +23,41 @@ namespace Garletor.Tools.TrackingEnable
     LogMode MSILogMode;
     bool enableState;
     Level savedLevel;
+
+    /// <summary>
+    /// Logs the "MainLog" logger at <paramref name="level"/> to the file <paramref name="logFileName"/>.log in
+    /// <paramref name="logDirectory"/>, and trace output to it at Debug level.
+    /// </summary>
+    internal LogCoordinator( PathString logDirectory, PathString logFileName, Level level )
+    {
+      var name = logFileName.ToString();
+      if ( Path.GetFileName( name ) != name )
+      {
+        throw new ArgumentException( string.Format( REPORT_NOT_FILE_NAME, name ), "logFileName" );
+      }
+      this.logDirPath = logDirectory;
+
+      var layout = new PatternLayout( "%date{ISO8601} %-5level %logger: %message%newline" );
+      layout.ActivateOptions();
+      var appender = new FileAppender
+      {
+        File = ( logDirectory / logFileName ) + ".log",
+        AppendToFile = true,
+        Layout = layout
+      };
+      appender.ActivateOptions();
+      MainLogger.AddAppender( appender );
+      MainLogger.Level = level;
+      ( ( Hierarchy )LogManager.GetRepository() ).Configured = true;
+      this.enableState = true;
+
+      Trace.Listeners.Add( new Log4NetTraceListener( this.Log ) );
+    }
+
+    Logger MainLogger
+    {
+      get { return ( Logger )this.Log.Logger; }
+    }
 
     internal bool IsEnabled
     {

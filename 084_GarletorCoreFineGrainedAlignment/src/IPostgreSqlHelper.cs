@@ -4,7 +4,7 @@ using System.Data;
 using System.Threading.Tasks;
 using Npgsql;
 using NpgsqlTypes;
-using Garletor.Core.FineGrainedAlignment.StorageImpl.Model.CommonTranslationMemory;
+using Garletor.Core.FineGrainedAlignment.Model;
 
 namespace Garletor.Core.FineGrainedAlignment.StorageImpl
 {

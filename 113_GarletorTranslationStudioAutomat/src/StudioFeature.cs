@@ -5,6 +5,8 @@ namespace Garletor.TranslationStudioAutomation.Licensing
         /// <summary>
         /// The member name is passed as the feature string, so renaming it changes the lookup.
         /// </summary>
-        AllowSupportingApplications
+        AllowSupportingApplications,
+        Basic,
+        FileTypeManager
     }
 }

@@ -1014,6 +1014,11 @@ namespace Garletor.LanguagePlatform.Core
 		[EnumMember]
 		SourceTagNestingLimitExceeded,
 		[EnumMember]
-		TargetTagNestingLimitExceeded
+		TargetTagNestingLimitExceeded,
+		/// <summary>
+		/// Another name for <see cref="OK"/>, which the match repair compares with; not a member of the
+		/// data contract, so it is written as OK.
+		/// </summary>
+		Success = OK
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 namespace Garletor.LanguagePlatform.Core
 {
@@ -20,6 +22,11 @@ namespace Garletor.LanguagePlatform.Core
 
 		public FaultDescription(ErrorCode errorCode, string data)
 			: this(errorCode, FaultStatus.Error, data)
+		{
+		}
+
+		public FaultDescription(ErrorCode errorCode, FaultStatus status)
+			: this(errorCode, status, null)
 		{
 		}
 
@@ -56,12 +63,36 @@ namespace Garletor.LanguagePlatform.Core
 		[DataMember]
 		public string Data { get; set; }
 
+		private string _message;
+
 		/// <summary>
-		/// The message of the fault: the code's name, with its data when there is any.
+		/// The message of the fault: the one set, else the code's name with its data when there is any.
 		/// </summary>
 		public string Message
 		{
-			get { return string.IsNullOrEmpty(Data) ? ErrorCode.ToString() : ErrorCode + " (" + Data + ")"; }
+			get { return _message ?? (string.IsNullOrEmpty(Data) ? ErrorCode.ToString() : ErrorCode + " (" + Data + ")"); }
+			set { _message = value; }
+		}
+
+		/// <summary>
+		/// Descriptions that callers fill in with string.Format.
+		/// </summary>
+		private static readonly Dictionary<ErrorCode, string> Formats = new Dictionary<ErrorCode, string>
+		{
+			{ ErrorCode.DatabaseIsOutOfDate, "The database has version {0}; this program needs version {1}. Upgrade the database." }
+		};
+
+		/// <summary>
+		/// A description of the code for people to read: its own where it has one (with the
+		/// placeholders its callers fill), else its name in words.
+		/// </summary>
+		public static string GetDescriptionFromErrorCode(ErrorCode errorCode)
+		{
+			string format;
+			if (Formats.TryGetValue(errorCode, out format))
+				return format;
+			string words = Regex.Replace(errorCode.ToString(), "(?<=[a-z0-9])(?=[A-Z])|(?<=[A-Z])(?=[A-Z][a-z])", " ");
+			return words.Length == 0 ? words : words.Substring(0, 1) + words.Substring(1).ToLowerInvariant() + ".";
 		}
 
 		public override string ToString()

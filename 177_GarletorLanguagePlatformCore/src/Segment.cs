@@ -168,6 +168,78 @@ namespace Garletor.LanguagePlatform.Core
 		}
 
 		/// <summary>
+		/// Checks that the segment is well formed: it is not empty, every tag has an anchor above 0 and
+		/// an id, every start tag is closed by one end tag of its anchor, in order, and no anchor of a pair
+		/// is used twice. Returns the first fault found, or <see cref="ErrorCode.OK"/>.
+		/// </summary>
+		public ErrorCode Validate()
+		{
+			if (IsEmpty)
+				return ErrorCode.EmptySegment;
+			HashSet<int> used = new HashSet<int>();
+			Stack<int> open = new Stack<int>();
+			foreach (Tag tag in Elements.OfType<Tag>())
+			{
+				if (tag.Anchor <= 0)
+					return ErrorCode.TagInvalidTagAnchor;
+				if (string.IsNullOrEmpty(tag.TagID))
+					return ErrorCode.TagEmptyOrInvalidTagID;
+				if (tag.Type == TagType.Start)
+				{
+					if (!used.Add(tag.Anchor))
+						return ErrorCode.TagAnchorAlreadyUsed;
+					open.Push(tag.Anchor);
+				}
+				else if (tag.Type == TagType.End)
+				{
+					if (!used.Contains(tag.Anchor))
+						return ErrorCode.TagAnchorNotOpen;
+					if (!open.Contains(tag.Anchor))
+						return ErrorCode.TagAnchorAlreadyClosed;
+					if (open.Peek() != tag.Anchor)
+						return ErrorCode.TagAnchorNotClosed;
+					open.Pop();
+				}
+			}
+			return open.Count == 0 ? ErrorCode.OK : ErrorCode.TagAnchorNotClosed;
+		}
+
+		/// <summary>
+		/// Checks that the tokens match the elements: each token's span lies in the segment, after the
+		/// previous token's, a tag token's on its tag, a text token's on the very text it holds.
+		/// </summary>
+		public bool VerifyTokenSpans()
+		{
+			if (Tokens == null)
+				return false;
+			SegmentPosition last = null;
+			foreach (Token token in Tokens)
+			{
+				SegmentRange span = token.Span;
+				if (span?.From == null || span.Into == null || span.From.Index < 0 || span.From.Index >= Elements.Count)
+					return false;
+				if (last != null && span.From.CompareTo(last) <= 0)
+					return false;
+				SegmentElement element = Elements[span.From.Index];
+				TagToken tagToken = token as TagToken;
+				if (tagToken != null)
+				{
+					if (!ReferenceEquals(element, tagToken.Tag) && !Equals(element, tagToken.Tag))
+						return false;
+					last = span.From;
+					continue;
+				}
+				Text text = element as Text;
+				if (text == null || span.Into.Index != span.From.Index || span.From.Position < 0
+					|| span.Into.Position >= (text.Value ?? string.Empty).Length
+					|| !string.Equals(text.Value.Substring(span.From.Position, span.Length), token.Text, StringComparison.Ordinal))
+					return false;
+				last = span.Into;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// A hash code over the text and tag kinds, ignoring tag ids and anchors.
 		/// </summary>
 		public int GetWeakHashCode()

@@ -10,6 +10,21 @@ namespace Garletor.Utilities.BatchSearchReplace
     /// </summary>
     public class SegmentStatus
     {
+        /// <summary>
+        /// A status as a list item: it shows as its localized label.
+        /// </summary>
+        public SegmentStatus(ConfirmationLevel status)
+        {
+            Status = status;
+        }
+
+        public ConfirmationLevel Status { get; }
+
+        public override string ToString()
+        {
+            return GetText(Status);
+        }
+
         public static string GetText(ConfirmationLevel status)
         {
             switch (status)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Garletor.Utilities.BatchSearchReplace;
 
 namespace Garletor.Utilities.SDLXLIFFConvertor.WinUI
 {

@@ -23,6 +23,13 @@ namespace Garletor.LanguagePlatform.Core.Resources
 		DateTimeFstEx32 = 14,
 		DateTimeFstEx64 = 15,
 		UserLanguageResource = 16,
-		Unknown = 17
+		Unknown = 17,
+
+		// The four date and time pattern resources under the names the date/time pattern computer
+		// and the language resource editors give them.
+		ShortDateFormats = DateTimeFstEx,
+		LongDateFormats = DateTimeFstEx32,
+		ShortTimeFormatsFST = DateTimeFstEx64,
+		LongTimeFormatsFST = CurrencyFstMask
 	}
 }

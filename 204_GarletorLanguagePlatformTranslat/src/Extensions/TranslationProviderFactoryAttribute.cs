@@ -8,7 +8,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi.Extensions
 	/// Attribute for registering a translation provider factory. The attribute will be validated to make sure
 	/// the class to which it is attached implements the <see cref="ITranslationProviderFactory"/> interface.
 	/// </summary>
-	[ExtensionPointInfo("Translation Provider Factories", ExtensionPointTypes.Static)]
+	[ExtensionPointInfo("Translation Provider Factories", ExtensionPointBehavior.Static)]
 	public sealed class TranslationProviderFactoryAttribute : ExtensionAttribute
 	{
 		#region ctor(s)

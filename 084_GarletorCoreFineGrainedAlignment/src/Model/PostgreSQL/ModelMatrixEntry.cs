@@ -2,7 +2,7 @@ using System;
 using Npgsql;
 using Newtonsoft.Json;
 using NpgsqlTypes;
-using Garletor.Core.FineGrainedAlignment.StorageImpl.Model.CommonTranslationMemory;
+using Garletor.Core.FineGrainedAlignment.Model;
 
 namespace Garletor.Core.FineGrainedAlignment.StorageImpl.Model.PostgreSQL
 {

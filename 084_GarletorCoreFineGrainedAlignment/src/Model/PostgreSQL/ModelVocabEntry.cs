@@ -1,7 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using NpgsqlTypes;
-using Garletor.Core.FineGrainedAlignment.StorageImpl.Model.CommonTranslationMemory;
+using Garletor.Core.FineGrainedAlignment.Model;
 
 namespace Garletor.Core.FineGrainedAlignment.StorageImpl.Model.PostgreSQL
 {

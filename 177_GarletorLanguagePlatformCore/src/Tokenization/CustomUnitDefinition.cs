@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace Garletor.LanguagePlatform.Core.Tokenization
+{
+	/// <summary>
+	/// What a measurement label means: its unit and the category it belongs to.
+	/// </summary>
+	[DataContract]
+	public class CustomUnitDefinition
+	{
+		[DataMember]
+		public Unit Unit { get; set; }
+
+		[DataMember]
+		public string CategoryName { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace Garletor.Core.FineGrainedAlignment.Core
+{
+	/// <summary>
+	/// Why a repair operation could not be carried out.
+	/// </summary>
+	public enum IrreparableOperationReason
+	{
+		Unspecified
+	}
+}

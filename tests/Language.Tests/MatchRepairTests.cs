@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Garletor.Core.FineGrainedAlignment.Core;
+using Garletor.Core.MatchRepair;
+using Garletor.Core.MatchRepair.Core;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Xunit;
+
+namespace Garletor.Language.Tests
+{
+	public class MatchRepairTests
+	{
+		private static Segment Tokenized(string culture, params SegmentElement[] elements)
+		{
+			Segment segment = new Segment(CultureInfo.GetCultureInfo(culture));
+			segment.AddRange(elements);
+			segment.Tokens = new Tokenizer(new TokenizerSetup { Culture = segment.Culture, CreateWhitespaceTokens = true }).Tokenize(segment);
+			return segment;
+		}
+
+		// "Press <b>Save</b> now" (tokens: Press, ' ', <b>, Save, </b>, ' ', now) and "Jetzt Speichern drücken".
+		private static Segment Source(int anchor = 1)
+		{
+			return Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", anchor), new Text("Save"), new Tag(TagType.End, "b", anchor), new Text(" now"));
+		}
+
+		private static readonly Segment Target = Tokenized("de-DE", new Text("Jetzt Speichern drücken"));
+
+		private static LiftAlignedSpanPairSet Alignment(bool withSave, short sourceLength = 7)
+		{
+			LiftAlignedSpanPairSet set = new LiftAlignedSpanPairSet(sourceLength, 5);
+			set.Add(new LiftAlignedSpanPair(0, 1, 4, 1));
+			set.Add(new LiftAlignedSpanPair(6, 1, 0, 1));
+			if (withSave)
+				set.Add(new LiftAlignedSpanPair(3, 1, 2, 1));
+			return set;
+		}
+
+		[Fact]
+		public void TagPairsOfTheSourceArePlacedAroundTheirAlignedTranslation()
+		{
+			Segment source = Source();
+			List<TagPlacementResult> placements = TagRepairer.GetMissingTargetTagPlacements(source, Target, Alignment(true));
+			TagPlacementResult placement = placements.Single();
+			Assert.Equal(TagPlacementResultType.Success, placement.ResultType);
+
+			Segment repaired = TagRepairer.ApplyTargetTagPlacements(source, Target, placements);
+			Assert.Equal("Jetzt <1 id=b>Speichern</1> drücken", repaired.ToString());
+			Assert.Equal(source.Elements.OfType<Tag>().First().AlignmentAnchor, repaired.Elements.OfType<Tag>().First().AlignmentAnchor);
+			Assert.True(repaired.VerifyTokenSpans());
+			Assert.Equal("Jetzt Speichern drücken", Target.ToString());
+		}
+
+		[Fact]
+		public void PlacementsThatTheAlignmentCannotSupportAreRefused()
+		{
+			Assert.Equal(TagPlacementResultType.InsufficientSourceCoverage,
+				TagRepairer.GetMissingTargetTagPlacements(Source(), Target, Alignment(false)).Single().ResultType);
+			Assert.Equal(TagPlacementResultType.TUEmptyOrTooLarge,
+				TagRepairer.GetMissingTargetTagPlacements(Source(), Target, new LiftAlignedSpanPairSet()).Single().ResultType);
+			Assert.Null(TagRepairer.GetMissingTargetTagPlacements(Source(), Target, Alignment(true, 6)));
+			Assert.Null(TagRepairer.GetMissingTargetTagPlacements(Source(anchor: 0), Target, Alignment(true)));
+		}
+
+		[Fact]
+		public void FragmentTranslationsGetTheDocumentsTagsAroundTheirAlignedWords()
+		{
+			// Document "Press <b>Save</b> file"; the fragment "<b>Save</b> file" (tokens 2-6) matched "Save file" = "Datei speichern".
+			Segment doc = Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", 1), new Text("Save"), new Tag(TagType.End, "b", 1), new Text(" file"));
+			LiftAlignedSpanPairSet alignment = new LiftAlignedSpanPairSet(3, 3);
+			alignment.Add(new LiftAlignedSpanPair(0, 1, 2, 1));
+			alignment.Add(new LiftAlignedSpanPair(2, 1, 0, 1));
+			FragmentMatchDetails match = new FragmentMatchDetails
+			{
+				Source = Tokenized("en-US", new Text("Save file")), Target = Tokenized("de-DE", new Text("Datei speichern")),
+				QueryTokenIndex = 2, QueryTokenCount = 5, MatchTokenIndex = 0, MatchTokenCount = 3,
+				TranslationTokenIndex = 0, TranslationTokenCount = 3, AlignmentData = alignment
+			};
+			TagRepairer repairer = new TagRepairer(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"));
+			List<Token> repaired = repairer.AugmentFragmentTranslation(doc, match, false);
+			Assert.Equal("Datei <1 id=b>speichern</1>", string.Concat(repaired.Select(t => t.Text)));
+
+			match.AlignmentData = new LiftAlignedSpanPairSet(4, 3);
+			Assert.Null(repairer.AugmentFragmentTranslation(doc, match, false));
+		}
+
+		[Fact]
+		public void EchoSourceOffersTheSourceTokensThemselves()
+		{
+			ITranslationSource echo = new EchoTranslationSource();
+			List<Token> tokens = Target.Tokens;
+			TranslationSourceProposal proposal = echo.GetTranslations(tokens, TranslationPurpose.Proposal, false).Single();
+			Assert.Equal(new LiftSpan(0, 5), proposal.SourceTokenSpan);
+			Assert.Equal(tokens.Select(t => t.Text), proposal.Translation.Select(t => t.Text));
+			Assert.NotSame(tokens[0], proposal.Translation[0]);
+			Assert.Equal(TranslationSourceType.Echo, echo.Details.Type);
+		}
+	}
+}
