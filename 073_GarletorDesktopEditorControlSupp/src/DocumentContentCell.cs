@@ -45,7 +45,7 @@ namespace Garletor.DesktopEditor.Control.Support
 		{
 			// Both lookups walk up from StartsAfter; a row with no enclosing segment gives null,
 			// so IsSegment is false.
-			var node = row.StartsAfter;
+			IAbstractNode node = row.StartsAfter;
 			while (node != null)
 			{
 				var segment = node as ISegmentContainerNode;
@@ -62,7 +62,7 @@ namespace Garletor.DesktopEditor.Control.Support
 
 		private static IParagraphUnitContainerNode GetParagraph(IRowInfo row)
 		{
-			var node = row.StartsAfter;
+			IAbstractNode node = row.StartsAfter;
 			while (node != null)
 			{
 				var paragraphUnitContainerNode = node as IParagraphUnitContainerNode;

@@ -39,6 +39,33 @@ namespace Garletor.Core.Globalization
 			return CultureInfo.GetCultureInfo(lcid).EnglishName;
 		}
 
+		public static string GetNativeNameFromLcid(int lcid)
+		{
+			return CultureInfo.GetCultureInfo(lcid).NativeName;
+		}
+
+		/// <summary>
+		/// The name of the LCID in the given format, without the country part "(…)" or region code unless asked; null for an
+		/// LCID .NET does not know.
+		/// </summary>
+		public static string GetLocaleInfo(int lcid, LanguageFormat format, bool includeCountry)
+		{
+			CultureInfo culture;
+			try
+			{
+				culture = CultureInfo.GetCultureInfo(lcid);
+			}
+			catch (CultureNotFoundException)
+			{
+				return null;
+			}
+			if (format == LanguageFormat.ISOCode)
+				return GetIsoCodeFromLcid(lcid, includeCountry);
+			var name = format == LanguageFormat.NativeName ? culture.NativeName : culture.EnglishName;
+			var country = name.IndexOf(" (");
+			return includeCountry || country < 0 ? name : name.Substring(0, country);
+		}
+
 		/// <summary>
 		/// The LCID of a code in any letter case, e.g. 1031 for "DE-DE".
 		/// </summary>

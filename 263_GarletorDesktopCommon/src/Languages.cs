@@ -19,7 +19,7 @@ namespace Garletor.Desktop.Common
 		private static Hashtable _flags;
 		private static bool _useFlags = true;
 		private static bool _includeCountry = true;
-		private static LanguageFormat _languageFormat = LanguageFormat.English;
+		private static LanguageFormat _languageFormat = LanguageFormat.EnglishName;
 		public static event EventHandler DisplayOptionsChanged;
 
 		/// <summary>
@@ -126,7 +126,7 @@ namespace Garletor.Desktop.Common
 		/// </summary>
 		public static int[] GetAllLanguages()
 		{
-			return Language.GetAllLcids();
+			return LegacyDrarovexLanguage.GetAllLcids();
 		}
 
 		public static int[] GetAllLanguagesSortedByDisplayName()
@@ -169,7 +169,7 @@ namespace Garletor.Desktop.Common
 			g.FillRectangle(Brushes.White, 0, 0, 22, 13);
 			g.DrawRectangle(Pens.Black, 0, 0, 22, 13);
 			Font f = new Font("Arial", 8, FontStyle.Bold);
-			string s = Language.GetIsoCodeFromLcid(lcid, false);
+			string s = LegacyDrarovexLanguage.GetIsoCodeFromLcid(lcid, false);
 			SizeF size = g.MeasureString(s, f);
 			// Centres the ISO text vertically and horizontally; an oversize text gives a negative
 			// offset and is clipped.
@@ -257,18 +257,18 @@ namespace Garletor.Desktop.Common
 
 			switch (languageFormat)
 			{
-				case LanguageFormat.English:
+				case LanguageFormat.EnglishName:
 				{
-					displayedLanguage = Language.GetEnglishNameFromLcid(lcid);
+					displayedLanguage = LegacyDrarovexLanguage.GetEnglishNameFromLcid(lcid);
 					if (includeCountry == false)
 					{
 						displayedLanguage = StripCountry(displayedLanguage);
 					}
 				}
 					break;
-				case LanguageFormat.Native:
+				case LanguageFormat.NativeName:
 				{
-					displayedLanguage = Language.GetNativeNameFromLcid(lcid);
+					displayedLanguage = LegacyDrarovexLanguage.GetNativeNameFromLcid(lcid);
 					// Capitalises the first letter; an empty native name throws here and also goes
 					// to the fallback.
 					string firstChar = char.ToUpper(displayedLanguage[0]).ToString();
@@ -279,9 +279,9 @@ namespace Garletor.Desktop.Common
 					}
 				}
 					break;
-				case LanguageFormat.ISO:
+				case LanguageFormat.ISOCode:
 				{
-					displayedLanguage = Language.GetIsoCodeFromLcid(lcid, includeCountry);
+					displayedLanguage = LegacyDrarovexLanguage.GetIsoCodeFromLcid(lcid, includeCountry);
 				}
 					break;
 				default:
@@ -292,7 +292,7 @@ namespace Garletor.Desktop.Common
 
 		private static string FormatLanguageUsingStringsRM(int lcid, LanguageFormat languageFormat, bool includeCountry)
 		{
-			string language = Language.GetLocaleInfo(lcid, languageFormat, includeCountry);
+			string language = LegacyDrarovexLanguage.GetLocaleInfo(lcid, languageFormat, includeCountry);
 			// Falls back to the numeric LCID text when no name is found.
 			return language ?? lcid.ToString();
 		}
@@ -313,7 +313,7 @@ namespace Garletor.Desktop.Common
 		[Obsolete("Use Drarovex.Groupware.ClientApi.Language.GetIsoCodeFromLcid instead.")]
 		public static string GetISOCodeFromLCID(int lcid, bool includeCountry)
 		{
-			return Language.GetIsoCodeFromLcid(lcid, includeCountry);
+			return LegacyDrarovexLanguage.GetIsoCodeFromLcid(lcid, includeCountry);
 		}
 
 		private static void OnDisplayOptionsChanged()

@@ -6,7 +6,7 @@ namespace Garletor.Desktop.Common
     /// <summary>
     /// Base class for a long task. Run executes on the thread that calls StartAction. Run should
     /// report through OnProgress and stop when CheckCancelAndPause returns true. Status moves from
-    /// NotRun to Running, then to Completed, Cancelled, Error or FatalError.
+    /// NotStarted to Running, then to Completed, Cancelled, Error or FatalError.
     /// </summary>
     public abstract class ProgressAction
     {
@@ -17,7 +17,7 @@ namespace Garletor.Desktop.Common
         private bool _cancel = false;
         private bool _pause = false;
         private string _message = "";
-        private ProgressResult _status = ProgressResult.NotRun;
+        private ProgressResult _status = ProgressResult.NotStarted;
         private int _progress = 0;
 
         public event EventHandler Start;

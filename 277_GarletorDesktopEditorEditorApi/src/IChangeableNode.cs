@@ -12,5 +12,7 @@ namespace Garletor.DesktopEditor.EditorApi
         void MoveTo(IChangeableContainerNode newContainer, IChangeableNode insertBefore);
 
         void RemoveFromParent();
+
+        void AcceptNodeVisitor(INodeVisitor visitor);
     }
 }

@@ -1,0 +1,9 @@
+namespace Garletor.DesktopEditor.EditorApi
+{
+    /// <summary>
+    /// An other-marker container whose children can be changed.
+    /// </summary>
+    public interface IChangeableMarkerContainerNode : IChangeableContainerNode, IOtherMarkerContainerNode
+    {
+    }
+}
