@@ -988,33 +988,28 @@ namespace Garletor.LanguagePlatform.Core
 		[EnumMember]
 		TranslationProviderNullProvider,
 		[EnumMember]
-		TranslationMemoryDoesNotExist,
-		[EnumMember]
 		AuthenticationFailed,
-		[EnumMember]
-		DatabaseIsNewerThanApplication,
-		[EnumMember]
-		DatabaseIsOutOfDate,
-		[EnumMember]
-		DatabaseOutdated,
 		[EnumMember]
 		EngineOutdated,
 		[EnumMember]
-		FieldsLimitExceeded,
-		[EnumMember]
-		PicklistValuesLimitExceeded,
-		[EnumMember]
 		ImportEditScriptEditingStandardField,
-		[EnumMember]
-		ReadOnlyTranslationMemory,
-		[EnumMember]
-		SourceSegmentLengthLimitExceeded,
-		[EnumMember]
-		TargetSegmentLengthLimitExceeded,
 		[EnumMember]
 		SourceTagNestingLimitExceeded,
 		[EnumMember]
 		TargetTagNestingLimitExceeded,
+		/// <summary>
+		/// Other names that callers use for codes above; not members of the data contract, so they are written as
+		/// the codes they stand for.
+		/// </summary>
+		TranslationMemoryDoesNotExist = TMResourceDoesNotExist,
+		DatabaseIsNewerThanApplication = StorageVersionDataNewer,
+		DatabaseIsOutOfDate = StorageVersionDataOutdated,
+		DatabaseOutdated = StorageVersionDataOutdated,
+		FieldsLimitExceeded = TMTUFieldLimitExceeded,
+		PicklistValuesLimitExceeded = TMTUFieldPicklistValueLimitExceeded,
+		ReadOnlyTranslationMemory = ReadonlyResource,
+		SourceSegmentLengthLimitExceeded = TMTUSourceSegmentSizeLimitExceeded,
+		TargetSegmentLengthLimitExceeded = TMTUTargetSegmentSizeLimitExceeded,
 		/// <summary>
 		/// Another name for <see cref="OK"/>, which the match repair compares with; not a member of the
 		/// data contract, so it is written as OK.

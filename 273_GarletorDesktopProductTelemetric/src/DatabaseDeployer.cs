@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using System.Data.EntityClient;
 using System.Data.SQLite;
@@ -30,8 +29,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 		#region Properties
 		public static string ConnectionString
 		{
-			// The application's configuration names the database where it has an entry of this id.
-			get { return ConfigurationManager.ConnectionStrings[AppConfigConnectionStringId]?.ConnectionString ?? Encoding.ASCII.GetString(Convert.FromBase64String(connectionString)); }
+			get { return Encoding.ASCII.GetString(Convert.FromBase64String(connectionString)); }
 		}
 		#endregion
 
@@ -124,7 +122,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 				if (!string.IsNullOrEmpty(providerConnectionString))
 				{
 					const string groupName = "path";
-					var match = Regex.Match(providerConnectionString, @"data source=(\|DataDirectory\|[\\/])?(?<" + groupName + @">[^;]+)");
+					var match = Regex.Match(providerConnectionString, @"data source=(\|DataDirectory\|\\)?(?<" + groupName + @">[^;]+)");
 					var path = match.Groups[groupName].Value;
 					if (!Path.IsPathRooted(path))
 					{
