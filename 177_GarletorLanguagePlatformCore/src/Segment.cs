@@ -155,6 +155,14 @@ namespace Garletor.LanguagePlatform.Core
 		}
 
 		/// <summary>
+		/// The first tag of the type with the anchor, or null.
+		/// </summary>
+		public Tag FindTag(TagType type, int anchor)
+		{
+			return Elements.OfType<Tag>().FirstOrDefault(t => t.Type == type && t.Anchor == anchor);
+		}
+
+		/// <summary>
 		/// Returns a deep copy, tokens included.
 		/// </summary>
 		public Segment Duplicate()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.IO;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
 using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi

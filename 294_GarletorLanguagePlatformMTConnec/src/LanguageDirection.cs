@@ -144,9 +144,9 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity
             } while (!jobStatus.IsTerminalState);
 
             // Download the translations.
-            if (jobStatus.State != JobState.FINISHED)
+            if (jobStatus.State != JobState.Done)
             {
-                // A terminal state other than FINISHED is a failure; nothing is downloaded.
+                // A terminal state other than Done is a failure; nothing is downloaded.
                 throw new Exception(string.Format(StringResources.EMSG_TimeoutOrError, jobStatus.State.ToString()));
             }
 

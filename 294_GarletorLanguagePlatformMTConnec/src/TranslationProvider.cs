@@ -70,7 +70,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity
                 // Get language pairs if they are not known yet.
                 if (_SupportedLanguagePairs == null)
                 {
-                    _SupportedLanguagePairs = _restApi.GetLanguagePairInfos();
+                    _SupportedLanguagePairs = _restApi.GetLanguagePairs();
                 }
 
                 if (_User == null)

@@ -64,7 +64,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity
             TranslationProviderCredential credential = credentialStore.GetCredential(new Uri(TranslationProvider.ProviderUri));
             if (credential != null)
             {
-                settings.Deserialize(credential.Credential);
+                settings = Settings.Deserialize(credential.Credential);
             }
             else
             {

@@ -1,7 +1,9 @@
-namespace Garletor.LanguagePlatform.TranslationMemory
+namespace Garletor.LanguagePlatform
 {
 	/// <summary>
-	/// How a translation provider translates.
+	/// How a translation provider translates. It stands in the language platform's namespace, where both
+	/// the translation memory's own provider (this part) and the translation memory API's providers (204)
+	/// and their plug-ins find it.
 	/// </summary>
 	public enum TranslationMethod
 	{

@@ -1,7 +1,5 @@
-using Garletor.LanguagePlatform.BeGlobalCommunity.Models;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Garletor.LanguagePlatform.BeGlobalCommunity.Common;
 
 namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity.Wizard
 {

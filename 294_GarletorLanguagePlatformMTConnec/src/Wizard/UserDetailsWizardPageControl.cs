@@ -114,7 +114,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity.Wizard
 
         private void linkLabel_ChangeDetails_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            if (Garletor.Desktop.Platform.Services.GlobalServices.MessageService.AskYesNoQuestion(StringResources.GWCommunityUserDetailsWizardPage_ConfirmCreate, StringResources.GWCommunityUserDetailsWizardPage_ConfirmCreateTitle) == DialogResult.Yes)
+            if (Garletor.Desktop.Platform.Services.GlobalServices.MessageService.AskYesNoQuestion(StringResources.GWCommunityUserDetailsWizardPage_ConfirmCreate, StringResources.GWCommunityUserDetailsWizardPage_ConfirmCreateTitle) == Garletor.Platform.Interfaces.UI.Buttons.Yes)
             {
                 // CreateMode is set before the event is raised, so handlers already see create
                 // mode. ClearData must run before UpdateBindings so the rebound boxes show empty
@@ -139,7 +139,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity.Wizard
         private void linkLabel_TestConnection_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string result = Utils.TestConnection(_wizardPage.WizardData.RestApi, _wizardPage.WizardData.BeGlobalSettings.UserId);
-            Garletor.Desktop.Platform.Services.GlobalServices.MessageService.ShowInformation(this, result, StringResources.TestConnectionMsgBoxTitle);
+            Garletor.Desktop.Platform.Services.GlobalServices.MessageService.ShowInformation(result, StringResources.TestConnectionMsgBoxTitle);
         }
     }
 }

@@ -1,0 +1,165 @@
+using System;
+using System.Collections.ObjectModel;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// A translation memory that this program opens itself, through the translation memory service, in
+	/// the container that names it (a file for a file-based memory); it has one language direction.
+	/// Its properties are those of the memory's setup: changes are kept until <see cref="Save"/>.
+	/// </summary>
+	public abstract class AbstractLocalTranslationMemory : ITranslationMemory
+	{
+		private readonly LocalTranslationMemoryLanguageDirection _languageDirection;
+		private readonly LanguageResourceBundleCollection _languageResourceBundles = new LanguageResourceBundleCollection();
+
+		protected AbstractLocalTranslationMemory(TranslationMemory.TranslationMemory translationMemory)
+		{
+			InternalTranslationMemory = translationMemory ?? throw new ArgumentNullException(nameof(translationMemory));
+			_languageDirection = new LocalTranslationMemoryLanguageDirection(this);
+		}
+
+		/// <summary>The memory as the translation memory service holds it.</summary>
+		protected internal TranslationMemory.TranslationMemory InternalTranslationMemory { get; }
+
+		protected TranslationMemorySetup Setup => InternalTranslationMemory.Setup;
+
+		public abstract Uri Uri { get; }
+
+		public ProviderStatusInfo StatusInfo => InternalTranslationMemory.StatusInfo;
+
+		public void RefreshStatusInfo()
+		{
+			InternalTranslationMemory.RefreshStatusInfo();
+		}
+
+		public string Name
+		{
+			get => Setup.Name;
+			set => Setup.Name = value;
+		}
+
+		public string Description
+		{
+			get => Setup.Description;
+			set => Setup.Description = value;
+		}
+
+		public string Copyright
+		{
+			get => Setup.Copyright;
+			set => Setup.Copyright = value;
+		}
+
+		public DateTime CreationDate => Setup.CreationDate;
+
+		public string CreationUserName => Setup.CreationUser;
+
+		public FieldDefinitions FieldDefinitions => Setup.FieldDeclarations;
+
+		public FuzzyIndexes FuzzyIndexes => Setup.FuzzyIndexes;
+
+		public BuiltinRecognizers Recognizers
+		{
+			get => Setup.Recognizers;
+			set => Setup.Recognizers = value;
+		}
+
+		public TokenizerFlags TokenizerFlags
+		{
+			get => Setup.TokenizerFlags;
+			set => Setup.TokenizerFlags = value;
+		}
+
+		public WordCountFlags WordCountFlags
+		{
+			get => Setup.WordCountFlags;
+			set => Setup.WordCountFlags = value;
+		}
+
+		public TextContextMatchType TextContextMatchType => Setup.TextContextMatchType;
+
+		public LanguageResourceBundleCollection LanguageResourceBundles => _languageResourceBundles;
+
+		public LanguagePair LanguageDirection => Setup.LanguageDirection;
+
+		public ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections =>
+			new ReadOnlyCollection<ITranslationMemoryLanguageDirection>(new ITranslationMemoryLanguageDirection[] { _languageDirection });
+
+		public bool SupportsLanguageDirection(LanguagePair languageDirection)
+		{
+			return languageDirection != null
+				&& TranslationMemory.TranslationMemory.VerifyLanguageDirectionCompatibility(LanguageDirection, languageDirection);
+		}
+
+		/// <summary>The memory's language direction if it serves <paramref name="languageDirection"/>, else null.</summary>
+		public ITranslationMemoryLanguageDirection GetLanguageDirection(LanguagePair languageDirection)
+		{
+			return SupportsLanguageDirection(languageDirection) ? _languageDirection : null;
+		}
+
+		ITranslationProviderLanguageDirection ITranslationProvider.GetLanguageDirection(LanguagePair languageDirection)
+		{
+			return GetLanguageDirection(languageDirection);
+		}
+
+		public bool SupportsTaggedInput => InternalTranslationMemory.SupportsTaggedInput;
+
+		public bool SupportsScoring => InternalTranslationMemory.SupportsScoring;
+
+		public bool SupportsSearchForTranslationUnits => InternalTranslationMemory.SupportsSearchForTranslationUnits;
+
+		public bool SupportsMultipleResults => InternalTranslationMemory.SupportsMultipleResults;
+
+		public bool SupportsFilters => InternalTranslationMemory.SupportsFilters;
+
+		public bool SupportsPenalties => InternalTranslationMemory.SupportsPenalties;
+
+		public bool SupportsStructureContext => InternalTranslationMemory.SupportsStructureContext;
+
+		public bool SupportsDocumentSearches => InternalTranslationMemory.SupportsDocumentSearches;
+
+		public bool SupportsUpdate => InternalTranslationMemory.SupportsUpdate;
+
+		public bool SupportsPlaceables => InternalTranslationMemory.SupportsPlaceables;
+
+		public bool SupportsTranslation => InternalTranslationMemory.SupportsTranslation;
+
+		public bool SupportsFuzzySearch => InternalTranslationMemory.SupportsFuzzySearch;
+
+		public bool SupportsConcordanceSearch => InternalTranslationMemory.SupportsConcordanceSearch;
+
+		public bool SupportsSourceConcordanceSearch => InternalTranslationMemory.SupportsSourceConcordanceSearch;
+
+		public bool SupportsTargetConcordanceSearch => InternalTranslationMemory.SupportsTargetConcordanceSearch;
+
+		public bool SupportsWordCounts => InternalTranslationMemory.SupportsWordCounts;
+
+		public TranslationMethod TranslationMethod => InternalTranslationMemory.TranslationMethod;
+
+		public virtual bool IsReadOnly => InternalTranslationMemory.IsReadOnly;
+
+		/// <summary>A local memory is named by its URI alone: it has no state of its own to keep.</summary>
+		public string SerializeState()
+		{
+			return null;
+		}
+
+		public void LoadState(string translationProviderState)
+		{
+		}
+
+		public void Save()
+		{
+			InternalTranslationMemory.UpdateSetup();
+		}
+
+		public void Delete()
+		{
+			InternalTranslationMemory.Delete();
+		}
+	}
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Globalization;
+using System.IO;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryImpl;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// A translation memory in a file of its own on this machine, opened through the translation memory
+	/// service in a file container. It is named by a URI of the scheme "sdltm.file" followed by the file's
+	/// URI; the memory in the file has the file's name without its extension.
+	/// </summary>
+	public class FileBasedTranslationMemory : AbstractLocalTranslationMemory, IFileBasedTranslationMemory
+	{
+		private const string FileBasedTranslationMemoryScheme = "sdltm.file";
+		private const string SchemePrefix = "sdltm.";
+
+		/// <summary>Opens the memory in the file at <paramref name="filePath"/>.</summary>
+		public FileBasedTranslationMemory(string filePath)
+			: base(OpenMemory(filePath, false))
+		{
+			FilePath = filePath;
+		}
+
+		/// <summary>Creates a memory in a new file at <paramref name="filePath"/> for the languages given.</summary>
+		public FileBasedTranslationMemory(string filePath, string description, CultureInfo sourceLanguage, CultureInfo targetLanguage,
+			FuzzyIndexes indexes, BuiltinRecognizers recognizers)
+			: base(OpenMemory(filePath, true))
+		{
+			FilePath = filePath;
+			InternalTranslationMemory.Create(new TranslationMemorySetup
+			{
+				Name = NameOf(filePath),
+				Description = description,
+				LanguageDirection = new LanguagePair(sourceLanguage, targetLanguage),
+				FuzzyIndexes = indexes,
+				Recognizers = recognizers
+			});
+		}
+
+		private static TranslationMemory.TranslationMemory OpenMemory(string filePath, bool create)
+		{
+			if (string.IsNullOrEmpty(filePath))
+				throw new ArgumentNullException(nameof(filePath));
+			return new TranslationMemory.TranslationMemory(new TranslationMemoryService(), new FileContainer(filePath, create), NameOf(filePath));
+		}
+
+		private static string NameOf(string filePath)
+		{
+			return Path.GetFileNameWithoutExtension(filePath);
+		}
+
+		public string FilePath { get; }
+
+		public override Uri Uri => GetFileBasedTranslationMemoryUri(FilePath);
+
+		public static bool IsFileBasedTranslationMemory(Uri uri)
+		{
+			return uri != null && string.Equals(uri.Scheme, FileBasedTranslationMemoryScheme, StringComparison.OrdinalIgnoreCase);
+		}
+
+		public static Uri GetFileBasedTranslationMemoryUri(string filePath)
+		{
+			return new Uri(SchemePrefix + new Uri(Path.GetFullPath(filePath)).AbsoluteUri);
+		}
+
+		public static string GetFileBasedTranslationMemoryFilePath(Uri uri)
+		{
+			if (!IsFileBasedTranslationMemory(uri))
+				throw new ArgumentException("Not a file-based translation memory URI: " + uri, nameof(uri));
+			return new Uri(uri.AbsoluteUri.Substring(SchemePrefix.Length)).LocalPath;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using Garletor.Core.Globalization;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// The language resources (abbreviations, variables, ordinal followers, segmentation rules, …) that a
+	/// translation memory keeps for one language.
+	/// </summary>
+	public class LanguageResourceBundle
+	{
+		public LanguageResourceBundle(CultureCode language)
+		{
+			Language = language;
+		}
+
+		public CultureCode Language { get; }
+	}
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Garletor.Core.PluginFramework;
+using Garletor.Enterprise.Api.Connection;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// The translation provider manager that <see cref="TranslationProviderManagerFactory"/> hands out (it is
+	/// named in the assembly's Spring file): it opens and creates file-based translation memories and knows
+	/// the translation provider factories that the plug-ins declare.
+	/// Server-based memories, cascades, templates and machine translation servers are not written yet: those
+	/// calls throw <see cref="NotSupportedException"/>.
+	/// </summary>
+	public class TranslationProviderManager : ITranslationProviderManager
+	{
+		private static readonly object SyncRoot = new object();
+		private static ITranslationProviderFactory[] _translationProviderFactories;
+
+		/// <summary>
+		/// The translation provider factories the plug-ins in the default plug-in registry declare, one
+		/// instance each, made on first use.
+		/// </summary>
+		public static ITranslationProviderFactory[] GetTranslationProviderFactories()
+		{
+			lock (SyncRoot)
+			{
+				if (_translationProviderFactories == null)
+				{
+					IExtensionPoint extensionPoint = PluginManager.DefaultPluginRegistry.GetExtensionPoint<TranslationProviderFactoryAttribute>();
+					_translationProviderFactories = extensionPoint.Extensions
+						.Select(extension => extension.CreateInstance())
+						.OfType<ITranslationProviderFactory>()
+						.ToArray();
+				}
+				return _translationProviderFactories;
+			}
+		}
+
+		/// <summary>The first factory that supports the URI, or null.</summary>
+		public static ITranslationProviderFactory GetTranslationProviderFactory(Uri translationProviderUri)
+		{
+			if (translationProviderUri == null)
+				throw new ArgumentNullException(nameof(translationProviderUri));
+			return GetTranslationProviderFactories().FirstOrDefault(factory => factory.SupportsTranslationProviderUri(translationProviderUri));
+		}
+
+		public ITranslationProviderFactory[] TranslationProviderFactories => GetTranslationProviderFactories();
+
+		public IFileBasedTranslationMemory OpenFileBasedTranslationMemory(string pathToFile)
+		{
+			return OpenFileBasedTranslationMemory(pathToFile, true);
+		}
+
+		public IFileBasedTranslationMemory OpenFileBasedTranslationMemory(string pathToFile, bool valididate)
+		{
+			if (string.IsNullOrEmpty(pathToFile))
+				throw new ArgumentNullException(nameof(pathToFile));
+			return File.Exists(pathToFile) ? new FileBasedTranslationMemory(pathToFile) : null;
+		}
+
+		public IFileBasedTranslationMemory CreateFileBasedTranslationMemory(string filePath, string description,
+			CultureInfo sourceLanguage, CultureInfo targetLanguage, FuzzyIndexes indexes, BuiltinRecognizers recognizers)
+		{
+			return new FileBasedTranslationMemory(filePath, description, sourceLanguage, targetLanguage, indexes, recognizers);
+		}
+
+		public ITranslationProviderServer Connect(IServerConnection connection)
+		{
+			throw NotWritten("server-based translation memories");
+		}
+
+		public IServerBasedTranslationMemory OpenServerBasedTranslationMemory(IServerConnection connection, Guid translationMemoryId)
+		{
+			throw NotWritten("server-based translation memories");
+		}
+
+		public IServerBasedTranslationMemory OpenServerBasedTranslationMemory(IServerConnection connection, Guid translationMemoryId, string name, Guid organizationId)
+		{
+			throw NotWritten("server-based translation memories");
+		}
+
+		public IFileBasedLanguageResourceGroupTemplate CreateFileBasedLanguageResourceGroupTemplate()
+		{
+			throw NotWritten("language resource templates");
+		}
+
+		public IFileBasedLanguageResourceGroupTemplate OpenFileBasedLanguageResourceGroupTemplate(string pathToFile)
+		{
+			throw NotWritten("language resource templates");
+		}
+
+		public ITranslationProviderCascade CreateTranslationProviderCascade(Guid id, string name, LanguagePair languagePair)
+		{
+			throw NotWritten("translation provider cascades");
+		}
+
+		public ITranslationMemoryTemplate CreateTranslationMemoryTemplate(string name)
+		{
+			throw NotWritten("translation memory templates");
+		}
+
+		public ITranslationMemoryTemplate OpenTranslationMemoryTemplate(string pathToFile)
+		{
+			throw NotWritten("translation memory templates");
+		}
+
+		public IMachineTranslationServerConnection CreateMachineTranslationServerConnection()
+		{
+			throw NotWritten("machine translation servers");
+		}
+
+		public IMachineTranslationServer Connect(IMachineTranslationServerConnection serverConnection, LanguagePair languageDirection)
+		{
+			throw NotWritten("machine translation servers");
+		}
+
+		public IDefaultLanguageResourceProvider GetDefaultLanguageResourceProvider()
+		{
+			throw NotWritten("default language resources");
+		}
+
+		private static NotSupportedException NotWritten(string what)
+		{
+			return new NotSupportedException("The translation provider manager does not offer " + what + ".");
+		}
+	}
+}
