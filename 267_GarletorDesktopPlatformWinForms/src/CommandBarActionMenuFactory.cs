@@ -1,6 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
 	/// <summary>
 	/// Create <see cref="ICommandBarActionMenu"/> implementations.

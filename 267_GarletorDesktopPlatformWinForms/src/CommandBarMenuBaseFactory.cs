@@ -1,6 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
 	/// <summary>
 	/// Base class for building Factory classes for all of the <see cref="ICommandBarMenu"/> implementations.

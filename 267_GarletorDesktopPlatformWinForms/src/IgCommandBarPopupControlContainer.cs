@@ -2,9 +2,10 @@ using System;
 using Infragistics.Win.UltraWinToolbars;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Desktop.Common;
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
     /// <summary>
     /// Button that opens a hosted popup control. The native tool is built lazily in Create and

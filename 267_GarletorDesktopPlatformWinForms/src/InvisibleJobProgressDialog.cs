@@ -7,7 +7,7 @@ using System.Timers;
 
 #endregion
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
 	/// <summary>
 	/// This is a dialog that just sits there in the background for 1 sec and then closes.
@@ -45,7 +45,7 @@ namespace Garletor.Desktop.Platform.WinForms
 		/// <summary>
 		/// Overridden with an empty body, so this dialog performs no job validation of its own.
 		/// </summary>
-		protected override void ValidateJob(Services.IJob job)
+		protected override void ValidateJob(Garletor.Desktop.Platform.Services.IJob job)
 		{
 			// Do nothing!
 		}

@@ -10,7 +10,7 @@ using Garletor.Desktop.Platform.Services;
 
 #endregion
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
 	/// <summary>
 	/// This class contains both an invisible progresss dialog and a shown one.

@@ -1,8 +1,7 @@
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.WinForms.ApplicationContext;
-using Garletor.Desktop.Platform.WinForms.Ribbon_Customization;
+using Garletor.Platform.UI.Ribbon_Customization;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
@@ -12,7 +11,7 @@ using Garletor.Desktop.Common;
 using Garletor.Core.Settings;
 using Garletor.Platform.Interfaces.DI;
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
     /// <summary>
     /// Plugs the WinForms UI layer into the container; all registration happens in Initialize and

@@ -2,7 +2,7 @@ using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform.PluginManagement;
 using System.Collections.Generic;
 
-namespace Garletor.Desktop.Platform.WinForms
+namespace Garletor.Platform.UI
 {
     /// <summary>
     /// Builds the WinForms dialog that lists a third-party plugin's invalid assembly references;

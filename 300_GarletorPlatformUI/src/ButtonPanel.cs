@@ -394,8 +394,8 @@ namespace Garletor.Platform.UI
 			AddButton(Buttons.YesToAll, ref nTabIndex, ref xPos);
 			AddButton(Buttons.No, ref nTabIndex, ref xPos);
 			AddButton(Buttons.Yes, ref nTabIndex, ref xPos);
-			AddButton(Buttons.AddNewReference, ref nTabIndex, ref xPos);
-			AddButton(Buttons.AddNewSource, ref nTabIndex, ref xPos);
+			AddButton(Buttons.AddReferenceFile, ref nTabIndex, ref xPos);
+			AddButton(Buttons.AddSourceFile, ref nTabIndex, ref xPos);
 
 			// Runs once all buttons exist, so each one takes the final maximum width and height.
 			// The positions AddButton set used the values from before the rebuild.
@@ -495,12 +495,12 @@ namespace Garletor.Platform.UI
 						btn.Text = StringResources.ButtonPanel_NoToAllButton;
 						btn.DialogResult = DialogResult.No;
 						break;
-					case Buttons.AddNewReference:
+					case Buttons.AddReferenceFile:
 						btn.Name = AddNewReferenceButtonName;
 						btn.Text = StringResources.ButtonPanel_AddNewReference;
 						btn.DialogResult = DialogResult.Yes;
 						break;
-					case Buttons.AddNewSource:
+					case Buttons.AddSourceFile:
 						btn.Name = AddNewSourceButtonName;
 						btn.Text = StringResources.ButtonPanel_AddNewSource;
 						btn.DialogResult = DialogResult.No;
@@ -612,10 +612,10 @@ namespace Garletor.Platform.UI
 					OnButtonClicked(btn, Buttons.NoToAll);
 					break;
 				case AddNewReferenceButtonName:
-					OnButtonClicked(btn, Buttons.AddNewReference);
+					OnButtonClicked(btn, Buttons.AddReferenceFile);
 					break;
 				case AddNewSourceButtonName:
-					OnButtonClicked(btn, Buttons.AddNewSource);
+					OnButtonClicked(btn, Buttons.AddSourceFile);
 					break;
 			}
 		}

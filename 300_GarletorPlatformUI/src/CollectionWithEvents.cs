@@ -88,7 +88,7 @@ namespace Garletor.Platform.UI
 			return (InnerList.IndexOf(value));
 		}
 
-		protected virtual void OnListChanged(ComponentModel.ListChangedEventArgs ev)
+		protected virtual void OnListChanged(System.ComponentModel.ListChangedEventArgs ev)
 		{
 			if (onListChanged != null)
 			{
@@ -103,17 +103,17 @@ namespace Garletor.Platform.UI
 
 		protected override void OnInsertComplete(int index, object value)
 		{
-			OnListChanged(new ComponentModel.ListChangedEventArgs(ListChangedType.ItemAdded, index));
+			OnListChanged(new System.ComponentModel.ListChangedEventArgs(ListChangedType.ItemAdded, index));
 		}
 
 		protected override void OnRemoveComplete(int index, object value)
 		{
-			OnListChanged(new ComponentModel.ListChangedEventArgs(ListChangedType.ItemDeleted, index));
+			OnListChanged(new System.ComponentModel.ListChangedEventArgs(ListChangedType.ItemDeleted, index));
 		}
 
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
 		{
-			OnListChanged(new ComponentModel.ListChangedEventArgs(ListChangedType.ItemChanged, index));
+			OnListChanged(new System.ComponentModel.ListChangedEventArgs(ListChangedType.ItemChanged, index));
 		}
 
 		#region IBindingList implementation

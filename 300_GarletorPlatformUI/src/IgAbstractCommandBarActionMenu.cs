@@ -282,7 +282,7 @@ namespace Garletor.Platform.UI
                 }
                 if (updateSize)
                 {
-                    _menu.InstanceProps.PreferredSizeOnRibbon = Action.Size;
+                    _menu.InstanceProps.PreferredSizeOnRibbon = (RibbonToolSize)Action.Size;
                 }
 
                 // Large images are only switched on here, never back to Default once set.

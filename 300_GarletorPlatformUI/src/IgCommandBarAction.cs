@@ -584,7 +584,7 @@ namespace Garletor.Platform.UI
 				if (updateSize)
 				{
 					// Size applies only to ribbon placement.
-					buttonTool.InstanceProps.PreferredSizeOnRibbon = Action.Size;
+					buttonTool.InstanceProps.PreferredSizeOnRibbon = (RibbonToolSize)Action.Size;
 				}
 			}
 		}

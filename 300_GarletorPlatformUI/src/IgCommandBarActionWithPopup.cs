@@ -350,7 +350,7 @@ namespace Garletor.Platform.UI
                 if (shouldUpdateSize)
                 {
                     // The size applies only to the ribbon's preferred size for this instance.
-                    _lazyPopupControlContainerTool.InstanceProps.PreferredSizeOnRibbon = Action.Size;
+                    _lazyPopupControlContainerTool.InstanceProps.PreferredSizeOnRibbon = (RibbonToolSize)Action.Size;
                 }
             }
         }

@@ -93,7 +93,7 @@ namespace Garletor.Platform.UI
 			{
 				var comboBox = new ComboBoxTool(TypedId);
 				AddItems(comboBox);
-				comboBox.DropDownStyle = _dropDownStyle;
+				comboBox.DropDownStyle = (Infragistics.Win.DropDownStyle)_dropDownStyle;
 				comboBox.SharedProps.Enabled = Enabled;
 				comboBox.SharedProps.Visible = Visible;
 				comboBox.SharedProps.Width = _width;
@@ -297,7 +297,7 @@ namespace Garletor.Platform.UI
 				_dropDownStyle = value;
 				if (_comboBox != null)
 				{
-					_comboBox.DropDownStyle = _dropDownStyle;
+					_comboBox.DropDownStyle = (Infragistics.Win.DropDownStyle)_dropDownStyle;
 				}
 			}
 		}

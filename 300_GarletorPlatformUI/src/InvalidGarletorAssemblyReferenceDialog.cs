@@ -97,7 +97,7 @@ namespace Garletor.Platform.UI
 			{
 				var message = string.Format(StringResources.InvalidGarletorAssemblyReferenceDialog_Message_NewerApiVersionInstalled, thirdPartyPlugin);
 				// Only the newer-version case offers Cancel, letting the user decline to continue.
-				UpdateControls(message, StringResources.InvalidGarletorAssemblyReferenceDialog_Question_NewerApiVersionInstalled, _warningIcon, Buttons.OkCancel);
+				UpdateControls(message, StringResources.InvalidGarletorAssemblyReferenceDialog_Question_NewerApiVersionInstalled, _warningIcon, Buttons.OKCancel);
 				return;
 			}
 		}

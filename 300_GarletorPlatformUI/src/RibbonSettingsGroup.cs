@@ -1,4 +1,5 @@
 using Garletor.Core.Settings;
+using RibbonSettingsDisplayMode = Infragistics.Win.UltraWinToolbars.RibbonDisplayMode;
 
 namespace Garletor.Platform.UI
 {

@@ -2,7 +2,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
 
 
-namespace Garletor.Desktop.Platform.WinForms.Ribbon_Customization
+namespace Garletor.Platform.UI.Ribbon_Customization
 {
     internal static class CommandBarItemExtentions
     {

@@ -71,8 +71,8 @@ namespace Garletor.Platform.UI.Dialogs
             AddButton(Buttons.No);
             AddButton(Buttons.YesToAll);
             AddButton(Buttons.NoToAll);
-            AddButton(Buttons.AddNewReference);
-            AddButton(Buttons.AddNewSource);
+            AddButton(Buttons.AddReferenceFile);
+            AddButton(Buttons.AddSourceFile);
             AddButton(Buttons.Cancel);
         }
 
@@ -125,11 +125,11 @@ namespace Garletor.Platform.UI.Dialogs
                                                    Id = "MessageDialogNoToAllButton"
                 });
                     break;
-                case Buttons.AddNewReference:
+                case Buttons.AddReferenceFile:
                     BorderButtonModels.Add(new ButtonModel
                                                {
                                                    Content = StringResources.ButtonBorder_AddNewReference,
-                                                   CommandParameter = Buttons.AddNewReference,
+                                                   CommandParameter = Buttons.AddReferenceFile,
                                                    IsDefault = true,
                                                    IsCancel = false,
                                                    Id = "MessageDialogAddReferenceFileButton"
@@ -206,11 +206,11 @@ namespace Garletor.Platform.UI.Dialogs
                                                    Id = "MessageDialogYesToAllButton"
                 });
                     break;
-                case Buttons.AddNewSource:
+                case Buttons.AddSourceFile:
                     BorderButtonModels.Add(new ButtonModel
                                                {
                                                    Content = StringResources.ButtonBorder_AddNewSource,
-                                                   CommandParameter = Buttons.AddNewSource,
+                                                   CommandParameter = Buttons.AddSourceFile,
                                                    IsDefault = true,
                                                    IsCancel = false,
                                                    Id = "MessageDialogAddSourceFileButton"

@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.UI;
+using MessageBoxIcon = Garletor.Platform.Interfaces.UI.MessageBoxIcon;
 
 
 namespace Garletor.Platform.UI.Dialogs

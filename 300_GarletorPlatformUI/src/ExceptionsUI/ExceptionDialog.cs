@@ -47,7 +47,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 		private ToolStripButton _detailsButton;
 		private ToolStripButton _saveButton;
 		private ToolStripButton _emailButton;
-		private LineFrame _lineFrame;
+		private Garletor.Desktop.Common.LineFrame _lineFrame;
 		private ExceptionDetailsControl _exceptionDetailsControl;
 		private TableLayoutPanel buttonsLayoutPanel;
 		private Panel _errorDetailsPanel;
@@ -303,7 +303,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			this._exceptionDetailsControl = new Garletor.Platform.UI.ExceptionsUI.ExceptionDetailsControl();
 			this._pictureBox = new System.Windows.Forms.PictureBox();
 			this._messageLabel = new System.Windows.Forms.Label();
-			this._lineFrame = new Garletor.Platform.UI.ExceptionsUI.LineFrame();
+			this._lineFrame = new Garletor.Desktop.Common.LineFrame();
 			this.buttonsLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this._linksLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
 			this._knowledgeBase = new System.Windows.Forms.LinkLabel();

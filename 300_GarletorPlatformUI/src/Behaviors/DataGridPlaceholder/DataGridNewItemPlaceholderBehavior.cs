@@ -84,7 +84,7 @@ namespace Garletor.Platform.UI.Behaviors.DataGridPlaceholder
 			if (e.NewValue is not IPlaceholderItems files)
 				return;
 
-			ResetItemsSource(files.ItemsWithPlaceholder);
+			ResetItemsSource((IList)files.ItemsWithPlaceholder);
 			CreateNewPlaceholder();
 		}
 

@@ -1,6 +1,7 @@
 namespace Garletor.Platform.UI.FlagsControls.SelectAware
 {
 	using System.ComponentModel;
+	using Garletor.Desktop.Common;
 
 	/// <summary>
 	/// This interface provides support to the SelectableFlagList

@@ -1,6 +1,7 @@
 namespace Garletor.Platform.UI.FlagsControls.SelectAware
 {
 	using System.Collections.Generic;
+	using Garletor.Desktop.Common;
 
 	/// <summary>
 	/// The backbone of SelectableFlagList's source
