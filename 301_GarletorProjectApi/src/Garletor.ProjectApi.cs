@@ -12,13 +12,13 @@ namespace Garletor.ProjectApi
     public class NoCredentialsAvailableException: ProjectApiException
     {
         /// <summary>
-        /// The resource key is "NoCredentialsAvailableException" followed by the ServerType name,
+        /// The resource key is "NoCredentialsAvailableException_" followed by the ServerType name,
         /// so each ServerType member needs its own message resource. A member with no resource
         /// makes GetString return null, and string.Format then throws ArgumentNullException. The
         /// message template takes the server name as argument {0}.
         /// </summary>
         public NoCredentialsAvailableException(string server, ServerType serverType) :
-            base(string.Format(StringResources.ResourceManager.GetString("NoCredentialsAvailableException" + serverType.ToString()), server))
+            base(string.Format(StringResources.ResourceManager.GetString("NoCredentialsAvailableException_" + serverType.ToString()), server))
         {
         }
     }

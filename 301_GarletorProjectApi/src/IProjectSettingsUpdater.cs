@@ -9,6 +9,6 @@ namespace Garletor.ProjectApi
 	{
 		void SuppressSetting(ISettingsBundle projectSettings, string settingGroupId, string settingId);
 
-		void ImportSetting(ISettingsBundle projectSettings, ISettingsGroup newSettingsGroup);
+		void ImportSetting(ISettingsBundle projectSettings, Garletor.Core.Settings.ISettingsGroup newSettingsGroup);
 	}
 }

@@ -19,6 +19,11 @@ namespace Garletor.ProjectApi
 		string ProjectLocation { get; set; }
 
 		/// <summary>
+		/// Writes the template to its file.
+		/// </summary>
+		void Save();
+
+		/// <summary>
 		/// FilePath and ProjectTemplateFilePath are both get-only; SaveAs writes the template to
 		/// another path.
 		/// </summary>

@@ -40,10 +40,10 @@ namespace Garletor.ProjectApi.Implementation
 					{
 						_license = new License();
 						_license.CheckOut(FEATURE, FEATURE_VERSION, Environment.UserName, Environment.MachineName,
-							LicenseCheckOutMode.ReturnExceptionOnError,
-							LicenseReusePolicy.CanReuseFromSameUser
-							| LicenseReusePolicy.CanReuseFromSameMachine
-							| LicenseReusePolicy.CanReuseFromOtherMachines);
+							LicenseCheckOutMode.Nowait,
+							LicenseReusePolicy.User
+							| LicenseReusePolicy.Host
+							| LicenseReusePolicy.Site);
 					}
 					catch
 					{

@@ -33,7 +33,7 @@ namespace Garletor.ProjectApi.Implementation.XmlSerialization
         {
             // Casting to Project makes a mismatched document fail at deserialization instead of in
             // the caller.
-            return (Project)_serializer.Deserialize(stream);
+            return (Xml.Project)_serializer.Deserialize(stream);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Garletor.ProjectApi.Implementation.XmlSerialization
         {
             // The cast to ProjectTemplate throws InvalidCastException when the stream describes
             // another type, so callers get a template or an exception.
-            return (ProjectTemplate)_serializer.Deserialize(stream);
+            return (Xml.ProjectTemplate)_serializer.Deserialize(stream);
         }
     }
 }

@@ -10,12 +10,12 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
 		/// Returning null gives no replacement location, so nothing is asked of a user when a
 		/// stored path is invalid.
 		/// </summary>
-		public string GetLocalTranslationMemoryLocation(IProjectConfiguration projectConfig, string invalidTranslationMemoryFilePath)
+		public string GetLocalTranslationMemoryLocation(string invalidTranslationMemoryFilePath)
 		{
 			return null;
 		}
 
-		public string GetLanguagesResourcesLocation(IProjectConfiguration projectConfig, string invalidLanguageResourcesFilePath)
+		public string GetLanguagesResourcesLocation(string invalidLanguageResourcesFilePath)
 		{
 			return null;
 		}
@@ -40,7 +40,7 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
 		/// <summary>
 		/// Left empty so migration notices never prompt or block.
 		/// </summary>
-		public void ShowMigrationMessage(string migrationMessage)
+		public void ShowInformation(string migrationMessage)
 		{
 		}
 

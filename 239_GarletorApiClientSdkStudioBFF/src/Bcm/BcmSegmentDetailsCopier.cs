@@ -103,7 +103,7 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
         /// Pairs keep their document order inside each group, and the index-wise copy depends on
         /// that order.
         /// </summary>
-        private void MapIdsToSegmentPairs(Core.Bcm.BcmModel.Collections.SegmentPairCollection segmentPairs,
+        private void MapIdsToSegmentPairs(IEnumerable<SegmentPair> segmentPairs,
             Dictionary<string, List<SegmentPair>> collection)
         {
             foreach (var segmentPair in segmentPairs)

@@ -15,7 +15,7 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
     /// </summary>
     public class DocumentTransformer : IDocumentTransformer
     {
-        public string TransformAddRequest(Document document, List<Core.Bcm.BcmModel.DependencyFile> dependencyFiles, string origin = null)
+        public string TransformAddRequest(Document document, List<Garletor.Core.Bcm.BcmModel.DependencyFile> dependencyFiles, string origin = null)
         {
             // docJSON holds the document as a JSON string nested inside the outer JSON.
             var doc = JsonConvert.SerializeObject(document);

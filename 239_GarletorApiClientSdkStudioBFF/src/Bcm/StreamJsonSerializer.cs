@@ -21,12 +21,12 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
         ///     done.
         /// </param>
         /// <param name="decompress">Determines whether to decompress the received data before.</param>
-        public static T DeserializeStream<T>(Stream stream, bool decompress = false)
+        public static T DeserializeStream<T>(Stream stream, bool decompress = false, bool leaveStreamOpen = false)
         {
             // The whole payload is held in memory as a string, because decompression works on the
             // complete text and not on a stream.
             string payload;
-            using (var reader = new StreamReader(stream))
+            using (var reader = new StreamReader(stream, System.Text.Encoding.UTF8, true, 1024, leaveStreamOpen))
             {
                 payload = reader.ReadToEnd();
             }

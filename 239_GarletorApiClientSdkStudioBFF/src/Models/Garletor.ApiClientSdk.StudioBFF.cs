@@ -1,5 +1,4 @@
 using Garletor.ApiClientSdk.Core;
-using Garletor.ApiClientSdk.Models;
 using Garletor.ApiClientSdk.StudioBFF.Models;
 using System;
 using System.Collections.Generic;

@@ -120,5 +120,11 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         /// </summary>
         [JsonProperty("accountId", Required = Required.Always)]
         public string AccountId { get; set; }
+
+        /// <summary>
+        /// Short form of the account id, as the account's URLs show it.
+        /// </summary>
+        [JsonProperty("shortAccountId", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public string ShortAccountId { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace Garletor.ApiClientSdk.StudioBFF.Models
+namespace Garletor.ApiClientSdk.StudioBFF.Models.tasks
 {
     /// <summary>
     /// A task as returned by the backend. Every member is optional on read, so a missing key leaves

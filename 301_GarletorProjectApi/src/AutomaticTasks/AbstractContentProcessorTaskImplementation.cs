@@ -2,6 +2,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Segmentation;
 using Garletor.Core.LanguageProcessing.Tokenization;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi;
@@ -147,7 +148,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
             // The cancel check runs before any processors are added, so a cancelled task leaves
             // the converter unchanged.
             CheckCancel();
-            var settings = new Settings
+            var settings = new Core.LanguageProcessing.Segmentation.Settings
                 {
                     DontSegmentIfTargetExists = true,
                     Mode = Mode.DoSegmentation,

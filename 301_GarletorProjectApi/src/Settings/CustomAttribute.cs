@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using Garletor.Core.Package.Settings;
 
 namespace Garletor.ProjectApi.Settings
 {

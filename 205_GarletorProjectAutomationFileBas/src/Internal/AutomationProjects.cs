@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+
+namespace Garletor.ProjectAutomation.FileBased.Internal
+{
+    /// <summary>
+    /// The projects provider the automation opens its projects through. A file-based project
+    /// lives in its project file; the provider only lists the projects this user's automation
+    /// has opened, in a folder of its own, so the program's list of projects is left alone.
+    /// </summary>
+    internal static class AutomationProjects
+    {
+        private static readonly object SyncObject = new object();
+        private static IProjectsProvider _provider;
+
+        public static string DataFolder
+        {
+            get { return Path.Combine(Path.GetTempPath(), "Garletor.ProjectAutomation", Environment.UserName); }
+        }
+
+        public static IProjectsProvider Provider
+        {
+            get
+            {
+                lock (SyncObject)
+                {
+                    if (_provider == null)
+                    {
+                        Directory.CreateDirectory(DataFolder);
+                        var repository = new ApplicationRepository(null, Path.Combine(DataFolder, "ProjectApi.xml"));
+                        IApplication application = new Application(repository);
+                        _provider = application.GetProjectsProvider(
+                            new ProjectsProviderInfo { LocalDataFolder = Path.Combine(DataFolder, "Projects"), UserId = Environment.UserName },
+                            new AutomationServerEvents());
+                    }
+                    return _provider;
+                }
+            }
+        }
+    }
+}

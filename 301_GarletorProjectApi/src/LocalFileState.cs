@@ -1,0 +1,49 @@
+namespace Garletor.ProjectApi
+{
+    /// <summary>
+    /// How the copy of a project file on this machine stands against the project and its server.
+    /// </summary>
+    public enum LocalFileState
+    {
+        None,
+        Exists,
+        UpToDate,
+        New,
+        Added,
+        AddedLocally,
+        LocalAdded,
+        LocallyAdded,
+        Modified,
+        ModifiedLocally,
+        LocalModified,
+        ModifiedAndSavedLocally,
+        ModifiedCheckedInNotAutoUploaded,
+        Missing,
+        MissingOnDisk,
+        LocalMissing,
+        Nonexistent,
+        NotInProject,
+        NotLocal,
+        Removed,
+        Corrupted,
+        Locked,
+        Readonly,
+        ReadWrite,
+        ReadOnlySyncedLocal,
+        Synced,
+        Downloaded,
+        OutOfDate,
+        OutOfDateLocally,
+        CheckedOut,
+        CheckOutRequired,
+        CheckedOutOnDiskAndOnServerAndOutOfDateLocally,
+        CheckedInChildFile,
+        EnqueuedForCheckOut,
+        EnqueuedForUpdate,
+        SourceUpdateAvailable,
+        TargetUpdateAvailable,
+        ConversionNotAllowed,
+        LocallyUpgradedSDLXLIFF,
+        LocallyUpgradedSDLXLIFFFromBilingualOriginal
+    }
+}

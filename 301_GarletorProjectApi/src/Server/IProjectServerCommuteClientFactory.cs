@@ -1,0 +1,15 @@
+using System;
+
+namespace Garletor.ProjectApi.Server
+{
+    /// <summary>
+    /// The commute client factory of project servers.
+    /// </summary>
+    public interface IProjectServerCommuteClientFactory : ICommuteClientFactory
+    {
+        /// <summary>
+        /// Creates a client for the server, choosing the protocol the server speaks.
+        /// </summary>
+        ICommuteClient CreateCommuteClient(Uri serverUri);
+    }
+}

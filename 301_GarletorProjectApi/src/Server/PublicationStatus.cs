@@ -1,0 +1,42 @@
+namespace Garletor.ProjectApi.Server
+{
+    /// <summary>
+    /// The state of publishing a project to, or removing it from, a project server.
+    /// </summary>
+    public enum PublicationStatus
+    {
+        NotStarted,
+        New,
+        Scheduled,
+        InProgress,
+        Uploading,
+        Uploaded,
+        PackageUploaded,
+        ScanningProject,
+        AddingMetadata,
+        Publishing,
+        WaitingForSourceSave,
+        WaitingForSynchronization,
+        ExportingToWorldServerProject,
+        Published,
+        Succeeded,
+        Successful,
+        Completed,
+        OutOfDate,
+        Unpublishing,
+        Unpublished,
+        Archived,
+        Deleted,
+        Canceling,
+        Canceled,
+        Cancelled,
+        RolledBack,
+        Failed,
+        Error,
+        PublicationError,
+        UnpublicationError,
+        AddMetadataError,
+        FailPublication,
+        FailUnpublication
+    }
+}

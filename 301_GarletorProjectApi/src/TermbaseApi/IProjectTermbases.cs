@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Garletor.ProjectApi.TermbaseApi
+{
+    /// <summary>
+    /// The ordered termbases of a project.
+    /// </summary>
+    public interface IProjectTermbases : IList<IProjectTermbase>
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System.IO;
+
+namespace Garletor.ProjectApi.Xml
+{
+    /// <summary>
+    /// Reads and writes the XML of a package project.
+    /// </summary>
+    public interface IXmlPackageProjectSerializer
+    {
+        /// <summary>
+        /// Serializes the object to the supplied stream.
+        /// </summary>
+        void Serialize(Stream stream, object o);
+
+        /// <summary>
+        /// Deserializes the object held in the supplied stream.
+        /// </summary>
+        object Deserialize(Stream stream);
+    }
+}

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Garletor.Core.Globalization;
+using Garletor.ProjectApi.Implementation.Statistics;
+using Garletor.ProjectApi.Implementation.TermbaseApi;
+using Garletor.ProjectApi.TermbaseApi;
+
+namespace Garletor.ProjectApi.Implementation.Repositories
+{
+    /// <summary>
+    /// Keeps the configuration that projects and project templates share in their XML: language
+    /// directions, settings bundles, cascade, termbases, analysis bands, users and the initial task
+    /// template.
+    /// </summary>
+    public abstract class ConfigurationRepository : IProjectConfigurationRepository
+    {
+        private Xml.ProjectConfiguration _xml;
+        private SettingsBundlesList _settingsBundles;
+
+        protected ConfigurationRepository(IProjectPathUtil pathUtil)
+        {
+            PathUtil = pathUtil;
+        }
+
+        public IProjectPathUtil PathUtil { get; private set; }
+
+        protected Xml.ProjectConfiguration XmlConfiguration
+        {
+            get { return _xml; }
+            set
+            {
+                _xml = value;
+                _settingsBundles = null;
+                if (_xml.SettingsBundleGuid == Guid.Empty)
+                {
+                    _xml.SettingsBundleGuid = Guid.NewGuid();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The XML of the configuration, for another repository to copy from.
+        /// </summary>
+        internal Xml.ProjectConfiguration XmlConfigurationForCopy
+        {
+            get { return _xml; }
+        }
+
+        public string LanguageResourceFilePath
+        {
+            get { return _xml.LanguageResourceFilePath; }
+            set { _xml.LanguageResourceFilePath = value; }
+        }
+
+        public Guid SettingsBundleGuid
+        {
+            get { return _xml.SettingsBundleGuid; }
+            set { _xml.SettingsBundleGuid = value; }
+        }
+
+        public ISettingsBundlesList SettingsBundles
+        {
+            get
+            {
+                if (_settingsBundles == null)
+                {
+                    _settingsBundles = new SettingsBundlesList(_xml.SettingsBundles);
+                }
+                return _settingsBundles;
+            }
+            set { _settingsBundles = (SettingsBundlesList)value; }
+        }
+
+        internal IEnumerable<Xml.LanguageDirection> XmlLanguageDirections
+        {
+            get { return _xml.LanguageDirections; }
+        }
+
+        public List<ILanguageDirection> GetLanguageDirections(IProjectConfiguration projectConfig)
+        {
+            return _xml.LanguageDirections.Select(x => (ILanguageDirection)new LanguageDirection((ProjectConfiguration)projectConfig, x)).ToList();
+        }
+
+        public Guid GetLanguageDirectionSettingsBundleGuid(ILanguageDirection languageDirection)
+        {
+            return languageDirection.SettingsBundleGuid;
+        }
+
+        public void RemoveLanguageDirection(ILanguageDirection languageDirection)
+        {
+            _xml.LanguageDirections.RemoveAll(x => x.Guid == languageDirection.Guid);
+            SettingsBundles.RemoveSettingsBundle(languageDirection.SettingsBundleGuid);
+        }
+
+        public ILanguageDirection AddLanguageDirection(IProjectConfiguration projectConfig, Language sourceLanguage, Language targetLanguage)
+        {
+            Xml.LanguageDirection xml = new Xml.LanguageDirection
+            {
+                Guid = Guid.NewGuid(),
+                SettingsBundleGuid = Guid.NewGuid(),
+                SourceLanguageCode = sourceLanguage == null ? null : sourceLanguage.IsoAbbreviation,
+                TargetLanguageCode = targetLanguage.IsoAbbreviation,
+                AnalysisStatistics = new Xml.AnalysisStatistics(),
+                ConfirmationStatistics = new Xml.ConfirmationStatistics()
+            };
+            _xml.LanguageDirections.Add(xml);
+            return new LanguageDirection((ProjectConfiguration)projectConfig, xml);
+        }
+
+        public IComplexTaskTemplate GetInitialComplexTaskTemplate(IWorkflow workflow)
+        {
+            if (_xml.InitialTaskTemplate == null)
+            {
+                return null;
+            }
+            return workflow.GetTaskTemplateById(_xml.InitialTaskTemplate.Id) as IComplexTaskTemplate
+                ?? new ComplexTaskTemplate((Workflow)workflow, _xml.InitialTaskTemplate);
+        }
+
+        public void SetInitialComplexTaskTemplate(IComplexTaskTemplate complexTaskTemplate)
+        {
+            ComplexTaskTemplate template = complexTaskTemplate as ComplexTaskTemplate;
+            _xml.InitialTaskTemplate = template == null ? null : template.XmlComplexTaskTemplate;
+        }
+
+        public IProjectTermbaseConfiguration GetTermbaseConfiguration(IRelativePathManager pathManager)
+        {
+            return ProjectTermbaseConfiguration.FromXml(_xml.TermbaseConfiguration, pathManager);
+        }
+
+        public void SetTermbaseConfiguration(IProjectTermbaseConfiguration termbaseConfiguration, IRelativePathManager pathManager)
+        {
+            _xml.TermbaseConfiguration = termbaseConfiguration == null ? null : ProjectTermbaseConfiguration.ToXml(termbaseConfiguration, pathManager);
+        }
+
+        /// <summary>
+        /// The fuzzy bands of the analysis; the usual four when none are set.
+        /// </summary>
+        public IAnalysisBand[] GetAnalysisBands()
+        {
+            if (_xml.AnalysisBands.Count == 0)
+            {
+                return AnalysisBand.FromMinimumValues(new[] { 50, 75, 85, 95 });
+            }
+            return AnalysisBand.FromMinimumValues(_xml.AnalysisBands.Select(b => b.MinimumMatchValue));
+        }
+
+        public void SetAnalysisBands(int[] minimumMatchValues)
+        {
+            if (minimumMatchValues.Any(v => v < 0 || v > 99))
+            {
+                throw new ArgumentOutOfRangeException("minimumMatchValues", "An analysis band begins between 0 and 99.");
+            }
+            _xml.AnalysisBands.Clear();
+            foreach (int value in minimumMatchValues.Distinct().OrderBy(v => v))
+            {
+                _xml.AnalysisBands.Add(new Xml.AnalysisBand { MinimumMatchValue = value });
+            }
+        }
+
+        /// <summary>
+        /// Checks that the language resources file the configuration names exists, asking the
+        /// server events where it went when it does not.
+        /// </summary>
+        public void ValidateLanguageResources(IServerEvents serverEvents)
+        {
+            if (string.IsNullOrEmpty(_xml.LanguageResourceFilePath) || File.Exists(_xml.LanguageResourceFilePath))
+            {
+                return;
+            }
+            string newPath = serverEvents == null ? null : serverEvents.GetLanguagesResourcesLocation(_xml.LanguageResourceFilePath);
+            _xml.LanguageResourceFilePath = string.IsNullOrEmpty(newPath) ? null : newPath;
+        }
+
+        public IManualTaskTemplate CreateManualTaskTemplate(string id)
+        {
+            Xml.ManualTaskTemplate xml = _xml.ManualTaskTemplates.FirstOrDefault(t => t.Id == id);
+            if (xml == null)
+            {
+                xml = new Xml.ManualTaskTemplate { Guid = Guid.NewGuid(), Id = id, Name = id, IsLocallyExecutable = true };
+                _xml.ManualTaskTemplates.Add(xml);
+            }
+            return new ManualTaskTemplate(new Workflow(null), xml);
+        }
+
+        public void AddUsers(IUser[] users)
+        {
+            foreach (IUser user in users)
+            {
+                AddUser(user);
+            }
+        }
+
+        public void AddUser(IUser user)
+        {
+            new UserProvider(_xml.Users).CreateOrUpdateUser(user);
+        }
+
+        /// <summary>
+        /// Takes over the users of a synchronized project: known ones are updated, others added.
+        /// </summary>
+        internal void AddOrUpdateUsers(List<Xml.User> xmlUsers)
+        {
+            if (xmlUsers == null)
+            {
+                return;
+            }
+            foreach (Xml.User xmlUser in xmlUsers)
+            {
+                AddUser(new User(xmlUser));
+            }
+        }
+
+        public IUser GetUserById(string userId)
+        {
+            return new UserProvider(_xml.Users).GetUserById(userId);
+        }
+
+        internal IUser[] Users
+        {
+            get { return new UserProvider(_xml.Users).Users; }
+        }
+
+        public ProjectCascadeItem GetCascadeItem(IRelativePathManager pathManager)
+        {
+            return CascadeItemConverter.ToObject(_xml.CascadeItem, pathManager);
+        }
+
+        public void SetCascadeItem(IRelativePathManager pathManager, ProjectCascadeItem cascadeItem)
+        {
+            _xml.CascadeItem = cascadeItem == null ? null : CascadeItemConverter.ToXml(cascadeItem, pathManager);
+        }
+
+        /// <summary>
+        /// Drops the settings read from the file, so the next read takes them from the file again.
+        /// </summary>
+        public void DiscardData()
+        {
+            _settingsBundles = null;
+        }
+
+        /// <summary>
+        /// Empties the configuration's settings.
+        /// </summary>
+        public void Reset()
+        {
+            _xml.SettingsBundles.Clear();
+            _settingsBundles = null;
+        }
+    }
+}

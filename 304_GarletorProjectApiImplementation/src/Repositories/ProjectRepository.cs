@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Garletor.Core.Globalization;
+using Garletor.ProjectApi.Implementation.Interfaces;
+
+namespace Garletor.ProjectApi.Implementation.Repositories
+{
+    /// <summary>
+    /// Keeps a local project in its project file: the configuration it shares with templates,
+    /// and its general information, files and tasks.
+    /// </summary>
+    public class ProjectRepository : ConfigurationRepository, IProjectRepository
+    {
+        internal const string CurrentVersion = "4.0.0.0";
+
+        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(Xml.Project));
+
+        private Xml.Project _xmlProject;
+
+        public ProjectRepository(string projectFilePath, IProjectPathUtil pathUtil) : base(pathUtil)
+        {
+            ProjectFilePath = projectFilePath;
+        }
+
+        public string ProjectFilePath { get; private set; }
+
+        internal Xml.Project XmlProject
+        {
+            get
+            {
+                if (_xmlProject == null)
+                {
+                    Load();
+                }
+                return _xmlProject;
+            }
+        }
+
+        /// <summary>
+        /// The project's source language code.
+        /// </summary>
+        internal string SourceLanguage
+        {
+            get { return XmlProject.SourceLanguageCode; }
+            set { XmlProject.SourceLanguageCode = value; }
+        }
+
+        internal bool IsLoaded
+        {
+            get { return _xmlProject != null; }
+        }
+
+        /// <summary>
+        /// Starts a new project file in memory.
+        /// </summary>
+        internal void Create(string name, Language sourceLanguage, string createdBy)
+        {
+            Xml.Project xml = new Xml.Project
+            {
+                Guid = Guid.NewGuid(),
+                Version = CurrentVersion,
+                SourceLanguageCode = sourceLanguage.IsoAbbreviation,
+                GeneralProjectInfo = new Xml.GeneralProjectInfo
+                {
+                    Name = name,
+                    CreatedAt = DateTime.UtcNow,
+                    CreatedBy = createdBy,
+                    Status = Xml.ProjectStatus.Pending
+                },
+                Tasks = new Xml.ProjectTasks(),
+                PackageOperations = new Xml.PackageOperations()
+            };
+            SetXml(xml);
+        }
+
+        /// <summary>
+        /// Reads the project file.
+        /// </summary>
+        internal void Load()
+        {
+            if (!File.Exists(ProjectFilePath))
+            {
+                throw new ProjectApiException(string.Format(ErrorMessages.Project_FileNotFound, ProjectFilePath));
+            }
+            SetXml(ProjectXmlFile.Load<Xml.Project>(ProjectFilePath, Serializer));
+        }
+
+        /// <summary>
+        /// Forgets what was read, so the file is read again when next needed.
+        /// </summary>
+        internal void Unload()
+        {
+            _xmlProject = null;
+            DiscardData();
+        }
+
+        public void Save()
+        {
+            SettingsBundles.Save();
+            ProjectXmlFile.Save(ProjectFilePath, Serializer, XmlProject);
+        }
+
+        /// <summary>
+        /// Moves the project file to another path, as when a project is renamed.
+        /// </summary>
+        internal void ChangeProjectFilePath(string projectFilePath)
+        {
+            ProjectFilePath = projectFilePath;
+        }
+
+        private void SetXml(Xml.Project xml)
+        {
+            if (xml.Tasks == null)
+            {
+                xml.Tasks = new Xml.ProjectTasks();
+            }
+            if (xml.PackageOperations == null)
+            {
+                xml.PackageOperations = new Xml.PackageOperations();
+            }
+            if (xml.GeneralProjectInfo == null)
+            {
+                xml.GeneralProjectInfo = new Xml.GeneralProjectInfo();
+            }
+            _xmlProject = xml;
+            XmlConfiguration = xml;
+        }
+
+        internal Xml.ProjectFile GetXmlProjectFile(Guid projectFileGuid)
+        {
+            return XmlProject.ProjectFiles.FirstOrDefault(p => p.Guid == projectFileGuid);
+        }
+
+        internal void AddProjectFile(Xml.ProjectFile xmlProjectFile)
+        {
+            XmlProject.ProjectFiles.Add(xmlProjectFile);
+        }
+
+        internal LanguageFile AddProjectFile(Project project, Guid projectFileGuid, Xml.LanguageFile xmlLanguageFile)
+        {
+            Xml.ProjectFile xmlProjectFile = GetXmlProjectFile(projectFileGuid);
+            xmlProjectFile.LanguageFiles.Add(xmlLanguageFile);
+            return project.CreateFileObject(xmlProjectFile, xmlLanguageFile);
+        }
+
+        internal IProjectFile GetProjectFile(Project project, Guid languageFileGuid)
+        {
+            return project.GetProjectFile(languageFileGuid);
+        }
+
+        internal IProjectFile GetProjectFile(Project project, string path, string name, Language language)
+        {
+            return project.GetProjectFiles(language).FirstOrDefault(f =>
+                string.Equals(PathUtil.NormalizeFolder(Path.Combine(project.LocalDataFolder, f.PathInProject)), PathUtil.NormalizeFolder(Path.Combine(project.LocalDataFolder, path)), StringComparison.OrdinalIgnoreCase)
+                && string.Equals(f.Filename, name, StringComparison.OrdinalIgnoreCase));
+        }
+    }
+}

@@ -1,0 +1,27 @@
+#pragma warning disable 1591
+
+namespace Garletor.ProjectApi.Implementation.Xml {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class LanguageFileRef {
+        
+        private System.Guid languageFileGuidField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public System.Guid LanguageFileGuid {
+            get {
+                return this.languageFileGuidField;
+            }
+            set {
+                this.languageFileGuidField = value;
+            }
+        }
+    }
+}

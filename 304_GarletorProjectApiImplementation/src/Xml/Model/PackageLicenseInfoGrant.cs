@@ -1,0 +1,27 @@
+#pragma warning disable 1591
+
+namespace Garletor.ProjectApi.Implementation.Xml {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public class PackageLicenseInfoGrant {
+        
+        private string featureField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string Feature {
+            get {
+                return this.featureField;
+            }
+            set {
+                this.featureField = value;
+            }
+        }
+    }
+}

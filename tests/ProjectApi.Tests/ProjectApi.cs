@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Garletor.Core.Globalization;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// A projects provider over a fresh folder, opened through the API's own Application as the program opens it
+    /// (its constructor is the program's factory's to call, so it is reached by reflection here).
+    /// </summary>
+    internal sealed class ProjectApi : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "ProjectApiTests", Guid.NewGuid().ToString("N"));
+
+        public static readonly Language English = new Language("en-US");
+        public static readonly Language German = new Language("de-DE");
+
+        public ProjectApi()
+        {
+            Directory.CreateDirectory(Folder);
+        }
+
+        public string SettingsFile => Path.Combine(Folder, "ProjectApi.xml");
+
+        public string DataFolder => Path.Combine(Folder, "Projects");
+
+        /// <summary>A new Application over the same settings file, as a second start of the program gets.</summary>
+        public IProjectsProvider Open()
+        {
+            var repository = new ApplicationRepository(null, SettingsFile);
+            var application = (IApplication)Activator.CreateInstance(typeof(Application),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { repository }, null);
+            return application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = DataFolder, UserId = "translator" });
+        }
+
+        public string WriteFile(string name, string text)
+        {
+            var path = Path.Combine(Folder, "in", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        public string ProjectFile(string name) => Path.Combine(Folder, name, name + ".sdlproj");
+
+        public void Dispose()
+        {
+            try { Directory.Delete(Folder, true); } catch (IOException) { }
+        }
+    }
+}
