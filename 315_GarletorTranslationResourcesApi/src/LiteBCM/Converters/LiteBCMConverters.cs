@@ -204,13 +204,12 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 
 			if (acceptRevisions)
 			{
-				// Every revision container is removed when revisions are accepted, and only the
-				// inserted ones are normalized. Without this flag, tracked changes stay in the
-				// returned paragraph.
+				// Every revision container is removed when revisions are accepted: a deleted one
+				// with its content, an inserted one keeping its content. Without this flag, tracked
+				// changes stay in the returned paragraph.
 				coreParagraph.RemoveContainers<CoreModel.RevisionContainer>(
 					item => true,
-					// if it's type is inserted, revision marker should be normalized (inserted and deleted markers should be removed)
-					item => item.RevisionType == CoreModel.RevisionType.Inserted,
+					item => item.RevisionType == CoreModel.RevisionType.Deleted,
 					item => item.NormalizeRevisions());
 			}
 

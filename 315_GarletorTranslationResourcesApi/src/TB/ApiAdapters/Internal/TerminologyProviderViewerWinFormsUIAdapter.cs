@@ -4,7 +4,7 @@ using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
 using Garletor.TranslationResourcesApi.TB.ApiAdapters.Public;
 using MideLix.API.TranslationResources.Terminology;
-using ITerminologyProviderViewerWinFormsUI = Garletor.TranslationResourcesApi.ITerminologyProviderViewerWinFormsUI;
+using ITerminologyProviderViewerWinFormsUI = Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWinFormsUI;
 
 namespace Garletor.TranslationResourcesApi.TB.ApiAdapters.Internal
 {

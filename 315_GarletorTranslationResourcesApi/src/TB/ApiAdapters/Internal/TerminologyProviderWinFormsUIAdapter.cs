@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.TranslationResourcesApi.TB.Behaviours;
-using Garletor.TranslationResourcesApi.TB.Behaviours.Internal;
 using MideLix.API.TranslationResources.Terminology;
 using MideLix.API.TranslationResources.Terminology.Behaviours.Interfaces;
 

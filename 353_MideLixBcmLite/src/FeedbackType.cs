@@ -1,0 +1,9 @@
+namespace MideLix.BcmLite
+{
+    public enum FeedbackType
+    {
+        Error,
+        Warning,
+        Suggestion
+    }
+}

@@ -1,0 +1,14 @@
+using MideLix.BcmLite.Common;
+
+namespace MideLix.BcmLite
+{
+    /// <summary>
+    /// An item of a paragraph's markup: text, a tag or a container of further markup.
+    /// </summary>
+    public abstract class MarkupData
+    {
+        public string Id { get; set; }
+
+        public abstract void AcceptVisitor(LiteBcmVisitor visitor);
+    }
+}

@@ -1,0 +1,8 @@
+namespace MideLix.API.TranslationResources.Terminology.Entries
+{
+    public enum TransactionType
+    {
+        Modification,
+        Origination
+    }
+}

@@ -1,0 +1,9 @@
+namespace MideLix.API.TranslationResources.Terminology.Search
+{
+    public enum SearchMode
+    {
+        Normal,
+        Fuzzy,
+        FullText
+    }
+}
