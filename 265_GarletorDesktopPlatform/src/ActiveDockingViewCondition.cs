@@ -41,7 +41,7 @@ namespace Garletor.Desktop.Platform
         /// condition is false for it.
         /// </summary>
         protected virtual AbstractDockingView ActiveDockingView =>
-            ServiceContext.Window.ActiveView.View as AbstractDockingView;
+            ServiceContext.Window.ActiveView as AbstractDockingView;
 
         #endregion
     }

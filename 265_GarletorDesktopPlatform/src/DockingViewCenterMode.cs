@@ -22,6 +22,9 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The view part center area has two or more view parts, each displayed as a tab in the center area.
         /// </summary>
-        TabbedViewParts
+        TabbedViewParts,
+        Tabbed,
+        NoTabs,
+        AlignToCenter
     }
 }

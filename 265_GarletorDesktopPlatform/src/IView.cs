@@ -33,6 +33,11 @@ namespace Garletor.Desktop.Platform
 
         IServiceContext ServiceContext { get; }
 
+        /// <summary>
+        /// The view's site, available once the view is initialized.
+        /// </summary>
+        IViewSite ViewSite { get; }
+
         void Init(ISettingsGroup settings, IServiceContext serviceContext, ISubCommandBars subCommandBars);
 
         IInternalUIControl GetContentControl();

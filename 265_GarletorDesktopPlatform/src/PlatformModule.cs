@@ -39,6 +39,7 @@ using Garletor.Desktop.Platform.Timers;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.Desktop.Platform.WPFTools;
+using Garletor.DesktopLicensing;
 using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.API;
 using Garletor.Platform.Interfaces.CommandBars;

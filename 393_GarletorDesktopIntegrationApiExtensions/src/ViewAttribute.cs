@@ -8,7 +8,7 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
     /// </summary>
     [ExtensionPointInfo("Views", ExtensionPointBehavior.Static)]
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ViewAttribute : ExtensionAttribute
+    public sealed class ViewAttribute : ExtensionAttribute, ILocationAware
     {
         public ViewAttribute()
         {
@@ -25,5 +25,19 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
         public bool AllowViewParts { get; set; }
 
         public string HelpTopic { get; set; }
+
+        /// <summary>
+        /// The keys that switch to the view.
+        /// </summary>
+        public System.Windows.Forms.Keys Shortcut { get; set; }
+
+        /// <summary>
+        /// Where the view goes among the views (a default view location type); none puts it last.
+        /// </summary>
+        public Type LocationByType { get; set; }
+
+        public uint ZIndex { get; set; }
+
+        public bool IsSeparator { get; set; }
     }
 }

@@ -19,6 +19,69 @@ namespace Platform.Tests
         }
 
         [Fact]
+        public void ParsingServiceHandsTheArgumentsToTheProcessorsThatTakeThem()
+        {
+            var opener = new RecordingProcessor("open");
+            var windowAware = new RecordingWindowProcessor("show");
+            var service = new CommandLineParsingService(null, new ICommandLineProcessor[] { opener, windowAware },
+                new Garletor.Desktop.Platform.PluginManagement.PluginContainer(), null);
+
+            Assert.True(service.ParseCommandLine(null, "Studio.exe /open a.sdlxliff /show", out var arguments, out var mode));
+            Assert.Equal(StartupMode.NewInstance, mode);
+            Assert.True(service.ProcessGeneralCommandLineProcessors(arguments));
+            Assert.Equal(new[] { "a.sdlxliff" }, opener.Values);
+            Assert.Null(windowAware.Values);
+            service.ProcessWindowAwareCommandLineProcessors(null, arguments);
+            Assert.Empty(windowAware.Values);
+
+            // An unknown switch stops the start-up, and a failing processor ends the processing.
+            Assert.False(service.ParseCommandLine(null, "Studio.exe /bogus", out _, out _));
+            Assert.True(service.ParseCommandLine(null, "Studio.exe /existinginstance /open", out var failing, out var existing));
+            Assert.Equal(StartupMode.ExistingInstance, existing);
+            opener.Fail = true;
+            Assert.False(service.ProcessGeneralCommandLineProcessors(failing));
+        }
+
+        private class RecordingProcessor : ICommandLineProcessor
+        {
+            private readonly string _argument;
+
+            public RecordingProcessor(string argument)
+            {
+                _argument = argument;
+            }
+
+            public bool Fail { get; set; }
+
+            public IList<string> Values { get; private set; }
+
+            public string TaskName => _argument;
+
+            public string TaskDescription => _argument;
+
+            public IEnumerable<CommandLineArgumentDefinition> SupportedArguments => new[] { new CommandLineArgumentDefinition(_argument, _argument) { MaxValues = 5 } };
+
+            public void ProcessCommandLine(CommandLineArguments args)
+            {
+                if (Fail)
+                {
+                    throw new System.InvalidOperationException("failed");
+                }
+                Values = args[_argument].Values;
+            }
+        }
+
+        private class RecordingWindowProcessor : RecordingProcessor, Garletor.Desktop.Platform.IWindowAwareCommandLineProcessor
+        {
+            public RecordingWindowProcessor(string argument)
+                : base(argument)
+            {
+            }
+
+            public Garletor.Desktop.Platform.IStudioWindow Window { get; set; }
+        }
+
+        [Fact]
         public void SwitchesGetTheirValuesWhateverNameTheyAreGivenBy()
         {
             var arguments = Parser().ParseCommandLine("\"C:\\Program Files\\Studio.exe\" /o a.sdlxliff \"my file.sdlxliff\" /secure", out var showHelp, out var errors);

@@ -45,8 +45,9 @@ namespace Platform.Tests
             config.AddRuleForAllLevels(memory);
             LogManager.Configuration = config;
 
-            using (var container = new SimpleInjectorContainerWrapper())
             {
+                // Not disposed: it would dispose the logger factory the tests share.
+                var container = new SimpleInjectorContainerWrapper();
                 container.Register(() => LogProvider.GetLoggerFactory(), Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
                 container.RegisterOpenGeneric(typeof(ILogger<>), typeof(Logger<>), Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
 

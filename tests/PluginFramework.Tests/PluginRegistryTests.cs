@@ -133,7 +133,16 @@ namespace Garletor.Core.PluginFramework.Tests
             PluginManager.DefaultPluginRegistry = CreateRegistry();
             try
             {
-                Assert.Equal(new[] { "HELLO!" }, ExtensionsFactory.Create<GreeterAttribute, string>());
+                var built = ExtensionsFactory.Create<GreeterAttribute, string>();
+                Assert.Equal(new[] { "HELLO!" }, built);
+
+                // The factory remembers what it built from which extension.
+                ExtensionStoreItem item = ExtensionsRepository.Instance.FirstOrDefault(built[0]);
+                Assert.Equal(typeof(GreeterAttribute), item.AttributeType);
+                Assert.Equal("hello", item.Extension.ExtensionAttribute.Id);
+                Assert.Same(item, ExtensionsRepository.Instance.FirstOrDefault(item.DefaultInstance));
+                Assert.IsType<HelloGreeter>(item.DefaultInstance);
+                Assert.Null(ExtensionsRepository.Instance.FirstOrDefault(new object()));
             }
             finally
             {

@@ -41,6 +41,10 @@ namespace Garletor.Core.PluginFramework.Integration
             }
 
             object result = builder.Build(extension, defaultInstance, arguments);
+            if (result != null)
+            {
+                ExtensionsRepository.Instance.Add(extension, defaultInstance, result);
+            }
             return result is T ? (T)result : default(T);
         }
 

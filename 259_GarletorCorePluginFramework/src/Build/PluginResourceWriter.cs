@@ -200,7 +200,7 @@ namespace Garletor.Core.PluginFramework.Build
 
             OnMessage(MessageLevel.Info, String.Empty, " --> " + resourcesFilePath);
 
-            using (ResXResourceReader resxReader = new ResXResourceReader(resxFilePath))
+            using (ResXResourceReader resxReader = new ResXResourceReader(resxFilePath) { BasePath = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(resxFilePath)) })
             {
                 using (ResourceWriter resourceWriter = new ResourceWriter(resourcesFilePath))
                 {

@@ -39,6 +39,8 @@ namespace Garletor.Desktop.Platform.Adapters
 
         public IServiceContext ServiceContext { get; private set; }
 
+        public IViewSite ViewSite { get; private set; }
+
         public string Id => _external.Id;
 
         public string InsertBefore => string.Empty;
@@ -85,6 +87,7 @@ namespace Garletor.Desktop.Platform.Adapters
         {
             CommandBars = subCommandBars;
             ServiceContext = serviceContext;
+            ViewSite = new Implementation.ViewSite(this, subCommandBars, serviceContext);
             _external.OnInit();
         }
 

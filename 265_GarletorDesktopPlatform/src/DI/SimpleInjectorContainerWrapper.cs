@@ -109,7 +109,7 @@ namespace Garletor.Desktop.Platform.DI
 		/// </summary>
 		public void RegisterAll<TService>(Assembly assembly) where TService : class
 		{
-			var typesToRegister = _container.GetTypesToRegister<TService>(new[] { assembly });
+			var typesToRegister = TypesToRegister(typeof(TService), assembly);
 			foreach (var typeToRegister in typesToRegister)
 				_container.Collection.Append(typeof(TService), typeToRegister);
 		}
@@ -121,7 +121,7 @@ namespace Garletor.Desktop.Platform.DI
 		public void RegisterAllDisposable<TService>(Assembly assembly, Lifestyle lifestyle) where TService : class
 		{
 			var containerLifestyle = GetLifestyle(lifestyle);
-			var typesToRegister = _container.GetTypesToRegister<TService>(new[] { assembly });
+			var typesToRegister = TypesToRegister(typeof(TService), assembly);
 			foreach (var typeToRegister in typesToRegister)
 			{
 				var registration = containerLifestyle.CreateRegistration(typeToRegister, _container);
@@ -133,9 +133,37 @@ namespace Garletor.Desktop.Platform.DI
 
 		public void RegisterAll<TService>(Assembly assembly, Lifestyle lifestyle) where TService : class
 		{
-			var typesToRegister = _container.GetTypesToRegister<TService>(new[] { assembly });
+			var typesToRegister = TypesToRegister(typeof(TService), assembly);
 			foreach (var typeToRegister in typesToRegister)
 				_container.Collection.Append(typeof(TService), typeToRegister, GetLifestyle(lifestyle));
+		}
+
+		/// <summary>
+		/// The concrete implementations of the service in the assembly. Where some of its types
+		/// cannot be loaded (types built on WPF, under Mono), the ones that load are taken.
+		/// </summary>
+		private IEnumerable<Type> TypesToRegister(Type serviceType, Assembly assembly)
+		{
+			try
+			{
+				return _container.GetTypesToRegister(serviceType, new[] { assembly });
+			}
+			catch (InvalidOperationException e) when (e.InnerException is ReflectionTypeLoadException load)
+			{
+				return load.Types.Where(t => t != null && IsImplementation(serviceType, t)).ToList();
+			}
+		}
+
+		private static bool IsImplementation(Type serviceType, Type type)
+		{
+			try
+			{
+				return serviceType.IsAssignableFrom(type) && type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters;
+			}
+			catch (TypeLoadException)
+			{
+				return false;
+			}
 		}
 
 		/// <summary>

@@ -70,5 +70,15 @@ namespace Garletor.Desktop.Platform.InternalUI
         ICommandBarItem CreateBackStageControlItem(string id, string name, Control control);
 
         Control CreateAccountMenuPageControl();
+
+        /// <summary>
+        /// The content control of a docking view.
+        /// </summary>
+        IDockingViewContentControl CreateDockingViewContentControl();
+
+        /// <summary>
+        /// The content control of a docking view whose side parts show in the explorer bar.
+        /// </summary>
+        IDockingViewContentControlEx CreateDockingViewContentControlEx();
     }
 }

@@ -5,7 +5,7 @@ namespace Garletor.Desktop.Platform.InternalUI
 	/// <summary>
 	/// View content shown as tabs.
 	/// </summary>
-	internal interface ITabbedViewControl : IViewWithPartsContentControl
+	public interface ITabbedViewControl : IViewWithPartsContentControl
 	{
 		Control GetTabbedControl();
 	}

@@ -19,6 +19,9 @@ namespace Garletor.Desktop.Platform.Services
         /// </summary>
         void Cancel();
 
-        bool Canceled { get; }
+        /// <summary>
+        /// Raised when the job is cancelled.
+        /// </summary>
+        event System.EventHandler Canceled;
     }
 }

@@ -11,6 +11,16 @@ namespace Garletor.Desktop.Platform.Services
         string LicenseName { get; }
 
         /// <summary>
+        /// The most target languages a project may have; null for no limit.
+        /// </summary>
+        int? MaxTargetLanguages { get; }
+
+        /// <summary>
+        /// The most translation units a translation memory may hold; null for no limit.
+        /// </summary>
+        int? MaxTranslationUnits { get; }
+
+        /// <summary>
         /// Checks the licence at start-up; false when the application may not run.
         /// </summary>
         bool StartupLicenseCheck(bool showDialog);

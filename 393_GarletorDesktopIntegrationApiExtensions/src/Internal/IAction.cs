@@ -1,14 +1,42 @@
+using System;
+using System.Drawing;
+using Garletor.Platform.Interfaces.CommandBars;
+
 namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
 {
     /// <summary>
-    /// A plug-in class bound to a platform action with BindActionAttribute; it runs before the
-    /// action and can veto it.
+    /// An action of a plug-in, as the platform sees it. Execute returns false when the action
+    /// did not run (a bound action that stops the action it is bound to).
     /// </summary>
     public interface IAction
     {
+        event EventHandler<ActionPropertyChangedEventArgs> PropertyChanged;
+
+        string Id { get; }
+
+        string Text { get; }
+
+        string ToolTipText { get; }
+
+        Icon Icon { get; }
+
+        bool Enabled { get; }
+
+        bool Available { get; }
+
+        ActionStyle Style { get; }
+
+        ActionSize DisplayType { get; }
+
+        bool Checked { get; set; }
+
+        string ActionGroup { get; }
+
         /// <summary>
-        /// False stops the bound platform action from running.
+        /// Called once the main window is ready.
         /// </summary>
+        void Initialize();
+
         bool Execute();
     }
 }

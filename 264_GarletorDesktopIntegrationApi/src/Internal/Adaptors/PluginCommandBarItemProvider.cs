@@ -5,6 +5,7 @@ using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Platform.Interfaces.CommandBars;
+using ActionAttribute = Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute;
 
 namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
 {

@@ -21,7 +21,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
                 location => location.TargetAttributeType == typeof(PluginRibbonTabAttribute),
                 (ribbonGroupLayout, location) => new TInternalAttribute
                 {
-                    Path = location.Path + "/" + ribbonGroupLayout.Id,
+                    Path = location.Path + "/" + extension.ExtensionAttribute.Id,
                     InsertBefore = location.InsertBefore,
                     InsertAfter = location.InsertAfter,
                     ZIndex = location.ZIndex,

@@ -12,6 +12,11 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
             return new PublicViewContextAdapter(view);
         }
 
+        public static IViewContext ToPublic(this IViewSite viewSite)
+        {
+            return viewSite.ViewReference.View.ToPublic();
+        }
+
         /// <summary>
         /// Each call builds a new context from the extension's ViewAttribute, and the cast throws
         /// if the extension carries another attribute.

@@ -1,6 +1,5 @@
 using Garletor.Desktop.IntegrationApi.Extensions.CommandLine;
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.CommandLine;
 
 namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
 {

@@ -11,7 +11,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders
     /// <summary>
     /// Build <see cref="Platform.CommandBars.IAction"/> extensions.
     /// </summary>
-    [ExtensionBuilder(typeof (ActionAttribute), typeof (Platform.CommandBars.IAction))]
+    [ExtensionBuilder(typeof (Extensions.ActionAttribute), typeof (Platform.CommandBars.IAction))]
     internal class ActionBuilder : IExtensionBuilder
     {
         private readonly IStudioWindow _studioWindow;

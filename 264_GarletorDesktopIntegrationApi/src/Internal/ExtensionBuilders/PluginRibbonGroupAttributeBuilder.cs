@@ -3,6 +3,7 @@ using Garletor.Core.PluginFramework.Integration;
 using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 using System.Linq;
 
 namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders

@@ -17,5 +17,15 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions
         public string Path { get; set; } = string.Empty;
         public string InsertBefore { get; set; } = string.Empty;
         public string InsertAfter { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The order of a plug-in's item among the plug-in items at its place; higher comes first.
+        /// </summary>
+        public uint ZIndex { get; set; }
+
+        /// <summary>
+        /// True when a separator comes before the item.
+        /// </summary>
+        public bool IsSeparator { get; set; }
     }
 }

@@ -19,7 +19,7 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions
         /// <returns>Control context.</returns>
         /// <exception cref="ArgumentException">Provided control type is not valid.</exception>
         [CLSCompliant(false)]
-        public static IActionContext GetActionContext(Type contextType)
+        public static IActionContext GetActionContext(this Type contextType)
         {
             // A null type means the action is not bound to any view, so it gets the general
             // context.

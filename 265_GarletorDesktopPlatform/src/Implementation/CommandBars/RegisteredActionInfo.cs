@@ -48,6 +48,14 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
                 if (_lazyAction == null)
                 {
                     _lazyAction = _metaData.GetInstance();
+                    // The attribute gives the action its identity and texts, as an extension's
+                    // attribute gives those of a plug-in's action.
+                    if (_lazyAction is AbstractAction abstractAction)
+                    {
+                        abstractAction.Id = abstractAction.Id ?? _actionAttribute.Id;
+                        abstractAction.Text = abstractAction.Text ?? _actionAttribute.Name;
+                        abstractAction.ToolTipText = abstractAction.ToolTipText ?? _actionAttribute.Description;
+                    }
                     _lazyAction.Init();
                 }
 

@@ -10,7 +10,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
     /// A limited view onto a parent command bar. Changes pass through to the parent, while items
     /// added here are wrapped so this section can show or hide them together.
     /// </summary>
-    internal class SubCommandBar : ICommandBar
+    public class SubCommandBar : ICommandBar
     {
         private bool _visibleInParent;
 

@@ -2,14 +2,19 @@ using Garletor.Desktop.Platform.CommandBars;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars
 {
-    /// <summary>
-    /// Adds no members of its own; all behaviour comes from SubCommandBar.
-    /// </summary>
     internal class SubStatusBar : SubCommandBar, ISubStatusBar
     {
+        private readonly IStatusBar _parentStatusBar;
+
         public SubStatusBar(IStatusBar parentStatusBar, IActionService actionService)
             : base(parentStatusBar, actionService)
         {
+            _parentStatusBar = parentStatusBar;
+        }
+
+        public IStatusProgressBar CreateProgressBar(string id, string name)
+        {
+            return _parentStatusBar.CreateProgressBar(id, name);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
     /// <summary>
     /// Sub-toolbar that passes visibility, docking, actions and state saving to its parent toolbar.
     /// </summary>
-    internal class SubToolBar : SubCommandBar, ISubToolBar
+    public class SubToolBar : SubCommandBar, ISubToolBar
     {
         public SubToolBar(IToolBarManager owner, IToolBar parentToolBar, IActionService actionService)
             : base(parentToolBar, actionService)

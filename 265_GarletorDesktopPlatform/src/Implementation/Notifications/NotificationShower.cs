@@ -12,11 +12,11 @@ namespace Garletor.Desktop.Platform.Implementation.Notifications
 	/// </summary>
 	public class NotificationShower : INotificationShower
 	{
-		private readonly Services.IEventAggregator _eventAggregator;
+		private readonly Platform.Services.IEventAggregator _eventAggregator;
 		private readonly Dictionary<Guid, string> _shownNotifications;
 		private INotification _notification;
 
-		public NotificationShower(Services.IEventAggregator eventAggregator)
+		public NotificationShower(Platform.Services.IEventAggregator eventAggregator)
 		{
 			_eventAggregator = eventAggregator;
 			_shownNotifications = new Dictionary<Guid, string>();

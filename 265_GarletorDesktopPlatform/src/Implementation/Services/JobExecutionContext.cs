@@ -32,10 +32,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services
         /// <summary>
         /// Whether the job was cancelled (its status says so).
         /// </summary>
-        public bool Canceled
-        {
-            get { return _job.Status == JobStatus.Canceled || _job.Status == JobStatus.Cancelled; }
-        }
+        public event EventHandler Canceled;
 
         public bool CancelRequested
         {
@@ -96,6 +93,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services
         {
             // Cancellation is routed through the job, and CancelRequested reads the job's state.
             _job.CancelOnWorkerThread();
+            Canceled?.Invoke(this, EventArgs.Empty);
         }
         #endregion
     }

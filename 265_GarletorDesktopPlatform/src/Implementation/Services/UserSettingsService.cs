@@ -214,7 +214,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
             // Without a stored choice (or when its file is gone) the first built-in profile is used, else
             // the default profile that has no file.
-            _currentUserProfile = UserProfiles.FirstOrDefault(p => SameFile(p.FilePath, currentPath))
+            _currentUserProfile = _builtinUserProfiles.Concat(_customUserProfiles).FirstOrDefault(p => SameFile(p.FilePath, currentPath))
                 ?? _builtinUserProfiles.FirstOrDefault()
                 ?? new UserProfile(string.Empty, _baseSettings, false, new Garletor.Desktop.Platform.Implementation.SystemIO.FileWrapper());
             _userSettings = LoadUserSettings(_currentUserProfile.Settings);

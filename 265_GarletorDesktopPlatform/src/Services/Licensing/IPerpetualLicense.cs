@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using Garletor.Common.Licensing.Provider.Core;
+using Garletor.Common.Licensing.Provider.Core.UI;
+
 namespace Garletor.Desktop.Platform.Services.Licensing
 {
     /// <summary>
@@ -25,5 +29,15 @@ namespace Garletor.Desktop.Platform.Services.Licensing
         void Initialize();
 
         void Uninitialize();
+
+        /// <summary>
+        /// How the licensing dialog is set up: its help and its owner.
+        /// </summary>
+        LicensingFormConfiguration GetLicensingFormConfiguration();
+
+        /// <summary>
+        /// The dialog in which the user activates the licence or connects to a licence server.
+        /// </summary>
+        ILicensingDialog GetLicensingDialog(LicensingFormConfiguration formConfiguration, IList<CustomStatusPage> customPages = null);
     }
 }

@@ -18,8 +18,8 @@ namespace Garletor.Platform.Interfaces.CommandBars
         /// </summary>
         Type TargetAttributeType { get; }
 
-        uint ZIndex { get; }
+        uint ZIndex { get; set; }
 
-        bool IsSeparator { get; }
+        bool IsSeparator { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
     /// Describes where a plugin action is placed: one target site plus any number of menu, toolbar
     /// and ribbon locations.
     /// </summary>
-    internal class ActionDescriptor : IActionDescriptor
+    public class ActionDescriptor : IActionDescriptor
     {
         public string Id { get; set; }
 

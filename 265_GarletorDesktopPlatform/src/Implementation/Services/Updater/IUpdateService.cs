@@ -8,5 +8,10 @@ namespace Garletor.Desktop.Platform.Implementation.Services.Updater
     public interface IUpdateService : IService
     {
         void CheckForUpdate(UpdateClientParameters parameters);
+
+        /// <summary>
+        /// The check made when the application starts, if the settings allow it.
+        /// </summary>
+        void AutomaticUpdateCheck();
     }
 }

@@ -1,4 +1,6 @@
-namespace Garletor.Desktop.Platform.Extensions
+using Garletor.Desktop.Platform.Extensions;
+
+namespace Garletor.Desktop.Platform
 {
     /// <summary>
     /// True while the active view has view parts to select among.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
+namespace Garletor.Desktop.IntegrationApi.Extensions
 {
     /// <summary>
     /// Names where an item goes: a location type (a default location or a ribbon group class), its

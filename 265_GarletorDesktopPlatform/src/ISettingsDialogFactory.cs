@@ -1,6 +1,7 @@
 using System;
+using Garletor.Desktop.Platform.Settings;
 
-namespace Garletor.Desktop.Platform.Settings
+namespace Garletor.Desktop.Platform
 {
     /// <summary>
     /// Creates settings dialogs and embeddable settings controls over a data source.

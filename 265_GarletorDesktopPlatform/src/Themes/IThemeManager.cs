@@ -1,4 +1,4 @@
-namespace Garletor.Platform.Interfaces.UI
+namespace Garletor.Desktop.Platform.Themes
 {
     /// <summary>
     /// Follows the system's light, dark and high-contrast settings and applies them to the application's windows.
