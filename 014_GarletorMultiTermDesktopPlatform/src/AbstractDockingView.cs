@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Garletor.Core.PluginFramework;
 using Garletor.Core.PluginFramework.Util;
 using Garletor.Core.Settings;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.Implementation;
@@ -183,7 +183,7 @@ namespace Garletor.MultiTerm.Desktop.Platform
 				}
 			}
 
-			foreach (IExtension extension in StudioPlatform.Studio.PluginRegistry.GetExtensionPoint<Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.ViewPartAttribute>().Extensions)
+			foreach (IExtension extension in StudioPlatform.Studio.PluginRegistry.GetExtensionPoint<Garletor.Desktop.IntegrationApi.Extensions.ViewPartAttribute>().Extensions)
 			{
 				if (ShouldAddViewPartExtension(extension))
 				{

@@ -1,4 +1,3 @@
-using Garletor.MultiTerm.Desktop.Platform.Plugin;
 using Garletor.MultiTerm.Desktop.Platform.InternalUI;
 using Garletor.MultiTerm.Desktop.Platform.Implementation;
 

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.InternalUI;
 using Garletor.MultiTerm.Desktop.Platform.Implementation;
 using Garletor.Core.Settings;
-using Garletor.MultiTerm.Desktop.Platform.Implementation.Enums;
 using Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 

@@ -45,6 +45,10 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// </summary>
         Close = 0x0100,
         /// <summary>
+        /// The Close button of a button panel that also has Apply: the same value as Close.
+        /// </summary>
+        ApplyClose = Close,
+        /// <summary>
         /// The dialog box return value is Apply (usually sent from a button labeled Apply).
         /// </summary>
         Apply = 0x0200,
@@ -56,6 +60,14 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// The dialog box return value is Add Source File (usually sent from a button labeled Add Source File).
         /// </summary>
         AddSourceFile = 0x0800,
+        /// <summary>
+        /// The add reference file button of a button panel: the same value as AddReferenceFile.
+        /// </summary>
+        AddNewReference = AddReferenceFile,
+        /// <summary>
+        /// The add source file button of a button panel: the same value as AddSourceFile.
+        /// </summary>
+        AddNewSource = AddSourceFile,
         /// <summary>
         /// The message box contains: OK, Ignore All and Cancel buttons.
         /// </summary>

@@ -1,7 +1,8 @@
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.InternalUI;
 using Garletor.MultiTerm.Desktop.Platform.Properties;
+using ActionAttribute = Garletor.MultiTerm.Desktop.Platform.CommandBars.ActionAttribute;
 
 namespace Garletor.MultiTerm.Desktop.Platform
 {

@@ -16,7 +16,10 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// <summary>
         /// The area displayed to the left of the Content area in a docking view.
         /// </summary>
-        ExplorerArea = 1
+        ExplorerArea = 1,
+        // The same areas under the names the Windows Forms docking control uses.
+        Left = ExplorerArea,
+        Document = ContentArea
     }
 
     /// <summary>

@@ -18,3 +18,7 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyCompany("DALDAVEL")]
 [assembly: AssemblyTitle("Garletor.MultiTerm.Desktop.Platform")]
 [assembly: AssemblyDescription("Garletor.MultiTerm.Desktop.Platform")]
+// The Windows Forms user interface of the platform implements its internal interfaces; the common controls use its factory.
+[assembly: InternalsVisibleTo("Garletor.MultiTerm.Desktop.Platform.WinForms")]
+[assembly: InternalsVisibleTo("Garletor.MultiTerm.Desktop.Common")]
+[assembly: InternalsVisibleTo("Garletor.MultiTerm.Desktop.Platform.Common")]

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabControl;
 using Garletor.MultiTerm.Desktop.Platform.InternalUI;
-using Garletor.MultiTerm.Versioning;
+using Garletor.Versioning;
 
 namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 {

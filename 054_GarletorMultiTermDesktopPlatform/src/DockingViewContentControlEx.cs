@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.InternalUI;
-using Garletor.MultiTerm.Desktop.Platform.InternalUI.Docking;
 using Garletor.Core.Settings;
 
 namespace Garletor.MultiTerm.Desktop.Platform.WinForms

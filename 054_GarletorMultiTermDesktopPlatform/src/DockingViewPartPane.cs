@@ -21,7 +21,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		{
 			InitializeComponent();
 			UpdateLookAndFeel();
-			ApplicationLookAndFeel.Instance.ColorSchemeChanged += new EventHandler(Instance_ColorSchemeChanged);
+			StudioPlatform.Studio.ApplicationLookAndFeel.ColorSchemeChanged += new EventHandler(Instance_ColorSchemeChanged);
 		}
 
 		private void Instance_ColorSchemeChanged(object sender, EventArgs e)

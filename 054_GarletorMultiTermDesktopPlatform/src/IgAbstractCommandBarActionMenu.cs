@@ -257,7 +257,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
                 if (size)
                 {
-                    _menu.InstanceProps.PreferredSizeOnRibbon = Action.Size;
+                    _menu.InstanceProps.PreferredSizeOnRibbon = (RibbonToolSize)Action.Size;
                 }
 
                 if (UseLargeSubMenus)

@@ -83,7 +83,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			{
 				ComboBoxTool comboBoxTool = new ComboBoxTool(TypedId);
 				AddItems(comboBoxTool);
-				comboBoxTool.DropDownStyle = _dropDownStyle;
+				comboBoxTool.DropDownStyle = (Infragistics.Win.DropDownStyle)_dropDownStyle;
 				comboBoxTool.SharedProps.Enabled = Enabled;
 				comboBoxTool.SharedProps.Visible = Visible;
 				comboBoxTool.SharedProps.Width = _width;
@@ -284,7 +284,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				_dropDownStyle = value;
                 if (_comboBox != null)
                 {
-                    _comboBox.DropDownStyle = _dropDownStyle;
+                    _comboBox.DropDownStyle = (Infragistics.Win.DropDownStyle)_dropDownStyle;
                 }
 			}
 		}

@@ -130,7 +130,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             set { base.IsCustomItem = value; }
         }
 
-        private class DummyStaticAction : IStaticAction
+        private class DummyStaticAction : IAction
         {
             public DummyStaticAction(string id)
             {

@@ -43,7 +43,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
         public override void Create(INativeCommandBarItemCollection nativeCommandBarItemCollection, int index)
         {
             base.Create(nativeCommandBarItemCollection, index);
-            _comboBox.DropDownStyle = DropDownStyle.Default;
+            _comboBox.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
             _comboBox.AfterToolDeactivate += ComboBoxOnAfterToolDeactivate;
             _comboBox.ToolKeyDown += ComboBoxOnToolKeyDown;
             _comboBox.AfterToolEnterEditMode += ComboBoxOnAfterToolEnterEditMode;

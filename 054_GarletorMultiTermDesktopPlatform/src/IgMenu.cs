@@ -5,7 +5,6 @@ using Garletor.MultiTerm.Desktop.Common;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Implementation;
 using Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars;
-using Garletor.MultiTerm.Desktop.Platform.Ribbon;
 
 namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 {

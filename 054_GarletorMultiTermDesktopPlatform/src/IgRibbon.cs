@@ -368,11 +368,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				{
 					if (tabLocation.CustomizationType.HasValue)
 					{
-						if (tabLocation.CustomizationType.Value == CustomizationType.HideTab)
+						if (tabLocation.CustomizationType.Value == CommandBars.CustomizationType.HideTab)
 						{
 							item.SetVisibility(false);
 						}
-						else if (tabLocation.CustomizationType.Value == CustomizationType.ShowTab)
+						else if (tabLocation.CustomizationType.Value == CommandBars.CustomizationType.ShowTab)
 						{
 							item.SetVisibility(true);
 						}

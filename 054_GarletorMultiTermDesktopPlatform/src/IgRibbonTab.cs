@@ -335,11 +335,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     // custom-item flag is taken over.
                     if (customItemLocation.CustomizationType.HasValue)
                     {
-                        if (customItemLocation.CustomizationType.Value == CustomizationType.Hide)
+                        if (customItemLocation.CustomizationType.Value == CommandBars.CustomizationType.Hide)
                         {
                             item.SetVisibility(false);
                         }
-                        else if (customItemLocation.CustomizationType.Value == CustomizationType.Show)
+                        else if (customItemLocation.CustomizationType.Value == CommandBars.CustomizationType.Show)
                         {
                             item.SetVisibility(true);
                         }

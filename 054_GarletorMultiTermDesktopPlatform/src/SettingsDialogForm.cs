@@ -508,6 +508,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             // _tableLayoutPanel
             // 
             resources.ApplyResources(this._tableLayoutPanel, "_tableLayoutPanel");
+            // The first column's style is set here: Mono takes no table layout settings from resources.
+            this._tableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 240F));
             this._tableLayoutPanel.Controls.Add(this._resetToDefaultsButton, 0, 0);
             this._tableLayoutPanel.Controls.Add(this._buttonPreview, 4, 0);
             this._tableLayoutPanel.Controls.Add(this._labelPreviewFile, 1, 0);

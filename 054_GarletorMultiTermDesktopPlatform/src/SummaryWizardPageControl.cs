@@ -11,7 +11,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 	/// <summary>
 	/// UI for the SummaryWizardControl
 	/// </summary>
-	public class SummaryWizardPageControl : UserControl, ISummaryWizardPageControl
+	public class SummaryWizardPageControl : UserControl, ISummaryWizardPageControl, IWizardControl
 	{
 		/// <summary>
 		/// Holds only the file written by the most recent LoadSummary call. DocumentCompleted

@@ -69,7 +69,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             // This assumes the service holds at least one profile. The first one is preselected on
             // every load, replacing any value set through SelectedUserProfile before the dialog
             // was shown.
-            _userProfilesControl.UserProfile = GlobalServices.UserSettingsService.UserProfiles[0];
+            _userProfilesControl.UserProfile = System.Linq.Enumerable.First(GlobalServices.UserSettingsService.UserProfiles);
         }
  
         private void _buttonPanel_ButtonClicked(Button sender, Buttons buttonType)

@@ -287,12 +287,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                                 RibbonGroupLocationAttribute r = p;
                                 if (r.CustomizationType.HasValue)
                                 {
-                                    if (r.CustomizationType.Value == CustomizationType.Remove)
+                                    if (r.CustomizationType.Value == CommandBars.CustomizationType.Remove)
                                     {
                                         item.SetVisibility(false);
 
                                     }
-                                    else if (r.CustomizationType.Value == CustomizationType.Add)
+                                    else if (r.CustomizationType.Value == CommandBars.CustomizationType.Add)
                                     {
                                         item.SetVisibility(true);
                                     }

@@ -102,7 +102,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                 RibbonQuickAccessToolbarLocationAttribute actionInfo = group.GetSetting(item.Id);
                 if (actionInfo != null)
                 {
-                    if (actionInfo.CustomizationType.HasValue && actionInfo.CustomizationType.Value == CustomizationType.Remove)
+                    if (actionInfo.CustomizationType.HasValue && actionInfo.CustomizationType.Value == CommandBars.CustomizationType.Remove)
                     {
                         item.SetVisibility(false);
                     }

@@ -209,6 +209,11 @@ namespace Garletor.MultiTerm.Desktop.Common
             // _tableLayoutPanel
             // 
             resources.ApplyResources(this._tableLayoutPanel, "_tableLayoutPanel");
+            // The rows' styles are set here: Mono takes no table layout settings from resources.
+            this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
+            this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
+            this._tableLayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this._tableLayoutPanel.Controls.Add(this._messageLabel, 0, 0);
             this._tableLayoutPanel.Controls.Add(this._listView, 0, 3);
             this._tableLayoutPanel.Controls.Add(this._selectLabel, 0, 2);

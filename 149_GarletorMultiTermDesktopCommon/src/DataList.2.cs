@@ -1385,7 +1385,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 			DoUpdate(new UpdateDelegate[] {updateDelegate});
 		}
 		
-		internal void DoUpdate(UpdateDelegate[] updateDelegates)
+		internal void DoUpdate(params UpdateDelegate[] updateDelegates)
 		{
 			if (IsUpdating)
 			{

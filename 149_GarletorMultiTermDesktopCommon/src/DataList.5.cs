@@ -976,7 +976,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 						DataListRow oldRow = _focusedRow;
 						// While selection is disabled, focus can only be cleared, not moved to a
 						// row; the old row is still repainted.
-						if ((value == null) || (List.SelectionMode != DataListSelectionMode.None))
+						if ((value == null) || (List.SelectionMode != SelectionMode.None))
 						{
 							_focusedRow = value;
 							if (_focusedRow != null)

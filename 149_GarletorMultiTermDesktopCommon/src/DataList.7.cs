@@ -18,11 +18,8 @@ using Infragistics.Win.UltraWinGrid;
 
 using Garletor.MultiTerm.Desktop.Platform;
 using log4net;
-using LogNames = Garletor.MultiTerm.Desktop.Platform.LogNames;
 
 using Garletor.MultiTerm.Desktop.Common;
-using CallStatus = Garletor.MultiTerm.Desktop.Common.CallStatus;
-using TextAlign = Garletor.MultiTerm.Desktop.Common.TextAlign;
 
 namespace Garletor.MultiTerm.Desktop.Common
 {

@@ -8,11 +8,6 @@ namespace Garletor.MultiTerm.Desktop.Common
 {
 	partial class DataList
 	{
-		/// <summary> 
-		/// Required designer variable.
-		/// </summary>
-		private System.ComponentModel.Container components = null;
-
 		#region Component Designer generated code
 		/// <summary> 
 		/// Required method for Designer support - do not modify 
@@ -169,7 +164,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 			{
 				_selectedRowsChangedNotPermanent = true;
 			
-				if (EditAction == EditAction.MouseClick && SelectedRows.Count == 1)
+				if (EditAction == EditAction.Click && SelectedRows.Count == 1)
 				{
 					StartEditing(SelectedRows[0].ViewIndex);
 				}

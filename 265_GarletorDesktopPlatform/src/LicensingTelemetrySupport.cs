@@ -32,12 +32,12 @@ namespace Garletor.Desktop.Platform
 		}
 
 		/// <summary>
-		/// The event name is sent with the exception as the "EventName" property.
+		/// The event name is sent with the exception as the "Name" property.
 		/// </summary>
 		public void TrackExceptionWithEvent(Exception e, string eventName, IDictionary<string, string> properties = null, IDictionary<string, double> metrics = null)
 		{
 			var withEvent = properties == null ? new Dictionary<string, string>() : new Dictionary<string, string>(properties);
-			withEvent["EventName"] = eventName;
+			withEvent["Name"] = eventName;
 			_telemetryService.TrackException(e, withEvent, metrics);
 		}
 

@@ -9,5 +9,11 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>The index's locale, such as "en-US".</summary>
         string Locale { get; }
+
+        /// <summary>The index's name as the termbase shows it.</summary>
+        string Label { get; }
+
+        /// <summary>True for an index that only takes target terms.</summary>
+        bool TargetOnly { get; }
     }
 }

@@ -12,5 +12,25 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>True for a termbase in a local file, false for one on a server.</summary>
         bool _IsLocal { get; }
+
+        string Name { get; }
+
+        /// <summary>The termbase file's path, or its address on the server.</summary>
+        string _Path { get; }
+
+        bool IsReadOnly { get; }
+
+        /// <summary>What the signed-in user may do in the termbase.</summary>
+        IAccessPermissions AccessPermissions { get; }
+
+        FilterDefinitions FilterDefinitions { get; }
+
+        LayoutDefinitions LayoutDefinitions { get; }
+
+        ImportDefinitions ImportDefinitions { get; }
+
+        ExportDefinitions ExportDefinitions { get; }
+
+        InputModelDefinitions InputModelDefinitions { get; }
     }
 }

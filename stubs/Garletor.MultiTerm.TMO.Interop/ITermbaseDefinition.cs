@@ -4,7 +4,7 @@ namespace Garletor.MultiTerm.TMO.Interop
     public interface ITermbaseDefinition
     {
         /// <summary>The language indexes of the termbase.</summary>
-        IIndexes Indexes { get; }
+        Indexes Indexes { get; }
 
         /// <summary>The definition as XML (an Output/Object document with its languages and fields).</summary>
         string _Definition { get; }

@@ -6,5 +6,7 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         /// <summary>The number of entries that have terms in the index of the given language.</summary>
         int get_NumberOfEntriesInIndex(string IndexName);
+
+        string Description { get; }
     }
 }

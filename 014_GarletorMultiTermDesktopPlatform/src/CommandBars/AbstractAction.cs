@@ -397,7 +397,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
             Enabled = _enabledCondition.Value;
         }
 
-        protected Extensions.ICondition AvailableCondition
+        protected Platform.Extensions.ICondition AvailableCondition
         {
             get
             {
@@ -425,7 +425,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
             }
         }
 
-        protected Extensions.ICondition EnabledCondition
+        protected Platform.Extensions.ICondition EnabledCondition
         {
             get
             {

@@ -23,6 +23,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// A checked-button, that only indicates whether a state is toggled on or off, 
         /// for example a toggle fullscreen checkbox.
         /// </summary>
-        ToggleButtonWithIcon
+        ToggleButtonWithIcon,
+        /// <summary>
+        /// A drop-down menu whose button shows the image and text of its current entry.
+        /// </summary>
+        ImageAndText,
+        // The same styles under the names the program's actions use.
+        Check = ToggleButton,
+        Toggle = ToggleButton,
+        ToolbarToggle = ToggleButtonWithIcon
     }
 }

@@ -16,6 +16,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// No auto-completion.
         /// </summary>
-        None
+        None,
+        // The same types under the names the Windows Forms command bars use.
+        Standard = Default,
+        Search = Custom
     }
 }

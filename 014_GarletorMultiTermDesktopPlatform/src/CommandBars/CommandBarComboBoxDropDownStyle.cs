@@ -12,6 +12,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// The user cannot directly edit the text portion.
         /// </summary>
-        DropDownList
+        DropDownList,
+        /// <summary>
+        /// The list is always shown below the editable text portion.
+        /// </summary>
+        Simple
     }
 }

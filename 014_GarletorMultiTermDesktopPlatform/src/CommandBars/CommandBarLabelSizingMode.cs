@@ -16,6 +16,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// The label stretches to occupy the full width of the docking area.
         /// </summary>
-        Stretch
+        Stretch,
+        // The same modes under the names the Windows Forms command bars use.
+        AutoSizing = AutoSize,
+        AutoFit = AutoSize,
+        Spring = Stretch,
+        AutoSpring = Stretch
     }
 }

@@ -18,6 +18,37 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// The given command item has been renamed.
         /// </summary>
-        Renamed
+        Renamed,
+
+        /// <summary>
+        /// The user has made the item visible in the ribbon customization dialog (a new custom item
+        /// or a shown default one).
+        /// </summary>
+        New,
+
+        /// <summary>
+        /// The user has hidden one of the program's default items in the ribbon customization dialog.
+        /// </summary>
+        StudioDefault,
+
+        /// <summary>
+        /// The given group is hidden in its ribbon tab.
+        /// </summary>
+        Hide,
+
+        /// <summary>
+        /// The given group is shown in its ribbon tab.
+        /// </summary>
+        Show,
+
+        /// <summary>
+        /// The given ribbon tab is hidden.
+        /// </summary>
+        HideTab,
+
+        /// <summary>
+        /// The given ribbon tab is shown.
+        /// </summary>
+        ShowTab
     }
 }

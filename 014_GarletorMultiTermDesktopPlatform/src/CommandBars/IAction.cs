@@ -105,6 +105,15 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// The hover background color.
         /// </summary>
         HoverBackgroundColor = 0x8000,
+        // The same properties under the names the Windows Forms command bars use.
+        Caption = Text,
+        ToolTip = ToolTipText,
+        Description = ToolTipText,
+        DisplayStyle = ShowText,
+        Shortcut = Shortcuts,
+        KeyGesture = Shortcuts,
+        Visible = Available,
+        FixedSize = Size,
         /// <summary>
         /// All properties.
         /// </summary>

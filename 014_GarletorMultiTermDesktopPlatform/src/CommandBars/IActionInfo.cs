@@ -35,7 +35,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// Quick access toolbar.
         /// </summary>
-        QuickAccessToolbar
+        QuickAccessToolbar,
+        // The same origins under the names the Windows Forms command bars use.
+        QAT = QuickAccessToolbar,
+        CommandBar = Toolbar,
+        Ui = Menu
     }
 
     /// <summary>

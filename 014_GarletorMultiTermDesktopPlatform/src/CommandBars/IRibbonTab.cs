@@ -7,6 +7,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
 	/// </summary>
 	public interface IRibbonTab : ICommandBar, ICommandBarItem, IRibbonCustomizationItem
 	{
+		/// <summary>
+		/// The tab's id, which is both its command bar id and its item id.
+		/// </summary>
+		new string Id { get; }
+
 		string Text { get; set; }
 
 		string KeyTip { get; set; }

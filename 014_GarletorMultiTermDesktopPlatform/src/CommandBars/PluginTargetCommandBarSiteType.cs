@@ -8,6 +8,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
 		Window,
 		View,
 		ViewPart,
-		ViewPartCommandBarProvider
+		ViewPartCommandBarProvider,
+
+		/// <summary>
+		/// Not tied to a window, view or view part: its shortcut works everywhere.
+		/// </summary>
+		Global
 	}
 }

@@ -10,6 +10,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
 		Left,
 		Right,
 		Floating,
-		Default
+		Default,
+		None = Default
 	}
 }

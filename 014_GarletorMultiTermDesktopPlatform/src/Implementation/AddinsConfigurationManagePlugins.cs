@@ -13,7 +13,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         TargetCommandBarSiteType = PluginTargetCommandBarSiteType.Window,
         Category = "Category_Window",
         Size = ActionSize.Large)]
-    [CommandBars.Extensions.RibbonGroupLocation("AddinsRibbonTab/AddinsConfigurationRibbonGroup", InsertAfter = "garletorOpenExchange")]
+    [Platform.CommandBars.Extensions.RibbonGroupLocation("AddinsRibbonTab/AddinsConfigurationRibbonGroup", InsertAfter = "garletorOpenExchange")]
     class AddinsConfigurationManagePlugins : AbstractStaticAction
     {
         public override void Execute()

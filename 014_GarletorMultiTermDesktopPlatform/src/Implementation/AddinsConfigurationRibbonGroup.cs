@@ -9,7 +9,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
     /// </summary>
     [PluginRibbonGroup("AddinsConfigurationRibbonGroup",
     "AddinsConfigurationRibbonGroup_Name", "AddinsConfigurationRibbonGroup_Description",
-    CommandBars.PluginTargetCommandBarSiteType.Window, Size = CommandBars.ActionSize.Large)]
+    PluginTargetCommandBarSiteType.Window, Size = ActionSize.Large)]
 
     [RibbonGroupLocation("AddinsRibbonTab")]
     internal class AddinsConfigurationRibbonGroup : IPluginRibbonGroup

@@ -16,8 +16,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         {
             var attribute = (ViewPartAttribute)extension.ExtensionAttribute;
             var auxAttributes = extension.GetAuxiliaryExtensionAttributes<DockingViewPartOptionsAttribute>();
-            // Only the first options attribute counts; without one the toolbar sits on the right.
-            _toolBarLocation = auxAttributes.Length > 0 ? auxAttributes[0].ToolBarLocation : DockingViewPartToolBarLocation.Right;
+            // Only the first options attribute counts; without one the toolbar stays in the view part's own area.
+            _toolBarLocation = auxAttributes.Length > 0 ? auxAttributes[0].ToolBarLocation : DockingViewPartToolBarLocation.ViewPartToolBarArea;
 
             var attributes = extension.GetAuxiliaryExtensionAttributes<DockingViewPartLayoutAttribute>();
             LayoutDescriptors = new List<DockingViewPartLayoutDescriptor>(attributes.Length);

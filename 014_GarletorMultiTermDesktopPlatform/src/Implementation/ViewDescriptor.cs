@@ -30,7 +30,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             {
                 // Any attribute that is not the platform ViewAttribute is cast to the integration
                 // API type. Any other type throws InvalidCastException here.
-                Init((IntegrationApi.Extensions.ViewAttribute)extension.ExtensionAttribute);
+                Init((Garletor.Desktop.IntegrationApi.Extensions.ViewAttribute)extension.ExtensionAttribute);
             }
 
             // Only the first licensing attribute of each kind is read. Without one,
@@ -63,7 +63,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             InsertAfter = attribute.InsertAfter;
         }
 
-        private void Init(IntegrationApi.Extensions.ViewAttribute attribute)
+        private void Init(Garletor.Desktop.IntegrationApi.Extensions.ViewAttribute attribute)
         {
             Id = attribute.Id;
             Name = attribute.Name;

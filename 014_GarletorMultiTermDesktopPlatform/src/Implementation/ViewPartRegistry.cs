@@ -3,7 +3,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
     using System;
     using Core.PluginFramework;
     using Core.PluginFramework.Integration;
-    using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+    using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 
     using Extensions;
 

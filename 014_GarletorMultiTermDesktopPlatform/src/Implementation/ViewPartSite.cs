@@ -1,6 +1,5 @@
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation
 {
-    using References;
     using Garletor.MultiTerm.Desktop.Platform.Services;
     using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 

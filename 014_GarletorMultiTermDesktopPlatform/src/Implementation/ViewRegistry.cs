@@ -5,7 +5,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
     using Core.PluginFramework;
     using Core.PluginFramework.Integration;
     using Core.PluginFramework.Util;
-    using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+    using Garletor.Desktop.IntegrationApi.Extensions.Internal;
     using Garletor.MultiTerm.Desktop.Platform.Extensions;
 
     internal static class ViewRegistry
@@ -25,7 +25,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
                     descriptors.Add(new ViewDescriptor(extension));
                 }
 
-                descriptors.AddRange(ExtensionsFactory.Create<IntegrationApi.Extensions.ViewAttribute, ViewDescriptor>());
+                descriptors.AddRange(ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.ViewAttribute, ViewDescriptor>());
 
                 // Both sources are sorted together, so views of either kind can be placed relative
                 // to one another.
@@ -55,8 +55,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         /// </summary>
         public static void InitializeIntegrationControllers()
         {
-            ExtensionsFactory.Create<Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal.BindControllerAttribute, IBindedController>();
-            ExtensionsFactory.Create<Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.ViewAttribute, AbstractController>();
+            ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindControllerAttribute, IBindedController>();
+            ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.ViewAttribute, AbstractController>();
         }
     }
 }

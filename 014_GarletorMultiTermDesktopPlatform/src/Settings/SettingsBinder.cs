@@ -362,9 +362,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.Settings
                     bool prevIsInherited = _isInherited;
                     _isInherited = setting.Inherited;
 
-                    // In per-group mode, formatting runs on every update, because another setting
-                    // in the group may change the shared mark.
-                    if ((prevIsInherited != _isInherited) || force || _formatter.Mode == InheritanceFormattingMode.PerGroupOfSettings)
+                    // In on-setting-changed mode, formatting runs on every update, because the value
+                    // as well as inheritance decides the mark.
+                    if ((prevIsInherited != _isInherited) || force || _formatter.Mode == SettingInheritanceFormatMode.OnSettingChanged)
                     {
                         _formatter.Format(_control, _propertyName, _settingsGroup, _settingId, _isInherited);
                     }

@@ -102,7 +102,7 @@ namespace Garletor.MultiTerm.Core.Common.DataContainers
                 User = new TerminologyUserCredentials(credential.UserName, token, credential.AuthToken, credential.ExpirationDate, GetTokenType(credential));
             else
                 // user name is normalized (retrieved from the ID4 token)
-                User = new TerminologyUserCredentials(credential.UserName, credential.Password, credential.UserType)
+                User = new TerminologyUserCredentials(credential.UserName, credential.Password, GetTokenType(credential))
                 {
                     AuthToken = credential.AuthToken,
                     SamlToken = token,

@@ -47,8 +47,7 @@ internal class ActionsRegistry : IActionRegistry
 	}
 
 	/// <summary>
-	/// Builds one descriptor per action, in registration order, whether or not it declares any
-	/// locations.
+	/// The actions that declare an ActionAttribute, in registration order.
 	/// </summary>
 	public IEnumerable<IActionInfo> GetActionInfos()
 	{
@@ -64,6 +63,10 @@ internal class ActionsRegistry : IActionRegistry
 		return actionInfos;
 	}
 
+	/// <summary>
+	/// Builds one descriptor per action, in registration order, whether or not it declares any
+	/// locations.
+	/// </summary>
 	public List<IPluginCommandBarItemDescriptor> GetActionDescriptors()
 	{
 		var actionDescriptors = new List<IPluginCommandBarItemDescriptor>();

@@ -20,7 +20,7 @@ namespace Garletor.Desktop.Platform.Implementation
         {
             // Requires the view to already have a site; it is looked up each time a context is
             // requested.
-            return _view.ServiceContext;
+            return _view.ViewSite.ServiceContext;
         }
     }
 }

@@ -1,10 +1,11 @@
 namespace Garletor.Desktop.Platform.Services
 {
     /// <summary>
-    /// Where a job stands.
+    /// Where a job stands. A new job is Queued (the first value): the job service runs queued jobs.
     /// </summary>
     public enum JobStatus
     {
+        Queued,
         None,
         Scheduled,
         Pending,
@@ -12,7 +13,6 @@ namespace Garletor.Desktop.Platform.Services
         Running,
         InProgress,
         Progressing,
-        Queued,
         Cancelling,
         Cancelled,
         Canceled,

@@ -1,7 +1,6 @@
 using System;
 
 using Garletor.Core.PluginFramework;
-using Garletor.Core.PluginFramework.Extensions;
 using Garletor.Core.PluginFramework.Validation;
 using Garletor.Core.Settings;
 

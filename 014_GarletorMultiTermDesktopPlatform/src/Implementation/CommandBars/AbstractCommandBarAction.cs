@@ -161,6 +161,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 			get { return _window; }
 		}
 
+		/// <summary>
+		/// The menu shortcut for a key combination; the two enumerations share their values.
+		/// </summary>
+		protected static System.Windows.Forms.Shortcut ConvertKeysToShortcut(System.Windows.Forms.Keys keys)
+		{
+			return (System.Windows.Forms.Shortcut)keys;
+		}
+
 		protected virtual void OnShowTextChanged()
 		{
 		}
@@ -214,12 +222,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 	                    {
 	                        // If the group's parent is not an IRibbonTab, or the tab has no
 	                        // parent, no command bar is updated here.
-	                        parentRibbonTab.Parent.UpdateCommandBar(visualPropertiesOnly: true);
+	                        parentRibbonTab.Parent.UpdateCommandBar(force: true);
 	                    }
 	                }
 	                else
 	                {
-	                    Parent.UpdateCommandBar(visualPropertiesOnly: true);
+	                    Parent.UpdateCommandBar(force: true);
 	                }
 
 	                //refresh the first parent menu(additionally, refresh all parent menus).
@@ -238,7 +246,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 
 	                    if (parentMenu != null)
 	                    {
-	                        parentMenu.UpdateCommandBar(visualPropertiesOnly: true);
+	                        parentMenu.UpdateCommandBar(force: true);
 	                    }
 	                }
 	            }

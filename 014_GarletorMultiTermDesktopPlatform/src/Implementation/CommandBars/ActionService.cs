@@ -70,7 +70,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
             //Integration Api actions
 		    var integrationActionPoint =
 		        StudioPlatform.Studio.PluginRegistry
-		            .GetExtensionPoint<Desktop.IntegrationApi.Extensions.ActionAttribute>();
+		            .GetExtensionPoint<Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute>();
 		    foreach (var extension in integrationActionPoint.Extensions)
 		    {
                 var integrationAction = new Implementation.Integration.IntegrationActionInfo(this, extension);
@@ -331,9 +331,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 					var storeItem = ExtensionsRepository.Instance.FirstOrDefault(action);
 					// Bind actions can veto execution: when their Execute returns false, the main
 					// action does not run and no After event is raised.
-					if (storeItem != null && storeItem.AttributeType == typeof(Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute))
+					if (storeItem != null && storeItem.AttributeType == typeof(Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute))
 					{
-						var bindAction = storeItem.DefaultInstance as Desktop.IntegrationApi.Extensions.Internal.IAction;
+						var bindAction = storeItem.DefaultInstance as Garletor.Desktop.IntegrationApi.Extensions.Internal.IAction;
 						if (bindAction != null && !bindAction.Execute())
 						{
 							// cancel

@@ -53,7 +53,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
                 return shortcuts;
             }
 
-            if (GetShortcutsForExtension<Desktop.IntegrationApi.Extensions.ActionAttribute>(settingId, out shortcuts))
+            if (GetShortcutsForExtension<Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute>(settingId, out shortcuts))
             {
                 return shortcuts;
             }
@@ -116,7 +116,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
                 List<Desktop.Platform.CommandBars.ShortcutAttribute> shortcutAttributes = new
                     List<Desktop.Platform.CommandBars.ShortcutAttribute>(extension.GetAuxiliaryExtensionAttributes<Desktop.Platform.CommandBars.ShortcutAttribute>());
 
-                Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.ShortcutAttribute[] newShortcutAttributes = extension.GetAuxiliaryExtensionAttributes<Desktop.IntegrationApi.Extensions.ShortcutAttribute>();
+                Garletor.Desktop.IntegrationApi.Extensions.ShortcutAttribute[] newShortcutAttributes = extension.GetAuxiliaryExtensionAttributes<Garletor.Desktop.IntegrationApi.Extensions.ShortcutAttribute>();
                 // Integration API shortcuts are converted to the platform type so both kinds are
                 // filtered together. They carry no profile id here, so they only count as
                 // profile-neutral defaults.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
-using Garletor.MultiTerm.Desktop.Platform.Imaging;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 {

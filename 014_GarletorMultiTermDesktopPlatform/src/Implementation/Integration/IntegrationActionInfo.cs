@@ -5,11 +5,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Core.PluginFramework;
 using Garletor.Core.PluginFramework.Integration;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
-using Garletor.MultiTerm.Desktop.Platform.CommandBars.Ribbons;
 using Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars;
+using ActionAttribute = Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Integration
 {

@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Garletor.Core.PluginFramework;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Integration
 {
+    // The integration API's attributes, not the platform's own of the same names in the enclosing namespace.
+    using ViewAttribute = Garletor.Desktop.IntegrationApi.Extensions.ViewAttribute;
+    using ViewPartAttribute = Garletor.Desktop.IntegrationApi.Extensions.ViewPartAttribute;
+
     /// <summary>
     /// Builds a docking view part from either a ViewPart or a View extension; any other attribute
     /// type is rejected in the constructor.

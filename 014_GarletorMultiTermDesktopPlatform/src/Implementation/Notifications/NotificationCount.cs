@@ -1,13 +1,6 @@
 using System;
 using Garletor.Core.Globalization;
-using Garletor.MultiTerm.Core.Title;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Actions;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Notifications;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Notifications.Panel;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
-using Garletor.MultiTerm.Desktop.Platform.Core;
-using Garletor.MultiTerm.Desktop.Platform.UserInterface.DocumentFeedbackPanelConverter;
-using Garletor.MultiTerm.Desktop.Platform.UserInterface.NotificationPage;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Notifications
 {

@@ -7,7 +7,6 @@ using System.Security;
 using System.Security.Policy;
 using System.ServiceModel;
 using System.Text;
-using Garletor.MultiTerm.Desktop.Platform.Inprocess;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Proxy

@@ -2,11 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
-using Garletor.MultiTerm.Desktop.Platform.Native.Help;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Garletor.MultiTerm.Desktop.Platform.Implementation.Logging;
 using Garletor.MultiTerm.Desktop.Platform.Properties;
 using MultiTerm.Core.Telemetry;
 

@@ -11,7 +11,7 @@ using log4net.Config;
 using log4net.Layout;
 using log4net.Appender;
 using System.Windows.Forms;
-using Garletor.MultiTerm.Versioning;
+using Garletor.Versioning;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
 {

@@ -411,7 +411,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                     // same key then skip the dialog.
                     if (dlg.DontAskAgain)
                     {
-                        _settings.GetSetting(answerSettingKey).Value = result;
+                        _settings.GetSetting<DialogResult>(answerSettingKey).Value = result;
                     }
 
                     return result;
@@ -479,7 +479,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                     // even when the box was ticked.
                     if (result != DialogResult.Cancel && dlg.DontAskAgain)
                     {
-                        _settings.GetSetting(answerSettingKey).Value = result;
+                        _settings.GetSetting<DialogResult>(answerSettingKey).Value = result;
                     }
 
                     return result;
@@ -567,11 +567,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
             // again.
             if (res != DialogResult.Cancel)
             {
-                _settings.GetSetting(answerSettingKey).Value = res;
+                _settings.GetSetting<DialogResult>(answerSettingKey).Value = res;
             }
             else
             {
-                _settings.GetSetting(answerSettingKey).Reset();
+                _settings.GetSetting<DialogResult>(answerSettingKey).Reset();
             }
         }
 

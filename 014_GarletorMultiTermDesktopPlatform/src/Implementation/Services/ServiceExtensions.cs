@@ -61,7 +61,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         /// is needed because the view plugin services are registered after the desktop plugin services
         /// so when registering the desktop plugins services the view plugin services are skipped.
         /// </remarks>
-        public static void RegisterPluginServices(IServiceContext context, ServiceScope scope)
+        public static void RegisterPluginServices(this IServiceContext context, ServiceScope scope)
         {
             RegisterPluginServices(context, scope, null);
         }
@@ -76,7 +76,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         /// is needed because the view plugin services are registered after the desktop plugin services
         /// so when registering the desktop plugins services the view plugin services are skipped.
         /// </remarks>
-        public static void RegisterPluginServices(IServiceContext context, string viewId)
+        public static void RegisterPluginServices(this IServiceContext context, string viewId)
         {
             RegisterPluginServices(context, ServiceScope.View, viewId);
         }
@@ -92,7 +92,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         /// is needed because the view plugin services are registered after the desktop plugin services
         /// so when registering the desktop plugins services the view plugin services are skipped.
         /// </remarks>
-        public static void RegisterPluginServices(IServiceContext context, ServiceScope scope, string viewId)
+        public static void RegisterPluginServices(this IServiceContext context, ServiceScope scope, string viewId)
         {
             // first check for exact match
             ServiceScopeRecord record = new ServiceScopeRecord(scope, viewId);

@@ -4,7 +4,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
 
     using Microsoft.Win32;
 
-    using Garletor.MultiTerm.Versioning;
+    using Garletor.Versioning;
 
     /// <summary>
     /// Static class to wrap GUI options.

@@ -95,7 +95,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
 				}
 				catch (Exception ex)
 				{
-					GlobalServices.LoggingService.GetLogger(typeof(Services.IUserSettingsService).Name).Error("Error loading user profile: " + _filePath, ex);
+					GlobalServices.LoggingService.GetLogger(typeof(Platform.Services.IUserSettingsService).Name).Error("Error loading user profile: " + _filePath, ex);
 
 					// Create a backup of the profile then carry on, returning default settings for now.
 					try
@@ -103,13 +103,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
 						// For example "profile.xml" is copied to "profile.xml.bak". An existing
 						// backup is overwritten, so only the latest failed file is kept.
 						string backupPath = _filePath + ".bak";
-						GlobalServices.LoggingService.GetLogger(typeof(Services.IUserSettingsService).Name).Info("Creating backup of user profile: " + backupPath);
+						GlobalServices.LoggingService.GetLogger(typeof(Platform.Services.IUserSettingsService).Name).Info("Creating backup of user profile: " + backupPath);
 
 						File.Copy(_filePath, backupPath, true);
 					}
 					catch (Exception ex2)
 					{
-						GlobalServices.LoggingService.GetLogger(typeof(Services.IUserSettingsService).Name).Error("Failed to mae backup of invalid user profile.", ex2);
+						GlobalServices.LoggingService.GetLogger(typeof(Platform.Services.IUserSettingsService).Name).Error("Failed to mae backup of invalid user profile.", ex2);
 					}
 				}
 			}

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Garletor.MultiTerm.MultiTermMediaBundle;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Settings
 {

@@ -16,7 +16,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Common.UserProfile.Actions
 		Name = "ManageUserProfilesAction",
 		Description = "ManageUserProfilesAction_Description",
 		Icon = "UserProfiles",
-		TargetCommandBarSiteType = PluginTargetCommandBarSiteType.MainApplicationMenu,
+		TargetCommandBarSiteType = PluginTargetCommandBarSiteType.Window,
 		Category = "Category_Window")]
 	public class ManageUserProfilesAction: AbstractStaticAction
 	{

@@ -12,11 +12,4 @@ namespace Garletor.Desktop.Platform.CommandBars.Extensions;
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 public sealed class RibbonApplicationMenuLocationAttribute : AbstractCommandBarItemLocationAttribute
 {
-	/// <summary>
-	/// Defaults to empty strings so readers need not test for null; this type has no validation of
-	/// its own and does not derive from the shared location base.
-	/// </summary>
-	public string Path { get; set; } = String.Empty;
-	public string InsertBefore { get; set; } = String.Empty;
-	public string InsertAfter { get; set; } = String.Empty;
 }

@@ -57,7 +57,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
         {
             get
             {
-                return InternalLocationAttributeBuilder.Instance.Build<RibbonGroupLocationAttribute, IntegrationApi.Extensions.RibbonGroupAttribute>(_extension);
+                return InternalLocationAttributeBuilder.Instance.Build<RibbonGroupLocationAttribute, Garletor.Desktop.IntegrationApi.Extensions.RibbonGroupAttribute>(_extension);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
         {
             get
             {
-                return InternalLocationAttributeBuilder.Instance.Build<ContextMenuLocationAttribute, IntegrationApi.Extensions.ActionAttribute>(_extension);
+                return InternalLocationAttributeBuilder.Instance.Build<ContextMenuLocationAttribute, Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute>(_extension);
             }
         }
 

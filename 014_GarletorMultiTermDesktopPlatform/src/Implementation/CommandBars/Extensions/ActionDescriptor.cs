@@ -38,13 +38,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
                 return (ActionAttribute)extensionAttribute;
             }
 
-            var attribute = extensionAttribute as IntegrationApi.Extensions.ActionAttribute;
+            var attribute = extensionAttribute as Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute;
             if (attribute != null)
             {
                 IActionContext ctx = ContextFactory.GetActionContext(attribute.ContextByType);
                 // Only the first layout attribute is used. Without one, the size is ActionSize
                 // value 0.
-                var actionLayout = extension.ExtensionType.GetAttributes<IntegrationApi.Extensions.ActionLayoutAttribute>().FirstOrDefault();
+                var actionLayout = extension.ExtensionType.GetAttributes<Garletor.Desktop.IntegrationApi.Extensions.ActionLayoutAttribute>().FirstOrDefault();
 
                 return new Platform.CommandBars.ActionAttribute()
                 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Garletor.Core.PluginFramework;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
-using Garletor.MultiTerm.Desktop.Platform.Exceptions;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions
 {
@@ -19,7 +18,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
         {
             // Only locations that target a plugin ribbon tab or plugin menu are kept. Ribbon tabs
             // become ribbon group locations and menus become context menu locations.
-            return InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, IntegrationApi.Extensions.ActionLayoutAttribute>(extension,
+            return InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, Garletor.Desktop.IntegrationApi.Extensions.ActionLayoutAttribute>(extension,
                         location => location.TargetAttributeType == typeof(PluginRibbonTabAttribute) || location.TargetAttributeType == typeof(PluginMenuAttribute),
                         (layoutAttribute, location) =>
                         {

@@ -4,13 +4,14 @@ using System.Linq;
 
 using Garletor.Core.PluginFramework;
 using Garletor.Core.PluginFramework.Util;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.Implementation;
 using Garletor.MultiTerm.Desktop.Platform.Services;
+using IAction = Garletor.MultiTerm.Desktop.Platform.CommandBars.IAction;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions
 {
@@ -1550,13 +1551,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 
 			// The integration API attributes are mapped to the same descriptor types as the
 			// platform attributes. Both end up in the same target table.
-			AddExtensionDescriptors<IntegrationApi.Extensions.ActionAttribute>((extension) => new ActionDescriptor(extension));
+			AddExtensionDescriptors<Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute>((extension) => new ActionDescriptor(extension));
 
 			AddExtensionDescriptors<PluginCommandBarControlAttribute>((extension) => new PluginCommandBarControlDescriptor(extension));
 			AddExtensionDescriptors<PluginRibbonTabAttribute>((extention) => new PluginRibbonTabDescriptor(extention));
 			AddExtensionDescriptors<PluginRibbonGroupAttribute>((extention) => new PluginRibbonGroupDescriptor(extention));
 
-			AddExtensionDescriptors<IntegrationApi.Extensions.RibbonGroupAttribute>((extention) => new PluginRibbonGroupDescriptor(extention));
+			AddExtensionDescriptors<Garletor.Desktop.IntegrationApi.Extensions.RibbonGroupAttribute>((extention) => new PluginRibbonGroupDescriptor(extention));
 
 			AddExtensionDescriptors<PluginMenuAttribute>((extension) => new PluginMenuDescriptor(extension));
 			AddExtensionDescriptors<PluginPopupControlContainerAttribute>((extension) => new PluginPopupControlContainerDescriptor(extension));

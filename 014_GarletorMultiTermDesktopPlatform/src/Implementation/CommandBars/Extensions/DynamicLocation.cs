@@ -1,7 +1,7 @@
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions
 {
 	using System;
-	using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+	using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 
 	/// <summary>
 	/// A location assembled at runtime instead of declared as a type. Its anchors and path are set

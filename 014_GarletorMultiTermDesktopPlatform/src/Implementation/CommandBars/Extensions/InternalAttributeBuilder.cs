@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+using Garletor.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Core.PluginFramework;
 

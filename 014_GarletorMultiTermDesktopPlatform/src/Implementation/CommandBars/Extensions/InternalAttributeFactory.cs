@@ -1,7 +1,7 @@
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensions
 {
-	using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
-	using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+	using Garletor.Desktop.IntegrationApi.Extensions;
+	using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 	using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
 
 	/// <summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Core.PluginFramework;
 
@@ -24,7 +24,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			// RibbonGroupAttribute or ActionAttribute therefore finds no builder.
 			_builders = new Dictionary<Type, ILocationBuilder>
 			{
-				{ typeof(IntegrationApi.Extensions.RibbonGroupAttribute), new RibbonGroupLocationBuilder() },
+				{ typeof(Garletor.Desktop.IntegrationApi.Extensions.RibbonGroupAttribute), new RibbonGroupLocationBuilder() },
 				{ typeof(ActionAttribute), new ActionLocationBuilder() },
 			};
 		}
@@ -35,7 +35,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			IExtension extension
 		)
 			where TInternalAttribute : AbstractCommandBarItemLocationAttribute, new()
-			where TTargetAttribute : IntegrationApi.Extensions.AbstractCommandBarItemAttribute
+			where TTargetAttribute : Garletor.Desktop.IntegrationApi.Extensions.AbstractCommandBarItemAttribute
 		{
 			// first check to see if there are already specified and compiled locations
 			var locations = extension.GetAuxiliaryExtensionAttributes<TInternalAttribute>();

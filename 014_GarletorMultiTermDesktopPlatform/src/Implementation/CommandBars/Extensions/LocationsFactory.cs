@@ -2,8 +2,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 {
 	using System;
 	using System.Collections.Generic;
-	using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
-	using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions.Internal;
+	using Garletor.Desktop.IntegrationApi.Extensions;
+	using Garletor.Desktop.IntegrationApi.Extensions.Internal;
 
 	internal static class LocationsFactory
 	{
@@ -32,7 +32,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			}
 
 			var ribbonGroupLayoutAttribute =
-				TypeExtensions.GetAttributeOrDefault<IntegrationApi.Extensions.RibbonGroupAttribute>(
+				TypeExtensions.GetAttributeOrDefault<Garletor.Desktop.IntegrationApi.Extensions.RibbonGroupAttribute>(
 					locationAware.LocationByType);
 			if (ribbonGroupLayoutAttribute != null)
 			{

@@ -51,7 +51,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			get
 			{
 				var attrs = base.RibbonQuickAccessToolbarLocationAttributes.ToList();
-				var qatSettings = Services.GlobalServices.UserSettingsService.UserSettings
+				var qatSettings = Platform.Services.GlobalServices.UserSettingsService.UserSettings
 					.GetSettingsGroup<RibbonCustomizationQATSettingsGroup>("Ribbon.QAT.Locations");
 				var qatAttr = qatSettings.GetSetting(Id);
 				if (qatAttr != null)
@@ -70,7 +70,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			get
 			{
 				var attrs = base.RibbonGroupsLocationAttributes.ToList();
-				var ribbonCustomizationActionsSettings = Services.GlobalServices.UserSettingsService.UserSettings
+				var ribbonCustomizationActionsSettings = Platform.Services.GlobalServices.UserSettingsService.UserSettings
 					.GetSettingsGroup<RibbonCustomizationActionsSettingsGroup>("Ribbon.Actions.Locations");
 				var ribbonGroupsLocationAttributes = ribbonCustomizationActionsSettings.GetSetting(Id);
 				if (ribbonGroupsLocationAttributes != null)

@@ -40,7 +40,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			get
 			{
 				var attrs = base.RibbonGroupsLocationAttributes.ToList();
-				var ribbonCustomizationActionsSettings = Services.GlobalServices.UserSettingsService.UserSettings
+				var ribbonCustomizationActionsSettings = Platform.Services.GlobalServices.UserSettingsService.UserSettings
 					.GetSettingsGroup<RibbonCustomizationActionsSettingsGroup>("Ribbon.Actions.Locations");
 				var ribbonGroupsLocationAttributes = ribbonCustomizationActionsSettings.GetSetting(Id);
 				if (ribbonGroupsLocationAttributes != null)

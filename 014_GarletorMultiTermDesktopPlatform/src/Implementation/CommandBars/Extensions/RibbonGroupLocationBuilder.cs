@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Garletor.MultiTerm.Desktop.IntegrationApi.Extensions;
+using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.Core.PluginFramework;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions;

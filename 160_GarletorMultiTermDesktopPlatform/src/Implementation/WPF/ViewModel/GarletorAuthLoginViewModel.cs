@@ -1,7 +1,6 @@
 using System;
 using Garletor.Core.PluginFramework;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
-using Garletor.MultiTerm.Desktop.Common.Controls;
 using System.Windows;
 using Garletor.MultiTerm.Desktop.Platform.MVVM;
 

@@ -30,7 +30,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
             // The title depends only on the mode, so WizardMode must be set in the data before
             // construction.
             base.Title = (wizardData.WizardMode == AddEditServerWizardMode.AddServer) ? StringResources.AddEditServerDialog_AddServer : StringResources.AddEditServerDialog_EditServer;
-            TitleIcon = Platform.ServerConnectionPlugin.Implementation.WPF.ImageResources.server;
+            TitleIcon = Platform.ServerConnectionPlugin.ImageResources.server;
         }
 
         #endregion

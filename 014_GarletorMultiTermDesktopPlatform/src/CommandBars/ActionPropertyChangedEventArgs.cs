@@ -1,0 +1,43 @@
+using System;
+
+namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
+{
+	/// <summary>
+	/// Tells which properties of an action changed; one shared instance for each single property.
+	/// </summary>
+	public class ActionPropertyChangedEventArgs : EventArgs
+	{
+		public static readonly ActionPropertyChangedEventArgs Text = new ActionPropertyChangedEventArgs(ActionProperties.Text);
+		public static readonly ActionPropertyChangedEventArgs ToolTipText = new ActionPropertyChangedEventArgs(ActionProperties.ToolTipText);
+		public static readonly ActionPropertyChangedEventArgs Icon = new ActionPropertyChangedEventArgs(ActionProperties.Icon);
+		public static readonly ActionPropertyChangedEventArgs Enabled = new ActionPropertyChangedEventArgs(ActionProperties.Enabled);
+		public static readonly ActionPropertyChangedEventArgs Available = new ActionPropertyChangedEventArgs(ActionProperties.Available);
+		public static readonly ActionPropertyChangedEventArgs Style = new ActionPropertyChangedEventArgs(ActionProperties.Style);
+		public static readonly ActionPropertyChangedEventArgs Checked = new ActionPropertyChangedEventArgs(ActionProperties.Checked);
+		public static readonly ActionPropertyChangedEventArgs ActionGroup = new ActionPropertyChangedEventArgs(ActionProperties.ActionGroup);
+		public static readonly ActionPropertyChangedEventArgs PopupControl = new ActionPropertyChangedEventArgs(ActionProperties.PopupControl);
+		public static readonly ActionPropertyChangedEventArgs Size = new ActionPropertyChangedEventArgs(ActionProperties.Size);
+		public static readonly ActionPropertyChangedEventArgs FontColor = new ActionPropertyChangedEventArgs(ActionProperties.FontColor);
+		public static readonly ActionPropertyChangedEventArgs BackgroundColor = new ActionPropertyChangedEventArgs(ActionProperties.BackgroundColor);
+		public static readonly ActionPropertyChangedEventArgs Bold = new ActionPropertyChangedEventArgs(ActionProperties.Bold);
+		public static readonly ActionPropertyChangedEventArgs HoverBackgroundColor = new ActionPropertyChangedEventArgs(ActionProperties.HoverBackgroundColor);
+
+		public ActionPropertyChangedEventArgs(ActionProperties properties)
+		{
+			Properties = properties;
+		}
+
+		/// <summary>
+		/// The changed properties, as flags.
+		/// </summary>
+		public ActionProperties Properties { get; }
+
+		/// <summary>
+		/// True when the given property is among the changed ones.
+		/// </summary>
+		public bool ContainsProperty(ActionProperties property)
+		{
+			return (Properties & property) == property;
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace Garletor.MultiTerm.Desktop.Platform.Services
+{
+    /// <summary>
+    /// A service that its service context starts when it is first asked for, and stops at the end.
+    /// </summary>
+    public interface IService
+    {
+        bool IsStarted { get; }
+
+        /// <summary>
+        /// Starts the service in the context that hands it out; the service resolves its own needs from there.
+        /// </summary>
+        void Start(IServiceContext context);
+
+        void Stop();
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using Garletor.MultiTerm.Desktop.Platform.Common.UserProfile;
+using Garletor.MultiTerm.Desktop.Platform.Services;
+using Garletor.MultiTerm.Desktop.Platform.WinForms;
+using Garletor.MultiTerm.Desktop.Platform.Wizard;
+using Xunit;
+
+namespace Garletor.MultiTerm.Tests.Desktop
+{
+    /// <summary>
+    /// The user profile wizard (Setup > Manage User Profiles): its data applies the choice on finish,
+    /// and its window walks the pages the choice makes available.
+    /// </summary>
+    public class UserProfileWizardTests
+    {
+        private static string TempFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "profile-" + Guid.NewGuid().ToString("N") + ".sdlprofile");
+        }
+
+        [Fact]
+        public void Export_writes_the_current_settings_as_a_named_profile_and_no_backup()
+        {
+            var data = new UserProfileWizardData
+            {
+                Action = UserProfileAction.Export,
+                UserProfileName = "Reviewer",
+                UserProfileDescription = "For reviewing",
+                ExportFilePath = TempFile(),
+                BackupFilePath = TempFile(),
+            };
+
+            data.OnFinish();
+
+            var profile = XDocument.Load(data.ExportFilePath).Root;
+            Assert.Equal("Reviewer", (string)profile.Attribute("Name"));
+            Assert.Equal("For reviewing", (string)profile.Attribute("Description"));
+            Assert.False(File.Exists(data.BackupFilePath));
+        }
+
+        [Fact]
+        public void Reset_backs_the_settings_up_first_and_then_restores_the_defaults()
+        {
+            var group = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup("UserProfileWizardTests");
+            group.GetSetting<int>("Value", 1).Value = 5;
+            var data = new UserProfileWizardData { Action = UserProfileAction.Reset, BackupFilePath = TempFile() };
+
+            data.OnFinish();
+
+            Assert.Contains("UserProfileWizardTests", File.ReadAllText(data.BackupFilePath));
+            var reset = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup("UserProfileWizardTests");
+            Assert.Equal(1, reset.GetSetting<int>("Value", 1).Value);
+        }
+
+        [Fact]
+        public void The_wizard_window_goes_from_the_choice_to_the_export_page_and_back()
+        {
+            var form = new WizardWinForm<IUserProfileWizardData>();
+            using (var wizard = new UserProfileWizard(new UserProfileWizardData(), form))
+            {
+                wizard.Show(null);
+                string choicePage = form.PageTitle;
+                Assert.False(form.BackButtonEnabled);
+
+                Assert.True(wizard.Next());
+                Assert.NotEqual(choicePage, form.PageTitle);
+                Assert.True(form.BackButtonEnabled);
+                Assert.True(form.FinishButtonEnabled);
+
+                Assert.True(wizard.Back());
+                Assert.Equal(choicePage, form.PageTitle);
+                wizard.Close(WizardDialogResult.Cancel);
+            }
+        }
+    }
+}
