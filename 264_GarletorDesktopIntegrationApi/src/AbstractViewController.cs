@@ -8,7 +8,7 @@ namespace Garletor.Desktop.IntegrationApi
     /// Base of a plug-in's view: gives the view's content and explorer bar controls, and is told
     /// when the view is activated.
     /// </summary>
-    public abstract class AbstractViewController : IViewController, IDisposable
+    public abstract class AbstractViewController : Garletor.Desktop.IntegrationApi.Extensions.Internal.AbstractController, IViewController, IDisposable
     {
         /// <summary>
         /// Raised when the view is activated or deactivated; a handler may keep the view active.

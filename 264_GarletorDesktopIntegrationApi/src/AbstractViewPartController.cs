@@ -9,7 +9,7 @@ namespace Garletor.Desktop.IntegrationApi
     /// Base of a plug-in's view part: gives the part's control, and is told when the part is
     /// activated, shown or hidden; handlers may refuse a deactivation or a hide.
     /// </summary>
-    public abstract class AbstractViewPartController : IViewPartController
+    public abstract class AbstractViewPartController : Garletor.Desktop.IntegrationApi.Extensions.Internal.AbstractController, IViewPartController
     {
         public EventHandler<ActivationChangedEventArgs> ActivationChanged;
 

@@ -18,5 +18,10 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
         {
             Id = id;
         }
+
+        /// <summary>
+        /// The keys that show the view part.
+        /// </summary>
+        public System.Windows.Forms.Keys Shortcut { get; set; }
     }
 }
