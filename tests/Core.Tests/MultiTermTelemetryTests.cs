@@ -13,9 +13,11 @@ namespace Garletor.Core.Tests
         {
             public string Language { get; set; }
             public string Locale { get; set; }
+            public string Label { get; set; }
+            public bool TargetOnly { get; set; }
         }
 
-        class Termbase : ITermbase, ITermbaseDefinition, ITermbaseInformation, IIndexes
+        class Termbase : ITermbase, ITermbaseDefinition, ITermbaseInformation, Indexes
         {
             public List<Index> Items = new List<Index>();
             public Dictionary<string, int> Entries = new Dictionary<string, int>();
@@ -23,7 +25,17 @@ namespace Garletor.Core.Tests
             public string _Definition { get; set; }
             public ITermbaseDefinition Definition => this;
             public ITermbaseInformation Information => this;
-            public IIndexes Indexes => this;
+            public Indexes Indexes => this;
+            public string Name { get; set; }
+            public string _Path { get; set; }
+            public bool IsReadOnly { get; set; }
+            public string Description { get; set; }
+            public IAccessPermissions AccessPermissions { get; set; }
+            public FilterDefinitions FilterDefinitions { get; set; }
+            public LayoutDefinitions LayoutDefinitions { get; set; }
+            public ImportDefinitions ImportDefinitions { get; set; }
+            public ExportDefinitions ExportDefinitions { get; set; }
+            public InputModelDefinitions InputModelDefinitions { get; set; }
             public IIndex this[object index] => Items[(int)index];
             public int Count => Items.Count;
             public IEnumerator GetEnumerator() => Items.GetEnumerator();
