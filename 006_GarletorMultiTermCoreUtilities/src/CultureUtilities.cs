@@ -16,5 +16,20 @@ namespace Garletor.MultiTerm.Core.Utilities
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// The culture of an ISO code such as "de-DE"; null for an empty or unknown code.
+		/// </summary>
+		public static CultureInfo GetCultureInfoFromIsoCode(this string isoCode)
+		{
+			try
+			{
+				return string.IsNullOrEmpty(isoCode) ? null : CultureInfo.GetCultureInfo(isoCode);
+			}
+			catch (CultureNotFoundException)
+			{
+				return null;
+			}
+		}
 	}
 }
