@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Email
                     return;
                 }
 
-                var licenseEncoder = new Common.AsposeLicense.AsposeLicenseEncoder();
+                var licenseEncoder = new Framework.Core.Utilities.AsposeLicense.AsposeLicenseEncoder();
                 // The stream is disposed once SetLicense has read it.
                 using (var licenseStream = licenseEncoder.GetEncodedLicense())
                 {

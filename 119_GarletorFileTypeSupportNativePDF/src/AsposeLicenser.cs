@@ -1,5 +1,5 @@
 using System.Resources;
-using Garletor.FileTypeSupport.Filters.Common.AsposeLicense;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.AsposeLicense;
 using Garletor.FileTypeSupport.Native.PDF;
 
 namespace Garletor.FileTypeSupport.Native.PDF

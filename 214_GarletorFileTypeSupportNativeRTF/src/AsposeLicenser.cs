@@ -1,6 +1,6 @@
 using System.IO;
 using Aspose.Words;
-using Garletor.FileTypeSupport.Filters.Common.AsposeLicense;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.AsposeLicense;
 
 namespace Garletor.FileTypeSupport.Native.RTF
 {

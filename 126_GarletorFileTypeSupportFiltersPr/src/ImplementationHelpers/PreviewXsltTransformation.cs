@@ -5,7 +5,7 @@ using System.Xml;
 using System.Xml.Xsl;
 using Garletor.FileTypeSupport.Framework;
 
-namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers
+namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.Xslt
 {
     public class PreviewXsltTransformation
     {
