@@ -231,6 +231,15 @@ namespace Garletor.BestMatchService.Common {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Your account has no adaptive engines associated with it..
+        /// </summary>
+        public static string LanguageCloudError_NoAdaptiveEngines {
+            get {
+                return ResourceManager.GetString("LanguageCloudError_NoAdaptiveEngines", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Resource not found on Cloud Services.
         /// </summary>
         public static string LanguageCloudError_NotFound {

@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
+using UrlBuilder = Garletor.ApiClientSdk.Core.UrlBuilder;
 
 using GARLETOR.ApiClientSDK.GS.Helpers;
 using GARLETOR.ApiClientSDK.GS.Models;

@@ -311,13 +311,13 @@ namespace GARLETOR.ApiClientSDK.GS
         }
 
         /// <summary>
-        /// Server-hosted clients use the versioned tm-service route. Any other location uses
+        /// Server-hosted (on-premise) clients use the versioned tm-service route. Any other location uses
         /// "/translation-memories", and every TM create, get, update and delete call goes through
         /// this choice.
         /// </summary>
         private string GetServiceLocationTmPath()
         {
-            var path = ClientSettings.Location == ServiceLocation.Server
+            var path = ClientSettings.Location == ServiceLocation.OnPremise
                 ? TmServiceBasePathV1 + "/tms"
                 : "/translation-memories";
 

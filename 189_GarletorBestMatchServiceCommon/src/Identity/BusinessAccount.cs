@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
-using Account = Garletor.BestMatchService.Common.Account.Icon.AccountIcon;
 
 namespace Garletor.BestMatchService.Common.Identity
 {
+    using Account = Garletor.Desktop.Common.AccountIcon.AccountIcon;
+
     /// <summary>
     /// Account shown in the UI, with initials-style icons generated from Name at three fixed pixel
     /// sizes.

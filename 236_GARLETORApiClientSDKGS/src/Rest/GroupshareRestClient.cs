@@ -42,8 +42,8 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
         public async Task<HttpResponseMessage> SendRequestAsync(
             string url,
             HttpMethod method,
-            object requestContent,
-            CancellationToken cancellationToken)
+            object requestContent = null,
+            CancellationToken cancellationToken = default)
         {
             if (!string.IsNullOrEmpty(BaseUrl))
             {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Net;
 using Newtonsoft.Json;
 
-using Garletor.BestMatchService.Common.Account.Icon;
+using Garletor.Desktop.Common.AccountIcon;
 
 namespace Garletor.BestMatchService.Common.Identity.V2
 {
