@@ -161,9 +161,27 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			yield return Value.Name;
 		}
 
+		/// <summary>
+		/// The condition as <see cref="FilterExpressionParser"/> reads it: an integer bare, several
+		/// values in parentheses, any other value in double quotes.
+		/// </summary>
 		public override string ToString()
 		{
-			return "\"" + Value.Name + "\" " + Op + " \"" + Value.GetValueString() + "\"";
+			string value;
+			switch (Value.ValueType)
+			{
+				case FieldValueType.Integer:
+					value = Value.GetValueString();
+					break;
+				case FieldValueType.MultipleString:
+				case FieldValueType.MultiplePicklist:
+					value = "(" + Value.GetValueString() + ")";
+					break;
+				default:
+					value = "\"" + (Value.GetValueString() ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+					break;
+			}
+			return "\"" + Value.Name + "\" " + Op + " " + value;
 		}
 	}
 }

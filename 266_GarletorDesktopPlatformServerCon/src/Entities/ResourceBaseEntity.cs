@@ -1,5 +1,4 @@
 using System;
-using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities.Resources;
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
 {

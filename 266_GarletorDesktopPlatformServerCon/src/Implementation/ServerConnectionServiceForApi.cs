@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Microsoft.Extensions.Logging;
-using Garletor.Core.PluginFramework.DependencyInjection;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.Extensions;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.Services;
@@ -267,6 +266,14 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 
         public void Stop()
         {
+        }
+
+        /// <summary>
+        /// The API runs without a user interface: no dialog is shown.
+        /// </summary>
+        public bool ShowManageServersDialog()
+        {
+            return false;
         }
                
         /// <returns>

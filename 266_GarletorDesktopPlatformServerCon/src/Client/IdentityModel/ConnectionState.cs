@@ -1,0 +1,12 @@
+namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel
+{
+    /// <summary>
+    /// Whether the last call to a server reached it.
+    /// </summary>
+    public enum ConnectionState
+    {
+        NotConnected,
+        Connected,
+        ConnectionFailed
+    }
+}

@@ -1,0 +1,53 @@
+using System.Diagnostics.CodeAnalysis;
+using Microsoft.Extensions.Logging;
+using GARLETOR.ApiClientSDK.GS.Rest;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Rest;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.Platform.Interfaces.Services;
+
+namespace Garletor.Desktop.Platform.ServerConnectionPlugin
+{
+    /// <summary>
+    /// Registers the server connection's services: the servers and credentials the user keeps, signing
+    /// in to a server, and building the clients of its API.
+    /// </summary>
+    [ExcludeFromCodeCoverage]
+    public class ServerConnectionPluginModule : IModule
+    {
+        public void Initialize(IContainer container)
+        {
+            RegisterConnectionServices(container);
+            // A sign-in that needs the user asks through a dialog over the main window.
+            container.Register<IAuthenticationHandlerFactory, AuthenticationHandlerFactory>(Lifestyle.Singleton);
+        }
+
+        public void MinimumAPIFunctionality(IContainer container)
+        {
+            RegisterConnectionServices(container);
+            // Without a main window the handlers sign in with the kept credentials only.
+            container.Register<IAuthenticationHandlerFactory>(() => new AuthenticationHandlerFactory(
+                container.GetInstance<IServerLoginService>(),
+                container.GetInstance<IDisplayService>(),
+                null,
+                container.GetInstance<ILoggerFactory>()), Lifestyle.Singleton);
+        }
+
+        public void StartServices(IContainer container)
+        {
+        }
+
+        private static void RegisterConnectionServices(IContainer container)
+        {
+            container.Register<IClientProvider, GroupShareClientProvider>(Lifestyle.Singleton);
+            container.Register<IClientCreator, ClientCreator>(Lifestyle.Singleton);
+            container.Register<IServerLoginService, ServerLoginService>(Lifestyle.Singleton);
+            // One cache a process: the clients that read IdentityInfoCache.Default see the same servers.
+            container.Register<IIdentityInfoCache>(() => IdentityInfoCache.Default, Lifestyle.Singleton);
+            container.Register<IIdentityInfoCacheWrapper, IdentityInfoCacheWrapper>(Lifestyle.Singleton);
+            container.Register<IUnqualifiedServerUriProvider, UnqualifiedServerUriProvider>(Lifestyle.Singleton);
+            container.Register<IServerConnectionService, ServerConnectionServiceForApi>(Lifestyle.Singleton);
+        }
+    }
+}
