@@ -1,4 +1,5 @@
 using System;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.ProjectApi

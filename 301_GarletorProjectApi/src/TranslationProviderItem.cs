@@ -1,4 +1,5 @@
 using System;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationResourcesApi.TM;
 
@@ -71,7 +72,7 @@ namespace Garletor.ProjectApi
             {
                 if (translationProviderFactory.SupportsTranslationProviderUri(Uri))
                 {
-                    ITranslationProviderInfo info = translationProviderFactory.GetTranslationProviderInfo(Uri, State);
+                    TranslationProviderInfo info = translationProviderFactory.GetTranslationProviderInfo(Uri, State);
 
                     // Assumes GetTranslationProviderInfo returns an object; a null info throws
                     // here.

@@ -26,8 +26,9 @@ namespace Garletor.ProjectApi.Implementation.XmlSerialization
 
         public Object Deserialize(Stream stream)
         {
-            // The cast to ProjectServer throws if the stream held a different root type.
-            return (ProjectServer)_serializer.Deserialize(stream);
+            // The cast to ProjectServer throws if the stream held a different root type. (Xml. keeps the
+            // name from meaning the Garletor.ProjectServer namespace of the referenced server client.)
+            return (Xml.ProjectServer)_serializer.Deserialize(stream);
         }
     }
 }

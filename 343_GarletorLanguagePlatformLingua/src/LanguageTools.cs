@@ -6,6 +6,7 @@ using Garletor.Core.Globalization;
 using Garletor.Core.Globalization.CultureMetadataManager;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.Lingua

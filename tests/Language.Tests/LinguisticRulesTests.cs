@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Linq;
 using Garletor.LanguagePlatform.Core;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.Lingua;
 using Garletor.LanguagePlatform.TranslationMemory;

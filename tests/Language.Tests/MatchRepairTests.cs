@@ -5,6 +5,7 @@ using Garletor.Core.FineGrainedAlignment.Core;
 using Garletor.Core.MatchRepair;
 using Garletor.Core.MatchRepair.Core;
 using Garletor.LanguagePlatform.Core;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Xunit;
 

@@ -1,6 +1,7 @@
 using System.Globalization;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.EditDistance;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Xunit;

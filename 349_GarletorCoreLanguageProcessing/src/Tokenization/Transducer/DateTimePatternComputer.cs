@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.Core.LanguageProcessing.Tokenization.Transducer
 {

@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Threading.Tasks;
+using Garletor.Core.Globalization.CultureMetadataManager;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
 
-namespace Garletor.LanguagePlatform.Core.Tokenization
+namespace Garletor.Core.LanguageProcessing.Tokenization
 {
 	/// <summary>
 	/// Breaks a segment into tokens: words, white space, punctuation, tags, and, where the setup
@@ -32,6 +36,55 @@ namespace Garletor.LanguagePlatform.Core.Tokenization
 		}
 
 		public TokenizerSetup Setup => _setup;
+
+		/// <summary>
+		/// A tokenizer for the setup. The culture metadata manager may be null: the setup's
+		/// culture alone decides how text is broken.
+		/// </summary>
+		public static Tokenizer Create(TokenizerSetup setup, ICultureMetadataManager cultureMetadataManager = null)
+		{
+			return new Tokenizer(setup);
+		}
+
+		public static Task<Tokenizer> CreateAsync(TokenizerSetup setup, ICultureMetadataManager cultureMetadataManager)
+		{
+			return Task.FromResult(Create(setup, cultureMetadataManager));
+		}
+
+		/// <summary>
+		/// Tokenizes plain text, taken as a segment of the setup's culture.
+		/// </summary>
+		public List<Token> Tokenize(string text)
+		{
+			Segment segment = new Segment(_setup.Culture);
+			segment.Add(text ?? string.Empty);
+			return Tokenize(segment);
+		}
+
+		public Task<List<Token>> TokenizeAsync(Segment segment)
+		{
+			return Task.FromResult(Tokenize(segment));
+		}
+
+		/// <summary>
+		/// The tokens of the segment. Advanced (dictionary-based) word breaking for scripts
+		/// written without spaces is not available here, so <paramref name="enableIcuTokenization"/>
+		/// changes nothing: those scripts give one token a character either way.
+		/// </summary>
+		public List<Token> GetTokens(Segment segment, bool enableIcuTokenization)
+		{
+			return Tokenize(segment);
+		}
+
+		public Task<List<Token>> GetTokensAsync(Segment segment, bool enableIcuTokenization)
+		{
+			return Task.FromResult(GetTokens(segment, enableIcuTokenization));
+		}
+
+		public Task<List<Token>> GetTokensAsync(string text, bool enableIcuTokenization)
+		{
+			return Task.FromResult(Tokenize(text));
+		}
 
 		/// <summary>
 		/// Tokenizes the segment and returns its tokens; the segment itself is left as it is.

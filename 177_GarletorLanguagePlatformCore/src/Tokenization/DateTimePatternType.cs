@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.Core.LanguageProcessing.Tokenization.Transducer
+namespace Garletor.LanguagePlatform.Core.Tokenization
 {
 	/// <summary>
 	/// The kinds of date and time patterns; editors combine them to say which they accept.

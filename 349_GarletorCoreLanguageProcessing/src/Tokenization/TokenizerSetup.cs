@@ -1,6 +1,7 @@
 using System.Globalization;
+using Garletor.LanguagePlatform.Core.Tokenization;
 
-namespace Garletor.LanguagePlatform.Core.Tokenization
+namespace Garletor.Core.LanguageProcessing.Tokenization
 {
 	/// <summary>
 	/// What a <see cref="Tokenizer"/> recognizes and where it breaks words.
