@@ -11,5 +11,10 @@ namespace Garletor.Desktop.Platform
 		/// Hover background of command bar tools.
 		/// </summary>
 		public static readonly Color DefaultBlueColor = Color.FromArgb(204, 232, 255);
+
+		/// <summary>
+		/// Hover background of the tools in the ribbon's application menu.
+		/// </summary>
+		public static readonly Color ApplicationMenuHoverColor = DefaultBlueColor;
 	}
 }

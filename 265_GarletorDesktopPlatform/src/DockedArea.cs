@@ -14,6 +14,14 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The explorer area.
         /// </summary>
-		ExplorerArea
+		ExplorerArea,
+
+        /// <summary>
+        /// The names the docking view controls use: one area for the whole view, its center
+        /// (content) area and its left (explorer) area.
+        /// </summary>
+		One = ContentArea,
+		Center = ContentArea,
+		Left = ExplorerArea
 	}
 }

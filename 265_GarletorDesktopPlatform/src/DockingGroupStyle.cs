@@ -17,7 +17,13 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The view parts are split horizontally.
         /// </summary>
-        HorizontalSplit
+        HorizontalSplit,
+        /// <summary>
+        /// The names the docking view control uses for the styles above.
+        /// </summary>
+        TabbedSide = Tab,
+        VerticalSide = VerticalSplit,
+        HorizontalSide = HorizontalSplit
     }
 
 #pragma warning disable 1591

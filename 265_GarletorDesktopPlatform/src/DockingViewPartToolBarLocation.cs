@@ -13,6 +13,16 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The view part tool bar are, i.e. all the view part tool bars will be rendered above the actual view part content.
         /// </summary>
-        ViewPartToolBarArea
+        ViewPartToolBarArea,
+
+        /// <summary>
+        /// The view part has no tool bar.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// Above the view part content, as <see cref="ViewPartToolBarArea"/>.
+        /// </summary>
+        Top = ViewPartToolBarArea
     }
 }

@@ -61,5 +61,10 @@ namespace Garletor.Desktop.Platform
         Garletor.Core.PluginFramework.IPluginRegistry PluginRegistry { get; }
 
         System.Drawing.Icon ApplicationIcon { get; set; }
+
+        /// <summary>
+        /// The colour scheme of the application's windows.
+        /// </summary>
+        IApplicationLookAndFeel ApplicationLookAndFeel { get; }
     }
 }

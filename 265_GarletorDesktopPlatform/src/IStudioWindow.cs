@@ -32,6 +32,21 @@ namespace Garletor.Desktop.Platform
         ICommandBars CommandBars { get; }
 
         /// <summary>
+        /// The registry of the command bar extensions of the application and its plug-ins.
+        /// </summary>
+        ICommandBarRegistry CommandBarRegistry { get; }
+
+        /// <summary>
+        /// Whether the window is maximized, minimized or normal.
+        /// </summary>
+        InternalUI.StudioWindowFormState WindowState { get; }
+
+        /// <summary>
+        /// Raised when the window's size changes.
+        /// </summary>
+        event StudioWindowEventHandler SizeChanged;
+
+        /// <summary>
         /// The window's views by id.
         /// </summary>
         IDictionary<string, IView> Views { get; }

@@ -516,5 +516,14 @@ namespace Garletor.Desktop.Platform {
                 return ResourceManager.GetString("ViewLogFileAction_ToolTip", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The page "{0}" must be completed before going to "{1}".
+        /// </summary>
+        internal static string Wizard_UnableToNavigateToSelectedPage {
+            get {
+                return ResourceManager.GetString("Wizard_UnableToNavigateToSelectedPage", resourceCulture);
+            }
+        }
     }
 }

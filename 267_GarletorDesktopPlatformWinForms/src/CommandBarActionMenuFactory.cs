@@ -1,3 +1,4 @@
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 
 namespace Garletor.Platform.UI
@@ -41,7 +42,7 @@ namespace Garletor.Platform.UI
 			var action = window.ActionService.GetAction(actionId);
 			var actions = CreateActionsFromIds(actionIds, window.ActionService);
 
-			return new IgCommandBarActionMenu(window, id, action, actions);
+			return new IgCommandBarActionMenu(window, id, action, actions, window.ActionService, window.CommandBars);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 
 namespace Garletor.Platform.UI
@@ -26,7 +27,7 @@ namespace Garletor.Platform.UI
 			// Create the actions.
 			var actions = CreateActionsFromIds(properties.Actions, window.ActionService);
 
-			return new IgCommandBarMenu(window, properties, actions);
+			return new IgCommandBarMenu(window, properties, actions, window.ActionService, window.CommandBars);
 		}
 	}
 }

@@ -9,7 +9,14 @@ namespace Garletor.Platform.UI
 {
     internal class ApplicationLookAndFeel : IApplicationLookAndFeel
     {
+        private static ApplicationLookAndFeel _instance;
+
         public event EventHandler ColorSchemeChanged;
+
+        /// <summary>
+        /// The one look and feel of the application, created on first use.
+        /// </summary>
+        public static ApplicationLookAndFeel Instance => _instance ?? (_instance = new ApplicationLookAndFeel());
 
         public ApplicationLookAndFeel()
         {

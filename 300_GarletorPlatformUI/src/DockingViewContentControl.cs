@@ -22,6 +22,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Implementation;
 using Garletor.Desktop.Platform.InternalUI;
+using Garletor.Desktop.Platform.Logging;
 using DockedLocation = Infragistics.Win.UltraWinDock.DockedLocation;
 
 namespace Garletor.Platform.UI

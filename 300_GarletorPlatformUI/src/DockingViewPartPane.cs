@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using Garletor.Desktop.Platform;
 
 namespace Garletor.Platform.UI
 {

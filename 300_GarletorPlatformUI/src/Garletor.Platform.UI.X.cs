@@ -53,7 +53,7 @@ namespace Garletor.Platform.UI
         {
             base.Create(nativeCommandBarItemCollection, index);
 
-            _comboBox.DropDownStyle = DropDownStyle.Default;
+            _comboBox.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
 
             _comboBox.AfterToolDeactivate += ComboBoxOnAfterToolDeactivate;
             _comboBox.ToolKeyDown += ComboBoxOnToolKeyDown;
@@ -585,7 +585,7 @@ namespace Garletor.Platform.UI
             Validation.NotNullOrEmpty(actionId, "actionId");
 
             IAction action = _actionService.GetAction(actionId);
-            return InternalUIFactory.CreateCommandBarAction(_window, action);
+            return Garletor.Desktop.Platform.Implementation.InternalUIFactory.Instance.CreateCommandBarAction(_window, action);
         }
 
         CustomizationType? IRibbonCustomizationItem.CustomizationType { get => base.CustomizationType; set => base.CustomizationType = value; }

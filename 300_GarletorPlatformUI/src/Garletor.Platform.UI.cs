@@ -46,6 +46,12 @@ namespace Garletor.Platform.UI
             AttachEvents(_contentControl);
         }
 
+        public void Dispose()
+        {
+            _explorerBarControl.Dispose();
+            _contentControl.Dispose();
+        }
+
         public IInternalUIControl CreateExplorerBarControl()
         {
             return _explorerBarControl.Create();
@@ -645,7 +651,7 @@ namespace Garletor.Platform.UI
     /// <summary>
     /// Wizard page which will display a message.
     /// </summary>
-    public class SummaryWizardPageControl : UserControl, ISummaryWizardPageControl
+    public class SummaryWizardPageControl : UserControl, ISummaryWizardPageControl, IWizardControl
     {
         private string _tempfile;
         private System.ComponentModel.IContainer _components;

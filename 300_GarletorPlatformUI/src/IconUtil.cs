@@ -11,7 +11,7 @@ namespace Garletor.Platform.UI
 		/// <summary>
 		/// Draws the icon's image that best fits the size, scaled to exactly width x height pixels.
 		/// </summary>
-		public static Bitmap IconToBitmap(Icon icon, int width, int height)
+		public static Bitmap IconToBitmap(this Icon icon, int width, int height)
 		{
 			if (icon == null)
 			{
@@ -33,7 +33,7 @@ namespace Garletor.Platform.UI
 		/// <summary>
 		/// The icon's own image at its own size.
 		/// </summary>
-		public static Bitmap IconToBitmap(Icon icon)
+		public static Bitmap IconToBitmap(this Icon icon)
 		{
 			return icon?.ToBitmap();
 		}

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Garletor.Desktop.Platform.Actions;
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
 using Garletor.Platform.Interfaces;

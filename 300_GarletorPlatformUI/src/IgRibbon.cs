@@ -217,7 +217,7 @@ namespace Garletor.Platform.UI
             if (_updateSelectedTab)
             {
                 // Needs _selectedTab set; it is only reached after the setter has stored a value.
-                var selectedTab = _items.Tabs.Cast<RibbonTab>().FirstOrDefault(tab => tab.Key == _selectedTab.Id);
+                var selectedTab = _items.Tabs.Cast<RibbonTab>().FirstOrDefault(tab => tab.Key == ((ICommandBarItem)_selectedTab).Id);
 
                 if (selectedTab != null)
                 {
@@ -290,11 +290,11 @@ namespace Garletor.Platform.UI
                     // A null customization type leaves the item's visibility unchanged.
                     if (theCustomization.CustomizationType != null)
                     {
-                        if (theCustomization.CustomizationType.Value == CustomizationType.Hide)
+                        if (theCustomization.CustomizationType.Value == Garletor.Platform.Interfaces.CommandBars.CustomizationType.Hide)
                         {
                             item.SetVisibility(false);
                         }
-                        else if (theCustomization.CustomizationType.Value == CustomizationType.Show)
+                        else if (theCustomization.CustomizationType.Value == Garletor.Platform.Interfaces.CommandBars.CustomizationType.Show)
                         {
                             item.SetVisibility(true);
                         }
@@ -316,7 +316,7 @@ namespace Garletor.Platform.UI
         {
             // Rejects a null or empty path before the lookup; a result that is not a ribbon tab
             // returns null.
-            path.NotNullOrEmpty("path");
+            Validation.NotNullOrEmpty(path, "path");
             return FindByPath(path) as IRibbonTab;
         }
     }

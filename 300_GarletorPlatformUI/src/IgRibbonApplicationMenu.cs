@@ -14,13 +14,67 @@ namespace Garletor.Platform.UI
     internal sealed class IgRibbonApplicationMenu : IgCommandBar, IRibbonApplicationMenu
     {
         private readonly ICommandBarItem[] _items;
+        private readonly ApplicationMenu2010 _nativeMenu;
+        private bool _visible = true;
 
         public IgRibbonApplicationMenu(IStudioWindow window, string id, ApplicationMenu2010 nativeMenu, IInternalUIFactory internalUIFactory) : 
             base(window, id, nativeMenu.NavigationMenu.Tools)
         {
+           _nativeMenu = nativeMenu;
            var accountMenuControlTag  = internalUIFactory.CreateBackStageControlItem("UserAccountMenu", StringResources.AccountMenuHeader, internalUIFactory.CreateAccountMenuPageControl());
            _items = new[] { accountMenuControlTag, internalUIFactory.CreateCommandBarSeparator("ExitSeparator"), CreateCommandBarAction("ExitRibbonAction") };
            AddRange(_items);
+        }
+
+        public event EventHandler Showing;
+
+        public bool Enabled { get; set; } = true;
+
+        /// <summary>
+        /// The menu counts as visible only while it holds at least one visible item that is not a
+        /// separator.
+        /// </summary>
+        public bool Visible
+        {
+            get
+            {
+                if (!_visible) return false;
+                return Items.Any(item => item.Visible && !IsCommandBarSeparator(item));
+            }
+            set { _visible = value; }
+        }
+
+        /// <summary>
+        /// The application menu is a root bar and never takes a parent.
+        /// </summary>
+        public ICommandBar Parent
+        {
+            get { return null; }
+            set { throw new InvalidOperationException(); }
+        }
+
+        /// <summary>
+        /// Opens the menu at the item with the given key; an unknown key does nothing.
+        /// </summary>
+        public void OpenMenuItem(string menuItemKey)
+        {
+            var toolItem = _nativeMenu.NavigationMenu.Tools.All.OfType<ToolBase>().FirstOrDefault(item => item.Key == menuItemKey);
+            if (toolItem != null)
+            {
+                _nativeMenu.DropDown();
+
+                if (toolItem is PopupToolBase popupTool)
+                {
+                    _nativeMenu.NavigationMenu.ActiveContentTool = popupTool;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The native menu belongs to the ribbon, so there is nothing to create.
+        /// </summary>
+        public void Create(Garletor.Platform.Interfaces.CommandBars.INativeCommandBarItemCollection nativeCommandBarItemCollection, int index)
+        {
         }
 
         public void Dispose()

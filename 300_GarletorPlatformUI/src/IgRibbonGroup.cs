@@ -233,7 +233,7 @@ namespace Garletor.Platform.UI
             RibbonCustomizationActionsSettingsGroup ribbonActionSettings = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup<RibbonCustomizationActionsSettingsGroup>("Ribbon.Actions.Locations");
             if (ribbonActionSettings != null)
             {
-                List<RibbonGroupLocation> actionItems = ribbonActionSettings.GetSetting(item.Id);
+                List<RibbonGroupLocationAttribute> actionItems = ribbonActionSettings.GetSetting(item.Id);
                 if (actionItems != null && actionItems.Any())
                 {
                     // Saved locations are keyed by "parentId/groupId", or by the group id alone
@@ -245,7 +245,7 @@ namespace Garletor.Platform.UI
                     {
                         if (retrievedItems.First().CustomizationType.HasValue)
                         {
-                            RibbonGroupLocation currentItem = retrievedItems.First();
+                            RibbonGroupLocationAttribute currentItem = retrievedItems.First();
                             if (currentItem.CustomizationType.HasValue)
                             {
                                 // DeleteItem hides the item and InsertItem shows it; any other

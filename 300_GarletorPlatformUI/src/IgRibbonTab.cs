@@ -327,11 +327,11 @@ namespace Garletor.Platform.UI
 
             if (savedSetting.CustomizationType != null)
             {
-                if (savedSetting.CustomizationType.Value == CustomizationType.Clear)
+                if (savedSetting.CustomizationType.Value == Garletor.Platform.Interfaces.CommandBars.CustomizationType.Clear)
                 {
                     item.SetVisibility(false);
                 }
-                else if (savedSetting.CustomizationType.Value == CustomizationType.Import)
+                else if (savedSetting.CustomizationType.Value == Garletor.Platform.Interfaces.CommandBars.CustomizationType.Import)
                 {
                     item.SetVisibility(true);
                 }

@@ -37,11 +37,11 @@ namespace Garletor.Platform.UI
 
         private Dictionary<string, RibbonQuickAccessToolbarLocationAttribute> _qatActionsChanged;
 
-        private Dictionary<string, RibbonTabLocation> _ribbonTabsChanged;
+        private Dictionary<string, RibbonTabLocationAttribute> _ribbonTabsChanged;
 
-        private Dictionary<string, List<RibbonGroupLocation>> _ribbonGroupsChanged;
+        private Dictionary<string, List<RibbonGroupLocationAttribute>> _ribbonGroupsChanged;
 
-        private Dictionary<string, List<RibbonGroupLocation>> _ribbonActionChanged;
+        private Dictionary<string, List<RibbonGroupLocationAttribute>> _ribbonActionChanged;
         private readonly ILogger<RibbonCustomizationControl> _log;
         private readonly IActionService _actionService;
         private IStudioWindow _studioWindow;
@@ -108,7 +108,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, RibbonTabLocation> RibbonTabsChanged
+        internal Dictionary<string, RibbonTabLocationAttribute> RibbonTabsChanged
         {
             get
             {
@@ -119,7 +119,7 @@ namespace Garletor.Platform.UI
                     return _ribbonTabsChanged;
                 }
 
-                _ribbonTabsChanged = new Dictionary<string, RibbonTabLocation>();
+                _ribbonTabsChanged = new Dictionary<string, RibbonTabLocationAttribute>();
                 for (var i = 0; i < treeViewTabs.Nodes.Count; i++)
                 {
                     var node = treeViewTabs.Nodes[i];
@@ -132,7 +132,7 @@ namespace Garletor.Platform.UI
                         {
                             continue;
                         }
-                        _ribbonTabsChanged[node.Name] = new RibbonTabLocation
+                        _ribbonTabsChanged[node.Name] = new RibbonTabLocationAttribute
                         {
                             InsertAfter = i > 0 ? treeViewTabs.Nodes[i - 1].Name : string.Empty,
                             InsertBefore = i < treeViewTabs.Nodes.Count - 1 ? treeViewTabs.Nodes[i + 1].Name : string.Empty,
@@ -147,7 +147,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, List<RibbonGroupLocation>> RibbonGroupsChanged
+        internal Dictionary<string, List<RibbonGroupLocationAttribute>> RibbonGroupsChanged
         {
             get
             {
@@ -156,7 +156,7 @@ namespace Garletor.Platform.UI
                     return _ribbonGroupsChanged;
                 }
 
-                _ribbonGroupsChanged = new Dictionary<string, List<RibbonGroupLocation>>();
+                _ribbonGroupsChanged = new Dictionary<string, List<RibbonGroupLocationAttribute>>();
                 foreach (TreeNode tab in treeViewTabs.Nodes)
                 {
                     for (var i = 0; i < tab.Nodes.Count; i++)
@@ -173,11 +173,11 @@ namespace Garletor.Platform.UI
                             // under several tabs gives one entry per tab.
                             if (!_ribbonGroupsChanged.ContainsKey(node.Name))
                             {
-                                _ribbonGroupsChanged[node.Name] = new List<RibbonGroupLocation>();
+                                _ribbonGroupsChanged[node.Name] = new List<RibbonGroupLocationAttribute>();
                             }
 
                             var path = tab.Name;
-                            _ribbonGroupsChanged[node.Name].Add(new RibbonGroupLocation
+                            _ribbonGroupsChanged[node.Name].Add(new RibbonGroupLocationAttribute
                             {
                                 Path = path,
                                 InsertAfter = i > 0 ? tab.Nodes[i - 1].Name : string.Empty,
@@ -194,7 +194,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, List<RibbonGroupLocation>> RibbonActionsChanged
+        internal Dictionary<string, List<RibbonGroupLocationAttribute>> RibbonActionsChanged
         {
             get
             {
@@ -203,7 +203,7 @@ namespace Garletor.Platform.UI
                     return _ribbonActionChanged;
                 }
 
-                _ribbonActionChanged = new Dictionary<string, List<RibbonGroupLocation>>();
+                _ribbonActionChanged = new Dictionary<string, List<RibbonGroupLocationAttribute>>();
                 foreach (TreeNode tab in treeViewTabs.Nodes)
                 {
                     foreach (TreeNode group in tab.Nodes)
@@ -227,13 +227,13 @@ namespace Garletor.Platform.UI
                                 }
                                 if (!_ribbonActionChanged.ContainsKey(actionId))
                                 {
-                                    _ribbonActionChanged[actionId] = new List<RibbonGroupLocation>();
+                                    _ribbonActionChanged[actionId] = new List<RibbonGroupLocationAttribute>();
                                 }
 
                                 // Actions are located as "tab/group" using node names, not display
                                 // text.
                                 var path = tab.Name + "/" + group.Name;
-                                _ribbonActionChanged[actionId].Add(new RibbonGroupLocation
+                                _ribbonActionChanged[actionId].Add(new RibbonGroupLocationAttribute
                                 {
                                     Path = path,
                                     InsertAfter = i > 0 ? group.Nodes[i - 1].Name : string.Empty,

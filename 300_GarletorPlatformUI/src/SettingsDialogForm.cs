@@ -173,7 +173,7 @@ namespace Garletor.Platform.UI
 
 		private void _buttonPanel_ButtonClicked(Button sender, Buttons buttonType)
 		{
-			if (buttonType == Interfaces.UI.Buttons.OK && Confirming != null)
+			if (buttonType == Garletor.Platform.Interfaces.UI.Buttons.OK && Confirming != null)
 			{
 				var args = new CancelEventArgs(false);
 				Confirming(this, args);
@@ -185,7 +185,7 @@ namespace Garletor.Platform.UI
 					DialogResult = DialogResult.None;
 				}
 			}
-			else if (buttonType == Interfaces.UI.Buttons.Help)
+			else if (buttonType == Garletor.Platform.Interfaces.UI.Buttons.Help)
 			{
 				OnHelp(_settingsDialog.ActiveSettingsPage);
 			}

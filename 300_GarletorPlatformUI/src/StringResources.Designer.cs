@@ -1592,6 +1592,33 @@ namespace Garletor.Platform.UI {
                 return ResourceManager.GetString("Wizard_JobPage_ShowErrorDetails", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Step {0} of {1}.
+        /// </summary>
+        internal static string ProgressHeader_CompletedProgressStepsMessage {
+            get {
+                return ResourceManager.GetString("ProgressHeader_CompletedProgressStepsMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to User Interface Language.
+        /// </summary>
+        internal static string UserInterfaceLanguageDialog_Title {
+            get {
+                return ResourceManager.GetString("UserInterfaceLanguageDialog_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select the language of the user interface:.
+        /// </summary>
+        internal static string UserInterfaceLanguageDialog_Label {
+            get {
+                return ResourceManager.GetString("UserInterfaceLanguageDialog_Label", resourceCulture);
+            }
+        }
     }
 }
 

@@ -199,6 +199,18 @@ namespace Garletor.Platform.UI
 		{
 			return new UserInterfaceLanguageDialog(helpService);
 		}
+		public Garletor.Desktop.Platform.CommandBars.ICommandBarPopupControlContainer CreatePopupControlContainer(IStudioWindow window, string id, string text, Icon icon)
+		{
+			return new IgCommandBarPopupControlContainer(id, text, icon);
+		}
+		public IDockingViewContentControl CreateDockingViewContentControl()
+		{
+			return new DockingViewContentControl();
+		}
+		public IDockingViewContentControlEx CreateDockingViewContentControlEx()
+		{
+			return new DockingViewContentControlEx();
+		}
 		public ISelectViewPartDialog CreateSelectViewPartDialog(IEnumerable<IViewPart> viewParts)
 		{
 			return new SelectViewPartDialog(viewParts);

@@ -12,6 +12,26 @@ namespace Garletor.Desktop.Platform.CommandBars
 		Keyboard,
 		Menu,
 		Toolbar,
-		QuickAccessToolbar
+		QuickAccessToolbar,
+
+		/// <summary>
+		/// A button of a command bar or of the ribbon.
+		/// </summary>
+		CommandBar,
+
+		/// <summary>
+		/// The button part of a split menu button.
+		/// </summary>
+		Button,
+
+		/// <summary>
+		/// The ribbon itself, e.g. its quick customize menu.
+		/// </summary>
+		Ribbon,
+
+		/// <summary>
+		/// The quick access toolbar, by the name the ribbon customization uses for it.
+		/// </summary>
+		QATLocation = QuickAccessToolbar
 	}
 }

@@ -81,6 +81,18 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// Indicates to the action to apply all the properties. When querying an action this means 
 		/// that all the supported properties has been retrieved.
 		/// </summary>
-		All				= Text | ToolTipText | Icon | Shortcuts | Enabled | Available | Style | Checked | ActionGroup | ShowText | PopupControl | Size | FontColor | BackgroundColor | Bold | HoverBackgroundColor
+		All				= Text | ToolTipText | Icon | Shortcuts | Enabled | Available | Style | Checked | ActionGroup | ShowText | PopupControl | Size | FontColor | BackgroundColor | Bold | HoverBackgroundColor,
+
+		/// <summary>
+		/// The names the Windows Forms command bar items use for the properties above: the tool
+		/// tip is the description, the shortcut keys are the shortcuts, visibility follows
+		/// availability and the fixed size is the size.
+		/// </summary>
+		ToolTip			= ToolTipText,
+		Description		= ToolTipText,
+		Shortcut		= Shortcuts,
+		ShortcutKeys	= Shortcuts,
+		Visible			= Available,
+		FixedSize		= Size
 	}
 }

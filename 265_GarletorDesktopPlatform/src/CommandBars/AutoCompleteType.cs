@@ -21,6 +21,16 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// No auto-complete handling
 		/// </summary>
-		None
+		None,
+
+		/// <summary>
+		/// The <see cref="Default"/> mode, by the name the Windows Forms layer uses for it.
+		/// </summary>
+		AppendAndDisplaySuggestion = Default,
+
+		/// <summary>
+		/// The <see cref="Custom"/> mode: the completion comes from the add-in's own source.
+		/// </summary>
+		CustomSource = Custom
 	}
 }

@@ -18,6 +18,21 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The command bar item is automatically resized to fill the command bar. All other command bar items that resize to fill the command bar will equally share the available space
 		/// </summary>
-		Stretch
+		Stretch,
+
+		/// <summary>
+		/// The <see cref="AutoSize"/> mode, by the name the status bar uses for it.
+		/// </summary>
+		Autosize = AutoSize,
+
+		/// <summary>
+		/// The <see cref="Stretch"/> mode, by the name the status bar uses for it: the item fills the free space.
+		/// </summary>
+		Automatic = Stretch,
+
+		/// <summary>
+		/// The <see cref="Stretch"/> mode, by the name the command bar label uses for it.
+		/// </summary>
+		Expanding = Stretch
     }
 }

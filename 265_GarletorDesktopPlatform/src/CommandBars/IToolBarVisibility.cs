@@ -10,7 +10,12 @@ namespace Garletor.Desktop.Platform.CommandBars
         Left,
         Right,
         Floating,
-        Default
+        Default,
+        /// <summary>
+        /// No position was saved yet.
+        /// </summary>
+        None,
+        Unknown = None
     }
 
     /// <summary>
@@ -25,6 +30,10 @@ namespace Garletor.Desktop.Platform.CommandBars
         /// Shown when the tool bar's host names it, or when it was shown the last time the host was used.
         /// </summary>
         VisibleIfSpecifiedOrLastUsedInTool,
-        NotVisible = Hidden
+        NotVisible = Hidden,
+        /// <summary>
+        /// Nothing was saved yet: the tool bar's defaults decide.
+        /// </summary>
+        Auto = Default
     }
 }

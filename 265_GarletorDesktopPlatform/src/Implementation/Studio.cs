@@ -61,6 +61,8 @@ namespace Garletor.Desktop.Platform.Implementation
 
         public Icon ApplicationIcon { get; set; }
 
+        public IApplicationLookAndFeel ApplicationLookAndFeel => _container.GetInstance<IApplicationLookAndFeel>();
+
         public void Run(ISplashScreen splashScreen, IPluginLoaderService pluginLoaderService, ICommandLineParsingService commandLineParsingService,
             IUserSettingsService userSettingsService, IEnumerable<IStudioStartupAction> startupActions, ILicensingService licensingService)
         {

@@ -72,6 +72,12 @@ namespace Garletor.Desktop.Platform.Implementation
 
         public ICommandBars CommandBars => _form.CommandBars;
 
+        public ICommandBarRegistry CommandBarRegistry => _commandBarRegistry;
+
+        public StudioWindowFormState WindowState => _form.WindowState;
+
+        public event StudioWindowEventHandler SizeChanged;
+
         public IDictionary<string, IView> Views => _views;
 
         public string StatusMessage { get; set; }
@@ -159,6 +165,7 @@ namespace Garletor.Desktop.Platform.Implementation
         {
             _form.StudioWindow = this;
             _form.Activated += (s, e) => Activated?.Invoke(this, EventArgs.Empty);
+            _form.SizeChanged += (s, e) => SizeChanged?.Invoke(this);
             _form.Closing += Form_Closing;
 
             LoadViews();

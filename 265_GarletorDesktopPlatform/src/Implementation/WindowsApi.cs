@@ -33,5 +33,39 @@ namespace Garletor.Desktop.Platform.Implementation
 
 		[DllImport("gdi32.dll")]
 		public static extern bool DeleteObject(IntPtr hObject);
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct RECT
+		{
+			public int left;
+			public int top;
+			public int right;
+			public int bottom;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct POINT
+		{
+			public int x;
+			public int y;
+		}
+
+		[DllImport("user32.dll")]
+		public static extern bool SetForegroundWindow(IntPtr hWnd);
+
+		[DllImport("gdi32.dll")]
+		public static extern bool GetViewportOrgEx(IntPtr hdc, ref POINT lpPoint);
+
+		[DllImport("uxtheme.dll")]
+		public static extern bool IsAppThemed();
+
+		[DllImport("uxtheme.dll", CharSet = CharSet.Unicode)]
+		public static extern IntPtr OpenThemeData(IntPtr hwnd, string pszClassList);
+
+		[DllImport("uxtheme.dll")]
+		public static extern int DrawThemeBackground(IntPtr hTheme, IntPtr hdc, int iPartId, int iStateId, ref RECT pRect, ref RECT pClipRect);
+
+		[DllImport("uxtheme.dll")]
+		public static extern int CloseThemeData(IntPtr hTheme);
 	}
 }

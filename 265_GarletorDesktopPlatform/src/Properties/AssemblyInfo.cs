@@ -3,3 +3,8 @@ using System.Runtime.CompilerServices;
 // The tests reach the platform's internal services (the command line parser, the settings
 // dialog factory) the way the platform itself calls them.
 [assembly: InternalsVisibleTo("Platform.Tests")]
+[assembly: InternalsVisibleTo("PlatformUI.Tests")]
+
+// The Windows Forms layer builds the platform's command bars, views and settings dialog over its
+// internal command bar, view-control and settings types.
+[assembly: InternalsVisibleTo("Garletor.Platform.UI")]

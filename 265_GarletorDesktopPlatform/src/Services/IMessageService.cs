@@ -6,7 +6,7 @@ namespace Garletor.Desktop.Platform.Services
     /// Shows messages and questions to the user, owned by the application's main window; the
     /// questions return the button the user chose.
     /// </summary>
-    public interface IMessageService
+    public interface IMessageService : IService
     {
         Buttons AskQuestion(string question, string caption, Buttons buttons);
 

@@ -41,5 +41,10 @@ namespace Garletor.Desktop.Platform.Settings
         bool IsInitialized { get; }
 
         ISettingsPage SettingsPage { get; }
+
+        /// <summary>
+        /// A read-only page is shown disabled, under a message that its settings are locked.
+        /// </summary>
+        bool IsReadOnly { get; set; }
     }
 }

@@ -11,6 +11,9 @@ namespace Garletor.Desktop.Platform.Settings
     /// </summary>
     public class PluginSettingsPageReference : ISettingsPageReference
     {
+        /// <inheritdoc />
+        public bool IsReadOnly { get; set; }
+
         #region Private Members
 
         private ISettingsPageCategory _settingsPageCategory;

@@ -10,6 +10,9 @@ namespace Garletor.Desktop.Platform.Settings
     /// <typeparam name="T"></typeparam>
     public class SettingsPageReference<T> : ISettingsPageReference where T : class, ISettingsPage, new()
     {
+        /// <inheritdoc />
+        public bool IsReadOnly { get; set; }
+
         /// <summary>
         /// Unlike the category reference, the page is created only by an explicit Initialize call,
         /// never on read.

@@ -9,6 +9,9 @@ namespace Garletor.Desktop.Platform.Settings
 	/// </summary>
 	public class SettingsPageReference : ISettingsPageReference
 	{
+        /// <inheritdoc />
+        public bool IsReadOnly { get; set; }
+
 		private ISettingsPageCategoryReference _category;
 		private string _id;
 		private string _uniqueId;

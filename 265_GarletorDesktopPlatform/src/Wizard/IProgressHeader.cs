@@ -6,5 +6,10 @@ namespace Garletor.Desktop.Platform.Wizard
     public interface IProgressHeader
     {
         void MoveToSelectedPage(IProgressHeaderItem item);
+
+        /// <summary>
+        /// Fits the page items to the width the header has.
+        /// </summary>
+        void CalculateProgressHeaderItemsSize(double actualWidth);
     }
 }

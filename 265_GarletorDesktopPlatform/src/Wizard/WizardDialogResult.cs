@@ -25,6 +25,7 @@ namespace Garletor.Desktop.Platform.Wizard
         /// <summary>
         /// The wizard was ok.
         /// </summary>
-        OK
+        OK,
+        Ok = OK
     }
 }

@@ -82,9 +82,9 @@ namespace Garletor.Platform.UI.DataListControl
         /// </summary>
         private void ApplyChanges() => _columnChooser!.ApplyChanges();
 
-        private void _buttonPanel_ButtonClicked(Button sender, Interfaces.UI.Buttons buttonType)
+        private void _buttonPanel_ButtonClicked(Button sender, Garletor.Platform.Interfaces.UI.Buttons buttonType)
         {
-            if(buttonType == Interfaces.UI.Buttons.Ok)
+            if(buttonType == Garletor.Platform.Interfaces.UI.Buttons.Ok)
             {
                 if(!_columnChooser!.ValidateInput())
                 {

@@ -334,12 +334,12 @@ public partial class DataListViewsDialog : Form
 	/// Only OK writes the list back, so adds, edits and deletes are lost if the dialog is dismissed
 	/// any other way.
 	/// </summary>
-	private void _buttonPanel_ButtonClicked(Button sender, Interfaces.UI.Buttons buttonType)
+	private void _buttonPanel_ButtonClicked(Button sender, Garletor.Platform.Interfaces.UI.Buttons buttonType)
 	{
 		//
 		// Rebuild the UIStates
 		//
-		if (buttonType == Interfaces.UI.Buttons.OK)
+		if (buttonType == Garletor.Platform.Interfaces.UI.Buttons.OK)
 		{
 			// With no views, UpdateUIStateCollection would fail at UIStates[0], so return before
 			// it runs and leave the stored collection untouched.

@@ -139,6 +139,12 @@ namespace Infragistics.Win
 			Control?.Invalidate(Rect);
 		}
 
+		/// <summary>Repaints the element's area; the control then paints the child elements too.</summary>
+		public void Invalidate(bool invalidateChildren)
+		{
+			Invalidate();
+		}
+
 		/// <summary>Brings the child elements up to date; they are kept as callers set them.</summary>
 		public void VerifyChildElements()
 		{

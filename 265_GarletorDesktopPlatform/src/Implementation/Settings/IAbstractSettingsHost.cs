@@ -26,6 +26,26 @@ namespace Garletor.Desktop.Platform.Settings
 
         ISettingsPage GetInitializedPage(ISettingsPageReference r);
 
+        /// <summary>
+        /// The page shown; setting it also selects its category.
+        /// </summary>
+        ISettingsPageReference ActiveSettingsPage { get; set; }
+
+        /// <summary>
+        /// The category of the page shown; setting it shows the category's first page.
+        /// </summary>
+        ISettingsPageCategoryReference ActiveSettingsPageCategory { get; set; }
+
+        /// <summary>
+        /// Whether a single visible category still gets a root node of its own.
+        /// </summary>
+        bool DisplaySingleRootCategoryNode { get; }
+
+        /// <summary>
+        /// Whether the tree of categories shows even when there is nothing to choose between.
+        /// </summary>
+        bool AlwaysShowSettingsHierarchy { get; }
+
         event EventHandler Saved;
 
         event EventHandler Canceled;

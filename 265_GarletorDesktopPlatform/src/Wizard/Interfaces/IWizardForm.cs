@@ -74,6 +74,6 @@ namespace Garletor.Desktop.Platform.Wizard.Interfaces
         /// Takes the page reference rather than the page, so one argument gives both the page
         /// metadata and its WizardPage instance.
         /// </summary>
-        void ReloadCurrentPage(IWizardPageReference<TWizardData> wizardPageReference, bool newIstance);
+        void ReloadCurrentPage(IWizardPageReference<TWizardData> wizardPageReference);
     }
 }

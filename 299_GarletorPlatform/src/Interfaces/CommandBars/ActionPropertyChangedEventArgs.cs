@@ -31,5 +31,13 @@ namespace Garletor.Platform.Interfaces.CommandBars
         }
 
         public ActionProperties Properties { get; }
+
+        /// <summary>
+        /// True when the given property is among those that changed.
+        /// </summary>
+        public bool ContainsProperty(ActionProperties property)
+        {
+            return (Properties & property) != 0;
+        }
     }
 }

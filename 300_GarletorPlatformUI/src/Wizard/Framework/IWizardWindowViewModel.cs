@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Garletor.Desktop.Platform.Wizard.Framework;
-using Garletor.Desktop.Platform.Wpf.Commands;
 
 namespace Garletor.Platform.UI.Wizard.Framework
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using Garletor.Desktop.Platform.Wizard;
+using ProgressHeaderItem = Garletor.Desktop.Platform.Wizard.ProgressHeaderItem;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Services;

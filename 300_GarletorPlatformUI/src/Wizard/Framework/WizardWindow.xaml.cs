@@ -9,7 +9,6 @@ using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Dialogs;
 using Garletor.Platform.UI.Factories;
 using Garletor.Platform.UI.Helpers;
-using Garletor.Platform.UI.Wizard.Framework.Resources;
 
 namespace Garletor.Platform.UI.Wizard.Framework
 {

@@ -17,7 +17,7 @@ namespace Garletor.Desktop.Platform.Implementation.Notifications.Model
 
 		public string Key { get; }
 
-		public string Title { get => Get<string>(); set => Set(nameof(Title), value); }
+		public string Title { get => Get<string>(); set => Set(value); }
 
 		public INotificationCommand Action { get => Get<INotificationCommand>(); set => Set(nameof(Action), value); }
 

@@ -20,7 +20,7 @@ namespace Garletor.Desktop.Platform.Implementation.Notifications.Model
 
 		public Guid Owner { get => Get<Guid>(); set => Set(nameof(Owner), value); }
 
-		public string Title { get => Get<string>(); set => Set(nameof(Title), value); }
+		public string Title { get => Get<string>(); set => Set(value); }
 
 		public List<string> AlwaysVisibleDetails { get => Get<List<string>>(); set => Set(nameof(AlwaysVisibleDetails), value); }
 

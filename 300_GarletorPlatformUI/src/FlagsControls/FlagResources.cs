@@ -1,0 +1,21 @@
+using System.Drawing;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Common;
+
+namespace Garletor.Platform.UI.FlagsControls
+{
+	/// <summary>
+	/// The flag picture shown beside a language's name.
+	/// </summary>
+	public class FlagResources
+	{
+		private readonly Language _language;
+
+		public FlagResources(Language language)
+		{
+			_language = language;
+		}
+
+		public Image Image => Languages.GetFlag(_language.CultureInfo.LCID);
+	}
+}
