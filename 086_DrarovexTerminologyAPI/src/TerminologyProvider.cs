@@ -40,8 +40,7 @@ namespace Drarovex.Terminology.API
 
             if (termbaseUri != null)
             {
-                var termbaseProvider = TerminologyProviderManager.Instance.GetTerminologyProvider(termbaseUri,
-                    TerminologyProviderManager.DefaultTerminologyCredentialStore);
+                var termbaseProvider = TerminologyProviderManager.Instance.GetTerminologyProvider(termbaseUri);
                 // When no provider is registered for the URI, the result is an empty list and
                 // nothing is logged.
                 if (termbaseProvider == null)

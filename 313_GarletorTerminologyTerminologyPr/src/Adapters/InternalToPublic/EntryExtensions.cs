@@ -89,7 +89,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.InternalToPubli
 			       {
 			       	Date = transaction.Date,
 			       	Name = transaction.Name,
-			       	Type = transaction.Type
+			       	Type = (TransactionType)transaction.Type
 			       };
 		}
 	}

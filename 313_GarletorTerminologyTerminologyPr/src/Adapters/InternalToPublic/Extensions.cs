@@ -28,12 +28,12 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.InternalToPubli
 			return new DescriptiveField()
 			       {
 			       	Label = descriptiveField.Label,
-			       	Level = descriptiveField.Level,
+			       	Level = (FieldLevel)descriptiveField.Level,
 			       	Mandatory = descriptiveField.Mandatory,
 			       	Multiple = descriptiveField.Multiple,
 			       	PickListValues = descriptiveField.PickListValues,
 			       	ShowInUI = descriptiveField.ShowInUI,
-			       	Type = descriptiveField.Type
+			       	Type = (FieldType)descriptiveField.Type
 			       };
 		}
 

@@ -83,7 +83,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.InternalToPubli
 			var languages = _internalTerminologyProvider.GetLanguages();
 			// Each language is wrapped rather than copied, so its name and locale are read live
 			// from the internal object.
-			return languages.Select<ILanguage, Core.ILanguage>(language => new LanguageAdapter(language)).ToList();
+			return languages.Select<Garletor.TranslationResourcesApi.TB.ILanguage, Core.ILanguage>(language => new LanguageAdapter(language)).ToList();
 		}
 
 		/// <summary>

@@ -102,7 +102,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
                 {
                     Date = publicTransaction.Date,
                     Name = publicTransaction.Name,
-                    Type = publicTransaction.Type
+                    Type = (TranslationResourcesApi.TB.TransactionType)publicTransaction.Type
                 };
 
                 transactions.Add(internalTransaction);

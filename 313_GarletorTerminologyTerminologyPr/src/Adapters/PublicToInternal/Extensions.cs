@@ -10,6 +10,16 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
     /// </summary>
     internal static class Extensions
     {
+        public static ILanguage ToInternalLanguage(this Core.ILanguage language)
+        {
+            if (language == null)
+            {
+                return null;
+            }
+
+            return new LanguageAdapter(language);
+        }
+
         public static FilterDefinition ToInternalFilterDefinition(this Core.FilterDefinition filterDefinition)
         {
             if (filterDefinition == null)
@@ -53,12 +63,12 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
             return new DescriptiveField
             {
                 Label = publicDescriptiveField.Label,
-                Level = publicDescriptiveField.Level,
+                Level = (FieldLevel)publicDescriptiveField.Level,
                 Mandatory = publicDescriptiveField.Mandatory,
                 Multiple = publicDescriptiveField.Multiple,
                 PickListValues = publicDescriptiveField.PickListValues,
                 ShowInUI = publicDescriptiveField.ShowInUI,
-                Type = publicDescriptiveField.Type
+                Type = (FieldType)publicDescriptiveField.Type
             };
         }
 

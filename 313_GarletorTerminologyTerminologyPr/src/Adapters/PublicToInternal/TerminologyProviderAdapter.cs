@@ -45,9 +45,9 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
         public bool IsInitialized => _publicTerminologyProvider.IsInitialized;
 
         /// <summary>
-        /// Always reports Internal, whatever kind of provider is wrapped.
+        /// Always reports Custom, whatever kind of provider is wrapped.
         /// </summary>
-        public TB.TerminologyProviderType Type => TB.TerminologyProviderType.Internal;
+        public TB.TerminologyProviderType Type => TB.TerminologyProviderType.Custom;
 
         public void Dispose()
         {
@@ -103,7 +103,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
         {
             // The internal languages are wrapped for the public provider, and each result's
             // language is wrapped back so callers get the internal types.
-            return _publicTerminologyProvider.Search(text, new InternalToPublic.LanguageAdapter(source), new InternalToPublic.LanguageAdapter(destination), maxResultsCount, mode, targetRequired)
+            return _publicTerminologyProvider.Search(text, new InternalToPublic.LanguageAdapter(source), new InternalToPublic.LanguageAdapter(destination), maxResultsCount, (SearchMode)mode, targetRequired)
                 .Select(searchResult => new TB.SearchResult { Id = searchResult.Id, Language = new LanguageAdapter(searchResult.Language), Score = searchResult.Score, Text = searchResult.Text }).ToList();
         }
 
