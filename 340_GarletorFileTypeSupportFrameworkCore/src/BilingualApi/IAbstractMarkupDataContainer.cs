@@ -25,7 +25,7 @@ namespace Garletor.FileTypeSupport.Framework.BilingualApi
 
         /// <summary>
         /// Splits the container before the item at the index: the items from there on go into a copy of the container
-        /// (without items of its own) put right after it in its parent; the copy is returned.
+        /// (made without items), which is returned in no container; the caller puts it where it belongs.
         /// </summary>
         IAbstractMarkupDataContainer Split(int splitBeforeItemIndex);
 

@@ -5,10 +5,8 @@ namespace Garletor.FileTypeSupport.Framework.BilingualApi
     /// <summary>
     /// Reports messages about bilingual content, at a location in the content.
     /// </summary>
-    public interface IBilingualContentMessageReporter
+    public interface IBilingualContentMessageReporter : IBasicMessageReporter
     {
         void ReportMessage(object source, string origin, ErrorLevel level, string message, TextLocation fromLocation, TextLocation uptoLocation);
-
-        void ReportMessage(object source, string origin, ErrorLevel level, string message, string locationDescription);
     }
 }

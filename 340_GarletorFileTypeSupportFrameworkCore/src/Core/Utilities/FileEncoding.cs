@@ -16,9 +16,9 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
 
         /// <summary>
         /// The encoding of the file: certain from a byte order mark, likely when the content is valid UTF-8 (or pure ASCII),
-        /// else <paramref name="suggestedCodepage"/> (or the system's ANSI codepage) as a guess.
+        /// else <paramref name="suggestedEncoding"/> (or the system's ANSI codepage) as a guess.
         /// </summary>
-        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Codepage suggestedCodepage, out string lineBreakType, out bool hasUtf8Bom)
+        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Encoding suggestedEncoding, out string lineBreakType, out bool hasUtf8Bom)
         {
             byte[] sample;
             using (var stream = File.OpenRead(filePath))
@@ -36,14 +36,14 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
                 }
             }
             hasUtf8Bom = sample.Length >= 3 && sample[0] == 0xEF && sample[1] == 0xBB && sample[2] == 0xBF;
-            var result = DetectFromBytes(sample, suggestedCodepage, hasUtf8Bom);
+            var result = DetectFromBytes(sample, suggestedEncoding == null ? null : new Codepage(suggestedEncoding), hasUtf8Bom);
             lineBreakType = DetectLineBreak(result.First.Encoding ?? Encoding.UTF8, sample);
             return result;
         }
 
-        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Codepage suggestedCodepage, out string lineBreakType)
+        public static Pair<Codepage, DetectionLevel> Detect(string filePath, Encoding suggestedEncoding, out string lineBreakType)
         {
-            return Detect(filePath, suggestedCodepage, out lineBreakType, out _);
+            return Detect(filePath, suggestedEncoding, out lineBreakType, out _);
         }
 
         /// <summary>

@@ -16,10 +16,5 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi.QuickInserts
         /// True when the markup was inserted as a quick insert.
         /// </summary>
         bool IsQuickInsert(IAbstractMarkupData markupData);
-
-        /// <summary>
-        /// The markup of a quick insert.
-        /// </summary>
-        IAbstractMarkupData BuildQuickInsert(QuickInsertIds quickInsertId);
     }
 }
