@@ -17,10 +17,13 @@ namespace Garletor.Desktop.Platform
 		ExplorerArea,
 
         /// <summary>
-        /// The names the docking view controls use: one area for the whole view, its center
-        /// (content) area and its left (explorer) area.
+        /// One area for the whole view, without a center and a side, as the docking view controls name it.
         /// </summary>
-		One = ContentArea,
+		One,
+
+        /// <summary>
+        /// The names the docking view controls use for the center (content) area and the left (explorer) area.
+        /// </summary>
 		Center = ContentArea,
 		Left = ExplorerArea
 	}

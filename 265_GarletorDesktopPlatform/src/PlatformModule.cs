@@ -38,6 +38,7 @@ using Garletor.Desktop.Platform.Themes;
 using Garletor.Desktop.Platform.Timers;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
+using Garletor.TranslationStudio.Common.Licencing;
 using Garletor.Desktop.Platform.WPFTools;
 using Garletor.DesktopLicensing;
 using Garletor.Platform.Interfaces;

@@ -24,31 +24,31 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// The user has made the item visible in the ribbon customization dialog (a new custom item
         /// or a shown default one).
         /// </summary>
-        New,
+        New = Add,
 
         /// <summary>
         /// The user has hidden one of the program's default items in the ribbon customization dialog.
         /// </summary>
-        StudioDefault,
+        StudioDefault = Remove,
 
         /// <summary>
         /// The given group is hidden in its ribbon tab.
         /// </summary>
-        Hide,
+        Hide = Remove,
 
         /// <summary>
         /// The given group is shown in its ribbon tab.
         /// </summary>
-        Show,
+        Show = Add,
 
         /// <summary>
         /// The given ribbon tab is hidden.
         /// </summary>
-        HideTab,
+        HideTab = Remove,
 
         /// <summary>
         /// The given ribbon tab is shown.
         /// </summary>
-        ShowTab
+        ShowTab = Add
     }
 }

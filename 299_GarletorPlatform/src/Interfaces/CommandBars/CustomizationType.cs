@@ -5,18 +5,33 @@ namespace Garletor.Platform.Interfaces.CommandBars
     /// </summary>
     public enum CustomizationType
     {
+        /// <summary>
+        /// Add the item.
+        /// </summary>
         Add,
+
+        /// <summary>
+        /// Remove the item.
+        /// </summary>
         Remove,
+
+        /// <summary>
+        /// Rename the item.
+        /// </summary>
         Renamed,
-        AddOrShow,
-        RemoveOrHide,
-        DeleteItem,
-        InsertItem,
-        Hidden,
-        Shown,
-        Hide,
-        Show,
-        Clear,
-        Import
+
+        /// <summary>
+        /// The names other callers give to showing (Add) and hiding (Remove) an item.
+        /// </summary>
+        AddOrShow = Add,
+        RemoveOrHide = Remove,
+        DeleteItem = Remove,
+        InsertItem = Add,
+        Hidden = Remove,
+        Shown = Add,
+        Hide = Remove,
+        Show = Add,
+        Clear = Remove,
+        Import = Add
     }
 }
