@@ -31,5 +31,21 @@ namespace Garletor.MultiTerm.Core.Utilities
 				return null;
 			}
 		}
+
+		/// <summary>
+		/// True when Russian text holds the letter ё (or Ё), which term lookup treats as е.
+		/// </summary>
+		public static bool NeedsNormalisation(this string text)
+		{
+			return !string.IsNullOrEmpty(text) && (text.IndexOf('ё') >= 0 || text.IndexOf('Ё') >= 0);
+		}
+
+		/// <summary>
+		/// Russian text with ё written as е (and Ё as Е).
+		/// </summary>
+		public static string NormaliseRussian(this string text)
+		{
+			return text?.Replace('ё', 'е').Replace('Ё', 'Е');
+		}
 	}
 }

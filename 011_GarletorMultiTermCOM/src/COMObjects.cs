@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
+using Garletor.MultiTerm.Core.Common.Search;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Garletor.MultiTerm.COM

@@ -58,7 +58,7 @@ namespace Garletor.MultiTerm.Core.Connectors
       {
         // Adding a task overwrites any state already stored under the same id. Progress -1 marks
         // progress as not yet known.
-        _TaskStates[taskId] = new TaskState() { TaskStatus = TaskStatus.TaskRunning, TaskId = taskId, Progress = -1 };
+        _TaskStates[taskId] = new TaskState() { TaskStatus = TaskStatus.InProgress, TaskId = taskId, Progress = -1 };
       }
     }
 
@@ -80,7 +80,7 @@ namespace Garletor.MultiTerm.Core.Connectors
       lock (_TaskStatesLock)
       {
         // An errored state replaces the running one, and its progress is not kept.
-        _TaskStates[taskId] = new TaskState() { TaskStatus = TaskStatus.TaskErrored, TaskId = taskId, Message = error };
+        _TaskStates[taskId] = new TaskState() { TaskStatus = TaskStatus.Error, TaskId = taskId, Message = error };
       }
     }
 
@@ -498,7 +498,7 @@ namespace Garletor.MultiTerm.Core.Connectors
       lock (_TaskStatesLock)
       {
         TaskState state = GetTaskState(taskId);
-        if (state != null && state.TaskStatus == TaskStatus.TaskErrored)
+        if (state != null && state.TaskStatus == TaskStatus.Error)
           RemoveTask(taskId);
         return state;
       }

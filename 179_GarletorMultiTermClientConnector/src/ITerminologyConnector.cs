@@ -5,27 +5,15 @@ using Garletor.MultiTerm.Core.Connectors;
 using Garletor.MultiTerm.Core.Contracts;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
-using Garletor.MultiTerm.Core.Common.Helpers;
-using Garletor.MultiTerm.Core.Common.Client;
-using Garletor.MultiTerm.Core.Common.ServerAuthentication;
 using Garletor.MultiTerm.Core.Settings;
 
-using Garletor.Enterprise.MultiTerm;
-using Garletor.Enterprise.MultiTerm.Utilities;
 
-using Garletor.Enterprise2.MultiTerm.Client.DataContainers;
-using Garletor.Enterprise2.MultiTerm.Client.ServiceAccess.Connectors;
-using Garletor.Enterprise2.MultiTerm.Client.ServiceAccess;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
-using Garletor.Enterprise2.MultiTerm.Client.Organization;
 using Garletor.Enterprise2.MultiTerm.Client;
 
 using ClientIdentityModel =   Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
-using Garletor.MultiTerm.Core.Common.IdentityModel.Contracts;
-using Garletor.MultiTerm.Core.Common.UserManagement;
 using Garletor.Enterprise2.Platform.Contracts.IdentityModel;
 using System.ServiceModel;
-using Garletor.MultiTerm.Core.Licensing;
 using System.Management;
 
 namespace Garletor.MultiTerm.Client.Connectors

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.MultiTerm.Core.Common.DataContainers;
-using Garletor.MultiTerm.Core.Contracts.Services;
 
 namespace Garletor.MultiTerm.Client.Connectors
 {

@@ -108,7 +108,7 @@ namespace Garletor.MultiTerm.Client.Connectors
           taskState = ConnectionProvider.ServerGetTaskState(taskId);
           if (taskState == null)
             return;
-          else if (taskState.TaskStatus == TaskStatus.Failed)
+          else if (taskState.TaskStatus == TaskStatus.Error)
             break;
         }
 

@@ -8,6 +8,7 @@ using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.Terminology.TerminologyProvider.Core;
+using ServerLogin = Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.ServerLogin;
 
 namespace Garletor.MultiTerm.Core.Common.DataContainers
 {

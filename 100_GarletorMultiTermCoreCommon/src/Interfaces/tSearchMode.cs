@@ -7,6 +7,8 @@ namespace Garletor.MultiTerm.Core.Common.Interfaces
     {
         Normal = 0,
         Fuzzy = 1,
-        Fulltext = 2
+        Fulltext = 2,
+        FuzzySearch = Fuzzy,
+        FullTextSearch = Fulltext
     }
 }

@@ -7,6 +7,16 @@ namespace Garletor.MultiTerm.Core.Common.Interfaces
     {
         Hierarchical = 0,
         Sequential = 1,
-        Parallel = 2
+        Parallel = 2,
+
+        // How a term lookup orders its hits.
+        AlphabeticOrder = 3,
+        TermidOrder = 4,
+        IndexOrder = 5,
+
+        // How term recognition matches terms.
+        Linguistic = 6,
+        Exact = 7,
+        Full = 8
     }
 }

@@ -98,7 +98,7 @@ namespace Garletor.MultiTerm.Client.TermAccess.Lookup
 		private static void ShowMultiSearchError()
 		{
 			string message = ResourceLibrary.GetString("Search_Error_Has_Occured");
-			Services.GlobalServices.MessageService.ShowError(message);
+			Desktop.Platform.Services.GlobalServices.MessageService.ShowError(message);
 		}
 
 		public tSearchMode SearchMode

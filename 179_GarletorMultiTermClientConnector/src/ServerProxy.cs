@@ -1,0 +1,108 @@
+using System;
+using System.ServiceModel.Security;
+using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
+
+namespace Garletor.MultiTerm.Client.Connectors
+{
+    /// <summary>
+    /// The server's session calls: signing in and out, the termbases on the server, and connecting to one of them.
+    /// </summary>
+    public class ServerProxy : TerminologyConnectorProxy
+    {
+        internal ServerProxy(TerminologyConnector parent)
+        {
+            Parent = parent;
+        }
+
+        public ServerPrivilege LogIn(string serverAddress, string userID, string password, bool fromOnline, bool windowsUser, PersistOption credentialsPersistOption)
+        {
+            SetAuthenticationForConnectionProvider(serverAddress, windowsUser, userID, password, credentialsPersistOption);
+            return LogIn(serverAddress, userID, fromOnline, windowsUser);
+        }
+
+        public ServerPrivilege LogIn(string serverAddress, UserCredentials userCredentials, bool fromOnline, PersistOption credentialsPersistOption)
+        {
+            SetAuthenticationForConnectionProvider(serverAddress, userCredentials, credentialsPersistOption);
+            return LogIn(serverAddress, userCredentials.UserName, fromOnline, userCredentials.UserType == UserManagerTokenType.Windows);
+        }
+
+        /// <exception cref="InvalidCredentialsException">The server refused the user.</exception>
+        private ServerPrivilege LogIn(string serverAddress, string userName, bool fromOnline, bool windowsUser)
+        {
+            string cookie;
+            int userId;
+            int privilege;
+            try
+            {
+                privilege = ConnectionProvider.ServerLogIn(serverAddress, userName, fromOnline, Guid.NewGuid().ToString(), Environment.MachineName,
+                    AppDomain.CurrentDomain.FriendlyName, windowsUser, out cookie, out userId);
+            }
+            catch (SecurityAccessDeniedException ex)
+            {
+                InvalidateConnectionProvider();
+                throw new InvalidCredentialsException(ex.Message, ex);
+            }
+            Cookie = cookie;
+            ConnectedUserID = userId;
+            ConnectedUserName = userName;
+            Privilege = (ServerPrivilege)privilege;
+            ServerUrl = serverAddress;
+            FromOnline = fromOnline;
+            IsLocal = false;
+            UserTermbaseIds.Clear();
+            return Privilege;
+        }
+
+        public bool LogOut()
+        {
+            bool loggedOut = ConnectionProvider.ServerLogOut(Cookie);
+            Cookie = null;
+            Privilege = ServerPrivilege.LoggedOut;
+            UserTermbaseIds.Clear();
+            InvalidateConnectionProvider();
+            return loggedOut;
+        }
+
+        /// <summary>
+        /// The termbases the user may use on the server, as the server's termbase list XML.
+        /// </summary>
+        public string GetTermbases()
+        {
+            return ConnectionProvider.ServerGetTermbases(Cookie);
+        }
+
+        /// <summary>
+        /// Connects to a termbase by name and keeps the user's id in it under its physical database name; the cookie
+        /// that then addresses the termbase comes back.
+        /// </summary>
+        public bool ConnectToTermbase(string termbaseName, out string termbaseCookie)
+        {
+            int userId;
+            string physicalDBName;
+            bool connected = ConnectionProvider.ServerConnect(Cookie, termbaseName, out userId, out physicalDBName);
+            termbaseCookie = null;
+            if (connected)
+            {
+                UserTermbaseIds[physicalDBName] = userId;
+                termbaseCookie = GetTermbaseCookie(physicalDBName);
+            }
+            return connected;
+        }
+
+        public void DisconnectFromTermbase(string physicalDBName)
+        {
+            ConnectionProvider.ServerDisconnect(Cookie, physicalDBName);
+            UserTermbaseIds.Remove(physicalDBName);
+        }
+
+        public int GetUserTermbaseId(string physicalDBName)
+        {
+            return UserTermbaseIds[physicalDBName];
+        }
+
+        private string GetTermbaseCookie(string physicalDBName)
+        {
+            return TermbaseCookieGeneration.GetTermbaseCookie(physicalDBName, Cookie, Privilege);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the term recognition engine's interop (a native host that isn't here): TrePositions, where a match
+// occurs in the text, as TrePosition items.
+using System.Collections;
+
+namespace Garletor.MultiTerm.TermRecognition.Interop
+{
+    public interface TrePositions : IEnumerable
+    {
+    }
+}
