@@ -14,7 +14,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
     /// Single-pass bilingual parser: the whole file is extracted in one ParseNext call, and
     /// progress is derived from the byte offset of each published paragraph unit.
     /// </summary>
-    internal sealed class YamlParser : AbstractBilingualFileTypeComponent, IBilingualParser
+    internal sealed class YamlParser : AbstractBilingualFileTypeComponent, IBilingualParser, INativeContentCycleAware, ISettingsAware
     {
         private readonly GarletorFrameworkService _garletorFrameworkService;
 
@@ -73,9 +73,9 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
             _yamlFileParser = new YamlFileParser(input);
             var embeddedContentPublisher = new EmbeddedContentPublisher(_embeddedContentSettings, PublishSubContent);
             var paragraphUnitPublisher = new ParagraphUnitPublisher(_garletorFrameworkService, embeddedContentPublisher, OutputParagraphUnit);
-            // The extraction mode picks the strategy: EntireContent extracts every string, and any
+            // The extraction mode picks the strategy: ExtractAll extracts every string, and any
             // other mode applies the configured rules.
-            if (_parserSettings.ExtractionMode == ParserSettings.YamlExtractionMode.EntireContent)
+            if (_parserSettings.ExtractionMode == ParserExtractionMode.ExtractAll)
                 _extractionService = new AllStringsExtractionService(_yamlFileParser, paragraphUnitPublisher, AddFileLevelComment, _parserSettings);
             else
                 _extractionService = new RuleBasedExtractionService(_yamlFileParser, paragraphUnitPublisher, AddFileLevelComment, _parserSettings.Rules);

@@ -145,7 +145,7 @@ namespace Garletor.FileTypeSupport.Tests
         public Language SourceLanguage { get; set; }
         public Language TargetLanguage { get; set; }
         public SniffInfo FileSnifferInfo { get; set; }
-        public IEnumerable<IDependencyFileProperties> DependencyFiles => Enumerable.Empty<IDependencyFileProperties>();
+        public IList<IDependencyFileProperties> DependencyFiles => new List<IDependencyFileProperties>();
         public void AddDependencyFile(IDependencyFileProperties dependencyFile) => throw new NotSupportedException();
         public void RemoveDependencyFile(IDependencyFileProperties dependencyFile) => throw new NotSupportedException();
         public void StoreValue(string key, string value) => SetMetaData(key, value);

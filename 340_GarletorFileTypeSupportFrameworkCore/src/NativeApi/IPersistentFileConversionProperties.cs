@@ -45,7 +45,7 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
         /// </summary>
         SniffInfo FileSnifferInfo { get; set; }
 
-        IEnumerable<IDependencyFileProperties> DependencyFiles { get; }
+        IList<IDependencyFileProperties> DependencyFiles { get; }
 
         void AddDependencyFile(IDependencyFileProperties dependencyFile);
 

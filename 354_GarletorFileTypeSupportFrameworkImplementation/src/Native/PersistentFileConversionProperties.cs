@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Framework.Native
 
         public SniffInfo FileSnifferInfo { get; set; }
 
-        public IEnumerable<IDependencyFileProperties> DependencyFiles => _dependencyFiles;
+        public IList<IDependencyFileProperties> DependencyFiles => _dependencyFiles;
 
         public void AddDependencyFile(IDependencyFileProperties dependencyFile)
         {

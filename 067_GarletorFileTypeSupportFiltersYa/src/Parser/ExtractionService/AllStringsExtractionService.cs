@@ -59,7 +59,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
                 // comments are always forwarded, whatever the settings.
                 if (parsedNode.Type.IsContentNodeType() && ShouldExtract(parsedNode))
                 {
-                    _paragraphUnitPublisher.PublishForNode(parsedNode, parserRule: null, sidPluralizedValue: null);
+                    _paragraphUnitPublisher.PublishForNode(parsedNode, rule: null, sidValue: null);
                 }
                 else if (parsedNode.Type == Common.NodeType.FileLevelComments)
                 {
