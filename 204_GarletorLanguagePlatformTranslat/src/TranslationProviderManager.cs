@@ -22,6 +22,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	{
 		private static readonly object SyncRoot = new object();
 		private static ITranslationProviderFactory[] _translationProviderFactories;
+		private static ITranslationProviderWinFormsUI[] _translationProviderWinFormsUIs;
 
 		/// <summary>
 		/// The translation provider factories the plug-ins in the default plug-in registry declare, one
@@ -49,6 +50,34 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			if (translationProviderUri == null)
 				throw new ArgumentNullException(nameof(translationProviderUri));
 			return GetTranslationProviderFactories().FirstOrDefault(factory => factory.SupportsTranslationProviderUri(translationProviderUri));
+		}
+
+		/// <summary>
+		/// The translation provider user interfaces the plug-ins in the default plug-in registry declare, one
+		/// instance each, made on first use.
+		/// </summary>
+		public static ITranslationProviderWinFormsUI[] GetTranslationProviderWinFormsUIs()
+		{
+			lock (SyncRoot)
+			{
+				if (_translationProviderWinFormsUIs == null)
+				{
+					IExtensionPoint extensionPoint = PluginManager.DefaultPluginRegistry.GetExtensionPoint<TranslationProviderWinFormsUiAttribute>();
+					_translationProviderWinFormsUIs = extensionPoint.Extensions
+						.Select(extension => extension.CreateInstance())
+						.OfType<ITranslationProviderWinFormsUI>()
+						.ToArray();
+				}
+				return _translationProviderWinFormsUIs;
+			}
+		}
+
+		/// <summary>The first user interface that supports the URI, or null.</summary>
+		public static ITranslationProviderWinFormsUI GetTranslationProviderWinFormsUI(Uri translationProviderUri)
+		{
+			if (translationProviderUri == null)
+				throw new ArgumentNullException(nameof(translationProviderUri));
+			return GetTranslationProviderWinFormsUIs().FirstOrDefault(ui => ui.SupportsTranslationProviderUri(translationProviderUri));
 		}
 
 		public ITranslationProviderFactory[] TranslationProviderFactories => GetTranslationProviderFactories();

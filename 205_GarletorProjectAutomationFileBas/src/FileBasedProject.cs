@@ -9,7 +9,12 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.TermbaseApi;
 using Garletor.ProjectAutomation.Core;
 using Garletor.ProjectAutomation.FileBased.Internal;
+using AutomaticTask = Garletor.ProjectAutomation.Core.AutomaticTask;
+using AutomaticTaskExecuter = Garletor.ProjectApi.Implementation.AutomaticTaskExecuter;
+using ExecutionMessage = Garletor.ProjectAutomation.Core.ExecutionMessage;
 using ProjectFile = Garletor.ProjectAutomation.Core.ProjectFile;
+using TaskReport = Garletor.ProjectAutomation.Core.TaskReport;
+using TaskSequence = Garletor.ProjectAutomation.Core.TaskSequence;
 
 namespace Garletor.ProjectAutomation.FileBased
 {
@@ -324,6 +329,84 @@ namespace Garletor.ProjectAutomation.FileBased
 
         #endregion
 
+        #region Automatic tasks
+
+        /// <summary>
+        /// Runs the automatic task on the project files (all translatable files of the project when
+        /// <paramref name="projectFileIds"/> is null) and saves the project; its status changes and
+        /// messages go to the handlers as it runs.
+        /// </summary>
+        public AutomaticTask RunAutomaticTask(IEnumerable<Guid> projectFileIds, string taskTemplateId,
+            EventHandler<TaskStatusEventArgs> statusEventHandler, EventHandler<TaskMessageEventArgs> messageEventHandler)
+        {
+            ITaskTemplate template = TaskTemplate(taskTemplateId);
+            return Map(() => Run(template, projectFileIds, statusEventHandler, messageEventHandler));
+        }
+
+        /// <summary>
+        /// Runs the automatic tasks one after another as one complex task, each on the files the one
+        /// before handed on, and saves the project.
+        /// </summary>
+        public TaskSequence RunAutomaticTasks(IEnumerable<Guid> projectFileIds, IEnumerable<string> taskTemplateIds, string complexTaskName,
+            EventHandler<TaskStatusEventArgs> statusEventHandler, EventHandler<TaskMessageEventArgs> messageEventHandler)
+        {
+            if (taskTemplateIds == null)
+            {
+                throw new ArgumentNullException("taskTemplateIds");
+            }
+            ITaskTemplate[] templates = taskTemplateIds.Select(TaskTemplate).ToArray();
+            IComplexTaskTemplate complexTemplate = Workflow.CreateComplexTaskTemplate(complexTaskName ?? "<Complex Task>", string.Empty, templates);
+            AutomaticTask task = Map(() => Run(complexTemplate, projectFileIds, statusEventHandler, messageEventHandler));
+            return new TaskSequence { SubTasks = new[] { task }, Status = task.Status, OutputFiles = task.OutputFiles };
+        }
+
+        private ProjectApi.Implementation.Workflow Workflow
+        {
+            get { return ((ProjectApi.Implementation.Project)_project).WorkflowImpl; }
+        }
+
+        private ITaskTemplate TaskTemplate(string taskTemplateId)
+        {
+            ITaskTemplate template = string.IsNullOrEmpty(taskTemplateId) ? null : Workflow.GetTaskTemplateById(taskTemplateId);
+            if (template == null)
+            {
+                throw new ProjectAutomationException(string.Format(StringResources.Task_UnknownTaskTemplate, taskTemplateId));
+            }
+            return template;
+        }
+
+        private AutomaticTask Run(ITaskTemplate template, IEnumerable<Guid> projectFileIds,
+            EventHandler<TaskStatusEventArgs> statusEventHandler, EventHandler<TaskMessageEventArgs> messageEventHandler)
+        {
+            IProjectFile[] files = projectFileIds == null
+                ? _project.GetAllProjectFiles().OfType<ITranslatableFile>().Cast<IProjectFile>().ToArray()
+                : projectFileIds.Select(ProjectApiFile).ToArray();
+            IAutomaticTask task = _project.CreateNewAutomaticTask(template, files);
+            if (statusEventHandler != null)
+            {
+                task.StatusChanged += (sender, e) => statusEventHandler(this, new TaskStatusEventArgs(ToTaskStatus(task.Status), task.PercentComplete));
+            }
+            if (messageEventHandler != null)
+            {
+                task.MessageReported += (sender, e) => messageEventHandler(this, new TaskMessageEventArgs(ToMessage(e.Message)));
+            }
+            new AutomaticTaskExecuter(task).Execute();
+            _project.Save();
+            return ToAutomaticTask(task);
+        }
+
+        private IProjectFile ProjectApiFile(Guid fileId)
+        {
+            IProjectFile file = _project.GetAllProjectFiles().FirstOrDefault(f => f.Guid == fileId);
+            if (file == null)
+            {
+                throw new ProjectAutomationException(string.Format(StringResources.Project_FileNotFound, fileId));
+            }
+            return file;
+        }
+
+        #endregion
+
         /// <summary>
         /// Writes the project file.
         /// </summary>
@@ -389,6 +472,61 @@ namespace Garletor.ProjectAutomation.FileBased
                 return Core.LocalFileState.New;
             }
             return Core.LocalFileState.UpToDate;
+        }
+
+        private static AutomaticTask ToAutomaticTask(IAutomaticTask task)
+        {
+            IEnumerable<IExecutionMessage> messages = task.Result.Messages.Concat(task.Files.SelectMany(f => f.Result.Messages));
+            return new AutomaticTask
+            {
+                Id = task.Id.ToGuidArray()[0],
+                Name = task.Name,
+                Description = ((ProjectApi.Implementation.ScheduledTask)task).Description,
+                TaskTemplateIds = task.TaskTemplates.Select(t => t.Id).ToArray(),
+                Status = ToTaskStatus(task.Status),
+                PercentComplete = task.PercentComplete,
+                Files = task.Files.Select(f => new TaskFileInfo { ProjectFileId = f.ProjectFileId }).ToArray(),
+                OutputFiles = task.OutputFiles.Select(o => new TaskFileInfo { ProjectFileId = o.Key.Guid }).ToArray(),
+                Messages = messages.Select(ToMessage).ToArray(),
+                Reports = task.Reports.Select(r => new TaskReport
+                {
+                    Id = r.Guid,
+                    Name = r.Name,
+                    Description = r.Description,
+                    TaskTemplateId = r.TaskTemplate == null ? null : r.TaskTemplate.Id,
+                    SourceLanguage = r.LanguageDirection == null ? null : r.LanguageDirection.SourceLanguage,
+                    TargetLanguage = r.LanguageDirection == null ? null : r.LanguageDirection.TargetLanguage
+                }).ToArray(),
+                CompletedAt = task.CompletedAt == DateTime.MinValue ? (DateTime?)null : task.CompletedAt
+            };
+        }
+
+        /// <summary>
+        /// The automation has no partially completed task: one whose files did not all get done
+        /// failed.
+        /// </summary>
+        private static Core.TaskStatus ToTaskStatus(ProjectApi.TaskStatus status)
+        {
+            switch (status)
+            {
+                case ProjectApi.TaskStatus.PartiallyCompleted:
+                    return Core.TaskStatus.Failed;
+                case ProjectApi.TaskStatus.Skipped:
+                    return Core.TaskStatus.Completed;
+                default:
+                    return (Core.TaskStatus)Enum.Parse(typeof(Core.TaskStatus), status.ToString());
+            }
+        }
+
+        private static ExecutionMessage ToMessage(IExecutionMessage message)
+        {
+            return new ExecutionMessage
+            {
+                Source = message.Source,
+                Message = message.Message,
+                Level = (Core.MessageLevel)(int)message.Level,
+                Exception = message.Exception
+            };
         }
 
         private static TranslationProviderConfiguration ToConfiguration(ProjectCascadeItem cascade)

@@ -34,6 +34,11 @@ namespace Garletor.ProjectApi
         /// </summary>
         bool TransferInputFilesToFollowUpTask { get; set; }
         /// <summary>
+        /// whether the task runs on its files even where they look done already (as when a user
+        /// runs it again on purpose)
+        /// </summary>
+        bool ForceProcessing { get; }
+        /// <summary>
         /// Gets the working folder path
         /// </summary>
         String WorkingFolder { get; }

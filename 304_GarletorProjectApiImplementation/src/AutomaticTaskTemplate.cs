@@ -15,6 +15,7 @@ namespace Garletor.ProjectApi.Implementation
         private readonly string _name;
         private readonly string _description;
         private readonly IExtension _extension;
+        private readonly IAutomaticTaskInfo _taskInfo;
 
         internal AutomaticTaskTemplate(Workflow workflow, IExtension extension)
             : base(workflow)
@@ -31,6 +32,19 @@ namespace Garletor.ProjectApi.Implementation
             _id = id;
             _name = name;
             _description = description;
+        }
+
+        /// <summary>
+        /// The template of an automatic task a plug-in registers in the dependency container
+        /// (through its <see cref="IAutomaticTasksFactory"/>).
+        /// </summary>
+        public AutomaticTaskTemplate(IAutomaticTaskInfo taskInfo)
+            : base(null)
+        {
+            _taskInfo = taskInfo;
+            _id = taskInfo.Id;
+            _name = taskInfo.Name;
+            _description = taskInfo.Description;
         }
 
         public override string Id
@@ -56,6 +70,23 @@ namespace Garletor.ProjectApi.Implementation
             get { return _extension == null ? null : _extension.ExtensionType; }
         }
 
+        /// <summary>
+        /// A new object that runs the task: built by the dependency container for a registered task,
+        /// or by the plug-in framework from the extension's type.
+        /// </summary>
+        internal object CreateImplementation()
+        {
+            if (_taskInfo != null)
+            {
+                return _taskInfo.Task;
+            }
+            if (_extension != null)
+            {
+                return _extension.CreateInstance();
+            }
+            throw new ProjectApiException(string.Format(ErrorMessages.AutomaticTaskExecuter_CouldNotLoadType, Name, Id));
+        }
+
         private AutomaticTaskAttribute TaskAttribute
         {
             get { return _extension == null ? null : _extension.ExtensionAttribute as AutomaticTaskAttribute; }
@@ -63,13 +94,24 @@ namespace Garletor.ProjectApi.Implementation
 
         public override TaskFileType GeneratedFileType
         {
-            get { return TaskAttribute == null ? TaskFileType.None : TaskAttribute.GeneratedFileType; }
+            get
+            {
+                if (_taskInfo != null)
+                {
+                    return _taskInfo.GeneratedFileType;
+                }
+                return TaskAttribute == null ? TaskFileType.None : TaskAttribute.GeneratedFileType;
+            }
         }
 
         public override TaskFileType[] SupportedFileTypes
         {
             get
             {
+                if (_taskInfo != null)
+                {
+                    return _taskInfo.SupportedFileTypes ?? new TaskFileType[0];
+                }
                 return _extension == null
                     ? new TaskFileType[0]
                     : _extension.AuxiliaryExtensionAttributes.OfType<SupportedFileTypeAttribute>().Select(a => a.FileType).ToArray();
@@ -78,12 +120,12 @@ namespace Garletor.ProjectApi.Implementation
 
         public override bool AllowMultiple
         {
-            get { return TaskAttribute != null && TaskAttribute.AllowMultiple; }
+            get { return _taskInfo != null ? _taskInfo.AllowMultiple : TaskAttribute != null && TaskAttribute.AllowMultiple; }
         }
 
         public override bool RestrictedForTaskSequence
         {
-            get { return TaskAttribute != null && TaskAttribute.RestrictedForTaskSequence; }
+            get { return _taskInfo != null ? _taskInfo.RestrictedForTaskSequence : TaskAttribute != null && TaskAttribute.RestrictedForTaskSequence; }
         }
     }
 }

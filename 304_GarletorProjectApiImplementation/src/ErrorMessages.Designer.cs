@@ -69,6 +69,24 @@ namespace Garletor.ProjectApi.Implementation {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The project has no file type manager to open its files with..
+        /// </summary>
+        internal static string AutomaticTaskExecuter_NoFileTypeManager {
+            get {
+                return ResourceManager.GetString("AutomaticTaskExecuter_NoFileTypeManager", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No automatic task with the id '{0}' is known..
+        /// </summary>
+        internal static string AutomaticTaskExecuter_UnknownTaskTemplate {
+            get {
+                return ResourceManager.GetString("AutomaticTaskExecuter_UnknownTaskTemplate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to A customer with the name '{0}' already exists..
         /// </summary>
         internal static string Customer_AlreadyExists {

@@ -68,6 +68,15 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
+        /// The quality assessment a reviewer gave the file (its document category, result and
+        /// comment); null when it has none.
+        /// </summary>
+        public Xml.TQAData TQAData
+        {
+            get { return XmlLanguageFile.TQAData; }
+        }
+
+        /// <summary>
         /// The bilingual reference file of this file's language.
         /// </summary>
         public IBilingualReferenceFile BilingualReferenceFile

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Core.PluginFramework;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Platform.Interfaces.DI;
 using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.Implementation
@@ -148,8 +150,8 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// The automatic tasks declared by the plug-ins the plug-in framework found; none when
-        /// the framework has no registry here.
+        /// The automatic tasks the plug-ins declare to the plug-in framework, then those they
+        /// register in the dependency container; none when neither is set up.
         /// </summary>
         private List<AutomaticTaskTemplate> PluginTemplates
         {
@@ -166,10 +168,34 @@ namespace Garletor.ProjectApi.Implementation
                             templates.Add(new AutomaticTaskTemplate(this, extension));
                         }
                     }
+                    templates.AddRange(RegisteredTemplates().Where(t => templates.All(p => p.Id != t.Id)));
                     _lazyPluginTemplates = templates;
                 }
                 return _lazyPluginTemplates;
             }
+        }
+
+        /// <summary>
+        /// The templates of the automatic tasks factory the plug-ins registered in the dependency
+        /// container the program or the API started with.
+        /// </summary>
+        private static IEnumerable<AutomaticTaskTemplate> RegisteredTemplates()
+        {
+            IContainer container;
+            try
+            {
+                container = StudioPluginManager.Resolve<IContainer>();
+            }
+            catch (NullReferenceException)
+            {
+                // The plug-in manager holds no container until the program or the API sets one.
+                return Enumerable.Empty<AutomaticTaskTemplate>();
+            }
+            if (!container.CanResolve(typeof(IAutomaticTasksFactory)))
+            {
+                return Enumerable.Empty<AutomaticTaskTemplate>();
+            }
+            return container.GetInstance<IAutomaticTasksFactory>().GetTasks().OfType<AutomaticTaskTemplate>();
         }
     }
 }

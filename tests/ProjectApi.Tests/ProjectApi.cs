@@ -18,6 +18,15 @@ namespace Garletor.ProjectApi.Tests
         public static readonly Language English = new Language("en-US");
         public static readonly Language German = new Language("de-DE");
 
+        /// <summary>
+        /// The automation starts the platform, which looks for the program's plug-ins in the Plugins folder
+        /// beside its assemblies, as an installed program has it; the test runner's copies of them have none.
+        /// </summary>
+        static ProjectApi()
+        {
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins"));
+        }
+
         public ProjectApi()
         {
             Directory.CreateDirectory(Folder);

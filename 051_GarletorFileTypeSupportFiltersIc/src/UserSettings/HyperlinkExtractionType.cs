@@ -5,8 +5,8 @@ namespace Garletor.FileTypeSupport.Filters.Icml.UserSettings
     /// </summary>
     public enum HyperlinkExtractionType
     {
-        DoNotExtract,
-        CommonTypes,
-        AllTypes
+        None,
+        Common,
+        All
     }
 }

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.ProjectApi.Implementation;
 
 namespace Garletor.ProjectAutomation.FileBased.Internal
@@ -28,6 +32,7 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
                 {
                     if (_provider == null)
                     {
+                        StartPlatform();
                         Directory.CreateDirectory(DataFolder);
                         var repository = new ApplicationRepository(null, Path.Combine(DataFolder, "ProjectApi.xml"));
                         IApplication application = new Application(repository);
@@ -38,6 +43,20 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
                     return _provider;
                 }
             }
+        }
+
+        /// <summary>
+        /// Starts the platform the project API's plug-ins run on in its API mode: the platform's
+        /// services for running without a user interface and the automatic tasks, in one container
+        /// the plug-in manager hands out. Inside the program, whose platform is started already,
+        /// the plug-in manager keeps its own.
+        /// </summary>
+        private static void StartPlatform()
+        {
+            var container = new SimpleInjectorContainerWrapper();
+            new PlatformModule().MinimumAPIFunctionality(container);
+            new AutomaticTasksModule().MinimumAPIFunctionality(container);
+            StudioPluginManager.SetPluginRegistryAtAPI(container);
         }
     }
 }

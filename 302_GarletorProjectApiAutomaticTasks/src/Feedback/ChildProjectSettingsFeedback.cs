@@ -7,7 +7,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 		/// <summary>
 		/// Threshold is kept as text and read together with Units.
 		/// </summary>
-		public ChildProjectSettingsFeedback(AssessmentCategoryConfigurationList categories, AssessmentSeverityConfigurationList severities, string threshold, Settings.FailCriteriaUnit units)
+		public ChildProjectSettingsFeedback(AssessmentCategoryConfigurationList categories, AssessmentSeverityConfigurationList severities, string threshold, Garletor.Core.Package.Settings.FailCriteriaUnit units)
 		{
 			Categories = categories;
 			Severities = severities;
@@ -21,7 +21,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
 		public string Threshold { get; set; }
 
-		public Settings.FailCriteriaUnit Units { get; set; }
+		public Garletor.Core.Package.Settings.FailCriteriaUnit Units { get; set; }
 
 		/// <summary>
 		/// Not set by the constructor, so it stays false until assigned.

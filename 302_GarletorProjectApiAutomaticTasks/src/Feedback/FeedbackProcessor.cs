@@ -26,7 +26,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 		private readonly Core.LanguageProcessing.Tokenization.Tokenizer _tokenizer;
 		private readonly ChildFileFeedback[] _fileFeedbackCountData;
 		private readonly ITranslatableFile _translatableFile;
-		private readonly ICountData _totalCountData = new CountData();
+		private readonly ICountData _totalCountData = new Implementation.Statistics.CountData();
 
 		private readonly string _DocumentCategory;
 		private readonly string _EvaluationComment;
@@ -49,7 +49,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			if (mergedTranslatable != null)
 			{
 				// A merged file is reported per child file, so its children must already exist.
-				if (mergedTranslatable.MergeState != MergeState.AfterMerge)
+				if (mergedTranslatable.MergeState != MergeState.Merged)
 				{
 					throw new ArgumentException("Cannot calculate statistics for a merged file that has not been merged yet.");
 				}

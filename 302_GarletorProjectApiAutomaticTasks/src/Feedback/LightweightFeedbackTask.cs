@@ -1,4 +1,3 @@
-using Garletor.ProjectApi.AutomaticTasks.Reports.Common;
 using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Feedback
@@ -19,9 +18,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             Id = _id,
             Name = StringResources.Feedback_Name,
             Description = StringResources.Feedback_Description,
-            GeneratedFileType = TaskFileType.Report,
+            GeneratedFileType = TaskFileType.None,
             ReportRendererTemplateName = "Feedback.xsl",
-            SupportedFileTypes = new[] { TaskFileType.TranslatableFile },
+            SupportedFileTypes = new[] { TaskFileType.BilingualTarget },
             HeavyTaskType = typeof(FeedbackTask),
         };
     }

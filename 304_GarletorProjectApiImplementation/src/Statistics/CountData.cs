@@ -19,6 +19,23 @@ namespace Garletor.ProjectApi.Implementation.Statistics
             _xmlCountData = xmlCountData ?? new Xml.CountData();
         }
 
+        public CountData(int segments, int words, int characters, int placeables, int tags) : this()
+        {
+            Segments = segments;
+            Words = words;
+            Characters = characters;
+            Placeables = placeables;
+            Tags = tags;
+        }
+
+        /// <summary>
+        /// A copy of the counts of <paramref name="other"/>.
+        /// </summary>
+        public CountData(ICountData other) : this()
+        {
+            Assign(other);
+        }
+
         public int Words
         {
             get { return _xmlCountData.Words; }
@@ -97,7 +114,7 @@ namespace Garletor.ProjectApi.Implementation.Statistics
             Tags = other.Tags;
         }
 
-        public void Assign(WordCounts wordCounts)
+        public void Assign(Garletor.LanguagePlatform.TranslationMemory.WordCounts wordCounts)
         {
             Characters = wordCounts.Characters;
             Words = wordCounts.Words;

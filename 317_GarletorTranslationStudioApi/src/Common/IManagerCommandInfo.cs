@@ -1,4 +1,4 @@
-using Garletor.Desktop.Platform.Controls.Controls;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 
 namespace Garletor.TranslationStudio.Api.Common
 {

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 
 namespace Garletor.TranslationStudio.Api.Editor
@@ -22,5 +23,7 @@ namespace Garletor.TranslationStudio.Api.Editor
         Color BackColor { get; set; }
 
         Color DefaultBackColor { get; }
+
+        event EventHandler ColorChanged;
     }
 }

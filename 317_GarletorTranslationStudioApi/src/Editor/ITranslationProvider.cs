@@ -4,7 +4,7 @@ using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Helpers;
+using Garletor.ProjectApi.Implementation;
 
 namespace Garletor.TranslationStudio.Api.Editor
 {

@@ -1,7 +1,6 @@
 using System;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
-using Garletor.Desktop.Platform.Commands;
 
 namespace Garletor.TranslationStudio.Api.TranslationMemoryManager
 {

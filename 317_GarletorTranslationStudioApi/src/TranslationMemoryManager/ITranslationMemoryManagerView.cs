@@ -1,7 +1,6 @@
 using System;
 using Garletor.Core.PluginFramework.Util;
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.Controllers;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.Api.TranslationMemoryManager

@@ -50,6 +50,6 @@ namespace Garletor.TranslationStudio.Api.TranslationMemoryManager
         /// <summary>
         /// An existing memory whose settings serve as a template.
         /// </summary>
-        ITranslationMemory TemplateTranslationMemory { get; set; }
+        Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory TemplateTranslationMemory { get; set; }
     }
 }

@@ -73,7 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Writer.FeatureHandlers
 							}
 							else
 							{
-								StringHelper.ReplaceAttribute(list[lastCfIndex].TagContent, "AppliedFont", webdingsFont);
+								list[lastCfIndex].TagContent = StringHelper.ReplaceAttribute(list[lastCfIndex].TagContent, "AppliedFont", webdingsFont);
 							}
 						}
 						else

@@ -1,5 +1,4 @@
 using Garletor.Desktop.Platform.Services;
-using Garletor.TranslationStudio.Common.Extensions;
 
 namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
 {

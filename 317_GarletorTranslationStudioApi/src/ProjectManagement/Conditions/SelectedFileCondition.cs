@@ -4,7 +4,6 @@ using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.ProjectManagement.Events;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 

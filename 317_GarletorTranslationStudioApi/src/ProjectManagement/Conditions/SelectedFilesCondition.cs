@@ -5,7 +5,6 @@ using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement.Events;
-using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 
 namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions

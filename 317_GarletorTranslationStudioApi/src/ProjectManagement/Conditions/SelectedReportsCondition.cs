@@ -1,7 +1,6 @@
 using System;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Extensions;
-using Garletor.Desktop.Platform.Windows;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions

@@ -1,6 +1,5 @@
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Extensions;
-using Garletor.Desktop.Platform.Windows;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading.Tasks;
+using Garletor.ProjectApi.TaskImplementation;
+
+namespace Garletor.ProjectApi.AutomaticTasks
+{
+    /// <summary>
+    /// Base of the automatic tasks that work on each file of the task as a whole (scan, conversion,
+    /// retrofit…) rather than on its content. The files are processed in parallel; each file that
+    /// <see cref="ProcessFile"/> leaves unfinished is completed after it.
+    /// </summary>
+    public abstract class AbstractFileLevelAutomaticTaskImplementation : ISimpleTaskImplementation
+    {
+        private readonly bool _uploadFiles;
+        private readonly Dictionary<IExecutingTaskFile, int> _filePercentages = new Dictionary<IExecutingTaskFile, int>();
+        private volatile bool _cancelRequested;
+
+        /// <param name="uploadFiles">Whether each file, once processed, goes back into the project
+        /// through <see cref="UploadFile"/>.</param>
+        protected AbstractFileLevelAutomaticTaskImplementation(bool uploadFiles)
+        {
+            _uploadFiles = uploadFiles;
+        }
+
+        public event EventHandler<TaskProgressEventArgs> Progress;
+
+        /// <summary>
+        /// The task this implementation runs for; set by <see cref="InitializeTask"/>.
+        /// </summary>
+        public IExecutingAutomaticTask ExecutingAutomaticTask { get; private set; }
+
+        /// <summary>
+        /// Set by <see cref="Cancel"/>; the tasks check it while they work.
+        /// </summary>
+        public bool CancelRequested
+        {
+            get { return _cancelRequested; }
+        }
+
+        public virtual void InitializeTask(IExecutingAutomaticTask task)
+        {
+            ExecutingAutomaticTask = task;
+        }
+
+        public void Execute()
+        {
+            IExecutingTaskFile[] files = ExecutingAutomaticTask.Files;
+            lock (_filePercentages)
+            {
+                _filePercentages.Clear();
+                foreach (IExecutingTaskFile file in files)
+                {
+                    _filePercentages[file] = 0;
+                }
+            }
+            try
+            {
+                Parallel.ForEach(files, file =>
+                {
+                    if (_cancelRequested)
+                    {
+                        throw new CancelException();
+                    }
+                    try
+                    {
+                        ProcessFile(file);
+                        if (_uploadFiles)
+                        {
+                            UploadFile(file);
+                        }
+                    }
+                    catch (CancelException)
+                    {
+                        throw;
+                    }
+                    catch (Exception exception)
+                    {
+                        // The file fails and the others go on; the runner tells the task failed
+                        // from the file's error.
+                        file.ReportMessage(ExecutingAutomaticTask.Name, exception.Message, MessageLevel.Error, exception);
+                    }
+                    if (!file.IsComplete)
+                    {
+                        file.Complete();
+                    }
+                    OnFileProgress(file, new TaskProgressEventArgs(100));
+                });
+            }
+            catch (AggregateException exception)
+            {
+                ExceptionDispatchInfo.Capture(exception.InnerExceptions.OfType<CancelException>().FirstOrDefault() ?? exception.InnerException).Throw();
+            }
+        }
+
+        /// <summary>
+        /// Does the task's work on one file.
+        /// </summary>
+        protected abstract void ProcessFile(IExecutingTaskFile executingTaskFile);
+
+        /// <summary>
+        /// Puts the file the task left at the task file's local path (a conversion of it, say) into
+        /// the project as the file's new version.
+        /// </summary>
+        protected virtual void UploadFile(IExecutingTaskFile executingTaskFile)
+        {
+            ILanguageFile languageFile = executingTaskFile.LanguageFile;
+            string localFilePath = executingTaskFile.LocalFilePath;
+            if (languageFile != null && !string.IsNullOrEmpty(localFilePath) && File.Exists(localFilePath)
+                && !string.Equals(Path.GetFullPath(localFilePath), Path.GetFullPath(languageFile.LocalFilePath), StringComparison.Ordinal))
+            {
+                languageFile.UploadNewVersion(localFilePath, ExecutingAutomaticTask.Name);
+            }
+        }
+
+        /// <summary>
+        /// Tells how far the task got with the file; the task's progress is that of all its files.
+        /// </summary>
+        protected void OnFileProgress(IExecutingTaskFile executingTaskFile, TaskProgressEventArgs args)
+        {
+            int percentComplete;
+            lock (_filePercentages)
+            {
+                _filePercentages[executingTaskFile] = args.PercentComplete;
+                percentComplete = _filePercentages.Count == 0 ? args.PercentComplete : (int)_filePercentages.Values.Average();
+            }
+            EventHandler<TaskProgressEventArgs> handler = Progress;
+            if (handler != null)
+            {
+                handler(this, new TaskProgressEventArgs(percentComplete, args.CurrentOperationDescription));
+            }
+        }
+
+        public virtual void TaskComplete()
+        {
+        }
+
+        public virtual void Cancel(bool doRollback)
+        {
+            _cancelRequested = true;
+        }
+    }
+}

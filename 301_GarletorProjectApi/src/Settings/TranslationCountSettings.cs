@@ -1,0 +1,29 @@
+using Garletor.Core.Settings;
+
+namespace Garletor.ProjectApi.Settings
+{
+    /// <summary>
+    /// The settings of the translation count task.
+    /// </summary>
+    public class TranslationCountSettings : SettingsGroup
+    {
+        private const string CreateReportSetting = "CreateReport";
+
+        /// <summary>
+        /// Whether the task writes a report for the language direction.
+        /// </summary>
+        public Setting<bool> CreateReport
+        {
+            get { return GetSetting<bool>(CreateReportSetting); }
+        }
+
+        protected override object GetDefaultValue(string settingId)
+        {
+            if (settingId == CreateReportSetting)
+            {
+                return true;
+            }
+            return base.GetDefaultValue(settingId);
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.TranslationStudio.Api.Editor
+{
+    /// <summary>
+    /// A bilingual document open in the editor: the files it is made of, their content as source and target
+    /// documents, and the edits made to it.
+    /// </summary>
+    public interface ITranslatableDocument : IAbstractTranslatableDocument
+    {
+        /// <summary>
+        /// The source and target content the editor works on.
+        /// </summary>
+        IBilingualDocument NativeBilingualDocument { get; }
+
+        /// <summary>
+        /// The provider cascade that translates the document's segments.
+        /// </summary>
+        IEditorTranslationProvider EditorTranslationProvider { get; }
+
+        /// <summary>
+        /// The segment pair that holds the caret in the active view; null when there is none.
+        /// </summary>
+        ISegmentPair GetActiveSegmentPair();
+
+        /// <summary>
+        /// Iterates the segments in the document's order, from the start.
+        /// </summary>
+        ISegmentIterator GetDefaultSegmentIterator();
+
+        /// <summary>
+        /// Empties the target segment, as one edit that can be undone.
+        /// </summary>
+        void ClearTargetSegment(ISegmentContainerNode targetSegment, bool keepTags);
+
+        void UpdateSegmentPairProperties(ISegmentContainerNode segment, ISegmentPairProperties properties);
+
+        /// <summary>
+        /// The edits made between Begin and End are undone as one.
+        /// </summary>
+        void BeginCompositeCommand(string name);
+
+        void EndCompositeCommand();
+
+        /// <summary>
+        /// Saves the bilingual file where it was opened from.
+        /// </summary>
+        void SaveBilingualAs(bool showDialog);
+
+        /// <summary>
+        /// Saves the bilingual content to the given paths, one for each file of the document.
+        /// </summary>
+        void SaveBilingualAs(string[] filePaths, bool showDialog);
+    }
+}

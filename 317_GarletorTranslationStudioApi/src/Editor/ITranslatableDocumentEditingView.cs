@@ -1,0 +1,32 @@
+using System;
+using Garletor.DesktopEditor.EditorApi;
+
+namespace Garletor.TranslationStudio.Api.Editor
+{
+    /// <summary>
+    /// A view that edits a translatable document segment by segment.
+    /// </summary>
+    public interface ITranslatableDocumentEditingView : ITranslatableDocumentView, IDocumentEditingView
+    {
+        /// <summary>
+        /// Raised when the caret moves to another segment.
+        /// </summary>
+        event EventHandler ActiveSegmentChanged;
+
+        ITranslatableDocument Document { get; }
+
+        bool HasActiveSegment { get; }
+
+        /// <summary>
+        /// The target segment that holds the caret; null when there is none.
+        /// </summary>
+        ISegmentContainerNode ActiveTargetSegment { get; }
+
+        /// <summary>
+        /// The translation results looked up for the active segment.
+        /// </summary>
+        IEditorTranslationResults ActiveSegmentTranslationResults { get; }
+
+        void Focus();
+    }
+}

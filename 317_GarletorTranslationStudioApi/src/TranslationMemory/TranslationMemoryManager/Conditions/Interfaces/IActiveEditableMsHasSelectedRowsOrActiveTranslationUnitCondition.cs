@@ -1,0 +1,8 @@
+using Garletor.Desktop.Platform.Extensions;
+
+namespace Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces
+{
+    public interface IActiveEditableMsHasSelectedRowsOrActiveTranslationUnitCondition : ICondition
+    {
+    }
+}
