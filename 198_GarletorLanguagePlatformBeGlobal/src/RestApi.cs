@@ -24,7 +24,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity
 		/// The language pairs the service translates, with the cultures of their languages; pairs
 		/// with a language no culture is known for are left out.
 		/// </summary>
-		public List<LanguagePairInfo> GetLanguagePairInfos()
+		public BeGlobalLanguagePairs GetLanguagePairInfos()
 		{
 			List<LanguagePairInfo> result = new List<LanguagePairInfo>();
 			foreach (language_pair_type lp in new RequestLanguagePairs().Execute(Settings).GetLanguagePairs())
@@ -36,12 +36,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity
 				if (sourceCulture != null && targetCulture != null)
 					result.Add(new LanguagePairInfo(lp.id, source, target, sourceCulture, targetCulture));
 			}
-			return result;
-		}
-
-		public BeGlobalLanguagePairs GetLanguagePairs()
-		{
-			return new BeGlobalLanguagePairs(GetLanguagePairInfos());
+			return new BeGlobalLanguagePairs(result);
 		}
 
 		/// <summary>

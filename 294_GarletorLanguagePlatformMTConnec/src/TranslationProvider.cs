@@ -70,7 +70,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity
                 // Get language pairs if they are not known yet.
                 if (_SupportedLanguagePairs == null)
                 {
-                    _SupportedLanguagePairs = _restApi.GetLanguagePairs();
+                    _SupportedLanguagePairs = _restApi.GetLanguagePairInfos();
                 }
 
                 if (_User == null)

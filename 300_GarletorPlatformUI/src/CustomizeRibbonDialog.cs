@@ -13,6 +13,8 @@ using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.UI.Ribbon_Customization;
 using Garletor.Platform.Interfaces.CommandBars;
+using RibbonGroupLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonGroupLocationAttribute;
+using RibbonTabLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonTabLocationAttribute;
 
 namespace Garletor.Platform.UI
 {
@@ -113,7 +115,7 @@ namespace Garletor.Platform.UI
 		{
             foreach (string ribbonTabId in ribbonCustomizationControl.RibbonTabsChanged.Keys)
 			{
-                RibbonTabLocationAttribute ribbonTab = ribbonCustomizationControl.RibbonTabsChanged[ribbonTabId];
+                RibbonTabLocation ribbonTab = ribbonCustomizationControl.RibbonTabsChanged[ribbonTabId];
 				if (ribbonTab.CustomizationType != null && ribbonTab.CustomizationType == CustomizationType.Add &&
 					ribbonTab.IsCustomItem.Value)
 				{
@@ -132,7 +134,7 @@ namespace Garletor.Platform.UI
 		    foreach (string ribbonGroupId in ribbonCustomizationControl.RibbonGroupsChanged.Keys)
 		    {
 		        foreach (
-		            RibbonGroupLocationAttribute ribbonGroup in ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId])
+		            RibbonGroupLocation ribbonGroup in ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId])
 		        {
 		            if (ribbonGroup.CustomizationType != null &&
 		                ribbonGroup.CustomizationType == CustomizationType.Add)
@@ -156,7 +158,7 @@ namespace Garletor.Platform.UI
 		{
 		    foreach (string actionRibbonId in ribbonCustomizationControl.RibbonActionsChanged.Keys)
 		    {
-		        foreach (RibbonGroupLocationAttribute actionLocation in ribbonCustomizationControl.RibbonActionsChanged[actionRibbonId])
+		        foreach (RibbonGroupLocation actionLocation in ribbonCustomizationControl.RibbonActionsChanged[actionRibbonId])
 		        {
 		            if (actionLocation.CustomizationType != null &&
 		                actionLocation.CustomizationType == CustomizationType.Add)
@@ -260,7 +262,7 @@ namespace Garletor.Platform.UI
 
 			foreach (string ribbonTabId in ribbonCustomizationControl.RibbonTabsChanged.Keys)
 		    {
-                RibbonTabLocationAttribute changedRibbonTab = ribbonCustomizationControl.RibbonTabsChanged[ribbonTabId];
+                RibbonTabLocation changedRibbonTab = ribbonCustomizationControl.RibbonTabsChanged[ribbonTabId];
                 if (changedRibbonTab.CustomizationType != null &&
                     changedRibbonTab.CustomizationType == CustomizationType.Add)
 		        {
@@ -306,7 +308,7 @@ namespace Garletor.Platform.UI
 
 		    foreach (string ribbonGroupId in ribbonCustomizationControl.RibbonGroupsChanged.Keys)
 		    {
-		        foreach (RibbonGroupLocationAttribute ribbonGroup in ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId])
+		        foreach (RibbonGroupLocation ribbonGroup in ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId])
 		        {
 		            // Looked up once per location, before branching. When no tab matches the path
 		            // it is null, and only settings change.
@@ -353,13 +355,13 @@ namespace Garletor.Platform.UI
 			var actionLocationSettings = _userSettingsService.UserSettings.GetSettingsGroup<RibbonCustomizationActionsSettingsGroup>("Ribbon.Actions.Locations");
 		    foreach (string ribbonActionId in ribbonCustomizationControl.RibbonActionsChanged.Keys)
 		    {
-		        List<RibbonGroupLocationAttribute> actionLocations = ribbonCustomizationControl.RibbonActionsChanged[ribbonActionId];
+		        List<RibbonGroupLocation> actionLocations = ribbonCustomizationControl.RibbonActionsChanged[ribbonActionId];
                 UpdateActionSettings(ribbonActionId, actionLocationSettings, actionLocations);
 		    }
 
 		    foreach (string ribbonGroupId in ribbonCustomizationControl.RibbonGroupsChanged.Keys)
 		    {
-		        List<RibbonGroupLocationAttribute> targetGroupLocations = ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId];
+		        List<RibbonGroupLocation> targetGroupLocations = ribbonCustomizationControl.RibbonGroupsChanged[ribbonGroupId];
                 UpdateGroupSettings(ribbonGroupId, groupLocationSettings, targetGroupLocations);
 		    }
 
@@ -375,9 +377,9 @@ namespace Garletor.Platform.UI
         /// stored entry and Remove ensures one. After this runs, a predefined action keeps an entry
         /// only for a Remove.
         /// </summary>
-        private void UpdateActionSettings(string actionId, RibbonCustomizationActionsSettingsGroup actionLocationSettings, List<RibbonGroupLocationAttribute> actionLocations)
+        private void UpdateActionSettings(string actionId, RibbonCustomizationActionsSettingsGroup actionLocationSettings, List<RibbonGroupLocation> actionLocations)
 		{
-		    foreach (RibbonGroupLocationAttribute actionLocation in actionLocations)
+		    foreach (RibbonGroupLocation actionLocation in actionLocations)
 		    {
 		        if (actionLocation.IsCustomItem != null && actionLocation.IsCustomItem == true)
 		        {
@@ -416,9 +418,9 @@ namespace Garletor.Platform.UI
         /// location of that group. For predefined groups, Add drops the entry and Remove stores one
         /// only if none exists, leaving an existing entry as it was.
         /// </summary>
-        private void UpdateGroupSettings(string groupId, RibbonCustomizationGroupsSettingsGroup groupLocationsSettings, List<RibbonGroupLocationAttribute> groupLocations)
+        private void UpdateGroupSettings(string groupId, RibbonCustomizationGroupsSettingsGroup groupLocationsSettings, List<RibbonGroupLocation> groupLocations)
 		{
-		    foreach (RibbonGroupLocationAttribute groupLocation in groupLocations)
+		    foreach (RibbonGroupLocation groupLocation in groupLocations)
 		    {
                 if (groupLocation.IsCustomItem != null && groupLocation.IsCustomItem == true)
 		        {
@@ -451,7 +453,7 @@ namespace Garletor.Platform.UI
         /// </summary>
         private void UpdateTabSettings(string tabId, RibbonCustomizationTabsSettingsGroup tabLocationSettings, RibbonCustomizationTabsDescriptorsSettingsGroup newtabLocationSettings)
 		{
-            RibbonTabLocationAttribute tabLocation = ribbonCustomizationControl.RibbonTabsChanged[tabId];
+            RibbonTabLocation tabLocation = ribbonCustomizationControl.RibbonTabsChanged[tabId];
 
 		    if (tabLocation.IsCustomItem != null && tabLocation.IsCustomItem == true)
 		    {
@@ -489,9 +491,9 @@ namespace Garletor.Platform.UI
 
             foreach (string actionRibbonId in ribbonCustomizationControl.RibbonActionsChanged.Keys)
             {
-                List<RibbonGroupLocationAttribute> ribbonActions = ribbonCustomizationControl.RibbonActionsChanged[actionRibbonId];
+                List<RibbonGroupLocation> ribbonActions = ribbonCustomizationControl.RibbonActionsChanged[actionRibbonId];
 
-                foreach (RibbonGroupLocationAttribute actionLocation in ribbonActions)
+                foreach (RibbonGroupLocation actionLocation in ribbonActions)
                 {
                     if (actionLocation.CustomizationType != null && actionLocation.CustomizationType == CustomizationType.Add)
                     {
@@ -508,10 +510,10 @@ namespace Garletor.Platform.UI
                                 // instead of a second entry being added. The whole list is then
                                 // written back with UpdateSetting.
                                 var currentlyReorderedActionsInLocations = currentActionsInLocation.Where(actionItem => actionItem.Path == actionLocation.Path);
-                                var ribbonGroupLocations = currentlyReorderedActionsInLocations as RibbonGroupLocationAttribute[] ?? currentlyReorderedActionsInLocations.ToArray();
+                                var ribbonGroupLocations = currentlyReorderedActionsInLocations as RibbonGroupLocation[] ?? currentlyReorderedActionsInLocations.ToArray();
                                 if (ribbonGroupLocations.Any())
                                 {
-                                    RibbonGroupLocationAttribute existingActionLocation = ribbonGroupLocations.First();
+                                    RibbonGroupLocation existingActionLocation = ribbonGroupLocations.First();
                                     existingActionLocation.CustomizationType = actionLocation.CustomizationType;
                                     existingActionLocation.InsertAfter = actionLocation.InsertAfter;
                                     existingActionLocation.InsertBefore = actionLocation.InsertBefore;
@@ -553,10 +555,10 @@ namespace Garletor.Platform.UI
                             if (currentActionsInLocation != null)
                             {
                                 var currentlyReorderedActionsInLocations = currentActionsInLocation.Where(actionItem => actionItem.Path == actionLocation.Path);
-                                var ribbonGroupLocations = currentlyReorderedActionsInLocations as RibbonGroupLocationAttribute[] ?? currentlyReorderedActionsInLocations.ToArray();
+                                var ribbonGroupLocations = currentlyReorderedActionsInLocations as RibbonGroupLocation[] ?? currentlyReorderedActionsInLocations.ToArray();
                                 if (ribbonGroupLocations.Any())
                                 {
-                                    RibbonGroupLocationAttribute existingActionLocation = ribbonGroupLocations.First();
+                                    RibbonGroupLocation existingActionLocation = ribbonGroupLocations.First();
                                     existingActionLocation.CustomizationType = actionLocation.CustomizationType;
                                     existingActionLocation.InsertAfter = actionLocation.InsertAfter;
                                     existingActionLocation.InsertBefore = actionLocation.InsertBefore;
@@ -612,13 +614,13 @@ namespace Garletor.Platform.UI
 		            // from the live group at each stored Path.
 		            if (locationSettings.Id == "Ribbon.Actions.Locations")
 		            {
-		                List<RibbonGroupLocationAttribute> actionLocations = (locationSettings as RibbonCustomizationActionsSettingsGroup).GetSetting(currentRibbonGroupsLocationsSettingsId);
-		                foreach (RibbonGroupLocationAttribute actionLocation in actionLocations)
+		                List<RibbonGroupLocation> actionLocations = (locationSettings as RibbonCustomizationActionsSettingsGroup).GetSetting(currentRibbonGroupsLocationsSettingsId);
+		                foreach (RibbonGroupLocation actionLocation in actionLocations)
 		                {
 		                    if (ribbonCustomizationControl.RibbonActionsChanged.Any() &&
 		                        ribbonCustomizationControl.RibbonActionsChanged.ContainsKey(currentRibbonGroupsLocationsSettingsId) && ribbonCustomizationControl.RibbonActionsChanged[currentRibbonGroupsLocationsSettingsId].Any())
 		                    {
-		                        IEnumerable<RibbonGroupLocationAttribute> actionsInLocation = ribbonCustomizationControl.RibbonActionsChanged[currentRibbonGroupsLocationsSettingsId].Where(actionItem => actionItem.Path == actionLocation.Path);
+		                        IEnumerable<RibbonGroupLocation> actionsInLocation = ribbonCustomizationControl.RibbonActionsChanged[currentRibbonGroupsLocationsSettingsId].Where(actionItem => actionItem.Path == actionLocation.Path);
 		                        if (!actionsInLocation.Any())
 		                        {
 		                            //delete only the appropiate entry and not the whole RibbonActionLocations element
@@ -712,7 +714,7 @@ namespace Garletor.Platform.UI
             //remove all the changed ribbon groups
 		    foreach (string newGroupId in ribbonCustomizationControl.RibbonGroupsChanged.Keys)
 		    {
-		        foreach (RibbonGroupLocationAttribute newGroupLocation in ribbonCustomizationControl.RibbonGroupsChanged[newGroupId])
+		        foreach (RibbonGroupLocation newGroupLocation in ribbonCustomizationControl.RibbonGroupsChanged[newGroupId])
 		        {
 		            ICommandBar parentRibbonTab = _ribbon.FindChildCommandBarByPath(newGroupLocation.Path);
 		            // Any group carrying a CustomizationType, Add or Remove, custom or predefined,
@@ -730,7 +732,7 @@ namespace Garletor.Platform.UI
 		    //remove the changed actions from the ribbon
             foreach (string actionId in ribbonCustomizationControl.RibbonActionsChanged.Keys)
 		    {
-		        foreach (RibbonGroupLocationAttribute actionLocation in ribbonCustomizationControl.RibbonActionsChanged[actionId])
+		        foreach (RibbonGroupLocation actionLocation in ribbonCustomizationControl.RibbonActionsChanged[actionId])
 		        {
 		            // Same rule for actions: any action with a CustomizationType is removed from
 		            // its parent group.

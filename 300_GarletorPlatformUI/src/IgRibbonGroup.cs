@@ -10,6 +10,7 @@ using Garletor.Desktop.Platform.Implementation.CommandBars;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.UI.Ribbon_Customization;
+using RibbonGroupLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonGroupLocationAttribute;
 
 namespace Garletor.Platform.UI
 {
@@ -233,7 +234,7 @@ namespace Garletor.Platform.UI
             RibbonCustomizationActionsSettingsGroup ribbonActionSettings = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup<RibbonCustomizationActionsSettingsGroup>("Ribbon.Actions.Locations");
             if (ribbonActionSettings != null)
             {
-                List<RibbonGroupLocationAttribute> actionItems = ribbonActionSettings.GetSetting(item.Id);
+                List<RibbonGroupLocation> actionItems = ribbonActionSettings.GetSetting(item.Id);
                 if (actionItems != null && actionItems.Any())
                 {
                     // Saved locations are keyed by "parentId/groupId", or by the group id alone
@@ -245,7 +246,7 @@ namespace Garletor.Platform.UI
                     {
                         if (retrievedItems.First().CustomizationType.HasValue)
                         {
-                            RibbonGroupLocationAttribute currentItem = retrievedItems.First();
+                            RibbonGroupLocation currentItem = retrievedItems.First();
                             if (currentItem.CustomizationType.HasValue)
                             {
                                 // DeleteItem hides the item and InsertItem shows it; any other

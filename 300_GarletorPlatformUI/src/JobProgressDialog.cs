@@ -20,7 +20,7 @@ namespace Garletor.Platform.UI
 			/// <summary>The dialog stays open when the job ends, showing the outcome until the user closes it.</summary>
 			None,
 			/// <summary>As <see cref="None"/>.</summary>
-			Never,
+			Never = None,
 			/// <summary>The dialog closes when the job completes; a failed or cancelled job stays shown.</summary>
 			OnCompletion,
 			/// <summary>The dialog closes as soon as the job ends, whatever the outcome.</summary>

@@ -16,6 +16,8 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Ribbon_Customization;
+using RibbonGroupLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonGroupLocationAttribute;
+using RibbonTabLocation = Garletor.Desktop.Platform.CommandBars.Extensions.RibbonTabLocationAttribute;
 
 namespace Garletor.Platform.UI
 {
@@ -37,11 +39,11 @@ namespace Garletor.Platform.UI
 
         private Dictionary<string, RibbonQuickAccessToolbarLocationAttribute> _qatActionsChanged;
 
-        private Dictionary<string, RibbonTabLocationAttribute> _ribbonTabsChanged;
+        private Dictionary<string, RibbonTabLocation> _ribbonTabsChanged;
 
-        private Dictionary<string, List<RibbonGroupLocationAttribute>> _ribbonGroupsChanged;
+        private Dictionary<string, List<RibbonGroupLocation>> _ribbonGroupsChanged;
 
-        private Dictionary<string, List<RibbonGroupLocationAttribute>> _ribbonActionChanged;
+        private Dictionary<string, List<RibbonGroupLocation>> _ribbonActionChanged;
         private readonly ILogger<RibbonCustomizationControl> _log;
         private readonly IActionService _actionService;
         private IStudioWindow _studioWindow;
@@ -108,7 +110,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, RibbonTabLocationAttribute> RibbonTabsChanged
+        internal Dictionary<string, RibbonTabLocation> RibbonTabsChanged
         {
             get
             {
@@ -119,7 +121,7 @@ namespace Garletor.Platform.UI
                     return _ribbonTabsChanged;
                 }
 
-                _ribbonTabsChanged = new Dictionary<string, RibbonTabLocationAttribute>();
+                _ribbonTabsChanged = new Dictionary<string, RibbonTabLocation>();
                 for (var i = 0; i < treeViewTabs.Nodes.Count; i++)
                 {
                     var node = treeViewTabs.Nodes[i];
@@ -132,7 +134,7 @@ namespace Garletor.Platform.UI
                         {
                             continue;
                         }
-                        _ribbonTabsChanged[node.Name] = new RibbonTabLocationAttribute
+                        _ribbonTabsChanged[node.Name] = new RibbonTabLocation
                         {
                             InsertAfter = i > 0 ? treeViewTabs.Nodes[i - 1].Name : string.Empty,
                             InsertBefore = i < treeViewTabs.Nodes.Count - 1 ? treeViewTabs.Nodes[i + 1].Name : string.Empty,
@@ -147,7 +149,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, List<RibbonGroupLocationAttribute>> RibbonGroupsChanged
+        internal Dictionary<string, List<RibbonGroupLocation>> RibbonGroupsChanged
         {
             get
             {
@@ -156,7 +158,7 @@ namespace Garletor.Platform.UI
                     return _ribbonGroupsChanged;
                 }
 
-                _ribbonGroupsChanged = new Dictionary<string, List<RibbonGroupLocationAttribute>>();
+                _ribbonGroupsChanged = new Dictionary<string, List<RibbonGroupLocation>>();
                 foreach (TreeNode tab in treeViewTabs.Nodes)
                 {
                     for (var i = 0; i < tab.Nodes.Count; i++)
@@ -173,11 +175,11 @@ namespace Garletor.Platform.UI
                             // under several tabs gives one entry per tab.
                             if (!_ribbonGroupsChanged.ContainsKey(node.Name))
                             {
-                                _ribbonGroupsChanged[node.Name] = new List<RibbonGroupLocationAttribute>();
+                                _ribbonGroupsChanged[node.Name] = new List<RibbonGroupLocation>();
                             }
 
                             var path = tab.Name;
-                            _ribbonGroupsChanged[node.Name].Add(new RibbonGroupLocationAttribute
+                            _ribbonGroupsChanged[node.Name].Add(new RibbonGroupLocation
                             {
                                 Path = path,
                                 InsertAfter = i > 0 ? tab.Nodes[i - 1].Name : string.Empty,
@@ -194,7 +196,7 @@ namespace Garletor.Platform.UI
             }
         }
 
-        internal Dictionary<string, List<RibbonGroupLocationAttribute>> RibbonActionsChanged
+        internal Dictionary<string, List<RibbonGroupLocation>> RibbonActionsChanged
         {
             get
             {
@@ -203,7 +205,7 @@ namespace Garletor.Platform.UI
                     return _ribbonActionChanged;
                 }
 
-                _ribbonActionChanged = new Dictionary<string, List<RibbonGroupLocationAttribute>>();
+                _ribbonActionChanged = new Dictionary<string, List<RibbonGroupLocation>>();
                 foreach (TreeNode tab in treeViewTabs.Nodes)
                 {
                     foreach (TreeNode group in tab.Nodes)
@@ -227,13 +229,13 @@ namespace Garletor.Platform.UI
                                 }
                                 if (!_ribbonActionChanged.ContainsKey(actionId))
                                 {
-                                    _ribbonActionChanged[actionId] = new List<RibbonGroupLocationAttribute>();
+                                    _ribbonActionChanged[actionId] = new List<RibbonGroupLocation>();
                                 }
 
                                 // Actions are located as "tab/group" using node names, not display
                                 // text.
                                 var path = tab.Name + "/" + group.Name;
-                                _ribbonActionChanged[actionId].Add(new RibbonGroupLocationAttribute
+                                _ribbonActionChanged[actionId].Add(new RibbonGroupLocation
                                 {
                                     Path = path,
                                     InsertAfter = i > 0 ? group.Nodes[i - 1].Name : string.Empty,

@@ -8,8 +8,8 @@ namespace Garletor.ProjectApi
         NONE,
         NOT_AVAILABLE,
         PENDING,
-        MigrationNeeded,
-        MigrationRequired,
+        MigrationNeeded = PENDING,
+        MigrationRequired = PENDING,
         Migrated
     }
 }

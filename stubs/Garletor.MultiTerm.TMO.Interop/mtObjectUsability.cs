@@ -5,8 +5,6 @@ namespace Garletor.MultiTerm.TMO.Interop
     public enum mtObjectUsability
     {
         msUsable,
-        msNotUsable,
-        mtUsable = msUsable,
-        mtNotUsable = msNotUsable
+        mtUsable = msUsable
     }
 }

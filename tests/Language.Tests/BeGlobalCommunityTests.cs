@@ -36,7 +36,7 @@ namespace Garletor.Language.Tests
 			using (service)
 			{
 				RestApi api = new RestApi(new Settings { ServiceUrl = service.BaseUrl, UserId = "u1", ApiKey = "k1" });
-				LanguagePairInfo pair = api.GetLanguagePairInfos().Single();
+				LanguagePairInfo pair = api.GetLanguagePairInfos().LanguagePairInfos.Single();
 				Assert.Equal("7", pair.LanguagePairId);
 				Assert.Equal("de", pair.LanguagePair.TargetCulture.TwoLetterISOLanguageName);
 

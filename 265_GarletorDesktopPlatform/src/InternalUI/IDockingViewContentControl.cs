@@ -12,9 +12,12 @@ namespace Garletor.Desktop.Platform.InternalUI
         IToolBarManager CreateViewPartToolBarManager(IViewPartReference viewPartReference);
 
         ISettingsGroup Settings { get; set; }
-
+        
         void SaveState();
 
+        /// <summary>
+        /// Returns whether saved state was loaded.
+        /// </summary>
         bool LoadState();
 
         void UnpinAll();

@@ -9,7 +9,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
     {
         /// <summary>
         /// Keeps only layouts aimed at a ribbon tab and nests the group under that tab's path, e.g.
-        /// "helpRibbon" plus layout id "Grp" gives "helpRibbon/Grp". Order, z-order and separator
+        /// "helpRibbon" plus group id "Grp" gives "helpRibbon/Grp". Order, z-order and separator
         /// come from the tab layout.
         /// </summary>
         public List<TInternalAttribute> Build<TInternalAttribute, TTargetAttribute>(IExtension extension)

@@ -6,7 +6,6 @@ namespace Garletor.Enterprise2.MultiTerm.Client.IdentityModel
     public enum ConnectionState
     {
         NotConnected,
-        Connected,
-        Disconnected
+        Connected
     }
 }

@@ -14,7 +14,6 @@ namespace Garletor.Enterprise2.MultiTerm.Client.IdentityModel
         SAML,
         Basic,
         Form,
-        ACCEDO,
-        DrarovexToken
+        ACCEDO
     }
 }
