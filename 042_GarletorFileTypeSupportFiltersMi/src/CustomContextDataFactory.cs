@@ -5,7 +5,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Resources;
 
 using Resources = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Resources;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word
 {

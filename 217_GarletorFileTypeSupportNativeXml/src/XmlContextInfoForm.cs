@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Native.Xml.WinUI.Properties;

@@ -1,5 +1,4 @@
 using Garletor.Core.Settings;
-using SettingsBundle = Garletor.FileTypeSupport.Framework.Core.Settings.SettingsBundle;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Processors.WinUI;
 using Garletor.FileTypeSupport.Filters.Processors;

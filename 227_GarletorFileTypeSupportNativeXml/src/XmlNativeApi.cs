@@ -7,7 +7,7 @@ using Garletor.FileTypeSupport.Framework;
 using Garletor.Core.Globalization;
 
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using Garletor.FileTypeSupport.Framework.NativeApi.Implementation;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 using href.Utils;
 

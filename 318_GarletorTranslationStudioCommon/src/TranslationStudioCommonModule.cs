@@ -13,7 +13,6 @@ using Garletor.Desktop.Platform.Interfaces;
 using Garletor.Desktop.Platform.Interfaces.FileSelection;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard.Framework;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.SpellChecking;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;

@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Framework.Formatting;
-using Font = Garletor.FileTypeSupport.Framework.Formatting.Font;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common
 {

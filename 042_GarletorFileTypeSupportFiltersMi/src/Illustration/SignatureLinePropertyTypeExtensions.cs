@@ -1,6 +1,6 @@
 using System;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Resources;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Illustration
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Font;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Resources;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi.QuickInserts;
 

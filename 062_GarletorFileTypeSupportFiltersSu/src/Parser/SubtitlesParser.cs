@@ -12,7 +12,6 @@ using Garletor.FileTypeSupport.Filters.Subtitles.Parser.Vtt;
 using Garletor.FileTypeSupport.Filters.Subtitles.Processors;
 using Garletor.FileTypeSupport.Filters.Subtitles.Settings;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.BilingualApi.Preparation;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Framework.Core.Settings.Serialization;
-using Garletor.FileTypeSupport.Framework.Core.Settings.Ui;
 
 namespace Garletor.FileTypeSupport.Filters.Xml.AuthorIt.Settings
 {

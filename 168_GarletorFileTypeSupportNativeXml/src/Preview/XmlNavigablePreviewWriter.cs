@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Framework.Core.Utilities.PreviewApi;
 using Garletor.FileTypeSupport.Native.Xml.ApiWrapper;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 

@@ -4,7 +4,6 @@ using System.Text;
 using Garletor.FileTypeSupport.Filters.PO.Writer;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualContentHandlerAdapter;
 
 namespace Garletor.FileTypeSupport.Filters.PO.Preview
 {

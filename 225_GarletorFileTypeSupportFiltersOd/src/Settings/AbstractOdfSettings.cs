@@ -1,6 +1,4 @@
 using Garletor.FileTypeSupport.Filters.Odf.Writer.FeatureHandlers;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.Markup;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.Markup.CustomRules;
 
 namespace Garletor.FileTypeSupport.Filters.Odf.Settings
 {

@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json.Linq;
-using TagProperty = Garletor.FileTypeSupport.Framework.BilingualApi.TagProperty;
 
 namespace Garletor.FileTypeSupport.Filters.Odf.Settings
 {

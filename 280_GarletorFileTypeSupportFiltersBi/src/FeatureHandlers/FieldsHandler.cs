@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Garletor.FileTypeSupport.Filters.BilingualWorkbench.Common;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualContent;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Garletor.FileTypeSupport.Framework;
-using Garletor.FileTypeSupport.Framework.NativeApi.MicrosoftOffice;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.PreviewControls;
 using Garletor.FileTypeSupport.Framework.NativeApi;

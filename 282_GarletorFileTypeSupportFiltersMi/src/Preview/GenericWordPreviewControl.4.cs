@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Filters.Word.Utilities;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.ObjectWrapper;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.OfficeApi.Word;
+using Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
 {

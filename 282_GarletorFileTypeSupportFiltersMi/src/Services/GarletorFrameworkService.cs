@@ -4,7 +4,7 @@ using System.Globalization;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using Garletor.Desktop.IntegrationApi;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.NativeApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudioAutomation.IntegrationApi.Internal;
 

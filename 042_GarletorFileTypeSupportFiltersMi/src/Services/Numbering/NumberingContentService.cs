@@ -7,7 +7,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Utils;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Numbering;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Numbering
 {

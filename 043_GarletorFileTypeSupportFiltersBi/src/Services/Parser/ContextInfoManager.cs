@@ -3,7 +3,7 @@ using System.Globalization;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser

@@ -1,5 +1,5 @@
 using System.Drawing;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.PowerPoint.FrameworkImpl.Common
 {

@@ -15,8 +15,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Embedde
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Tables;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using Garletor.FileTypeSupport.Framework.NativeApi.Hyperlinks;
-using Garletor.FileTypeSupport.Framework.NativeApi.XmlAbstraction;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context.DrawingML;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser.Hyperlinks;

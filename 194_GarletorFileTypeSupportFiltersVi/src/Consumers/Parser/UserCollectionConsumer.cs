@@ -5,7 +5,7 @@ using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging.MessageBus;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Parser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
 {

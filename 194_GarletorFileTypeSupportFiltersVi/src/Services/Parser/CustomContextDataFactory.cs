@@ -1,4 +1,4 @@
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 using Garletor.FileTypeSupport.Filters.Visio.Resources;
 using System.Drawing;
 

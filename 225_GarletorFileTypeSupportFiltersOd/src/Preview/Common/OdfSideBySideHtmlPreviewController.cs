@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.DocumentSegmentParser;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi;
 
 using Garletor.FileTypeSupport.Filters.Odf.Resources;

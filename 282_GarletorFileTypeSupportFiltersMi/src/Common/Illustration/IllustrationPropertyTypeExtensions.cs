@@ -3,7 +3,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Helpers;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.Docx;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.DrawingML;
-using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
+using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Illustration
 {

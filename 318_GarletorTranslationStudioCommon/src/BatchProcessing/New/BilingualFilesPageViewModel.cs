@@ -4,7 +4,6 @@ using System.Linq;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.FileTypeSupport.Bilingual.GarletorXliff;
-using Garletor.FileTypeSupport.Framework.Bilingual.BilingualInterfaces;
 using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Wizard.Framework;

@@ -1,6 +1,5 @@
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework;
-using Garletor.FileTypeSupport.Framework.Core.Settings.FileTypes;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
