@@ -4,8 +4,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 {
 	/// <summary>
 	/// The results of several providers of a cascade, merged into one list. Each provider tokenizes the
-	/// searched segment and finds its placeables in its own way: those of each provider are kept under the
-	/// index of its cascade entry (<see cref="SearchResult.CascadeEntryIndex"/>).
+	/// searched segment in its own way: the segment of each provider is kept under the index of its cascade
+	/// entry (<see cref="SearchResult.CascadeEntryIndex"/>).
 	/// </summary>
 	public class SearchResultsMerged : SearchResults
 	{
@@ -15,12 +15,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		}
 
 		/// <summary>
-		/// The placeables of the searched segment.
-		/// </summary>
-		public List<Placeable> DocumentPlaceables { get; set; }
-
-		/// <summary>
-		/// The searched segment and its placeables as each cascade entry made them, by cascade entry index.
+		/// The searched segment as each cascade entry made it, by cascade entry index.
 		/// </summary>
 		public Dictionary<int, SearchResultsMerged> DocumentDetails { get; }
 	}

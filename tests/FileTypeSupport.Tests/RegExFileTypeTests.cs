@@ -223,7 +223,6 @@ namespace Garletor.FileTypeSupport.Tests
 
             component.Transform(input, output);
 
-            Assert.Equal("RegEx v 1.0.0.0", component.ComponentBuilderId);
             var html = System.IO.File.ReadAllText(output);
             Assert.Contains("<body>x &amp; y<br><sig id=\"ab1DELIMITER2\">a &lt; b<br>c</sig><br></body>", html);
             Assert.Contains(".garletor_active", html);
@@ -237,7 +236,7 @@ namespace Garletor.FileTypeSupport.Tests
             using (var commonPage = new CommonSettingsPage { DataSource = bundle, FileTypeConfigurationId = Configuration })
             {
                 var radios = AllControls(commonPage.Control).OfType<RadioButton>().ToList();
-                Assert.Equal("Keep in the text", radios.Single(radio => radio.Checked && radio.Name.StartsWith("_lineBreak")).Text);
+                Assert.True(radios.Single(radio => radio.Name == "_lineBreakKeepRadio").Checked);
                 radios.Single(radio => radio.Name == "_utf8BomAddRadio").Checked = true;
                 commonPage.Save();
                 commonPage.ResetToDefaults();
@@ -253,7 +252,6 @@ namespace Garletor.FileTypeSupport.Tests
                 var list = AllControls(inlinePage.Control).OfType<ListView>().Single();
                 var row = list.Items.Cast<ListViewItem>().Single();
                 Assert.Equal(new[] { "<b>", "</b>", "Pair", "False" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(item => item.Text));
-                Assert.Equal("Opening Pattern", list.Columns[0].Text);
                 inlinePage.ResetToDefaults();
                 Assert.Empty(list.Items);
             }

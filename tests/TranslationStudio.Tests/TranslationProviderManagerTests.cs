@@ -34,14 +34,21 @@ namespace Garletor.TranslationStudio.Tests
 			string assemblyPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(typeof(TestProviderUi).Assembly.Location));
 			string resxFolder = Path.Combine(Path.GetTempPath(), "TranslationStudio.Tests-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(resxFolder);
-			string resxPath = Path.Combine(resxFolder, "PluginResources.resx");
-			using (var writer = new ResXResourceWriter(resxPath))
+			try
 			{
-				writer.AddResource("TranslationStudioTests_Name", "Translation studio tests");
-				writer.AddResource("TestProviderUi_Name", "Test provider UI");
-				writer.AddResource("TestProviderUi_Description", "A provider user interface of the tests");
+				string resxPath = Path.Combine(resxFolder, "PluginResources.resx");
+				using (var writer = new ResXResourceWriter(resxPath))
+				{
+					writer.AddResource("TranslationStudioTests_Name", "Translation studio tests");
+					writer.AddResource("TestProviderUi_Name", "Test provider UI");
+					writer.AddResource("TestProviderUi_Description", "A provider user interface of the tests");
+				}
+				Assert.True(new ManifestGenerator().GenerateManifest(assemblyPath, resxFolder, resxPath));
 			}
-			Assert.True(new ManifestGenerator().GenerateManifest(assemblyPath, resxFolder, resxPath));
+			finally
+			{
+				Directory.Delete(resxFolder, true);
+			}
 			string plugins = Path.Combine(Path.GetDirectoryName(assemblyPath), "Plugins");
 			return PluginManager.CreatePluginRegistry(new FileSystemPluginLocator(plugins), null, null, new DefaultPluginTypeLoader(), null, null);
 		}

@@ -5,57 +5,59 @@ using System.Globalization;
 namespace Garletor.FileTypeSupport.Filters.Icml.Auxiliary
 {
     /// <summary>
-    /// Maps InDesign's language names ("English: USA", with its "$ID/" prefix removed) to .NET culture names.
+    /// Maps InDesign's language names ("English: USA", with its "$ID/" prefix removed) to .NET culture names: the
+    /// table of the IDML filter (154, LanguageMappingDictionary.NeutralLanguages), mostly neutral cultures.
     /// </summary>
     internal static class LanguageUtil
     {
         private static readonly Dictionary<string, string> IcmlLanguages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            {"English: USA", "en-US"},
-            {"English: USA Legal", "en-US"},
-            {"English: USA Medical", "en-US"},
-            {"English: UK", "en-GB"},
-            {"English: Canadian", "en-CA"},
-            {"German: Traditional", "de-DE"},
-            {"German: Reformed", "de-DE"},
-            {"German: 2006 Reform", "de-DE"},
-            {"German: Swiss", "de-CH"},
-            {"German: Swiss 2006 Reform", "de-CH"},
-            {"French", "fr-FR"},
-            {"French: Canadian", "fr-CA"},
-            {"Spanish: Castilian", "es-ES"},
-            {"Italian", "it-IT"},
-            {"Portuguese", "pt-PT"},
-            {"Portuguese: Brazilian", "pt-BR"},
-            {"Dutch", "nl-NL"},
-            {"Dutch: 2005 Reform", "nl-NL"},
-            {"Swedish", "sv-SE"},
-            {"Danish", "da-DK"},
-            {"Norwegian: Bokmal", "nb-NO"},
+            {"Bulgarian", "bg"},
+            {"Catalan", "ca"},
+            {"Croatian", "hr"},
+            {"Czech", "cs"},
+            {"Danish", "da"},
+            {"de_DE_2006", "de"},
+            {"de_CH_2006", "de"},
+            {"Dutch", "nl"},
+            {"English: USA", "en"},
+            {"English: USA Medical", "en"},
+            {"English: USA Legal", "en"},
+            {"English: UK", "en"},
+            {"English: Canadian", "en"},
+            {"Estonian", "et"},
+            {"Finnish", "fi"},
+            {"French", "fr"},
+            {"French: Canadian", "fr"},
+            {"German: Traditional", "de"},
+            {"German: Reformed", "de"},
+            {"German: Swiss", "de"},
+            {"Greek", "el"},
+            {"Hungarian", "hu"},
+            {"Italian", "it"},
+            {"Latvian", "lv"},
+            {"Lithuanian", "lt"},
+            {"nl_NL_2005", "nl"},
+            {"Norwegian: Bokmal", "nb"},
             {"Norwegian: Nynorsk", "nn-NO"},
-            {"Finnish", "fi-FI"},
-            {"Polish", "pl-PL"},
-            {"Czech", "cs-CZ"},
-            {"Slovak", "sk-SK"},
-            {"Slovenian", "sl-SI"},
-            {"Hungarian", "hu-HU"},
-            {"Romanian", "ro-RO"},
-            {"Bulgarian", "bg-BG"},
-            {"Croatian", "hr-HR"},
-            {"Estonian", "et-EE"},
-            {"Latvian", "lv-LV"},
-            {"Lithuanian", "lt-LT"},
-            {"Greek", "el-GR"},
-            {"Russian", "ru-RU"},
-            {"Ukrainian", "uk-UA"},
-            {"Turkish", "tr-TR"},
-            {"Catalan", "ca-ES"},
-            {"Japanese", "ja-JP"},
+            {"Polish", "pl"},
+            {"Portuguese", "pt"},
+            {"Portuguese: Brazilian", "pt"},
+            {"Romanian", "ro"},
+            {"Russian", "ru"},
+            {"Slovak", "sk"},
+            {"Slovenian", "sl"},
+            {"Spanish: Castilian", "es"},
+            {"Swedish", "sv"},
+            {"Turkish", "tr"},
+            {"Ukrainian", "uk"},
             {"Korean", "ko-KR"},
             {"Chinese: Simplified", "zh-CN"},
-            {"Chinese: Traditional", "zh-TW"},
-            {"Arabic", "ar-SA"},
-            {"Hebrew", "he-IL"},
+            {"Chinese: Traditional", "zh-CHT"},
+            {"Japanese", "ja"},
+            {"Arabic", "ar"},
+            {"Farsi", "fa"},
+            {"Hebrew", "he"},
         };
 
         /// <summary>
@@ -86,12 +88,24 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Auxiliary
         }
 
         /// <summary>
-        /// The culture name names the language.
+        /// The culture name names the language, whatever the region (by three-letter ISO code, as the IDML filter
+        /// compares them).
         /// </summary>
         public static bool IsEqualLanguages(string cultureName, CultureInfo language)
         {
-            return !string.IsNullOrEmpty(cultureName) && language != null &&
-                   string.Equals(cultureName, language.Name, StringComparison.OrdinalIgnoreCase);
+            if (string.IsNullOrEmpty(cultureName) || language == null)
+            {
+                return false;
+            }
+
+            try
+            {
+                return CultureInfo.GetCultureInfo(cultureName).ThreeLetterISOLanguageName == language.ThreeLetterISOLanguageName;
+            }
+            catch (CultureNotFoundException)
+            {
+                return false;
+            }
         }
     }
 }

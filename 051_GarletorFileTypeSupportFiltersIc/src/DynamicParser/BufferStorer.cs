@@ -8,7 +8,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
     /// <summary>
     /// Collects the parts the parser writes. With feature handlers, parts wait in <see cref="Buffer"/> while a
     /// handler needs to see more before it can move them (a footnote, a note, a cross-reference source, ...);
-    /// then the handlers move them and they go on to <see cref="StoredParts"/>.
+    /// then the handlers move them and they are done with.
     /// </summary>
     internal sealed class BufferStorer
     {
@@ -18,7 +18,6 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         {
             PropertiesFactory = propertiesFactory;
             Buffer = new List<IcmlParts>();
-            StoredParts = new List<IcmlParts>();
         }
 
         public BufferStorer(IPropertiesFactory propertiesFactory, StylesManager stylesManager, TagParser tagParser)
@@ -33,11 +32,6 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         /// Parts that wait for the feature handlers.
         /// </summary>
         public List<IcmlParts> Buffer { get; private set; }
-
-        /// <summary>
-        /// Parts done with, in document order.
-        /// </summary>
-        public List<IcmlParts> StoredParts { get; private set; }
 
         public void WriteStructureTag(IcmlParts part)
         {
@@ -55,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         }
 
         /// <summary>
-        /// Adds a part; the handlers see it, and when none needs to wait, they move the parts and they are stored.
+        /// Adds a part; the handlers see it, and when none needs to wait, they move the parts and they are released.
         /// </summary>
         public void Write(IcmlParts part)
         {
@@ -75,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         }
 
         /// <summary>
-        /// At the end of the document: the handlers move what still waits, and all of it is stored.
+        /// At the end of the document: the handlers move what still waits, and all of it is released.
         /// </summary>
         public void Flush()
         {
@@ -89,7 +83,6 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 
         private void Release()
         {
-            StoredParts.AddRange(Buffer);
             Buffer.Clear();
         }
     }

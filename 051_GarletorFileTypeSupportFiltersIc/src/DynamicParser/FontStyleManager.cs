@@ -5,23 +5,11 @@ using Garletor.FileTypeSupport.Filters.Icml.Auxiliary;
 namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 {
     /// <summary>
-    /// The fonts the document declares, by family, and the families that font mapping applies without the document
-    /// declaring them.
+    /// The fonts the document declares, by family.
     /// </summary>
     internal sealed class FontStyleManager
     {
         private readonly Dictionary<string, string> familyOfFont = new Dictionary<string, string>(StringComparer.Ordinal);
-        private readonly HashSet<string> families = new HashSet<string>(StringComparer.Ordinal);
-
-        public FontStyleManager()
-        {
-            FontsToAdd = new List<string>();
-        }
-
-        /// <summary>
-        /// Font families to be declared in the target document.
-        /// </summary>
-        public IList<string> FontsToAdd { get; private set; }
 
         /// <summary>
         /// Records a Font element under its name and PostScript name.
@@ -34,7 +22,6 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
                 return;
             }
 
-            families.Add(family);
             foreach (var name in new[] { tag.AttributeValue("Name"), tag.AttributeValue("PostScriptName").Replace("$ID/", string.Empty) })
             {
                 if (name.Length > 0)
@@ -60,14 +47,11 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         }
 
         /// <summary>
-        /// Notes a family the target will use that the document does not declare.
+        /// Called with each family font mapping applies; nothing in this filter declares fonts in the target document,
+        /// so none is noted.
         /// </summary>
         public void CheckFontNeedsToBeAdded(string family)
         {
-            if (!string.IsNullOrEmpty(family) && !families.Contains(family) && !FontsToAdd.Contains(family))
-            {
-                FontsToAdd.Add(family);
-            }
         }
     }
 }

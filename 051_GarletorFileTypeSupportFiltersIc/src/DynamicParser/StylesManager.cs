@@ -190,7 +190,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
         }
 
         /// <summary>
-        /// The colour of a value in RGB (0-255), CMYK (percent) or LAB; null for other spaces or bad values.
+        /// The colour of a value in RGB (0-255) or CMYK (percent); null for other spaces or bad values.
         /// </summary>
         private static Color? ToColor(string space, string value)
         {
@@ -220,43 +220,9 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
                     double k = 1 - numbers[3] / 100;
                     return Color.FromArgb(ToByte(255 * (1 - numbers[0] / 100) * k),
                         ToByte(255 * (1 - numbers[1] / 100) * k), ToByte(255 * (1 - numbers[2] / 100) * k));
-                case "LAB":
-                    if (numbers.Length != 3)
-                    {
-                        return null;
-                    }
-                    return FromLab(numbers[0], numbers[1], numbers[2]);
                 default:
                     return null;
             }
-        }
-
-        /// <summary>
-        /// CIE L*a*b* (D65) to sRGB.
-        /// </summary>
-        private static Color FromLab(double l, double a, double b)
-        {
-            double fy = (l + 16) / 116;
-            double fx = fy + a / 500;
-            double fz = fy - b / 200;
-            double x = 0.95047 * LabInverse(fx);
-            double y = 1.00000 * LabInverse(fy);
-            double z = 1.08883 * LabInverse(fz);
-
-            double r = 3.2406 * x - 1.5372 * y - 0.4986 * z;
-            double g = -0.9689 * x + 1.8758 * y + 0.0415 * z;
-            double bl = 0.0557 * x - 0.2040 * y + 1.0570 * z;
-            return Color.FromArgb(ToByte(255 * Gamma(r)), ToByte(255 * Gamma(g)), ToByte(255 * Gamma(bl)));
-        }
-
-        private static double LabInverse(double t)
-        {
-            return t * t * t > 0.008856 ? t * t * t : (t - 16.0 / 116) / 7.787;
-        }
-
-        private static double Gamma(double c)
-        {
-            return c > 0.0031308 ? 1.055 * Math.Pow(c, 1 / 2.4) - 0.055 : 12.92 * c;
         }
 
         private static int ToByte(double value)

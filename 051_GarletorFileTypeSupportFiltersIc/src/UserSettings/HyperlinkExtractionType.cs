@@ -5,8 +5,11 @@ namespace Garletor.FileTypeSupport.Filters.Icml.UserSettings
     /// </summary>
     public enum HyperlinkExtractionType
     {
-        None,
-        Common,
-        All
+        DoNotExtract,
+        CommonTypes,
+        AllTypes,
+        None = DoNotExtract,
+        Common = CommonTypes,
+        All = AllTypes
     }
 }

@@ -16,7 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.WinUI
                     return StringResources.DoNotExtractFileInformation;
                 case ContentInfoExtractMode.DescriptionOnly:
                     return StringResources.ExtractFileDescriptionOnly;
-                case ContentInfoExtractMode.All:
+                case ContentInfoExtractMode.DescriptionAndKeywords:
                     return StringResources.ExtractAllIinformation;
                 default:
                     return null;

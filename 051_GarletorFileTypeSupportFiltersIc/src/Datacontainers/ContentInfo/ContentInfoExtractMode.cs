@@ -7,7 +7,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Datacontainers.ContentInfo
     {
         None,
         DescriptionOnly,
-        All
+        DescriptionAndKeywords
     }
 
     public enum ContentInfoTabs

@@ -7,7 +7,7 @@ namespace Garletor.FileTypeSupport.Filters.Common
     /// Tells the MIME type of a file from its first bytes, not from its name: rich text ("{\rtf") is "text/richtext",
     /// other content without control characters "text/plain", anything else "application/octet-stream".
     /// </summary>
-    internal static class MimeDetector
+    public static class MimeDetector
     {
         private const int SampleSize = 256;
 
