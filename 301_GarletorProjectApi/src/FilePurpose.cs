@@ -9,6 +9,14 @@ namespace Garletor.ProjectApi
         Translatable,
         Reference,
         WorkFile,
-        Localize
+        Localize,
+        /// <summary>
+        /// A file every task works on.
+        /// </summary>
+        ForAllTasks = Translatable,
+        /// <summary>
+        /// A file only the tasks meant for it take, as a reference.
+        /// </summary>
+        ForSpecificTasks = Reference
     }
 }

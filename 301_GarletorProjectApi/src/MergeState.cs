@@ -7,6 +7,10 @@ namespace Garletor.ProjectApi
 		/// </summary>
 		NotMerged,
 		Merged,
-		Split
+		Split,
+		/// <summary>
+		/// The state of a file after its merge: Merged.
+		/// </summary>
+		AfterMerge = Merged
 	}
 }

@@ -12,6 +12,24 @@ namespace Garletor.ProjectApi
 		NativeSource = 1,
 		BilingualSource = 2,
 		BilingualTarget = 3,
-		NativeTarget = 4
+		NativeTarget = 4,
+		/// <summary>
+		/// No file type chosen: the same as None.
+		/// </summary>
+		NoneSelected = None,
+		/// <summary>
+		/// What a task makes that writes a report and no files.
+		/// </summary>
+		Report = 5,
+		/// <summary>
+		/// What a task takes that works on any translatable file of the project, native or
+		/// bilingual, in the source language or a target language.
+		/// </summary>
+		TranslatableFile = 6,
+		/// <summary>
+		/// The project's files that are translated (its translatable files, the source file and
+		/// its target language files), as against its reference files.
+		/// </summary>
+		ProjectSourceFile = TranslatableFile
 	}
 }

@@ -64,12 +64,14 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// A template with no supported file types takes files of any type.
+        /// A template with no supported file types takes files of any type; one that takes
+        /// translatable files takes each of their four types.
         /// </summary>
         public bool SupportsFileType(TaskFileType fileType)
         {
             TaskFileType[] supported = SupportedFileTypes;
-            return supported.Length == 0 || supported.Contains(fileType);
+            return supported.Length == 0 || supported.Contains(fileType)
+                || (supported.Contains(TaskFileType.TranslatableFile) && fileType >= TaskFileType.NativeSource && fileType <= TaskFileType.NativeTarget);
         }
 
         public bool SupportsFileTypes(TaskFileType[] fileTypes)

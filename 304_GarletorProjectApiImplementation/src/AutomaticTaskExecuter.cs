@@ -20,45 +20,11 @@ namespace Garletor.ProjectApi.Implementation
     public class AutomaticTaskExecuter
     {
         private readonly AutomaticTask _task;
-        private readonly object _lock = new object();
-        private object _currentImplementation;
-        private volatile bool _cancelRequested;
 
         public AutomaticTaskExecuter(IAutomaticTask task)
         {
             Util.CheckArgumentNotNull("task", task);
             _task = (AutomaticTask)task;
-        }
-
-        /// <summary>
-        /// Whether the task runs on its files even where they look done already.
-        /// </summary>
-        public bool ForceProcessing { get; set; }
-
-        public IAutomaticTask Task
-        {
-            get { return _task; }
-        }
-
-        /// <summary>
-        /// Asks the running step to stop; the task ends cancelled.
-        /// </summary>
-        public void Cancel()
-        {
-            _cancelRequested = true;
-            lock (_lock)
-            {
-                IAbstractTaskImplementation abstractTask = _currentImplementation as IAbstractTaskImplementation;
-                if (abstractTask != null)
-                {
-                    abstractTask.Cancel(false);
-                }
-                IAutomaticTaskImplementation firstKindTask = _currentImplementation as IAutomaticTaskImplementation;
-                if (firstKindTask != null)
-                {
-                    firstKindTask.Cancel(false);
-                }
-            }
         }
 
         public void Execute()
@@ -71,16 +37,12 @@ namespace Garletor.ProjectApi.Implementation
             {
                 foreach (string templateId in templateIds)
                 {
-                    if (_cancelRequested)
-                    {
-                        throw new CancelException();
-                    }
                     AutomaticTaskTemplate template = _task.ProjectImpl.WorkflowImpl.GetTaskTemplateById(templateId) as AutomaticTaskTemplate;
                     if (template == null)
                     {
                         throw new ProjectApiException(string.Format(ErrorMessages.AutomaticTaskExecuter_UnknownTaskTemplate, templateId));
                     }
-                    ExecutingAutomaticTask executingTask = new ExecutingAutomaticTask(_task, template, files, ForceProcessing);
+                    ExecutingAutomaticTask executingTask = new ExecutingAutomaticTask(_task, template, files, false);
                     try
                     {
                         int firstPercent = step * 100 / templateIds.Count;
@@ -111,10 +73,6 @@ namespace Garletor.ProjectApi.Implementation
         private void RunStep(AutomaticTaskTemplate template, ExecutingAutomaticTask executingTask, Action<int> progress)
         {
             object implementation = template.CreateImplementation();
-            lock (_lock)
-            {
-                _currentImplementation = implementation;
-            }
             try
             {
                 IAutomaticTaskImplementation firstKindTask = implementation as IAutomaticTaskImplementation;
@@ -142,10 +100,6 @@ namespace Garletor.ProjectApi.Implementation
                     ExecutingTaskFile[] files = executingTask.ExecutingFiles;
                     for (int i = 0; i < files.Length; i++)
                     {
-                        if (_cancelRequested)
-                        {
-                            throw new CancelException();
-                        }
                         ProcessContent(contentTask, executingTask, files[i], template);
                         progress((i + 1) * 100 / files.Length);
                     }
@@ -169,13 +123,6 @@ namespace Garletor.ProjectApi.Implementation
                     abstractTask.Cancel(true);
                 }
                 throw;
-            }
-            finally
-            {
-                lock (_lock)
-                {
-                    _currentImplementation = null;
-                }
             }
         }
 

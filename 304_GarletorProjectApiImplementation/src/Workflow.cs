@@ -181,16 +181,12 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         private static IEnumerable<AutomaticTaskTemplate> RegisteredTemplates()
         {
-            IContainer container;
-            try
+            // The plug-in manager holds no container until the program or the API starts the platform.
+            if (StudioPluginManager.PluginRegistry == null)
             {
-                container = StudioPluginManager.Resolve<IContainer>();
-            }
-            catch (NullReferenceException)
-            {
-                // The plug-in manager holds no container until the program or the API sets one.
                 return Enumerable.Empty<AutomaticTaskTemplate>();
             }
+            IContainer container = StudioPluginManager.Resolve<IContainer>();
             if (!container.CanResolve(typeof(IAutomaticTasksFactory)))
             {
                 return Enumerable.Empty<AutomaticTaskTemplate>();

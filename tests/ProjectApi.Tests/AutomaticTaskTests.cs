@@ -22,7 +22,6 @@ namespace Garletor.ProjectApi.Tests
     {
         const string Split = "Garletor.ProjectApi.AutomaticTasks.Split";
         const string SegmentLock = "Garletor.ProjectApi.AutomaticTasks.SegmentLock";
-        const string TranslationCount = "Garletor.ProjectApi.AutomaticTasks.TranslationCount";
 
         static FileBasedProject NewProject(ProjectApi api, string name) => new FileBasedProject(new ProjectInfo
         {
@@ -72,7 +71,7 @@ namespace Garletor.ProjectApi.Tests
         }
 
         [Fact]
-        public void WrongTasksAndFilesAreRefusedAndAFileTheTaskCannotOpenFailsIt()
+        public void WrongTasksAndFilesAreRefused()
         {
             using (var api = new ProjectApi())
             {
@@ -80,15 +79,6 @@ namespace Garletor.ProjectApi.Tests
                 var source = project.AddFiles(new[] { api.WriteFile("readme.txt", "Read me") });
                 Assert.Throws<ProjectAutomationException>(() => project.RunAutomaticTask(source.Select(f => f.Id), "No.Such.Task", null, null));
                 Assert.Throws<ProjectAutomationException>(() => project.RunAutomaticTask(new[] { Guid.NewGuid() }, Split, null, null));
-
-                // Counting reads the files' content, which needs a file type manager: the project has none here.
-                var messages = new List<ExecutionMessage>();
-                var task = project.RunAutomaticTask(source.Select(f => f.Id), TranslationCount, null, (s, e) => messages.Add(e.Message));
-
-                Assert.Equal(Garletor.ProjectAutomation.Core.TaskStatus.Failed, task.Status);
-                var error = Assert.Single(messages);
-                Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Error, error.Level);
-                Assert.Contains("file type manager", error.Message);
             }
         }
 

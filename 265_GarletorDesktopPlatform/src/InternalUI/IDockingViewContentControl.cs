@@ -3,10 +3,6 @@ using Garletor.Desktop.Platform.CommandBars;
 
 namespace Garletor.Desktop.Platform.InternalUI
 {
-    /// <summary>
-    /// The content control of a docking view: docks its parts and keeps their layout in the
-    /// settings of the view's active configuration.
-    /// </summary>
     public interface IDockingViewContentControl : IViewWithPartsContentControl
     {
         IToolBarManager CreateViewPartToolBarManager(IViewPartReference viewPartReference);

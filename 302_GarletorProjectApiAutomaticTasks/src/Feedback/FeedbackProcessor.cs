@@ -49,7 +49,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			if (mergedTranslatable != null)
 			{
 				// A merged file is reported per child file, so its children must already exist.
-				if (mergedTranslatable.MergeState != MergeState.Merged)
+				if (mergedTranslatable.MergeState != MergeState.AfterMerge)
 				{
 					throw new ArgumentException("Cannot calculate statistics for a merged file that has not been merged yet.");
 				}

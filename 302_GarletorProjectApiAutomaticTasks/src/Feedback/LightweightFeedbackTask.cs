@@ -18,9 +18,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             Id = _id,
             Name = StringResources.Feedback_Name,
             Description = StringResources.Feedback_Description,
-            GeneratedFileType = TaskFileType.None,
+            GeneratedFileType = TaskFileType.Report,
             ReportRendererTemplateName = "Feedback.xsl",
-            SupportedFileTypes = new[] { TaskFileType.BilingualTarget },
+            SupportedFileTypes = new[] { TaskFileType.TranslatableFile },
             HeavyTaskType = typeof(FeedbackTask),
         };
     }

@@ -75,7 +75,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Split
           {
             foreach (ILanguageFile targetLanguageFile in languageFile.TargetLanguageFiles)
             {
-              _task.AddFollowUpTaskFile(targetLanguageFile, (targetLanguageFile is IReferenceFile || targetLanguageFile is IAuxiliaryFile) ? FilePurpose.Reference : FilePurpose.Translatable);
+              _task.AddFollowUpTaskFile(targetLanguageFile, (targetLanguageFile is IReferenceFile || targetLanguageFile is IAuxiliaryFile) ? FilePurpose.ForSpecificTasks : FilePurpose.ForAllTasks);
             }
           }
         }
@@ -104,9 +104,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Split
         // Reference and auxiliary files only go to tasks meant for them; every other file goes to
         // all tasks.
         if (projectFile is IReferenceFile || projectFile is IAuxiliaryFile)
-          filePurpose = FilePurpose.Reference;
+          filePurpose = FilePurpose.ForSpecificTasks;
         else
-          filePurpose = FilePurpose.Translatable;
+          filePurpose = FilePurpose.ForAllTasks;
 
         OnProgress(80);
         if (_cancelRequested)

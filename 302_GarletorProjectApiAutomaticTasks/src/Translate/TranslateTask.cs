@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform;
 using Garletor.Platform.Interfaces.Services;
-using ConfirmationLevel = Garletor.FileTypeSupport.Framework.NativeApi.ConfirmationLevel;
+using ConfirmationLevel = Garletor.Core.Globalization.ConfirmationLevel;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Translate
 {

@@ -18,9 +18,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
                 metaData.Id = _id;
                 metaData.Name = StringResources.Trans_Count_Name;
                 metaData.Description = StringResources.Trans_Count_Description;
-                metaData.GeneratedFileType = TaskFileType.None;
+                metaData.GeneratedFileType = TaskFileType.NoneSelected;
                 metaData.ReportRendererTemplateName = "TranslationCount.xsl";
-                metaData.SupportedFileTypes = new[] { TaskFileType.BilingualTarget };
+                metaData.SupportedFileTypes = new[] { TaskFileType.ProjectSourceFile };
                 metaData.HeavyTaskType = typeof(TranslationCountTask);
 
                 return metaData;

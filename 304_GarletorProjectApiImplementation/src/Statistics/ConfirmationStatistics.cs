@@ -72,17 +72,6 @@ namespace Garletor.ProjectApi.Implementation.Statistics
             get { return true; }
         }
 
-        /// <summary>
-        /// Adds the counts of each level of <paramref name="other"/>.
-        /// </summary>
-        public void Increment(IConfirmationStatistics other)
-        {
-            foreach (ConfirmationLevel level in Enum.GetValues(typeof(ConfirmationLevel)))
-            {
-                this[level].Increment(other[level]);
-            }
-        }
-
         internal void SetStatus(ValueStatus status)
         {
             _xml.Status = StatisticsConvert.ToXml(status);

@@ -114,7 +114,7 @@ namespace Garletor.ProjectApi.Implementation.Statistics
             Tags = other.Tags;
         }
 
-        public void Assign(Garletor.LanguagePlatform.TranslationMemory.WordCounts wordCounts)
+        public void Assign(WordCounts wordCounts)
         {
             Characters = wordCounts.Characters;
             Words = wordCounts.Words;

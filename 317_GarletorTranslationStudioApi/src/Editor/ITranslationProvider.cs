@@ -4,7 +4,8 @@ using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Helpers;
+using ProjectCascade = Garletor.ProjectApi.Implementation.ProjectCascade;
 
 namespace Garletor.TranslationStudio.Api.Editor
 {

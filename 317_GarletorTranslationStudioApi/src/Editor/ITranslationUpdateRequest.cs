@@ -18,10 +18,5 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// True when the update comes from a whole document rather than from one segment being confirmed.
         /// </summary>
         bool DocumentUpdate { get; }
-
-        /// <summary>
-        /// The user the new units are recorded as created by.
-        /// </summary>
-        string DefaultTranslationUnitUserId { get; }
     }
 }
