@@ -15,7 +15,7 @@ namespace Garletor.Verification.TermVerifier
         /// </summary>
         internal static bool TryGetTerm(
             IList<Terminology.TerminologyProvider.Core.EntryTerm> terms,
-            TranslationStudio.Terminology.Search.TermRecognitionHit hit,
+            TranslationResourcesApi.TB.Search.TermRecognitionHit hit,
             IBilingualContentMessageReporter messageReporter,
             object messageSource,
             Func<int, ISegment, TextLocation> getTextLocationFunc,

@@ -1,4 +1,4 @@
-namespace Garletor.ProjectApi.Settings
+namespace Garletor.ProjectApi.Settings.SettingsPageStrategy
 {
     /// <summary>
     /// Defines the contract used by the Verification settings page 

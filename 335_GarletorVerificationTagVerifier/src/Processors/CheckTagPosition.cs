@@ -36,7 +36,7 @@ namespace Garletor.Verification.TagVerifier.Processors
                     if (eval1 == eval2) continue;
                     string messagePrimaryText = StringResources.E_TagsMovedInSegment;
                     string messageSecondaryText = StringResources.E_TagsMovedInSegment_Detailed;
-                    var position = new TextLocation(targetSegment);
+                    var position = new TextLocation((IAbstractMarkupDataContainer)targetSegment);
                     messageReporter.ReportMessage(this, (ErrorLevel)settings.TagOrderChangedErrorLevel, messagePrimaryText, position, position, "TagsMoved",
                         messageSecondaryText, sourceSegment, targetSegment);
                     checkOrder = true;

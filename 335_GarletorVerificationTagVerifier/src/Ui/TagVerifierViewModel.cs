@@ -35,7 +35,7 @@ namespace Garletor.Verification.TagVerifier.Ui
         {
             // The check flags and severities are not loaded here; they keep their default values
             // until UpdateControl is called.
-            _tagVerifierSettings = dataSource.GetSettingsGroup<Settings>();
+            _tagVerifierSettings = dataSource.GetSettingsGroup<Settings>(SettingsConstants.TagVerifierSettingsGroupId);
 
             // When the page is disabled for this project, ResetToDefaults does nothing.
             IsEnabled = verificationStrategy.IsPageEnabledFor(project);
