@@ -25,17 +25,27 @@ namespace Garletor.ProjectApi.Implementation
             IComparer<ProjectCascadeEntryData> sort, bool readOnly, bool refreshCache)
         {
             IProjectConfiguration configuration = languageDirection.Configuration;
-            ProjectConfiguration configurationImpl = configuration as ProjectConfiguration;
-            IServerEvents serverEvents = configurationImpl != null && configurationImpl.ProjectsProviderImpl != null
-                ? configurationImpl.ProjectsProviderImpl.ServerEvents
-                : null;
             ProjectCascadeSettings settings = new ProjectCascadeSettings(configuration.CascadeItem, languageDirection.CascadeItem,
                 new LanguagePair(languageDirection.SourceLanguage.CultureInfo, languageDirection.TargetLanguage.CultureInfo));
             settings.Filter = filter;
             settings.Sort = sort;
             settings.ReadOnly = readOnly;
-            ProjectCascadeFactory factory = new ProjectCascadeFactory(configuration.TranslationProviderCache, null, serverEvents, null);
-            return factory.CreateCascade(settings, refreshCache, false);
+            return CreateCascadeFactory(languageDirection).CreateCascade(settings, refreshCache, false);
+        }
+
+        /// <summary>
+        /// The factory of the language direction's cascades: it opens the providers through the
+        /// project's translation provider cache and tells the projects provider's server events of
+        /// those it cannot open.
+        /// </summary>
+        public static ProjectCascadeFactory CreateCascadeFactory(ILanguageDirection languageDirection)
+        {
+            IProjectConfiguration configuration = languageDirection.Configuration;
+            ProjectConfiguration configurationImpl = configuration as ProjectConfiguration;
+            IServerEvents serverEvents = configurationImpl != null && configurationImpl.ProjectsProviderImpl != null
+                ? configurationImpl.ProjectsProviderImpl.ServerEvents
+                : null;
+            return new ProjectCascadeFactory(configuration.TranslationProviderCache, null, serverEvents, null);
         }
 
         /// <summary>

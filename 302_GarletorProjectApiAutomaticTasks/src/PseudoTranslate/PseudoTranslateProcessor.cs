@@ -251,20 +251,20 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
         {
             // A null marker string counts as zero length, so enabling a marker without text
             // changes no budget.
-            if (PseudoTranslateSettings.AppendStartString == null)
+            if (PseudoTranslateSettings.AppendStartString.Value == null)
             {
                 return 0;
             }
-            return PseudoTranslateSettings.AppendStartString.Length;
+            return PseudoTranslateSettings.AppendStartString.Value.Length;
         }
 
         private int GetAppendEndStringLength()
         {
-            if (PseudoTranslateSettings.AppendEndString == null)
+            if (PseudoTranslateSettings.AppendEndString.Value == null)
             {
                 return 0;
             }
-            return PseudoTranslateSettings.AppendEndString.Length;
+            return PseudoTranslateSettings.AppendEndString.Value.Length;
         }
 
         /// <summary>

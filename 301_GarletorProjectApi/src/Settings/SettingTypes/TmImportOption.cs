@@ -1,0 +1,23 @@
+namespace Garletor.ProjectApi.Settings.SettingTypes
+{
+    /// <summary>
+    /// What updating a translation memory does with a unit whose source is already there with
+    /// another translation. Callers name some choices in their own words: those names are
+    /// aliases of one value.
+    /// </summary>
+    public enum TmImportOption
+    {
+        AlwaysAddNewTranslation = 0,
+        AddNewTranslation = AlwaysAddNewTranslation,
+        OverwriteExistingTranslation = 1,
+        LeaveUnchangedTranslation = 2,
+        KeepExistingTranslation = LeaveUnchangedTranslation,
+        LeaveExistingTranslationUnchanged = LeaveUnchangedTranslation,
+        KeepMostRecentTranslation = 3,
+        MergeTranslation = 4,
+        /// <summary>
+        /// Only the translation the unit holds now is overwritten.
+        /// </summary>
+        OverwriteCurrentTranslation = 5
+    }
+}

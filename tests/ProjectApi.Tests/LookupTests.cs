@@ -1,0 +1,258 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Garletor.FileTypeSupport.Framework.Bilingual;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.LanguagePlatform.TranslationMemoryImpl;
+using Garletor.ProjectApi.AutomaticTasks;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Settings;
+using Xunit;
+using LinguaSegment = Garletor.LanguagePlatform.Core.Segment;
+using TM = Garletor.LanguagePlatform.TranslationMemory.TranslationMemory;
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// The translation memory lookup the translate task puts before its own processor: paragraph units
+    /// of the document model looked up in a cascade over a memory holding one unit (in the test database, as
+    /// file-based memories are not written yet).
+    /// </summary>
+    public class LookupTests : IClassFixture<LookupTests.Database>
+    {
+        static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");
+        static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
+        readonly DocumentItemFactory _factory = new DocumentItemFactory();
+
+        readonly Database _db;
+
+        public LookupTests(Database db)
+        {
+            _db = db;
+        }
+
+        /// <summary>The PostgreSQL container GARLETOR_TEST_PG names (tests/Language.Tests/postgres.sh starts one), with its schema.</summary>
+        public sealed class Database
+        {
+            public Database()
+            {
+                string connectionString = Environment.GetEnvironmentVariable("GARLETOR_TEST_PG");
+                if (string.IsNullOrEmpty(connectionString))
+                    throw new InvalidOperationException("GARLETOR_TEST_PG is not set: start a database with tests/Language.Tests/postgres.sh");
+                Container = new DatabaseContainer("npgsql", connectionString) { UserNameOverride = "tester" };
+                if (!Service.SchemaExists(Container))
+                    Service.CreateSchema(Container);
+                // Providers are named by their factories, which the platform looks for in the Plugins folder.
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"));
+            }
+
+            public DatabaseContainer Container { get; }
+
+            public TranslationMemoryService Service { get; } = new TranslationMemoryService();
+        }
+
+        /// <summary>A local memory in the test database, as the translation memory API's tests make one.</summary>
+        sealed class DatabaseTranslationMemory : AbstractLocalTranslationMemory
+        {
+            public DatabaseTranslationMemory(TM memory) : base(memory) { }
+            public override Uri Uri => new Uri("test.db:///" + Name);
+        }
+
+        /// <summary>A lookup over a new memory holding "Open the cover." as the translate task makes it.</summary>
+        TranslationMemoryLookupContentProcessor Lookup()
+        {
+            string name = "lookup-" + Guid.NewGuid().ToString("N");
+            var tm = new TM(_db.Service, _db.Container, name);
+            tm.Create(new TranslationMemorySetup { Name = name, LanguageDirection = new LanguagePair(En, De) });
+            var memory = new DatabaseTranslationMemory(tm);
+            var direction = memory.GetLanguageDirection(new LanguagePair(En, De));
+            var source = new LinguaSegment(En);
+            source.Add("Open the cover.");
+            var target = new LinguaSegment(De);
+            target.Add("Öffnen Sie die Abdeckung.");
+            direction.AddTranslationUnit(new TranslationUnit(source, target) { Origin = TranslationUnitOrigin.TM }, new ImportSettings());
+
+            var item = new TranslationProviderItem(memory.Uri, null, true);
+            var entryItem = new ProjectCascadeEntryItem(item, null, false, true, true, 0);
+            var cascadeItem = new ProjectCascadeItem(new System.Collections.Generic.List<ProjectCascadeEntryItem> { entryItem }, false, false);
+            var cascade = new ProjectCascade(new[] { new ProjectCascadeEntry(direction, 0,
+                new ProjectCascadeEntryData(cascadeItem, entryItem, 0, ProjectCascadeEntryType.Main, null, item)) }, false, false, En, De);
+            return new TranslationMemoryLookupContentProcessor(null, cascade, new TranslationMemorySettings().CreateTranslationSearchSettings())
+            {
+                ItemFactory = _factory
+            };
+        }
+
+        IParagraphUnit Unit(params string[] sources)
+        {
+            var unit = _factory.CreateParagraphUnit(LockTypeFlags.Unlocked);
+            for (int i = 0; i < sources.Length; i++)
+            {
+                var properties = _factory.CreateSegmentPairProperties();
+                properties.Id = new SegmentId(i + 1);
+                var source = _factory.CreateSegment(properties);
+                source.Add(_factory.CreateText(_factory.PropertiesFactory.CreateTextProperties(sources[i])));
+                unit.Source.Add(source);
+                unit.Target.Add(_factory.CreateSegment(properties));
+            }
+            return unit;
+        }
+
+        static SearchResults Results(ITranslationMemoryLookup lookup, IParagraphUnit unit, int segment)
+            => lookup.GetSearchResults(unit.Properties.ParagraphUnitId, new SegmentId(segment));
+
+        [Fact]
+        public void ASegmentGetsTheMemorysTranslationWithItsOriginAndScore()
+        {
+            var lookup = Lookup();
+            var unit = Unit("Open the cover.", "Close the lid.");
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+
+            var best = Results(lookup, unit, 1)[0];
+            Assert.Equal(100, best.ScoringResult.Score);
+            Assert.Equal(TranslationUnitOrigin.TM, best.MemoryTranslationUnit.Origin);
+            Assert.Equal(lookup.Cascade.CascadeEntries[0].TranslationProviderLanguageDirection.TranslationProvider.Name,
+                lookup.TranslationMemoryLookup.GetTranslationProviderName(best));
+            ISegment translation = lookup.TranslationMemoryLookup.GetBestTranslation(unit.Properties.ParagraphUnitId, new SegmentId(1));
+            Assert.Equal("Öffnen Sie die Abdeckung.", translation.ToString());
+
+            Assert.Empty(Results(lookup, unit, 2).Results);
+            Assert.Null(lookup.TranslationMemoryLookup.GetBestTranslation(unit.Properties.ParagraphUnitId, new SegmentId(2)));
+        }
+
+        [Fact]
+        public void AFuzzyMatchIsOnlyKeptWhenTheMinimumScoreIsLoweredToIt()
+        {
+            var lookup = Lookup();
+            lookup.MinimumMatchValue = 100;
+            var unit = Unit("Open the red cover.");
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+            Assert.Empty(Results(lookup, unit, 1).Results);
+
+            // As the translate task does with a task setting below the lookup's value.
+            lookup.MinimumMatchValue = 70;
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+            int score = Results(lookup, unit, 1)[0].ScoringResult.Score;
+            Assert.InRange(score, 70, 99);
+        }
+
+        [Fact]
+        public void PerfectMatchesAreOnlySearchedWhenTheTaskAsks()
+        {
+            var lookup = Lookup();
+            var unit = Unit("Open the cover.");
+            var properties = unit.SegmentPairs.Single().Properties;
+            properties.TranslationOrigin = _factory.CreateTranslationOrigin();
+            properties.TranslationOrigin.OriginType = "document-match";
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+            Assert.Empty(Results(lookup, unit, 1).Results);
+
+            lookup.PerformSearchOnDocumentMatchSegments = true;
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+            Assert.Equal(100, Results(lookup, unit, 1)[0].ScoringResult.Score);
+        }
+    }
+}
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// The pseudo-translate task, a TM task: its processors as it adds them to a file's converter, fed a
+    /// paragraph unit of the document model.
+    /// </summary>
+    public class PseudoTranslateTests
+    {
+        /// <summary>The file a task is configured for: only its translatable file is read.</summary>
+        sealed class TaskFile : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            readonly ITranslatableFile _file;
+            TaskFile(ITranslatableFile file) : base(typeof(IExecutingTaskFile)) { _file = file; }
+            public static IExecutingTaskFile Of(ITranslatableFile file) => (IExecutingTaskFile)new TaskFile(file).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
+                object result = call.MethodName == "get_TranslatableFile" ? _file : throw new NotSupportedException(call.MethodName);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>Chains the processors added, as the engine's converter does.</summary>
+        sealed class Converter : Garletor.FileTypeSupport.Framework.IntegrationApi.IMultiFileConverter
+        {
+            readonly System.Collections.Generic.List<IBilingualContentProcessor> _processors = new System.Collections.Generic.List<IBilingualContentProcessor>();
+            public event EventHandler<Garletor.FileTypeSupport.Framework.IntegrationApi.BatchProgressEventArgs> Progress { add { } remove { } }
+            public event EventHandler<Garletor.FileTypeSupport.Framework.IntegrationApi.MessageEventArgs> Message { add { } remove { } }
+            public IDocumentItemFactory ItemFactory { get; set; }
+            public System.Collections.Generic.IEnumerable<Garletor.FileTypeSupport.Framework.IntegrationApi.IFileExtractor> Extractors => null;
+            public Garletor.FileTypeSupport.Framework.IntegrationApi.ISharedObjects SharedObjects => null;
+            public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedSourceLanguage => null;
+            public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedTargetLanguage => null;
+            public void AddBilingualProcessor(IBilingualContentProcessor processor) => InsertBilingualProcessor(_processors.Count, processor);
+            public void InsertBilingualProcessor(int index, IBilingualContentProcessor processor)
+            {
+                ((IBilingualFileTypeComponent)processor).ItemFactory = ItemFactory;
+                _processors.Insert(index, processor);
+                for (int i = 0; i + 1 < _processors.Count; i++)
+                    _processors[i].Output = _processors[i + 1];
+            }
+            public void RemoveBilingualProcessor(IBilingualContentProcessor processor) => _processors.Remove(processor);
+            public System.Collections.Generic.IEnumerable<IBilingualContentProcessor> GetBilingualProcessors() => _processors;
+            public void Parse() { }
+            public IBilingualContentProcessor First => _processors[0];
+        }
+
+        [Fact]
+        public void EmptyTargetsArePseudoTranslatedBetweenTheStartAndEndStringsAndConfirmedOnesAreKept()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("Pseudo"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var source = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
+                var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { source }, null).Single();
+                var settings = german.Settings.GetSettingsGroup<PseudoTranslateSettings>();
+                settings.DeterministicPseudoTranslation.Value = true;
+                settings.AppendStartString.Value = "[";
+                settings.AppendEndString.Value = "]";
+
+                var factory = new DocumentItemFactory();
+                var converter = new Converter { ItemFactory = factory };
+                new Garletor.ProjectApi.AutomaticTasks.PseudoTranslate.PseudoTranslateTask(null, Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance)
+                    .ConfigureConverter(TaskFile.Of(german), converter);
+
+                var unit = factory.CreateParagraphUnit(LockTypeFlags.Unlocked);
+                foreach (var (id, text, level) in new[] { (1, "Open the cover.", Garletor.Core.Globalization.ConfirmationLevel.Unspecified), (2, "Close it.", Garletor.Core.Globalization.ConfirmationLevel.Translated) })
+                {
+                    var properties = factory.CreateSegmentPairProperties();
+                    properties.Id = new SegmentId(id);
+                    properties.ConfirmationLevel = level;
+                    var segment = factory.CreateSegment(properties);
+                    segment.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(text)));
+                    unit.Source.Add(segment);
+                    var target = factory.CreateSegment(properties);
+                    if (level == Garletor.Core.Globalization.ConfirmationLevel.Translated)
+                        target.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties("Schließen.")));
+                    unit.Target.Add(target);
+                }
+                converter.First.Initialize(factory.CreateDocumentProperties());
+                converter.First.SetFileProperties(factory.CreateFileProperties());
+                converter.First.ProcessParagraphUnit(unit);
+
+                string pseudo = unit.GetSegmentPair(new SegmentId(1)).Target.ToString();
+                Assert.StartsWith("[", pseudo);
+                Assert.EndsWith("]", pseudo);
+                Assert.NotEqual("[Open the cover.]", pseudo);
+                Assert.Equal("Schließen.", unit.GetSegmentPair(new SegmentId(2)).Target.ToString());
+            }
+        }
+    }
+}
