@@ -10,6 +10,8 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited
         /// </summary>
         Tab,
         Comma,
-        OtherDelimiter
+        OtherDelimiter,
+        // The settings page names the third choice Other.
+        Other = OtherDelimiter
     } ;
 }

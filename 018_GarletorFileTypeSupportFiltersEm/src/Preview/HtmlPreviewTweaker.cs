@@ -8,6 +8,7 @@ using Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.HtmlTweaking;
 using SegmentMarkerPairingLogic = Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.HtmlTweaking.SegmentMarkerPairingLogic;
+using PreviewImageUtils = Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging.PreviewImageUtils;
 
 namespace Garletor.FileTypeSupport.Filters.Email.Preview
 {
@@ -57,7 +58,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 			// resulting pair.
 			SegmentMarkerPairingLogic.PairUpMarkersToFormSegments(
 				bodyWrapper,
-				SegmentMarkerPairingLogic.InsersectHandlingMode.SplitPreExisingSegmentMarkers,
+				SegmentMarkerPairingLogic.InsersectHandlingMode.BreakUpMarkerAroundExistingTags,
 				CreateSigElement
 			);
 		}

@@ -254,7 +254,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 			_annotationToDummyNodeConverter.Convert(bodyNode, htmlDocument);
 
 			SegmentMarkerPairingLogic.PairUpMarkersToFormSegments(bodyNode,
-				SegmentMarkerPairingLogic.InsersectHandlingMode.NoHandling,
+				SegmentMarkerPairingLogic.InsersectHandlingMode.BreakUpMarkerAroundExistingTags,
 				CreateSigElement);
 		}
 

@@ -1,7 +1,6 @@
 using System.Xml;
 
 using Garletor.FileTypeSupport.Filters.Ttx.Entities;
-using Garletor.FileTypeSupport.Filters.Ttx.Nodes;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 

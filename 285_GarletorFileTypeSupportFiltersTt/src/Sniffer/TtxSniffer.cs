@@ -57,7 +57,7 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Sniffer
             }
             catch (Exception ex)
             {
-                messageReporter.ReportMessage(this, PluginResources.TtxFilterName, ErrorLevel.Error, ex.Message);
+                messageReporter.ReportMessage(this, PluginResources.TtxFilterName, ErrorLevel.Error, ex.Message, null);
                 sniffInfo.IsSupported = false;
             }
             return sniffInfo;
@@ -113,7 +113,7 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Sniffer
             }
             catch (Exception)
             {
-                messageReporter.ReportMessage(this, PluginResources.TtxFilterName, ErrorLevel.Warning, string.Format(StringResources.UnrecognizedLanguageCode, ttxLanguageCode));
+                messageReporter.ReportMessage(this, PluginResources.TtxFilterName, ErrorLevel.Warning, string.Format(StringResources.UnrecognizedLanguageCode, ttxLanguageCode), null);
                 language = new Language(ttxLanguageCode);
             }
             return language;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 using Garletor.FileTypeSupport.Filters.Ttx.Entities;
-using Garletor.FileTypeSupport.Filters.Ttx.Nodes;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Framework.NativeApi;
