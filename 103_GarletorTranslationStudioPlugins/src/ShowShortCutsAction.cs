@@ -9,8 +9,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using System.Threading;
-using ActionSize = Garletor.Platform.Interfaces.CommandBars.ActionSize;
-using IconUtil = Garletor.Platform.UI.IconUtil;
 
 namespace Garletor.TranslationStudio.Plugins.ShowShortcuts
 {
@@ -27,21 +25,14 @@ namespace Garletor.TranslationStudio.Plugins.ShowShortcuts
         private ActionInfoCollection _actions;
 
         private string _tempDirectoryPath;
-
-        private readonly IStudioWindow _window;
-
-        public ShowShortCutsAction(IStudioWindow window)
-        {
-            _window = window;
-        }
   
-        protected override void OnInit()
+        protected override void OnInit(IStudioWindow window)
         {
-            _actions = _window.ServiceContext.GetService<IActionService>().Actions;
+            _actions = window.ServiceContext.GetService<IActionService>().Actions;
             // Removes icon files left in the temp folder, so the folder holds only icons saved in
             // this session.
             PrepareTempDirectory();
-            base.OnInit();
+            base.OnInit(window);
         }
 
         private void PrepareTempDirectory()
@@ -131,7 +122,7 @@ namespace Garletor.TranslationStudio.Plugins.ShowShortcuts
                     int count = 0;
                     // Keys.None entries are skipped and the rest are joined with ", ". For
                     // example, Ctrl+S plus None gives "Ctrl+S".
-                    foreach (Keys key in _window.ServiceContext.GetService<IActionService>().GetShortcuts(actionInfo.Id))
+                    foreach (Keys key in actionInfo.Shortcuts)
                     {
                         if (key != Keys.None)
                         {

@@ -9,8 +9,8 @@ using Xunit;
 namespace Garletor.FileTypeSupport.Tests
 {
     /// <summary>
-    /// The rich-text file type (214): its sniffer. Its component builder and preview component wait on the Word filter and
-    /// are not built.
+    /// The rich-text file type (214): its sniffer and its tweakers. Its component builder and preview component wait on the
+    /// Word filter and are not built.
     /// </summary>
     public class RtfFileTypeTests : IDisposable
     {
@@ -55,6 +55,16 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.False(Sniff("{\\rtf1\\ansi\r\n{\\v <\\}0\\{>}Hello{\\v <0}}\\par\r\n}", reporter));
             Assert.False(Sniff(null, reporter));
             Assert.Empty(reporter.Messages);
+        }
+
+        [Fact]
+        public void TheTweakersStopAtTheLicenceCheckWhenNoLicenceShips()
+        {
+            foreach (var tweaker in new[] { "RTFPreTweaker", "RTFPostTweaker" })
+            {
+                var error = Assert.Throws<TargetInvocationException>(() => Create(tweaker));
+                Assert.IsType<InvalidOperationException>(error.InnerException);
+            }
         }
     }
 }

@@ -58,7 +58,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 			// resulting pair.
 			SegmentMarkerPairingLogic.PairUpMarkersToFormSegments(
 				bodyWrapper,
-				SegmentMarkerPairingLogic.InsersectHandlingMode.BreakUpMarkerAroundExistingTags,
+				SegmentMarkerPairingLogic.InsersectHandlingMode.SplitPreExisingSegmentMarkers,
 				CreateSigElement
 			);
 		}

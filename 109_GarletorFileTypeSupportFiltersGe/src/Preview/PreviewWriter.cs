@@ -254,7 +254,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 			_annotationToDummyNodeConverter.Convert(bodyNode, htmlDocument);
 
 			SegmentMarkerPairingLogic.PairUpMarkersToFormSegments(bodyNode,
-				SegmentMarkerPairingLogic.InsersectHandlingMode.BreakUpMarkerAroundExistingTags,
+				SegmentMarkerPairingLogic.InsersectHandlingMode.NoHandling,
 				CreateSigElement);
 		}
 

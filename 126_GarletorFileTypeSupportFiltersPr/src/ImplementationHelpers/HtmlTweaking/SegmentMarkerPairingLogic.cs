@@ -13,7 +13,9 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.H
         public enum InsersectHandlingMode
         {
             BreakUpExistingTagsAroundMarker,
-            BreakUpMarkerAroundExistingTags
+            BreakUpMarkerAroundExistingTags,
+            SplitPreExisingSegmentMarkers = BreakUpMarkerAroundExistingTags,
+            NoHandling
         }
 
         /// <summary>
