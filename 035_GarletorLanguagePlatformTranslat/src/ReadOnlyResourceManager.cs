@@ -289,7 +289,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				if (settings.Mode == SearchMode.ExactSearch && !scoring.IsExactMatch)
 					continue;
 				ApplyPenalties(settings, segment, tu, scoring);
-				if (scoring.Score < settings.MinScore)
+				if (scoring.Match < settings.MinScore)
 					continue;
 				results.Add(new SearchResult(tu) { ScoringResult = scoring });
 			}
@@ -350,7 +350,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 					scoring.MatchingConcordanceRanges = new List<SegmentRange> { new SegmentRange(0, position, length) };
 				ApplyPenalties(settings, segment, tu, scoring);
 				scoring.RemovePenalty(PenaltyType.TagMismatch);
-				if (scoring.Score < settings.MinScore)
+				if (scoring.Match < settings.MinScore)
 					continue;
 				results.Add(new SearchResult(tu) { ScoringResult = scoring });
 			}

@@ -268,7 +268,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		private static int Score(SearchResult result)
 		{
-			return result.ScoringResult == null ? 0 : result.ScoringResult.Score;
+			return result.ScoringResult == null ? 0 : result.ScoringResult.Match;
 		}
 
 		/// <summary>

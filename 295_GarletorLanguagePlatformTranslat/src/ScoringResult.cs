@@ -26,9 +26,9 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		public List<AppliedPenalty> AppliedPenalties { get; set; }
 
 		/// <summary>
-		/// The base score less the penalties, never below 0.
+		/// The match value: the base score less the penalties, never below 0.
 		/// </summary>
-		public int Score
+		public int Match
 		{
 			get
 			{
@@ -66,7 +66,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public List<SegmentRange> MatchingConcordanceRanges { get; set; }
 
-		public AppliedPenalty FindAppliedPenalty(PenaltyType type)
+		public AppliedPenalty FindPenalty(PenaltyType type)
 		{
 			return AppliedPenalties?.FirstOrDefault(p => p.Type == type);
 		}
@@ -76,7 +76,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			if (AppliedPenalties == null)
 				AppliedPenalties = new List<AppliedPenalty>();
 			// A kind of penalty counts once, except filter penalties, one a filter.
-			if (penalty.Type != PenaltyType.FilterPenalty && FindAppliedPenalty(penalty.Type) != null)
+			if (penalty.Type != PenaltyType.FilterPenalty && FindPenalty(penalty.Type) != null)
 				return;
 			AppliedPenalties.Add(penalty);
 		}

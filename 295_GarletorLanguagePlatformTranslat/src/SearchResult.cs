@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Garletor.LanguagePlatform.TranslationMemory
@@ -11,9 +12,11 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	{
 		public SearchResult()
 		{
+			MetaData = new Dictionary<string, object>();
 		}
 
 		public SearchResult(TranslationUnit memoryTranslationUnit)
+			: this()
 		{
 			MemoryTranslationUnit = memoryTranslationUnit;
 		}
@@ -43,9 +46,15 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public string TranslationMemoryName { get; set; }
 
+		/// <summary>
+		/// What the providers and the processing of the result attach to it, by key (such as the
+		/// fuzzy match repair's metadata).
+		/// </summary>
+		public Dictionary<string, object> MetaData { get; set; }
+
 		public override string ToString()
 		{
-			return (ScoringResult == null ? "?" : ScoringResult.Score.ToString()) + ": " + MemoryTranslationUnit;
+			return (ScoringResult == null ? "?" : ScoringResult.Match.ToString()) + ": " + MemoryTranslationUnit;
 		}
 	}
 }

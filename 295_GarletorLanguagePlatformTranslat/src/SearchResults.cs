@@ -43,6 +43,12 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public long SourceHash { get; set; }
 
+		/// <summary>
+		/// The counts of the searched segment's tokens.
+		/// </summary>
+		[DataMember]
+		public WordCounts SourceWordCounts { get; set; }
+
 		public SortSpecification SortOrder { get; set; }
 
 		public int Count => Results.Count;
@@ -97,7 +103,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		private static int Score(SearchResult r)
 		{
-			return r.ScoringResult == null ? 0 : r.ScoringResult.Score;
+			return r.ScoringResult == null ? 0 : r.ScoringResult.Match;
 		}
 
 		/// <summary>

@@ -30,6 +30,10 @@ namespace Garletor.ProjectApi
 		/// The project's files that are translated (its translatable files, the source file and
 		/// its target language files), as against its reference files.
 		/// </summary>
-		ProjectSourceFile = TranslatableFile
+		ProjectSourceFile = TranslatableFile,
+		/// <summary>
+		/// A bilingual file, in the source language or a target language.
+		/// </summary>
+		Bilingual = 7
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.LanguagePlatform;
@@ -21,7 +22,8 @@ namespace Garletor.ProjectApi.AutomaticTasks
     /// when <see cref="UseMachineTranslation"/> is; their segments get empty results. The source is
     /// searched with its tracked changes accepted; with <see cref="UseExactMatchFromTrackChangeRejected"/>,
     /// a source with tracked changes that has no exact match is searched again with them rejected, and
-    /// an exact match found that way is used.
+    /// an exact match found that way is used. Every segment's results carry the word counts of its
+    /// source (with its tracked changes accepted).
     /// </remarks>
     public class TranslationMemoryLookupContentProcessor : AbstractBilingualContentProcessor, ITranslationMemoryLookupContentProcessor, ITranslationMemoryLookup
     {
@@ -31,6 +33,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
         private readonly TaskSegmentSearchDataList _searchData = new TaskSegmentSearchDataList();
         private readonly List<CascadeMessage> _messages = new List<CascadeMessage>();
         private ProjectCascade _searchCascade;
+        private Tokenizer _tokenizer;
 
         public TranslationMemoryLookupContentProcessor(ProjectCascadeFactory cascadeFactory, ProjectCascade cascade, SearchSettings searchSettings)
         {
@@ -95,6 +98,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
             _searchSettings.MachineTranslationLookup = UseMachineTranslation ? MachineTranslationLookup : MachineTranslationLookupMode.None;
             _searchCascade = new ProjectCascade(Cascade.CascadeEntries.Where(IsSearched), Cascade.StopSearchingWhenResultsFound,
                 Cascade.BestMatchesOnly, Cascade.SourceLanguage, Cascade.TargetLanguage);
+            _tokenizer = TokenizerProvider.GetTokenizer(Cascade.SourceLanguage);
             base.Initialize(documentInfo);
         }
 
@@ -118,9 +122,10 @@ namespace Garletor.ProjectApi.AutomaticTasks
             var searched = new List<TaskSegmentSearchData>();
             foreach (ISegmentPair segmentPair in paragraphUnit.SegmentPairs)
             {
+                Segment source = ToLinguaSegment(segmentPair.Source, false);
                 var data = new TaskSegmentSearchData(paragraphUnit.Properties.ParagraphUnitId, segmentPair)
                 {
-                    SearchResults = new SearchResults { SourceSegment = ToLinguaSegment(segmentPair.Source, false) }
+                    SearchResults = new SearchResults { SourceSegment = source, SourceWordCounts = new WordCounts(_tokenizer.Tokenize(source)) }
                 };
                 _searchData.Add(data);
                 ITranslationOrigin origin = segmentPair.Properties.TranslationOrigin;
@@ -139,7 +144,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
             {
                 if (results[i] != null)
                 {
-                    searched[i].SearchResults = results[i];
+                    searched[i].SearchResults = WithSourceWordCounts(results[i], searched[i].SearchResults);
                 }
             }
 
@@ -155,7 +160,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
                     {
                         if (HasExactMatch(rejected[i]))
                         {
-                            withChanges[i].SearchResults = rejected[i];
+                            withChanges[i].SearchResults = WithSourceWordCounts(rejected[i], withChanges[i].SearchResults);
                             withChanges[i].FromRejectedVersion = true;
                         }
                     }
@@ -169,6 +174,18 @@ namespace Garletor.ProjectApi.AutomaticTasks
             IEnumerable<CascadeMessage> messages;
             SearchResultsMerged[] results = _searchCascade.SearchTranslationUnitsMasked(_searchSettings, units, null, out messages);
             _messages.AddRange(messages);
+            return results;
+        }
+
+        /// <summary>
+        /// The results, with the counts of the document's source where the providers gave none.
+        /// </summary>
+        private static SearchResults WithSourceWordCounts(SearchResults results, SearchResults documentSource)
+        {
+            if (results.SourceWordCounts == null)
+            {
+                results.SourceWordCounts = documentSource.SourceWordCounts;
+            }
             return results;
         }
 

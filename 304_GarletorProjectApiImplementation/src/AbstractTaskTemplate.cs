@@ -71,7 +71,8 @@ namespace Garletor.ProjectApi.Implementation
         {
             TaskFileType[] supported = SupportedFileTypes;
             return supported.Length == 0 || supported.Contains(fileType)
-                || (supported.Contains(TaskFileType.TranslatableFile) && fileType >= TaskFileType.NativeSource && fileType <= TaskFileType.NativeTarget);
+                || (supported.Contains(TaskFileType.TranslatableFile) && fileType >= TaskFileType.NativeSource && fileType <= TaskFileType.NativeTarget)
+                || (supported.Contains(TaskFileType.Bilingual) && (fileType == TaskFileType.BilingualSource || fileType == TaskFileType.BilingualTarget));
         }
 
         public bool SupportsFileTypes(TaskFileType[] fileTypes)

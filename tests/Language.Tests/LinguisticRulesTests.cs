@@ -112,7 +112,7 @@ namespace Garletor.Language.Tests
 			LanguageTools de = new LanguageTools(null, new CultureCode("de-DE"), null, BuiltinRecognizers.RecognizeAll, TokenizerFlags.DefaultFlags);
 			TranslationUnit memory = new TranslationUnit(Seg("en-US", "Version 2.5 needs 300 MB."), Seg("de-DE", "Version 2,5 braucht 300 MB."));
 			SearchResult result = TUOperations.CreateTranslationProposalAsync(memory, Seg("en-US", "Version 3.5 needs 1,200 MB."), en, de).Result;
-			Assert.Equal(100, result.ScoringResult.Score);
+			Assert.Equal(100, result.ScoringResult.Match);
 			Assert.Equal("Version 3,5 braucht 1.200 MB.", result.TranslationProposal.TargetSegment.ToPlain());
 			Assert.Equal("Version 2,5 braucht 300 MB.", result.MemoryTranslationUnit.TargetSegment.ToPlain());
 		}

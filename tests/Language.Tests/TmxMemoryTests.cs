@@ -57,7 +57,7 @@ namespace Garletor.Language.Tests
 			Segment query = new Segment(En);
 			query.AddRange(new SegmentElement[] { new Text("Open the "), new Tag(TagType.Start, "b", 1), new Text("cover"), new Tag(TagType.End, "b", 1), new Text(".") });
 			SearchResult found = tm.SearchSegment(new SearchSettings(), query).Results.First();
-			Assert.Equal(100, found.ScoringResult.Score);
+			Assert.Equal(100, found.ScoringResult.Match);
 			Assert.Equal("Öffnen Sie die Abdeckung.", found.MemoryTranslationUnit.TargetSegment.ToPlain());
 			Assert.Equal("ACME", found.MemoryTranslationUnit.FieldValues["Client"].GetValueString());
 

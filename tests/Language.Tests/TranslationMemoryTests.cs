@@ -59,12 +59,12 @@ namespace Garletor.Language.Tests
 			Assert.Equal(2, tm.GetTuCount());
 
 			SearchResults exact = tm.SearchSegment(new SearchSettings(), Source("The printer is out of paper."));
-			Assert.Equal(100, exact.Results[0].ScoringResult.Score);
+			Assert.Equal(100, exact.Results[0].ScoringResult.Match);
 			Assert.Equal("Der Drucker hat kein Papier mehr.", exact.Results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
 
 			SearchResults fuzzy = tm.SearchSegment(new SearchSettings(), Source("The scanner is out of paper."));
 			Assert.Single(fuzzy.Results);
-			Assert.InRange(fuzzy.Results[0].ScoringResult.Score, 70, 99);
+			Assert.InRange(fuzzy.Results[0].ScoringResult.Match, 70, 99);
 
 			RegularIterator reindex = new RegularIterator(10);
 			Assert.True(tm.ReindexTranslationUnits(ref reindex));
@@ -129,7 +129,7 @@ namespace Garletor.Language.Tests
 			settings.AddFilter(new Filter(new AtomicExpression(new SinglePicklistFieldValue("Client", new PicklistItem("ACME")), AtomicExpression.Operator.Equal), "acme", 5));
 			SearchResult found = tm.SearchSegment(settings, Source("Insert the cable.")).Results.Single();
 			Assert.Equal("checked", ((SingleStringFieldValue)found.MemoryTranslationUnit.FieldValues["Note"]).Value);
-			Assert.Equal(95, found.ScoringResult.Score);
+			Assert.Equal(95, found.ScoringResult.Match);
 
 			settings.HardFilter = new AtomicExpression(new SingleStringFieldValue("Note", "draft"), AtomicExpression.Operator.Equal);
 			Assert.Empty(tm.SearchSegment(settings, Source("Insert the cable.")).Results);

@@ -115,7 +115,7 @@ namespace Garletor.ProjectApi.Tests
             lookup.ProcessParagraphUnit(unit);
 
             var best = Results(lookup, unit, 1)[0];
-            Assert.Equal(100, best.ScoringResult.Score);
+            Assert.Equal(100, best.ScoringResult.Match);
             Assert.Equal(TranslationUnitOrigin.TM, best.MemoryTranslationUnit.Origin);
             Assert.Equal(lookup.Cascade.CascadeEntries[0].TranslationProviderLanguageDirection.TranslationProvider.Name,
                 lookup.TranslationMemoryLookup.GetTranslationProviderName(best));
@@ -140,7 +140,7 @@ namespace Garletor.ProjectApi.Tests
             lookup.MinimumMatchValue = 70;
             lookup.Initialize(_factory.CreateDocumentProperties());
             lookup.ProcessParagraphUnit(unit);
-            int score = Results(lookup, unit, 1)[0].ScoringResult.Score;
+            int score = Results(lookup, unit, 1)[0].ScoringResult.Match;
             Assert.InRange(score, 70, 99);
         }
 
@@ -159,7 +159,60 @@ namespace Garletor.ProjectApi.Tests
             lookup.PerformSearchOnDocumentMatchSegments = true;
             lookup.Initialize(_factory.CreateDocumentProperties());
             lookup.ProcessParagraphUnit(unit);
-            Assert.Equal(100, Results(lookup, unit, 1)[0].ScoringResult.Score);
+            Assert.Equal(100, Results(lookup, unit, 1)[0].ScoringResult.Match);
+        }
+
+        /// <summary>The file the translate processor is made for: only its translatable file is read.</summary>
+        sealed class TaskFile : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            readonly ITranslatableFile _file;
+            public TaskFile(ITranslatableFile file) : base(typeof(IExecutingTaskFile)) { _file = file; }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
+                object result = call.MethodName == "get_TranslatableFile" ? _file : throw new NotSupportedException(call.MethodName);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void TheTranslateTaskAppliesTheBestMatchAndCopiesTheSourceWhereThereIsNoneCountingTheWordsOfEach()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("Translate"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var source = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
+                var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { source }, null).Single();
+                german.Settings.GetSettingsGroup<TranslateTaskSettings>().NoTranslationMemoryMatchFoundAction.Value = NoTranslationMemoryMatchFoundAction.CopySourceToTargetLanguage;
+                var lookup = Lookup();
+                var unit = Unit("Open the cover.", "Close the lid now.");
+                lookup.Initialize(_factory.CreateDocumentProperties());
+                lookup.ProcessParagraphUnit(unit);
+
+                // The task makes its processor over the lookup (TranslateTask.CreateTranslateContentProcessor).
+                var translate = (Garletor.ProjectApi.AutomaticTasks.Translate.TranslateContentProcessor)Activator.CreateInstance(
+                    typeof(Garletor.ProjectApi.AutomaticTasks.Translate.TranslateContentProcessor), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
+                    null, new object[] { new TaskFile(german).GetTransparentProxy(), lookup }, null);
+                translate.ItemFactory = _factory;
+                translate.TranslationMemoryLookup = lookup.TranslationMemoryLookup;
+                var file = _factory.CreateFileProperties();
+                translate.Initialize(_factory.CreateDocumentProperties());
+                translate.SetFileProperties(file);
+                translate.ProcessParagraphUnit(unit);
+                translate.FileComplete();
+
+                var matched = unit.GetSegmentPair(new SegmentId(1));
+                Assert.Equal("Öffnen Sie die Abdeckung.", matched.Target.ToString());
+                Assert.Equal("tm", matched.Properties.TranslationOrigin.OriginType);
+                Assert.Equal(100, matched.Properties.TranslationOrigin.MatchPercent);
+                var copied = unit.GetSegmentPair(new SegmentId(2));
+                Assert.Equal("Close the lid now.", copied.Target.ToString());
+                Assert.Equal("source", copied.Properties.TranslationOrigin.OriginType);
+                var counts = translate.FileCounts.Single();
+                Assert.Equal(3, counts.Inserted.Words);
+                Assert.Equal(4, counts.CopySource.Words);
+                Assert.Equal(0, counts.Unchanged.Segments);
+            }
         }
     }
 }

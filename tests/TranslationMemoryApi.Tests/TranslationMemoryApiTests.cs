@@ -72,7 +72,7 @@ namespace Garletor.Language.Tests
 			Segment query = new Segment(En);
 			query.Add("Close the cover.");
 			SearchResult found = direction.SearchSegment(new SearchSettings(), query).Results.Single();
-			Assert.Equal(100, found.ScoringResult.Score);
+			Assert.Equal(100, found.ScoringResult.Match);
 			Assert.Equal("Schließen Sie die Abdeckung.", found.MemoryTranslationUnit.TargetSegment.ToPlain());
 
 			string exported = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".tmx");

@@ -511,7 +511,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
             // The match score is stored as a byte.
             segmentPair.Properties.TranslationOrigin.MatchPercent = (byte)searchResult.ScoringResult.Match;
             segmentPair.Properties.TranslationOrigin.IsStructureContextMatch = searchResult.ScoringResult.IsStructureContextMatch;
-            segmentPair.Properties.TranslationOrigin.TextContextMatchLevel = searchResult.ScoringResult.TextContextMatch;
+            segmentPair.Properties.TranslationOrigin.TextContextMatchLevel = (NativeApi.TextContextMatchLevel)searchResult.ScoringResult.TextContextMatch;
             // The segment is unlocked first. It is locked again further down only by the
             // exact-match locking settings.
             segmentPair.Properties.IsLocked = false;

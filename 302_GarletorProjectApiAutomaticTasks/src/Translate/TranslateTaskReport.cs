@@ -93,7 +93,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
 				{
 					// Machine translation providers are listed only when machine translation is
 					// applied; every other method is always listed.
-					if (cascadeEntry.ProjectCascadeEntryData.TranslationProviderItem.GetTranslationMethod() != Garletor.LanguagePlatform.TranslationMemoryApi.TranslationMethod.MachineTranslation
+					if (cascadeEntry.ProjectCascadeEntryData.TranslationProviderItem.GetTranslationMethod() != Garletor.LanguagePlatform.TranslationMethod.MachineTranslation
 							 || _applyMachineTranslation)
 					{
 						// Only entries used for normal search count as used by this task.
