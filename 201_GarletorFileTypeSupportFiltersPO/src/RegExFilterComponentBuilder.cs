@@ -1,4 +1,5 @@
 using Garletor.Core.Globalization;
+using Garletor.FileTypeSupport.Filters.PO.Writer;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities;
