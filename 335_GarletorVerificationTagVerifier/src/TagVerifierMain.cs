@@ -8,7 +8,7 @@ using Garletor.Verification.TagVerifier.Processors;
 namespace Garletor.Verification.TagVerifier
 {
 	/// <summary>
-	/// The tag verifier as the program runs it over each file: for every translated segment it matches the target's
+	/// The tag verifier as the program runs it over each file: for every segment it matches the target's
 	/// tags to the source's and runs the checks its settings switch on, reporting what they find through the
 	/// framework's message reporter; the content goes on to the next processor unchanged.
 	/// </summary>
@@ -38,11 +38,6 @@ namespace Garletor.Verification.TagVerifier
 				var processors = new ProcessorBuilder().GetEnabledProcessors(_settings);
 				foreach (var segmentPair in paragraphUnit.SegmentPairs)
 				{
-					// An untranslated segment has no tags to compare yet.
-					if (segmentPair.Target == null || segmentPair.Target.Count == 0)
-					{
-						continue;
-					}
 					if (_settings.IgnoreLockedSegments && segmentPair.Properties != null && segmentPair.Properties.IsLocked)
 					{
 						continue;

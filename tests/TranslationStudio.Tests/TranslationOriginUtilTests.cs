@@ -11,24 +11,18 @@ namespace Garletor.TranslationStudio.Tests
 	public class TranslationOriginUtilTests
 	{
 		[Fact]
-		public void A_rejected_version_is_marked_without_its_match_and_read_back()
+		public void A_rejected_version_is_marked_without_its_match_and_a_new_segment_only_by_the_exact_value()
 		{
 			var origin = new TranslationOrigin { MatchPercent = 95 };
+			origin.SetMetaData(TranslationOriginUtil.NewSegmentInsertedKey, "True");
 
 			TranslationOriginUtil.SetRejectedVersion(origin);
 
 			Assert.True(TranslationOriginUtil.IsFromRejectedVersion(origin));
 			Assert.Equal(0, origin.MatchPercent);
 			Assert.False(TranslationOriginUtil.IsNewSegmentInserted(origin));
-		}
 
-		[Fact]
-		public void Only_the_exact_value_marks_an_origin()
-		{
-			var origin = new TranslationOrigin { MatchPercent = 80 };
-			origin.SetMetaData(TranslationOriginUtil.NewSegmentInsertedKey, "True");
-			Assert.False(TranslationOriginUtil.IsNewSegmentInserted(origin));
-
+			origin.MatchPercent = 80;
 			TranslationOriginUtil.SetNewSegmentInserted(origin);
 			Assert.True(TranslationOriginUtil.IsNewSegmentInserted(origin));
 			Assert.Equal(80, origin.MatchPercent);

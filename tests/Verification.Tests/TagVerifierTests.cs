@@ -162,10 +162,9 @@ namespace Verification.Tests
         }
 
         [Fact]
-        public void Locked_segments_when_set_and_untranslated_ones_are_left_out()
+        public void Locked_segments_are_left_out_only_when_set()
         {
             Assert.Empty(Verify(Items(T("a"), Ph("<x/>")), Items(T("b")), s => s.IgnoreLockedSegments.Value = true, locked: true));
-            Assert.Empty(Verify(Items(T("a"), Ph("<x/>")), Items()));
             Assert.Single(Verify(Items(T("a"), Ph("<x/>")), Items(T("b")), locked: true));
         }
 

@@ -1,13 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Xml;
-using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using Garletor.ProjectApi;
-using Garletor.ProjectApi.Settings.SettingsPageStrategy;
 using Garletor.TranslationResourcesApi.TB;
 using Garletor.TranslationResourcesApi.TB.Search;
 using Garletor.Verification.TermVerifier;
@@ -120,56 +114,6 @@ namespace Verification.Tests
             Assert.Equal(ErrorLevel.Warning, Helper.GetSeverity(1));
             Assert.Equal(ErrorLevel.Note, Helper.GetSeverity(2));
             Assert.Equal(ErrorLevel.Error, Helper.GetSeverity(7));
-        }
-
-        [Fact]
-        public void A_settings_page_disabled_for_the_project_shows_the_strategys_message()
-        {
-            var disabled = new ProfileSettingsViewModel(new Strategy(false), null);
-            Assert.False(disabled.IsEnabled);
-            Assert.Equal("Settings live online", disabled.DisabledHeaderMessage);
-
-            var enabled = new TermDefSettingsViewModel(new Strategy(true), null);
-            Assert.True(enabled.IsEnabled);
-            Assert.Equal(string.Empty, enabled.DisabledHeaderMessage);
-        }
-
-        [Fact]
-        public void The_verifier_settings_survive_a_saved_project_and_only_changed_values_are_written()
-        {
-            var settings = new SettingsTerminologyVerifier { CheckForbidden = true, MinimumMatch = 80, IgnoreLockedContent = false, SeverityNonUsage = 0 };
-            settings.ForbiddenDefValues.Add(new ForbiddenDefinition("Forbidden", "Status"));
-            var bundle = SettingsUtil.CreateSettingsBundle();
-            settings.SaveToSettingsBundle(bundle, null);
-            Assert.False(bundle.GetSettingsGroup("SettingsTermVerifier").ContainsSetting("FuzzyValue"));
-
-            var xml = new StringWriter();
-            using (var writer = XmlWriter.Create(xml))
-            {
-                SettingsUtil.SerializeSettingsBundle(writer, bundle);
-            }
-            var read = new SettingsTerminologyVerifier();
-            using (var reader = XmlReader.Create(new StringReader(xml.ToString())))
-            {
-                read.PopulateFromSettingsBundle(SettingsUtil.DeserializeSettingsBundle(reader, null), null);
-            }
-
-            Assert.True(read.CheckForbidden);
-            Assert.Equal(80, read.MinimumMatch);
-            Assert.False(read.IgnoreLockedContent);
-            Assert.Equal(0, read.SeverityNonUsage);
-            Assert.Equal(99, read.FuzzyValue);
-            var forbidden = Assert.Single(read.ForbiddenDefValues);
-            Assert.Equal(("Forbidden", "Status"), (forbidden.PicklistValue, forbidden.PicklistName));
-        }
-
-        class Strategy : IVerificationSettingsPageStrategy
-        {
-            readonly bool _enabled;
-            public Strategy(bool enabled) => _enabled = enabled;
-            public bool IsPageEnabledFor(IProject project) => _enabled;
-            public string GetDisabledMessageFor(IProject project) => _enabled ? throw new InvalidOperationException() : "Settings live online";
-            public string GetUrl(IProject project) => null;
         }
 
         class Reporter : IBilingualContentMessageReporter

@@ -1,6 +1,7 @@
 using System;
 using Garletor.FileTypeSupport.Filters.Html.HtmlParserImpl;
 using Garletor.FileTypeSupport.Filters.Html.Infrastructure.Context;
+using Garletor.FileTypeSupport.Filters.Html.Infrastructure.Extensions;
 // ReSharper disable InconsistentNaming
 
 namespace Garletor.FileTypeSupport.Filters.Html.Services

@@ -6,6 +6,8 @@ namespace Garletor.Verification.TagVerifier.Processors
     using Garletor.FileTypeSupport.Framework.Bilingual;
     using Garletor.FileTypeSupport.Framework.BilingualApi;
     using Garletor.FileTypeSupport.Framework.NativeApi;
+    using MatchedItem = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.MatchedItem;
+    using SpaceComparisonResult = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.SpaceComparisonResult;
 
     /// <summary>
     /// For each source tag matched to a target tag, compares the spaces before, inside and after

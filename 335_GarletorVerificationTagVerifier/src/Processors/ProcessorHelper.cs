@@ -3,6 +3,8 @@ using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using MatchedItem = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.MatchedItem;
+using TextLocator = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.TextLocator;
 
 namespace Garletor.Verification.TagVerifier.Processors
 {

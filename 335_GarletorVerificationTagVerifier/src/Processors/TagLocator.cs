@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using MatchedItem = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.MatchedItem;
 
 namespace Garletor.Verification.TagVerifier.Processors
 {

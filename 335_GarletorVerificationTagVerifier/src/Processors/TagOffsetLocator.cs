@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using TextLocator = Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.TextLocator;
 
 namespace Garletor.Verification.TagVerifier.Processors
 {

@@ -15,7 +15,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.H
             BreakUpExistingTagsAroundMarker,
             BreakUpMarkerAroundExistingTags,
             SplitPreExisingSegmentMarkers = BreakUpMarkerAroundExistingTags,
-            NoHandling
+            NoHandling,
+            Ignore = NoHandling
         }
 
         /// <summary>

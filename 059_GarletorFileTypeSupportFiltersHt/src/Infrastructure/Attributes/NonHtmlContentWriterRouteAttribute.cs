@@ -1,0 +1,13 @@
+using System;
+
+namespace Garletor.FileTypeSupport.Filters.Html.Infrastructure.Attributes
+{
+    /// <summary>
+    /// Marks a writer route handler that also gets the entities of content that is not HTML
+    /// (inside script and style elements).
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    internal class NonHtmlContentWriterRouteAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using Garletor.FileTypeSupport.Framework.Bilingual;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.ProjectApi.Settings;
+using Xunit;
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// The pseudo-translate task, a TM task: its processors as it adds them to a file's converter, fed a
+    /// paragraph unit of the document model.
+    /// </summary>
+    public class PseudoTranslateTests
+    {
+        /// <summary>The file a task is configured for: only its translatable file is read.</summary>
+        sealed class TaskFile : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            readonly ITranslatableFile _file;
+            TaskFile(ITranslatableFile file) : base(typeof(IExecutingTaskFile)) { _file = file; }
+            public static IExecutingTaskFile Of(ITranslatableFile file) => (IExecutingTaskFile)new TaskFile(file).GetTransparentProxy();
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
+                object result = call.MethodName == "get_TranslatableFile" ? _file : throw new NotSupportedException(call.MethodName);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>Chains the processors added, as the engine's converter does.</summary>
+        sealed class Converter : Garletor.FileTypeSupport.Framework.IntegrationApi.IMultiFileConverter
+        {
+            readonly System.Collections.Generic.List<IBilingualContentProcessor> _processors = new System.Collections.Generic.List<IBilingualContentProcessor>();
+            public event EventHandler<Garletor.FileTypeSupport.Framework.IntegrationApi.BatchProgressEventArgs> Progress { add { } remove { } }
+            public event EventHandler<Garletor.FileTypeSupport.Framework.IntegrationApi.MessageEventArgs> Message { add { } remove { } }
+            public IDocumentItemFactory ItemFactory { get; set; }
+            public System.Collections.Generic.IEnumerable<Garletor.FileTypeSupport.Framework.IntegrationApi.IFileExtractor> Extractors => null;
+            public Garletor.FileTypeSupport.Framework.IntegrationApi.ISharedObjects SharedObjects => null;
+            public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedSourceLanguage => null;
+            public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedTargetLanguage => null;
+            public void AddBilingualProcessor(IBilingualContentProcessor processor) => InsertBilingualProcessor(_processors.Count, processor);
+            public void InsertBilingualProcessor(int index, IBilingualContentProcessor processor)
+            {
+                ((IBilingualFileTypeComponent)processor).ItemFactory = ItemFactory;
+                _processors.Insert(index, processor);
+                for (int i = 0; i + 1 < _processors.Count; i++)
+                    _processors[i].Output = _processors[i + 1];
+            }
+            public void RemoveBilingualProcessor(IBilingualContentProcessor processor) => _processors.Remove(processor);
+            public System.Collections.Generic.IEnumerable<IBilingualContentProcessor> GetBilingualProcessors() => _processors;
+            public void Parse() { }
+            public IBilingualContentProcessor First => _processors[0];
+        }
+
+        [Fact]
+        public void EmptyTargetsArePseudoTranslatedBetweenTheStartAndEndStringsAndConfirmedOnesAreKept()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("Pseudo"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var source = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
+                var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { source }, null).Single();
+                var settings = german.Settings.GetSettingsGroup<PseudoTranslateSettings>();
+                settings.DeterministicPseudoTranslation.Value = true;
+                settings.AppendStartString.Value = "[";
+                settings.AppendEndString.Value = "]";
+
+                var factory = new DocumentItemFactory();
+                var converter = new Converter { ItemFactory = factory };
+                new Garletor.ProjectApi.AutomaticTasks.PseudoTranslate.PseudoTranslateTask(null, Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance)
+                    .ConfigureConverter(TaskFile.Of(german), converter);
+
+                var unit = factory.CreateParagraphUnit(LockTypeFlags.Unlocked);
+                foreach (var (id, text, level) in new[] { (1, "Open the cover.", Garletor.Core.Globalization.ConfirmationLevel.Unspecified), (2, "Close it.", Garletor.Core.Globalization.ConfirmationLevel.Translated) })
+                {
+                    var properties = factory.CreateSegmentPairProperties();
+                    properties.Id = new SegmentId(id);
+                    properties.ConfirmationLevel = level;
+                    var segment = factory.CreateSegment(properties);
+                    segment.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(text)));
+                    unit.Source.Add(segment);
+                    var target = factory.CreateSegment(properties);
+                    if (level == Garletor.Core.Globalization.ConfirmationLevel.Translated)
+                        target.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties("Schließen.")));
+                    unit.Target.Add(target);
+                }
+                converter.First.Initialize(factory.CreateDocumentProperties());
+                converter.First.SetFileProperties(factory.CreateFileProperties());
+                converter.First.ProcessParagraphUnit(unit);
+
+                string pseudo = unit.GetSegmentPair(new SegmentId(1)).Target.ToString();
+                Assert.StartsWith("[", pseudo);
+                Assert.EndsWith("]", pseudo);
+                Assert.NotEqual("[Open the cover.]", pseudo);
+                Assert.Equal("Schließen.", unit.GetSegmentPair(new SegmentId(2)).Target.ToString());
+            }
+        }
+    }
+}
