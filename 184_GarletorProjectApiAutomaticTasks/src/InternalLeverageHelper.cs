@@ -17,7 +17,7 @@ using Garletor.ProjectApi.Helpers;
 using Garletor.ProjectApi.Settings;
 using Garletor.Core.LanguageProcessing.Resources;
 
-namespace Garletor.ProjectApi.AutomaticTasks.Analysis
+namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 {
   /// <summary>
   /// Flags raised by GetInternalLeverage for one segment; at most one repetition path sets flags

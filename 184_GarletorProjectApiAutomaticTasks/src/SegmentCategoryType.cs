@@ -1,4 +1,4 @@
-namespace Garletor.ProjectApi.AutomaticTasks.Analysis
+namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 {
   /// <summary>
   /// Pairs a category with a fuzzy band index; FuzzyIndex stays 0 unless the two-argument

@@ -13,6 +13,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] Overwrite,
 		[EnumMember] Discard,
 		[EnumMember] Delete,
-		[EnumMember] Error
+		[EnumMember] Error,
+		/// <summary>The unit was added as a new entry: the name the analysis' leverage uses for <see cref="Add"/>.</summary>
+		NewEntry = Add
 	}
 }

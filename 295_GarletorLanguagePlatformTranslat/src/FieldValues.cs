@@ -40,6 +40,14 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		}
 
 		/// <summary>
+		/// Whether the set holds a value of the named field.
+		/// </summary>
+		public bool Exists(string name)
+		{
+			return Lookup(name) != null;
+		}
+
+		/// <summary>
 		/// Adds the value, replacing a value of the same field.
 		/// </summary>
 		public void Add(FieldValue value)

@@ -11,6 +11,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] None,
 		[EnumMember] AsFallback,
 		[EnumMember] Always,
-		[EnumMember] NTM
+		[EnumMember] NTM,
+		/// <summary>No machine translation lookup: the name the project's tasks use for <see cref="None"/>.</summary>
+		Off = None
 	}
 }

@@ -1,3 +1,4 @@
+using Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis;
 using Garletor.ProjectApi.Implementation.Statistics;
 
 namespace Garletor.ProjectApi.AutomaticTasks

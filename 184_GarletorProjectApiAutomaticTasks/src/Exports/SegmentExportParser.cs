@@ -15,6 +15,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Analysis.Exports
 		#region Private fields
 		private ILanguageDirection _languageDirection;
 		private List<ISegment> _segmentsToExport;
+		private string _exportFilename;
 		#endregion
 
 		#region Object lifecycle
@@ -27,6 +28,16 @@ namespace Garletor.ProjectApi.AutomaticTasks.Analysis.Exports
 		{
 			_segmentsToExport = segmentsToExport;
 			_languageDirection = languageDirection;
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the SegmentExportParser class whose file is named as the
+		/// export file it is written to.
+		/// </summary>
+		public SegmentExportParser(List<ISegment> segmentsToExport, ILanguageDirection languageDirection, string exportFilename)
+			: this(segmentsToExport, languageDirection)
+		{
+			_exportFilename = exportFilename;
 		}
 		#endregion
 
@@ -46,6 +57,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Analysis.Exports
 			fileProperties.FileConversionProperties.SourceLanguage = _languageDirection.SourceLanguage;
 			fileProperties.FileConversionProperties.TargetLanguage = _languageDirection.TargetLanguage;
 			fileProperties.FileConversionProperties.CreationDate = DateTime.Now;
+			if (_exportFilename != null)
+			{
+				fileProperties.FileConversionProperties.OriginalFilePath = _exportFilename;
+			}
 			Output.SetFileProperties(fileProperties);
 
 			// Both collections are shared across every segment of the file, so tag-id clashes are

@@ -1,6 +1,5 @@
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis;
-using Garletor.ProjectApi.Implementation.Analysis;
 using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Helpers

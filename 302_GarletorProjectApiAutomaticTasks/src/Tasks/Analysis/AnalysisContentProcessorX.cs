@@ -323,7 +323,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 
 			// Any lock type other than Unlocked skips the whole unit, regardless of the segment
 			// level lock settings.
-			if (paragraphUnit.Properties.LockType != LockTypeFlags.Unlocked)
+			if (paragraphUnit.Properties.LockType != Garletor.FileTypeSupport.Framework.NativeApi.LockTypeFlags.Unlocked)
 			{
 				return true;
 			}

@@ -177,6 +177,14 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
         }
 
         /// <summary>
+        /// The memory cache finds exact repetitions only; internal fuzzy matches need the file-based storage.
+        /// </summary>
+        public SearchResults FuzzySearchSegment(Segment segment, int fileIndex)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        /// <summary>
         /// Reset all repetition data, but keep translation memory data.
         /// </summary>
         public void ResetRepetitionData()

@@ -195,11 +195,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
             // A single child file is reported flat; merged files also list each child's counts.
             if (processor.ChildFilesWordCounts.Count == 1)
             {
-                report.AddFileResult(file.GetTranslatableFileInProjectPath(), file.Guid, processor.TaskFileWordCounts);
+                report.AddFileResult(AutomaticTaskHelper.GetTranslatableFileInProjectPath(file), file.Guid, processor.TaskFileWordCounts);
             }
             else
             {
-                report.AddMergedFileResults(file.GetTranslatableFileInProjectPath(), file.Guid, processor.TaskFileWordCounts, processor.ChildFilesWordCounts);
+                report.AddMergedFileResults(AutomaticTaskHelper.GetTranslatableFileInProjectPath(file), file.Guid, processor.TaskFileWordCounts, processor.ChildFilesWordCounts);
             }
             batchTotalWordCounts.Increment(processor.TaskFileWordCounts);
         }

@@ -1,7 +1,6 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Implementation.Analysis;
 using System.Collections.Generic;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
