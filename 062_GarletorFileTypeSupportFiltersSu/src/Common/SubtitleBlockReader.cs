@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common
         private int _nextChar;
         private int _afterNextChar;
 
-        public SubtitleBlockReader(TextReader reader, ISubtitlesProgressReporter progressReporter, Action callbackForNewLinesOutsideOfBlocks)
+        public SubtitleBlockReader(TextReader reader, ISubtitlesProgressReporter progressReporter, Action callbackForNewLinesOutsideOfBlocks = null)
         {
             _progressReporter = progressReporter;
             _callbackForNewLinesOutsideOfBlocks = callbackForNewLinesOutsideOfBlocks;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Garletor.FileTypeSupport.Filters.Subtitles.Common;
 
 namespace Garletor.FileTypeSupport.Filters.Subtitles.Infrastructure
 {

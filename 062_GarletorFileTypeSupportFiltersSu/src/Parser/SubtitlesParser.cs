@@ -1,5 +1,4 @@
 using Garletor.Core.Settings;
-using Garletor.FileTypeSupport.Filters.Common.Extensions;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Filters.Subtitles.Common;
 using Garletor.FileTypeSupport.Filters.Subtitles.Common.Ttml;

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using Newtonsoft.Json;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.NativeApi;

@@ -4,6 +4,7 @@ using Garletor.FileTypeSupport.Filters.Subtitles.Constants;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Formatting = Garletor.FileTypeSupport.Framework.Formatting;
 
 namespace Garletor.FileTypeSupport.Filters.Subtitles.QuickTags
 {

@@ -15,7 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.QuickTags
 
 		public IQuickTags GetQuickTags(IFileProperties fileProperties)
 		{
-			var quickTags = new QuickTags();
+			var quickTags = new Framework.Integration.QuickTags();
 			string filePath = fileProperties?.FileConversionProperties?.OriginalFilePath;
 			// Without an original path there is nothing to go on, so an empty tag set is returned.
 			if (filePath == null)

@@ -19,6 +19,16 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Settings
 
 		public string WhitespaceSetting { get; set; }
 
+		/// <summary>
+		/// The values WhitespaceSetting holds, by name.
+		/// </summary>
+		public enum WhitespaceHandlingSetting
+		{
+			AlwaysPreserve,
+			NormalizeWithXmlSpaceOverride,
+			AlwaysNormalize
+		}
+
 		#region Constructors
 
 		public SubtitlesWhitespaceSettings()

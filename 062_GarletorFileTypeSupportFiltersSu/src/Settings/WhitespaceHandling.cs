@@ -9,6 +9,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Settings
 
 		Normalize,
 
+		NormalizeWithXmlSpaceOverride = Normalize,
+
 		AlwaysNormalize
 	}
 }

@@ -91,14 +91,15 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common.Ttml
 
 		/// <summary>
 		/// Groups that are absent parse as zero because TryParse fails on an empty string.
-		/// Milliseconds are the raw digits, so ".5" gives 5 and not 500.
+		/// Milliseconds are read as a fraction of a second, so ".5" gives 500.
 		/// </summary>
 		public void GetValuesFromGroups(Match timeMatch, out int hours, out int minutes, out int seconds, out double milliseconds, out int frames, out int subFrames)
 		{
 			int.TryParse(timeMatch.Groups["hours"].Value, out hours);
 			int.TryParse(timeMatch.Groups["minutes"].Value, out minutes);
 			int.TryParse(timeMatch.Groups["seconds"].Value, out seconds);
-			double.TryParse(timeMatch.Groups["milliseconds"].Value, out milliseconds);
+			double.TryParse("0." + timeMatch.Groups["milliseconds"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out milliseconds);
+			milliseconds = Math.Round(milliseconds * 1000, 3);
 			int.TryParse(timeMatch.Groups["frames"].Value, out frames);
 			int.TryParse(timeMatch.Groups["subFrames"].Value, out subFrames);
 		}
@@ -143,15 +144,15 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common.Ttml
 		}
 
 		/// <summary>
-		/// Minutes are folded into hours only from 100 upward, so 5400 s gives 0 h 90 min, but 6000
-		/// s gives 1 h 40 min. Milliseconds are truncated, not rounded.
+		/// Minutes are folded into hours, so 5400 s gives 1 h 30 min. Milliseconds are truncated,
+		/// not rounded.
 		/// </summary>
 		public void ConvertSecondsTo(double timeInSeconds, out int hours, out int minutes, out int seconds, out double milliseconds)
 		{
 			hours = 0;
 			minutes = (int)(timeInSeconds / 60);
 			timeInSeconds = timeInSeconds % 60;
-			if (minutes >= 100)
+			if (minutes >= 60)
 			{
 				hours = hours + minutes / 60;
 				minutes = minutes % 60;
@@ -203,10 +204,10 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common.Ttml
 
 		public string ToMetadata()
 		{
-			// Fields shorter than two digits are zero-padded. Milliseconds are cut or padded to
-			// three characters, e.g. 5 becomes "500" and 123.9 becomes "123".
+			// Fields shorter than two digits are zero-padded. Whole milliseconds are padded to
+			// three digits, e.g. 5 becomes "005" and 123.9 becomes "123".
 			return DivisionToString(Hours) + ":" + DivisionToString(Minutes) + ":" +
-				   DivisionToString(Seconds) + "." + TransformMilliseconds(Milliseconds.ToString(CultureInfo.InvariantCulture));
+				   DivisionToString(Seconds) + "." + TransformMilliseconds(((int)Milliseconds).ToString(CultureInfo.InvariantCulture));
 		}
 
 		private static string DivisionToString(int divisionOfTime)
@@ -223,7 +224,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common.Ttml
 			}
 			while (milliseconds.Length < 3)
 			{
-				milliseconds += "0";
+				milliseconds = "0" + milliseconds;
 			}
 			return milliseconds;
 		}

@@ -150,7 +150,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Services
 			return _propertiesFactory.CreateStartTagProperties(tagContent);
 		}
 
-		public IEndTagProperties CreateEndTagProperties(string tagContent)
+		public IEndTagProperties CreateEndTagProperties(string tagContent = null)
 		{
 			return _propertiesFactory.CreateEndTagProperties(tagContent);
 		}		

@@ -12,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Preview
 {
     #region Using Directives
 
-    using NativeApi;
+    using Garletor.FileTypeSupport.Framework.NativeApi;
 
     #endregion
 

@@ -12,8 +12,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
 {
     #region Using Directives
 
-    using BilingualApi;
-    using NativeApi;
+    using Garletor.FileTypeSupport.Framework.BilingualApi;
+    using Garletor.FileTypeSupport.Framework.NativeApi;
     using Settings;
 
     #endregion

@@ -9,8 +9,8 @@ using Garletor.FileTypeSupport.Framework;
 
 namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
 {
-    using BilingualApi;
-    using NativeApi;
+    using Garletor.FileTypeSupport.Framework.BilingualApi;
+    using Garletor.FileTypeSupport.Framework.NativeApi;
 
     /// <summary>
     /// Writes one translated paragraph as TTML. Tag pairs become span elements, and unsupported

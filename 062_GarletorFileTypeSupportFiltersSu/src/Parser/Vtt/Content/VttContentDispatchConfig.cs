@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Garletor.FileTypeSupport.Filters.Subtitles.Common;
 using Garletor.FileTypeSupport.Filters.Subtitles.Infrastructure;
 using Garletor.FileTypeSupport.Filters.Subtitles.Parser.Vtt.Content.Consumers;
 using Garletor.FileTypeSupport.Filters.Subtitles.Parser.Vtt.Content.Consumers.RubyText;
