@@ -80,16 +80,10 @@ namespace Garletor.ProjectApi.AutomaticTasks
                     return "mt";
                 case TranslationUnitOrigin.Nmt:
                     return "nmt";
-                case TranslationUnitOrigin.AdaptiveMachineTranslation:
-                    return "amt";
                 case TranslationUnitOrigin.Alignment:
                     return "auto-aligned";
-                case TranslationUnitOrigin.AutomaticTranslation:
-                    return "automatic-translation";
-                case TranslationUnitOrigin.Unknown:
-                    return "unknown";
                 default:
-                    return origin.ToString();
+                    return "unknown";
             }
         }
     }

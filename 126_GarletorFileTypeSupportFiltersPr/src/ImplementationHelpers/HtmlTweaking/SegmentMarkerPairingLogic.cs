@@ -15,7 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.H
             BreakUpExistingTagsAroundMarker,
             BreakUpMarkerAroundExistingTags,
             SplitPreExisingSegmentMarkers = BreakUpMarkerAroundExistingTags,
-            NoHandling,
+            NoHandling = BreakUpMarkerAroundExistingTags,
             Ignore = NoHandling
         }
 
