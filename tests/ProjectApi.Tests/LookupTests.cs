@@ -162,19 +162,6 @@ namespace Garletor.ProjectApi.Tests
             Assert.Equal(100, Results(lookup, unit, 1)[0].ScoringResult.Match);
         }
 
-        /// <summary>The file the translate processor is made for: only its translatable file is read.</summary>
-        sealed class TaskFile : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            readonly ITranslatableFile _file;
-            public TaskFile(ITranslatableFile file) : base(typeof(IExecutingTaskFile)) { _file = file; }
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage message)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)message;
-                object result = call.MethodName == "get_TranslatableFile" ? _file : throw new NotSupportedException(call.MethodName);
-                return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void TheTranslateTaskAppliesTheBestMatchAndCopiesTheSourceWhereThereIsNoneCountingTheWordsOfEach()
         {
@@ -192,7 +179,7 @@ namespace Garletor.ProjectApi.Tests
                 // The task makes its processor over the lookup (TranslateTask.CreateTranslateContentProcessor).
                 var translate = (Garletor.ProjectApi.AutomaticTasks.Translate.TranslateContentProcessor)Activator.CreateInstance(
                     typeof(Garletor.ProjectApi.AutomaticTasks.Translate.TranslateContentProcessor), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
-                    null, new object[] { new TaskFile(german).GetTransparentProxy(), lookup }, null);
+                    null, new object[] { TaskFile.Of(german), lookup }, null);
                 translate.ItemFactory = _factory;
                 translate.TranslationMemoryLookup = lookup.TranslationMemoryLookup;
                 var file = _factory.CreateFileProperties();
