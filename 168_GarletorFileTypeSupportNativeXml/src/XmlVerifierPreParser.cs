@@ -7,9 +7,7 @@ using System.Xml;
 using System.Xml.Schema;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.Processors;
-using Garletor.FileTypeSupport.Framework.Core.Processors.InlineElement;
 using Garletor.FileTypeSupport.Framework.Core.Utilities;
-using Garletor.FileTypeSupport.Filters.Processors.Writers.InlineElement;
 using System.Xml.XPath;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 

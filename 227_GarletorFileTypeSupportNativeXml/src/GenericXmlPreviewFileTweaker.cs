@@ -1,6 +1,9 @@
+using ISettingsAware = Garletor.FileTypeSupport.Framework.IntegrationApi.ISettingsAware;
+using ISettingsBundle = Garletor.Core.Settings.ISettingsBundle;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Native.Xml.Properties;
 using System;
 using System.Collections.Generic;
@@ -15,7 +18,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 	/// <summary>
     /// Post-tweaks the output file of the native content processor.
     /// </summary>
-	public class GenericXmlPreviewFileTweaker : AbstractFilePostTweaker, INativeOutputSettingsAware
+	public class GenericXmlPreviewFileTweaker : AbstractFilePostTweaker, INativeOutputSettingsAware, ISettingsAware
 	{
 	    #region Fields
 		private PreviewSettings _LoadedPreviewSettings;
@@ -33,6 +36,15 @@ namespace Garletor.FileTypeSupport.Native.Xml
         }
 
 	    #endregion
+        /// <summary>
+        /// Loads the preview settings (the style sheet and its files) of the file type's configuration.
+        /// </summary>
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            _LoadedPreviewSettings = new PreviewSettings();
+            _LoadedPreviewSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+        }
+
 		#region Methods
         /// <summary>
         /// Performs the tweaking after all the dependencies have been written out.
@@ -250,7 +262,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 XmlReader reader = XmlReader.Create(xmlFilePath, readerSets);
 
 				TextWriter writer = new StreamWriter(outputFilePath);
-				XmlWriter xmlwriter = XmlWriter.Create(writer);
+				System.Xml.XmlWriter xmlwriter = System.Xml.XmlWriter.Create(writer);
                 transform.Transform(reader, null, xmlwriter, sresolver);
 
 				// important to close these before we delete the original file in the caller

@@ -8,6 +8,7 @@ using System.IO;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
 
 using Garletor.FileTypeSupport.Framework;
 
@@ -35,6 +36,20 @@ namespace Garletor.FileTypeSupport.Native.Xml
         private List<string> _ExceptionMessages = new List<string>();
 
         INativeTextLocationMessageReporter _messageReporter;
+        ISettingsGroup _settingsGroup;
+
+        public XmlFileSniffer()
+        {
+            _SnifferSettings = GetFileSnifferSettingsObject();
+        }
+
+        /// <summary>
+        /// The settings type of the file type; a derived sniffer supplies its own.
+        /// </summary>
+        protected virtual XmlFileSnifferSettings GetFileSnifferSettingsObject()
+        {
+            return new XmlFileSnifferSettings();
+        }
 
         public XmlFileSnifferSettings FileSnifferSettings
         {
@@ -55,7 +70,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
         /// returns a SniffInfo whose IsSupported stays false unless one of the handlers accepts the
         /// file.
         /// </summary>
-        public SniffInfo Sniff(string nativeFilePath, Garletor.Core.Globalization.Language language, Codepage suggestedCodepage, INativeTextLocationMessageReporter messageReporter)
+        public SniffInfo Sniff(string nativeFilePath, Garletor.Core.Globalization.Language language, Codepage suggestedCodepage, INativeTextLocationMessageReporter messageReporter, ISettingsGroup settingsGroup)
         {
             if (null == _SnifferSettings)
             {
@@ -63,6 +78,11 @@ namespace Garletor.FileTypeSupport.Native.Xml
             }
 
             _messageReporter = messageReporter;
+            _settingsGroup = settingsGroup;
+            if (settingsGroup != null)
+            {
+                _SnifferSettings.PopulateFromSettingsBundle(settingsGroup.SettingsBundle, settingsGroup.Id);
+            }
 
             Initialize(nativeFilePath);
 
@@ -356,7 +376,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             {
                 // Validation runs only after a rule matched, so a matching but invalid file is
                 // still rejected.
-                _FileSnifferVerifier.Initialize(_messageReporter);
+                _FileSnifferVerifier.Initialize(_messageReporter, _settingsGroup);
 
                 _FileSnifferVerifier.Verify(nativeFilePath);
 
@@ -541,7 +561,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             // Before we can support a file, we want to check if it's valid
             if (_FileSnifferVerifier != null)
             {
-                _FileSnifferVerifier.Initialize(_messageReporter);
+                _FileSnifferVerifier.Initialize(_messageReporter, _settingsGroup);
 
                 _FileSnifferVerifier.Verify(nativeFilePath);
 

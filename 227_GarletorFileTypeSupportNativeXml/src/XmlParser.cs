@@ -6,9 +6,16 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 
+using ISettingsAware = Garletor.FileTypeSupport.Framework.IntegrationApi.ISettingsAware;
+using ISettingsBundle = Garletor.Core.Settings.ISettingsBundle;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
+using IFileProperties = Garletor.FileTypeSupport.Framework.BilingualApi.IFileProperties;
+using IFormatting = Garletor.FileTypeSupport.Framework.Formatting.IFormattingGroup;
+using Formatting = Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting.FormattingGroup;
+using EntitySettings = Garletor.FileTypeSupport.Native.Xml.FilterSettings.XmlEntitySettings;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi;
 
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 using System.Drawing;
@@ -19,7 +26,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
     /// <summary>
     /// This is the core class for the Xml File-type Filter
     /// </summary>
-    public class XmlParser : AbstractNativeFileParser, INativeContentCycleAware
+    public class XmlParser : AbstractNativeFileParser, INativeContentCycleAware, ISettingsAware
     {
         public const string ORIGINAL_XML_DEPENDENCYFILEID = "http://www.garletor.com/Garletor.FileTypeSupport.Native.Xml/OriginalXmlFile";
 
@@ -169,6 +176,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
         public XmlParser()
         {
+            _XmlParserSettings = GetParserSettingsObject();
 
             if (_LoadedEntitySettings != null)
             {
@@ -179,6 +187,14 @@ namespace Garletor.FileTypeSupport.Native.Xml
             // EntitySets is never assigned.
             _ActiveEntitySettings.PopulateDefaultEntitySets();
 
+        }
+
+        /// <summary>
+        /// The settings type of the file type; a derived parser supplies its own.
+        /// </summary>
+        protected virtual XmlParserSettings GetParserSettingsObject()
+        {
+            return new XmlParserSettings();
         }
 
         public XmlParserSettings ParserSettings
@@ -201,6 +217,17 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 _ActiveEntitySettings.OverrideDefaultSettings(_LoadedEntitySettings.EntitySets);
                 _ActiveEntitySettings.ConvertEntities = _LoadedEntitySettings.ConvertEntities;
             }
+        }
+
+        /// <summary>
+        /// Loads the parser rules and entity settings of the file type's configuration.
+        /// </summary>
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            _XmlParserSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            EntitySettings entitySettings = new EntitySettings();
+            entitySettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            EntitySets = entitySettings;
         }
 
         #region abstract overrides
@@ -347,14 +374,14 @@ namespace Garletor.FileTypeSupport.Native.Xml
         {
             if (_FileConversionProperties != null)
             {
-                if ((_FileConversionProperties.FilterDefinitionId != null))
+                if ((_FileConversionProperties.FileTypeDefinitionId != null))
                 {
-                    if ((_FileConversionProperties.FilterDefinitionId.Id != null))
+                    if ((_FileConversionProperties.FileTypeDefinitionId.Id != null))
                     {
                         // The general note is reported only for this exact filter id.
-                        if ((_FileConversionProperties.FilterDefinitionId.Id.Equals("XML: Any v 1.0.0.0")))
+                        if ((_FileConversionProperties.FileTypeDefinitionId.Id.Equals("XML: Any v 1.0.0.0")))
                         {
-                            base.ReportMessage(this, _FileConversionProperties.FilterDefinitionId.Id,
+                            base.ReportMessage(this, _FileConversionProperties.FileTypeDefinitionId.Id,
                                 ErrorLevel.Note, XmlFilterResources.GeneralXmlFilterNote, "");
                         }
                     }
@@ -473,9 +500,9 @@ namespace Garletor.FileTypeSupport.Native.Xml
         #endregion abstract overrides
 
         #region INativeContentCycleAware members
-        public void SetFileConversionProperties(IPersistentFileConversionProperties properties)
+        public void SetFileProperties(IFileProperties properties)
         {
-            _FileConversionProperties = properties;
+            _FileConversionProperties = properties.FileConversionProperties;
         }
 
         /// <summary>
@@ -1360,6 +1387,18 @@ namespace Garletor.FileTypeSupport.Native.Xml
             length = length2;
 
             return true;
+        }
+
+        /// <summary>
+        /// Finds the quotes around the value of the attribute whose name starts at
+        /// attributeIndex: the first ' or " after it opens the value, and the next one of the
+        /// same kind closes it. False when either is missing.
+        /// </summary>
+        public static bool FindAttributeValueQuotes(string tagContent, int attributeIndex, out int openingQuote, out int closingQuote)
+        {
+            openingQuote = tagContent.IndexOfAny(new[] { '"', '\'' }, attributeIndex);
+            closingQuote = openingQuote < 0 ? -1 : tagContent.IndexOf(tagContent[openingQuote], openingQuote + 1);
+            return closingQuote >= 0;
         }
 
         protected bool GetNextTextPart(out bool isCDATA, out string textPart, ref string nodeText)

@@ -2,7 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
+using ISettingsAware = Garletor.FileTypeSupport.Framework.IntegrationApi.ISettingsAware;
+using ISettingsBundle = Garletor.Core.Settings.ISettingsBundle;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using IFileProperties = Garletor.FileTypeSupport.Framework.BilingualApi.IFileProperties;
+using DefaultXmlEntitySettings = Garletor.FileTypeSupport.Filters.Common.Settings.DefaultWriterXmlEntitySettings;
+using EntitySettings = Garletor.FileTypeSupport.Native.Xml.FilterSettings.XmlEntitySettings;
+using FrameworkException = Garletor.FileTypeSupport.Framework.FileTypeSupportException;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 using System.IO;
@@ -12,7 +18,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
     /// <summary>
     /// This class implements all methods from INativeContentCycleAware interface.
     /// </summary>
-    public class XmlWriter : AbstractNativeFileWriter, INativeContentCycleAware
+    public class XmlWriter : AbstractNativeFileWriter, INativeContentCycleAware, ISettingsAware
     {
         private IPersistentFileConversionProperties _FileConversionProperties = null;
         /// <summary>
@@ -886,11 +892,22 @@ namespace Garletor.FileTypeSupport.Native.Xml
             return newText.ToString();
 		}
 
+        /// <summary>
+        /// Loads the writer and entity settings of the file type's configuration.
+        /// </summary>
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            _WriterSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            EntitySettings entitySettings = new EntitySettings();
+            entitySettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            EntitySets = entitySettings;
+        }
+
         #region INativeContentCycleAware Members
 
-        public void SetFileConversionProperties(IPersistentFileConversionProperties properties)
+        public void SetFileProperties(IFileProperties properties)
         {
-            _FileConversionProperties = properties;
+            _FileConversionProperties = properties.FileConversionProperties;
         }
 
 

@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Native.Xml.ApiWrapper;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Native.Xml.Preview

@@ -5,7 +5,6 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 using System.Xml;
 
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Native.Xml.Writer;
 using Garletor.FileTypeSupport.Filters.Common;
 using Garletor.Core.Globalization;
 using System.Windows.Forms;

@@ -11,17 +11,20 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Security.Policy;
 
+using ISettingsAware = Garletor.FileTypeSupport.Framework.IntegrationApi.ISettingsAware;
+using ISettingsBundle = Garletor.Core.Settings.ISettingsBundle;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Native.Xml.Properties;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 
 namespace Garletor.FileTypeSupport.Native.Xml.Preview
 {
     /// <summary>
     /// A file tweaker that produces xml navigable previews from Xml Documents
     /// </summary>
-    internal class XmlNavigablePreviewFileTweaker : XmlFilePostTweaker, INativeOutputSettingsAware
+    internal class XmlNavigablePreviewFileTweaker : XmlFilePostTweaker, INativeOutputSettingsAware, ISettingsAware
     {
         #region Constants
         private const string STYLE_START_TAG = "<style type='text/css' >";
@@ -82,6 +85,15 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
             ReplaceInfo = rplcInfo;
         }
         #endregion
+
+        /// <summary>
+        /// Loads the preview settings (the style sheet and its files) of the file type's configuration.
+        /// </summary>
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            _LoadedPreviewSettings = new PreviewSettings();
+            _LoadedPreviewSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+        }
 
         #region Implementation
 
@@ -269,7 +281,7 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
                 XmlReader reader = XmlReader.Create(xmlFilePath, xmlReaderSettings);
 
                 TextWriter tw = new StreamWriter(outputFile);
-                XmlWriter writer = XmlWriter.Create(tw);
+                System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(tw);
 
                 transformer.Transform(reader, null, writer, secureResolver);
 

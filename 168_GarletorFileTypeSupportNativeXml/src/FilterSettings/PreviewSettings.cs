@@ -1,0 +1,45 @@
+using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
+
+namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
+{
+    /// <summary>
+    /// The XML preview's style sheet and its dependency files.
+    /// </summary>
+    public class PreviewSettings : FileTypeSettingsBase
+    {
+        private const string SettingBaseTransformFileName = "PreviewBaseTransformFileName";
+        private const string SettingBaseTransform = "PreviewBaseTransform";
+
+        public PreviewSettings()
+        {
+            ResetToDefaults();
+        }
+
+        public DependencyFileManager DependencyFileManager { get; private set; }
+
+        public override void ResetToDefaults()
+        {
+            DependencyFileManager = new DependencyFileManager();
+        }
+
+        public override void PopulateFromSettingsBundle(ISettingsBundle settingsBundle, string fileTypeConfigurationId)
+        {
+            ResetToDefaults();
+            ISettingsGroup group = settingsBundle.GetSettingsGroup(fileTypeConfigurationId);
+            DependencyFileManager.BaseTransformFileName = GetSettingFromSettingsGroup(group, SettingBaseTransformFileName, string.Empty);
+            string transform = GetSettingFromSettingsGroup(group, SettingBaseTransform, string.Empty);
+            if (transform.Length > 0)
+            {
+                DependencyFileManager.BaseTransform = new DependencyFile { Filename = DependencyFileManager.BaseTransformFileName, File = transform };
+            }
+        }
+
+        public override void SaveToSettingsBundle(ISettingsBundle settingsBundle, string fileTypeConfigurationId)
+        {
+            ISettingsGroup group = settingsBundle.GetSettingsGroup(fileTypeConfigurationId);
+            UpdateSettingInSettingsGroup(group, SettingBaseTransformFileName, DependencyFileManager.BaseTransformFileName ?? string.Empty, string.Empty);
+            UpdateSettingInSettingsGroup(group, SettingBaseTransform, DependencyFileManager.BaseTransform?.File ?? string.Empty, string.Empty);
+        }
+    }
+}

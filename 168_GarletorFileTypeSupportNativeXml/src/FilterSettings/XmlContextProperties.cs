@@ -1,0 +1,23 @@
+using Garletor.FileTypeSupport.Framework.NativeApi;
+
+namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
+{
+    /// <summary>
+    /// The contexts a rule opens; the item at StructureContextIndex also becomes the structure
+    /// context. The parser keeps the context properties it built from them while the element is
+    /// open.
+    /// </summary>
+    public class XmlContextProperties
+    {
+        public XmlContextInfo[] Items { get; set; } = new XmlContextInfo[0];
+
+        public int StructureContextIndex { get; set; } = -1;
+
+        public bool MustUseDisplayName { get; set; }
+
+        /// <summary>Whether the contexts of enclosing elements still apply.</summary>
+        public bool InheritFromParent { get; set; } = true;
+
+        public IContextProperties ContextProperties { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
+{
+    /// <summary>
+    /// A rule that says whether the selected nodes are translated: "yes", "no" or "inherit".
+    /// </summary>
+    public class XmlParserTranslateRule : XmlParserRule
+    {
+        public XmlParserTranslateRule(string xpathSelector, string translate, string isActive)
+            : base(xpathSelector, isActive)
+        {
+            Translate = translate;
+        }
+
+        public string Translate { get; set; }
+    }
+}
