@@ -22,37 +22,37 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Common
         {
             // Init netToOdfMap dictionary
             netToOdfMap = new Dictionary<CultureInfo, KeyValuePair<string, string>>();
-            netToOdfMap.Add(new System.Globalization.CultureInfo("az-Latn-AZ"),
+            AddCulture("az-Latn-AZ",
                 new KeyValuePair<string, string>("az", "AZ"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("sr-Latn-CS"),
+            AddCulture("sr-Latn-CS",
                 new KeyValuePair<string, string>("sh", "RS"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("az-Cyrl-AZ"),
+            AddCulture("az-Cyrl-AZ",
                 new KeyValuePair<string, string>("az", "cyrillic"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("en-029"),
+            AddCulture("en-029",
                 new KeyValuePair<string, string>("en", "BS"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("sr-Cyrl-BA"),
+            AddCulture("sr-Cyrl-BA",
                 new KeyValuePair<string, string>("sr", "YU"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("fil-PH"),
+            AddCulture("fil-PH",
                 new KeyValuePair<string, string>("tl", "PH"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("iu-Latn-CA"),
+            AddCulture("iu-Latn-CA",
                 new KeyValuePair<string, string>("zxx", "none"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("moh-CA"),
+            AddCulture("moh-CA",
                 new KeyValuePair<string, string>("zxx", "none"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("arn-CL"),
+            AddCulture("arn-CL",
                 new KeyValuePair<string, string>("zxx", "none"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("sr-Latn-BA"),
+            AddCulture("sr-Latn-BA",
                 new KeyValuePair<string, string>("sh", "YU"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("quz-EC"),
+            AddCulture("quz-EC",
                 new KeyValuePair<string, string>("qu", "EC"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("quz-BO"),
+            AddCulture("quz-BO",
                 new KeyValuePair<string, string>("qul", "BO"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("bs-Latn-BA"),
+            AddCulture("bs-Latn-BA",
                 new KeyValuePair<string, string>("bs", "BA"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("sr-Cyrl-CS"),
+            AddCulture("sr-Cyrl-CS",
                 new KeyValuePair<string, string>("sh", "RS"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("hr-BA"),
+            AddCulture("hr-BA",
                 new KeyValuePair<string, string>("hr", "HR"));
-            netToOdfMap.Add(new System.Globalization.CultureInfo("syr-SY"),
+            AddCulture("syr-SY",
                 new KeyValuePair<string, string>("ar", "SY"));
 
             // Init odfToNetMap dictionary
@@ -65,6 +65,21 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Common
             odfToNetMap.Add("tn", "tn");
             odfToNetMap.Add("mi", "arn");
             odfToNetMap.Add("zh", "zh");
+        }
+
+        /// <summary>
+        /// A culture the runtime does not know (Mono lacks several of the older names) is left out
+        /// of the map.
+        /// </summary>
+        private static void AddCulture(string name, KeyValuePair<string, string> odfLanguage)
+        {
+            try
+            {
+                netToOdfMap.Add(new CultureInfo(name), odfLanguage);
+            }
+            catch (CultureNotFoundException)
+            {
+            }
         }
 
         public LanguageUtils(StylesManager styleManager, StylesUpdater styleUpdater)

@@ -666,10 +666,10 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Datacontainers
             TagProperties[(int)Tags.SvgTitleEnd] = new TagProperties(SvgTitleEnd, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.TextSequenceStart] = new TagProperties(TextSequenceStart, TagType.InLineTag, true, true);
             TagProperties[(int)Tags.TextSequenceEnd] = new TagProperties(TextSequenceEnd, TagType.InLineTag, true, true);
-            TagProperties[(int)Tags.TextConditionalTextStart] = new TagProperties(ConditionalTextStart, TagType.InLineTag, true, true);
-            TagProperties[(int)Tags.TextConditionalTextEnd] = new TagProperties(ConditionalTextEnd, TagType.InLineTag, true, true);
-            TagProperties[(int)Tags.TextHiddenTextStart] = new TagProperties(HiddenTextStart, TagType.InLineTag, true, true);
-            TagProperties[(int)Tags.TextHiddenTextEnd] = new TagProperties(HiddenTextEnd, TagType.InLineTag, true, true);
+            TagProperties[(int)Tags.ConditionalTextStart] = new TagProperties(ConditionalTextStart, TagType.InLineTag, true, true);
+            TagProperties[(int)Tags.ConditionalTextEnd] = new TagProperties(ConditionalTextEnd, TagType.InLineTag, true, true);
+            TagProperties[(int)Tags.HiddenTextStart] = new TagProperties(HiddenTextStart, TagType.InLineTag, true, true);
+            TagProperties[(int)Tags.HiddenTextEnd] = new TagProperties(HiddenTextEnd, TagType.InLineTag, true, true);
             TagProperties[(int)Tags.HiddenParagraph] = new TagProperties(HiddenParagraph, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.NoteStart] = new TagProperties(NoteStart, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.NoteEnd] = new TagProperties(NoteEnd, TagType.StructureTag, true, true);
@@ -789,10 +789,10 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Datacontainers
                                                                                             TagType.StructureTag, true, false);
             TagProperties[(int)Tags.TextNotesConfigurationEnd] = new TagProperties(TextNotesConfigurationEnd, 
                                                                                             TagType.StructureTag, true, false);
-            TagProperties[(int)Tags.SheetNameStart] = new TagProperties(TextSheetNameStart, TagType.StructureTag, true, true);
-            TagProperties[(int)Tags.SheetNameEnd] = new TagProperties(TextSheetNameEnd, TagType.StructureTag, true, true);
+            TagProperties[(int)Tags.TextSheetNameStart] = new TagProperties(TextSheetNameStart, TagType.StructureTag, true, true);
+            TagProperties[(int)Tags.TextSheetNameEnd] = new TagProperties(TextSheetNameEnd, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.ChartPlotAreaStart] = new TagProperties(ChartPlotAreaStart, TagType.StructureTag, true, true);
-            TagProperties[(int)Tags.ChartCategories] = new TagProperties(ChartCategoriesStart, TagType.StructureTag, true, true);
+            TagProperties[(int)Tags.ChartCategoriesStart] = new TagProperties(ChartCategoriesStart, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.ChartSeries] = new TagProperties(ChartSeries, TagType.StructureTag, true, true);
             TagProperties[(int)Tags.ChartChartStart] = new TagProperties(ChartChartStart, TagType.StructureTag, true, true);
 

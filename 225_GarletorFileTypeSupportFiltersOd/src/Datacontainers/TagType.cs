@@ -15,5 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Datacontainers
     /// Context information rather than content or formatting.
     /// </summary>
     ContextInfo,
+    TextTag = Text,
+    TagContent = Text,
   };
 };

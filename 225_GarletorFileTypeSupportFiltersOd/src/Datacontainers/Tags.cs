@@ -300,8 +300,8 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Datacontainers
     OfficeEventListenersStart,
     OfficeEventListenersEnd,
     ScriptEventListener,
-    DrawGStart,
-    DrawGEnd,
+    DrawGroupStart,
+    DrawGroupEnd,
     DrawRectStart,
     DrawRectEnd,
     DrawEllipseStart,
@@ -363,11 +363,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Datacontainers
     TextTableOfContentStart,
     TextTableOfContentEnd,
     TextTableOfContentSourceStart,
-    /// <summary>
-    /// This name is spelled differently from its Start member, so any code that builds one name
-    /// from the other will not find it.
-    /// </summary>
-    TextTableOfContenSourcetEnd,
+    TextTableOfContentSourceEnd,
     TextTableOfContentEntryTemplateStart,
     TextTableOfContentEntryTemplateEnd,
     TextTocMark,

@@ -99,7 +99,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer.Merger
 
         private bool IsBeginingOfTranslatableContent()
         {
-            int id = parser.TagID;
+            Tags id = parser.TagID;
             return TagDirectory.IsContentBodyStartTag(id);
         }
     }
