@@ -42,6 +42,8 @@ namespace Garletor.FileTypeSupport.Filters.Odf
             // The template of each kind is read the same way.
             info.FileDialogWildcardExpression = "*." + Extension + ";*." + TemplateExtension;
             info.DefaultFileExtension = Extension;
+            // The settings pages of 111.
+            info.WinFormSettingsPageIds = new[] { "Odf_Non_Translatable_Styles", "OdpSettings" };
             return info;
         }
 
