@@ -11,7 +11,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
     /// </summary>
     public class CustomXmlNamespaceManager : XmlNamespaceManager
     {
-        public const string TemporaryNamespaceUri = "http://sdlfalsensuri";
+        public const string TemporaryNamespaceUri = XmlFilterNames.XmlGarletorNamespaceUri;
 
         private readonly Dictionary<string, string> _customNamespaces = new Dictionary<string, string>();
         private readonly List<string> _namespaceList = new List<string>();

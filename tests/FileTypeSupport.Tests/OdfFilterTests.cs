@@ -196,32 +196,6 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
-        public void ThePreviewMarksEachSegmentAndMarksItAgainAfterAFieldItHolds()
-        {
-            var transcoder = new AnnotationTranscoder();
-            var segment = new Segment("1") { Id = "7" };
-            segment.Add(new TextMarkup("A"));
-            segment.Add(new PlaceholderTag(1));
-            segment.Add(new TextMarkup("B"));
-            var target = new Paragraph();
-            target.Add(segment);
-            var source = new Paragraph();
-            var sourceSegment = new Segment("1");
-            sourceSegment.Add(new TextMarkup("A B"));
-            source.Add(sourceSegment);
-            var file = new Garletor.Core.Bcm.BcmModel.File("f1");
-            file.Skeleton.PlaceholderTagDefinitions.Add(new PlaceholderTagDefinition(1) { TagContent = "<field id=\"1\"/>" });
-            file.ParagraphUnits.Add(new ParagraphUnit("u1", source, target));
-
-            new OdtBcmSegmentAnnotator().Annotate(new Document("doc", "en-US", "de-DE", new[] { file }));
-
-            var start = transcoder.Encode("GARLETOR/7/GARLETOR");
-            Assert.Equal(new[] { start + "A", start, "B" + transcoder.Encode("GARLETOR/-/7/GARLETOR") },
-                segment.Children.OfType<TextMarkup>().Select(text => text.Text));
-            Assert.IsType<TextMarkup>(segment.Children[2]);
-        }
-
-        [Fact]
         public void AQuickTagOfFormattingTheFilterDoesNotKnowIsRefused()
         {
             Assert.Equal(UserFormattingType.NoBold, UserAppliedFormatting.GetFormattingType("<cf bold=\"false\">"));

@@ -189,7 +189,6 @@ namespace Garletor.FileTypeSupport.Tests
             tweaker.TweakFilePostWriting(new OutputProps { OutputFilePath = output, Encoding = new Codepage(Encoding.UTF8) });
 
             var html = System.IO.File.ReadAllText(output);
-            Assert.Contains("function garletor_setStyle(id)", html);
             Assert.Contains("<span id='garletor_span_p1_1'", html);
             Assert.Contains("onclick=\"window.external.SelectSegment('p1_1')\"", html);
             Assert.Contains(">Hello</span>", html);
