@@ -7,12 +7,15 @@ using Garletor.Core.Bcm.BcmModel;
 using File = System.IO.File;
 using Garletor.Core.Bcm.BcmModel.Skeleton;
 using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Odf.Preview.Odt.Annotation;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
 using Garletor.FileTypeSupport.Filters.Odf.Datacontainers;
+using Garletor.FileTypeSupport.Filters.Odf.Settings;
 using Garletor.FileTypeSupport.Filters.Odf.Sniffer;
 using DocumentItemFactory = Garletor.FileTypeSupport.Framework.Bilingual.DocumentItemFactory;
 using Garletor.FileTypeSupport.Framework.Formatting;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Xunit;
 
@@ -31,7 +34,7 @@ namespace Garletor.FileTypeSupport.Tests
 
         static T Create<T>(string name) => (T)Activator.CreateInstance(typeof(TagDirectory).Assembly.GetType("Garletor.FileTypeSupport.Filters.Odf." + name), true);
 
-        static string MakePackage(string mimeType)
+        static string MakePackage(string mimeType, string meta = null)
         {
             var path = Path.GetTempFileName();
             File.Delete(path);
@@ -43,6 +46,8 @@ namespace Garletor.FileTypeSupport.Tests
                         writer.Write(text);
                 }
                 Add("mimetype", mimeType);
+                if (meta != null)
+                    Add("meta.xml", meta);
                 Add("content.xml", Prelude + Body + "</office:document-content>");
                 Add("styles.xml", "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<office:document-styles " + Namespaces + "><office:styles>" +
                                   "<style:default-style style:family=\"paragraph\"><style:text-properties fo:font-size=\"12pt\"/></style:default-style></office:styles></office:document-styles>");
@@ -77,7 +82,24 @@ namespace Garletor.FileTypeSupport.Tests
             public override void InlineStartTag(IStartTagProperties tagInfo) => Writer.InlineStartTag(tagInfo);
             public override void InlineEndTag(IEndTagProperties tagInfo) => Writer.InlineEndTag(tagInfo);
             public override void InlinePlaceholderTag(IPlaceholderTagProperties tagInfo) => Writer.InlinePlaceholderTag(tagInfo);
-            public override void Text(ITextProperties textInfo) => Replace[textInfo.Text]();
+            public override void Text(ITextProperties textInfo)
+            {
+                if (Replace.TryGetValue(textInfo.Text, out var say)) say();
+                else Writer.Text(textInfo);
+            }
+        }
+
+        static INativeFileWriter Writer(string input, string output)
+        {
+            var writer = Create<INativeFileWriter>("Writer.OdfWriter");
+            writer.SetOutputProperties(new OutputProps { OutputFilePath = output });
+            var file = new DocumentItemFactory().CreateFileProperties();
+            file.FileConversionProperties.OriginalFilePath = input;
+            file.FileConversionProperties.TargetLanguage = new Language("de-DE");
+            var cycle = (INativeContentCycleAware)writer;
+            cycle.SetFileProperties(file);
+            cycle.StartOfInput();
+            return writer;
         }
 
         static INativeFileParser Parser(string path, IPropertiesFactory factory, INativeExtractionContentHandler output)
@@ -120,14 +142,7 @@ namespace Garletor.FileTypeSupport.Tests
             try
             {
                 var factory = new Factory();
-                var writer = Create<INativeFileWriter>("Writer.OdfWriter");
-                writer.SetOutputProperties(new OutputProps { OutputFilePath = output });
-                var file = new DocumentItemFactory().CreateFileProperties();
-                file.FileConversionProperties.OriginalFilePath = input;
-                file.FileConversionProperties.TargetLanguage = new Language("de-DE");
-                var cycle = (INativeContentCycleAware)writer;
-                cycle.SetFileProperties(file);
-                cycle.StartOfInput();
+                var writer = Writer(input, output);
                 void Say(string text) => writer.Text(factory.CreateTextProperties(text));
                 var translate = new Translate
                 {
@@ -149,7 +164,7 @@ namespace Garletor.FileTypeSupport.Tests
                 };
                 var parser = Parser(input, factory, translate);
                 while (parser.ParseNext()) { }
-                cycle.EndOfInput();
+                ((INativeContentCycleAware)writer).EndOfInput();
 
                 using (var zip = ZipFile.OpenRead(output))
                 {
@@ -168,6 +183,72 @@ namespace Garletor.FileTypeSupport.Tests
             {
                 File.Delete(input);
                 File.Delete(output);
+            }
+        }
+
+        [Fact]
+        public void TheDocumentPropertiesTheSettingsChooseAreTranslatedInTheMetaPart()
+        {
+            const string meta = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<office:document-meta xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" " +
+                                "xmlns:meta=\"urn:oasis:names:tc:opendocument:xmlns:meta:1.0\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\"><office:meta><meta:generator>Gen</meta:generator>" +
+                                "<dc:title>Doc</dc:title><meta:user-defined meta:name=\"N\">Val</meta:user-defined></office:meta></office:document-meta>";
+            var input = MakePackage("application/vnd.oasis.opendocument.text", meta);
+            var output = Path.GetTempFileName();
+            try
+            {
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new OdfSettings { DocumentPropertiesExtractMode = DocumentPropertiesExtractMode.DoNotExtract }.SaveToSettingsBundle(bundle, "Odt");
+                var recorder = new Recorder();
+                var parser = Parser(input, new Factory(), recorder);
+                ((ISettingsAware)parser).InitializeSettings(bundle, "Odt");
+                while (parser.ParseNext()) { }
+                Assert.StartsWith("\"Title\"", recorder.ToString());
+
+                new OdfSettings().SaveToSettingsBundle(bundle, "Odt");
+                var factory = new Factory();
+                var writer = Writer(input, output);
+                var translate = new Translate { Writer = writer, Replace = new Dictionary<string, Action> { { "Doc", () => writer.Text(factory.CreateTextProperties("Dok")) } } };
+                parser = Parser(input, factory, translate);
+                ((ISettingsAware)parser).InitializeSettings(bundle, "Odt");
+                while (parser.ParseNext()) { }
+                ((INativeContentCycleAware)writer).EndOfInput();
+
+                // In the standard mode the title is translated; the generator and the user-defined value stay.
+                using (var zip = ZipFile.OpenRead(output))
+                    Assert.Equal(meta.Replace(">Doc<", ">Dok<"), new StreamReader(zip.GetEntry("meta.xml").Open()).ReadToEnd());
+            }
+            finally
+            {
+                File.Delete(input);
+                File.Delete(output);
+            }
+        }
+
+        [Fact]
+        public void TextInANonTranslatableStyleIsLockedOrLeftInTheStructureAsItsRuleSays()
+        {
+            var path = MakePackage("application/vnd.oasis.opendocument.text");
+            try
+            {
+                string Parse(TagProperty tagProperty)
+                {
+                    var styles = new UserSettingsNonTranslatableStyles();
+                    styles.AddStyleMappingRule("T1", tagProperty);
+                    var bundle = SettingsUtil.CreateSettingsBundle();
+                    styles.SaveToSettingsBundle(bundle, "Odt");
+                    var recorder = new Recorder();
+                    var parser = Parser(path, new Factory(), recorder);
+                    ((ISettingsAware)parser).InitializeSettings(bundle, "Odt");
+                    while (parser.ParseNext()) { }
+                    return recorder.ToString();
+                }
+
+                Assert.Equal("\"Title\"\"Hello \"[<text:span text:style-name=\"T1\">«\"bold\"»</text:span>]{<text:s text:c=\"2\"/>}\"A & B\"", Parse(TagProperty.Inline));
+                Assert.Equal("\"Title\"\"Hello \"{<text:s text:c=\"2\"/>}\"A & B\"", Parse(TagProperty.Structure));
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 

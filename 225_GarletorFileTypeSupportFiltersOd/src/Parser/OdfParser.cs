@@ -1,11 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Text;
+using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.FileProcessingCore.Sniffer;
 using Garletor.FileTypeSupport.Filters.Odf.Common;
 using Garletor.FileTypeSupport.Filters.Odf.Datacontainers;
+using Garletor.FileTypeSupport.Filters.Odf.Parser.FeatureHandlers;
 using Garletor.FileTypeSupport.Filters.Odf.Parser.Feeder;
 using Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager;
+using Garletor.FileTypeSupport.Filters.Odf.Settings;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Filters.Odf.Parser
@@ -14,10 +21,16 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
     /// Reads the body of an OpenDocument package's content part: each text paragraph and heading
     /// becomes translatable content between two structure tags, its spans inline tag pairs with
     /// the formatting of their styles, and what stands between paragraphs structure as it is
-    /// written, so the writer can put the body back together.
+    /// written, so the writer can put the body back together. The document properties, as the
+    /// settings choose, come first, from the meta part. Text in a span of a non-translatable style
+    /// is locked (Inline) or left in the structure (Structure).
     /// </summary>
-    internal class OdfParser : AbstractNativeFileParser, INativeContentCycleAware
+    internal class OdfParser : AbstractNativeFileParser, INativeContentCycleAware, ISettingsAware
     {
+        private readonly OdfSettings settings = new OdfSettings();
+        private readonly UserSettingsNonTranslatableStyles nonTranslatableStyles = new UserSettingsNonTranslatableStyles();
+        private int nonTranslatableDepth;
+        private TagProperty nonTranslatableAs;
         private string inputFilePath;
         private ArchiveManager archive;
         private StylesManager stylesManager;
@@ -26,6 +39,12 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
         public void SetFileProperties(IFileProperties properties)
         {
             inputFilePath = properties.FileConversionProperties.InputFilePath;
+        }
+
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            settings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            nonTranslatableStyles.PopulateFromSettingsBundle(settingsBundle, configurationId);
         }
 
         public void StartOfInput()
@@ -47,6 +66,11 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
 
         protected override bool DuringParsing()
         {
+            var meta = archive.GetSubFileInfo(OdfSubFiles.Meta);
+            if (settings.DocumentPropertiesExtractMode != DocumentPropertiesExtractMode.DoNotExtract && File.Exists(meta.FilePath))
+            {
+                ParseMeta(meta);
+            }
             var content = archive.GetSubFileInfo(OdfSubFiles.Content);
             using (var feeder = new StreamFeeder(content.FilePath))
             {
@@ -87,6 +111,46 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
             archive = null;
         }
 
+        /// <summary>
+        /// The meta element, from its start tag to its end tag, through MetaHandler: the properties
+        /// it leaves as text are offered for translation, the rest stays in the structure.
+        /// </summary>
+        private void ParseMeta(OdfSubFileInfo meta)
+        {
+            var parts = new List<OdfPart>();
+            var metaHandler = new MetaHandler(parts, settings);
+            using (var feeder = new StreamFeeder(meta.FilePath))
+            {
+                var parser = new TagParser(feeder, meta) { IgnoreSpace = false };
+                while (parser.Next())
+                {
+                    if (parser.TagID != Tags.MetaStart && !metaHandler.IsNeedsDelay)
+                    {
+                        continue;
+                    }
+                    parts.Add(new OdfPart(parser));
+                    metaHandler.Handle();
+                    if (!metaHandler.IsNeedsDelay)
+                    {
+                        break;
+                    }
+                }
+            }
+            foreach (var part in parts)
+            {
+                if (part.Type == TagType.Text)
+                {
+                    FlushSkeleton();
+                    Output.Text(PropertiesFactory.CreateTextProperties(StringHelper.TextToXmlTags(part.Tag.Text)));
+                }
+                else
+                {
+                    skeleton.Append(part.FullData ?? part.Tag.Text);
+                }
+            }
+            FlushSkeleton();
+        }
+
         private void ParseToken(TagParser parser)
         {
             string text = parser.ParsedText;
@@ -94,6 +158,17 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
                 || parser.TagID == Tags.ParagraphEnd || parser.TagID == Tags.HeadingEnd;
             // A paragraph's own start and end tags (the outermost ones) stay in the skeleton.
             if (!parser.IsInTextParagraph || (isParagraphTag && IsOutermostParagraphTag(parser)))
+            {
+                skeleton.Append(text);
+                return;
+            }
+            // A span of a non-translatable style, counted to its own end tag, is locked or kept in the structure.
+            bool wasNonTranslatable = nonTranslatableDepth > 0;
+            if (parser.IsTag && (wasNonTranslatable || IsNonTranslatableStyle(text)))
+            {
+                nonTranslatableDepth += text.StartsWith("</", StringComparison.Ordinal) ? -1 : StringHelper.IsClosedTag(text) ? 0 : 1;
+            }
+            if (nonTranslatableAs == TagProperty.Structure && (wasNonTranslatable || nonTranslatableDepth > 0))
             {
                 skeleton.Append(text);
                 return;
@@ -128,6 +203,10 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
             {
                 var endTag = PropertiesFactory.CreateEndTagProperties(text);
                 endTag.DisplayText = DisplayName(parser.CopyCurrentTag().Name);
+                if (wasNonTranslatable && nonTranslatableDepth == 0)
+                {
+                    Output.LockedContentEnd();
+                }
                 Output.InlineEndTag(endTag);
                 return;
             }
@@ -136,6 +215,21 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser
             startTag.Formatting = stylesManager.GetFormatting(StringHelper.AttributeValue(text, "text:style-name"));
             startTag.CanHide = parser.TagID == Tags.TextSpanStart;
             Output.InlineStartTag(startTag);
+            if (!wasNonTranslatable && nonTranslatableDepth > 0)
+            {
+                Output.LockedContentStart(PropertiesFactory.CreateLockedContentProperties(LockTypeFlags.Manual));
+            }
+        }
+
+        private bool IsNonTranslatableStyle(string tag)
+        {
+            string styleName = StringHelper.AttributeValue(tag, "text:style-name");
+            var rule = nonTranslatableStyles.NonTranslatableStyleMappingRules.FirstOrDefault(r => r.StyleName == styleName);
+            if (rule != null)
+            {
+                nonTranslatableAs = rule.TagProperty;
+            }
+            return rule != null;
         }
 
         /// <summary>

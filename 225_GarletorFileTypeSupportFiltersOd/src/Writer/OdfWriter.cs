@@ -13,7 +13,8 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
     /// Writes the target package: the content part is copied from the original up to its body,
     /// the body is written from the content it is given, the rest is copied again; formatting a
     /// translator applied gets automatic styles of its own, and the styles of the text take the
-    /// target language.
+    /// target language. The document properties, when the parser gives them, are written into the
+    /// meta part the same way.
     /// </summary>
     internal class OdfWriter : AbstractNativeFileWriter, INativeContentCycleAware
     {
@@ -28,6 +29,10 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
         private ContentMerger contentMerger;
         private string sourceContentPath;
         private OdfSubFileInfo content;
+        private NativeWriter writer;
+        private NativeWriter metaWriter;
+        private ContentMerger metaMerger;
+        private string sourceMetaPath;
 
         public void SetFileProperties(IFileProperties properties)
         {
@@ -53,16 +58,33 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
             contentStylesUpdater = new StylesUpdater(content.FilePath, content);
             contentMerger = new ContentMerger(sourceContentPath, contentWriter, stylesManager, contentStylesUpdater, content);
             contentMerger.CopyUntilContent();
+            writer = contentWriter;
         }
 
         public override void StructureTag(IStructureTagProperties tagInfo)
         {
-            contentWriter.WriteString(tagInfo.TagContent);
+            if (tagInfo.TagContent.StartsWith(TagDirectory.MetaStart, System.StringComparison.Ordinal))
+            {
+                var meta = archive.GetSubFileInfo(OdfSubFiles.Meta);
+                sourceMetaPath = Path.GetTempFileName();
+                File.Copy(meta.FilePath, sourceMetaPath, true);
+                writer = metaWriter = new NativeWriter(meta.FilePath);
+                metaMerger = new ContentMerger(sourceMetaPath, metaWriter, stylesManager, new StylesUpdater(meta.FilePath, meta), meta);
+                metaMerger.CopyUntilContent();
+            }
+            writer.WriteString(tagInfo.TagContent);
+            if (writer == metaWriter && tagInfo.TagContent.EndsWith(TagDirectory.MetaEnd, System.StringComparison.Ordinal))
+            {
+                metaMerger.CopySinceContentEnd();
+                metaWriter.Dispose();
+                File.Delete(sourceMetaPath);
+                writer = contentWriter;
+            }
         }
 
         public override void Text(ITextProperties textInfo)
         {
-            contentWriter.WriteString(StringHelper.XmlTagsToText(textInfo.Text));
+            writer.WriteString(StringHelper.XmlTagsToText(textInfo.Text));
         }
 
         /// <summary>
@@ -77,17 +99,17 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
                 string styleName = contentStylesUpdater.AddNewStyle(UserAppliedFormatting.GetFormattingType(tagContent), stylesManager, UserStylePrefix);
                 tagContent = "<text:span text:style-name=\"" + styleName + "\">";
             }
-            contentWriter.WriteString(tagContent);
+            writer.WriteString(tagContent);
         }
 
         public override void InlineEndTag(IEndTagProperties tagInfo)
         {
-            contentWriter.WriteString(tagInfo.TagContent == "</cf>" ? "</text:span>" : tagInfo.TagContent);
+            writer.WriteString(tagInfo.TagContent == "</cf>" ? "</text:span>" : tagInfo.TagContent);
         }
 
         public override void InlinePlaceholderTag(IPlaceholderTagProperties tagInfo)
         {
-            contentWriter.WriteString(tagInfo.TagContent);
+            writer.WriteString(tagInfo.TagContent);
         }
 
         public void EndOfInput()
