@@ -60,20 +60,10 @@ namespace Garletor.FileTypeSupport.Filters.PO
             var lines = File.ReadAllText(_fileProperties.FileConversionProperties.InputFilePath, encoding)
                 .Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
 
-            var block = new List<string>();
             var blockNumber = 0;
-            foreach (var line in lines.Concat(new[] { string.Empty }))
+            foreach (var block in SplitBlocks(lines))
             {
-                if (!string.IsNullOrWhiteSpace(line))
-                {
-                    block.Add(line);
-                    continue;
-                }
-                if (block.Count > 0)
-                {
-                    Output.ProcessParagraphUnit(CreateParagraphUnit(block, ++blockNumber));
-                    block.Clear();
-                }
+                Output.ProcessParagraphUnit(CreateParagraphUnit(block, ++blockNumber));
             }
 
             OnProgress(100);
@@ -91,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.PO
             var rawContent = string.Concat(block.Select(line => line + _lineBreak));
             var msgid = GetFieldValue(block, "msgid ");
             var msgstr = GetFieldValue(block, "msgstr ");
-            var plurals = block.Where(line => line.StartsWith("msgstr[", StringComparison.Ordinal)).ToList();
+            var plurals = GetPluralValues(block);
             var isEntry = msgid != null && (msgstr != null || plurals.Count > 0);
 
             var isHeader = isEntry && msgid.Length == 0;
@@ -127,8 +117,7 @@ namespace Garletor.FileTypeSupport.Filters.PO
                 var msgidPlural = GetFieldValue(block, "msgid_plural ") ?? msgid;
                 for (var index = 0; index < plurals.Count; index++)
                 {
-                    var keyword = plurals[index].Substring(0, plurals[index].IndexOf(']') + 1) + " ";
-                    AddSegmentPair(paragraphUnit, index == 0 ? msgid : msgidPlural, GetFieldValue(block, keyword) ?? string.Empty, isFuzzy);
+                    AddSegmentPair(paragraphUnit, index == 0 ? msgid : msgidPlural, plurals[index] ?? string.Empty, isFuzzy);
                 }
                 return paragraphUnit;
             }
@@ -192,6 +181,36 @@ namespace Garletor.FileTypeSupport.Filters.PO
         /// The value of the field the keyword starts (e.g. "msgid "), its quoted strings joined and
         /// still escaped as written; null when the block has no such field.
         /// </summary>
+        /// <summary>
+        /// The blocks of the file: its runs of non-blank lines, one list each.
+        /// </summary>
+        internal static IEnumerable<List<string>> SplitBlocks(IEnumerable<string> lines)
+        {
+            var block = new List<string>();
+            foreach (var line in lines.Concat(new[] { string.Empty }))
+            {
+                if (!string.IsNullOrWhiteSpace(line))
+                {
+                    block.Add(line);
+                }
+                else if (block.Count > 0)
+                {
+                    yield return block;
+                    block = new List<string>();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The values of the block's plural forms ("msgstr[n]"), in their order; null for one with no value.
+        /// </summary>
+        internal static List<string> GetPluralValues(IList<string> block)
+        {
+            return block.Where(line => line.StartsWith("msgstr[", StringComparison.Ordinal))
+                .Select(line => GetFieldValue(block, line.Substring(0, line.IndexOf(']') + 1) + " "))
+                .ToList();
+        }
+
         internal static string GetFieldValue(IList<string> block, string keyword)
         {
             var start = -1;
@@ -216,7 +235,7 @@ namespace Garletor.FileTypeSupport.Filters.PO
             return value.ToString();
         }
 
-        private static string Unquote(string text)
+        internal static string Unquote(string text)
         {
             text = text.Trim();
             if (text.StartsWith("\"", StringComparison.Ordinal))

@@ -38,19 +38,9 @@ namespace Garletor.FileTypeSupport.Filters.PO
             var lineBreak = content.Contains("\r\n") ? "\r\n" : content.Contains("\r") ? "\r" : "\n";
             var html = new StringBuilder("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"/><style>.highlight{color:#00f}.comment{color:#080}.structure,.metainfo{color:#888}</style></head><body>");
 
-            var block = new List<string>();
-            foreach (var line in content.Split(new[] { lineBreak }, StringSplitOptions.None).Concat(new[] { string.Empty }))
+            foreach (var block in POParser.SplitBlocks(content.Split(new[] { lineBreak }, StringSplitOptions.None)))
             {
-                if (!string.IsNullOrWhiteSpace(line))
-                {
-                    block.Add(line);
-                    continue;
-                }
-                if (block.Count > 0)
-                {
-                    html.Append(MergeBlock(block, lineBreak)).Append("<br/>");
-                    block.Clear();
-                }
+                html.Append(MergeBlock(block, lineBreak)).Append("<br/>");
             }
             html.Append("</body></html>");
             File.WriteAllText(outputFilePath, html.ToString(), new UTF8Encoding(false));
@@ -62,9 +52,8 @@ namespace Garletor.FileTypeSupport.Filters.PO
             {
                 RawContent = string.Join(lineBreak, block),
                 LineBreak = lineBreak,
-                PluralsAndOriginalSegmentPairIdMap = block
-                    .Where(line => line.StartsWith("msgstr[", StringComparison.Ordinal))
-                    .Select(line => Tuple.Create(POParser.GetFieldValue(block, line.Substring(0, line.IndexOf(']') + 1) + " "), (string)null))
+                PluralsAndOriginalSegmentPairIdMap = POParser.GetPluralValues(block)
+                    .Select(value => Tuple.Create(value, (string)null))
                     .ToList()
             };
             var msgstr = GetQuotedLines(block, "msgstr ");
@@ -86,10 +75,10 @@ namespace Garletor.FileTypeSupport.Filters.PO
             {
                 return null;
             }
-            var lines = new List<string> { POParser.GetFieldValue(new[] { block[start] }, keyword) };
+            var lines = new List<string> { POParser.Unquote(block[start].Substring(keyword.Length)) };
             for (var index = start + 1; index < block.Count && block[index].StartsWith("\"", StringComparison.Ordinal); index++)
             {
-                lines.Add(POParser.GetFieldValue(new[] { keyword + block[index] }, keyword));
+                lines.Add(POParser.Unquote(block[index]));
             }
             if (lines.Count > 1 && lines[0].Length == 0)
             {

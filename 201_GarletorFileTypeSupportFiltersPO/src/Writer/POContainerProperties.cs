@@ -16,9 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.PO.Writer
             LineBreak = lineBreak;
             var lines = rawContent.Split(new[] { lineBreak }, StringSplitOptions.RemoveEmptyEntries);
             FieldTarget = POParser.GetFieldValue(lines, "msgstr ") ?? string.Empty;
-            FieldTargetPlural = lines.Where(line => line.StartsWith("msgstr[", StringComparison.Ordinal))
-                .Select(line => POParser.GetFieldValue(lines, line.Substring(0, line.IndexOf(']') + 1) + " "))
-                .ToList();
+            FieldTargetPlural = POParser.GetPluralValues(lines);
         }
     }
 }
