@@ -78,12 +78,22 @@ namespace Garletor.FileTypeSupport.Filters.Json
         public bool ParseNext()
         {
             var conversionProperties = _fileProperties.FileConversionProperties;
-            var encoding = conversionProperties.OriginalEncoding != null && conversionProperties.OriginalEncoding.IsValidAndSupported()
-                ? conversionProperties.OriginalEncoding.Encoding
-                : Constants.EncodingConstants.DefaultEncoding;
-            var lineCount = File.ReadLines(conversionProperties.InputFilePath, encoding).Count();
+            var encoding = EncodingHelper.DetermineTargetEncoding(conversionProperties);
+            string text;
+            using (var file = new StreamReader(conversionProperties.InputFilePath, encoding, true))
+            {
+                text = file.ReadToEnd();
+            }
+            var lineCount = 0;
+            using (var lines = new StringReader(text))
+            {
+                while (lines.ReadLine() != null)
+                {
+                    lineCount++;
+                }
+            }
 
-            using (var input = new StreamReader(conversionProperties.InputFilePath, encoding, true))
+            using (var input = new StringReader(text))
             {
                 try
                 {
