@@ -169,12 +169,7 @@ namespace Garletor.ProjectAutomation.FileBased
         /// </summary>
         public ProjectFile GetFile(Guid fileId)
         {
-            IProjectFile file = _project.GetAllProjectFiles().FirstOrDefault(f => f.Guid == fileId);
-            if (file == null)
-            {
-                throw new ProjectAutomationException(string.Format(StringResources.Project_FileNotFound, fileId));
-            }
-            return ToProjectFile(file);
+            return ToProjectFile(ProjectApiFile(fileId));
         }
 
         #endregion
@@ -584,20 +579,21 @@ namespace Garletor.ProjectAutomation.FileBased
 
         private ILanguageDirection LanguageDirection(Language targetLanguage)
         {
-            CheckTargetLanguage(targetLanguage);
-            return _project.GetLanguageDirection(targetLanguage);
+            return CheckTargetLanguage(targetLanguage);
         }
 
-        private void CheckTargetLanguage(Language targetLanguage)
+        private ILanguageDirection CheckTargetLanguage(Language targetLanguage)
         {
             if (targetLanguage == null)
             {
                 throw new ArgumentNullException("targetLanguage");
             }
-            if (_project.GetLanguageDirection(targetLanguage) == null)
+            ILanguageDirection direction = _project.GetLanguageDirection(targetLanguage);
+            if (direction == null)
             {
                 throw new ProjectAutomationException(string.Format(StringResources.Project_NoSuchTargetLanguage, targetLanguage.IsoAbbreviation));
             }
+            return direction;
         }
 
         private static ISettingsBundle Copy(ISettingsBundle settings)
