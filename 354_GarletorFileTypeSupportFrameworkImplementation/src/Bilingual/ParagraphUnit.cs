@@ -44,7 +44,8 @@ namespace Garletor.FileTypeSupport.Framework.Bilingual
         {
             get
             {
-                return Segments(_source).Select(source => (ISegmentPair)new SegmentPair(source, FindSegment(_target, source.Properties?.Id))).ToList();
+                var targets = SegmentsById(_target);
+                return Segments(_source).Select(source => (ISegmentPair)new SegmentPair(source, Find(targets, source.Properties?.Id))).ToList();
             }
         }
 
@@ -68,9 +69,10 @@ namespace Garletor.FileTypeSupport.Framework.Bilingual
                 Source = (IParagraph)_source?.Clone(),
                 Target = (IParagraph)_target?.Clone()
             };
+            var sources = SegmentsById(clone._source);
             foreach (var target in Segments(clone._target))
             {
-                var source = FindSegment(clone._source, target.Properties?.Id);
+                var source = Find(sources, target.Properties?.Id);
                 if (source != null)
                 {
                     target.Properties = source.Properties;
@@ -97,6 +99,27 @@ namespace Garletor.FileTypeSupport.Framework.Bilingual
         private static IEnumerable<ISegment> Segments(IParagraph paragraph)
         {
             return paragraph == null ? Enumerable.Empty<ISegment>() : paragraph.AllSubItems.OfType<ISegment>();
+        }
+
+        /// <summary>
+        /// The paragraph's segments by id, the first of each id, so that pairing looks each up once.
+        /// </summary>
+        private static Dictionary<SegmentId, ISegment> SegmentsById(IParagraph paragraph)
+        {
+            var segments = new Dictionary<SegmentId, ISegment>();
+            foreach (var segment in Segments(paragraph))
+            {
+                if (segment.Properties != null && !segments.ContainsKey(segment.Properties.Id))
+                {
+                    segments.Add(segment.Properties.Id, segment);
+                }
+            }
+            return segments;
+        }
+
+        private static ISegment Find(Dictionary<SegmentId, ISegment> segments, SegmentId? id)
+        {
+            return id != null && segments.TryGetValue(id.Value, out var segment) ? segment : null;
         }
 
         private static ISegment FindSegment(IParagraph paragraph, SegmentId? id)
