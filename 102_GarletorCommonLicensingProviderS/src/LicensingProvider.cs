@@ -1,14 +1,18 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
+using System.Xml.Serialization;
 using Garletor.Common.Licensing.Provider.Core;
 using Garletor.Common.Licensing.Provider.Core.Exceptions;
 using Microsoft.Extensions.Logging;
+using SentinelRMSCore.Interface;
 
 namespace Garletor.Common.Licensing.Provider.SafeNetRMS
 {
     /// <summary>
     /// Licensing through Sentinel RMS: licenses come from the license server or the local license
-    /// file, and codes are activated and deactivated with the activation server. The RMS client here
-    /// reaches neither, so it gives no license and refuses every activation and deactivation.
+    /// file, and codes are activated and deactivated with the activation server, each through the
+    /// RMS client, whose status decides the answer.
     /// </summary>
     public class LicensingProvider : ILicensingProvider
     {
@@ -26,24 +30,43 @@ namespace Garletor.Common.Licensing.Provider.SafeNetRMS
 
         public IProductLicense GetProductLicense()
         {
-            return new SafeNetRMSProductLicense(_configuration.UseLicenseServer);
+            return new SafeNetRMSProductLicense(_configuration);
         }
 
         public string[] GetFeaturesAvailableOnServer()
         {
-            return new string[0];
+            LSAPI.VLSsetContactServer(_configuration.LicenseServer);
+            var features = new List<string>();
+            var featureInfo = new VLSfeatureInfo();
+            while (LSAPI.VLSgetFeatureInfo(null, null, features.Count, null, ref featureInfo) == 0)
+            {
+                features.Add(featureInfo.feature_name);
+            }
+            return features.ToArray();
         }
 
         public Task<ActivationResult> ActivateLicenseAsync(string activationCode, int quantity)
         {
-            _log.LogWarning("Activation refused: no activation server reached.");
-            return Task.FromException<ActivationResult>(new LicensingProviderException(StringResources.Activation_ServerNotReached));
+            uint status = LSAPI.VLSactivateLicense(activationCode, quantity, out string response);
+            if (status != 0)
+            {
+                string reason = StatusErrorHelper.GetErrorMsgString(status);
+                _log.LogWarning("Activation refused: {0}", reason);
+                return Task.FromException<ActivationResult>(new LicensingProviderException(string.Format(StringResources.Activation_Refused, reason)));
+            }
+            return Task.FromResult((ActivationResult)new XmlSerializer(typeof(ActivationResult)).Deserialize(new StringReader(response)));
         }
 
         public Task DeactivateLicenseAsync(string productKey, string activationId)
         {
-            _log.LogWarning("Deactivation refused: no activation server reached.");
-            return Task.FromException(new LicensingProviderException(StringResources.Deactivation_ServerNotReached));
+            uint status = LSAPI.VLSdeactivateLicense(productKey, activationId);
+            if (status != 0)
+            {
+                string reason = StatusErrorHelper.GetErrorMsgString(status);
+                _log.LogWarning("Deactivation refused: {0}", reason);
+                return Task.FromException(new LicensingProviderException(string.Format(StringResources.Deactivation_Refused, reason)));
+            }
+            return Task.CompletedTask;
         }
 
         public void Dispose()

@@ -33,15 +33,15 @@ namespace Garletor.Common.Licensing.Provider.SafeNetRMS {
             }
         }
         
-        internal static string Activation_ServerNotReached {
+        internal static string Activation_Refused {
             get {
-                return ResourceManager.GetString("Activation_ServerNotReached", resourceCulture);
+                return ResourceManager.GetString("Activation_Refused", resourceCulture);
             }
         }
         
-        internal static string Deactivation_ServerNotReached {
+        internal static string Deactivation_Refused {
             get {
-                return ResourceManager.GetString("Deactivation_ServerNotReached", resourceCulture);
+                return ResourceManager.GetString("Deactivation_Refused", resourceCulture);
             }
         }
     }

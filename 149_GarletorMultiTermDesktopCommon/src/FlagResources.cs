@@ -1,16 +1,14 @@
 using System.Drawing;
 using Garletor.Core.Globalization;
+using Garletor.Desktop.Common;
 
 namespace Garletor.MultiTerm.Desktop.Common
 {
     /// <summary>
-    /// The flag picture shown beside a language's name. The flag pictures are not part of this
-    /// program, so every language shows the same blank placeholder of flag size.
+    /// The flag picture shown beside a language's name.
     /// </summary>
     public class FlagResources
     {
-        private static readonly Size FlagSize = new Size(16, 11);
-
         private readonly Language _language;
 
         public FlagResources(Language language)
@@ -25,7 +23,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 
         public Image Image
         {
-            get { return new Bitmap(FlagSize.Width, FlagSize.Height); }
+            get { return Languages.GetFlag(_language.CultureInfo.LCID); }
         }
 
         /// <summary>

@@ -310,6 +310,7 @@ namespace Garletor.Desktop.Platform
             container.Register<IUserProfileFactory, UserProfileFactory>(Lifestyle.Singleton);
             container.Register<IUserProfilesLoader, UserProfilesLoader>(Lifestyle.Singleton);
             container.Register<IRegistry, RegistryWrapper>(Lifestyle.Singleton);
+            container.Register<ISharedUiLanguageUpdater, SharedUiLanguageUpdater>(Lifestyle.Singleton);
             container.Register<ITelemetrySupport, LicensingTelemetrySupport>(Lifestyle.Singleton);
             // The settings object comes from the user settings group, and a logger is attached
             // before it is first handed out; being a singleton, every consumer shares that one

@@ -35,6 +35,22 @@ namespace Garletor.ProjectApi.Tests
         }
 
         [Fact]
+        public void AProjectSavedInOneRunIsOpenedFromItsFileInTheNext()
+        {
+            using (var api = new ProjectApi())
+            {
+                var provider = api.Open();
+                var project = provider.CreateNewProject(api.ProjectFile("Listed"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                project.Save();
+                provider.Save();
+
+                var opened = api.Open().ImportProject(project.ProjectFilePath);
+
+                Assert.Equal("de-DE", opened.GetLanguageDirection(ProjectApi.German).TargetLanguage.IsoAbbreviation);
+            }
+        }
+
+        [Fact]
         public void ATemplateMadeFromAProjectGivesANewProjectItsSettings()
         {
             using (var api = new ProjectApi())

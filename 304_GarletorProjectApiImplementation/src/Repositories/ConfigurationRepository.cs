@@ -26,7 +26,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         public IProjectPathUtil PathUtil { get; private set; }
 
-        protected Xml.ProjectConfiguration XmlConfiguration
+        protected virtual Xml.ProjectConfiguration XmlConfiguration
         {
             get { return _xml; }
             set
@@ -45,19 +45,19 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         /// </summary>
         internal Xml.ProjectConfiguration XmlConfigurationForCopy
         {
-            get { return _xml; }
+            get { return XmlConfiguration; }
         }
 
         public string LanguageResourceFilePath
         {
-            get { return _xml.LanguageResourceFilePath; }
-            set { _xml.LanguageResourceFilePath = value; }
+            get { return XmlConfiguration.LanguageResourceFilePath; }
+            set { XmlConfiguration.LanguageResourceFilePath = value; }
         }
 
         public Guid SettingsBundleGuid
         {
-            get { return _xml.SettingsBundleGuid; }
-            set { _xml.SettingsBundleGuid = value; }
+            get { return XmlConfiguration.SettingsBundleGuid; }
+            set { XmlConfiguration.SettingsBundleGuid = value; }
         }
 
         public ISettingsBundlesList SettingsBundles
@@ -66,7 +66,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             {
                 if (_settingsBundles == null)
                 {
-                    _settingsBundles = new SettingsBundlesList(_xml.SettingsBundles);
+                    _settingsBundles = new SettingsBundlesList(XmlConfiguration.SettingsBundles);
                 }
                 return _settingsBundles;
             }
@@ -75,12 +75,12 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         internal IEnumerable<Xml.LanguageDirection> XmlLanguageDirections
         {
-            get { return _xml.LanguageDirections; }
+            get { return XmlConfiguration.LanguageDirections; }
         }
 
         public List<ILanguageDirection> GetLanguageDirections(IProjectConfiguration projectConfig)
         {
-            return _xml.LanguageDirections.Select(x => (ILanguageDirection)new LanguageDirection((ProjectConfiguration)projectConfig, x)).ToList();
+            return XmlConfiguration.LanguageDirections.Select(x => (ILanguageDirection)new LanguageDirection((ProjectConfiguration)projectConfig, x)).ToList();
         }
 
         public Guid GetLanguageDirectionSettingsBundleGuid(ILanguageDirection languageDirection)
@@ -90,7 +90,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         public void RemoveLanguageDirection(ILanguageDirection languageDirection)
         {
-            _xml.LanguageDirections.RemoveAll(x => x.Guid == languageDirection.Guid);
+            XmlConfiguration.LanguageDirections.RemoveAll(x => x.Guid == languageDirection.Guid);
             SettingsBundles.RemoveSettingsBundle(languageDirection.SettingsBundleGuid);
         }
 
@@ -105,34 +105,34 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                 AnalysisStatistics = new Xml.AnalysisStatistics(),
                 ConfirmationStatistics = new Xml.ConfirmationStatistics()
             };
-            _xml.LanguageDirections.Add(xml);
+            XmlConfiguration.LanguageDirections.Add(xml);
             return new LanguageDirection((ProjectConfiguration)projectConfig, xml);
         }
 
         public IComplexTaskTemplate GetInitialComplexTaskTemplate(IWorkflow workflow)
         {
-            if (_xml.InitialTaskTemplate == null)
+            if (XmlConfiguration.InitialTaskTemplate == null)
             {
                 return null;
             }
-            return workflow.GetTaskTemplateById(_xml.InitialTaskTemplate.Id) as IComplexTaskTemplate
-                ?? new ComplexTaskTemplate((Workflow)workflow, _xml.InitialTaskTemplate);
+            return workflow.GetTaskTemplateById(XmlConfiguration.InitialTaskTemplate.Id) as IComplexTaskTemplate
+                ?? new ComplexTaskTemplate((Workflow)workflow, XmlConfiguration.InitialTaskTemplate);
         }
 
         public void SetInitialComplexTaskTemplate(IComplexTaskTemplate complexTaskTemplate)
         {
             ComplexTaskTemplate template = complexTaskTemplate as ComplexTaskTemplate;
-            _xml.InitialTaskTemplate = template == null ? null : template.XmlComplexTaskTemplate;
+            XmlConfiguration.InitialTaskTemplate = template == null ? null : template.XmlComplexTaskTemplate;
         }
 
         public IProjectTermbaseConfiguration GetTermbaseConfiguration(IRelativePathManager pathManager)
         {
-            return ProjectTermbaseConfiguration.FromXml(_xml.TermbaseConfiguration, pathManager);
+            return ProjectTermbaseConfiguration.FromXml(XmlConfiguration.TermbaseConfiguration, pathManager);
         }
 
         public void SetTermbaseConfiguration(IProjectTermbaseConfiguration termbaseConfiguration, IRelativePathManager pathManager)
         {
-            _xml.TermbaseConfiguration = termbaseConfiguration == null ? null : ProjectTermbaseConfiguration.ToXml(termbaseConfiguration, pathManager);
+            XmlConfiguration.TermbaseConfiguration = termbaseConfiguration == null ? null : ProjectTermbaseConfiguration.ToXml(termbaseConfiguration, pathManager);
         }
 
         /// <summary>
@@ -140,11 +140,11 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         /// </summary>
         public IAnalysisBand[] GetAnalysisBands()
         {
-            if (_xml.AnalysisBands.Count == 0)
+            if (XmlConfiguration.AnalysisBands.Count == 0)
             {
                 return AnalysisBand.FromMinimumValues(new[] { 50, 75, 85, 95 });
             }
-            return AnalysisBand.FromMinimumValues(_xml.AnalysisBands.Select(b => b.MinimumMatchValue));
+            return AnalysisBand.FromMinimumValues(XmlConfiguration.AnalysisBands.Select(b => b.MinimumMatchValue));
         }
 
         public void SetAnalysisBands(int[] minimumMatchValues)
@@ -153,10 +153,10 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             {
                 throw new ArgumentOutOfRangeException("minimumMatchValues", "An analysis band begins between 0 and 99.");
             }
-            _xml.AnalysisBands.Clear();
+            XmlConfiguration.AnalysisBands.Clear();
             foreach (int value in minimumMatchValues.Distinct().OrderBy(v => v))
             {
-                _xml.AnalysisBands.Add(new Xml.AnalysisBand { MinimumMatchValue = value });
+                XmlConfiguration.AnalysisBands.Add(new Xml.AnalysisBand { MinimumMatchValue = value });
             }
         }
 
@@ -166,21 +166,21 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         /// </summary>
         public void ValidateLanguageResources(IServerEvents serverEvents)
         {
-            if (string.IsNullOrEmpty(_xml.LanguageResourceFilePath) || File.Exists(_xml.LanguageResourceFilePath))
+            if (string.IsNullOrEmpty(XmlConfiguration.LanguageResourceFilePath) || File.Exists(XmlConfiguration.LanguageResourceFilePath))
             {
                 return;
             }
-            string newPath = serverEvents == null ? null : serverEvents.GetLanguagesResourcesLocation(_xml.LanguageResourceFilePath);
-            _xml.LanguageResourceFilePath = string.IsNullOrEmpty(newPath) ? null : newPath;
+            string newPath = serverEvents == null ? null : serverEvents.GetLanguagesResourcesLocation(XmlConfiguration.LanguageResourceFilePath);
+            XmlConfiguration.LanguageResourceFilePath = string.IsNullOrEmpty(newPath) ? null : newPath;
         }
 
         public IManualTaskTemplate CreateManualTaskTemplate(string id)
         {
-            Xml.ManualTaskTemplate xml = _xml.ManualTaskTemplates.FirstOrDefault(t => t.Id == id);
+            Xml.ManualTaskTemplate xml = XmlConfiguration.ManualTaskTemplates.FirstOrDefault(t => t.Id == id);
             if (xml == null)
             {
                 xml = new Xml.ManualTaskTemplate { Guid = Guid.NewGuid(), Id = id, Name = id, IsLocallyExecutable = true };
-                _xml.ManualTaskTemplates.Add(xml);
+                XmlConfiguration.ManualTaskTemplates.Add(xml);
             }
             return new ManualTaskTemplate(new Workflow(null), xml);
         }
@@ -195,7 +195,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         public void AddUser(IUser user)
         {
-            new UserProvider(_xml.Users).CreateOrUpdateUser(user);
+            new UserProvider(XmlConfiguration.Users).CreateOrUpdateUser(user);
         }
 
         /// <summary>
@@ -215,22 +215,22 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         public IUser GetUserById(string userId)
         {
-            return new UserProvider(_xml.Users).GetUserById(userId);
+            return new UserProvider(XmlConfiguration.Users).GetUserById(userId);
         }
 
         internal IUser[] Users
         {
-            get { return new UserProvider(_xml.Users).Users; }
+            get { return new UserProvider(XmlConfiguration.Users).Users; }
         }
 
         public ProjectCascadeItem GetCascadeItem(IRelativePathManager pathManager)
         {
-            return CascadeItemConverter.ToObject(_xml.CascadeItem, pathManager);
+            return CascadeItemConverter.ToObject(XmlConfiguration.CascadeItem, pathManager);
         }
 
         public void SetCascadeItem(IRelativePathManager pathManager, ProjectCascadeItem cascadeItem)
         {
-            _xml.CascadeItem = cascadeItem == null ? null : CascadeItemConverter.ToXml(cascadeItem, pathManager);
+            XmlConfiguration.CascadeItem = cascadeItem == null ? null : CascadeItemConverter.ToXml(cascadeItem, pathManager);
         }
 
         /// <summary>
@@ -246,7 +246,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         /// </summary>
         public void Reset()
         {
-            _xml.SettingsBundles.Clear();
+            XmlConfiguration.SettingsBundles.Clear();
             _settingsBundles = null;
         }
     }

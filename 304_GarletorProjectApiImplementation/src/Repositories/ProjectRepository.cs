@@ -39,6 +39,14 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         }
 
         /// <summary>
+        /// The configuration is the project's XML, read from the file when first needed.
+        /// </summary>
+        protected override Xml.ProjectConfiguration XmlConfiguration
+        {
+            get { return XmlProject; }
+        }
+
+        /// <summary>
         /// The project's source language code.
         /// </summary>
         internal string SourceLanguage
