@@ -184,7 +184,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return tu;
 		}
 
-		private static FieldValue ToFieldValue(Field f, AttributeValue a)
+		internal static FieldValue ToFieldValue(Field f, AttributeValue a)
 		{
 			switch (f.ValueType)
 			{

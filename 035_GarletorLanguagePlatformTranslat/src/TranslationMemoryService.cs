@@ -71,6 +71,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return Read(container, nameof(GetTranslationMemoryFromId), c => c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(tmId));
 		}
 
+		/// <summary>
+		/// What the container lets its caller do with the memory: for a file-based memory that keeps passwords, the
+		/// level of the container's password (none for a wrong one); full access otherwise.
+		/// </summary>
+		public Permission GetPermissions(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetPermissions), c => Task.FromResult(c.GetPermissions(tmId)));
+		}
+
 		public TranslationMemorySetup GetTranslationMemoryFromName(Container container, string name)
 		{
 			return Read(container, nameof(GetTranslationMemoryFromName), c => c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(name));

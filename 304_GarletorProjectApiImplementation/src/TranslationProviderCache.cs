@@ -11,6 +11,8 @@ namespace Garletor.ProjectApi.Implementation
     /// </summary>
     public class TranslationProviderCache : ITranslationProviderCache
     {
+        private static readonly ITranslationProviderFactory FileBasedFactory = new FileBasedTranslationMemoryFactory();
+
         private readonly List<ITranslationProviderReference> _references = new List<ITranslationProviderReference>();
 
         public IList<ITranslationProviderReference> TranslationProviderReferences
@@ -41,12 +43,16 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Opens the provider through the translation provider factory that takes its address;
-        /// it is not kept in the cache.
+        /// Opens the provider through the translation provider factory that takes its address (a
+        /// file-based translation memory's own, or a plug-in's); it is not kept in the cache.
         /// </summary>
         public ITranslationProvider CreateTranslationProvider(Uri translationProviderUri, string translationProviderState,
             ITranslationProviderCredentialStore credentialStore)
         {
+            if (FileBasedFactory.SupportsTranslationProviderUri(translationProviderUri))
+            {
+                return FileBasedFactory.CreateTranslationProvider(translationProviderUri, translationProviderState, credentialStore);
+            }
             foreach (ITranslationProviderFactory factory in TranslationProviderManager.GetTranslationProviderFactories())
             {
                 if (factory.SupportsTranslationProviderUri(translationProviderUri))

@@ -11,9 +11,8 @@ using TM = Garletor.LanguagePlatform.TranslationMemory.TranslationMemory;
 namespace Garletor.Language.Tests
 {
 	/// <summary>
-	/// The translation memory API's importer and exporter over a local memory. File-based memories need a
-	/// file storage that the sources do not hold, so the memory here is a local one in the PostgreSQL
-	/// container GARLETOR_TEST_PG names.
+	/// The translation memory API's importer and exporter over a local memory in the PostgreSQL container
+	/// GARLETOR_TEST_PG names (<see cref="FileBasedTranslationMemoryTests"/> has them over a file).
 	/// </summary>
 	public class TranslationMemoryApiTests : IClassFixture<TranslationMemoryDatabase>
 	{

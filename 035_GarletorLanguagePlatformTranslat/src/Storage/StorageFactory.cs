@@ -8,8 +8,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 {
 	/// <summary>
 	/// Makes the storage a container names: a database container with the npgsql provider gives
-	/// the PostgreSQL storage. Storage options give the provider ("provider") and connection
-	/// string ("connectionString") of a database container.
+	/// the PostgreSQL storage, a file container the file (SQLite) storage. Storage options give the
+	/// provider ("provider") and connection string ("connectionString") of a database container.
 	/// </summary>
 	internal static class StorageFactory
 	{
@@ -57,7 +57,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 					return PgsqlStorage.Create(db, readOnly, cultureMetadataManager);
 				throw new LanguagePlatformException(ErrorCode.ConfigurationUnknownProviderType, db.ProviderId);
 			}
-			// The file-based (SQLite) storage's schema and queries are not part of these sources.
+			FileContainer file = container as FileContainer;
+			if (file != null)
+				return SqliteStorage.Create(file, readOnly, cultureMetadataManager);
 			throw new LanguagePlatformException(ErrorCode.ConfigurationUnknownProviderType, container.GetType().Name);
 		}
 	}

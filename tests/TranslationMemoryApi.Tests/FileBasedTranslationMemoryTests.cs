@@ -1,0 +1,85 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.LanguagePlatform.TranslationMemoryImpl;
+using Xunit;
+using TM = Garletor.LanguagePlatform.TranslationMemory.TranslationMemory;
+
+namespace Garletor.Language.Tests
+{
+	/// <summary>
+	/// File-based translation memories: the translation memory API over the file (SQLite) storage.
+	/// </summary>
+	public class FileBasedTranslationMemoryTests
+	{
+		private static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");
+		private static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
+
+		private static string TempPath(string extension)
+		{
+			return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + extension);
+		}
+
+		private static TranslationUnit Unit(string source, string target)
+		{
+			Segment s = new Segment(En);
+			s.Add(source);
+			Segment t = new Segment(De);
+			t.Add(target);
+			return new TranslationUnit(s, t);
+		}
+
+		[Fact]
+		public void AFileBasedMemoryFindsFuzzyMatchesImportsAndExportsTmxAndKeepsItsUnitsInItsFile()
+		{
+			string path = TempPath(".sdltm");
+			ITranslationProviderManager manager = new TranslationProviderManager();
+			IFileBasedTranslationMemory memory = manager.CreateFileBasedTranslationMemory(path, "printer manuals", En, De,
+				FuzzyIndexes.SourceWordBased | FuzzyIndexes.TargetWordBased, BuiltinRecognizers.RecognizeAll);
+			ITranslationMemoryLanguageDirection direction = memory.GetLanguageDirection(new LanguagePair(En, De));
+			direction.AddTranslationUnit(Unit("Open the cover of the printer.", "Öffnen Sie die Abdeckung des Druckers."), new ImportSettings());
+			direction.AddTranslationUnit(Unit("Switch off the scanner before cleaning it.", "Schalten Sie den Scanner vor der Reinigung aus."), new ImportSettings());
+
+			Segment query = new Segment(En);
+			query.Add("Open the cover of the scanner.");
+			SearchResult best = direction.SearchSegment(new SearchSettings(), query).Results.Single();
+			Assert.Equal("Öffnen Sie die Abdeckung des Druckers.", best.MemoryTranslationUnit.TargetSegment.ToPlain());
+			Assert.InRange(best.ScoringResult.Match, 70, 99);
+
+			string tmx = TempPath(".tmx");
+			File.WriteAllText(tmx, "<?xml version=\"1.0\"?><tmx version=\"1.4\"><header srclang=\"en-US\" creationtool=\"x\" datatype=\"xml\" segtype=\"sentence\" "
+				+ "adminlang=\"en\" o-tmf=\"x\"/><body><tu><tuv xml:lang=\"en-US\"><seg>Close the cover.</seg></tuv><tuv xml:lang=\"de-DE\">"
+				+ "<seg>Schließen Sie die Abdeckung.</seg></tuv></tu></body></tmx>");
+			TranslationMemoryImporter importer = new TranslationMemoryImporter(direction);
+			importer.Import(tmx);
+			Assert.Equal(1, importer.Statistics.TotalImported);
+			string exported = TempPath(".tmx");
+			new TranslationMemoryExporter(direction, exported).Export();
+			Assert.Contains("<seg>Schließen Sie die Abdeckung.</seg>", File.ReadAllText(exported));
+
+			IFileBasedTranslationMemory reopened = manager.OpenFileBasedTranslationMemory(path);
+			Assert.Equal("printer manuals", reopened.Description);
+			RegularIterator iter = new RegularIterator(10);
+			Assert.Equal(new[] { "Open the cover of the printer.", "Switch off the scanner before cleaning it.", "Close the cover." },
+				reopened.GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnits(ref iter).Select(u => u.SourceSegment.ToPlain()));
+		}
+
+		[Fact]
+		public void AMemoryCreatedWithAPasswordGivesNoPermissionForAnotherOne()
+		{
+			string path = TempPath(".sdltm");
+			TranslationMemoryService service = new TranslationMemoryService();
+			TM memory = new TM(service, new FileContainer(path, true) { Password = "secret" }, "protected");
+			memory.Create(new TranslationMemorySetup { Name = "protected", LanguageDirection = new LanguagePair(En, De) });
+			PersistentObjectToken id = memory.Setup.ResourceId;
+
+			Assert.Equal(Permission.None, service.GetPermissions(new FileContainer(path, false) { Password = "guess" }, id));
+			Assert.Equal(Permission.Administrator, service.GetPermissions(new FileContainer(path, false) { Password = "secret" }, id));
+		}
+	}
+}
