@@ -17,5 +17,6 @@ namespace Garletor.MultiTerm.Server.Interop
         void PutObjectXMLRepresentation(string cookie, int userActingID, int objectID, string xml);
         void AddSystemObject(string cookie, string name, string xml, int type);
         void AddCopyOfSystemObject(string cookie, string name, string description, string xml, int type);
+        void UpdateObjectVersion(string cookie, int objectID, int version);
     }
 }

@@ -34,5 +34,7 @@ namespace Garletor.MultiTerm.Server.Interop
         public virtual void AddSystemObject(string cookie, string name, string xml, int type) => throw NotRegistered.Error("MtCatalogServer");
 
         public virtual void AddCopyOfSystemObject(string cookie, string name, string description, string xml, int type) => throw NotRegistered.Error("MtCatalogServer");
+
+        public virtual void UpdateObjectVersion(string cookie, int objectID, int version) => throw NotRegistered.Error("MtCatalogServer");
     }
 }

@@ -81,5 +81,11 @@ namespace Garletor.MultiTerm.Server.Interop
         int GetExpiryDate(string cookie);
         void ResetConnectionMode(string cookie);
         void ExtractTermbaseToFile(string cookie, string filePath, string machineName);
+        int GetBlobCount(string cookie);
+        int GetIndexEntryCount(string cookie, string index);
+        int GetProperty(string cookie, int property);
+        void SetProperty(string cookie, int property, int value);
+        bool IsEncrypted(string cookie);
+        void DeleteSessionLocks(string cookie, string sessionGuid);
     }
 }

@@ -160,5 +160,17 @@ namespace Garletor.MultiTerm.Server.Interop
         public virtual void ResetConnectionMode(string cookie) => throw NotRegistered.Error("MtTermbase");
 
         public virtual void ExtractTermbaseToFile(string cookie, string filePath, string machineName) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual int GetBlobCount(string cookie) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual int GetIndexEntryCount(string cookie, string index) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual int GetProperty(string cookie, int property) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual void SetProperty(string cookie, int property, int value) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual bool IsEncrypted(string cookie) => throw NotRegistered.Error("MtTermbase");
+
+        public virtual void DeleteSessionLocks(string cookie, string sessionGuid) => throw NotRegistered.Error("MtTermbase");
     }
 }

@@ -734,7 +734,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 			if (results != null) {
 				// Hits are HTML-escaped in place before going back to the script side. Null is
 				// returned when the connector found nothing.
-				XmlUtils.escapeArrayHtml (results);
+				infrastructure.core.xml.XmlUtils.escapeArrayHtml (results);
 				return new ArrayList (results);
 			}
 			return null;
@@ -754,7 +754,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 		{
 			// The value arrives from the script side HTML-escaped and is unescaped before it is
 			// compared or stored.
-			newValue = XmlUtils.UnescapeHtml (newValue);
+			newValue = infrastructure.core.xml.XmlUtils.UnescapeHtml (newValue);
 
 			string oldValue = base.getValue (level);
 			// The duplicate check only runs for Term levels whose value really changes, ignoring

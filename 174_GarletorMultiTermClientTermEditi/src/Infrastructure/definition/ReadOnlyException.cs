@@ -1,6 +1,6 @@
 namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition
 {
-	using StringResources = Garletor.MultiTerm.Client.TermEditing.infrastructure.StringResources;
+	using StringResources = Garletor.MultiTerm.Client.TermEditing.StringResources;
 	using DrarovexException = Garletor.MultiTerm.Client.TermEditing.infrastructure.core.exception.DrarovexException;
 	
 	

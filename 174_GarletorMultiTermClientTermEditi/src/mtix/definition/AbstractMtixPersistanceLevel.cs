@@ -1,11 +1,9 @@
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.data;
-using Garletor.MultiTerm.Client.TermEditing.Utils;
 using Garletor.MultiTerm.Client.TermEditing.mtix.constants;
 using Garletor.MultiTerm.Client.TermEditing.mtix.model;
 using Garletor.MultiTerm.Client.TermEditing.mtix.schema;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.file;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.exception;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persistance;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema;

@@ -4,7 +4,6 @@ using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.data;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition;
 using Garletor.MultiTerm.Client.TermEditing.mtix.model;
 using Garletor.MultiTerm.Client.TermEditing.mtix.schema;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.system;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.exception;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema;

@@ -1,6 +1,4 @@
-using Garletor.MultiTerm.Client.TermEditing.Utils;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.data;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.definition;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition;
 
 using Garletor.MultiTerm.Client.TermEditing.mtix.schema;

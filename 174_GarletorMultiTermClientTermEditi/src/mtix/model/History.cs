@@ -57,8 +57,8 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.model
 		{
 			get
 			{
-				// Any type other than CREATION is shown as a modification.
-				if (HistoryType == HistoryType.CREATION)
+				// Any type other than ORIGINATION is shown as a modification.
+				if (HistoryType == HistoryType.ORIGINATION)
                     return StringResources.History_Creation;
 				else
                     return StringResources.History_Modification;

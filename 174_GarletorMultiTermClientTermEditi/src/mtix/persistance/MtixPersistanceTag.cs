@@ -1,7 +1,6 @@
 using System.Xml;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.core.xml;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.errors;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persistance;
 
 namespace Garletor.MultiTerm.Client.TermEditing.mtix.persistance

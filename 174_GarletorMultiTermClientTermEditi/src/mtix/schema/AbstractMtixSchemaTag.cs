@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.tree;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persistance;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persistance.xml;
 using Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema;

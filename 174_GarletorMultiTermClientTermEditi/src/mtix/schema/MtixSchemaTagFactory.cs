@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Xml;
-using Garletor.MultiTerm.Client.TermEditing.infrastructure.errors;
 
 namespace Garletor.MultiTerm.Client.TermEditing.mtix.schema
 {

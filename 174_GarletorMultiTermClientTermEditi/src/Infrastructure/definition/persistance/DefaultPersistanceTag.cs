@@ -10,7 +10,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persis
 	using XmlSchemaTag = Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema.xml.AbstractXmlSchemaTag;
 	using DefaultXmlPersistanceRoot = Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persistance.xml.DefaultXmlPersistanceRoot;
 	using DrarovexException = Garletor.MultiTerm.Client.TermEditing.infrastructure.core.exception.DrarovexException;
-	using StringResources = Garletor.MultiTerm.Client.TermEditing.infrastructure.StringResources;
+	using StringResources = Garletor.MultiTerm.Client.TermEditing.StringResources;
     using StringHelper = Garletor.MultiTerm.Client.TermEditing.infrastructure.core.util.StringHelper;
 	using XmlSerializer = Garletor.MultiTerm.Client.TermEditing.infrastructure.core.xml.XmlSerializer;
 	using XmlElement = System.Xml.XmlElement;
