@@ -1,9 +1,5 @@
 using Garletor.Core.Globalization;
-using Garletor.Core.Globalization.ValueConverters;
-using Garletor.FileTypeSupport.Filters.Xml.Parser;
 using Garletor.FileTypeSupport.Filters.Xml.Preview;
-using Garletor.FileTypeSupport.Filters.Xml.Processors;
-using Garletor.FileTypeSupport.Filters.Xml.Properties;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;

@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.Xml.Core.Services;
-using Garletor.FileTypeSupport.Filters.Xml.Core.Writtings;
 using Garletor.FileTypeSupport.Filters.Xml.Core.XmlNodes;
 
 namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser

@@ -4,7 +4,6 @@ using Garletor.FileTypeSupport.Filters.Xml.Core.Messaging;
 using Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting;
 using Garletor.FileTypeSupport.Filters.Xml.Core.Parser.Rules;
 using Garletor.FileTypeSupport.Filters.Xml.Core.Services;
-using Garletor.FileTypeSupport.Filters.Xml.Core.Writtings;
 using Garletor.FileTypeSupport.Filters.Xml.Core.XmlNodes;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting;

@@ -1,7 +1,6 @@
 using Garletor.FileTypeSupport.Filters.Xml.Core.Entities;
 using Garletor.FileTypeSupport.Filters.Xml.Core.Messaging;
 using Garletor.FileTypeSupport.Filters.Xml.Core.Services;
-using Garletor.FileTypeSupport.Filters.Xml.Core.Writtings;
 using Garletor.FileTypeSupport.Filters.Xml.Core.XmlNodes;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;

@@ -8,6 +8,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Services
 		InlineTag,
 		Comment,
 		ProcessingInstruction,
-		Entity
+		Entity,
+		Placeholder
 	}
 }

@@ -58,7 +58,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Validation
 
 		private NodeParagraphUnit GetParagraphWithMatchingLocation(int lineNumber, int linePosition)
 		{
-			IdentifiedNode identifiedNode = _nodeIdentifierFactory.Create(lineNumber, linePosition);
+			INodeIdentifier identifiedNode = _nodeIdentifierFactory.Create(lineNumber, linePosition);
 			return _paragraphUnitsWriterContext.GetParagraphUnitByTargetPosition(identifiedNode);
 		}
 	}

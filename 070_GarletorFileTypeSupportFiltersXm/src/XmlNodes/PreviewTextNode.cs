@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Filters.Xml.Core.Filtering;
 
 namespace Garletor.FileTypeSupport.Filters.Xml.Core.XmlNodes
 {

@@ -1,5 +1,4 @@
 using Garletor.Core.Settings;
-using Garletor.FileTypeSupport.Filters.Core;
 using Garletor.FileTypeSupport.Filters.Xml.Settings;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;

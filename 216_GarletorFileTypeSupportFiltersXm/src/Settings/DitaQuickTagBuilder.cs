@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.Core;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 

@@ -31,9 +31,6 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Bootstrap.RegistrationModules
 
             builder.RegisterType<NodeSelectorFactory>()
                 .As<INodeSelectorFactory>();
-
-            builder.RegisterType<ParseStringToElementService>()
-                .As<IParseStringToElementService>();
         }
     }
 }

@@ -4,7 +4,7 @@ using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
 using Garletor.FileTypeSupport.Filters.Xml.Preview.Common;
 using Garletor.FileTypeSupport.Filters.Xml.Preview.XsltPreview;
-using Garletor.FileTypeSupport.Filters.Xml.Preview.XsltPreview.Settings;
+using Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview.Settings;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
 namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents

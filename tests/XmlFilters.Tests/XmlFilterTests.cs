@@ -1,0 +1,214 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Autofac;
+using Garletor.Core.Globalization;
+using Garletor.FileTypeSupport.Filters.Xml;
+using Garletor.FileTypeSupport.Filters.Xml.Bootstrap;
+using Garletor.FileTypeSupport.Filters.Xml.Dita;
+using Garletor.FileTypeSupport.Filters.Xml.DocBook;
+using Garletor.FileTypeSupport.Filters.Xml.DocBook.Settings;
+using Garletor.FileTypeSupport.Filters.Xml.Settings;
+using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Filters.Xml.Resx;
+using Garletor.FileTypeSupport.Framework;
+using Garletor.FileTypeSupport.Framework.Bilingual;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Xunit;
+
+namespace Garletor.FileTypeSupport.XmlFilters.Tests
+{
+    public class XmlFilterTests
+    {
+        [Fact]
+        public void TheGenericXmlFilterExtractsTheTextOfEachElementAndWritesTheTranslationsInItsPlace()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>Hello &amp; welcome</title>\n" +
+                    "  <p>Text with <b>bold</b> words.</p>\n  <!-- note -->\n</doc>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<GenericXmlParser>(files.Input, Registrations);
+
+                Assert.Equal(new[] { "Hello & welcome", "Text with bold words." }, units.Select(unit => unit.Source.ToString().Replace("<b>", "").Replace("</b>", "")));
+                Assert.IsAssignableFrom<ITagPair>(units[1].Source[1]);
+
+                XmlConversion.Write<GenericXmlWriter>(files, units, unit => unit.Source.ToString() == "Hello & welcome" ? "Bonjour & bienvenue" : null);
+
+                Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>Bonjour &amp; bienvenue</title>\n" +
+                    "  <p>Text with <b>bold</b> words.</p>\n  <!-- note -->\n</doc>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void TheDitaFilterTranslatesTopicTextWithItsInlineElementsAndLeavesCodeBlocksAlone()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<!DOCTYPE topic PUBLIC \"-//OASIS//DTD DITA Topic//EN\" \"topic.dtd\">\n" +
+                    "<topic id=\"install\"><title>Install</title><body><p>Run <codeph>setup</codeph> now.</p>" +
+                    "<codeblock>make all</codeblock></body></topic>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<DitaParser>(files.Input, Registrations);
+
+                Assert.Equal(new[] { "Install", "Run <codeph>setup</codeph> now." }, units.Select(unit => unit.Source.ToString()));
+
+                XmlConversion.Write<DitaWriter>(files, units, unit => unit.Source.ToString() == "Install" ? "Installer" : null);
+
+                Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+                    "<!DOCTYPE topic PUBLIC \"-//OASIS//DTD DITA Topic//EN\" \"topic.dtd\">\n" +
+                    "<topic id=\"install\"><title>Installer</title><body><p>Run <codeph>setup</codeph> now.</p>" +
+                    "<codeblock>make all</codeblock></body></topic>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void TheDocBookFilterKeepsEmphasisInTheTextAndProgramListingsOutOfTheTranslation()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<article><para>Use <emphasis>care</emphasis>:</para><programlisting>rm -rf</programlisting></article>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<DocBookParser>(files.Input, Registrations);
+
+                Assert.Equal("Use <emphasis>care</emphasis>:", units.Single().Source.ToString());
+
+                XmlConversion.Write<DocBookWriter>(files, units, unit => "Attention !");
+
+                Assert.Equal("<article><para>Attention !</para><programlisting>rm -rf</programlisting></article>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void ParserRulesSavedInTheFileTypesSettingsAreTheRulesTheParserReadsBack()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<article><para>Run it:</para><programlisting>make</programlisting></article>", new UTF8Encoding(false));
+                const string id = "XML: DocBook 4.5 v 2.0.0.0";
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new DocBookComponentBuilder().PopulateDefaultSettingsBundle(bundle, id);
+                var settings = new DocBookParserSettings();
+                settings.PopulateFromSettingsBundle(bundle, id);
+                settings.TranslateRules.Add(new XmlParserTranslateRule { XPathSelector = "//programlisting", Translate = "yes" });
+                settings.SaveToSettingsBundle(bundle, id);
+
+                var units = XmlConversion.Parse<DocBookParser>(files.Input, Registrations, bundle, id);
+
+                Assert.Equal(new[] { "Run it:", "make" }, units.Select(unit => unit.Source.ToString()));
+            }
+        }
+
+        [Fact]
+        public void TheResxFilterTranslatesOnlyTheValuesOfStringResources()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<root>\n" +
+                    "  <resheader name=\"resmimetype\"><value>text/microsoft-resx</value></resheader>\n" +
+                    "  <data name=\"Greeting\" xml:space=\"preserve\"><value>Hello &lt;world&gt;</value><comment>shown first</comment></data>\n" +
+                    "  <data name=\"Logo\" type=\"System.Byte[], mscorlib\" mimetype=\"application/x-microsoft.net.object.bytearray.base64\"><value>AAEC</value></data>\n" +
+                    "</root>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<ResxParser>(files.Input, Registrations);
+
+                Assert.Equal("Hello <world>", units.Single().Source.ToString());
+
+                XmlConversion.Write<ResxWriter>(files, units, unit => "Bonjour <monde>");
+
+                Assert.Contains("<data name=\"Greeting\" xml:space=\"preserve\"><value>Bonjour &lt;monde></value><comment>shown first</comment></data>", File.ReadAllText(files.Output));
+                Assert.Contains("<value>AAEC</value>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void EntitiesTheParserDoesNotKnowStayPlaceholdersAndAreWrittenBackAsReferences()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<!DOCTYPE doc [<!ENTITY copy \"&#169;\">]>\n<doc><p>&copy; 2020 &product; &#x41;</p></doc>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<GenericXmlParser>(files.Input, Registrations);
+
+                var source = units.Single().Source;
+                Assert.Equal("\u00a9 2020 &product; A", source.ToString());
+                Assert.Equal("&product;", ((IPlaceholderTag)source[1]).Properties.TagContent);
+
+                XmlConversion.Write<GenericXmlWriter>(files, units, unit =>
+                {
+                    unit.Target.Add(Factory.CreateText(Factory.PropertiesFactory.CreateTextProperties("\u00a9 & ")));
+                    unit.Target.Add((IAbstractMarkupData)source[1].Clone());
+                    return null;
+                });
+
+                Assert.Equal("<!DOCTYPE doc [<!ENTITY copy \"&#169;\">]>\n<doc><p>\u00a9 &amp; &product;</p></doc>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void AnInlineElementAStructureElementInterruptsIsSplitAcrossParagraphsAndWrittenWhole()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<topic><title>T</title><body><p>See <b>this <note>aside</note> one</b>.</p></body></topic>", new UTF8Encoding(false));
+
+                var units = XmlConversion.Parse<DitaParser>(files.Input, Registrations);
+
+                Assert.Equal(new[] { "T", "See <b>this </b>", "aside", "<b> one</b>." }, units.Select(unit => unit.Source.ToString()));
+
+                XmlConversion.Write<DitaWriter>(files, units, unit => null);
+
+                Assert.Equal("<topic><title>T</title><body><p>See <b>this <note>aside</note> one</b>.</p></body></topic>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
+        public void EachSnifferTakesWellFormedFilesOfItsKindOnly()
+        {
+            using (var files = new TempFiles())
+            {
+                BootRegistry.RegisterAdditionalModules = Registrations;
+                using (var container = BootRegistry.Configure())
+                {
+                    var generic = container.Resolve<GenericXmlFileSniffer>();
+                    var dita = container.Resolve<DitaFileSniffer>();
+                    var resx = container.Resolve<ResxFileSniffer>();
+
+                    File.WriteAllText(files.Input, "<topic id=\"a\"><title>T</title></topic>");
+                    Assert.True(generic.Sniff(files.Input, null, null, null, null).IsSupported);
+                    Assert.True(dita.Sniff(files.Input, null, null, null, null).IsSupported);
+                    Assert.False(resx.Sniff(files.Input, null, null, null, null).IsSupported);
+
+                    File.WriteAllText(files.Input, "\uFEFF<root><data name=\"a\"><value>b</value></data></root>");
+                    var sniffInfo = resx.Sniff(files.Input, null, null, null, null);
+                    Assert.True(sniffInfo.IsSupported);
+                    Assert.Equal(65001, sniffInfo.DetectedEncoding.First.Encoding.CodePage);
+                    Assert.Equal("True", sniffInfo.GetMetaData("HasUtf8Bom"));
+
+                    File.WriteAllText(files.Input, "<topic><title>T</topic>");
+                    Assert.False(generic.Sniff(files.Input, null, null, null, null).IsSupported);
+                }
+            }
+        }
+
+        static readonly DocumentItemFactory Factory = new DocumentItemFactory();
+
+        static void Registrations(ContainerBuilder builder)
+        {
+            builder.RegisterType<GenericXmlParser>();
+            builder.RegisterType<GenericXmlWriter>();
+            builder.RegisterType<DitaFileSniffer>();
+            builder.RegisterType<DitaFileSnifferValidator>();
+            builder.RegisterType<ResxFileSniffer>();
+            builder.RegisterType<DocBookParser>();
+            builder.RegisterType<DocBookWriter>();
+            builder.RegisterType<DitaParser>();
+            builder.RegisterType<DitaWriter>();
+            builder.RegisterType<ResxParser>();
+            builder.RegisterType<ResxWriter>();
+        }
+    }
+}
