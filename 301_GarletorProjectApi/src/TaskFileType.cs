@@ -18,6 +18,10 @@ namespace Garletor.ProjectApi
 		/// </summary>
 		NoneSelected = None,
 		/// <summary>
+		/// No specific file type, as of a task that makes no files of its own: the same as None.
+		/// </summary>
+		Unspecified = None,
+		/// <summary>
 		/// What a task makes that writes a report and no files.
 		/// </summary>
 		Report = 5,
@@ -31,6 +35,11 @@ namespace Garletor.ProjectApi
 		/// its target language files), as against its reference files.
 		/// </summary>
 		ProjectSourceFile = TranslatableFile,
+		/// <summary>
+		/// The names the target generation tasks give the file types they take and make.
+		/// </summary>
+		AnyTranslatableOrOriginalFile = TranslatableFile,
+		BilingualTargetFile = BilingualTarget,
 		/// <summary>
 		/// A bilingual file, in the source language or a target language.
 		/// </summary>

@@ -145,10 +145,18 @@ namespace Garletor.ProjectApi.Implementation
                 {
                     throw new ProjectApiException(ErrorMessages.AutomaticTaskExecuter_NoFileTypeManager);
                 }
+                // The file types read their settings from the project's.
+                manager.SettingsBundle = _task.ProjectImpl.Settings;
                 ILanguageFile languageFile = file.LanguageFile;
                 string outputFolder = Path.Combine(executingTask.WorkingFolder, file.Id.ToString());
                 Directory.CreateDirectory(outputFolder);
                 string outputPath = Path.Combine(outputFolder, Path.GetFileName(file.LocalFilePath));
+                // The converter writes a bilingual document, named with the bilingual file type's extension.
+                string bilingualExtension = "." + manager.DefaultBilingualFileTypeDefinition.FileTypeInformation.DefaultFileExtension.TrimStart('.');
+                if (!outputPath.EndsWith(bilingualExtension, StringComparison.OrdinalIgnoreCase))
+                {
+                    outputPath += bilingualExtension;
+                }
                 EventHandler<MessageEventArgs> messageHandler = (sender, e) => file.ReportMessage(e.Origin, e.Message, ToMessageLevel(e.Level), e.FromLocation, e.UptoLocation);
                 IMultiFileConverter converter = manager.GetConverterToDefaultBilingual(new[] { file.LocalFilePath }, outputPath,
                     languageFile == null || languageFile.IsSource ? null : languageFile.Language, null, messageHandler);

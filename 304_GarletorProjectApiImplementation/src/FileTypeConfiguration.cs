@@ -13,8 +13,8 @@ namespace Garletor.ProjectApi.Implementation
         private readonly FileTypeManagerConfiguration _configuration = new FileTypeManagerConfiguration("FileTypeManagerConfiguration");
         private readonly FileTypeManagerConfiguration _subContentConfiguration = new FileTypeManagerConfiguration("SubContentFileTypeManagerConfiguration");
 
-        /// <param name="filterManager">The file type manager of the file-type framework; null where
-        /// no manager was handed to the projects provider.</param>
+        /// <param name="filterManager">The file type manager of the file-type framework (the
+        /// projects provider's); null where there is no projects provider.</param>
         public FileTypeConfiguration(IFileTypeManager filterManager)
         {
             _filterManager = filterManager;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.Core.Globalization;
+using Garletor.FileTypeSupport.Framework.Integration;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi.Implementation.Repositories;
 using Garletor.ProjectApi.Server;
@@ -35,6 +36,7 @@ namespace Garletor.ProjectApi.Implementation
         private readonly List<Project> _projects = new List<Project>();
         private readonly List<ProjectTemplate> _projectTemplates = new List<ProjectTemplate>();
         private string _localDataFolder;
+        private IFileTypeManager _fileTypeManager;
 
         internal ProjectsProvider(Application application, string localDataFolder, IServerEvents serverEvents)
         {
@@ -64,9 +66,14 @@ namespace Garletor.ProjectApi.Implementation
 
         /// <summary>
         /// The file type manager of the file-type framework that the projects read their files
-        /// with; null until the host hands one over.
+        /// with: the one the host hands over, else the framework's manager of the file types the
+        /// installed plug-ins declare.
         /// </summary>
-        public IFileTypeManager FileTypeManager { get; set; }
+        public IFileTypeManager FileTypeManager
+        {
+            get { return _fileTypeManager ?? (_fileTypeManager = new PocoFilterManager(true)); }
+            set { _fileTypeManager = value; }
+        }
 
         /// <summary>
         /// Resolves the operations projects run through <see cref="IProject.ExecuteOperation"/>;

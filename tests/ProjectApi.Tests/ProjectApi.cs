@@ -20,11 +20,21 @@ namespace Garletor.ProjectApi.Tests
 
         /// <summary>
         /// The automation starts the platform, which looks for the program's plug-ins in the Plugins folder
-        /// beside its assemblies, as an installed program has it; the test runner's copies of them have none.
+        /// beside its assemblies, as an installed program has it; the test runner's copies of them have the
+        /// file types' manifests only, which the test project puts beside its assemblies.
         /// </summary>
         static ProjectApi()
         {
-            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins"));
+            var plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
+            var manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
+            Directory.CreateDirectory(plugins);
+            if (!string.Equals(Path.GetFullPath(plugins), Path.GetFullPath(manifests)) && Directory.Exists(manifests))
+            {
+                foreach (var manifest in Directory.GetFiles(manifests))
+                {
+                    File.Copy(manifest, Path.Combine(plugins, Path.GetFileName(manifest)), true);
+                }
+            }
         }
 
         public ProjectApi()

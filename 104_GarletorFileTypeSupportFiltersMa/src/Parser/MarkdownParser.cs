@@ -8,6 +8,7 @@ using Garletor.FileTypeSupport.Filters.Markdown.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Markdown.Messaging;
 using Garletor.FileTypeSupport.Filters.Markdown.Messaging.Configuration;
 using Garletor.FileTypeSupport.Filters.Markdown.Settings;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -18,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Parser
     /// Parses the whole input file in one ParseNext call and publishes the document on the message
     /// bus for handlers to turn into bilingual content.
     /// </summary>
-    class MarkdownParser : AbstractBilingualFileTypeComponent, IBilingualParser, ISettingsAware, IProgressReporter,
+    class MarkdownParser : AbstractBilingualFileTypeComponent, IBilingualParser, INativeContentCycleAware, ISettingsAware, IProgressReporter,
         IPublishSubcontent
     {
         public event EventHandler<ProgressEventArgs> Progress;

@@ -12,6 +12,7 @@ using Garletor.FileTypeSupport.Filters.DotNetLibraries.Writer.SatelliteWriters;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.Core.Settings;
 
 namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Writer
@@ -21,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Writer
     /// SetFileProperties, ProcessParagraphUnit for each unit, then FileComplete;
     /// SetOutputProperties must come before FileComplete.
     /// </summary>
-    internal class DotNetLibrariesWriter: AbstractBilingualFileTypeComponent, IBilingualWriter
+    internal class DotNetLibrariesWriter: AbstractBilingualFileTypeComponent, IBilingualWriter, ISettingsAware
     {
         #region Fields
 

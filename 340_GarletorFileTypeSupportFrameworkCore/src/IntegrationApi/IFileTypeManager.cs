@@ -42,7 +42,8 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         IFileTypeDefinition CreateFileTypeDefinition(string fileTypeDefinitionId, FileTypeProfile profile);
 
         /// <summary>
-        /// The definition whose sniffer is most sure it supports the file, with what it found; null when none supports it.
+        /// The first definition, in order, that is enabled, whose file name pattern the file matches and whose sniffer
+        /// supports the file, with what the sniffer found; null when none supports it.
         /// </summary>
         Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, INativeTextLocationMessageReporter messageReporter);
 
@@ -84,14 +85,21 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         IMultiFileConverter GetConverterToDefaultBilingual(IBilingualParser parser, string bilingualOutputFilePath);
 
         /// <summary>
-        /// A converter from a bilingual document to native files.
-        /// </summary>
-        /// <summary>
         /// A converter that reads the file through the file type that supports it, with no output of its own: the
         /// processors added to it see the content.
         /// </summary>
         IMultiFileConverter GetConverter(string filePath, EventHandler<MessageEventArgs> messageHandler);
 
+        /// <summary>
+        /// A converter from a bilingual document to native files, each written beside the bilingual document under
+        /// the name its file type proposes (the original file's name).
+        /// </summary>
         IMultiFileConverter GetConverterToNative(string bilingualFilePath, EventHandler<MessageEventArgs> messageHandler);
+
+        /// <summary>
+        /// A converter from a bilingual document to native files, each written in the output folder under the name its
+        /// file type proposes (the original file's name).
+        /// </summary>
+        IMultiFileConverter GetConverterToNative(string bilingualFilePath, string outputFolder, EventHandler<MessageEventArgs> messageHandler);
     }
 }

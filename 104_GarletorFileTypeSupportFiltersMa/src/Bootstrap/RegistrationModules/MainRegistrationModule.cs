@@ -4,6 +4,7 @@ using Garletor.FileTypeSupport.Filters.Markdown.Contexts;
 using Garletor.FileTypeSupport.Filters.Markdown.Messaging;
 using Garletor.FileTypeSupport.Filters.Markdown.Messaging.Configuration;
 using Garletor.FileTypeSupport.Filters.Markdown.Parser;
+using IParser = Garletor.FileTypeSupport.Filters.Markdown.Parser.IParser;
 using Garletor.FileTypeSupport.Filters.Markdown.Processors;
 using Garletor.FileTypeSupport.Filters.Markdown.QuickTags;
 using Garletor.FileTypeSupport.Filters.Markdown.Sniffer;

@@ -2,7 +2,6 @@ using Markdig.Syntax;
 using Markdig.Syntax.Inlines;
 using Garletor.FileTypeSupport.Filters.Markdown.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Markdown.Extensions;
-using Garletor.FileTypeSupport.Filters.Markdown.Helpers;
 using Garletor.FileTypeSupport.Filters.Markdown.Messaging;
 using Garletor.FileTypeSupport.Filters.Markdown.Services.Parser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;

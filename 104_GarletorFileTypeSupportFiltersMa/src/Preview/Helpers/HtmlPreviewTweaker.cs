@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using HtmlAgilityPack;
 using Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging;
+using PreviewImageUtils = Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging.PreviewImageUtils;
 using Garletor.FileTypeSupport.Filters.Markdown.Constants;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.HtmlTweaking;

@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.Markdown.Extensions;
-using Garletor.FileTypeSupport.Filters.Markdown.Services.Output.Events;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Framework.NativeApi;

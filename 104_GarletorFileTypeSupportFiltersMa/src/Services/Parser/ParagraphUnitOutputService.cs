@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.Markdown.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Markdown.Extensions;
-using Garletor.FileTypeSupport.Filters.Markdown.Services.Output.Events;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Parser

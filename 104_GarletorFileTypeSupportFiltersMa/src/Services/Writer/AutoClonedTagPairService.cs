@@ -1,7 +1,6 @@
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.Markdown.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Markdown.Extensions;
-using Garletor.FileTypeSupport.Filters.Markdown.Interfaces;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 

@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Filters.Markdown.Interfaces;
 using Garletor.FileTypeSupport.Filters.Markdown.QuickTags;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi.QuickInserts;

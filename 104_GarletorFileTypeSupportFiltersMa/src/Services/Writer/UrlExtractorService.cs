@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using Garletor.FileTypeSupport.Filters.Markdown.Interfaces;
 
 namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Writer
 {

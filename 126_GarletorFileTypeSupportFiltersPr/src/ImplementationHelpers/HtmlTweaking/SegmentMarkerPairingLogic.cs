@@ -16,7 +16,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.H
             BreakUpMarkerAroundExistingTags,
             SplitPreExisingSegmentMarkers = BreakUpMarkerAroundExistingTags,
             NoHandling = BreakUpMarkerAroundExistingTags,
-            Ignore = NoHandling
+            Ignore = NoHandling,
+            OutputNode = BreakUpMarkerAroundExistingTags
         }
 
         /// <summary>

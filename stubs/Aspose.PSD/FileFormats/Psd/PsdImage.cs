@@ -11,6 +11,16 @@ namespace Aspose.PSD.FileFormats.Psd
 
         public override FileFormat FileFormat => FileFormat.Psd;
 
+        /// <summary>
+        /// The layers of the image, which the stand-in cannot read.
+        /// </summary>
+        public Layers.Layer[] Layers => throw new NotSupportedException("The Aspose.PSD stand-in reads no layers of a Photoshop image.");
+
+        public void Save(string filePath)
+        {
+            throw new NotSupportedException("The Aspose.PSD stand-in cannot write a Photoshop image.");
+        }
+
         public override void Save(string filePath, ImageOptionsBase options)
         {
             throw new NotSupportedException("The Aspose.PSD stand-in cannot draw a Photoshop image as a picture.");

@@ -48,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Parser.Resx.Common
             return false;
         }
 
-        public static bool IsWinFormText(string property)
+        public static bool IsWinFormText(this string property)
         {
             // Any property starting with "Items" counts, covering indexed list entries such as
             // "Items", "Items1" and "Items2".
