@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using Garletor.DesktopEditor.Control;
 using Garletor.DesktopEditor.EditorApi;
 using ITextProperties = Garletor.FileTypeSupport.Framework.NativeApi.ITextProperties;
 using IPlaceholderTag = Garletor.FileTypeSupport.Framework.BilingualApi.IPlaceholderTag;
@@ -279,6 +280,11 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
 public class SourceEditFocusCommand : Garletor.DesktopEditor.EditorApi.Implementation.AbstractCollectiveUndoCommand, IDisposable
     {
         private IFrameworkEditControl _SourceControl;
+
+        public SourceEditFocusCommand(string name, IFrameworkEditControl sourceControl) : base(name)
+        {
+            _SourceControl = sourceControl;
+        }
         
         public override void Do() {}
         public override void Undo()
@@ -295,7 +301,7 @@ public class SourceEditFocusCommand : Garletor.DesktopEditor.EditorApi.Implement
         }
     }
 
-internal class FrameworkStartEndNode : AbstractFrameworkNode, IChangeableStartEndNode
+internal partial class FrameworkStartEndNode : AbstractFrameworkNode, IChangeableStartEndNode
     {
         internal unsafe FrameworkStartEndNode(Tree.StartEndField* pco_field) : base((Tree.TreeField*)pco_field)
         {

@@ -32,6 +32,13 @@ public class ChangeDocumentPropertiesCommand : Garletor.DesktopEditor.EditorApi.
 
     #endregion
 
+    public ChangeDocumentPropertiesCommand(string commandName, BilingualDocument bilingualDocument, Garletor.FileTypeSupport.Framework.BilingualApi.IDocumentProperties newProperties)
+        : base(commandName)
+    {
+        _BilingualDocument = bilingualDocument;
+        _newProperties = newProperties;
+    }
+
     public override void Do()
     {
         // The old properties are captured when Do runs, not when the command is built, so Undo

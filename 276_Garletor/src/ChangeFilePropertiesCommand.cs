@@ -11,6 +11,14 @@ public class ChangeFilePropertiesCommand : AbstractCollectiveUndoCommand, System
 {
 	
 	// Methods
+	public ChangeFilePropertiesCommand(string commandName, BilingualDocument bilingualDocument, IFileProperties newProperties, IFileProperties oldProperties):
+		base(commandName)
+	{
+		_BilingualDocument = bilingualDocument;
+		_newProperties = newProperties;
+		_oldProperties = oldProperties;
+	}
+	
 	public override void Do()
 	{
 		_BilingualDocument.v_ChangeFileProperties(_newProperties, _oldProperties);

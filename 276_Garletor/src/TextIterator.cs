@@ -2,7 +2,7 @@ using System;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.DesktopEditor.EditorApi.Implementation;
 
-class TextIterator : AbstractTextIterator
+partial class TextIterator : AbstractTextIterator
 {
 	protected TextIterator(TextIterator other) : base(other)
 	{

@@ -21,6 +21,14 @@ namespace Garletor.DesktopEditor.EditorApi
 			_CurrentNode = startNode;
 		}
 
+		/// <summary>
+		/// Starts at a node of any kind: a content node itself, or a container's first content node.
+		/// </summary>
+		public ContentNodeIterator(IAbstractNode startNode)
+		{
+			_CurrentNode = startNode as IAbstractContentNode ?? (startNode == null ? null : GetFirstContentNode(startNode));
+		}
+
 		public ContentNodeIterator(IAbstractContentNode startNode, IAbstractContentNode endNode)
 			: this(startNode)
 		{

@@ -163,6 +163,23 @@ internal class FormattingConverter : IFormattingVisitor
         }
     }
 
+    public virtual unsafe void VisitFontName(FontName item)
+    {
+        if (pco_Formatting != null)
+        {
+            // The face name is cut to the 31 characters the native block holds.
+            string name = item.Value ?? string.Empty;
+            int length = Math.Min(name.Length, 31);
+            b_FormattingChanged = b_FormattingChanged || new string(pco_Formatting->sz_FaceName) != name.Substring(0, length);
+            for (int i = 0; i < length; i++)
+            {
+                pco_Formatting->sz_FaceName[i] = name[i];
+            }
+            pco_Formatting->sz_FaceName[length] = '\0';
+            GC.KeepAlive(this);
+        }
+    }
+
     public virtual void VisitUnknownFormatting(UnknownFormatting item)
     {
         return;

@@ -3,7 +3,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
     /// <summary>
     /// Base class for collective undo command implementation.
     /// </summary>
-    public abstract class AbstractCollectiveUndoCommand : ICollectiveUndoCommand
+    public abstract class AbstractCollectiveUndoCommand : ICollectiveUndoCommand, System.IDisposable
     {
         #region Construction
         /// <summary>
@@ -42,6 +42,16 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
         }
 
         public abstract void Undo();
+        #endregion
+
+        #region IDisposable Members
+        /// <summary>
+        /// Called when the undo buffer lets go of the command. The base holds nothing to release; a command that
+        /// holds something overrides it.
+        /// </summary>
+        public virtual void Dispose()
+        {
+        }
         #endregion
     }
 }

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 namespace Garletor.DesktopEditor.Control
 {
 	using System;
-	using Tag;
 	using Tree;
 	using Garletor.DesktopEditor.EditorApi;
 	using Garletor.FileTypeSupport.Framework.BilingualApi;

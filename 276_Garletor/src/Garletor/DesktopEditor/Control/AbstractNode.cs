@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using Tag;
 using Tree;
 
 namespace Garletor.DesktopEditor.Control

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using Tag;
 using Garletor.DesktopEditor.EditorApi;
 
 namespace Garletor.DesktopEditor.Control
@@ -10,7 +9,6 @@ namespace Garletor.DesktopEditor.Control
 	using Garletor.FileTypeSupport.Framework.NativeBridge;
 	using Garletor.FileTypeSupport.Framework.BilingualApi;
 	using System.Runtime.ExceptionServices;
-	using Garletor.FileTypeSupport.Framework.Implementation.TranslatableSegmentationApi;
 
 	[Serializable]
 	unsafe class FrameworkDocumentFragment : FrameworkContainerNode, IDocumentFragment

@@ -1,0 +1,7 @@
+// Opaque native types of the editor engine (C++/CLI): the engine itself is not in the source, so these are
+// declared only so that 276's own code, which passes them around by pointer, compiles.
+// The engine's tag formats.
+namespace Format
+{
+    public struct CT_TagFormat { }
+}

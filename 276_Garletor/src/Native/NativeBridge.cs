@@ -1,0 +1,7 @@
+// Opaque native types of the editor engine (C++/CLI): the engine itself is not in the source, so these are
+// declared only so that 276's own code, which passes them around by pointer, compiles.
+// The bridge's iterator over a container field's children.
+namespace Garletor.FileTypeSupport.Framework.NativeBridge
+{
+    public struct NativeIterator { }
+}
