@@ -33,13 +33,39 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         }
 
         /// <summary>
+        /// Extracts a package read from a stream into a new temporary folder, which the caller
+        /// owns; the stream is left open.
+        /// </summary>
+        public static string Extract(Stream archiveStream)
+        {
+            string extractionDirectory;
+            using (TempFileManager tempFileManager = new TempFileManager())
+            {
+                extractionDirectory = tempFileManager.FilePath;
+            }
+
+            new FastZip().ExtractZip(archiveStream, extractionDirectory, FastZip.Overwrite.Always, null, null, null, true, false);
+
+            return extractionDirectory;
+        }
+
+        /// <summary>
         /// Compresses the specified directory path.
         /// </summary>
         /// <param name="directoryPath">The directory path.</param>
         /// <param name="targetZip">The target zip.</param>
         public static void Compress(string directoryPath, string targetZip)
         {
-            using (ZipOutputStream output = new ZipOutputStream(File.Create(targetZip)))
+            Compress(directoryPath, File.Create(targetZip), true);
+        }
+
+        /// <summary>
+        /// Writes the folder's files as a package to the stream, which is closed with the package
+        /// only when the package owns it.
+        /// </summary>
+        public static void Compress(string directoryPath, Stream targetStream, bool isStreamOwner)
+        {
+            using (ZipOutputStream output = new ZipOutputStream(targetStream) { IsStreamOwner = isStreamOwner })
             {
                 // Top-level files go in first, followed by each subfolder recursively, so entries
                 // appear in directory-walk order.

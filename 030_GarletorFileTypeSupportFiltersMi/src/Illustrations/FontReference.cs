@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader.DocumentPart;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Illustrations
 {

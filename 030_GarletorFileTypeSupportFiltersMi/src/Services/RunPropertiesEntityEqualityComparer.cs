@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Formatting.DrawingRunProperties;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Formatting;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
 {

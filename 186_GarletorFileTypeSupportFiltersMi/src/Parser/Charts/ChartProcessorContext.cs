@@ -16,7 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Cha
 
         public void SetActiveChartTitle()
         {
-            CurrentChartTitleType = ChartTitleType.Default;
+            CurrentChartTitleType = ChartTitleType.Chart;
         }
 
         public void SetActiveAxisTitle()

@@ -26,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Com
 			//First comes the author of that comment (<cm authorId="0">)
 			//Then the content of that comment (which comes as an element text). ( <text>text translation</text>)
 
-			bool isTextNode = entity.EntityType == EntityType.RelevantTextNode;
+			bool isTextNode = entity.EntityType == EntityType.Text;
 			if (isTextNode == false)
 			{
 				return false;

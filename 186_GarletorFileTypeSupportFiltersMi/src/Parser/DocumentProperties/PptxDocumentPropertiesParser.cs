@@ -56,7 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Doc
 
             _summaryPropertiesParserService.ParseCoreProperties(_documentPropertiesParserContext.CorePropertiesFilePath);
 
-            OutputParagraphUnits(DocumentPropertyType.CoreProperty, "DocumentPropertyName");
+            OutputParagraphUnits(DocumentPropertyType.Core, "DocumentPropertyName");
         }
 
         private void ParseExtendedProperties()
@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Doc
 
             _summaryPropertiesParserService.ParseExtendedProperties(_documentPropertiesParserContext.ExtendedPropertiesFilePath);
 
-            OutputParagraphUnits(DocumentPropertyType.ExtendedProperty, "DocumentPropertyName");
+            OutputParagraphUnits(DocumentPropertyType.Extended, "DocumentPropertyName");
         }
 
         private void ParseCustomProperties()

@@ -81,10 +81,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
                 container.Register(c => new TextBodyRoute(c.Resolve<DrawingFormattingContext>(),c.Resolve<IllustrationProcessorContext>(),c.Resolve<SlideContentLocator>()));
                 container.Register(c => new TextBodyDispatchConfiguration(c));
                 container.Register(c => new DrawingParagraphRoute(c.Resolve<DrawingTextContext>(), c.Resolve<GarletorFrameworkService>(), c.Resolve<DrawingRunPropertiesTagPairMerger>(), c.Resolve<TextBoxParagraphUnitOutputService>(),c.Resolve<SlideContentLocator>(),c.Resolve<IllustrationWithTextBoxProcessor>()));
-                // ContextInfoContext is created here rather than resolved. Each output service
-                // built by this factory therefore gets its own context, which is not shared with
-                // AltTextParagraphUnitOutputService.
-                container.Register(c => new TextBoxParagraphUnitOutputService(c.Resolve<Func<IBilingualContentHandler>>(), c.Resolve<ISourceLanguageProvider>(), c.Resolve<DrawingTextContext>(), new ContextInfoContext(), c.Resolve<GarletorFrameworkService>(),c.Resolve<DrawingTextParagraphFormattingService>(), c.Resolve<IllustrationContentLocator>()));
+                // The output services take the shared ContextInfoContext, so each paragraph unit
+                // gets the contexts (slide, section, master page) entered around it.
+                container.Register(c => new TextBoxParagraphUnitOutputService(c.Resolve<Func<IBilingualContentHandler>>(), c.Resolve<ISourceLanguageProvider>(), c.Resolve<DrawingTextContext>(), c.Resolve<ContextInfoContext>(), c.Resolve<GarletorFrameworkService>(),c.Resolve<DrawingTextParagraphFormattingService>(), c.Resolve<IllustrationContentLocator>()));
                 container.Register(c => new DrawingParagraphDispatchRoute(c.Resolve<ActiveDispatchRoutesService>(), c.Resolve<DrawingParagraphDispatchConfiguration>(), c.Resolve<SlideContentLocator>(),c.Resolve<IllustrationProcessorContext>(), container.Resolve<PowerPointParserContext>()));
                 container.Register(c => new DrawingParagraphDispatchConfiguration(c));
                 container.Register(c => new NonVisualShapePropertiesDispatchConfiguration(c));
@@ -110,13 +109,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
                 container.Register(c => new GroupPropertiesDispatchConfiguration(c));
                 container.Register(c => new GroupPropertiesDispatchRoute(c.Resolve<DispatchContext>(), c.Resolve<ActiveDispatchRoutesService>(), c.Resolve<GroupPropertiesDispatchConfiguration>()));
                 container.Register(c => new ShapeTreeRoute(c.Resolve<DrawingContext>(),c.Resolve<SlideContentLocator>()));
-                // This service also builds its own ContextInfoContext, so alt-text context state
-                // stays apart from text-box context state.
+                // This service also takes the shared ContextInfoContext.
                 container.Register(c => new AltTextParagraphUnitOutputService(
                                                                                 c.Resolve<GarletorFrameworkService>(),
                                                                                 c.Resolve<Func<IBilingualContentHandler>>(),
                                                                                 c.Resolve<IllustrationContentLocator>(),
-                                                                                new ContextInfoContext()));
+                                                                                c.Resolve<ContextInfoContext>()));
 
                 container.Register(c => new GraphicFrameDispatchConfiguration(c));
                 container.Register(c => new GraphicFrameDispatchRoute(c.Resolve<ActiveDispatchRoutesService>(), c.Resolve<GraphicFrameDispatchConfiguration>()));

@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Fie
         public bool CanHandle(Entity entity)
         {
             // Only text or whitespace directly inside a "t" element is taken as the field value.
-            if (entity.EntityType != EntityType.Text && entity.EntityType != EntityType.TextWhitespace)
+            if (entity.EntityType != EntityType.Text && entity.EntityType != EntityType.Whitespace)
                 return false;
 
             var scope = _scopeContext.CurrentScope;

@@ -17,6 +17,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Hyp
         {
             // Each route gets the extractor resolved from the container, so the routes all feed
             // the same context and locator.
+            container.Register(c => new IllustrationHyperlinksContext()).AsSingleInstance();
+
             container.Register(c => new HyperlinkRoute(c.Resolve<HyperlinkExtractor>()));
 
             container.Register(c => new HyperlinkInsideTextBodyRoute(

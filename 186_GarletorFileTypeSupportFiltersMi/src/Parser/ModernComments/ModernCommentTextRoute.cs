@@ -26,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Mod
 		{
 			// Only value and whitespace entities carry text; whitespace is kept so spaces between
 			// words are not lost.
-			if (entity.EntityType != EntityType.Value && entity.EntityType != EntityType.WhiteSpace)
+			if (entity.EntityType != EntityType.Text && entity.EntityType != EntityType.Whitespace)
 			{
 				return false;
 			}

@@ -2,8 +2,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader.ReaderData;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Stores;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Drawings;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Tables

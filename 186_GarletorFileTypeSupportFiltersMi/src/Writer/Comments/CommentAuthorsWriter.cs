@@ -71,7 +71,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 			return false;
 		}
 		
-		private static bool ShouldWriteStudioCommentsToTarget(Settings.Settings settings)
+		private static bool ShouldWriteStudioCommentsToTarget(Settings.PowerPointSettings settings)
 		{
 			return settings.CommonSettings.WriteStudioCommentsToTarget;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Comments;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Presentation.Comments;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Comments
 {

@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Dra
 			LanguageType targetLanguageType = LanguageCulture.GetLanguageType(_powerPointWriterContext.TargetLanguage);
 
 			return sourceLanguageType != targetLanguageType &&
-			       (sourceLanguageType == LanguageType.Rtl || targetLanguageType == LanguageType.Rtl);
+			       (sourceLanguageType == LanguageType.Bidi || targetLanguageType == LanguageType.Bidi);
 		}
 
 		private void OverrideAlignmentAttributeFrom(

@@ -31,13 +31,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Fon
         public void Consume(Entity entity)
         {
             // A fresh font per element keeps fonts from one element out of the next.
-            if (entity.EntityType == EntityType.OpenedTagWithContent)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 _fontMappingContext.CurrentDrawingFont = new DrawingFont();
             }
 
             // Self-closing run properties never create a new font and are not processed here.
-            if (entity.EntityType != EntityType.ClosedTag)
+            if (entity.EntityType != EntityType.EndTag)
             {
                 return;
             }
@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Fon
             // latin child writes the other fonts unchanged.
             if (IsEntityDefaultOrAbsent(_fontMappingContext.CurrentDrawingFont.LatinFontTypeface, LanguageType.Latin) ||
                 IsEntityDefaultOrAbsent(_fontMappingContext.CurrentDrawingFont.EastAsianFontTypeface, LanguageType.EastAsian) ||
-                IsEntityDefaultOrAbsent(_fontMappingContext.CurrentDrawingFont.ComplexScriptFontTypeface, LanguageType.ComplexScript))
+                IsEntityDefaultOrAbsent(_fontMappingContext.CurrentDrawingFont.ComplexScriptFontTypeface, LanguageType.Bidi))
             {
                 WriteFontEntities();
                 return;                

@@ -24,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Han
 
         public void Configure(IDispatcher dispatcher)
         {
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<Common.ScopeContextRoute>());
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<Core.Routes.Common.ScopeContextRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<HandoutMasterNamespaceRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<HandoutMasterTextWriterRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<ListLevelParagraphPropertiesRoute>());

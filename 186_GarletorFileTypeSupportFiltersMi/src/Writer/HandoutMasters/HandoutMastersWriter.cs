@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Archive;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Drawings;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.HandoutMasters

@@ -57,7 +57,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Hyp
                 return;
             }
 
-            var xmlDocument = _xmlDocumentService.Load(sourceIllustrationRelName, preserveWhiteSpace: false);
+            var xmlDocument = _xmlDocumentService.Load(sourceIllustrationRelName, preserveWhitespace: false);
             var xmlRoot = xmlDocument.Root;
           
             UpdateTargetAttributeForHyperlinks(xmlRoot, illustrationFileRelativePath);

@@ -1,5 +1,6 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using MarkupReader = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.ModernComments
 {

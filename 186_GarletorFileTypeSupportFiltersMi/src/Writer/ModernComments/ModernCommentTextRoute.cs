@@ -32,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Mod
 
         public bool CanHandle(Entity entity)
         {
-            if (entity.EntityType != EntityType.OpeningTag)
+            if (entity.EntityType != EntityType.StartTag)
             {
                 return false;
             }
