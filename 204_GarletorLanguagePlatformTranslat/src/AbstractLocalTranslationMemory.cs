@@ -84,6 +84,17 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public LanguageResourceBundleCollection LanguageResourceBundles => _languageResourceBundles;
 
+		/// <summary>
+		/// The language resources kept with the memory (abbreviations, ordinal followers, variables, segmentation
+		/// rules …), with their data; none where the memory's service keeps none.
+		/// </summary>
+		public TranslationMemoryImpl.LanguageResource[] GetLanguageResources()
+		{
+			return InternalTranslationMemory.Service is TranslationMemoryImpl.TranslationMemoryService service
+				? service.GetTranslationMemoryLanguageResources(InternalTranslationMemory.Container, Setup.ResourceId, true)
+				: new TranslationMemoryImpl.LanguageResource[0];
+		}
+
 		public LanguagePair LanguageDirection => Setup.LanguageDirection;
 
 		public ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections =>
@@ -141,6 +152,23 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public TranslationMethod TranslationMethod => InternalTranslationMemory.TranslationMethod;
 
 		public virtual bool IsReadOnly => InternalTranslationMemory.IsReadOnly;
+
+		/// <summary>
+		/// A local memory grants what it was opened for: viewing, reading and exporting always,
+		/// changes unless it is read-only.
+		/// </summary>
+		public bool HasPermission(string permission)
+		{
+			switch (permission)
+			{
+				case "tm.view":
+				case "tm.readtu":
+				case "tm.exporttu":
+					return true;
+				default:
+					return !IsReadOnly;
+			}
+		}
 
 		/// <summary>A local memory is named by its URI alone: it has no state of its own to keep.</summary>
 		public string SerializeState()

@@ -55,6 +55,16 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public string FilePath { get; }
 
+		/// <summary>
+		/// The user the memory records as adding and changing units where they name none; the user running the
+		/// program unless set.
+		/// </summary>
+		public string UserName
+		{
+			get => InternalTranslationMemory.Container.UserNameOverride;
+			set => InternalTranslationMemory.Container.UserNameOverride = value;
+		}
+
 		public override Uri Uri => GetFileBasedTranslationMemoryUri(FilePath);
 
 		public static bool IsFileBasedTranslationMemory(Uri uri)

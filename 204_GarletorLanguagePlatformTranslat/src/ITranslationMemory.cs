@@ -22,6 +22,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		string CreationUserName { get; }
 
+		/// <summary>Whether the memory grants the permission, such as "tm.view" or "tm.writetu".</summary>
+		bool HasPermission(string permission);
+
 		/// <summary>The fields the memory's units can carry values for.</summary>
 		FieldDefinitions FieldDefinitions { get; }
 

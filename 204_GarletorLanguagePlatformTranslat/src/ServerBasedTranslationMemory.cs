@@ -1,14 +1,38 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Web;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A translation memory on a translation memory server, named by a URI of a scheme that begins with "sdltm.http"
-	/// followed by the server's address. What the signed-in user may do in it is the server's to say.
+	/// followed by the server's address, with the memory's organization path and name in its query. What the
+	/// signed-in user may do in it is the server's to say. Every call goes to the server through the
+	/// <see cref="TranslationProviderServer"/> the memory was opened from; changed properties are kept until
+	/// <see cref="Save"/>.
 	/// </summary>
-	public abstract class ServerBasedTranslationMemory
+	public class ServerBasedTranslationMemory : ITranslationMemory
 	{
 		private const string ServerBasedTranslationMemorySchemePrefix = "sdltm.http";
+		private const string OrganizationPathParameter = "orgPath";
+		private const string NameParameter = "tmName";
+
+		private FieldDefinitions _fieldDefinitions;
+		private LanguageResourceBundleCollection _languageResourceBundles;
+		private ProviderStatusInfo _statusInfo = new ProviderStatusInfo(true, null);
+		private bool? _isReadOnly;
+
+		internal ServerBasedTranslationMemory(TranslationProviderServer translationProviderServer, TranslationMemoryEntity entity)
+		{
+			TranslationProviderServer = translationProviderServer ?? throw new ArgumentNullException(nameof(translationProviderServer));
+			Entity = entity ?? throw new ArgumentNullException(nameof(entity));
+		}
 
 		public static bool IsServerBasedTranslationMemory(Uri uri)
 		{
@@ -16,8 +40,274 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
+		/// The URI of the memory at <paramref name="path"/> (its organization's path, a slash and its name) on the
+		/// server at <paramref name="serverUri"/>.
+		/// </summary>
+		public static Uri GetServerBasedTranslationMemoryUri(Uri serverUri, string path)
+		{
+			int separator = path.LastIndexOf('/');
+			string organizationPath = separator <= 0 ? "/" : path.Substring(0, separator);
+			string name = path.Substring(separator + 1);
+			return new Uri("sdltm." + serverUri.GetLeftPart(UriPartial.Path).TrimEnd('/') + "/?" + OrganizationPathParameter + "="
+				+ Uri.EscapeDataString(organizationPath) + "&" + NameParameter + "=" + Uri.EscapeDataString(name));
+		}
+
+		/// <summary>
+		/// The path of the memory a server-based memory's URI names: its organization's path, a slash and its name.
+		/// </summary>
+		public static string GetServerBasedTranslationMemoryPath(Uri uri)
+		{
+			if (!IsServerBasedTranslationMemory(uri))
+				throw new ArgumentException("Not a server-based translation memory URI: " + uri, nameof(uri));
+			var query = HttpUtility.ParseQueryString(uri.Query);
+			string organizationPath = query[OrganizationPathParameter] ?? "/";
+			return organizationPath.TrimEnd('/') + "/" + query[NameParameter];
+		}
+
+		/// <summary>The server the memory is on, and the client its calls go through.</summary>
+		public TranslationProviderServer TranslationProviderServer { get; }
+
+		internal TranslationMemoryEntity Entity { get; private set; }
+
+		public Guid Id => Entity.UniqueId ?? Guid.Empty;
+
+		/// <summary>The path of the organization the memory belongs to.</summary>
+		public string ParentResourceGroupPath => Entity.ParentResourceGroupPath;
+
+		public Uri Uri => GetServerBasedTranslationMemoryUri(TranslationProviderServer.Uri, (ParentResourceGroupPath ?? string.Empty).TrimEnd('/') + "/" + Name);
+
+		public ProviderStatusInfo StatusInfo => _statusInfo;
+
+		/// <summary>
+		/// Reads the memory from the server again; the status tells whether that worked, and why not.
+		/// </summary>
+		public void RefreshStatusInfo()
+		{
+			try
+			{
+				Entity = TranslationProviderServer.Service.GetTranslationMemoryByUniqueId(Id, new string[0]) ?? Entity;
+				_statusInfo = new ProviderStatusInfo(true, null);
+			}
+			catch (Exception e)
+			{
+				_statusInfo = new ProviderStatusInfo(false, e.Message);
+			}
+		}
+
+		public string Name
+		{
+			get => Entity.Name;
+			set => Entity.Name = value;
+		}
+
+		public string Description
+		{
+			get => Entity.Description;
+			set => Entity.Description = value;
+		}
+
+		public string Copyright
+		{
+			get => Entity.Copyright;
+			set => Entity.Copyright = value;
+		}
+
+		public DateTime CreationDate => Entity.CreationDate ?? DateTime.MinValue;
+
+		/// <summary>The server does not tell who created a memory: null.</summary>
+		public string CreationUserName => null;
+
+		/// <summary>The fields of the memory's field template, read from the server when first asked for.</summary>
+		public FieldDefinitions FieldDefinitions
+		{
+			get
+			{
+				if (_fieldDefinitions == null)
+				{
+					Guid? templateId = Entity.FieldGroupTemplate?.ForeignKey?.Value as Guid?;
+					FieldEntity[] fields = templateId.HasValue ? TranslationProviderServer.Service.GetFieldsByGroupId(templateId.Value) : new FieldEntity[0];
+					_fieldDefinitions = new FieldDefinitions(fields.Select(ToField));
+				}
+				return _fieldDefinitions;
+			}
+		}
+
+		public FuzzyIndexes FuzzyIndexes => Entity.FuzzyIndexes;
+
+		public BuiltinRecognizers Recognizers
+		{
+			get => Entity.Recognizers;
+			set => Entity.Recognizers = value;
+		}
+
+		public TokenizerFlags TokenizerFlags
+		{
+			get => Entity.TokenizerFlags;
+			set => Entity.TokenizerFlags = value;
+		}
+
+		public WordCountFlags WordCountFlags
+		{
+			get => Entity.WordCountFlags ?? WordCountFlags.BreakOnTag;
+			set => Entity.WordCountFlags = value;
+		}
+
+		public TextContextMatchType TextContextMatchType => Entity.TextContextMatchType;
+
+		/// <summary>
+		/// A bundle for each language the memory's language resource template holds resources for, read from
+		/// the server when first asked for.
+		/// </summary>
+		public LanguageResourceBundleCollection LanguageResourceBundles
+		{
+			get
+			{
+				if (_languageResourceBundles == null)
+				{
+					var bundles = new LanguageResourceBundleCollection();
+					ItemIdentity templateId = Entity.LanguageResourceTemplate?.ForeignKey;
+					if (templateId?.Value != null)
+					{
+						foreach (string cultureName in TranslationProviderServer.Service.GetLanguageResourcesByTemplateId(templateId)
+							.Select(r => r.CultureName).Distinct(StringComparer.OrdinalIgnoreCase))
+						{
+							bundles.Add(new LanguageResourceBundle(cultureName));
+						}
+					}
+					_languageResourceBundles = bundles;
+				}
+				return _languageResourceBundles;
+			}
+		}
+
+		public ReadOnlyCollection<ServerBasedTranslationMemoryLanguageDirection> LanguageDirections =>
+			new ReadOnlyCollection<ServerBasedTranslationMemoryLanguageDirection>(
+				(Entity.LanguageDirections ?? Enumerable.Empty<LanguageDirectionEntity>())
+				.Select(entity => new ServerBasedTranslationMemoryLanguageDirection(this, entity)).ToList());
+
+		ReadOnlyCollection<ITranslationMemoryLanguageDirection> ITranslationMemory.LanguageDirections =>
+			new ReadOnlyCollection<ITranslationMemoryLanguageDirection>(LanguageDirections.Cast<ITranslationMemoryLanguageDirection>().ToList());
+
+		public bool SupportsLanguageDirection(LanguagePair languageDirection)
+		{
+			return GetLanguageDirection(languageDirection) != null;
+		}
+
+		/// <summary>The memory's language direction from and to the pair's languages, else null.</summary>
+		public ServerBasedTranslationMemoryLanguageDirection GetLanguageDirection(LanguagePair languageDirection)
+		{
+			if (languageDirection == null)
+				return null;
+			return LanguageDirections.FirstOrDefault(d =>
+				string.Equals(d.Entity.SourceCultureName, languageDirection.SourceCultureName, StringComparison.OrdinalIgnoreCase)
+				&& string.Equals(d.Entity.TargetCultureName, languageDirection.TargetCultureName, StringComparison.OrdinalIgnoreCase));
+		}
+
+		ITranslationMemoryLanguageDirection ITranslationMemory.GetLanguageDirection(LanguagePair languageDirection)
+		{
+			return GetLanguageDirection(languageDirection);
+		}
+
+		ITranslationProviderLanguageDirection ITranslationProvider.GetLanguageDirection(LanguagePair languageDirection)
+		{
+			return GetLanguageDirection(languageDirection);
+		}
+
+		public bool SupportsTaggedInput => true;
+
+		public bool SupportsScoring => true;
+
+		public bool SupportsSearchForTranslationUnits => true;
+
+		public bool SupportsMultipleResults => true;
+
+		public bool SupportsFilters => true;
+
+		public bool SupportsPenalties => true;
+
+		public bool SupportsStructureContext => true;
+
+		public bool SupportsDocumentSearches => true;
+
+		public bool SupportsUpdate => !IsReadOnly;
+
+		public bool SupportsPlaceables => true;
+
+		public bool SupportsTranslation => true;
+
+		public bool SupportsFuzzySearch => true;
+
+		public bool SupportsConcordanceSearch => true;
+
+		public bool SupportsSourceConcordanceSearch => true;
+
+		public bool SupportsTargetConcordanceSearch => true;
+
+		public bool SupportsWordCounts => true;
+
+		public TranslationMethod TranslationMethod => TranslationMethod.TranslationMemory;
+
+		/// <summary>Whether the server refuses the signed-in user to write units; asked once.</summary>
+		public bool IsReadOnly
+		{
+			get
+			{
+				if (!_isReadOnly.HasValue)
+				{
+					_isReadOnly = !HasPermission("tm.writetu");
+				}
+				return _isReadOnly.Value;
+			}
+		}
+
+		/// <summary>
 		/// True when the server grants the signed-in user the permission, such as "tm.view" or "tm.writetu".
 		/// </summary>
-		public abstract bool HasPermission(string permission);
+		public bool HasPermission(string permission)
+		{
+			List<string> granted = TranslationProviderServer.Service.GetResourcePermissions(Id.ToString(), new[] { permission });
+			return granted != null && granted.Contains(permission, StringComparer.OrdinalIgnoreCase);
+		}
+
+		/// <summary>A server-based memory is named by its URI alone: it has no state of its own to keep.</summary>
+		public string SerializeState()
+		{
+			return null;
+		}
+
+		public void LoadState(string translationProviderState)
+		{
+		}
+
+		/// <summary>Writes the changed properties to the server.</summary>
+		public void Save()
+		{
+			Entity = TranslationProviderServer.Service.UpdateTranslationMemory(Entity) ?? Entity;
+		}
+
+		public void Delete()
+		{
+			TranslationProviderServer.Service.DeleteTranslationMemory(Entity.Id);
+		}
+
+		private static Field ToField(FieldEntity entity)
+		{
+			FieldValueType valueType = entity.ValueType ?? FieldValueType.Unknown;
+			if (valueType != FieldValueType.SinglePicklist && valueType != FieldValueType.MultiplePicklist)
+			{
+				return new Field(entity.Name, valueType);
+			}
+			var field = new PicklistField(entity.Name, valueType);
+			foreach (PicklistItemEntity item in entity.PickListItems ?? Enumerable.Empty<PicklistItemEntity>())
+			{
+				field.Picklist.Add(item.Name);
+			}
+			return field;
+		}
+
+		public override string ToString()
+		{
+			return Name;
+		}
 	}
 }

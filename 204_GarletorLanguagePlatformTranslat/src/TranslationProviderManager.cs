@@ -15,8 +15,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// The translation provider manager that <see cref="TranslationProviderManagerFactory"/> hands out (it is
 	/// named in the assembly's Spring file): it opens and creates file-based translation memories and knows
 	/// the translation provider factories that the plug-ins declare.
-	/// Server-based memories, cascades, templates and machine translation servers are not written yet: those
-	/// calls throw <see cref="NotSupportedException"/>.
+	/// Server-based memories are opened through a <see cref="TranslationProviderServer"/> over the server
+	/// connection's client; the manager's own server connections, cascades, templates and machine translation
+	/// servers have no caller in the program and are not written: those calls throw
+	/// <see cref="NotSupportedException"/>.
 	/// </summary>
 	public class TranslationProviderManager : ITranslationProviderManager
 	{

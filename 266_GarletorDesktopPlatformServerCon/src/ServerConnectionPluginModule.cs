@@ -3,6 +3,7 @@ using Microsoft.Extensions.Logging;
 using GARLETOR.ApiClientSDK.GS.Rest;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.ProjectServer;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Rest;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Services;
@@ -48,6 +49,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
             container.Register<IIdentityInfoCacheWrapper, IdentityInfoCacheWrapper>(Lifestyle.Singleton);
             container.Register<IUnqualifiedServerUriProvider, UnqualifiedServerUriProvider>(Lifestyle.Singleton);
             container.Register<IServerConnectionService, ServerConnectionServiceForApi>(Lifestyle.Singleton);
+            container.Register<IUserManagerClientFactory, UserManagerClientFactory>(Lifestyle.Singleton);
+            container.Register<IProjectServerClientFactory, ProjectServerClientFactory>(Lifestyle.Singleton);
         }
     }
 }

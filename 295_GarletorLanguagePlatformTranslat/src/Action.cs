@@ -14,6 +14,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] Discard,
 		[EnumMember] Delete,
 		[EnumMember] Error,
+		/// <summary>Not decided yet: what an import result holds until its action is known.</summary>
+		[EnumMember] Unknown,
 		/// <summary>The unit was added as a new entry: the name the analysis' leverage uses for <see cref="Add"/>.</summary>
 		NewEntry = Add
 	}

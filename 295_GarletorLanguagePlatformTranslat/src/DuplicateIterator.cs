@@ -58,5 +58,17 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		[DataMember]
 		public int ProcessedTranslationUnits { get; set; }
+
+		/// <summary>
+		/// The most units a batch reads through the filter; 0 for no limit.
+		/// </summary>
+		[DataMember]
+		public int MaxScan { get; set; }
+
+		[DataMember]
+		public FilterExpression Filter { get; set; }
+
+		[DataMember]
+		public int ScannedTranslationUnits { get; set; }
 	}
 }

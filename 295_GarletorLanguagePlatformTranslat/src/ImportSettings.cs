@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Garletor.Core.Globalization;
 
 namespace Garletor.LanguagePlatform.TranslationMemory
 {
@@ -114,5 +115,32 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		/// </summary>
 		[DataMember]
 		public string InvalidTranslationUnitsExportPath { get; set; }
+
+		/// <summary>
+		/// The confirmation levels of the units a server imports (the server-based memories send it); null
+		/// for all.
+		/// </summary>
+		[DataMember]
+		public ConfirmationLevel[] ConfirmationLevels { get; set; }
+
+		/// <summary>
+		/// The lowest alignment quality of the units a server imports (the server-based memories send it);
+		/// null for any.
+		/// </summary>
+		[DataMember]
+		public int? AlignmentQuality { get; set; }
+
+		/// <summary>
+		/// Whether the units are recorded as created and changed by the user the memory is opened as, not the users
+		/// they carry; <see cref="UseTmUserIdFromBilingualFile"/> keeps the units' own users all the same.
+		/// </summary>
+		[DataMember]
+		public bool OverrideTuUserIdWithCurrentContextUser { get; set; }
+
+		/// <summary>
+		/// Whether the units keep the users they carry from the bilingual file they were made from.
+		/// </summary>
+		[DataMember]
+		public bool UseTmUserIdFromBilingualFile { get; set; }
 	}
 }

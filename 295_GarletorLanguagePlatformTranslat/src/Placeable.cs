@@ -9,5 +9,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		public int SourceTokenIndex { get; set; }
 
 		public int TargetTokenIndex { get; set; }
+
+		public PlaceableType Type { get; set; }
 	}
 }

@@ -61,6 +61,24 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		public int ResolvedPlaceables { get; set; }
 
 		/// <summary>
+		/// The edit distance between the searched segment and the memory unit's source.
+		/// </summary>
+		[DataMember]
+		public Core.EditDistance.EditDistance EditDistance { get; set; }
+
+		/// <summary>
+		/// How many text parts of the match were replaced to fit the searched segment.
+		/// </summary>
+		[DataMember]
+		public int TextReplacements { get; set; }
+
+		/// <summary>
+		/// How many placeables of the match changed their format to fit the searched segment.
+		/// </summary>
+		[DataMember]
+		public int PlaceableFormatChanges { get; set; }
+
+		/// <summary>
 		/// For concordance searches: the ranges of the matched segment that hold the searched text.
 		/// </summary>
 		[DataMember]

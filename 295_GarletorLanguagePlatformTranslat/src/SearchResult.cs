@@ -47,6 +47,24 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		public string TranslationMemoryName { get; set; }
 
 		/// <summary>
+		/// The placeables of the memory unit.
+		/// </summary>
+		[DataMember]
+		public List<Placeable> MemoryPlaceables { get; set; }
+
+		/// <summary>
+		/// Which placeable of the searched segment stands for which placeable of the memory unit.
+		/// </summary>
+		[DataMember]
+		public List<PlaceableAssociation> PlaceableAssociations { get; set; }
+
+		/// <summary>
+		/// The text context the memory unit was stored with.
+		/// </summary>
+		[DataMember]
+		public TuContext ContextData { get; set; }
+
+		/// <summary>
 		/// What the providers and the processing of the result attach to it, by key (such as the
 		/// fuzzy match repair's metadata).
 		/// </summary>

@@ -51,6 +51,19 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		public SortSpecification SortOrder { get; set; }
 
+		/// <summary>
+		/// Whether the results hold different translations of the same source (see
+		/// <see cref="CheckForMultipleTranslations"/>).
+		/// </summary>
+		[DataMember]
+		public bool MultipleTranslations { get; set; }
+
+		/// <summary>
+		/// The placeables of the searched segment.
+		/// </summary>
+		[DataMember]
+		public List<Placeable> DocumentPlaceables { get; set; }
+
 		public int Count => Results.Count;
 
 		public SearchResult this[int index] => Results[index];

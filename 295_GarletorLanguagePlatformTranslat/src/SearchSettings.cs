@@ -38,6 +38,21 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public List<Penalty> Penalties { get; set; }
 
+		/// <summary>
+		/// How recognized dates, numbers, measurements and currencies of a match are written in the
+		/// target language (a server applies it: the server-based memories send it); null for the
+		/// language's defaults.
+		/// </summary>
+		[DataMember]
+		public Core.Tokenization.AutoLocalizationSettings AutoLocalizationSettings { get; set; }
+
+		/// <summary>
+		/// Whether a server scores memories tokenized with the advanced tokenizer as before it (the
+		/// server-based memories send it); null leaves it to the server.
+		/// </summary>
+		[DataMember]
+		public bool? AdvancedTokenizationLegacyScoring { get; set; }
+
 		[DataMember]
 		public List<Filter> Filters { get; set; }
 
@@ -98,6 +113,11 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			if (Filters == null)
 				Filters = new List<Filter>();
 			Filters.Add(filter);
+		}
+
+		public void RemoveFilter(string name)
+		{
+			Filters?.RemoveAll(f => f.Name == name);
 		}
 	}
 }

@@ -37,6 +37,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			Contexts = other.Contexts == null ? null : new TuContexts(other.Contexts);
 			IdContexts = other.IdContexts == null ? null : new TuIdContexts(other.IdContexts);
 			Origin = other.Origin;
+			OriginSystem = other.OriginSystem;
 			Format = other.Format;
 			ConfirmationLevel = other.ConfirmationLevel;
 			StructureContexts = other.StructureContexts?.ToArray();
@@ -72,6 +73,13 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		[DataMember]
 		public TranslationUnitOrigin Origin { get; set; }
+
+		/// <summary>
+		/// The system the unit's translation came from (a machine translation engine's name, say); null
+		/// when none is known.
+		/// </summary>
+		[DataMember]
+		public string OriginSystem { get; set; }
 
 		[DataMember]
 		public TranslationUnitFormat Format { get; set; }

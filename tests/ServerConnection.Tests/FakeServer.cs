@@ -12,7 +12,7 @@ namespace ServerConnection.Tests
 {
     /// <summary>
     /// A server on 127.0.0.1 that answers each request with what the test's handler returns and keeps
-    /// the requests (method, path, headers and form fields).
+    /// the requests (method, path, headers, body and form fields).
     /// </summary>
     internal sealed class FakeServer : IDisposable
     {
@@ -22,16 +22,19 @@ namespace ServerConnection.Tests
             public string Path;
             public NameValueCollection Headers;
             public NameValueCollection Form;
+            public string Body;
 
             public override string ToString() => Method + " " + Path;
         }
 
         private readonly HttpListener _listener = new HttpListener();
         private readonly Func<Request, (int status, string body)> _handler;
+        private readonly string _contentType;
 
-        public FakeServer(Func<Request, (int status, string body)> handler)
+        public FakeServer(Func<Request, (int status, string body)> handler, string contentType = "application/json")
         {
             _handler = handler;
+            _contentType = contentType;
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -65,7 +68,8 @@ namespace ServerConnection.Tests
                     Method = context.Request.HttpMethod,
                     Path = context.Request.Url.PathAndQuery,
                     Headers = context.Request.Headers,
-                    Form = HttpUtility.ParseQueryString(body)
+                    Form = HttpUtility.ParseQueryString(body),
+                    Body = body
                 };
                 lock (Requests)
                 {
@@ -74,7 +78,7 @@ namespace ServerConnection.Tests
                 (int status, string text) = _handler(request);
                 byte[] bytes = Encoding.UTF8.GetBytes(text ?? string.Empty);
                 context.Response.StatusCode = status;
-                context.Response.ContentType = "application/json";
+                context.Response.ContentType = _contentType;
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();

@@ -1,10 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
-using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
-using Garletor.Platform.Interfaces.DI;
 
 namespace ServerConnection.Tests
 {
@@ -36,24 +36,35 @@ namespace ServerConnection.Tests
             }
         }
 
+        private static readonly Lazy<SimpleInjectorContainerWrapper> Api = new Lazy<SimpleInjectorContainerWrapper>(() =>
+        {
+            var container = Create();
+            // The installed program's folder (here one without plug-ins), which an API host hands the
+            // plug-in manager, and the user's plug-in folder, which the third-party plug-in locator reads.
+            string installPath = Path.Combine(Path.GetTempPath(), "ServerConnection.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(installPath, "Plugins"));
+            Directory.CreateDirectory(Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
+            typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, installPath);
+            StudioPluginManager.SetPluginRegistryAtAPI(container);
+            return container;
+        });
+
+        /// <summary>
+        /// The container the plug-in manager hands out in the API mode (once a test run), as an API
+        /// host starts it: the clients the translation memory API builds resolve their services there.
+        /// </summary>
+        public static SimpleInjectorContainerWrapper StartApi()
+        {
+            return Api.Value;
+        }
+
         public static SimpleInjectorContainerWrapper Create()
         {
             IsolateUserData();
             var container = new SimpleInjectorContainerWrapper();
             new PlatformModule().MinimumAPIFunctionality(container);
             new ServerConnectionPluginModule().MinimumAPIFunctionality(container);
-            // The user management client waits on the server API client's V2 user management client
-            // (236); the connection service only pings through it.
-            container.Register<IUserManagerClientFactory>(() => new NoUserManagerClients(), Lifestyle.Singleton);
             return container;
-        }
-
-        private sealed class NoUserManagerClients : IUserManagerClientFactory
-        {
-            public IUserManagerClient Create(string baseAddress, UserCredentials credentials = null)
-            {
-                throw new NotSupportedException();
-            }
         }
     }
 }

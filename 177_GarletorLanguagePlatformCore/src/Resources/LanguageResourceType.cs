@@ -30,6 +30,15 @@ namespace Garletor.LanguagePlatform.Core.Resources
 		ShortDateFormats = DateTimeFstEx,
 		LongDateFormats = DateTimeFstEx32,
 		ShortTimeFormatsFST = DateTimeFstEx64,
-		LongTimeFormatsFST = CurrencyFstMask
+		LongTimeFormatsFST = CurrencyFstMask,
+
+		// The recognizer resources under the names the translation memory server's converters give them.
+		NumberFSTEx = NumberFstEx,
+		CurrencyFSTEx = CurrencyFstEx,
+		MeasurementFSTEx = MeasureFstEx,
+		ShortDateFSTEx = ShortDateFormats,
+		LongDateFSTEx = LongDateFormats,
+		ShortTimeFSTEx = ShortTimeFormatsFST,
+		LongTimeFSTEx = LongTimeFormatsFST
 	}
 }

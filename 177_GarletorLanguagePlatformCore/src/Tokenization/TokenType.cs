@@ -22,6 +22,10 @@ namespace Garletor.LanguagePlatform.Core.Tokenization
 		Acronym,
 		Uri,
 		OtherTextPlaceable,
-		AlphaNumeric
+		AlphaNumeric,
+		/// <summary>
+		/// A token of a kind the user's own recognizers define.
+		/// </summary>
+		UserDefined
 	}
 }

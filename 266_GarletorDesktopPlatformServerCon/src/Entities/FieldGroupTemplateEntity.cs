@@ -10,7 +10,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
     {
         private string _name;
         private string _description;
-        private bool _isTmSpecific;
+        private bool? _isTmSpecific;
 
         public string Name
         {
@@ -43,7 +43,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
         /// <summary>
         /// True for the template that belongs to one memory only.
         /// </summary>
-        public bool IsTmSpecific
+        public bool? IsTmSpecific
         {
             get => _isTmSpecific;
             set

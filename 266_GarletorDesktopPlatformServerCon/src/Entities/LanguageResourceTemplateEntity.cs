@@ -10,7 +10,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
     {
         private string _name;
         private string _description;
-        private bool _isTmSpecific;
+        private bool? _isTmSpecific;
         private string _recognizers;
         private string _wordCountFlags;
         private string _tokenizerFlags;
@@ -46,7 +46,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
         /// <summary>
         /// True for the template that belongs to one memory only.
         /// </summary>
-        public bool IsTmSpecific
+        public bool? IsTmSpecific
         {
             get => _isTmSpecific;
             set

@@ -18,20 +18,22 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
         private BuiltinRecognizers _recognizers;
         private FuzzyIndexes _fuzzyIndexes;
         private TokenizerFlags _tokenizerFlags;
-        private WordCountFlags _wordCountFlags;
+        private WordCountFlags? _wordCountFlags;
         private TextContextMatchType _textContextMatchType;
         private bool _usesIdContextMatching;
         private bool _usesLegacyHashes;
         private bool _isProjectTranslationMemory;
-        private int _minScoreIncrease;
-        private int _minSearchVectorLengthSourceCharIndex;
-        private int _minSearchVectorLengthSourceWordIndex;
-        private int _minSearchVectorLengthTargetCharIndex;
-        private int _minSearchVectorLengthTargetWordIndex;
+        private int? _minScoreIncrease;
+        private int? _minSearchVectorLengthSourceCharIndex;
+        private int? _minSearchVectorLengthSourceWordIndex;
+        private int? _minSearchVectorLengthTargetCharIndex;
+        private int? _minSearchVectorLengthTargetWordIndex;
         private Guid _ownerId;
         private ItemReference<ContainerEntity> _container;
         private ItemReference<FieldGroupTemplateEntity> _fieldGroupTemplate;
         private ItemReference<LanguageResourceTemplateEntity> _languageResourceTemplate;
+        private DateTime? _lastRecomputeDate;
+        private int? _lastRecomputeSize;
 
         public string Name
         {
@@ -131,7 +133,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public WordCountFlags WordCountFlags
+        public WordCountFlags? WordCountFlags
         {
             get => _wordCountFlags;
             set
@@ -201,7 +203,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public int MinScoreIncrease
+        public int? MinScoreIncrease
         {
             get => _minScoreIncrease;
             set
@@ -215,7 +217,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public int MinSearchVectorLengthSourceCharIndex
+        public int? MinSearchVectorLengthSourceCharIndex
         {
             get => _minSearchVectorLengthSourceCharIndex;
             set
@@ -229,7 +231,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public int MinSearchVectorLengthSourceWordIndex
+        public int? MinSearchVectorLengthSourceWordIndex
         {
             get => _minSearchVectorLengthSourceWordIndex;
             set
@@ -243,7 +245,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public int MinSearchVectorLengthTargetCharIndex
+        public int? MinSearchVectorLengthTargetCharIndex
         {
             get => _minSearchVectorLengthTargetCharIndex;
             set
@@ -257,7 +259,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
             }
         }
 
-        public int MinSearchVectorLengthTargetWordIndex
+        public int? MinSearchVectorLengthTargetWordIndex
         {
             get => _minSearchVectorLengthTargetWordIndex;
             set
@@ -323,6 +325,40 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Entities
                     return;
                 }
                 _languageResourceTemplate = value;
+                MarkAsDirty();
+            }
+        }
+
+        /// <summary>
+        /// When the memory's fuzzy index statistics were last recomputed.
+        /// </summary>
+        public DateTime? LastRecomputeDate
+        {
+            get => _lastRecomputeDate;
+            set
+            {
+                if (_lastRecomputeDate == value)
+                {
+                    return;
+                }
+                _lastRecomputeDate = value;
+                MarkAsDirty();
+            }
+        }
+
+        /// <summary>
+        /// How many units the last recomputation went through.
+        /// </summary>
+        public int? LastRecomputeSize
+        {
+            get => _lastRecomputeSize;
+            set
+            {
+                if (_lastRecomputeSize == value)
+                {
+                    return;
+                }
+                _lastRecomputeSize = value;
                 MarkAsDirty();
             }
         }

@@ -11,6 +11,17 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 	[DataContract]
 	public class EditActionDeleteTags : EditAction
 	{
+		public EditActionDeleteTags()
+		{
+			DeleteTagsAction = DeleteTagsAction.DeleteAll;
+		}
+
+		/// <summary>
+		/// Which kinds of tags are deleted; all of them unless set.
+		/// </summary>
+		[DataMember]
+		public DeleteTagsAction DeleteTagsAction { get; set; }
+
 		public override bool Apply(TranslationUnit tu)
 		{
 			bool a = DeleteTags(tu.SourceSegment);
@@ -18,21 +29,37 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 			return a || b;
 		}
 
-		private static bool DeleteTags(Segment segment)
+		private bool DeleteTags(Segment segment)
 		{
 			if (segment == null || !segment.HasTags)
 				return false;
 			var elements = segment.Elements.ToList();
+			if (!elements.OfType<Tag>().Any(IsDeleted))
+				return false;
 			segment.Clear();
 			foreach (SegmentElement e in elements)
 			{
 				Tag tag = e as Tag;
-				if (tag == null)
+				if (tag == null || !IsDeleted(tag))
 					segment.Add(e);
 				else if ((tag.Type == TagType.TextPlaceholder || tag.Type == TagType.LockedContent) && !string.IsNullOrEmpty(tag.TextEquivalent))
 					segment.Add(tag.TextEquivalent);
 			}
 			return true;
+		}
+
+		private bool IsDeleted(Tag tag)
+		{
+			switch (tag.Type)
+			{
+				case TagType.TextPlaceholder:
+				case TagType.LockedContent:
+					return (DeleteTagsAction & DeleteTagsAction.DeleteTextPlaceholders) != 0;
+				case TagType.Standalone:
+					return (DeleteTagsAction & DeleteTagsAction.DeleteStandaloneTags) != 0;
+				default:
+					return (DeleteTagsAction & DeleteTagsAction.DeletePairedTags) != 0;
+			}
 		}
 	}
 }

@@ -9,11 +9,11 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 	[DataContract(Namespace = "")]
 	public class SeparatorCombination
 	{
-		public SeparatorCombination(string groupSeparators, string decimalSeparators, bool daisy)
+		public SeparatorCombination(string groupSeparators, string decimalSeparators, bool caseSensitive)
 		{
 			GroupSeparators = groupSeparators;
 			DecimalSeparators = decimalSeparators;
-			Daisy = daisy;
+			CaseSensitive = caseSensitive;
 		}
 
 		[DataMember]
@@ -23,9 +23,9 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 		public string DecimalSeparators { get; set; }
 
 		/// <summary>
-		/// The flag given as the constructor's third argument; kept with the combination.
+		/// Whether the separators are matched with their case.
 		/// </summary>
 		[DataMember]
-		public bool Daisy { get; set; }
+		public bool CaseSensitive { get; set; }
 	}
 }

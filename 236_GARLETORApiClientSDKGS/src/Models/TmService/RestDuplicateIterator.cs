@@ -12,5 +12,7 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
         public bool Forward { get; set; }
         public RestPositionIterator PositionFrom { get; set; }
         public RestPositionIterator PositionTo { get; set; }
+        public int ProcessedTranslationUnits { get; set; }
+        public int ScannedTranslationUnits { get; set; }
     }
 }

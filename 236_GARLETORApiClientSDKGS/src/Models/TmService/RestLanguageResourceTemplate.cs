@@ -16,5 +16,7 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
         public string Location { get; set; }
         public List<RestLanguageResource> LanguageResources { get; set; }
         public bool IsTmSpecific { get; set; }
+        public string Recognizers { get; set; }
+        public string WordCountFlags { get; set; }
     }
 }

@@ -10,7 +10,9 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
         public int MaxCount { get; set; }
         public int MaxScan { get; set; }
         public bool Forward { get; set; }
-        public RestPositionIterator PositionFrom { get; set; }
-        public RestPositionIterator PositionTo { get; set; }
+        public int PositionFrom { get; set; }
+        public int PositionTo { get; set; }
+        public int ProcessedTranslationUnits { get; set; }
+        public int ScannedTranslationUnits { get; set; }
     }
 }

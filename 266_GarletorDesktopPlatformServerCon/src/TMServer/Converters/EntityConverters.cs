@@ -11,8 +11,11 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.EditDistance;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
-using Garletor.LanguagePlatform.TranslationMemory.DuplicateIterator;
+using static Garletor.LanguagePlatform.TranslationMemory.DuplicateIterator;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
+using CurrencySymbolPosition = Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition;
+using TuContext = Garletor.LanguagePlatform.TranslationMemory.TuContext;
+using static Garletor.LanguagePlatform.TranslationMemory.SortSpecification;
 
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
@@ -137,7 +140,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         /// Rebuilds the duplicate-iterator position from its two parts, hash and translation unit
         /// id, in the order the core constructor expects.
         /// </summary>
-        internal static Garletor.LanguagePlatform.TranslationMemory.DuplicateIterator.DuplicateIteratorPosition Convert(RestPositionIterator restPositionIterator)
+        internal static Garletor.LanguagePlatform.TranslationMemory.DuplicateIterator.DuplicateIteratorPosition Convert(this RestPositionIterator restPositionIterator)
         {
             return new Garletor.LanguagePlatform.TranslationMemory.DuplicateIterator.DuplicateIteratorPosition(
                 restPositionIterator.Hash,
@@ -331,14 +334,14 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             };
         }
 
-        internal static RestPatternType Convert(PatternType patternType)
+        internal static RestPatternType Convert(EditActionSearchReplace.PatternTypeEnum patternType)
         {
             switch (patternType)
             {
-                case PatternType.Standard:
-                    return RestPatternType.Standard;
-                case PatternType.ForwardMatching:
-                    return RestPatternType.ForwardMatching;
+                case EditActionSearchReplace.PatternTypeEnum.Literal:
+                    return RestPatternType.Literal;
+                case EditActionSearchReplace.PatternTypeEnum.RegularExpression:
+                    return RestPatternType.RegularExpression;
                 default:
                     throw new System.ArgumentException("patternType");
             }
@@ -350,7 +353,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         /// </summary>
         internal static RestSubsegmentSearchCondition? Convert(SubsegmentSearchCondition subsegmentSearchCondition)
         {
-            return subsegmentSearchCondition == SubsegmentSearchCondition.And ? RestSubsegmentSearchCondition.And : RestSubsegmentSearchCondition.Or;
+            return subsegmentSearchCondition == SubsegmentSearchCondition.And ? RestSubsegmentSearchCondition.AlwaysSearch : RestSubsegmentSearchCondition.SearchIfNoExactSegmentMatch;
         }
 
         /// <summary>
@@ -360,7 +363,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         internal static RestFieldValueType Convert(FieldValueType? valueType)
         {
             if (!valueType.HasValue)
-                return RestFieldValueType.ContextInfo;
+                return RestFieldValueType.Unknown;
 
             switch (valueType.Value)
             {
@@ -376,10 +379,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                     return RestFieldValueType.SinglePicklist;
                 case FieldValueType.SingleString:
                     return RestFieldValueType.SingleString;
-                case FieldValueType.ContextInfo:
-                    return RestFieldValueType.ContextInfo;
+                case FieldValueType.Unknown:
+                    return RestFieldValueType.Unknown;
             }
-            return RestFieldValueType.ContextInfo;
+            return RestFieldValueType.Unknown;
         }
 
 
@@ -403,10 +406,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                     return FieldValueType.SinglePicklist;
                 case RestFieldValueType.SingleString:
                     return FieldValueType.SingleString;
-                case RestFieldValueType.ContextInfo:
-                    return FieldValueType.ContextInfo;
+                case RestFieldValueType.Unknown:
+                    return FieldValueType.Unknown;
                 default:
-                    return FieldValueType.ContextInfo;
+                    return FieldValueType.Unknown;
             }
         }
 
@@ -415,9 +418,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             switch (mode)
             {
                 case EditUpdateMode.Normal:
-                    return RestEditUpdateMode.Normal;
+                    return RestEditUpdateMode.UpdateTranslationUnit;
                 case EditUpdateMode.Prepend:
-                    return RestEditUpdateMode.Prepend;
+                    return RestEditUpdateMode.AddTranslationUnit;
                 default:
                     throw new ArgumentException("mode");
             }
@@ -438,7 +441,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                 IncludeTokens = true,
                 IncludeAlignmentData = true,
                 AdvancedTokenizationLegacyScoring = coreSettings.AdvancedTokenizationLegacyScoring,
-                Mode = coreSettings.Mode
+                Mode = (GARLETOR.ApiClientSDK.GS.Models.TmService.SearchMode)coreSettings.Mode
             };
 
             if (coreSettings.SortSpecification != null)
@@ -480,12 +483,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (mode)
             {
-                case Mode.Sequential:
-                    return RestMode.Sequential;
-                case Mode.Normal:
-                    return RestMode.Normal;
-                case Mode.FillTarget:
-                    return RestMode.FillTarget;
+                case Mode.Replace:
+                    return RestMode.Assign;
+                case Mode.Append:
+                    return RestMode.Add;
                 default:
                     throw new ArgumentException("mode");
             }
@@ -681,12 +682,12 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (tUProcessingMode)
             {
-                case ImportSettings.ImportTUProcessingMode.Add:
-                    return RestImportTUProcessingMode.Add;
-                case ImportSettings.ImportTUProcessingMode.Ignore:
-                    return RestImportTUProcessingMode.Ignore;
-                case ImportSettings.ImportTUProcessingMode.Overwrite:
-                    return RestImportTUProcessingMode.Overwrite;
+                case ImportSettings.ImportTUProcessingMode.ProcessCleanedTUOnly:
+                    return RestImportTUProcessingMode.ProcessCleanedTUOnly;
+                case ImportSettings.ImportTUProcessingMode.ProcessRawTUOnly:
+                    return RestImportTUProcessingMode.ProcessRawTUOnly;
+                case ImportSettings.ImportTUProcessingMode.ProcessBothTUs:
+                    return RestImportTUProcessingMode.ProcessBothTUs;
                 default:
                     throw new ArgumentException("tUProcessingMode");
             }
@@ -696,14 +697,14 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (newFields)
             {
-                case ImportSettings.NewFieldsOption.AddFieldValues:
-                    return RestNewFieldsOption.AddFieldValues;
-                case ImportSettings.NewFieldsOption.AddValuesWhenContextsIdentical:
-                    return RestNewFieldsOption.AddValuesWhenContextsIdentical;
-                case ImportSettings.NewFieldsOption.DiscardFieldValues:
-                    return RestNewFieldsOption.DiscardFieldValues;
-                case ImportSettings.NewFieldsOption.EditFieldsManually:
-                    return RestNewFieldsOption.EditFieldsManually;
+                case ImportSettings.NewFieldsOption.AddToSetup:
+                    return RestNewFieldsOption.AddToSetup;
+                case ImportSettings.NewFieldsOption.Ignore:
+                    return RestNewFieldsOption.Ignore;
+                case ImportSettings.NewFieldsOption.SkipTranslationUnit:
+                    return RestNewFieldsOption.SkipTranslationUnit;
+                case ImportSettings.NewFieldsOption.Error:
+                    return RestNewFieldsOption.Error;
                 default:
                     throw new ArgumentException("newFields");
             }
@@ -713,16 +714,16 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (existingTUsUpdateMode)
             {
-                case ImportSettings.TUUpdateMode.Backward:
-                    return RestTUUpdateMode.Backward;
-                case ImportSettings.TUUpdateMode.DowngradeExisting:
-                    return RestTUUpdateMode.DowngradeExisting;
-                case ImportSettings.TUUpdateMode.Forward:
-                    return RestTUUpdateMode.Forward;
-                case ImportSettings.TUUpdateMode.UpgradeWhenIdentical:
-                    return RestTUUpdateMode.UpgradeWhenIdentical;
-                case ImportSettings.TUUpdateMode.UpgradeWhenPreviousIdentical:
-                    return RestTUUpdateMode.UpgradeWhenPreviousIdentical;
+                case ImportSettings.TUUpdateMode.AddNew:
+                    return RestTUUpdateMode.AddNew;
+                case ImportSettings.TUUpdateMode.Overwrite:
+                    return RestTUUpdateMode.Overwrite;
+                case ImportSettings.TUUpdateMode.LeaveUnchanged:
+                    return RestTUUpdateMode.LeaveUnchanged;
+                case ImportSettings.TUUpdateMode.KeepMostRecent:
+                    return RestTUUpdateMode.KeepMostRecent;
+                case ImportSettings.TUUpdateMode.OverwriteCurrent:
+                    return RestTUUpdateMode.OverwriteCurrent;
                 default:
                     throw new ArgumentException("existingTUsUpdateMode");
             }
@@ -732,12 +733,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (mode)
             {
-                case ImportSettings.FieldUpdateMode.Discard:
-                    return RestFieldUpdateMode.Discard;
                 case ImportSettings.FieldUpdateMode.Merge:
                     return RestFieldUpdateMode.Merge;
-                case ImportSettings.FieldUpdateMode.Replace:
-                    return RestFieldUpdateMode.Replace;
+                case ImportSettings.FieldUpdateMode.Overwrite:
+                    return RestFieldUpdateMode.Overwrite;
                 default:
                     throw new System.ArgumentException();
             }
@@ -828,12 +827,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         }
 
         /// <summary>
-        /// Returns the server value unchanged, so the server type must be assignable to the core
-        /// TextContextMatchType.
+        /// Returns the server value unchanged: the core TextContextMatchType has the same values.
         /// </summary>
         private static TextContextMatchType GetTextContextMatchType(RestTextContextMatchType t)
         {
-            return t;
+            return (TextContextMatchType)t;
         }
 
         private static ItemCollection<LanguageDirectionEntity> CreateLanguageDirectionsEntityCollection(GARLETOR.ApiClientSDK.GS.Models.TmService.TranslationMemory t)
@@ -932,9 +930,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                 switch (currencySymbolPosition.Value)
                 {
                     case CurrencySymbolPosition.Suffix:
-                        return RestCurrencySymbolPosition.Suffix;
+                        return RestCurrencySymbolPosition.AfterAmount;
                     case CurrencySymbolPosition.Prefix:
-                        return RestCurrencySymbolPosition.Prefix;
+                        return RestCurrencySymbolPosition.BeforeAmount;
                 }
             }
 
@@ -990,11 +988,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             switch (localizationParametersSource)
             {
                 case LocalizationParametersSource.ApplicationSettings:
-                    return RestLocalizationParametersSource.ApplicationSettings;
+                    return RestLocalizationParametersSource.FromDocument;
                 case LocalizationParametersSource.Manual:
-                    return RestLocalizationParametersSource.Manual;
+                    return RestLocalizationParametersSource.FromMemory;
                 default:
-                    return RestLocalizationParametersSource.ApplicationSettings;
+                    return RestLocalizationParametersSource.FromDocument;
             }
         }
 
@@ -1003,16 +1001,16 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             switch (unitSeparationMode)
             {
                 case UnitSeparationMode.SetSeparatorThenUseSpace:
-                    return RestUnitSeparationMode.SetSeparatorThenUseSpace;
+                    return RestUnitSeparationMode.InsertNonbreakingSpace;
                 case UnitSeparationMode.UseNoSeparator:
-                    return RestUnitSeparationMode.UseNoSeparator;
+                    return RestUnitSeparationMode.DeleteWhitespace;
                 case UnitSeparationMode.UseSpace:
-                    return RestUnitSeparationMode.UseSpace;
+                    return RestUnitSeparationMode.InsertSpace;
                 case UnitSeparationMode.UseSetSeparator:
-                    return RestUnitSeparationMode.UseSetSeparator;
+                    return RestUnitSeparationMode.InsertSpecifiedSeparator;
                 case UnitSeparationMode.UseDefaultSettings:
                 default:
-                    return RestUnitSeparationMode.UseDefaultSettings;
+                    return RestUnitSeparationMode.Auto;
             }
         }
 
@@ -1020,10 +1018,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             switch (continuation)
             {
-                case Continuation.AutoClose:
-                    return RestContinuation.AutoClose;
-                case Continuation.Stay:
-                    return RestContinuation.Stay;
+                case Continuation.Continue:
+                    return RestContinuation.ExecuteAll;
+                case Continuation.StopOnFirstMatch:
+                    return RestContinuation.StopAfterFirst;
                 default:
                     throw new ArgumentException("continuation");
             }
@@ -1130,8 +1128,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 
         internal static SubsegmentMatchType ToCoreSubsegmentMatchType(RestSubsegmentMatchType matchType)
         {
-            // Any value that is not BaselineMatch becomes FullMatch.
-            return matchType == RestSubsegmentMatchType.BaselineMatch ? SubsegmentMatchType.BaselineMatch : SubsegmentMatchType.FullMatch;
+            // Any value that is not Baseline becomes Full.
+            return matchType == RestSubsegmentMatchType.Baseline ? SubsegmentMatchType.Baseline : SubsegmentMatchType.Full;
         }
 
         /// <summary>
@@ -1279,12 +1277,12 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         }
         #endregion
         /// <summary>
-        /// Any value that is not BaselineMatch becomes FullMatch. This mirrors
+        /// Any value that is not Baseline becomes Full. This mirrors
         /// ToCoreSubsegmentMatchType.
         /// </summary>
         private static RestSubsegmentMatchType ConvertSubsegmentMatchType(SubsegmentMatchType type)
         {
-            return type == SubsegmentMatchType.BaselineMatch ? RestSubsegmentMatchType.BaselineMatch : RestSubsegmentMatchType.FullMatch;
+            return type == SubsegmentMatchType.Baseline ? RestSubsegmentMatchType.Baseline : RestSubsegmentMatchType.Full;
         }
     }
 }

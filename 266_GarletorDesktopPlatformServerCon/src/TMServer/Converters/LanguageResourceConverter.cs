@@ -111,7 +111,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 
 		/// <summary>
 		/// All four date/time kinds collapse into the single server DateTimeRecognizer, so this
-		/// mapping is not reversible. A null or unlisted type gives Invalid.
+		/// mapping is not reversible. A null or unlisted type gives Undefined.
 		/// </summary>
 		internal static RestLanguageResourceType Convert(LanguageResourceType? type)
 		{
@@ -139,7 +139,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 						return RestLanguageResourceType.MeasurementRecognizer;
 				}
 
-			return RestLanguageResourceType.Invalid;
+			return RestLanguageResourceType.Undefined;
 		}
 
 		internal static Dictionary<string, UnitDefinition> Convert(
@@ -251,17 +251,17 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 		private static CurrencySymbolPosition Convert(
 			Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition currencySymbolPosition)
 		{
-			// Any value other than Suffix, including unknown ones, maps to Prefix.
+			// Any value other than Suffix, including unknown ones, maps to BeforeAmount.
 			return currencySymbolPosition == Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition.Suffix
-				? CurrencySymbolPosition.Suffix
-				: CurrencySymbolPosition.Prefix;
+				? CurrencySymbolPosition.AfterAmount
+				: CurrencySymbolPosition.BeforeAmount;
 		}
 
 		private static Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition Convert(
 			CurrencySymbolPosition currencySymbolPosition)
 		{
-			// Any value other than Suffix maps to Prefix, as in the opposite direction.
-			return currencySymbolPosition == CurrencySymbolPosition.Suffix
+			// Any value other than AfterAmount maps to Prefix, as in the opposite direction.
+			return currencySymbolPosition == CurrencySymbolPosition.AfterAmount
 				? Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition.Suffix
 				: Garletor.LanguagePlatform.Core.Tokenization.CurrencySymbolPosition.Prefix;
 		}

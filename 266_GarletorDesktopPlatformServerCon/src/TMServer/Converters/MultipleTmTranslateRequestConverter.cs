@@ -9,6 +9,8 @@ using Garletor.Core.Globalization.LanguageRegistry;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using ServerPlugin = Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
+using SearchMode = Garletor.LanguagePlatform.TranslationMemory.SearchMode;
+using Segment = Garletor.LanguagePlatform.Core.Segment;
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 {

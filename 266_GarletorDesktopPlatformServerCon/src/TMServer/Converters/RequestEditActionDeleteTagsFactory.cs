@@ -13,7 +13,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         {
             if (action is EditActionDeleteTags deleteTagsEditAction)
             {
-                return new RequestEditActionDeleteTags { DeleteTagsAction = deleteTagsEditAction.DeleteTagsAction };
+                return new RequestEditActionDeleteTags { DeleteTagsAction = (GARLETOR.ApiClientSDK.GS.Models.TmService.DeleteTagsAction)deleteTagsEditAction.DeleteTagsAction };
             }
 
             // Any other action type is rejected with ArgumentException.

@@ -7,18 +7,18 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
-using Garletor.LanguagePlatform.TranslationMemory.Moon;
 using System;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
-using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities.Path;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters;
 using GARLETOR.ApiClientSDK.GS.Helpers;
 using GARLETOR.ApiClientSDK.GS.Interfaces;
 using GARLETOR.ApiClientSDK.GS.Models;
-using Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.ResourceAccessors;
 using GARLETOR.ApiClientSDK.GS.Models.TmService;
 using Garletor.Platform.Interfaces.Threading;
 using TranslationUnit = Garletor.LanguagePlatform.TranslationMemory.TranslationUnit;
+using Segment = Garletor.LanguagePlatform.Core.Segment;
+using SearchMode = Garletor.LanguagePlatform.TranslationMemory.SearchMode;
+using TranslationMemory = GARLETOR.ApiClientSDK.GS.Models.TmService.TranslationMemory;
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClients
 {
@@ -1076,7 +1076,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 		/// </summary>
 		private static TranslationUnit CreateTu(SearchSettings settings, Segment segment)
 		{
-			TranslationUnit tu = settings.Mode == SearchMode.FuzzyTargetConcordanceSearch 
+			TranslationUnit tu = settings.Mode == SearchMode.TargetConcordanceSearch 
 				? new TranslationUnit(null, segment) 
 				: new TranslationUnit(segment, null);
 			return tu;
@@ -1139,7 +1139,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 				var search = new RestConcordanceSearch
 				             	{
 				             		SearchText = segment, 
-				             		IsTargetConcordanceSearch = settings.Mode == SearchMode.FuzzyTargetConcordanceSearch, 
+				             		IsTargetConcordanceSearch = settings.Mode == SearchMode.TargetConcordanceSearch, 
 				             		Settings = EntityConverters.ToRestConcordanceSearchSettings(settings, IsAsianLanguage(languageDirectionId.Source))
 				             	};
 				results = _joinableTaskFactory.Run(() => _client.ConcordanceSearchAsync(languageDirectionId.TranslationMemoryId, languageDirectionId.Source, languageDirectionId.Target, search));
@@ -1572,11 +1572,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 			               		Name = languageResourceTemplateEntity.Name, 
 			               		Description = languageResourceTemplateEntity.Description,
 			               		Location = resourceGroupPath,
-								// don't send down all resources. for the old TM UI, send only specific resources. for the new TM UI, send down resources with LR entity type.
+								// don't send down all resources: those the server has no type for (editor resources and the like) stay here.
 			               		LanguageResources = (from e in languageResources
 			               		                     select LanguageResourceConverter.Convert(e, false)
                                                      into l
-			               		                     where l.Type != LanguageResourceType.EditorResource
+			               		                     where l.Type != RestLanguageResourceType.Undefined
 			               		                     select l).ToList(),
 			               		IsTmSpecific = languageResourceTemplateEntity.IsTmSpecific.GetValueOrDefault()
 			               	};
@@ -1620,11 +1620,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 			               		LanguageResourceTemplateId = (Guid) languageResourceTemplateEntity.UniqueId, 
 			               		Name = languageResourceTemplateEntity.Name, 
 			               		Description = languageResourceTemplateEntity.Description,
-								// don't send down all resources. for the old TM UI, send down only specific resources. for the new TM UI, send down resources with LR entity type.
+								// don't send down all resources: those the server has no type for (editor resources and the like) stay here.
 								LanguageResources = (from e in languageResources
 													 select LanguageResourceConverter.Convert(e, true)
                                                      into l
-			               		                     where l.Type != LanguageResourceType.EditorResource
+			               		                     where l.Type != RestLanguageResourceType.Undefined
 			               		                     select l).ToList(),
 			               		IsTmSpecific = languageResourceTemplateEntity.IsTmSpecific.GetValueOrDefault()
 			               	};

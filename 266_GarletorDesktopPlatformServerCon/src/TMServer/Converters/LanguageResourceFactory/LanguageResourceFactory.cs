@@ -15,13 +15,13 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters.L
         private readonly Dictionary<LanguageResourceType, IRequestLanguageResourceFactory> _languageResourceDictionaries =
             new Dictionary<LanguageResourceType, IRequestLanguageResourceFactory>()
             {
-                {LanguageResourceType.NumberRecognizer, new NumberRecognizerFactory()  },
-                {LanguageResourceType.CurrencyRecognizer,new CurrencyRecognizerFactory()  },
-                {LanguageResourceType.MeasurementsRecognizer, new MeasurementsRecognizerFactory()  },
-                {LanguageResourceType.DateRecognizer,new DateTimeRecognizerFactory() },
-                {LanguageResourceType.TimeRecognizer,new DateTimeRecognizerFactory() },
-                {LanguageResourceType.DateTimeRecognizer,new DateTimeRecognizerFactory() },
-                {LanguageResourceType.EmbeddedDateTimeRecognizer, new DateTimeRecognizerFactory() },
+                {LanguageResourceType.NumberFSTEx, new NumberRecognizerFactory()  },
+                {LanguageResourceType.CurrencyFSTEx,new CurrencyRecognizerFactory()  },
+                {LanguageResourceType.MeasurementFSTEx, new MeasurementsRecognizerFactory()  },
+                {LanguageResourceType.ShortDateFSTEx,new DateTimeRecognizerFactory() },
+                {LanguageResourceType.LongDateFSTEx,new DateTimeRecognizerFactory() },
+                {LanguageResourceType.ShortTimeFSTEx,new DateTimeRecognizerFactory() },
+                {LanguageResourceType.LongTimeFSTEx, new DateTimeRecognizerFactory() },
                 {LanguageResourceType.SegmentationRules, new SegmentationRulesResourceFactory() }
             };
 

@@ -7,8 +7,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters.L
     public class SegmentationRulesResourceFactory : RequestLanguageResourceFactory
     {
         /// <summary>
-        /// Null data marks the default rules, and any data at all marks custom rules. The data is
-        /// passed on as it is either way.
+        /// Null data leaves the rules to the server (type unknown), and any data gives the sentence
+        /// rules it holds. The data is passed on as it is either way.
         /// </summary>
         public override RestLanguageResource GetLanguageResource(LanguageResourceEntity entity, Guid id)
         {
@@ -18,7 +18,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters.L
                 CultureName = entity.CultureName,
                 Type = LanguageResourceConverter.Convert(entity.Type),
                 Data = entity.Data,
-                RulesType = entity.Data == null ? SegmentationRulesType.Default : SegmentationRulesType.Custom
+                RulesType = entity.Data == null ? SegmentationRulesType.Unknown : SegmentationRulesType.SentenceBased
             };
         }
     }

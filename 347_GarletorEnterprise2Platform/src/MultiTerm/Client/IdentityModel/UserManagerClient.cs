@@ -1,24 +1,26 @@
 using System;
+using System.Linq;
 using System.ServiceModel;
+using Garletor.Enterprise2.Platform.Contracts.Communication;
+using Garletor.Enterprise2.Platform.Contracts.IdentityModel;
 
 namespace Garletor.Enterprise2.MultiTerm.Client.IdentityModel
 {
     /// <summary>
-    /// Stand-in for the client of a terminology server's user manager service. No terminology server
-    /// is part of this program, so every call fails as against a server that cannot be reached.
+    /// The client of a terminology server's user manager service; it asks without signing in.
     /// </summary>
-    public class UserManagerClient : IDisposable
+    public class UserManagerClient : IssuedTokenClientBase<IUserManager>
     {
-        private readonly string _baseAddress;
+        private const string SERVICE_PATH = "/UserManagerService";
 
         public UserManagerClient(string baseAddress)
+            : base(null, SERVICE_PATH, baseAddress, null, false)
         {
-            _baseAddress = baseAddress;
         }
 
         public bool IsUserNameInUse(string userName)
         {
-            throw NoServer();
+            return Invoke(proxy => proxy.IsUserNameInUse(userName));
         }
 
         /// <summary>
@@ -26,24 +28,68 @@ namespace Garletor.Enterprise2.MultiTerm.Client.IdentityModel
         /// </summary>
         public IdentityProviderInfo[] GetIdentityProviders()
         {
-            throw NoServer();
+            IdentityProvider[] providers = Invoke(proxy => proxy.GetIdentityProviders()) ?? new IdentityProvider[0];
+            return providers.Select(provider => new IdentityProviderInfo
+            {
+                Name = provider.Name,
+                DisplayName = provider.DisplayName,
+                SigninUrl = provider.SigninUrl,
+            }).ToArray();
         }
 
         /// <summary>
-        /// A new token for credentials whose token ran out.
+        /// A new token for credentials whose token ran out: the server is given the token it issued
+        /// before (the single sign-on token, where there is one), and the new one is kept in the
+        /// credentials with when it runs out.
         /// </summary>
         public void RefreshToken(UserCredentials credentials)
         {
-            throw NoServer();
+            if (credentials == null)
+            {
+                throw new ArgumentNullException(nameof(credentials));
+            }
+
+            string token = credentials.SamlToken != null ? credentials.SamlToken.Token : credentials.AuthToken;
+            IssuedToken issued = Invoke(proxy => proxy.RefreshToken(credentials.UserName, token));
+            credentials.AuthToken = issued.Token;
+            credentials.ExpirationDate = issued.ExpirationDate;
+            if (credentials.SamlToken != null)
+            {
+                credentials.SamlToken.Token = issued.Token;
+                credentials.SamlToken.SavedDate = DateTime.UtcNow;
+            }
         }
 
-        private EndpointNotFoundException NoServer()
+        private T Invoke<T>(Func<IUserManager, T> call)
         {
-            return new EndpointNotFoundException("There was no endpoint listening at " + _baseAddress + ".");
-        }
-
-        public void Dispose()
-        {
+            IUserManager proxy = null;
+            bool abort = false;
+            try
+            {
+                proxy = GetProxy();
+                return call(proxy);
+            }
+            catch (FaultException<ServiceError> ex)
+            {
+                Exception converted = ProcessServiceException(ex);
+                abort = ProcessException(converted);
+                throw converted;
+            }
+            catch (FaultException ex)
+            {
+                Exception converted = ProcessServiceException(ex);
+                abort = ProcessException(converted);
+                throw converted;
+            }
+            catch (Exception ex)
+            {
+                abort = ProcessException(ex);
+                throw;
+            }
+            finally
+            {
+                CleanupChannel(proxy as ICommunicationObject, abort);
+            }
         }
     }
 }

@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Garletor.Core.Bcm.BcmConverters.Common;
+using Garletor.Core.Bcm.BcmModel;
+using Garletor.Core.Bcm.BcmModel.Skeleton;
+using Garletor.Core.Globalization.CultureMetadataManager;
+using Garletor.LanguagePlatform.TranslationMemory;
+
+namespace Garletor.Core.Bcm.BcmConverters;
+
+/// <summary>
+/// Writes translation units in the content model: a document with a paragraph unit a unit, or a fragment
+/// of one unit (see <see cref="TransUnitBcmMapping"/>).
+/// </summary>
+public class TransUnitToBcmConverter
+{
+    private readonly TransUnitConversionSettings _settings;
+    private readonly ICultureMetadataManager _cultureMetadataManager;
+
+    public TransUnitToBcmConverter(TransUnitConversionSettings settings, ICultureMetadataManager cultureMetadataManager)
+    {
+        _settings = settings ?? throw new ArgumentNullException(nameof(settings));
+        _cultureMetadataManager = cultureMetadataManager;
+    }
+
+    /// <summary>
+    /// One file whose paragraph units are the units, in their order; the document's languages are those of
+    /// the first unit.
+    /// </summary>
+    public Task<Document> ConvertToBcmDocumentAsync(TranslationUnit[] translationUnits)
+    {
+        if (translationUnits == null)
+        {
+            throw new ArgumentNullException(nameof(translationUnits));
+        }
+
+        var file = new File(Guid.NewGuid().ToString());
+        for (int index = 0; index < translationUnits.Length; index++)
+        {
+            TranslationUnit tu = translationUnits[index];
+            var source = new Paragraph();
+            source.Add(TransUnitBcmMapping.WriteSegment(tu.SourceSegment, file.Skeleton));
+            var target = new Paragraph();
+            target.Add(TransUnitBcmMapping.WriteTargetSegment(tu, file.Skeleton));
+            var paragraphUnit = new ParagraphUnit((index + 1).ToString(System.Globalization.CultureInfo.InvariantCulture), source, target);
+            TransUnitBcmMapping.WriteUnit(tu, paragraphUnit, _settings);
+            file.ParagraphUnits.Add(paragraphUnit);
+        }
+
+        TranslationUnit first = translationUnits.FirstOrDefault();
+        var document = new Document(null, first?.SourceSegment?.CultureName, first?.TargetSegment?.CultureName, new[] { file });
+        return Task.FromResult(document);
+    }
+
+    /// <summary>
+    /// The fragment of a unit; it is given as an array of one.
+    /// </summary>
+    public Task<Fragment> ConvertToFragmentAsync(TranslationUnit[] translationUnits)
+    {
+        if (translationUnits == null || translationUnits.Length != 1)
+        {
+            throw new ArgumentException("A fragment holds one translation unit.", nameof(translationUnits));
+        }
+
+        TranslationUnit tu = translationUnits[0];
+        var skeleton = new FileSkeleton();
+        var fragment = new Fragment
+        {
+            SourceLanguageCode = tu.SourceSegment?.CultureName,
+            TargetLanguageCode = tu.TargetSegment?.CultureName,
+            Skeleton = skeleton,
+            SourceContent = TransUnitBcmMapping.WriteSegment(tu.SourceSegment, skeleton),
+            TargetContent = TransUnitBcmMapping.WriteTargetSegment(tu, skeleton),
+        };
+        TransUnitBcmMapping.WriteUnit(tu, fragment, _settings);
+        return Task.FromResult(fragment);
+    }
+}
