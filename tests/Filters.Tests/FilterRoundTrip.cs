@@ -32,13 +32,18 @@ namespace Garletor.FileTypeSupport.Filters.Tests
         public string Path(string name) => System.IO.Path.Combine(Folder, name);
 
         /// <summary>The id of the file type the manager offers for the file, or null; what the sniffers report goes to <see cref="Messages"/>.</summary>
-        public string OfferedFileType(string nativeFile) => _manager.GetBestMatchingFileTypeDefinition(nativeFile, new Reporter(Messages))?.First.FileTypeInformation.FileTypeDefinitionId.Id;
+        public string OfferedFileType(string nativeFile) => _manager.GetBestMatchingFileTypeDefinition(nativeFile, null, null, new Reporter(Messages))?.First.FileTypeInformation.FileTypeDefinitionId.Id;
 
         /// <summary>Converts the file to a bilingual document and gives its paragraph units.</summary>
         public List<IParagraphUnit> ToBilingual(string nativeFile, string bilingualFile)
         {
             var units = new Units();
             var converter = _manager.GetConverterToDefaultBilingual(new[] { nativeFile }, bilingualFile, new Language("de-DE"), null, OnMessage);
+            foreach (var extractor in converter.Extractors)
+            {
+                // The project's source language, as the program gives it where the file does not name its own.
+                extractor.FileConversionProperties.SourceLanguage = extractor.FileConversionProperties.SourceLanguage ?? new Language("en-US");
+            }
             converter.AddBilingualProcessor(units);
             converter.Parse();
             return units.All;

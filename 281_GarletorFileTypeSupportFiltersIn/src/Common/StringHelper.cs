@@ -5,7 +5,6 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Common
     using System.Text;
     using System.Collections.Generic;
     using System.Linq;
-    using Garletor.Daldavel.FileType.Common.Helpers;
     using System.Globalization;
 
     static class StringHelper

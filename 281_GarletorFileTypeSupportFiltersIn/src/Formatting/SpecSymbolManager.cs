@@ -6,7 +6,6 @@ using Garletor.FileTypeSupport.Filters.Inx.Common;
 using Garletor.FileTypeSupport.Filters.Inx.Directories;
 using Garletor.FileTypeSupport.Filters.Inx.Objects;
 using Garletor.FileTypeSupport.Filters.Inx.Objects.Simple;
-using Garletor.FileTypeSupport.Filters.Inx.Reader;
 using Garletor.FileTypeSupport.Filters.Inx.Writer;
 using System.Xml;
 using System.Globalization;
@@ -424,7 +423,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
         /// <summary>
         /// Processes inline aids extracting them from mixed text.
         /// </summary>        
-        public static IEnumerable<SimpleObject> ProcessInlineAids(string text)
+        public static IEnumerable<SimpleObject> ProcessInlineAids(this string text)
         {
             // Forced line breaks are kept as a single character so that positions in the text line
             // up with the AID search below.

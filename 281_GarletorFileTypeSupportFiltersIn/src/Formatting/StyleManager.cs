@@ -97,9 +97,9 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             var value = StringHelper.AttributeValue(tagText, "DOMVersion", false);
             if (value != null)
             {
-                // A DOMVersion beginning with "6." maps to ID5 and any other value maps to ID6.
+                // A DOMVersion beginning with "6." maps to CS4 and any other value to Unknown.
                 // When the attribute is absent, the version already recorded is left unchanged.
-                DocumentVersion = value.StartsWith("6.", StringComparison.Ordinal) ? InxVersion.ID5 : InxVersion.ID6;
+                DocumentVersion = value.StartsWith("6.", StringComparison.Ordinal) ? InxVersion.CS4 : InxVersion.Unknown;
             }
         }
 

@@ -227,7 +227,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Objects
         {
             IPlaceholderTagProperties props = parser.PropertiesFactory.CreatePlaceholderTagProperties(TagContent);
             props.DisplayText = DisplayText;
-            Common.Helper.SetSource(props, reference.SourceContent);
+            Helper.SetSource(props, reference.SourceContent);
             props.SegmentationHint = SegmentationHint;
             
             parser.Output.InlinePlaceholderTag(props, CanMovedFromParent, false);
@@ -262,7 +262,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Objects
         {
             string tagContent = "<" + Name + ">";
             IStructureTagProperties propsStartTag = parser.PropertiesFactory.CreateStructureTagProperties(tagContent);
-            Common.Helper.SetHeader(propsStartTag, Header);
+            Helper.SetHeader(propsStartTag, Header);
             CopyMetaDataTo(propsStartTag);
             // "none" stands in for a missing Id so start and end tags still carry a matching key.
             parser.Output.ObjectStartTag(propsStartTag, Id ?? "none");

@@ -207,7 +207,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Objects
             if (Elements.Count == 1)
             {
                 BreakTag breakTag =  Elements[0] as BreakTag;
-                if (breakTag != null && breakTag.Type == BreakType.LineBreak)
+                if (breakTag != null && breakTag.Type == BreakType.EBreak)
                 {
                     return false;
                 }

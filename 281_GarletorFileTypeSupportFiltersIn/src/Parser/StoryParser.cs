@@ -214,8 +214,8 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser
         {
             UserSettings settings = parser.Settings;
 
-            // With Skip mode the metadata is not parsed at all.
-            if (settings.FileInformationExtractMode != FileInformationExtractMode.Skip)
+            // With None the metadata is not parsed at all.
+            if (settings.FileInformationExtractMode != FileInfoExtractMode.None)
             {
                 FileInfoParser fileInfoParser = new FileInfoParser(settings);
 

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Inx.Common;
 using Garletor.FileTypeSupport.Filters.Inx.Directories;
@@ -8,6 +12,7 @@ using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
+using Garletor.FileTypeSupport.Filters.Inx.Formatting;
 using Garletor.FileTypeSupport.Filters.Inx.Settings;
 
 namespace Garletor.FileTypeSupport.Filters.Inx.Writer
@@ -271,4 +276,328 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Writer
             return FilterTagsEnum.Unknown;
         }
     }
+
+    #region Writer class
+    /// <summary>
+    /// The INX writer. It takes the translated content in groups, each from the structure tag the
+    /// parser opened it with to its end tag: a story, a button's link, the text variables, the
+    /// cross-reference formats, the file information, a table of contents or index title, or an index
+    /// topic no text refers to. Each group goes to the updater of its kind. When the content has
+    /// ended it reads the original file again and writes it to the output with each updater putting
+    /// its content in place, then adds the character styles the translation needs.
+    /// </summary>
+    public class Writer : AbstractNativeFileWriter, INativeContentCycleAware, ISettingsAware, IInxWriter
+    {
+        private readonly QuickInsertWriter quickInsertWriter = new QuickInsertWriter();
+        private readonly HashSet<string> processedAids = new HashSet<string>();
+        private readonly Stack<StreamWriter> customWriters = new Stack<StreamWriter>();
+        private IFileProperties fileProperties;
+        private StreamWriter output;
+
+        private ContentUpdaters.StoryUpdater storyUpdater;
+        private ContentUpdaters.VariableUpdater variableUpdater;
+        private ContentUpdaters.ButtonUpdater buttonUpdater;
+        private FeatureHandlers.XRFormatUpdater xrFormatUpdater;
+        private FeatureHandlers.TablesTitleUpdater tablesTitleUpdater;
+        private Merger.FileInfoMerger fileInfoMerger;
+
+        private List<WriterPart> groupParts;
+        private string groupName;
+        private int groupDepth;
+
+        public Writer()
+        {
+            Settings = new UserSettings();
+            StyleManager = new StyleManager();
+            FontMappingManager = new FontMappingManager();
+        }
+
+        public StyleManager StyleManager { get; private set; }
+
+        public Merger.ContentMerger ContentMerger { get; private set; }
+
+        public FeatureHandlers.UrlUpdater UrlUpdater { get; private set; }
+
+        public StyleUpdater StyleUpdater { get; private set; }
+
+        public IMetaDataContainer ParserMetadata { get; private set; }
+
+        public FeatureHandlers.IndexEntryUpdater IndexEntryUpdater { get; private set; }
+
+        public FontMappingManager FontMappingManager { get; private set; }
+
+        public UserSettings Settings { get; private set; }
+
+        #region ISettingsAware
+
+        public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
+        {
+            Settings.PopulateFromSettingsBundle(settingsBundle, configurationId);
+            FontMappingManager.PopulateFromSettingsBundle(settingsBundle, configurationId);
+        }
+
+        #endregion
+
+        #region INativeContentCycleAware
+
+        public void SetFileProperties(IFileProperties properties)
+        {
+            fileProperties = properties;
+            var conversionProperties = properties.FileConversionProperties;
+            ParserMetadata = conversionProperties;
+            StyleManager.SourceLanguage = conversionProperties.SourceLanguage.CultureInfo;
+            StyleManager.TargetLanguage = conversionProperties.TargetLanguage == null ? null : conversionProperties.TargetLanguage.CultureInfo;
+        }
+
+        /// <summary>
+        /// Reads the original's styles and registers the updaters with the merger that will read it again.
+        /// </summary>
+        public void StartOfInput()
+        {
+            ContentMerger = new Merger.ContentMerger(this, GetSourceFilePath());
+            StyleUpdater = new StyleUpdater(this);
+            UrlUpdater = new FeatureHandlers.UrlUpdater(this);
+            IndexEntryUpdater = new FeatureHandlers.IndexEntryUpdater(this);
+            storyUpdater = new ContentUpdaters.StoryUpdater(this);
+            variableUpdater = new ContentUpdaters.VariableUpdater(this);
+            buttonUpdater = new ContentUpdaters.ButtonUpdater(this);
+            xrFormatUpdater = new FeatureHandlers.XRFormatUpdater(this);
+            tablesTitleUpdater = new FeatureHandlers.TablesTitleUpdater(this);
+            fileInfoMerger = new Merger.FileInfoMerger(this);
+        }
+
+        /// <summary>
+        /// Writes the original with the translated content in place to the output file.
+        /// </summary>
+        public void EndOfInput()
+        {
+            using (var merged = new TempFileManager())
+            {
+                using (output = new StreamWriter(merged.FilePath, false, new UTF8Encoding(false)))
+                {
+                    ContentMerger.Merge();
+                }
+
+                output = null;
+                TempFileManager withStyles = StyleUpdater.UpdateStylesInFile(merged);
+                try
+                {
+                    File.Copy(withStyles.FilePath, OutputProperties.OutputFilePath, true);
+                }
+                finally
+                {
+                    if (withStyles != merged)
+                    {
+                        withStyles.Dispose();
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region Content
+
+        public override void ChangeContext(IContextProperties contexts)
+        {
+            if (groupParts != null)
+            {
+                groupParts.Add(new WriterPart(contexts));
+            }
+        }
+
+        public override void StructureTag(IStructureTagProperties tagInfo)
+        {
+            string content = tagInfo.TagContent;
+            if (groupParts == null)
+            {
+                if (StringHelper.IsEndTag(content) || StringHelper.IsClosedTag(content))
+                {
+                    return;
+                }
+
+                groupParts = new List<WriterPart>();
+                groupName = GroupName(content);
+                groupDepth = 0;
+            }
+
+            groupParts.Add(new WriterPart(tagInfo));
+            if (StringHelper.IsEndTag(content))
+            {
+                if (content == "</" + groupName + ">" && --groupDepth == 0)
+                {
+                    List<WriterPart> parts = groupParts;
+                    groupParts = null;
+                    AddGroup(groupName, parts);
+                }
+            }
+            else if (!StringHelper.IsClosedTag(content) && GroupName(content) == groupName)
+            {
+                groupDepth++;
+            }
+        }
+
+        public override void InlineStartTag(IStartTagProperties tagInfo)
+        {
+            AddPart(new WriterPart(quickInsertWriter.InlineStartTag(tagInfo) ?? tagInfo));
+        }
+
+        public override void InlineEndTag(IEndTagProperties tagInfo)
+        {
+            AddPart(new WriterPart(quickInsertWriter.InlineEndTag(tagInfo) ?? tagInfo));
+        }
+
+        public override void InlinePlaceholderTag(IPlaceholderTagProperties tagInfo)
+        {
+            AddPart(new WriterPart(tagInfo));
+        }
+
+        public override void Text(ITextProperties textInfo)
+        {
+            AddPart(new WriterPart(textInfo));
+        }
+
+        #endregion
+
+        #region IInxWriter
+
+        /// <summary>
+        /// Writes to the output (or to the writer set in its place) and notes the markers of the
+        /// objects (aid processing instructions) written.
+        /// </summary>
+        public void Write(string content)
+        {
+            if (string.IsNullOrEmpty(content))
+            {
+                return;
+            }
+
+            NoteAids(content);
+            StreamWriter target = customWriters.Count > 0 ? customWriters.Peek() : output;
+            if (target == null)
+            {
+                throw new InvalidOperationException("The INX writer has no output open.");
+            }
+
+            target.Write(content);
+        }
+
+        public bool IsAidProcessed(string aidId)
+        {
+            return aidId != null && processedAids.Contains(aidId);
+        }
+
+        public void SetCustomWriter(StreamWriter writer)
+        {
+            customWriters.Push(writer);
+        }
+
+        public void UnSetCustomWriter()
+        {
+            customWriters.Pop();
+        }
+
+        #endregion
+
+        private void AddPart(WriterPart part)
+        {
+            if (groupParts != null)
+            {
+                groupParts.Add(part);
+            }
+        }
+
+        /// <summary>
+        /// The element name of a start tag: "Story" for "&lt;Story&gt;", "metadata" for "&lt;metadata".
+        /// </summary>
+        private static string GroupName(string startTag)
+        {
+            string name = startTag.TrimStart('<');
+            int end = name.IndexOfAny(new[] { ' ', '>', '/' });
+            return end < 0 ? name : name.Substring(0, end);
+        }
+
+        private void AddGroup(string name, IList<WriterPart> parts)
+        {
+            switch (name)
+            {
+                case "Story":
+                    storyUpdater.AddWriterParts(parts);
+                    break;
+                case "ButtonHyperlink":
+                    buttonUpdater.AddWriterParts(parts);
+                    break;
+                case "text-variables":
+                    variableUpdater.AddWriterParts(parts);
+                    break;
+                case "xr-formats":
+                    xrFormatUpdater.AddWriterParts(parts);
+                    break;
+                case "metadata":
+                    fileInfoMerger.AddWriterParts(parts);
+                    break;
+                case "TOCtitle":
+                case "indextitle":
+                    tablesTitleUpdater.AddWriterParts(parts);
+                    break;
+                case "IndexTopic":
+                    IndexEntryUpdater.AddWriterParts(parts);
+                    break;
+            }
+        }
+
+        private void NoteAids(string content)
+        {
+            int start = content.IndexOf(NativeTags.InstructionStart, StringComparison.Ordinal);
+            while (start >= 0)
+            {
+                int end = content.IndexOf("?>", start, StringComparison.Ordinal);
+                if (end < 0)
+                {
+                    return;
+                }
+
+                string id = StringHelper.AttributeValue(content.Substring(start, end + 2 - start), NativeAttributes.Self, true);
+                if (id != null)
+                {
+                    processedAids.Add(id);
+                }
+
+                start = content.IndexOf(NativeTags.InstructionStart, end, StringComparison.Ordinal);
+            }
+        }
+
+        /// <summary>
+        /// The original the parser read, kept as its dependency file; else the original path.
+        /// </summary>
+        private string GetSourceFilePath()
+        {
+            var conversionProperties = fileProperties.FileConversionProperties;
+            foreach (var dependencyFile in conversionProperties.DependencyFiles)
+            {
+                if (dependencyFile.Id != StringConstants.INPUT_FILE)
+                {
+                    continue;
+                }
+
+                if (dependencyFile.FileExists)
+                {
+                    return dependencyFile.CurrentFilePath;
+                }
+
+                if (File.Exists(dependencyFile.OriginalFilePath))
+                {
+                    return dependencyFile.OriginalFilePath;
+                }
+            }
+
+            if (File.Exists(conversionProperties.OriginalFilePath))
+            {
+                return conversionProperties.OriginalFilePath;
+            }
+
+            throw new FileTypeSupportException(string.Format(CultureInfo.InvariantCulture, Resources.StringResources.SourceFileNotFound, conversionProperties.OriginalFilePath));
+        }
+    }
+    #endregion
 }

@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.Inx.Common;
-using Garletor.FileTypeSupport.Filters.Inx.Meta;
 using Garletor.FileTypeSupport.Filters.Inx.Objects;
 using Garletor.FileTypeSupport.Filters.Inx.Objects.Complex;
 using Garletor.FileTypeSupport.Filters.Inx.Objects.Complex.StoryParents;

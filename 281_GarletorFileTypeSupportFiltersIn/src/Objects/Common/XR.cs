@@ -48,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Objects.Common
 			this.allContent.Append(part.Tag.Text);
 			// Parts starting with "e_" are left out of the display text, but all parts are still
 			// kept in allContent so the full source round-trips.
-			if (part.Type == XPartTypeEnum.Text && !part.Tag.Text.StartsWith("e_",
+			if (part.Type == TagType.Text && !part.Tag.Text.StartsWith("e_",
 				StringComparison.Ordinal))
 			{
 				this.textContent.Append(part.Tag.Text);

@@ -4,7 +4,6 @@ using sx = Garletor.FileTypeSupport.Filters.Inx.Common.StringHelper;
 using Garletor.FileTypeSupport.Filters.Inx.Directories;
 using Garletor.FileTypeSupport.Filters.Inx.Entities;
 using Garletor.FileTypeSupport.Filters.Inx.Parser;
-using Garletor.FileTypeSupport.Filters.Inx.Styles;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Filters.Inx.Writer;
 using System.Globalization;

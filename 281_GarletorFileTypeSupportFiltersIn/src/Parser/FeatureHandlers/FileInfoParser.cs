@@ -74,7 +74,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 		public void OutputNodes(IInxParser parser)
 		{
 			// The metadata structure tags are emitted even when no node has a value.
-			IStructureTagProperties openTag = ((INativeFileTypeComponent)parser).PropertiesFactory.CreateStructureTagProperties("<metadata");
+			IStructureTagProperties openTag = ((INativeFileParser)parser).PropertiesFactory.CreateStructureTagProperties("<metadata");
 			((IAbstractNativeContentHandler)parser.Output).StructureTag(openTag);
 
 			foreach (var nodeKey in nodes)
@@ -85,7 +85,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 				}
 			}
 
-			IStructureTagProperties closingTag = ((INativeFileTypeComponent)parser).PropertiesFactory.CreateStructureTagProperties("</metadata>");
+			IStructureTagProperties closingTag = ((INativeFileParser)parser).PropertiesFactory.CreateStructureTagProperties("</metadata>");
 			((IAbstractNativeContentHandler)parser.Output).StructureTag(closingTag);
 		}
 

@@ -46,7 +46,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 
 		public void ParsePart(XmlPart part)
 		{
-			if (part.Type == PartType.Text)
+			if (part.Type == TagType.Text)
 			{
 				// Text outside a text style range is dropped.
 				if (isInTextStyleRange)

@@ -101,7 +101,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 		
 		private void ProcessTitle(IInxParser parser, string title)
 		{
-			IList<Objects.SimpleObject> storyContent = Formatting.SpecSymbolManager.ProcessInlineAids(title);
+			IEnumerable<Objects.SimpleObject> storyContent = Formatting.SpecSymbolManager.ProcessInlineAids(title);
 			foreach (Objects.SimpleObject currentObject in storyContent)
 			{
 				currentObject.Output(parser);
