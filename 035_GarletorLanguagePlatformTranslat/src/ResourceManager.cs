@@ -173,6 +173,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 		{
 			if (tu == null)
 				return new ImportResult(TranslationMemory.Action.Error, ErrorCode.InvalidOperation);
+			if (settings.OverrideTuUserIdWithCurrentContextUser && !settings.UseTmUserIdFromBilingualFile && tu.SystemFields != null)
+			{
+				// The unit is recorded as the memory's user's, whoever it says made it.
+				tu.SystemFields.CreationUser = _context.UserName;
+				tu.SystemFields.ChangeUser = _context.UserName;
+			}
 			ErrorCode check = tu.Validate();
 			if (check != ErrorCode.OK)
 				return new ImportResult(TranslationMemory.Action.Error, check);

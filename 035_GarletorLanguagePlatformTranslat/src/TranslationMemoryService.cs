@@ -75,6 +75,36 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 		/// What the container lets its caller do with the memory: for a file-based memory that keeps passwords, the
 		/// level of the container's password (none for a wrong one); full access otherwise.
 		/// </summary>
+		/// <summary>
+		/// The language resources kept with the memory (abbreviations, ordinal followers, variables, segmentation
+		/// rules …), with their data where asked.
+		/// </summary>
+		public LanguageResource[] GetTranslationMemoryLanguageResources(Container container, PersistentObjectToken tmId, bool includeData)
+		{
+			return Read(container, nameof(GetTranslationMemoryLanguageResources), async c => (await c.ReadOnlyStorage.GetResourcesAsync(tmId.Id, includeData))
+				.Select(r => new LanguageResource { ResourceId = new PersistentObjectToken(r.Id, r.Guid), Type = r.Type, CultureName = r.Language, Data = r.Data })
+				.ToArray());
+		}
+
+		/// <summary>
+		/// Keeps a language resource in the container; it serves the memories it is assigned to.
+		/// </summary>
+		public PersistentObjectToken CreateLanguageResource(Container container, LanguageResource resource)
+		{
+			return Write(container, nameof(CreateLanguageResource), async c =>
+			{
+				Storage.Resource stored = new Storage.Resource(0, Guid.NewGuid(), resource.Type, resource.CultureName, resource.Data);
+				if (!await c.Storage.AddResourceAsync(stored))
+					throw new LanguagePlatformException(ErrorCode.StorageError);
+				return new PersistentObjectToken(stored.Id, stored.Guid);
+			});
+		}
+
+		public bool AssignLanguageResourceToTranslationMemory(Container container, PersistentObjectToken resourceId, PersistentObjectToken tmId)
+		{
+			return Write(container, nameof(AssignLanguageResourceToTranslationMemory), c => c.Storage.AttachTmResourceAsync(tmId.Id, resourceId.Id));
+		}
+
 		public Permission GetPermissions(Container container, PersistentObjectToken tmId)
 		{
 			return Read(container, nameof(GetPermissions), c => Task.FromResult(c.GetPermissions(tmId)));
