@@ -54,14 +54,14 @@ namespace Garletor.ProjectAutomation.AutomaticTasks
             }
         }
 
-        public void ReportMessage(string message, MessageLevel level)
+        public void ReportMessage(string message, ProjectApi.MessageLevel level)
         {
             // Messages are always tied to the project file's local path rather than supplied by
             // the caller.
             _file.ReportMessage(_file.ProjectFile.LocalFilePath, message, level);
         }
 
-        public void ReportMessage(string message, MessageLevel level, Exception exception)
+        public void ReportMessage(string message, ProjectApi.MessageLevel level, Exception exception)
         {
             _file.ReportMessage(_file.ProjectFile.LocalFilePath, message, level, exception);
         }

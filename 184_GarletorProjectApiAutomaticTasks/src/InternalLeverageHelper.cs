@@ -211,8 +211,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
     [Conditional("DEBUG")]
     void DebugOutputIdentityString(TranslationUnit tu, bool flag)
     {
-      var tools = new LanguageTools(new LanguageResources(sourceLanguage), BuiltinRecognizers.RecognizeAll);
-      tools.EnsureTokenizedSegment(tu.SourceSegment);
+      var tools = new LanguageTools(new LanguageResources(sourceLanguage).ResourceDataAccessor, new CultureCode(sourceLanguage), null, BuiltinRecognizers.RecognizeAll, TokenizerFlags.DefaultFlags);
+      LegacyAsyncHelpers.WrapAsyncCode(() => tools.EnsureTokenizedSegmentAsync(tu.SourceSegment));
     }
     /// <summary>
     /// Gets unknown segments - Segments which have a score less or equal than the maxMatchValue

@@ -110,10 +110,14 @@ namespace Garletor.Core.Settings
                 value = _bundle != null ? _bundle.ConvertValue<T>(raw) : SettingValueConverter.Convert<T>(raw);
                 return true;
             }
-            var parent = _bundle?.Parent;
-            if (parent != null && parent.ContainsSettingsGroup(Id) && parent.GetSettingsGroup(Id).GetSetting(id, out value))
+            // The nearest bundle up the parents that holds the group looks further up itself; bundles between that
+            // do not hold it pass the lookup on.
+            for (var parent = _bundle?.Parent; parent != null; parent = parent.Parent)
             {
-                return true;
+                if (parent.ContainsSettingsGroup(Id))
+                {
+                    return parent.GetSettingsGroup(Id).GetSetting(id, out value);
+                }
             }
             value = default(T);
             return false;

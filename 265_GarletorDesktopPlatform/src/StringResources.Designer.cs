@@ -517,6 +517,18 @@ namespace Garletor.Desktop.Platform {
             }
         }
         
+        internal static string Validation_InvalidPath_InvalidCharacters {
+            get {
+                return ResourceManager.GetString("Validation_InvalidPath_InvalidCharacters", resourceCulture);
+            }
+        }
+        
+        internal static string Validation_InvalidSQLitePath_TooLong {
+            get {
+                return ResourceManager.GetString("Validation_InvalidSQLitePath_TooLong", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to The page "{0}" must be completed before going to "{1}".
         /// </summary>

@@ -1,9 +1,10 @@
 using System;
+using System.IO;
 
 namespace Garletor.Desktop.Platform
 {
 	/// <summary>
-	/// Argument checks.
+	/// Argument checks, and checks of paths the user types.
 	/// </summary>
 	internal static class Validation
 	{
@@ -52,6 +53,62 @@ namespace Garletor.Desktop.Platform
 			{
 				throw new ArgumentOutOfRangeException(parameterName, value, null);
 			}
+		}
+
+		/// <summary>
+		/// The maximum allowed path length for SQLite databases.
+		/// </summary>
+		public const int MaximumSQLitePathLength = 250;
+
+		private const string InvalidFilenameCharacters = @"\ / : * ? "" < > |";
+
+		/// <summary>
+		/// Determines if a path is valid: it has none of the platform's invalid path characters and
+		/// the file system accepts it. Throws when it is null or empty.
+		/// </summary>
+		public static bool IsValidPath(string path, out string errorMessage)
+		{
+			NotNullOrEmpty(path, "path");
+
+			if (path.IndexOfAny(Path.GetInvalidPathChars()) != -1)
+			{
+				errorMessage = String.Format(StringResources.Validation_InvalidPath_InvalidCharacters, InvalidFilenameCharacters);
+				return false;
+			}
+
+			try
+			{
+				FileInfo file = new FileInfo(path);
+				file.Refresh();
+			}
+			catch (Exception exception)
+			{
+				errorMessage = exception.Message;
+				return false;
+			}
+
+			errorMessage = null;
+			return true;
+		}
+
+		/// <summary>
+		/// Determines if a path is valid for a SQLite database: a valid path of at most
+		/// <see cref="MaximumSQLitePathLength"/> characters.
+		/// </summary>
+		public static bool IsValidSQLitePath(string path, out string errorMessage)
+		{
+			if (!IsValidPath(path, out errorMessage))
+			{
+				return false;
+			}
+
+			if (path.Length > MaximumSQLitePathLength)
+			{
+				errorMessage = String.Format(StringResources.Validation_InvalidSQLitePath_TooLong, MaximumSQLitePathLength, path);
+				return false;
+			}
+
+			return true;
 		}
 	}
 }

@@ -36,5 +36,13 @@ namespace Garletor.Platform.UI
 		{
 			return (int)Math.Round(height * GetDpiScalingFactor().Height);
 		}
+
+		/// <summary>
+		/// The size at which to draw a square icon designed at <paramref name="size"/> pixels.
+		/// </summary>
+		public static Size GetIconSizeForCurrentDpi(int size)
+		{
+			return new Size(AdjustWidthForCurrentDpi(size), AdjustHeightForCurrentDpi(size));
+		}
 	}
 }

@@ -1241,14 +1241,6 @@ namespace Garletor.ProjectApi
     public interface IFilterDefinitionFile
     {
         /// <summary>
-        /// The information of the file type the definition belongs to (its id and dialog wildcards).
-        /// </summary>
-        Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeInformation FileTypeInformation
-        {
-            get;
-        }
-
-        /// <summary>
         /// Contains the actual file name (or Windows short file name if long file names are
         /// not permitted by the active code page).
         /// </summary>

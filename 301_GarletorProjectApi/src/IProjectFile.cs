@@ -58,7 +58,11 @@ namespace Garletor.ProjectApi
 
         IFileTypeInformation FileTypeInformation { get; }
 
-        IFilterDefinitionFile FilterDefinition { get; }
+        /// <summary>
+        /// The definition of the file type that reads the file, from the project's file type manager; setting it
+        /// sets <see cref="FileTypeDefinitionId"/>. Null while the file has no file type.
+        /// </summary>
+        Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeDefinition FilterDefinition { get; set; }
 
         /// <summary>
         /// The latest time a new version of the file was added.

@@ -43,6 +43,27 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A bilingual file, in the source language or a target language.
 		/// </summary>
-		Bilingual = 7
+		Bilingual = 7,
+		/// <summary>
+		/// The names the scan and conversion tasks give the native source files they take.
+		/// </summary>
+		SourceFile = NativeSource,
+		Original = NativeSource,
+		/// <summary>
+		/// The name the word count task gives the translatable files it takes.
+		/// </summary>
+		Translatable = TranslatableFile,
+		/// <summary>
+		/// The name the translation memory update tasks give the bilingual files of a project they learn from,
+		/// whatever their role.
+		/// </summary>
+		ProjectReferenceFile = Bilingual,
+		/// <summary>
+		/// The names the review and verification tasks give the bilingual files they take (merged ones among them),
+		/// and the file type of a task that makes no files of a known type.
+		/// </summary>
+		Sdlxliff = Bilingual,
+		SkeletonMergedFile = Bilingual,
+		Unknown = None
 	}
 }

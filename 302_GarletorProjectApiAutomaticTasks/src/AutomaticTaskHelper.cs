@@ -68,6 +68,35 @@ namespace Garletor.ProjectApi.AutomaticTasks
         }
 
         /// <summary>
+        /// Whether the segment's source holds nothing.
+        /// </summary>
+        public static bool IsSourceEmpty(ISegmentPair segmentPair)
+        {
+            return segmentPair.Source == null || !segmentPair.Source.AllSubItems.Any();
+        }
+
+        /// <summary>
+        /// The origin a translation unit made from the segment gets in a translation memory: that of a machine
+        /// translation or an alignment where the translation came from one, else a translation memory's.
+        /// </summary>
+        public static TranslationUnitOrigin GetTranslationUnitOrigin(ISegmentPairProperties segmentPairProperties)
+        {
+            switch (segmentPairProperties.TranslationOrigin == null ? null : segmentPairProperties.TranslationOrigin.OriginType)
+            {
+                case "mt":
+                    return TranslationUnitOrigin.MachineTranslation;
+                case "nmt":
+                    return TranslationUnitOrigin.Nmt;
+                case "amt":
+                    return TranslationUnitOrigin.AdaptiveMachineTranslation;
+                case "auto-aligned":
+                    return TranslationUnitOrigin.Alignment;
+                default:
+                    return TranslationUnitOrigin.TM;
+            }
+        }
+
+        /// <summary>
         /// The origin type a segment's translation origin gets for a result of this origin.
         /// </summary>
         public static string GetTranslationOriginString(TranslationUnitOrigin origin)

@@ -19,6 +19,8 @@ namespace Garletor.ProjectApi.Implementation
     /// </summary>
     public class AutomaticTaskExecuter
     {
+        private const string FileIndexSharedObjectId = "FileIndexId";
+
         private readonly AutomaticTask _task;
 
         public AutomaticTaskExecuter(IAutomaticTask task)
@@ -100,7 +102,7 @@ namespace Garletor.ProjectApi.Implementation
                     ExecutingTaskFile[] files = executingTask.ExecutingFiles;
                     for (int i = 0; i < files.Length; i++)
                     {
-                        ProcessContent(contentTask, executingTask, files[i], template);
+                        ProcessContent(contentTask, executingTask, files[i], i, template);
                         progress((i + 1) * 100 / files.Length);
                     }
                 }
@@ -129,9 +131,11 @@ namespace Garletor.ProjectApi.Implementation
         /// <summary>
         /// Opens the file through the project's file type manager, lets the task put its processors
         /// on the converter and runs it; the file the converter wrote becomes the file's new version
-        /// where the task says so. A file that fails reports its error and the others go on.
+        /// where the task says so. A file that fails reports its error and the others go on. The converter carries the
+        /// file's place among the task's files (shared object "FileIndexId"), by which tasks keep what they collect
+        /// of each file.
         /// </summary>
-        private void ProcessContent(IContentProcessingTaskImplementation contentTask, ExecutingAutomaticTask executingTask, ExecutingTaskFile file, ITaskTemplate template)
+        private void ProcessContent(IContentProcessingTaskImplementation contentTask, ExecutingAutomaticTask executingTask, ExecutingTaskFile file, int fileIndex, ITaskTemplate template)
         {
             if (!contentTask.ShouldProcessFile(file))
             {
@@ -160,6 +164,7 @@ namespace Garletor.ProjectApi.Implementation
                 EventHandler<MessageEventArgs> messageHandler = (sender, e) => file.ReportMessage(e.Origin, e.Message, ToMessageLevel(e.Level), e.FromLocation, e.UptoLocation);
                 IMultiFileConverter converter = manager.GetConverterToDefaultBilingual(new[] { file.LocalFilePath }, outputPath,
                     languageFile == null || languageFile.IsSource ? null : languageFile.Language, null, messageHandler);
+                converter.SharedObjects.PublishSharedObject(FileIndexSharedObjectId, fileIndex, IdConflictResolution.OverwriteOldWithNew);
                 contentTask.ConfigureConverter(file, converter);
                 converter.Parse();
                 FileContentProcessingResult result = contentTask.FileComplete(file, converter);

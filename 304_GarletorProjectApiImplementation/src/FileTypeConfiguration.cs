@@ -9,8 +9,13 @@ namespace Garletor.ProjectApi.Implementation
     /// </summary>
     public class FileTypeConfiguration : IFileTypeConfiguration
     {
+        /// <summary>
+        /// The setting the configuration of the file type manager is kept in.
+        /// </summary>
+        internal const string FileTypeManagerConfigurationSettingId = "FileTypeManagerConfiguration";
+
         private readonly IFileTypeManager _filterManager;
-        private readonly FileTypeManagerConfiguration _configuration = new FileTypeManagerConfiguration("FileTypeManagerConfiguration");
+        private readonly FileTypeManagerConfiguration _configuration = new FileTypeManagerConfiguration(FileTypeManagerConfigurationSettingId);
         private readonly FileTypeManagerConfiguration _subContentConfiguration = new FileTypeManagerConfiguration("SubContentFileTypeManagerConfiguration");
 
         /// <param name="filterManager">The file type manager of the file-type framework (the

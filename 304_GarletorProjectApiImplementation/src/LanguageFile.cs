@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Framework;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Server.Model;
 
@@ -124,9 +126,17 @@ namespace Garletor.ProjectApi.Implementation
             get { return null; }
         }
 
-        public IFilterDefinitionFile FilterDefinition
+        /// <summary>
+        /// The definition of the project's file type manager that has the file's file type id.
+        /// </summary>
+        public IFileTypeDefinition FilterDefinition
         {
-            get { return null; }
+            get
+            {
+                IFileTypeManager manager = _project.FileTypeConfiguration.FilterManager;
+                return string.IsNullOrEmpty(FileTypeDefinitionId) || manager == null ? null : manager.FindFileTypeDefinition(new FileTypeDefinitionId(FileTypeDefinitionId));
+            }
+            set { FileTypeDefinitionId = value == null ? null : value.FileTypeInformation.FileTypeDefinitionId.Id; }
         }
 
         public ILanguageDirection LanguageDirection
@@ -331,7 +341,10 @@ namespace Garletor.ProjectApi.Implementation
 
         public void UploadNewVersion(string filePath, string comment)
         {
-            using (FileStream stream = File.OpenRead(filePath))
+            // A file a task wrote where its new version goes is read whole first, as that path is written again.
+            string targetPath = Path.Combine(_project.GetLanguageFolder(Language, PathInProject), Path.GetFileName(filePath));
+            using (Stream stream = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(targetPath), StringComparison.Ordinal)
+                ? (Stream)new MemoryStream(File.ReadAllBytes(filePath)) : File.OpenRead(filePath))
             {
                 UploadNewVersion(stream, Path.GetFileName(filePath), File.GetLastWriteTimeUtc(filePath), comment);
             }

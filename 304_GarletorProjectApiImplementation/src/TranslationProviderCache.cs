@@ -46,7 +46,7 @@ namespace Garletor.ProjectApi.Implementation
         /// Opens the provider through the translation provider factory that takes its address (a
         /// file-based translation memory's own, or a plug-in's); it is not kept in the cache.
         /// </summary>
-        public ITranslationProvider CreateTranslationProvider(Uri translationProviderUri, string translationProviderState,
+        public virtual ITranslationProvider CreateTranslationProvider(Uri translationProviderUri, string translationProviderState,
             ITranslationProviderCredentialStore credentialStore)
         {
             if (FileBasedFactory.SupportsTranslationProviderUri(translationProviderUri))
@@ -86,8 +86,23 @@ namespace Garletor.ProjectApi.Implementation
                 _references.Remove(reference);
             }
             ITranslationProvider provider = CreateTranslationProvider(translationProviderUri, translationProviderState, credentialStore);
+            // A memory opened for updating needs the right to write its translation units, else
+            // the right to read them.
+            if (provider is LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory
+                && !HasPermission(translationMemory, credentialStore, performUpdate ? "tm.writetu" : "tm.readtu"))
+            {
+                throw new TranslationProviderAuthenticationException();
+            }
             _references.Add(new TranslationProviderReference(translationProviderUri, translationProviderState, provider));
             return provider;
+        }
+
+        /// <summary>
+        /// Whether the memory grants the permission with the credentials at hand.
+        /// </summary>
+        protected virtual bool HasPermission(LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory, ITranslationProviderCredentialStore credentialStore, string permission)
+        {
+            return translationMemory.HasPermission(permission);
         }
 
         public void RefreshFileBasedTranslationMemories()

@@ -5,8 +5,8 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 namespace Garletor.Verification.TagVerifier
 {
 	/// <summary>
-	/// Hands the tag verifier's messages on to the framework's bilingual message reporter. The framework's reporter
-	/// takes no message data of its own (340 has no such call yet), so a message with data goes on without it.
+	/// Hands the tag verifier's messages on to the framework's bilingual message reporter, with their message data where
+	/// the reporter takes it (a reporter that takes none gets the message alone).
 	/// </summary>
 	class BilingualContentMessageReporterProxy
 	{
@@ -24,6 +24,11 @@ namespace Garletor.Verification.TagVerifier
 
 		public void ReportMessage(object originator, string origin, ErrorLevel errorLevel, string errorMessage, TextLocation fromLocation, TextLocation uptoLocation, ExtendedMessageEventData extendedData)
 		{
+			if (_reporter is IBilingualContentMessageReporterWithExtendedData extendedReporter)
+			{
+				extendedReporter.ReportMessage(originator, origin, errorLevel, errorMessage, fromLocation, uptoLocation, extendedData);
+				return;
+			}
 			_reporter.ReportMessage(originator, origin, errorLevel, errorMessage, fromLocation, uptoLocation);
 		}
 	}

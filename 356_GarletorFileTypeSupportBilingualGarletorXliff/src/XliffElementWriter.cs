@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
             }
             var unitInfo = new XElement(Garletor + UnitInfo,
                 properties.SourceCount == null ? null : new XAttribute("count", properties.SourceCount.Value.ToString(CultureInfo.InvariantCulture)),
-                properties.SourceCount == null ? null : new XAttribute("count-unit", properties.SourceCount.Unit),
+                properties.SourceCount == null ? null : new XAttribute("count-unit", properties.SourceCount.Unit == SourceCount.CountUnit.Characters ? "Characters" : "Words"),
                 properties.Contexts == null ? null : ContextsElement(properties.Contexts),
                 CommentsElement(properties.Comments));
             unit.Add(NullWhenEmpty(unitInfo),

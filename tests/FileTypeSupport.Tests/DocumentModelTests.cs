@@ -217,6 +217,22 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.Equal(comments, read);
         }
 
+        /// <summary>
+        /// Filters read a new tag's id straight away (to tie content to it), so each gets one when it is made.
+        /// </summary>
+        [Fact]
+        public void EachNewStartOrPlaceholderTagGetsAnIdOfItsOwn()
+        {
+            var ids = new[]
+            {
+                _factory.PropertiesFactory.CreateStartTagProperties("<b>").TagId.Id,
+                _factory.PropertiesFactory.CreatePlaceholderTagProperties("<br/>").TagId.Id,
+                _factory.PropertiesFactory.CreateStartTagProperties("<i>").TagId.Id
+            };
+            Assert.All(ids, id => Assert.False(string.IsNullOrEmpty(id)));
+            Assert.Equal(3, ids.Distinct().Count());
+        }
+
         [Fact]
         public void QuickInsertsAreKnownByTheirCurrentIdsOnly()
         {

@@ -67,6 +67,8 @@ namespace Garletor.FileTypeSupport.Tests
                 [Write("a.yaml", "a: Hello\n")] = "YAML v 1.0.0.0",
                 [Write("a.csv", "a,Hello\nb,World\n")] = "CSV v 1.0.0.0",
                 [Write("a.xml", "<?xml version=\"1.0\"?><doc><p>Hello</p></doc>")] = "XML: Any v 1.2.0.0",
+                // A type whose sniffer looks for its own documents comes before the generic XML types.
+                [Write("b.xml", "<?xml version=\"1.0\"?><topic id=\"t\"><title>Hello</title></topic>")] = "XML: DITA 1.3 v 2.0.0.0",
                 [Write("a.po", "msgid \"Hello\"\nmsgstr \"\"\n")] = "PO files v 1.0.0.0",
                 [Write("a.srt", "1\n00:00:01,000 --> 00:00:02,000\nHello\n")] = "Subtitles v 1.0.0.0",
                 [odt] = "Odt 1.0.0.0",

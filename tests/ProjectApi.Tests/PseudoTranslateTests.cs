@@ -22,6 +22,7 @@ namespace Garletor.ProjectApi.Tests
             public event EventHandler<Garletor.FileTypeSupport.Framework.IntegrationApi.MessageEventArgs> Message { add { } remove { } }
             public IDocumentItemFactory ItemFactory { get; set; }
             public System.Collections.Generic.IEnumerable<Garletor.FileTypeSupport.Framework.IntegrationApi.IFileExtractor> Extractors => null;
+            public void RemoveExtractor(Garletor.FileTypeSupport.Framework.IntegrationApi.IFileExtractor extractor) { }
             public Garletor.FileTypeSupport.Framework.IntegrationApi.ISharedObjects SharedObjects => null;
             public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedSourceLanguage => null;
             public Garletor.FileTypeSupport.Framework.Pair<Garletor.Core.Globalization.Language, DetectionLevel> DetectedTargetLanguage => null;

@@ -15,7 +15,7 @@ namespace Garletor.Core.FineGrainedAlignment.Core
 		/// <summary>
 		/// Whether a token carries content that a match must recall: not white space, a tag or punctuation.
 		/// </summary>
-		public static bool IsSignificantForRecall(Token token)
+		public static bool IsSignificantForRecall(this Token token)
 		{
 			return token != null && token.Type != TokenType.Whitespace && token.Type != TokenType.Tag && !token.IsPunctuation;
 		}

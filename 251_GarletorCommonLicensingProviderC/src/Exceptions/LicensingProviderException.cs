@@ -16,5 +16,19 @@ namespace Garletor.Common.Licensing.Provider.Core.Exceptions
             : base(message, innerException)
         {
         }
+
+        /// <summary>
+        /// A refusal that the licensing engine gave with its error code.
+        /// </summary>
+        public LicensingProviderException(string message, long errorCode)
+            : base(message)
+        {
+            ErrorCode = errorCode;
+        }
+
+        /// <summary>
+        /// The licensing engine's error code; null when the refusal came without one.
+        /// </summary>
+        public long? ErrorCode { get; }
     }
 }

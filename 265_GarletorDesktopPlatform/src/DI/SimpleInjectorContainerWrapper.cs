@@ -158,7 +158,10 @@ namespace Garletor.Desktop.Platform.DI
 		{
 			try
 			{
-				return serviceType.IsAssignableFrom(type) && type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters;
+				bool implementsService = serviceType.IsGenericTypeDefinition
+					? type.GetInterfaces().Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == serviceType)
+					: serviceType.IsAssignableFrom(type);
+				return implementsService && type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters;
 			}
 			catch (TypeLoadException)
 			{
@@ -207,8 +210,8 @@ namespace Garletor.Desktop.Platform.DI
 		public void AutoRegisterWindows(Assembly assembly)
 		{
 			//First register "IWindow" implementations
-			var windowsToRegister = _container.GetTypesToRegister<IWindow>(new[] { assembly });
-			var genericWindowsToRegister = _container.GetTypesToRegister(typeof(IWindow<>), new[] { assembly });
+			var windowsToRegister = TypesToRegister(typeof(IWindow), assembly);
+			var genericWindowsToRegister = TypesToRegister(typeof(IWindow<>), assembly);
 
 			foreach (var typeToRegister in windowsToRegister)
 			{

@@ -24,11 +24,12 @@ namespace Garletor.Desktop.Platform.Extensions
             return new Guid(hexString);
         }
 
-        public static string ToId(this Guid guid, int length)
+        public static string ToId(this Guid guid, int length = 24)
         {
             var guidText = guid.ToString();
             guidText = guidText.Replace("-", "");
-            // A length greater than 32 throws, because the text without dashes has 32 characters.
+            // A length greater than 32 throws, because the text without dashes has 32 characters;
+            // the default is the 24 characters of a Mongo id.
             return guidText.Substring(0, length);
         }
     }

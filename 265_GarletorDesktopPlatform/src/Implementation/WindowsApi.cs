@@ -53,6 +53,9 @@ namespace Garletor.Desktop.Platform.Implementation
 		[DllImport("user32.dll")]
 		public static extern bool SetForegroundWindow(IntPtr hWnd);
 
+		[DllImport("user32.dll")]
+		public static extern void SwitchToThisWindow(IntPtr hWnd, bool fAltTab);
+
 		[DllImport("gdi32.dll")]
 		public static extern bool GetViewportOrgEx(IntPtr hdc, ref POINT lpPoint);
 

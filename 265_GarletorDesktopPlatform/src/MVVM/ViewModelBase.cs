@@ -38,9 +38,12 @@ namespace Garletor.Desktop.Platform.MVVM
 			return Get<T>(GetName(property));
 		}
 
-		protected void Set<T>(Expression<Func<T>> property, T value)
+		/// <summary>
+		/// Sets the value of the property; true when it changed.
+		/// </summary>
+		protected bool Set<T>(Expression<Func<T>> property, T value)
 		{
-			SetValue(GetName(property), value);
+			return SetValue(GetName(property), value);
 		}
 
 		/// <summary>
@@ -51,17 +54,17 @@ namespace Garletor.Desktop.Platform.MVVM
 			return _values.TryGetValue(name, out var value) ? (T)value : default(T);
 		}
 
-		protected void Set<T>(string name, T value)
+		protected bool Set<T>(string name, T value)
 		{
-			SetValue(name, value);
+			return SetValue(name, value);
 		}
 
 		/// <summary>
 		/// Sets the value of the calling property.
 		/// </summary>
-		protected void Set<T>(T value, [CallerMemberName] string propertyName = null)
+		protected bool Set<T>(T value, [CallerMemberName] string propertyName = null)
 		{
-			SetValue(propertyName, value);
+			return SetValue(propertyName, value);
 		}
 
 		protected void RaisePropertyChanged(string propertyName)
@@ -69,15 +72,16 @@ namespace Garletor.Desktop.Platform.MVVM
 			OnPropertyChanged(propertyName);
 		}
 
-		private void SetValue<T>(string name, T value)
+		private bool SetValue<T>(string name, T value)
 		{
 			if (_values.TryGetValue(name, out var old) && EqualityComparer<T>.Default.Equals((T)old, value))
 			{
-				return;
+				return false;
 			}
 
 			_values[name] = value;
 			OnPropertyChanged(name);
+			return true;
 		}
 
 		public void OnPropertyChanged([CallerMemberName] string name = null)

@@ -8,3 +8,7 @@ using System.Runtime.CompilerServices;
 // The Windows Forms layer builds the platform's command bars, views and settings dialog over its
 // internal command bar, view-control and settings types.
 [assembly: InternalsVisibleTo("Garletor.Platform.UI")]
+
+// The translation environment's common layer calls the platform's internal Windows API, process
+// starter and path checks.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.Common")]

@@ -134,6 +134,23 @@ namespace Garletor.ProjectApi.AutomaticTasks
             }
         }
 
+        /// <summary>
+        /// How far the work on several files got, from how far it got with the one of the number given (counted
+        /// from 1).
+        /// </summary>
+        protected static int CalculateTotalPercentProgress(int filePercentComplete, int fileNumber, int totalFiles)
+        {
+            return totalFiles <= 0 ? 100 : Math.Min(100, ((fileNumber - 1) * 100 + filePercentComplete) / totalFiles);
+        }
+
+        /// <summary>
+        /// Whether the task file is a merged file, whose child files are read together.
+        /// </summary>
+        protected static bool IsMergedTranslatableFile(IExecutingTaskFile executingTaskFile)
+        {
+            return executingTaskFile.TranslatableFile is IMergedTranslatableFile;
+        }
+
         public virtual void TaskComplete()
         {
         }

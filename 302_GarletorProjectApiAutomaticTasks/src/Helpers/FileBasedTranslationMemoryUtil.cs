@@ -23,7 +23,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Helpers
         /// </summary>
         /// <param name="projectServer"></param>
         /// <param name="translationMemory"></param>
-        public static void SetTmUserName(IProjectsProvider projectServer, ITranslationMemory translationMemory)
+        public static void SetTmUserName(IProjectsProvider projectServer, LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory)
         {
             // Only file-based memories carry a user name here; any other kind of memory is left
             // untouched.

@@ -7,7 +7,6 @@ using Garletor.ProjectApi.Settings;
 using System.IO;
 using System.Linq;
 using Garletor.Platform.Interfaces.SystemIO;
-using Garletor.ProjectApi.ContentProcessorRuntime;
 using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia

@@ -309,7 +309,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 				TextContextMatchType textContextMatchType = TextContextMatchType.PrecedingSourceAndTarget;
 				bool usesIdContextMatching = false;
 				bool usesLegacyHashes = true;
-				if (templateTm.TranslationProvider is ITranslationMemory2015 translationMemory)
+				if (templateTm.TranslationProvider is Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory)
 				{
 					wordCountFlags = translationMemory.WordCountFlags;
 				}
@@ -454,7 +454,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 			WordCountFlags wordCountFlags = WordCountFlags.BreakOnApostrophe;
 			TextContextMatchType textContextMatchType = TextContextMatchType.PrecedingSourceAndTarget;
 			bool usesIdContextMatching = false;
-			if (mainTm is ITranslationMemory2015 translationMemory)
+			if (mainTm is Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory)
 			{
 				wordCountFlags = translationMemory.WordCountFlags;
 			}

@@ -12,6 +12,9 @@ using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Scan
 {   
+    // The file type information of the framework's definitions, not the older project API's.
+    using IFileTypeInformation = Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeInformation;
+
     /// <summary>
     ///     Class implementing the Scan automatic task.
     /// </summary>

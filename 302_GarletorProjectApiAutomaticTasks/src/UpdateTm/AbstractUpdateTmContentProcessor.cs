@@ -18,6 +18,9 @@ using Garletor.ProjectApi.Settings.SettingTypes;
 
 namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
 {
+    // The providers of the project's cascade.
+    using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
+
     /// <summary>
     /// Buffers paragraph units, sends eligible segments to the cascade in batches of up to
     /// MaxBufferSize, and forwards paragraphs to Output only after their segments have been sent.
@@ -42,9 +45,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
                     }
 
                     // The word count flags come from the first cascade entry that is an
-                    // ITranslationMemory2015. Otherwise the field keeps its BreakOnTag
+                    // ITranslationMemory. Otherwise the field keeps its BreakOnTag
                     // initializer.
-                    if (cascadeTranslationMemoryLanguageDirection.TranslationProvider is ITranslationMemory2015 translationMemory)
+                    if (cascadeTranslationMemoryLanguageDirection.TranslationProvider is Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory translationMemory)
                     {
                         _wordCountFlags = translationMemory.WordCountFlags;
                         break;

@@ -1,5 +1,4 @@
 using System;
-using Garletor.FileTypeSupport.Framework.EditingApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;

@@ -41,7 +41,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
         private bool CascadeFilter(ProjectCascadeEntryData entryData)
         {
             return !entryData.ProjectCascadeEntryItem.PerformUpdate || //ignore entries that are not selected by the user for update 
-                   entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.ProjectTm ||  //main-tm should only update the main tm
+                   entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.Project ||  //main-tm should only update the main tm
                    entryData.ProjectCascadeEntryItem.MainTranslationProviderItem.Uri.Scheme.Contains(AdaptiveMachineTranslationUriScheme); //LanguageCloud, skip as we don't have access to it's API for update
         }
 

@@ -30,7 +30,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
         private static bool CascadeFilter(ProjectCascadeEntryData entryData)
         {
             return !entryData.ProjectCascadeEntryItem.PerformUpdate || //ignore entries that are not selected by the user for update 
-                   entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.MainTm; //project-tm should only update the project tm
+                   entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.Main; //project-tm should only update the project tm
         }
 
         protected override AbstractUpdateTmTaskReport GetUpdateTmReport(IExecutingTaskFile executingTaskFile, Settings.TranslationMemoryUpdateTaskSettings updateSettings, ProjectCascade cascade)

@@ -82,8 +82,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
         }
 
         /// <summary>
-        /// Each segment's word counts go into exactly one bucket. Both UpdateSource and
-        /// UpdateTarget count as updated, and any action not named here counts as unchanged.
+        /// Each segment's word counts go into exactly one bucket. A unit merged into one of the same
+        /// source and translation and one whose translation was overwritten count as updated, and any
+        /// action not named here counts as unchanged.
         /// </summary>
         public void Increment(ImportResult importResult, WordCounts wordCounts)
         {
@@ -96,11 +97,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
 
             switch (importResult.Action)
             {
-                case Action.AddSource:
+                case Action.Add:
                     Added.Increment(wordCounts);
                     break;
-                case Action.UpdateSource:
-                case Action.UpdateTarget:
+                case Action.Merge:
+                case Action.Overwrite:
                     Updated.Increment(wordCounts);
                     break;
                 case Action.Error:

@@ -6,6 +6,7 @@ using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.LanguagePlatform.TranslationMemoryTools;
@@ -71,7 +72,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
 
                 // now find the first TM in the project cascade with the appropriate
                 // language direction and use its WordCountFlags
-                if (!(languageDirection.TranslationProvider is ITranslationMemory2015 memory))
+                if (!(languageDirection.TranslationProvider is Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory memory))
                 {
                     continue;
                 }
@@ -130,10 +131,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
 
                 var wc = new WordCounts(
                     _tokenizer.GetTokens(seg, srcContentSettings.EnableIcuTokenization), // Get tokens
-                    _wordCountFlags.HasFlag(WordCountFlags.CountCharacters),
-                    _wordCountFlags.HasFlag(WordCountFlags.CountWhitespace),
-                    _wordCountFlags.HasFlag(WordCountFlags.CountPlaceables),
-                    _wordCountFlags.HasFlag(WordCountFlags.CountTags));
+                    _wordCountFlags.HasFlag(WordCountFlags.BreakOnHyphen),
+                    _wordCountFlags.HasFlag(WordCountFlags.BreakOnDash),
+                    _wordCountFlags.HasFlag(WordCountFlags.BreakOnTag),
+                    _wordCountFlags.HasFlag(WordCountFlags.BreakOnApostrophe));
                 // A stored source count replaces only the unit it states, words or characters; the
                 // other comes from tokenization, with 1 segment and no placeables or tags.
                 if (singleSegment && null != paragraphUnit.Properties.SourceCount)

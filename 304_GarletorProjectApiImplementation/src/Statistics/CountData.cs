@@ -100,6 +100,11 @@ namespace Garletor.ProjectApi.Implementation.Statistics
             Increment(data.Characters, data.Words, data.Segments, data.Placeables, data.Tags);
         }
 
+        public void Increment(WordCounts wordCounts)
+        {
+            Increment(wordCounts.Characters, wordCounts.Words, wordCounts.Segments, wordCounts.Placeables, wordCounts.Tags);
+        }
+
         public void Decrement(ICountData data)
         {
             Decrement(data.Characters, data.Words, data.Segments, data.Placeables, data.Tags);

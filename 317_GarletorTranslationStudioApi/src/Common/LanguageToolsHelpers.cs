@@ -64,7 +64,7 @@ namespace Garletor.TranslationStudio.Api.Common
             return ComputeIdentityStringHash(identityString);
         }
 
-        public static string ComputeIdentityStringHash(string identityString)
+        public static string ComputeIdentityStringHash(this string identityString)
         {
             return HashFunctions.GetSHA256HashCode(identityString);
         }
@@ -278,7 +278,7 @@ namespace Garletor.TranslationStudio.Api.Common
             {
                 if (t is MeasureToken mt)
                 {
-                    AppendTokenType(stringBuilder, mt.Unit);
+                    AppendTokenType(stringBuilder, mt.UnitString);
                 }
                 else
                 {

@@ -185,6 +185,13 @@ namespace Garletor.TranslationStudio.Api.Editor
         None,
         Restore,
         Prompt,
+        /// <summary>
+        /// Reopens all the files of the project that was open last, where Restore reopens the
+        /// files of the editor that was used last.
+        /// </summary>
+        ReopenAllFilesInLastOpenedProject,
+        ReopenLastUsedEditor = Restore,
+        AlwaysAsk = Prompt,
     }
 
     public enum SaveOnCloseAction

@@ -43,9 +43,10 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
 
         /// <summary>
         /// The first definition, in order, that is enabled, whose file name pattern the file matches and whose sniffer
-        /// supports the file, with what the sniffer found; null when none supports it.
+        /// supports the file, with what the sniffer found; null when none supports it. The sniffers' messages go to the
+        /// handler, where one is given.
         /// </summary>
-        Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, INativeTextLocationMessageReporter messageReporter);
+        Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, EventHandler<MessageEventArgs> messageHandler);
 
         Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, Language suggestedSourceLanguage, Codepage suggestedCodepage, INativeTextLocationMessageReporter messageReporter);
 
@@ -78,6 +79,12 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         /// A converter from native files to a bilingual document in the default bilingual format.
         /// </summary>
         IMultiFileConverter GetConverterToDefaultBilingual(string[] nativeFilePaths, string bilingualOutputFilePath, Language targetLanguage, Codepage suggestedCodepage, EventHandler<MessageEventArgs> messageHandler);
+
+        /// <summary>
+        /// A converter from native files, read as in the source language given where sniffing finds none, to a
+        /// bilingual document in the default bilingual format.
+        /// </summary>
+        IMultiFileConverter GetConverterToDefaultBilingual(string[] nativeFilePaths, string bilingualOutputFilePath, System.Globalization.CultureInfo suggestedSourceLanguage, Codepage suggestedCodepage, EventHandler<MessageEventArgs> messageHandler);
 
         /// <summary>
         /// A converter from the content a parser reads to a bilingual document in the default bilingual format.

@@ -22,6 +22,12 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         System.Collections.Generic.IEnumerable<IFileExtractor> Extractors { get; }
 
         /// <summary>
+        /// Takes the extractor of a file out of the conversion (e.g. after it parsed, so the converter holds its file
+        /// no longer).
+        /// </summary>
+        void RemoveExtractor(IFileExtractor extractor);
+
+        /// <summary>
         /// Objects the components of the conversion share, by id.
         /// </summary>
         ISharedObjects SharedObjects { get; }

@@ -16,9 +16,15 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
 
         public Pair<Codepage, DetectionLevel> DetectedEncoding { get; set; } = new Pair<Codepage, DetectionLevel>(new Codepage(), DetectionLevel.Unknown);
 
-        public Pair<Language, DetectionLevel> DetectedSourceLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.Unknown);
+        /// <summary>
+        /// The file's source language, as far as the sniffer found it; no language (level None) unless it says.
+        /// </summary>
+        public Pair<Language, DetectionLevel> DetectedSourceLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.None);
 
-        public Pair<Language, DetectionLevel> DetectedTargetLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.Unknown);
+        /// <summary>
+        /// The file's target language, as far as the sniffer found it; no language (level None) unless it says.
+        /// </summary>
+        public Pair<Language, DetectionLevel> DetectedTargetLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.None);
 
         public EncodingCategory SuggestedTargetEncoding { get; set; }
 

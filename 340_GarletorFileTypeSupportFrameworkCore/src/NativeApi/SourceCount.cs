@@ -14,7 +14,14 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
         public enum CountUnit
         {
             Words,
-            Characters
+            Characters,
+            /// <summary>
+            /// The names other callers give the two units.
+            /// </summary>
+            Word = Words,
+            NumberOfWords = Words,
+            Char = Characters,
+            NumberOfCharacters = Characters
         }
 
         public SourceCount()

@@ -1,3 +1,4 @@
+using System;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
@@ -6,36 +7,47 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 namespace Garletor.FileTypeSupport.Framework.Integration
 {
     /// <summary>
-    /// Passes the messages the components of a conversion report about one file on to the converter's message event.
+    /// Passes the messages the components of a conversion report about one file on to the converter's message event
+    /// (or to another receiver of the messages).
     /// </summary>
-    public class ConversionMessageReporter : INativeTextLocationMessageReporter, IBilingualContentMessageReporter
+    public class ConversionMessageReporter : INativeTextLocationMessageReporter, IBilingualContentMessageReporterWithExtendedData
     {
-        private readonly MultiFileConverter _converter;
+        private readonly Action<MessageEventArgs> _report;
         private readonly string _filePath;
 
         public ConversionMessageReporter(MultiFileConverter converter, string filePath)
+            : this(converter.OnMessage, filePath)
         {
-            _converter = converter;
+        }
+
+        public ConversionMessageReporter(Action<MessageEventArgs> report, string filePath)
+        {
+            _report = report;
             _filePath = filePath;
         }
 
         public void ReportMessage(object source, string sourceName, ErrorLevel level, string message, string locationDescription)
         {
             var location = new BilingualMessageLocation { LocationDescription = locationDescription };
-            _converter.OnMessage(new MessageEventArgs(_filePath, sourceName, level, message, location, location));
+            _report(new MessageEventArgs(_filePath, sourceName, level, message, location, location));
         }
 
         public void ReportMessage(object source, string origin, ErrorLevel level, string message, NativeTextLocation fromLocation, NativeTextLocation uptoLocation)
         {
-            _converter.OnMessage(new MessageEventArgs(_filePath, origin, level, message,
+            _report(new MessageEventArgs(_filePath, origin, level, message,
                 new BilingualMessageLocation { NativeLocation = fromLocation, LocationDescription = fromLocation?.ToString() },
                 new BilingualMessageLocation { NativeLocation = uptoLocation, LocationDescription = uptoLocation?.ToString() }));
         }
 
         public void ReportMessage(object source, string origin, ErrorLevel level, string message, TextLocation fromLocation, TextLocation uptoLocation)
         {
-            _converter.OnMessage(new MessageEventArgs(_filePath, origin, level, message,
-                Locate(fromLocation), Locate(uptoLocation)));
+            ReportMessage(source, origin, level, message, fromLocation, uptoLocation, null);
+        }
+
+        public void ReportMessage(object source, string origin, ErrorLevel level, string message, TextLocation fromLocation, TextLocation uptoLocation, ExtendedMessageEventData extendedData)
+        {
+            _report(new MessageEventArgs(_filePath, origin, level, message,
+                Locate(fromLocation), Locate(uptoLocation), extendedData));
         }
 
         private static BilingualMessageLocation Locate(TextLocation location)

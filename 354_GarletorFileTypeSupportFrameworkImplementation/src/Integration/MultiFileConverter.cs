@@ -68,6 +68,8 @@ namespace Garletor.FileTypeSupport.Framework.Integration
 
         public void AddExtractor(IFileExtractor extractor) => _extractors.Add(extractor);
 
+        public void RemoveExtractor(IFileExtractor extractor) => _extractors.Remove(extractor);
+
         public void Parse()
         {
             var documentProperties = DocumentProperties ?? (DocumentProperties = ItemFactory.CreateDocumentProperties());

@@ -25,6 +25,11 @@ namespace Garletor.FileTypeSupport.Framework.Integration
         /// </summary>
         public const string DefaultBilingualFileTypeDefinitionId = "GARLETOR XLIFF 1.0 v 1.0.0.0";
 
+        /// <summary>
+        /// How the ids of the generic XML file types ("XML: Any v 2.0.0.0", "XML: Any v 1.2.0.0") start.
+        /// </summary>
+        private const string GenericXmlFileTypeDefinitionIdStart = "XML: Any ";
+
         private readonly List<IFileTypeDefinition> _definitions = new List<IFileTypeDefinition>();
         private IFileTypeDefinition _defaultBilingualFileTypeDefinition;
 
@@ -38,7 +43,9 @@ namespace Garletor.FileTypeSupport.Framework.Integration
 
         /// <param name="autoLoadFileTypes">True for a manager with a definition for each file type the installed
         /// plug-ins declare, in the order of their ids (so that the order does not hang on how the plug-in folder lists
-        /// its files); a builder that can't say what its file type is stays out.</param>
+        /// its files), the generic XML types last: their sniffers take every well-formed XML file, so a type whose
+        /// sniffer looks for its own documents (DITA, DocBook, …) is tried first. A builder that can't say what its
+        /// file type is stays out.</param>
         public PocoFilterManager(bool autoLoadFileTypes)
         {
             if (!autoLoadFileTypes)
@@ -61,7 +68,9 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                     System.Diagnostics.Trace.TraceError("The file type of '{0}' could not be read: {1}", componentBuilder.GetType(), exception);
                 }
             }
-            foreach (var definition in definitions.OrderBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id, StringComparer.Ordinal))
+            foreach (var definition in definitions
+                .OrderBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal))
+                .ThenBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id, StringComparer.Ordinal))
             {
                 AddFileTypeDefinition(definition);
             }
@@ -172,9 +181,10 @@ namespace Garletor.FileTypeSupport.Framework.Integration
             throw new FileTypeSupportException(string.Format("No installed plug-in builds the file type '{0}'.", fileTypeDefinitionId));
         }
 
-        public Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, INativeTextLocationMessageReporter messageReporter)
+        public Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, EventHandler<MessageEventArgs> messageHandler)
         {
-            return GetBestMatchingFileTypeDefinition(nativeFilePath, null, null, messageReporter);
+            return GetBestMatchingFileTypeDefinition(nativeFilePath, null, null,
+                messageHandler == null ? null : new ConversionMessageReporter(e => messageHandler(this, e), nativeFilePath));
         }
 
         /// <summary>
@@ -277,6 +287,19 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 converter.DocumentProperties = converter.ItemFactory.CreateDocumentProperties();
                 converter.DocumentProperties.TargetLanguage = targetLanguage;
             }
+            return converter;
+        }
+
+        public IMultiFileConverter GetConverterToDefaultBilingual(string[] nativeFilePaths, string bilingualOutputFilePath, System.Globalization.CultureInfo suggestedSourceLanguage,
+            Codepage suggestedCodepage, EventHandler<MessageEventArgs> messageHandler)
+        {
+            var converter = CreateConverter(messageHandler);
+            var sourceLanguage = suggestedSourceLanguage == null ? null : new Language(suggestedSourceLanguage);
+            foreach (var nativeFilePath in nativeFilePaths)
+            {
+                converter.AddExtractor(BuildExtractor(converter, nativeFilePath, sourceLanguage, suggestedCodepage));
+            }
+            converter.BilingualDocumentGenerator = BuildDefaultBilingualGenerator(bilingualOutputFilePath);
             return converter;
         }
 

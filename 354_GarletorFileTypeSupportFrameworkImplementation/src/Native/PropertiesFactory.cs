@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.Formatting;
@@ -7,19 +9,22 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 namespace Garletor.FileTypeSupport.Framework.Native
 {
     /// <summary>
-    /// Creates the properties content items are made with; formatting comes from its formatting item factory.
+    /// Creates the properties content items are made with; formatting comes from its formatting item factory. Each
+    /// start and placeholder tag gets an id when it is created, unique among the tags this factory makes.
     /// </summary>
     public class PropertiesFactory : IPropertiesFactory
     {
+        private int _lastTagId;
+
         public IFormattingItemFactory FormattingItemFactory { get; set; } = new FormattingItemFactory();
 
         public ITextProperties CreateTextProperties(string text) => new TextProperties(text);
 
-        public IStartTagProperties CreateStartTagProperties(string tagContent) => new StartTagProperties(tagContent);
+        public IStartTagProperties CreateStartTagProperties(string tagContent) => new StartTagProperties(tagContent) { TagId = NextTagId() };
 
         public IEndTagProperties CreateEndTagProperties(string tagContent) => new EndTagProperties(tagContent);
 
-        public IPlaceholderTagProperties CreatePlaceholderTagProperties(string tagContent) => new PlaceholderTagProperties(tagContent);
+        public IPlaceholderTagProperties CreatePlaceholderTagProperties(string tagContent) => new PlaceholderTagProperties(tagContent) { TagId = NextTagId() };
 
         public IStructureTagProperties CreateStructureTagProperties(string tagContent) => new StructureTagProperties(tagContent);
 
@@ -49,5 +54,7 @@ namespace Garletor.FileTypeSupport.Framework.Native
         public ICustomInfoProperties CreateCustomInfoProperties() => new CustomInfoProperties();
 
         public IDependencyFileProperties CreateDependencyFileProperties(string currentFilePath) => new DependencyFileProperties(currentFilePath);
+
+        private TagId NextTagId() => new TagId(Interlocked.Increment(ref _lastTagId).ToString(CultureInfo.InvariantCulture));
     }
 }

@@ -49,5 +49,10 @@ namespace Garletor.Desktop.Platform.Implementation.SystemIO
             // Throws for a file that does not exist, unlike Exists.
             get { return _fileInfo.Length; }
         }
+
+        public void Refresh()
+        {
+            _fileInfo.Refresh();
+        }
     }
 }

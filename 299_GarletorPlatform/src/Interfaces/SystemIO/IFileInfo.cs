@@ -14,5 +14,10 @@ namespace Garletor.Platform.Interfaces.SystemIO
         long Length { get; }
 
         IDirectoryInfo Directory { get; }
+
+        /// <summary>
+        /// Reads the file's state again, so that Exists and Length tell of changes made since.
+        /// </summary>
+        void Refresh();
     }
 }

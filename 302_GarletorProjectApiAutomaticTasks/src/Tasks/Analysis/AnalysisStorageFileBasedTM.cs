@@ -109,7 +109,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 			TranslationUnitExtentions.AddFileIndexDataField(tu, fileIndex);
 			// Adds a single unit and returns its only import result; the FileIndex field lets
 			// later searches tell which file added it.
-			return _analysisTm.LanguageDirection.AddTranslationUnitsMasked(new[] { tu }, _tmUpdateSettings, null)[0];
+			return _analysisTm.LanguageDirections[0].AddTranslationUnitsMasked(new[] { tu }, _tmUpdateSettings, null)[0];
 		}
 
 		/// <summary>
@@ -146,7 +146,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 		public SearchResults SearchSegment(Segment segment)
 		{
 			// Exact search with at most one result, used to detect repetitions.
-			return _analysisTm.LanguageDirection.SearchSegment(_tmLookupSettings, segment);
+			return _analysisTm.LanguageDirections[0].SearchSegment(_tmLookupSettings, segment);
 		}
 
 		/// <summary>
@@ -158,7 +158,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 		public SearchResults FuzzySearchSegment(Segment segment, int fileIndex)
 		{
 			SetInternalFuzzyMatchPenalty(fileIndex);
-			return _analysisTm.LanguageDirection.SearchSegment(_tmFuzzyLookupSettings, segment);
+			return _analysisTm.LanguageDirections[0].SearchSegment(_tmFuzzyLookupSettings, segment);
 		}
 
 
@@ -190,10 +190,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 			_analysisTm = new FileBasedTranslationMemory(AnalysisTmFilename,
 				"Temporary analysis translation memory",
 				_sourceLanguage, _sourceLanguage,
-				FuzzyIndexes.SourceWordBased, _recognizers,
-				TokenizerFlags.DefaultFlags, WordCountFlags.BreakOnApostrophe)
+				FuzzyIndexes.SourceWordBased, _recognizers)
 			{
-				FieldDefinitions = { new FieldDefinition("FileIndex", FieldValueType.Integer) }
+				TokenizerFlags = TokenizerFlags.DefaultFlags,
+				WordCountFlags = WordCountFlags.BreakOnApostrophe,
+				FieldDefinitions = { new Field("FileIndex", FieldValueType.Integer) }
 			};
 
 			// Save the empty translation memory

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Lingua;
@@ -6,6 +7,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationResourcesApi.TM.Common;
+using Garletor.TranslationStudio.Api.Common;
 
 namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 {
@@ -212,7 +214,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 
         private string ComputeIdentityString(Segment segment)
         {
-            _languageTools.EnsureTokenizedSegment(segment);
+            LegacyAsyncHelpers.WrapAsyncCode(() => _languageTools.EnsureTokenizedSegmentAsync(segment));
             // Each formatting, auto-localization or text-replacement difference takes part in the
             // identity only when its penalty is above zero, so segments that differ only in an
             // unpenalized way count as repetitions of each other.

@@ -327,7 +327,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 
 		public void InitializeTask(IExecutingAutomaticTask task)
 		{
-			base.OnInitializeTask();
+			base.InitializeTask(task);
 		}
 	}
 }

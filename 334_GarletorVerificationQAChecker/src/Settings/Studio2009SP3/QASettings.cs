@@ -486,9 +486,9 @@ namespace Garletor.Verification.QAChecker.Settings.Studio2009SP3
         /// WrongWordDef items are stored here, so the same persistence rule applies as for
         /// RegExRules.
         /// </summary>
-        public Setting<List<WrongWordDef>> WrongWordPairs
+        public Setting<List<Garletor.FileTypeSupport.Filters.Verifiers.QAChecker.WrongWordDef>> WrongWordPairs
         {
-            get { return GetSetting<List<WrongWordDef>>(WrongWordPairs_Setting); }
+            get { return GetSetting<List<Garletor.FileTypeSupport.Filters.Verifiers.QAChecker.WrongWordDef>>(WrongWordPairs_Setting); }
         }
 
         private const string CheckTrademarks_Setting = "CheckTrademarks";
@@ -788,7 +788,7 @@ namespace Garletor.Verification.QAChecker.Settings.Studio2009SP3
                 case CheckWordList_Setting:                              { return false; }
                 case WordListIgnoreCase_Setting:                         { return false; }
                 case WordListWholeWord_Setting:                          { return false; }
-                case WrongWordPairs_Setting:                             { return new List<WrongWordDef>(); }
+                case WrongWordPairs_Setting:                             { return new List<Garletor.FileTypeSupport.Filters.Verifiers.QAChecker.WrongWordDef>(); }
                 case CheckTrademarks_Setting:                            { return false; }
                 // This is the only list with non-empty default contents. It is rebuilt on each
                 // call, so changes made by one caller do not change the defaults other callers

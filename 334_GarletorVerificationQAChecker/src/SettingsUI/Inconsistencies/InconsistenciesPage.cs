@@ -1,3 +1,4 @@
+using System;
 using Garletor.Desktop.Platform;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
 using Garletor.Verification.Api;
@@ -14,9 +15,9 @@ namespace Garletor.Verification.QAChecker.SettingsUI.Inconsistencies
     [GlobalVerifierSettingsPage(Id = "Inconsistencies Settings for QAChecker ID", Name = "InconsistenciesPage_Name",Description ="InconsistenciesPage_Description")]
     internal class InconsistenciesPage:QAVerificationSettingsPage<InconsistenciesSettings>
     {
-        private readonly Desktop.IEventAggregator _eventAggregator;
+        private readonly Desktop.Platform.Services.IEventAggregator _eventAggregator;
 
-        public InconsistenciesPage( IVerificationSettingsPageStrategy verificationStrategy,Desktop.IEventAggregator eventAggregator): base(verificationStrategy)
+        public InconsistenciesPage( IVerificationSettingsPageStrategy verificationStrategy,Desktop.Platform.Services.IEventAggregator eventAggregator): base(verificationStrategy)
         {
             _eventAggregator = eventAggregator;
         }

@@ -15,11 +15,11 @@ namespace Garletor.Verification.QAChecker.SettingsUI.LengthVerification
      [GlobalVerifierSettingsPage(Id = "Lengh verification Settings for QAChecker ID", Name = "LengthVerification_Name",Description ="LengthVerification_Description")]
     internal class LengthVerificationPage:QAVerificationSettingsPage<LengthVerificationSettings>
     {
-        private readonly Desktop.IEventAggregator _eventAggregator;
+        private readonly Desktop.Platform.Services.IEventAggregator _eventAggregator;
 
         public override string HelpTopic => HelpID_Desktop.QA_Checker_Length_Verification;
 
-        public LengthVerificationPage(IVerificationSettingsPageStrategy verifStrategy , Desktop.IEventAggregator eventAggregator):base(verifStrategy)
+        public LengthVerificationPage(IVerificationSettingsPageStrategy verifStrategy , Desktop.Platform.Services.IEventAggregator eventAggregator):base(verifStrategy)
         {
             _eventAggregator = eventAggregator;
         }

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
+using Garletor.Verification.Api;
 using Garletor.Verification.QAChecker.Properties;
 
 namespace Garletor.Verification.QAChecker.SettingsUI.Profiles

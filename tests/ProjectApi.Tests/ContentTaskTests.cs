@@ -1,0 +1,257 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml.Linq;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.LanguagePlatform.TranslationMemoryImpl;
+using Garletor.ProjectApi.Settings;
+using Garletor.ProjectAutomation.Core;
+using Garletor.ProjectAutomation.FileBased;
+using Xunit;
+using ProjectFile = Garletor.ProjectAutomation.Core.ProjectFile;
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// The tasks that read and write the content of a project's files, run from the automation API on a project with a
+    /// JSON and a PO file and a file-based translation memory holding two of their three sentences.
+    /// </summary>
+    public class ContentTaskTests
+    {
+        const string Tasks = "Garletor.ProjectApi.AutomaticTasks.";
+        const string Json = "{\"a\": \"Open the cover.\", \"b\": \"Press the red button.\"}";
+        const string Po = "msgid \"\"\nmsgstr \"\"\n\"Content-Type: text/plain; charset=utf-8\\n\"\n\nmsgid \"Close the lid.\"\nmsgstr \"\"\n";
+        static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");
+        static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
+
+        /// <summary>A file-based memory holding the units given (source, target).</summary>
+        static IFileBasedTranslationMemory Memory(ProjectApi api, string name, BuiltinRecognizers recognizers, params (string, string)[] units)
+        {
+            var memory = new TranslationProviderManager().CreateFileBasedTranslationMemory(Path.Combine(api.Folder, name + ".sdltm"), null, En, De,
+                FuzzyIndexes.SourceWordBased, recognizers);
+            foreach (var (source, target) in units)
+            {
+                var sourceSegment = new Segment(En);
+                sourceSegment.Add(source);
+                var targetSegment = new Segment(De);
+                targetSegment.Add(target);
+                memory.GetLanguageDirection(new LanguagePair(En, De)).AddTranslationUnit(new TranslationUnit(sourceSegment, targetSegment), new ImportSettings());
+            }
+            return memory;
+        }
+
+        static IFileBasedTranslationMemory MainMemory(ProjectApi api) => Memory(api, "main", BuiltinRecognizers.RecognizeAll,
+            ("Open the cover.", "Öffnen Sie die Abdeckung."), ("Close the lid.", "Schließen Sie den Deckel."));
+
+        /// <summary>A project over the memories (searched; updated where asked) with the files given as source files.</summary>
+        static FileBasedProject Project(ProjectApi api, (IFileBasedTranslationMemory Memory, bool Update)[] memories, params (string Name, string Text)[] files)
+        {
+            var project = new FileBasedProject(new ProjectInfo
+            {
+                Name = "Content",
+                LocalProjectFolder = Path.Combine(api.Folder, "Content"),
+                SourceLanguage = ProjectApi.English,
+                TargetLanguages = new[] { ProjectApi.German }
+            });
+            var configuration = project.GetTranslationProviderConfiguration();
+            foreach (var (memory, update) in memories)
+            {
+                configuration.Entries.Add(new Garletor.ProjectAutomation.Core.TranslationProviderCascadeEntry(memory.FilePath, update, true, true));
+            }
+            project.UpdateTranslationProviderConfiguration(configuration);
+            project.AddFiles(files.Select(file => api.WriteFile(file.Name, file.Text)).ToArray());
+            return project;
+        }
+
+        static FileBasedProject Project(ProjectApi api) => Project(api, new[] { (MainMemory(api), false) }, ("a.json", Json), ("b.po", Po));
+
+        static AutomaticTask Run(FileBasedProject project, string task, ProjectFile[] files)
+        {
+            var run = project.RunAutomaticTask(files.Select(f => f.Id), Tasks + task, null, null);
+            Assert.Empty(run.Messages);
+            Assert.Equal(Garletor.ProjectAutomation.Core.TaskStatus.Completed, run.Status);
+            return run;
+        }
+
+        /// <summary>Scan, conversion to bilingual and the split into the target language, as a new project is prepared.</summary>
+        static ProjectFile[] Prepare(FileBasedProject project)
+        {
+            var sequence = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
+                new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);
+            Assert.Equal(Garletor.ProjectAutomation.Core.TaskStatus.Completed, sequence.Status);
+            return new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German);
+        }
+
+        /// <summary>The counts of the report the task of the name wrote, by element (of its batch total).</summary>
+        static Func<string, XElement> Report(ProjectApi api, string taskName)
+        {
+            var report = Directory.GetFiles(Path.Combine(api.Folder, "Content", "Reports"), "*.xml").Select(XDocument.Load)
+                .Single(document => (string)document.Root.Attribute("name") == taskName);
+            return element => report.Root.Element("batchTotal").Descendants(element).First();
+        }
+
+        static string TargetText(ProjectFile file) => File.ReadAllText(file.LocalFilePath);
+
+        [Fact]
+        public void TheScanGivesEachFileTheFileTypeThatReadsItAndMakesAFileNoneReadsAReferenceFile()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0], ("a.json", Json), ("b.po", Po), ("c.bin", "\0\u0001"));
+
+                var scan = project.RunAutomaticTask(project.GetSourceLanguageFiles().Select(f => f.Id), Tasks + "Scan", null, null);
+
+                Assert.Equal(Garletor.ProjectAutomation.Core.TaskStatus.Completed, scan.Status);
+
+                var files = new FileBasedProject(project.FilePath).GetSourceLanguageFiles().ToDictionary(f => f.Name);
+                Assert.Equal(Garletor.ProjectAutomation.Core.FileRole.Translatable, files["a.json"].Role);
+                Assert.Equal("Json v 1.0.0.0", files["a.json"].FileTypeId);
+                Assert.Equal("PO files v 1.0.0.0", files["b.po"].FileTypeId);
+                Assert.Equal(Garletor.ProjectAutomation.Core.FileRole.Reference, files["c.bin"].Role);
+            }
+        }
+
+        [Fact]
+        public void TheConversionMakesEachSourceFileABilingualDocumentOfItsContent()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+                var source = project.GetSourceLanguageFiles();
+                Run(project, "Scan", source);
+
+                Run(project, "Conversion", source);
+
+                var converted = new FileBasedProject(project.FilePath).GetSourceLanguageFiles().Single(f => f.Name.StartsWith("a.json"));
+                Assert.EndsWith("a.json.sdlxliff", converted.LocalFilePath);
+                Assert.Contains("Press the red button.", File.ReadAllText(converted.LocalFilePath));
+            }
+        }
+
+        [Fact]
+        public void TheAnalysisCountsTheTwoSentencesOfTheMemoryAsExactMatchesAndTheThirdAsNew()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+
+                var analysis = Run(project, "Analysis", Prepare(project));
+
+                Assert.Single(analysis.Reports);
+                var counts = Report(api, "analyse");
+                Assert.Equal("2", (string)counts("exact").Attribute("segments"));
+                Assert.Equal("6", (string)counts("exact").Attribute("words"));
+                Assert.Equal("1", (string)counts("new").Attribute("segments"));
+                Assert.Equal("3", (string)counts("total").Attribute("segments"));
+            }
+        }
+
+        [Fact]
+        public void PreTranslationGivesTheTwoSentencesTheMemorysTranslationAndTheTargetFilesAreGeneratedWithThem()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+                var german = Prepare(project);
+
+                Run(project, "Translate", german);
+                Run(project, "GenerateTargetTranslation", german);
+
+                var files = new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).ToDictionary(f => Path.GetFileName(f.LocalFilePath));
+                Assert.Equal("{\n  \"a\": \"Öffnen Sie die Abdeckung.\",\n  \"b\": \"Press the red button.\"\n}", TargetText(files["a.json"]).Replace("\r\n", "\n"));
+                Assert.Contains("msgid \"Close the lid.\"\nmsgstr \"Schließen Sie den Deckel.\"", TargetText(files["b.po"]).Replace("\r\n", "\n"));
+            }
+        }
+
+        [Fact]
+        public void TheWordCountCountsTheSegmentsAndWordsOfTheFiles()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+
+                Run(project, "WordCount", Prepare(project));
+
+                var total = Report(api, "wordcount")("total");
+                Assert.Equal("3", (string)total.Attribute("segments"));
+                Assert.Equal("10", (string)total.Attribute("words"));
+            }
+        }
+
+        [Fact]
+        public void TheMemoryUpdateAddsTheTranslatedSegmentsToTheMemoriesThatAreUpdated()
+        {
+            using (var api = new ProjectApi())
+            {
+                var empty = Memory(api, "empty", BuiltinRecognizers.RecognizeAll);
+                var project = Project(api, new[] { (MainMemory(api), false), (empty, true) }, ("a.json", Json), ("b.po", Po));
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+
+                Run(project, "UpdateMasterTm", german);
+
+                Assert.Equal(2, new FileBasedTranslationMemory(empty.FilePath).GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnitCount());
+            }
+        }
+
+        [Fact]
+        public void TheExportCopiesEachGeneratedFileInItsOriginalFormatIntoItsLanguagesFolder()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+                Run(project, "GenerateTargetTranslation", german);
+                var settings = project.GetSettings();
+                string location = Path.Combine(api.Folder, "export");
+                settings.GetSettingsGroup<ExportFilesSettings>().ExportLocation.Value = location;
+                project.UpdateSettings(settings);
+
+                Run(project, "GenerateTargetTranslation.ExportFiles", german);
+
+                Assert.Contains("Öffnen Sie die Abdeckung.", File.ReadAllText(Path.Combine(location, "de-DE", "a.json")));
+            }
+        }
+
+        /// <summary>
+        /// The language objects a task gets come from the project's memory: its abbreviations keep a sentence whole
+        /// where one of them ends in a full stop, and its recognizers tell which tokens are placeables.
+        /// </summary>
+        [Fact]
+        public void TheLanguageResourcesAndRecognizersOfTheProjectsMemoryCountInTheTasks()
+        {
+            const string Text = "{\"a\": \"It takes approx. 3 hours. Then stop.\"}";
+            foreach (var (withResources, segments, placeables) in new[] { (false, "3", "1"), (true, "2", "0") })
+            {
+                using (var api = new ProjectApi())
+                {
+                    var memory = Memory(api, "main", withResources ? BuiltinRecognizers.RecognizeNone : BuiltinRecognizers.RecognizeAll);
+                    if (withResources)
+                    {
+                        var tm = new TranslationMemoryService();
+                        var container = new FileContainer(memory.FilePath, false);
+                        var abbreviations = tm.CreateLanguageResource(container, new LanguageResource
+                        {
+                            Type = LanguageResourceType.Abbreviations, CultureName = "en-US", Data = Encoding.UTF8.GetBytes("approx.\n")
+                        });
+                        tm.AssignLanguageResourceToTranslationMemory(container, abbreviations, tm.GetTranslationMemoryFromName(container, "main").ResourceId);
+                    }
+                    var project = Project(api, new[] { (memory, false) }, ("a.json", Text));
+
+                    Run(project, "WordCount", Prepare(project));
+
+                    var total = Report(api, "wordcount")("total");
+                    Assert.Equal(segments, (string)total.Attribute("segments"));
+                    Assert.Equal(placeables, (string)total.Attribute("placeables"));
+                }
+            }
+        }
+    }
+}
