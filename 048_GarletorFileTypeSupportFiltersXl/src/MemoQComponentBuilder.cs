@@ -1,5 +1,7 @@
 using System;
 using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Configuration;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Filters.Processors.Emoji;
 using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure;

@@ -203,7 +203,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff
 
 		public IFileTypeSettingsConverter BuildFileTypeSettingsConverter(string name)
 		{
-			return new Framework.Core.Settings.Serialization.GenericFileTypeSettingsConverter();
+			return new Framework.Core.Settings.GenericFileTypeSettingsConverter();
 		}
 
 		/// <summary>

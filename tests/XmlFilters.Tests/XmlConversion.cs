@@ -40,31 +40,39 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         public static List<IParagraphUnit> Parse<TParser>(string inputPath, Action<ContainerBuilder> registrations, ISettingsBundle settings = null, string configurationId = null) where TParser : IBilingualParser
         {
             BootRegistry.RegisterAdditionalModules = registrations;
-            var units = new Units();
             using (var container = BootRegistry.Configure())
             {
-                var parser = container.Resolve<TParser>();
-                _fileProperties = Factory.CreateFileProperties();
-                var conversion = _fileProperties.FileConversionProperties;
-                conversion.InputFilePath = inputPath;
-                conversion.OriginalFilePath = inputPath;
-                conversion.OriginalEncoding = new Codepage(Encoding.UTF8);
-                conversion.FileSnifferInfo = new SniffInfo { IsSupported = true, DetectedEncoding = new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.UTF8), DetectionLevel.Certain) };
-                parser.ItemFactory = Factory;
-                parser.Output = units;
-                parser.DocumentProperties = Factory.CreateDocumentProperties();
-                if (settings != null)
-                {
-                    ((ISettingsAware)parser).InitializeSettings(settings, configurationId);
-                }
-                var cycle = (INativeContentCycleAware)parser;
-                cycle.SetFileProperties(_fileProperties);
-                cycle.StartOfInput();
-                while (parser.ParseNext())
-                {
-                }
-                cycle.EndOfInput();
+                return ParseWith(container.Resolve<TParser>(), inputPath, settings, configurationId);
             }
+        }
+
+        /// <summary>
+        /// Runs the parser over the file as the file type manager would and collects its paragraph
+        /// units.
+        /// </summary>
+        public static List<IParagraphUnit> ParseWith(IBilingualParser parser, string inputPath, ISettingsBundle settings = null, string configurationId = null)
+        {
+            var units = new Units();
+            _fileProperties = Factory.CreateFileProperties();
+            var conversion = _fileProperties.FileConversionProperties;
+            conversion.InputFilePath = inputPath;
+            conversion.OriginalFilePath = inputPath;
+            conversion.OriginalEncoding = new Codepage(Encoding.UTF8);
+            conversion.FileSnifferInfo = new SniffInfo { IsSupported = true, DetectedEncoding = new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.UTF8), DetectionLevel.Certain) };
+            parser.ItemFactory = Factory;
+            parser.Output = units;
+            parser.DocumentProperties = Factory.CreateDocumentProperties();
+            if (settings != null)
+            {
+                ((ISettingsAware)parser).InitializeSettings(settings, configurationId);
+            }
+            var cycle = (INativeContentCycleAware)parser;
+            cycle.SetFileProperties(_fileProperties);
+            cycle.StartOfInput();
+            while (parser.ParseNext())
+            {
+            }
+            cycle.EndOfInput();
             return units.All;
         }
 
@@ -76,10 +84,6 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             using (var container = BootRegistry.Configure())
             {
                 var writer = container.Resolve<TWriter>();
-                writer.ItemFactory = Factory;
-                writer.SetOutputProperties(new OutputProperties { OutputFilePath = files.Output, Encoding = new Codepage(Encoding.UTF8), ContentRestriction = ContentRestriction.Target });
-                writer.Initialize(Factory.CreateDocumentProperties());
-                writer.SetFileProperties(_fileProperties);
                 foreach (var unit in units)
                 {
                     var translation = translate(unit);
@@ -88,11 +92,27 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                         unit.Target.Clear();
                         unit.Target.Add(Factory.CreateText(Factory.PropertiesFactory.CreateTextProperties(translation)));
                     }
-                    writer.ProcessParagraphUnit(unit);
                 }
-                writer.FileComplete();
-                writer.Complete();
+                WriteWith(writer, files, units);
             }
+        }
+
+        /// <summary>
+        /// Gives the units to the writer as the file type manager would, after the parser that made
+        /// them.
+        /// </summary>
+        public static void WriteWith<TWriter>(TWriter writer, TempFiles files, IEnumerable<IParagraphUnit> units) where TWriter : IBilingualWriter, IBilingualFileTypeComponent
+        {
+            writer.ItemFactory = Factory;
+            writer.SetOutputProperties(new OutputProperties { OutputFilePath = files.Output, Encoding = new Codepage(Encoding.UTF8), ContentRestriction = ContentRestriction.Target });
+            writer.Initialize(Factory.CreateDocumentProperties());
+            writer.SetFileProperties(_fileProperties);
+            foreach (var unit in units)
+            {
+                writer.ProcessParagraphUnit(unit);
+            }
+            writer.FileComplete();
+            writer.Complete();
         }
     }
 

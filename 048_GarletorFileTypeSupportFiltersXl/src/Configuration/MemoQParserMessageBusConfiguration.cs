@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Configuration
             RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Infrastructure.Consumers.Parser.NoteElementForFileHeaderConsumer>().Consume);
             // given a <trans-unit> element start, we store all its attributes and attribute values
             // and set the state of the parser to TranslationUnit state
-            RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Infrastructure.Consumers.Parser.TranslationUnitElementConsumer>().Consume);
+            RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Infrastructure.Consumers.Parser.TranslationUnitConsumerElement>().Consume);
                         
             // Memoq writes propagated on trans-units if there is only one target-element
             RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Consumers.Parser.PropagatedConsumer>().Consume);
@@ -132,8 +132,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Configuration
             // sets the parser state for the last proccessed element to SegmenSourceEnd
             RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Infrastructure.Consumers.Parser.SegSourceEndElementConsumer>().Consume);
 
-            // deterimnes whether a text node is between mrk or sub
-            RegisterXmlNodeParsedConsumer(messageBusTmp, _container.Resolve<Infrastructure.Consumers.Parser.ContentTypeConsumer>().Consume);
+            // whether a text node is between mrk or sub the parser context's container history tells
 
             // given a self-closing tag we remove it and make the sub flow reference contained in it
             // the clild nodes of its parent if it has a sub flow reference

@@ -25,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Configuration
             // Registered first so scope is updated before the other node consumers act on the same
             // node.
             RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Parser.ScopeRecorderConsumer>().Consume);
-            RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Writer.TranslationUnitElementConsumer>().Consume);
+            RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Writer.TranslationUnitWriterConsumer>().Consume);
             RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Writer.AlternativeTranslationConsumer>().Consume);
             RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Writer.SourceSegSourceAndTargetConsumer>().Consume);
             RegisterXmlNodeParsedConsumer(bus, _container.Resolve<Infrastructure.Consumers.Writer.RoutedXmlNodeConsumer>().Consume);

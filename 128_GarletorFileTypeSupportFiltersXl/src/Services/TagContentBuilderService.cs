@@ -1,5 +1,6 @@
 using System.Text;
 using Garletor.FileTypeSupport.Filters.Xliff2.Constants;
+using Garletor.FileTypeSupport.Filters.Xliff2.Helpers;
 using Localization.Xliff.OM.Core;
 using Localization.Xliff.OM.Modules.FormatStyle;
 using Localization.Xliff.OM.Modules.SizeRestriction;

@@ -14,6 +14,9 @@ using Garletor.FileTypeSupport.Filters.Xliff.Settings;
 
 namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Common.Configuration
 {
+	using SegmentFoundConsumer = Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Writer.SegmentFoundConsumer;
+	using TargetElementConsumer = Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Writer.TargetElementConsumer;
+
 	/// <summary>
 	/// Registers the parser and writer consumers for this XLIFF variant on top of the base boot
 	/// registrations.

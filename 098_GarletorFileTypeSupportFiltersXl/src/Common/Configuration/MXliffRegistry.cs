@@ -16,6 +16,10 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Common.Configuration
 {
+    using Infrastructure = Garletor.FileTypeSupport.Filters.Xliff.Infrastructure;
+    using FileElementConsumer = Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Writer.FileElementConsumer;
+    using SourceSegSourceAndTargetEmptyElementConsumer = Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Writer.Consumers.SourceSegSourceAndTargetEmptyElementConsumer;
+
     /// <summary>
     /// Container registrations for the parser and writer of this bilingual format, layered on top
     /// of the shared registry.

@@ -90,7 +90,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Consumers.Writer
 
 		protected override void ProcessTagPairAsEndElement(Framework.NativeApi.IMetaDataContainer metaDataContainer)
 		{
-			MarkedSpanEnd markedSpanEnd = _xliffElementBuilder.BuildMarkedSpanEnd(metaDataContainer, inheritAttributes: true);
+			MarkedSpanEnd markedSpanEnd = _xliffElementBuilder.BuildMarkedSpanEnd(metaDataContainer, true);
 			_unitBuilderContext.AddToContainer(markedSpanEnd);
 		}
 	}

@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
 		/// </summary>
 		internal virtual void AddComment(string text, string author, Severity? severity, string annotates = "")
 		{
-			var severityType = annotates.ToLowerInvariant();
+			var severityType = annotates?.ToLowerInvariant();
 			var comment = CreateComment(text, author, severity, annotates);
 			if (severityType == "target")
 			{

@@ -3,8 +3,6 @@
 using System;
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.Xliff.Common;
-using Garletor.FileTypeSupport.Filters.Xliff.InlineProcessing;
-using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.BuilderHelpers.Inline;
 using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.BuilderHelpers.Tag;
 using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.MarkupContexts;
 using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.Universal;

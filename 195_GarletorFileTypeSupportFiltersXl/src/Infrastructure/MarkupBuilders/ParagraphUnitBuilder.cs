@@ -3,7 +3,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.FileTypeSupport.Filters.Xliff.Common;
-using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.BuilderHelpers.Inline;
 using Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.MarkupContexts;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;

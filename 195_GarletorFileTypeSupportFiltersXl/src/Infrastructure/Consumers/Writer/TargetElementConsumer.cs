@@ -23,14 +23,23 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Writer
 		}
 
 		/// <summary>
+		/// Writes the target's start element as it was, without touching its state or language.
+		/// </summary>
+		public TargetElementConsumer(ProcessingScope processingScope, XmlTextWriter writer)
+		{
+			_writer = writer;
+			_processingScope = processingScope;
+		}
+
+		/// <summary>
 		/// The start element is written here but not closed, because the target content and its end
 		/// tag are written later.
 		/// </summary>
 		public void Consume(XmlNodeParsed message)
 		{
 			_writer.WriteStartElement(message.Prefix, message.LocalName, message.NamespaceURI);
-			_stateAttributeService.ProcessStateAttribute(message);
-			_stateQualifierAttributeService.ProcessStateQualifierAttribute(message);
+			_stateAttributeService?.ProcessStateAttribute(message);
+			_stateQualifierAttributeService?.ProcessStateQualifierAttribute(message);
 			message.Attributes.ForEach(attribute =>
 			{
 				// Only xml:lang is replaced, and only when overwriting is on inside a trans-unit.
@@ -41,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Writer
 
 		private bool TargetLanguageMustBeOverwriten(XmlNodeAttributeParsed attribute)
 		{
-			if(!_context.OverwriteTargetLanguage) return false;
+			if(_context == null || !_context.OverwriteTargetLanguage) return false;
 			if(!_context.IsProcessingTransUnit) return false;
 			// The comparison is ordinal, so case differences in the name make it fail.
 			return "xml:lang".Equals(attribute.LocalName, StringComparison.Ordinal);
