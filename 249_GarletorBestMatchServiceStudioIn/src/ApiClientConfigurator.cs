@@ -5,6 +5,7 @@ using System.Threading.RateLimiting;
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.Core;
 using Garletor.BestMatchServiceStudioIntegration.Common.DelegatingHandlers;
+using Garletor.BestMatchServiceStudioIntegration.Common.Handlers;
 
 namespace Garletor.BestMatchServiceStudioIntegration.Common;
 

@@ -1,5 +1,6 @@
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.ApiClientSdk.StudioBFF.ResponseModels;
+using Garletor.BestMatchServiceStudioIntegration.Common.Account;
 using Garletor.BestMatchServiceStudioIntegration.Common.Identity;
 using System.Collections.Generic;
 using System.Linq;

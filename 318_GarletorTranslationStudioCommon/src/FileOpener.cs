@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Garletor.Core.Settings;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.Interfaces;

@@ -104,8 +104,11 @@ namespace Garletor.TranslationStudio.Common
 				// The value is stored in the display settings and not in this object, so the
 				// getter reads it back through GetDisplayColor.
 				_displaySettings.StandardEditControlDisplaySettings.SetStructureInfoColor(ContextType, value);
+				ColorChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
+
+		public event EventHandler ColorChanged;
 
 		private static string GetDisplayName(string contextType)
 		{

@@ -2,13 +2,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using System.Windows;
 using Microsoft.Extensions.Logging;
-using Garletor.BestMatchService.TranslationProvider;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Desktop.Platform.Implementation.SystemIO;
-using Garletor.Desktop.Platform.Implementation.Utilities;
 using Garletor.Desktop.Platform.Interfaces;
 using Garletor.Desktop.Platform.Interfaces.FileSelection;
 using Garletor.Desktop.Platform.Services;
@@ -32,37 +30,52 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+#if AUTOSUGGEST
 using Garletor.TranslationStudio.Common.AutoSuggest;
 using Garletor.TranslationStudio.Common.AutoSuggest.WizardPages;
+#endif
 using Garletor.TranslationStudio.Common.BatchProcessing;
+#if BATCH_WIZARD
 using Garletor.TranslationStudio.Common.BatchProcessing.New;
+#endif
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Actions;
+#if CHANGE_FILE_TYPE
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
+#endif
 using Garletor.TranslationStudio.Common.Files.Preview;
 using Garletor.TranslationStudio.Common.Helpers;
 using Garletor.TranslationStudio.Common.Licensing;
 using Garletor.TranslationStudio.Common.Ribbons;
+#if SETUP_WIZARD
 using Garletor.TranslationStudio.Common.SetupWizard;
+#endif
 using Garletor.TranslationStudio.Common.Telemetry;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TerminologyProvider;
 using Garletor.TranslationStudio.Common.TQE;
 using Garletor.TranslationStudio.Common.TranslationMemory;
+#if TM_UPGRADE_API
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Tmx;
+#endif
 using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
+#if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
+#endif
+#if TM_AUTOMATION_JOBS
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Wizard;
+#endif
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
+#if CUSTOMER_FEEDBACK_DIALOG
 using Garletor.TranslationStudio.Common.CustomerExperienceFeedback;
+#endif
 using Garletor.Core.FineGrainedAlignment;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Common.ProjectUpgrade;
 using Garletor.TranslationStudio.Common.SupportAndMaintenance;
-using Garletor.TranslationStudio.Common.Traces;
 using IAction = Garletor.Desktop.Platform.CommandBars.IAction;
 
 namespace Garletor.TranslationStudio.Common
@@ -86,36 +99,57 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterAll<ICommandLineProcessor>(executingAssembly);
 			container.RegisterAll<IExceptionDisplayFilter>(executingAssembly);
 			container.RegisterAll<IStudioStartupAction>(executingAssembly);
+#if PROJECT_FILE_DETAILS
 			container.Register<IOpenFilesValidator, OpenFilesValidator>(Lifestyle.Singleton);
+#endif
 			container.Register<ITranslatableFileOpener, TranslatableFileOpener>(Lifestyle.Singleton);
 
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
 			// created here rather than resolved from the container.
 			container.Register<IManualTasksSelector>(() => new ManualTasksSelector(new FileWrapper()), Lifestyle.Singleton);
+#if FILE_VERSIONS
 			container.Register<IOpenFileExecuterFactory, OpenFileExecuterFactory>(Lifestyle.Singleton);
+#endif
 			container.Register<IFileOpener, FileOpener>(Lifestyle.Singleton);
 
 			// The cache and the provider service are singletons, so all callers share one provider
 			// cache.
+#if TM_PROTECTION
 			container.Register<ITranslationProviderCache, InteractiveTranslationProviderCache>(Lifestyle.Singleton);
+#else
+			// Until the interactive cache can ask for passwords, the project API's cache opens the providers.
+			container.Register<ITranslationProviderCache, TranslationProviderCache>(Lifestyle.Singleton);
+#endif
 			container.Register<ITranslationProviderService, TranslationProviderService>(Lifestyle.Singleton);
 
 			container.Register<IViewSwitcher, ViewSwitcher>(Lifestyle.Singleton);
+#if CHANGE_FILE_TYPE
 			container.Register<IChangeFileTypeService, ChangeFileTypeService>(Lifestyle.Singleton);
+#endif
 
 			// Registrations without a lifestyle use the container's default lifestyle rather than
 			// a shared instance.
+#if USER_STORAGE
 			container.Register<IUserStorage, UserRegistryStorage>();
+#endif
 			container.Register<ISaveFileDialogFactory, WinFormsSaveFileDialogFactory>(Lifestyle.Singleton);
+#if FILTER_EXPRESSION_DIALOG
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
+#endif
 			// This makes DrarovexStartupActiveView decide which view opens at startup.
 			container.Register<IStudioStartupActiveView, DrarovexStartupActiveView>(Lifestyle.Singleton);
+#if PROJECT_FILE_DETAILS
 			container.Register<IFileDataGridItemBitmapProvider, FileDataGridItemBitmapProvider>(Lifestyle.Singleton);
+#endif
 
+#if AUTOSUGGEST
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();
 			container.Register<ITranslationMemoryFacadeFactory, TranslationMemoryFacadeFactory>();
+#endif
+#if TM_SERVER_BROWSER
 			container.Register<IBrowserFactory, BrowserFactory>();
+#endif
 
 			container.Register<IFileService, FileService>(Lifestyle.Singleton);
 			container.Register<IStudioTelemetryRegistrationService, StudioTelemetryRegistrationService>(Lifestyle.Singleton);
@@ -131,29 +165,41 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IBatchTasksWizardTelemetryService, BatchTasksWizardTelemetryService>();
 			container.Register<IBatchProcessingJobTracker, BatchProcessingJobTracker>(Lifestyle.Singleton);
 
+#if BATCH_WIZARD
 			container.Register<IBatchProcessingWizardDataBuilder, BatchProcessingWizardDataBuilder>(Lifestyle.Singleton);
+#endif
 
 			// AppendCollection adds to a collection of converters instead of replacing a single
 			// registration, so further converters can be appended.
+#if TM_UPGRADE_API
 			container.AppendCollection<IFileBasedTranslationMemoryConverter, TmxTranslationMemoryConverter>();
 			container.Register<IDrarovexFileBasedTmPathCreator, DrarovexFileBasedTmPathCreator>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConverterFileFilter, FileBasedTmConverterFileFilter>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConvertOperation, FileBasedTmConvertOperation>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
+#endif
 
 			#region wizard pages
 			// Each wizard registers its page view models by shared-data type, plus a job request
 			// factory for the same type.
+#if SETUP_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<SetupWizardSharedData>>(this);
+#endif
+#if AUTOSUGGEST
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
+#endif
 
+#if TM_AUTOMATION_JOBS
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmAutomationSharedWizardData>>(this);
 			container.Register<IJobRequestFactory<TmAutomationSharedWizardData>, TmAutomationJobRequestFactory>();
+#endif
 
+#if BATCH_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);
 			container.Register<IJobRequestFactory<IBatchProcessingSharedData>, BatchTaskWizardJobRequestFactory>();
 			container.Register<IBatchProcessingWizardService, BatchProcessingWizardService>();
+#endif
 			#endregion
 
 			container.RegisterAll<IApplicationMenu>(executingAssembly);
@@ -170,7 +216,9 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IProjectUpgrader, ProjectUpgrader>(Lifestyle.Singleton);
 			container.Register<ISinglePathSelector, SinglePathSelector>();
 			container.Register<IFolder, FolderWrapper>();
+#if TM_PROTECTION
 			container.Register<ITranslationMemoryPasswordDialogWrapper, TranslationMemoryPasswordDialogWrapper>();
+#endif
 
 			// Toolbars
 			container.AppendCollection<IAction, RetargetableCopyAction>();
@@ -190,17 +238,27 @@ namespace Garletor.TranslationStudio.Common
 			container.AppendCollection<IAction, HelpWebResourcesDrarovexEventsAction>();
 			container.AppendCollection<IAction, HelpWebResourcesStudioBlogAction>();
 			container.AppendCollection<IAction, ShowLicenseDialogAction>();
+#if CUSTOMER_FEEDBACK_DIALOG
 			container.AppendCollection<IAction, CustomerExperienceFeedbackOptionsAction>();
+#endif
+#if AUTOSUGGEST
 			container.AppendCollection<IAction, GenerateAutoSuggestDictionaryAction>();
+#endif
 			// Action metadata is picked up by assembly scan, in the same way as the command-line
 			// processors above.
 			container.RegisterAll<IActionMetaData>(executingAssembly);
 
+#if SETUP_WIZARD
 			container.Register<ISamplesManager, SamplesManager>();
+#endif
 
+#if TM_UPGRADE_API
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
+#endif
 
+#if FILE_VERSIONS
 			container.Register<IFileVersionsHandlerBuilder, FileVersionsHandlerBuilder>(Lifestyle.Singleton);
+#endif
 		}
 
 		public void MinimumAPIFunctionality(IContainer container)

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Garletor.BestMatchServiceStudioIntegration.Common.Domain;
+using Garletor.BestMatchService.Common.Domain;
 
 namespace Garletor.BestMatchServiceStudioIntegration.Common.Caches
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Garletor.BestMatchServiceStudioIntegration.Common.Domain;
+using Garletor.BestMatchService.Common.Domain;
 
 namespace Garletor.BestMatchServiceStudioIntegration.Common.Caches
 {

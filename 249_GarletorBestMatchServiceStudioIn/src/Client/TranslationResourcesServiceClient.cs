@@ -3,6 +3,7 @@ using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.ApiClientSdk.StudioBFF.ResponseModels;
 using Garletor.BestMatchService.Common;
 using Garletor.BestMatchService.Common.Caches;
+using Garletor.BestMatchServiceStudioIntegration.Common.Caches;
 using Garletor.BestMatchService.Common.Domain;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;

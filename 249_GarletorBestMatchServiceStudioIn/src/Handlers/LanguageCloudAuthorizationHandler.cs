@@ -14,6 +14,8 @@ internal class LanguageCloudAuthorizationHandler : DelegatingHandler
 
     protected readonly IApiContext _apiContext;
 
+    private readonly string _tenantId;
+
     internal static string StudioVersion { get; set; }
 
     internal LanguageCloudAuthorizationHandler(IApiContext apiContext)
@@ -22,6 +24,14 @@ internal class LanguageCloudAuthorizationHandler : DelegatingHandler
         // Static and reset by every new handler, so the last instance built sets the caller-app
         // version for all of them.
         StudioVersion = "2024-" + Versions.GetBuildVersion();
+    }
+
+    /// <summary>
+    /// A client built for one tenant sends its requests for that tenant, whichever the session works in.
+    /// </summary>
+    internal LanguageCloudAuthorizationHandler(IApiContext apiContext, string tenantId) : this(apiContext)
+    {
+        _tenantId = tenantId;
     }
 
     protected override async System.Threading.Tasks.Task<HttpResponseMessage> SendAsync(
@@ -42,11 +52,12 @@ internal class LanguageCloudAuthorizationHandler : DelegatingHandler
     /// </summary>
     private void AddTenant(HttpRequestMessage request)
     {
-        if (!string.IsNullOrEmpty(_apiContext.SelectedTenantId))
+        var tenantId = _tenantId ?? _apiContext.SelectedTenantId;
+        if (!string.IsNullOrEmpty(tenantId))
         {
             var uri = new UriBuilder(request.RequestUri);
             var queryString = HttpUtility.ParseQueryString(uri.Query);
-            queryString["tenant"] = "LC-" + _apiContext.SelectedTenantId;
+            queryString["tenant"] = "LC-" + tenantId;
             uri.Query = queryString.ToString();
             request.RequestUri = uri.Uri;
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
+using Garletor.BestMatchServiceStudioIntegration.Common.Account;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.Icon;
 
 namespace Garletor.BestMatchServiceStudioIntegration.Common.Identity

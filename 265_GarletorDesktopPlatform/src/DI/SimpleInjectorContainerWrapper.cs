@@ -75,6 +75,11 @@ namespace Garletor.Desktop.Platform.DI
 			_container.Register<TService, TImplementation>();
 		}
 
+		public void Register<TService>(Func<TService> instanceCreator) where TService : class
+		{
+			_container.Register(instanceCreator);
+		}
+
 		/// <summary>
 		/// Registers every closed implementation of the open generic type found in the assembly
 		/// under the given lifestyle.

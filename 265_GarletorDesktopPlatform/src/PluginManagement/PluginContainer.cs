@@ -53,6 +53,11 @@ namespace Garletor.Desktop.Platform.PluginManagement
             _container.Register(instanceCreator, simpleInjectorLifestyle);
         }
 
+        public void Register<TService>(Func<TService> instanceCreator) where TService : class
+        {
+            _container.Register(instanceCreator);
+        }
+
         public void RegisterDisposable<TService, TImplementation>(Lifestyle lifestyle) where TService : class where TImplementation : class, TService
         {
             var simpleInjectorLifestyle = ToSimpleInjectorLifestyle(lifestyle);

@@ -200,14 +200,14 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             }
 
             // file already cancelled in Studio, only need to update local project file
-            if (file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ReadOnlySyncedLocal)
+            if (file.LocalFileState == Garletor.ProjectApi.LocalFileState.ReadOnlySyncedLocal)
             {
                 // Read-only synced files bypass the sign-in and check-out tests, because only the
                 // local copy changes.
                 return true;
             }
 
-            if (!file.CheckedOutToMe || file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ReadWrite)
+            if (!file.CheckedOutToMe || file.LocalFileState == Garletor.ProjectApi.LocalFileState.ReadWrite)
             {
                 if (!SuccessFullyConnectedAndLoggedOn)
                 {
@@ -240,14 +240,14 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             }
 
             // file already cancelled in Studio, only need to update local project file
-            if (file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ReadOnlySyncedLocal)
+            if (file.LocalFileState == Garletor.ProjectApi.LocalFileState.ReadOnlySyncedLocal)
             {
                 return true;
             }
 
             // Only read-write files need the sign-in; a file not checked out to me stays
             // selectable offline.
-            if (file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ReadWrite && !SuccessFullyConnectedAndLoggedOn)
+            if (file.LocalFileState == Garletor.ProjectApi.LocalFileState.ReadWrite && !SuccessFullyConnectedAndLoggedOn)
             {
                 return false;
             }

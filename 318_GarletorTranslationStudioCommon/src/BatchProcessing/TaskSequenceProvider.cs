@@ -183,7 +183,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
                 return true;
             }
             // the task must support all initial file types
-            if (_initialTaskFileTypeMode == InitialTaskFileTypeMode.TaskSupportsAllProjectFileTypes)
+            if (_initialTaskFileTypeMode == InitialTaskFileTypeMode.SupportAll)
             {
                 return taskTemplate.SupportsFileTypes(types);
             }

@@ -11,7 +11,6 @@ using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.TranslationStudio.Common.Files.Editing;
-using Garletor.TranslationStudio.Properties;
 using CopyFragmentVisitor = Garletor.DesktopEditor.EditorApi.Implementation.CopyFragmentVisitor;
 
 namespace Garletor.TranslationStudio.Common.Editing
@@ -404,7 +403,7 @@ namespace Garletor.TranslationStudio.Common.Editing
             {
                 try
                 {
-                    icon = definition.FileTypeInformation.Icon.GetIcon();
+                    icon = definition.FileTypeInformation.Icon.GetIcon(System.Windows.Forms.SystemInformation.IconSize);
                 }
                 catch (InvalidOperationException)
                 {
@@ -703,7 +702,7 @@ namespace Garletor.TranslationStudio.Common.Editing
             // the root container. Once the index passes the end, every node at that depth counts
             // as past the start.
             var startNode = startNodeIndex < startNodes.Count ? startNodes[startNodeIndex] : null;
-            var next = forward ? containerNode.StartNode : containerNode.EndNode;
+            IAbstractNode next = forward ? containerNode.StartNode : containerNode.EndNode;
             // The found flags are shared across recursion so that, once the start path has been
             // reached at a depth, later sibling containers at that depth are searched in full
             // instead of scanning again for a start node they do not contain.

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Platform.UI.DataListControl;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common.Files

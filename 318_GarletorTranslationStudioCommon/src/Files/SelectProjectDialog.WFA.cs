@@ -187,7 +187,7 @@ namespace Garletor.TranslationStudio.Common.Files
       resources.ApplyResources(this._buttonPanel, "_buttonPanel");
       this._buttonPanel.MinimumSize = new System.Drawing.Size(257, 39);
       this._buttonPanel.Name = "_buttonPanel";
-      this._buttonPanel.ButtonClicked += new Garletor.Platform.UI.ButtonClickEventHandler(this._buttonPanel_ButtonClicked);
+      this._buttonPanel.ButtonClicked += new Garletor.Platform.Interfaces.UI.ButtonClickEventHandler(this._buttonPanel_ButtonClicked);
       // 
       // _tableLayoutPanel
       // 

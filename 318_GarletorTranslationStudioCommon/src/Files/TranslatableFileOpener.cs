@@ -101,7 +101,7 @@ namespace Garletor.TranslationStudio.Common.Files
 			}
 
 			// Fallback when the file was never assigned to the current user.
-			return WorkflowStage.TranslationStage;
+			return WorkflowStage.Translation;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Garletor.Desktop.Platform.Implementation;
-using Garletor.TranslationStudio.Api.Common.TranslationProvider;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 

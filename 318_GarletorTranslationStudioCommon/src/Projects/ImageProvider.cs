@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Garletor.Platform.UI.DataListControl;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 

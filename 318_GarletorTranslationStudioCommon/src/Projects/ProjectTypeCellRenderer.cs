@@ -1,5 +1,5 @@
 using Garletor.Platform.UI.DataListControl;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.Projects;
 using System;

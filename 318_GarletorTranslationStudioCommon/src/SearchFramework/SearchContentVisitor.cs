@@ -24,9 +24,9 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
         {
             switch (properties.Type)
             {
-                case Garletor.DesktopEditor.EditorApi.FindType.TextWithWildCards:
+                case Garletor.DesktopEditor.EditorApi.FindType.Glob:
                     return this.FindGlob(criterion, properties);
-                case Garletor.DesktopEditor.EditorApi.FindType.Regex:
+                case Garletor.DesktopEditor.EditorApi.FindType.Regexp:
                     return this.FindRegex(criterion, properties);
                 default:
                     return this.FindText(criterion, properties);
@@ -235,7 +235,7 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
                     return true;
                 }
             }
-            if (properties.Type != FindType.Regex)
+            if (properties.Type != FindType.Regexp)
             {
                 return false;
             }

@@ -1,6 +1,6 @@
-using Garletor.DesktopEditor.EditorApi.Model;
 using Garletor.LanguagePlatform.Core;
 using Garletor.Platform.Interfaces.Telemetry;
+using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Translation.Api;
 using Garletor.TranslationStudio.Api.Editor;

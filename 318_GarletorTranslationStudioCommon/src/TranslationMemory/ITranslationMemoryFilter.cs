@@ -3,8 +3,6 @@ using Garletor.Desktop.Platform.Controls;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.LanguagePlatform.TranslationMemoryTools;
-using Garletor.TranslationStudio.Api.SettingsBundle;
-using Garletor.TranslationStudio.GARLETOR.Api.SettingsBundle;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory
 {

@@ -12,7 +12,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
         public SearchResultTranslationUnitItem(SearchResult searchResult, System.Uri translationProviderUri)
         {
             SearchResult = searchResult;
-            DisplayMode = TranslationMemorySearchResultDisplayMode.MemoryEntry;
+            DisplayMode = TranslationMemorySearchResultDisplayMode.DisplayMemoryUnit;
 
             var uri = translationProviderUri?.ToString();
             UniqueIdentifier = new TranslationUnitUniqueIdentifier(uri, SearchResult.MemoryTranslationUnit.ResourceId);
@@ -37,9 +37,9 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
         {
             get
             {
-                // Any mode other than MemoryEntry shows the translation proposal, which may be
+                // Any mode other than DisplayMemoryUnit shows the translation proposal, which may be
                 // null.
-                if (DisplayMode == TranslationMemorySearchResultDisplayMode.MemoryEntry) return SearchResult.MemoryTranslationUnit;
+                if (DisplayMode == TranslationMemorySearchResultDisplayMode.DisplayMemoryUnit) return SearchResult.MemoryTranslationUnit;
                 return SearchResult.TranslationProposal;
             }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;

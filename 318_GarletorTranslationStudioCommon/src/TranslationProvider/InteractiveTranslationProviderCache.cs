@@ -7,6 +7,8 @@ using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.TranslationStudio.Common.TranslationMemory;
 
 namespace Garletor.TranslationStudio.Common.TranslationProvider

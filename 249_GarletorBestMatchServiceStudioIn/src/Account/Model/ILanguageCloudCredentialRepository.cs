@@ -1,4 +1,5 @@
 using System.Xml.Linq;
+using Garletor.BestMatchServiceStudioIntegration.Common.Account.Credential;
 
 namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.Model
 {

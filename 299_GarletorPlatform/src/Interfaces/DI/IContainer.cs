@@ -21,6 +21,8 @@ namespace Garletor.Platform.Interfaces.DI
 
         void Register<TService>(Func<TService> instanceCreator, Lifestyle lifestyle) where TService : class;
 
+        void Register<TService>(Func<TService> instanceCreator) where TService : class;
+
         /// <summary>
         /// Registers every closed implementation of an open generic type found in the assembly.
         /// </summary>

@@ -4,7 +4,6 @@ using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Platform.Interfaces;
-using Garletor.Platform.Interfaces.Enums;
 using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.Platform.Interfaces.UI;

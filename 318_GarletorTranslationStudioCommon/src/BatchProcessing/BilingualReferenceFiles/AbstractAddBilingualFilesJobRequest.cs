@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.Services;
-using Garletor.TranslationStudio.Common.BatchProcessing.Properties;
 using System.Linq;
 
 namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles

@@ -3,6 +3,7 @@ using Garletor.Core.Globalization;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
+using IFileListItemFactory = Garletor.TranslationStudio.Common.Files.IFileListItemFactory;
 
 namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles
 {

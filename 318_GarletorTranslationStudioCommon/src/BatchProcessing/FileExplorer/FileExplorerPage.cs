@@ -3,6 +3,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
+using IFileData = Garletor.TranslationStudio.Common.Files.Interfaces.IFileData;
 using System;
 using System.Collections.Generic;
 

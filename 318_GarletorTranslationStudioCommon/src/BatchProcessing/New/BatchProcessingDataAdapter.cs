@@ -97,6 +97,11 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
 			throw new NotSupportedException();
 		}
 
+		public void WriteSummary(IWizardSummaryWriter writer)
+		{
+			throw new NotSupportedException();
+		}
+
 		#endregion
 	}
 }

@@ -29,7 +29,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
             _projectServerCommuteClientFactory = projectServerCommuteClientFactory;
         }
 
-        public (string MenuItemLabel, IJobRequest[] Requests) CreateJob(IBatchProcessingSharedData model)
+        public (string, IJobRequest[]) CreateJob(IBatchProcessingSharedData model)
         {
             var jobRequests = new List<IJobRequest>();
             // Must run before GetExecuteAfterTaskJobRequests, which depends on _filesCheckedOut

@@ -1,4 +1,4 @@
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.TranslationStudio.Common.Tasks.ModelItems;
 
 namespace Garletor.TranslationStudio.Common.Tasks.Renderers

@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.TranslationStudio.Common.Server;
 using Garletor.TranslationStudio.Common.Tasks.ModelItems;
 

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.Platform.UI.Command;
-using Garletor.Platform.UI.Controls.ProjectControls;
 using Garletor.TranslationStudio.Common.BatchProcessing;
 
 namespace Garletor.TranslationStudio.Common.Tasks.SelectTaskTemplate

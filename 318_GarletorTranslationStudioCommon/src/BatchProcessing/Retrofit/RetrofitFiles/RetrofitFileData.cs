@@ -8,6 +8,7 @@ using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Common.BatchProcessing.FileExplorer;
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
+using IFileData = Garletor.TranslationStudio.Common.Files.IFileData;
 using System.Windows.Forms;
 
 namespace Garletor.TranslationStudio.Common.BatchProcessing.Retrofit.RetrofitFiles

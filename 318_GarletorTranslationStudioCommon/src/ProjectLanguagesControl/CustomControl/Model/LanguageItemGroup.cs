@@ -1,5 +1,6 @@
 using System;
 using Garletor.MultiSelectComboBox.API;
+using Garletor.Desktop.Common;
 using Garletor.Platform.UI.FlagsControls;
 
 namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Model

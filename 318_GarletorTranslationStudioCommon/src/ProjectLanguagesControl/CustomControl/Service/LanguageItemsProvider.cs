@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Common;
 using Garletor.Platform.UI.FlagsControls;
 using Garletor.Platform.UI.FlagsControls.SelectAware;
 using Garletor.TranslationStudio.Common.Settings;

@@ -58,7 +58,7 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
             // Without this call the popup and toggle button may not exist yet and the lookups
             // below would find nothing.
             targetLanguagesBox.ApplyTemplate();
-            var popup = VisualTreeService.FindVisualChild<Popup>(targetLanguagesBox);
+            var popup = (Popup)VisualTreeService.FindVisualChild<Popup>(targetLanguagesBox);
             if (popup != null)
             {
                 // The list box sits inside the popup's own child tree rather than the combo box's

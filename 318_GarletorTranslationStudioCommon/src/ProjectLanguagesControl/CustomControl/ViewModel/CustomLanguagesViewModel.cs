@@ -13,6 +13,7 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
     using Garletor.MultiSelectComboBox.API;
     using Garletor.Platform.Interfaces.Licensing;
     using Garletor.Platform.UI.Command;
+    using Garletor.Desktop.Common;
     using Garletor.Platform.UI.FlagsControls;
     using Garletor.Platform.UI.FlagsControls.SelectAware;
     using Garletor.TranslationStudio.Common.AddFilesControl.Events;

@@ -13,7 +13,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.Controls.Options
         public string DisplayName
         {
             get => Get<string>();
-            set => Set(nameof(DisplayName), value);
+            set => Set(() => DisplayName, value);
         }
 
         public bool IsChecked

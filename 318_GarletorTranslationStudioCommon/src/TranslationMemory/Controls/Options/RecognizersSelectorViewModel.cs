@@ -28,7 +28,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.Controls.Options
                 (StringResources.Recognizers_RecognizeAcronyms, BuiltinRecognizers.RecognizeAcronyms),
                 (StringResources.Recognizers_RecognizeVariables, BuiltinRecognizers.RecognizeVariables),
                 (StringResources.Recognizers_RecognizeMeasurements, BuiltinRecognizers.RecognizeMeasurements),
-                (StringResources.Recognizers_RecognizeAlphanumeric, BuiltinRecognizers.RecognizeAlphanumeric)
+                (StringResources.Recognizers_RecognizeAlphanumeric, BuiltinRecognizers.RecognizeAlphaNumeric)
             };
         }
 

@@ -5,7 +5,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryA
 {
     internal class TmAutomationJobRequestFactory : IJobRequestFactory<TmAutomationSharedWizardData>
     {
-        public (string JobName, IJobRequest[] JobRequests) CreateJob(TmAutomationSharedWizardData model)
+        public (string, IJobRequest[]) CreateJob(TmAutomationSharedWizardData model)
         {
             // The job is always named as a memory update, whatever the requests are. The list is
             // copied to an array at this point.

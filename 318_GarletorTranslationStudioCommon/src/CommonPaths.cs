@@ -1,0 +1,207 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
+
+namespace Garletor.TranslationStudio.Common
+{
+    /// <summary>
+    /// The studio's default folders under the user's documents, the folders last used for projects and
+    /// termbases, and the open and browse dialogs that start where the user last left each of them.
+    /// Every remembered folder is a setting of the user settings group named after this class (the group
+    /// FileOpener and FileDialogOpener keep their folders in too).
+    /// </summary>
+    public static class CommonPaths
+    {
+        private const string StudioMyDocumentsFolderName = "Studio 2026 Release";
+
+        private const string RecentProjectsLocationSetting = "RecentProjectsLocation";
+        private const string RecentCloudProjectsLocationSetting = "RecentCloudProjectsLocation";
+        private const string RecentGroupShareProjectsLocationSetting = "RecentGroupShareProjectsLocation";
+        private const string RecentFileTermbaseLocationSetting = "RecentFileTermbaseLocation";
+        private const string RecentAddFilesFolderSetting = "RecentAddFilesFolder";
+        private const string RecentAddProjectFolderSetting = "RecentAddProjectFolder";
+        private const string RecentTranslationMemoryFolderSetting = "RecentTranslationMemoryFolder";
+        private const string RecentBilingualReferenceFilesFolderSetting = "RecentBilingualReferenceFilesFolder";
+        private const string RecentBilingualReviewFilesFolderSetting = "RecentBilingualReviewFilesFolder";
+        private const string RecentBilingualFileMapFolderSetting = "RecentBilingualFileMapFolder";
+
+        private static string MyDocumentsDirectory => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+
+        private static string MyStudioDocumentsDirectory => Path.Combine(MyDocumentsDirectory, StudioMyDocumentsFolderName);
+
+        /// <summary>
+        /// Looked up again on every access, so each call goes through the current GlobalServices user settings.
+        /// </summary>
+        private static ISettingsGroup Settings =>
+            GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup(typeof(CommonPaths).FullName);
+
+        public static string DefaultProjectsLocation => Path.Combine(MyStudioDocumentsDirectory, "Projects");
+
+        public static string DefaultProjectTemplatesLocation => Path.Combine(MyStudioDocumentsDirectory, "Project Templates");
+
+        public static string DefaultTermbasesLocation => Path.Combine(MyStudioDocumentsDirectory, "Termbases");
+
+        public static string DefaultTranslationMemoriesLocation => Path.Combine(MyStudioDocumentsDirectory, "Translation Memories");
+
+        /// <summary>
+        /// The folder new local projects go to; the default projects folder until the user picks another.
+        /// </summary>
+        public static string RecentProjectsLocation
+        {
+            get => Settings.GetSetting(RecentProjectsLocationSetting, DefaultProjectsLocation).Value;
+            set => Settings.GetSetting(RecentProjectsLocationSetting, DefaultProjectsLocation).Value = value;
+        }
+
+        /// <summary>
+        /// The folder cloud projects are kept in locally; the default projects folder until the user picks another.
+        /// </summary>
+        public static string RecentCloudProjectsLocation
+        {
+            get => Settings.GetSetting(RecentCloudProjectsLocationSetting, DefaultProjectsLocation).Value;
+            set => Settings.GetSetting(RecentCloudProjectsLocationSetting, DefaultProjectsLocation).Value = value;
+        }
+
+        /// <summary>
+        /// The folder server projects are kept in locally; the default projects folder until the user picks another.
+        /// </summary>
+        public static string RecentGroupShareProjectsLocation
+        {
+            get => Settings.GetSetting(RecentGroupShareProjectsLocationSetting, DefaultProjectsLocation).Value;
+            set => Settings.GetSetting(RecentGroupShareProjectsLocationSetting, DefaultProjectsLocation).Value = value;
+        }
+
+        /// <summary>
+        /// The folder of the file-based termbase last used; empty until one has been.
+        /// </summary>
+        public static string RecentFileTermbaseLocation
+        {
+            get => Settings.GetSetting(RecentFileTermbaseLocationSetting, string.Empty).Value;
+            set => Settings.GetSetting(RecentFileTermbaseLocationSetting, string.Empty).Value = value;
+        }
+
+        /// <summary>
+        /// Asks for files to add to a project; null when the user cancels.
+        /// </summary>
+        public static string[] BrowseAddFiles(IWin32Window owner, string title, bool multiSelect)
+        {
+            return OpenFiles(owner, title, FileTypes.AllFilesFilter, RecentAddFilesFolderSetting, MyDocumentsDirectory, multiSelect);
+        }
+
+        /// <summary>
+        /// Asks for a folder whose files are added to a project; null when the user cancels.
+        /// </summary>
+        public static string BrowseAddProjectFolder()
+        {
+            return BrowseFolder(StringResources.CommonPaths_AddFolder, RecentAddProjectFolderSetting, MyDocumentsDirectory);
+        }
+
+        /// <summary>
+        /// Asks for a file-based translation memory; null when the user cancels.
+        /// </summary>
+        public static string OpenTranslationMemory(IWin32Window owner, string fileFilter)
+        {
+            var files = OpenFiles(owner, StringResources.CommonPaths_OpenTranslationMemory_Title, fileFilter,
+                RecentTranslationMemoryFolderSetting, DefaultTranslationMemoriesLocation, false);
+            return files?[0];
+        }
+
+        /// <summary>
+        /// Asks for bilingual files to serve as reference files; null when the user cancels.
+        /// </summary>
+        public static string[] OpenBilingualReferenceFiles(IWin32Window owner, string title, bool allowMultiSelect)
+        {
+            return OpenFiles(owner, title, StringResources.CommonPaths_BilingualReferenceFilesFilter,
+                RecentBilingualReferenceFilesFolderSetting, MyDocumentsDirectory, allowMultiSelect);
+        }
+
+        /// <summary>
+        /// Asks for the map file that pairs source files with their bilingual reference files; null when the
+        /// user cancels.
+        /// </summary>
+        public static string OpenBilingualReferenceFilesMapFile(IWin32Window owner, string title)
+        {
+            var files = OpenFiles(owner, title, FileTypes.BilingualFileMapFileFilter,
+                RecentBilingualFileMapFolderSetting, MyDocumentsDirectory, false);
+            return files?[0];
+        }
+
+        /// <summary>
+        /// Asks for a folder of bilingual reference files; null when the user cancels.
+        /// </summary>
+        public static string BrowseBilingualReferenceFilesFolder()
+        {
+            return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentBilingualReferenceFilesFolderSetting, MyDocumentsDirectory);
+        }
+
+        /// <summary>
+        /// Asks for a folder of reviewed bilingual files; null when the user cancels.
+        /// </summary>
+        public static string BrowseBilingualReviewFilesFolder()
+        {
+            return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentBilingualReviewFilesFolderSetting, MyDocumentsDirectory);
+        }
+
+        /// <summary>
+        /// Asks for the folder project packages are created in, starting at <paramref name="defaultDirectory"/>;
+        /// that folder again when the user cancels.
+        /// </summary>
+        public static string BrowseCreateProjectPackagesFolder(string defaultDirectory)
+        {
+            return ShowFolderSelectionDialog(defaultDirectory, StringResources.CommonPaths_SelectFolder) ?? defaultDirectory;
+        }
+
+        /// <summary>
+        /// Asks for a folder, starting at <paramref name="initialLocation"/>; null when the user cancels.
+        /// </summary>
+        public static string ShowFolderSelectionDialog(string initialLocation, string title)
+        {
+            using (var dialog = new FolderBrowserDialog())
+            {
+                dialog.Description = title;
+                dialog.ShowNewFolderButton = true;
+                if (!string.IsNullOrEmpty(initialLocation) && Directory.Exists(initialLocation))
+                {
+                    dialog.SelectedPath = initialLocation;
+                }
+                return dialog.ShowDialog() == DialogResult.OK ? dialog.SelectedPath : null;
+            }
+        }
+
+        private static string BrowseFolder(string title, string settingId, string defaultInitialFolder)
+        {
+            Setting<string> recentFolderSetting = Settings.GetSetting(settingId, defaultInitialFolder);
+            var folder = ShowFolderSelectionDialog(recentFolderSetting.Value, title);
+            if (folder != null)
+            {
+                recentFolderSetting.Value = folder;
+            }
+            return folder;
+        }
+
+        private static string[] OpenFiles(IWin32Window owner, string title, string fileFilter, string settingId,
+            string defaultInitialFolder, bool multiSelect)
+        {
+            using (var dialog = new OpenFileDialog())
+            {
+                dialog.CheckFileExists = true;
+                dialog.Filter = fileFilter;
+                dialog.Multiselect = multiSelect;
+                dialog.Title = title;
+
+                Setting<string> recentFolderSetting = Settings.GetSetting(settingId, defaultInitialFolder);
+                dialog.InitialDirectory = recentFolderSetting.Value;
+
+                if (dialog.ShowDialog(owner) != DialogResult.OK || dialog.FileNames.Length == 0)
+                {
+                    return null;
+                }
+                recentFolderSetting.Value = Path.GetDirectoryName(dialog.FileNames[0]);
+                return dialog.FileNames;
+            }
+        }
+    }
+}

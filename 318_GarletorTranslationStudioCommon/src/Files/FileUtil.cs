@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Linq;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+
+namespace Garletor.TranslationStudio.Common.Files
+{
+	/// <summary>
+	/// Builds the filters of the dialogs that open files for a project: first one filter for every file the
+	/// file types support, then one filter for each file type definition, in the file type manager's order
+	/// (so definition i is filter i + 2 of a Windows Forms dialog).
+	/// </summary>
+	public static class FileUtil
+	{
+		/// <summary>
+		/// The filters as display names and their ";"-separated wildcards.
+		/// </summary>
+		public static IEnumerable<KeyValuePair<string, string>> BuildOpenDialogFilter(IFileTypeManager filterManager)
+		{
+			var definitions = filterManager.FileTypeDefinitions
+				.Select(definition => definition.FileTypeInformation)
+				.Select(information => new KeyValuePair<string, string>(information.FileTypeName?.Content, information.FileDialogWildcardExpression ?? string.Empty))
+				.ToList();
+
+			var allWildcards = definitions
+				.SelectMany(definition => definition.Value.Split(';'))
+				.Select(wildcard => wildcard.Trim())
+				.Where(wildcard => wildcard.Length != 0)
+				.Distinct()
+				.ToArray();
+
+			var filters = new List<KeyValuePair<string, string>>
+			{
+				new KeyValuePair<string, string>(StringResources.FileUtil_AllSupportedFiles, string.Join(";", allWildcards))
+			};
+			filters.AddRange(definitions);
+			return filters;
+		}
+
+		/// <summary>
+		/// The same filters in the "name|wildcards|name|wildcards" form of a Windows Forms file dialog.
+		/// </summary>
+		public static string BuildOpenDialogFileFilter(IFileTypeManager filterManager)
+		{
+			return string.Join("|", BuildOpenDialogFilter(filterManager).Select(filter => filter.Key + "|" + filter.Value));
+		}
+	}
+}

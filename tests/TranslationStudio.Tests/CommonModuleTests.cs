@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Garletor.ApiClientSdk.Core;
+using Garletor.ApiClientSdk.GlobalRegions;
+using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.Events;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using Garletor.TranslationStudio.Api.Common;
+using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Service;
+using Garletor.TranslationStudio.Common.Settings;
+using Garletor.TranslationStudio.Common.Tasks;
+using Garletor.TranslationStudio.Common.TranslationProvider;
+using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.Tests
+{
+	/// <summary>
+	/// The common layer's module as the program's bootstrapper runs it, the credentials its provider service
+	/// keeps, and the global regions client the sign-in rests on.
+	/// </summary>
+	public class CommonModuleTests
+	{
+		[Fact]
+		public void ModuleRegistersItsServicesAndStartsTheProviderServiceWithTheStoredCredentials()
+		{
+			var container = new SimpleInjectorContainerWrapper();
+			var module = new TranslationStudioCommonModule();
+			module.Initialize(container);
+			// The credential store, which another module of the program registers.
+			var store = new TranslationProviderCredentialStore(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+			container.Register<ITranslationProviderCredentialStore>(() => store, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
+
+			module.StartServices(container);
+
+			var service = container.GetInstance<ITranslationProviderService>();
+			Assert.Same(service, GlobalServices.Context.GetService<ITranslationProviderService>());
+			Assert.Same(store, service.TranslationProviderCredentialStore);
+			Assert.IsType<TranslationProviderCache>(service.TranslationProviderCache);
+			Assert.Same(container.GetInstance<ITranslationProviderCache>(), service.TranslationProviderCache);
+			Assert.IsType<ManualTasksSelector>(container.GetInstance<IManualTasksSelector>());
+		}
+
+		[Fact]
+		public void CredentialsToKeepAreReadBackByANewStoreAndOthersAreNot()
+		{
+			var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			var kept = new Uri("sdltm.file:///C:/memories/kept.sdltm");
+			var forgotten = new Uri("sdltm.file:///C:/memories/forgotten.sdltm");
+			var store = new TranslationProviderCredentialStore(path);
+			store.AddCredential(kept, new TranslationProviderCredential("secret", true));
+			store.AddCredential(forgotten, new TranslationProviderCredential("other", false));
+
+			var reloaded = new TranslationProviderCredentialStore(path);
+			reloaded.LoadStoredCredentials();
+
+			Assert.DoesNotContain("secret", File.ReadAllText(path));
+			Assert.Equal("secret", reloaded.GetCredential(kept).Credential);
+			Assert.Null(reloaded.GetCredential(forgotten));
+			File.Delete(path);
+		}
+
+		[Fact]
+		public async Task RegionsComeFromTheGlobalApiThroughTheConnectivityHandlerWhichTakesAGatewayErrorAsOffline()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			var connectivity = new Mock<INetworkConnectivity>();
+			connectivity.Setup(c => c.Status).Returns(ConnectivityStatus.Online);
+			bool changed = true;
+			connectivity.Setup(c => c.Update(It.IsAny<ConnectivityStatus>(), out changed));
+			var checker = new Mock<INetworkConnectionChecker>();
+			checker.Setup(c => c.HasInternetConnection()).Returns(true);
+			var events = new Mock<IEventAggregator>();
+			var handlers = new ConnectivityHandlerFactory(new Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory(), connectivity.Object, events.Object, checker.Object);
+
+			using (var http = new HttpListener())
+			{
+				http.Prefixes.Add("http://localhost:" + port + "/");
+				http.Start();
+				var serve = Task.Run(async () =>
+				{
+					foreach (var status in new[] { 200, 503 })
+					{
+						var context = await http.GetContextAsync();
+						var body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath == "/global/v1/regions"
+							? "{\"regions\":[{\"regionCode\":\"eu\",\"name\":\"Europe\",\"endpoints\":{\"apiEndpoint\":\"eu.example\",\"uiEndpoint\":\"ui.eu.example\",\"studioNotificationEndpoint\":\"push.eu.example\"}}]}"
+							: "{}");
+						context.Response.StatusCode = status;
+						context.Response.ContentType = "application/json";
+						context.Response.OutputStream.Write(body, 0, body.Length);
+						context.Response.Close();
+					}
+				});
+
+				var client = new ApiClientFactory<GlobalRegionsService>("http://localhost:" + port, options => { })
+					.AddHandler(handlers.MakeConnectivityHandler()).Build();
+				var regions = await client.GetRegionsAsync();
+				connectivity.Verify(c => c.Update(ConnectivityStatus.Online, out changed));
+				await Assert.ThrowsAnyAsync<Exception>(() => client.GetRegionsAsync());
+				await serve;
+
+				var region = Assert.Single(regions.Regions);
+				Assert.Equal("eu", region.RegionCode);
+				Assert.Equal("Europe", region.Name);
+				Assert.Equal("ui.eu.example", region.Endpoints.UiEndpoint);
+				connectivity.Verify(c => c.Update(ConnectivityStatus.Offline, out changed));
+				events.Verify(e => e.Publish(It.Is<StudioConnectivityStatusChanged>(x => x.NewConnectivityStatus == ConnectivityStatus.Offline)));
+			}
+		}
+
+		[Fact]
+		public void LanguagesPickerListsTheLanguagesChosenLastFirstAndOnlyOnce()
+		{
+			var userSettings = new Mock<IUserSettingsService>();
+			userSettings.Setup(s => s.UserSettings).Returns(SettingsUtil.CreateSettingsBundle());
+			var recentlyUsed = new RecentlyUsedLanguagesSettings(userSettings.Object);
+			recentlyUsed.AddLanguages(new[] { new Language("fr-FR"), new Language("de-DE") });
+			recentlyUsed.AddLanguages(new[] { new Language("de-DE") });
+
+			var items = new LanguageItemsProvider(userSettings.Object).GetAllLanguagesSorted();
+
+			Assert.Equal("de-DE;fr-FR", recentlyUsed.RecentlyUsedLanguagesCodes);
+			var german = Assert.Single(items, item => item.IsoCode == "de-DE");
+			Assert.Single(items, item => item.IsoCode == "fr-FR");
+			Assert.Equal(0, german.Group.Order);
+			Assert.Contains(items, item => item.IsoCode == "ja-JP" && item.Group.Order == 1);
+		}
+	}
+}

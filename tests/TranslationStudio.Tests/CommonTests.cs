@@ -1,0 +1,156 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Garletor.ApiClientSdk.StudioBFF;
+using Garletor.Core.Globalization;
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Common.BatchProcessing;
+using Garletor.TranslationStudio.Common.BatchProcessing.Retrofit.RetrofitFiles;
+using Garletor.TranslationStudio.Common.Files;
+using Garletor.TranslationStudio.Common.Tasks;
+using Garletor.TranslationStudio.Common.TranslationMemory.Controls.Options;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.MultiSelectComboBox.EventArgs;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.Tests
+{
+	/// <summary>
+	/// The translation environment's common layer (318) on its own: the project's folder tree, the retrofit
+	/// mapping of reviewed documents, the batch wizard's task sequence rules, the cloud document checksum and the
+	/// memory settings' word count options.
+	/// </summary>
+	public class CommonTests
+	{
+		private static readonly Language English = new Language("en-US");
+		private static readonly Language German = new Language("de-DE");
+
+		private static Mock<ITranslatableFile> File(string folder, string name, Language language, bool isSource)
+		{
+			var file = new Mock<ITranslatableFile>();
+			file.As<IProjectFile>().Setup(f => f.PathInProject).Returns(folder);
+			file.As<IProjectFile>().Setup(f => f.Filename).Returns(name);
+			file.As<IProjectFile>().Setup(f => f.Guid).Returns(Guid.NewGuid());
+			file.As<IProjectFile>().Setup(f => f.Language).Returns(language);
+			file.As<IProjectFile>().Setup(f => f.LocalFilePath).Returns(@"C:\p\" + language.IsoAbbreviation + @"\" + folder + name);
+			file.As<ILanguageFile>().Setup(f => f.IsSource).Returns(isSource);
+			return file;
+		}
+
+		[Fact]
+		public void FolderTreeFollowsTheFilesPathsAndDropsFoldersLeftEmpty()
+		{
+			var top = File("", "a.docx", English, true).Object;
+			var nested = File(@"x\y\", "b.docx", English, true).Object;
+			var sibling = File(@"x\", "c.docx", English, true).Object;
+			var wrapper = new FolderWrapper();
+
+			var root = (Folder)wrapper.CreateFileStructure(new IProjectFile[] { top, nested }, "Project");
+			wrapper.AddToFileStructure(root, sibling);
+
+			var x = root.GetFolders().Single();
+			var y = x.GetFolders().Single();
+			Assert.Equal("Project", root.Name);
+			Assert.Equal(new[] { top }, root.GetFiles());
+			Assert.Equal(@"x\y\", y.FullPath);
+			Assert.Same(root, y.Root);
+			Assert.Equal(new[] { top, sibling, nested }, root.GetFiles(true));
+
+			Assert.True(wrapper.RemoveFromFileStructure(root, nested));
+			Assert.Empty(x.GetFolders());
+			Assert.Equal(new[] { sibling }, x.GetFiles());
+			Assert.False(wrapper.RemoveFromFileStructure(root, nested));
+		}
+
+		[Fact]
+		public void RetrofitMapsTheReviewedDocumentAndCountsMappedFilesPerFolder()
+		{
+			var target = File("", "a.docx", German, false);
+			var nestedTarget = File(@"sub\", "b.docx", German, false);
+			var source = File("", "a.docx", English, true);
+			var nestedSource = File(@"sub\", "b.docx", English, true);
+			source.Setup(f => f.TargetLanguageFiles).Returns(new[] { target.Object });
+			nestedSource.Setup(f => f.TargetLanguageFiles).Returns(new[] { nestedTarget.Object });
+			var project = new Mock<IProject>();
+			project.Setup(p => p.SourceLanguage).Returns(English);
+			project.Setup(p => p.TargetLanguages).Returns(new[] { German });
+			project.Setup(p => p.GetProjectFiles(English)).Returns(new IProjectFile[] { source.Object, nestedSource.Object });
+			var data = new RetrofitFileData(project.Object, null);
+
+			var root = data.GetRootFolders().Single();
+			Assert.Equal("(0/2)", root.LabelText);
+
+			Assert.True(data.AddFile(German, new[] { target.Object }, new[] { @"C:\review\a.docx" }));
+
+			var mapping = data.FileMappingItems.Single();
+			Assert.Equal(target.Object.Guid, mapping.Guid);
+			Assert.Equal(@"C:\review\a.docx", mapping.ReviewFileFullPath);
+			Assert.Equal("(1/2)", root.LabelText);
+			Assert.Equal("(0/1)", root.GetFolders().Single().LabelText);
+			Assert.Equal(German, RetrofitFileData.GetFolderLanguage(root.GetFolders().Single()));
+		}
+
+		private static ITaskTemplate Task(string id, TaskFileType generated, bool allowMultiple, params TaskFileType[] supported)
+		{
+			var task = new Mock<ITaskTemplate>();
+			task.Setup(t => t.Id).Returns(id);
+			task.Setup(t => t.GeneratedFileType).Returns(generated);
+			task.Setup(t => t.AllowMultiple).Returns(allowMultiple);
+			task.Setup(t => t.SupportedFileTypes).Returns(supported);
+			task.Setup(t => t.SupportsFileType(It.IsAny<TaskFileType>())).Returns<TaskFileType>(type => supported.Contains(type));
+			task.Setup(t => t.SupportsFileTypes(It.IsAny<TaskFileType[]>())).Returns<TaskFileType[]>(types => types.All(supported.Contains));
+			return task.Object;
+		}
+
+		[Fact]
+		public void CustomSequenceOffersOnlyTasksThatTakeWhatTheSequenceMakes()
+		{
+			var convert = Task("convert", TaskFileType.BilingualTarget, false, TaskFileType.NativeSource);
+			var analyse = Task("analyse", TaskFileType.Unspecified, true, TaskFileType.BilingualTarget, TaskFileType.NativeSource);
+			var translate = Task("translate", TaskFileType.BilingualTarget, false, TaskFileType.BilingualTarget);
+			var export = Task("export", TaskFileType.NativeTarget, false, TaskFileType.BilingualTarget);
+			var banned = Task("banned", TaskFileType.Unspecified, true, TaskFileType.BilingualTarget);
+			var rules = new TaskSequenceProvider(new Mock<IWorkflow>().Object, new System.Collections.Generic.List<string> { "banned" }, false,
+				InitialTaskFileTypeMode.SupportAll, new[] { TaskFileType.NativeSource }, false);
+
+			// The last task that makes files decides what the next one gets; one that makes none passes it on.
+			Assert.True(rules.TaskAvailableForCustomSequence(translate, new[] { convert, analyse }));
+			Assert.False(rules.TaskAvailableForCustomSequence(translate, new[] { convert, analyse, translate }));
+			Assert.True(rules.TaskAvailableForCustomSequence(analyse, new[] { convert, analyse }));
+			Assert.False(rules.TaskAvailableForCustomSequence(convert, new[] { convert, export }));
+			Assert.False(rules.TaskAvailableForCustomSequence(banned, new[] { convert }));
+			// With only tasks that make no files, the file types all of them take are what counts.
+			Assert.False(rules.TaskAvailableForCustomSequence(translate, new[] { analyse }));
+		}
+
+		[Fact]
+		public void CloudDocumentChecksumIsCrc32COfItsUtf8Text()
+		{
+			var projectId = Guid.NewGuid();
+			var fileId = Guid.NewGuid();
+			var service = new Mock<IStudioBFFService>();
+			service.Setup(s => s.GetBcmDocumentAsync(projectId.ToString(), fileId.ToString())).Returns(System.Threading.Tasks.Task.FromResult("123456789"));
+
+			var crc = new CloudMetadataProvider(service.Object).GetCrc(projectId, fileId);
+
+			Assert.Equal(0xE3069283u, crc);
+		}
+	
+		[Fact]
+		public void WordCountOptionsAreCheckedForTheBreaksThatAreOff()
+		{
+			var options = new WordCountFlagsSelectorViewModel(WordCountFlags.BreakOnDash | WordCountFlags.BreakOnApostrophe);
+
+			Assert.Equal(new[] { WordCountFlags.BreakOnHyphen, WordCountFlags.BreakOnTag }, options.SelectedOptions.Select(o => o.Model).ToArray());
+			Assert.Equal(WordCountFlags.BreakOnDash | WordCountFlags.BreakOnApostrophe, options.GetSelectedValues());
+
+			var hyphen = options.AvailableOptions.Single(o => o.Model == WordCountFlags.BreakOnHyphen);
+			var dash = options.AvailableOptions.Single(o => o.Model == WordCountFlags.BreakOnDash);
+			options.SelectedOptionsChangedCommand.Execute(new SelectedItemsChangedEventArgs(new[] { dash }, new[] { hyphen }));
+
+			Assert.True(dash.IsChecked);
+			Assert.False(hyphen.IsChecked);
+		}
+	}
+}
