@@ -172,11 +172,11 @@ namespace Drarovex.Terminology.API
         /// <returns></returns>
         public Uri GetDefaultTermbaseUri(FileBasedProject project, out int searchDepth, out int minimumMatchValue)
         {
-            var termbaseSettings = project?.GetTermbaseConfiguration(false);
+            var termbaseSettings = project?.GetTermbaseConfiguration();
             // These defaults (depth 200, minimum 70) apply when there is no project or no
             // recognition options. The out values are set even when the method returns null.
-            searchDepth = termbaseSettings?.TermRecognitionOptions?.SearchDepth ?? 200;
-            minimumMatchValue = termbaseSettings?.TermRecognitionOptions?.MinimumMatchValue ?? 70;
+            searchDepth = termbaseSettings?.RecognitionOptions?.SearchDepth ?? 200;
+            minimumMatchValue = termbaseSettings?.RecognitionOptions?.MinimumMatchValue ?? 70;
 
             var termbases = termbaseSettings?.Termbases?.Count > 0
                 ? termbaseSettings.Termbases.Exists(a => a.Enabled)
@@ -189,7 +189,7 @@ namespace Drarovex.Terminology.API
                 {
                     if (termbase != null && termbase.Enabled)
                     {
-                        var settings = TermbaseSettings.FromXml(termbase.SettingsXML);
+                        var settings = TermbaseSettings.FromXml(termbase.SettingsXml);
                         return settings.GetProviderUri();
                     }
                 }
@@ -214,7 +214,7 @@ namespace Drarovex.Terminology.API
                 // 'zh' matches on the second pass.
                 if (string.Compare(index.ProjectLanguage.CultureInfo.Name, language.Name, true, CultureInfo.InvariantCulture) == 0)
                 {
-                    termbaseIndex = index.TermbaseIndex;
+                    termbaseIndex = index.TermbaseIndex?.Name;
                     return index.ProjectLanguage;
                 }
             }
@@ -225,7 +225,7 @@ namespace Drarovex.Terminology.API
             {
                 if (string.Compare(index.ProjectLanguage.CultureInfo.Name, rnLang, true, CultureInfo.InvariantCulture) == 0)
                 {
-                    termbaseIndex = index.TermbaseIndex;
+                    termbaseIndex = index.TermbaseIndex?.Name;
                     return index.ProjectLanguage;
                 }
             }
@@ -237,7 +237,7 @@ namespace Drarovex.Terminology.API
                 // pass only helps when those two coincide.
                 if (string.Compare(index.ProjectLanguage.CultureInfo.TwoLetterISOLanguageName, rnLang, true, CultureInfo.InvariantCulture) == 0)
                 {
-                    termbaseIndex = index.TermbaseIndex;
+                    termbaseIndex = index.TermbaseIndex?.Name;
                     return index.ProjectLanguage;
                 }
             }

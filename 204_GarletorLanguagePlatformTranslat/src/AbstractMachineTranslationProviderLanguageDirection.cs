@@ -89,7 +89,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			return SearchTranslationUnitsMasked(settings, translationUnits, null);
 		}
 
-		public SearchResults[] SearchTranslationUnitsMasked(SearchSettings settings, TranslationUnit[] translationUnits, bool[] mask)
+		public virtual SearchResults[] SearchTranslationUnitsMasked(SearchSettings settings, TranslationUnit[] translationUnits, bool[] mask)
 		{
 			return SearchSegmentsMasked(settings, translationUnits.Select(u => u.SourceSegment).ToArray(), mask);
 		}

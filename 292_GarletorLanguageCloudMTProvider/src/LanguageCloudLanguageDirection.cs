@@ -1,6 +1,8 @@
 namespace Garletor.LanguageCloud.MTProvider
 {
-    using Garletor.FileTypeSupport.Framework.BilingualApi;
+    using Garletor.Core.Bcm.BcmConverters.Common;
+    using Garletor.Core.Bcm.BcmModel.Serialization;
+    using Garletor.Core.Globalization.LanguageRegistry;
     using Garletor.LanguageCloud.Client.Mtproxy;
     using Garletor.LanguageCloud.Common;
     using Garletor.LanguageCloud.Common.Domain;
@@ -16,8 +18,8 @@ namespace Garletor.LanguageCloud.MTProvider
     using System.Security.Authentication;
     using LCCommon = LanguageCloud.Common;
     using LCContracts = LanguageCloud.Contracts;
+    using Newtonsoft.Json;
     using LanguagePair = Garletor.LanguagePlatform.Core.LanguagePair;
-    using Lingua = Garletor.LanguagePlatform.TranslationMemoryTools;
 
     /// <summary>
     /// Language direction that sends the selected translation units to the cloud service in one
@@ -103,10 +105,11 @@ namespace Garletor.LanguageCloud.MTProvider
                 return new SearchResults[0];
             }
 
-            var bcmConverter = new Garletor.Core.Bcm.BcmConverters.TransUnitToBcmConverter();
+            var conversionSettings = new TransUnitConversionSettings { ConversionType = TransUnitConversionType.TransUnit };
+            var bcmConverter = new Garletor.Core.Bcm.BcmConverters.TransUnitToBcmConverter(conversionSettings, LanguageRegistryApi.Instance.CultureMetadataManager);
             // Line breaks are removed from the JSON before it is URL-encoded into the request
             // text.
-            string jsonSource = bcmConverter.ConvertToJson(notMaskedTus.ToArray()).Replace("\r\n", "");
+            string jsonSource = JsonConvert.SerializeObject(bcmConverter.ConvertToBcmDocumentAsync(notMaskedTus.ToArray()).Result, BcmSerializerSetup.RequiredOptOutNewtonsoftSettings).Replace("\r\n", "");
             var lcClient = new RemoteTodServiceClient();
 
             // An empty domain code is sent as null, and null termbase ids leave them out of the
@@ -124,26 +127,17 @@ namespace Garletor.LanguageCloud.MTProvider
             // On AuthenticationException the session is refreshed and the call retried, with 2
             // passed as the retry limit; other exceptions propagate.
             var translationResult = TaskHelper.ExecuteWithRetry<SingleTranslationResponse, AuthenticationException>(() => lcClient.Translate(tr), () => ApiContext.Current.RefreshSession(), 2);
-            var bcmToTUConvert = new Garletor.Core.Bcm.BcmConverters.BcmToTransUnitConverter();
+            var bcmToTUConvert = new Garletor.Core.Bcm.BcmConverters.BcmToTransUnitConverter(conversionSettings, LanguageRegistryApi.Instance.CultureMetadataManager, false);
             // The translation is HTML-decoded before being parsed back into units, and the
             // returned units are taken in the same order as notMaskedTusIndexes.
-            var translatedTUs = bcmToTUConvert.ConvertToTranslationUnits(System.Web.HttpUtility.HtmlDecode(translationResult.Translation));
+            var translatedDocument = JsonConvert.DeserializeObject<Garletor.Core.Bcm.BcmModel.Document>(System.Web.HttpUtility.HtmlDecode(translationResult.Translation), BcmSerializerSetup.RequiredOptOutNewtonsoftSettings);
+            var translatedTUs = bcmToTUConvert.ConvertToTranslationUnitsAsync(translatedDocument).Result;
             for (int i = 0; i < translatedTUs.Count(); i++)
             {
                 var translationUnit = translatedTUs[i];
-                ISegmentPair documentSegmentPair = translationUnit.DocumentSegmentPair;
 
-                // Both segments are rebuilt from the document segment pair returned by the
-                // service.
-                Segment source = new Segment(this.LanguageDirection.SourceCulture);
-                var targetVisitor = new Lingua.LinguaSegmentBuilder(source, false, false);
-                targetVisitor.VisitChildNodes(documentSegmentPair.Source);
-
-                var target = new Segment(this.LanguageDirection.SourceCulture);
-                var sourceVisitor = new Lingua.LinguaSegmentBuilder(target, false, false);
-                sourceVisitor.VisitChildNodes(documentSegmentPair.Target);
-
-                var translation = CreateSearchResultFromTranslation(source, target);
+                // Both segments are the ones the service returned.
+                var translation = CreateSearchResultFromTranslation(translationUnit.SourceSegment, translationUnit.TargetSegment);
                 searchResults[notMaskedTusIndexes[i]] = translation;
             }
 

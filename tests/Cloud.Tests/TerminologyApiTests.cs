@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Drarovex.Terminology.API;
 using Garletor.Core.Globalization;
+using Garletor.ProjectAutomation.Core;
 using Xunit;
 using TB = Garletor.TranslationResourcesApi.TB;
 
@@ -42,6 +43,24 @@ namespace Garletor.Cloud.Tests
             {
                 FakeTermbase.Instance.Hits = null;
             }
+        }
+
+        [Fact]
+        public void A_project_language_finds_its_termbase_index_by_culture_then_by_language()
+        {
+            var indexes = new List<TermbaseLanguageIndex>
+            {
+                new TermbaseLanguageIndex(new Language("en-US"), new TermbaseIndex("English")),
+                new TermbaseLanguageIndex(new Language("de"), new TermbaseIndex("German")),
+            };
+            var provider = new TerminologyProvider();
+
+            Assert.Equal("en-US", provider.GetLanguageMapping(indexes, new CultureCode("en-US"), out var english).Name);
+            Assert.Equal("English", english);
+            Assert.Equal("de", provider.GetLanguageMapping(indexes, new CultureCode("de-CH"), out var german).Name);
+            Assert.Equal("German", german);
+            Assert.Null(provider.GetLanguageMapping(indexes, new CultureCode("fr-FR"), out var none));
+            Assert.Null(none);
         }
 
         [Fact]
