@@ -1,4 +1,7 @@
+using System;
+using System.Drawing;
 using System.Globalization;
+using Microsoft.Win32;
 
 namespace Garletor.MultiTerm.Core.Utilities
 {
@@ -16,6 +19,61 @@ namespace Garletor.MultiTerm.Core.Utilities
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// The font to show terms of the locale in: the system's default font, or, for a language that font does not
+		/// cover (Malayalam), the font that does, at the same size.
+		/// </summary>
+		public static Font FallbackFont(string locale)
+		{
+			Font defaultFont = SystemFonts.DefaultFont;
+			string language = string.IsNullOrEmpty(locale) ? string.Empty : locale.Split('-', '_')[0];
+			return language.Equals(MalayalamLanguage, StringComparison.InvariantCultureIgnoreCase)
+				? new Font(MalayalamFallbackFont, defaultFont.Size)
+				: defaultFont;
+		}
+
+		/// <summary>
+		/// The user settings key the maker's native components read their user interface language from.
+		/// </summary>
+		private const string LanguageKeyPath = @"Software\Drarovex\MultiTerm";
+
+		private const string LanguageValueName = "UILanguage";
+
+		/// <summary>
+		/// Makes sure the key the maker's native components read their language from is there, with the current user
+		/// interface language when it has none.
+		/// </summary>
+		public static void AddDrarovexLanguageKeys()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKeyPath))
+			{
+				if (key.GetValue(LanguageValueName) == null)
+				{
+					key.SetValue(LanguageValueName, CultureInfo.CurrentUICulture.Name);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Tells the maker's native components the user interface language.
+		/// </summary>
+		public static void SwitchDrarovexLanguage(CultureInfo language)
+		{
+			if (language == null)
+			{
+				return;
+			}
+
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(LanguageKeyPath))
+			{
+				key.SetValue(LanguageValueName, language.Name);
+			}
+		}
+
+		private const string MalayalamLanguage = "ML";
+
+		private const string MalayalamFallbackFont = "Kartika";
 
 		/// <summary>
 		/// The culture of an ISO code such as "de-DE"; null for an empty or unknown code.

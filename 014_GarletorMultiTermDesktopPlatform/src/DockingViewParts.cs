@@ -19,7 +19,9 @@ namespace Garletor.MultiTerm.Desktop.Platform
         ExplorerArea = 1,
         // The same areas under the names the Windows Forms docking control uses.
         Left = ExplorerArea,
-        Document = ContentArea
+        Document = ContentArea,
+        Documents = ContentArea,
+        Right = ContentArea
     }
 
     /// <summary>
@@ -50,7 +52,10 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// <summary>
         /// Floating.
         /// </summary>
-        Floating
+        Floating,
+        // The locations under the names the terminology views use.
+        DockedBottom = Bottom,
+        BottomLeft = Bottom
     }
 
     /// <summary>
@@ -69,7 +74,9 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// <summary>
         /// The view parts are split horizontally.
         /// </summary>
-        HorizontalSplit
+        HorizontalSplit,
+        // The name the terminology views use.
+        Tabbed = Tab
     }
 
 #pragma warning disable 1591

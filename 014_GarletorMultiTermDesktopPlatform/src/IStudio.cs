@@ -70,6 +70,16 @@ namespace Garletor.MultiTerm.Desktop.Platform
         void ShowUserInterfaceLanguageDialog();
 
         /// <summary>
+        /// The command line the application was started with, as its command line processors read it.
+        /// </summary>
+        CommandLineArguments CommandLineArguments { get; }
+
+        /// <summary>
+        /// The user chose another user interface language (it takes effect when the application starts again).
+        /// </summary>
+        event EventHandler<UserInterfaceLanguageChangedEventArgs> UserInterfaceLanguageChanged;
+
+        /// <summary>
         /// Runs the delegate with the given arguments on the user interface thread later.
         /// </summary>
         new IAsyncResult BeginInvoke(Delegate method, params object[] args);

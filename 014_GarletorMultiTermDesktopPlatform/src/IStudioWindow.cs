@@ -69,6 +69,21 @@ namespace Garletor.MultiTerm.Desktop.Platform
         void Activate();
 
         /// <summary>
+        /// The window's title.
+        /// </summary>
+        string Title { get; set; }
+
+        /// <summary>
+        /// The window is about to close; a handler can cancel it.
+        /// </summary>
+        event StudioWindowCancelEventHandler Closing;
+
+        /// <summary>
+        /// Raised by RaiseExplicitRefresh: the views are to show their data anew.
+        /// </summary>
+        event EventHandler ExplicitRefresh;
+
+        /// <summary>
         /// Asks the active view to refresh what it shows.
         /// </summary>
         void RaiseExplicitRefresh();

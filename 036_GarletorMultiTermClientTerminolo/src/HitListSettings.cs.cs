@@ -1,4 +1,5 @@
 using System;
+using Garletor.MultiTerm.Client.UI.HitList;
 using System.Linq;
 using System.Xml;
 using System.Text;
@@ -9,6 +10,7 @@ using System.IO;
 using System.Security;
 using Garletor.Core.Settings;
 using Garletor.Terminology.TerminologyProvider.Core;
+using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Core.Settings;
 using Garletor.MultiTerm.Desktop.Platform.Services;
@@ -500,6 +502,18 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
 
             settings.LoadDisplayFieldSettings();
 
+            return settings;
+        }
+
+        /// <summary>
+        /// The user's hit list settings, with the display fields of the connector's open termbases.
+        /// </summary>
+        public static IHitListSettings CreateFromConnector(ITermbaseConnector connector)
+        {
+            IHitListSettings settings = new HitListSettings();
+            settings.LoadFromUserSettings();
+            settings.DisplayFields = FieldHandler.CollectAllFields(connector);
+            settings.LoadDisplayFieldSettings();
             return settings;
         }
 

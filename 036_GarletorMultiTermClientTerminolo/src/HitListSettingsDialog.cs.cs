@@ -1,4 +1,5 @@
 using System;
+using Garletor.MultiTerm.Client.UI.HitList;
 using System.Xml;
 using System.Drawing;
 using System.ComponentModel;

@@ -62,6 +62,19 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             get { return _window; }
         }
 
+        /// <summary>
+        /// A key that is an action's shortcut runs the action, as the translation environment's window (300) does;
+        /// other keys go on to the focused control.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (_window != null && _window.ActionService.ExecuteActionForShortcut(keyData))
+            {
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         public Form Form
         {
             get { return this; }

@@ -433,6 +433,15 @@ namespace Garletor.MultiTerm.Client.UI {
                     return ResourceManager.GetString("OK", resourceCulture);
                 }
             }
+
+            /// <summary>
+            ///   Looks up a localized string similar to Add termbase.
+            /// </summary>
+            internal static string TermbaseSelector_Add {
+                get {
+                    return ResourceManager.GetString("TermbaseSelector_Add", resourceCulture);
+                }
+            }
             
             /// <summary>
             ///   Looks up a localized string similar to Changes redone.

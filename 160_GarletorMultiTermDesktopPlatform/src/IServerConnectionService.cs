@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 
@@ -14,5 +15,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin
         /// is set, the user is asked to sign in. Null when there are none and the user gave none.
         /// </summary>
         UserCredentials GetUserCredentials(Uri server, bool promptUserIfCredentialsNotFound);
+
+        /// <summary>
+        /// The servers the user has signed in to (whose credentials are kept).
+        /// </summary>
+        IList<Uri> Servers { get; }
     }
 }

@@ -56,6 +56,9 @@ namespace Garletor.MultiTerm.Client.Connectors
   {
     Groupshare2014,
     Groupshare2015,
-    Groupshare2017
+    Groupshare2017,
+
+    // The server version the administrator works with (the current one), under the name it checks for.
+    SV26COMPATIBLE = Groupshare2017
   }
 }

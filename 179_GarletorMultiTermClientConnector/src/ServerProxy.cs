@@ -14,6 +14,31 @@ namespace Garletor.MultiTerm.Client.Connectors
             Parent = parent;
         }
 
+        /// <summary>
+        /// The version of the server signed in to.
+        /// </summary>
+        /// <exception cref="InvalidOperationException">No server was signed in to.</exception>
+        public EServerVersion GetServerVersion()
+        {
+            return ((ServerConnector)ConnectionProvider).ServerVersion;
+        }
+
+        /// <summary>
+        /// The id the server gave the signed-in user.
+        /// </summary>
+        public int GetConnectedUserId()
+        {
+            return ConnectedUserID;
+        }
+
+        /// <summary>
+        /// The XML of one of the server's own (system) objects, such as its default layouts, by name.
+        /// </summary>
+        public string GetXmlFromResources(string objectName)
+        {
+            return ConnectionProvider.ServerGetXmlFromResources(Cookie, objectName);
+        }
+
         public ServerPrivilege LogIn(string serverAddress, string userID, string password, bool fromOnline, bool windowsUser, PersistOption credentialsPersistOption)
         {
             SetAuthenticationForConnectionProvider(serverAddress, windowsUser, userID, password, credentialsPersistOption);

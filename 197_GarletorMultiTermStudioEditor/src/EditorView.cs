@@ -124,7 +124,7 @@ namespace Garletor.MultiTerm.Studio.Editor
 		{
 			base.OnInitControl();
 			// handle any incoming termbase command-line argument
-			if (CommandLine.GetTermbaseCommandLine(ViewSite.Studio.CommandLineArguments) != null)
+			if (CommandLine.OpenTermbaseCommandLineProcessor.GetTermbaseCommandLine(ViewSite.Studio.CommandLineArguments) != null)
 			{
 				SessionUtilities.DoneInitialTermbaseLoad = true;
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Core.Settings;
+using Garletor.MultiTerm.Client.Terminology.UI;
 using Garletor.MultiTerm.Client.UI.HitList;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Interfaces;
@@ -238,7 +239,7 @@ namespace Garletor.MultiTerm.Studio.Editor
         /// </summary>
         private void CreateHitListSettings()
         {
-            _HitListSettings = Garletor.MultiTerm.Client.UI.HitList.HitListSettings.CreateFromConnector(MultiTermServices.TermbaseService.Connector);
+            _HitListSettings = Garletor.MultiTerm.Client.Terminology.UI.HitListSettings.CreateFromConnector(MultiTermServices.TermbaseService.Connector);
         }
 
         /// <summary>

@@ -59,8 +59,9 @@ namespace Garletor.MultiTerm.Studio.Editor
    {
     if (_Connector == null)
     {
+     // The connector starts the engine when it first needs it (opening a termbase), so an engine that can't
+     // be started is reported there, with the termbases it could not open.
      _Connector = new TermbaseConnector();
-     _Connector.Init();
     }
     return _Connector;
    }

@@ -6,6 +6,19 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         int Count { get; }
 
-        IFilterDefinition this[object Index] { get; }
+        FilterDefinition this[object Index] { get; }
+
+        /// <summary>Adds a filter by the given name and description from the file.</summary>
+        FilterDefinition Add(string Name, string Description, string FileName);
+
+        /// <summary>Creates a filter in the engine's wizard; null when the user cancels.</summary>
+        FilterDefinition StartWizard();
+
+        /// <summary>Whether the filter in the file can be used by this termbase; tooNew tells whether it was made by a
+        /// newer engine.</summary>
+        mtObjectUsability CheckObjectUsabilityEx(string FileName, out bool tooNew);
+
+        /// <summary>Reads the filters again from the termbase.</summary>
+        void Refresh();
     }
 }

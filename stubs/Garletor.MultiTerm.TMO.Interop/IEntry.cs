@@ -9,5 +9,23 @@ namespace Garletor.MultiTerm.TMO.Interop
         IEntryContent Content { get; }
 
         void LockEntry(MtLockingState State);
+
+        /// <summary>The termbase the entry belongs to.</summary>
+        ITermbase Termbase { get; }
+
+        /// <summary>The user who holds the entry's edit lock; empty when it is not locked.</summary>
+        string LockedBy { get; }
+
+        /// <summary>When the entry's edit lock was taken.</summary>
+        System.DateTime LockedDate { get; }
+
+        /// <summary>The term of the entry shown first.</summary>
+        string _FirstDisplayedTerm { get; set; }
+
+        /// <summary>The entry as an HTML page by the layout, for the source and target indexes (target empty: the
+        /// source only), with the given term highlighted.</summary>
+        string ApplyLayout(string SourceIndex, string TargetIndex, string HighlightTerm, LayoutDefinition Layout);
+
+        void Delete();
     }
 }

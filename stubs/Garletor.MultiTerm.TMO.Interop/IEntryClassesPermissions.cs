@@ -6,6 +6,9 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         int Count { get; }
 
+        /// <summary>The entry classes as XML: an entryClass element with its name, read and write (1 or 0) for each.</summary>
+        string XML { get; }
+
         IEntryClassPermissions this[object Index] { get; }
     }
 }

@@ -7,5 +7,14 @@ namespace Garletor.MultiTerm.TMO.Interop
         string Content { get; set; }
 
         string EntryClass { get; }
+
+        /// <summary>The entry's indexes (its languages).</summary>
+        IEntryIndexes EntryIndexes { get; }
+
+        /// <summary>Whether the content is read again from the termbase whenever it is read.</summary>
+        bool AutoRefresh { get; set; }
+
+        /// <summary>Reads the content again from the termbase.</summary>
+        void Refresh();
     }
 }

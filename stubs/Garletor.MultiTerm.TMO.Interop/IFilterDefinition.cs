@@ -11,5 +11,16 @@ namespace Garletor.MultiTerm.TMO.Interop
         bool Active { get; set; }
 
         mtObjectUsability Usability { get; }
+
+        /// <summary>The definition as XML.</summary>
+        string Content { get; set; }
+
+        /// <summary>Edits the definition in the engine's wizard.</summary>
+        void StartWizard();
+
+        /// <summary>Saves the definition in the file.</summary>
+        void Save(string FileName);
+
+        void Delete();
     }
 }

@@ -7,5 +7,19 @@ namespace Garletor.MultiTerm.TMO.Interop
         string Name { get; }
 
         mtObjectUsability Usability { get; }
+
+        /// <summary>The definition as XML.</summary>
+        string Content { get; set; }
+
+        /// <summary>Edits the definition in the engine's wizard.</summary>
+        void StartWizard();
+
+        /// <summary>Saves the definition in the file.</summary>
+        void Save(string FileName);
+
+        void Delete();
+
+        /// <summary>Runs the import, in its wizard or directly, between the given indexes.</summary>
+        void ProcessImport(MtTaskType Value, string SourceIndex, string TargetIndex);
     }
 }

@@ -4,9 +4,11 @@ namespace Garletor.MultiTerm.TMO.Interop
 {
     public interface IIndexesPermissions
     {
-        IIndexNames ReadIndexes { get; }
+        /// <summary>The indexes the user may read, as XML: an index element with its name for each.</summary>
+        string ReadIndexes { get; }
 
-        IIndexNames WriteIndexes { get; }
+        /// <summary>The indexes the user may write, as XML: an index element with its name for each.</summary>
+        string WriteIndexes { get; }
 
         IIndexPermissions this[object Index] { get; }
     }

@@ -7,5 +7,22 @@ namespace Garletor.MultiTerm.TMO.Interop
         string Name { get; }
 
         mtObjectUsability Usability { get; }
+
+        /// <summary>The definition as XML.</summary>
+        string Content { get; set; }
+
+        /// <summary>Edits the definition in the engine's wizard.</summary>
+        void StartWizard();
+
+        /// <summary>Saves the definition in the file.</summary>
+        void Save(string FileName);
+
+        void Delete();
+
+        /// <summary>An entry (XML) with every field of the input model and no values.</summary>
+        string GetDummyEntry();
+
+        /// <summary>The schema of entries made with the input model.</summary>
+        string _GetSchema();
     }
 }

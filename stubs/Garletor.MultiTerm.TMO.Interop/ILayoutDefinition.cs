@@ -10,6 +10,20 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         mtObjectUsability Usability { get; }
 
+        /// <summary>The definition as XML.</summary>
+        string Content { get; set; }
+
+        /// <summary>Above the user's own: the system's default layout.</summary>
+        bool IsSytemObject { get; }
+
+        /// <summary>Edits the definition in the engine's wizard.</summary>
+        void StartWizard();
+
+        /// <summary>Replaces the definition with the XML (null: the engine's own default).</summary>
+        void Update(string Xml);
+
+        void Delete();
+
         void Save(string FileName);
     }
 }

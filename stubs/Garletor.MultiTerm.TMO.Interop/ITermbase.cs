@@ -32,5 +32,51 @@ namespace Garletor.MultiTerm.TMO.Interop
         ExportDefinitions ExportDefinitions { get; }
 
         InputModelDefinitions InputModelDefinitions { get; }
+
+        Entries Entries { get; }
+
+        /// <summary>The entries the termbase's users hold locked.</summary>
+        System.Collections.ICollection LockedEntryInfos { get; }
+
+        /// <summary>The entries with no term in one of the indexes, by entry number.</summary>
+        IIncompleteEntries IncompleteEntries { get; }
+
+        /// <summary>The terms of the index that more than one entry has.</summary>
+        IHomonyms GetHomonyms(string IndexName, string CompareIndexName, string TargetIndexName);
+
+        /// <summary>The local path of the icon the termbase's copyright holder supplies; empty when there is none.</summary>
+        string DownloadedCopyrightIcoPath { get; }
+
+        /// <summary>The local copy of the termbase's copyright splash image; empty when it has none.</summary>
+        string DownloadedCopyrightSplashPath { get; }
+
+        /// <summary>The local copy of the termbase's copyright information document; empty when it has none.</summary>
+        string DownloadedCopyrightInfoPath { get; }
+
+        /// <summary>When the termbase's use ends.</summary>
+        System.DateTime ExpiryDate { get; }
+
+        void Close();
+
+        /// <summary>Deletes the termbase.</summary>
+        void Delete();
+
+        /// <summary>The connector the termbase was opened through (its TerminologyConnector property holds the client's connector).</summary>
+        object _TermbaseConnector { get; }
+
+        /// <summary>The termbase's name at its connector.</summary>
+        string _TermbaseAPIName { get; }
+
+        /// <summary>Whether the user may delete entries of the termbase.</summary>
+        bool CanDeleteEntry { get; }
+
+        /// <summary>Whether the user may copy entries of the termbase into new ones.</summary>
+        bool CanCopyEntry { get; }
+
+        /// <summary>Whether the user may merge entries of the termbase.</summary>
+        bool CanMergeEntry { get; }
+
+        /// <summary>Up to MaximumHits terms of the named index from StartTerm in the given direction, in index order.</summary>
+        HitTerms Browse(string IndexName, string StartTerm, MtBrowseDirection Direction, int MaximumHits);
     }
 }

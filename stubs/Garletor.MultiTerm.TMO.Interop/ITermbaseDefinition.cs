@@ -1,4 +1,4 @@
-// Stand-in for the terminology engine's COM interop interface ITermbaseDefinition; only the members that callers read.
+// Stand-in for the terminology engine's COM interop interface ITermbaseDefinition; only the members that callers use.
 namespace Garletor.MultiTerm.TMO.Interop
 {
     public interface ITermbaseDefinition
@@ -8,5 +8,14 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>The definition as XML (an Output/Object document with its languages and fields).</summary>
         string _Definition { get; }
+
+        /// <summary>The schema of the termbase's entries.</summary>
+        string _Schema { get; }
+
+        /// <summary>Edits the definition in the engine's wizard.</summary>
+        void StartWizard();
+
+        /// <summary>Saves the definition to the file (an .xdt document).</summary>
+        void Save(string FileName);
     }
 }

@@ -8,5 +8,15 @@ namespace Garletor.MultiTerm.TMO.Interop
         int get_NumberOfEntriesInIndex(string IndexName);
 
         string Description { get; }
+
+        string Name { get; }
+
+        /// <summary>The termbase file's path (empty for a server termbase).</summary>
+        string Path { get; }
+
+        /// <summary>The termbase's size as the engine shows it ("12.5 MB").</summary>
+        string Size { get; }
+
+        string CreationDate { get; }
     }
 }

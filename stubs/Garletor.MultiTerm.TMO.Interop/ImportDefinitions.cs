@@ -6,6 +6,19 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         int Count { get; }
 
-        IImportDefinition this[object Index] { get; }
+        ImportDefinition this[object Index] { get; }
+
+        /// <summary>Adds a import definition by the given name and description from the file.</summary>
+        ImportDefinition Add(string Name, string Description, string FileName);
+
+        /// <summary>Creates a import definition in the engine's wizard; null when the user cancels.</summary>
+        ImportDefinition StartWizard(string SourceIndex, string TargetIndex);
+
+        /// <summary>Whether the import definition in the file can be used by this termbase; tooNew tells whether it was made by a
+        /// newer engine.</summary>
+        mtObjectUsability CheckObjectUsabilityEx(string FileName, out bool tooNew);
+
+        /// <summary>Reads the import definitions again from the termbase.</summary>
+        void Refresh();
     }
 }

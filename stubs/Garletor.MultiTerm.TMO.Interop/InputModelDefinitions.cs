@@ -6,6 +6,19 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         int Count { get; }
 
-        IInputModelDefinition this[object Index] { get; }
+        InputModelDefinition this[object Index] { get; }
+
+        /// <summary>Adds a input model by the given name and description from the file.</summary>
+        InputModelDefinition Add(string Name, string Description, string FileName);
+
+        /// <summary>Creates a input model in the engine's wizard; null when the user cancels.</summary>
+        InputModelDefinition StartWizard();
+
+        /// <summary>Whether the input model in the file can be used by this termbase; tooNew tells whether it was made by a
+        /// newer engine.</summary>
+        mtObjectUsability CheckObjectUsabilityEx(string FileName, out bool tooNew);
+
+        /// <summary>Reads the input models again from the termbase.</summary>
+        void Refresh();
     }
 }

@@ -5,6 +5,7 @@ namespace Garletor.MultiTerm.TMO.Interop
     public enum MtLockingState
     {
         mtLockingStateReadonlyLock,
-        mtLockingStateReadonlyUnlock
+        mtLockingStateReadonlyUnlock,
+        mtUnlock = mtLockingStateReadonlyUnlock
     }
 }

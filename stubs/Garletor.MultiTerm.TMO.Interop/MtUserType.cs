@@ -6,6 +6,9 @@ namespace Garletor.MultiTerm.TMO.Interop
     {
         mtNotAuthorized = 0,
         mtUser = 1,
-        mtSuper = 2
+        mtSuper = 2,
+
+        // The same value under the name callers use.
+        mtUSAdmin = mtSuper
     }
 }

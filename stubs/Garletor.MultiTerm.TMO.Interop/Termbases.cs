@@ -12,5 +12,8 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>Opens an existing termbase (a file, or a termbase on a server) in the repository.</summary>
         void Add(string Path, string Name, string Description);
+
+        /// <summary>Creates a termbase file at the path (from a definition, a name and a description) and opens it.</summary>
+        Termbase New(string Definition, string Name, string Description, string Path);
     }
 }

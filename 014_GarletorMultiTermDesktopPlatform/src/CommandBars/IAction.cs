@@ -28,7 +28,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// <summary>
         /// Display the action's icon and label in a larger button.
         /// </summary>
-        Large = 3
+        Large = 3,
+        // The sizes under the names the terminology views use.
+        S = ImageOnly,
+        Small = ImageOnly,
+        Full = Normal,
+        L = Large,
+        LargeWithText = Large
     }
 
     /// <summary>

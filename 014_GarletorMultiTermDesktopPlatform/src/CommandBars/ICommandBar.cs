@@ -121,7 +121,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         /// </summary>
         ICommandBarAction CreateCommandBarAction(string actionId);
 
-        ICommandBarDynamicActionMenu CreateCommandBarDynamicActionMenu(string actionMenuId, string[] actionIds);
+        ICommandBarDynamicActionMenu CreateCommandBarDynamicActionMenu(string actionMenuId, params string[] actionIds);
 
         ICommandBarActionMenu CreateCommandBarActionMenu(string actionId, string[] actionIds);
 
@@ -135,7 +135,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
 
         ICommandBarMenu CreateCommandBarMenu(string id, string text, string tooTip, Icon icon, string[] actionIds);
 
-        ICommandBarMenu CreateCommandBarMenu(string id, string text, string tooTip, Icon icon, ActionSize size, string[] actionIds);
+        ICommandBarMenu CreateCommandBarMenu(string id, string text, string tooTip, Icon icon, ActionSize size, params string[] actionIds);
 
         ICommandBarActionWithPopup CreateCommandBarActionWithPopup(string actionId);
 

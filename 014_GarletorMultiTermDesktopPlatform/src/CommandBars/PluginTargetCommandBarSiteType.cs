@@ -13,6 +13,18 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
 		/// <summary>
 		/// Not tied to a window, view or view part: its shortcut works everywhere.
 		/// </summary>
-		Global
+		Global,
+
+		// The same sites under the names the terminology views use: the application's own command bars, and the
+		// ribbon, pane and list command bars of the view that TargetCommandBarSiteId names.
+		ApplicationStart = Window,
+		Ribbon = View,
+		SDLMTStudioView = View,
+		ApplicationView = View,
+		ActiveDocument = View,
+		DockPaneActionControlBar = View,
+		SimpleActionGroup = View,
+		ListView = View,
+		UserControl = View
 	}
 }

@@ -15,6 +15,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars
         {
         }
 
+        /// <summary>
+        /// A static action with its id; its name, description and site are set as named values.
+        /// </summary>
+        public StaticActionAttribute(string id)
+        {
+            Id = id;
+        }
+
         public StaticActionAttribute(string id, string name, string description, PluginTargetCommandBarSiteType targetCommandBarSiteType)
             : base(id, name, description, targetCommandBarSiteType)
         {

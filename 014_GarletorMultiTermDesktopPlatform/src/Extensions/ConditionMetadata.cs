@@ -75,6 +75,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.Extensions
         /// The type name is kept as well, so ConditionType can resolve it again when only the name
         /// is present. The parameterless constructor sets neither, so ConditionType then throws.
         /// </summary>
+        /// <summary>
+        /// A condition on the item's enabled state.
+        /// </summary>
+        public ConditionAttribute(Type conditionType) : this(conditionType, ConditionResult.Enabled)
+        {
+        }
+
         public ConditionAttribute(Type conditionType, ConditionResult result) : base(result)
         {
             _lazyConditionType = conditionType;

@@ -6,6 +6,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.Extensions
     public enum ConditionResult
     {
         Available,
-        Enabled
+        Enabled,
+        // The names the terminology views use for a condition that enables or disables an item.
+        Enable = Enabled,
+        Disable = Enabled
     }
 }

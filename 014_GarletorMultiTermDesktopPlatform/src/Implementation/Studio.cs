@@ -149,6 +149,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             }
 
             CommandLineArguments commandLine = ParseCommandLine();
+            CommandLineArguments = commandLine;
 
             if (HandOverToRunningInstance(commandLine))
             {
@@ -215,6 +216,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             Process.Start(startInfo);
         }
 
+        public CommandLineArguments CommandLineArguments { get; private set; }
+
+        public event EventHandler<UserInterfaceLanguageChangedEventArgs> UserInterfaceLanguageChanged;
+
         public void ShowUserInterfaceLanguageDialog()
         {
             using (var dialog = InternalUIFactory.Instance.CreateUserInterfaceLanguageDialog())
@@ -229,6 +234,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
                 }
 
                 UserInterfaceOptions.UILanguage = dialog.SelectedUICultureInfo;
+                UserInterfaceLanguageChanged?.Invoke(this, new UserInterfaceLanguageChangedEventArgs { NewUserInterfaceLanguage = dialog.SelectedUICultureInfo });
             }
 
             if (GlobalServices.MessageService.AskYesNoQuestion(DefaultOwnerWindow, StringResources.UserInterfaceLanguageAction_RestartQuestion) == DialogResult.Yes)

@@ -196,8 +196,35 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
                 ActionService.RegisterDynamicAction(new SelectViewAction(this, view));
             }
 
+            CreateStandardCommandBars();
+
+            // The add-ins ribbon group opens the plug-in store's page.
+            ActionService.RegisterDynamicAction(new BrowseUrlAction("garletorOpenExchange", StringResources.GarletorOpenExchange,
+                StringResources.GarletorOpenExchange_Url, ActionSize.Large, ImageResources.BrowseUrlAction_Icon));
             CommandBarExtensionRegistry.AddWindowCommandBarExtensions(this);
             ActiveView = StartupView();
+        }
+
+        /// <summary>
+        /// The window's own menus and ribbon tabs, which views and plug-ins place their items in: the view menu (the
+        /// views, then a separator after which views add their own items), the help menu, the view tab with its user
+        /// interface group, and the help tab.
+        /// </summary>
+        private void CreateStandardCommandBars()
+        {
+            IMenu viewMenu = CommandBars.Menu.CreateMenu("view", StringResources.ViewMenu);
+            foreach (var view in _views)
+            {
+                viewMenu.Add(view.Id);
+            }
+            viewMenu.Add(viewMenu.CreateCommandBarSeparator("views_separator"));
+            CommandBars.Menu.Add(viewMenu);
+            CommandBars.Menu.Add(CommandBars.Menu.CreateMenu("help", StringResources.HelpMenu));
+
+            IRibbonTab viewRibbon = CommandBars.Ribbon.CreateRibbonTab("viewRibbon", StringResources.ViewRibbon);
+            viewRibbon.Add(viewRibbon.CreateRibbonGroup("userInterfaceRibbonGroup", StringResources.UserInterfaceRibbonGroup));
+            CommandBars.Ribbon.Add(viewRibbon);
+            CommandBars.Ribbon.Add(CommandBars.Ribbon.CreateRibbonTab("helpRibbon", StringResources.HelpRibbon));
         }
 
         public void Activate()
@@ -337,8 +364,23 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             return suggested;
         }
 
+        public string Title
+        {
+            get { return _form.Title; }
+            set { _form.Title = value; }
+        }
+
+        public event StudioWindowCancelEventHandler Closing;
+
         private void Form_Closing(object sender, CancelEventArgs e)
         {
+            Closing?.Invoke(this, e);
+            if (e.Cancel)
+            {
+                IsClosing = false;
+                return;
+            }
+
             if (_activeView != null && _sites.ContainsKey(_activeView) && !_sites[_activeView].OnDeactivate())
             {
                 e.Cancel = true;

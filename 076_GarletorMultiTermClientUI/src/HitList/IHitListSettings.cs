@@ -154,6 +154,11 @@ namespace Garletor.MultiTerm.Client.UI.HitList
         string SettingsGroupName { get; set; }
 
         /// <summary>
+        /// The user settings the settings are stored in, in place of the user's own.
+        /// </summary>
+        void SetUserSettings(Garletor.Core.Settings.ISettingsBundle userSettings);
+
+        /// <summary>
         ///     When loading from the user.config, we need to know if the user.config exists/has been found - as
         ///     otherwise should we also load from multiterm.exe.config.
         /// </summary>

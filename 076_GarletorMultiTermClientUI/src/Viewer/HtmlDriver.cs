@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Garletor.MultiTerm.Client.UI.Notifications;
+using Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer;
 
 namespace Garletor.MultiTerm.Client.UI.Viewer
 {

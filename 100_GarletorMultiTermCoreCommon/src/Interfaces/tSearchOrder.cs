@@ -17,6 +17,17 @@ namespace Garletor.MultiTerm.Core.Common.Interfaces
         // How term recognition matches terms.
         Linguistic = 6,
         Exact = 7,
-        Full = 8
+        Full = 8,
+
+        // The same orders under the names the editor's actions, ribbons and services use.
+        ORDER_HIERARCHICAL = Hierarchical,
+        soHierarchical = Hierarchical,
+        tmSOHierarchical = Hierarchical,
+        ORDER_SEQUENTIAL = Sequential,
+        soSequential = Sequential,
+        tmSOSequential = Sequential,
+        ORDER_PARALLEL = Parallel,
+        soParallel = Parallel,
+        tmSOParallel = Parallel
     }
 }

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Exceptions;
 using Garletor.MultiTerm.Core.Common.Interfaces;
+using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Core.Settings;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 
@@ -15,6 +17,33 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
     /// </summary>
     public static class TermbaseLoader
     {
+        /// <summary>
+        /// Opens the termbases of a session: server termbases sign in through the connector as they open.
+        /// </summary>
+        public static List<TermbaseException> LoadTermbases(ITermbaseConnector connector, IEnumerable<TermbaseSettings> settings)
+        {
+            return LoadTermbases(connector, settings, false, true);
+        }
+
+        /// <summary>
+        /// Tells the user, in one message, which termbases could not be opened and why.
+        /// </summary>
+        public static void DisplayTermbaseErrors(IEnumerable<TermbaseException> errors)
+        {
+            var reasons = new StringBuilder();
+            foreach (TermbaseException error in errors)
+            {
+                reasons.AppendLine();
+                reasons.Append(error.Termbase);
+                if (error.OriginalException != null)
+                {
+                    reasons.Append(": ").Append(error.OriginalException.Message);
+                }
+            }
+            GlobalServices.MessageService.ShowError(
+                string.Format(ResourceLibrary.GetString("Cannot_Open_Termbases_Message"), reasons));
+        }
+
         public static List<TermbaseException> LoadTermbases(ITermbaseConnector connector, IEnumerable<TermbaseSettings> settings, bool showErrors, bool loginSuccessful)
         {
             var exceptions = new List<TermbaseException>();

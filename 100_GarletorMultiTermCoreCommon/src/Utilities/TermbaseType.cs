@@ -6,6 +6,9 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
     public enum TermbaseType
     {
         Local,
-        Remote
+        Remote,
+        // The same kinds under the names the editor and the catalogue use: a termbase file, and a server termbase.
+        Common = Local,
+        Server = Remote
     }
 }

@@ -71,6 +71,14 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
         /// <summary>
         /// Any type other than Local or Remote yields null.
         /// </summary>
+        /// <summary>
+        /// A new local termbase at the path, on no connector yet.
+        /// </summary>
+        public static ITermbaseInfo CreateTermbase(string path)
+        {
+            return CreateTermbase(path, null, TermbaseType.Local);
+        }
+
         public static ITermbaseInfo CreateTermbase(string path, ITermbaseConnector connector, TermbaseType type)
         {
             switch(type)
@@ -133,7 +141,7 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
             return null;
         }
 
-        public static bool CheckTermbaseConnection(TermbaseStatus termbase, bool showError)
+        public static bool CheckTermbaseConnection(this TermbaseStatus termbase, bool showError)
         {
             if (termbase == null)
             {

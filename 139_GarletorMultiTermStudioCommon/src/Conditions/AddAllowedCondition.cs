@@ -1,4 +1,5 @@
 using Garletor.MultiTerm.Core.Common;
+using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 

@@ -1,6 +1,8 @@
 using Garletor.MultiTerm.Core.Common;
+using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
+using Garletor.MultiTerm.Studio.Common.Utilities;
 using Garletor.MultiTerm.Core.Common.Utilities;
 
 namespace Garletor.MultiTerm.Studio.Common.Conditions

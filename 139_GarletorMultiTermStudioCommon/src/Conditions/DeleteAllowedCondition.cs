@@ -4,6 +4,7 @@ using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
+using Garletor.MultiTerm.Studio.Common.Utilities;
 using Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Studio.Common.Conditions

@@ -3,10 +3,10 @@ using System.Linq;
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
-using Garletor.MultiTerm.Core.Common.Logging;
 using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
+using Garletor.MultiTerm.Studio.Common.Utilities;
 using Garletor.MultiTerm.TMO.Interop;
 using Garletor.MultiTerm.Client.UI.Viewer;
 

@@ -1,5 +1,4 @@
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
-using Garletor.MultiTerm.Core.Common.Logging;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 

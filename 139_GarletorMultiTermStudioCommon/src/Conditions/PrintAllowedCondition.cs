@@ -1,7 +1,6 @@
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.Exceptions;
-using Garletor.MultiTerm.Core.Common.Logging;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Garletor.MultiTerm.TMO.Interop;

@@ -2,7 +2,6 @@ using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Interfaces;
-using Garletor.MultiTerm.Core.Common.Logging;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Garletor.MultiTerm.TMO.Interop;

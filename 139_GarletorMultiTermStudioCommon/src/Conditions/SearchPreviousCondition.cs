@@ -1,4 +1,3 @@
-using Garletor.MultiTerm.Core.Common.Logging;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 

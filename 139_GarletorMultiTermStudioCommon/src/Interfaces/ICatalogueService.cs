@@ -6,15 +6,7 @@ using Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Studio.Common.Interfaces
 {
-	public delegate void TypeSelectedHandler();
-
 	public delegate void CatalogueIndicesChangedHandler(TermbaseStatus termbase, IIndex source, IIndex target);
-
-	public delegate void TypeSelectedFinishedHandler();
-
-	public delegate void ItemSelectedHandler();
-
-	public delegate void ObjectChangedHandler();
 
 	public delegate void CatalogueLockChangedHandler();
 

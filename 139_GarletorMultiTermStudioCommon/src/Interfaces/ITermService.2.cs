@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.MultiTerm.Client.Connectors.Common;
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Desktop.Platform.Services;
@@ -12,6 +11,11 @@ namespace Garletor.MultiTerm.Studio.Common.Interfaces
 	/// </summary>
 	public interface ITermService : IService
 	{
+		/// <summary>
+		/// The context the service was started in (its window and the other services).
+		/// </summary>
+		IServiceContext Context { get; }
+
 		#region Properties
 
 		/// <summary>

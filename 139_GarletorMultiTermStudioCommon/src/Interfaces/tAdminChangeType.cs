@@ -21,6 +21,18 @@ namespace Garletor.MultiTerm.Studio.Common.Interfaces
 		Update,
 		Start,
 		Stop,
-		Reorganise
+		Reorganise,
+
+		// The same changes under the names the administrator's actions use.
+		ELogin = Login,
+		ELogout = Logout,
+		Added = AddOrCreate,
+		Changed = Edit,
+		ERemove = RemoveOrDelete,
+		ECatalogLoad = Load,
+		Copied = Copy,
+		ctTermbaseStart = Start,
+		ctTermbaseStop = Stop,
+		EReorganise = Reorganise
 	}
 }

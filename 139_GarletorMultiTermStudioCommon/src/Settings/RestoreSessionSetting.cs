@@ -10,6 +10,18 @@ namespace Garletor.MultiTerm.Studio.Common.Settings
 		/// </summary>
 		NoRestore,
 		Restore,
-		Prompt
+		Prompt,
+
+		/// <summary>
+		/// The names the settings page, the views and the command line give the same three choices: start with
+		/// nothing open, reopen the last session, or show the termbase dialog.
+		/// </summary>
+		No = NoRestore,
+		NothingOpen = NoRestore,
+		Yes = Restore,
+		RestoreLastSession = Restore,
+		Termbase = Prompt,
+		RememberLastSession = Prompt,
+		AlwaysShowTemplateDialog = Prompt
 	}
 }

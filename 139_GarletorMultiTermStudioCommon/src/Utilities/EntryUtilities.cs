@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Client.TermAccess.DataContainers;
 using Garletor.MultiTerm.Core.Common.DataContainers;
+using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.TMO.Interop;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Core.Resources;
@@ -159,6 +160,62 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
 
 		//------------------------------------------------------------------------
 		//
+		//	What the user may do with an entry
+		//
+		//------------------------------------------------------------------------
+
+		/// <summary>
+		/// The user who holds the entry's edit lock, or null when it is not locked.
+		/// </summary>
+		public static string GetEntryLockedBy(this IEntry entry)
+		{
+			return string.IsNullOrEmpty(entry.LockedBy) ? null : entry.LockedBy;
+		}
+
+		/// <summary>
+		/// A local termbase's entries are all readable; a server termbase's need a live connection and, for an entry
+		/// of an entry class, the right to read that class.
+		/// </summary>
+		public static bool IsEntryReadable(this IEntry entry, TermbaseStatus termbase)
+		{
+			if (termbase.Information.Local)
+			{
+				return true;
+			}
+			if (!termbase.ConnectionAlive)
+			{
+				return false;
+			}
+
+			string entryClass = entry.Content.EntryClass;
+			return string.IsNullOrEmpty(entryClass) || termbase.Termbase.AccessPermissions.EntryClasses[entryClass].Read;
+		}
+
+		/// <summary>
+		/// The termbase can be edited and the user may write the entry's entry class.
+		/// </summary>
+		public static bool IsEntryWriteable(this IEntry entry, TermbaseStatus termbase)
+		{
+			return termbase.IsEditable && TermUtilities.HasEntryClassWriteAccess(termbase, entry);
+		}
+
+		public static bool CanDeleteEntry(this IEntry entry)
+		{
+			return entry.Termbase.CanDeleteEntry;
+		}
+
+		public static bool CanCopyEntry(this IEntry entry)
+		{
+			return entry.Termbase.CanCopyEntry;
+		}
+
+		public static bool CanMergeEntry(this IEntry entry)
+		{
+			return entry.Termbase.CanMergeEntry;
+		}
+
+		//------------------------------------------------------------------------
+		//
 		//	Get an int from a string value
 		//
 		//------------------------------------------------------------------------
@@ -193,7 +250,7 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
 			if (showError)
 			{
 				string message = string.Format(ResourceLibrary.GetString("Error_SearchId_InvalidFormat"), value);
-				GlobalServices.MessageService.ShowInformation(null, message);
+				GlobalServices.MessageService.ShowInformation((IWin32Window)null, message);
 			}						
 			
 			return null;
@@ -207,7 +264,7 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
 		private static void ShowInvalidEntryNumberMessage(int entryId)
 		{
 			string message = string.Format(ResourceLibrary.GetString("Invalid_Entry_Number"), entryId);
-			GlobalServices.MessageService.ShowInformation(null, message);
+			GlobalServices.MessageService.ShowInformation((IWin32Window)null, message);
 		}
 	}
 }

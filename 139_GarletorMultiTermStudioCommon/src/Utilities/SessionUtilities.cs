@@ -1,3 +1,4 @@
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI;
 using Garletor.MultiTerm.Client.UI;
 using Garletor.MultiTerm.Core;
 using Garletor.MultiTerm.Core.Common.Interfaces;
@@ -65,7 +66,7 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
             var termbaseSettingsManager = new TermbaseSettingsManager();
 
             // The activity bar is always hidden in the finally block, even when loading throws.
-            ActivityBar.ShowActivityBar(ResourceLibrary.GetString("Loading_Termbase_List"), false);
+            ActivityBar.ShowActivityBar(ResourceLibrary.GetString("Loading_Termbase_List"));
 
             try
             {

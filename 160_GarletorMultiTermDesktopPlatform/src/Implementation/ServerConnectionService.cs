@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Wizards;
@@ -13,6 +14,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
     [Service(Id = "MultiTerm.ServerConnectionService", Name = "ServerConnectionService", Scope = ServiceScope.Global)]
     internal class ServerConnectionService : AbstractService, IServerConnectionService
     {
+        public IList<Uri> Servers
+        {
+            get { return IdentityInfoCacheHelpers.GetServers(); }
+        }
+
         public UserCredentials GetUserCredentials(Uri server, bool promptUserIfCredentialsNotFound)
         {
             UserCredentials credentials = IdentityInfoCacheHelpers.GetUserCredentials(server);

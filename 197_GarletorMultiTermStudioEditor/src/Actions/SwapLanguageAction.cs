@@ -1,7 +1,7 @@
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using System.Windows.Forms;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Conditions;
 using Garletor.MultiTerm.TMO.Interop;

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI;
 using Garletor.MultiTerm.Client.UI;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
@@ -32,8 +33,20 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions
     {
         private Garletor.MultiTerm.Desktop.Platform.IStudioWindow _Window = null;
 
-        [DllImport("User32.Dll")]
-        private static extern bool EnableWindow(IntPtr hWnd, bool bEnable); 
+        /// <summary>
+        /// Enables or disables the window as a control (which is what user32's EnableWindow does to it), so it works
+        /// where user32 is not there, as under Mono.
+        /// </summary>
+        private static bool EnableWindow(IntPtr hWnd, bool bEnable)
+        {
+            Control window = Control.FromHandle(hWnd);
+            if (window == null)
+            {
+                return false;
+            }
+            window.Enabled = bEnable;
+            return true;
+        }
 
         /// <summary>
         /// Runs the action against a given window instead of the action's own. The field is reset
@@ -113,7 +126,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions
             {
                 // Any failure inside the dialog or during activation is shown as a connection
                 // error instead of propagating.
-                ServerLogin.ShowConnectionException(ex, null, null);
+                Desktop.Platform.ServerConnectionPlugin.ServerLogin.ShowConnectionException(ex, null, null);
             }
             finally
             {

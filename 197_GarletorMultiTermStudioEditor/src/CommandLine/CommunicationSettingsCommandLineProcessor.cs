@@ -56,7 +56,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                     // user settings have already been read (in order to get the last used values from
                     // MultiTerm itself - we don't want the command line to overwrite those).
                     GlobalServices.MessageService.ShowInformation(
-                        null, ResourceLibrary.GetString("Cannot_Reprocess_Server_Commmand_Line"));
+                        (System.Windows.Forms.IWin32Window)null, ResourceLibrary.GetString("Cannot_Reprocess_Server_Commmand_Line"));
                     return;
                 }
 

@@ -7,7 +7,7 @@ using Garletor.MultiTerm.Studio.Common.Utilities;
 using Garletor.MultiTerm.Studio.Editor.Actions;
 using System.Windows.Forms;
 using Garletor.MultiTerm.TMO.Interop;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Resources;
 
@@ -154,7 +154,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                         {
                             // With no open termbases the previous session is cleared before
                             // restoring, so only this session's list is restored.
-                            if (TermbaseService.Termbases.Count == 0)
+                            if (Studio.Common.MultiTermServices.TermbaseService.Termbases.Count == 0)
                             {
                                 SessionUtilities.ClearPreviousSession();
                             }
@@ -175,13 +175,13 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                 // set the actual invoked active termbase
                 if (add)
                 {
-                    foreach (Core.Common.DataContainers.TermbaseStatus status in TermbaseService.Termbases)
+                    foreach (Core.Common.DataContainers.TermbaseStatus status in Studio.Common.MultiTermServices.TermbaseService.Termbases)
                     {
                         if (status.Id == info.Id)
                         {
-                            if (TermbaseService.ActiveTermbase.Id != status.Id)
+                            if (Studio.Common.MultiTermServices.TermbaseService.ActiveTermbase.Id != status.Id)
                             {
-                                TermbaseService.ActivateTermbase(status);
+                                Studio.Common.MultiTermServices.TermbaseService.ActivateTermbase(status);
                             }
 
                             break;
@@ -240,7 +240,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                 bool isNewerVersion = false;
                 // versionIsOk false with isUpdated true means the termbase can be updated, so the
                 // user is asked rather than refused.
-                bool versionIsOk = TermbaseUtilities.CheckTermbaseVersion(TermbaseService.Connector, info, out isUpdated, out isNewerVersion);
+                bool versionIsOk = TermbaseUtilities.CheckTermbaseVersion(Studio.Common.MultiTermServices.TermbaseService.Connector, info, out isUpdated, out isNewerVersion);
 
                 if (versionIsOk == false)
                 {
@@ -315,13 +315,13 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                 }
 
                 ITermbaseConnector connector = new Core.Common.DataContainers.TermbaseConnector();
-                bool results = ServerLogin.LogIn(ref connector, serverName);
+                bool results = ServerLogin.LogIn(ref connector, new Uri(server));
 
                 if (results)
                 {
                     // The logged-in connector becomes the service connector even if the termbase
                     // is not found afterwards.
-                    TermbaseService.Connector = connector;
+                    Studio.Common.MultiTermServices.TermbaseService.Connector = connector;
 
                     // try and find the termbase
                     found = false;
@@ -371,14 +371,14 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
 
             if (arg != null)
             {
-                var status = TermbaseService.ActiveTermbase;
+                var status = Studio.Common.MultiTermServices.TermbaseService.ActiveTermbase;
                 var index = arg.Values[0];
 
                 for (int i = 0; i < status.Information.Termbase.Definition.Indexes.Count; i++)
                 {
                     if (index == status.Information.Termbase.Definition.Indexes[i].Label)
                     {
-                        TermbaseService.SetIndices((IIndex)status.Information.Termbase.Definition.Indexes[i], status.Target);
+                        Studio.Common.MultiTermServices.TermbaseService.SetIndices((IIndex)status.Information.Termbase.Definition.Indexes[i], status.Target);
                         return;
                     }
                 }
@@ -400,14 +400,14 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
 
             if (arg != null)
             {
-                var status = TermbaseService.ActiveTermbase;
+                var status = Studio.Common.MultiTermServices.TermbaseService.ActiveTermbase;
                 var index = arg.Values[0];
 
                 for (int i = 0; i < status.Information.Termbase.Definition.Indexes.Count; i++)
                 {
                     if (index == status.Information.Termbase.Definition.Indexes[i].Label)
                     {
-                        TermbaseService.SetIndices(status.Source, (IIndex)status.Information.Termbase.Definition.Indexes[i]);
+                        Studio.Common.MultiTermServices.TermbaseService.SetIndices(status.Source, (IIndex)status.Information.Termbase.Definition.Indexes[i]);
                         return;
                     }
                 }
@@ -448,7 +448,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
 
             if (arg != null)
             {
-                TermbaseService.Search(arg.Values[0]);
+                Studio.Common.MultiTermServices.TermbaseService.Search(arg.Values[0]);
             }
         }
 

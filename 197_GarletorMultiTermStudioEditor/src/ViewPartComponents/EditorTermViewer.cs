@@ -13,6 +13,7 @@ using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Common;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
+using Garletor.MultiTerm.Studio.Common.Utilities;
 using Garletor.MultiTerm.TMO.Interop;
 using MultiTerm.Core.Telemetry;
 using MultiTermCppBridge;
@@ -803,7 +804,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
 
             // The main entry must be locked before its content is replaced; the lock failure text
             // is shown as information.
-            if (!TermUtilities.LockEntry(ActiveEntry, ref retstring))
+            if (!TermUtilities.LockEntry(ActiveEntry, out retstring))
             {
                 GlobalServices.MessageService.ShowInformation(Owner, retstring);
                 return false;

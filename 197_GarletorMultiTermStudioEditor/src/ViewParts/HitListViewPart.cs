@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
+using Garletor.MultiTerm.Client.Terminology.UI;
 using Garletor.MultiTerm.Client.UI.HitList;
 using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
@@ -7,7 +8,6 @@ using Garletor.MultiTerm.TMO.Interop;
 using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Utilities;
-using Garletor.MultiTerm.Core.Common.Workspace;
 using Garletor.MultiTerm.Studio.Common;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Garletor.MultiTerm.Core.Entities;

@@ -13,6 +13,7 @@ using Garletor.MultiTerm.Core.Common;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Common.Utilities;
+using Garletor.MultiTerm.Studio.Editor.ViewPartComponents;
 
 namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 {
@@ -35,6 +36,11 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 		{
 			get { return TermViewer.ActiveTerm; }
 		}
+
+		/// <summary>
+		/// The viewer the part hosts, made when the part is initialised.
+		/// </summary>
+		public EditorTermViewer TermViewer { get; private set; }
 
 		#endregion
 
@@ -214,6 +220,11 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 		}
 
 		#endregion
+
+		private static EditorTermViewer CreateDefaultTermViewer()
+		{
+			return new EditorTermViewer();
+		}
 
 		#region other public methods
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using Garletor.MultiTerm.Client.Terminology.UI;
 using Garletor.MultiTerm.Client.UI;
 using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
@@ -39,7 +40,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 
 		private IContextMenu _TermbasesContextMenu;
 
-		private TermbaseListControl _List = new TermbaseListControl();
+		private TermbaseList _List = new TermbaseList();
 
 		#endregion
 

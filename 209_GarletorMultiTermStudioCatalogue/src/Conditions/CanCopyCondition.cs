@@ -1,3 +1,4 @@
+using mtObjectUsability = Garletor.MultiTerm.TMO.Interop.mtObjectUsability;
 using System.Collections.Generic;
 using Garletor.MultiTerm.Catalog.Interop;
 using Garletor.MultiTerm.Client.UI.Viewer;

@@ -5,10 +5,12 @@ using Garletor.MultiTerm.Catalog.Interop;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Desktop.Platform.Services;
-using TMO = Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
 {
+    // Inside the namespace, so that TMO means the interop and not the namespace Garletor.MultiTerm.TMO.
+    using TMO = Garletor.MultiTerm.TMO.Interop;
+
     /// <summary>
     /// Catalogue handler for filter definitions, stored as .xdf files; the base class supplies the
     /// load, save and delete dialogs around the actions overridden here.

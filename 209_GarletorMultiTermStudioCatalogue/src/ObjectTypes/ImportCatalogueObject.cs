@@ -6,10 +6,12 @@ using Garletor.MultiTerm.Catalog.Interop;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Desktop.Platform.Services;
-using TMO = Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
 {
+    // Inside the namespace, so that TMO means the interop and not the namespace Garletor.MultiTerm.TMO.
+    using TMO = Garletor.MultiTerm.TMO.Interop;
+
     /// <summary>
     /// Catalogue handler for import definitions, stored as .xdi files. Running an import can change
     /// the entry count, so several actions refresh the active termbase view afterwards.

@@ -4,7 +4,6 @@ using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Core.Settings;
-using Garletor.MultiTerm.Core.Settings.Objects;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.Services;

@@ -2,7 +2,6 @@ using Garletor.MultiTerm.Catalog.Interop;
 using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.Core.Settings;
-using Garletor.MultiTerm.Core.Settings.Objects;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Common.Interfaces;

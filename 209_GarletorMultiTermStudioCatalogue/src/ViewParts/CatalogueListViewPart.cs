@@ -2,11 +2,8 @@ using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.Core.Settings;
-using Garletor.MultiTerm.Core.Common.Definitions;
 using Garletor.MultiTerm.Studio.Catalogue.ViewParts.Controls;
 using Garletor.MultiTerm.Studio.Catalogue.Actions;
-using Garletor.MultiTerm.Studio.Common.Dialogs;
-using Garletor.MultiTerm.Studio.Common.Events;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 
 namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts

@@ -6,12 +6,8 @@ using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Studio.Catalogue.ViewParts.Controls;
 using Garletor.Core.Settings;
-using Garletor.MultiTerm.Core.Common.Definitions;
 using Garletor.MultiTerm.Studio.Catalogue.Actions;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
-using Garletor.MultiTerm.Studio.Common.Dialogs;
-using Garletor.MultiTerm.Studio.Common.Commands;
-using Garletor.MultiTerm.Studio.Common.Events;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 
 namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts
@@ -87,18 +83,18 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts
 
 				// Close, Reorganise and Delete need a current termbase; Reorganise also needs it
 				// to be local.
-				if (CatalogueService.CurrentTermbase != null)
+				if (_CatalogueService.CurrentTermbase != null)
 				{
 					_ContextMenu.Add("MultiTerm.Studio.CatalogueTermbaseCloseAction");
 				}
 				_ContextMenu.Add("MultiTerm.Studio.CatalogueTermbaseCreateAction");
 
-				if (CatalogueService.CurrentTermbase != null && CatalogueService.CurrentTermbase.Termbase._IsLocal)
+				if (_CatalogueService.CurrentTermbase != null && _CatalogueService.CurrentTermbase.Termbase._IsLocal)
 				{
 					_ContextMenu.Add("MultiTerm.Studio.CatalogueReorganiseAction");
 				}
 
-				if (CatalogueService.CurrentTermbase != null)
+				if (_CatalogueService.CurrentTermbase != null)
 				{
 					_ContextMenu.Add("MultiTerm.Studio.CatalogueTermbaseDeleteAction");
 				}

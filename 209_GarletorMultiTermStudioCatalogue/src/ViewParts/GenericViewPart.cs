@@ -2,9 +2,8 @@ using System.Windows.Forms;
 using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Studio.Catalogue.Actions;
 using Garletor.Core.Settings;
-using Garletor.MultiTerm.Studio.Common.Events;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 
 namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts
 {

@@ -10,7 +10,7 @@ using Garletor.MultiTerm.Catalog.Interop;
 namespace Garletor.MultiTerm.Studio.Administrator.Conditions
 {
 	/// <summary>
-	/// Enables update only on the root catalog node when a catalog object is selected and it is not
+	/// Enables update only on the layouts node when a catalog object is selected and it is not
 	/// read only.
 	/// </summary>
 	internal class CanUpdateCondition : AdministratorCondition, INodeHandler 
@@ -46,7 +46,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Conditions
 
             // The null check must come before Usability; the short circuit keeps a missing catalog
             // from throwing.
-            bool Condition = node.Type == tCatalogNodeType.Root && CurrentCatalog != null && (CurrentCatalog.Usability != tUsability.rdOnly);
+            bool Condition = node.Type == CatalogNode.tType.Layout && CurrentCatalog != null && (CurrentCatalog.Usability != CatalogUsabilityTypes.catUsabilityCounter);
             AdministratorService.SetActionEnabled(GetType().ToString(), Condition);
 
             UpdateValue();

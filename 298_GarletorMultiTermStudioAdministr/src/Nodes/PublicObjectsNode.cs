@@ -1,8 +1,9 @@
 using target = Garletor.MultiTerm.Studio.Common;
-using MultiTerm = Garletor.MultiTerm.Catalog.Interop;
 
 namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 {
+	using MultiTerm = Garletor.MultiTerm.Catalog.Interop;
+
 	/// <summary>
 	/// Implementation of the BaseNode class representing a node in
 	/// the Administrator User Interface treeview.

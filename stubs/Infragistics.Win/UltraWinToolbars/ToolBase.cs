@@ -29,11 +29,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>The settings of this instance (a root tool has its own too).</summary>
 		public InstanceProps InstanceProps => _instanceProps;
 
-		public override object Tag
-		{
-			get { return _sharedProps.Tag; }
-			set { _sharedProps.Tag = value; }
-		}
+		// Tag (from SubObjectBase) is each tool's own, root or instance, as an owner tags the instances it holds;
+		// what all instances share is SharedProps.Tag.
 
 		public UltraToolbarsManager ToolbarsManager => OwnerCollection?.ToolbarsManager;
 

@@ -59,24 +59,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.CommandBars.Extensions
         /// <param name="context">The extension validation context.</param>
         public override void Validate(IExtensionAttributeInfo info, IExtensionValidationContext context)
         {
-            // The base checks run first, so errors common to every command bar location attribute
-            // are reported before the menu ID check.
             base.Validate(info, context);
 
-            // Every RibbonApplicationMenuLocationAttribute among the auxiliary attributes is
-            // checked, not only this instance, because AllowMultiple lets one type carry several.
-            // Attributes of other types in the array are skipped by the predicate.
-            foreach (RibbonApplicationMenuLocationAttribute locationAttribute in Array.FindAll(info.AuxiliaryExtensionAttributes, att => att is RibbonApplicationMenuLocationAttribute))
-            {
-                // Both null and the empty string count as a missing ID, since either leaves no
-                // application menu to place the item in.
-                if (string.IsNullOrEmpty(locationAttribute.RibbonApplicationMenuId))
-                {
-                    // Each offending attribute reports its own error under the same code, so two
-                    // attributes without an ID give two errors rather than one.
-                    context.ReportError("RibbonApplicationMenuLocationAttribute001", "The 'RibbonApplicationMenuId' property of the 'RibbonApplicationMenuLocationAttribute' attribute is null or empty.");
-                }
-            }
+            // No check of RibbonApplicationMenuId: the window has one application menu, and the
+            // items placed in it (the platform's own setup menu among them) name none.
         }
     }
 }

@@ -499,8 +499,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 		/// <returns></returns>
 		private int GetContextPriority(IActionContext context)
 		{
-            // Global shortcuts are always enabled
-			if (context.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.Global)
+            // Global shortcuts, and those of the window's own command bars, are always enabled
+			if (context.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.Global
+				|| context.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.Window)
 			{
 				return 1;
 			}

@@ -48,11 +48,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         }
 
         /// <summary>
-        /// The window in which this service context resides.
+        /// The window in which this service context resides. The studio-wide context has no window of its own: its
+        /// services belong to the studio's window.
         /// </summary>
         public IStudioWindow Window
         {
-            get { return _window; }
+            get { return _window ?? (StudioPlatform.IsInitialized ? StudioPlatform.Studio.ActiveWindow : null); }
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.WinForms;
 using Garletor.MultiTerm.Studio.Common.Conditions;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard;
 

@@ -10,7 +10,7 @@ using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.WinForms;
 using Garletor.MultiTerm.Studio.Common.Conditions;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks;
 using Convert = System.Convert;
 

@@ -1,5 +1,5 @@
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.HitlistView
 {
@@ -24,7 +24,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.HitlistView
         public override void Execute()
         {
             // Show the hitlist view settings
-            SettingsService.ChangeHitlistViewSettings();
+            Studio.Common.MultiTermServices.SettingsService.ChangeHitlistViewSettings();
         }
     }
 }

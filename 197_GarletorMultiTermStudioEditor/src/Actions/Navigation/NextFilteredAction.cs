@@ -30,7 +30,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Navigation
         public override void Execute()
         {
             var termbaseService = Window.ServiceContext.GetService<ITermbaseService>();
-            termbaseService.NextEntryInBrowseList(filteredOnly: true);
+            termbaseService.NextEntryInBrowseList(useFilter: true);
         }
     }
 }

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Conditions;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Search
 {

@@ -3,7 +3,7 @@ using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Studio.Common.Conditions;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Search
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using Garletor.Core.Settings;
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI;
 using Garletor.MultiTerm.Client.UI;
 using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.Core.Resources;

@@ -12,7 +12,7 @@ using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Common;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
-using Garletor.MultiTerm.Studio.Common.MultiTermServices;
+using static Garletor.MultiTerm.Studio.Common.MultiTermServices;
 using Garletor.MultiTerm.Studio.Common.Utilities;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.SettingsTemplate
@@ -204,8 +204,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.SettingsTemplate
                     // Try to login, although it may already happen in the termbase export/import
                     try
                     {
-                        var serverInfo = ServerLogin.LogIn(serverUri);
-                        TermbaseService.Connector.ServerInfo = serverInfo;
+                        Core.Common.Interfaces.ITermbaseConnector connector = Studio.Common.MultiTermServices.TermbaseService.Connector;
+                        Core.Common.Utilities.ServerLogin.LogIn(ref connector, serverUri);
+                        Studio.Common.MultiTermServices.TermbaseService.Connector = connector;
                     }
                     catch { }
                 }

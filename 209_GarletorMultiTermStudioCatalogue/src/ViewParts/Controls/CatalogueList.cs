@@ -82,7 +82,9 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts.Controls
                 {
                     htmlInfo.DocumentText = @"<html></html>";
                 }
-                htmlInfo.Document.MouseDown += Document_MouseDown;
+                // A browser without an engine (Mono has none here) makes no document; its right-clicks go unseen.
+                if (null != htmlInfo.Document)
+                    htmlInfo.Document.MouseDown += Document_MouseDown;
             }
         }
 

@@ -1,0 +1,4 @@
+namespace Garletor.MultiTerm.Studio.Common.Interfaces
+{
+	public delegate void AllTermWindowsCloseHandler();
+}

@@ -1,0 +1,12 @@
+using Garletor.MultiTerm.Studio.Common.Interfaces;
+
+namespace Garletor.MultiTerm.Studio.Editor.Ribbons
+{
+    /// <summary>
+    /// The services the ribbon reads and follows, given when it is made.
+    /// </summary>
+    public partial class EditRibbon
+    {
+        private readonly ITermbaseService _TermbaseService;
+    }
+}
