@@ -216,7 +216,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 			var builder = new QuickTagBuilder();
 
 			var factory = FileTypeManager.BuildQuickTagsFactory();
-			factory.GetQuickTags().SetStandardQuickTags(builder.BuildQuickTags());
+			factory.GetQuickTags(null).SetStandardQuickTags(builder.BuildQuickTags());
 
 			return factory;
 		}

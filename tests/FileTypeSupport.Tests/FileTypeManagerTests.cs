@@ -66,7 +66,7 @@ namespace Garletor.FileTypeSupport.Tests
                 [Write("b.txt", "a\tHallo\nb\tWelt\n")] = "Tab Delimited v 1.0.0.0",
                 [Write("a.yaml", "a: Hello\n")] = "YAML v 1.0.0.0",
                 [Write("a.csv", "a,Hello\nb,World\n")] = "CSV v 1.0.0.0",
-                [Write("a.xml", "<?xml version=\"1.0\"?><doc><p>Hello</p></doc>")] = "XML: Any v 1.2.0.0",
+                [Write("a.xml", "<?xml version=\"1.0\"?><doc><p>Hello</p></doc>")] = "XML: Any v 2.0.0.0",
                 // A type whose sniffer looks for its own documents comes before the generic XML types.
                 [Write("b.xml", "<?xml version=\"1.0\"?><topic id=\"t\"><title>Hello</title></topic>")] = "XML: DITA 1.3 v 2.0.0.0",
                 [Write("a.po", "msgid \"Hello\"\nmsgstr \"\"\n")] = "PO files v 1.0.0.0",

@@ -31,6 +31,9 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
         public string Path(string name) => System.IO.Path.Combine(Folder, name);
 
+        /// <summary>The manager, for a test that orders its file types as a user does.</summary>
+        public PocoFilterManager Manager => _manager;
+
         /// <summary>The id of the file type the manager offers for the file, or null; what the sniffers report goes to <see cref="Messages"/>.</summary>
         public string OfferedFileType(string nativeFile) => _manager.GetBestMatchingFileTypeDefinition(nativeFile, null, null, new Reporter(Messages))?.First.FileTypeInformation.FileTypeDefinitionId.Id;
 

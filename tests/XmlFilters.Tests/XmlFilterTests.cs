@@ -12,6 +12,7 @@ using Garletor.FileTypeSupport.Filters.Xml.DocBook.Settings;
 using Garletor.FileTypeSupport.Filters.Xml.Settings;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Xml.Resx;
+using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -23,62 +24,65 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
     public class XmlFilterTests
     {
         [Fact]
-        public void TheGenericXmlFilterExtractsTheTextOfEachElementAndWritesTheTranslationsInItsPlace()
+        public void APlainXmlFileIsOfferedToTheGenericXmlTypeAndComesBackWithItsElementsTextTranslated()
         {
-            using (var files = new TempFiles())
+            using (var roundTrip = new FilterRoundTrip())
             {
-                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>Hello &amp; welcome</title>\n" +
+                var file = roundTrip.Path("doc.xml");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>Hello &amp; welcome</title>\n" +
                     "  <p>Text with <b>bold</b> words.</p>\n  <!-- note -->\n</doc>", new UTF8Encoding(false));
 
-                var units = XmlConversion.Parse<GenericXmlParser>(files.Input, Registrations);
+                Assert.Equal("XML: Any v 2.0.0.0", roundTrip.OfferedFileType(file));
 
-                Assert.Equal(new[] { "Hello & welcome", "Text with bold words." }, units.Select(unit => unit.Source.ToString().Replace("<b>", "").Replace("</b>", "")));
-                Assert.IsAssignableFrom<ITagPair>(units[1].Source[1]);
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "Hello & welcome", "Text with <b>bold</b> words." }, Texts(units));
 
-                XmlConversion.Write<GenericXmlWriter>(files, units, unit => unit.Source.ToString() == "Hello & welcome" ? "Bonjour & bienvenue" : null);
-
-                Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>Bonjour &amp; bienvenue</title>\n" +
-                    "  <p>Text with <b>bold</b> words.</p>\n  <!-- note -->\n</doc>", File.ReadAllText(files.Output));
+                var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("fr")));
+                Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<doc>\n  <title>HELLO &amp; WELCOME</title>\n" +
+                    "  <p>TEXT WITH <b>BOLD</b> WORDS.</p>\n  <!-- note -->\n</doc>", File.ReadAllText(written));
             }
         }
 
         [Fact]
-        public void TheDitaFilterTranslatesTopicTextWithItsInlineElementsAndLeavesCodeBlocksAlone()
+        public void ADitaTopicIsOfferedToTheDitaTypeAndComesBackTranslatedWithItsCodeBlocksLeftAlone()
         {
-            using (var files = new TempFiles())
+            using (var roundTrip = new FilterRoundTrip())
             {
-                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                var file = roundTrip.Path("install.dita");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
                     "<!DOCTYPE topic PUBLIC \"-//OASIS//DTD DITA Topic//EN\" \"topic.dtd\">\n" +
                     "<topic id=\"install\"><title>Install</title><body><p>Run <codeph>setup</codeph> now.</p>" +
                     "<codeblock>make all</codeblock></body></topic>", new UTF8Encoding(false));
 
-                var units = XmlConversion.Parse<DitaParser>(files.Input, Registrations);
+                Assert.Equal("XML: DITA 1.3 v 2.0.0.0", roundTrip.OfferedFileType(file));
 
-                Assert.Equal(new[] { "Install", "Run <codeph>setup</codeph> now." }, units.Select(unit => unit.Source.ToString()));
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "Install", "Run <codeph>setup</codeph> now." }, Texts(units));
 
-                XmlConversion.Write<DitaWriter>(files, units, unit => unit.Source.ToString() == "Install" ? "Installer" : null);
-
+                var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("fr")));
                 Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
                     "<!DOCTYPE topic PUBLIC \"-//OASIS//DTD DITA Topic//EN\" \"topic.dtd\">\n" +
-                    "<topic id=\"install\"><title>Installer</title><body><p>Run <codeph>setup</codeph> now.</p>" +
-                    "<codeblock>make all</codeblock></body></topic>", File.ReadAllText(files.Output));
+                    "<topic id=\"install\"><title>INSTALL</title><body><p>RUN <codeph>SETUP</codeph> NOW.</p>" +
+                    "<codeblock>make all</codeblock></body></topic>", File.ReadAllText(written));
             }
         }
 
         [Fact]
-        public void TheDocBookFilterKeepsEmphasisInTheTextAndProgramListingsOutOfTheTranslation()
+        public void ADocBookArticleIsOfferedToTheDocBookTypeAndKeepsProgramListingsOutOfTheTranslation()
         {
-            using (var files = new TempFiles())
+            using (var roundTrip = new FilterRoundTrip())
             {
-                File.WriteAllText(files.Input, "<article><para>Use <emphasis>care</emphasis>:</para><programlisting>rm -rf</programlisting></article>", new UTF8Encoding(false));
+                var file = roundTrip.Path("guide.xml");
+                File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<!DOCTYPE article PUBLIC \"-//OASIS//DTD DocBook XML V4.5//EN\" \"docbookx.dtd\">\n" +
+                    "<article><para>Use <emphasis>care</emphasis>:</para><programlisting>rm -rf</programlisting></article>", new UTF8Encoding(false));
 
-                var units = XmlConversion.Parse<DocBookParser>(files.Input, Registrations);
+                Assert.Equal("XML: DocBook 4.5 v 2.0.0.0", roundTrip.OfferedFileType(file));
 
-                Assert.Equal("Use <emphasis>care</emphasis>:", units.Single().Source.ToString());
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "Use <emphasis>care</emphasis>:" }, Texts(units));
 
-                XmlConversion.Write<DocBookWriter>(files, units, unit => "Attention !");
-
-                Assert.Equal("<article><para>Attention !</para><programlisting>rm -rf</programlisting></article>", File.ReadAllText(files.Output));
+                var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("fr")));
+                Assert.EndsWith("<article><para>USE <emphasis>CARE</emphasis>:</para><programlisting>rm -rf</programlisting></article>", File.ReadAllText(written));
             }
         }
 
@@ -103,24 +107,26 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
-        public void TheResxFilterTranslatesOnlyTheValuesOfStringResources()
+        public void AResxFileIsOfferedToTheResxTypeAndComesBackWithOnlyItsStringValuesTranslated()
         {
-            using (var files = new TempFiles())
+            using (var roundTrip = new FilterRoundTrip())
             {
-                File.WriteAllText(files.Input, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<root>\n" +
+                var file = roundTrip.Path("Strings.resx");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<root>\n" +
                     "  <resheader name=\"resmimetype\"><value>text/microsoft-resx</value></resheader>\n" +
                     "  <data name=\"Greeting\" xml:space=\"preserve\"><value>Hello &lt;world&gt;</value><comment>shown first</comment></data>\n" +
                     "  <data name=\"Logo\" type=\"System.Byte[], mscorlib\" mimetype=\"application/x-microsoft.net.object.bytearray.base64\"><value>AAEC</value></data>\n" +
                     "</root>", new UTF8Encoding(false));
 
-                var units = XmlConversion.Parse<ResxParser>(files.Input, Registrations);
+                Assert.Equal("XML: RESX v 2.0.0.0", roundTrip.OfferedFileType(file));
 
-                Assert.Equal("Hello <world>", units.Single().Source.ToString());
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "Hello <world>" }, Texts(units));
 
-                XmlConversion.Write<ResxWriter>(files, units, unit => "Bonjour <monde>");
-
-                Assert.Contains("<data name=\"Greeting\" xml:space=\"preserve\"><value>Bonjour &lt;monde></value><comment>shown first</comment></data>", File.ReadAllText(files.Output));
-                Assert.Contains("<value>AAEC</value>", File.ReadAllText(files.Output));
+                var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("fr")));
+                var resx = File.ReadAllText(written);
+                Assert.Contains("<data name=\"Greeting\" xml:space=\"preserve\"><value>HELLO &lt;WORLD></value><comment>shown first</comment></data>", resx);
+                Assert.Contains("<value>AAEC</value>", resx);
             }
         }
 
@@ -196,6 +202,9 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
 
         static readonly DocumentItemFactory Factory = new DocumentItemFactory();
 
+        /// <summary>The source of each translatable paragraph unit of the bilingual document.</summary>
+        internal static string[] Texts(IEnumerable<IParagraphUnit> units) => units.Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToArray();
+
         static void Registrations(ContainerBuilder builder)
         {
             builder.RegisterType<GenericXmlParser>();
@@ -204,11 +213,8 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             builder.RegisterType<DitaFileSnifferValidator>();
             builder.RegisterType<ResxFileSniffer>();
             builder.RegisterType<DocBookParser>();
-            builder.RegisterType<DocBookWriter>();
             builder.RegisterType<DitaParser>();
             builder.RegisterType<DitaWriter>();
-            builder.RegisterType<ResxParser>();
-            builder.RegisterType<ResxWriter>();
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Helpers
 			return markerType == "3" && (HasPdfCommentFormat(text) || IsEmptyStickyNote(text));
 		}
 
-		public static bool HasPdfCommentFormat(string text)
+		public static bool HasPdfCommentFormat(this string text)
 		{
 			foreach (var pattern in MifConstants.Markers.PdfComment.Patterns)
 			{

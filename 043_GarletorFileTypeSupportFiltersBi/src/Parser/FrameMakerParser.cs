@@ -21,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser
     /// Parser implementation for FrameMaker.
     /// </summary>
     internal sealed class FrameMakerParser : AbstractBilingualFileTypeComponent,
-                                                            IBilingualParser,
+                                                            IBilingualParser, INativeContentCycleAware, ISettingsAware,
                                                             IProgressReporter
     {
         private readonly IContainer _diContainer;

@@ -39,5 +39,10 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastruc
         }
 
         protected abstract void RegisterRoutes();
+
+        protected void AddRoute<T>(FilterRoute<T> route) where T : IMessage
+        {
+            RoutesProviderExtensions.AddRoute(this, route);
+        }
     }
 }

@@ -109,7 +109,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services
             return segmentPairProperties;
         }
 
-        public IAbstractMarkupDataContainer CreateSegment(ISegmentPairProperties segmentPairProperties)
+        public ISegment CreateSegment(ISegmentPairProperties segmentPairProperties)
         {
             return _documentFactoryFunc().CreateSegment(segmentPairProperties);
         }

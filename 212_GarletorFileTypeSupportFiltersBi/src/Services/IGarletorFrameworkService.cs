@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services {
         /// <summary>
         /// The segment is built from its segment pair properties, so those are created first.
         /// </summary>
-        IAbstractMarkupDataContainer CreateSegment(ISegmentPairProperties segmentPairProperties);
+        ISegment CreateSegment(ISegmentPairProperties segmentPairProperties);
 
         IContextInfo CreateContextInfo(string type, string name, string code, string description);
 

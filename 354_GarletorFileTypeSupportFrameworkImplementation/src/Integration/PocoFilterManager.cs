@@ -30,6 +30,11 @@ namespace Garletor.FileTypeSupport.Framework.Integration
         /// </summary>
         private const string GenericXmlFileTypeDefinitionIdStart = "XML: Any ";
 
+        /// <summary>
+        /// The bilingual Excel type, whose sniffer takes any workbook, as the Excel type's does.
+        /// </summary>
+        private const string BilingualExcelFileTypeDefinitionId = "Bilingual Excel v 1.0.0.0";
+
         private readonly List<IFileTypeDefinition> _definitions = new List<IFileTypeDefinition>();
         private IFileTypeDefinition _defaultBilingualFileTypeDefinition;
 
@@ -44,7 +49,9 @@ namespace Garletor.FileTypeSupport.Framework.Integration
         /// <param name="autoLoadFileTypes">True for a manager with a definition for each file type the installed
         /// plug-ins declare, in the order of their ids (so that the order does not hang on how the plug-in folder lists
         /// its files), the generic XML types last: their sniffers take every well-formed XML file, so a type whose
-        /// sniffer looks for its own documents (DITA, DocBook, …) is tried first. A builder that can't say what its
+        /// sniffer looks for its own documents (DITA, DocBook, …) is tried first; of those, the newest version first. The
+        /// bilingual Excel type, whose sniffer takes any workbook, comes last too: a workbook goes to it where the order
+        /// puts it before the Excel type. A builder that can't say what its
         /// file type is stays out.</param>
         public PocoFilterManager(bool autoLoadFileTypes)
         {
@@ -69,7 +76,9 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 }
             }
             foreach (var definition in definitions
-                .OrderBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal))
+                .OrderBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal)
+                    || d.FileTypeInformation.FileTypeDefinitionId.Id == BilingualExcelFileTypeDefinitionId)
+                .ThenByDescending(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal) ? d.FileTypeInformation.FileTypeDefinitionId.Id : null, StringComparer.Ordinal)
                 .ThenBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id, StringComparer.Ordinal))
             {
                 AddFileTypeDefinition(definition);
@@ -190,13 +199,18 @@ namespace Garletor.FileTypeSupport.Framework.Integration
         /// <summary>
         /// Tries the enabled definitions in order, those whose file name patterns the file matches; the first whose
         /// sniffer supports the file wins. The program's bilingual file type is tried last when the manager does not
-        /// hold it. A sniffer that fails reports the failure and supports nothing.
+        /// hold it. A sniffer that fails reports the failure and supports nothing. What the sniffers of the types that
+        /// refuse the file report is passed on only when no type takes it.
         /// </summary>
         public Pair<IFileTypeDefinition, SniffInfo> GetBestMatchingFileTypeDefinition(string nativeFilePath, Language suggestedSourceLanguage,
             Codepage suggestedCodepage, INativeTextLocationMessageReporter messageReporter)
         {
+            var refusals = new List<MessageEventArgs>();
+            var held = new List<MessageEventArgs>();
+            var heldReporter = messageReporter == null ? null : new ConversionMessageReporter(held.Add, nativeFilePath);
             foreach (var definition in CandidateDefinitions())
             {
+                held.Clear();
                 var information = definition.FileTypeInformation;
                 if (!information.Enabled || information.Removed || !MatchesFileName(information, nativeFilePath))
                 {
@@ -205,7 +219,7 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 SniffInfo sniffInfo;
                 try
                 {
-                    sniffInfo = definition.SniffFile(nativeFilePath, suggestedSourceLanguage, suggestedCodepage, messageReporter, SettingsBundle);
+                    sniffInfo = definition.SniffFile(nativeFilePath, suggestedSourceLanguage, suggestedCodepage, heldReporter, SettingsBundle);
                 }
                 catch (Exception exception)
                 {
@@ -214,9 +228,12 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 }
                 if (sniffInfo != null && sniffInfo.IsSupported)
                 {
+                    held.ForEach(e => messageReporter.ReportMessage(this, e.Origin, e.Level, e.Message, e.FromLocation.LocationDescription));
                     return new Pair<IFileTypeDefinition, SniffInfo>(definition, sniffInfo);
                 }
+                refusals.AddRange(held);
             }
+            refusals.ForEach(e => messageReporter.ReportMessage(this, e.Origin, e.Level, e.Message, e.FromLocation.LocationDescription));
             return null;
         }
 

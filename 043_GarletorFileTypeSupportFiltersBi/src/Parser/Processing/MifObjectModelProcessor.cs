@@ -93,9 +93,9 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
         private void ProcessAutoNumberFormats()
         {
-            IEnumerable<AutoNumberDefinition> autoNumberDefinitions = _mifObjectModelContext.PgfCatalog.Where(x => x.AutoNumberDefinition != null).Select(x => x.AutoNumberDefinition);
+            IEnumerable<MifObjectModel.AutoNumberDefinition> autoNumberDefinitions = _mifObjectModelContext.PgfCatalog.Where(x => x.AutoNumberDefinition != null).Select(x => x.AutoNumberDefinition);
 
-            foreach (AutoNumberDefinition autoNumberDefinition in autoNumberDefinitions)
+            foreach (MifObjectModel.AutoNumberDefinition autoNumberDefinition in autoNumberDefinitions)
             {
                 // Dedupes by StartLocation, so a numbering format shared by several paragraph
                 // formats is published once. The set lives in the processing context, so it
@@ -158,7 +158,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 {
                     // Only the first ParaLine with a text rectangle id is looked at; a paragraph
                     // that spans rectangles is grouped under the first one.
-                    ParaLine paraLine = para.Contents.FirstOrDefault(item => item is ParaLine t && !string.IsNullOrEmpty(t.TextRectId)) as ParaLine;
+                    MifObjectModel.ParaLine paraLine = para.Contents.FirstOrDefault(item => item is MifObjectModel.ParaLine t && !string.IsNullOrEmpty(t.TextRectId)) as MifObjectModel.ParaLine;
 
                     // Paragraphs before the first one naming a rectangle are skipped; later
                     // paragraphs without an id carry over the last seen id.
@@ -382,7 +382,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             // rectangle id, so GroupTextFlowParasByTextRectangleId must run first.
             foreach (MifObjectModelProcessingContext.TextFlowPara paraFlow in _mifObjectModelProcessingContext.TextFlowParasByRectangleId[textRectangleId])
             {
-                List<ParaLine> lines = paraFlow.Para.Contents.OfType<ParaLine>().ToList();
+                List<MifObjectModel.ParaLine> lines = paraFlow.Para.Contents.OfType<MifObjectModel.ParaLine>().ToList();
                 if (lines.Count == 0)
                 {
                     continue;
@@ -408,7 +408,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
                 // Keeps the previous paragraph's condition when this paragraph has none, so
                 // continuation paragraphs inherit the condition of the block they belong to.
-                conditionals = contents.OfType<Conditional>().FirstOrDefault()?.ToString() ?? conditionals;
+                conditionals = contents.OfType<MifObjectModel.Conditional.Conditional>().FirstOrDefault()?.ToString() ?? conditionals;
 
                 if (key != null)
                 {

@@ -13,7 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
     /// A temporary holder for content that shares one font. It is turned into a real tag pair by
     /// ToTagPair.
     /// </summary>
-    internal class ContainerWithFormatting : MarkupDataContainer, IAbstractMarkupData, ICloneable, ISupportsUniqueId
+    internal class ContainerWithFormatting : MarkupDataContainer, IAbstractMarkupData, ICloneable
     {
         private readonly GarletorFrameworkService _garletorFrameworkService;
         private readonly FontMappingService _fontMappingService;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.FontMapping;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Font;
 using FontCoordinate = Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Font.Font;
 

@@ -4,7 +4,6 @@ using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using MifParagraph = Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.BodyContents.Paragraph;
 using System;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
 

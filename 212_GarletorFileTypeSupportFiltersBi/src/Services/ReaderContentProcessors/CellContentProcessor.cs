@@ -1,9 +1,6 @@
 using DocumentFormat.OpenXml.Spreadsheet;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Context;
-using Garletor.FileTypeSupport.Filters.BilingualExcel.Enum;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Infrastructure.Extensions;
-using Garletor.FileTypeSupport.Filters.BilingualExcel.Infrastructure.Wrappers;
-using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Coordinates;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.SharedStrings;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Styles;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.QuickTags;

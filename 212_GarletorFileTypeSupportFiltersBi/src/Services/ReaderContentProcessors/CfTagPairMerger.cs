@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.BilingualExcel.Extensions;
-using Garletor.FileTypeSupport.Filters.BilingualExcel.Helpers;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Formatting;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.SharedStrings;
 using Garletor.FileTypeSupport.Framework.BilingualApi;

@@ -1,4 +1,4 @@
-using DocumentFormat.OpenXml.Spreadsheet;
+using CellType = DocumentFormat.OpenXml.Spreadsheet.CellType;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Context;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Constants;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Formatting;

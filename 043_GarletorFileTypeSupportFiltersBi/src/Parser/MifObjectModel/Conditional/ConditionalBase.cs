@@ -7,6 +7,8 @@ using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure
 
 namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Conditional
 {
+	using Color = System.Drawing.Color;
+
 	/// <summary>
 	/// Formatting shared by conditional and unconditional runs; colors are null when not set.
 	/// </summary>

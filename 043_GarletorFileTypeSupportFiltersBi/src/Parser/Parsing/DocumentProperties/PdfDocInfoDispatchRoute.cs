@@ -2,7 +2,6 @@ using System;
 using Autofac;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.Base;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.EntityScope;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Settings;

@@ -1,7 +1,7 @@
 using System;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.Base;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 
 namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.DocumentProperties
 {

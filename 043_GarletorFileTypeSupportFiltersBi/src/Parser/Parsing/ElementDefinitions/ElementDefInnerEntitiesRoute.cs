@@ -1,6 +1,5 @@
 using System;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.Base;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Settings;
 

@@ -13,7 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
         public Font LastAppliedInlineFormatting { get; set; }
         
-        public Conditional LastConditional { get; set; }
+        public MifObjectModel.Conditional.Conditional LastConditional { get; set; }
 
         public string SymbolFontName { get; set; }
 

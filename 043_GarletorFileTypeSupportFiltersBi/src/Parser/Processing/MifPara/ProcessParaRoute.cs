@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Compatibility;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Conditional;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
@@ -225,7 +224,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             var paraContents = new List<IParaLineContent>();
             foreach (var content in para.Contents)
             {
-                var line = content as ParaLine;
+                var line = content as MifObjectModel.ParaLine;
                 if (line != null)
                 {
                     ExtractContentsFromParaLine(line, paraContents);
@@ -258,7 +257,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             }
         }
 
-        private void ExtractContentsFromParaLine(ParaLine paraLine, List<IParaLineContent> target)
+        private void ExtractContentsFromParaLine(MifObjectModel.ParaLine paraLine, List<IParaLineContent> target)
         {
             // Inline component state persists across lines; a line with both a start and an end
             // flag ends up outside a component and keeps its content.

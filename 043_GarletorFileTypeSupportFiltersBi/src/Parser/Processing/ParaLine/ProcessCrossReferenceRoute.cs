@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Extensions;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.MifPara;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;

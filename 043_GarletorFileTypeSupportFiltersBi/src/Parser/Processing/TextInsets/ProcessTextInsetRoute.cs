@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			// the final backslash and the text becomes ti reference="...\\a.mif"; with no
 			// backslash the index is -1, Math.Max makes it 0, and the whole path is kept.
 			var indexOfBackSlashDelimiter = tiTagContent.LastIndexOf("\\", StringComparison.Ordinal);
-			var fileName = tiTagContent.Substring(Math.Max(indexOfBackSlashDelimiter, 0));
+			var fileName = tiTagContent.Substring(System.Math.Max(indexOfBackSlashDelimiter, 0));
 			return string.Format(CultureInfo.InvariantCulture, "ti reference=\"...{0}\"", fileName);
 		}
 	}

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Models;
-using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Services;
 
 namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.EntityUpdaterRoutes
 {

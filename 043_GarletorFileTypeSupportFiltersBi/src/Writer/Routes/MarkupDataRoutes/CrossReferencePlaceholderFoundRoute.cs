@@ -9,7 +9,7 @@ using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Messages;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using static Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 
 namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.MarkupDataRoutes
 {

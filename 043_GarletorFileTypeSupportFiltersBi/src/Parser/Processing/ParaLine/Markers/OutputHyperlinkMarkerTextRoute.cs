@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
         {
             // Hypertext markers that start with an ignored command are not claimed here, so no
             // paragraph unit is produced for them by this route.
-            return (message.MarkerType == MifConstants.MarkerTypes.HyperText) &&
+            return (message.MarkerType == MifConstants.Markers.HyperText.MarkerType) &&
                    !TryGetCommand(message.Text, out var _, MifConstants.Markers.HyperText.IgnoredCommands);
         }
 

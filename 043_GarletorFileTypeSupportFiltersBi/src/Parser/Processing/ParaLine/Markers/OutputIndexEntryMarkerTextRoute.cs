@@ -39,7 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
         protected override bool CanHandle(MarkerParagraphDetails message)
         {
-            return message.MarkerType == MifConstants.MarkerTypes.IndexEntry;
+            return message.MarkerType == MifConstants.Markers.IndexEntryMarkerType;
         }
         
         protected override void Handle(MarkerParagraphDetails message)

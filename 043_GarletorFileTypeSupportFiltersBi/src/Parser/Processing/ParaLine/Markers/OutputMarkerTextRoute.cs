@@ -28,8 +28,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
         protected override bool CanHandle(MarkerParagraphDetails message)
         {
-            return message.MarkerType != MifConstants.MarkerTypes.IndexEntry &&
-                   message.MarkerType != MifConstants.MarkerTypes.HyperText;
+            return message.MarkerType != MifConstants.Markers.IndexEntryMarkerType &&
+                   message.MarkerType != MifConstants.Markers.HyperText.MarkerType;
         }
 
         protected override void Handle(MarkerParagraphDetails message)

@@ -242,7 +242,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
         {
             switch (messageContent.Type)
             {
-                case TableContentType.Heading:
+                case TableContentType.Header:
                     return _garletorFrameworkService.CreateContextInfo("x-tm-table-heading");
                 case TableContentType.Body:
                     return _garletorFrameworkService.CreateCustomContextInfo(FilterConstants.CustomContextInfos.TableBody);
