@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.MultiTerm.TMO.Interop;
+using Moq;
 using MultiTerm.Core.Telemetry;
 using Xunit;
 
@@ -17,29 +18,26 @@ namespace Garletor.Core.Tests
             public bool TargetOnly { get; set; }
         }
 
-        class Termbase : ITermbase, ITermbaseDefinition, ITermbaseInformation, Indexes
+        class Indexes : Garletor.MultiTerm.TMO.Interop.Indexes
         {
             public List<Index> Items = new List<Index>();
-            public Dictionary<string, int> Entries = new Dictionary<string, int>();
-            public bool _IsLocal { get; set; }
-            public string _Definition { get; set; }
-            public ITermbaseDefinition Definition => this;
-            public ITermbaseInformation Information => this;
-            public Indexes Indexes => this;
-            public string Name { get; set; }
-            public string _Path { get; set; }
-            public bool IsReadOnly { get; set; }
-            public string Description { get; set; }
-            public IAccessPermissions AccessPermissions { get; set; }
-            public FilterDefinitions FilterDefinitions { get; set; }
-            public LayoutDefinitions LayoutDefinitions { get; set; }
-            public ImportDefinitions ImportDefinitions { get; set; }
-            public ExportDefinitions ExportDefinitions { get; set; }
-            public InputModelDefinitions InputModelDefinitions { get; set; }
             public IIndex this[object index] => Items[(int)index];
             public int Count => Items.Count;
             public IEnumerator GetEnumerator() => Items.GetEnumerator();
-            public int get_NumberOfEntriesInIndex(string indexName) => Entries[indexName];
+        }
+
+        // The engine's termbase, of which the telemetry reads the definition, the indexes and their entry counts.
+        static Mock<ITermbase> Termbase(Indexes indexes, Dictionary<string, int> entries)
+        {
+            var definition = new Mock<ITermbaseDefinition>();
+            definition.Setup(d => d.Indexes).Returns(indexes);
+            definition.Setup(d => d._Definition).Returns(Definition);
+            var information = new Mock<ITermbaseInformation>();
+            information.Setup(i => i.get_NumberOfEntriesInIndex(It.IsAny<string>())).Returns((string name) => entries[name]);
+            var termbase = new Mock<ITermbase>();
+            termbase.Setup(t => t.Definition).Returns(definition.Object);
+            termbase.Setup(t => t.Information).Returns(information.Object);
+            return termbase;
         }
 
         class UserSettings : ITelemetryUserSettings
@@ -56,11 +54,12 @@ namespace Garletor.Core.Tests
         [Fact]
         public void TermbaseEventsDescribeLanguagesEntriesAndFields()
         {
-            var termbase = new Termbase { _IsLocal = true, _Definition = Definition };
-            termbase.Items.Add(new Index { Language = "English", Locale = "en-US" });
-            termbase.Items.Add(new Index { Language = "German", Locale = "de-DE" });
-            termbase.Entries["English"] = 120;
-            termbase.Entries["German"] = 98;
+            var indexes = new Indexes();
+            indexes.Items.Add(new Index { Language = "English", Locale = "en-US" });
+            indexes.Items.Add(new Index { Language = "German", Locale = "de-DE" });
+            var mock = Termbase(indexes, new Dictionary<string, int> { { "English", 120 }, { "German", 98 } });
+            mock.Setup(t => t._IsLocal).Returns(true);
+            var termbase = mock.Object;
 
             var local = new TelemetryEvent("Create Termbase");
             TelemetryHelper.AddLanguages(local, termbase);
@@ -72,7 +71,7 @@ namespace Garletor.Core.Tests
             Assert.Equal(3, sent.Metrics["DescriptiveFieldsCount"]);
             Assert.Equal("date:1;text:2", sent.Properties["DescriptiveFields"]);
 
-            termbase._IsLocal = false;
+            mock.Setup(t => t._IsLocal).Returns(false);
             var server = new TelemetryEvent("Create Termbase");
             TelemetryHelper.AddLanguages(server, termbase);
             Assert.False(server.GetEvent().Properties.ContainsKey("LanguageInfo"));
