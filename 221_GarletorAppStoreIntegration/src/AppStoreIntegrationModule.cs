@@ -11,7 +11,6 @@ using Garletor.AppStoreIntegration.Notifications.Interface;
 using Garletor.AppStoreIntegration.Service;
 using Garletor.AppStoreIntegration.Service.Interface;
 using Garletor.AppStoreIntegration.Service.LocalPlugins;
-using Garletor.AppStoreIntegration.ViewModel;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces;

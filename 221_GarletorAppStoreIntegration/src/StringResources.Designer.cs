@@ -1508,5 +1508,35 @@ namespace Garletor.AppStoreIntegration {
                 return ResourceManager.GetString("WindowsControl_Minimize", resourceCulture);
             }
         }
+        
+        public static string PluginLoadingError_NoRepo {
+            get {
+                return ResourceManager.GetString("PluginLoadingError_NoRepo", resourceCulture);
+            }
+        }
+        
+        public static string PluginTag_Restart {
+            get {
+                return ResourceManager.GetString("PluginTag_Restart", resourceCulture);
+            }
+        }
+        
+        public static string PluginTag_Unlisted {
+            get {
+                return ResourceManager.GetString("PluginTag_Unlisted", resourceCulture);
+            }
+        }
+        
+        public static string PluginTag_Unsigned {
+            get {
+                return ResourceManager.GetString("PluginTag_Unsigned", resourceCulture);
+            }
+        }
+        
+        public static string Value_NotApplicable {
+            get {
+                return ResourceManager.GetString("Value_NotApplicable", resourceCulture);
+            }
+        }
     }
 }

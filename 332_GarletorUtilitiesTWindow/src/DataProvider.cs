@@ -64,7 +64,7 @@ namespace Garletor.Utilities.TWindow
 
 		public Dictionary<string, int> TranslationServers { get; set; }
 
-		public Dictionary<Uri, Garletor.Enterprise2.Platform.Client.IdentityModel.UserCredentials> StoredCredentials { get; set; }
+		public Dictionary<Uri, Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.UserCredentials> StoredCredentials { get; set; }
 
 		public Garletor.LanguagePlatform.Core.LanguagePair LanguageDirection
 		{
@@ -530,10 +530,10 @@ namespace Garletor.Utilities.TWindow
 			// Before writing, the host and port of every stored credential are merged into
 			// TranslationServers. A host that is already listed keeps its stored port, even if the
 			// credential URI uses another one.
-			Dictionary<System.Uri, Garletor.Enterprise2.Platform.Client.IdentityModel.UserCredentials>.Enumerator enumerator = StoredCredentials.GetEnumerator();
+			Dictionary<System.Uri, Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.UserCredentials>.Enumerator enumerator = StoredCredentials.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<System.Uri, Garletor.Enterprise2.Platform.Client.IdentityModel.UserCredentials> current = enumerator.Current;
+				KeyValuePair<System.Uri, Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.UserCredentials> current = enumerator.Current;
 				string host = current.Key.Host;
 				int port = current.Key.Port;
 				if (!TranslationServers.ContainsKey(host))
@@ -632,7 +632,7 @@ namespace Garletor.Utilities.TWindow
 		/// </summary>
 		internal void InitializeDefaults()
 		{
-			Instance.StoredCredentials = new Dictionary<Uri, Garletor.Enterprise2.Platform.Client.IdentityModel.UserCredentials>();
+			Instance.StoredCredentials = new Dictionary<Uri, Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.UserCredentials>();
 			Instance.TranslationServers = new Dictionary<string, int>();
 			Instance.SearchSettings = new SearchSettings();
 			// Default pair runs from the current UI-thread culture to de-DE.

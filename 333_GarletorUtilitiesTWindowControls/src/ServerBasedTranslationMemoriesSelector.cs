@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Microsoft.Windows.Controls;
-using Garletor.Enterprise2.Platform.Client.IdentityModel;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow.Controls.ViewModels;
 

@@ -12,7 +12,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.Utilities.TWindow.Controls.ViewModels;
 using Microsoft.Windows.Controls;
 using System.Threading;
-using Garletor.Enterprise2.Platform.Client.IdentityModel;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 
 namespace Garletor.Utilities.TWindow.Controls
 {

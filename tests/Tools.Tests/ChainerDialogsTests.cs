@@ -191,5 +191,62 @@ namespace Garletor.Tools.Tests
 
             Assert.IsType<FileNotFoundException>(finished.Result.Error.Exception);
         }
+
+        static void Click(Control step, string button)
+        {
+            Find<Button>(step, button).PerformClick();
+        }
+
+        [Fact]
+        public void TheExampleWorkflowRunsTheStepsForwardAndBackAndShowsTheSummary()
+        {
+            File.WriteAllText(Path.Combine(dir, "rules.xml"), Rules);
+            File.WriteAllText(Path.Combine(dir, "rules.htm"), "<html><head><title>[ProductName]</title></head><body /></html>");
+            File.WriteAllText(Path.Combine(dir, "summary.htm"), "<html><body>[ProductName] licensed from [FLEXNetLocation]: ^[FLEXNetServer]^</body></html>");
+            var store = ChainerServices.DataStore;
+            store["RulesFile"] = Path.Combine(dir, "rules.xml");
+            store["RulesSummaryLocation"] = Path.Combine(dir, "rules.htm");
+            store["RulesSummaryTitle"] = "Rules";
+            store["ProductName"] = "Garletor Server";
+            store["MemoryMB"] = 4096;
+            store["InstallType"] = "Server";
+            store["OS"] = "Enterprise";
+            store["Virtual"] = "false";
+            StoreLicensePageTexts();
+            store["lblSummary"] = "Summary";
+            store["SummaryLocation"] = Path.Combine(dir, "summary.htm");
+
+            using (var window = new Form())
+            {
+                var rules = new RulesChecker();
+                var licence = new FLEXNetLicenseCollector();
+                var summary = new SummaryDialog();
+                var workflow = new DialogWorkflow(window, rules, licence, summary);
+                window.Show();
+                workflow.Start();
+                Assert.Same(rules, workflow.CurrentStep);
+
+                Click(rules, "buttonNext");
+                Assert.Same(licence, workflow.CurrentStep);
+                Click(licence, "buttonBack");
+                Assert.Same(rules, workflow.CurrentStep);
+                Assert.False(window.Controls.Contains(licence));
+                Click(rules, "buttonNext");
+                Find<TextBox>(licence, "txtFLEXNetServer").Text = "27000@licences";
+                Click(licence, "buttonNext");
+
+                Assert.Same(summary, workflow.CurrentStep);
+                Assert.Equal(3, workflow.StepNumber);
+                Assert.Equal(3, workflow.ShownStepNumber);
+                // The filled page goes to the summary's browser, which has no engine under Mono; the step shows and waits.
+                Assert.Equal("Summary", Find<TextBox>(summary, "lblSummary").Text);
+                Assert.Null(workflow.Result);
+
+                Click(summary, "buttonNext");
+                Assert.True(workflow.Result.Succeeded);
+                Assert.False(workflow.UserAborted);
+                Assert.False(window.Visible);
+            }
+        }
     }
 }

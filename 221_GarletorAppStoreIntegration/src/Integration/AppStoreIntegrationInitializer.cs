@@ -26,7 +26,7 @@ namespace Garletor.AppStoreIntegration.Integration
             _window.Activated += OnStudioWindowCreated;
         }
 
-        private void OnStudioWindowCreated(IStudioWindow window)
+        private void OnStudioWindowCreated(object sender, EventArgs e)
         {
             try
             {
@@ -38,7 +38,7 @@ namespace Garletor.AppStoreIntegration.Integration
             }
             finally
             {
-                window.Activated -= OnStudioWindowCreated;
+                _window.Activated -= OnStudioWindowCreated;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
@@ -16,6 +17,7 @@ namespace Garletor.AppStoreIntegration.Model
     {
         private readonly Plugin _plugin;
         private readonly AppStoreConfiguration _appStoreConfiguration;
+        private readonly Helpers.Interface.IProcessStarter _processStarter;
 
         private ILogger<PluginCommandManager> _logger;
         private IMessageService _messageService;
@@ -31,9 +33,10 @@ namespace Garletor.AppStoreIntegration.Model
         private ICommand _navigateToDocumentationCommand;
         private ICommand _navigateToExternalDownloadLinkCommand;
 
-        public PluginCommandManager(Plugin plugin)
+        public PluginCommandManager(Plugin plugin, Helpers.Interface.IProcessStarter processStarter)
         {
             _plugin = plugin ?? throw new ArgumentNullException(nameof(plugin));
+            _processStarter = processStarter;
             _appStoreConfiguration = AppStoreConfiguration.GetConfig();
         }
 
@@ -198,7 +201,7 @@ namespace Garletor.AppStoreIntegration.Model
 
         private void Share()
         {
-            var url = $"{_appStoreConfiguration.GarletorAppStoreUrl}/plugin/{_plugin.Id}?lang={UserInterfaceOptions.UILanguage.Parent}";
+            var url = $"{_appStoreConfiguration.GarletorAppStoreUrl}/plugin/{_plugin.Id}?lang={CultureInfo.CurrentUICulture.Parent}";
             System.Windows.Clipboard.SetText(url);
         }
 
@@ -214,7 +217,7 @@ namespace Garletor.AppStoreIntegration.Model
 
         private void NavigateToExternalAppStore(string tab)
         {
-            var baseUrl = $"{_appStoreConfiguration.GarletorAppStoreUrl}/plugin/{_plugin.Id}?lang={UserInterfaceOptions.UILanguage.Parent}";
+            var baseUrl = $"{_appStoreConfiguration.GarletorAppStoreUrl}/plugin/{_plugin.Id}?lang={CultureInfo.CurrentUICulture.Parent}";
 
             var documentationalUrl = $"&tab={tab}";
             var url = baseUrl + documentationalUrl;
@@ -227,9 +230,9 @@ namespace Garletor.AppStoreIntegration.Model
             NavigateTo(url);
         }
 
-        private static void NavigateTo(string url)
+        private void NavigateTo(string url)
         {
-            System.Diagnostics.Process.Start(url);
+            _processStarter.StartProcess(url);
         }
 
         #endregion

@@ -8,6 +8,8 @@ namespace Garletor.AppStoreIntegration.Model
 
         public string DisplayName { get; set; } = string.Empty;
 
+        public Repository RepositorySource { get; set; }
+
         public override string ToString()
         {
             return Name;

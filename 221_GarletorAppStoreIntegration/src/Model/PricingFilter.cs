@@ -1,4 +1,4 @@
-using Garletor.AppStoreIntegration.EnhancedComboBox;
+using EnhancedComboBox;
 
 namespace Garletor.AppStoreIntegration.Model
 {

@@ -8,6 +8,8 @@ namespace Garletor.AppStoreIntegration.Model
         
         public string SelectedListing { get; set; }
 
+        public int PluginsPerPage { get; set; }
+
         public string ExternalAppsDownloadFolder { get; set; }
 
         public bool IsAppStoreRepositoryChecked { get; set; }

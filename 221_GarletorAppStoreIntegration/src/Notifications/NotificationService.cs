@@ -253,11 +253,11 @@ namespace Garletor.AppStoreIntegration.Notifications
 			// only once.
 			e.Plugin.PluginCommandManager.UpdatingFinished -= PluginPluginCommandManager_InstallationFinished;
 			var dialogResult = _messageService.AskQuestion(StringResources.DownloadCompleteMessage, StringResources.Restart,
-				Buttons.RestartCancel);
-			if (dialogResult == Buttons.Restart)
+				Buttons.YesNo);
+			if (dialogResult == Buttons.Yes)
 			{
-				// The restart happens only when the Restart button is chosen. Cancel leaves the
-				// update pending a manual restart.
+				// The restart happens only when Yes is chosen. No leaves the update pending a
+				// manual restart.
 				_studio.Restart();
 			}
 		}

@@ -59,7 +59,7 @@ namespace Garletor.AppStoreIntegration.Service
 
             if (!_file.Exists(_settingsFilePath))
             {
-                return CreateInitialSettings();
+                CreateInitialSettings();
             }
 
             var fileContents = _file.ReadAllText(_settingsFilePath);
@@ -70,7 +70,8 @@ namespace Garletor.AppStoreIntegration.Service
             {
                 _file.Delete(_settingsFilePath);
 
-                return CreateInitialSettings();
+                CreateInitialSettings();
+                fileContents = _file.ReadAllText(_settingsFilePath);
             }
 
             var settings = JsonConvert.DeserializeObject<Settings>(fileContents);

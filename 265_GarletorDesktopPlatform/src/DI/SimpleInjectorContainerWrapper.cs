@@ -32,7 +32,10 @@ namespace Garletor.Desktop.Platform.DI
 				{
 					// disable peformance warning
 					EnableAutoVerification = false,
-					ResolveUnregisteredConcreteTypes = true
+					ResolveUnregisteredConcreteTypes = true,
+					// The modules' singletons take collections of transient services (the exception
+					// display filters, the startup actions...) and read them when they are made.
+					SuppressLifestyleMismatchVerification = true
 				}
 			};
 		}
@@ -49,7 +52,32 @@ namespace Garletor.Desktop.Platform.DI
 
 		public void Register<TService, TImplementation>(Lifestyle lifestyle) where TService : class where TImplementation : class, TService
 		{
+			if (!CanLoad<TImplementation>(out var loadError))
+			{
+				_container.Register<TService>(() => throw loadError, GetLifestyle(lifestyle));
+				return;
+			}
 			_container.Register<TService, TImplementation>(GetLifestyle(lifestyle));
+		}
+
+		/// <summary>
+		/// Under Mono a type that names WPF types in its fields can't load. Such a type is registered
+		/// all the same, so that the rest of the container is built: asking for it throws its load error.
+		/// </summary>
+		private static bool CanLoad<TImplementation>(out TypeLoadException loadError)
+		{
+			try
+			{
+				typeof(object).IsAssignableFrom(typeof(TImplementation));
+				typeof(TImplementation).GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+				loadError = null;
+				return true;
+			}
+			catch (TypeLoadException e)
+			{
+				loadError = e;
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -58,6 +86,11 @@ namespace Garletor.Desktop.Platform.DI
 		/// </summary>
 		public void RegisterDisposable<TService, TImplementation>(Lifestyle lifestyle) where TService : class where TImplementation : class, TService
 		{
+			if (!CanLoad<TImplementation>(out var loadError))
+			{
+				_container.Register<TService>(() => throw loadError, GetLifestyle(lifestyle));
+				return;
+			}
 			var containerLifestyle = GetLifestyle(lifestyle);
 			var registration = containerLifestyle.CreateRegistration<TImplementation>(_container);
 			registration.SuppressDiagnosticWarning(DiagnosticType.DisposableTransientComponent,
@@ -72,6 +105,11 @@ namespace Garletor.Desktop.Platform.DI
 
 		public void Register<TService, TImplementation>() where TService : class where TImplementation : class, TService
 		{
+			if (!CanLoad<TImplementation>(out var loadError))
+			{
+				_container.Register<TService>(() => throw loadError);
+				return;
+			}
 			_container.Register<TService, TImplementation>();
 		}
 
@@ -153,9 +191,21 @@ namespace Garletor.Desktop.Platform.DI
 			{
 				return _container.GetTypesToRegister(serviceType, new[] { assembly });
 			}
-			catch (InvalidOperationException e) when (e.InnerException is ReflectionTypeLoadException load)
+			catch (Exception e) when (e is TypeLoadException || e.InnerException is ReflectionTypeLoadException)
 			{
-				return load.Types.Where(t => t != null && IsImplementation(serviceType, t)).ToList();
+				return LoadableTypes(assembly).Where(t => IsImplementation(serviceType, t)).ToList();
+			}
+		}
+
+		private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException load)
+			{
+				return load.Types.Where(t => t != null);
 			}
 		}
 

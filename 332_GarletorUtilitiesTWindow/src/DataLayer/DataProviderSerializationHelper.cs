@@ -1,10 +1,9 @@
 using Garletor.Core.Globalization;
-using Garletor.Enterprise2.Platform.Client.IdentityModel;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow.Controls;
-using Garletor.Utilities.TWindow.Enums;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

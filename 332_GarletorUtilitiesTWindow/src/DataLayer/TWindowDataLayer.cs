@@ -6,9 +6,6 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow.Controls;
 using System.Xml.Serialization;
 using Garletor.Core.Globalization;
-using Garletor.Enterprise2.Platform.Client.ObjectModel;
-using Garletor.Utilities.TWindow.Methods;
-using Garletor.Utilities.TWindow.Utils;
 
 namespace Garletor.Utilities.TWindow.DataLayer
 {

@@ -13,7 +13,7 @@ namespace Garletor.AppStoreIntegration.Service.Interface
         /// <summary>
         /// Adds parameters to the given request in place using accessToken; returns nothing.
         /// </summary>
-        void AddRequestParameters(HttpRequestMessage httpClient, string accessToken);
+        void AddRequestParameters(HttpRequestMessage httpClient, string accessToken = null);
 
         string GetAllPluginsUrl();
 

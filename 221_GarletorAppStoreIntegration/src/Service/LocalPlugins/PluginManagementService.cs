@@ -113,6 +113,10 @@ namespace Garletor.AppStoreIntegration.Service.LocalPlugins
         private void DeleteAlreadyExistingPackages(Environment.SpecialFolder pluginFolderLocation, Plugin plugin)
         {
             var applicationFolder = Path.Combine(Environment.GetFolderPath(pluginFolderLocation), _currentStudioVersion.PluginPackagePath);
+            if (!_directory.Exists(applicationFolder))
+            {
+                return;
+            }
 
             foreach (var pluginFilepath in _directory.GetFiles(applicationFolder))
             {
@@ -253,6 +257,7 @@ namespace Garletor.AppStoreIntegration.Service.LocalPlugins
             try
             {
                 DeletePlugin(localPath);
+                _directory.CreateDirectory(Path.GetDirectoryName(localPath));
 
                 await _file.CopyToAsync(new MemoryStream(pluginContent), localPath);
             }

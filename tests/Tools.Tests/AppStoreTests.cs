@@ -1,0 +1,150 @@
+using System;
+using System.Linq;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Xml.Linq;
+using System.Threading.Tasks;
+using Garletor.AppStoreIntegration;
+using Garletor.AppStoreIntegration.Service.Interface;
+using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Implementation.SystemIO;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.Platform.Interfaces.SystemIO;
+using Garletor.Versioning;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using Moq;
+using Xunit;
+
+namespace Garletor.Tools.Tests
+{
+    /// <summary>
+    /// The app store client as its module joins it, against a small store on this machine: the store lists
+    /// a free and a paid plug-in, serves the free one's package and, as its billing side answers unpaid,
+    /// refuses the paid one's (402 Payment Required). The listing itself is read into the store's plug-in
+    /// model, a WPF view model (menu items, brushes) that Mono can't load, so only the calls beside it run here.
+    /// </summary>
+    public class AppStoreTests : IDisposable
+    {
+        readonly string userData = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+        readonly HttpListener store = new HttpListener();
+        readonly byte[] freePackage = Encoding.ASCII.GetBytes("free plug-in package");
+        string storeUrl;
+
+        public void Dispose()
+        {
+            store.Close();
+            PointAppStoreAt(null);
+            Directory.Delete(userData, true);
+        }
+
+        void StartStore()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            storeUrl = "http://127.0.0.1:" + port;
+            store.Prefixes.Add(storeUrl + "/");
+            store.Start();
+            Task.Run(() =>
+            {
+                while (store.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = store.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
+                    Answer(context);
+                }
+            });
+        }
+
+        string Plugin(int id, string name, bool paidFor) =>
+            "{\"Id\":\"" + id + "\",\"Name\":\"" + name + "\",\"Description\":\"" + name + " plug-in\",\"PaidFor\":" + (paidFor ? "true" : "false") +
+            ",\"DownloadUrl\":\"" + storeUrl + "/download/" + name + "\",\"categories\":[1]" +
+            ",\"Versions\":[{\"VersionId\":\"" + id + "1\",\"VersionNumber\":\"1.0.0\",\"AppHasStudioPluginInstaller\":true,\"GarletorHosted\":true}]}";
+
+        void Answer(HttpListenerContext context)
+        {
+            var response = context.Response;
+            var path = context.Request.Url.AbsolutePath;
+            byte[] body = new byte[0];
+            if (path == "/plugins")
+                body = Encoding.UTF8.GetBytes("{\"apiVersion\":\"2.0.0\",\"value\":[" + Plugin(1, "Free", false) + "," + Plugin(2, "Paid", true) +
+                                              "],\"categories\":[{\"Id\":1,\"Name\":\"Terminology\"}]}");
+            else if (path == "/categories")
+                body = Encoding.UTF8.GetBytes("[{\"Id\":1,\"Name\":\"Terminology\"}]");
+            else if (path == "/download/Free")
+            {
+                response.AddHeader("Content-Disposition", "attachment; filename=Free.sdlplugin");
+                body = freePackage;
+            }
+            else if (path == "/download/Paid")
+                response.StatusCode = 402;
+            else if (path != "/Increment")
+                response.StatusCode = 404;
+            response.OutputStream.Write(body, 0, body.Length);
+            response.Close();
+        }
+
+        /// <summary>
+        /// The program's setting for the store: the AppStoreConfiguration section of its configuration file
+        /// (here the test assembly's); null takes the section out again.
+        /// </summary>
+        static void PointAppStoreAt(string url)
+        {
+            var file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            var config = XDocument.Load(file);
+            var sections = config.Root.Element("configSections");
+            sections?.Elements("section").Where(e => (string)e.Attribute("name") == "AppStoreConfiguration").Remove();
+            config.Root.Elements("AppStoreConfiguration").Remove();
+            if (url == null && sections?.HasElements == false)
+                sections.Remove();
+            if (url != null)
+            {
+                if (sections == null)
+                    config.Root.AddFirst(sections = new XElement("configSections"));
+                sections.Add(new XElement("section", new XAttribute("name", "AppStoreConfiguration"),
+                    new XAttribute("type", typeof(AppStoreConfiguration).AssemblyQualifiedName)));
+                config.Root.Add(new XElement("AppStoreConfiguration", new XAttribute("GARLETORAppStoreUrl", url), new XAttribute("GarletorAppStoreServiceUrl", url)));
+            }
+            config.Save(file);
+        }
+
+        [Fact]
+        public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
+            StartStore();
+            PointAppStoreAt(storeUrl);
+
+            // The platform's services the module's registrations take, as the program's container holds them.
+            IContainer container = new Garletor.Desktop.Platform.DI.SimpleInjectorContainerWrapper();
+            container.Register<ILoggerFactory>(() => NullLoggerFactory.Instance, Lifestyle.Singleton);
+            container.Register<INetworkConnectivity, NetworkConnectivity>(Lifestyle.Singleton);
+            container.Register<IStudioVersionService, StudioVersionService>(Lifestyle.Singleton);
+            container.Register<IFile, FileWrapper>(Lifestyle.Singleton);
+            container.Register<IDirectory, DirectoryWrapper>(Lifestyle.Singleton);
+            container.Register<IPath, PathWrapper>(Lifestyle.Singleton);
+            container.Register(() => new Mock<ILanguageCloudService> { DefaultValue = DefaultValue.Mock }.Object, Lifestyle.Singleton);
+            new AppStoreIntegrationModule().Initialize(container);
+            var connecter = container.GetInstance<IRepositoryConnecter>();
+            var management = container.GetInstance<IPluginManagementService>();
+
+            Assert.Equal("Terminology", Assert.Single(await connecter.GetCategoriesAsync()).Name);
+
+            // The installer's steps for a plug-in package: download it, then save it where the plug-in framework unpacks packages.
+            var free = await connecter.DownloadPluginFromAppStoreAsync("Free", storeUrl + "/download/Free");
+            Assert.Equal("Free.sdlplugin", free.FileName);
+            var packagePath = management.BuildPluginFilePath(true, "Free", free.FileName);
+            await management.SavePluginAsync(packagePath, free.RawData);
+            var packages = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                new StudioVersionService().GetStudioVersion().PluginPackagePath);
+            Assert.Equal(freePackage, File.ReadAllBytes(Path.Combine(packages, "Free.sdlplugin")));
+
+            Assert.Null(await connecter.DownloadPluginFromAppStoreAsync("Paid", storeUrl + "/download/Paid"));
+        }
+    }
+}
