@@ -13,11 +13,10 @@ namespace Garletor.TranslationStudio.Application
     using Garletor.Desktop.Platform;
     using Garletor.Desktop.Platform.Implementation;
     using Garletor.Desktop.Platform.Implementation.Services;
+    using Garletor.Desktop.Platform.Implementation.Services.Updater;
     using Garletor.Desktop.Platform.PluginManagement;
     using Garletor.Desktop.Platform.Services;
     using Garletor.Desktop.Telemetry;
-    using Garletor.Platform.DI;
-    using Garletor.TranslationStudio.Api.Diagnostics;
     using Garletor.TranslationStudio.Api.ProjectManagement;
     using Garletor.TranslationStudio.Application.Utils;
     using Garletor.TranslationStudio.UI;
@@ -106,8 +105,10 @@ namespace Garletor.TranslationStudio.Application
                 // Register the new studio icons one time when the application launch.
                 StudioIconSelector.SetIcons(ImageResources.ApplicationIcon, ImageResources.ApplicationSecureIcon);
 
+#if LANGUAGE_CLOUD // 320: its module registers the connectivity watcher
                 var connectivity = container.GetInstance<IConnectivityWatcher>();
                 connectivity.CheckConnectivity();
+#endif
 
                 var pluginLoaderService = container.GetInstance<IPluginLoaderService>();
                 var commandLineParsingService = container.GetInstance<ICommandLineParsingService>();

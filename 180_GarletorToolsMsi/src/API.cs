@@ -82,6 +82,18 @@ namespace Garletor.Tools.Msi
         }
 
         /// <summary>
+        /// The product code of the index-th installed product of an upgrade code; returns a Win32 status (0 on
+        /// success, ERROR_NO_MORE_ITEMS past the last one).
+        /// </summary>
+        public static int EnumRelatedProducts(Guid upgradeCode, int index, out Guid productCode)
+        {
+            var buffer = new StringBuilder(39);
+            var result = (int)msi.MsiEnumRelatedProducts(upgradeCode.ToString("B").ToUpperInvariant(), 0, (uint)index, buffer);
+            productCode = result == ERROR_SUCCESS ? new Guid(buffer.ToString()) : Guid.Empty;
+            return result;
+        }
+
+        /// <summary>
         /// The record of the installer's last error on this thread, or null when there is none.
         /// </summary>
         public static Handle GetLastErrorRecord()

@@ -16,6 +16,7 @@ namespace Garletor.Core.Settings
         private Dictionary<string, object> _values = new Dictionary<string, object>();
         private int _editLevel;
         private readonly List<string> _pendingChanges = new List<string>();
+        private Dictionary<string, object> _valuesBeforeEdit;
 
         public SettingsGroup()
         {
@@ -66,7 +67,36 @@ namespace Garletor.Core.Settings
 
         public void BeginEdit()
         {
+            if (_editLevel == 0)
+            {
+                _valuesBeforeEdit = _values.ToDictionary(pair => pair.Key, pair => SettingValueConverter.Copy(pair.Value));
+            }
             _editLevel++;
+        }
+
+        /// <summary>
+        /// Ends editing and puts back the values the group held when editing began; the settings changed
+        /// meanwhile are announced with their old values.
+        /// </summary>
+        public void CancelEdit()
+        {
+            if (_editLevel == 0)
+            {
+                return;
+            }
+            _editLevel = 0;
+            _values.Clear();
+            foreach (var pair in _valuesBeforeEdit)
+            {
+                _values[pair.Key] = pair.Value;
+            }
+            _valuesBeforeEdit = null;
+            var changed = _pendingChanges.Distinct().ToList();
+            _pendingChanges.Clear();
+            if (changed.Count > 0)
+            {
+                RaiseChanged(changed);
+            }
         }
 
         public void EndEdit()
@@ -76,6 +106,10 @@ namespace Garletor.Core.Settings
                 return;
             }
             _editLevel--;
+            if (_editLevel == 0)
+            {
+                _valuesBeforeEdit = null;
+            }
             if (_editLevel == 0 && _pendingChanges.Count > 0)
             {
                 var changed = _pendingChanges.Distinct().ToList();

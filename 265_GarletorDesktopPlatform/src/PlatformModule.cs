@@ -131,6 +131,7 @@ namespace Garletor.Desktop.Platform
 
             container.Register<IClipboardWrapper, ClipboardWrapper>(Lifestyle.Singleton);
             container.Register<INotificationsService, NotificationsService>(Lifestyle.Singleton);
+            container.Register<IWinFormsMessageBox, WinFormsMessageBoxWrapper>(Lifestyle.Singleton);
             container.Register<IMessageService, MessageService>(Lifestyle.Singleton);
             container.Register<IExceptionHandlingService>(() =>
             {

@@ -331,6 +331,12 @@ namespace Garletor.Desktop.Platform {
             }
         }
 
+        internal static string SimpleStartView_Name {
+            get {
+                return ResourceManager.GetString("SimpleStartView_Name", resourceCulture);
+            }
+        }
+
         internal static string Studio_ErrorLoadingPlugin {
             get {
                 return ResourceManager.GetString("Studio_ErrorLoadingPlugin", resourceCulture);

@@ -7,9 +7,16 @@ namespace Garletor.Desktop.Platform
 	/// </summary>
 	public static class StudioPlatform
 	{
+		private static IStudio _studio;
+
 		/// <summary>
-		/// The application, from the container the platform module registered it in.
+		/// The application: the one the program's launcher set, else the one from the container the
+		/// platform module registered it in.
 		/// </summary>
-		public static IStudio Studio => StudioPluginManager.Resolve<IStudio>();
+		public static IStudio Studio
+		{
+			get => _studio ?? StudioPluginManager.Resolve<IStudio>();
+			set => _studio = value;
+		}
 	}
 }

@@ -1,5 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
 
 namespace Garletor.Platform.UI
 {
@@ -43,6 +47,39 @@ namespace Garletor.Platform.UI
 		public static Size GetIconSizeForCurrentDpi(int size)
 		{
 			return new Size(AdjustWidthForCurrentDpi(size), AdjustHeightForCurrentDpi(size));
+		}
+
+		/// <summary>
+		/// The image drawn for the screen's DPI: of NAME, NAME_1_25x, NAME_1_5x, NAME_1_75x, NAME_2x and
+		/// NAME_2_25x in the resources, the largest whose scale is not above the screen's.
+		/// </summary>
+		public static Image GetImageForCurrentDpi(ResourceManager resourceManager, CultureInfo culture, string name)
+		{
+			var factor = GetDpiScalingFactor().Width;
+			var scaled = new[] { (2.25f, "_2_25x"), (2f, "_2x"), (1.75f, "_1_75x"), (1.5f, "_1_5x"), (1.25f, "_1_25x") };
+			foreach (var (scale, suffix) in scaled)
+			{
+				if (factor >= scale && resourceManager.GetObject(name + suffix, culture) is Image image)
+				{
+					return image;
+				}
+			}
+
+			return (Image)resourceManager.GetObject(name, culture);
+		}
+
+		/// <summary>
+		/// Makes the font Windows Forms controls take by default the system's message box font at the
+		/// designed size (8.25 pt), so that forms laid out at 96 DPI scale with the DPI only. Runtimes
+		/// that keep the default font elsewhere keep their own.
+		/// </summary>
+		public static void FixDefaultFontSize()
+		{
+			var field = typeof(Control).GetField("defaultFont", BindingFlags.Static | BindingFlags.NonPublic);
+			if (field != null && field.FieldType == typeof(Font))
+			{
+				field.SetValue(null, new Font(SystemFonts.MessageBoxFont.FontFamily, 8.25f));
+			}
 		}
 	}
 }

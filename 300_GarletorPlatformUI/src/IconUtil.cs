@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
 
 namespace Garletor.Platform.UI
 {
@@ -37,5 +39,49 @@ namespace Garletor.Platform.UI
 		{
 			return icon?.ToBitmap();
 		}
+
+		/// <summary>
+		/// The icon the shell shows for the file (an assembly's own icon), small or large; null when the
+		/// shell has none.
+		/// </summary>
+		public static Icon GetAssemblyFileIcon(string fileName, bool largeIcon)
+		{
+			var info = new SHFILEINFO();
+			var flags = SHGFI_ICON | (largeIcon ? SHGFI_LARGEICON : SHGFI_SMALLICON);
+			if (SHGetFileInfo(fileName, 0, ref info, (uint)Marshal.SizeOf(info), flags) == IntPtr.Zero || info.hIcon == IntPtr.Zero)
+			{
+				return null;
+			}
+
+			// The shell's handle is copied into a managed icon and then released.
+			using (var shellIcon = Icon.FromHandle(info.hIcon))
+			{
+				var icon = (Icon)shellIcon.Clone();
+				DestroyIcon(info.hIcon);
+				return icon;
+			}
+		}
+
+		private const uint SHGFI_ICON = 0x100;
+		private const uint SHGFI_LARGEICON = 0x0;
+		private const uint SHGFI_SMALLICON = 0x1;
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		private struct SHFILEINFO
+		{
+			public IntPtr hIcon;
+			public int iIcon;
+			public uint dwAttributes;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+			public string szDisplayName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+			public string szTypeName;
+		}
+
+		[DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+		private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, ref SHFILEINFO psfi, uint cbFileInfo, uint uFlags);
+
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 	}
 }

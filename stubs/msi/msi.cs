@@ -10,6 +10,8 @@ public static class msi
 	public const int INSTALLSTATE_UNKNOWN = -1;
 	public const uint ERROR_SUCCESS = 0;
 	public const uint ERROR_INVALID_HANDLE = 6;
+	public const uint ERROR_INVALID_PARAMETER = 87;
+	public const uint ERROR_NO_MORE_ITEMS = 259;
 
 	/// <summary>
 	/// The state of a component ({GUID} in braces) and its path in lpPathBuf; no component is installed here.
@@ -24,6 +26,21 @@ public static class msi
 		lpPathBuf?.Clear();
 		pcchBuf = 0;
 		return INSTALLSTATE_UNKNOWN;
+	}
+
+	/// <summary>
+	/// The product code ({GUID}) of the iProductIndex-th installed product of an upgrade code; no product is installed
+	/// here, so a well-formed upgrade code has none (ERROR_NO_MORE_ITEMS) and a malformed one is an invalid parameter.
+	/// </summary>
+	public static uint MsiEnumRelatedProducts(string lpUpgradeCode, uint dwReserved, uint iProductIndex, StringBuilder lpProductBuf)
+	{
+		Guid upgradeCode;
+		if (lpUpgradeCode == null || lpUpgradeCode.Length != 38 || !Guid.TryParseExact(lpUpgradeCode, "B", out upgradeCode) || dwReserved != 0)
+		{
+			return ERROR_INVALID_PARAMETER;
+		}
+		lpProductBuf?.Clear();
+		return ERROR_NO_MORE_ITEMS;
 	}
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 
 namespace Garletor.TranslationStudio.Application.Connectivity
@@ -33,6 +34,15 @@ namespace Garletor.TranslationStudio.Application.Connectivity
         }
 
         public Icon CommandIcon { get; set; }
+
+        /// <summary>
+        /// The text and tool tip the notification shows for the command, from the string resources.
+        /// </summary>
+        public NotificationCommandData CommandData { get; set; } = new NotificationCommandData
+        {
+            CommandText = StringResources.Connectivy_Retry,
+            CommandToolTip = StringResources.Connectivy_Retry
+        };
 
         public event EventHandler CanExecuteChanged;
 

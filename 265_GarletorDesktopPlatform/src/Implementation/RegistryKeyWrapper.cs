@@ -30,8 +30,8 @@ namespace Garletor.Desktop.Platform.Implementation
 
         public object GetValue(string name)
         {
-            // Returns null when the named value does not exist.
-            return _regKey.GetValue(name);
+            // Returns null when the named value, or the key itself, does not exist.
+            return _regKey?.GetValue(name);
         }
 
         public override string ToString()

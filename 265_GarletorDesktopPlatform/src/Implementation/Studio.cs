@@ -122,6 +122,14 @@ namespace Garletor.Desktop.Platform.Implementation
                 }
             }
 
+            // The licence was found in force above: the work that waits for it (the tips, the news) starts
+            // once the main window shows.
+            MainForm.Shown += (sender, e) =>
+            {
+                window.RaiseLicenseActivated();
+                _eventAggregator.Publish(new Garletor.Platform.Interfaces.Events.LicenseActivated());
+            };
+
             _eventAggregator.Publish(new HideSplashScreenEvent());
         }
 

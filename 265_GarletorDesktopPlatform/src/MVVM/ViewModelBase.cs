@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Windows.Input;
 
 namespace Garletor.Desktop.Platform.MVVM
 {
@@ -16,6 +17,9 @@ namespace Garletor.Desktop.Platform.MVVM
 	{
 		private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 		private Dictionary<string, List<string>> _dependents;
+		private Dictionary<string, ConventionCommand> _commands;
+		private const string ExecutePrefix = "Execute_";
+		private const string CanExecutePrefix = "CanExecute_";
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
@@ -70,6 +74,48 @@ namespace Garletor.Desktop.Platform.MVVM
 		protected void RaisePropertyChanged(string propertyName)
 		{
 			OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>
+		/// The command NAME of the view model: it runs the view model's public Execute_NAME method and
+		/// is enabled while its public CanExecute_NAME method, when it has one, returns true. Null when
+		/// the view model has no Execute_NAME method.
+		/// </summary>
+		public ICommand GetCommand(string name)
+		{
+			if (_commands == null)
+			{
+				_commands = new Dictionary<string, ConventionCommand>();
+			}
+
+			if (!_commands.TryGetValue(name, out var command))
+			{
+				var execute = GetType().GetMethod(ExecutePrefix + name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				if (execute == null)
+				{
+					return null;
+				}
+
+				var canExecute = GetType().GetMethod(CanExecutePrefix + name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+				_commands[name] = command = new ConventionCommand(this, execute, canExecute);
+			}
+
+			return command;
+		}
+
+		/// <summary>
+		/// Tells those bound to the command whose CanExecute_NAME method is named so that whether it is
+		/// enabled may have changed.
+		/// </summary>
+		protected void RaiseCanExecuteChangedEvent(string canExecuteMethodName)
+		{
+			var name = canExecuteMethodName.StartsWith(CanExecutePrefix, StringComparison.Ordinal)
+				? canExecuteMethodName.Substring(CanExecutePrefix.Length)
+				: canExecuteMethodName;
+			if (_commands != null && _commands.TryGetValue(name, out var command))
+			{
+				command.RaiseCanExecuteChanged();
+			}
 		}
 
 		private bool SetValue<T>(string name, T value)
@@ -144,6 +190,40 @@ namespace Garletor.Desktop.Platform.MVVM
 			}
 
 			throw new ArgumentException("The expression must name a property.", nameof(property));
+		}
+
+		/// <summary>
+		/// A command over a view model's Execute_NAME and CanExecute_NAME methods.
+		/// </summary>
+		private sealed class ConventionCommand : ICommand
+		{
+			private readonly object _target;
+			private readonly MethodInfo _execute;
+			private readonly MethodInfo _canExecute;
+
+			public ConventionCommand(object target, MethodInfo execute, MethodInfo canExecute)
+			{
+				_target = target;
+				_execute = execute;
+				_canExecute = canExecute;
+			}
+
+			public event EventHandler CanExecuteChanged;
+
+			public bool CanExecute(object parameter)
+			{
+				return _canExecute == null || (bool)_canExecute.Invoke(_target, null);
+			}
+
+			public void Execute(object parameter)
+			{
+				_execute.Invoke(_target, null);
+			}
+
+			public void RaiseCanExecuteChanged()
+			{
+				CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+			}
 		}
 	}
 }

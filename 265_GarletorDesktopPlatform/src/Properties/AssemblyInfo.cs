@@ -12,3 +12,9 @@ using System.Runtime.CompilerServices;
 // The translation environment's common layer calls the platform's internal Windows API, process
 // starter and path checks.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.Common")]
+
+// The translation environment's user interface names the start view after the platform's string for it.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.UI")]
+
+// The translation environment's program sets the thread's interface language from the platform's user interface options.
+[assembly: InternalsVisibleTo("TelvoDex")]

@@ -140,9 +140,8 @@ namespace Garletor.Desktop.Platform.Themes
 		private ThemeType GetThemeType()
 		{
 			var registryKey = _registryWrapper.OpenCurrentUserSubKey(RegistryKeyPath, false);
-			// Throws if the key or value is missing or not a DWORD, since the result is cast
-			// straight to int.
-			var lightThemeSet = (int)registryKey.GetValue(RegistryValueName) == 1;
+			// Without the key or the value the apps use the light theme, as Windows does.
+			var lightThemeSet = ((registryKey.GetValue(RegistryValueName) as int?) ?? 1) == 1;
 			var highContrast = System.Windows.Forms.SystemInformation.HighContrast;
 
             // High contrast overrides the light or dark app setting.

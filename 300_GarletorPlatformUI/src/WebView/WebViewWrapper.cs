@@ -55,6 +55,16 @@ namespace Garletor.Platform.UI.WebView
 		public bool IsSelfDisposing { get; set; } = true;
 
 		/// <summary>
+		/// The web view's core, where scripts run; null until the web view is created.
+		/// </summary>
+		public CoreWebView2 WebView2 => CoreWebView2;
+
+		/// <summary>
+		/// The address of the page shown.
+		/// </summary>
+		public Uri Uri => Source;
+
+		/// <summary>
 		/// Creates the web view, in an environment that signs in with the Windows account when
 		/// <see cref="AllowSingleSignOnUsingOSPrimaryAccount"/> is set.
 		/// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.RalbeTia.Actions;
-using Garletor.RalbeTia.Resources;
 using Garletor.RalbeTia.Services;
 
 namespace Garletor.RalbeTia.Actions

@@ -31,14 +31,14 @@ namespace Garletor.RalbeTia.ViewPart
 
         /// <summary>
         /// A single layout applies to every configuration because its TargetConfigurationId is "*";
-        /// it opens unpinned at the bottom right, 400 by 200, and cannot shrink below 150 by 150.
+        /// it opens unpinned on the right, tabbed, 400 by 200, and cannot shrink below 150 by 150.
         /// </summary>
         public IEnumerable<DockingViewPartLayoutInfo> Layouts { get; } = new List<DockingViewPartLayoutInfo>()
         {
             new DockingViewPartLayoutInfo()
             {
-                PreferredGroupStyle = DockingGroupStyle.Document,
-                PreferredLocation = DockedLocation.RightBottom,
+                PreferredGroupStyle = DockingGroupStyle.Tab,
+                PreferredLocation = DockedLocation.Right,
                 PreferredHeight = 200,
                 PreferredWidth = 400,
                 MinimumWidth = 150,

@@ -14,6 +14,13 @@ namespace Garletor.TranslationStudio.UI.Start.Settings
 		private StartSettingsPageControl _control;
 		private StartSettings _startSettings;
 
+		/// <summary>
+		/// The settings page reference creates its page without arguments.
+		/// </summary>
+		public StartSettingsPage() : this(GlobalServices.UserSettingsService)
+		{
+		}
+
 		public StartSettingsPage(IUserSettingsService userSettingsService)
 		{
 			_userSettingsService = userSettingsService;

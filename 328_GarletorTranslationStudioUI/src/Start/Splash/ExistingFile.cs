@@ -25,6 +25,6 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
 
         public Codepage Codepage { get; }
 
-        public ChosenFileCategory Category => ChosenFileCategory.ExistingFile;
+        public ChosenFileCategory Category => ChosenFileCategory.Existing;
     }
 }

@@ -18,7 +18,7 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
 
         public void NewProject()
         {
-            ExecuteAction(SplashProjectID.BrowseForFiles);
+            ExecuteAction(SplashProjectID.Local);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
         /// </summary>
         public void CreateNewProjectBasedOnContext()
         {
-            SplashProjectID firstPriorityId = SplashProjectID.CreateNewLanguageCloudProject;
+            SplashProjectID firstPriorityId = SplashProjectID.Cloud;
 
             // First() throws when no action has this id, so the null check below never stops a
             // missing action.
@@ -41,13 +41,13 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
             }
             else
             {
-                ExecuteAction(SplashProjectID.BrowseForFiles);
+                ExecuteAction(SplashProjectID.Local);
             }
         }
 
         public void CreateNewLanguageCloudProject()
         {
-            ExecuteAction(SplashProjectID.CreateNewLanguageCloudProject);
+            ExecuteAction(SplashProjectID.Cloud);
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
 
         public string Name { get; private set; }
 
-        public ChosenFileCategory Category => ChosenFileCategory.TranslatableFile;
+        public ChosenFileCategory Category => ChosenFileCategory.Temporary;
 
         public void Dispose()
         {

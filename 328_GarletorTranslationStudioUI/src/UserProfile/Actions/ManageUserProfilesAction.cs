@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.UI.UserProfile.Actions
             // Reordering them changes the wizard sequence.
             var wizard = _wizardBuilder
                 .SetConfiguration(wizardConfiguration)
-                .SetHeaderType(WizardHeaderType.Advanced)
+                .SetHeaderType(WizardHeaderType.Details)
                 .AddPage<ChooseActionWizardPageView, ChooseActionWizardPageViewModel>()
                 .AddPage<BackupWizardPageView, BackupWizardPageViewModel>()
                 .AddPage<SelectUserProfileWizardPageView, SelectUserProfileWizardPageViewModel>()

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests build the program's container through its bootstrapper, as the launcher does.
+[assembly: InternalsVisibleTo("TranslationEnvironment.Tests")]

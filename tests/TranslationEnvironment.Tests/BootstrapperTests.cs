@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.InternalUI;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Platform.Interfaces;
+using Garletor.Platform.Interfaces.CommandBars;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.TranslationStudio.Application.DI;
+using Garletor.TranslationStudio.UI;
+using Xunit;
+
+namespace TranslationEnvironment.Tests
+{
+	/// <summary>
+	/// The program's bootstrapper builds the container as the launcher does: the modules of the parts in
+	/// the build, the product, the global services; the services the main window and its views take come
+	/// out of it. The language cloud's module, which registers the subscription licence, waits (320): a
+	/// module of the test registers a licence without a subscription in its place.
+	/// </summary>
+	public class BootstrapperTests
+	{
+		/// <summary>
+		/// The program keeps its user data in a folder of the test's own; the user there has turned
+		/// telemetry off (its machine details come from WMI, which Mono lacks).
+		/// </summary>
+		public BootstrapperTests()
+		{
+			var userData = Path.Combine(Path.GetTempPath(), "TranslationEnvironment.Tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
+			var container = new SimpleInjectorContainerWrapper();
+			new PlatformModule().MinimumAPIFunctionality(container);
+			var userSettings = container.GetInstance<IUserSettingsService>();
+			userSettings.UserSettings.GetSettingsGroup<TelemetrySettings>().EnableTelemetrics = false;
+			userSettings.FlushUserSettings();
+		}
+
+		/// <summary>
+		/// Mono has no WPF: when the modules' services start, the platform's theme manager themes the
+		/// WPF windows and the start stops there. The container is built by then; the platform's
+		/// plug-in manager holds it.
+		/// </summary>
+		private static IContainer RegisterTypes(ISplashScreen splash)
+		{
+			var bootstrapper = new Bootstrapper();
+			var modules = (List<IModule>)typeof(Bootstrapper).GetField("_modules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bootstrapper);
+			modules.Insert(modules.FindIndex(m => m is PlatformModule) + 1, new SubscriptionModule());
+			try
+			{
+				return bootstrapper.RegisterTypes(splash);
+			}
+			catch (Exception e) when (e.GetBaseException() is FileNotFoundException missing && missing.FileName.StartsWith("PresentationFramework"))
+			{
+				Assert.Contains("ThemeManager", e.ToString());
+				return StudioPluginManager.Resolve<IContainer>();
+			}
+		}
+
+		[Fact]
+		public void BootstrapperBuildsTheContainerTheLauncherStartsTheStudioFrom()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+
+				Assert.Same(splash, container.GetInstance<ISplashScreen>());
+				var eventAggregator = container.GetInstance<IEventAggregator>();
+				splash.RegisterEvents(eventAggregator);
+				Assert.Same(eventAggregator, GlobalServices.Context.GetService<IEventAggregator>());
+
+				Assert.Same(container.GetInstance<IStudio>(), container.GetInstance<IStudio>());
+				Assert.NotNull(container.GetInstance<IPluginLoaderService>());
+				Assert.NotNull(container.GetInstance<IUserSettingsService>());
+				// The tips' start-up action shows WPF windows; Mono can't make it, so only its registration is seen.
+				Assert.True(container.CanResolve(typeof(IEnumerable<IStudioStartupAction>)));
+				var licensing = container.GetInstance<ILicensingService>();
+				Assert.Same(licensing, GlobalServices.Context.GetService<ILicensingService>());
+				Assert.False(licensing.StartupLicenseCheck(false));
+
+				Assert.NotNull(container.GetInstance<IInternalUIFactory>());
+				var window = container.GetInstance<IStudioWindow>();
+				Assert.Same(window, container.GetInstance<IStudioWindow>());
+				Assert.Contains(container.GetAllInstancesFor<IView>(), v => v.Id == "SimpleStartView");
+				Assert.Contains(container.GetAllInstancesFor<IViewPartMetadata>(), m => m.Id == "TipsViewPart");
+				var actions = container.GetAllInstancesFor<IActionMetaData>().Select(a => a.Id).ToList();
+				Assert.Contains("about", actions);
+				Assert.Contains("UsefulTipsCollectionHelpAction", actions);
+			}
+		}
+	}
+}
