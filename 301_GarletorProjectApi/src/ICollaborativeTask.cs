@@ -7,5 +7,10 @@ namespace Garletor.ProjectApi
     public interface ICollaborativeTask<TTaskFile> where TTaskFile : ITaskFile
     {
         TTaskFile AddFile(IProjectFile projectFile, FilePurpose purpose);
+
+        /// <summary>
+        /// Adds the file as the child of another task file of the task (a file of a merged file).
+        /// </summary>
+        TTaskFile AddFile(IProjectFile projectFile, FilePurpose purpose, ITaskFile parentTaskFile);
     }
 }

@@ -366,15 +366,6 @@ namespace Garletor.ProjectApi.Implementation {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to This projects provider does not support packages..
-        /// </summary>
-        internal static string ProjectsProvider_PackagesNotSupported {
-            get {
-                return ResourceManager.GetString("ProjectsProvider_PackagesNotSupported", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to This projects provider does not support project servers..
         /// </summary>
         internal static string ProjectsProvider_ServersNotSupported {
@@ -569,6 +560,114 @@ namespace Garletor.ProjectApi.Implementation {
         internal static string XmlFile_ErrorSaving {
             get {
                 return ResourceManager.GetString("XmlFile_ErrorSaving", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The operation '{0}' takes the manual tasks, the package name, its comment and the package options..
+        /// </summary>
+        internal static string CreateProjectPackageOperation_InvalidArguments {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageOperation_InvalidArguments", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The entry '{0}' of the package '{1}' lies outside the package's folder..
+        /// </summary>
+        internal static string Package_EntryOutsideFolder {
+            get {
+                return ResourceManager.GetString("Package_EntryOutsideFolder", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The package file '{0}' does not exist..
+        /// </summary>
+        internal static string Package_FileNotFound {
+            get {
+                return ResourceManager.GetString("Package_FileNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The package '{0}' grants no licence to open it..
+        /// </summary>
+        internal static string Package_GrantsNoLicense {
+            get {
+                return ResourceManager.GetString("Package_GrantsNoLicense", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to '{0}' is not a package: it holds no project file..
+        /// </summary>
+        internal static string Package_NotAPackage {
+            get {
+                return ResourceManager.GetString("Package_NotAPackage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to '{0}' is not a project package..
+        /// </summary>
+        internal static string Package_NotAProjectPackage {
+            get {
+                return ResourceManager.GetString("Package_NotAProjectPackage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to '{0}' is not a return package..
+        /// </summary>
+        internal static string Package_NotAReturnPackage {
+            get {
+                return ResourceManager.GetString("Package_NotAReturnPackage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The package '{0}' has not been created..
+        /// </summary>
+        internal static string Package_NotCreated {
+            get {
+                return ResourceManager.GetString("Package_NotCreated", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file '{0}' ({1}) is not on this computer; the package goes without it..
+        /// </summary>
+        internal static string PackageProject_FileMissing {
+            get {
+                return ResourceManager.GetString("PackageProject_FileMissing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A file of the task '{0}' is not in the package: {1}.
+        /// </summary>
+        internal static string PackageProject_TaskFileNotInPackage {
+            get {
+                return ResourceManager.GetString("PackageProject_TaskFileNotInPackage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The return package '{0}' has already been imported into the project '{1}'..
+        /// </summary>
+        internal static string ReturnPackageImport_AlreadyImported {
+            get {
+                return ResourceManager.GetString("ReturnPackageImport_AlreadyImported", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The file '{0}' ({1}) of the return package is not in the project '{2}'..
+        /// </summary>
+        internal static string ReturnPackageImport_FileNotInProject {
+            get {
+                return ResourceManager.GetString("ReturnPackageImport_FileNotInProject", resourceCulture);
             }
         }
     }

@@ -102,5 +102,12 @@ namespace Garletor.ProjectApi.Implementation
         {
             return AddFile(projectFile, purpose);
         }
+
+        IManualTaskFile ICollaborativeTask<IManualTaskFile>.AddFile(IProjectFile projectFile, FilePurpose purpose, ITaskFile parentTaskFile)
+        {
+            TaskFile taskFile = AddFile(projectFile, purpose);
+            taskFile.XmlTaskFile.ParentTaskFileGuid = parentTaskFile == null ? Guid.Empty : parentTaskFile.Id;
+            return taskFile;
+        }
     }
 }

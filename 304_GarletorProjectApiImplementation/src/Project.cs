@@ -820,11 +820,11 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Local projects run no package or server operations.
+        /// The imports of project packages that made or updated the project.
         /// </summary>
         public IProjectPackageImport[] ProjectPackageImportOperations
         {
-            get { return new IProjectPackageImport[0]; }
+            get { return Xml.PackageOperations.ProjectPackageImportOperations.Select(x => (IProjectPackageImport)new ProjectPackageImport(this, x)).ToArray(); }
         }
 
         public IPublishProjectOperation PublishProjectOperation
@@ -895,7 +895,7 @@ namespace Garletor.ProjectApi.Implementation
         /// <summary>
         /// Writes the project file and the projects provider's list.
         /// </summary>
-        public void Save()
+        public virtual void Save()
         {
             WriteBack();
             _repository.Save();

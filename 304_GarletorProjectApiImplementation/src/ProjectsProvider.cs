@@ -24,6 +24,7 @@ namespace Garletor.ProjectApi.Implementation
         internal const string CurrentVersion = "4.0.0.0";
         private const string ProjectsFolderName = "Projects";
         private const string TemplatesFolderName = "Project Templates";
+        private const string TemporaryPackagesFolderName = "ProjectPackages";
 
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(Xml.ProjectServer));
 
@@ -35,6 +36,7 @@ namespace Garletor.ProjectApi.Implementation
         private readonly Workflow _workflow;
         private readonly List<Project> _projects = new List<Project>();
         private readonly List<ProjectTemplate> _projectTemplates = new List<ProjectTemplate>();
+        private readonly List<string> _temporaryFolders = new List<string>();
         private string _localDataFolder;
         private IFileTypeManager _fileTypeManager;
 
@@ -614,50 +616,140 @@ namespace Garletor.ProjectApi.Implementation
         #region Packages and servers
 
         /// <summary>
-        /// Packages are imported by the packaging part of the program, not by the projects
-        /// provider.
+        /// An import of the project package into a project of this provider, in the proposed
+        /// folder or the projects folder; it runs when started.
         /// </summary>
         public IProjectPackageImport ImportProjectPackage(string packageFilename)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return ImportProjectPackage(packageFilename, null);
         }
 
         public IProjectPackageImport ImportProjectPackage(string packageFilename, string proposedProjectFolder)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return new ProjectPackageImport(this, packageFilename, proposedProjectFolder);
         }
 
+        /// <summary>
+        /// An import of the return package into the provider's project it was made for; it runs
+        /// when started.
+        /// </summary>
         public IReturnPackageImport ImportReturnPackage(string packageFilename)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return new ReturnPackageImport(this, packageFilename);
         }
 
+        /// <summary>
+        /// A new package project in the folder, with the id of the project it is made from, to
+        /// which files and tasks are added before it is written into a package file.
+        /// </summary>
         public IPackageProject CreatePackageProject(string name, PackageType packageType, Language sourceLanguage, string localDataFolder, Guid originalProjectGuid)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return CreatePackageProject(name, packageType, sourceLanguage, localDataFolder, originalProjectGuid, DateTime.Now, CurrentUser, null);
         }
 
         public IPackageProject CreatePackageProject(string name, PackageType packageType, Language sourceLanguage, string localDataFolder,
             Guid originalProjectGuid, DateTime projectCreatedAt, IUser projectCreatedBy)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return CreatePackageProject(name, packageType, sourceLanguage, localDataFolder, originalProjectGuid, projectCreatedAt, projectCreatedBy, null);
         }
 
+        /// <summary>
+        /// A new package project; with a project or template to start from, it has a copy of its
+        /// configuration.
+        /// </summary>
+        internal PackageProject CreatePackageProject(string name, PackageType packageType, Language sourceLanguage, string localDataFolder,
+            Guid originalProjectGuid, DateTime projectCreatedAt, IUser projectCreatedBy, ProjectConfiguration from)
+        {
+            Util.CheckArgumentNotNull("sourceLanguage", sourceLanguage);
+            Util.CheckArgumentNotNull("localDataFolder", localDataFolder);
+            ValidateProjectName(name);
+            ProjectRepository repository = new ProjectRepository(Path.Combine(localDataFolder, name + FileTypes.ProjectFileExtension), _pathUtil);
+            repository.SetXml(new Xml.PackageProject
+            {
+                Guid = originalProjectGuid == Guid.Empty ? Guid.NewGuid() : originalProjectGuid,
+                Version = ProjectRepository.CurrentVersion,
+                SourceLanguageCode = sourceLanguage.IsoAbbreviation,
+                GeneralProjectInfo = new Xml.GeneralProjectInfo
+                {
+                    Name = name,
+                    CreatedAt = projectCreatedAt.ToUniversalTime(),
+                    CreatedBy = projectCreatedBy == null ? CurrentUser.UserId : projectCreatedBy.UserId,
+                    Status = Xml.ProjectStatus.Started
+                },
+                Tasks = new Xml.ProjectTasks(),
+                PackageOperations = new Xml.PackageOperations(),
+                PackageGuid = Guid.NewGuid(),
+                PackageType = packageType == PackageType.ReturnPackage ? Xml.PackageType.ReturnPackage : Xml.PackageType.ProjectPackage,
+                PackageCreatedAt = DateTime.UtcNow,
+                PackageCreatedBy = CurrentUser.UserId
+            });
+            if (from != null)
+            {
+                from.WriteBack();
+                CopyConfiguration(from, repository);
+            }
+            if (projectCreatedBy != null)
+            {
+                repository.AddUser(projectCreatedBy);
+            }
+            Directory.CreateDirectory(localDataFolder);
+            return new PackageProject(this, repository);
+        }
+
+        /// <summary>
+        /// Unpacks the package into a temporary folder and opens its project. When the licence
+        /// does not let packages be opened (<paramref name="licenseOverrideRequired"/>), the
+        /// package must grant its receiver a licence.
+        /// </summary>
         public IPackageProject OpenPackageProject(string packageFilePath)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            return OpenPackageProject(packageFilePath, false);
         }
 
         public IPackageProject OpenPackageProject(string packageFilePath, bool licenseOverrideRequired)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_PackagesNotSupported);
+            Util.CheckArgumentNotNull("packageFilePath", packageFilePath);
+            ProjectRepository repository = new ProjectRepository(PackageArchive.Extract(packageFilePath, CreateTemporaryFolder()), _pathUtil);
+            repository.Load();
+            if (!(repository.XmlProject is Xml.PackageProject))
+            {
+                throw new ProjectApiException(string.Format(ErrorMessages.Package_NotAPackage, packageFilePath));
+            }
+            PackageProject packageProject = new PackageProject(this, repository);
+            if (licenseOverrideRequired && string.IsNullOrEmpty(packageProject.PackageLicenseInfo))
+            {
+                throw new PackageLicenseCheckFailedException(string.Format(ErrorMessages.Package_GrantsNoLicense, packageFilePath));
+            }
+            return packageProject;
         }
 
         /// <summary>
-        /// The provider keeps no temporary files.
+        /// A new folder for the files of a package while it is made or read.
+        /// </summary>
+        internal string CreateTemporaryFolder()
+        {
+            string folder = Path.Combine(Path.Combine(Path.GetTempPath(), TemporaryPackagesFolderName), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            lock (_temporaryFolders)
+            {
+                _temporaryFolders.Add(folder);
+            }
+            return folder;
+        }
+
+        /// <summary>
+        /// Deletes the folders the provider made for packages.
         /// </summary>
         public void ClearLocalTemporaryFiles()
         {
+            lock (_temporaryFolders)
+            {
+                foreach (string folder in _temporaryFolders.Where(Directory.Exists))
+                {
+                    Directory.Delete(folder, true);
+                }
+                _temporaryFolders.Clear();
+            }
         }
 
         /// <summary>

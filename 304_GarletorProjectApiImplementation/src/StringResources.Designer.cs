@@ -229,5 +229,50 @@ namespace Garletor.ProjectApi.Implementation {
                 return ResourceManager.GetString("Termbases_LocalRepositoryName", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Copying the files to {0}.
+        /// </summary>
+        internal static string PackageImport_CopyingFiles {
+            get {
+                return ResourceManager.GetString("PackageImport_CopyingFiles", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Reading the package {0}.
+        /// </summary>
+        internal static string PackageImport_Reading {
+            get {
+                return ResourceManager.GetString("PackageImport_Reading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Adding {0} ({1}).
+        /// </summary>
+        internal static string ProjectPackageCreation_AddingFile {
+            get {
+                return ResourceManager.GetString("ProjectPackageCreation_AddingFile", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Writing the package {0}.
+        /// </summary>
+        internal static string ProjectPackageCreation_WritingPackage {
+            get {
+                return ResourceManager.GetString("ProjectPackageCreation_WritingPackage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Importing {0} ({1}).
+        /// </summary>
+        internal static string ReturnPackageImport_ImportingFile {
+            get {
+                return ResourceManager.GetString("ReturnPackageImport_ImportingFile", resourceCulture);
+            }
+        }
     }
 }

@@ -118,7 +118,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             ProjectFilePath = projectFilePath;
         }
 
-        private void SetXml(Xml.Project xml)
+        internal void SetXml(Xml.Project xml)
         {
             if (xml.Tasks == null)
             {

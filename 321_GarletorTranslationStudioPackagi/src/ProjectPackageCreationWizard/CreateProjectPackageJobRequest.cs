@@ -71,7 +71,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                     _projectPackageCreation.Cancel();
                 }
 
-                if(status == PackageStatus.Running)
+                if(status == PackageStatus.InProgress)
                 {
                     context.ReportProgress(packageOperation.PercentComplete, packageOperation.CurrentOperationDescription);
                 }
@@ -113,7 +113,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
         /// </summary>
         private IManualCollaborativeTask BuildManualTask()
         {
-            var manualTask = _project.CreateNewManualTask(_projectPackageData.ManualTaskTemplate);
+            var manualTask = (IManualCollaborativeTask)_project.CreateNewManualTask(_projectPackageData.ManualTaskTemplate);
             manualTask.DueDate = _projectPackageData.DueDate;
             foreach(var taskFile in _projectPackageData.TaskFiles)
             {

@@ -10,6 +10,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Common.Server;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
 {

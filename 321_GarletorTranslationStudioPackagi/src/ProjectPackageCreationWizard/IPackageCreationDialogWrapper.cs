@@ -13,7 +13,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
     {
         bool CanSendByEmail { get; }
         List<IProjectFile> ShowProjectFileSelectionDialog(IProject project);
-        (bool success, IProjectPackageFileData[] fileList, IProjectPackageData source, IProjectPackageData target) ShowMoveToPackageDialog(ICreateProjectPackageWizardData wizardData, IProjectPackageFileData[] packageFileDatas, IProjectPackageData currentPackage);
+        (bool DialogResultOk, IProjectPackageFileData[] UpdatedFiles, IProjectPackageData PreviousPackage, IProjectPackageData NewPackage) ShowMoveToPackageDialog(ICreateProjectPackageWizardData wizardData, IProjectPackageFileData[] packageFileDatas, IProjectPackageData currentPackage);
         /// <summary>
         /// The exception argument carries the failure, if any, shown in the result dialog.
         /// </summary>

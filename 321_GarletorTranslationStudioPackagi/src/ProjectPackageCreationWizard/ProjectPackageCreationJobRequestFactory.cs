@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
 		}
 
-		public (string JobGroupTitle, IJobRequest[] JobRequests) CreateJob(ICreateProjectPackageWizardData model)
+		public (string, IJobRequest[]) CreateJob(ICreateProjectPackageWizardData model)
 		{
 			CheckOutJobRequest checkOutJobRequest = null;
 			DownloadNativeJobRequest downloadNativeJobRequest = null;

@@ -1,0 +1,50 @@
+using System.Diagnostics.CodeAnalysis;
+using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.TranslationStudio.Api.Packaging;
+using Garletor.TranslationStudio.Api.Packaging.Convertors;
+using Garletor.TranslationStudio.Packaging.Actions;
+using Garletor.TranslationStudio.Packaging.Helpers;
+
+namespace Garletor.TranslationStudio.Packaging
+{
+	/// <summary>
+	/// The packaging part of the translation environment: the package convertors the plug-ins
+	/// offer and the file filters of the open package dialog, the project package actions of the
+	/// projects and files views and what they run, and the project package wizard's service.
+	/// </summary>
+	[ExcludeFromCodeCoverage]
+	public class PackagingModule : IModule
+	{
+		public void Initialize(IContainer container)
+		{
+			// The actions' metadata and the menu separators of this assembly are found by scanning it.
+			var assembly = typeof(PackagingModule).Assembly;
+
+			MinimumAPIFunctionality(container);
+
+			container.Register<IOpenPackageFileFiltersProvider, OpenPackageFileFiltersProvider>(Lifestyle.Singleton);
+			container.Register<ICreateProjectPackageHelper, CreateProjectPackageHelper>(Lifestyle.Singleton);
+
+			container.AppendCollection<IAction, CreateProjectPackageFromProjectAction>();
+			container.AppendCollection<IAction, CreateProjectPackageFromFilesAction>();
+
+			container.RegisterAll<IActionMetaData>(assembly);
+			container.RegisterAll<IPluginSeparator>(assembly);
+		}
+
+		/// <summary>
+		/// The package convertors are read from the plug-ins once and shared.
+		/// </summary>
+		public void MinimumAPIFunctionality(IContainer container)
+		{
+			container.Register<IPackageConvertorManager, PackageConvertorManager>(Lifestyle.Singleton);
+		}
+
+		public void StartServices(IContainer container)
+		{
+		}
+	}
+}
