@@ -30,16 +30,21 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
 
         public IBilingualContentMessageReporter MessageReporter { get; set; }
 
+        public IBilingualContentHandler Output { get; set; }
+
         public void Initialize(IDocumentProperties documentInfo)
         {
+            Output?.Initialize(documentInfo);
         }
 
         public void Complete()
         {
+            Output?.Complete();
         }
 
         public void SetFileProperties(IFileProperties fileInfo)
         {
+            Output?.SetFileProperties(fileInfo);
         }
 
         public void FileComplete()
@@ -47,6 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
             // Names are collected per file, so the same tab name in two different files is never
             // reported as a duplicate.
             _worksheetNames.Clear();
+            Output?.FileComplete();
         }
 
         public void ProcessParagraphUnit(IParagraphUnit paragraphUnit)
@@ -75,6 +81,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
                 // against the first as well.
                 _worksheetNames.Add(paragraphText);
             }
+
+            Output?.ProcessParagraphUnit(paragraphUnit);
         }
 
         internal void CheckWorksheetNameDuplication(IParagraph paragraph, string paragraphText)

@@ -95,5 +95,23 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice {
                 return ResourceManager.GetString("Xlsx_FilterComponentBuilderExtension_Name", resourceCulture);
             }
         }
+        
+        internal static string Verifier_DuplicateName {
+            get {
+                return ResourceManager.GetString("Verifier_DuplicateName", resourceCulture);
+            }
+        }
+        
+        internal static string Verifier_ForbiddenCharacters {
+            get {
+                return ResourceManager.GetString("Verifier_ForbiddenCharacters", resourceCulture);
+            }
+        }
+        
+        internal static string Xslx_SheetNameVerifier_Name {
+            get {
+                return ResourceManager.GetString("Xslx_SheetNameVerifier_Name", resourceCulture);
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Caching;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -42,6 +43,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common
 
             container.Register(c =>
                 new FileFinder(c.Resolve<IFileService>()));
+
+            container.Register(c => new PlainCfTagPairBuilder(c.Resolve<GarletorFrameworkService>()));
+            container.Register(c => new CssParsingService());
+            // The spreadsheet routes read an element's start and end tags inside its own scope.
+            container.Register<EntityScopeContext>(c => new ExcelEntityScopeContext()).AsSingleInstance();
+            // Drawing text (DrawingML) holds no escaped hyphens, so its runs take the plain conversion.
+            container.Register<ISpecialCharactersConvertor>(c => new SpecialCharactersConvertor(c.Resolve<ICommonSettingsProvider>(), c.Resolve<GarletorFrameworkService>()));
 
             container.Register(c => new CfTagPairBuilder(
                 c.Resolve<TagPairContentDisplayFormatterService>(),

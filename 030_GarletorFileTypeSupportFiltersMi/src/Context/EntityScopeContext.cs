@@ -19,17 +19,17 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// The open element scopes, outermost first.
         /// </summary>
-        public IList<Entity> Scopes => _scopes;
+        public virtual IList<Entity> Scopes => _scopes;
 
         /// <summary>
         /// The innermost open element, or null outside every element.
         /// </summary>
-        public Entity CurrentScope => _scopes.Count == 0 ? null : _scopes[_scopes.Count - 1];
+        public virtual Entity CurrentScope => _scopes.Count == 0 ? null : _scopes[_scopes.Count - 1];
 
         /// <summary>
         /// The name of the element the entity being handled is in, or null.
         /// </summary>
-        public string ParentScopeName => _names.Count == 0 ? null : _names[_names.Count - 1];
+        public virtual string ParentScopeName => _names.Count == 0 ? null : _names[_names.Count - 1];
 
         /// <summary>
         /// Notes an element whose start tag is being handled; its scope opens with the next entity.

@@ -9,7 +9,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfi
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services.DrawingML;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Sst;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Charts
 {

@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Content.DocumentProperties;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;

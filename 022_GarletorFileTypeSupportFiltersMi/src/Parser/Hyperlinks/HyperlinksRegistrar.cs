@@ -1,7 +1,6 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Paragraphs;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Text;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Resources;

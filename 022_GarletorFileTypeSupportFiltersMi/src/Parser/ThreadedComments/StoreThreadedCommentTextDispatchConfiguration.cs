@@ -1,3 +1,4 @@
+using MarkupReader = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;

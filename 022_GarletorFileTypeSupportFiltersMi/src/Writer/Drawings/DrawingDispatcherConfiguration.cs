@@ -24,7 +24,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             dispatcher.RegisterRoute<Entity>(_container.Resolve<NonVisualDrawingPropertiesRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<IllustrationHyperlinkRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<DrawingTextWriterRoute>());
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<GroupTransformRoute>());
+            // A group transform route is in no part, and nothing in the code shows what it would change in a
+            // group's transform; group transforms are written as they are by the fallback route.
             dispatcher.RegisterRoute<Entity>(_container.Resolve<DrawingNamespacesRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<UserShapesRoute>());
             // The fallback takes every entity, so it must stay after the specific routes. The

@@ -30,12 +30,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Marginal
         }
 
         /// <summary>
-        /// Acts only on a start entity whose current scope is one of the supported marginal
+        /// Acts only on the text whose current scope is one of the supported marginal
         /// elements.
         /// </summary>
         public bool CanHandle(Entity entity)
         {
-            if (entity.EntityType != EntityType.Start)
+            if (entity.EntityType != EntityType.Text)
             {
                 return false;
             }

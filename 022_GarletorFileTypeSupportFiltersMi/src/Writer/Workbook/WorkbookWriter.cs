@@ -13,7 +13,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Text;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Worksheet;
 using Garletor.FileTypeSupport.Framework.NativeApi;
-using static Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.ExceptionExtensions;
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Workbook
 {
     /// <summary>

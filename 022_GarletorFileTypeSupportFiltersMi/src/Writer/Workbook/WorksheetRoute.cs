@@ -4,7 +4,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Marku
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Text;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Worksheet;
-using static Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.ExceptionExtensions;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Workbook
 {

@@ -30,6 +30,18 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
         /// </summary>
         Whitespace,
         /// <summary>
+        /// Other names the filters use: for text (the content or value of an element, a CDATA
+        /// section, formula markup), for the start tag of a container element,
+        /// for an end tag (the end of a scope) and for whitespace.
+        /// </summary>
+        Content = Text,
+        Value = Text,
+        Markup = Text,
+        CDATA = Text,
+        StartContainer = StartTag,
+        ScopeEnd = EndTag,
+        WhiteSpace = Whitespace,
+        /// <summary>
         ///  indicates entities representing processing instructions.
         /// </summary>
         ProcessingInstruction,

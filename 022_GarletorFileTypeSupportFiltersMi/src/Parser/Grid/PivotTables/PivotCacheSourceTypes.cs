@@ -10,6 +10,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Piv
     {
         InternalWorksheet = 1,
 
+        /// <summary>
+        /// The name the writer uses for a source in a worksheet of the workbook.
+        /// </summary>
+        Worksheet = InternalWorksheet,
+
         InternalTable = 2,
 
         InternalConsolidation = 4,

@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Pro
         /// Runs only when comments are not extracted for translation and a comment file is current;
         /// this re-publishes the original comments of the cell.
         /// </summary>
-        public void ProcessStudioComment(Grid.Cells.Cell cell)
+        public void ProcessStudioComment(Grid.Cell cell)
         {
             var extractCommentsForTranslation = _parserContext.Settings.CommonSettings.ExtractCommentsForTranslation;
             if (extractCommentsForTranslation)

@@ -3,7 +3,7 @@ using System.Linq;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupWriter
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
 {
     /// <summary>
     /// Reads the namespace declarations of a part's root element, and writes them.

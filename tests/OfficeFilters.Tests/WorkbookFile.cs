@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Spreadsheet;
+
+namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
+{
+    /// <summary>
+    /// Makes a small workbook as Excel writes one (a styles part, a shared string table and one
+    /// sheet whose text cells refer to it, beside a number cell, or one whose text is an inline
+    /// string and whose pages have a header), and reads back the texts of its cells in order.
+    /// </summary>
+    internal static class WorkbookFile
+    {
+        public static void Create(string path, string sheetName, double number, params string[] texts)
+        {
+            using (var document = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var workbookPart = document.AddWorkbookPart();
+                workbookPart.Workbook = new Workbook(new Sheets(new Sheet { Name = sheetName, SheetId = 1U, Id = "rId1" }));
+
+                var worksheetPart = workbookPart.AddNewPart<WorksheetPart>("rId1");
+                var stylesPart = workbookPart.AddNewPart<WorkbookStylesPart>("rId2");
+                var sharedStringsPart = workbookPart.AddNewPart<SharedStringTablePart>("rId3");
+
+                stylesPart.Stylesheet = new Stylesheet(
+                    new Fonts(new Font(new FontSize { Val = 11 }, new FontName { Val = "Calibri" })) { Count = 1U },
+                    new Fills(new Fill(new PatternFill { PatternType = PatternValues.None }),
+                        new Fill(new PatternFill { PatternType = PatternValues.Gray125 })) { Count = 2U },
+                    new Borders(new Border(new LeftBorder(), new RightBorder(), new TopBorder(), new BottomBorder(), new DiagonalBorder())) { Count = 1U },
+                    new CellStyleFormats(new CellFormat { NumberFormatId = 0U, FontId = 0U, FillId = 0U, BorderId = 0U }) { Count = 1U },
+                    new CellFormats(new CellFormat { NumberFormatId = 0U, FontId = 0U, FillId = 0U, BorderId = 0U, FormatId = 0U }) { Count = 1U },
+                    new CellStyles(new CellStyle { Name = "Normal", FormatId = 0U, BuiltinId = 0U }) { Count = 1U });
+
+                sharedStringsPart.SharedStringTable = new SharedStringTable(texts.Select(text => new SharedStringItem(new Text(text))))
+                {
+                    Count = (uint)texts.Length,
+                    UniqueCount = (uint)texts.Length
+                };
+
+                var sheetData = new SheetData();
+                for (var index = 0; index < texts.Length; index++)
+                {
+                    sheetData.Append(new Row(new Cell { CellReference = "A" + (index + 1), DataType = CellValues.SharedString, CellValue = new CellValue(index.ToString()) })
+                    {
+                        RowIndex = (uint)(index + 1)
+                    });
+                }
+
+                sheetData.Append(new Row(new Cell { CellReference = "A" + (texts.Length + 1), CellValue = new CellValue(number) })
+                {
+                    RowIndex = (uint)(texts.Length + 1)
+                });
+                worksheetPart.Worksheet = new Worksheet(sheetData);
+                workbookPart.Workbook.Save();
+            }
+        }
+
+        public static void CreateWithInlineStringAndHeader(string path, string inlineText, string oddHeader)
+        {
+            using (var document = SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var workbookPart = document.AddWorkbookPart();
+                workbookPart.Workbook = new Workbook(new Sheets(new Sheet { Name = "Sheet1", SheetId = 1U, Id = "rId1" }));
+                workbookPart.AddNewPart<WorksheetPart>("rId1").Worksheet = new Worksheet(
+                    new SheetData(new Row(new Cell { CellReference = "A1", DataType = CellValues.InlineString, InlineString = new InlineString(new Text(inlineText)) }) { RowIndex = 1U }),
+                    new HeaderFooter(new OddHeader(oddHeader)));
+                workbookPart.Workbook.Save();
+            }
+        }
+
+        public static string OddHeader(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            {
+                return document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<OddHeader>().Single().Text;
+            }
+        }
+
+        /// <summary>
+        /// The text of each cell of the sheets, in order: a shared string's text, an inline
+        /// string's text or the cell's value.
+        /// </summary>
+        public static List<string> CellTexts(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            {
+                var workbookPart = document.WorkbookPart;
+                var sharedStrings = workbookPart.SharedStringTablePart?.SharedStringTable.Elements<SharedStringItem>().Select(item => item.InnerText).ToList();
+                return workbookPart.WorksheetParts
+                    .SelectMany(worksheetPart => worksheetPart.Worksheet.Descendants<Cell>())
+                    .Select(cell => cell.DataType?.Value == CellValues.SharedString ? sharedStrings[int.Parse(cell.CellValue.Text)]
+                        : cell.DataType?.Value == CellValues.InlineString ? cell.InlineString.InnerText
+                        : cell.CellValue?.Text)
+                    .ToList();
+            }
+        }
+
+        public static List<string> SheetNames(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            {
+                return document.WorkbookPart.Workbook.Descendants<Sheet>().Select(sheet => sheet.Name.Value).ToList();
+            }
+        }
+    }
+}
