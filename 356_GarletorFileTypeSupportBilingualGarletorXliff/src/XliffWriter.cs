@@ -11,13 +11,15 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
     /// Writes bilingual content as a bilingual document: an xliff element with the document's languages, a file
     /// element for each file (its conversion properties, dependency files with their content and comments in the
     /// header), a trans-unit for each paragraph unit, and the document's repetitions at the end. The document is
-    /// written as the content comes, in UTF-8; it is complete when the content is.
+    /// written as the content comes, in UTF-8; it is complete when the content is. A file's header is written with its
+    /// first paragraph unit (or at its end), so that the dependency files its parser adds as it starts are in it.
     /// </summary>
     public class XliffWriter : AbstractBilingualFileTypeComponent, IBilingualDocumentWriter, IBilingualWriter
     {
         private readonly XliffElementWriter _elements = new XliffElementWriter();
         private XmlWriter _writer;
         private IDocumentProperties _documentProperties;
+        private IFileProperties _pendingFile;
 
         public string OutputFilePath { get; set; }
 
@@ -51,7 +53,17 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
 
         public void SetFileProperties(IFileProperties fileInfo)
         {
-            var file = _elements.FileElement(fileInfo);
+            _pendingFile = fileInfo;
+        }
+
+        private void WritePendingFile()
+        {
+            if (_pendingFile == null)
+            {
+                return;
+            }
+            var file = _elements.FileElement(_pendingFile);
+            _pendingFile = null;
             _writer.WriteStartElement(XliffNames.File, XliffNames.XliffNamespace);
             foreach (var attribute in file.Attributes())
             {
@@ -66,11 +78,13 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
 
         public void ProcessParagraphUnit(IParagraphUnit paragraphUnit)
         {
+            WritePendingFile();
             _elements.TransUnitElement(paragraphUnit).WriteTo(_writer);
         }
 
         public void FileComplete()
         {
+            WritePendingFile();
             _writer.WriteEndElement();
             _writer.WriteEndElement();
         }
