@@ -87,25 +87,29 @@ namespace Garletor.ProjectApi.Implementation
 
         /// <summary>
         /// The bundle with the id, inheriting from <paramref name="parent"/>; a bundle not in the
-        /// list yet is created empty and added.
+        /// list yet is created empty and added. The list is read and added to under a lock, as the
+        /// automatic tasks read a project's settings from several threads at once.
         /// </summary>
         public ISettingsBundle GetSettingsBundle(Guid guid, ISettingsBundle parent)
         {
-            ISettingsBundle bundle;
-            if (_cache.TryGetValue(guid, out bundle) && bundle.Parent == parent)
+            lock (_xmlSettingsBundles)
             {
+                ISettingsBundle bundle;
+                if (_cache.TryGetValue(guid, out bundle) && bundle.Parent == parent)
+                {
+                    return bundle;
+                }
+                Xml.SettingsBundle xmlBundle = Find(guid);
+                if (xmlBundle == null)
+                {
+                    xmlBundle = new Xml.SettingsBundle();
+                    xmlBundle.Guid = guid;
+                    _xmlSettingsBundles.Add(xmlBundle);
+                }
+                bundle = Read(xmlBundle, parent);
+                _cache[guid] = bundle;
                 return bundle;
             }
-            Xml.SettingsBundle xmlBundle = Find(guid);
-            if (xmlBundle == null)
-            {
-                xmlBundle = new Xml.SettingsBundle();
-                xmlBundle.Guid = guid;
-                _xmlSettingsBundles.Add(xmlBundle);
-            }
-            bundle = Read(xmlBundle, parent);
-            _cache[guid] = bundle;
-            return bundle;
         }
 
         /// <summary>

@@ -25,8 +25,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
                 return true;
             }
 
-            // Only SuccessfulLogon counts as signed in; every other logon status returns false.
-            return _service.EnsureUserLoggedOn(_project, false, string.Empty) == LogonStatus.SuccessfulLogon;
+            // Only LoggedOn counts as signed in; every other logon status returns false.
+            return _service.EnsureUserLoggedOn(_project, false, string.Empty) == LogonStatus.LoggedOn;
         }
     }
 }

@@ -16,22 +16,36 @@ using Garletor.TranslationStudio.ProjectManagement.Conditions;
 using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
+#if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars;
+#endif
+#if PROJECT_SERVER
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Workers;
+#endif
 using Garletor.TranslationStudio.ProjectManagement.Helpers;
 using Garletor.TranslationStudio.ProjectManagement.Helpers.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
+#if PUBLIC_PROJECTS_API
 using Garletor.TranslationStudio.ProjectManagement.PublicAPI;
+#endif
+#if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.ReportsView;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions;
+#endif
+#if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.ProjectManagement.Services;
+#endif
 using Garletor.TranslationStudio.ProjectManagement.Settings;
+#if SETTINGS_PAGES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
+#endif
+#if PUBLIC_PROJECTS_API
 using MideLix.API.ProjectManagement;
+#endif
 using ISettingsSyncronizer = Garletor.ProjectApi.ISettingsSyncronizer;
 
 namespace Garletor.TranslationStudio.ProjectManagement
@@ -59,39 +73,60 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.RegisterAll<IManagerFileMenuCommand>(executingAssembly, Lifestyle.Transient);
             container.RegisterAll<ISplashProjectAction>(executingAssembly);
             container.Register<IFilePathValidator, FilePathValidator>();
+#if LANGUAGE_CLOUD
             container.Register<IOpenProjectServices, OpenProjectServices>();
+#endif
+#if SETTINGS_PAGES
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
+#endif
+#if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
+#endif
+#if LANGUAGE_CLOUD
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
+#endif
+#if WIZARD_PAGES
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
+#endif
             // The background updater is a singleton, so one instance is shared by every consumer
             // for the life of the container.
             container.Register<IBackgroundProjectUpdater, InteractiveBackgroundProjectUpdater>(Lifestyle.Singleton);
             // The type is qualified with its namespace, so VisibleFilesProvider resolves to the
             // files view implementation and not to a type of the same name in another imported
             // namespace.
+#if VIEWS
             container.Register<IVisibleFilesProvider, FilesView.VisibleFilesProvider>();
             container.Register<IFolderTreeViewPartController, FolderTreeViewPartController>();
+#endif
             container.Register<IDefaultFilterManagerProvider, DefaultFilterManagerProvider>();
+#if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
+#endif
+#if PROJECT_SERVER
             container.Register<IFileActionsBuildersRepository, FileActionsBuildersRepository>();
+#endif
 
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
+#if VIEWS
             container.AppendCollection<IView, ProjectsView.ProjectsView>(Lifestyle.Transient);
             container.AppendCollection<IView, FilesView.FilesView>(Lifestyle.Transient);
             container.AppendCollection<IView, ReportsView.ReportsView>(Lifestyle.Transient);
+#endif
             // The settings synchronizer is a singleton, so a single instance is shared across the
             // application. The alias at the top of the file binds the name to the ProjectApi
             // interface.
             container.Register<ISettingsSyncronizer, SettingsSyncronizer>(Lifestyle.Singleton);
             // A single composer instance serves every request for setting the current project.
+#if LANGUAGE_CLOUD
             container.Register<ISetCurrentProjectOperationComposer,SetCurrentProjectOperationComposer>(Lifestyle.Singleton);
+#endif
 
             // View parts are singletons added as disposable collection entries, so one instance
             // per part is shared by every view that asks for it and is disposed with the
             // container. The twelve parts here must stay paired with the twelve metadata entries
             // registered below.
+#if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
@@ -119,16 +154,20 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
+#endif
             container.Register<IFileTypeCreatorBuilder, FileTypeCreatorBuilder>();
 
+#if VIEWS
             container.AppendCollection<IAction, DeleteReportAction>();
             container.AppendCollection<IAction, PrintReportAction>();
             container.AppendCollection<IAction, SaveReportAsAction>();
+#endif
 
             container.AppendCollection<IAction, CloseProjectAction>();
             // Two types named OpenContainingFolderAction exist, one per view, and both go into the
             // same IAction collection. Their namespaces keep them apart, so the qualifiers must
             // stay.
+#if VIEWS
             container.AppendCollection<IAction, ProjectsView.Actions.OpenContainingFolderAction>();
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
@@ -137,38 +176,66 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, AddFolderAction>();
             container.AppendCollection<IAction, AddNewFolderAction>();
             container.AppendCollection<IAction, AddReferenceFilesAction>();
+#endif
+#if FILE_CONDITIONS
             container.AppendCollection<IAction, ChangeFileUsageAction>();
+#endif
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
+#if VIEWS
             container.AppendCollection<IAction, FilesView.Actions.OpenContainingFolderAction>();
             container.AppendCollection<IAction, OpenFileExternallyAction>();
             container.AppendCollection<IAction, OpenFileWithAction>();
+#endif
+#if FILE_CONDITIONS
             container.AppendCollection<IAction, OpenForReviewAction>();
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();
+#endif
+#if VIEWS
             container.AppendCollection<IAction, QuickAddFilesAction>();
+#endif
+#if FILE_CONDITIONS
             container.AppendCollection<IAction, RemoveFileAction>();
+#endif
+#if VIEWS
             container.AppendCollection<IAction, RemoveFolderAction>();
             container.AppendCollection<IAction, RevertToXliffAction>();
+#endif
+#if FILE_CONDITIONS
             container.AppendCollection<IAction, UpdateFileAction>();
+#endif
 
+#if VIEWS
             container.AppendCollection<IAction, CompleteProjectAction>();
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
+#endif
             container.AppendCollection<IAction, ManageComplexTasksAction>();
+#if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
+#endif
+#if PROJECT_SERVER
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
+#endif
             container.AppendCollection<IAction, ManageUsersAction>();
             container.AppendCollection<IAction, NewProjectAction>();
+#if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();
+#endif
+#if SETTINGS_PAGES
             container.AppendCollection<IAction, ProjectSettingsAction>();
+#endif
+#if VIEWS
             container.AppendCollection<IAction, ReactivateProjectAction>();
+#endif
 
             container.AppendCollection<IAction, FileListSelectAllAction>();
 
             // Settings page categories are singletons added as disposable entries, so their pages
             // live until the container is disposed. Default and per-project categories are listed
             // in pairs.
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateLanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, LanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
@@ -179,20 +246,31 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, StudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentUserSettingsCategory>(Lifestyle.Singleton);
+#endif
+#if PROJECT_SERVER
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
+#endif
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
+#endif
+#if VIEWS
             container.Register<IProjectsViewService, ProjectsViewService>();
+#endif
 
+#if FILE_CONDITIONS
             container.Register<IAddFilesCondition, AddFilesCondition>();
             container.Register<IAddFolderCondition, AddFolderCondition>();
             container.Register<IAddNewFolderCondition, AddNewFolderCondition>();
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();
+#endif
+#if PROJECT_SERVER
             container.Register<ISelectedNativeTargetTranslatableFileCondition, SelectedNativeTargetTranslatableFileCondition>();
+#endif
             container.Register<ISelectedNonBilingualFileCondition, SelectedNonBilingualFileCondition>();
             container.Register<ISelectedProjectSubFolderCondition, SelectedProjectSubFolderCondition>();
             container.Register<ISelectedSingleTranslatableFileCondition, SelectedSingleTranslatableFileCondition>();
@@ -205,7 +283,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // action metadata.
             container.RegisterAll<Platform.Interfaces.Settings.ISettingsPageCategoryMetadata>(typeof(ProjectManagementModule).Assembly);
 
+#if PROJECT_SERVER
             container.Register<IRevertToXliffWorker, RevertToXliffWorker>();
+#endif
 
             container.Register<ICompleteProjectExecuter, CompleteProjectExecuter>();
             container.Register<ICreateProjectTemplateExecuter, CreateProjectTemplateExecuter>();
@@ -220,7 +300,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
             // Plug-ins reach the registry through this registration, via RegisterPublicTypes, so
             // changing the implementation here also changes what plug-ins receive.
+#if PUBLIC_PROJECTS_API
             container.Register<IProjectsRegistry, PublicProjectsRegistry>();
+#endif
         }
 
         /// <summary>
@@ -249,7 +331,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Plug-ins get the registry through a factory that resolves it from the internal
             // container on each request. The plug-in container therefore never holds its own
             // PublicProjectsRegistry and sees exactly what the internal registration produces.
+#if PUBLIC_PROJECTS_API
             pluginContainer.Register(() => internalContainer.GetInstance<IProjectsRegistry>());
+#endif
         }
     }
 }

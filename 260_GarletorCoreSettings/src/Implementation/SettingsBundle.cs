@@ -5,7 +5,8 @@ using System.Linq;
 namespace Garletor.Core.Settings.Implementation
 {
     /// <summary>
-    /// A settings bundle kept in memory and serialized as XML by <see cref="SettingsUtil"/>.
+    /// A settings bundle kept in memory and serialized as XML by <see cref="SettingsUtil"/>. Its groups are looked up
+    /// and added under a lock, as the automatic tasks read a project's settings from several threads at once.
     /// </summary>
     public class SettingsBundle : ISettingsBundle
     {
@@ -21,7 +22,10 @@ namespace Garletor.Core.Settings.Implementation
 
         public bool IsDefault { get; }
 
-        public bool IsEmpty => _groups.Values.All(g => g.Count == 0);
+        public bool IsEmpty
+        {
+            get { lock (_groups) return _groups.Values.All(g => g.Count == 0); }
+        }
 
         public ISettingsGroup GetSettingsGroup(string id) => GetSettingsGroup<SettingsGroup>(id);
 
@@ -38,26 +42,27 @@ namespace Garletor.Core.Settings.Implementation
             {
                 throw new InvalidOperationException("Settings group types must derive from SettingsGroup: " + typeof(T).FullName);
             }
-            if (!_groups.TryGetValue(id, out var values))
-            {
-                values = new Dictionary<string, object>(StringComparer.Ordinal);
-                _groups.Add(id, values);
-            }
-            settingsGroup.Attach(this, id, values);
+            settingsGroup.Attach(this, id, GetOrAddValues(id));
             return group;
         }
 
-        public bool ContainsSettingsGroup(string id) => id != null && _groups.ContainsKey(id);
+        public bool ContainsSettingsGroup(string id)
+        {
+            lock (_groups) return id != null && _groups.ContainsKey(id);
+        }
 
         public void RemoveSettingsGroup(string id)
         {
             if (id != null)
             {
-                _groups.Remove(id);
+                lock (_groups) _groups.Remove(id);
             }
         }
 
-        public IEnumerable<string> GetSettingsGroupIds() => _groups.Keys.ToList();
+        public IEnumerable<string> GetSettingsGroupIds()
+        {
+            lock (_groups) return _groups.Keys.ToList();
+        }
 
         public void AddSettingsGroup(ISettingsGroup settingsGroup)
         {
@@ -74,18 +79,24 @@ namespace Garletor.Core.Settings.Implementation
             group.ImportSettings(settingsGroup);
         }
 
-        public void Reset() => _groups.Clear();
+        public void Reset()
+        {
+            lock (_groups) _groups.Clear();
+        }
 
         internal IEnumerable<KeyValuePair<string, Dictionary<string, object>>> Groups => _groups;
 
         internal Dictionary<string, object> GetOrAddValues(string groupId)
         {
-            if (!_groups.TryGetValue(groupId, out var values))
+            lock (_groups)
             {
-                values = new Dictionary<string, object>(StringComparer.Ordinal);
-                _groups.Add(groupId, values);
+                if (!_groups.TryGetValue(groupId, out var values))
+                {
+                    values = new Dictionary<string, object>(StringComparer.Ordinal);
+                    _groups.Add(groupId, values);
+                }
+                return values;
             }
-            return values;
         }
 
         /// <summary>

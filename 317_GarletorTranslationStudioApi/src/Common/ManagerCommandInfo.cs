@@ -8,6 +8,14 @@ namespace Garletor.TranslationStudio.Api.Common
     public class ManagerCommandInfo: IManagerCommandInfo
     {
         /// <summary>
+        /// A command of the selected projects: it is offered for a project.
+        /// </summary>
+        public ManagerCommandInfo(string id, string name, string toolTip, int positionInGroup)
+            : this(id, name, toolTip, positionInGroup, MenuControlComboBox.IsFor.Project)
+        {
+        }
+
+        /// <summary>
         /// Plain value holder with every value fixed at construction. PositionInGroup orders the
         /// command relative to others in the same group.
         /// </summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.Desktop.Platform.Services;

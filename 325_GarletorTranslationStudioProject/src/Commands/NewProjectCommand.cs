@@ -2,6 +2,7 @@ using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Licensing;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Commands
 {
@@ -29,7 +30,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Commands
             {
                 // IsFor.Both is passed to the command info here, unlike the selection-based
                 // commands.
-                return new ManagerCommandInfo(ActionNames.CreateNewProject.ToString(), 
+                return new ManagerCommandInfo(ActionNames.LocalProject.ToString(), 
                          StringResources.NewProjectCommand_Name, 
                          StringResources.NewProjectCommand_ToolTip,
                          1,

@@ -2,6 +2,7 @@ using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Licensing;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Commands
 {
@@ -28,7 +29,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Commands
         {
             get 
             {
-                return new ManagerCommandInfo(ActionNames.OpenLocalProject.ToString(),
+                return new ManagerCommandInfo(ActionNames.OpenProject.ToString(),
                          StringResources.OpenProjectCommand_Name,
                          StringResources.OpenProjectCommand_ToolTip,
                          4,

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.Desktop.Platform.Services;
@@ -6,6 +7,7 @@ using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.Helpers.Interfaces;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Commands
 {
@@ -37,7 +39,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Commands
         {
             get
             {
-                return new ManagerCommandInfo(ActionNames.OpenSettings.ToString(),
+                return new ManagerCommandInfo(ActionNames.ProjectSettings.ToString(),
                                               StringResources.ProjectSettingsCommand_Name,
                                               StringResources.ProjectSettingsCommand_ToolTip,
                                               0);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.Desktop.Platform.Services;
@@ -7,6 +8,7 @@ using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.ProjectManagement.Events;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Commands
 {
@@ -40,7 +42,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Commands
         {
             get
             {
-                return new ManagerCommandInfo(ActionNames.RevertFromCompletedToInProgress.ToString(),
+                return new ManagerCommandInfo(ActionNames.RevertToInProgress.ToString(),
                                               StringResources.RevertToInProgressCommand_Name,
                                               StringResources.RevertToInProgressCommand_ToolTip,
                                               3);

@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
         /// </summary>
         protected virtual bool IsFolderSupported(IProjectFolder folder)
         {
-            return folder.FolderType == ProjectFolderType.StandardFolder;
+            return folder.FolderType == ProjectFolderType.Project;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
             var isValidOperation = _projectManagementService.CurrentProject.AllowsOperation("RemoveFolderProjectOperation");
 
             return base.IsFolderSupported(folder) &&
-                   folder.FolderType == ProjectFolderType.StandardFolder &&
+                   folder.FolderType == ProjectFolderType.Project &&
                    isValidOperation;
         }
     }

@@ -1,6 +1,7 @@
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
 using System.Linq;
+using Garletor.TranslationStudio.Common.Files;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 {

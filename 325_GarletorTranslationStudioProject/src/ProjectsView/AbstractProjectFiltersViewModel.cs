@@ -12,6 +12,7 @@ using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.ProjectFilters;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {

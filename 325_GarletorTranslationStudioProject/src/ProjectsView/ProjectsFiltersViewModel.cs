@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.ProjectFilters;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {

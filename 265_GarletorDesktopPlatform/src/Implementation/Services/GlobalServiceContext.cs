@@ -14,11 +14,13 @@ namespace Garletor.Desktop.Platform.Implementation.Services
         private static readonly ConcurrentDictionary<Type, object> LockService = new ConcurrentDictionary<Type, object>();
 
         /// <summary>
-        /// Nothing is registered up front: the application's bootstrapper registers the standard
-        /// services from its container.
+        /// Only the logging service is registered up front, as the platform's own services (the jobs, the user
+        /// settings) log through it; the application's bootstrapper registers the other standard services from its
+        /// container.
         /// </summary>
         public void RegisterStandardServices()
         {
+            RegisterService(new LoggingService());
         }
 
         public override T GetService<T>()

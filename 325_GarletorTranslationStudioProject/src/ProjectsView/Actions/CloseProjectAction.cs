@@ -51,7 +51,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions
     /// <summary>
     /// The default shortcut is Ctrl+Alt+F4. Users may reassign it, since CanChangeShortcut is true.
     /// </summary>
-    [Shortcut(Keys.Control | Keys.Alt | Keys.F4)]
+    [@Shortcut(Keys.Control | Keys.Alt | Keys.F4)]
     class CloseProjectAction : AbstractSelectedProjectAction
     {
         readonly IMessageService _messageService;

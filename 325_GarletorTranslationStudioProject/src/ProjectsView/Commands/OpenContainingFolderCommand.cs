@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.IO;
 using System.Reactive.Linq;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.Commands
 {
@@ -33,7 +34,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.Commands
         }
 
         public IManagerCommandInfo Info => new ManagerCommandInfo(
-                                                                   ActionNames.OpenContainingFolderAction.ToString(),
+                                                                   ActionNames.OpenProjectFolder.ToString(),
                                                                    StringResources.OpenProjectFolderCommand_Name,
                                                                    StringResources.OpenProjectFolderCommand_ToolTip,
                                                                    4);

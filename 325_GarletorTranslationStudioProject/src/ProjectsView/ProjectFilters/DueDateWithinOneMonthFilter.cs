@@ -2,6 +2,7 @@ using System;
 using Garletor.Core.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement.Implementation;
 using Garletor.ProjectApi;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.ProjectFilters
 {

@@ -2,6 +2,7 @@ using Garletor.Core.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement.Implementation;
 using Garletor.ProjectApi;
 using System;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.ProjectFilters
 {

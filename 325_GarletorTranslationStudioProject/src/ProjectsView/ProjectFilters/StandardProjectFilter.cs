@@ -1,6 +1,7 @@
 using Garletor.Core.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement.Implementation;
 using Garletor.ProjectApi;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.ProjectFilters
 {

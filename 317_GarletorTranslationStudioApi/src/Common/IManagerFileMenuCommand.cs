@@ -1,0 +1,9 @@
+namespace Garletor.TranslationStudio.Api.Common
+{
+    /// <summary>
+    /// A file command that the project manager shows in the files menu.
+    /// </summary>
+    public interface IManagerFileMenuCommand : IManagerFileCommand
+    {
+    }
+}
