@@ -89,10 +89,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			AnnotatedTranslationMemory atm = await _context.GetAnnotatedTranslationMemory(tmId);
 			List<TranslationUnit> result = new List<TranslationUnit>();
 			int scanned = 0;
+			// A fetch goes on after the end of the last one going forward, and back before its start going
+			// backward; it leaves both ends at the last unit it read.
+			int position = iter.Forward ? iter.PositionTo : iter.PositionFrom;
 			while (result.Count < iter.MaxCount && (iter.MaxScan <= 0 || scanned < iter.MaxScan))
 			{
 				int count = iter.MaxCount - result.Count;
-				List<Storage.TranslationUnit> batch = await ReadStorage.GetTusAsync(atm.Fields, tmId.Id, iter.PositionFrom, count, iter.Forward,
+				List<Storage.TranslationUnit> batch = await ReadStorage.GetTusAsync(atm.Fields, tmId.Id, position, count, iter.Forward,
 					atm.Tm.IdContextMatch, false, atm.Tm.TextContextMatchType,
 					new CultureCode(atm.Tm.LanguageDirection.SourceCulture), new CultureCode(atm.Tm.LanguageDirection.TargetCulture));
 				if (batch.Count == 0)
@@ -100,7 +103,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				foreach (Storage.TranslationUnit s in batch)
 				{
 					scanned++;
-					iter.PositionFrom = s.Id;
+					position = s.Id;
 					TranslationUnit tu = await ToTmTuAsync(s, atm);
 					if (iter.Filter == null || iter.Filter.Evaluate(tu))
 						result.Add(tu);
@@ -108,8 +111,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				if (iter.Filter == null)
 					break;
 			}
-			iter.PositionTo = iter.PositionFrom;
-			iter.ScannedTranslationUnits += scanned;
+			iter.PositionFrom = iter.PositionTo = position;
+			// The units this fetch looked at (none once it is past the end); the processed count goes on adding up.
+			iter.ScannedTranslationUnits = scanned;
 			iter.ProcessedTranslationUnits += result.Count;
 			return result;
 		}

@@ -11,7 +11,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// the container that names it (a file for a file-based memory); it has one language direction.
 	/// Its properties are those of the memory's setup: changes are kept until <see cref="Save"/>.
 	/// </summary>
-	public abstract class AbstractLocalTranslationMemory : ITranslationMemory
+	public abstract class AbstractLocalTranslationMemory : ITranslationMemory, ISupportPlaceables
 	{
 		private readonly LocalTranslationMemoryLanguageDirection _languageDirection;
 		private readonly LanguageResourceBundleCollection _languageResourceBundles = new LanguageResourceBundleCollection();
@@ -20,6 +20,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		{
 			InternalTranslationMemory = translationMemory ?? throw new ArgumentNullException(nameof(translationMemory));
 			_languageDirection = new LocalTranslationMemoryLanguageDirection(this);
+			_languageResourceBundles.ResourceDataAccessor = new LanguageResourcesDataAccessor(GetLanguageResources);
 		}
 
 		/// <summary>The memory as the translation memory service holds it.</summary>

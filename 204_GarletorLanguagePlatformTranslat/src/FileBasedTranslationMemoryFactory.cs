@@ -6,8 +6,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// Opens the file-based translation memories that "sdltm.file" URIs name (see
-	/// <see cref="FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri"/>).
+	/// <see cref="FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri"/>); declared as a plug-in extension, so
+	/// that the translation provider manager hands it out for those URIs (the AnyTM factory opens its inner memories
+	/// so).
 	/// </summary>
+	[TranslationProviderFactory(Id = "FileBasedTranslationMemoryFactory", Name = "FileBasedTranslationMemoryFactory", Description = "FileBasedTranslationMemoryFactory")]
 	public class FileBasedTranslationMemoryFactory : ITranslationProviderFactory
 	{
 		public bool SupportsTranslationProviderUri(Uri translationProviderUri)

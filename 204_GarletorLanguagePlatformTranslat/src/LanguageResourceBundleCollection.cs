@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
@@ -7,5 +8,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// </summary>
 	public class LanguageResourceBundleCollection : Collection<LanguageResourceBundle>
 	{
+		/// <summary>
+		/// Reads the data of the memory's language resources (segmentation rules, abbreviations …); set by the memory
+		/// that owns the bundles.
+		/// </summary>
+		public IResourceDataAccessor ResourceDataAccessor { get; set; }
 	}
 }

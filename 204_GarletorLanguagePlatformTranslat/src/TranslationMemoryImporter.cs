@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Garletor.Core.Api.Events;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.LanguagePlatform.IO.Streams;
 using Garletor.LanguagePlatform.IO.TMX;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -12,7 +13,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// Imports the units of a TMX file (.tmx, or gzip-compressed .tmx.gz) into a translation memory's
 	/// language direction, in batches of <see cref="ChunkSize"/> units; after each batch
 	/// <see cref="BatchImported"/> reports the statistics so far and may cancel the rest. Units in other
-	/// language directions are passed over.
+	/// language directions are passed over. The import is done when <see cref="Import"/> returns, on a server
+	/// memory too (<see cref="GetServerImportStatus"/>).
 	/// </summary>
 	public class TranslationMemoryImporter : ITranslationMemoryImporter
 	{
@@ -37,6 +39,31 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>The number of units sent to the memory at a time.</summary>
 		public int ChunkSize { get; set; }
 
+		/// <summary>
+		/// The file type manager that bilingual documents would be read through. This importer reads TMX files
+		/// only (a document is refused with <see cref="OneOrMoreFilesNotSupportedException"/>), so it is kept for
+		/// the callers that hand it over and not read.
+		/// </summary>
+		public IFileTypeManager FileTypeManager { get; set; }
+
+		/// <summary>
+		/// The user a file-based memory records the imported units under when the import settings override
+		/// their users (<see cref="ImportSettings.OverrideTuUserIdWithCurrentContextUser"/>); null keeps the
+		/// memory's user.
+		/// </summary>
+		public string TranslationMemoryUserIdSetting { get; set; }
+
+		private ServerImportStatus _importStatus = ServerImportStatus.NotSubmitted;
+
+		/// <summary>
+		/// Where the last import stands: in progress while <see cref="Import"/> runs, then completed, cancelled
+		/// (by a <see cref="BatchImported"/> handler) or failed.
+		/// </summary>
+		public ServerImportStatus GetServerImportStatus()
+		{
+			return _importStatus;
+		}
+
 		public void Import(string pathToFile)
 		{
 			if (string.IsNullOrEmpty(pathToFile))
@@ -44,10 +71,29 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			if (!IsTmxFile(pathToFile))
 			{
 				// Bilingual documents are imported through the file type framework's filters, which
-				// this importer is not given.
-				throw new NotSupportedException("Only TMX files (.tmx, .tmx.gz) can be imported: " + pathToFile);
+				// this importer does not read.
+				throw new OneOrMoreFilesNotSupportedException("Only TMX files (.tmx, .tmx.gz) can be imported: " + pathToFile);
 			}
 
+			if (TranslationMemoryUserIdSetting != null && ImportSettings.OverrideTuUserIdWithCurrentContextUser
+				&& _languageDirection.TranslationProvider is FileBasedTranslationMemory fileBasedTranslationMemory)
+			{
+				fileBasedTranslationMemory.UserName = TranslationMemoryUserIdSetting;
+			}
+			_importStatus = ServerImportStatus.InProgress;
+			try
+			{
+				ImportFile(pathToFile);
+			}
+			catch
+			{
+				_importStatus = ServerImportStatus.Failed;
+				throw;
+			}
+		}
+
+		private void ImportFile(string pathToFile)
+		{
 			Statistics = new ImportStatistics();
 			TUStreamContext context = new TUStreamContext(_languageDirection.SourceLanguage, _languageDirection.TargetLanguage);
 			TMXReaderSettings readerSettings = new TMXReaderSettings(context, ImportSettings.PlainText, !ImportSettings.CheckMatchingSublanguages, true)
@@ -64,10 +110,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 						continue;
 					batch.Add(tu.TranslationUnit);
 					if (batch.Count >= ChunkSize && !ImportBatch(batch))
+					{
+						_importStatus = ServerImportStatus.Cancelled;
 						return;
+					}
 				}
-				if (batch.Count > 0)
-					ImportBatch(batch);
+				bool finished = batch.Count == 0 || ImportBatch(batch);
+				_importStatus = finished ? ServerImportStatus.Completed : ServerImportStatus.Cancelled;
 			}
 		}
 

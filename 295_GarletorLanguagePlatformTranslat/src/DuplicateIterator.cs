@@ -6,7 +6,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	/// Walks the groups of units that share their source (or target) segment.
 	/// </summary>
 	[DataContract]
-	public class DuplicateIterator
+	public class DuplicateIterator : TranslationMemoryIterator
 	{
 		/// <summary>
 		/// Where the iterator stands: the hash of the last group read and the last unit of it.
@@ -45,30 +45,17 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		}
 
 		[DataMember]
-		public int MaxCount { get; set; }
-
-		[DataMember]
-		public bool Forward { get; set; }
-
-		[DataMember]
 		public DuplicateIteratorPosition PositionFrom { get; set; }
 
 		[DataMember]
 		public DuplicateIteratorPosition PositionTo { get; set; }
 
-		[DataMember]
-		public int ProcessedTranslationUnits { get; set; }
-
-		/// <summary>
-		/// The most units a batch reads through the filter; 0 for no limit.
-		/// </summary>
-		[DataMember]
-		public int MaxScan { get; set; }
-
-		[DataMember]
-		public FilterExpression Filter { get; set; }
-
-		[DataMember]
-		public int ScannedTranslationUnits { get; set; }
+		public override void Reset()
+		{
+			PositionFrom = new DuplicateIteratorPosition();
+			PositionTo = new DuplicateIteratorPosition();
+			ProcessedTranslationUnits = 0;
+			ScannedTranslationUnits = 0;
+		}
 	}
 }

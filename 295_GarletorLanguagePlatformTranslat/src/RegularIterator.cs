@@ -7,7 +7,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	/// filter; each call moves the position on.
 	/// </summary>
 	[DataContract]
-	public class RegularIterator
+	public class RegularIterator : TranslationMemoryIterator
 	{
 		public const int DefaultMaxCount = 100;
 
@@ -24,24 +24,6 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		}
 
 		/// <summary>
-		/// The most units a batch returns.
-		/// </summary>
-		[DataMember]
-		public int MaxCount { get; set; }
-
-		/// <summary>
-		/// The most units a batch reads through the filter; 0 for no limit.
-		/// </summary>
-		[DataMember]
-		public int MaxScan { get; set; }
-
-		[DataMember]
-		public bool Forward { get; set; }
-
-		[DataMember]
-		public FilterExpression Filter { get; set; }
-
-		/// <summary>
 		/// The id of the last unit read; the next batch starts after it.
 		/// </summary>
 		[DataMember]
@@ -50,13 +32,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public int PositionTo { get; set; }
 
-		[DataMember]
-		public int ProcessedTranslationUnits { get; set; }
-
-		[DataMember]
-		public int ScannedTranslationUnits { get; set; }
-
-		public void Reset()
+		public override void Reset()
 		{
 			PositionFrom = 0;
 			PositionTo = 0;

@@ -4,10 +4,11 @@ using System.Security.Cryptography;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 using Garletor.TranslationStudio.Plugins.AnyTM.Interfaces;
 
-using Garletor.BestMatchService.TranslationProvider;
+using Garletor.LanguagePlatform;
 
 namespace Garletor.TranslationStudio.Plugins.AnyTM
 {
@@ -83,6 +84,28 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 		{
 			get { return InnerProvider.TranslationMethod; }
 		}
+
+		public bool SupportsTaggedInput => InnerProvider.SupportsTaggedInput;
+
+		public bool SupportsScoring => InnerProvider.SupportsScoring;
+
+		public bool SupportsMultipleResults => InnerProvider.SupportsMultipleResults;
+
+		public bool SupportsFilters => InnerProvider.SupportsFilters;
+
+		public bool SupportsPenalties => InnerProvider.SupportsPenalties;
+
+		public bool SupportsStructureContext => InnerProvider.SupportsStructureContext;
+
+		public bool SupportsDocumentSearches => InnerProvider.SupportsDocumentSearches;
+
+		public bool SupportsPlaceables => InnerProvider.SupportsPlaceables;
+
+		public bool SupportsTranslation => InnerProvider.SupportsTranslation;
+
+		public bool SupportsFuzzySearch => InnerProvider.SupportsFuzzySearch;
+
+		public bool SupportsWordCounts => InnerProvider.SupportsWordCounts;
 
 		/// <summary>
 		/// Prefixing "anytm." to the inner URI changes its scheme, so the factory's scheme test

@@ -36,7 +36,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 
 			// A subsegment-capable inner direction gets the subsegment wrapper, so that capability
 			// stays available.
-			if (InnerProvider.LanguageDirection as ISubsegmentTranslationMemoryLanguageDirection != null)
+			if (InnerProvider.LanguageDirections[0] as ISubsegmentTranslationMemoryLanguageDirection != null)
 			{
 				return new BidiSubsegmentLanguageDirection(this, sourceCul, targetCul);
 			}

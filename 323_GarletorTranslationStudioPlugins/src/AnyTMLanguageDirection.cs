@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
+using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
@@ -49,6 +50,56 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 		public int GetTranslationUnitCount()
 		{
 			return LanguageDirection.GetTranslationUnitCount();
+		}
+
+		public TranslationUnit[] GetTranslationUnits(ref RegularIterator iterator)
+		{
+			return ChangeTranslationUnitLanguages(LanguageDirection.GetTranslationUnits(ref iterator), (CultureInfo)SourceLanguage, (CultureInfo)TargetLanguage);
+		}
+
+		public TranslationUnit[] GetDuplicateTranslationUnits(ref DuplicateIterator iterator)
+		{
+			return ChangeTranslationUnitLanguages(LanguageDirection.GetDuplicateTranslationUnits(ref iterator), (CultureInfo)SourceLanguage, (CultureInfo)TargetLanguage);
+		}
+
+		public TranslationUnit[] PreviewEditTranslationUnitsWithIterator(EditScript editScript, ref RegularIterator iterator)
+		{
+			return ChangeTranslationUnitLanguages(LanguageDirection.PreviewEditTranslationUnitsWithIterator(editScript, ref iterator), (CultureInfo)SourceLanguage, (CultureInfo)TargetLanguage);
+		}
+
+		public virtual int DeleteTranslationUnitsWithIterator(ref RegularIterator iterator)
+		{
+			return LanguageDirection.DeleteTranslationUnitsWithIterator(ref iterator);
+		}
+
+		public virtual int DeleteAllTranslationUnits()
+		{
+			return LanguageDirection.DeleteAllTranslationUnits();
+		}
+
+		public virtual int EditTranslationUnits(EditScript editScript, EditUpdateMode updateMode, PersistentObjectToken[] translationUnitIds)
+		{
+			return LanguageDirection.EditTranslationUnits(editScript, updateMode, translationUnitIds);
+		}
+
+		public virtual int EditTranslationUnitsWithIterator(EditScript editScript, EditUpdateMode updateMode, ref RegularIterator iterator)
+		{
+			return LanguageDirection.EditTranslationUnitsWithIterator(editScript, updateMode, ref iterator);
+		}
+
+		public virtual bool ApplyFieldsToTranslationUnit(FieldValues values, bool overwrite, PersistentObjectToken translationUnitId)
+		{
+			return LanguageDirection.ApplyFieldsToTranslationUnit(values, overwrite, translationUnitId);
+		}
+
+		public virtual int ApplyFieldsToTranslationUnits(FieldValues values, bool overwrite, PersistentObjectToken[] translationUnitIds)
+		{
+			return LanguageDirection.ApplyFieldsToTranslationUnits(values, overwrite, translationUnitIds);
+		}
+
+		public virtual bool ReindexTranslationUnits(ref RegularIterator iterator)
+		{
+			return LanguageDirection.ReindexTranslationUnits(ref iterator);
 		}
 
 		/// <summary>

@@ -2,9 +2,11 @@ using System;
 using System.Globalization;
 using System.Linq;
 
+using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Plugins.AnyTM.Interfaces;
 
@@ -31,6 +33,22 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		_translationProvider = translationProvider;
 		_languagePair = languagePair;
 	}
+
+	public bool CanReverseLanguageDirection => false;
+
+	public SearchResults[] SearchSegments(SearchSettings settings, Segment[] segments) => SearchSegmentsMasked(settings, segments, null);
+
+	public SearchResults SearchTranslationUnit(SearchSettings settings, TranslationUnit translationUnit) => SearchTranslationUnitsMasked(settings, new[] { translationUnit }, null)[0];
+
+	public SearchResults[] SearchTranslationUnits(SearchSettings settings, TranslationUnit[] translationUnits) => SearchTranslationUnitsMasked(settings, translationUnits, null);
+
+	public ImportResult AddTranslationUnit(TranslationUnit translationUnit, ImportSettings settings) => AddTranslationUnitsMasked(new[] { translationUnit }, settings, null)[0];
+
+	public ImportResult[] AddTranslationUnits(TranslationUnit[] translationUnits, ImportSettings settings) => AddTranslationUnitsMasked(translationUnits, settings, null);
+
+	public ImportResult[] AddOrUpdateTranslationUnits(TranslationUnit[] translationUnits, int[] previousTranslationHashes, ImportSettings settings) => AddOrUpdateTranslationUnitsMasked(translationUnits, previousTranslationHashes, settings, null);
+
+	public ImportResult UpdateTranslationUnit(TranslationUnit translationUnit) => UpdateTranslationUnits(new[] { translationUnit })[0];
 
 	public ImportResult[] AddOrUpdateTranslationUnitsMasked(TranslationUnit[] translationUnits, int[] previousTranslationHashes, ImportSettings settings, bool[] mask)
 	{
@@ -110,7 +128,7 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		{
 			return _translationProvider.Settings.LanguagePairs.FirstOrDefault((LanguagePair lp) => languageDirection.Equals(lp)) != null;
 		}
-		if (_translationProvider.Settings.LanguagePairUsage == Garletor.TranslationStudio.Plugins.AnyTM.ServerBased.ServerBasedTMLanguagePairUsage.CompatibleLanguagePairs)
+		if (_translationProvider.Settings.LanguagePairUsage == Garletor.TranslationStudio.Plugins.AnyTM.ServerBased.ServerBasedTMLanguagePairUsage.OnlyCompatibleLanguagePairs)
 		{
 			if (!((CultureInfo)requestedLanguageDirection.SourceCulture).AreCompatible((CultureInfo)languageDirection.SourceCulture) || !((CultureInfo)requestedLanguageDirection.TargetCulture).AreCompatible((CultureInfo)languageDirection.TargetCulture))
 			{

@@ -28,7 +28,7 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 
 	private bool IsCancellationRequested => _cancellationToken.Token.IsCancellationRequested;
 
-	private int TranslationUnitsCount => _translationMemory.LanguageDirection.GetTranslationUnitCount();
+	private int TranslationUnitsCount => _translationMemory.LanguageDirections[0].GetTranslationUnitCount();
 
 	public event EventHandler<ProgressEventArgs> Progress;
 
@@ -67,15 +67,16 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 	private ImportResult[] AddReversedTranslationUnits(TranslationUnit[] tus)
 	{
 		var reversedTranslationUnits = new ReversedTranslationUnits(tus).ToArray(); 
-		return _reversedTranslationMemory.LanguageDirection.AddTranslationUnitsMasked(reversedTranslationUnits, _importSettings, null);
+		return _reversedTranslationMemory.LanguageDirections[0].AddTranslationUnitsMasked(reversedTranslationUnits, _importSettings, null);
 	}
 
 	private void CloneFieldDefinitions()
 	{
-		FieldDefinitionCollection fieldDefinitions = _translationMemory.FieldDefinitions;
+		FieldDefinitions fieldDefinitions = _translationMemory.FieldDefinitions;
 		var clonedFields = from field in fieldDefinitions
-			select field.Clone(); 
-		_reversedTranslationMemory.FieldDefinitions.AddRange(clonedFields);
+			select field.Duplicate(); 
+		foreach (Field field in clonedFields)
+			_reversedTranslationMemory.FieldDefinitions.Add(field);
 	}
 
 	private void CopyAndReverseTranslationUnits(EventHandler<ProgressEventArgs> progressHandler)
@@ -109,9 +110,12 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 		// Languages are swapped here; indexes, recognizers, tokenizer and word-count flags are
 		// copied unchanged.
 		_reversedTranslationMemory = new FileBasedTranslationMemory(reverseFilePath, string.Format(StringResources.ReverseOf, _translationMemory.Description),
-			_translationMemory.LanguageDirection.TargetLanguage, _translationMemory.LanguageDirection.SourceLanguage,
-			_translationMemory.FuzzyIndexes, _translationMemory.Recognizers, _translationMemory.TokenizerFlags,
-			_translationMemory.WordCountFlags, true);
+			_translationMemory.LanguageDirection.TargetCulture, _translationMemory.LanguageDirection.SourceCulture,
+			_translationMemory.FuzzyIndexes, _translationMemory.Recognizers)
+		{
+			TokenizerFlags = _translationMemory.TokenizerFlags,
+			WordCountFlags = _translationMemory.WordCountFlags
+		};
 		CloneFieldDefinitions();
 
 		// Saved after the field definitions are cloned, so imported units can refer to the same
@@ -121,7 +125,7 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 
 	private TranslationUnit[] ReadNext(ref RegularIterator iterator)
 	{
-		return _translationMemory.LanguageDirection.GetTranslationUnits(ref iterator);
+		return _translationMemory.LanguageDirections[0].GetTranslationUnits(ref iterator);
 	}
 
 	private System.Collections.Generic.IEnumerable<TranslationUnit[]> ReadTranslationUnits(int stepSize = 100)

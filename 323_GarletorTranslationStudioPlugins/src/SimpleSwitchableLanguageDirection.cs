@@ -5,6 +5,7 @@ using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 namespace Garletor.TranslationStudio.Plugins.AnyTM
 {

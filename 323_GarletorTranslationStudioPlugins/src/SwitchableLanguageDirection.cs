@@ -5,6 +5,7 @@ using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 namespace Garletor.TranslationStudio.Plugins.AnyTM
 {
@@ -97,6 +98,22 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
             return currentLanguageDirection != null ? currentLanguageDirection.UpdateTranslationUnits(translationUnits) :
                                                       Utils.CreateFakeImportResult(translationUnits);
         }
+
+        public virtual bool CanReverseLanguageDirection => false;
+
+        public SearchResults[] SearchSegments(SearchSettings settings, Segment[] segments) => SearchSegmentsMasked(settings, segments, null);
+
+        public SearchResults SearchTranslationUnit(SearchSettings settings, TranslationUnit translationUnit) => SearchTranslationUnitsMasked(settings, new[] { translationUnit }, null)[0];
+
+        public SearchResults[] SearchTranslationUnits(SearchSettings settings, TranslationUnit[] translationUnits) => SearchTranslationUnitsMasked(settings, translationUnits, null);
+
+        public ImportResult AddTranslationUnit(TranslationUnit translationUnit, ImportSettings settings) => AddTranslationUnitsMasked(new[] { translationUnit }, settings, null)[0];
+
+        public ImportResult[] AddTranslationUnits(TranslationUnit[] translationUnits, ImportSettings settings) => AddTranslationUnitsMasked(translationUnits, settings, null);
+
+        public ImportResult[] AddOrUpdateTranslationUnits(TranslationUnit[] translationUnits, int[] previousTranslationHashes, ImportSettings settings) => AddOrUpdateTranslationUnitsMasked(translationUnits, previousTranslationHashes, settings, null);
+
+        public ImportResult UpdateTranslationUnit(TranslationUnit translationUnit) => UpdateTranslationUnits(new[] { translationUnit })[0];
 
         public CultureCode SourceLanguage { get; private set; }
 

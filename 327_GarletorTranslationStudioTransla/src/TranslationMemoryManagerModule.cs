@@ -9,13 +9,19 @@ using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.Common.TranslationMemory.Helpers;
 using Garletor.TranslationStudio.TranslationMemoryManager.Actions;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
+#if TM_EXPORT_WIZARD
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
+#endif
+#if TM_PUBLIC_VIEW_REGISTRY
 using Garletor.TranslationStudio.TranslationMemoryManager.Public;
+#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 using Garletor.TranslationStudio.TranslationMemoryManager.Settings;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
+#if TM_PUBLIC_VIEW_REGISTRY
 using MideLix.API.TranslationResources.TranslationResults;
+#endif
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager.Conditions;
 using Garletor.Desktop.Platform.Wizard.Framework;
@@ -43,8 +49,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
             // Dialog launching and the TU count license check are held as singletons, so every
             // consumer shares one instance and its state.
+#if TM_MANAGER_DIALOGS
             container.Register<ITMManagementServiceDialogLauncher, TMManagementServiceDialogLauncher>(Lifestyle.Singleton);
+#endif
+#if TU_COUNT_LICENSE_CHECK
 			container.Register<ITuCountLicenseChecker, TuCountLicenseChecker>(Lifestyle.Singleton);
+#endif
 
 			// This must stay a singleton. StartServices starts one instance, and any other
 			// resolution has to get that same started instance.
@@ -52,9 +62,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 			// The export wizard pages all share one TmExportSharedWizardData type. The job request
 			// factory below turns that same data type into the export job.
+#if TM_EXPORT_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmExportSharedWizardData>>(this);
 			// No lifestyle is given here, so the container's default applies to the factory.
 			container.Register<IJobRequestFactory<TmExportSharedWizardData>, ExportJobRequestFactory>();
+#endif
 
 			// One repository factory is shared by all callers.
 			container.Register<ITranslationMemoryRepositoryFactory, TranslationMemoryRepositoryFactory>(Lifestyle.Singleton);
@@ -62,7 +74,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// The listener and the conditions below take the container's default lifestyle. The
 			// view registry is pinned as a singleton because it is also handed to plug-ins.
 			container.Register<IActiveMaintenanceSessionListener, ActiveMaintenanceSessionListener>();
+#if TM_PUBLIC_VIEW_REGISTRY
 			container.Register<ITranslationMemoriesViewRegistry, TranslationMemoriesViewRegistry>(Lifestyle.Singleton);
+#endif
 
 			//condition
 
@@ -83,6 +97,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.Register<IActiveTuIsInPendingChangeListCondition, ActiveTuIsInPendingChangeListCondition>();
 
 
+#if TM_MANAGER_VIEW
 			//view
 			container.AppendCollection<IView, TranslationMemoryManagerView>(Lifestyle.Singleton);
 
@@ -164,6 +179,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 			// Register all settings page category metadata items
 			container.RegisterAll<ISettingsPageCategoryMetadata>(assembly);
+#endif
 		}
 
         /// <summary>
@@ -185,7 +201,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// separate registration. Both sides therefore share the one singleton registry, and
 			// views a plug-in adds through it are the same views the internal code sees.
 			// Resolution is deferred until a plug-in first asks for the registry.
+#if TM_PUBLIC_VIEW_REGISTRY
 			pluginContainer.Register<ITranslationMemoriesViewRegistry>(() => internalContainer.GetInstance<ITranslationMemoriesViewRegistry>(), MideLix.API.Lifestyle.Singleton);
+#endif
 		}
 
         /// <summary>

@@ -92,7 +92,7 @@ namespace Garletor.Language.Tests
 			Assert.Equal(1, importer.Statistics.TotalRead);
 			Assert.Equal(1, direction.GetTranslationUnitCount());
 
-			Assert.Throws<NotSupportedException>(() => importer.Import("document.docx"));
+			Assert.Throws<OneOrMoreFilesNotSupportedException>(() => importer.Import("document.docx"));
 		}
 
 		[Fact]

@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+using System.Linq;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Plugins.AnyTM.Interfaces;
@@ -8,11 +10,17 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM.ServerBased
 	/// This wraps a server memory so that it can answer for any language direction, with the
 	/// wrapper settings deciding which inner directions are searched.
 	/// </summary>
-	public class AnyServerBasedTMProvider: AbstractAnyTMTranslationMemory, IAnyServerBasedTMProvider
+	public class AnyServerBasedTMProvider: AbstractAnyTMTranslationMemory, IAnyServerBasedTMProvider, ICompoundTranslationProvider
 	{
 		public AnyServerBasedTMProviderSettings Settings { get; set; }
 
 		public bool ExcludeExactLanguage { get; set; }
+
+		/// <summary>
+		/// The language directions the server memory holds, which the compound direction picks from.
+		/// </summary>
+		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections =>
+			new ReadOnlyCollection<LanguagePair>(InnerTm.LanguageDirections.Select(ld => new LanguagePair(ld.SourceLanguage, ld.TargetLanguage)).ToList());
 
 		public AnyServerBasedTMProvider(ITranslationMemory tm, AnyServerBasedTMProviderSettings settings)
 			: base(tm)

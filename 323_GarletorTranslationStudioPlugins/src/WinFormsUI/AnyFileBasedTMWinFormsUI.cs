@@ -1,6 +1,7 @@
 using System;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.LanguagePlatform.TranslationMemory;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 namespace Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI
 {

@@ -3,7 +3,6 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions
 {

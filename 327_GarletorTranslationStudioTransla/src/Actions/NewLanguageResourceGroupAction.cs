@@ -5,7 +5,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions
 {

@@ -2,7 +2,6 @@ using System;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions;
 using System.Drawing;
 using System.Collections.Generic;
 using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;

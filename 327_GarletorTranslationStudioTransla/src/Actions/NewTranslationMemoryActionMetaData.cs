@@ -1,7 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions;
 using System;
 using System.Drawing;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Garletor.Desktop.Platform;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.TranslationMemoryManager.Factories;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions
 {

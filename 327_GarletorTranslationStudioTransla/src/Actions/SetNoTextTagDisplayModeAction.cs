@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions
 {

@@ -1,0 +1,163 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
+
+namespace Garletor.TranslationStudio.TranslationMemoryManager
+{
+	/// <summary>
+	/// A file-based memory in the translation memory manager, with its one language direction. Its properties
+	/// dialog (the property pages' controls are in no part) and maintenance sessions are not in the build yet:
+	/// those members throw <see cref="NotSupportedException"/>, and the actions that call them are left out.
+	/// </summary>
+	internal class FileBasedTranslationMemoryManagementObject : IFileBasedTranslationMemoryManagementObject, IRemoveableManagementObject
+	{
+		private readonly ITranslationMemoryInfo _repositoryInfo;
+		private readonly ITranslationMemoryRepository _repository;
+		private readonly TranslationMemoryManagementService _service;
+		private TranslationMemoryLanguageDirectionManagementObject[] _languageDirections;
+
+		public FileBasedTranslationMemoryManagementObject(FileBasedTranslationMemory translationMemory, ITranslationMemoryInfo repositoryInfo,
+			ITranslationMemoryRepository repository, TranslationMemoryManagementService service)
+		{
+			TranslationMemory = translationMemory;
+			_repositoryInfo = repositoryInfo;
+			_repository = repository;
+			_service = service;
+			_languageDirections = CreateLanguageDirections();
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		public FileBasedTranslationMemory TranslationMemory { get; private set; }
+
+		ITranslationMemory ITranslationMemoryManagementObject.TranslationMemory => TranslationMemory;
+
+		public string Name => TranslationMemory.Name;
+
+		public string Description => TranslationMemory.Description;
+
+		public Uri Uri => TranslationMemory.Uri;
+
+		public Icon Icon => ImageResources.TranslationMemory;
+
+		public ITranslationMemoryLanguageDirectionManagementObject[] LanguageDirections => _languageDirections;
+
+		/// <summary>
+		/// A file-based memory has one language direction, which is what is opened for maintenance.
+		/// </summary>
+		public ITranslationMemoryLanguageDirectionManagementObject MaintenanceObject => _languageDirections.FirstOrDefault();
+
+		/// <summary>
+		/// The memory's fields, with the items of its picklists.
+		/// </summary>
+		public FieldDefinitionCollection TmFields
+		{
+			get
+			{
+				var fields = new FieldDefinitionCollection();
+				foreach (Field tmField in TranslationMemory.FieldDefinitions)
+				{
+					var definition = new FieldDefinition(tmField.Name, tmField.ValueType);
+					if (tmField is PicklistField picklistField && picklistField.Picklist != null)
+					{
+						foreach (PicklistItem item in picklistField.Picklist)
+						{
+							definition.PicklistItems.Add(new PicklistItemDefinition(item.Name));
+						}
+					}
+					fields.Add(definition);
+				}
+				return fields;
+			}
+		}
+
+		public void OpenForMaintenance()
+		{
+			MaintenanceObject.OpenForMaintenance();
+		}
+
+		public void OpenForMaintenance(ITranslationMemoryLanguageDirection languageDirection)
+		{
+			GetLanguageDirectionManagementObject(languageDirection).OpenForMaintenance();
+		}
+
+		public bool HasOpenSessions()
+		{
+			return _languageDirections.Any(ld => ld.IsOpenForMaintenance);
+		}
+
+		/// <summary>
+		/// No maintenance session can be open yet (see <see cref="TranslationMemoryLanguageDirectionManagementObject"/>),
+		/// so there is none to close.
+		/// </summary>
+		public bool CloseAllSessions(bool forceClose)
+		{
+			return !HasOpenSessions();
+		}
+
+		/// <summary>
+		/// Rebuilds the fuzzy indexes of every unit, batch by batch.
+		/// </summary>
+		public bool Reindex()
+		{
+			ITranslationMemoryLanguageDirection languageDirection = TranslationMemory.LanguageDirections[0];
+			var iterator = new RegularIterator();
+			while (languageDirection.ReindexTranslationUnits(ref iterator))
+			{
+			}
+			return true;
+		}
+
+		public bool RecomputeStatistics()
+		{
+			throw new NotSupportedException("Recomputing the fuzzy index statistics waits on the statistics members of the file-based memory (204), which it does not have.");
+		}
+
+		/// <summary>
+		/// Opens the memory's file again, so that what another program changed in it shows.
+		/// </summary>
+		public void RefreshTranslationMemory()
+		{
+			TranslationMemory = new FileBasedTranslationMemory(TranslationMemory.FilePath);
+			_languageDirections = CreateLanguageDirections();
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(TranslationMemory)));
+		}
+
+		public ITranslationMemoryLanguageDirectionManagementObject GetLanguageDirectionManagementObject(ITranslationMemoryLanguageDirection languageDirection)
+		{
+			return _languageDirections.FirstOrDefault(ld => Equals(ld.LanguageDirection.SourceLanguage, languageDirection.SourceLanguage)
+				&& Equals(ld.LanguageDirection.TargetLanguage, languageDirection.TargetLanguage));
+		}
+
+		/// <summary>
+		/// Takes the memory off the manager's list; its file stays.
+		/// </summary>
+		public void Remove()
+		{
+			_service.Remove(this);
+		}
+
+		public void ShowPropertiesDialog(IWin32Window ownerWindow)
+		{
+			ShowPropertiesDialog(ownerWindow, false);
+		}
+
+		public void ShowPropertiesDialog(IWin32Window ownerWindow, bool readOnly)
+		{
+			throw new NotSupportedException("The memory's properties dialog waits on its pages' controls, which no part holds.");
+		}
+
+		private TranslationMemoryLanguageDirectionManagementObject[] CreateLanguageDirections()
+		{
+			return TranslationMemory.LanguageDirections
+				.Select(ld => new TranslationMemoryLanguageDirectionManagementObject(this, ld, _repositoryInfo, _repository))
+				.ToArray();
+		}
+	}
+}

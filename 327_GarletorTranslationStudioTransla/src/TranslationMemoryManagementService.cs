@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
+using ITranslationMemoryInfo = Garletor.TranslationStudio.TranslationMemoryManager.Repository.ITranslationMemoryInfo;
+using Garletor.TranslationStudio.TranslationMemoryManager.Settings;
+
+namespace Garletor.TranslationStudio.TranslationMemoryManager
+{
+	/// <summary>
+	/// The translation memory manager's service: the memories it lists, kept in the manager's repository from
+	/// one start of the program to the next, and opened again when the service starts (file-based memories
+	/// whose file is still there), with the user's maintenance view settings.
+	/// The wizards and dialogs that create memories and language resource groups and pick server memories are
+	/// not in the build yet (the dialog launcher's server memory dialogs, the server memory wizard data and
+	/// the file-based language resources template are in no part), nor are the manager's view and its
+	/// maintenance sessions: those members throw <see cref="NotSupportedException"/> or have none to give, and
+	/// the actions that call them are left out. A memory is created by the creation wizard's job
+	/// (<see cref="TranslationMemoryWizard.FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>).
+	/// </summary>
+	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
+	{
+		private readonly ITranslationMemoryRepositoryFactory _repositoryFactory;
+		private readonly IUserSettingsService _userSettingsService;
+		private readonly List<ITranslationMemoryManagementObject> _translationMemories = new List<ITranslationMemoryManagementObject>();
+		private readonly List<ILanguageResourceGroupTemplateManagementObject> _languageResourceGroups = new List<ILanguageResourceGroupTemplateManagementObject>();
+		private readonly List<IMaintenanceSession> _maintenanceSessions = new List<IMaintenanceSession>();
+		private ITranslationMemoryRepository _repository;
+
+		public TranslationMemoryManagementService(ITranslationMemoryRepositoryFactory repositoryFactory, IUserSettingsService userSettingsService)
+		{
+			_repositoryFactory = repositoryFactory;
+			_userSettingsService = userSettingsService;
+		}
+
+		/// <summary>
+		/// Never raised yet: no maintenance session can be opened (see <see cref="ActiveMaintenanceSession"/>).
+		/// </summary>
+		public event EventHandler ActiveMaintenanceSessionChanged;
+
+		/// <summary>
+		/// Maintenance sessions wait on the translation unit grid of the editor API, which no part holds, so none
+		/// is open.
+		/// </summary>
+		public IMaintenanceSession ActiveMaintenanceSession => null;
+
+		public MaintenanceSessionCollection MaintenanceSessions => new MaintenanceSessionCollection(_maintenanceSessions);
+
+		public ITranslationMemoryMaintenanceSettings MaintenanceSettings =>
+			_userSettingsService.UserSettings.GetSettingsGroup<TranslationMemoryMaintenanceSettings>();
+
+		/// <summary>
+		/// The manager's view (its explorer and view parts) is in no part, so there is none.
+		/// </summary>
+		public ITranslationMemoryManagerView TranslationMemoryManagerView => null;
+
+		public TranslationMemoryManagementObjectCollection TranslationMemories => new TranslationMemoryManagementObjectCollection(_translationMemories);
+
+		public LanguageResourceGroupManagementObjectCollection LanguageResourceGroups => new LanguageResourceGroupManagementObjectCollection(_languageResourceGroups);
+
+		private ITranslationMemoryRepository Repository => _repository ?? (_repository = _repositoryFactory.OpenTranslationMemoryRepository());
+
+		/// <summary>
+		/// Opens the file-based memories the repository lists whose files are still there.
+		/// </summary>
+		protected override void OnStart()
+		{
+			foreach (ITranslationMemoryInfo info in Repository.TranslationMemories.ToList())
+			{
+				if (info.FilePath != null && File.Exists(info.FilePath) && TranslationMemories[info.Uri] == null)
+				{
+					_translationMemories.Add(new FileBasedTranslationMemoryManagementObject(new FileBasedTranslationMemory(info.FilePath), info, Repository, this));
+				}
+			}
+		}
+
+		protected override void OnStop()
+		{
+			_repository?.Save();
+		}
+
+		/// <summary>
+		/// The manager's entry of the memory, added when it is a file-based memory not listed yet; null for
+		/// another memory the manager does not list.
+		/// </summary>
+		public ITranslationMemoryManagementObject GetTranslationMemoryManagementObject(ITranslationMemory translationMemory)
+		{
+			ITranslationMemoryManagementObject existing = TranslationMemories[translationMemory.Uri];
+			if (existing != null || !(translationMemory is FileBasedTranslationMemory fileBasedTranslationMemory))
+			{
+				return existing;
+			}
+			return Add(fileBasedTranslationMemory);
+		}
+
+		/// <summary>
+		/// Opens the memory in the file and lists it (and keeps it in the repository); a memory listed already is
+		/// given back as it is.
+		/// </summary>
+		public ITranslationMemoryManagementObject OpenFileBasedTranslationMemory(string filePath)
+		{
+			ITranslationMemoryManagementObject existing = TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(filePath)];
+			if (existing != null)
+			{
+				return existing;
+			}
+			if (!File.Exists(filePath))
+			{
+				throw new FileNotFoundException(string.Format(StringResources.OpenTranslationMemory_FileNotFound, filePath), filePath);
+			}
+			return Add(new FileBasedTranslationMemory(filePath));
+		}
+
+		/// <summary>
+		/// Takes the memory off the manager's list and out of its repository; its file stays.
+		/// </summary>
+		internal void Remove(ITranslationMemoryManagementObject translationMemory)
+		{
+			if (_translationMemories.Remove(translationMemory))
+			{
+				Repository.RemoveTranslationMemory(translationMemory.Uri);
+				Repository.Save();
+			}
+		}
+
+		private ITranslationMemoryManagementObject Add(FileBasedTranslationMemory translationMemory)
+		{
+			ITranslationMemoryInfo info = Repository.AddTranslationMemory(translationMemory.Uri);
+			Repository.Save();
+			var managementObject = new FileBasedTranslationMemoryManagementObject(translationMemory, info, Repository, this);
+			_translationMemories.Add(managementObject);
+			return managementObject;
+		}
+
+		public bool CloseAllMaintenanceSessions(ITranslationMemoryManagementObject translationMemory, bool force)
+		{
+			return translationMemory.CloseAllSessions(force);
+		}
+
+		public IEnumerable<ITranslationMemory> SelectServerBasedTranslationMemoryList(LanguagePair[] languagePairs)
+		{
+			throw NotInTheBuild("the server memory selection dialog");
+		}
+
+		public ITranslationMemoryManagementObject CreateTranslationMemory(bool allowOverwrite)
+		{
+			throw NotInTheBuild("the translation memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateTranslationMemory(CultureInfo sourceLanguage, CultureInfo targetLanguage, bool canChangeLanguages, bool allowOverwrite)
+		{
+			throw NotInTheBuild("the translation memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateTranslationMemory(ILanguageDirection[] languageDirections, bool allowOverwrite)
+		{
+			throw NotInTheBuild("the translation memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateTranslationMemory(ITranslationMemoryLanguageDirectionManagementObject fromLanguageDirection)
+		{
+			throw NotInTheBuild("the translation memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(Uri serverUri, string organizationPath)
+		{
+			throw NotInTheBuild("the server memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(CultureInfo sourceLanguage, CultureInfo targetLanguage, Uri serverUri, string organizationPath)
+		{
+			throw NotInTheBuild("the server memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(ILanguageDirection[] languageDirections, Uri serverUri, string organizationPath)
+		{
+			throw NotInTheBuild("the server memory creation wizard");
+		}
+
+		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(ITranslationMemoryLanguageDirectionManagementObject fromLanguageDirection)
+		{
+			throw NotInTheBuild("the server memory creation wizard");
+		}
+
+		public ILanguageResourceGroupTemplateManagementObject CreateLanguageResourceGroup()
+		{
+			throw NotInTheBuild("the language resource group dialog");
+		}
+
+		public ILanguageResourceGroupTemplateManagementObject OpenLanguageResourceGroup(string filePath)
+		{
+			throw NotInTheBuild("the file-based language resources template");
+		}
+
+		public void OpenLanguageResourceGroups()
+		{
+			throw NotInTheBuild("the file-based language resources template");
+		}
+
+		private static NotSupportedException NotInTheBuild(string what)
+		{
+			return new NotSupportedException(what + " of the translation memory manager is not in the build: the dialog launcher's dialogs, the server memory wizard data and the file-based language resources template are in no part.");
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Xunit;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
+
+namespace Garletor.TranslationMemoryManager.Tests
+{
+	/// <summary>
+	/// AnyTM as a project's cascade opens it: its address ("anytm." before the memory's) goes to the translation
+	/// provider factory the plug-in registry gives for it, which opens the memory through the factory of its own
+	/// address.
+	/// </summary>
+	public class AnyTmTests
+	{
+		private static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");
+		private static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
+
+		[Fact]
+		public void AGermanToEnglishLookupIsAnsweredFromAnEnglishToGermanMemoryThroughItsReverseCopy()
+		{
+			_ = ManagerPlatform.Container;
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "printers.sdltm");
+			var memory = new FileBasedTranslationMemory(path, "printer manuals", En, De, FuzzyIndexes.SourceWordBased | FuzzyIndexes.TargetWordBased,
+				BuiltinRecognizers.RecognizeAll);
+			var source = new Segment(En);
+			source.Add("Open the cover of the printer.");
+			var target = new Segment(De);
+			target.Add("Öffnen Sie die Abdeckung des Druckers.");
+			memory.LanguageDirections[0].AddTranslationUnit(new TranslationUnit(source, target), new ImportSettings());
+
+			var uri = new Uri("anytm." + memory.Uri.AbsoluteUri);
+			ITranslationProvider anyTm = TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, null);
+			var query = new Segment(De);
+			query.Add("Öffnen Sie die Abdeckung des Druckers.");
+			SearchResults results = anyTm.GetLanguageDirection(new LanguagePair(De, En)).SearchSegment(new SearchSettings(), query);
+
+			SearchResult best = results.Results.First();
+			Assert.Equal("Open the cover of the printer.", best.MemoryTranslationUnit.TargetSegment.ToPlain());
+			Assert.Equal(En, best.MemoryTranslationUnit.TargetSegment.Culture);
+			Assert.Equal(100, best.ScoringResult.Match);
+			Assert.True(File.Exists(Path.ChangeExtension(path, ".anytmreverse.sdltm")));
+		}
+	}
+}

@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Threading;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager;
+using Xunit;
+
+namespace Garletor.TranslationMemoryManager.Tests
+{
+	/// <summary>
+	/// The platform as the program starts it (its job service, which the program's bootstrapper publishes) with the
+	/// translation memory manager's module, started once; the user's data (the manager's repository) in a folder of
+	/// the tests' own.
+	/// </summary>
+	internal static class ManagerPlatform
+	{
+		private static readonly Lazy<IContainer> Started = new Lazy<IContainer>(Start);
+
+		public static IContainer Container => Started.Value;
+
+		public static ITranslationMemoryManagementService Service => Container.GetInstance<ITranslationMemoryManagementService>();
+
+		public static string NewFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "TranslationMemoryManagerTests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			return folder;
+		}
+
+		private static IContainer Start()
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewFolder());
+			// The plug-in manifests go beside the program's assemblies as the test runner loads them (its shadow
+			// copies), where the platform looks for the installed plug-ins.
+			string plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
+			string manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
+			Directory.CreateDirectory(plugins);
+			if (!string.Equals(Path.GetFullPath(plugins), Path.GetFullPath(manifests)))
+			{
+				foreach (string manifest in Directory.GetFiles(manifests))
+				{
+					File.Copy(manifest, Path.Combine(plugins, Path.GetFileName(manifest)), true);
+				}
+			}
+			Directory.CreateDirectory(Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
+			var container = new SimpleInjectorContainerWrapper();
+			new PlatformModule().Initialize(container);
+			var module = new TranslationMemoryManagerModule();
+			module.Initialize(container);
+			// The default file type manager, which the project management module registers in the program.
+			container.Register<IDefaultFilterManagerProvider>(() => new DefaultFilterManagerProvider(), Lifestyle.Singleton);
+			StudioPluginManager.SetPluginRegistryAtAPI(container);
+			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			module.StartServices(container);
+			return container;
+		}
+
+		/// <summary>
+		/// Runs the requests as a wizard's job page does and waits for the job; its end is reported on the thread
+		/// that started it, as on the program's window thread.
+		/// </summary>
+		public static IJob Run(string name, params IJobRequest[] requests)
+		{
+			IJob job = Container.GetInstance<IJobService>().ScheduleCompoundJob(name, requests);
+			WaitUntil(() => job.IsFinished);
+			return job;
+		}
+
+		public static void WaitUntil(Func<bool> condition)
+		{
+			for (int i = 0; i < 1200 && !condition(); i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.True(condition());
+		}
+
+		private class DefaultFilterManagerProvider : IDefaultFilterManagerProvider
+		{
+			public IFileTypeManager DefaultFilterManager { get; } = DefaultFileTypeManager.CreateInstance(false);
+		}
+	}
+}

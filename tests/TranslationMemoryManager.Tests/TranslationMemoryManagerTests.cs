@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
+using Xunit;
+
+namespace Garletor.TranslationMemoryManager.Tests
+{
+	/// <summary>
+	/// A file-based memory made, filled and searched in the translation memory manager through the jobs its
+	/// wizards and its maintenance view run.
+	/// </summary>
+	public class TranslationMemoryManagerTests
+	{
+		private static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");
+		private static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
+
+		private const string Tmx = "<?xml version=\"1.0\"?><tmx version=\"1.4\"><header srclang=\"en-US\" creationtool=\"x\" datatype=\"xml\" "
+			+ "segtype=\"sentence\" adminlang=\"en\" o-tmf=\"x\"/><body>"
+			+ "<tu><tuv xml:lang=\"en-US\"><seg>Open the cover.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Öffnen Sie die Abdeckung.</seg></tuv></tu>"
+			+ "<tu><tuv xml:lang=\"en-US\"><seg>Switch off the printer.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Schalten Sie den Drucker aus.</seg></tuv></tu>"
+			+ "<tu><tuv xml:lang=\"en-US\"><seg>Close the cover.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Schließen Sie die Abdeckung.</seg></tuv></tu>"
+			+ "</body></tmx>";
+
+		private static FileBasedTranslationMemoryWizardData WizardData(string folder, string name)
+		{
+			return new FileBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+			{
+				Name = name,
+				Description = "printer manuals",
+				Location = folder,
+				SourceLanguage = En,
+				TargetLanguage = De
+			};
+		}
+
+		private static ITranslationMemoryLanguageDirectionManagementObject ImportedMemory()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			new FileBasedTranslationMemory(Path.Combine(folder, "manuals.sdltm"), "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			ITranslationMemoryLanguageDirectionManagementObject direction =
+				ManagerPlatform.Service.OpenFileBasedTranslationMemory(Path.Combine(folder, "manuals.sdltm")).LanguageDirections.Single();
+			string tmx = Path.Combine(folder, "manuals.tmx");
+			File.WriteAllText(tmx, Tmx);
+			var data = new ImportWizardData(direction) { ImportFiles = new[] { tmx } };
+			IJob job = ManagerPlatform.Run("Import", new ImportJobRequest(data, tmx, 0));
+			Assert.Equal(JobStatus.Completed, job.Status);
+			Assert.Equal(3, data.ImportStatistics[0].TotalImported);
+			return direction;
+		}
+
+		[Fact]
+		public void TheCreationWizardsJobMakesTheMemoryInItsFileAndTheManagerListsIt()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			FileBasedTranslationMemoryWizardData data = WizardData(folder, "printers");
+			data.CreateCharacterBasedIndices = true;
+			data.Fields.Add(new FieldDefinition("Client", FieldValueType.SingleString));
+
+			IJob job = ManagerPlatform.Run("Create TM", new FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest(data));
+
+			Assert.Equal(JobStatus.Completed, job.Status);
+			var created = Assert.IsAssignableFrom<IFileBasedTranslationMemoryManagementObject>(data.TranslationMemory);
+			Assert.Same(created, ManagerPlatform.Service.TranslationMemories[created.Uri]);
+			var memory = new FileBasedTranslationMemory(Path.Combine(folder, "printers.sdltm"));
+			Assert.Equal("printer manuals", memory.Description);
+			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
+			Assert.True((memory.FuzzyIndexes & FuzzyIndexes.SourceCharacterBased) != 0);
+			Assert.Equal(new[] { "Client" }, memory.FieldDefinitions.Select(f => f.Name));
+		}
+
+		[Fact]
+		public void TheCreationJobReplacesAMemoryInItsFileOnlyWhenTheWizardAllowsIt()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			ManagerPlatform.Run("Create TM", new FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest(WizardData(folder, "twice")));
+
+			FileBasedTranslationMemoryWizardData again = WizardData(folder, "twice");
+			again.Description = "second";
+			Assert.Equal(JobStatus.Failed, ManagerPlatform.Run("Create TM", new FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest(again)).Status);
+			again.AllowOverwrite = true;
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.Run("Create TM", new FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest(again)).Status);
+
+			Assert.Equal("second", new FileBasedTranslationMemory(Path.Combine(folder, "twice.sdltm")).Description);
+			Assert.Single(ManagerPlatform.Service.TranslationMemories, tm => tm.Uri == again.TranslationMemory.Uri);
+		}
+
+		[Fact]
+		public void TheImportJobFillsTheMemoryFromATmxFile()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+
+			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
+		}
+
+		[Fact]
+		public void TheSearchersJobHandsTheUnitsTheFilterLetsThroughToTheView()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var view = new ResultsView();
+			var searcher = new RegularTmSearcher(direction, view, ManagerPlatform.Container.GetInstance<IEventAggregator>(),
+				ManagerPlatform.Container.GetInstance<IJobService>());
+			searcher.Filter = FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions);
+
+			searcher.SearchFirstPage();
+
+			ManagerPlatform.WaitUntil(() => view.Pages.Count == 1 || view.Errors.Count > 0);
+			Assert.Empty(view.Errors);
+			Assert.Equal(new[] { "Open the cover.", "Close the cover." }, view.Pages[0].Select(tu => tu.SourceSegment.ToPlain()));
+			Assert.True(searcher.IsFirstPage);
+		}
+
+		[Fact]
+		public void AMemoryOpenedInTheManagerIsListedAgainWithItsSavedFiltersWhenTheManagerStartsNextTime()
+		{
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "kept.sdltm");
+			new FileBasedTranslationMemory(path, "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			ITranslationMemoryLanguageDirectionManagementObject direction =
+				ManagerPlatform.Service.OpenFileBasedTranslationMemory(path).LanguageDirections.Single();
+			INamedTmFilter filter = direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", null), true);
+			direction.SaveFilter(filter);
+
+			var nextStart = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>());
+			nextStart.Start();
+
+			ITranslationMemoryManagementObject kept = nextStart.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)];
+			INamedTmFilter keptFilter = kept.LanguageDirections.Single().AvailableFilters.Single(f => f.Name == "covers");
+			Assert.Equal(filter.Expression.ToString(), keptFilter.Expression.ToString());
+			Assert.False(keptFilter.IsDirty);
+		}
+
+		private class ResultsView : ISearchResultsDisplayer
+		{
+			public List<TranslationUnit[]> Pages { get; } = new List<TranslationUnit[]>();
+
+			public List<System.Exception> Errors { get; } = new List<System.Exception>();
+
+			public bool DisplaySearchResults(TranslationUnit[] tus, bool isInitialSearch)
+			{
+				Pages.Add(tus);
+				return true;
+			}
+
+			public void ShowError(System.Exception exception)
+			{
+				Errors.Add(exception);
+			}
+		}
+	}
+}
