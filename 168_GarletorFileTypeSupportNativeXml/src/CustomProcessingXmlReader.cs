@@ -30,6 +30,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             if (result && _reader.NodeType == XmlNodeType.Element)
             {
                 NumberOfElements++;
+                KeepNamespaceDeclarations();
                 if (!HasDefaultNamespace && _reader.Prefix.Length == 0 && _reader.NamespaceURI.Length > 0)
                 {
                     HasDefaultNamespace = true;
@@ -41,6 +42,28 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The prefixes the element declares stay known to the namespace manager after the document is read, so that
+        /// the XPath selectors of the rules can use them.
+        /// </summary>
+        private void KeepNamespaceDeclarations()
+        {
+            var custom = _namespaceManager as CustomXmlNamespaceManager;
+            if (custom == null || !_reader.MoveToFirstAttribute())
+            {
+                return;
+            }
+            do
+            {
+                if (_reader.Prefix == "xmlns")
+                {
+                    custom.AddDocumentNamespace(_reader.LocalName, _reader.Value);
+                }
+            }
+            while (_reader.MoveToNextAttribute());
+            _reader.MoveToElement();
         }
 
         public override XmlNodeType NodeType => _reader.NodeType;

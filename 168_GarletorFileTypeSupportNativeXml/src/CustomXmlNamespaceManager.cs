@@ -85,6 +85,17 @@ namespace Garletor.FileTypeSupport.Native.Xml
             _namespaceList.Clear();
         }
 
+        /// <summary>
+        /// A prefix the document declares; the namespaces the settings give keep their place.
+        /// </summary>
+        internal void AddDocumentNamespace(string prefix, string uri)
+        {
+            if (!_customNamespaces.ContainsKey(prefix))
+            {
+                _customNamespaces[prefix] = uri;
+            }
+        }
+
         internal void SetCustomNamespace(string prefix, string uri)
         {
             _customNamespaces[prefix] = uri;

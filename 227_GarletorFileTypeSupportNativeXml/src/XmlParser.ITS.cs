@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Framework.AdministrationApi;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 
 namespace Garletor.FileTypeSupport.Native.Xml
@@ -23,7 +22,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
         protected override void BeforeParsing()
         {
             //load its namespaces and rules
-            _ItsFileImporter = new ItsFileImporter(XmlFilePath, null);
+            _ItsFileImporter = new ItsFileImporter(XmlFilePath);
             // Importer problems are reported as a warning only; parsing continues with whatever
             // rules were loaded.
             if (_ItsFileImporter.ErrorString != null && _ItsFileImporter.ErrorString.Length > 0)
@@ -196,7 +195,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             {
                 bool isLocked = false;
                 XmlContextProperties xmlContextProperties = null;
-                Framework.Formatting.IFormatting documentDefaultFormatting = null;
+                Framework.Formatting.IFormattingGroup documentDefaultFormatting = null;
                 XmlParserRuleAdvancedTagProperties advancedTagProps = null;
 
                 bool translateChanged = false;
@@ -461,16 +460,16 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             // after it returns to the outer context.
                             Framework.NativeApi.IContextInfo contextInfo = PropertiesFactory.CreateContextInfo("garletor:cdata");
 
-                            Framework.Formatting.IFormatting formatting = new Framework.Formatting.Formatting();
+                            Framework.Formatting.IFormattingGroup formatting = new Framework.Core.Utilities.Formatting.FormattingGroup();
                             Framework.Formatting.Bold boldProperty = new Framework.Formatting.Bold(true);
 
                             formatting.Add(boldProperty);
 
                             contextInfo.DefaultFormatting = formatting;
-                            contextInfo.DisplayCode = Framework.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Code;
-                            contextInfo.DisplayColor = Framework.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Color;
-                            contextInfo.Description = Framework.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Description;
-                            contextInfo.DisplayName = Framework.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Name;
+                            contextInfo.DisplayCode = Framework.Core.Utilities.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Code;
+                            contextInfo.DisplayColor = Framework.Core.Utilities.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Color;
+                            contextInfo.Description = Framework.Core.Utilities.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Description;
+                            contextInfo.DisplayName = Framework.Core.Utilities.NativeApi.StandardContextTypes.StandardContextData["garletor:cdata"].Name;
                             contextInfo.Purpose = Framework.NativeApi.ContextPurpose.Information;
 
                             Framework.NativeApi.IContextProperties contextProps = PropertiesFactory.CreateContextProperties();

@@ -343,12 +343,12 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         // A fragment may have several top-level elements. Wrapping it in one root
                         // gives the DOM the single document element it needs.
                         XmlNode sdlroot = _XmlDocument.CreateElement("sdlroot");
-                        sdlroot.InnerXml = navigator.OuterXml;
+                        sdlroot.InnerXml = OuterXmlAsRead(navigator);
                         _XmlDocument.AppendChild(sdlroot);
                     }
                     else
                     {
-                        _XmlDocument.InnerXml = navigator.OuterXml;
+                        _XmlDocument.InnerXml = OuterXmlAsRead(navigator);
                     }
                     
                     // use them this element counter for
@@ -368,6 +368,20 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     base.BeforeParsing();
                 }
             }
+        }
+
+        /// <summary>
+        /// The navigator's XML as it was read: its OuterXml indents element content, which would add text to the
+        /// document.
+        /// </summary>
+        private static string OuterXmlAsRead(XPathNavigator navigator)
+        {
+            StringWriter text = new StringWriter(CultureInfo.InvariantCulture);
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true, ConformanceLevel = ConformanceLevel.Auto }))
+            {
+                navigator.WriteSubtree(writer);
+            }
+            return text.ToString();
         }
 
         private void OutputDefaultFilterMessage()
@@ -1812,7 +1826,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             // For a declaration whose index is 0, the cut simply starts at 0.
             while (startIndex > 0 && !foundWhitespace)
             {
-                switch (processString[startIndex])
+                switch (processString[startIndex - 1])
                 {
                     case '\t':
                     case '\n':

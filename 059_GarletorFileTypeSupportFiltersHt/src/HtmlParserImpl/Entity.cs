@@ -15,7 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.HtmlParserImpl
         public int Position { get; set; }
 
         /// <summary>
-        /// The text of a text, comment or script entity as it stands in the document.
+        /// The entity as it stands in the document: the text of a text, comment or script entity, the markup of a tag.
         /// </summary>
         public string Content { get; set; }
 

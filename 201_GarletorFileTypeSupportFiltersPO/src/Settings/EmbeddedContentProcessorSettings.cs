@@ -16,6 +16,16 @@ namespace Garletor.FileTypeSupport.Filters.PO.Settings
             get { return true; }
         }
 
+        protected override List<string> DefaultStructureInfos
+        {
+            get { return GetDefaultContexts(); }
+        }
+
+        protected override List<MatchRule> DefaultMatchRules
+        {
+            get { return GetDefaultRules(); }
+        }
+
         public EmbeddedContentProcessorSettings()
         {
             ResetToDefaults();

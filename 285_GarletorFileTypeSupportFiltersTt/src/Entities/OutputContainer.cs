@@ -20,6 +20,8 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Entities
         private readonly Stack<IAbstractMarkupDataContainer> _sourceContainers = new Stack<IAbstractMarkupDataContainer>();
         private readonly Stack<IAbstractMarkupDataContainer> _targetContainers = new Stack<IAbstractMarkupDataContainer>();
         private IParagraphUnit _currentParagraphUnit;
+        private IAbstractMarkupData _lastSourceItem;
+        private IAbstractMarkupData _lastTargetItem;
 
         public OutputContainer(IDocumentItemFactory documentItemFactory, IPropertiesFactory propertiesFactory, IBilingualContentHandler outputContentHandler, IParserSettings parserSettings)
         {
@@ -34,8 +36,10 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Entities
         public void AddTagToCurrentContainer(IAbstractMarkupData tagToBeAdded)
         {
             EnsureParagraphUnit();
-            _sourceContainers.Peek().Add(tagToBeAdded);
-            _targetContainers.Peek().Add((IAbstractMarkupData)tagToBeAdded.Clone());
+            _lastSourceItem = tagToBeAdded;
+            _lastTargetItem = (IAbstractMarkupData)tagToBeAdded.Clone();
+            _sourceContainers.Peek().Add(_lastSourceItem);
+            _targetContainers.Peek().Add(_lastTargetItem);
         }
 
         public void AddTagPairToCurrentContainer(ITagPair tagPair)
@@ -91,15 +95,26 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Entities
         }
 
         /// <summary>
-        /// Text under df formatting is put inside a tag pair that carries the formatting.
+        /// Text under df formatting is put inside a tag pair that carries the formatting; the copy of the item this
+        /// container added to the target gets one too.
         /// </summary>
         public void UpdateFormattingForCurrentText(IAbstractMarkupData tagToBeAdded, IFormattingGroup actualFormatting)
         {
-            var parent = tagToBeAdded.Parent;
-            if (actualFormatting == null || actualFormatting.Count == 0 || parent == null)
+            if (actualFormatting == null || actualFormatting.Count == 0 || tagToBeAdded.Parent == null)
             {
                 return;
             }
+
+            WrapInFormattingTagPair(tagToBeAdded, actualFormatting);
+            if (ReferenceEquals(tagToBeAdded, _lastSourceItem) && _lastTargetItem.Parent != null)
+            {
+                WrapInFormattingTagPair(_lastTargetItem, (IFormattingGroup)actualFormatting.Clone());
+            }
+        }
+
+        private void WrapInFormattingTagPair(IAbstractMarkupData tagToBeAdded, IFormattingGroup actualFormatting)
+        {
+            var parent = tagToBeAdded.Parent;
 
             var startTagProperties = _propertiesFactory.CreateStartTagProperties("<cf>");
             startTagProperties.Formatting = actualFormatting;

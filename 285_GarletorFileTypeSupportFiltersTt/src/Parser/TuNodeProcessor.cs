@@ -113,6 +113,12 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Parser
             {
                 var processor = InitializeProcessor(new DfNodeProcessor());
                 processor.Process(reader);
+                // White space the processor read ahead of a ut node is text of the segment.
+                if (Context.PeekedWhitespace.Length > 0)
+                {
+                    ActiveContainer(isTarget).Add(DocumentItemFactory.CreateText(PropertiesFactory.CreateTextProperties(Context.PeekedWhitespace.ToString())));
+                    Context.PeekedWhitespace.Clear();
+                }
                 CreateElement(new TuNodeElementAbstract(), isTarget).AdvanceReader(processor, reader);
                 return 0;
             }

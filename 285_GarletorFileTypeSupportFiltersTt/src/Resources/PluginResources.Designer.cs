@@ -40,5 +40,35 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Resources {
                 return ResourceManager.GetString("TtxFilterName", resourceCulture);
             }
         }
+        
+        internal static string FileTypeName {
+            get {
+                return ResourceManager.GetString("FileTypeName", resourceCulture);
+            }
+        }
+        
+        internal static string FileTypeNameSingular {
+            get {
+                return ResourceManager.GetString("FileTypeNameSingular", resourceCulture);
+            }
+        }
+        
+        internal static string FileTypeNamePlural {
+            get {
+                return ResourceManager.GetString("FileTypeNamePlural", resourceCulture);
+            }
+        }
+        
+        internal static string FileTypeDescription {
+            get {
+                return ResourceManager.GetString("FileTypeDescription", resourceCulture);
+            }
+        }
+        
+        internal static string OriginalFileDescription {
+            get {
+                return ResourceManager.GetString("OriginalFileDescription", resourceCulture);
+            }
+        }
     }
 }

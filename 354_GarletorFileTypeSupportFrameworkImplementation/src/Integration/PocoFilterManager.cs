@@ -35,6 +35,16 @@ namespace Garletor.FileTypeSupport.Framework.Integration
         /// </summary>
         private const string BilingualExcelFileTypeDefinitionId = "Bilingual Excel v 1.0.0.0";
 
+        /// <summary>
+        /// How the ids of the XML 2 filter's file types start ("XML: DocBook 4.5 v 2.0.0.0").
+        /// </summary>
+        private const string XmlFileTypeDefinitionIdStart = "XML: ";
+
+        /// <summary>
+        /// The version at the end of a file type id (" v 1.2.0.0", or " 2.0.0.0" as in "Html 5 2.0.0.0").
+        /// </summary>
+        private static readonly System.Text.RegularExpressions.Regex FileTypeVersion = new System.Text.RegularExpressions.Regex(@" (?:v )?(\d+\.\d+(?:\.\d+){0,2})$");
+
         private readonly List<IFileTypeDefinition> _definitions = new List<IFileTypeDefinition>();
         private IFileTypeDefinition _defaultBilingualFileTypeDefinition;
 
@@ -48,8 +58,8 @@ namespace Garletor.FileTypeSupport.Framework.Integration
 
         /// <param name="autoLoadFileTypes">True for a manager with a definition for each file type the installed
         /// plug-ins declare, in the order of their ids (so that the order does not hang on how the plug-in folder lists
-        /// its files), the generic XML types last: their sniffers take every well-formed XML file, so a type whose
-        /// sniffer looks for its own documents (DITA, DocBook, …) is tried first; of those, the newest version first. The
+        /// its files; the versions of one kind together, the newest first), the generic XML types last: their sniffers
+        /// take every well-formed XML file, so a type whose sniffer looks for its own documents (DITA, DocBook, …) is tried first; of those, the newest version first. The
         /// bilingual Excel type, whose sniffer takes any workbook, comes last too: a workbook goes to it where the order
         /// puts it before the Excel type. A builder that can't say what its
         /// file type is stays out.</param>
@@ -79,10 +89,29 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 .OrderBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal)
                     || d.FileTypeInformation.FileTypeDefinitionId.Id == BilingualExcelFileTypeDefinitionId)
                 .ThenByDescending(d => d.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(GenericXmlFileTypeDefinitionIdStart, StringComparison.Ordinal) ? d.FileTypeInformation.FileTypeDefinitionId.Id : null, StringComparer.Ordinal)
+                .ThenBy(d => KindOf(d.FileTypeInformation.FileTypeDefinitionId.Id), StringComparer.Ordinal)
+                .ThenByDescending(d => VersionOf(d.FileTypeInformation.FileTypeDefinitionId.Id))
                 .ThenBy(d => d.FileTypeInformation.FileTypeDefinitionId.Id, StringComparer.Ordinal))
             {
                 AddFileTypeDefinition(definition);
             }
+        }
+
+        /// <summary>
+        /// What a file type id names without its version and the "XML: " that the XML 2 filter's ids start with, so that
+        /// "DocBook 4.5 v 1.2.0.0" and "XML: DocBook 4.5 v 2.0.0.0" are versions of one kind.
+        /// </summary>
+        private static string KindOf(string fileTypeDefinitionId)
+        {
+            var match = FileTypeVersion.Match(fileTypeDefinitionId);
+            var kind = match.Success ? fileTypeDefinitionId.Substring(0, match.Index) : fileTypeDefinitionId;
+            return kind.StartsWith(XmlFileTypeDefinitionIdStart, StringComparison.Ordinal) ? kind.Substring(XmlFileTypeDefinitionIdStart.Length) : kind;
+        }
+
+        private static Version VersionOf(string fileTypeDefinitionId)
+        {
+            var match = FileTypeVersion.Match(fileTypeDefinitionId);
+            return match.Success ? new Version(match.Groups[1].Value) : new Version();
         }
 
         public IFileTypeDefinition[] FileTypeDefinitions => _definitions.ToArray();

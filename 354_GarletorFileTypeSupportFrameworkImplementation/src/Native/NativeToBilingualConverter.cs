@@ -9,11 +9,13 @@ namespace Garletor.FileTypeSupport.Framework.Native
     /// Makes paragraph units of the content a native parser reads. The inline content between structure tags is one
     /// localizable paragraph unit; a run of structure tags is a structure paragraph unit, each tag a placeholder in its
     /// source. A change of context ends the paragraph unit and gives the next ones their contexts. Tags without an id
-    /// get one, unique in the file. Nothing is segmented.
+    /// get one, unique in the file. Nothing is segmented. Locked content stays open across structure tags: each
+    /// paragraph unit that starts inside it has its content locked, up to the end of the locked content.
     /// </summary>
     public class NativeToBilingualConverter : INativeExtractionContentHandler
     {
         private readonly Stack<IAbstractMarkupDataContainer> _containers = new Stack<IAbstractMarkupDataContainer>();
+        private readonly List<ILockedContentProperties> _openLocks = new List<ILockedContentProperties>();
         private IParagraphUnit _unit;
         private IContextProperties _contexts;
         private ICommentProperties _pendingComments;
@@ -91,15 +93,24 @@ namespace Garletor.FileTypeSupport.Framework.Native
             CurrentContainer().Add(marker);
         }
 
+        /// <summary>
+        /// Outside a localizable paragraph unit the locked content opens with the next one's content.
+        /// </summary>
         public void LockedContentStart(ILockedContentProperties lockedContentInfo)
         {
-            var lockedContent = ItemFactory.CreateLockedContent(lockedContentInfo);
-            CurrentContainer().Add(lockedContent);
-            _containers.Push(lockedContent.Content);
+            _openLocks.Add(lockedContentInfo);
+            if (_unit != null && !_unit.IsStructure)
+            {
+                OpenLockedContent(lockedContentInfo);
+            }
         }
 
         public void LockedContentEnd()
         {
+            if (_openLocks.Count > 0)
+            {
+                _openLocks.RemoveAt(_openLocks.Count - 1);
+            }
             CloseTo<ILockedContainer>();
         }
 
@@ -180,6 +191,20 @@ namespace Garletor.FileTypeSupport.Framework.Native
                 _pendingComments = null;
             }
             _containers.Push(_unit.Source);
+            if (lockType == LockTypeFlags.Unlocked)
+            {
+                foreach (var lockedContentInfo in _openLocks)
+                {
+                    OpenLockedContent((ILockedContentProperties)lockedContentInfo.Clone());
+                }
+            }
+        }
+
+        private void OpenLockedContent(ILockedContentProperties lockedContentInfo)
+        {
+            var lockedContent = ItemFactory.CreateLockedContent(lockedContentInfo);
+            _containers.Peek().Add(lockedContent);
+            _containers.Push(lockedContent.Content);
         }
 
         /// <summary>
