@@ -13,5 +13,8 @@ if [ -z "${GARLETOR_TEST_PG:-}" ]; then
   }
   trap stop EXIT
 fi
+# The run's own temporary folder: the tests and the program keep files under the temp path (the project automation's
+# list of projects among them), so that two runs on one machine don't meet there.
+export TMPDIR="$(mktemp -d)"
 # One test project at a time: Windows Forms tests of several hosts at once lose the X display under Mono.
 xvfb-run -a dotnet test Garletor.slnx --no-build -m:1 -v minimal -nologo
