@@ -24,7 +24,8 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.FeatureHandlers
             {
                 return;
             }
-            if(part.Tag.TagID == Tags.StyleMasterPageStart)
+            // A master page written as one empty tag has no end tag to gather it up to.
+            if(part.Tag.TagID == Tags.StyleMasterPageStart && !Common.StringHelper.IsClosedTag(part.Tag.Text))
             {
                 string styleName = Common.StringHelper.AttributeValue(part.Tag.Text, "style:name");
                 if(!usedStyles.Contains(styleName))

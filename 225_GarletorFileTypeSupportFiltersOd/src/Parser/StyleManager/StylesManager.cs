@@ -15,8 +15,9 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
 {
     /// <summary>
     /// What a document declares about its looks: the formatting of each named style (its
-    /// parent's filled in), the default style of each family, the fonts declared and the MIME
-    /// types of embedded objects, read from the package's styles and content parts.
+    /// parent's filled in), the default style of each family, the fonts declared, the master pages
+    /// in use and the MIME types of embedded objects, read from the package's styles and content
+    /// parts.
     /// </summary>
     public class StylesManager
     {
@@ -26,6 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
         private Dictionary<string, IFormattingGroup> defaultStyles = new Dictionary<string, IFormattingGroup>();
         private HashSet<string> fonts = new HashSet<string>();
         private Dictionary<string, string> objectMimeTypes = new Dictionary<string, string>();
+        private List<string> usedMasterPages = new List<string>();
 
         public StylesManager(OdfType documentType)
         {
@@ -45,6 +47,12 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
         public string MimeType { get; set; }
 
         /// <summary>
+        /// The master pages (with their headers and footers) the document's pages take: those its
+        /// styles name, and the first one declared, which a page naming none takes.
+        /// </summary>
+        public IList<string> UsedMasterPages => usedMasterPages;
+
+        /// <summary>
         /// Reads the style and font declarations of one XML part; later parts add to (and
         /// override) what earlier ones declared.
         /// </summary>
@@ -60,6 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
                 var parser = new TagParser(feeder, subFileInfo);
                 string styleName = null, family = null, parent = null;
                 bool isDefault = false;
+                bool masterPageSeen = false;
                 while (parser.Next())
                 {
                     string text = parser.ParsedText;
@@ -70,6 +79,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
                         family = StringHelper.AttributeValue(text, "style:family");
                         parent = StringHelper.AttributeValue(text, "style:parent-style-name");
                         AddStyle(isDefault, styleName, family, parent, null);
+                        AddUsedMasterPage(StringHelper.AttributeValue(text, "style:master-page-name"));
                         if (StringHelper.IsClosedTag(text))
                         {
                             styleName = null;
@@ -84,6 +94,11 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
                     {
                         styleName = null;
                         isDefault = false;
+                    }
+                    else if (text.StartsWith("<style:master-page", StringComparison.Ordinal) && !masterPageSeen)
+                    {
+                        masterPageSeen = true;
+                        AddUsedMasterPage(StringHelper.AttributeValue(text, "style:name"));
                     }
                     else if (text.StartsWith("<style:font-face", StringComparison.Ordinal) && !text.StartsWith("<style:font-face-", StringComparison.Ordinal))
                     {
@@ -185,7 +200,16 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager
             clone.defaultStyles = new Dictionary<string, IFormattingGroup>(defaultStyles);
             clone.fonts = new HashSet<string>(fonts);
             clone.objectMimeTypes = new Dictionary<string, string>(objectMimeTypes);
+            clone.usedMasterPages = new List<string>(usedMasterPages);
             return clone;
+        }
+
+        private void AddUsedMasterPage(string name)
+        {
+            if (!string.IsNullOrEmpty(name) && !usedMasterPages.Contains(name))
+            {
+                usedMasterPages.Add(name);
+            }
         }
 
         private void AddStyle(bool isDefault, string styleName, string family, string parent, string textProperties)
