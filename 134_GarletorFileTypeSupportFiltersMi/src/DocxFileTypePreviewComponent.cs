@@ -9,7 +9,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
     /// Word preview component that converts a document to HTML, then reshapes that HTML for the
     /// preview. It has no settings of its own.
     /// </summary>
-    public class DocxFileTypePreviewComponent : PreviewCommon.ImplementationHelpers.AbstractFileTypePreviewComponent
+    public class DocxFileTypePreviewComponent : PreviewCommon.ImplementationHelpers.AbstractFileTypePreviewComponentForSerializedBcm
     {
         internal new const string Id = "DocxFileTypePreviewComponent";
         public override string FileTypePreviewComponentId => Id;
@@ -17,10 +17,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         public override Framework.IntegrationApi.GeneratorId TargetGeneratorId =>
             new Framework.IntegrationApi.GeneratorId("BcmPreview");
 
-        public override void Annotate(Core.Bcm.BcmModel.Document bcm)
+        public override PreviewCommon.IPartialBcmBasedSegmentAnnotator GetAnnotator()
         {
-            var segmentAnnotator = new DocxBcmSegmentAnnotator();
-            segmentAnnotator.Annotate(bcm);
+            return new DocxBcmSegmentAnnotator();
         }
 
         public override void Transform(string inputFilePath, string outputFilePath)

@@ -9,8 +9,8 @@ using Xunit;
 namespace Garletor.FileTypeSupport.Tests
 {
     /// <summary>
-    /// The rich-text file type (214): its sniffer and its tweakers. Its component builder and preview component wait on the
-    /// Word filter and are not built.
+    /// The rich-text file type (214): its sniffer and its tweakers (its component builder, over the Word filter's, is tested
+    /// with the Office filters).
     /// </summary>
     public class RtfFileTypeTests : IDisposable
     {

@@ -70,6 +70,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
         }
 
         /// <summary>
+        /// Appends a pre-formatted attribute string, with a space before it when asked.
+        /// </summary>
+        public XmlTagBuilder AddAttributePrependWhiteSpace(string attribute, bool prependWhitespace)
+        {
+            return AddAttribute(attribute, prependWhitespace);
+        }
+
+        /// <summary>
         /// Content goes after the start tag, in call order relative to EndTag, so add inner content
         /// before calling EndTag for the same element.
         /// </summary>

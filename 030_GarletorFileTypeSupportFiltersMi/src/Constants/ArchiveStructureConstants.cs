@@ -12,5 +12,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants
         /// Relationships of the package root.
         /// </summary>
         public static readonly string RelationshipDocument = Path.Combine("_rels", ".rels");
+
+        /// <summary>
+        /// Parts of a Word package as the Word filter names them (with Windows separators, as in
+        /// its part metadata).
+        /// </summary>
+        public const string WordPath = "word\\";
+        public const string StylesPath = "word\\styles.xml";
+        public const string CommentsPath = "word\\comments.xml";
+        public const string NumberingPath = "word\\numbering.xml";
+        public const string DiagramsRelationshipPath = "diagrams\\_rels\\";
     }
 }

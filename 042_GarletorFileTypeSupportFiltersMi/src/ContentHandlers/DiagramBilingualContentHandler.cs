@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentHandlers.DrawingML;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentHandlers

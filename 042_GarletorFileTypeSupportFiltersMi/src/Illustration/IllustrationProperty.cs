@@ -13,7 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Illustration
 	/// Represents a property describing the illustration metadata - it can be used to store informations from OpenXml 
 	/// for single illustration
 	/// </summary>
-	public class IllustrationProperty
+	internal class IllustrationProperty
 	{
 		/// <summary>
 		/// Nullable, so a type that was never read stays distinct from any enum value.

@@ -117,7 +117,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure
 
 				// Every "w" entity is kept, text included; other entities are kept only when they
 				// are markup that is not empty, so their text and CDATA are dropped.
-				if (entity.NamespacePrefix == "w" || (entity.EntityType != EntityType.Text && entity.EntityType != EntityType.CDATA
+				if (entity.NamespacePrefix == "w" || (entity.EntityType != EntityType.Text && entity.EntityType != EntityType.Whitespace
 					&& !entity.IsEmptyTag()))
 				{
 					RetrievedContent.Append(entity);

@@ -9,12 +9,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     internal class ChangeLanguageService
     {
+        private readonly Language _sourceLanguage;
         private readonly Language _targetLanguage;
 
         public ChangeLanguageService(DocxWriterContext docxWriterContext)
         {
-            // The language is captured once, at construction. Later changes to the context are not
-            // seen.
+            // The languages are captured once, at construction. Later changes to the context are
+            // not seen.
+            _sourceLanguage = docxWriterContext.SourceLanguage;
             _targetLanguage = docxWriterContext.TargetLanguage;
         }
 
@@ -40,6 +42,32 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             }
             // Any other entity gets w:val set to the ISO abbreviation.
             SetAttributeValue(entity, targetLanguage, "w:val");
+        }
+
+        /// <summary>
+        /// The calendar is reset to gregorian only when source and target languages are of
+        /// different types.
+        /// </summary>
+        public virtual void ChangeEntityCalendar(Entity entity)
+        {
+            if (LanguageCulture.LanguagesHaveTheSameType(_sourceLanguage, _targetLanguage))
+            {
+                return;
+            }
+
+            SetAttributeValue(entity, "gregorian", "w:val");
+        }
+
+        public virtual void ChangeEntityDateFormat(Entity entity)
+        {
+            if (LanguageCulture.LanguagesHaveTheSameType(_sourceLanguage, _targetLanguage))
+            {
+                return;
+            }
+
+            // The short date pattern comes from the target culture, so the written format follows
+            // that culture's own conventions.
+            SetAttributeValue(entity, _targetLanguage.CultureInfo.DateTimeFormat.ShortDatePattern, "w:val");
         }
 
         private void SetAttributeValue(Entity entity, string targetValue, string attributeName)

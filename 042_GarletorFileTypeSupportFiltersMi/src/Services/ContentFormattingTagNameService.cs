@@ -37,11 +37,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
         {
             var xmlTagBuilder = new XmlTagBuilder();
 
-            if (type == EntityType.Start)
+            if (type == EntityType.StartTag)
             {
                 CreateContentFormattingStartTag(metaData, xmlTagBuilder, tagName);
             }
-            else if (type == EntityType.End)
+            else if (type == EntityType.EndTag)
             {
                 xmlTagBuilder.EndTag(tagName);
             }
@@ -88,11 +88,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 
             // Standalone entities get the same opening tag as start entities; any other type
             // yields an empty string.
-            if (type == EntityType.Start || type == EntityType.Standalone)
+            if (type == EntityType.StartTag || type == EntityType.EmptyTag)
             {
                 formattingTagName = string.Format("<{0}>", "cf");
             }
-            else if (type == EntityType.End)
+            else if (type == EntityType.EndTag)
             {
                 formattingTagName = string.Format("</{0}>", "cf");
             }

@@ -7,6 +7,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 	using System.Linq;
 
 	using Core.Infrastructure.MarkupReader;
+	using Attribute = Core.Infrastructure.MarkupReader.Attribute;
 	using Constants;
 	using Framework.Formatting;
 

@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 
         public virtual bool IsBidiSource()
         {
-            return LanguageCulture.IsLanguageOfType(_languageProvider.SourceLanguage, LanguageType.Rtl);
+            return LanguageCulture.IsLanguageOfType(_languageProvider.SourceLanguage, LanguageType.Bidi);
         }
 
         public bool IsTargetLangType(LanguageType type)
@@ -45,7 +45,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 
         public bool IsBidiTarget()
         {
-            return LanguageCulture.IsLanguageOfType(_languageProvider.TargetLanguage, LanguageType.Rtl);
+            return LanguageCulture.IsLanguageOfType(_languageProvider.TargetLanguage, LanguageType.Bidi);
         }
 
         public bool SourceIsLatin()
@@ -82,7 +82,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             // Only a right-to-left source paired with a Latin or Other target counts; a
             // right-to-left target gives false. The check goes through the virtual IsBidiSource,
             // so an override changes this result too.
-            return IsBidiSource() && (IsTargetLangType(LanguageType.Latin) || IsTargetLangType(LanguageType.Other));
+            return IsBidiSource() && (IsTargetLangType(LanguageType.Latin) || IsTargetLangType(LanguageType.EastAsian));
         }
     }
 }

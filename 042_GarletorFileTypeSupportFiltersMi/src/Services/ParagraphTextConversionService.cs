@@ -31,6 +31,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 		}
 
 		/// <summary>
+		/// For a text that goes into an attribute value: symbols are converted first and the
+		/// result is escaped for an attribute.
+		/// </summary>
+		public virtual string BackwardEntityConversionInAttributes(IParagraphUnit paragraphUnit)
+		{
+			string textFromSymbolConversion = GetTextFromSymbolConversion(paragraphUnit);
+			return _docxTextConversionService.ConvertBackwardForAttributeValue(textFromSymbolConversion);
+		}
+
+		/// <summary>
 		/// Instruction text gets only the symbol conversion; the DOCX text conversion step is left
 		/// out.
 		/// </summary>

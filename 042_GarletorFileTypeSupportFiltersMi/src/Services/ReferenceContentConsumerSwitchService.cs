@@ -59,12 +59,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 
         private bool IsStartEquation(Entity entity)
         {
-            return entity.EntityType == EntityType.StartEntity && IsEquationEntity(entity);
+            return entity.EntityType == EntityType.StartTag && IsEquationEntity(entity);
         }
 
         private bool IsEndEquation(Entity entity)
         {
-            return entity.EntityType == EntityType.EndEntity && IsEquationEntity(entity);
+            return entity.EntityType == EntityType.EndTag && IsEquationEntity(entity);
         }
 
         private bool IsEquationEntity(Entity entity)
@@ -77,12 +77,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 
         private bool IsStartComment(Entity entity)
         {
-            return entity.EntityType == EntityType.StartEntity && entity.Name == "w:comment";
+            return entity.EntityType == EntityType.StartTag && entity.Name == "w:comment";
         }
 
         private bool IsEndComment(Entity entity)
         {
-            return entity.EntityType == EntityType.EndEntity && entity.Name == "w:comment";
+            return entity.EntityType == EntityType.EndTag && entity.Name == "w:comment";
         }
     }
 }

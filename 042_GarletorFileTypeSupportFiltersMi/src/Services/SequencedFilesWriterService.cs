@@ -71,6 +71,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
                     // appears earlier in the list, the extra pass runs there too.
                     if (paragraphUnit.Equals(paragraphsInFile.Value.LastOrDefault()))
                     {
+                        // The rest of the part, after the last unit, is written with no unit
+                        // current, so nothing of it is taken for the unit's content.
+                        _context.SetCurrentProcessedParagraphUnit(null);
                         _documentWriter.Process();
                     }
                 }

@@ -29,13 +29,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             var tagBuilder = new Core.Common.XmlTagBuilder();
             switch (entityType)
             {
-                case EntityType.Start:
+                case EntityType.StartTag:
                     tagBuilder.StartTag(name);
                     break;
-                case EntityType.Empty:
+                case EntityType.EmptyTag:
                     tagBuilder.EmptyTag(name);
                     break;
-                case EntityType.End:
+                case EntityType.EndTag:
                     return tagBuilder.EndTag(name).Build();
             }
             foreach (var attribute in attributes)

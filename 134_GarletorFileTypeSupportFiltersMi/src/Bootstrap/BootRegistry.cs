@@ -28,12 +28,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap
 
 			// Each factory resolves its dependencies only when the service itself is resolved, so
 			// the entity-to-string function and EntityScopeContext must be registered by then.
-			container.Register(c => new ScopeContextRoute(c.Resolve<Func<MarkupReader.Entity, string>>(), c.Resolve<EntityScopeContext>()));
+			container.Register(c => new ScopeContextRoute(c.Resolve<Func<global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader.Entity, string>>(), c.Resolve<EntityScopeContext>()));
 
-			// Attribute, property and hyperlink handling are resolved from the container here
-			// rather than built directly, so they can be replaced by registration.
-			container.Register(c => new GarletorFrameworkService(c.Resolve<ProcessAttributes>(), 
-				c.Resolve<ProcessProperties>(), c.Resolve<HyperlinkContext>()));
+			// A framework service over a document item factory of its own; the parser and the writer
+			// replace it with one over the item factory of their conversion.
+			container.Register(c => new GarletorFrameworkService());
 
 			return container;
 		}

@@ -1,4 +1,4 @@
-using Garletor.FileTypeSupport.Filters.Common.AsposeLicense;
+using Garletor.FileTypeSupport.Framework.Core.Utilities.AsposeLicense;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
 {

@@ -30,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         /// </summary>
         public virtual void Consume(Entity entity)
         {
-            if (entity.EntityType == EntityType.Start)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 AddBidiForStartEntity(entity);
                 return;

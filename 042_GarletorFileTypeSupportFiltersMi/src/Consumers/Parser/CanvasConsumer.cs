@@ -31,12 +31,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             // Start is tagged as Canvas so the shared service can tell it from a content part; the
             // end step takes no type.
-            if (entity.EntityType == EntityType.IllustrationStarted)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 _illustrationParserService.PerformIllustrationStartedSteps(IllustrationType.Canvas);
             }
 
-            if (entity.EntityType == EntityType.IllustrationEnded)
+            if (entity.EntityType == EntityType.EndTag)
             {
                 _illustrationParserService.PerformIllustrationEndedSteps();
             }

@@ -23,12 +23,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             // Entity types other than illustration start or end pass through without any call to
             // the service.
-            if (entity.EntityType == EntityType.IllustrationStarted)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 _illustrationParserService.PerformIllustrationStartedSteps(IllustrationType.ContentPart);
             }
 
-            if (entity.EntityType == EntityType.IllustrationEnded)
+            if (entity.EntityType == EntityType.EndTag)
             {
                 _illustrationParserService.PerformIllustrationEndedSteps();
             }

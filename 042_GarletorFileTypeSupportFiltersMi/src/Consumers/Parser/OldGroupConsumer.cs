@@ -20,12 +20,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             // An isolated tag both opens and closes the illustration, so it passes through both
             // branches, start steps first.
-            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationStartedSteps(IllustrationType.Group2007);
                 _illustrationParserService.ExtractOldIllustrationProperties(entity);
             }
-            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationEndedSteps();
             }

@@ -24,12 +24,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             // An isolated tag takes both branches, so its illustration is started and ended on the
             // same entity.
-            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationStartedSteps(GetIllustrationType());
                 _illustrationParserService.ExtractOldIllustrationProperties(entity);
             }
-            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationEndedSteps();
             }

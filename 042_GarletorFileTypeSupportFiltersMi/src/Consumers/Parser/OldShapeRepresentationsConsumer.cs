@@ -23,12 +23,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         public virtual void Consume(Entity entity)
         {
             // An isolated tag runs the start and end steps on the same entity, in that order.
-            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.StartTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationStartedSteps(GetIllustrationType());
                 _illustrationParserService.ExtractOldIllustrationProperties(entity);
             }
-            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.IsolatedTag)
+            if (entity.EntityType == EntityType.EndTag || entity.EntityType == EntityType.EmptyTag)
             {
                 _illustrationParserService.PerformIllustrationEndedSteps();
             }

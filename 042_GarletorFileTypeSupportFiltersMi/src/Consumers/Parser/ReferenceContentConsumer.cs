@@ -67,7 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 
 		private void NotifyFootnoteEnded()
 		{
-			_referenceContentContext.NotifyInsideRunContentProcessed(stopProcess: true);
+			_referenceContentContext.NotifyInsideRunContentProcessed(isEndOfFootnote: true);
 			_referenceContentContext.ClearTrackedEntities();
 		}
 
@@ -90,7 +90,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 
 		protected bool IsDocumentProcessingFinished(Entity entity)
 		{
-			var result = entity.EntityType == EntityType.DocEnd;
+			var result = entity.EntityType == EntityType.None;
 			return result;
 		}
 

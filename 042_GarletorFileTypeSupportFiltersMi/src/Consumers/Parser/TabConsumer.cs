@@ -24,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         /// </summary>
         public virtual void Consume()
         {
-            Framework.BilingualApi.IText tab = _framework.CreateTab();
+            Framework.BilingualApi.IText tab = _framework.CreateText('\t');
             _parserContext.AddElementInCurrentContainer(tab);
         }
     }

@@ -68,12 +68,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentC
                 return;
             }
 
-            if (entityType == EntityType.SdtStart)
+            if (entityType == EntityType.StartTag)
             {
                 IncreaseLockedContentControlLevel();
             }
 
-            if (entityType == EntityType.SdtEnd)
+            if (entityType == EntityType.EndTag)
             {
                 DecreaseLockedContentControlLevel();
             }
@@ -295,6 +295,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentC
                 .ToList();
 
             return paragraphUnits.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Puts the unit just before the first main content control unit. Returns -1 when no main
+        /// unit exists, and Insert then throws ArgumentOutOfRangeException.
+        /// </summary>
+        public virtual void InsertBeforeFirstMainContentControlParagraphUnit(IParagraphUnit paragraphUnit)
+        {
+            var index = _paragraphUnits.FindIndex(pu => pu.IsContentControlMainParagraphUnit());
+            _paragraphUnits.Insert(index, paragraphUnit);
         }
 
         public void RemoveParagraphUnit(string id)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DocumentProperties;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DocumentProperties

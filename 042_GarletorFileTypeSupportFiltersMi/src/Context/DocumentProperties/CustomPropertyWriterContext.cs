@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DocumentProperties;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DocumentProperties

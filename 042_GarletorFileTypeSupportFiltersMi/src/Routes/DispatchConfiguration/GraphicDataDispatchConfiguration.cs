@@ -5,6 +5,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser;
 using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Field;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.DrawingML;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration
 {

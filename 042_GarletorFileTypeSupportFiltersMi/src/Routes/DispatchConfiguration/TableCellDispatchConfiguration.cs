@@ -6,6 +6,8 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfi
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.ContentControls;
 
+using MarkupReader = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration
 {
     /// <summary>

@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
 		public bool CanHandle(Entity entity)
 		{
-			return entity.EntityType == EntityType.Element;
+			return entity.EntityType == EntityType.Text;
 		}
 
 		public void Handle(Entity entity)

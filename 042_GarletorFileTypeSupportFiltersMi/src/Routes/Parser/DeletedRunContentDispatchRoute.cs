@@ -54,12 +54,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 		{
 			// Start and end are counted before deciding, so the count always reflects the current
 			// entity.
-			if (entity.EntityType == EntityType.Start)
+			if (entity.EntityType == EntityType.StartTag)
 			{
 				IncreaseNumberOfOpenDeletedRevisionMarkers();
 			}
 
-			if (entity.EntityType == EntityType.End)
+			if (entity.EntityType == EntityType.EndTag)
 			{
 				DecreaseNumberOfOpenDeleteedRevisionMarkers();
 			}
@@ -67,7 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 			// Only an end marker that leaves the count below zero is skipped. For example, an end
 			// with no prior start takes the count from 0 to -1, and no end event is dispatched for
 			// it.
-			return entity.EntityType == EntityType.End && _trackChangesParserContext.OpenDeletedRevisionMarkerCount < 0;
+			return entity.EntityType == EntityType.EndTag && _trackChangesParserContext.OpenDeletedRevisionMarkerCount < 0;
 		}
 
 		private void IncreaseNumberOfOpenDeletedRevisionMarkers()

@@ -71,13 +71,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 		private bool IsContentControlEnd(Entity entity)
 		{
 			return entity.Name == "w:sdt" &&
-				   entity.EntityType == EntityType.End;
+				   entity.EntityType == EntityType.EndTag;
 		}
 
 		private bool IsContentControlStart(Entity entity)
 		{
 			return entity.Name == "w:sdt" &&
-				   entity.EntityType == EntityType.Start;
+				   entity.EntityType == EntityType.StartTag;
 		}
 
 		/// <summary>
@@ -86,12 +86,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 		/// </summary>
 		private bool IsShapeStart(Entity entity)
 		{
-			return IsShape(entity) && (entity.EntityType == EntityType.Start);
+			return IsShape(entity) && (entity.EntityType == EntityType.StartTag);
 		}
 
 		private bool IsShapeEnd(Entity entity)
 		{
-			return IsShape(entity) && (entity.EntityType == EntityType.End);
+			return IsShape(entity) && (entity.EntityType == EntityType.EndTag);
 		}
 
 		private bool IsShape(Entity entity)

@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // Newly created entities are skipped because they come from the parser rather than
             // from the current file's markup.
-            if (entity.EntityType != EntityType.NewlyCreated)
+            if (entity.EntityType != EntityType.None)
             {
                 _relationshipFilesProcessorService.ProcessRelationshipsForCurrentParsedFile();
             }

@@ -38,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // Newly created entities skip relationship processing; only entities read from the
             // current file have relationships to resolve.
-            if (entity.EntityType != EntityType.NewlyCreated)
+            if (entity.EntityType != EntityType.None)
             {
                 _relationshipFilesProcessorService.ProcessRelationshipsForCurrentParsedFile();
             }

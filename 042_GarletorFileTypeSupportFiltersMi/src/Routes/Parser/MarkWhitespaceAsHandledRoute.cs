@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // Matches on entity type, not name, so it applies to whitespace anywhere in the
             // markup.
-            return entity.EntityType == EntityType.WhiteSpace;
+            return entity.EntityType == EntityType.Whitespace;
         }
 
         public void Handle(Entity whitespace)

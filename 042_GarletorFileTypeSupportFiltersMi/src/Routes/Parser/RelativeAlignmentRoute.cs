@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
         public bool CanHandle(Entity entity)
         {
-            return entity.EntityType == Core.Infrastructure.MarkupReader.EntityType.Element;
+            return entity.EntityType == Core.Infrastructure.MarkupReader.EntityType.Text;
         }
 
         public void Handle(Entity entity)

@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
         public bool CanHandle(Entity entity)
         {
-            return entity.EntityType == Core.Infrastructure.MarkupReader.EntityType.ClosedElement;
+            return entity.EntityType == Core.Infrastructure.MarkupReader.EntityType.EndTag;
         }
 
         public void Handle(Entity entity)

@@ -6,6 +6,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Marku
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {

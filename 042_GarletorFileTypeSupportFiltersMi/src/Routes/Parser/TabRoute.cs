@@ -5,8 +5,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Consumes tab tags only inside a run. Other tab elements fall through to other routes.
 	/// </summary>

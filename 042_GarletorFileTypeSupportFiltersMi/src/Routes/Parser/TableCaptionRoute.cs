@@ -2,8 +2,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Marku
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Routes a non-empty table caption to the alternative-text extractor, but only while
 	/// alternative text is set to be translatable.

@@ -4,8 +4,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Hands a table cell tag to the cell dispatch configuration instead of the normal routes.
 	/// </summary>

@@ -4,8 +4,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Collects cell-property markup for a table inside a content control, starting at the first
 	/// cell-properties tag.
@@ -23,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
 		public bool CanHandle(Entity entity)
 		{
-			var parentTagNames = _scopeContext.AllParentScopes
+			var parentTagNames = _scopeContext.Scopes
 				.Select(p => p.Name).ToList();
 
 			// Skips collection when the nearest table lies deeper than the nearest content-control

@@ -4,8 +4,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// At the end of paragraph properties, records whether the paragraph is non-translatable. This
 	/// applies only inside an open table.

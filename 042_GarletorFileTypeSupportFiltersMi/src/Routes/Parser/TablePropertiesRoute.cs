@@ -2,8 +2,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Marku
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Records where the table properties end inside the markup.
 	/// </summary>

@@ -5,8 +5,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentHandlers;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Tracks table nesting. One table content handler is shared by all nested tables, and output
 	/// happens only when the outermost table closes.

@@ -4,8 +4,11 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
+	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
+
 	/// <summary>
 	/// Marks the current table run non-translatable when its run properties show it is
 	/// non-translatable or hidden.

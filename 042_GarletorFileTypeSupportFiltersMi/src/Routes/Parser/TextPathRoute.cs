@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // Only start tags are consumed, and only when the current run is not hidden. Hidden
             // text paths fall through to the unhandled path.
-            return entity.Name == "v:textpath" && entity.EntityType == EntityType.STag && !_styleService.IsCurrentRunHidden();
+            return entity.Name == "v:textpath" && entity.EntityType == EntityType.StartTag && !_styleService.IsCurrentRunHidden();
         }
 
         /// <summary>

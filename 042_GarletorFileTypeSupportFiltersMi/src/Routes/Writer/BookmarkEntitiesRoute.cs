@@ -43,11 +43,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 
 			// The slash goes before the last token, which is the closing bracket, so the entity is
 			// written as a self-closing element.
-			if (entity.EntityType != EntityType.StandAlone)
+			if (entity.EntityType != EntityType.EmptyTag)
 			{
-				entity.EntityType = EntityType.StandAlone;
+				entity.EntityType = EntityType.EmptyTag;
 				//add slash as placeholder entity must be stand alone entity
-				entity.Tokens.Insert(entity.Tokens.Count - 1, new Token("/", TokenType.Character));
+				entity.Tokens.Insert(entity.Tokens.Count - 1, new Token("/", TokenType.TextToken));
 			}
 
 			// If the target content service refuses the entity, it is left unhandled so that other

@@ -2,7 +2,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Exten
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Context;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 {

@@ -61,7 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 
             // Only a non-tag first entity receives attributes. When the stored content begins with
             // a tag, nothing is written for this unit.
-            if (firstEntity.EntityType == EntityType.Tag)
+            if (firstEntity.EntityType == EntityType.EndTag)
             {
                 return;
             }

@@ -8,6 +8,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
     using Framework.BilingualApi;
     using Infrastructure.Messages;
     using Consumers.Writer;
+    using Services;
     using Services.ContentControls;
     /// <summary>
     /// Writes a paragraph that sits in a field with a content control. The order is start tags and

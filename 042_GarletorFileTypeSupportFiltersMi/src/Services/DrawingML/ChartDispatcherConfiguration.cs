@@ -3,8 +3,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Drawing
 	using Core.Infrastructure;
 	using Core.Infrastructure.MarkupReader;
 	using Core.Routes.Common;
-	using Core.Routes.FileExtractor;
-	using Core.Routes.FileWriter;
 	using Routes.Parser;
 	using Routes.Parser.DrawingML;
 

@@ -11,7 +11,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Footnot
     {
         public virtual void HandleTag(IFootnoteAndEndnoteParserContext footnoteAndEndnoteParserContext, Entity entity)
         {
-            if (entity.EntityType == EntityType.OpenTagEmptyElement)
+            if (entity.IsStartOrEmptyTag())
             {
                 var idAttribute = entity.GetAttributeByName("w:id");
                 // A tag without a w:id leaves the current id unchanged.
@@ -21,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Footnot
                 }
                 footnoteAndEndnoteParserContext.SetId(idAttribute.Value);
             }
-            else if (entity.EntityType == EntityType.CloseTag)
+            else if (entity.EntityType == EntityType.EndTag)
             {
                 // Any close tag clears the id, not only one matching the recorded note.
                 footnoteAndEndnoteParserContext.SetId(null);

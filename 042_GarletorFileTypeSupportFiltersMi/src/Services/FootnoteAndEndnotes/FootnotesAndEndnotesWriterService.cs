@@ -51,7 +51,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Footnot
 				}
 
 				// One more Process after the last unit lets the writer handle whatever follows the
-				// final paragraph unit in the part.
+				// final paragraph unit in the part; with no unit left, none is current then.
+				context.SetCurrentParagraphUnit();
 				writer.Process();
 			}
 		}

@@ -2,7 +2,7 @@ using System;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
-using static Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustrations
 {

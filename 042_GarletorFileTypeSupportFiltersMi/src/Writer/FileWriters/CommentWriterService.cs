@@ -60,7 +60,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
             }
 
             // One more Process after the loop writes whatever follows the last comment, and it
-            // still runs when there were no comment units.
+            // still runs when there were no comment units; no unit is current for it.
+            _commentWriterContext.SetCurrentParagraphUnit();
             writer.Process();
         }
         

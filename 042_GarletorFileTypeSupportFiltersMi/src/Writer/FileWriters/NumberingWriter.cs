@@ -62,7 +62,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
                     numberingWriter.Process();
                 }
                 // One more Process call after the queue is empty, so content that follows the last
-                // translated unit is still written.
+                // translated unit is still written; no unit is current for it.
+                _numberingWriterContext.SetCurrentParagraphUnit();
                 numberingWriter.Process();
             }
         }

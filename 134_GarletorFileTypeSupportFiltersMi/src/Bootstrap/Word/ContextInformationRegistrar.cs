@@ -1,6 +1,9 @@
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
 {
+	using System;
+	using System.Collections.Generic;
 	using global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+	using global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 	using global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 	using global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser.ContextInformation;
 	using global::Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
@@ -45,15 +48,29 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
 			container.Register(c => new NumberingContextInformationConsumer(c.Resolve<ContextInformationService>(),
 				c.Resolve<EntityScopeContext>(), c.Resolve<NumberingService>()));
 			container.Register(c => new ShapeContextInformationConsumer(c.Resolve<ContextInformationService>()));
-			// Arguments follow the route's constructor order, not registration order. Group comes
-			// after Footer here, so keep this list matched to the constructor when adding a
-			// consumer.
-			container.Register(c => new ContextInformationRoute(c.Resolve<EndnoteContextInformationConsumer>(), c.Resolve<FootnoteContextInformationConsumer>(),
-				c.Resolve<CommentContextInformationConsumer>(), c.Resolve<HeaderContextInformationConsumer>(), c.Resolve<FooterContextInformationConsumer>(),
-				c.Resolve<GroupContextInformationConsumer>(), c.Resolve<ParagraphContextInformationConsumer>(), c.Resolve<ContentControlContextInformationConsumer>(),
-				c.Resolve<TableCellContextInformationConsumer>(), c.Resolve<TableContextInformationConsumer>(), c.Resolve<TableRowContextInformationConsumer>(),
-				c.Resolve<TextBoxContextInformationConsumer>(), c.Resolve<ParagraphStylesContextInformationConsumer>(), c.Resolve<NumberingContextInformationConsumer>(),
-				c.Resolve<ShapeContextInformationConsumer>()));
+			// The route looks the consumer up by the element's name; the names must be unique, since a
+			// repeated key makes the collection initializer throw when the route is first resolved.
+			container.Register(c => new ContextInformationRoute(new Dictionary<string, Action<Entity>>
+			{
+				{ "w:hdr", c.Resolve<HeaderContextInformationConsumer>().Consume },
+				{ "w:ftr", c.Resolve<FooterContextInformationConsumer>().Consume },
+				{ "w:endnote", c.Resolve<EndnoteContextInformationConsumer>().Consume },
+				{ "w:footnote", c.Resolve<FootnoteContextInformationConsumer>().Consume },
+				{ "w:numId", c.Resolve<NumberingContextInformationConsumer>().Consume },
+				{ "wpc:wpc", c.Resolve<GroupContextInformationConsumer>().Consume },
+				{ "wpg:wgp", c.Resolve<GroupContextInformationConsumer>().Consume },
+				{ "v:group", c.Resolve<GroupContextInformationConsumer>().Consume },
+				{ "w:p", c.Resolve<ParagraphContextInformationConsumer>().Consume },
+				{ "w:tc", c.Resolve<TableCellContextInformationConsumer>().Consume },
+				{ "w:tbl", c.Resolve<TableContextInformationConsumer>().Consume },
+				{ "w:tr", c.Resolve<TableRowContextInformationConsumer>().Consume },
+				{ "w:txbxContent", c.Resolve<TextBoxContextInformationConsumer>().Consume },
+				{ "w:pStyle", c.Resolve<ParagraphStylesContextInformationConsumer>().Consume },
+				{ "w:sdtContent", c.Resolve<ContentControlContextInformationConsumer>().Consume },
+				{ "w:comment", c.Resolve<CommentContextInformationConsumer>().Consume },
+				{ "wps:wsp", c.Resolve<ShapeContextInformationConsumer>().Consume },
+				{ "v:shape", c.Resolve<ShapeContextInformationConsumer>().Consume },
+			}, c.Resolve<DocxParserContext>()));
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System.IO;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser.ProgressTracking;
@@ -53,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // instance the container hands out, so any state one of them leaves there is visible
             // to the others.
             container.Register(c => new SymbolsAlternateContentConsumer(c.Resolve<SymbolExtensionContext>(), c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<ExtendedDocxTextExtractorVisitor>()));
-            container.Register(c => new IllustrationsAlternateContentConsumer(c.Resolve<IllustrationPlaceholderFactory>(), c.Resolve<IllustrationParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<DocxParserContext>(), c.Resolve<FallbackIllustrationAlternativeTextService>(), c.Resolve<FallbackIllustrationHyperlinkService>(), c.Resolve<BookmarkMatchingService>()));
+            container.Register(c => new IllustrationsAlternateContentConsumer(c.Resolve<IllustrationParserContext>(), c.Resolve<IllustrationPlaceholderFactory>()));
             container.Register(c => new FallbackForSymExConsumer(c.Resolve<DummyContainerService>(), c.Resolve<SymbolExtensionContext>(), c.Resolve<DocxParserContext>()));
             // This registration takes a Stream argument supplied at resolve time rather than
             // resolving one, so each request can parse a different document.
@@ -119,17 +121,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // The hyperlink complex-field service gathers the instruction text processor, address
             // processor and paragraph infrastructure in one place. The field consumers above do
             // not take these directly.
-            container.Register(c => new HyperlinkComplexFieldService(c.Resolve<DocxParserContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<HyperlinkInstructionTextProcessor>(), c.Resolve<HyperlinkProcessorService>(), c.Resolve<DocxTextConversionService>(), c.Resolve<HyperlinkParagraphInfrastructureService>(), c.Resolve<TextVisibilityService>(), c.Resolve<HyperlinkAddressProcessor>()));
+            container.Register(c => new HyperlinkComplexFieldService(c.Resolve<DocxParserContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<HyperlinkInstructionTextProcessor>(), c.Resolve<HyperlinkProcessorService>(), c.Resolve<DocxTextConversionService>(), c.Resolve<HyperlinkParagraphInfrastructureService>()));
             container.Register(c => new TextConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<DocxTextConversionService>()));
             container.Register(c => new TabConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>()));
             container.Register(c => new PositionalTabConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>()));
-            container.Register(c => new SpecialCharactersConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<DocxTextConversionService>()));
             container.Register(c => new SpecialFontConsumer(c.Resolve<DocxParserContext>(), c.Resolve<SymbolConversionService>(), c.Resolve<DocxTextConversionService>()));
-            container.Register(c => new SpecialParagraphStyleFontConsumer(c.Resolve<DocxParserContext>(), c.Resolve<SymbolConversionService>()));
             container.Register(c => new ExtractStyleConsumer(c.Resolve<StyleContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<FormattingValueService>()));
             container.Register(c => new TrackEndnoteFormattingTagPairConsumer(c.Resolve<DocxParserContext>(), c.Resolve<FormattingContext>()));
             container.Register(c => new TrackFootnoteFormattingTagPairConsumer(c.Resolve<DocxParserContext>(), c.Resolve<FormattingContext>()));
-            container.Register(c => new RemoveCommentReferenceContentFormattingTagPairConsumer(c.Resolve<DocxParserContext>()));
             container.Register(c => new HiddenPropertyConsumer(c.Resolve<StyleContext>()));
             container.Register(c => new StyleIdAttributeConsumer(c.Resolve<StyleContext>(), c.Resolve<Core.Services.GarletorFrameworkService>()));
             container.Register(c => new IsDefaultAttributeConsumer(c.Resolve<StyleContext>()));
@@ -140,13 +139,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // Inserted and deleted run consumers resolve the complex-field context as well as the
             // track-changes services, so revision markers can be applied to runs that fall inside
             // a field.
-            container.Register(c => new InsertedRunContentConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Context.EntityScopeContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<InsertedRevisionMarkerHandler>(), c.Resolve<ContentFormattingWithTrackChangesMergerService>(), c.Resolve<TrackChangesService>()));
+            container.Register(c => new InsertedRunContentConsumer(c.Resolve<DocxParserContext>(), c.Resolve<EntityScopeContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<InsertedRevisionMarkerHandler>(), c.Resolve<ContentFormattingWithTrackChangesMergerService>(), c.Resolve<TrackChangesService>()));
             container.Register(c => new CommentRangeConsumer(c.Resolve<CommentParserContext>(), c.Resolve<ReferenceContentContext>(), c.Resolve<DocxParserContext>(), c.Resolve<TrackChangesParserContext>(), c.Resolve<EquationContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<EquationService>()));
             container.Register(c => new CreateDrarovexCommentConsumer(c.Resolve<DocxParserContext>(), c.Resolve<CommentParserContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<Core.Services.DateTime.DateTimeProcessorService>()));
             container.Register(c => new MergeNestedDrarovexCommentsConsumer(c.Resolve<DocxParserContext>(), c.Resolve<CommentParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>()));
             container.Register(c => new CommentMarkerConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>()));
             container.Register(c => new BookmarkConsumer(c.Resolve<DocxParserContext>(), c.Resolve<Core.Services.GarletorFrameworkService>(), c.Resolve<Core.Context.EntityScopeContext>(), c.Resolve<BookmarkService>()));
-            container.Register(c => new DeletedRunContentConsumer(c.Resolve<Core.Context.EntityScopeContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<DocxParserContext>(), c.Resolve<DeletedRevisionMarkerHandler>(), c.Resolve<ContentFormattingWithTrackChangesMergerService>(), c.Resolve<TrackChangesService>()));
+            container.Register(c => new DeletedRunContentConsumer(c.Resolve<EntityScopeContext>(), c.Resolve<ComplexFieldParserContext>(), c.Resolve<DocxParserContext>(), c.Resolve<DeletedRevisionMarkerHandler>(), c.Resolve<ContentFormattingWithTrackChangesMergerService>(), c.Resolve<TrackChangesService>()));
             container.Register(c => new EndnoteFormattingCleanupConsumer(c.Resolve<FootnoteAndEndnoteFormattingCleanupService>(), c.Resolve<EndnoteParserContext>()));
             container.Register(c => new FootnoteFormattingCleanupConsumer(c.Resolve<FootnoteAndEndnoteFormattingCleanupService>(), c.Resolve<FootnoteParserContext>()));
             // This consumer is also resolved as a dependency of PostOutputParagraphConsumer, not
@@ -197,14 +196,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // resolves later must already be registered when it asks, not when this line runs.
             container.Register(c => new ContentControlRevisionServiceFactory(container, c.Resolve<ContentControlParserContext>(), c.Resolve<Core.Context.CustomRevisionMarkerScopeContext>()));
             container.Register(c => new EmptyTrackChangesService(c.Resolve<ContentControlParserContext>(), c.Resolve<DocxParserContext>(), c.Resolve<Core.Context.CustomRevisionMarkerScopeContext>(), c.Resolve<StructureDocumentTagTypeService>()));
-            container.Register(c => new SdtInsertedTrackChangesService(c.Resolve<DocxParserContext>(), c.Resolve<ContentControlParserContext>(), c.Resolve<Core.Context.CustomRevisionMarkerScopeContext>(), c.Resolve<StructureDocumentTagTypeService>(), c.Resolve<InsertedRevisionMarkerHandler>()));
-            container.Register(c => new SdtDeletedTrackChangesService(c.Resolve<DocxParserContext>(), c.Resolve<ContentControlParserContext>(), c.Resolve<Core.Context.CustomRevisionMarkerScopeContext>(), c.Resolve<DeletedRevisionMarkerHandler>(), c.Resolve<StructureDocumentTagTypeService>()));
+            container.Register(c => new SdtInsertedTrackChangesService(c.Resolve<ContentControlParserContext>(), c.Resolve<DocxParserContext>(), c.Resolve<CustomRevisionMarkerScopeContext>(), c.Resolve<StructureDocumentTagTypeService>(), () => c.Resolve<IDocumentItemFactory>()));
+            container.Register(c => new SdtDeletedTrackChangesService(c.Resolve<ContentControlParserContext>(), c.Resolve<DocxParserContext>(), c.Resolve<CustomRevisionMarkerScopeContext>(), c.Resolve<StructureDocumentTagTypeService>(), () => c.Resolve<IDocumentItemFactory>()));
             container.Register(c => new SdtContentTrackChangesService(c.Resolve<DocxParserContext>(), c.Resolve<ContentControlParserContext>(), c.Resolve<Core.Context.CustomRevisionMarkerScopeContext>()));
             // Placeholder and processing services come from factories rather than being injected
             // directly. The consumer picks them per content control instead of holding one fixed
             // instance.
             container.Register(c =>
-                new StructuredDocumentTagContentConsumer(c.Resolve<ContentControlParserContext>(), c.Resolve<ContentControlPlaceholderServiceFactory>(), c.Resolve<ContentControlProcessingServiceFactory>(), c.Resolve<SwitchCurrentInstanceService>(), c.Resolve<ParagraphUnitOutputService>(), c.Resolve<StructureDocumentTagTypeService>()));
+                new StructuredDocumentTagContentConsumer(c.Resolve<ContentControlParserContext>(), c.Resolve<ContentControlPlaceholderService>(), c.Resolve<ContentControlProcessingServiceFactory>(), c.Resolve<SwitchCurrentInstanceService>()));
             // Runs before a paragraph is output. It resolves the hidden-text, NTS-text and
             // illustration-ordering dependencies that decide what goes into the paragraph unit.
             container.Register(c => new PreOutputParagraphConsumer(c.Resolve<DocxParserContext>(), c.Resolve<CommentParserContext>(), c.Resolve<StyleContext>(), c.Resolve<HiddenTextService>(), c.Resolve<NtsTextService>(), c.Resolve<StructureParagraphUnitService>(), c.Resolve<IllustrationParagraphsOrderingContext>()));

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DocumentProperties;
@@ -47,9 +50,35 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
 			// content control context.
 			container.Register((c) => new RegisterParagraphInGlossaryAndContentControlContextRoute(c.Resolve<GlossaryDocumentWriterContext>(), c.Resolve<ContentControlWriterContext>()));
 			container.Register((c) => new ProcessEquationTranslatableTextRoute(c.Resolve<EquationWriterContext>()));
-			// Unlike the other routes, this one takes no writer context and holds no state from
-			// the container.
-			container.Register((c) => new ProcessParagraphRoute());
+			// Each unit goes to the first route whose key its default context holds, so the keys of
+			// the units read inside others (fields, hyperlinks, diagrams, content controls,
+			// illustrations...) come before the key of the part they are in.
+			container.Register((c) => new ProcessParagraphRoute(new List<KeyValuePair<string, Action<IParagraphUnit>>>
+			{
+				new KeyValuePair<string, Action<IParagraphUnit>>("FieldParagraph", c.Resolve<RegisterParagraphInFieldContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("HyperlinkSubParagraph", c.Resolve<RegisterParagraphInHyperlinkContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("DiagramParagraphId", c.Resolve<RegisterParagraphInDiagramContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("ChartFile", c.Resolve<RegisterParagraphInChartContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("ContentControlTitle", c.Resolve<RegisterParagraphInContentControlContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("SelectedListItemAndContentControlContentMetadata", c.Resolve<RegisterParagraphUnitForSelectedItemRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("ListItemType", c.Resolve<RegisterParagraphInListContentControlContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("ComboBoxContentControl", c.Resolve<RegisterParagraphInListContentControlContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("PlaceholderIdAssociatedToContentParagraph", c.Resolve<RegisterParagraphInContentControlContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("DefaultTextParagraph", c.Resolve<RegisterParagraphInGlossaryAndContentControlContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("EquationTranslatedText", c.Resolve<ProcessEquationTranslatableTextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("IllustrationParagraph", c.Resolve<RegisterParagraphInIllustrationContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("SignatureLineParagraph", c.Resolve<RegisterParagraphInSignatureLineContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("CommentId", c.Resolve<RegisterParagraphInCommentContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("numbering", c.Resolve<RegisterParagraphUnitInNumberingContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("CorePropertyType", c.Resolve<RegisterParagraphInCorePropertyContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("ExtendedPropertyName", c.Resolve<RegisterParagraphInExtendedPropertyContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("CustomPropertyName", c.Resolve<RegisterParagraphInCustomPropertyContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("footnote", c.Resolve<RegisterParagraphInFootnoteContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("endnote", c.Resolve<RegisterParagraphInEndnoteContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("header", c.Resolve<RegisterParagraphInHeaderAndFooterContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("footer", c.Resolve<RegisterParagraphInHeaderAndFooterContextRoute>().Handle),
+				new KeyValuePair<string, Action<IParagraphUnit>>("document", c.Resolve<RegisterParagraphInDocumentContextRoute>().Handle),
+			}));
 			container.Register((c) => new CollectTableStructureParagraphUnitsRoute(c.Resolve<TableWriterContext>()));
 		}
 	}

@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using MarkupReader = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
@@ -20,8 +21,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             dispatcher.ClearRoutes();
         	// Registered before the fallback route so relationship targets get a chance to be
         	// replaced before the generic handling applies.
-        	dispatcher.RegisterRoute<MarkupReader.Entity>(_container.Resolve<ReplaceRelationshipTargetContentRoute>().Handle);
-            dispatcher.RegisterRoute<MarkupReader.Entity>(_container.Resolve<FallbackEntityRoute>().Handle);
+        	dispatcher.RegisterRoute<MarkupReader.Entity>(_container.Resolve<ReplaceRelationshipTargetContentRoute>());
+            dispatcher.RegisterRoute<MarkupReader.Entity>(_container.Resolve<FallbackEntityRoute>());
         }
     }
 }

@@ -8,8 +8,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
         private static bool IsInsideField(ElementScopeContext elementContext)
         {
             // True only when the current scope is exactly the field element type; elements nested
-            // deeper under a field need the scope itself to report FieldElement.
-            return elementContext.CurrentScope is ElementTypeEnum.FieldElement;
+            // deeper under a field need the scope itself to report Field.
+            return elementContext.CurrentScope is ElementTypeEnum.Field;
         }
         private static bool CheckContentControlParentScope(EntityScopeContext entityContext)
         {

@@ -25,6 +25,8 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Hyperlink;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustrations;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustrations.OldApproach;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Comment;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
 {
@@ -86,6 +88,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
 
             // Both field parser contexts take IList<IFieldContent> from the container; they share
             // one list only when that list type is registered as a single instance.
+            container.Register<System.Collections.Generic.IList<Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field.IFieldContent>>(c => new System.Collections.Generic.List<Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field.IFieldContent>()).AsSingleInstance();
             container.Register(c => new SimpleFieldParserContext(c.Resolve<System.Collections.Generic.IList<Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field.IFieldContent>>())).AsSingleInstance();
             container.Register(c => new ComplexFieldParserContext(c.Resolve<System.Collections.Generic.IList<Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field.IFieldContent>>())).AsSingleInstance();
 
@@ -119,26 +122,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // The language provider is the shared writer context itself, so the language it
             // reports follows whatever state DocxWriterContext holds at the time of the call.
             container.Register<ILanguageProvider>(c => c.Resolve<DocxWriterContext>());
+            // The text of the shared core services (text extraction, drawing text) is converted as
+            // the Word filter converts its own.
+            container.Register<ITextConversionService>(c => c.Resolve<DocxTextConversionService>());
 
-            container.Register(c => new RelationshipFilesProcessorService(
-                c.Resolve<RelationshipParserContext>(),
-                c.Resolve<SharedContext>(),
-                c.Resolve<DocxParserContext>(),
-                c.Resolve<IFileService>(),
-                c.Resolve<NestingContextsService>(),
-                c.Resolve<IDispatcher>(),
-                c.Resolve<ProgressTracker>())).AsSingleInstance();
-            container.Register(c => new FieldContentFormattingProcessorService(c.Resolve<DocxWriterContext>(),
-                c.Resolve<ParseStringToEntitiesService>(), c.Resolve<FormattingService>(),
-                c.Resolve<BookmarkService>(), c.Resolve<FieldBidiService>(),
-                c.Resolve<LanguageService>())).AsSingleInstance();
-            container.Register(c => new IllustrationContentProcessorService(c.Resolve<DocxWriterContext>(),
-                    c.Resolve<IllustrationWriterContext>(), c.Resolve<TableWriterContext>(),
-                    c.Resolve<ParseStringToEntitiesService>(), c.Resolve<FormattingService>(),
-                    c.Resolve<SwitchCurrentInstanceService>(), c.Resolve<IllustrationPropertiesWriterProcessorService>(),
-                    c.Resolve<SignatureLinePropertiesWriterProcessorService>(),
-                    c.Resolve<IllustrationWriterProcessorService>(), c.Resolve<BookmarkService>(),
-                    c.Resolve<TemporaryStreamWriter>(), c.Resolve<LanguageService>())).AsSingleInstance();
+            container.Register(c => new RelationshipFilesProcessorService(c.Resolve<RelationshipParserContext>(), c.Resolve<SharedContext>(), c.Resolve<IFileService>(), c.Resolve<NestingContextsService>(), c.Resolve<IDispatcher>())).AsSingleInstance();
+            container.Register(c => new FieldContentFormattingProcessorService(c.Resolve<DocxWriterContext>(), c.Resolve<ParseStringToEntitiesService>(), c.Resolve<FormattingService>())).AsSingleInstance();
             // One shared instance serves the hyperlink context provider, HyperlinkProcessorService
             // and IllustrationHyperlinkProcessorService, and through the last also the diagram and
             // illustration paragraph creators.
@@ -150,10 +139,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
                                 c.Resolve<HyperlinkParagraphInfrastructureService>()));
             container.Register(c => new HyperlinkAddressProcessor());
             container.Register(c => new HyperlinkProcessorService(c.Resolve<DocxParserContext>(), c.Resolve<GarletorFrameworkService>(), c.Resolve<HyperlinkParagraphInfrastructureService>(), c.Resolve<TextVisibilityService>())).AsSingleInstance();
-            container.Register(c => new IllustrationHyperlinkProcessorService(c.Resolve<HyperlinkParagraphInfrastructureService>(),
-                c.Resolve<HyperlinkAddressProcessor>(), c.Resolve<HyperlinkContextInformationProvider>(), c.Resolve<DocxTextConversionService>()));
+            container.Register(c => new IllustrationHyperlinkProcessorService(c.Resolve<IllustrationParagraphCreator>()));
             container.Register(c => new HyperlinkInterpreterService(c.Resolve<RelationshipParserContext>(), c.Resolve<DocxTextConversionService>())).AsSingleInstance();
-            container.Register(c => new SignatureLinePropertiesToParagraphCreator(c.Resolve<DocxParserContext>(), c.Resolve<SignatureLineParagraphFactory>()));
+            container.Register(c => new SignatureLinePropertiesToParagraphCreator(c.Resolve<SignatureLineParagraphFactory>()));
             container.Register(c => new SignatureLineParagraphFactory(
                         c.Resolve<DocxTextConversionService>(), c.Resolve<SymbolConversionService>(), c.Resolve<SubParagraphUnitService>())).AsSingleInstance();
             // The same tag writer instance is used by HyperlinkUriExtractorService and
@@ -174,9 +162,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
                     c.Resolve<FieldWriterContext>(),
                     c.Resolve<GenericInstructionTextProcessor>(),
                     c.Resolve<ActiveContentParagraphService>(),
-                     c.Resolve<SymbolConversionService>()));
+                     c.Resolve<SymbolConversionService>(), c.Resolve<DocxTextConversionService>()));
             container.Register(c => new NewIllustrationContentHandler(c.Resolve<IllustrationParserContext>()));
-            container.Register(c => new IllustrationParserContext());
             container.Register(c => new IllustrationParserService(c.Resolve<IllustrationParserContext>(),
                 c.Resolve<SwitchCurrentInstanceService>(), c.Resolve<NewIllustrationContentHandler>(),
                 c.Resolve<TextVisibilityService>(), c.Resolve<DocxParserContext>(),
@@ -204,9 +191,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
                 c.Resolve<DocxTextConversionService>(),
                 c.Resolve<SymbolConversionService>(),
                 c.Resolve<SubParagraphUnitService>()));
-            container.Register(c => new IllustrationWriterProcessorService(c.Resolve<DocxWriterContext>(),
-                c.Resolve<IllustrationWriterContext>(),
-                c.Resolve<ParagraphUnitEventsPublisherService>(), c.Resolve<TemporaryStreamWriter>(), c.Resolve<IDispatcher>(), c.Resolve<HeaderAndFooterWriterContext>())).AsSingleInstance();
             container.Register(c => new RecreateInstructionTextParserService(c.Resolve<GenericInstructionTextProcessor>(),
                 c.Resolve<InstrTextUpdateStrategyFactory>(), c.Resolve<EntityConversionService>()));
             container.Register(c => new HyperlinkParserContext()).AsSingleInstance();
@@ -228,7 +212,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             container.Register(c => new FontMappingContext()).AsSingleInstance();
             container.Register(c => new TableParserContext()).AsSingleInstance();
             container.Register(c => new AskFieldInstrTextProcesssor(c.Resolve<ReplaceSourceWithTargetInInstructionTextService>())).AsSingleInstance();
-            container.Register(c => new SetFieldInstrTextProcessor(c.Resolve<FieldWriterContext>(), c.Resolve<GenericInstructionTextProcessor>(), c.Resolve<ActiveContentParagraphService>(), c.Resolve<SymbolConversionService>())).AsSingleInstance();
+            container.Register(c => new SetFieldInstrTextProcessor(c.Resolve<FieldWriterContext>(), c.Resolve<GenericInstructionTextProcessor>(), c.Resolve<ActiveContentParagraphService>(), c.Resolve<SymbolConversionService>(), c.Resolve<DocxTextConversionService>())).AsSingleInstance();
             // Single instance holding the processors for user info, ASK, SET and hyperlink
             // instruction text. It keeps the processors it received when first resolved, so the
             // user info processor, though not registered as a single instance itself, stays the

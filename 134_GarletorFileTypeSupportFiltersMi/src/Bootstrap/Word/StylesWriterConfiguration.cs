@@ -22,10 +22,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // All four routes handle the same Entity type, so registration order sets precedence:
             // fonts, then language changes, then directionality, with the fallback registered
             // last.
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<StylesFontsRoute>().Handle);
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<ChangeLanguageRoute>().Handle);
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<DirectionalityEntityRoute>().Handle);
-            dispatcher.RegisterRoute<Entity>(_container.Resolve<FallbackEntityRoute>().Handle);
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<StylesFontsRoute>());
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<ChangeLanguageRoute>());
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<DirectionalityEntityRoute>());
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<FallbackEntityRoute>());
         }
     }
 }

@@ -1,5 +1,4 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.AttributeSerializer;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DrawingML;

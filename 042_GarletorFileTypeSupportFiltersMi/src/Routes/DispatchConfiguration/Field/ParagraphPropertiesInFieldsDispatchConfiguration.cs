@@ -5,6 +5,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfi
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.Field;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Field;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.ExtendedRoutes;
 using Container = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Container;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration.Field

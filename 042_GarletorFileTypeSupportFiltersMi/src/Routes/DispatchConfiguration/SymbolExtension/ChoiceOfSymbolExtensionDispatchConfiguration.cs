@@ -5,6 +5,8 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfi
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.SymbolExtension;
 
+using MarkupReader = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration.SymbolExtension
 {
     /// <summary>

@@ -17,7 +17,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
 		{
 			// Matches start or empty w14:checked tags, so the type is set once per control and not
 			// again on the closing tag.
-			return entity.Name == "w14:checked" && entity.EntityType != EntityType.End;
+			return entity.Name == "w14:checked" && entity.EntityType != EntityType.EndTag;
 		}
 
 		public void Handle(Entity entity)

@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
         {
             // Only the start element counts, so a paired end tag does not set the type a second
             // time.
-            return entity.EntityType == EntityType.StartElement && entity.Name == "w:date";
+            return entity.EntityType == EntityType.StartTag && entity.Name == "w:date";
         }
 
         public void Handle(Entity entity)

@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
         {
             // Any entity but the end element qualifies, so a self-closing w:picture sets the type
             // too.
-            return entity.Name == "w:picture" && entity.EntityType != EntityType.EndElement;
+            return entity.Name == "w:picture" && entity.EntityType != EntityType.EndTag;
         }
 
         public void Handle(Entity entity)

@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
         public bool CanHandle(Entity entity)
         {
             // An end element never sets the flag; it stays set once raised.
-            return entity.Name == "w:showingPlcHdr" && entity.EntityType != EntityType.EndElement;
+            return entity.Name == "w:showingPlcHdr" && entity.EntityType != EntityType.EndTag;
         }
 
         public void Handle(Entity entity)

@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
             // before this boundary is flushed first.
             _output.Output();
 
-            if (entity.EntityType == EntityType.Open)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 // On open, formatting is pushed before the paragraph becomes the current
                 // container. On close, the container is exited before formatting is popped. The
@@ -66,7 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
                 // lands on this paragraph and not on the one before.
                 SetChartMetadata();
             }
-            else if (entity.EntityType == EntityType.Close)
+            else if (entity.EntityType == EntityType.EndTag)
             {
                 _docxParserContext.ExitCurrentContainer();
                 _docxParserContext.PopFormattingState();

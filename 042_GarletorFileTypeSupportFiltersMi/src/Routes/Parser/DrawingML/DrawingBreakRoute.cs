@@ -25,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			{
 				return false;
 			}
-			if (entity.EntityType != EntityType.SelfClosing && entity.EntityType != EntityType.Closing)
+			if (entity.EntityType != EntityType.EmptyTag && entity.EntityType != EntityType.EndTag)
 			{
 				return false;
 			}

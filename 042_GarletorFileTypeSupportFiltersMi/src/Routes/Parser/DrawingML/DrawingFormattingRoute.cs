@@ -95,14 +95,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 		private void SetFlagForProcessingComplexFormatting(Entity entity)
 		{
 			// An opening tag of a child of "a:rPr" becomes the current complex formatting tag.
-			if (_scope.IsInScope("a:rPr", entity.Name) && entity.EntityType == EntityType.Opening)
+			if (_scope.IsInScope("a:rPr", entity.Name) && entity.EntityType == EntityType.StartTag)
 			{
 				_formattingContext.ComplexFormattingTagName = entity.Name;
 			}
 
 			// The name is cleared only when the closing tag has the same name; closing tags with
 			// other names leave it set.
-			if (entity.Name == _formattingContext.ComplexFormattingTagName && entity.EntityType == EntityType.Closing)
+			if (entity.Name == _formattingContext.ComplexFormattingTagName && entity.EntityType == EntityType.EndTag)
 			{
 				_formattingContext.ComplexFormattingTagName = string.Empty;
 			}

@@ -35,14 +35,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			_output.Output();
 
 			// An opening tag saves formatting state and opens the paragraph container.
-			if (entity.EntityType == EntityType.Opening)
+			if (entity.EntityType == EntityType.StartTag)
 			{
 				_docxParserContext.PushFormattingState();
 				_docxParserContext.SetParagraphWithChildrenAsCurrentContainer();
 				// Diagram id and data model file are attached as paragraph metadata.
 				SetDiagramMetadata();
 			}
-			else if (entity.EntityType == EntityType.Closing)
+			else if (entity.EntityType == EntityType.EndTag)
 			{
 				// A closing tag undoes the opening steps in reverse order: exit the container,
 				// then restore formatting.
@@ -60,7 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 		
 		private void ApplyDiagramStyleIfSpecified(Entity entity)
 		{
-			if (entity.EntityType == EntityType.Closing)
+			if (entity.EntityType == EntityType.EndTag)
 			{
 				var style = _diagramParserContext.DiagramStyleFormattingGroup;
 				// With no diagram style, the paragraph formatting is left unchanged.

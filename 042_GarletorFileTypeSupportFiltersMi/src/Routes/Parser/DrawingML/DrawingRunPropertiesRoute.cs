@@ -68,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 		private void HandleFontColor(Entity entity)
 		{
 			// End tags carry no colour value, so they are skipped.
-			if (entity.EntityType == EntityType.End)
+			if (entity.EntityType == EntityType.EndTag)
 			{
 				return;
 			}
@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			// A start tag is not yet on the scope stack, so the current entity's name has to be
 			// included in the scope check. Empty tags are checked against the existing scopes
 			// only.
-			var isInScope = entity.EntityType == EntityType.Start
+			var isInScope = entity.EntityType == EntityType.StartTag
 				 ? _entityScopeContext.IsInScopeIncludingCurrentEntity(entity.Name, ParentScopes)
 				 : _entityScopeContext.IsInScope(ParentScopes);
 			if (isInScope)

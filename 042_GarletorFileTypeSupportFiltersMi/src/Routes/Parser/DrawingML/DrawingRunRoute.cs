@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 
 			// Start tags are left unhandled so later routes still see them. Only the end tag marks
 			// the run handled and leaves content formatting.
-			if (entity.EntityType != EntityType.End)
+			if (entity.EntityType != EntityType.EndTag)
 			{
 				return;
 			}

@@ -79,7 +79,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 
 		private bool IsRegularText(Entity entity)
 		{
-			return entity.EntityType == EntityType.Content &&
+			return entity.EntityType == EntityType.Text &&
 				   _scope.IsInScope("a:r", "a:t");
 		}
 

@@ -55,15 +55,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Eq
                 _complexFieldParserContext.FieldContextProperties.NumberOfInnerFields == 0;
             // The field end consumer works on run entities, so it gets a synthetic w:r start
             // entity that stands in for the run carrying the field end.
-            _complexFieldEndConsumer.Consume(new Entity() { Name = "w:r", EntityType = EntityType.StartTagProperties });
+            _complexFieldEndConsumer.Consume(new Entity() { Name = "w:r", EntityType = EntityType.StartTag });
             // Dispatch with the field configuration while the field context still exists, because
             // its routes read the current field.
-            _activeDispatchRoutesService.Process(EntityType.StartTagProperties, _complexFieldConfigurationFactory.Current);
+            _activeDispatchRoutesService.Process(EntityType.StartTag, _complexFieldConfigurationFactory.Current);
             // Drop the field context only after its routes have run. After this point,
             // IsInsideField reflects the enclosing state.
             _complexFieldParserContext.RemoveCurrentFieldContext();
             // With the field closed, later entities are dispatched as ordinary text runs.
-            _activeDispatchRoutesService.Process(EntityType.StartTagProperties, _textRunDispatchConfiguration);
+            _activeDispatchRoutesService.Process(EntityType.StartTag, _textRunDispatchConfiguration);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Eq
         private void SwitchBackContentHandler(EntityType entityType)
         {
             // Switch back for the reference content handler
-            if (entityType == EntityType.StartTagProperties)
+            if (entityType == EntityType.EndTag)
                 _switchCurrentInstanceService.SwitchBackToPreviousInstance<ReferenceContentConsumer>();
         }
 

@@ -46,7 +46,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Fi
 
 		private bool ReachedEndOfDocument(Entity entity)
 		{
-			return entity.EntityType == EntityType.TagEnd && DocumentRootElementNames.Contains(entity.Name);
+			return entity.EntityType == EntityType.EndTag && DocumentRootElementNames.Contains(entity.Name);
 		}
 
 		private void ThrowExceptionForInvalidFileFormat()

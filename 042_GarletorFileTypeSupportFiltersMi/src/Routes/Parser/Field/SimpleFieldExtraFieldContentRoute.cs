@@ -42,7 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Fi
             // is not kept as part of the simple field content.
             _simpleFieldParserContext.CurrentField.Value.RemoveAfter(lastStartTagEntity);
             // Reopens text run dispatching for the run that holds the nested field.
-            _activeDispatchRoutesService.Process(EntityType.Open, _textRunDispatchConfiguration);
+            _activeDispatchRoutesService.Process(EntityType.StartTag, _textRunDispatchConfiguration);
         }
     }
 }

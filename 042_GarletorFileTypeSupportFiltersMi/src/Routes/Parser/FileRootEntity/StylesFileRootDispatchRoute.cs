@@ -34,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Fi
 		{
 			// Inheritance can only be resolved once every style has been read, so it runs on the
 			// closing tag alone.
-			if (entity.EntityType == EntityType.TagEnd)
+			if (entity.EntityType == EntityType.EndTag)
 			{
 				_styleContext.ApplyInheritanceRelationships();
 			}

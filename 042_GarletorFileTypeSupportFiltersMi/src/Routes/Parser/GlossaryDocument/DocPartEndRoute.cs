@@ -42,7 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Gl
 
         public bool CanHandle(Entity entity)
         {
-            return entity.Name == "w:docPart" && entity.EntityType == EntityType.StopScope;
+            return entity.Name == "w:docPart" && entity.EntityType == EntityType.EndTag;
         }
 
         public void Handle(Entity entity)

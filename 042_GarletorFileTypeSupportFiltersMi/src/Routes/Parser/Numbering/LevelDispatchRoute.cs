@@ -1,6 +1,4 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Exceptions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.WrapperEntities;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfiguration;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;

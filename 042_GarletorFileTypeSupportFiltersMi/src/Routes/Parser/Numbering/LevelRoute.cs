@@ -1,7 +1,5 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Exceptions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.WrapperEntities;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Numbering;

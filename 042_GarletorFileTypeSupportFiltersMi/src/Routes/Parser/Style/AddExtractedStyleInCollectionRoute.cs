@@ -19,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.St
 
         public bool CanHandle(Entity entity)
         {
-            return entity.Name == "w:style" && entity.EntityType == EntityType.End;
+            return entity.Name == "w:style" && entity.EntityType == EntityType.EndTag;
         }
 
         public void Handle(Entity entity)

@@ -42,9 +42,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.St
         {
             // Set from the tag type so the flag is true between the start and end tags and false
             // after, which is what gates the style extraction route.
-            _styleContext.IsInsideRunProperties = entity.EntityType == EntityType.Start;
+            _styleContext.IsInsideRunProperties = entity.EntityType == EntityType.StartTag;
 
-            if (entity.EntityType == EntityType.Start)
+            if (entity.EntityType == EntityType.StartTag)
             {
                 // A new group per start tag keeps the default formatting separate from any style
                 // formatting collected earlier.
@@ -52,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.St
                 return;
             }
 
-            if (entity.EntityType == EntityType.End)
+            if (entity.EntityType == EntityType.EndTag)
             {
                 // Must be saved before the reset, which clears the current style state including
                 // the collected formatting.

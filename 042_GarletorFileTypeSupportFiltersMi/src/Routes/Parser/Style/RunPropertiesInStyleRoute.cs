@@ -26,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.St
 
         public void Handle(Entity entity)
         {
-            _styleContext.IsInsideRunProperties = entity.EntityType == EntityType.Start;
+            _styleContext.IsInsideRunProperties = entity.EntityType == EntityType.StartTag;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.St
 
         public bool CanHandle(Entity entity)
         {
-            return entity.Name == "w:style" && entity.EntityType == EntityType.Start;
+            return entity.Name == "w:style" && entity.EntityType == EntityType.StartTag;
         }
 
         public void Handle(Entity entity)

@@ -65,7 +65,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
 			}
 
 			// Moved content is handled the same way as inserted content.
-			if (currentRevisionMarker.Properties.RevisionType == Framework.BilingualApi.RevisionType.Inserted 
+			if (currentRevisionMarker.Properties.RevisionType == Framework.BilingualApi.RevisionType.Insert
+			    || currentRevisionMarker.Properties.RevisionType == Framework.BilingualApi.RevisionType.Inserted 
 			    || currentRevisionMarker.Properties.RevisionType == Framework.BilingualApi.RevisionType.Moved)
 			{
 				return _container.Resolve<SdtInsertedTrackChangesService>();

@@ -1,4 +1,3 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupPersister.Transformers;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls.TrackChanges

@@ -1,8 +1,6 @@
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupPersister.Transformers;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
-using Garletor.FileTypeSupport.Framework.CacheApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls.TrackChanges

@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field.Factory;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Hyperlink;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration.Field;

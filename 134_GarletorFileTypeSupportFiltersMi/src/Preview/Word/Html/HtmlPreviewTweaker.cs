@@ -6,7 +6,7 @@ using HtmlAgilityPack;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers;
 using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.HtmlTweaking;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Helpers.Html;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word.Html.Resources;
+using Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.Office.Word.Resources;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word.Html
 {
@@ -51,12 +51,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word.Html
 
         private void UpdateDocumentHeader()
         {
-            var scriptContent = DocxPreviewResourcesProvider.GetScript();
+            var scriptContent = WordPreviewResourcesProvider.GetScript();
             var script = _htmlDocument.CreateElement("script");
             script.ChildNodes.Append(_htmlDocument.CreateTextNode(scriptContent));
 
             var styleNode = _htmlDocument.CreateElement("style");
-            var styleContent = DocxPreviewResourcesProvider.GetCss();
+            var styleContent = WordPreviewResourcesProvider.GetCss();
             styleNode.ChildNodes.Append(_htmlDocument.CreateTextNode(styleContent));
 
             var iEmulateIe8Meta = _htmlDocument.CreateElement("meta");

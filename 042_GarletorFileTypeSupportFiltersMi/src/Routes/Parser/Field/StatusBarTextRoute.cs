@@ -1,0 +1,34 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Field
+{
+    /// <summary>
+    /// Offers the status bar text of a legacy form field (w:statusText) for translation.
+    /// </summary>
+    internal class StatusBarTextRoute : IRoute<Entity>
+    {
+        private readonly LegacyFormFieldExtractorService _legacyFormFieldExtractorService;
+
+        public StatusBarTextRoute(LegacyFormFieldExtractorService legacyFormFieldExtractorService)
+        {
+            _legacyFormFieldExtractorService = legacyFormFieldExtractorService;
+        }
+
+        public bool CanHandle(Entity entity)
+        {
+            return entity.Name == "w:statusText" && !entity.IsEndTag();
+        }
+
+        public void Handle(Entity entity)
+        {
+            _legacyFormFieldExtractorService.ExtractHelpTextForTranslation(entity, new LegacyFormFieldExtractorServiceConfiguration
+            {
+                ElementType = LegacyFormFieldElementType.StatusBarText,
+                ContextDataFactory = CustomContextDataFactory.CreateFormFieldStatusBarTextContextData
+            });
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+
+namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
+{
+    /// <summary>
+    /// Makes a small Word document (a styles part and a body of paragraphs, the second with a bold
+    /// run), and reads back the texts of its body's paragraphs.
+    /// </summary>
+    internal static class WordDocumentFile
+    {
+        public static void Create(string path, string title, string boldRun, string plainRun)
+        {
+            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var mainPart = document.AddMainDocumentPart();
+                var stylesPart = mainPart.AddNewPart<StyleDefinitionsPart>();
+                stylesPart.Styles = new Styles(new Style(new StyleName { Val = "Normal" }) { Type = StyleValues.Paragraph, StyleId = "Normal", Default = true });
+                mainPart.Document = new Document(new Body(
+                    new Paragraph(new Run(new Text(title))),
+                    new Paragraph(
+                        new Run(new RunProperties(new Bold()), new Text(boldRun)),
+                        new Run(new Text(plainRun) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }))));
+                mainPart.Document.Save();
+            }
+        }
+
+        public static List<string> ParagraphTexts(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            {
+                return document.MainDocumentPart.Document.Body.Elements<Paragraph>()
+                    .Select(paragraph => string.Concat(paragraph.Descendants<Text>().Select(text => text.Text)))
+                    .ToList();
+            }
+        }
+    }
+}

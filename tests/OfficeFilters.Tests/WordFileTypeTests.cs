@@ -1,0 +1,37 @@
+using System.Linq;
+using Garletor.FileTypeSupport.Filters.Tests;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Xunit;
+
+namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
+{
+    /// <summary>
+    /// A Word document through the file type manager over the plug-ins: the Word file type is
+    /// offered for it, its paragraphs become segments, and the document written back opens with
+    /// the translation.
+    /// </summary>
+    public class WordFileTypeTests
+    {
+        [Fact]
+        public void ADocumentIsOfferedToTheWordFilterAndComesBackTranslated()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("letter.docx");
+                WordDocumentFile.Create(file, "Dear customer", "Your order", " has shipped");
+
+                Assert.Equal("WordprocessingML v. 2", roundTrip.OfferedFileType(file));
+                var units = roundTrip.ToBilingual(file, roundTrip.Path("letter.docx.sdlxliff"));
+                var texts = units.Where(unit => !unit.IsStructure).Select(unit => Text(unit.Source)).ToList();
+                Assert.Equal(new[] { "Dear customer", "Your order has shipped" }, texts);
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("letter.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "DEAR CUSTOMER", "YOUR ORDER HAS SHIPPED" }, WordDocumentFile.ParagraphTexts(written));
+            }
+        }
+
+        private static string Text(IAbstractMarkupDataContainer container) =>
+            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
+                : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));
+    }
+}
