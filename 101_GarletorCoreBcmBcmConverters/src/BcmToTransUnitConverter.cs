@@ -22,6 +22,22 @@ public class BcmToTransUnitConverter
 
     /// <param name="validate">Whether a paragraph unit whose source and target segments do not pair up is an
     /// error; otherwise its unpaired segments are left out.</param>
+    /// <summary>
+    /// A converter of whole units (with their field values) that leaves out unpaired segments.
+    /// </summary>
+    public BcmToTransUnitConverter(ICultureMetadataManager cultureMetadataManager)
+        : this(new TransUnitConversionSettings { ConversionType = TransUnitConversionType.TransUnit }, cultureMetadataManager)
+    {
+    }
+
+    /// <summary>
+    /// A converter that leaves out unpaired segments.
+    /// </summary>
+    public BcmToTransUnitConverter(TransUnitConversionSettings settings, ICultureMetadataManager cultureMetadataManager)
+        : this(settings, cultureMetadataManager, false)
+    {
+    }
+
     public BcmToTransUnitConverter(TransUnitConversionSettings settings, ICultureMetadataManager cultureMetadataManager, bool validate)
     {
         _settings = settings ?? throw new ArgumentNullException(nameof(settings));

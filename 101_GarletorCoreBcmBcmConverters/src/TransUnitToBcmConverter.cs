@@ -54,6 +54,15 @@ public class TransUnitToBcmConverter
     }
 
     /// <summary>
+    /// The units' content model document (<see cref="ConvertToBcmDocumentAsync"/>) as JSON.
+    /// </summary>
+    public async Task<string> ConvertToJsonAsync(TranslationUnit[] translationUnits)
+    {
+        var document = await ConvertToBcmDocumentAsync(translationUnits).ConfigureAwait(false);
+        return document.SerializeToString();
+    }
+
+    /// <summary>
     /// The fragment of a unit; it is given as an array of one.
     /// </summary>
     public Task<Fragment> ConvertToFragmentAsync(TranslationUnit[] translationUnits)

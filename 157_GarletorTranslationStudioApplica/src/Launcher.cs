@@ -105,10 +105,8 @@ namespace Garletor.TranslationStudio.Application
                 // Register the new studio icons one time when the application launch.
                 StudioIconSelector.SetIcons(ImageResources.ApplicationIcon, ImageResources.ApplicationSecureIcon);
 
-#if LANGUAGE_CLOUD // 320: its module registers the connectivity watcher
                 var connectivity = container.GetInstance<IConnectivityWatcher>();
                 connectivity.CheckConnectivity();
-#endif
 
                 var pluginLoaderService = container.GetInstance<IPluginLoaderService>();
                 var commandLineParsingService = container.GetInstance<ICommandLineParsingService>();

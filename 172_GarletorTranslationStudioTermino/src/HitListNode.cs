@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Garletor.TranslationStudio.Terminology.Search;
+using Garletor.TranslationStudio.Terminology.HitList;
 
 namespace Garletor.TranslationStudio.Terminology;
 

@@ -1,4 +1,5 @@
-using Garletor.TranslationStudio.Terminology.Search;
+using Garletor.TranslationResourcesApi.TB.Search;
+using Garletor.TranslationStudio.Terminology.HitList;
 
 namespace Garletor.TranslationStudio.Terminology;
 

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Garletor.Terminology.TerminologyProvider.Core;
-using Garletor.TranslationStudio.Terminology.Search;
+using Garletor.TranslationResourcesApi.TB;
+using Garletor.TranslationResourcesApi.TB.Search;
 
 namespace Garletor.TranslationStudio.Terminology
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Security.Cryptography;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Interfaces;
-using Garletor.Desktop.Platform.Interfaces.SystemIO;
+using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.TranslationStudio.Terminology

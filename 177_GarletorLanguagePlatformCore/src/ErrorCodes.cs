@@ -1014,6 +1014,11 @@ namespace Garletor.LanguagePlatform.Core
 		/// Another name for <see cref="OK"/>, which the match repair compares with; not a member of the
 		/// data contract, so it is written as OK.
 		/// </summary>
-		Success = OK
+		Success = OK,
+		/// <summary>
+		/// Names the cloud provider uses: no error (same as <see cref="OK"/>) and a failed operation (a system error).
+		/// </summary>
+		NoError = OK,
+		OPERATION_FAILED = System
 	}
 }

@@ -99,6 +99,21 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF
 
         Task<LookupTermsResponse> LookupTerms(LookupTermsRequest lookupRequest);
         Task<LookupTermsResponse> LookupTermsAsync(LookupTermsRequest lookupRequest, CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Activates a sharing token: the signed-in user may then use the resource it shares.
+        /// </summary>
+        Task<SharingActivationResponse> ActivateSharingToken(string token);
+
+        /// <summary>
+        /// The sharing tokens the signed-in user's account has made.
+        /// </summary>
+        Task<ListSharingTokensResponse> SharingTokens();
+
+        /// <summary>
+        /// Makes a sharing token for a resource of the account and returns the token.
+        /// </summary>
+        Task<string> GenerateSharingToken(GenerateSharingTokenRequest request);
         #endregion
         #region TranslationService
         Task<TranslationResponseModel> Translate(TranslationRequestModel request);

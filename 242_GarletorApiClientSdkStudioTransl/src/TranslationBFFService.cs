@@ -977,6 +977,47 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF
         }
 
         /// <summary>
+        /// Activates a sharing token for the signed-in user.
+        /// </summary>
+        /// <param name="token">The sharing token.</param>
+        /// <returns>The activation.</returns>
+        public async Task<SharingActivationResponse> ActivateSharingToken(string token)
+        {
+            var additionalPath = $"studio-translationbff/v1/sharing/tokens/{Uri.EscapeDataString(token)}/activate";
+            using (HttpResponseMessage s = await RestClient.SendRequestAsync(additionalPath, HttpMethod.Post, null, CancellationToken.None).ConfigureAwait(false))
+            {
+                return JsonWrapper.TryDeserializeObject<SharingActivationResponse>(await s.Content.ReadAsStringAsync().ConfigureAwait(false));
+            }
+        }
+
+        /// <summary>
+        /// Lists the sharing tokens of the signed-in user's account.
+        /// </summary>
+        /// <returns>The sharing tokens.</returns>
+        public async Task<ListSharingTokensResponse> SharingTokens()
+        {
+            var additionalPath = "studio-translationbff/v1/sharing/tokens";
+            using (HttpResponseMessage s = await RestClient.SendRequestAsync(additionalPath, HttpMethod.Get, null, CancellationToken.None).ConfigureAwait(false))
+            {
+                return JsonWrapper.TryDeserializeObject<ListSharingTokensResponse>(await s.Content.ReadAsStringAsync().ConfigureAwait(false));
+            }
+        }
+
+        /// <summary>
+        /// Makes a sharing token for a resource of the account.
+        /// </summary>
+        /// <param name="request">The resource, its account, the permissions given and the expiry.</param>
+        /// <returns>The token.</returns>
+        public async Task<string> GenerateSharingToken(GenerateSharingTokenRequest request)
+        {
+            var additionalPath = "studio-translationbff/v1/sharing/tokens";
+            using (HttpResponseMessage s = await RestClient.SendRequestAsync(additionalPath, HttpMethod.Post, request, CancellationToken.None).ConfigureAwait(false))
+            {
+                return JsonWrapper.TryDeserializeObject<SharingTokensResponse>(await s.Content.ReadAsStringAsync().ConfigureAwait(false))?.Token;
+            }
+        }
+
+        /// <summary>
         /// SearchTerms synchronous method.
         /// </summary>
         /// <param name="request">The request.</param>

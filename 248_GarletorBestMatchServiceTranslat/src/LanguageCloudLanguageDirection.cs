@@ -26,6 +26,8 @@ using System.Linq;
 using System.Security.Authentication;
 using System.Threading.Tasks;
 using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
+using LanguagePair = Garletor.LanguagePlatform.Core.LanguagePair;
+using SearchSettings = Garletor.LanguagePlatform.TranslationMemory.SearchSettings;
 
 namespace Garletor.BestMatchService.TranslationProvider
 {
@@ -724,7 +726,7 @@ namespace Garletor.BestMatchService.TranslationProvider
                 if (tu != null)
                 {
                     // The fetched unit is tagged with the id it was requested by.
-                    tu.SetTranslationResourceId(translationResourceId);
+                    TranslationResourceIdUtil.SetTranslationResourceId(tu, translationResourceId);
                 }
                 return tu;
             }

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.Logging;
 using Garletor.Platform.Interfaces.DI;
@@ -32,7 +33,7 @@ public class BestMatchServiceStudioIntegrationCommonModule : IModule
         // The URLs config is read from the cloud configuration section
         // "BestMatchServiceUrlsConfig" whenever the container resolves it.
         container.Register(() => GetUrlsConfig(container));
-        container.Register<ILanguageCloudUriHelper, LanguageCloudUriHelper>();
+        container.Register<ILanguageCloudUriHelper>(() => new LanguageCloudUriHelper(new Lazy<ILanguageCloudService>(container.GetInstance<ILanguageCloudService>)));
         // Built by hand because the credential file needs a newly built file wrapper and logger.
         // The other dependencies are resolved from the container each time this factory runs.
         container.Register<ILanguageCloudService>(() =>
@@ -45,10 +46,12 @@ public class BestMatchServiceStudioIntegrationCommonModule : IModule
             new SecureCredentialFile(new FileWrapper(), container.GetInstance<ILogger<SecureCredentialFile>>()),
             container.GetInstance<ILogger<LanguageCloudService>>(),
             container.GetInstance<IEventAggregator>(),
-            container.GetInstance<ILanguageCloudUriHelper>()));
-        container.Register<IApiClientBuilder, ApiClientBuilder>();
-        container.Register<ILanguageCloudCalReleaseManager, LanguageCloudCalReleaseManager>();
-        container.Register<IApiContext, ApiContext>();
+            container.GetInstance<ILanguageCloudUriHelper>()), Lifestyle.Singleton);
+        // One sign-in, one account context, one set of built clients and one concurrent access record for the
+        // program: each caller works with the account that is signed in.
+        container.Register<IApiClientBuilder, ApiClientBuilder>(Lifestyle.Singleton);
+        container.Register<ILanguageCloudCalReleaseManager, LanguageCloudCalReleaseManager>(Lifestyle.Singleton);
+        container.Register<IApiContext, ApiContext>(Lifestyle.Singleton);
         container.Register<ICloudConfigurationProvider, CloudConfigurationProvider>();
     }
 

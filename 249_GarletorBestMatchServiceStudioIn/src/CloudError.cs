@@ -8,4 +8,12 @@ public class CloudError
     public string Code { get; set; }
 
     public string Message { get; set; }
+
+    /// <summary>
+    /// The message to show: the error's message, else its code.
+    /// </summary>
+    public string GetMessage()
+    {
+        return string.IsNullOrEmpty(Message) ? Code : Message;
+    }
 }

@@ -9,9 +9,18 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
     /// </summary>
     public class LanguageCloudUriHelper : ILanguageCloudUriHelper
     {
-        private readonly ILanguageCloudService _languageCloudService;
+        private readonly Lazy<ILanguageCloudService> _languageCloudService;
 
         public LanguageCloudUriHelper(ILanguageCloudService languageCloudService)
+            : this(new Lazy<ILanguageCloudService>(() => languageCloudService))
+        {
+        }
+
+        /// <summary>
+        /// The sign-in service is taken when an address is first asked for: the service itself makes its addresses
+        /// through this helper, so the container builds the helper before the service.
+        /// </summary>
+        public LanguageCloudUriHelper(Lazy<ILanguageCloudService> languageCloudService)
         {
             _languageCloudService = languageCloudService;
         }
@@ -36,7 +45,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 
         public string GetLocalizedWebpage(string page = "dashboard")
         {
-            var baseUrl = EnforceScheme(_languageCloudService.ApiContext.UrlRegionalApiUi)?.TrimEnd('/');
+            var baseUrl = EnforceScheme(_languageCloudService.Value.ApiContext.UrlRegionalApiUi)?.TrimEnd('/');
             return $"{baseUrl}/{page}?lang={CultureInfo.CurrentUICulture.TwoLetterISOLanguageName}";
         }
     }

@@ -340,6 +340,24 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common {
             }
         }
         
+        public static string MT_CharacterLimitNotificationTitle {
+            get {
+                return ResourceManager.GetString("MT_CharacterLimitNotificationTitle", resourceCulture);
+            }
+        }
+        
+        public static string MT_LimitReached {
+            get {
+                return ResourceManager.GetString("MT_LimitReached", resourceCulture);
+            }
+        }
+        
+        public static string MT_NotificationGroupTitle {
+            get {
+                return ResourceManager.GetString("MT_NotificationGroupTitle", resourceCulture);
+            }
+        }
+        
         public static string ValidationErrorMessageTitleFormat {
             get {
                 return ResourceManager.GetString("ValidationErrorMessageTitleFormat", resourceCulture);

@@ -196,6 +196,9 @@ namespace Garletor.Desktop.Platform
             container.Register<ICommandBarRegistry, CommandBarExtensionRegistry>(Lifestyle.Singleton);
             container.Register<IActionRegistry, ActionsRegistry>(Lifestyle.Singleton);
             container.Register<ISettingsPageCategoryRegistry, SettingsPageCategoryRegistry>(Lifestyle.Singleton);
+            // The ribbon groups the modules add (the community notifications' …) are a collection the window's
+            // command bars read when they are made; it is opened here, empty, so that it resolves where no module adds one.
+            container.InitCollectionRegistration<Garletor.Desktop.Platform.Implementation.CommandBars.Extensions.IRibbonGroupDescriptor>();
 
             container.Register<IVersionManager, VersionManager>(Lifestyle.Singleton);
             

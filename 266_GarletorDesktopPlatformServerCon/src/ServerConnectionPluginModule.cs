@@ -51,6 +51,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
             container.Register<IServerConnectionService, ServerConnectionServiceForApi>(Lifestyle.Singleton);
             container.Register<IUserManagerClientFactory, UserManagerClientFactory>(Lifestyle.Singleton);
             container.Register<IProjectServerClientFactory, ProjectServerClientFactory>(Lifestyle.Singleton);
+            container.Register<IServerPermissionChecker, ServerPermissionChecker>(Lifestyle.Singleton);
+            container.Register<IO.IProgressFileStream, IO.ProgressFileStream>(Lifestyle.Singleton);
+            container.Register<IApiExceptionHandler, ApiExceptionHandler>(Lifestyle.Singleton);
         }
     }
 }

@@ -241,7 +241,7 @@ public abstract partial class AbstractFrameworkEditControl
     /// <summary>
     /// Types text at the caret, over the selection.
     /// </summary>
-    internal void TypeText(string text)
+    public virtual void TypeText(string text)
     {
         if (!CanEdit() || string.IsNullOrEmpty(text))
         {
@@ -315,7 +315,7 @@ public abstract partial class AbstractFrameworkEditControl
         ScrollCaretIntoView();
     }
 
-    internal void Copy()
+    public virtual void Copy()
     {
         if (_Document == null || !_Selection.IsValid || _Selection.IsEmpty)
         {
@@ -329,7 +329,7 @@ public abstract partial class AbstractFrameworkEditControl
         }
     }
 
-    internal void Cut()
+    public virtual void Cut()
     {
         if (!CanEdit() || _Selection.IsEmpty)
         {
@@ -339,7 +339,7 @@ public abstract partial class AbstractFrameworkEditControl
         DeleteCharacter(true);
     }
 
-    internal void Paste()
+    public virtual void Paste()
     {
         if (!CanEdit() || !Clipboard.ContainsText())
         {
@@ -380,7 +380,7 @@ public abstract partial class AbstractFrameworkEditControl
     /// <summary>
     /// Selects the whole content of the caret's row.
     /// </summary>
-    internal void SelectAll()
+    public virtual void SelectAll()
     {
         Position first = RowEdge(_Selection.Upto, false);
         Position last = RowEdge(_Selection.Upto, true);

@@ -22,6 +22,7 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
     private readonly List<RowLayout> _Layouts = new List<RowLayout>();
     private readonly List<IRowInfo> _Rows = new List<IRowInfo>();
     private readonly List<ICustomColumn> _ColumnsLeft = new List<ICustomColumn>();
+    private readonly List<ITextMark> _TextMarks = new List<ITextMark>();
     private readonly List<ICustomColumn> _ColumnsRight = new List<ICustomColumn>();
     private readonly Dictionary<string, Font> _Fonts = new Dictionary<string, Font>();
     private VScrollBar _ScrollBar;
@@ -1116,7 +1117,9 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
                 {
                     DrawSelection(g, layout, top, selection);
                 }
+                DrawTextMarks(g, layout, top, TextMarkLayer.Background);
                 DrawRuns(g, layout, top);
+                DrawTextMarks(g, layout, top, TextMarkLayer.Foreground);
                 if (_ShowParagraphBoundaries && layout.Row.RowBelowIsDifferentParagraph)
                 {
                     g.DrawLine(paragraphPen, 0, rowBounds.Bottom - 1, viewWidth, rowBounds.Bottom - 1);
@@ -1197,6 +1200,90 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
             }
         }
     }
+
+    #region Text marks
+
+    /// <summary>
+    /// The marks drawn over ranges of the content (spelling errors, find results …), each by its painter.
+    /// </summary>
+    public virtual IList<ITextMark> TextMarks
+    {
+        get { return _TextMarks.AsReadOnly(); }
+    }
+
+    public virtual void AddTextMark(ITextMark mark)
+    {
+        if (mark == null)
+        {
+            throw new ArgumentNullException("mark");
+        }
+        _TextMarks.Add(mark);
+        Invalidate();
+    }
+
+    public virtual bool RemoveTextMark(ITextMark mark)
+    {
+        bool removed = _TextMarks.Remove(mark);
+        if (removed)
+        {
+            Invalidate();
+        }
+        return removed;
+    }
+
+    public virtual void RemoveAllTextMarks()
+    {
+        _TextMarks.Clear();
+        Invalidate();
+    }
+
+    /// <summary>
+    /// Draws the part of each mark of the layer that lies on the row, line by line, as the selection is drawn.
+    /// </summary>
+    private void DrawTextMarks(Graphics g, RowLayout layout, int top, TextMarkLayer layer)
+    {
+        foreach (ITextMark mark in _TextMarks)
+        {
+            if (mark.Layer != layer || mark.Painter == null || mark.Range == null || !mark.Range.IsValid)
+            {
+                continue;
+            }
+            Position first = mark.Range.First;
+            Position last = mark.Range.Last;
+            List<Rectangle> parts = new List<Rectangle>();
+            for (int lineIndex = 0; lineIndex < layout.Lines.Count; lineIndex++)
+            {
+                int from = int.MaxValue;
+                int upto = int.MinValue;
+                for (int i = 0; i < layout.Stops.Count; i++)
+                {
+                    RowLayout.CaretStop stop = layout.Stops[i];
+                    if (stop.Line != lineIndex || stop.Position.IsBefore(first) || !stop.Position.IsBefore(last))
+                    {
+                        continue;
+                    }
+                    from = Math.Min(from, StopX(layout, stop));
+                    int next = i + 1 < layout.Stops.Count && layout.Stops[i + 1].Line == lineIndex ? StopX(layout, layout.Stops[i + 1]) : LineEnd(layout, lineIndex);
+                    upto = Math.Max(upto, next);
+                    from = Math.Min(from, next);
+                }
+                if (from < upto)
+                {
+                    RowLayout.Line line = layout.Lines[lineIndex];
+                    parts.Add(new Rectangle(ContentLeft + from, top + line.Top, upto - from, line.Height));
+                }
+            }
+            for (int i = 0; i < parts.Count; i++)
+            {
+                bool isFirstLine = i == 0;
+                bool isLastLine = i == parts.Count - 1;
+                Rectangle bounds = mark.Painter.GetMarkPartBounds(g, mark, parts[i], isFirstLine, isLastLine);
+                mark.Painter.DrawMarkPart(g, mark, bounds, parts[i], isFirstLine, isLastLine);
+            }
+        }
+    }
+
+    #endregion
 
     private int LineEnd(RowLayout layout, int lineIndex)
     {

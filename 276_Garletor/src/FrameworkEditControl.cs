@@ -123,6 +123,14 @@ public class FrameworkEditControl : AbstractFrameworkEditControl, IFrameworkEdit
 
     #region Modes
 
+    /// <summary>
+    /// How far the content is scrolled down, in pixels.
+    /// </summary>
+    public virtual int VerticalScrollOffset
+    {
+        get { return ScrollOffset; }
+    }
+
     public virtual bool IsSource
     {
         get

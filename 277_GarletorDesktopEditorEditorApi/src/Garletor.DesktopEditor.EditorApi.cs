@@ -197,6 +197,11 @@ public interface IFrameworkEditControl : IAbstractFrameworkEditControl, IEditCon
     event EventHandler<RowsChangedEventArgs> RowStructureRebuilt;
 
     /// <summary>
+    /// Raised when the selection (or the caret) moves.
+    /// </summary>
+    event EventHandler<SelectionChangedEventArgs> SelectionChanged;
+
+    /// <summary>
     /// True when this control presents the source side of the side-by-side pair, false for the
     /// target side.
     /// </summary>

@@ -1,6 +1,6 @@
 using System;
 using Garletor.LanguageCloud.TerminologyProvider.Service;
-using Garletor.Terminology.TerminologyProvider.Core;
+using Garletor.TranslationResourcesApi.TB;
 
 namespace Garletor.LanguageCloud.TerminologyProvider
 {
@@ -8,7 +8,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 	/// Combines markup, lookup, disposal, connection awareness and multiple termbases in one
 	/// contract, so implementers must satisfy all five base interfaces.
 	/// </summary>
-	public interface ILanguageCloudTerminologyProvider : ITerminologyMarkupProvider, ITerminologyProvider, IDisposable, IConnectionAwareTerminologyProvider, IMultipleTerminologyProvider
+	public interface ILanguageCloudTerminologyProvider : ITerminologyMarkupProvider, ITerminologyProvider, IDisposable, Garletor.Terminology.TerminologyProvider.Core.IConnectionAwareTerminologyProvider, IMultipleTerminologyProvider
 	{
 		Uri TerminologyProviderUri { get; set; }
 		SharingService SharingService { get; }

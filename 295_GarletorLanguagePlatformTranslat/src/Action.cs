@@ -17,6 +17,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		/// <summary>Not decided yet: what an import result holds until its action is known.</summary>
 		[EnumMember] Unknown,
 		/// <summary>The unit was added as a new entry: the name the analysis' leverage uses for <see cref="Add"/>.</summary>
-		NewEntry = Add
+		NewEntry = Add,
+		/// <summary>
+		/// The unit could not be handled (same as <see cref="Error"/>).
+		/// </summary>
+		Failed = Error
 	}
 }

@@ -98,6 +98,12 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public bool CheckMatchingSublanguages { get; set; }
 
+		/// <summary>
+		/// Whether acronyms are substituted automatically when units are imported.
+		/// </summary>
+		[DataMember]
+		public bool AcronymsAutoSubstitution { get; set; }
+
 		[DataMember]
 		public bool IncrementUsageCount { get; set; }
 

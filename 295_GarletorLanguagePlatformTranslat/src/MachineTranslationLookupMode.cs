@@ -13,6 +13,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] Always,
 		[EnumMember] NTM,
 		/// <summary>No machine translation lookup: the name the project's tasks use for <see cref="None"/>.</summary>
-		Off = None
+		Off = None,
+		/// <summary>
+		/// No machine translation lookup (same as <see cref="None"/>).
+		/// </summary>
+		MachineTranslationExcluded = None
 	}
 }

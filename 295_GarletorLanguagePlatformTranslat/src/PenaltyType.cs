@@ -18,6 +18,26 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] AutoLocalization,
 		[EnumMember] TextReplacement,
 		[EnumMember] Alignment,
-		[EnumMember] CharacterWidthDifference
+		[EnumMember] CharacterWidthDifference,
+		/// <summary>
+		/// The penalties of the translation memory's own match rules, which the cloud service applies too.
+		/// </summary>
+		[EnumMember] Created,
+		[EnumMember] NotCreatedAutomatically,
+		[EnumMember] DocumentContext,
+		[EnumMember] AlignedContext,
+		[EnumMember] TranslationOrigin,
+		[EnumMember] FuzzyOrigin,
+		[EnumMember] NotTheCurrentDefaultTranslation,
+		[EnumMember] SourceWordsModified,
+		[EnumMember] SourceCharsModified,
+		[EnumMember] AdditionalWordsModified,
+		[EnumMember] AdditionalCharsModified,
+		[EnumMember] SourceCaseModified,
+		[EnumMember] SourceWhitespaceModified,
+		[EnumMember] SourceCharSubstituted,
+		[EnumMember] SourceCharsRetokenized,
+		[EnumMember] TagsModified,
+		[EnumMember] FilterMatch
 	}
 }

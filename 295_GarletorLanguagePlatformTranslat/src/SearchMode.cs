@@ -19,6 +19,15 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		/// <summary>Target segments that hold the searched text.</summary>
 		[EnumMember] TargetConcordanceSearch,
 		/// <summary>Units whose source and target are those searched.</summary>
-		[EnumMember] DuplicateSearch
+		[EnumMember] DuplicateSearch,
+		/// <summary>
+		/// An exact search that also asks for fuzzy matches when an exact one is found, to show the least penalized.
+		/// </summary>
+		[EnumMember]
+		MinimalPenaltyExactMatch,
+		/// <summary>
+		/// The target concordance search (same as <see cref="TargetConcordanceSearch"/>).
+		/// </summary>
+		TargetOnly = TargetConcordanceSearch
 	}
 }

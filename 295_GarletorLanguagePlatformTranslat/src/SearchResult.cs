@@ -70,6 +70,11 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		/// </summary>
 		public Dictionary<string, object> MetaData { get; set; }
 
+		/// <summary>
+		/// The id the result's unit has in the translation resource it came from, where that resource names it.
+		/// </summary>
+		public string TranslationUnitId { get; set; }
+
 		public override string ToString()
 		{
 			return (ScoringResult == null ? "?" : ScoringResult.Match.ToString()) + ": " + MemoryTranslationUnit;

@@ -10,6 +10,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	{
 		Baseline,
 		Full,
-		TDB
+		TDB,
+		/// <summary>
+		/// The baseline (translation memory and termbase) matches, the same as <see cref="TDB"/>.
+		/// </summary>
+		TM_TDB = TDB
 	}
 }

@@ -7,6 +7,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	public enum SubsegmentSearchCondition
 	{
 		And,
-		Or
+		Or,
+		/// <summary>
+		/// Fragments are searched without a condition.
+		/// </summary>
+		None
 	}
 }

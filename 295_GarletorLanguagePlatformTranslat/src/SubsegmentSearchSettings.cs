@@ -14,6 +14,12 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public int MinFeatures { get; set; }
 
+		/// <summary>
+		/// Whether matches are scored the older way under advanced tokenization; null leaves it to the memory.
+		/// </summary>
+		[DataMember]
+		public bool? AdvancedTokenizationLegacyScoring { get; set; }
+
 		[DataMember]
 		public int MinSignificantFeatures { get; set; }
 

@@ -26,6 +26,9 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			UseDate = other.UseDate;
 			UseUser = other.UseUser;
 			UseCount = other.UseCount;
+			CreationDisplayUsername = other.CreationDisplayUsername;
+			ChangeDisplayUsername = other.ChangeDisplayUsername;
+			UseDisplayUsername = other.UseDisplayUsername;
 		}
 
 		[DataMember]
@@ -33,6 +36,15 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		[DataMember]
 		public string CreationUser { get; set; }
+
+		/// <summary>
+		/// The names to show for the creating, changing and last using users, where they differ from the stored user ids.
+		/// </summary>
+		public string CreationDisplayUsername { get; set; }
+
+		public string ChangeDisplayUsername { get; set; }
+
+		public string UseDisplayUsername { get; set; }
 
 		[DataMember]
 		public DateTime ChangeDate { get; set; }

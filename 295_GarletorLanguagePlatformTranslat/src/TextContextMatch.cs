@@ -10,6 +10,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 	{
 		[EnumMember] NoMatch,
 		[EnumMember] SourceMatch,
-		[EnumMember] SourceTargetMatch
+		[EnumMember] SourceTargetMatch,
+		/// <summary>
+		/// The preceding and the following source segments match.
+		/// </summary>
+		[EnumMember] PrecedingAndFollowingSourceMatch
 	}
 }

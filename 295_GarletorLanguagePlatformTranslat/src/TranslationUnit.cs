@@ -45,6 +45,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			AlignmentData = other.AlignmentData;
 			AlignModelDate = other.AlignModelDate;
 			InsertDate = other.InsertDate;
+			DocumentSegmentPair = other.DocumentSegmentPair;
+			FileId = other.FileId;
 		}
 
 		[DataMember]
@@ -73,6 +75,16 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		[DataMember]
 		public TranslationUnitOrigin Origin { get; set; }
+
+		/// <summary>
+		/// The document's segment pair the unit was made from, when it comes from a bilingual document (not stored).
+		/// </summary>
+		public Garletor.FileTypeSupport.Framework.BilingualApi.ISegmentPair DocumentSegmentPair { get; set; }
+
+		/// <summary>
+		/// The id of the project file the unit comes from, when it is looked up for a file (not stored).
+		/// </summary>
+		public string FileId { get; set; }
 
 		/// <summary>
 		/// The system the unit's translation came from (a machine translation engine's name, say); null

@@ -23,6 +23,11 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember]
 		Nmt = 6,
 		[EnumMember]
-		AutomaticTranslation = 7
+		AutomaticTranslation = 7,
+		/// <summary>
+		/// A translation memory unit that was taken without a lookup.
+		/// </summary>
+		[EnumMember]
+		TmNoLookup = 8
 	}
 }

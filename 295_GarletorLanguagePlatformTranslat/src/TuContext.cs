@@ -14,6 +14,13 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		{
 		}
 
+		public TuContext(TuContext other)
+			: this(other.Context1, other.Context2)
+		{
+			Segment1 = other.Segment1;
+			Segment2 = other.Segment2;
+		}
+
 		public TuContext(long context1, long context2)
 		{
 			Context1 = context1;

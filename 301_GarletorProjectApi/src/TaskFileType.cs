@@ -64,6 +64,9 @@ namespace Garletor.ProjectApi
 		/// </summary>
 		Sdlxliff = Bilingual,
 		SkeletonMergedFile = Bilingual,
-		Unknown = None
+		Unknown = None,
+		// The retrofit task runs on the bilingual files of a review and leaves only a temporary retrofit file.
+		Reviewed = Bilingual,
+		Temporary = None
 	}
 }

@@ -198,6 +198,13 @@ namespace Garletor.SpellChecking.Hunspell
             {
                 return path;
             }
+            // The build puts the dictionaries beside this assembly, which is the program's folder when the program
+            // runs it and the host's folder when another host (a test runner …) has loaded it from elsewhere.
+            string besideAssembly = Path.Combine(Path.GetDirectoryName(typeof(HunspellSpellCheckerExtension).Assembly.Location), "HunspellDictionaries");
+            if (Directory.Exists(besideAssembly))
+            {
+                return besideAssembly;
+            }
             else
             {
                 // failed to locate standard dictionary directory

@@ -5,7 +5,9 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.AlignmentEditor.EditorControl;
+#if FIND_AND_REPLACE
 using Garletor.TranslationStudio.AlignmentEditor.FindAndReplace;
+#endif
 using Garletor.TranslationStudio.AlignmentEditor.GoTo.Conditions;
 using Garletor.TranslationStudio.AlignmentEditor.GoTo.Interface;
 using Garletor.TranslationStudio.Api.Common;
@@ -46,23 +48,25 @@ namespace Garletor.TranslationStudio.AlignmentEditor
         /// <param name="session">Session object representing the alignment session created inside the flow of the AlignmentEditorService class.</param>
         public void RegisterDependencies(IAlignmentEditorService service, IAlignmentSession session)
         {
-            _container.Register(() => GlobalServices.MessageService);
+            // What this container does not own (the global services, the window, the service and the
+            // session) is registered as instances, which the container does not dispose with the session.
+            _container.RegisterInstance(GlobalServices.MessageService);
             
-            _container.Register(() => GlobalServices.JobService);
+            _container.RegisterInstance(GlobalServices.JobService);
 
-            _container.Register(() => GlobalServices.Context.GetService<IEventAggregator>());
+            _container.RegisterInstance(GlobalServices.Context.GetService<IEventAggregator>());
 
-            _container.Register(() => GlobalServices.UserSettingsService);
+            _container.RegisterInstance(GlobalServices.UserSettingsService);
             
-            // The service and session are captured by the delegate, so every resolve in this
-            // container returns the instances passed to this call.
-            _container.Register(() => service);
+            // The service and session are registered as instances, so every resolve in this
+            // container returns those passed to this call.
+            _container.RegisterInstance(service);
             
-            _container.Register(() => session);
+            _container.RegisterInstance(session);
             
-            _container.Register(() => StudioPlatform.Studio.ActiveWindow);
+            _container.RegisterInstance(StudioPlatform.Studio.ActiveWindow);
             
-            _container.Register(() => StudioPluginManager.Resolve<IActionService>());
+            _container.RegisterInstance(StudioPluginManager.Resolve<IActionService>());
             
             // The order given here is the order in which the conditions are enumerated when the
             // collection is injected.
@@ -88,16 +92,20 @@ namespace Garletor.TranslationStudio.AlignmentEditor
             // Undo and redo operate on the Document of that same control instance.
             _container.Register<IEditableWithUndoBuffer>(() => _container.GetInstance<AlignmentEditorViewPartControl>().Document, Lifestyle.Singleton);
             
+#if FIND_AND_REPLACE
             _container.Register<IFindAndReplaceProvider, AlignmentFindAndReplaceProvider>();
+#endif
 
             _container.Collection.Register<IKeyedRetargetableActionHandler>(typeof(CutActionHandler), typeof(CopyActionHandler), typeof(PasteActionHandler));
             // Append adds to the collection registered on the line above, so the handler order is
             // cut, copy, paste, undo, redo, find, find next, find previous.
+#if FIND_AND_REPLACE
             _container.Collection.Append<IKeyedRetargetableActionHandler, AlignmentUndoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, AlignmentRedoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindNextActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindPreviousActionHandler>();
+#endif
             
             _container.Register<IRetargetableActionHandlersManager, RetargetableActionHandlersManager>(Lifestyle.Singleton);
             

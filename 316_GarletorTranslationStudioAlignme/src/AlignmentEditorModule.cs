@@ -65,11 +65,15 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 
             // Each action added to the IAction collection must also have metadata, which is
             // gathered from this assembly just after this list.
+#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, AlignDocumentsAction>();
+#endif
             container.AppendCollection<IAction, OpenAlignmentAction>();
             container.AppendCollection<IAction, OpenRetrofitAction>();
             container.AppendCollection<IAction, Actions.AddAlignmentAction>();
+#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, Actions.AdvancedTranslationMemoryImportAction>();
+#endif
             container.AppendCollection<IAction, Actions.CloseActiveAlignmentSessionAction>();
             container.AppendCollection<IAction, Actions.CloseAllAlignmentSessionsAction>();
             container.AppendCollection<IAction, Actions.ConfirmAlignmentAction>();
@@ -87,7 +91,9 @@ namespace Garletor.TranslationStudio.AlignmentEditor
             container.AppendCollection<IAction, Actions.SaveAlignmentAction>();
             container.AppendCollection<IAction, Actions.SaveAlignmentAsAction>();
             container.AppendCollection<IAction, Actions.SplitCurrentSegmentAction>();
+#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, Actions.TranslationMemoryImportAction>();
+#endif
             container.AppendCollection<IAction, Actions.NextAlignmentAction>();
             container.AppendCollection<IAction, Actions.PreviousAlignmentAction>();
             // Registers every IActionMetaData type in this assembly, which covers the metadata for

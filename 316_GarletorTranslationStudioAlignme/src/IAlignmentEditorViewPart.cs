@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Garletor.Core.Processing.Alignment.Core;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.Desktop.Platform;
-using Garletor.TranslationStudio.ProjectApi;
 
 namespace Garletor.TranslationStudio.AlignmentEditor
 {
@@ -20,6 +19,8 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 		event EventHandler ActiveAlignmentChanged;
 
 		event EventHandler IsDirtyChanged;
+
+		bool IsInitialized { get; }
 
 		AlignmentModel AlignmentModel { get; }
 

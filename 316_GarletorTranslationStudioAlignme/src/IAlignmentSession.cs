@@ -16,6 +16,8 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 
 		event EventHandler AlignmentListChanged;
 
+		event EventHandler GarletorAlignFilePathChanged;
+
 		Guid Id { get; }
 
 		/// <summary>

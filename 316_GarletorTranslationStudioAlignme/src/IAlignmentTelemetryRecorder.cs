@@ -1,6 +1,5 @@
 using Garletor.Core.Processing.Alignment.Core;
 using Garletor.Core.Processing.Alignment.Compression;
-using Garletor.TranslationStudio.ProjectApi;
 using Garletor.TranslationStudio.AlignmentEditor.GoTo;
 
 namespace Garletor.TranslationStudio.AlignmentEditor

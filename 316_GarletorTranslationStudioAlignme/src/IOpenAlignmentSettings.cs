@@ -1,5 +1,3 @@
-using Garletor.TranslationStudio.AlignmentEditor.View;
-using Garletor.TranslationStudio.ProjectApi;
 
 namespace Garletor.TranslationStudio.AlignmentEditor
 {

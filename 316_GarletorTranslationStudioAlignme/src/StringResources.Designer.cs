@@ -1109,6 +1109,68 @@ namespace Garletor.TranslationStudio.AlignmentEditor {
                 return ResourceManager.GetString("ValueRequiredValidation", resourceCulture);
             }
         }
+            /// <summary>
+        ///   Looks up a localized string similar to Status.
+        /// </summary>
+        internal static string GoToView_Status {
+            get {
+                return ResourceManager.GetString("GoToView_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Quality.
+        /// </summary>
+        internal static string GoToView_Quality {
+            get {
+                return ResourceManager.GetString("GoToView_Quality", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Connection.
+        /// </summary>
+        internal static string GoToView_Connection {
+            get {
+                return ResourceManager.GetString("GoToView_Connection", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Any.
+        /// </summary>
+        internal static string GoToView_Any {
+            get {
+                return ResourceManager.GetString("GoToView_Any", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Single.
+        /// </summary>
+        internal static string GoToView_Single {
+            get {
+                return ResourceManager.GetString("GoToView_Single", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Multiple.
+        /// </summary>
+        internal static string GoToView_Multiple {
+            get {
+                return ResourceManager.GetString("GoToView_Multiple", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Disconnected.
+        /// </summary>
+        internal static string GoToView_Disconnected {
+            get {
+                return ResourceManager.GetString("GoToView_Disconnected", resourceCulture);
+            }
+        }
     }
 }
 

@@ -166,6 +166,13 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static System.Drawing.Icon user_white {
+            get {
+                object obj = ResourceManager.GetObject("user_white", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         public static System.Drawing.Icon Location {
             get {
                 object obj = ResourceManager.GetObject("Location", resourceCulture);

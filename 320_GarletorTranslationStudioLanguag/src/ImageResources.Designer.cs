@@ -100,6 +100,16 @@ namespace Garletor.TranslationStudio.LanguageCloud {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
         /// </summary>
+        internal static System.Drawing.Icon Location {
+            get {
+                object obj = ResourceManager.GetObject("Location", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
         internal static System.Drawing.Icon MigrateLocalTbsToCloud_Icon {
             get {
                 object obj = ResourceManager.GetObject("MigrateLocalTbsToCloud_Icon", resourceCulture);

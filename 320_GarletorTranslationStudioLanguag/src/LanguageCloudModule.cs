@@ -1,11 +1,12 @@
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.Logging;
-using Garletor.BestMatchService.TranslationProvider;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.Helpers;
+#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views;
+#endif
 using Garletor.BestMatchServiceStudioIntegration.Common.UI;
 using Garletor.Core.Globalization;
 using Garletor.Core.Globalization.CultureMetadataManager;
@@ -32,29 +33,40 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Files.Actions;
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.Actions;
 using Garletor.TranslationStudio.LanguageCloud.Actions.Conditions;
 using Garletor.TranslationStudio.LanguageCloud.Builders;
 using Garletor.TranslationStudio.LanguageCloud.CompleteTask;
+#endif
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.Connectivity;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
+#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Resources;
+#endif
 using Garletor.TranslationStudio.LanguageCloud.Notifications;
-using Garletor.TranslationStudio.LanguageCloud.Packaging.Clients;
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTaskFileOperationHandlers;
+#endif
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings;
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.ReleaseTask;
+#endif
 using Garletor.TranslationStudio.LanguageCloud.Services;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp;
+#if SMART_HELP_VIEW // the help panel's view and view model
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp.ViewModel;
+#endif
 using Garletor.TranslationStudio.LanguageCloud.Statistics;
 using Garletor.TranslationStudio.LanguageCloud.Subscription;
 using Garletor.TranslationStudio.LanguageCloud.Subscription.Data;
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.Synchronization;
+#endif
 using MideLix.PushNotificationProvider;
 
 namespace Garletor.TranslationStudio.LanguageCloud
@@ -70,12 +82,16 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		public void Initialize(IContainer container)
 		{
 			var assemblyOfCurrentType = typeof(LanguageCloudModule).Assembly;
+#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 			var bestMatchUiAssembly = typeof(CloudLoginWindow).Assembly;
+#endif
 
 			// Registers windows from this plugin assembly and from the shared login UI assembly
 			// that holds CloudLoginWindow, so login views can be resolved from this container.
 			container.AutoRegisterWindows(this);
+#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 			container.AutoRegisterWindows(bestMatchUiAssembly);
+#endif
 
 			#region Settings Page Strategy
 			// All three strategies share one implementation and differ only in the message shown
@@ -89,8 +105,12 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<IConnectionChecker, ConnectionChecker>(Lifestyle.Transient);
 			container.Register<IConnectivityWatcher, ConnectivityWatcher>(Lifestyle.Transient);
 			
+#if TASK_IMPORTER // the importer of a cloud task opened from its link (LanguageCloudTaskImporter)
 			container.Register<ILanguageCloudTaskImporterBuilder, LanguageCloudTaskImporterBuilder>();
+#endif
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ILanguageCloudProjectIntegratorBuilder, LanguageCloudProjectIntegratorBuilder>(Lifestyle.Transient);
+#endif
 
 			// RegisterAll scans this assembly for implementations, so a new processor, startup
 			// action or splash action is picked up without an explicit line here.
@@ -98,10 +118,13 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IStudioStartupAction>(assemblyOfCurrentType);
 			container.RegisterAll<ISplashProjectAction>(assemblyOfCurrentType);
 
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ISelectedFileForReleaseTaskCondition, SelectedFileForReleaseTaskCondition>(Lifestyle.Transient);
 			container.Register<ISelectedTaskForReleaseTaskCondition, SelectedTaskForReleaseTaskCondition>(Lifestyle.Transient);
 
 			container.Register<ICloseFilesOpenedInEditorCommand, CloseFilesOpenedInEditorCommand>(Lifestyle.Transient);
+#endif
+#if PUSH_NOTIFICATIONS // a later push notification client (033's has no Unregister, ProcessMessage or logger factory)
 			// Built by a factory so the logger provider from LogProvider, which does not come from
 			// the container, can be passed in alongside the container-resolved logger, logger
 			// factory and telemetry service.
@@ -113,21 +136,31 @@ namespace Garletor.TranslationStudio.LanguageCloud
 				), Lifestyle.Transient);
 			container.Register<ISignalRSynchronizationService, SignalRSynchronizationService>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectDeletedService, LanguageCloudProjectDeletedService>(Lifestyle.Transient);
+#endif
 
+#if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifier>(Lifestyle.Transient);
+#endif
+#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 			container.Register<IAuthorizationService, AuthorizationService>();
 			container.Register<ILoginGeneratorsHelper, LoginGeneratorsHelper>();
 			container.Register<ILoginViewModelFactory, LoginViewModelFactory>();
+#endif
 
 			// Commands are transient, so each resolve gets a fresh command object.
 			// IPluginSeparator keeps the default lifestyle.
 			container.RegisterAll<IManagerCommand>(assemblyOfCurrentType, Lifestyle.Transient);
 			container.RegisterAll<IManagerFileMenuBarCommand>(assemblyOfCurrentType, Lifestyle.Transient);
 			container.RegisterAll<IPluginSeparator>(assemblyOfCurrentType);
+#if DOCUMENT_STATISTICS // the confirmation statistics processor with document statistics
 			container.Register<IConfirmationStatisticsParser, ConfirmationStatisticsParser>(Lifestyle.Transient);
+#endif
 			container.Register<ITokensProvider, TokensProvider>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IBcmConverter, BcmConverter>(Lifestyle.Transient);
+#endif
 			container.Register<ICyclicRedundacyChecker, CyclicRedundacyChecker>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ITaskHandler, TaskHandler>(Lifestyle.Transient);
 			// Built by hand because FilesHandler takes a CloudExceptionParser that is not
 			// registered in the container. The parser is created per call and shares the
@@ -151,11 +184,13 @@ namespace Garletor.TranslationStudio.LanguageCloud
 						container.GetInstance<ITimerWrapperFactory>(),
 						container.GetInstance<IEventAggregator>());
 			}, Lifestyle.Transient);
+#endif
 
 			// Shared with MinimumAPIFunctionality, so device, encryption and subscription services
 			// resolve the same way in both modes. Adding a registration here affects both paths.
 			RegisterCommon(container);
 
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudProjectsDownloader, CloudProjectsDownloader>(Lifestyle.Transient);
 			container.Register<ICloudProjectOperationProvider, CloudProjectOperationProvider>(Lifestyle.Transient);
 
@@ -165,16 +200,20 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ISelectedFilesForDownloadCondition, SelectedFilesForDownloadCondition>(Lifestyle.Transient);
 			container.Register<IReleaseTaskWorker, ReleaseTaskWorker>(Lifestyle.Transient);
 			container.Register<ITaskManagementService, TaskManagementService>(Lifestyle.Transient);
+#endif
 
 			container.RegisterAll<IAction>(assemblyOfCurrentType);
 			container.RegisterAll<IActionMetaData>(assemblyOfCurrentType);
 
 			container.Register<ILinkOpen, LinkOpen>();
 			
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICompleteTaskActionStatusHandler, CompleteTaskActionStatusHandler>(Lifestyle.Transient);
 			container.Register<ILanguageCloudTaskHelper, LanguageCloudTaskHelper>(Lifestyle.Transient);
 			container.Register<ICompleteTaskUserInput, CompleteTaskUserInput>(Lifestyle.Transient);
+#endif
 
+#if SMART_HELP_VIEW // the help panel's view and view model
 			// Appended rather than registered, so the help panel joins the view parts from other
 			// modules instead of replacing them. It is a disposable singleton, so one panel lives
 			// for the whole session and is disposed with the container.
@@ -182,26 +221,43 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// Appended to the IAction collection after the RegisterAll scan above, so it is added
 			// alongside the scanned actions.
 			container.AppendCollection<IAction, SmartHelpAction>();
+#endif
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
+#endif
 			container.Register<ILanguageCloudProjectUserDetailsUpdater, LanguageCloudProjectUserDetailsUpdater>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ISourceFileHandler, SourceFileHandler>(Lifestyle.Transient);
 			container.Register<IDownloadProjectNotifier, DownloadProjectNotifier>(Lifestyle.Transient);
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
+#endif
 
+#if SMART_HELP_VIEW // the help panel's view and view model
 			// This metadata pairs with the SmartHelpViewPart appended above. If the panel
 			// registration is removed, this line should go with it.
 			container.AppendCollection<IViewPartMetadata, SmartHelpViewPartMetaData>();
+#endif
 			container.Register<ISmartHelpService, SmartHelpService>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
+#endif
+#if SMART_HELP_VIEW // the help panel's view and view model
 			container.Register<ISmartHelpIconsProvider, SmartHelpIconsProvider>(Lifestyle.Transient);
 			container.Register<ISmartHelpViewModel, SmartHelpViewModel>(Lifestyle.Transient);
+#endif
+#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 			container.Register<ITranslationResourceIconHelper, TranslationResourceIconHelper>(Lifestyle.Transient);
 			container.Register<IConnectedAiResourceIconHelper, ConnectedAiResourceIconHelper>(Lifestyle.Transient);
+#endif
 			container.Register<ILanguageCloudProjectWizardPreShowVerifier, LanguageCloudProjectWizardPreShowVerifier>(Lifestyle.Transient);
+#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 			container.Register<ILanguageCloudProjectWizardPresenter, LanguageCloudProjectWizardPresenter>(Lifestyle.Transient);
+#endif
 			container.Register<ISettingsNotifier, SettingsNotifier>(Lifestyle.Transient);
 			container.Register<ITranslatableTasksHandlerNotifier, TranslatableTasksHandlerNotifier>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IUploadBcmFileHandlerBuilder, UploadBcmFileHandlerBuilder>(Lifestyle.Transient);
+#endif
 		}
 
 		/// <summary>
@@ -213,7 +269,9 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		public void MinimumAPIFunctionality(IContainer container)
 		{
 			// Needed By Closing of an OpenedInEditor Project
+#if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifierApi>(Lifestyle.Transient);
+#endif
 			RegisterCommon(container);
 		}
 
@@ -239,7 +297,9 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		{
 			// Starts the SignalRSynchronizationService at Studio launch. The service will start receiving
 			// push notifications from SignalR and subscribe to them.
+#if PUSH_NOTIFICATIONS // a later push notification client (033's has no Unregister, ProcessMessage or logger factory)
 			container.GetInstance<ISignalRSynchronizationService>();
+#endif
 		}
 
 		/// <summary>

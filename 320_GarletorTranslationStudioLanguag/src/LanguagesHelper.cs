@@ -21,7 +21,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
             }
             
             //It might be a generic language with a default culture
-            var language = LanguageRegistry.LanguageRegistryApi.Instance.GetLanguage(languageCode);
+            var language = Garletor.Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.GetLanguage(languageCode);
 
             if (language == null)
             {

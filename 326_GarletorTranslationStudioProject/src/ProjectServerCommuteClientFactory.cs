@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using ProjectOperation = Garletor.ProjectApi.IProjectOperation;
+using IProjectPathUtil = Garletor.ProjectApi.IProjectPathUtil;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
@@ -131,10 +132,18 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
         }
 
         /// <summary>
+        /// The REST client is the only one, so it is the one a caller forcing it gets too.
+        /// </summary>
+        ICommuteClient ICommuteClientFactory.CreateCommuteClient(Uri serverUri, bool forceRestClient)
+        {
+            return CreateCommuteClient(serverUri);
+        }
+
+        /// <summary>
         /// A supported address has a scheme beginning with "ps.", in any case, for example
         /// "ps.http" or "PS.https".
         /// </summary>
-        private bool SupportsServerUri(Uri serverUri)
+        public bool SupportsServerUri(Uri serverUri)
         {
             if (serverUri == null)
             {
@@ -173,22 +182,29 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // Most operations use this specification; publishing and package publishing each get
             // their own.
             var serverSpecification = new ServerProjectSpecification();
+#if SERVER_OPERATIONS
             var publishableProjectSpecification = new PublishableProjectSpecification();
+#endif
             var initiatePublishProjectOpertionSpecification = new InitiatePublishProjectOpertionSpecification();
 
             // Operations that are given this factory use it to obtain their cached commute clients
             // when they run.
             var result = new List<ProjectOperation>
             {
+#if SERVER_OPERATIONS
                 new CheckOutFilesOperation(serverSpecification,this,_apiExceptionHandler),
+#endif
                 new CancelCheckOutLanguageFilesOperation(serverSpecification,this),
+#if SERVER_OPERATIONS
                 new DownloadAndCheckoutFilesOperation(serverSpecification),
                 new PreparePublishProjectOperation(publishableProjectSpecification, projectPathUtil,
                     this, _identityInfoCache, _userManagerClientFactory),
                 new UpdateServerProjectStatusOperation(serverSpecification, this),
                 new ServerUserHasPermissionOperation(serverSpecification,this),
                 new ServerProjectExistsOperation(serverSpecification, this),
+#endif
                 new CheckInFilesOperation(serverSpecification, this),
+#if SERVER_OPERATIONS
                 new RollBackAutoUploadedVersionOperation(serverSpecification, this),
                 new UploadAndCheckinFilesOperation(serverSpecification),
                 new ChangeCurrentPhaseOperation(serverSpecification,this,_apiExceptionHandler),
@@ -199,16 +215,21 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new UploadFilesOperation(serverSpecification,this),
                 new SynchronizeServerProjectDataOperation(serverSpecification,_identityInfoCache,_loggerFactory,_projectRepositorySerializer, this),
                 new UpdateServerProjectSettingsOperation(serverSpecification,this),
+#endif
                 new DeleteFromServerOperation(serverSpecification, this),
                 new GetLangugeFileVersionsOperation(serverSpecification,this,_loggerFactory),
+#if SERVER_OPERATIONS
                 new CheckOutOperation(serverSpecification,_directoryWrapper),
+#endif
                 new AutomaticCheckInOperation(serverSpecification, _loggerFactory, _notificationShower),
                 new DownloadSpecificServerFileVersionOperation(serverSpecification, this),
                 new IsGroupshareTranslateAndAnalyzeTaskSettingsSupportedOperation(serverSpecification),
                 new GetProjectPhasesOperation(serverSpecification,this),
                 new InitiatePublishProjectPackageOperation(initiatePublishProjectOpertionSpecification, this),
                 new ForceCheckInOperation(serverSpecification, this),
+#if SERVER_OPERATIONS
                 new UndoCheckOutFileOperation(serverSpecification, this)
+#endif
             };
             return result;
         }

@@ -13,20 +13,15 @@ using Microsoft.Extensions.Logging.Abstractions;
 using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
-using Garletor.Desktop.Platform.ServerConnectionPlugin.Helpers;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.IO;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.ProjectServer;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Platform.Core;
-using Garletor.Platform.Core.Logging;
 using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.Platform.Interfaces.Threading;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Server.Model;
 using Garletor.ProjectApi.Server.Model.CustomAttributes;
 using Garletor.ProjectApi.Server.Model.ProjectTemplates;
-using Garletor.StudioServer.Package.Serializers;
-using Garletor.Tools.GSAudit;
 using Garletor.TranslationStudio.ProjectServerPlugin.Converters;
 using Garletor.TranslationStudio.ProjectServerPlugin.Utilities;
 using GARLETOR.ApiClientSDK.GS;
@@ -34,8 +29,8 @@ using GARLETOR.ApiClientSDK.GS.Models;
 using AssignmentInfo = Garletor.ProjectApi.Server.Model.AssignmentInfo;
 using CancelEventArgs = System.ComponentModel.CancelEventArgs;
 using ProjectFileInfo = Garletor.ProjectApi.Server.Model.ProjectFileInfo;
+using ProjectStatus = Garletor.ProjectApi.Server.Model.ProjectStatus;
 using PublishOperationStatusInfo = GARLETOR.ApiClientSDK.GS.Models.PublishOperationStatusInfo;
-using StringResources = Garletor.Desktop.Platform.ServerConnectionPlugin.StringResources;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
@@ -182,8 +177,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
             foreach (var projectFile in newProjectFileInfo)
             {
-                // The upload endpoint expects only LanguageFileInfos with 'New' action. If a 'ProjectFileInfo' contains a new update the endpoint will add it upwards 
-                if (projectFile.NewLanguageFileInfo.Any(file => file.Action == LanguageFileAction.New))
+                // The upload endpoint expects only LanguageFileInfos with the 'Create' action. If a 'ProjectFileInfo' contains a new update the endpoint will add it upwards 
+                if (projectFile.NewLanguageFileInfo.Any(file => file.Action == LanguageFileAction.Create))
                 {
                     newLanguagesToBeUploaded.Add(new ProjectFileInfo
                     {
@@ -193,13 +188,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                         Path = projectFile.Path,
                         ProjectFileId = projectFile.ProjectFileId,
                         Role = projectFile.Role,
-                        NewLanguageFileInfo = projectFile.NewLanguageFileInfo.Where(l => l.Action == LanguageFileAction.New).ToArray()
+                        NewLanguageFileInfo = projectFile.NewLanguageFileInfo.Where(l => l.Action == LanguageFileAction.Create).ToArray()
                     });
                 }
             }
 
             // Files with action Add go to the new-file endpoint whole, with all their language
-            // files, so an added file that also has a 'New' language file is uploaded in both
+            // files, so an added file that also has a 'Create' language file is uploaded in both
             // batches.
             var newProjectFiles = newProjectFileInfo.Where(p => p.Action == ProjectFileAction.Add).ToList();
             var projectFilesWithLanguages = new List<ProjectFileInfo>();

@@ -3,7 +3,9 @@ using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
+#if FILE_WORKERS
 using Garletor.TranslationStudio.ProjectServerPlugin.Actions.Conditions;
+#endif
 using Garletor.TranslationStudio.ProjectServerPlugin.Service;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi.Server;
@@ -38,8 +40,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // Picks up every startup action in this assembly, including
             // ProjectServerStartupExtension, which adds the status bar labels.
             container.RegisterAll<IStudioStartupAction>(assembly);
+#if OPEN_SERVER_PROJECT_WIZARD
             container.Register<IOpenServerProjectWizardFactory, OpenServerProjectWizardFactory>(Lifestyle.Singleton);
+#endif
 
+#if FILE_WORKERS
             container.Register<ICheckInWorker, CheckInWorker>(Lifestyle.Singleton);
             container.Register<ICheckOutWorker, CheckOutWorker>(Lifestyle.Singleton);
             container.Register<ICancelCheckOutWorker, CancelCheckOutWorker>(Lifestyle.Singleton);
@@ -55,37 +60,50 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<ISelectedCheckInFileCondition, SelectedCheckInFileCondition>(Lifestyle.Singleton);
             container.Register<ISelectedForceCheckInFileCondition, SelectedForceCheckInFileCondition>(Lifestyle.Singleton);
             container.Register<IGetLatestVersionWorker, GetLatestVersionWorker>(Lifestyle.Singleton);
+#endif
             container.RegisterAll<IManagerCommand>(assembly, Lifestyle.Singleton);
             container.RegisterAll<IManagerFileMenuBarCommand>(assembly, Lifestyle.Singleton);
 
+#if ASSIGNMENTS
             container.Register<IProjectServerAssignmentService, ProjectServerAssignmentService>(Lifestyle.Singleton);
             container.Register<IProjectPhasesService, ProjectPhasesService>(Lifestyle.Singleton);
+#endif
 
+#if FILES_VIEW
             container.Register<IFileDataGridItemFactory, ServerProjectFileDataGridItemFactory>(Lifestyle.Singleton);
+#endif
 
+#if FILES_VIEW
             container.RegisterAll<IProjectDetailsProviderFactory>(assembly);
+#endif
 
             // Transient, unlike the singleton workers around it: each resolve gives a new builder,
             // so nothing kept in one instance is seen by another.
+#if ASSIGNMENTS
             container.Register<ITranslationProviderServerBuilder, TranslationProviderServerBuilder>(Lifestyle.Transient);
             container.Register<IAssignUsersToPhaseViewModelBuilder, AssignUsersToPhaseViewModelBuilder>(Lifestyle.Singleton);
             container.Register<IProjectServerSynchronizer, ProjectServerSynchronizer>(Lifestyle.Singleton);
+#endif
 
 
             //publish project wizard related
+#if PUBLISH_WIZARD
             container.Register<IJobRequestFactory<IPublishProjectSharedWizardData>, PublishProjectJobRequestFactory>();
             // Transient, so each resolve of the publish wizard service gets a fresh instance
             // rather than one left over from an earlier run.
             container.Register<IPublishProjectWizardService, PublishProjectWizardService>(Lifestyle.Transient);
             container.RegisterWizardPages<IWizardPageGenericViewModel<IPublishProjectSharedWizardData>>(this);
+#endif
 
             container.RegisterAll<IPluginSeparator>(assembly);
             container.RegisterAll<IAction>(assembly);
             container.RegisterAll<IActionMetaData>(assembly);
+#if SERVER_PROJECT_SERVICE
             container.Register<IServerProjectService, ServerProjectService>(Lifestyle.Singleton);
 
             container.Register<IPublishProjectWorker, PublishProjectWorker>(Lifestyle.Singleton);
             container.Register<IUnpublishProjectWorker, UnpublishProjectWorker>(Lifestyle.Singleton);
+#endif
 
             // Runs after every registration above. It is public, so these translation memory,
             // credential and client registrations can also be made by calling it directly.
@@ -97,11 +115,15 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // These factories and the credential store go in through AppendCollection, not
             // Register. They join a collection for their interface instead of being its single
             // implementation.
+#if SERVER_TRANSLATION_MEMORIES
             container.AppendCollection<ITranslationProviderFactory, ServerBasedTranslationMemoryFactory>(Lifestyle.Singleton);
+#endif
 
 			container.Register<IProjectServerCommuteClientFactory, ProjectServerCommuteClientFactory>(Lifestyle.Singleton);
+#if SERVER_TRANSLATION_MEMORIES
             container.AppendCollection<ICredentialStore, IdentityInfoCacheCredentialStore>(Lifestyle.Singleton);
             container.AppendCollection<IMultiTmLanguageDirectionFactory, MultiTmLanguageDirectionFactory>(Lifestyle.Singleton);
+#endif
         }
 
         /// <summary>

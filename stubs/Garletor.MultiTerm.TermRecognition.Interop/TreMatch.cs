@@ -1,21 +1,8 @@
-// Stand-in for the term recognition engine's interop (a native host that isn't here): TreMatch, a term found in a text:
-// the term, its entry, its score, the form it has in the text and where it occurs.
+// Stand-in for the term recognition engine's interop (a native host that isn't here): TreMatch, the class interface of a
+// term found in a text; its members are ITreMatch's.
 namespace Garletor.MultiTerm.TermRecognition.Interop
 {
-    public interface TreMatch
+    public interface TreMatch : ITreMatch
     {
-        string Match { get; }
-
-        int TermReference { get; }
-
-        double MatchValue { get; }
-
-        string LanguageIndex { get; }
-
-        string Termbase { get; }
-
-        string Form { get; }
-
-        TrePositions TrePositions { get; }
     }
 }

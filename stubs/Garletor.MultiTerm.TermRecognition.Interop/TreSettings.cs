@@ -23,5 +23,7 @@ namespace Garletor.MultiTerm.TermRecognition.Interop
         int SearchDepth { get; set; }
 
         short SearchSplitTerms { get; set; }
+
+        int RepetitionThreshold { get; set; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.InternalUI;
@@ -11,6 +10,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
+using Garletor.Platform.Interfaces.Licensing.Subscription;
 using Garletor.TranslationStudio.Application.DI;
 using Garletor.TranslationStudio.UI;
 using Xunit;
@@ -20,8 +20,8 @@ namespace TranslationEnvironment.Tests
 	/// <summary>
 	/// The program's bootstrapper builds the container as the launcher does: the modules of the parts in
 	/// the build, the product, the global services; the services the main window and its views take come
-	/// out of it. The language cloud's module, which registers the subscription licence, waits (320): a
-	/// module of the test registers a licence without a subscription in its place.
+	/// out of it. The language cloud's module (320) registers the subscription licence; with no subscription
+	/// kept on this machine it is not active, so the start-up licence check refuses.
 	/// </summary>
 	public class BootstrapperTests
 	{
@@ -48,8 +48,6 @@ namespace TranslationEnvironment.Tests
 		private static IContainer RegisterTypes(ISplashScreen splash)
 		{
 			var bootstrapper = new Bootstrapper();
-			var modules = (List<IModule>)typeof(Bootstrapper).GetField("_modules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bootstrapper);
-			modules.Insert(modules.FindIndex(m => m is PlatformModule) + 1, new SubscriptionModule());
 			try
 			{
 				return bootstrapper.RegisterTypes(splash);
@@ -78,6 +76,9 @@ namespace TranslationEnvironment.Tests
 				Assert.NotNull(container.GetInstance<IUserSettingsService>());
 				// The tips' start-up action shows WPF windows; Mono can't make it, so only its registration is seen.
 				Assert.True(container.CanResolve(typeof(IEnumerable<IStudioStartupAction>)));
+				var subscription = container.GetInstance<ISubscriptionLicense>();
+				Assert.Equal("Garletor.TranslationStudio.LanguageCloud", subscription.GetType().Assembly.GetName().Name);
+				Assert.Equal(SubscriptionState.NotAvailable, subscription.GetState());
 				var licensing = container.GetInstance<ILicensingService>();
 				Assert.Same(licensing, GlobalServices.Context.GetService<ILicensingService>());
 				Assert.False(licensing.StartupLicenseCheck(false));

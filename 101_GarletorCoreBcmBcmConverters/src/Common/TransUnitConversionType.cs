@@ -15,5 +15,14 @@ public enum TransUnitConversionType
     /// What a lookup is asked for: the segments, contexts, confirmation level and origin, without the
     /// unit's field values.
     /// </summary>
-    ForConversionProvider
-}
+    ForConversionProvider,
+
+    /// <summary>The whole unit, as the translation memory provider reads it back (same as <see cref="TransUnit"/>).</summary>
+    Lingua = TransUnit,
+
+    /// <summary>The whole unit, as it is written (same as <see cref="TransUnit"/>).</summary>
+    Real = TransUnit,
+
+    /// <summary>The segments of a bilingual segment pair (same as <see cref="ForConversionProvider"/>).</summary>
+    Bilingual = ForConversionProvider
+    }

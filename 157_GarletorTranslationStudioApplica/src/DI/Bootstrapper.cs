@@ -8,9 +8,7 @@ using System.Linq;
 using System.Reflection;
 
 using Garletor.AppStoreIntegration;
-#if BEST_MATCH_PROVIDER // 248, the best match translation provider
 using Garletor.BestMatchService.TranslationProvider;
-#endif
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Core.PluginFramework;
 using Garletor.Desktop.IntegrationApi.Internal;
@@ -25,19 +23,18 @@ using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Telemetry;
+using Garletor.LanguageCloud.TerminologyProvider;
 using Garletor.ProjectApi.Reporting.XmlReporting;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.XmlSerialization;
 using Garletor.SpellChecking.Api;
 using Garletor.SpellChecking.Hunspell;
 using Garletor.SpellChecking.MSWord;
-#if ALIGNMENT_EDITOR // 316, the alignment editor
 using Garletor.TranslationStudio.AlignmentEditor;
-#endif
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
-#if LANGUAGE_CLOUD // 320, the language cloud
+#if APPLICATION_CONNECTIVITY // src/Connectivity, an older copy of 320's connectivity, which 320's module registers
 using Garletor.TranslationStudio.Application.Connectivity;
 #endif
 using Garletor.TranslationStudio.AutoCorrect;
@@ -45,34 +42,18 @@ using Garletor.TranslationStudio.Common;
 #if EDITOR // 319, the editor
 using Garletor.TranslationStudio.Editor;
 #endif
-#if LANGUAGE_CLOUD // 320, the language cloud
 using Garletor.TranslationStudio.LanguageCloud;
-#endif
-#if PROJECT_MANAGEMENT // 325, projects
 using Garletor.TranslationStudio.ProjectManagement;
-#endif
-#if PROJECT_SERVER // 326, the project server
 using Garletor.TranslationStudio.ProjectServerPlugin;
-#endif
 #if ADVANCED_DISPLAY_FILTER // 322, whose controller, view part and actions are in no part
 using Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter;
 #endif
 using Garletor.TranslationStudio.Secure;
-#if TERMINOLOGY // 172 (TranslationStudio.Terminology), not built: its module comes with it
 using Garletor.TranslationStudio.Terminology;
-#endif
-#if ANY_TM // 323, AnyTM
 using Garletor.TranslationStudio.Plugins.AnyTM;
-#endif
-#if TM_MANAGER // 327, the translation memories view
 using Garletor.TranslationStudio.TranslationMemoryManager;
-#endif
-#if COMMUNITY_NOTIFICATIONS // 181, the community notifications
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications;
-#endif
-#if PACKAGING // 321 (TranslationStudio.Packaging): its module comes with it
 using Garletor.TranslationStudio.Packaging;
-#endif
 using Garletor.TranslationStudio.UI;
 using Garletor.Platform.UI;
 using Garletor.Platform.Interfaces.CommandLine;
@@ -105,58 +86,39 @@ namespace Garletor.TranslationStudio.Application.DI
 		{
 			new TelemetryModule(false),
 			new PlatformModule(),
-#if BEST_MATCH_PROVIDER // 248, the best match translation provider
 			new BestMatchServiceTranslationProviderModule(),
-#endif
-#if LANGUAGE_CLOUD // 320, the language cloud
 			new LanguageCloudModule(),
-#endif
 			new WinFormsModule(),
-#if ALIGNMENT_EDITOR // 316, the alignment editor
 			new AlignmentEditorModule(),
-#endif
 			new TranslationStudioCommonModule(),
-#if PROJECT_SERVER // 326, the project server
 			new ProjectServerModule(),
-#endif
 			new UIModule(),
 #if EDITOR // 319, the editor
 			new EditorModule(),
 #endif
 			new RalbeTiaModule(),
-#if PROJECT_MANAGEMENT // 325, projects
 			new ProjectManagementModule(),
-#endif
 #if INTEGRATION_API // 329, the integration API
 			new StudioAutomationIntegrationAPIModule(),
 #endif
 #if PROJECT_MANAGEMENT_UI // 025 (MideLix.ProjectManagement.UI), not built: its module comes with it
 			new ProjectManagementUIModule(),
 #endif
-#if PACKAGING // 321 (TranslationStudio.Packaging): its module comes with it
 			new PackagingModule(),
-#endif
 			new ServerConnectionPluginModule(),
-#if TM_MANAGER // 327, the translation memories view
 			new TranslationMemoryManagerModule(),
-#endif
-#if COMMUNITY_NOTIFICATIONS // 181, the community notifications
 			new CommunityNotificationsModule(),
-#endif
 			new TranslationStudioApiModule(),
 			new AutoCorrectModule(),
 			new MSWordSpellCheckerModule(),
 			new HunspellCheckerModule(),
 			new ProjectImplementationModule(),
 			new ProjectXmlSerializationModule(),
-#if TERMINOLOGY // 172 (TranslationStudio.Terminology), not built: its module comes with it
 			new TranslationStudioTerminologyModule(),
-#endif
+			new LanguageCloudTerminologyModule(),
 			new AppStoreIntegrationModule(),
 			new XmlReportingModule(),
-#if ANY_TM // 323, AnyTM
 			new AnyTMModule(),
-#endif
 #if ADVANCED_DISPLAY_FILTER // 322, whose controller, view part and actions are in no part
 			new AdvancedDisplayFilterModule(),
 #endif
@@ -200,10 +162,8 @@ namespace Garletor.TranslationStudio.Application.DI
 			// Singletons so that every consumer shares one connection checker, watcher and service
 			// operator.
 			container.Register<Garletor.Desktop.Platform.InternalUI.IStudioWindowForm, StudioWindowForm>(Lifestyle.Singleton);
-#if PROJECT_MANAGEMENT // 325, projects
 			container.Register<IProjectManagementService, ProjectManagementService>(Lifestyle.Singleton);
-#endif
-#if LANGUAGE_CLOUD // 320: src/Connectivity is an older copy of its connectivity, which its module registers
+#if APPLICATION_CONNECTIVITY // src/Connectivity, an older copy of 320's connectivity, which 320's module registers
 			container.Register<IConnectionChecker, ConnectionChecker>(Lifestyle.Singleton);
 			container.Register<IConnectivityWatcher, ConnectivityWatcher>(Lifestyle.Singleton);
 #endif

@@ -56,8 +56,8 @@ internal static class FieldHandler
             foreach (var indexUserField in indexField.Fields)
             {
                 if (IsFieldVisible(visibleFields, indexUserField.Name, isSource
-                        ? SelectedFieldLevel.SourceIndexField
-                        : SelectedFieldLevel.TargetIndexField))
+                        ? SelectedFieldLevel.SourceField
+                        : SelectedFieldLevel.TargetField))
                 {
                     var fieldValue = isCompact
                         ? indexUserField.Value

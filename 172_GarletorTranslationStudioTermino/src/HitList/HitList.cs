@@ -452,9 +452,6 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 				case SearchOrder.Hierarchical:
 					FillTreeHierarchical();
 					break;
-				case SearchOrder.HierarchicalTermbase:
-					FillTreeHierarchical();
-					break;
 				case SearchOrder.Parallel:
 					FillTreeParallel();
 					break;

@@ -25,7 +25,8 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 		Source,
 		Target,
 		Field,
-		Termbase
+		Termbase,
+		None
 	}
 	/// <summary>
 	/// The selected field descriptions

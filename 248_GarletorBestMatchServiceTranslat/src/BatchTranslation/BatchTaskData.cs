@@ -14,5 +14,10 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
         /// </summary>
         public List<WordCounts> SegmentsStatistics { get; set; }               //批处理的统计SegmentsStatistics
         public bool IsLastBatch { get; set; }  //是否是本批次的最后一个
+
+        /// <summary>
+        /// Whether the batch task asks for machine translation besides the translation memories.
+        /// </summary>
+        public bool UseMachineTranslation { get; set; }
     }
 }

@@ -14,6 +14,7 @@ using LanguagePair = Garletor.ApiClientSdk.StudioTranslationBFF.Models.Translati
 using Penalty = Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceModels.Penalty;
 using PenaltyType = Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceModels.Enums.PenaltyType;
 using SearchSettings = Garletor.LanguagePlatform.TranslationMemory.SearchSettings;
+using Filter = Garletor.LanguagePlatform.TranslationMemory.Filter;
 
 namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
 {
@@ -236,7 +237,7 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
                 }
                 i++;
             }
-            var document = _bcmConverter.ConvertToDocument(_translationUnitsList.ToArray(), _languageDirection.TargetCulture);
+            var document = _bcmConverter.ConvertToDocument(_translationUnitsList.ToArray(), _languageDirection.TargetCultureName);
             // Consecutive masked units record the same position, so Distinct keeps one flag per
             // position.
             var segNumIndexes = segNumList.Distinct().ToList();

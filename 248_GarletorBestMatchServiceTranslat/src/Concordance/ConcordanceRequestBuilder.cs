@@ -17,8 +17,8 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 			{
 				LanguagePair = new Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationModels.LanguagePair
 				{
-					Source = (string)languagePair.SourceCulture,
-					Target = (string)languagePair.TargetCulture
+					Source = languagePair.SourceCultureName,
+					Target = languagePair.TargetCultureName
 				},
 				Definition = new Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationModels.Definition
 				{

@@ -3,6 +3,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using System.Collections.Generic;
 using System.Linq;
 using DotnetTranslationModels = Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationModels;
+using Field = Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationUnitsModels.Field;
 
 namespace Garletor.BestMatchService.TranslationProvider.Converters
 {

@@ -2,6 +2,8 @@ using Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceModels
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using System.Linq;
+using SortSpecification = Garletor.LanguagePlatform.TranslationMemory.SortSpecification;
+using static Garletor.LanguagePlatform.TranslationMemory.SortSpecification;
 
 namespace Garletor.BestMatchService.TranslationProvider.Converters
 {

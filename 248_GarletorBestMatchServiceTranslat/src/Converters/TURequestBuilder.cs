@@ -189,7 +189,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
 						NewFieldsBehaviour = settings.NewFields.ToString(),
 						ImportAsPlainText = settings.PlainText,
 						FieldValues = _fieldsConverter.FromCoreTmFieldsToApiClientFeedbackFields(settings.ProjectSettings),
-						MinimumAlignmentQuality = settings.AlignmentQuality,
+						MinimumAlignmentQuality = settings.AlignmentQuality ?? 0,
 						TuProcessingMode = settings.TUProcessingMode.ToString(),
 						Mask = mask
 					}

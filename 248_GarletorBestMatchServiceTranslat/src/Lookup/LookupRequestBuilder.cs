@@ -40,8 +40,8 @@ namespace Garletor.BestMatchService.TranslationProvider.Lookup
             {
                 LanguagePair = new BffModels.LanguagePair
                 {
-                    Source = languagePair.SourceCulture,
-                    Target = languagePair.TargetCulture,
+                    Source = languagePair.SourceCultureName,
+                    Target = languagePair.TargetCultureName,
                 },
                 Definition = new BffModels.Definition
                 {

@@ -119,7 +119,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Lookup
                         {
                             BaseScore = GetBaseMatchScore(translation.Statistics.Score),
                             TargetSegmentDiffers = translation.Statistics.Score.TargetSegmentDiffers,
-                            TextContextMatch = translation.Statistics.Score.TextContextMatch,
+                            TextContextMatch = (TextContextMatch)System.Enum.Parse(typeof(TextContextMatch), translation.Statistics.Score.TextContextMatch.ToString()),
                             AppliedPenalties = BuildAppliedPenalties(translation.Statistics.Score.AppliedPenalties),
                         },
                     };

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceModels.Enums;
 using Garletor.BestMatchService.TranslationProvider.Helpers;
-using Garletor.BestMatchService.TranslationProvider.Models;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.Platform.Interfaces.Threading;

@@ -6,6 +6,7 @@ using Garletor.BestMatchService.TranslationProvider.Converters;
 using Garletor.BestMatchService.TranslationProvider.Helpers;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationResourcesApi.TM.Common;
+using Garletor.ApiClientSdk.StudioTranslationBFF.Models.RequestModels.TranslationMemory;
 
 namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
 {

@@ -103,7 +103,7 @@ namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
             {
                 Action = Enum.TryParse<global::Garletor.LanguagePlatform.TranslationMemory.Action>(insight.Action, out var action) ? action : global::Garletor.LanguagePlatform.TranslationMemory.Action.Failed,
                 ErrorCode = Enum.TryParse<global::Garletor.LanguagePlatform.Core.ErrorCode>(insight.ErrorCode, out var errorCode) ? errorCode : global::Garletor.LanguagePlatform.Core.ErrorCode.OPERATION_FAILED,
-                TuId = new PersistentObjectToken(0, new Guid(insight.TranslationUnitId))
+                TuId = new PersistentObjectToken(0, insight.TranslationUnitId)
             }).ToArray();
         }
     }

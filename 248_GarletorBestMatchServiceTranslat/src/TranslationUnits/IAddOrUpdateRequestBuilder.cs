@@ -1,6 +1,7 @@
 using Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetFeedbackModels;
 using Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationUnitsModels;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.ApiClientSdk.StudioTranslationBFF.Models.RequestModels.TranslationMemory;
 
 namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
 {

@@ -30,8 +30,9 @@ internal class ActionsRegistry : IActionRegistry
 	}
 
 	/// <summary>
-	/// Keys are action IDs, so two actions declaring the same ID make Add throw; a type without an
-	/// ActionAttribute throws when its Id is read.
+	/// Keys are action IDs, so two actions declaring the same ID make Add throw. A type without an
+	/// ActionAttribute is described by its IActionMetaData instead (as the editor's actions are), whose
+	/// shortcuts the action service reads from there; it is passed over here.
 	/// </summary>
 	public Dictionary<string, ShortcutAttribute[]> GetActionsShortCuts()
 	{
@@ -41,6 +42,10 @@ internal class ActionsRegistry : IActionRegistry
 			// Yields an empty array, not null, when the type declares no shortcuts.
 			var shortcutAttributes = (ShortcutAttribute[])Attribute.GetCustomAttributes(metaData.ImplementationType, typeof(ShortcutAttribute));
 			var actionAttribute = (ActionAttribute)Attribute.GetCustomAttribute(metaData.ImplementationType, typeof(ActionAttribute));
+			if (actionAttribute == null)
+			{
+				continue;
+			}
 			shortcuts.Add(actionAttribute.Id, shortcutAttributes);
 		}
 		return shortcuts;

@@ -31,6 +31,11 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The <see cref="Custom"/> mode: the completion comes from the add-in's own source.
 		/// </summary>
-		CustomSource = Custom
+		CustomSource = Custom,
+
+		/// <summary>
+		/// The <see cref="Default"/> mode, by the name the editor's display filter search box uses for it.
+		/// </summary>
+		Suggest = Default
 	}
 }

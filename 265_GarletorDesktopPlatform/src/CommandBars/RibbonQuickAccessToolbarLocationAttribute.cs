@@ -8,7 +8,7 @@ namespace Garletor.Desktop.Platform.CommandBars
     /// a class that implements <see cref="IDynamicAction"/> and contains <see cref="DynamicActionAttribute"/>
     /// class level extension attribute.
     /// </summary>
-    public sealed class RibbonQuickAccessToolbarLocationAttribute : Garletor.Desktop.Platform.CommandBars.Extensions.AbstractCommandBarItemLocationAttribute, IRibbonCustomizationItem
+    public sealed class RibbonQuickAccessToolbarLocationAttribute : Garletor.Desktop.Platform.CommandBars.Extensions.AbstractCommandBarItemLocationAttribute, IRibbonCustomizationItem, IActionLocation
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="RibbonQuickAccessToolbarLocationAttribute"/> class.

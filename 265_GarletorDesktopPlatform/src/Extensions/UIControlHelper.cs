@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
@@ -16,7 +17,16 @@ namespace Garletor.Desktop.Platform.Extensions
                 return winformsControl;
             }
 
-            // Input that is neither type gives a host with a null child.
+            return HostInElement(internalUIControl);
+        }
+
+        /// <summary>
+        /// Input that is neither type gives a host with a null child. The host is made in a method of its own, so a
+        /// Windows Forms control is handed on without the WPF interop assemblies being loaded (Mono has none).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static Control HostInElement(IInternalUIControl internalUIControl)
+        {
             var elementHost = new ElementHost { Child = internalUIControl as System.Windows.UIElement };
             return elementHost;
         }

@@ -18,3 +18,6 @@ using System.Runtime.CompilerServices;
 
 // The translation environment's program sets the thread's interface language from the platform's user interface options.
 [assembly: InternalsVisibleTo("TelvoDex")]
+
+// The alignment editor checks its jobs' arguments with the platform's argument checks.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.AlignmentEditor")]

@@ -350,7 +350,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 			settingsGroup.GetSetting<string[]>(settingId, null).Value = items.ToArray();
 		}
 
-		private void SetDefaults()
+		public void SetDefaults()
 		{
 			DocumentBackgroundColor = SystemColors.Window;
 			DocumentTextColor = SystemColors.WindowText;

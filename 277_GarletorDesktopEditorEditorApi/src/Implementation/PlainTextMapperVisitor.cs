@@ -8,7 +8,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 	/// <summary>
 	/// Node visitor that creates a plain text representation of the nodes and keeps the mapping
 	/// </summary>
-	internal class PlainTextMapperVisitor : INodeVisitor
+	public class PlainTextMapperVisitor : INodeVisitor
 	{
 		/// <summary>
 		/// Column index mapping in the plain text

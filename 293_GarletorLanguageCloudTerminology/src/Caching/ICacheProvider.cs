@@ -1,7 +1,6 @@
 using Garletor.LanguageCloud.TerminologyProvider.Configs;
 using Garletor.LanguageCloud.TerminologyProvider.Integration;
 using System;
-using Garletor.LanguageCloud.TerminologyProvider.Caching.Model;
 
 
 namespace Garletor.LanguageCloud.TerminologyProvider.Caching;

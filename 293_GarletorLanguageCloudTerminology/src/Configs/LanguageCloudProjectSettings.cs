@@ -19,7 +19,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Configs
     /// <summary>
     /// Implementation of <see cref="ILanguageCloudProjectSettings"/>
     /// </summary>
-    public class LanguageCloudProjectSettings : ILanguageCloudProjectSettings
+    public class LanguageCloudProjectSettings : ILanguageCloudProjectSettings, IProjectSettings
     {
         /// <summary>
         /// Query-string key under which the termbase list is kept in the provider address, as
@@ -93,6 +93,11 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Configs
                 return tenants.Distinct().ToList();
             }
         }
+
+        /// <summary>
+        /// The available termbases that reach the user through another account's sharing token.
+        /// </summary>
+        public IEnumerable<ProjectTermbase> SharedTermbases => Termbases.Where(t => !string.IsNullOrEmpty(t.SharingToken));
 
         public IList<DefinitionLanguage> DefinitionLanguages { get; } = new List<DefinitionLanguage>();
 

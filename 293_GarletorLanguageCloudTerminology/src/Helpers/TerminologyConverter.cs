@@ -10,6 +10,8 @@ using Garletor.LanguageCloud.TerminologyProvider.Configs;
 using Garletor.LanguageCloud.TerminologyProvider.Integration.Sharing;
 using Garletor.LanguageCloud.TerminologyProvider.Integration.Terminology;
 using Garletor.TranslationResourcesApi.TB;
+using LookupSettings = Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.LookupSettings;
+using TermMatch = Garletor.LanguageCloud.TerminologyProvider.Integration.Terminology.TermMatch;
 
 namespace Garletor.LanguageCloud.TerminologyProvider.Helpers;
 
@@ -55,7 +57,7 @@ public static class TerminologyConverter
             SourceLanguageId = source.Locale.ToString(),
             TargetLanguageId = destination.Locale.ToString(),
             TermbaseIds = termbaseIds,
-            SearchType = searchType,
+            SearchType = (Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.Enums.SearchType)searchType,
             Settings = MapLookupSettings(providerSettings),
             ShowWithoutTranslations=providerSettings.ShowWithNoAvailableTranslation
         };

@@ -140,7 +140,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
         }
 
         /// <summary>
-        /// An explicit search type wins over the settings' search mode; with neither, a start match
+        /// An explicit search type wins over the settings' search mode; with neither, a normal search
         /// is used. The casts assume both enums share numeric values.
         /// </summary>
         private Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.Enums.SearchType GetSearchType(SearchType? searchType, SearchType? searchMode)
@@ -154,7 +154,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
             {
                 return (Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.Enums.SearchType)searchMode.Value;
             }
-            return Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.Enums.SearchType.Start;
+            return Garletor.ApiClientSdk.StudioTranslationBFF.Models.Terminology.Enums.SearchType.NORMAL;
         }
     }
 }

@@ -68,8 +68,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
             try
             {
                 // Binds the client to the requested tenant on top of the shared API context.
-                var multiTenantInfo = new MultiTenantInfo(_apiContext, tenant);
-                var studioBFFService = _apiClientBuilder.Build<TranslationBFFService>(AuthorizationHandler.Auto, multiTenantInfo);
+                var studioBFFService = _apiClientBuilder.BuildWithMultiTenant<ITranslationBFFService, TranslationBFFService>(tenant);
                 return studioBFFService;
             }
             catch (Exception ex)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Microsoft.Extensions.Logging;
+using Garletor.Core.Globalization;
 using Garletor.Core.Globalization.LanguageRegistry;
 using Garletor.LanguageCloud.TerminologyProvider.Configs;
 using Garletor.LanguageCloud.TerminologyProvider.Integration.Terminology;

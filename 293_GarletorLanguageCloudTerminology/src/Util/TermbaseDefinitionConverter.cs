@@ -69,11 +69,11 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 			switch (level)
 			{
 				case AttributeLevel.ENTRY_LEVEL:
-					return FieldLevel.Entry;
+					return FieldLevel.EntryLevel;
 				case AttributeLevel.LANGUAGE_LEVEL:
-					return FieldLevel.Language;
+					return FieldLevel.LanguageLevel;
 				case AttributeLevel.TERM_LEVEL:
-					return FieldLevel.Term;
+					return FieldLevel.TermLevel;
 				default:
 					throw new System.ArgumentOutOfRangeException(nameof(level));
 			}
@@ -93,13 +93,13 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 			switch (languageCloudValue)
 			{
 				case "PICKLIST":
-					return FieldType.Picklist;
+					return FieldType.PickList;
 				case "TEXT":
-					return FieldType.Text;
+					return FieldType.String;
 				case "DATETIME":
 					return FieldType.DateTime;
 				case "BOOLEAN":
-					return FieldType.Checkbox;
+					return FieldType.Boolean;
 				default:
 					logger.LogDebug("LanguageCloud sent an unknown field type");
 					return FieldType.Unknown;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Garletor.ProjectApi.Server
 {
@@ -11,5 +12,10 @@ namespace Garletor.ProjectApi.Server
         /// Creates a client for the server, choosing the protocol the server speaks.
         /// </summary>
         ICommuteClient CreateCommuteClient(Uri serverUri);
+
+        /// <summary>
+        /// The operations of published projects, which run through the factory's clients.
+        /// </summary>
+        List<IProjectOperation> GetServerProjectOperations(IProjectPathUtil projectPathUtil);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 
 using Garletor.Core.Globalization;
 
@@ -32,12 +33,23 @@ namespace Garletor.ProjectApi.Settings
         /// <summary>
         /// Target language of target sdlxliff file
         /// </summary>
+        /// <summary>
+        /// Not kept in the settings' XML, which cannot hold a language (the retrofit task does not read it).
+        /// </summary>
         [DataMember]
+        [XmlIgnore]
         public Language Language { get; set; }
 
         /// <summary>
         /// Constructor
         /// </summary>
+        /// <summary>
+        /// For the settings, which read the item back from XML.
+        /// </summary>
+        public RetrofitFileMappingItem()
+        {
+        }
+
         public RetrofitFileMappingItem(string xliffFilePath, Guid projectGuid, string nativeReviewFileFullPath)
         {
             // Language is not set here and stays null until assigned, so code reading a freshly

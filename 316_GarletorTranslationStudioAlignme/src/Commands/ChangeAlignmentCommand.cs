@@ -19,6 +19,16 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Commands
 		private readonly IEnumerable<DocumentSegmentId> _targetSegmentIds;
 		private AlignmentsChangeInfo _alignmentsChangeInfo;
 
+		public ChangeAlignmentCommand(AlignmentModel alignmentModel, IEnumerable<DocumentSegmentId> sourceSegmentIds,
+			IEnumerable<DocumentSegmentId> targetSegmentIds, AlignmentModel.UpdateMode updateMode, string name)
+			: base(name)
+		{
+			_alignmentModel = alignmentModel;
+			_sourceSegmentIds = sourceSegmentIds;
+			_targetSegmentIds = targetSegmentIds;
+			_updateMode = updateMode;
+		}
+
 		/// <summary>
 		/// Contains back and redo info about how the alignments changed.
 		/// </summary>

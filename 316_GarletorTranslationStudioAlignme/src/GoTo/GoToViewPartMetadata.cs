@@ -22,7 +22,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.GoTo
             get { return "AlignmentEditorView"; }
         }
 
-        public string TargetViewName => Garletor.Desktop.Platform.StringResources.AlignmentEditorView_Name;
+        public string TargetViewName => PluginResources.AlignmentEditorView_Name;
 
         public string Title { get; set; } = StringResources.AlignmentEditorGoToViewPart_Name;
 
@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.GoTo
             {
                 // Opens unpinned in the right side pane at 250 by 450 and cannot shrink below 230
                 // by 400.
-                PreferredGroupStyle = DockingGroupStyle.SidePane,
+                PreferredGroupStyle = DockingGroupStyle.TabbedSide,
                 PreferredLocation = DockedLocation.Right,
                 PreferredHeight = 450,
                 PreferredWidth = 250,

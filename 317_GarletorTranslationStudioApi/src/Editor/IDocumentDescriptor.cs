@@ -32,6 +32,16 @@ namespace Garletor.TranslationStudio.Api.Editor
 		event EventHandler RecentDocumentsTextChanged;
 
 		/// <summary>
+		/// Occurs when the name changes.
+		/// </summary>
+		event EventHandler NameChanged;
+
+		/// <summary>
+		/// Occurs when the icon changes.
+		/// </summary>
+		event EventHandler IconChanged;
+
+		/// <summary>
 		/// Gets the unique descriptor Id.
 		/// </summary>
 		string Id { get; }

@@ -11,6 +11,11 @@ namespace Garletor.TranslationStudio.Api.Editor
 		/// <summary>
 		/// Gets the document of this view part.
 		/// </summary>
-		IDocument Document { get; }
+		IInternalDocument Document { get; }
+
+		/// <summary>
+		/// The view the document's view part is in.
+		/// </summary>
+		IViewWithParts View { get; }
 	}
 }

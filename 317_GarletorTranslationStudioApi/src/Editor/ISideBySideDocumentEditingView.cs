@@ -30,5 +30,60 @@ namespace Garletor.TranslationStudio.Api.Editor
         void UnlockSelection();
 
         bool IsSelectionLocked();
+    
+        /// <summary>
+        /// Raised when editing of the source is turned on or off.
+        /// </summary>
+        event System.EventHandler SourceEditingToggled;
+
+        /// <summary>
+        /// While on, the source side scrolls with the target's active segment.
+        /// </summary>
+        bool AutoScrollSource { get; set; }
+
+        /// <summary>
+        /// While on, the tags of the target segments can't be deleted or moved.
+        /// </summary>
+        bool EnableTagProtection { get; set; }
+
+        /// <summary>
+        /// Moves to the next segment the filter takes; returns whether the active segment changed.
+        /// </summary>
+        bool MoveToNextSegment(SegmentNavigationFilter filter);
+
+        bool MoveToPreviousSegment();
+
+        void ScrollSourceToTargetSelection();
+
+        /// <summary>
+        /// Moves the focus between the source and target sides.
+        /// </summary>
+        void ToggleSourceTargetFocus();
+
+        /// <summary>
+        /// Applies the quick tag to the target selection.
+        /// </summary>
+        void ApplyQuickTagToTargetControl(Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTag quickTag);
+
+        /// <summary>
+        /// Makes the row with the focus the active row.
+        /// </summary>
+        void ActivateCurrentRow();
+
+        /// <summary>
+        /// Selects the row with the focus, or clears its selection when it is selected.
+        /// </summary>
+        void ChangeFocusedRowSelection();
+
+        void FocusNextRow();
+
+        void FocusPreviousRow();
+
+        /// <summary>
+        /// Moves the focus to the next row and adds it to the selected rows.
+        /// </summary>
+        void SelectNextRow();
+
+        void SelectPreviousRow();
     }
 }

@@ -53,5 +53,32 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// Saves the bilingual content to the given paths, one for each file of the document.
         /// </summary>
         void SaveBilingualAs(string[] filePaths, bool showDialog);
+
+        /// <summary>
+        /// The quick tags of the document's file types; null when its files' types offer none.
+        /// </summary>
+        Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTags QuickTags { get; }
+
+        /// <summary>
+        /// The quick tags changed (the document loaded, or its file types' settings changed).
+        /// </summary>
+        event DocumentEventHandler QuickTagsChanged;
+
+        /// <summary>
+        /// The spell checker of the document's target language; null when there is none for it.
+        /// </summary>
+        Garletor.SpellChecking.Api.ISpellChecker SpellChecker { get; }
+
+        bool IsSpellCheckerAvailable { get; }
+
+        /// <summary>
+        /// Replaces the target content in the range with the text, as one edit of the name given.
+        /// </summary>
+        void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName);
+
+        /// <summary>
+        /// Removes the formatting from the content of the target segment, as one edit.
+        /// </summary>
+        void ClearFormattingFromTargetSegment(ISegmentContainerNode targetSegment);
     }
 }

@@ -28,5 +28,19 @@ namespace Garletor.TranslationStudio.Api.Editor
         IEditorTranslationResults ActiveSegmentTranslationResults { get; }
 
         void Focus();
+    
+        /// <summary>
+        /// Removes the formatting from the target selection.
+        /// </summary>
+        void ClearFormattingFromTargetSelection();
+
+        /// <summary>
+        /// Deletes from the caret to the end of its row, on the side that has the focus.
+        /// </summary>
+        void DeleteToEndOfRow();
+
+        void ExtendSelectionToNextRow();
+
+        void ExtendSelectionToPreviousRow();
     }
 }

@@ -6,7 +6,7 @@ namespace Garletor.TranslationStudio.Api.Editor
     /// <summary>
     /// MideLix exposed interface for a Translatable Document Editor.
     /// </summary>
-    public interface ITranslatableDocumentEditor
+    public interface ITranslatableDocumentEditor : IAbstractEditor
     {
         /// <summary>
         /// Fills the command bars with commands.

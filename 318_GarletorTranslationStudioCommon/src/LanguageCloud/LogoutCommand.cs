@@ -21,9 +21,18 @@ namespace Garletor.TranslationStudio.Common.LanguageCloud
 		}
 
 		/// <summary>
-		/// Settable hook for callers to attach extra work; it is not read anywhere in this class.
+		/// Settable hook for callers to attach extra work; it runs once the user is signed out.
 		/// </summary>
 		public Action Cleanup { get; set; }
+
+		/// <summary>
+		/// Signs the user out of the cloud, then runs <see cref="Cleanup"/>.
+		/// </summary>
+		public override void Execute(object parameter)
+		{
+			_joinableTaskFactory.Run(async () => await _languageCloudService.LogoutAsync());
+			Cleanup?.Invoke();
+		}
 
 		public override bool CanExecute(object parameter)
 		{

@@ -1,5 +1,4 @@
 using System.IO;
-using Garletor.LanguagePlatform.TranslationMemory.TranslationUnitMigration;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation.ProjectSettings;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;

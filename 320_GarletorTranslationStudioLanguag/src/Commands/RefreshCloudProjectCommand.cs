@@ -8,6 +8,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.ProjectApi.Events;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Commands

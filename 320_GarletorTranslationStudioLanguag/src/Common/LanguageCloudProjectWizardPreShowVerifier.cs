@@ -1,4 +1,5 @@
 using Garletor.ApiClientSdk.StudioBFF;
+using Garletor.ApiClientSdk.StudioBFF.ResponseModels;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.BestMatchServiceStudioIntegration.Common.Utils;
 using Garletor.Desktop.Platform;

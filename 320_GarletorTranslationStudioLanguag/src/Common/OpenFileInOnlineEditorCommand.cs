@@ -26,7 +26,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 			// The task id is parsed as a Guid and reformatted as a 24-character id for the editor
 			// URL. A value that is not a Guid makes Guid.Parse throw FormatException.
 			var taskId = Guid.Parse(fileTaskId.ToString()).ToId(24);
-			_processStarter.StartBrowser(_languageCloudUriHelper.GetLanguageCloudWithTenantUrl(currentTenantId, string.Format(Constants.FileInOnlineEditorUrl, taskId)));
+			_processStarter.StartBrowser(_languageCloudUriHelper.GetLocalizedAccountWebpage(currentTenantId, string.Format(Constants.FileInOnlineEditorUrl, taskId)));
 		}
 	}
 }

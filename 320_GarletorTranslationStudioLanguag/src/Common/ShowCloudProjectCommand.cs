@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 			{
 				// The project Guid is converted to the id form the details URL expects.
 				var mongoProjectId = GuidToMongoIdConverter.ConvertToMongoId(project.Guid);
-				_processStarter.StartBrowser(_languageCloudUriHelper.GetLanguageCloudWithTenantUrl(currentTenantId, string.Format(Constants.ProjectDetailsUrl, mongoProjectId)));
+				_processStarter.StartBrowser(_languageCloudUriHelper.GetLocalizedAccountWebpage(currentTenantId, string.Format(Constants.ProjectDetailsUrl, mongoProjectId)));
 			}
 		}
 	}

@@ -4,7 +4,7 @@ using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.ProjectApi;
 using Garletor.Platform.Interfaces.Services;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
-using IWindow = Garletor.Platform.Interfaces.UI.IWindow<Garletor.TranslationStudio.LanguageCloud.ICompleteTaskWindowViewModel>;
+using IWindow = Garletor.Platform.Interfaces.UI.IWindow<Garletor.TranslationStudio.LanguageCloud.CompleteTask.ICompleteTaskWindowViewModel>;
 
 namespace Garletor.TranslationStudio.LanguageCloud.CompleteTask 
 {

@@ -1,6 +1,6 @@
 using Microsoft.Extensions.Logging;
 using Garletor.Platform.UI.Dialogs;
-using IWindow = Garletor.Platform.Interfaces.UI.IWindow<Garletor.TranslationStudio.LanguageCloud.ICompleteTaskWindowViewModel>;
+using IWindow = Garletor.Platform.Interfaces.UI.IWindow<Garletor.TranslationStudio.LanguageCloud.CompleteTask.ICompleteTaskWindowViewModel>;
 
 namespace Garletor.TranslationStudio.LanguageCloud.CompleteTask
 {

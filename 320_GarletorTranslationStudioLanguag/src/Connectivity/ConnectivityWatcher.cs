@@ -28,6 +28,8 @@ using Garletor.Desktop.Platform.Services;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
 {
+	using Notifications = Garletor.Desktop.Platform.Implementation.Notifications.Model.Notifications;
+
 	/// <summary>
 	/// Holds one connectivity notification group. Each update replaces what the group showed
 	/// before, so at most one of these notifications is visible at a time.
@@ -96,7 +98,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
 			ConnectionStatusChanged(_networkConnectivity.Status,_networkConnectionChecker.HasInternetConnection() ? ConnectivityStatus.Online : ConnectivityStatus.NoInternet);
 		}
 
-		private void Studio_WindowCreated(IStudioWindow window)
+		private void Studio_WindowCreated(object sender, EventArgs e)
 		{
 			// Detaches first, so the startup check runs for the first window only.
 			_studio.WindowCreated -= Studio_WindowCreated;

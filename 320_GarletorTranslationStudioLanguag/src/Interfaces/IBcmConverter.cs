@@ -20,6 +20,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Interfaces
         /// </summary>
         Task ConvertToSdlxliff(string bcmDocumentData, IProjectFile file, IStudioBFFService studioBFFService = null, IProjectFile sourceFile = null);
 
-        (Document, List<DependencyFile>) ConvertToBcmDocumentAndDependencies(string sdlxliffFilePath, int subContentFileSize = 1024);
+        (Document bcmDocument, List<DependencyFile> dependencyFiles) ConvertToBcmDocumentAndDependencies(string sdlxliffFilePath, int subContentFileSize = 1024);
     }
 }

@@ -2,6 +2,7 @@ using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.ApiClientSdk.StudioBFF.ResponseModels;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
+using Project = Garletor.ProjectApi.Implementation.Project;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Interfaces
 {

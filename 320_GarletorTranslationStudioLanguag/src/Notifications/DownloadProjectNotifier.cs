@@ -8,10 +8,8 @@ using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ApiClientSdk.StudioBFF.Models;
-using Garletor.TranslationStudio.LanguageCloud.Commands.ProjectActions.Project;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.Desktop.Platform.Implementation;
-using Garletor.TranslationStudio.LanguageCloud.Content.Commands.Task;
 using Garletor.TranslationStudio.LanguageCloud.Common;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Notifications

@@ -6,7 +6,6 @@ using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.LanguageCloud.Commands;
-using Garletor.TranslationStudio.LanguageCloud.Content.Commands;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Notifications

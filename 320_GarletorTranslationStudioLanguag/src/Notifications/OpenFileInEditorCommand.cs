@@ -6,7 +6,7 @@ using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation.LanguageCloudTasks;
 using Garletor.TranslationStudio.Api.Common;

@@ -2,6 +2,7 @@ using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Common.Files.Actions;
+using Garletor.TranslationStudio.LanguageCloud.Commands.LanguageCloudStart;
 using System;
 using System.Collections.Generic;
 

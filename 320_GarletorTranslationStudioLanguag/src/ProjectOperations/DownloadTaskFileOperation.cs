@@ -77,7 +77,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 
                 // The download set is built from the tasks that were updated or completed by
                 // status handling, plus the tasks that were already accepted.
-                var tasksForDownload = _taskHandler.GetTasksForDownload(completedAndUpdatedTasks.updatedTasks.ToArray(), completedAndUpdatedTasks.completedTasks.ToArray(), tasksAccepted);
+                var tasksForDownload = _taskHandler.GetTasksForDownload(completedAndUpdatedTasks.TasksAccepted.ToArray(), completedAndUpdatedTasks.TasksToDownload.ToArray(), tasksAccepted);
 
                 if (tasksForDownload.Any())
                 {

@@ -23,6 +23,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             _downloadProjectNotifier = downloadProjectNotifier;
         }
 
+        /// <summary>
+        /// Runs the asynchronous operation and waits for its result.
+        /// </summary>
+        public IProjectOperationResult Execute(IProject project, string operationId, object[] args)
+        {
+            return Task.Run(() => ExecuteAsync(project, operationId, args)).GetAwaiter().GetResult();
+        }
+
         public async Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args)
         {
             // Expects args in this order: service, integrator, exception parser, settings names,

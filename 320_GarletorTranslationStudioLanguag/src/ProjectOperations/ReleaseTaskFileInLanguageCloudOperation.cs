@@ -66,6 +66,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             return OperationId.Equals(operationId, StringComparison.OrdinalIgnoreCase) && OperationSpecification.IsSatisfiedBy(project);
         }
 
+        /// <summary>
+        /// Runs the asynchronous operation and waits for its result.
+        /// </summary>
+        public IProjectOperationResult Execute(IProject project, string operationId, object[] args)
+        {
+            return Task.Run(() => ExecuteAsync(project, operationId, args)).GetAwaiter().GetResult();
+        }
+
         public async Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args)
         {
             // Expects exactly: service, task management service, manual task.

@@ -37,6 +37,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                    OperationSpecification.IsSatisfiedBy(project);
         }
 
+        /// <summary>
+        /// Runs the asynchronous operation and waits for its result.
+        /// </summary>
+        public IProjectOperationResult Execute(IProject project, string operationId, object[] args)
+        {
+            return Task.Run(() => ExecuteAsync(project, operationId, args)).GetAwaiter().GetResult();
+        }
+
         public async Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args)
         {
             // A new Id is created for each run, so the started, failed and completed notifications

@@ -1,7 +1,6 @@
 using System;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.ProjectApi;
-using Garletor.TranslationStudio.LanguageCloud.Constants;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 {

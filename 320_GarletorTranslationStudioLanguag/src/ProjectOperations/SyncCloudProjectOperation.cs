@@ -41,6 +41,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
         }
 
         /// <summary>
+        /// Runs the asynchronous operation and waits for its result.
+        /// </summary>
+        public IProjectOperationResult Execute(IProject project, string operationId, object[] args)
+        {
+            return Task.Run(() => ExecuteAsync(project, operationId, args)).GetAwaiter().GetResult();
+        }
+
+        /// <summary>
         /// Returns true only after the sync and the task error notifications both finish. Any
         /// exception gives false instead.
         /// </summary>

@@ -7,6 +7,7 @@ using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectSettings
 {

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation.LanguageCloud;
-using Garletor.ProjectApi.Implementation.LanguageCloud.Dto.Project;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.LanguageCloud.PushNotificationMessages.PushNotificationMessageModels;
 using MideLix.PushNotificationProvider.Messages;

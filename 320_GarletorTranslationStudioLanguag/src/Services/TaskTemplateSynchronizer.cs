@@ -9,6 +9,8 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.LanguageCloud;
 using Task = System.Threading.Tasks.Task;
+using TaskType = Garletor.ApiClientSdk.StudioBFF.Models.TaskType;
+using WorkflowStage = Garletor.ProjectApi.WorkflowStage;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Services
 {

@@ -26,7 +26,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Statistics
             // Target files are tokenized in their direction's source language, so counts for a
             // target file reflect the source text it was translated from.
             var language = translatableFile.IsSource ? translatableFile.Language : translatableFile.LanguageDirection.SourceLanguage;
-            var linguaSegment = TUConverter.BuildLinguaSegment(language.CultureInfo, sourceSegment);
+            var linguaSegment = TUConverter.BuildLinguaSegment(language.CultureInfo, sourceSegment, false);
             var tokens = tokenizer.GetTokens(linguaSegment, enableIcuTokenization);
 
             return tokens;

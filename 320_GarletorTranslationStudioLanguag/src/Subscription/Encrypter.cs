@@ -3,6 +3,7 @@ using Garletor.ApiClientSdk.StudioSubscription;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Core.Cryptography;
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using ISymmetricCryptographer = Garletor.Core.Cryptography.ISymmetricCryptographer;
 
@@ -42,7 +43,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
             var encryptionService = GetEncryptionService(encryptionContext, accountId, baseUrl);
 
             // 1) Initializing a new encryption session and requesting a new session id
-            var response = await encryptionService.GeneratePublicKeyAsync();
+            var response = await encryptionService.GeneratePublicKeyAsync(CancellationToken.None);
 
             var key = _symmetricCrypto.GenerateKey();
 
@@ -85,7 +86,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
             var result = string.Empty;
             try
             {
-                result = await encryptionService.RetrieveEncryptedSessionKeyAsync(encryptedKey);
+                result = await encryptionService.RetrieveEncryptedSessionKeyAsync(encryptedKey, CancellationToken.None);
             }
             catch (Exception exception)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
@@ -58,7 +59,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
 		/// Set by ActivateGracePeriod; the timer handler checks it to decide whether to re-arm.
 		/// </summary>
 		private bool _canConsumeGracePeriod;
-		private ITimerWrapper _timer;
+		private ITimer _timer;
 
 		public SubscriptionLicense(IRepository<StudioSubscriptionData> subscriptionRepository,
 			IEncrypter encrypter,
@@ -91,7 +92,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
 			_telemetryService = telemetryService;
 			_languageCloudUriHelper = languageCloudUriHelper;
 
-			_timer = timerFactory.GetTimer();
+			_timer = new AdaptedWindowsTimer();
 			_timer.Elapsed += HandleTimerElapsed;
 			// The timer is one-shot; ResetTimer re-arms it for each new session duration.
 			_timer.AutoReset = false;
@@ -135,6 +136,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
 		}
 
 		public int? MaxTargetLanguages => GetTargetLanguagesQuota();
+
+		/// <summary>
+		/// A subscription's benefits set no limit on translation units.
+		/// </summary>
+		public int? MaxTranslationUnits => null;
 
 		private int? GetTargetLanguagesQuota()
 		{
@@ -275,7 +281,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
 					var studioSubscriptionService = _apiClientBuilder
 						.CreateConfigurator()
 						.GetClient<IStudioSubscriptionService, StudioSubscriptionService>();
-					await studioSubscriptionService.UnregisterAsync(_subscriptionData.StudioInstanceId, _subscriptionData.LCEntitlementId);
+					await studioSubscriptionService.UnregisterAsync(_subscriptionData.StudioInstanceId, _subscriptionData.LCEntitlementId, CancellationToken.None);
 				}
 			}
 			catch (Exception e)
@@ -522,7 +528,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Subscription
 						.WithEncryption(encryptionContext)
 						.WithMultiTenant(_subscriptionData?.TenantId)
 						.GetClient<IStudioSubscriptionService, StudioSubscriptionService>();
-					var responseRegisterEncryped = await studioSubscriptionService.RegisterAsync(studioInstanceIdToRegister, entitlementIdToRegister, deviceDescription, _terminalServicesChecker.IsTerminalServicesEnabled());
+					var responseRegisterEncryped = await studioSubscriptionService.RegisterAsync(studioInstanceIdToRegister, entitlementIdToRegister, deviceDescription, _terminalServicesChecker.IsTerminalServicesEnabled(), CancellationToken.None);
 					responseDecrypted = _encrypter.DecryptWithinSession(responseRegisterEncryped, encryptionContext);
 				}
 				var registerSubscriptionData = JsonConvert.DeserializeObject<StudioSubscriptionData>(responseDecrypted);

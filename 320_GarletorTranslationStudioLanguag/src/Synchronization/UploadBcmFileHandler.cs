@@ -13,6 +13,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings.SettingTypes;
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Notifications;
+using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 {

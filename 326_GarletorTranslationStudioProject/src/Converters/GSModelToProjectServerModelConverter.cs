@@ -257,21 +257,21 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         {
             switch (validity)
             {
-                case ServerProjectValidity.Valid:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Valid;
-                case ServerProjectValidity.Newer:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Newer;
-                case ServerProjectValidity.Older:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Older;
-                case ServerProjectValidity.Corrupt:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Corrupt;
-                case ServerProjectValidity.Outdated:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Outdated;
-                // Any validity value not listed above is reported as Valid rather than raising an
+                case ServerProjectValidity.Published:
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Published;
+                case ServerProjectValidity.Publishing:
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Publishing;
+                case ServerProjectValidity.Deleted:
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Deleted;
+                case ServerProjectValidity.NoPermission:
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.NoPermission;
+                case ServerProjectValidity.Archived:
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Archived;
+                // Any validity value not listed above is reported as Published rather than raising an
                 // error. This differs from the status mappings below, which throw on unknown
                 // values.
                 default:
-                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Valid;
+                    return Garletor.ProjectApi.Server.Model.ServerProjectValidity.Published;
             }
         }
 
@@ -404,15 +404,15 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         {
             switch (projectStatus)
             {
-                case ProjectStatus.Planned:
+                case ProjectStatus.Pending:
                     return Garletor.ProjectApi.Server.Model.ProjectStatus.Planned;
-                case ProjectStatus.InProgress:
+                case ProjectStatus.Started:
                     return Garletor.ProjectApi.Server.Model.ProjectStatus.InProgress;
-                case ProjectStatus.Delivered:
+                case ProjectStatus.Detached:
                     return Garletor.ProjectApi.Server.Model.ProjectStatus.Delivered;
                 case ProjectStatus.Completed:
                     return Garletor.ProjectApi.Server.Model.ProjectStatus.Completed;
-                case ProjectStatus.Cancelled:
+                case ProjectStatus.Archived:
                     return Garletor.ProjectApi.Server.Model.ProjectStatus.Cancelled;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(projectStatus));
@@ -501,20 +501,20 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         {
             switch (status)
             {
-                case PublishProjectStatus.NotStarted:
+                // A scheduled publish is reported as NotStarted, so callers cannot tell a queued
+                // publish from one that has not been requested.
+                case PublishProjectStatus.Scheduled:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.NotStarted;
-                // Waiting has no separate value in the target model and is reported as NotStarted,
-                // so callers cannot tell a queued publish from one that has not been requested.
-                case PublishProjectStatus.Waiting:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.NotStarted;
-                case PublishProjectStatus.InProgress:
+                case PublishProjectStatus.Uploading:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.InProgress;
-                case PublishProjectStatus.RunningValidation:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Validating;
+                case PublishProjectStatus.Publishing:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Processing;
                 case PublishProjectStatus.Completed:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Succeeded;
-                case PublishProjectStatus.CompletedWarnings:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.SucceededWithWarnings;
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Completed;
+                case PublishProjectStatus.Cancelling:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Cancelling;
+                case PublishProjectStatus.Cancelled:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Cancelled;
                 case PublishProjectStatus.Error:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Failed;
                 // Any other publish status throws ArgumentOutOfRangeException, so a status value
@@ -571,18 +571,20 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         {
             switch (status)
             {
-                case PublishingState.NotStarted:
+                case PublishingState.Pending:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.NotStarted;
                 case PublishingState.InProgress:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.InProgress;
-                case PublishingState.Succeeded:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Succeeded;
+                case PublishingState.Cancelling:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Cancelling;
+                case PublishingState.Cancelled:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Cancelled;
+                case PublishingState.Completed:
+                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Completed;
                 case PublishingState.Failed:
                     return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.Failed;
-                case PublishingState.SucceededWithWarnings:
-                    return Garletor.ProjectApi.Server.Model.AsyncServerOperationStatus.SucceededWithWarnings;
                 // Unlisted publishing states throw ArgumentOutOfRangeException. This state type
-                // has no Waiting or validation value, unlike PublishProjectStatus.
+                // has no validation value.
                 default:
                     throw new ArgumentOutOfRangeException(nameof(status));
             }

@@ -228,12 +228,12 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         {
             switch (mergeState)
             {
-                case Garletor.ProjectApi.Server.Model.MergeState.Incomplete:
-                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.Incomplete;
-                case Garletor.ProjectApi.Server.Model.MergeState.Blank:
-                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.Blank;
-                case Garletor.ProjectApi.Server.Model.MergeState.Complete:
-                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.Complete;
+                case Garletor.ProjectApi.Server.Model.MergeState.NotMerged:
+                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.NotMerged;
+                case Garletor.ProjectApi.Server.Model.MergeState.Merged:
+                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.Merged;
+                case Garletor.ProjectApi.Server.Model.MergeState.Split:
+                    return GARLETOR.ApiClientSDK.GS.Models.MergeState.Split;
             }
 
             // Fails loudly so an unmapped merge state never reaches the request.
@@ -249,14 +249,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
             {
                 case Garletor.ProjectApi.Server.Model.ProjectFileRole.Translatable:
                     return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Translatable;
-                case Garletor.ProjectApi.Server.Model.ProjectFileRole.ReferenceTranslatable:
-                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.ReferenceTranslatable;
-                case Garletor.ProjectApi.Server.Model.ProjectFileRole.ReferenceTM:
-                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.ReferenceTM;
-                case Garletor.ProjectApi.Server.Model.ProjectFileRole.ReferenceNonTranslatable:
-                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.ReferenceNonTranslatable;
-                case Garletor.ProjectApi.Server.Model.ProjectFileRole.FinalTarget:
-                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.FinalTarget;
+                case Garletor.ProjectApi.Server.Model.ProjectFileRole.Localizable:
+                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Localizable;
+                case Garletor.ProjectApi.Server.Model.ProjectFileRole.Reference:
+                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Reference;
+                case Garletor.ProjectApi.Server.Model.ProjectFileRole.Auxiliary:
+                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Auxiliary;
+                case Garletor.ProjectApi.Server.Model.ProjectFileRole.Unknown:
+                    return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Unknown;
             }
             // Any role not listed above is sent as Translatable.
             return GARLETOR.ApiClientSDK.GS.Models.ProjectFileRole.Translatable;

@@ -5,6 +5,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.Common.Server;
 
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
@@ -24,6 +25,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
             _project = project;
             _logger = logger;
         }
+
+        public IPublishProjectOperation ProjectPublishOperation => _project.PublishProjectOperation;
         public override void Execute(IJobExecutionContext context)
         {
             try

@@ -24,7 +24,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 			_loggerFactory = loggerFactory;
 		}
 
-		public (string jobName, IJobRequest[] requests) CreateJob(IPublishProjectSharedWizardData model)
+		public (string, IJobRequest[]) CreateJob(IPublishProjectSharedWizardData model)
 		{
 			// The publish operation is configured with the server and organization before any job
 			// runs, so both jobs below see the chosen target.

@@ -28,6 +28,9 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationMod
         MTOnly,
         TMMT,
         BM,
-        ALL
+        ALL,
+        Target,
+        LingotekOnly,
+        Complete
     }
 }

@@ -29,6 +29,7 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationMod
     public enum TranslationResourceStatus
     {
         Successful,
-        Unsuccessful
+        Unsuccessful,
+        Error
     }
 }

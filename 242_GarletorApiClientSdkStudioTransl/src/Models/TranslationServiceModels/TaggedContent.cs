@@ -24,6 +24,6 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// Gets or sets the source AutoSuggest insights.<br/>
         ///</summary>
         [JsonProperty(Required = Required.Default, NullValueHandling = NullValueHandling.Ignore, PropertyName = "insights")]
-        public object Insights { get; set; }
+        public dynamic Insights { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// Gets or sets the insights.
         /// </summary>
         [JsonProperty(Required = Required.AllowNull, PropertyName = "insights")]
-        public object Insights { get; set; }
+        public dynamic Insights { get; set; }
 
         /// <summary>
         /// Gets or sets the statistics.

@@ -18,6 +18,7 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationUnitsMode
         /// <summary>
         ///     The imported translation units are assigned to a field value defined in the ImportScope specific object.
         /// </summary>
-        [EnumMember(Value = "specific")] Specific = 1
+        [EnumMember(Value = "specific")] Specific = 1,
+        [EnumMember(Value = "resourceName")] ResourceName = 2
     }
 }

@@ -19,6 +19,7 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationUnitsMode
         ///     Specify the relevant translation units by an identifier token value. In this case this identifier token is
         ///     allowed to appear in the target only.
         /// </summary>
-        [EnumMember(Value = "identifier")] Identifier = 1
+        [EnumMember(Value = "identifier")] Identifier = 1,
+        [EnumMember(Value = "exact")] Exact = 2
     }
 }

@@ -5,7 +5,6 @@ using Garletor.LanguageCloud.TerminologyProvider.Authentication;
 using Garletor.LanguageCloud.TerminologyProvider.Configs;
 using Garletor.LanguageCloud.TerminologyProvider.Service;
 using Garletor.Desktop.Platform.Services;
-using Garletor.TranslationResourcesApi.Interfaces;
 using Garletor.TranslationResourcesApi.TB;
 using Garletor.Platform.Interfaces.Telemetry;
 using Garletor.LanguageCloud.TerminologyProvider.Model;

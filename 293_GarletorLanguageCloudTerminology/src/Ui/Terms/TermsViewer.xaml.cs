@@ -10,7 +10,6 @@ using Garletor.LanguageCloud.TerminologyProvider.Authentication;
 using Garletor.LanguageCloud.TerminologyProvider.Ui.Settings.View;
 using Garletor.Platform.UI.Extensions;
 using Garletor.Platform.UI.WebView;
-using Garletor.TranslationResourcesApi.Interfaces;
 using Garletor.TranslationResourcesApi.TB;
 
 namespace Garletor.LanguageCloud.TerminologyProvider.Ui.Terms

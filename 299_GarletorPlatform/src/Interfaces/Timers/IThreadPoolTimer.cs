@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 
 namespace Garletor.Platform.Interfaces.Timers
@@ -5,7 +6,7 @@ namespace Garletor.Platform.Interfaces.Timers
     /// <summary>
     /// A timer whose ticks run on the thread pool.
     /// </summary>
-    public interface IThreadPoolTimer
+    public interface IThreadPoolTimer : IDisposable
     {
         /// <summary>
         /// Calls <paramref name="tick"/> with <paramref name="state"/> after <paramref name="interval"/> milliseconds.

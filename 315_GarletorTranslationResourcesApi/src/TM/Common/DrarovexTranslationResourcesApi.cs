@@ -125,13 +125,13 @@ namespace Garletor.TranslationResourcesApi.TM.Common
             return string.Empty;
         }
 
-        public static (string, int) GetTranslationResourceTmAndTuId(TranslationUnit tu)
+        public static (string tmId, int tuId) GetTranslationResourceTmAndTuId(TranslationUnit tu)
         {
             var translationResourceId = GetTranslationResourceId(tu);
             return GetTranslationResourceTmAndTuId(translationResourceId);
         }
 
-        public static (string, int) GetTranslationResourceTmAndTuId(string resourceId)
+        public static (string tmId, int tuId) GetTranslationResourceTmAndTuId(string resourceId)
         {
             if (string.IsNullOrEmpty(resourceId))
             {

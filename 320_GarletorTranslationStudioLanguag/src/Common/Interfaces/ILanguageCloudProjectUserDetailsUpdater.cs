@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.StudioBFF;
+using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 namespace Garletor.TranslationStudio.LanguageCloud.Common.Interfaces
 {

@@ -37,10 +37,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
 		List<IManualTask> GetTasksForDownload(IManualTask[] newManualTasks, IManualTask[] tasksToAutoAccept, IManualTask[] tasksAccepted);
 
 		/// <summary>
-		/// Returns two lists, the tasks to download and the tasks to ignore, after handling accept,
+		/// Returns two lists, the tasks auto-accepted and the tasks the user accepted, after handling accept,
 		/// reject or auto-accept.
 		/// </summary>
-		Task<(List<IManualTask> ToDownload, List<IManualTask> ToIgnore)> HandleTaskStatusesAsync(
+		Task<(List<IManualTask> TasksAccepted, List<IManualTask> TasksToDownload)> HandleTaskStatusesAsync(
 			IStudioBFFService studioBFFService,
 			IManualTask[] tasksToAcceptOrReject,
 			IManualTask[] tasksToAutoAccept,

@@ -1,6 +1,7 @@
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.StudioBFF.Models;
+using Models = Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.ProjectApi.Settings.SettingTypes;

@@ -11,5 +11,10 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.RequestModels.Transl
         public Fragment SearchContent { get; set; }
 
         public Definition Definition { get; set; }
+
+        /// <summary>
+        /// The search settings of the request.
+        /// </summary>
+        public Settings Settings { get; set; }
     }
 }

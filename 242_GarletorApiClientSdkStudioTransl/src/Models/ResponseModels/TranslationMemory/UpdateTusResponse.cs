@@ -11,5 +11,11 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.ResponseModels.Trans
         public bool Success { get; set; }
 
         public IList<AddOrUpdateTUsResult> Insights { get; set; }
+
+        /// <summary>
+        /// The outcome of each unit (the same list as <see cref="Insights"/>).
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public IList<AddOrUpdateTUsResult> Results => Insights;
     }
 }

@@ -12,6 +12,8 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// </summary>
         [EnumMember(Value = "PLAIN")] PLAIN,
         [EnumMember(Value = "AUTO_LEARNED")] AUTO_LEARNED,
-        [EnumMember(Value = "SUBSEGMENT")] SUBSEGMENT
+        [EnumMember(Value = "SUBSEGMENT")] SUBSEGMENT,
+        /// <summary>A plain translation memory match (same as <see cref="PLAIN"/>).</summary>
+        TranslationMemory = PLAIN
     }
 }

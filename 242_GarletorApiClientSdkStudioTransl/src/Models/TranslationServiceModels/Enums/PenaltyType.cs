@@ -19,6 +19,23 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         [EnumMember(Value = "autoLocalization")] AutoLocalization,
         [EnumMember(Value = "textReplacement")] TextReplacement,
         [EnumMember(Value = "alignment")] Alignment,
-        [EnumMember(Value = "characterWidthDifference")] CharacterWidthDifference
+        [EnumMember(Value = "characterWidthDifference")] CharacterWidthDifference,
+        [EnumMember(Value = "created")] Created,
+        [EnumMember(Value = "notCreatedAutomatically")] NotCreatedAutomatically,
+        [EnumMember(Value = "documentContext")] DocumentContext,
+        [EnumMember(Value = "alignedContext")] AlignedContext,
+        [EnumMember(Value = "translationOrigin")] TranslationOrigin,
+        [EnumMember(Value = "fuzzyOrigin")] FuzzyOrigin,
+        [EnumMember(Value = "notTheCurrentDefaultTranslation")] NotTheCurrentDefaultTranslation,
+        [EnumMember(Value = "sourceWordsModified")] SourceWordsModified,
+        [EnumMember(Value = "sourceCharsModified")] SourceCharsModified,
+        [EnumMember(Value = "additionalWordsModified")] AdditionalWordsModified,
+        [EnumMember(Value = "additionalCharsModified")] AdditionalCharsModified,
+        [EnumMember(Value = "sourceCaseModified")] SourceCaseModified,
+        [EnumMember(Value = "sourceWhitespaceModified")] SourceWhitespaceModified,
+        [EnumMember(Value = "sourceCharSubstituted")] SourceCharSubstituted,
+        [EnumMember(Value = "sourceCharsRetokenized")] SourceCharsRetokenized,
+        [EnumMember(Value = "tagsModified")] TagsModified,
+        [EnumMember(Value = "filterMatch")] FilterMatch
     }
 }

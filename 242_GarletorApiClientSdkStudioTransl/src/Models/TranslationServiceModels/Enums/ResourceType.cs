@@ -14,6 +14,8 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// <summary>
         /// Sent and read as the camelCase "unknownValue", unlike the upper-case names above.
         /// </summary>
-        [EnumMember(Value = "unknownValue")] UnknownValue
+        [EnumMember(Value = "unknownValue")] UnknownValue,
+        /// <summary>The provider's name for <see cref="MT"/>.</summary>
+        Mt = MT
     }
 }

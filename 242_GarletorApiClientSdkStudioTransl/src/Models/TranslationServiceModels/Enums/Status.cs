@@ -12,6 +12,7 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// unchanged.
         /// </summary>
         [EnumMember(Value = "SUCCESFUL")] SUCCESFUL,
-        [EnumMember(Value = "UNSUCCESFUL")] UNSUCCESFUL
+        [EnumMember(Value = "UNSUCCESFUL")] UNSUCCESFUL,
+        [EnumMember(Value = "ERROR")] Error
     }
 }

@@ -19,6 +19,9 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         ///     Search only if there is no exact match of the whole segment.
         /// </summary>
         [EnumMember(Value = "searchIfNoExactSegmentMatch")]
-        SearchIfNoExactSegmentMatch = 1
+        SearchIfNoExactSegmentMatch = 1,
+        /// <summary>Names the provider uses for the same conditions.</summary>
+        None = AlwaysSearch,
+        FilterOut = SearchIfNoExactSegmentMatch
     }
 }

@@ -13,6 +13,10 @@ namespace Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationServiceMo
         /// </summary>
         [EnumMember(Value = "ExactSearch")] ExactSearch,
         [EnumMember(Value = "NormalSearch")] NormalSearch,
-        [EnumMember(Value = "FullSearch")] FullSearch
+        [EnumMember(Value = "FullSearch")] FullSearch,
+        /// <summary>Names the provider uses for the same modes.</summary>
+        ExactMatches = ExactSearch,
+        ExactMatchesAndInContext = NormalSearch,
+        RegularSearch = FullSearch
     }
 }

@@ -1,4 +1,5 @@
 using Garletor.ApiClientSdk.StudioBFF.Models;
+using Models = Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings.SettingsMappingInfrastructure;
 using Garletor.Verification.QAChecker.Settings;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Garletor.ApiClientSdk.StudioBFF.Models;
+using Models = Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings.SettingsMappingInfrastructure;
 using Garletor.Verification.QAChecker;

@@ -1,4 +1,5 @@
 using Garletor.ApiClientSdk.StudioBFF.Models;
+using Models = Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings.SettingsMappingInfrastructure;
