@@ -35,9 +35,7 @@ using Garletor.TranslationStudio.ProjectManagement.PublicAPI;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions;
 #endif
-#if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.ProjectManagement.Services;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.Settings;
 #if SETTINGS_PAGES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
@@ -73,18 +71,14 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.RegisterAll<IManagerFileMenuCommand>(executingAssembly, Lifestyle.Transient);
             container.RegisterAll<ISplashProjectAction>(executingAssembly);
             container.Register<IFilePathValidator, FilePathValidator>();
-#if LANGUAGE_CLOUD
             container.Register<IOpenProjectServices, OpenProjectServices>();
-#endif
 #if SETTINGS_PAGES
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
 #endif
 #if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
 #endif
-#if LANGUAGE_CLOUD
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
-#endif
 #if WIZARD_PAGES
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
 #endif
@@ -211,15 +205,21 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
+#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageComplexTasksAction>();
+#endif
 #if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
 #endif
 #if PROJECT_SERVER
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
 #endif
+#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageUsersAction>();
+#endif
+#if WIZARD_PAGES
             container.AppendCollection<IAction, NewProjectAction>();
+#endif
 #if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();
 #endif
@@ -256,9 +256,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
 #endif
-#if VIEWS
-            container.Register<IProjectsViewService, ProjectsViewService>();
-#endif
+            container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
 #if FILE_CONDITIONS
             container.Register<IAddFilesCondition, AddFilesCondition>();

@@ -14,13 +14,19 @@ using Garletor.ProjectApi.Implementation.Specification;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
+#if PACKAGE_WIZARDS
 using Garletor.TranslationStudio.Api.Packaging;
+#endif
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+#if CHANGE_FILE_TYPE
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
+#endif
 using Garletor.TranslationStudio.Common.Interfaces;
+#if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
+#endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 
 namespace Garletor.TranslationStudio.ProjectManagement
@@ -34,26 +40,44 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region private variables
 
 		private readonly IMessageService _messageService;
+#if SETTINGS_PAGES
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
+#endif
+#if BATCH_WIZARD
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
+#endif
+#if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
+#endif
+#if CHANGE_FILE_TYPE
 		private readonly IChangeFileTypeService _changeFileTypeService;
+#endif
 		private readonly IDisplayService _displayService;
 		private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
 		private readonly ITranslationProviderService _translationProviderService;
 		private readonly IFileDialogOpener _fileDialogOpener;
+#if EDITOR
 		private readonly IEditorService _editorService;
+#endif
 		private readonly IExceptionHandlingService _exceptionHandlingService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly ILicensingService _licensingService;
+#if LANGUAGE_CLOUD
 		private readonly ICloudProjectOperationProvider _cloudProjectOperationProvider;
+#endif
 		private readonly IJobService _jobService;
+#if PACKAGE_WIZARDS
 		private readonly IReturnPackageWizardPresenter _returnPackageWizardPresenter;
 		private readonly ICreatePackageWizardPresenter _createPackageWizardPresenter;
+#endif
 		private readonly IFile _fileWrapper;
+#if PROJECT_SERVER
 		private readonly IServerProjectService _serverProjectService;
+#endif
+#if BATCH_WIZARD
 		private readonly IWizardBuilderFactory _wizardBuilderFactory;
 		private readonly IBatchProcessingWizardDataBuilder _wizardDataBuilder;
+#endif
 		private readonly IProjectPathUtil _projectPathUtil;
 		private readonly IApiClientBuilder _apiClientBuilder;
 		private readonly ILanguageCloudService _languageCloudService;		
@@ -65,26 +89,44 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region public constructors
 
 		public ProjectOperationsComposer(IMessageService messageService, 
+#if SETTINGS_PAGES
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
+#endif
+#if BATCH_WIZARD
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
+#endif
+#if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
+#endif
+#if CHANGE_FILE_TYPE
 			IChangeFileTypeService changeFileTypeService, 
+#endif
 			IDisplayService displayService, 
 			IProjectServerCommuteClientFactory projectServerCommuteClientFactory, 
 			ITranslationProviderService translationProviderService,
 			IFileDialogOpener fileDialogOpener, 
+#if EDITOR
 			IEditorService editorService, 
+#endif
 			IExceptionHandlingService exceptionHandlingService, 
 			IStudioWindow studioWindow, 
 			ILicensingService licensingService, 
+#if LANGUAGE_CLOUD
 			ICloudProjectOperationProvider cloudProjectOperationProvider, 
+#endif
 			IJobService jobService,
+#if PACKAGE_WIZARDS
 			IReturnPackageWizardPresenter returnPackageWizardPresenter, 
 			ICreatePackageWizardPresenter createPackageWizardPresenter, 
+#endif
 			IFile fileWrapper, 
+#if PROJECT_SERVER
 			IServerProjectService serverProjectService, 
+#endif
+#if BATCH_WIZARD
 			IWizardBuilderFactory wizardBuilderFactory,
 			IBatchProcessingWizardDataBuilder wizardDataBuilder, 
+#endif
 			IProjectPathUtil projectPathUtil, 
 			IApiClientBuilder apiClientBuilder, 
 			ILanguageCloudService languageCloudService, 
@@ -93,26 +135,44 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			IApplicationDispatcher applicationDispatcher)
 		{
 			_messageService = messageService;
+#if SETTINGS_PAGES
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
+#endif
+#if BATCH_WIZARD
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
+#endif
+#if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
+#endif
+#if CHANGE_FILE_TYPE
 			_changeFileTypeService = changeFileTypeService;
+#endif
 			_displayService = displayService;
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
 			_translationProviderService = translationProviderService;
 			_fileDialogOpener = fileDialogOpener;
+#if EDITOR
 			_editorService = editorService;
+#endif
 			_exceptionHandlingService = exceptionHandlingService;
 			_studioWindow = studioWindow;
 			_licensingService = licensingService;
+#if LANGUAGE_CLOUD
 			_cloudProjectOperationProvider = cloudProjectOperationProvider;
+#endif
 			_jobService = jobService;
+#if PACKAGE_WIZARDS
 			_returnPackageWizardPresenter = returnPackageWizardPresenter;
 			_createPackageWizardPresenter = createPackageWizardPresenter;
+#endif
 			_fileWrapper = fileWrapper;
+#if PROJECT_SERVER
 			_serverProjectService = serverProjectService;
+#endif
+#if BATCH_WIZARD
 			_wizardBuilderFactory = wizardBuilderFactory;
 			_wizardDataBuilder = wizardDataBuilder;
+#endif
 			_projectPathUtil = projectPathUtil;
 			_apiClientBuilder = apiClientBuilder;
 			_languageCloudService = languageCloudService;
@@ -194,8 +254,13 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			var operations = new List<IProjectOperation>
 			{
 				new BasicOperationComposite(_projectServerCommuteClientFactory, _projectPathUtil),
+#if VIEWS
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
+#endif
+#if SETTINGS_PAGES && PROJECT_SERVER
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
+#endif
+#if BATCH_WIZARD && PROJECT_SERVER && CHANGE_FILE_TYPE
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -231,7 +296,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService, 
 					_wizardBuilderFactory, 
 					_wizardDataBuilder),
+#endif
+#if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
+#endif
+#if EDITOR && PROJECT_SERVER
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 
@@ -244,26 +313,37 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_loggerFactory.CreateLogger<CompleteProjectOperation>(),
 					_notificationShower,
 					_applicationDispatcher),
+#endif
 				new AddFolderOperation(onlyNotDisabledProjectSpecification),
 				new StudioPublishProjectOperation(notDisabledProjectSpecification),
+#if PROJECT_SERVER
 				new RevertToInProgressProjectOperation(inProgressSpecification, _jobService, _serverProjectService),
+#endif
+#if CHANGE_FILE_TYPE
 				new ChangeProjectFileUsageOperation(
 					notLanguageCloudProject, 
 					_messageService,
 					_changeFileTypeService, 
 					_displayService),
+#endif
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
+#if BATCH_WIZARD && PROJECT_SERVER
 				new ProjectSettingsOperation(
 					cloudProjectActivatedSpecification, 
 					_projectSettingsDialogHelper,
 					_serverProjectService),
+#endif
+#if LANGUAGE_CLOUD
 				new CloudOperationComposite(_cloudProjectOperationProvider),
+#endif
+#if PACKAGE_WIZARDS
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
 				new CreateProjectPackageWizardOperation(createProjectPackageSpecification, 
 					_licensingService, 
 					_projectPackageValidator,
 					_createPackageWizardPresenter)
+#endif
 			};
 			var projectOperationComposite = new ProjectOperationComposite(operations);
 			return projectOperationComposite;

@@ -376,5 +376,23 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("WrongNumberOfArgumentsReceived", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_RefreshingCloudProjects {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_RefreshingCloudProjects", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenProjectFile_WrongFileExtension {
+            get {
+                return ResourceManager.GetString("OpenProjectFile_WrongFileExtension", resourceCulture);
+            }
+        }
     }
 }

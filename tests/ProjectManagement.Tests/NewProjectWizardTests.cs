@@ -13,7 +13,6 @@ using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.ProjectApi.Implementation;
 using Garletor.TranslationStudio.Common.Tasks;
 using Xunit;
-using Application = Garletor.ProjectApi.Implementation.Application;
 using PlatformModule = Garletor.Desktop.Platform.PlatformModule;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Tests
@@ -73,7 +72,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
             try
             {
                 var repository = new ApplicationRepository(null, Path.Combine(folder, "ProjectApi.xml"));
-                var application = (IApplication)Activator.CreateInstance(typeof(Application),
+                var application = (IApplication)Activator.CreateInstance(typeof(Garletor.ProjectApi.Implementation.Application),
                     BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { repository }, null);
                 var provider = application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(folder, "Projects"), UserId = "translator" });
                 var template = provider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));

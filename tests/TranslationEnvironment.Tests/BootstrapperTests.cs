@@ -12,6 +12,8 @@ using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Licensing.Subscription;
 using Garletor.TranslationStudio.Application.DI;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.ProjectApi;
 using Garletor.TranslationStudio.UI;
 using Xunit;
 
@@ -86,6 +88,9 @@ namespace TranslationEnvironment.Tests
 				Assert.NotNull(container.GetInstance<IInternalUIFactory>());
 				var window = container.GetInstance<IStudioWindow>();
 				Assert.Same(window, container.GetInstance<IStudioWindow>());
+				var projectManagement = container.GetInstance<IProjectManagementService>();
+				Assert.Same(projectManagement, container.GetInstance<IProjectManagementService>());
+				Assert.Same(projectManagement, container.GetInstance<IProjectAutomationContext>());
 				Assert.Contains(container.GetAllInstancesFor<IView>(), v => v.Id == "SimpleStartView");
 				Assert.Contains(container.GetAllInstancesFor<IViewPartMetadata>(), m => m.Id == "TipsViewPart");
 				var actions = container.GetAllInstancesFor<IActionMetaData>().Select(a => a.Id).ToList();

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Settings;
+using Garletor.Desktop.Platform.Wizard;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Implementation.LanguageCloud;
+using Garletor.ProjectApi.Implementation.Operations;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.Versioning;
+using Application = Garletor.ProjectApi.Implementation.Application;
+
+namespace Garletor.TranslationStudio.ProjectManagement
+{
+	/// <summary>
+	/// The projects the studio lists: those of the projects provider that the project API keeps for this
+	/// user (the first provider its settings file in the version's application data folder lists, else
+	/// one in the studio's projects folder), opened when first asked for, with the program's project
+	/// operations (<see cref="IProjectOperationsComposer"/>) as the provider's operation factory; the
+	/// current project and the default project template among them.
+	/// The new project wizard's pages, the project settings dialog's pages, the task sequences dialog and
+	/// the users dialog are in no part: the members that would show them throw
+	/// <see cref="NotSupportedException"/>, and their callers are out of the build.
+	/// </summary>
+	public class ProjectManagementService : AbstractService, IProjectManagementService, IProjectAutomationContext
+	{
+		private const string ProjectApiSettingsFileName = "ProjectApi.xml";
+		private const string FilesViewId = "FilesView";
+		private const string DefaultProjectTemplateSetting = "DefaultProjectTemplate";
+
+		private readonly IStudioWindow _studioWindow;
+		private readonly IProjectOperationsComposer _projectOperationsComposer;
+		private readonly IUserSettingsService _userSettingsService;
+		private readonly IJobService _jobService;
+		private readonly object _projectsProviderLock = new object();
+		private IProjectsProvider _projectsProvider;
+		private IProject _currentProject;
+		private IProjectListSynchronizer _projectListSynchronizer;
+
+		public ProjectManagementService(IStudioWindow studioWindow, IProjectOperationsComposer projectOperationsComposer,
+			IUserSettingsService userSettingsService, IJobService jobService)
+		{
+			_studioWindow = studioWindow;
+			_projectOperationsComposer = projectOperationsComposer;
+			_userSettingsService = userSettingsService;
+			_jobService = jobService;
+		}
+
+		public event EventHandler CurrentProjectChanged;
+
+		public event EventHandler ProjectsChanged;
+
+		/// <summary>
+		/// Setting another project (or none) raises <see cref="CurrentProjectChanged"/>.
+		/// </summary>
+		public IProject CurrentProject
+		{
+			get { return _currentProject; }
+			set
+			{
+				if (_currentProject == value)
+				{
+					return;
+				}
+				_currentProject = value;
+				CurrentProjectChanged?.Invoke(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>
+		/// The provider's projects: those in progress, then the completed ones.
+		/// </summary>
+		public IProject[] Projects => ProjectsProvider.ActiveProjects.Concat(ProjectsProvider.CompletedProjects).ToArray();
+
+		public IProjectsProvider ProjectsProvider
+		{
+			get
+			{
+				lock (_projectsProviderLock)
+				{
+					return _projectsProvider ?? (_projectsProvider = OpenProjectsProvider());
+				}
+			}
+		}
+
+		/// <summary>
+		/// The template the user made the default (kept in the user's settings), else the provider's first.
+		/// </summary>
+		public IProjectTemplate DefaultProjectTemplate
+		{
+			get
+			{
+				return Guid.TryParse(DefaultProjectTemplateGuid.Value, out var guid) && ProjectsProvider.GetProjectTemplate(guid) is IProjectTemplate template
+					? template
+					: ProjectsProvider.ProjectTemplates.FirstOrDefault();
+			}
+			set { DefaultProjectTemplateGuid.Value = value == null ? string.Empty : value.Guid.ToString(); }
+		}
+
+		public IProjectListSynchronizer ProjectListSynchronizer =>
+			_projectListSynchronizer ?? (_projectListSynchronizer = new ProjectListSynchronizer(this));
+
+		public ConcurrentDictionary<string, IProject> ProjectsCurrentlyDownloading { get; } = new ConcurrentDictionary<string, IProject>();
+
+		private Setting<string> DefaultProjectTemplateGuid =>
+			_userSettingsService.UserSettings.GetSettingsGroup(typeof(ProjectManagementService).FullName).GetSetting(DefaultProjectTemplateSetting, string.Empty);
+
+		public IProjectsProvider GetProjectsProvider()
+		{
+			return ProjectsProvider;
+		}
+
+		/// <summary>
+		/// Tells the list's users that the projects changed; a current project that left the list is
+		/// current no longer.
+		/// </summary>
+		public void RefreshProjects()
+		{
+			if (_currentProject != null && !Projects.Contains(_currentProject))
+			{
+				CurrentProject = null;
+			}
+			ProjectsChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Brings the listed cloud projects up to date; with <paramref name="showProgress"/> as a job of the
+		/// job service, which shows its progress.
+		/// </summary>
+		public void RefreshCloudProjectsList(bool showProgress)
+		{
+			if (showProgress)
+			{
+				_jobService.ScheduleJob(new RefreshCloudProjectsJobRequest(ProjectListSynchronizer));
+			}
+			else
+			{
+				ProjectListSynchronizer.RefreshProjectsList();
+			}
+		}
+
+		public void RefreshLanguageCloudProjects(bool showProgress)
+		{
+			RefreshCloudProjectsList(showProgress);
+		}
+
+		public Task RefreshCloudProjectAsync(IProject project)
+		{
+			return ProjectListSynchronizer.RefreshProjectAsync(project, ProjectManagement.ProjectListSynchronizer.RefreshProjectOperationId);
+		}
+
+		/// <summary>
+		/// Takes the projects off the provider's list and releases what they hold.
+		/// </summary>
+		public void CloseProjects(IEnumerable<IProject> projects)
+		{
+			foreach (var project in projects.OfType<Project>().ToList())
+			{
+				((ProjectsProvider)project.ProjectsProvider).RemoveProject(project);
+				project.Unload();
+			}
+			RefreshProjects();
+		}
+
+		/// <summary>
+		/// Writes the provider's list of projects with the changes made to them.
+		/// </summary>
+		public void SaveChanges()
+		{
+			ProjectsProvider.Save();
+		}
+
+		/// <summary>
+		/// Makes the files view the studio window's active view, when the window has one.
+		/// </summary>
+		public void SwitchToFileView()
+		{
+			if (_studioWindow.Views.TryGetValue(FilesViewId, out var filesView))
+			{
+				_studioWindow.ActiveView = filesView;
+			}
+		}
+
+		public IProjectWizardData CreateNewProjectWizardData()
+		{
+			throw NotInTheBuild("The new project wizard's data");
+		}
+
+		public IWizard<IProjectWizardData> ShowProjectWizard(IProjectWizardData projectWizardData)
+		{
+			throw NotInTheBuild("The new project wizard");
+		}
+
+		public ISettingsDialog CreateProjectSettingsDialog(IProject project)
+		{
+			throw NotInTheBuild("The project settings dialog");
+		}
+
+		public void ShowManageTaskSequencesDialog()
+		{
+			throw NotInTheBuild("The task sequences dialog");
+		}
+
+		public bool ShowManageUsersDialog(out IUser newUser)
+		{
+			throw NotInTheBuild("The users dialog");
+		}
+
+		protected override void OnStop()
+		{
+			_projectsProvider?.Save();
+		}
+
+		/// <summary>
+		/// Opens the provider and gives it the program's project operations.
+		/// </summary>
+		private IProjectsProvider OpenProjectsProvider()
+		{
+			var application = new Application(new ApplicationRepository(null, Path.Combine(VersionedPaths.UserAppDataPath, ProjectApiSettingsFileName)));
+			var providerInfo = application.AllProjectsProviders.FirstOrDefault()
+				?? new ProjectsProviderInfo { LocalDataFolder = CommonPaths.DefaultProjectsLocation, UserId = Environment.UserName };
+			var provider = (ProjectsProvider)application.GetProjectsProvider(providerInfo);
+			provider.ProjectOperationFactory = new ProjectOperationFactory(_projectOperationsComposer.Build());
+			return provider;
+		}
+
+		private static NotSupportedException NotInTheBuild(string what)
+		{
+			return new NotSupportedException(what + " of the project management is not in the build: the new project wizard's pages, the project settings dialog's pages, the task sequences dialog and the users dialog are in no part.");
+		}
+
+		/// <summary>
+		/// The refresh of the cloud projects as a job.
+		/// </summary>
+		private class RefreshCloudProjectsJobRequest : AbstractJobRequest
+		{
+			private readonly IProjectListSynchronizer _projectListSynchronizer;
+
+			public RefreshCloudProjectsJobRequest(IProjectListSynchronizer projectListSynchronizer)
+				: base(StringResources.ProjectManagementService_RefreshingCloudProjects)
+			{
+				_projectListSynchronizer = projectListSynchronizer;
+			}
+
+			public override void Execute(IJobExecutionContext context)
+			{
+				_projectListSynchronizer.RefreshProjectsList();
+			}
+		}
+	}
+}

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.Interfaces;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using Garletor.TranslationStudio.Api.Packaging;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.Application.DI;
+using Garletor.TranslationStudio.Common.Interfaces;
+using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
+using Garletor.TranslationStudio.ProjectManagement.Commands;
+using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
+using Garletor.TranslationStudio.ProjectManagement.Services;
+using Garletor.TranslationStudio.UI;
+using Garletor.Versioning;
+using Moq;
+using Xunit;
+using IContainer = Garletor.Platform.Interfaces.DI.IContainer;
+using PlatformModule = Garletor.Desktop.Platform.PlatformModule;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	/// <summary>
+	/// The project management service as the program's bootstrapper joins it: the projects provider the project API's
+	/// settings of the user name (a folder of the test's own), with the program's project operations. The user's
+	/// dialogs (the open file dialog, message boxes) and the projects view, which is in no part, are the test's.
+	/// </summary>
+	public class ProjectManagementServiceTests : IDisposable
+	{
+		static readonly Language English = new Language("en-US");
+		static readonly Language German = new Language("de-DE");
+
+		readonly string _folder = Path.Combine(Path.GetTempPath(), "ProjectManagementTests", Guid.NewGuid().ToString("N"));
+		readonly string _userConfiguration = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+		readonly SplashScreen _splash = new SplashScreen();
+		readonly IContainer _container;
+		readonly IProjectManagementService _projectManagement;
+
+		public ProjectManagementServiceTests()
+		{
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "config"));
+			var platform = new SimpleInjectorContainerWrapper();
+			new PlatformModule().MinimumAPIFunctionality(platform);
+			var userSettings = platform.GetInstance<IUserSettingsService>();
+			userSettings.UserSettings.GetSettingsGroup<TelemetrySettings>().EnableTelemetrics = false;
+			userSettings.FlushUserSettings();
+			var repository = new ApplicationRepository(null, Path.Combine(VersionedPaths.UserAppDataPath, "ProjectApi.xml"));
+			repository.AddProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(_folder, "Projects"), UserId = "translator" });
+			repository.Save();
+
+			// Mono has no WPF: the modules' services stop at the platform's theme manager, when the container is built.
+			try
+			{
+				_container = new Bootstrapper().RegisterTypes(_splash);
+			}
+			catch (Exception e) when (e.GetBaseException() is FileNotFoundException missing && missing.FileName.StartsWith("PresentationFramework"))
+			{
+				_container = StudioPluginManager.Resolve<IContainer>();
+			}
+			_projectManagement = _container.GetInstance<IProjectManagementService>();
+		}
+
+		public void Dispose()
+		{
+			_splash.Dispose();
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userConfiguration);
+			try { Directory.Delete(_folder, true); } catch (IOException) { }
+		}
+
+		string WriteFile(string name, string text)
+		{
+			var path = Path.Combine(_folder, "in", name);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllText(path, text);
+			return path;
+		}
+
+		/// <summary>Another translator's projects provider.</summary>
+		IProjectsProvider OtherProvider(string name)
+		{
+			var application = (IApplication)Activator.CreateInstance(typeof(Garletor.ProjectApi.Implementation.Application), BindingFlags.Instance | BindingFlags.NonPublic, null,
+				new object[] { new ApplicationRepository(null, Path.Combine(_folder, name, "ProjectApi.xml")) }, null);
+			return application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(_folder, name, "Projects"), UserId = name });
+		}
+
+		/// <summary>
+		/// What the manager's open command runs (<see cref="OpenProjectCommand"/> asks its open project services to open a
+		/// project; the command itself can't load under Mono, as its base keeps a WPF icon), over the open file dialog the
+		/// user picks the file in.
+		/// </summary>
+		IOpenProjectServices OpenProjectServices(string projectFilePath, IProjectsViewService projectsView, IViewSwitcher viewSwitcher)
+		{
+			var dialog = new Mock<IFileOpener>();
+			dialog.Setup(d => d.OpenProject(It.IsAny<IWin32Window>())).Returns(new FileOpenerResponse { FilePath = projectFilePath });
+			return new OpenProjectServices(dialog.Object, Mock.Of<IMessageService>(), _container.GetInstance<IFilePathValidator>(),
+				_container.GetInstance<IStudioWindow>(), viewSwitcher, projectsView, _container.GetInstance<IEventAggregator>());
+		}
+
+		[Fact]
+		public void TheProjectPackageJobMakesThePackageThroughTheOperationTheProgramResolves()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var source = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			var packageData = new ProjectPackageData("Book_de")
+			{
+				DueDate = DateTime.MaxValue,
+				AssignToUser = provider.CreateUser("anna", "Anna"),
+				ManualTaskTemplate = provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null)
+			};
+			packageData.AddProjectFile(project.SplitIntoTargetLanguage(new IProjectFile[] { source }, German).Single());
+			packageData.TaskFiles.Single().FilePurpose = FilePurpose.WorkFile;
+			var wizardData = new Mock<ICreateProjectPackageWizardData>();
+			wizardData.Setup(d => d.Project).Returns(project);
+			wizardData.Setup(d => d.TargetFolder).Returns(_folder);
+
+			new CreateProjectPackageJobRequest(wizardData.Object, packageData).Execute(Mock.Of<IJobExecutionContext>());
+
+			var package = ((ILocalProjectServer)OtherProvider("anna")).OpenPackageProject(Path.Combine(_folder, "Book_de" + FileTypes.ProjectPackageFileExtension));
+			Assert.Equal("Hello", File.ReadAllText(package.GetTranslatableFiles(German).Single().LocalFilePath));
+		}
+
+		[Fact]
+		public void AReceivedProjectOpensAsTheManagersOpenCommandOpensItAndIsSelectedInTheProjectsView()
+		{
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Book", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Book" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var received = OtherProvider("receiver").ImportProjectPackage(package);
+			received.Start();
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			var viewSwitcher = new Mock<IViewSwitcher>();
+
+			OpenProjectServices(received.Project.ProjectFilePath, projectsView, viewSwitcher.Object).OpenProject();
+
+			var opened = _projectManagement.Projects.Single();
+			Assert.Equal(received.Project.Guid, opened.Guid);
+			Assert.Equal(new[] { opened }, projectsView.SelectedProjects);
+			viewSwitcher.Verify(switcher => switcher.TrySwitchToProjectsView());
+		}
+
+		[Fact]
+		public void ALocalProjectIsNotOpenedWhereTheLicenceDoesNotAllowLocalProjects()
+		{
+			var project = OtherProvider("colleague").CreateNewProject(Path.Combine(_folder, "Local", "Local.sdlproj"), English, German, (IProjectTemplate)null);
+			var messages = new Mock<IMessageService>();
+			var projectsView = new ProjectsViewService(_projectManagement, _container.GetInstance<ITranslationProviderService>(), messages.Object);
+
+			OpenProjectServices(project.ProjectFilePath, projectsView, Mock.Of<IViewSwitcher>()).OpenProject();
+
+			Assert.Empty(_projectManagement.Projects);
+			messages.Verify(m => m.ShowError(It.Is<string>(text => text.Length > 0)));
+		}
+	}
+}
