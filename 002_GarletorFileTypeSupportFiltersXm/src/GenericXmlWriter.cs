@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 		private readonly IComponentContext _componentContext;
 		private XmlParserSettings _parserSettings;
 		private XmlNamespaceSettings _namespaceSettings = new XmlNamespaceSettings();
-		private XmlWhitespaceHandlingSettings _whitespaceSettings = new XmlWhitespaceHandlingSettings();
+		private XmlWhitespaceHandlingSettings _whitespaceSettings;
 		private XmlWriterSettings _writerSettings = new XmlWriterSettings();
 		private UniqueEntitySettings _entitySettings = new UniqueEntitySettings();
 		private INativeOutputFileProperties _outputProperties;
@@ -45,11 +45,17 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 		{
 			_componentContext = componentContext;
 			_parserSettings = InitializeParserSettings();
+			_whitespaceSettings = InitializeWhitespaceSettings();
 		}
 
 		protected virtual XmlParserSettings InitializeParserSettings()
 		{
 			return new XmlParserSettings();
+		}
+
+		protected virtual XmlWhitespaceHandlingSettings InitializeWhitespaceSettings()
+		{
+			return new XmlWhitespaceHandlingSettings();
 		}
 
 		public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
@@ -58,7 +64,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 			_parserSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
 			_namespaceSettings = new XmlNamespaceSettings();
 			_namespaceSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
-			_whitespaceSettings = new XmlWhitespaceHandlingSettings();
+			_whitespaceSettings = InitializeWhitespaceSettings();
 			_whitespaceSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
 			_writerSettings = new XmlWriterSettings();
 			_writerSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);

@@ -36,8 +36,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 	{
 		private readonly IComponentContext _componentContext;
 		private XmlNamespaceSettings _namespaceSettings = new XmlNamespaceSettings();
-		private XmlWhitespaceHandlingSettings _whitespaceSettings = new XmlWhitespaceHandlingSettings();
-		private EmbeddedContentProcessingSettings _embeddedContentSettings = new EmbeddedContentProcessingSettings();
+		private XmlWhitespaceHandlingSettings _whitespaceSettings;
+		private EmbeddedContentProcessingSettings _embeddedContentSettings;
 		private UniqueEntitySettings _entitySettings = new UniqueEntitySettings();
 		private IFileProperties _fileProperties;
 
@@ -45,6 +45,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 		{
 			_componentContext = componentContext;
 			XmlParserSettings = InstantiateParserSettings();
+			_whitespaceSettings = InstantiateWhitespaceSettings();
+			_embeddedContentSettings = InitializeEmbeddedContentSettings();
 
 			var frameworkContainer = componentContext.Resolve<IFrameworkContainer>();
 			frameworkContainer.ItemFactory = () => ItemFactory;
@@ -75,15 +77,25 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 			return new XmlParserSettings();
 		}
 
+		protected virtual XmlWhitespaceHandlingSettings InstantiateWhitespaceSettings()
+		{
+			return new XmlWhitespaceHandlingSettings();
+		}
+
+		protected virtual EmbeddedContentProcessingSettings InitializeEmbeddedContentSettings()
+		{
+			return new EmbeddedContentProcessingSettings();
+		}
+
 		public void InitializeSettings(ISettingsBundle settingsBundle, string configurationId)
 		{
 			XmlParserSettings = InstantiateParserSettings();
 			XmlParserSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
 			_namespaceSettings = new XmlNamespaceSettings();
 			_namespaceSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
-			_whitespaceSettings = new XmlWhitespaceHandlingSettings();
+			_whitespaceSettings = InstantiateWhitespaceSettings();
 			_whitespaceSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
-			_embeddedContentSettings = new EmbeddedContentProcessingSettings();
+			_embeddedContentSettings = InitializeEmbeddedContentSettings();
 			_embeddedContentSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
 			_entitySettings = new UniqueEntitySettings();
 			_entitySettings.PopulateFromSettingsBundle(settingsBundle, configurationId);

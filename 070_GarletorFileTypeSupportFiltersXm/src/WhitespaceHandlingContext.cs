@@ -14,7 +14,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core
 		/// <summary>
 		/// The file type's setting, which applies where no element says otherwise.
 		/// </summary>
-		public string DefaultWhitespaceSetting { get; set; } = XmlWhitespaceHandlingSettings.DefaultWhitespaceSetting;
+		public string DefaultWhitespaceSetting { get; set; } = XmlWhitespaceHandlingSettings.NormalizeWithXmlSpaceOverride;
 
 		public bool NormalizeWhitespaceInsideAttributeValue { get; set; }
 

@@ -18,7 +18,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core
 		/// <summary>
 		/// The whitespace handling of nodes no rule matched.
 		/// </summary>
-		public string DefaultWhitespaceSetting { get; set; } = Garletor.FileTypeSupport.Filters.Xml.Settings.XmlWhitespaceHandlingSettings.DefaultWhitespaceSetting;
+		public string DefaultWhitespaceSetting { get; set; } = Garletor.FileTypeSupport.Filters.Xml.Settings.XmlWhitespaceHandlingSettings.NormalizeWithXmlSpaceOverride;
 
 		public void SetParserRuleMatchResult(ParserRuleMatchResult matchResult)
 		{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autofac;
 using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Common.Settings;
 using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Filters.Processors;

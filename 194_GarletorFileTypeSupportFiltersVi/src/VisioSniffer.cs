@@ -3,6 +3,7 @@ using Aspose.Diagram;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using Daldavel.FileTypeSupport.Filters.AsposeCommon.Licensers;
 
 namespace Garletor.FileTypeSupport.Filters.Visio
 {
@@ -16,7 +17,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio
         {
             // The Aspose license is loaded before any detection call so that FileFormatUtil runs
             // licensed.
-            AsposeLicenser.LoadLicense();
+            DiagramLicenser.LoadLicense();
         }
 
         private INativeTextLocationMessageReporter MessageReporter { get; set; }

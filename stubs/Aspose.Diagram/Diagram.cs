@@ -28,6 +28,8 @@ namespace Aspose.Diagram
 
         public HeaderFooter HeaderFooter { get; } = new HeaderFooter();
 
+        public ReviewerCollection Reviewers { get; } = new ReviewerCollection();
+
         public int DocLangID { get; set; }
 
         public void Save(string fileName, SaveFileFormat format)

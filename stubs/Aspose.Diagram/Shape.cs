@@ -1,4 +1,4 @@
-// Stand-in for Aspose.Diagram's Shape: a shape of a page or master: its text with the rows of properties that the text refers to, its fields, user cells, hyperlinks, screen tip and the shapes it groups. MasterShape is the shape of a master it inherits from; TextStyle its text style.
+// Stand-in for Aspose.Diagram's Shape: a shape of a page or master: its text with the rows of properties that the text refers to, its fields, user cells, hyperlinks, screen tip, protection and the shapes it groups. MasterShape is the shape of a master it inherits from; TextStyle its text style.
 namespace Aspose.Diagram
 {
     public class Shape
@@ -24,6 +24,8 @@ namespace Aspose.Diagram
         public HyperlinkCollection Hyperlinks { get; } = new HyperlinkCollection();
 
         public Misc Misc { get; } = new Misc();
+
+        public Protection Protection { get; } = new Protection();
 
         public ShapeCollection Shapes { get; } = new ShapeCollection();
 

@@ -2,7 +2,8 @@
 // object model and writes it back. Each model object read from the package registers how it is written back,
 // so a saved package holds the parts as they were read with the callers' changes: page and master names,
 // shape text (its runs, property markers and fields), character languages, user cells, hyperlinks, screen
-// tips, comments, the document language and the document properties' language.
+// tips, comments (with those added and their authors), rows of character properties added to shapes, the
+// document language, the document properties and the headers and footers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +20,8 @@ namespace Aspose.Diagram
         private static readonly XNamespace V = "http://schemas.microsoft.com/office/visio/2012/main";
         private static readonly XNamespace R = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
         private static readonly XNamespace Rel = "http://schemas.openxmlformats.org/package/2006/relationships";
+        private static readonly XNamespace ContentTypes = "http://schemas.openxmlformats.org/package/2006/content-types";
+        private const string CommentsPath = "visio/comments.xml";
         private static readonly XNamespace Dc = "http://purl.org/dc/elements/1.1/";
         private static readonly XNamespace CoreProperties = "http://schemas.openxmlformats.org/package/2006/metadata/core-properties";
         private static readonly XNamespace ExtendedProperties = "http://schemas.openxmlformats.org/officeDocument/2006/extended-properties";
@@ -27,6 +30,9 @@ namespace Aspose.Diagram
         private readonly Dictionary<string, byte[]> _entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, XDocument> _parts = new Dictionary<string, XDocument>(StringComparer.OrdinalIgnoreCase);
         private readonly List<Action> _writers = new List<Action>();
+        private readonly HashSet<Annotation> _readAnnotations = new HashSet<Annotation>();
+        private readonly HashSet<Reviewer> _readReviewers = new HashSet<Reviewer>();
+        private readonly HashSet<Char> _readChars = new HashSet<Char>();
 
         public VisioPackage(string fileName)
         {
@@ -78,6 +84,7 @@ namespace Aspose.Diagram
                 }
             }
 
+            ReadReviewers(diagram);
             var pages = Part("visio/pages/pages.xml");
             if (pages != null)
             {
@@ -100,6 +107,7 @@ namespace Aspose.Diagram
                     ReadComments(page);
                 }
             }
+            _writers.Add(() => WriteAddedComments(diagram));
         }
 
         public void Save(string fileName)
@@ -147,8 +155,8 @@ namespace Aspose.Diagram
             foreach (var element in document.Element(V + "StyleSheets")?.Elements(V + "StyleSheet") ?? Enumerable.Empty<XElement>())
             {
                 var style = new StyleSheet { ID = (int)element.Attribute("ID"), Name = Name(element) };
-                ReadChars(element, style.Chars);
-                style.Paras.AddRange(Rows(element, "Paragraph").Select(r => new Para { IX = Index(r) }));
+                ReadChars(element, style.Chars, diagram.Fonts);
+                ReadParas(element, style.Paras);
                 style.TabsCollection.AddRange(Rows(element, "Tabs").Select(r => new TabCollection { IX = Index(r) }));
                 diagram.StyleSheets.Add(style);
             }
@@ -177,6 +185,12 @@ namespace Aspose.Diagram
                     model.HeaderFooterFont.Underline = Bool((string)font.Attribute("Underline"));
                     model.HeaderFooterFont.StrikeOut = Bool((string)font.Attribute("StrikeOut"));
                 }
+                KeepElement(headerFooter, V + "HeaderLeft", () => model.HeaderLeft);
+                KeepElement(headerFooter, V + "HeaderCenter", () => model.HeaderCenter);
+                KeepElement(headerFooter, V + "HeaderRight", () => model.HeaderRight);
+                KeepElement(headerFooter, V + "FooterLeft", () => model.FooterLeft);
+                KeepElement(headerFooter, V + "FooterCenter", () => model.FooterCenter);
+                KeepElement(headerFooter, V + "FooterRight", () => model.FooterRight);
             }
         }
 
@@ -192,6 +206,12 @@ namespace Aspose.Diagram
                 properties.Language = (string)core.Element(Dc + "language");
                 properties.Keywords = (string)core.Element(CoreProperties + "keywords");
                 properties.Category = (string)core.Element(CoreProperties + "category");
+                KeepElement(core, Dc + "title", () => properties.Title);
+                KeepElement(core, Dc + "subject", () => properties.Subject);
+                KeepElement(core, Dc + "creator", () => properties.Creator);
+                KeepElement(core, Dc + "description", () => properties.Desc);
+                KeepElement(core, CoreProperties + "keywords", () => properties.Keywords);
+                KeepElement(core, CoreProperties + "category", () => properties.Category);
                 _writers.Add(() =>
                 {
                     if (properties.Language != null)
@@ -206,7 +226,25 @@ namespace Aspose.Diagram
                 properties.Manager = (string)app.Element(ExtendedProperties + "Manager");
                 properties.Company = (string)app.Element(ExtendedProperties + "Company");
                 properties.HyperlinkBase = (string)app.Element(ExtendedProperties + "HyperlinkBase");
+                KeepElement(app, ExtendedProperties + "Manager", () => properties.Manager);
+                KeepElement(app, ExtendedProperties + "Company", () => properties.Company);
+                KeepElement(app, ExtendedProperties + "HyperlinkBase", () => properties.HyperlinkBase);
             }
+        }
+
+        /// <summary>
+        /// The element takes the model's value on saving where the caller changed it.
+        /// </summary>
+        private void KeepElement(XElement owner, XName name, Func<string> value)
+        {
+            var original = (string)owner.Element(name);
+            _writers.Add(() =>
+            {
+                if (value() != original)
+                {
+                    owner.SetElementValue(name, value() ?? string.Empty);
+                }
+            });
         }
 
         private void ReadShapes(XElement shapesElement, ShapeCollection shapes, Diagram diagram, Shape parent)
@@ -230,13 +268,16 @@ namespace Aspose.Diagram
                     ? shape.MasterShape?.TextStyle
                     : diagram.StyleSheets.FirstOrDefault(s => s.ID == ParseInt(textStyle, -1));
 
-                ReadChars(element, shape.Chars);
-                shape.Paras.AddRange(Rows(element, "Paragraph").Select(r => new Para { IX = Index(r) }));
+                ReadChars(element, shape.Chars, diagram.Fonts);
+                _writers.Add(() => WriteAddedChars(element, shape.Chars, diagram.Fonts));
+                ReadParas(element, shape.Paras);
                 shape.TabsCollection.AddRange(Rows(element, "Tabs").Select(r => new TabCollection { IX = Index(r) }));
                 ReadFields(element, shape.Fields);
                 ReadUsers(element, shape.Users);
                 ReadHyperlinks(element, shape.Hyperlinks);
                 shape.Misc.Comment.Value = CellValue(element, "Comment");
+                shape.Misc.HideText.Value = Bool(CellValue(element, "HideText"));
+                shape.Protection.LockTextEdit.Value = Bool(CellValue(element, "LockTextEdit"));
                 _writers.Add(() => SetCell(element, "Comment", shape.Misc.Comment.Value));
                 ReadText(element, shape);
                 ReadShapes(element.Element(V + "Shapes"), shape.Shapes, diagram, shape);
@@ -280,13 +321,20 @@ namespace Aspose.Diagram
             return null;
         }
 
-        private void ReadChars(XElement owner, CharCollection chars)
+        /// <summary>
+        /// A Font cell names its face by number or, in the newer packages, by name (the face's place among the
+        /// diagram's fonts).
+        /// </summary>
+        private void ReadChars(XElement owner, CharCollection chars, FontCollection fonts)
         {
             foreach (var row in Rows(owner, "Character"))
             {
                 var character = new Char { IX = Index(row) };
+                var font = CellValue(row, "Font");
+                character.Font.Value = font == null ? int.MinValue : fonts.FirstOrDefault(f => f.Name == font)?.ID ?? ParseInt(font, int.MinValue);
                 character.LangID.Value = ParseInt(CellValue(row, "LangID"), int.MinValue);
                 chars.Add(character);
+                _readChars.Add(character);
                 _writers.Add(() =>
                 {
                     if (character.LangID.Value != int.MinValue)
@@ -294,6 +342,59 @@ namespace Aspose.Diagram
                         SetCell(row, "LangID", character.LangID.Value.ToString(CultureInfo.InvariantCulture));
                     }
                 });
+            }
+        }
+
+        /// <summary>
+        /// Rows of character properties the callers added to a shape are written as rows of its Character section
+        /// (made where the shape has none), with their font (by name) and language where set.
+        /// </summary>
+        private void WriteAddedChars(XElement owner, CharCollection chars, FontCollection fonts)
+        {
+            var added = chars.Where(c => !_readChars.Contains(c)).ToList();
+            if (added.Count == 0)
+            {
+                return;
+            }
+            var section = owner.Elements(V + "Section").FirstOrDefault(s => (string)s.Attribute("N") == "Character");
+            if (section == null)
+            {
+                section = new XElement(V + "Section", new XAttribute("N", "Character"));
+                var next = owner.Elements().FirstOrDefault(e => e.Name.LocalName == "Text" || e.Name.LocalName == "Data1" || e.Name.LocalName == "Data2" ||
+                                                                e.Name.LocalName == "Data3" || e.Name.LocalName == "ForeignData" || e.Name.LocalName == "Shapes");
+                if (next == null)
+                {
+                    owner.Add(section);
+                }
+                else
+                {
+                    next.AddBeforeSelf(section);
+                }
+            }
+            foreach (var character in added)
+            {
+                var row = new XElement(V + "Row", new XAttribute("IX", character.IX.ToString(CultureInfo.InvariantCulture)));
+                if (character.Font.Value != int.MinValue)
+                {
+                    var font = fonts.FirstOrDefault(f => f.ID == character.Font.Value);
+                    row.Add(new XElement(V + "Cell", new XAttribute("N", "Font"), new XAttribute("V", font?.Name ?? character.Font.Value.ToString(CultureInfo.InvariantCulture))));
+                }
+                if (character.LangID.Value != int.MinValue)
+                {
+                    row.Add(new XElement(V + "Cell", new XAttribute("N", "LangID"), new XAttribute("V", character.LangID.Value.ToString(CultureInfo.InvariantCulture))));
+                }
+                section.Add(row);
+                _readChars.Add(character);
+            }
+        }
+
+        private static void ReadParas(XElement owner, ParaCollection paras)
+        {
+            foreach (var row in Rows(owner, "Paragraph"))
+            {
+                var para = new Para { IX = Index(row) };
+                para.Flags.Value = Bool(CellValue(row, "Flags"));
+                paras.Add(para);
             }
         }
 
@@ -307,6 +408,7 @@ namespace Aspose.Diagram
                 field.Value.Ufev.F = (string)value?.Attribute("F");
                 field.Value.Ufev.Unit = (string)value?.Attribute("U");
                 field.Type.Value = (TypeFieldValue)ParseInt(CellValue(row, "Type"), 0);
+                field.Format.Value = CellValue(row, "Format");
                 fields.Add(field);
             }
         }
@@ -436,7 +538,7 @@ namespace Aspose.Diagram
 
         private void ReadComments(Page page)
         {
-            var comments = Part("visio/comments.xml")?.Root;
+            var comments = Part(CommentsPath)?.Root;
             if (comments == null)
             {
                 return;
@@ -456,8 +558,85 @@ namespace Aspose.Diagram
                 annotation.Date.Value = ParseDate((string)entry.Attribute("Date"));
                 annotation.EditDate.Value = ParseDate((string)entry.Attribute("EditDate"));
                 page.PageSheet.Annotations.Add(annotation);
+                _readAnnotations.Add(annotation);
                 _writers.Add(() => entry.Value = annotation.Comment.Value ?? string.Empty);
             }
+        }
+
+        private void ReadReviewers(Diagram diagram)
+        {
+            foreach (var entry in Part(CommentsPath)?.Root.Element(V + "AuthorList")?.Elements(V + "AuthorEntry") ?? Enumerable.Empty<XElement>())
+            {
+                var reviewer = new Reviewer();
+                reviewer.ReviewerID.Value = ParseInt((string)entry.Attribute("ID"), 0);
+                reviewer.Name.Value = (string)entry.Attribute("Name");
+                diagram.Reviewers.Add(reviewer);
+                _readReviewers.Add(reviewer);
+            }
+        }
+
+        /// <summary>
+        /// Comments and authors the callers added to the model are written to the comments part, which is made
+        /// (with its content type and its relationship from the document) where the package has none.
+        /// </summary>
+        private void WriteAddedComments(Diagram diagram)
+        {
+            var addedComments = diagram.Pages.SelectMany(p => p.PageSheet.Annotations.Where(a => !_readAnnotations.Contains(a)).Select(a => new { Page = p, Annotation = a })).ToList();
+            var addedReviewers = diagram.Reviewers.Where(r => !_readReviewers.Contains(r)).ToList();
+            if (addedComments.Count == 0 && addedReviewers.Count == 0)
+            {
+                return;
+            }
+            var root = (Part(CommentsPath) ?? AddCommentsPart()).Root;
+            var authors = root.Element(V + "AuthorList");
+            if (authors == null)
+            {
+                authors = new XElement(V + "AuthorList");
+                root.AddFirst(authors);
+            }
+            foreach (var reviewer in addedReviewers)
+            {
+                authors.Add(new XElement(V + "AuthorEntry",
+                    new XAttribute("Name", reviewer.Name.Value ?? string.Empty),
+                    new XAttribute("ID", reviewer.ReviewerID.Value.ToString(CultureInfo.InvariantCulture))));
+            }
+            var list = root.Element(V + "CommentList");
+            if (list == null)
+            {
+                list = new XElement(V + "CommentList");
+                root.Add(list);
+            }
+            foreach (var added in addedComments)
+            {
+                var annotation = added.Annotation;
+                var entry = new XElement(V + "CommentEntry",
+                    new XAttribute("AuthorID", annotation.ReviewerID.Value.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("PageID", added.Page.ID.ToString(CultureInfo.InvariantCulture)));
+                if (annotation.ShapeID > 0)
+                {
+                    entry.Add(new XAttribute("ShapeID", annotation.ShapeID.ToString(CultureInfo.InvariantCulture)));
+                }
+                entry.Add(new XAttribute("Date", annotation.Date.Value.ToString("s", CultureInfo.InvariantCulture)),
+                    new XAttribute("CommentID", annotation.MarkerIndex.Value.ToString(CultureInfo.InvariantCulture)),
+                    annotation.Comment.Value ?? string.Empty);
+                list.Add(entry);
+            }
+        }
+
+        private XDocument AddCommentsPart()
+        {
+            var part = new XDocument(new XElement(V + "Comments", new XAttribute(XNamespace.Xmlns + "r", R.NamespaceName)));
+            _parts[CommentsPath] = part;
+            _entryNames.Add(CommentsPath);
+            Part("[Content_Types].xml")?.Root.Add(new XElement(ContentTypes + "Override",
+                new XAttribute("PartName", "/" + CommentsPath),
+                new XAttribute("ContentType", "application/vnd.ms-visio.comments+xml")));
+            var relationships = Part("visio/_rels/document.xml.rels")?.Root;
+            relationships?.Add(new XElement(Rel + "Relationship",
+                new XAttribute("Id", "rId" + (relationships.Elements().Count() + 1).ToString(CultureInfo.InvariantCulture) + "c"),
+                new XAttribute("Type", "http://schemas.microsoft.com/visio/2010/relationships/comments"),
+                new XAttribute("Target", "comments.xml")));
+            return part;
         }
 
         private XDocument Part(string path)

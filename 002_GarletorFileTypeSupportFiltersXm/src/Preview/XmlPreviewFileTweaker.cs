@@ -20,6 +20,15 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview
 		private readonly NoXsltHandlingType _noXsltHandlingType;
 		private T _previewSettings = new T();
 
+		/// <summary>
+		/// Without a style sheet the node tree page is made, as for the navigable preview of the
+		/// other XML file types.
+		/// </summary>
+		public XmlPreviewFileTweaker()
+			: this(NoXsltHandlingType.UseNodeTreeXslt)
+		{
+		}
+
 		public XmlPreviewFileTweaker(NoXsltHandlingType noXsltHandlingType)
 		{
 			_noXsltHandlingType = noXsltHandlingType;

@@ -17,7 +17,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.Rules
 			TagType = RuleTagType.Default;
 			XmlContextProperties = new XmlContextProperties();
 			AdvancedTagProperties = new XmlAdvancedTagProperties();
-			WhitespaceSetting = XmlWhitespaceHandlingSettings.DefaultWhitespaceSetting;
+			WhitespaceSetting = XmlWhitespaceHandlingSettings.NormalizeWithXmlSpaceOverride;
 		}
 
 		public INodeIdentifier NodeIdentifier { get; }

@@ -106,6 +106,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Bootstrap.RegistrationModules
             builder.RegisterType<UsedMasterService>();
             builder.RegisterType<FieldFormatService>();
             builder.RegisterType<CharacterPropertiesDiffingService>();
+            builder.RegisterType<ParagraphUnitPreparationService>();
         }
     }
 }

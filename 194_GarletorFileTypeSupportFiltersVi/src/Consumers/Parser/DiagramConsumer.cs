@@ -1,5 +1,4 @@
 using Aspose.Diagram;
-using Garletor.FileTypeSupport.Filters.Visio.Containers.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging.MessageBus;

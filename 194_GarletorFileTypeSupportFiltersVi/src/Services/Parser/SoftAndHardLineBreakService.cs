@@ -106,7 +106,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser
         {
             var currentParagraphUnit = _paragraphUnitBuilderContext.CurrentParagraphUnit;
 
-            if (textContainer.Length == 0)
+            if (textContainer.Length == 0 && _paragraphUnitBuilderContext.IsCurrentParagraphUnitEmpty())
             {
                 _endOfLinesBeforeParagraphCounter++;
                 // The stored value is overwritten on each break, so it holds the running total.

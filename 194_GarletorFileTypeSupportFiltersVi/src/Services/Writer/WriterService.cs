@@ -273,7 +273,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
 
             // An id not found at the current level leaves the search collection unchanged, but
             // currentShape becomes null for that step.
-            foreach (string parentId in parentIds.Reverse())
+            foreach (string parentId in parentIds.AsEnumerable().Reverse())
             {
                 // Parent Shape or Child Shape?
                 currentShape = shapesSearchCollection.GetShapeById(parentId);
@@ -306,7 +306,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
 
             string[] parentIds = parentsIdsString.Split(",".ToCharArray());
 
-            foreach (string parentId in parentIds.Reverse())
+            foreach (string parentId in parentIds.AsEnumerable().Reverse())
             {
                 // Parent Shape or Child Shape?
                 currentShape = shapesSearchCollection.GetShapeById(parentId);

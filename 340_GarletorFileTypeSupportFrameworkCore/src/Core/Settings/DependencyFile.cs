@@ -13,6 +13,9 @@ namespace Garletor.FileTypeSupport.Framework.Core.Settings
 
         public string File { get; set; }
 
+        /// <summary>What the file is for a reader that tells kinds apart ("batch" for a preview program), or null.</summary>
+        public string FileType { get; set; }
+
         /// <summary>A master schema is validated against; the others only resolve its references.</summary>
         public bool IsMasterFile { get; set; }
     }

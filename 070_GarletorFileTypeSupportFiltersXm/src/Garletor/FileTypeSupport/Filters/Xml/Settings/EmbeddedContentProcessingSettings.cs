@@ -36,13 +36,23 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 
 		public List<EmbeddedProcessorRule> EmbeddedProcessorRules { get; set; }
 
+		/// <summary>
+		/// The defaults of this file type: whether embedded content is processed, inside CDATA
+		/// too, and by which processor.
+		/// </summary>
+		protected virtual bool DefaultProcessEmbeddedContent => false;
+
+		protected virtual bool DefaultProcessEmbeddedContentInsideCdata => false;
+
+		protected virtual string DefaultCdataProcessorId => string.Empty;
+
 		public override void ResetToDefaults()
 		{
-			ProcessEmbeddedContent = false;
+			ProcessEmbeddedContent = DefaultProcessEmbeddedContent;
 			ProcessEmbeddedContentInsideElements = false;
-			ProcessEmbeddedContentInsideCdata = false;
+			ProcessEmbeddedContentInsideCdata = DefaultProcessEmbeddedContentInsideCdata;
 			ProcessDocStructInfoEmbeddedContent = false;
-			CdataProcessorId = string.Empty;
+			CdataProcessorId = DefaultCdataProcessorId;
 			EmbeddedProcessorRules = new List<EmbeddedProcessorRule>();
 		}
 
@@ -58,14 +68,21 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 
 		public override void Save(IValueProcessor valueProcessor)
 		{
-			var defaults = (EmbeddedContentProcessingSettings)Clone();
-			defaults.ResetToDefaults();
+			var defaults = GetDefaultEmbeddedContentProcessingSettings();
 			valueProcessor.Process(SettingProcessEmbeddedContent, ProcessEmbeddedContent, defaults.ProcessEmbeddedContent);
 			valueProcessor.Process(SettingInsideElements, ProcessEmbeddedContentInsideElements, defaults.ProcessEmbeddedContentInsideElements);
 			valueProcessor.Process(SettingInsideCdata, ProcessEmbeddedContentInsideCdata, defaults.ProcessEmbeddedContentInsideCdata);
 			valueProcessor.Process(SettingDocStructInfo, ProcessDocStructInfoEmbeddedContent, defaults.ProcessDocStructInfoEmbeddedContent);
 			valueProcessor.Process(SettingCdataProcessorId, CdataProcessorId, defaults.CdataProcessorId);
 			valueProcessor.Process(SettingEmbeddedProcessorRules, EmbeddedProcessorRules, defaults.EmbeddedProcessorRules);
+		}
+
+		/// <summary>
+		/// The settings with the defaults of this file type.
+		/// </summary>
+		protected virtual EmbeddedContentProcessingSettings GetDefaultEmbeddedContentProcessingSettings()
+		{
+			return new EmbeddedContentProcessingSettings();
 		}
 
 		public override object Clone()

@@ -12,6 +12,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 	public class PreviewSettings : AbstractSettingsClass
 	{
 		private const string SettingDependencyFiles = "PreviewDependencyFiles";
+		private const string SettingBaseTransform = "PreviewBaseTransform";
+		private const string SettingBaseDirectory = "PreviewBaseDirectory";
 
 		public PreviewSettings()
 		{
@@ -27,14 +29,28 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 		/// </summary>
 		public DependencyFile XsltFile => DependencyFiles.FirstOrDefault(file => file.IsMasterFile);
 
+		/// <summary>
+		/// A program that makes the preview instead of a style sheet (a DITA toolkit's batch file), or null.
+		/// </summary>
+		public DependencyFile BaseTransform { get; set; }
+
+		/// <summary>
+		/// The folder <see cref="BaseTransform"/> runs in.
+		/// </summary>
+		public string BaseDirectory { get; set; }
+
 		public override void ResetToDefaults()
 		{
 			DependencyFiles = new List<DependencyFile>();
+			BaseTransform = null;
+			BaseDirectory = string.Empty;
 		}
 
 		public override void Read(IValueGetter valueGetter)
 		{
 			DependencyFiles = valueGetter.GetValue(SettingDependencyFiles, DependencyFiles) ?? new List<DependencyFile>();
+			BaseTransform = valueGetter.GetValue(SettingBaseTransform, BaseTransform);
+			BaseDirectory = valueGetter.GetValue(SettingBaseDirectory, BaseDirectory);
 		}
 
 		public override void Save(IValueProcessor valueProcessor)
@@ -43,6 +59,11 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 			{
 				valueProcessor.Process(SettingDependencyFiles, DependencyFiles, null);
 			}
+			if (BaseTransform != null)
+			{
+				valueProcessor.Process(SettingBaseTransform, BaseTransform, null);
+			}
+			valueProcessor.Process(SettingBaseDirectory, BaseDirectory, string.Empty);
 		}
 
 		public override object Clone()

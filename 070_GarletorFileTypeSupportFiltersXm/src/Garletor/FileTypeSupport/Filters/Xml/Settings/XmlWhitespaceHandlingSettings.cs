@@ -12,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 		private const string SettingWhitespaceSetting = "WhitespaceSetting";
 		private const string SettingNormalizeAttributeValue = "NormalizeAttributeValue";
 
-		public const string DefaultWhitespaceSetting = "NormalizeWithXmlSpaceOverride";
+		public const string NormalizeWithXmlSpaceOverride = "NormalizeWithXmlSpaceOverride";
 
 		public XmlWhitespaceHandlingSettings()
 		{
@@ -24,6 +24,11 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 		public string WhitespaceSetting { get; set; }
 
 		public bool NormalizeAttributeValue { get; set; }
+
+		/// <summary>
+		/// The whitespace handling of this file type when its settings say nothing else.
+		/// </summary>
+		protected virtual string DefaultWhitespaceSetting => NormalizeWithXmlSpaceOverride;
 
 		public override void ResetToDefaults()
 		{
@@ -39,8 +44,16 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Settings
 
 		public override void Save(IValueProcessor valueProcessor)
 		{
-			valueProcessor.Process(SettingWhitespaceSetting, WhitespaceSetting, DefaultWhitespaceSetting);
+			valueProcessor.Process(SettingWhitespaceSetting, WhitespaceSetting, GetDefaultWhitespaceHandlingSettings().WhitespaceSetting);
 			valueProcessor.Process(SettingNormalizeAttributeValue, NormalizeAttributeValue, false);
+		}
+
+		/// <summary>
+		/// The settings with the defaults of this file type.
+		/// </summary>
+		protected virtual XmlWhitespaceHandlingSettings GetDefaultWhitespaceHandlingSettings()
+		{
+			return new XmlWhitespaceHandlingSettings();
 		}
 
 		public override object Clone()

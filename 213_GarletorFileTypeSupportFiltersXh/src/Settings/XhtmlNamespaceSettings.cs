@@ -1,0 +1,12 @@
+using Garletor.FileTypeSupport.Filters.Xml.Settings;
+
+namespace Garletor.FileTypeSupport.Filters.Xml.Xhtml.Settings
+{
+    /// <summary>
+    /// The namespace mapping of the XHTML file type: its rules name elements by their local names, so the
+    /// document's own declarations are kept and no prefix is added.
+    /// </summary>
+    public class XhtmlNamespaceSettings : XmlNamespaceSettings
+    {
+    }
+}
