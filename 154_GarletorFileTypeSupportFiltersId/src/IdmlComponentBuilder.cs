@@ -17,7 +17,6 @@ using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi.QuickInserts;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Framework.PreviewControls;
-using Garletor.FileTypeSupport.Framework.Utilities;
 
 namespace Garletor.FileTypeSupport.Filters.Idml
 {

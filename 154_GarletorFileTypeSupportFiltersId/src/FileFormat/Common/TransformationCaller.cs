@@ -48,11 +48,13 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Common
         /// </summary>
         public static string TransformString(IFilterFactory factory, string ruleName, RuleFileType ruleType, string xml, CDataProcessor dataProcessor)
         {
-            var temp = new TempFileManager();
-            System.IO.File.WriteAllText(temp.FilePath, xml);
-            Transform(factory, ruleName, ruleType, temp.FilePath, dataProcessor);
+            using (var temp = new TempFileManager())
+            {
+                System.IO.File.WriteAllText(temp.FilePath, xml);
+                Transform(factory, ruleName, ruleType, temp.FilePath, dataProcessor);
 
-            return System.IO.File.ReadAllText(temp.FilePath);
+                return System.IO.File.ReadAllText(temp.FilePath);
+            }
         }
 
         /// <summary>

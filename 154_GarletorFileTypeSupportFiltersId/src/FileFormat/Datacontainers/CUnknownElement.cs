@@ -55,8 +55,8 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Datacontainers
 
         public override void SetAttribute(XPathNavigator curNav)
         {
-            // The whole element, children included, is stored as one string.
-            TagContent = curNav.OuterXml;
+            // The whole element, children included, is stored as one string, as it was read.
+            TagContent = XPathProcessor.GetOuterXml(curNav);
         }
     }
 }

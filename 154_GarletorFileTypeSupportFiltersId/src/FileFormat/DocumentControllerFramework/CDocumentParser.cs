@@ -54,7 +54,8 @@ using System.ComponentModel.Design;
                 this.WriteSpreads();
                 this.WriteStyles();
 
-                if (_Settings.Common.ProcessFileInfo != Garletor.FileTypeSupport.Filters.Idml.Common.MultiSelect.False)
+                // A package without file information has none to write.
+                if (_Settings.Common.ProcessFileInfo != Garletor.FileTypeSupport.Filters.Idml.Common.MultiSelect.False && Document.FileInformation != null)
                     this.WriteFileInfo();
 
                 this.WritePreferences();

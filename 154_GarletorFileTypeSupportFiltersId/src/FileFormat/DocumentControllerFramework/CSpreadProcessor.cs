@@ -25,9 +25,9 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.DocumentControllerFra
 			_Factory = factory;
 			_Document = (CDocument)document;
 			_Spread = (ASpread)spread;
-			// The full path is the extracted archive folder plus the relative spread path, joined
-			// with a backslash. CollectPageItems reads from this path.
-			_Spread.SpreadPath = ExtractedArchivePath + "\\" + spreadPath;
+			// The full path is the extracted archive folder plus the relative spread path.
+			// CollectPageItems reads from this path.
+			_Spread.SpreadPath = System.IO.Path.Combine(ExtractedArchivePath, spreadPath);
 			// If the source language is an RTL language, mark the spread to
 			// be "RTL".
 			//

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Garletor.FileTypeSupport.Framework.FilterFramework;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Filters.Idml.Common;
-using Garletor.FileTypeSupport.Filters.Idml.Model;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
