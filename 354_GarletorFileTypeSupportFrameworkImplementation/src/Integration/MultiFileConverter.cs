@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.Bilingual;
@@ -108,7 +109,17 @@ namespace Garletor.FileTypeSupport.Framework.Integration
             var conversionProperties = extractor.FileConversionProperties;
             var filePath = conversionProperties.OriginalFilePath ?? conversionProperties.InputFilePath;
             var messageReporter = new ConversionMessageReporter(this, filePath);
-            foreach (var preTweaker in extractor.FileTweakers.OfType<IFilePreTweaker>().Where(t => t.Enabled))
+            var preTweakers = extractor.FileTweakers.OfType<IFilePreTweaker>().Where(t => t.Enabled).ToList();
+            if (preTweakers.Count > 0 && string.Equals(conversionProperties.InputFilePath, conversionProperties.OriginalFilePath, StringComparison.Ordinal))
+            {
+                // The pre-tweakers write the file the parser reads to the input path and only read the original: they
+                // get a copy of it of their own.
+                var inputFilePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), Path.GetFileName(filePath));
+                Directory.CreateDirectory(Path.GetDirectoryName(inputFilePath));
+                File.Copy(filePath, inputFilePath);
+                conversionProperties.InputFilePath = inputFilePath;
+            }
+            foreach (var preTweaker in preTweakers)
             {
                 preTweaker.TweakFilePreParsing(conversionProperties, messageReporter);
             }
