@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
 {
     /// <summary>
     /// Theme colour slot name held as a string and compared by ordinal string equality. A default

@@ -1,15 +1,18 @@
 using Garletor.Core.Globalization;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
+using System.Collections.Generic;
 using System.Linq;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture
 {
     /// <summary>
     /// Sorts a language into one of three groups so that source and target scripts can be compared.
     /// </summary>
-    public static class LanguageCulture
+    internal static class LanguageCulture
     {
-        public enum LanguageType { Latin, EastAsian, Bidi }
+        /// <summary>
+        /// Represents the language codes of East Asian languages: Japanese, Korean and Chinese.
+        /// </summary>
+        private static readonly IList<string> EastAsianLanguages = new List<string> { "ja", "ko", "zh" };
 
         #region Private Methods
 
@@ -18,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
         /// counts as East Asian. A language with no culture counts as Latin. A null language
         /// throws, because it is dereferenced without a check.
         /// </summary>
-        private static LanguageType GetLanguageType(Language language)
+        public static LanguageType GetLanguageType(Language language)
         {
             if (IsEastAsianLanguage(language))
             {
@@ -40,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
         public static bool IsEastAsianLanguage(Language language)
         {
             // Compares the two-letter ISO code with the list, ignoring case.
-            return language.CultureInfo != null && StylesConstants.EastAsianLanguages.Any(l => l.Equals(language.CultureInfo.TwoLetterISOLanguageName, System.StringComparison.InvariantCultureIgnoreCase));
+            return language.CultureInfo != null && EastAsianLanguages.Any(l => l.Equals(language.CultureInfo.TwoLetterISOLanguageName, System.StringComparison.InvariantCultureIgnoreCase));
         }
 
         public static bool IsBidiLanguage(Language language)

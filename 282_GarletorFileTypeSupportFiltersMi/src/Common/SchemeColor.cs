@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
 {
     /// <summary>
     /// A value type wrapping a scheme colour name. Equality and hashing use only the name, which is

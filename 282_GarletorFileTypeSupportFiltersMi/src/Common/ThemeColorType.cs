@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
 {
     /// <summary>
     /// Works the same way as SchemeColor but covers only the twelve theme slots, with no bg or tx

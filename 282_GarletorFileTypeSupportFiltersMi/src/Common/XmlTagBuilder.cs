@@ -1,7 +1,7 @@
 using System.Text;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
 {
     /// <summary>
     /// Accumulates one start tag plus following content and closing tags; Build returns the text
@@ -39,7 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
 
         public XmlTagBuilder EndTag(string name)
         {
-            _tagStringBuilder.AppendFormat(XmlTagConstants.EndTagFormat, name); 
+            _tagStringBuilder.AppendFormat(XmlTags.EndTagFormat, name); 
             return this;
         }
 
@@ -50,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
         public XmlTagBuilder AddAttribute(string name, string value)
         {
             _startTagBuilder.Append(' ');
-            _startTagBuilder.AppendFormat(XmlTagConstants.AttributeFormat, name, value);
+            _startTagBuilder.AppendFormat(XmlTags.AttributeFormat, name, value);
             return this;
         }
 
@@ -67,6 +67,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
 
             _startTagBuilder.Append(attribute);
             return this;
+        }
+
+        /// <summary>
+        /// Appends a pre-formatted attribute string, with a space before it when asked.
+        /// </summary>
+        public XmlTagBuilder AddAttributePrependWhiteSpace(string attribute, bool prependWhitespace)
+        {
+            return AddAttribute(attribute, prependWhitespace);
         }
 
         /// <summary>
@@ -105,14 +113,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
 
             // Empty tags close with a slash followed by the end string, others with the end string
             // alone.
-            var suffix = _isEmptyTag ? XmlTagConstants.SlashString + XmlTagConstants.EndTagString : XmlTagConstants.EndTagString;
+            var suffix = _isEmptyTag ? XmlTags.SlashString + XmlTags.EndTagString : XmlTags.EndTagString;
             _startTagBuilder.Append(suffix);
             return _startTagBuilder.ToString();
         }
 
         private void BeginStartTag(string name)
         {
-            _startTagBuilder.AppendFormat(XmlTagConstants.BeginTagFormat, name);
+            _startTagBuilder.AppendFormat(XmlTags.BeginTagFormat, name);
         }
 
         private void CleanUp()

@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Small service container keyed by service type and factory signature. After Close every call

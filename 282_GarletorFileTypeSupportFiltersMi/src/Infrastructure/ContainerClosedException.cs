@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Thrown when a Container is used after Close.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Holds the factories and the single-instance cache. Register sets _registrationKey, and
@@ -16,12 +16,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
         private ServiceKey _registrationKey;
 
         /// <summary>
-        /// Throws if called twice for one key, since Dictionary.Add rejects duplicates. The null
-        /// value means no instance is cached yet.
+        /// A key registered again (as the Office registrars do, a later registrar overriding an earlier one) starts
+        /// uncached again. The null value means no instance is cached yet.
         /// </summary>
         public void AsSingleInstance()
         {
-            _singleInstances.Add(_registrationKey, null);
+            _singleInstances[_registrationKey] = null;
         }
 
         internal IContainerRegistration Register<TService, TFunc>(TFunc factory)
@@ -69,9 +69,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
         {
             foreach (var singleInstance in _singleInstances)
             {
-                // Every cached instance must implement IDisposable, otherwise this cast throws
-                // InvalidCastException.
-                var disposable = (IDisposable) (singleInstance.Value);
+                // The cached instances that implement IDisposable are disposed; the Office registrars also cache others.
+                var disposable = singleInstance.Value as IDisposable;
                 if (disposable != null)
                     disposable.Dispose();
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Linq.Expressions;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Lets a handler for a derived message type be stored as a handler for the base type.

@@ -1,6 +1,8 @@
+using System;
 using System.IO;
+using System.Linq;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Thin wrapper over DirectoryInfo, so file-system access can be replaced.
@@ -19,6 +21,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
             get { return _directoryInfo.Exists; }
         }
 
+        /// <summary>
+        /// The folder above, or null at a root.
+        /// </summary>
+        public IDirectoryInfo Parent
+        {
+            get { return _directoryInfo.Parent == null ? null : new DirectoryInfoWrapper(_directoryInfo.Parent.FullName); }
+        }
+
         public void Create()
         {
             _directoryInfo.Create();
@@ -28,6 +38,23 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
         {
             // Deletes recursively, including all contents.
             _directoryInfo.Delete(true);
+        }
+
+        /// <summary>
+        /// The bytes of the files the file filter accepts, in this folder and in the subfolders
+        /// (at any depth) the folder filter accepts. Filters get full paths.
+        /// </summary>
+        public long DetermineTotalSize(Predicate<string> directoriesFilter, Predicate<string> filesFilter)
+        {
+            return DetermineTotalSize(_directoryInfo, directoriesFilter, filesFilter);
+        }
+
+        private static long DetermineTotalSize(DirectoryInfo directory, Predicate<string> directoriesFilter, Predicate<string> filesFilter)
+        {
+            var size = directory.GetFiles().Where(file => filesFilter(file.FullName)).Sum(file => file.Length);
+            return directory.GetDirectories()
+                .Where(subDirectory => directoriesFilter(subDirectory.FullName))
+                .Aggregate(size, (total, subDirectory) => total + DetermineTotalSize(subDirectory, directoriesFilter, filesFilter));
         }
     }
 }

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Routes messages by their exact runtime type. Handlers registered for a base type or
@@ -40,6 +41,20 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
                 _routes.Add(typeof (T), _messageBinding);
             }
             _messageBinding.Add(DelegateAdjuster.CastArgument<IMessage, T>(x => handler(x)));
+        }
+
+        /// <summary>
+        /// The route handles the messages it says it can handle.
+        /// </summary>
+        public virtual void RegisterRoute<T>(IRoute<T> route) where T : IMessage
+        {
+            RegisterRoute<T>(message =>
+            {
+                if (route.CanHandle(message))
+                {
+                    route.Handle(message);
+                }
+            });
         }
 
         public virtual void ClearRoutes()

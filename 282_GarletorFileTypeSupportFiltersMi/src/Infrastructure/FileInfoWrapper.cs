@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Thin wrapper over FileInfo, so file-system access can be replaced.

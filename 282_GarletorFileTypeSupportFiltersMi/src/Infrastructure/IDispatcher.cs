@@ -1,6 +1,7 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
 	using System;
+	using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 
 	/// <summary>
 	/// This interface defines the IDispatcher contract.
@@ -18,6 +19,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
 		/// <param name="handler">The action that handles the message.</param>
 		/// <typeparam name="T">The message type. The message type is an entity containing the working data.</typeparam>
 		void RegisterRoute<T>(Action<T> handler) where T : IMessage;
+		/// <summary>
+		/// Registers a route for messages of type T; it handles those it says it can handle.
+		/// </summary>
+		void RegisterRoute<T>(IRoute<T> route) where T : IMessage;
 		/// <summary>
 		/// Removes every registered route; handlers must be registered again before messages are
 		/// published.

@@ -1,4 +1,4 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
 	/// <summary>
 	/// This interface defines the IMessagePublisher contract.
@@ -6,7 +6,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
 	/// All message publishers must implement this interface in order to publish messages.
 	/// </remarks>
 	/// </summary>
-	public interface IMessagePublisher
+	internal interface IMessagePublisher
 	{
 		/// <summary>
 		/// Publishes a new message.

@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Carries only a message; there is no inner-exception constructor.

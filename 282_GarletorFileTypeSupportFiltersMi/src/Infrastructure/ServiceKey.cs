@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure
 {
     /// <summary>
     /// Identifies a registration by the pair of service type and factory type, so the same service

@@ -2,16 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.MeasureUnits
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.MeasureUnits
 {
     /// <summary>
-    /// Converts inch values to points or inches by multiplying by a fixed factor per target unit;
+    /// Converts inch values to pixels (96 per inch), points or inches by multiplying by a fixed factor per target unit;
     /// for example 2 in becomes 144 points.
     /// </summary>
     internal class InchConverter: IMeasureUnitConverter
     {
         private readonly Dictionary<GraphicMeasureUnits, double> _equivalences = new Dictionary<GraphicMeasureUnits, double>
         {
+            {GraphicMeasureUnits.Pixel, 96},
             {GraphicMeasureUnits.Point, 72},
             {GraphicMeasureUnits.Inch, 1}
         };

@@ -1,4 +1,4 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.MeasureUnits
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.MeasureUnits
 {
     /// <summary>
     /// A numeric value paired with its unit symbol, such as "in".

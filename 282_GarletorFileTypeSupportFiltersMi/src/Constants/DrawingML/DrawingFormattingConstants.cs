@@ -1,4 +1,4 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants.DrawingML
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants.DrawingML
 {
     using System.Collections.Generic;
     using System.Linq;
@@ -176,6 +176,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants.DrawingML
         /// Plain names without the "a:" prefix, used as keys in AcceptedFormattingTypes, unlike
         /// GlowEntityName and ReflectionEntityName.
         /// </summary>
+        /// <summary>
+        /// The meta keys the drawing run formatting keeps on a formatting tag pair.
+        /// </summary>
+        public static readonly string[] DrawingFormattingMetaKeys = { DrawingContentFormattingMetaKey, RunLanguageMetaKey, SymbolTypefaceMetaKey };
+
+        /// <summary>
+        /// The typefaces that stand for the theme's fonts rather than naming a font.
+        /// </summary>
+        public static readonly string[] ThemeStyleFonts = { "+mj-lt", "+mj-ea", "+mj-cs", "+mn-lt", "+mn-ea", "+mn-cs" };
+
         public const string GlowName = "glow";
 
         public const string ReflectionName = "reflection";

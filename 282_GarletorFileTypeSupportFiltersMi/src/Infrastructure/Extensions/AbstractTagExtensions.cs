@@ -3,7 +3,7 @@ using System.Linq;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions
 {
     internal static class AbstractTagExtensions
     {
@@ -62,6 +62,36 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extens
         public static void MarkAsContentControl(this IAbstractTag tagPair)
         {
             tagPair.TagProperties.SetMetaData("TagType", "ContentControl");
+        }
+
+        public static bool IsContentControl(this IAbstractTag tag)
+        {
+            return tag != null && tag.TagProperties.GetMetaData("TagType") == "ContentControl";
+        }
+
+        /// <summary>
+        /// The tag sits in a paragraph of a diagram (its unit carries "DiagramParagraphId").
+        /// </summary>
+        public static bool IsInDiagramParagraph(this IAbstractTag tag)
+        {
+            var paragraphUnit = tag?.ParentParagraph?.Parent;
+            return paragraphUnit != null && paragraphUnit.DefaultContextContainsMetadata("DiagramParagraphId");
+        }
+
+        /// <summary>
+        /// A content formatting tag of DrawingML text (a diagram or a chart), whose run properties
+        /// are written as a:rPr rather than w:rPr.
+        /// </summary>
+        public static bool IsDrawingFormattingTag(this IAbstractTag tag)
+        {
+            if (tag == null || !tag.TagProperties.MetaDataContainsKey("ContentFormattingTagPairTypeKey"))
+            {
+                return false;
+            }
+
+            var paragraphUnit = tag.ParentParagraph?.Parent;
+            return paragraphUnit != null && (paragraphUnit.DefaultContextContainsMetadata("DiagramParagraphId") ||
+                                             paragraphUnit.DefaultContextContainsMetadata("ChartFile"));
         }
     }
 }

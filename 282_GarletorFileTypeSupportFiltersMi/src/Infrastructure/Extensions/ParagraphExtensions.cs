@@ -1,13 +1,13 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions
 {
     internal static class ParagraphExtensions
     {
         public static bool HasDiagramParagraphParent(this IParagraph paragraph)
         {
             // A null paragraph gives false, but a null Parent is passed on unchecked.
-            return paragraph != null && paragraph.Parent.IsDiagramParagraphUnit();
+            return paragraph != null && paragraph.Parent.DefaultContextContainsMetadata("DiagramParagraphId");
         }
     }
 }

@@ -1,6 +1,5 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader
 {
 	/// <summary>
 	/// Enumeration of the different states while reading a entity using ReadTo.

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader.States;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader
 {
 	/// <summary>
 	/// Character-driven tokenizer that appends finished tokens to the entity's list. Its state
@@ -20,6 +19,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Markup
 		private bool _charWasAdded;
 
 		private bool _isAttributeValue;
+
+		/// <summary>
+		/// True between the quotes of an attribute value, where '/' and '&gt;' do not end the tag.
+		/// </summary>
+		public bool IsInAttributeValue => _isAttributeValue;
 
 		public TokenProcessor()
 		{

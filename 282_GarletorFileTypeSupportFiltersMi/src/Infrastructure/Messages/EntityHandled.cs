@@ -1,6 +1,6 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages
 {
     internal class EntityHandled : IMessage
     {

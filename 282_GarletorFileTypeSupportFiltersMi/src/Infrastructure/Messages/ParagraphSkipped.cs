@@ -1,4 +1,4 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages
 {
 	/// <summary>
 	/// Signals a skipped paragraph. It carries no data.

@@ -1,6 +1,7 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages
 {
 	/// <summary>
 	/// Reports a paragraph unit after processing has finished.

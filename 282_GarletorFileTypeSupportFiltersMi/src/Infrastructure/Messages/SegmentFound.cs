@@ -1,6 +1,6 @@
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages
 {
 	/// <summary>
 	/// Carries a segment found in a paragraph.

@@ -1,4 +1,4 @@
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages
 {
 	/// <summary>
 	/// Holds a position and its text. This class does not implement IMessage, unlike the other

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfiguration
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfiguration
 {
     internal interface IDispatchRoutesConfiguration
     {
         /// <summary>
-        /// Each action handles one entity; the list order is the order routes are set up.
+        /// Each route handles one entity; the list order is the order routes are set up.
         /// </summary>
-        List<Action<Entity>> Routes();
+        List<IRoute<Entity>> Routes();
     }
 }
