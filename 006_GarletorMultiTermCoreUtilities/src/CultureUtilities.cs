@@ -7,6 +7,31 @@ namespace Garletor.MultiTerm.Core.Utilities
 {
 	public static class CultureUtilities
 	{
+		/// <summary>
+		/// The name of the culture a termbase's locale stands for, as .NET knows it: the locale itself ("de-DE"), with
+		/// an underscore taken as a hyphen ("de_DE"), or else its language ("de" for an unknown "de-XX"); an empty or
+		/// unknown locale gives the invariant culture's empty name.
+		/// </summary>
+		public static string GetValidLocale(string locale)
+		{
+			if (string.IsNullOrEmpty(locale))
+			{
+				return string.Empty;
+			}
+			string name = locale.Replace('_', '-');
+			foreach (string candidate in new[] { name, name.Split('-')[0] })
+			{
+				try
+				{
+					return CultureInfo.GetCultureInfo(candidate).Name;
+				}
+				catch (CultureNotFoundException)
+				{
+				}
+			}
+			return string.Empty;
+		}
+
 		public static bool IsRightToLeft(string locale)
 		{
 			// An unknown or empty locale is taken as left-to-right.

@@ -3,21 +3,29 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Xml.XPath;
+using Garletor.MultiTerm.Client.TerminologyProvider.Entry;
 using Garletor.MultiTerm.Client.TerminologyProvider.Permission;
+using Garletor.MultiTerm.Client.TerminologyProvider.Termbase;
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders;
 using Garletor.MultiTerm.Core.Contracts;
 using Garletor.Terminology.TerminologyProvider.Core;
 using log4net;
 using Garletor.MultiTerm.Core.Logging;
 using System.Reflection;
 using Garletor.MultiTerm.Core.XmlProcessor;
+using Garletor.MultiTerm.Core.Entities;
+using Garletor.MultiTerm.Core.Settings;
+using Garletor.MultiTerm.Core.Utilities;
+using Garletor.Core.Globalization;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider
 {
     /// <summary>
     /// An implementation of the wrapper as described by the 
-    /// Provider Wrapper Specification.
+    /// Provider Wrapper Specification: one provider for one termbase, which
+    /// <see cref="Initialize(TerminologyProviderCredential)"/> connects to.
     /// </summary>
-    public abstract class AbstractMultiTermTerminologyProvider: ITerminologyProvider, IDisposable
+    public abstract class AbstractMultiTermTerminologyProvider: IMultiTermTerminologyProvider, IDisposable
     {
         /// <summary>
         /// Logger is static, so one instance is shared by every provider built from this class.
@@ -25,18 +33,20 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         protected static readonly ILog Logger = GenericLogger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         protected ITerminologyConnectionProvider _terminologyConnector;
 
+        private Definition _definition;
+        private IFilterDefinition _activeFilter;
+
         /// <summary>
-        /// Filled lazily, so the termbase list is fetched only when GetTermbase or Termbases first
-        /// reads Value; a subclass must assign it before either is used.
+        /// The termbase the provider works on; its cookie is set when the provider is initialized.
         /// </summary>
-        internal Lazy<List<Termbase>> _termbases;
+        internal MultiTermTermbase Termbase { get; }
 
         #region Properties
         /// <summary>
         /// A protected property, which stores the user ID of the 
         /// connection to the MultiTerm database
         /// </summary>
-        protected int ConnectedUserID { get; set; }
+        protected int ConnectedUserId { get; set; }
 
         /// <summary>
         /// A protected property, which stores the user cookie of the 
@@ -69,11 +79,45 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         public Uri Uri { get; protected set; }
 
         /// <summary>
+        /// The termbase's description.
+        /// </summary>
+        public string Description { get; protected set; }
+
+        /// <summary>
+        /// The termbase's id: its file path, or its physical name on the server.
+        /// </summary>
+        public string Id { get; protected set; }
+
+        public bool IsReadOnly => IsInitialized && TerminologyConnector.TermbaseIsReadOnly(Termbase.Cookie);
+
+        public bool SearchEnabled { get; protected set; }
+
+        /// <summary>
+        /// True once <see cref="Initialize(TerminologyProviderCredential)"/> connected the termbase, until
+        /// <see cref="Uninitialize"/>.
+        /// </summary>
+        public bool IsInitialized { get; protected set; }
+
+        /// <summary>
+        /// The provider is active while it is connected to its termbase.
+        /// </summary>
+        public bool Active => IsInitialized && Termbase.IsConnected;
+
+        /// <summary>
+        /// True when the engine refused the termbase as expired.
+        /// </summary>
+        public bool Expired => Termbase.Expired;
+
+        /// <summary>
+        /// Whether the provider is the default one of its project, as <see cref="SetDefault"/> set it.
+        /// </summary>
+        public bool IsDefault { get; private set; }
+
+        /// <summary>
         /// The current user privilege
         /// </summary>
         protected UserPrivilege Privilege { get; set; }
 
-        public bool IsConnected { get; protected set; }
 
         protected internal ITerminologyConnectionProvider TerminologyConnector
         {
@@ -84,6 +128,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
        #region Constructors
         public AbstractMultiTermTerminologyProvider(Uri url)
         {
+            this.Termbase = new MultiTermTermbase(this);
             this.Uri = url;
             // UnqualifiedUri is derived from Uri, so Uri must be set first; the Uri constructor
             // throws if UnqualifyUri returns something that does not parse.
@@ -98,6 +143,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             {
                 throw new InvalidCredentialsException(PluginResources.Error_InvalidLoginDetails, url);
             }
+            this.Termbase = new MultiTermTermbase(this);
             this.TerminologyCredential = credential;
             this.Uri = url;
             this.UnqualifiedUri = new Uri(MultiTermTerminologyProviderFactory.UnqualifyUri(this.Uri));
@@ -109,12 +155,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         #region Abstract Methods
         /// <summary>
         /// Connect to the terminology provider through a terminology
-        /// provider credential, which does not require a termbase 
-        /// to be included.
+        /// provider credential, and to its termbase.
         /// </summary>
         /// <param name="credential"></param>
         /// <returns></returns>
-        public abstract bool Connect(TerminologyProviderCredential credential);
+        public abstract bool Initialize(TerminologyProviderCredential credential);
         #endregion Abstract Methods
 
         #region Interface Implementations
@@ -125,47 +170,24 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// <returns>
         /// True if connection was successfully suspended.
         /// </returns>
-        public abstract bool Disconnect();
+        public abstract bool Uninitialize();
 
 
         /// <summary>
-        /// Connects to the specified termbase.
+        /// Connects to the provider's termbase.
         /// </summary>
-        /// <param name="termbase"></param>
+        /// <param name="userId"></param>
         /// <returns></returns>
         /// <exception cref="ConnectionException"></exception>
-        internal abstract bool ConnectTermbase(ITermbase termbase, ref int userId);
-
-
-        /// <summary>
-        /// Names are compared exactly and case-sensitively; SingleOrDefault throws if two termbases
-        /// share a name, and null is returned when none matches.
-        /// </summary>
-        public virtual ITermbase GetTermbase(string name)
-        {
-            var termbase = this._termbases.Value.SingleOrDefault(t => t.TermbaseInfo.Name == name);
-            if (termbase != null)
-            {
-                // A match is connected before it is returned, so every call can open a new server
-                // connection.
-                return termbase.Connect();
-            }
-            return null;
-        }
+        internal abstract bool ConnectTermbase(ref int userId);
 
         /// <summary>
-        /// Collection of termbases available to the current user.
+        /// True for the addresses of termbase files and of termbases on a server.
         /// </summary>
-        public ITermbaseInfo[] Termbases
+        public static bool SupportsUri(Uri terminologyProviderUri)
         {
-            get
-            {
-                // A new array is built on each read, so changes to it do not reach the cached
-                // list.
-                return this._termbases.Value.Select(t => t.TermbaseInfo).ToArray();
-            }
+            return new MultiTermTerminologyProviderFactory().SupportsTerminologyProviderUri(terminologyProviderUri);
         }
-       
 
         /// <summary>
         /// Connects to the termbase provider host.
@@ -175,11 +197,188 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// </returns>
         /// <exception cref="InvalidCredentialsException"></exception>
         /// <exception cref="ConnectionException"></exception>
-        public bool Connect()
+        public bool Initialize()
         {
             // Uses the credential stored by the constructor; after the single-argument constructor
             // this is null, and the outcome depends on the subclass.
-            return this.Connect(this.TerminologyCredential);
+            return this.Initialize(this.TerminologyCredential);
+        }
+
+        public void SetDefault(bool value)
+        {
+            IsDefault = value;
+        }
+
+        /// <summary>
+        /// The termbase's definition (descriptive fields and languages), read once from the termbase.
+        /// </summary>
+        public Definition Definition
+        {
+            get
+            {
+                if (_definition == null)
+                {
+                    CheckInitialized();
+                    string definitionXml = TerminologyConnector.TermbaseDefinition(Termbase.Cookie);
+                    TermbaseDefinitionEntity entity = TermbaseDefinitionXmlProcessor.GetTermbaseDefinitionEntity(definitionXml);
+                    _definition = new MultiTermDefinition(
+                        entity.Fields.Flatten().Select(f => new DescriptiveField
+                        {
+                            Label = f.Label,
+                            Mandatory = f.Mandatory,
+                            Multiple = f.Multiple,
+                            PickListValues = f.PickListValues,
+                            Type = (Garletor.Terminology.TerminologyProvider.Core.FieldType)(int)f.Type,
+                            Level = (Garletor.Terminology.TerminologyProvider.Core.FieldLevel)(int)f.Level,
+                            ShowInUI = true
+                        }).ToList(),
+                        entity.Indices.Select(i => new DefinitionLanguage
+                        {
+                            Name = i.Label,
+                            Locale = new CultureCode(CultureUtilities.GetValidLocale(i.Locale)),
+                            TargetOnly = i.TargetOnly,
+                            IsBidirectional = i.IsBidirectional
+                        }).ToList(),
+                        definitionXml);
+                }
+                return _definition;
+            }
+        }
+
+        public IList<ILanguage> GetLanguages()
+        {
+            CheckInitialized();
+            return GetTermbaseReadIndexes(Termbase);
+        }
+
+        public Garletor.Terminology.TerminologyProvider.Core.Entry GetEntry(int id)
+        {
+            CheckInitialized();
+            return GetEntry(Termbase, id);
+        }
+
+        /// <summary>
+        /// The termbase's filters, each with its id and name.
+        /// </summary>
+        public IList<FilterDefinition> GetFilters()
+        {
+            return GetMultiTermFilters().Select(f => new FilterDefinition { ID = f.ID, Name = f.Name }).ToList();
+        }
+
+        /// <summary>
+        /// The filter the termbase applies to searches; null when none is active.
+        /// </summary>
+        FilterDefinition ITerminologyProvider.ActiveFilter
+        {
+            get { return ActiveFilter == null ? null : new FilterDefinition { ID = ActiveFilter.ID, Name = ActiveFilter.Name }; }
+            set { ActiveFilter = value == null ? null : GetMultiTermFilters().FirstOrDefault(f => f.ID == value.ID); }
+        }
+
+        public IFilterDefinition ActiveFilter
+        {
+            get
+            {
+                if (_activeFilter == null && IsInitialized)
+                {
+                    int filterId = GetActiveFilterId(Termbase);
+                    _activeFilter = filterId == 0 ? null : GetMultiTermFilters().FirstOrDefault(f => f.ID == filterId);
+                }
+                return _activeFilter;
+            }
+            set
+            {
+                CheckInitialized();
+                DeactiveFilters(Termbase);
+                if (value != null)
+                {
+                    SetActiveFilter(Termbase, value.ID);
+                    value.Active = true;
+                }
+                _activeFilter = value;
+            }
+        }
+
+        public IAccessPermission GetAccessPermissions()
+        {
+            CheckInitialized();
+            return CreateTermbaseAccessPermission(Termbase);
+        }
+
+        public IList<IImportDefinition> GetImportDefinitions()
+        {
+            return Termbase.Catalog.GetImportDefinitions();
+        }
+
+        public IList<IExportDefinition> GetExportDefinitions()
+        {
+            return Termbase.Catalog.GetExportDefinitions();
+        }
+
+        public IList<IInputModelDefinition> GetInputModelDefinitions()
+        {
+            return Termbase.Catalog.GetInputModelDefinitions();
+        }
+
+        public IList<SearchResult> Search(string text, ILanguage source, ILanguage destination, int maxResultsCount, SearchMode mode, bool targetRequired)
+        {
+            return Search(text, source, destination, maxResultsCount, 0, mode, false, targetRequired);
+        }
+
+        public IList<SearchResult> Search(string text, ILanguage source, ILanguage destination, int maxResultsCount, int startingId, SearchMode mode, bool ignoreFilter, bool targetRequired)
+        {
+            return GetTermbaseSearch(ignoreFilter, targetRequired).Search(text, source, destination, maxResultsCount, startingId, mode);
+        }
+
+        public IList<SearchResult> SearchNext(string text, ILanguage source, ILanguage destination, int maxResultsCount, string startingTerm, int startingId, SearchMode mode, bool ignoreFilter, bool targetRequired)
+        {
+            return GetTermbaseSearch(ignoreFilter, targetRequired).SearchNext(text, source, destination, maxResultsCount, startingTerm, startingId, mode);
+        }
+
+        public IList<SearchResult> SearchPrevious(string text, ILanguage source, ILanguage destination, int maxResultsCount, string previousTerm, int previousId, SearchMode mode, bool ignoreFilter, bool targetRequired)
+        {
+            return GetTermbaseSearch(ignoreFilter, targetRequired).SearchPrevious(text, source, destination, maxResultsCount, previousTerm, previousId, mode);
+        }
+
+        /// <summary>
+        /// True when the termbase is of the engine's current version.
+        /// </summary>
+        public bool IsProviderUpToDate()
+        {
+            bool updatable = false;
+            bool newerVersion = false;
+            return IsTermbaseUpToDate(Id, ref updatable, ref newerVersion);
+        }
+
+        /// <summary>
+        /// Brings the termbase file the settings name up to the engine's version, as the engine does with a termbase
+        /// file it adds, and connects to it again.
+        /// </summary>
+        public void UpdateTermbase(TermbaseSettings settings)
+        {
+            if (false == this.IsInitialized)
+            {
+                throw new ConnectionException(this.Uri);
+            }
+            TerminologyConnector.ServerAddTermbaseFromFile(UserCookie, null, null, settings.Path);
+            Termbase.Connect();
+        }
+
+        private List<MultiTermFilterDefinition> GetMultiTermFilters()
+        {
+            CheckInitialized();
+            var document = new System.Xml.XmlDocument();
+            document.LoadXml(GetCatalogXmlForType(Termbase, CatalogObjects.TERMBASE_DEFINITION_FILTER_ID, true));
+            return document.DocumentElement == null
+                ? new List<MultiTermFilterDefinition>()
+                : document.DocumentElement.ChildNodes.OfType<System.Xml.XmlElement>().Select(node => new MultiTermFilterDefinition(node)).ToList();
+        }
+
+        private void CheckInitialized()
+        {
+            if (!IsInitialized)
+            {
+                throw new Exceptions.TermbaseNotInitializedException(Name);
+            }
         }
 
 
@@ -196,10 +395,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// </summary>
         /// <returns></returns>
         /// <exception cref="ConnectionException"></exception>
-        internal TermbaseSearch GetTermbaseSearch()
+        internal TermbaseSearch GetTermbaseSearch(bool ignoreFilter, bool targetRequired)
         {
+            CheckInitialized();
             // The search gets the connector as it is now; after Dispose it is null.
-            return new TermbaseSearch(this._terminologyConnector);
+            return new TermbaseSearch(this._terminologyConnector) { SearchCookie = Termbase.Cookie, IgnoreFilter = ignoreFilter, TargetRequired = targetRequired };
         }
 
 
@@ -213,7 +413,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         public virtual void Dispose()
         {
             //call the dispose method and destroy all allocated objects.
-            this.Disconnect();
+            this.Uninitialize();
             if (this._terminologyConnector != null)
             {
                 this._terminologyConnector.Dispose();
@@ -226,7 +426,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         {
             // The server call needs a valid UserCookie, which exists only after a successful
             // Connect.
-            if (false == this.IsConnected)
+            if (false == this.IsInitialized)
             {
                 throw new ConnectionException(this.Uri);
             }
@@ -238,13 +438,13 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 
 
         #region Termbase Methods
-        internal virtual void DisconnectTermbase(ITermbase termbase)
+        internal virtual void DisconnectTermbase(MultiTermTermbase termbase)
         {
             // Errors are swallowed so disconnecting a termbase that is already gone or unreachable
             // never throws to the caller.
             try
             {
-                _terminologyConnector.ServerDisconnect(this.UserCookie, termbase.TermbaseInfo.Id);
+                _terminologyConnector.ServerDisconnect(this.UserCookie, this.Id);
             }
             catch (Exception)
             {
@@ -262,42 +462,42 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// Reads the language indexes the termbase cookie grants access to; an empty index list
         /// gives an empty result.
         /// </summary>
-        internal List<IIndex> GetTermbaseReadIndexes(Termbase termbase)
+        internal List<ILanguage> GetTermbaseReadIndexes(MultiTermTermbase termbase)
         {
             string indexesXml;
             this._terminologyConnector.TermbaseLanguagesRead(termbase.Cookie, out indexesXml);
 
-            return LanguageIndex.FromXml(indexesXml);
+            return MultiTermLanguage.FromXml(indexesXml);
         }
 
-        internal IEntry GetEntry(Termbase termbase, int id)
+        internal Garletor.Terminology.TerminologyProvider.Core.Entry GetEntry(MultiTermTermbase termbase, int id)
         {
             // The entry arrives compressed and has to be decompressed before parsing. Null is
             // returned when no entry entity can be read.
-            string xmlEntry = this._terminologyConnector.TermbaseGetConcept(termbase.Cookie, id, ConnectedUserID, false, false);
+            string xmlEntry = this._terminologyConnector.TermbaseGetConcept(termbase.Cookie, id, ConnectedUserId, false, false);
             xmlEntry = EntryXmlProcessor.DecompressEntryXml(xmlEntry);
             var entryEntity = EntryXmlProcessor.GetEntryEntity(xmlEntry);
             if (entryEntity != null)
             {
-                return new Entry(xmlEntry, entryEntity);
+                return new MultiTermEntry(xmlEntry, entryEntity);
             }
             return null;
         }
 
-        internal string GetCatalogXml(Termbase termbase, int objectID)
+        internal string GetCatalogXml(MultiTermTermbase termbase, int objectID)
         {
             return this._terminologyConnector.GetObjectXMLRepresentation(termbase.Cookie,
-                                                                    this.ConnectedUserID,
+                                                                    this.ConnectedUserId,
                                                                     objectID);
         }
 
         /// <summary>
         /// Overload for well-known catalog objects, whose enum value doubles as the object ID.
         /// </summary>
-        internal string GetCatalogXml(Termbase termbase, CatalogObjects catalogObject)
+        internal string GetCatalogXml(MultiTermTermbase termbase, CatalogObjects catalogObject)
         {
             return this._terminologyConnector.GetObjectXMLRepresentation(termbase.Cookie,
-                                                                    this.ConnectedUserID,
+                                                                    this.ConnectedUserId,
                                                                     (int)catalogObject);
         }
 
@@ -305,20 +505,20 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// Returns every catalog object of one type, with descriptions only when includeDescription
         /// is true.
         /// </summary>
-        internal string GetCatalogXmlForType(Termbase termbase, CatalogObjects catalogObject, bool includeDescription)
+        internal string GetCatalogXmlForType(MultiTermTermbase termbase, CatalogObjects catalogObject, bool includeDescription)
         {
             return this._terminologyConnector.GetCatalogXMLRepresentationForType(termbase.Cookie,
-                                                                        this.ConnectedUserID,
+                                                                        this.ConnectedUserId,
                                                                         (int)catalogObject,
                                                                         includeDescription);
         }
 
-        internal void SetActiveFilter(Termbase termbase, int filterId)
+        internal void SetActiveFilter(MultiTermTermbase termbase, int filterId)
         {
             this.TerminologyConnector.TermbaseActivateFilter(termbase.Cookie, filterId);
         }
 
-        internal void DeactiveFilters(Termbase termbase)
+        internal void DeactiveFilters(MultiTermTermbase termbase)
         {
             int filterId;
             TerminologyConnector.TermbaseGetActiveFilter(termbase.Cookie, out filterId);
@@ -333,7 +533,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// <summary>
         /// Returns 0 when no filter is active.
         /// </summary>
-        internal int GetActiveFilterId(Termbase termbase)
+        internal int GetActiveFilterId(MultiTermTermbase termbase)
         {
             int filterId;
             TerminologyConnector.TermbaseGetActiveFilter(termbase.Cookie, out filterId);
@@ -345,7 +545,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         /// <summary>
         /// Built from the current privilege and the termbase cookie, so create it after connecting.
         /// </summary>
-        internal AccessPermission CreateTermbaseAccessPermission(Termbase termbase)
+        internal AccessPermission CreateTermbaseAccessPermission(MultiTermTermbase termbase)
         {
             return new AccessPermission(this.TerminologyConnector, this.Privilege, termbase.Cookie);
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using Garletor.MultiTerm.Client.TerminologyProvider.Termbase;
 using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider
@@ -14,11 +15,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         private string _xmlContent;
         private CatalogObject _catalogObject;
         private ObjectUsability? _objectUsability;
-        private Termbase _termabse;
+        private MultiTermTermbase _termabse;
 
 
 
-        private ExportDefinition(Termbase termabse, CatalogObject catalogObj)
+        private ExportDefinition(MultiTermTermbase termabse, CatalogObject catalogObj)
         {
             this._termabse = termabse;
             this._catalogObject = catalogObj;
@@ -89,7 +90,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 
         #endregion
 
-        internal static List<IExportDefinition> FromXml(Termbase termbase, string exportCatalogXML)
+        internal static List<IExportDefinition> FromXml(MultiTermTermbase termbase, string exportCatalogXML)
         {
             List<IExportDefinition> exportDefinitions = new List<IExportDefinition>();
 

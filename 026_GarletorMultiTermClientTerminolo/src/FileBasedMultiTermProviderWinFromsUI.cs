@@ -12,7 +12,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
     /// This is a user interface wrapper that is loaded by the object factory 
     /// along with the file-based termbase provider.
     /// </summary>
-    [TerminologyProviderWinFormsUI]
+    [TerminologyProviderWinFormsUI(Id = "FileBasedMultiTermProviderWinFromsUI", Name = "FileBasedMultitermProvider_TypeName", Description = "FileBasedMultitermProvider_TypeDescription")]
     public class FileBasedMultiTermProviderWinFromsUI : ITerminologyProviderWinFormsUIWithCreate
     {
 
@@ -33,7 +33,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             return FileBasedMultiTermTerminologyProvider.SupportsUri(terminologyProviderUri);
         }
 
-        public ITerminologyProvider[] Browse( IWin32Window owner, ITerminologyProviderCredentialStore credentialStore)
+        public ITerminologyProvider[] Browse(IWin32Window owner)
         {
             // A null result means the file dialog was cancelled, and null is passed back to the
             // caller.

@@ -3,24 +3,31 @@ using System.Collections.Generic;
 using Garletor.MultiTerm.Client.TerminologyProvider;
 using Garletor.Terminology.TerminologyProvider.Core;
 using Garletor.MultiTerm.Core.Connectors;
+using Garletor.MultiTerm.Core.Settings;
 using System.Xml;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider
 {
     class FileBasedMultiTermTerminologyProvider : AbstractMultiTermTerminologyProvider
     {
-        public FileBasedMultiTermTerminologyProvider()
-            : base(new Uri("sdltb.file://"))
+        public FileBasedMultiTermTerminologyProvider(Uri terminologyProviderUri)
+            : base(terminologyProviderUri)
         {
-            // Local termbases are added one at a time by GetTermbase, never listed up front, so
-            // the list starts empty.
-            _termbases = new Lazy<List<Termbase>>(() => new List<Termbase>());
-
             _terminologyConnector = new LegacyInlineConnector();
             Name = "File Based Terminology Provider";
+            // The termbase file's path, which the engine knows the termbase by.
+            Id = TermbaseSettings.GetProviderUnqualifiedUri(terminologyProviderUri).LocalPath;
         }
 
-        public override bool Connect(TerminologyProviderCredential credential)
+        /// <summary>
+        /// True for the addresses of termbase files.
+        /// </summary>
+        public new static bool SupportsUri(Uri terminologyProviderUri)
+        {
+            return string.Equals(terminologyProviderUri.Scheme, MultiTermTerminologyProviderFactory.FileBasedMultiTermTermbaseUriScheme, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override bool Initialize(TerminologyProviderCredential credential)
         {
             try
             {
@@ -28,7 +35,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 // once.
                 lock (this)
                 {
-                    if (IsConnected)
+                    if (IsInitialized)
                     {
                         return true;
                     }
@@ -36,11 +43,9 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                     // A local login passes empty strings for the server, user and client details;
                     // every local user is then given AdminUser privilege.
                     _terminologyConnector.ServerLogIn("", "", false, "", "", "", false, out var cookie, out var userId);
-                    ConnectedUserID = userId;
+                    ConnectedUserId = userId;
                     UserCookie = cookie;
-                    IsConnected = true;
                     this.Privilege = UserPrivilege.AdminUser;
-                    return true;
                 }
             }
             catch (Exception e)
@@ -48,79 +53,53 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 Logger.ErrorFormat("Local login error was encountered. Exception: {0}", e);
                 throw new ConnectionException("general massive catastrophic system failure", this.Uri, e);
             }
+
+            IsInitialized = InitializeTermbase(Id);
+            return IsInitialized;
         }
 
-        internal override bool ConnectTermbase(ITermbase termbase, ref int userId)
+        internal override bool ConnectTermbase(ref int userId)
         {
             try
             {
                 // Local termbases are connected by their file path, which is stored as the Id, not
                 // by name.
-                var connected = _terminologyConnector.ServerConnect(UserCookie, termbase.TermbaseInfo.Id, out userId, out var newUserCoockie);
-                ConnectedUserID = userId;
+                var connected = _terminologyConnector.ServerConnect(UserCookie, Id, out userId, out var newUserCoockie);
+                ConnectedUserId = userId;
                 return connected;
             }
             catch (Exception e)
             {
-                throw new TermbaseConnectionException(termbase.TermbaseInfo.Name, Uri, e);
+                throw new TermbaseConnectionException(Name, Uri, e);
             }
         }
 
-        public override ITermbase GetTermbase(string localTermbasePath)
+        private bool InitializeTermbase(string localTermbasePath)
         {
-            // A termbase already opened for the same path is reused and reconnected instead of
-            // being registered a second time.
-            var theTerm = _termbases.Value.Find(t => t.TermbaseInfo.Id == localTermbasePath);
-            if (theTerm != null)
-            {
-                if(!theTerm.IsConnected)
-                    theTerm.Connect();
-
-                return theTerm;
-            }
-
             var cookie = GetTermbaseCookie(localTermbasePath);
 
-            var termbaseInfo = new TermbaseInfo
-            {
-                Id = localTermbasePath,
-                Name = _terminologyConnector.TermbaseName(cookie),
-                Description = GetTermbaseDescription(localTermbasePath),
-                IsLocal = true,
-                SearchEnabled = true,
-                Uri = new Uri(localTermbasePath)
-            };
-
-            theTerm = new Termbase(this, termbaseInfo, cookie);
-
-            // The file is registered with the connector before the termbase is cached and
+            // The file is registered with the connector before the termbase is named and
             // connected.
             _terminologyConnector.ServerAddTermbaseFromFile(UserCookie, null, null, localTermbasePath);
-            _termbases.Value.Add(theTerm);
 
-            return theTerm.Connect();
+            Name = _terminologyConnector.TermbaseName(cookie);
+            Description = GetTermbaseDescription(localTermbasePath);
+            SearchEnabled = true;
+            Termbase.Cookie = cookie;
+
+            return Termbase.Connect().IsConnected;
         }
 
-        public override bool Disconnect()
+        public override bool Uninitialize()
         {
-            if (IsConnected)
+            if (IsInitialized)
             {
-                if (_termbases.IsValueCreated)
-                {
-                    // Each Disconnect call is expected to remove the termbase from the list
-                    // through DisconnectTermbase; if it does not, this loop never ends.
-                    while (_termbases.Value.Count > 0)
-                    {
-                        _termbases.Value[0].Disconnect();
-                    }
-
-                    _termbases.Value.Clear();
-                }
+                Termbase.Disconnect();
 
                 try
                 {
-                    // IsConnected stays true when the logout call returns false or throws.
-                    IsConnected = !_terminologyConnector.ServerLogOut(UserCookie);
+                    // IsInitialized stays true when the logout call returns false or throws.
+                    IsInitialized = !_terminologyConnector.ServerLogOut(UserCookie);
                 }
                 catch (Exception ex)    
                 {
@@ -128,14 +107,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 }
             }
 
-            return IsConnected;
-        }
-
-        internal override void DisconnectTermbase(ITermbase termbase)
-        {
-            base.DisconnectTermbase(termbase);
-            // This removal is what lets the while loop in Disconnect end.
-            _termbases.Value.Remove((Termbase)termbase);
+            return IsInitialized;
         }
 
         private String GetTermbaseDescription(String localTermbasePath)
@@ -157,7 +129,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 
         private string GetTermbaseCookie(string localTermbasePath)
         {
-            return Termbase.BuildTermbaseCookie(localTermbasePath, UserCookie, Privilege);
+            return MultiTermTermbase.BuildTermbaseCookie(localTermbasePath, UserCookie, Privilege);
         }
 
         public override void Dispose()

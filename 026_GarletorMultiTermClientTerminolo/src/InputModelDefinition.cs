@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using Garletor.MultiTerm.Client.TerminologyProvider.Termbase;
 using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider
@@ -16,9 +17,9 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         private string _xmlContent;
         private CatalogObject _catalogObject;
         private ObjectUsability? _objectUsability;
-        private Termbase _termabse;
+        private MultiTermTermbase _termabse;
 
-        private InputModelDefinition(Termbase termabse, CatalogObject catalogObj)
+        private InputModelDefinition(MultiTermTermbase termabse, CatalogObject catalogObj)
         {
             this._termabse = termabse;
             this._catalogObject = catalogObj;
@@ -97,7 +98,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         }
         #endregion IInputModelDefinition Members
 
-        internal static List<IInputModelDefinition> FromXml(Termbase termbase, string exportCatalogXML)
+        internal static List<IInputModelDefinition> FromXml(MultiTermTermbase termbase, string exportCatalogXML)
         {
             List<IInputModelDefinition> inputModels = new List<IInputModelDefinition>();
 

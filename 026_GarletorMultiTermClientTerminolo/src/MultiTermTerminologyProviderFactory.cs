@@ -1,4 +1,5 @@
 using System;
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders;
 using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider
@@ -14,17 +15,26 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
         public const string ServerBasedMultiTermTermbaseUriSchemeHttp = "sdltb.http";
         public const string ServerBasedMultiTermTermbaseUriSchemeHttps = "sdltb.https";
 
-        public ITerminologyProvider CreateTerminologyProvider(Uri terminologyProviderUri, ITerminologyProviderCredentialStore cs)
+        /// <summary>
+        /// The provider framework hands no credential store to its factories, so a server termbase made this way has no
+        /// stored credentials and its provider reports invalid login details.
+        /// </summary>
+        public ITerminologyProvider CreateTerminologyProvider(Uri terminologyProviderUri)
+        {
+            return CreateTerminologyProvider(terminologyProviderUri, null);
+        }
+
+        public ITerminologyProvider CreateTerminologyProvider(Uri terminologyProviderUri, TerminologyProviderCredentialStore cs)
         {
             switch (terminologyProviderUri.Scheme)
             {
                 case FileBasedMultiTermTermbaseUriScheme:
-                    return new FileBasedMultiTermTerminologyProvider();
+                    return new FileBasedMultiTermTerminologyProvider(terminologyProviderUri);
                 case ServerBasedMultiTermTermbaseUriSchemeHttp:
                 case ServerBasedMultiTermTermbaseUriSchemeHttps:
                     // Only server providers get stored credentials; the file provider logs in
                     // without any.
-                    return new ServerBasedMultiTermTerminologyProvider(terminologyProviderUri, cs.GetCredential(terminologyProviderUri));
+                    return new ServerBasedMultiTermTerminologyProvider(terminologyProviderUri, cs?.GetCredential(terminologyProviderUri));
             }
 
             throw new ArgumentException("This terminology provider factory does not support the provided uri.", "terminologyProviderUri");

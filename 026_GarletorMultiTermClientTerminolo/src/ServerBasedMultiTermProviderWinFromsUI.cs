@@ -12,7 +12,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
     /// This is a user interface wrapper that is loaded by the object factory 
     /// along with the server-based termbase provider.
     /// </summary>
-    [TerminologyProviderWinFormsUI]
+    [TerminologyProviderWinFormsUI(Id = "ServerBasedMultiTermProviderWinFromsUI", Name = "ServerBasedMultiTermProvider_TypeName", Description = "ServerBasedMultiTermProvider_TypeDescription")]
     public class ServerBasedMultiTermProviderWinFromsUI: ITerminologyProviderWinFormsUI
     {
         #region ITerminologyProviderUserInterface Members
@@ -32,7 +32,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             return ServerBasedMultiTermTerminologyProvider.SupportsUri(terminologyProviderUri);
         }
 
-        public ITerminologyProvider[] Browse(IWin32Window owner, ITerminologyProviderCredentialStore credentialStore)
+        public ITerminologyProvider[] Browse(IWin32Window owner)
         {
             // Local connections are turned off, so this dialog only offers server termbases.
             var dialog = new TermbaseSelector(new List<string>());

@@ -217,7 +217,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             switch (mode)
             {
                 // apply concordance fuzzy search
-                case SearchMode.FuzzyTextSearch:
+                case SearchMode.FullText:
                     // fuzzy text search has to be applied
                     // + a leading & sign is converted to $
                     StringBuilder sb = new StringBuilder();
@@ -227,7 +227,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                     DisableBatchFuzzyTextSearch(text, sb);
                     tempString = sb.ToString();
                     break;
-                case SearchMode.FuzzyTerminologySearch:
+                case SearchMode.Fuzzy:
                     // Terminology fuzzy search uses the "#*" prefix, so "abc" becomes "#*abc". A
                     // leading '&' is not rewritten in this mode.
                     tempString = "#*" + text;

@@ -8,9 +8,9 @@ namespace Garletor.MultiTerm.Client.Connectors
     /// session's user cookie and the user's privilege, as "name|*|guid|+|privilege", followed by "|||FL" when the
     /// session is forced local (the form <see cref="TermbaseCookie.Parse"/> reads back).
     /// </summary>
-    internal static class TermbaseCookieGeneration
+    public static class TermbaseCookieGeneration
     {
-        internal static string GetTermbaseCookie(string physicalDBName, string userCookie, ServerPrivilege privilege)
+        public static string GetTermbaseCookie(string physicalDBName, string userCookie, ServerPrivilege privilege)
         {
             UserCookie user = UserCookie.Parse(userCookie);
             return physicalDBName + "|*|" + user.Guid + "|+|" + ((int)privilege).ToString(CultureInfo.InvariantCulture)

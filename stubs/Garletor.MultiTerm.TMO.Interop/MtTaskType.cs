@@ -9,6 +9,7 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         // The same ways under the names callers use.
         mtWT_AUTOMATIC = mttskDirect,
-        mtTaskTypeExportFile = mttskDirect
+        mtTaskTypeExportFile = mttskDirect,
+        mtScript = mttskDirect
     }
 }

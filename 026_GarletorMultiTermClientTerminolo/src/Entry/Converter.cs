@@ -18,18 +18,18 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Entry
         }
 
         /// <summary>
-        /// Only Add and Modify have a counterpart here. Any other transaction type throws
+        /// Only Origination and Modification have a counterpart here. Any other transaction type throws
         /// ArgumentException.
         /// </summary>
         internal static Garletor.Terminology.TerminologyProvider.Core.TransactionType ConvertTransactionType(Core.Entities.TransactionType transactionType)
         {
             switch (transactionType)
             {
-                case TransactionType.Add:
-                    return Garletor.Terminology.TerminologyProvider.Core.TransactionType.Add;
+                case TransactionType.Origination:
+                    return Garletor.Terminology.TerminologyProvider.Core.TransactionType.Origination;
 
-                case TransactionType.Modify:
-                    return Garletor.Terminology.TerminologyProvider.Core.TransactionType.Modify;
+                case TransactionType.Modification:
+                    return Garletor.Terminology.TerminologyProvider.Core.TransactionType.Modification;
 
                 default:
                     throw new ArgumentException("Unknown enum value,", "transactionType");

@@ -39,7 +39,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 		int Id { get; }
 		string Text { get; }
 		int Score { get; }
-		Entry Entry { get; }
+		Garletor.Terminology.TerminologyProvider.Core.Entry Entry { get; }
 	}
 
 	/// <summary>

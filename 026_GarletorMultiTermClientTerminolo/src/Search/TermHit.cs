@@ -117,8 +117,9 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
             string termbaseName = string.Empty;
             if (term.Termbase != null)
             {
-                // Editable termbases are identified by Id and others by Name in the legacy format.
-                termbaseName = term.Termbase.Type == TerminologyProviderType.MTEditable 
+                // File-based termbases are identified by Id (their path) and others by Name in the
+                // legacy format.
+                termbaseName = term.Termbase is FileBasedMultiTermTerminologyProvider
                     ? term.Termbase.Id 
                     : term.Termbase.Name;
             }

@@ -11,7 +11,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 	/// </summary>
 	public class TermRecognitionHit : ITermRecognitionHit
 	{
-		private Entry _entry;
+		private Garletor.Terminology.TerminologyProvider.Core.Entry _entry;
 
 		private TermRecognitionHit()
 		{
@@ -133,7 +133,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 		/// Loaded lazily from the termbase on first read and cached; with no termbase it stays null
 		/// unless set.
 		/// </summary>
-		public Entry Entry
+		public Garletor.Terminology.TerminologyProvider.Core.Entry Entry
 		{
 			get
 			{

@@ -242,7 +242,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 				searchParamsList.Add(searchParams);
 			}
 
-			if (MatchIndexes && SearchDirection == SearchDirection.Source && (!string.IsNullOrEmpty(Source) || !string.IsNullOrEmpty(Target)))
+			if (MatchIndexes && SearchDirection == SearchDirection.Search && (!string.IsNullOrEmpty(Source) || !string.IsNullOrEmpty(Target)))
 			{
 				IndexMatching.MatchIndexes(SourceIndex, TargetIndex, TargetRequired, ref searchParamsList);
 			}
@@ -298,7 +298,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 
 		private static TreMatches ConvertToTreMatches(string text, bool includeHomonyms, List<ITermRecognitionHit> termRecognitionHits, out Dictionary<string, List<TreMatch>> homonymDictionary)
 		{
-			var matches = new TreMatches();
+			var matches = new TreMatchesClass();
 			object usedFeatures = new string[termRecognitionHits.Count];
 			homonymDictionary = new Dictionary<string, List<TreMatch>>(StringComparer.OrdinalIgnoreCase);
 

@@ -1,5 +1,6 @@
 using Garletor.MultiTerm.Client.TerminologyProvider.Termbase;
 using System.Collections.Generic;
+using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
 {

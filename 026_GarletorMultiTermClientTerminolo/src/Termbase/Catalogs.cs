@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Garletor.MultiTerm.Client.TerminologyProvider.Exceptions;
 using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders;
+using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
 {

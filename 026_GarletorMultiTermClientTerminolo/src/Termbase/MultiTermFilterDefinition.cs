@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Xml;
 using Garletor.MultiTerm.Client.TerminologyProvider.Entry;
 using ILanguage = Garletor.Terminology.TerminologyProvider.Core.ILanguage;
+using Garletor.Terminology.TerminologyProvider.Core;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
 {

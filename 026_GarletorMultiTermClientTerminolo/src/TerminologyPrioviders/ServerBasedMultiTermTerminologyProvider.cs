@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.ServiceModel;
 using log4net;
+using Garletor.MultiTerm.Core.Contracts;
 using Garletor.MultiTerm.Core.Entities;
 using Garletor.MultiTerm.Core.Settings;
 using Garletor.MultiTerm.Core.XmlProcessor;
@@ -43,7 +44,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
 		public ServerBasedMultiTermTerminologyProvider(Uri terminologyProviderUri, TerminologyProviderCredential credentials)
 			: base(terminologyProviderUri, credentials)
 		{
-			Type = TerminologyProviderType.RemoteTermbase;
 			var settings = new TermbaseSettings { Path = terminologyProviderUri.OriginalString };
 			// Name starts as the id derived from the URI. InitializeTermbase looks the termbase up
 			// by this value, and InitializeSelectedTermbase then replaces it with the server's
@@ -230,7 +230,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
 		{
 			if (selectedTermbase == null)
 			{
-				// Returns false and leaves Id, Name and Type unchanged.
+				// Returns false and leaves Id and Name unchanged.
 				return false;
 			}
 
@@ -239,7 +239,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
 			Id = selectedTermbase.IsLocalTermbase ? selectedTermbase.Name : selectedTermbase.PhysicalName;
 			Name = selectedTermbase.Name;
 			Description = selectedTermbase.Description;
-			Type = selectedTermbase.IsLocalTermbase ? TerminologyProviderType.LocalTermbase : TerminologyProviderType.RemoteTermbase;
 		    SearchEnabled = true;
 			// Id must be assigned before this line because the cookie is built from it.
 			Termbase.Cookie = MultiTermTermbase.BuildTermbaseCookie(Id, UserCookie, Privilege);

@@ -9,7 +9,6 @@ using log4net;
 using Newtonsoft.Json;
 using Garletor.Core.Globalization;
 using Garletor.Enterprise2.MultiTerm.Client;
-using Garletor.Enterprise2.MultiTerm.Client.Encryption;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Client.Connectors;
 using Garletor.MultiTerm.Core.Connectors;
@@ -22,6 +21,9 @@ using Garletor.Terminology.TerminologyProvider.Core.Exceptions;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
 {
+	using ConnectionException = Garletor.Terminology.TerminologyProvider.Core.Exceptions.ConnectionException;
+	using InvalidCredentialsException = Garletor.Terminology.TerminologyProvider.Core.InvalidCredentialsException;
+
 	/// <summary>
 	/// Performs one server login and keeps its results. The properties keep their defaults until
 	/// ConnectToServer returns normally.
@@ -68,9 +70,9 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
 			    var samlToken = SafeSamlObject(credential.Credential?.SamlToken);
 				// Credential is dereferenced without a check here. The provider's Initialize
 				// rejects a null Credential before calling this.
-				var userCreds = new UserCredentials(credential.Credential.UserName, credential.Credential.Password, credential.Credential.UserType) 
+				var userCreds = new UserCredentials(credential.Credential.UserName, credential.Credential.Password, (UserManagerTokenType)Enum.Parse(typeof(UserManagerTokenType), credential.Credential.UserType.ToString())) 
                     { AuthToken = credential.Credential.AuthToken, ExpirationDate = credential.Credential.ExpirationDate, SamlToken = samlToken };
-                var cache = new IdentityInfoCache(new UserCredentialRepository(EncryptionProvider.Get(Constants.CredentialKey)));
+                var cache = IdentityInfoCache.Default;
                 terminologyConnectionProvider = ServerConnectorFactory.GetServerConnector(cache, businessServerConnection, userCreds, true);
                 // Windows users log in under the current Windows account name, and the Windows
                 // flag is passed as true.

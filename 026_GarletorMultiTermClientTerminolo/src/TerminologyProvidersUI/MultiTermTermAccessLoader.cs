@@ -11,6 +11,7 @@ using Garletor.MultiTerm.Core.Settings;
 using Garletor.MultiTerm.TMO.Interop;
 using Garletor.Terminology.TerminologyProvider.Core;
 using IFilterDefinition = Garletor.MultiTerm.TMO.Interop.IFilterDefinition;
+using FilterDefinition = Garletor.MultiTerm.TMO.Interop.FilterDefinition;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 {
@@ -24,14 +25,14 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 		{
 			// Created even when no provider is given, so Dispose always has a connector to
 			// release.
-			_termAccess = new TermAccess.TermAccess(new TermbaseConnectorEx());
+			_termAccess = new TermAccess.TermAccess(new TermbaseConnector());
 
 			if (terminologyProvider == null)
 			{
 				return;
 			}
 
-			var termbaseIsLocal = terminologyProvider.Type == TerminologyProviderType.LocalTermbase;
+			var termbaseIsLocal = terminologyProvider is FileBasedMultiTermTerminologyProvider;
 			var termbaseUri = terminologyProvider.Uri.OriginalString;
 			if (termbaseIsLocal)
 			{
@@ -75,7 +76,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
                     // ACCEDO users go through a constructor that takes the SAML token JSON where
                     // other user types pass a password.
                     if (userCredentials.UserType != Enterprise2.MultiTerm.Client.IdentityModel.UserManagerTokenType.ACCEDO)
-	                    creds = new TerminologyUserCredentials(userCredentials.UserName, userCredentials.Password, userCredentials.UserType)
+	                    creds = new TerminologyUserCredentials(userCredentials.UserName, userCredentials.Password, (TerminologyUserManagerTokenType)Enum.Parse(typeof(TerminologyUserManagerTokenType), userCredentials.UserType.ToString()))
 		                    { AuthToken = userCredentials.AuthToken, SamlToken = samlTokenObj , ExpirationDate = userCredentials.ExpirationDate};
                     else
 	                    creds = new TerminologyUserCredentials(userCredentials.UserName, samlTokenObj, userCredentials.AuthToken, userCredentials.ExpirationDate, TerminologyUserManagerTokenType.ACCEDO);

@@ -16,19 +16,21 @@ using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.TMO.Interop;
 using Garletor.Core.Globalization;
 using Garletor.MultiTerm.Client.Connectors;
-using Garletor.MultiTerm.Client.Connectors.Enumeration;
-using Garletor.Terminology.TerminologyProvider.Core.Processing;
 using Garletor.MultiTerm.Desktop.Platform.Services;
-using Garletor.MultiTerm.TMO.Interfaces;
-using Garletor.Terminology.TerminologyProvider.Core.Descriptors;
 using Garletor.Terminology.TerminologyProvider.Core.Exceptions;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 {
+    // The provider API's entry (the provider's own namespace Entry would hide it), the client's termbase and the
+    // engine's input model.
+    using Entry = Garletor.Terminology.TerminologyProvider.Core.Entry;
+    using ITermbaseInfo = Garletor.MultiTerm.Core.Common.Interfaces.ITermbaseInfo;
+    using IInputModelDefinition = Garletor.MultiTerm.TMO.Interop.IInputModelDefinition;
+
     /// <summary>
     /// Implementation of a WinForms Control to be used for the UI element of a TerminologyProvider
     /// </summary>
-    [TerminologyProviderViewerWinFormsUI]
+    [TerminologyProviderViewerWinFormsUI(Id = "MultiTermViewerWinFormsUI", Name = "MultiTerm Terminology Provider Viewer")]
     public partial class MultiTermViewerWinFormsUI : ITerminologyProviderViewerWinFormsUI
     {
         /// <summary>
@@ -346,7 +348,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
             if (termbase != null)
             {
                 // File-based providers are identified by Id, all others by Name.
-                termbaseName = termbase.Type == TerminologyProviderType.FileBased ? termbase.Id : termbase.Name;
+                termbaseName = termbase is FileBasedMultiTermTerminologyProvider ? termbase.Id : termbase.Name;
             }
 
             TermHit th = new TermHit
@@ -537,7 +539,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
                 return false;
             }
 
-            if (_terminologyProvider.Type == TerminologyProviderType.Server)
+            if (_terminologyProvider is ServerBasedMultiTermTerminologyProvider)
             {
                 var multiTermProvider = _terminologyProvider as IMultiTermTerminologyProvider;
                 if (multiTermProvider != null)
@@ -566,7 +568,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
         /// SingleOrDefault throws if more than one model is marked default. With no default, any
         /// selected model with a non-null name counts as non-default.
         /// </summary>
-        private bool IsNotDefaultSelectedInputModel(IList<Termbase.IInputModelDefinition> inputModelDefinitions)
+        private bool IsNotDefaultSelectedInputModel(IList<Garletor.Terminology.TerminologyProvider.Core.IInputModelDefinition> inputModelDefinitions)
         {
             var selectedInputModel = GetSelectedInputModel();
             if (selectedInputModel == null)

@@ -113,11 +113,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 			    try
 			    {
 				    IMultiTermTerminologyProvider mtTerminologyProvider = prov as IMultiTermTerminologyProvider;
-				    // Batch-update-only providers skip the version check.
-				    if (mtTerminologyProvider.Type == TerminologyProviderType.BatchUpdateOnly)
-				    {
-						return true;
-				    }
 
 				    bool canBeUpdated = false;
 				    bool isNewerVersion = false;

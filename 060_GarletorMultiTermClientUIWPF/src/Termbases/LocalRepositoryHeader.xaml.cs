@@ -1,6 +1,5 @@
 using System;
 using Garletor.MultiTerm.Core.Resources;
-using Garletor.MultiTerm.Core.Collections;
 
 namespace Garletor.MultiTerm.Client.UI.WPF.Termbases
 {

@@ -5,8 +5,6 @@ namespace Garletor.MultiTerm.Client.UI.WPF.Termbases
     using System.Windows.Controls;
     using Garletor.MultiTerm.Client.Api;
     using Garletor.MultiTerm.Client.UI.WPF.Controls;
-    using Garletor.MultiTerm.Core.Connector;
-    using Garletor.MultiTerm.Core.Exception;
     using Garletor.MultiTerm.Core.Logging;
     using Garletor.MultiTerm.Core.Resources;
     #endregion

@@ -14,6 +14,8 @@ using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Garletor.MultiTerm.TMO.Interop;
 using MultiTerm.Core.Telemetry;
+// The client UI's selector over the connector's termbases (the terminology provider's own selector lists providers).
+using TermbaseSelector = Garletor.MultiTerm.Client.UI.TermbaseSelector;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions
 {

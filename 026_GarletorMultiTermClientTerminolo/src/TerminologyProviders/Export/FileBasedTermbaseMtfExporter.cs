@@ -6,6 +6,11 @@ using Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Export
 {
+    // The engine's termbase and export definition: the provider's own namespace Termbase and class ExportDefinition
+    // would hide them.
+    using Termbase = Garletor.MultiTerm.TMO.Interop.Termbase;
+    using ExportDefinition = Garletor.MultiTerm.TMO.Interop.ExportDefinition;
+
     internal class FileBasedTermbaseMtfExporter
     {
         #region Output Export Definition Constants

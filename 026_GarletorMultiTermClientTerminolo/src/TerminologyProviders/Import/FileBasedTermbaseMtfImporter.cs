@@ -6,6 +6,9 @@ using Garletor.MultiTerm.TMO.Interop;
 
 namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Import
 {
+    // The engine's termbase: the provider's own namespace Termbase would hide it.
+    using Termbase = Garletor.MultiTerm.TMO.Interop.Termbase;
+
     internal class FileBasedTermbaseMtfImporter
     {
 
