@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.CustomXmlDataProperties;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -18,11 +19,21 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
     /// its source and target with tags and locked content in their own styles, and, when asked, its comments. The
     /// status cell is shaded in the colour of the segment's match. The document also keeps the hashes of each
     /// segment's source and target (keyed "paragraphUnitId_segmentId") in a custom XML part, so an import can tell
-    /// what changed in the bilingual file meanwhile (a segment with no target has target hash 0).
+    /// what changed in the bilingual file meanwhile (a segment with no target has target hash 0), and each target
+    /// stands between hidden segment marks that name its segment ("SEGS[paragraphUnitId|segmentId]" before it,
+    /// "SEGE[paragraphUnitId|segmentId]" after it), with changes tracked, so the import from review finds what the
+    /// reviewer changed in each segment.
     /// </summary>
     internal partial class WordSuperWriter
     {
         private const string PerfectMatchOriginType = "document-match";
+
+        /// <summary>
+        /// The data store item id of the content hashes' part, by which the import from review finds it.
+        /// </summary>
+        private const string HashPartItemId = "{88E81A45-98C0-4D79-952A-E8203CE59AAC}";
+
+        private const string SegmentMarkStyleId = "SegmentMark";
 
         private readonly GarletorXliffConvertorSettings _settings;
         private readonly WordprocessingDocument _document;
@@ -34,7 +45,8 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
             _document = WordprocessingDocument.Create(settings.OutputFilePath, WordprocessingDocumentType.Document);
             var mainPart = _document.AddMainDocumentPart();
             mainPart.AddNewPart<StyleDefinitionsPart>().Styles =
-                new Styles(GenerateTagStyle(), GenerateSegmentIdStyle(), GenerateLockedContentStyle(), GenerateTransUnitStyle());
+                new Styles(GenerateTagStyle(), GenerateSegmentIdStyle(), GenerateLockedContentStyle(), GenerateTransUnitStyle(), GenerateSegmentMarkStyle());
+            mainPart.AddNewPart<DocumentSettingsPart>().Settings = new Settings(new TrackRevisions());
 
             _table = new Table(new TableProperties(
                 new TableWidth { Type = TableWidthUnitValues.Pct, Width = "5000" },
@@ -59,6 +71,7 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
             mainPart.Document = new Document(new Body(_table, new Paragraph()));
 
             HashStoragePart = mainPart.AddCustomXmlPart(CustomXmlPartType.CustomXml);
+            HashStoragePart.AddNewPart<CustomXmlPropertiesPart>().DataStoreItem = new DataStoreItem { ItemId = HashPartItemId };
             DocumentContentHashes = new XElement("list",
                 new XAttribute("file", fileConversionProperties?.OriginalFilePath ?? string.Empty),
                 new XAttribute("lang", fileConversionProperties?.TargetLanguage?.IsoAbbreviation ?? string.Empty));
@@ -85,6 +98,9 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
 
             var source = new ReviewContentBuilder(segmentPair.Source);
             var target = new ReviewContentBuilder(segmentPair.Target);
+            var targetRuns = new List<Run> { SegmentMark("SEGS", paragraphUnitId, segmentId) };
+            targetRuns.AddRange(target.Runs);
+            targetRuns.Add(SegmentMark("SEGE", paragraphUnitId, segmentId));
             var idCell = Cell(
                 new Run(new RunProperties(new RunStyle { Val = "SegmentID" }), new Text(segmentId)),
                 new Run(new RunProperties(new RunStyle { Val = "TransUnitID" }), new Text(paragraphUnitId)));
@@ -99,12 +115,12 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
 
             if (_settings.TableLayoutType == LayoutType.TableType.SideBySide)
             {
-                _table.Append(Row(idCell, statusCell, Cell(source.Runs.ToArray()), Cell(target.Runs.ToArray()), commentsCell));
+                _table.Append(Row(idCell, statusCell, Cell(source.Runs.ToArray()), Cell(targetRuns.ToArray()), commentsCell));
                 return;
             }
             _table.Append(Row(Merged(idCell, MergedCellValues.Restart), Merged(statusCell, MergedCellValues.Restart), Cell(source.Runs.ToArray()),
                 commentsCell == null ? null : Merged(commentsCell, MergedCellValues.Restart)));
-            _table.Append(Row(Merged(Cell(), MergedCellValues.Continue), Merged(Cell(), MergedCellValues.Continue), Cell(target.Runs.ToArray()),
+            _table.Append(Row(Merged(Cell(), MergedCellValues.Continue), Merged(Cell(), MergedCellValues.Continue), Cell(targetRuns.ToArray()),
                 commentsCell == null ? null : Merged(Cell(), MergedCellValues.Continue)));
         }
 
@@ -146,6 +162,28 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor
                 : _settings.NoMatchColor;
             var color = System.Drawing.Color.FromArgb(argb);
             return string.Format(CultureInfo.InvariantCulture, "{0:X2}{1:X2}{2:X2}", color.R, color.G, color.B);
+        }
+
+        /// <summary>
+        /// A hidden run in the segment mark style holding the mark of the segment's start ("SEGS") or end ("SEGE").
+        /// </summary>
+        private static Run SegmentMark(string prefix, string paragraphUnitId, string segmentId)
+        {
+            return new Run(new RunProperties(new RunStyle { Val = SegmentMarkStyleId }, new NoProof(), new Vanish()),
+                new Text(prefix + "[" + paragraphUnitId + "|" + segmentId + "]"));
+        }
+
+        /// <summary>
+        /// The character style of the segment marks.
+        /// </summary>
+        private static Style GenerateSegmentMarkStyle()
+        {
+            return new Style(new StyleName { Val = SegmentMarkStyleId }, new StyleRunProperties(new Color { Val = "7030A0" }))
+            {
+                Type = StyleValues.Character,
+                StyleId = SegmentMarkStyleId,
+                CustomStyle = true
+            };
         }
 
         private static TableRow Row(params TableCell[] cells) => new TableRow(cells.Where(cell => cell != null));

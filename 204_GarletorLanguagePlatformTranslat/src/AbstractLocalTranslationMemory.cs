@@ -101,6 +101,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections =>
 			new ReadOnlyCollection<ITranslationMemoryLanguageDirection>(new ITranslationMemoryLanguageDirection[] { _languageDirection });
 
+		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections =>
+			new ReadOnlyCollection<LanguagePair>(new[] { LanguageDirection });
+
 		public bool SupportsLanguageDirection(LanguagePair languageDirection)
 		{
 			return languageDirection != null

@@ -41,10 +41,43 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			});
 		}
 
+		/// <summary>
+		/// Creates a memory in a new file at <paramref name="filePath"/> for the languages given, that breaks words,
+		/// counts them and matches their context as given; with <paramref name="canReverseLanguageDirection"/> it
+		/// also serves lookups from its target language to its source language. The memory's service keeps one
+		/// kind of context hashes: <paramref name="usesLegacyHashes"/>, which tells which kind a server memory
+		/// keeps, changes nothing for a memory in a file.
+		/// </summary>
+		public FileBasedTranslationMemory(string filePath, string description, CultureInfo sourceLanguage, CultureInfo targetLanguage,
+			FuzzyIndexes indexes, BuiltinRecognizers recognizers, TokenizerFlags tokenizerFlags, WordCountFlags wordCountFlags,
+			bool canReverseLanguageDirection, TextContextMatchType textContextMatchType, bool usesIdContextMatching, bool usesLegacyHashes)
+			: base(OpenMemory(filePath, true))
+		{
+			FilePath = filePath;
+			InternalTranslationMemory.Create(new TranslationMemorySetup
+			{
+				Name = NameOf(filePath),
+				Description = description,
+				LanguageDirection = new LanguagePair(sourceLanguage, targetLanguage),
+				FuzzyIndexes = indexes,
+				Recognizers = recognizers,
+				TokenizerFlags = tokenizerFlags,
+				WordCountFlags = wordCountFlags,
+				CanReverseLanguageDirection = canReverseLanguageDirection,
+				TextContextMatchType = textContextMatchType,
+				IdContextMatch = usesIdContextMatching
+			});
+		}
+
 		private static TranslationMemory.TranslationMemory OpenMemory(string filePath, bool create)
 		{
 			if (string.IsNullOrEmpty(filePath))
 				throw new ArgumentNullException(nameof(filePath));
+			if (create)
+			{
+				// A new memory's file may be the first in its folder, as a project memory's in the project's folder.
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filePath)));
+			}
 			return new TranslationMemory.TranslationMemory(new TranslationMemoryService(), new FileContainer(filePath, create), NameOf(filePath));
 		}
 

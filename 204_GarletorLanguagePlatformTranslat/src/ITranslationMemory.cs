@@ -43,6 +43,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections { get; }
 
+		/// <summary>The language pairs of the memory's language directions.</summary>
+		ReadOnlyCollection<LanguagePair> SupportedLanguageDirections { get; }
+
 		new ITranslationMemoryLanguageDirection GetLanguageDirection(LanguagePair languageDirection);
 
 		/// <summary>Writes the changed properties, fields and resources back to where the memory is kept.</summary>

@@ -14,5 +14,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		public CultureCode Language { get; }
+
+		/// <summary>A bundle of the same language, for another memory to take.</summary>
+		public LanguageResourceBundle Clone()
+		{
+			return new LanguageResourceBundle(Language);
+		}
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.ObjectModel;
+using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
@@ -13,5 +15,21 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// that owns the bundles.
 		/// </summary>
 		public IResourceDataAccessor ResourceDataAccessor { get; set; }
+
+		/// <summary>The bundle for <paramref name="language"/>, else null.</summary>
+		public LanguageResourceBundle this[CultureCode language]
+		{
+			get
+			{
+				foreach (LanguageResourceBundle bundle in Items)
+				{
+					if (string.Equals(bundle.Language?.Name, language?.Name, StringComparison.OrdinalIgnoreCase))
+					{
+						return bundle;
+					}
+				}
+				return null;
+			}
+		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Web;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
+using Garletor.LanguagePlatform.ServerBasedTranslationMemory;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -17,7 +18,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// <see cref="TranslationProviderServer"/> the memory was opened from; changed properties are kept until
 	/// <see cref="Save"/>.
 	/// </summary>
-	public class ServerBasedTranslationMemory : ITranslationMemory
+	public class ServerBasedTranslationMemory : ITranslationMemory, IAdvancedContextTranslationMemory
 	{
 		private const string ServerBasedTranslationMemorySchemePrefix = "sdltm.http";
 		private const string OrganizationPathParameter = "orgPath";
@@ -27,6 +28,18 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private LanguageResourceBundleCollection _languageResourceBundles;
 		private ProviderStatusInfo _statusInfo = new ProviderStatusInfo(true, null);
 		private bool? _isReadOnly;
+		private ServerBasedTranslationMemoryLanguageDirectionCollection _languageDirections;
+		private bool _isNew;
+
+		/// <summary>
+		/// A new memory for the server: it has its unique id at once, and is created on the server by the first
+		/// <see cref="Save"/>, in the organization its <see cref="ParentResourceGroupPath"/> names.
+		/// </summary>
+		public ServerBasedTranslationMemory(TranslationProviderServer translationProviderServer)
+			: this(translationProviderServer, new TranslationMemoryEntity { UniqueId = Guid.NewGuid(), LanguageDirections = new ItemCollection<LanguageDirectionEntity>() })
+		{
+			_isNew = true;
+		}
 
 		internal ServerBasedTranslationMemory(TranslationProviderServer translationProviderServer, TranslationMemoryEntity entity)
 		{
@@ -72,7 +85,49 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public Guid Id => Entity.UniqueId ?? Guid.Empty;
 
 		/// <summary>The path of the organization the memory belongs to.</summary>
-		public string ParentResourceGroupPath => Entity.ParentResourceGroupPath;
+		public string ParentResourceGroupPath
+		{
+			get => Entity.ParentResourceGroupPath;
+			set => Entity.ParentResourceGroupPath = value;
+		}
+
+		/// <summary>The container on the server that holds the memory's data.</summary>
+		public TranslationMemoryContainer Container
+		{
+			get => Entity.Container?.Entity == null ? null : new TranslationMemoryContainer(TranslationProviderServer, Entity.Container.Entity);
+			set => Entity.Container = value == null ? null : new ItemReference<ContainerEntity> { Entity = value.Entity };
+		}
+
+		/// <summary>Whether the memory is a project's memory rather than a main memory.</summary>
+		public bool IsProjectTranslationMemory
+		{
+			get => Entity.IsProjectTranslationMemory;
+			set => Entity.IsProjectTranslationMemory = value;
+		}
+
+		/// <summary>The server's fields template the memory takes its fields from; null when it has none.</summary>
+		public ServerBasedFieldsTemplate FieldsTemplate
+		{
+			get => Entity.FieldGroupTemplate?.ForeignKey?.Value == null ? null : new ServerBasedFieldsTemplate(TranslationProviderServer) { Reference = Entity.FieldGroupTemplate };
+			set
+			{
+				Entity.FieldGroupTemplate = value?.Reference;
+				_fieldDefinitions = null;
+			}
+		}
+
+		/// <summary>
+		/// The server's language resources template the memory takes its language resources from; null when it has none.
+		/// </summary>
+		public ServerBasedLanguageResourcesTemplate LanguageResourcesTemplate
+		{
+			get => Entity.LanguageResourceTemplate?.ForeignKey?.Value == null ? null : new ServerBasedLanguageResourcesTemplate(TranslationProviderServer) { Reference = Entity.LanguageResourceTemplate };
+			set
+			{
+				Entity.LanguageResourceTemplate = value?.Reference;
+				_languageResourceBundles = null;
+			}
+		}
 
 		public Uri Uri => GetServerBasedTranslationMemoryUri(TranslationProviderServer.Uri, (ParentResourceGroupPath ?? string.Empty).TrimEnd('/') + "/" + Name);
 
@@ -86,6 +141,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			try
 			{
 				Entity = TranslationProviderServer.Service.GetTranslationMemoryByUniqueId(Id, new string[0]) ?? Entity;
+				_languageDirections = null;
 				_statusInfo = new ProviderStatusInfo(true, null);
 			}
 			catch (Exception e)
@@ -132,7 +188,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			}
 		}
 
-		public FuzzyIndexes FuzzyIndexes => Entity.FuzzyIndexes;
+		public FuzzyIndexes FuzzyIndexes
+		{
+			get => Entity.FuzzyIndexes;
+			set => Entity.FuzzyIndexes = value;
+		}
 
 		public BuiltinRecognizers Recognizers
 		{
@@ -152,7 +212,19 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			set => Entity.WordCountFlags = value;
 		}
 
-		public TextContextMatchType TextContextMatchType => Entity.TextContextMatchType;
+		public TextContextMatchType TextContextMatchType
+		{
+			get => Entity.TextContextMatchType;
+			set => Entity.TextContextMatchType = value;
+		}
+
+		public bool UsesIdContextMatching
+		{
+			get => Entity.UsesIdContextMatching;
+			set => Entity.UsesIdContextMatching = value;
+		}
+
+		public bool UsesLegacyHashes => Entity.UsesLegacyHashes;
 
 		/// <summary>
 		/// A bundle for each language the memory's language resource template holds resources for, read from
@@ -180,10 +252,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			}
 		}
 
-		public ReadOnlyCollection<ServerBasedTranslationMemoryLanguageDirection> LanguageDirections =>
-			new ReadOnlyCollection<ServerBasedTranslationMemoryLanguageDirection>(
-				(Entity.LanguageDirections ?? Enumerable.Empty<LanguageDirectionEntity>())
-				.Select(entity => new ServerBasedTranslationMemoryLanguageDirection(this, entity)).ToList());
+		/// <summary>
+		/// The memory's language directions; a direction added here is the memory's once it is saved.
+		/// </summary>
+		public ServerBasedTranslationMemoryLanguageDirectionCollection LanguageDirections =>
+			_languageDirections ?? (_languageDirections = new ServerBasedTranslationMemoryLanguageDirectionCollection(this));
+
+		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections =>
+			new ReadOnlyCollection<LanguagePair>(LanguageDirections.Select(d => new LanguagePair(d.Entity.SourceCultureName, d.Entity.TargetCultureName)).ToList());
 
 		ReadOnlyCollection<ITranslationMemoryLanguageDirection> ITranslationMemory.LanguageDirections =>
 			new ReadOnlyCollection<ITranslationMemoryLanguageDirection>(LanguageDirections.Cast<ITranslationMemoryLanguageDirection>().ToList());
@@ -279,10 +355,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		{
 		}
 
-		/// <summary>Writes the changed properties to the server.</summary>
+		/// <summary>Writes the changed properties to the server; a new memory is created there.</summary>
 		public void Save()
 		{
-			Entity = TranslationProviderServer.Service.UpdateTranslationMemory(Entity) ?? Entity;
+			Entity = (_isNew
+				? TranslationProviderServer.Service.CreateTranslationMemory(Entity, ParentResourceGroupPath)
+				: TranslationProviderServer.Service.UpdateTranslationMemory(Entity)) ?? Entity;
+			_isNew = false;
+			_languageDirections = null;
 		}
 
 		public void Delete()

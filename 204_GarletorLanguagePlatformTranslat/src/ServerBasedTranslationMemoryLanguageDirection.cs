@@ -14,7 +14,16 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// </summary>
 	public class ServerBasedTranslationMemoryLanguageDirection : ITranslationMemoryLanguageDirection, ISubsegmentTranslationMemoryLanguageDirection
 	{
-		private readonly ServerBasedTranslationMemory _translationMemory;
+		private ServerBasedTranslationMemory _translationMemory;
+
+		/// <summary>
+		/// A new direction, to be added to a memory's <see cref="ServerBasedTranslationMemory.LanguageDirections"/>
+		/// with its languages set.
+		/// </summary>
+		public ServerBasedTranslationMemoryLanguageDirection()
+			: this(null, new LanguageDirectionEntity())
+		{
+		}
 
 		internal ServerBasedTranslationMemoryLanguageDirection(ServerBasedTranslationMemory translationMemory, LanguageDirectionEntity entity)
 		{
@@ -35,9 +44,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		ITranslationProvider ITranslationProviderLanguageDirection.TranslationProvider => _translationMemory;
 
-		public CultureCode SourceLanguage => new CultureCode(Entity.SourceCultureName);
+		public CultureCode SourceLanguage
+		{
+			get => new CultureCode(Entity.SourceCultureName);
+			set => Entity.SourceCultureName = value?.Name;
+		}
 
-		public CultureCode TargetLanguage => new CultureCode(Entity.TargetCultureName);
+		public CultureCode TargetLanguage
+		{
+			get => new CultureCode(Entity.TargetCultureName);
+			set => Entity.TargetCultureName = value?.Name;
+		}
+
+		/// <summary>Makes the direction one of <paramref name="translationMemory"/>'s.</summary>
+		internal void Attach(ServerBasedTranslationMemory translationMemory)
+		{
+			_translationMemory = translationMemory;
+			Entity.TranslationMemory = new ItemReference<TranslationMemoryEntity> { Entity = translationMemory.Entity };
+		}
 
 		/// <summary>The server searches a memory in its own direction only.</summary>
 		public bool CanReverseLanguageDirection => false;

@@ -41,6 +41,10 @@ namespace Garletor.ProjectApi
 		AnyTranslatableOrOriginalFile = TranslatableFile,
 		BilingualTargetFile = BilingualTarget,
 		/// <summary>
+		/// The name the project translation memory task gives the translated bilingual files it takes.
+		/// </summary>
+		BilingualTranslatedContent = BilingualTarget,
+		/// <summary>
 		/// A bilingual file, in the source language or a target language.
 		/// </summary>
 		Bilingual = 7,

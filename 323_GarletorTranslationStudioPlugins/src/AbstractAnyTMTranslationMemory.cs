@@ -80,6 +80,8 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 
 		public ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections => InnerTm.LanguageDirections;
 
+		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections => InnerTm.SupportedLanguageDirections;
+
 		/// <summary>
 		/// Derived classes that offer memory directions give their own; this one hands on what
 		/// <see cref="AbstractAnyTMTranslationProvider.GetLanguageDirection"/> gives.

@@ -85,8 +85,12 @@ namespace Garletor.FileTypeSupport.Tests
             return reader;
         }
 
+        /// <summary>
+        /// The text a reader sees in each cell: the hidden segment marks around a target are left out.
+        /// </summary>
         static string[][] Rows(WordprocessingDocument document) => document.MainDocumentPart.Document.Body.Descendants<TableRow>()
-            .Select(row => row.Elements<TableCell>().Select(cell => cell.InnerText).ToArray()).ToArray();
+            .Select(row => row.Elements<TableCell>().Select(cell => string.Concat(cell.Descendants<Run>()
+                .Where(run => run.RunProperties?.Vanish == null).Select(run => run.InnerText))).ToArray()).ToArray();
 
         static string Fill(TableRow row) => row.Elements<TableCell>().ElementAt(1).TableCellProperties.GetFirstChild<Shading>().Fill;
 

@@ -1,4 +1,5 @@
 using System;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.LanguagePlatform.ServerBasedTranslationMemory
@@ -15,5 +16,8 @@ namespace Garletor.LanguagePlatform.ServerBasedTranslationMemory
 
 		/// <summary>The server the template is kept on.</summary>
 		public TranslationProviderServer TranslationProviderServer { get; }
+
+		/// <summary>The template on the server, as a memory that takes it refers to it.</summary>
+		internal ItemReference<LanguageResourceTemplateEntity> Reference { get; set; }
 	}
 }

@@ -3,6 +3,9 @@ using System.IO;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Platform.Interfaces.DI;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.ProjectApi.Implementation;
@@ -55,6 +58,9 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
         {
             var container = new SimpleInjectorContainerWrapper();
             new PlatformModule().MinimumAPIFunctionality(container);
+            // The server connections and the credential store the tasks that open a project's memories ask for.
+            new ServerConnectionPluginModule().MinimumAPIFunctionality(container);
+            container.Register<ITranslationProviderCredentialStore, AutomationCredentialStore>(Lifestyle.Singleton);
             new AutomaticTasksModule().MinimumAPIFunctionality(container);
             StudioPluginManager.SetPluginRegistryAtAPI(container);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using Garletor.Core.Globalization;
 
 namespace Garletor.ProjectApi.Settings
@@ -17,7 +18,11 @@ namespace Garletor.ProjectApi.Settings
         [DataMember]
         public string XliffFilePath { get; set; }
 
+        /// <summary>
+        /// Not kept in the settings' XML, which cannot hold a language (the import from review does not read it).
+        /// </summary>
         [DataMember]
+        [XmlIgnore]
         public Language Language { get; set; }
 
         [DataMember]

@@ -9,6 +9,9 @@ namespace Garletor.ProjectApi.Settings
     {
         private const string TranslationMinimumMatchValueSetting = "TranslationMinimumMatchValue";
         private const string CreateServerBasedProjectTranslationMemoriesSetting = "CreateServerBasedProjectTranslationMemories";
+        private const string ServerConnectionUriSetting = "ServerConnectionUri";
+        private const string ParentResourceGroupPathSetting = "ParentResourceGroupPath";
+        private const string TranslationMemoryContainerPathSetting = "TranslationMemoryContainerPath";
 
         /// <summary>
         /// The lowest match score of the matches written to the project translation memories.
@@ -24,6 +27,30 @@ namespace Garletor.ProjectApi.Settings
         public Setting<bool> CreateServerBasedProjectTranslationMemories
         {
             get { return GetSetting<bool>(CreateServerBasedProjectTranslationMemoriesSetting); }
+        }
+
+        /// <summary>
+        /// The address of the translation memory server the server-based project translation memories are created on.
+        /// </summary>
+        public Setting<string> ServerConnectionUri
+        {
+            get { return GetSetting<string>(ServerConnectionUriSetting); }
+        }
+
+        /// <summary>
+        /// The path of the organization on the server that the server-based project translation memories belong to.
+        /// </summary>
+        public Setting<string> ParentResourceGroupPath
+        {
+            get { return GetSetting<string>(ParentResourceGroupPathSetting); }
+        }
+
+        /// <summary>
+        /// The path on the server of the container that holds the server-based project translation memories' data.
+        /// </summary>
+        public Setting<string> TranslationMemoryContainerPath
+        {
+            get { return GetSetting<string>(TranslationMemoryContainerPathSetting); }
         }
 
         protected override object GetDefaultValue(string settingId)

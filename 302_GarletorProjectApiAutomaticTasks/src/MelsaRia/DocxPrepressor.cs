@@ -37,7 +37,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
 
             using (StreamReader stream = new StreamReader(xmlStream))
 						{
-							return SegmentHashes.ReadSegmentHashes(stream);
+							return SegmentHashes.ReadSegmentHashes(stream, out _, out _);
 						}
 					}
 				}

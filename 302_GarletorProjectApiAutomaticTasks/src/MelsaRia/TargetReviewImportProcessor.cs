@@ -1,4 +1,5 @@
 using Microsoft.Extensions.Logging;
+using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor;
@@ -146,7 +147,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
       if (segment.Properties != null && segment.Properties.TranslationOrigin != null)
       {
         // reset the context match level - the text context already exist in the file
-        segment.Properties.TranslationOrigin.TextContextMatchLevel = TextContextMatchLevel.ExactMatch;
+        segment.Properties.TranslationOrigin.TextContextMatchLevel = TextContextMatchLevel.None;
       }
     }
 

@@ -24,6 +24,10 @@ using System.Linq;
 
 namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 {
+	// The memories here are the translation memory API's: the project API's ITranslationMemory, of the enclosing
+	// namespace, would be found first.
+	using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
+
 	internal class ProjectTmTask : AbstractTmContentProcessorTaskImplementation, IClearableDataCollector
 	{
 		private const string FileIndexId = "FileIndexId";

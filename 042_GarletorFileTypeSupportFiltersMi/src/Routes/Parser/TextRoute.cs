@@ -7,11 +7,12 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
     /// <summary>
-    /// The text of a run (what w:t holds, spaces included) goes into the run's content.
+    /// The text of a run (what w:t or, in a deletion, w:delText holds, spaces included) goes into the run's content.
     /// </summary>
     internal class TextRoute : IRoute<Entity>
     {
         private const string TextEntityName = "w:t";
+        private const string DeletedTextEntityName = "w:delText";
 
         private readonly DocxParserContext _docxParserContext;
         private readonly EntityScopeContext _scope;
@@ -26,7 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
         public bool CanHandle(Entity entity)
         {
-            return entity.IsTextOrWhitespace() && _scope.CurrentScope?.Name == TextEntityName;
+            return entity.IsTextOrWhitespace() && (_scope.CurrentScope?.Name == TextEntityName || _scope.CurrentScope?.Name == DeletedTextEntityName);
         }
 
         public void Handle(Entity entity)

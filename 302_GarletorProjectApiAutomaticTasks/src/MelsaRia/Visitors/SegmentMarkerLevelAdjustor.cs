@@ -90,6 +90,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
 
             //Remove the tag from parent
             newParent.RemoveAt(0);
+            // A parent the split left empty (the tag was its first item) goes too, and the tag takes its place.
+            if (parent.Count == 0)
+            {
+                ((IAbstractMarkupData)parent).RemoveFromParent();
+                index--;
+            }
             // An empty remainder is not inserted, so no empty container is left behind. The tag is
             // inserted at the same index afterwards and lands in front of the remainder.
             if(newParent.Count > 0)
