@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -199,8 +200,9 @@ namespace Garletor.SpellChecking.Hunspell
                 return path;
             }
             // The build puts the dictionaries beside this assembly, which is the program's folder when the program
-            // runs it and the host's folder when another host (a test runner …) has loaded it from elsewhere.
-            string besideAssembly = Path.Combine(Path.GetDirectoryName(typeof(HunspellSpellCheckerExtension).Assembly.Location), "HunspellDictionaries");
+            // runs it, but not the folder of a host that has loaded it from elsewhere (a test runner …). The code base
+            // is where the assembly was loaded from, also when the host runs a shadow copy of it.
+            string besideAssembly = Path.Combine(Path.GetDirectoryName(new Uri(typeof(HunspellSpellCheckerExtension).Assembly.CodeBase).LocalPath), "HunspellDictionaries");
             if (Directory.Exists(besideAssembly))
             {
                 return besideAssembly;

@@ -157,6 +157,8 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IFileDialogOpener, FileDialogOpener>(Lifestyle.Singleton);
 
 			container.Register<IBilingualDocumentFactory, BilingualDocumentFactory>(Lifestyle.Singleton);
+			// The editor's segment ranges, which the display filter's helper (322) resolves to write a segment back.
+			container.Register<Garletor.TranslationStudio.Api.Editor.ISegmentContainerNodeOperations, Files.Editing.SegmentContainerNodeOperations>(Lifestyle.Singleton);
 
 			container.Register<ITqeReader, TqeReader>(Lifestyle.Singleton);
 			

@@ -10,67 +10,129 @@ using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
+#if AI_ASSISTANT
 using Garletor.TranslationStudio.Editor.AIAssistant;
 using Garletor.TranslationStudio.Editor.AIAssistant.BCM;
 using Garletor.TranslationStudio.Editor.AIAssistant.Bilingual;
 using Garletor.TranslationStudio.Editor.AIAssistant.Search;
 using Garletor.TranslationStudio.Editor.AIAssistant.Telemetry;
 using Garletor.TranslationStudio.Editor.AIAssistant.ViewModel;
+#endif
 using Garletor.TranslationStudio.Editor.FoldingFilters;
+#if DISPLAY_FILTERS
 using Garletor.TranslationStudio.Editor.FoldingFilters.Actions;
+#endif
 using Garletor.TranslationStudio.Editor.FoldingFilters.Filters;
+#if PREVIEWS
 using Garletor.TranslationStudio.Editor.Previews;
 using Garletor.TranslationStudio.Editor.Previews.Actions;
 using Garletor.TranslationStudio.Editor.Previews.InternalPreview;
+#endif
 using Garletor.TranslationStudio.Editor.Shared;
 using Garletor.TranslationStudio.Editor.Shared.Actions;
+#if SUBSEGMENT
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest;
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
+#endif
 using Garletor.TranslationStudio.Editor.TranslationMemory;
+#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
+#endif
+#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
+#endif
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
+#endif
 using Garletor.TranslationStudio.Editor.Terminology.HitListSettings;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer;
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ViewModel;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Helpers;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Settings;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.ViewModel;
+#endif
+#if SYMBOLS
 using Garletor.TranslationStudio.Editor.Symbols;
+#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions;
+#if TRACK_CHANGES
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChanges;
+#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
+#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
+#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.Factories;
+#if TQE
 using Garletor.TranslationStudio.Editor.TQE;
+#endif
+#if PUBLIC_API
 using Garletor.TranslationStudio.Editor.PublicAPI;
+#endif
 using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology;
+#endif
+#if TQA
 using Garletor.TranslationStudio.Editor.TQA;
+#endif
+#if PREVIEWS
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
+#endif
+#if VERIFICATION
 using Garletor.TranslationStudio.Editor.Verification.Actions;
+#endif
+#if BOOKMARKS
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
+#endif
+#if GOTO
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
+#endif
+#if MESSAGES
 using Garletor.TranslationStudio.Editor.Messages;
+#endif
+#if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments;
+#endif
+#if TQA
 using Garletor.TranslationStudio.Editor.TQA.Actions;
+#endif
+#if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments.Commands;
+#endif
+#if TRANSLATION_MEMORY
 using InteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.InteractiveTmUpdateImportSettingsBuilder;
 using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder;
+#endif
 using System.Diagnostics.CodeAnalysis;
 
+// The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
+// 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
+// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM and concordance view parts and actions
+// (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. VERIFICATION: the
+// document's verification event (317). BOOKMARKS: the bookmarks (069). GOTO: the go-to actions. MESSAGES: the messages
+// view part. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
+// (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
+// TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
+// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version.
+// ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
+// settings page categories. DISPLAY_FILTERS: the display filter actions.
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -88,13 +150,20 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<ITranslatableDocumentEditor, TranslatableDocumentEditor>(Lifestyle.Singleton);
 			// The implementation is qualified with the TranslationMemory namespace so this exact
 			// class is the one bound to ITUConverterWrapper.
+#if TRANSLATION_MEMORY
 			container.Register<ITUConverterWrapper, TranslationMemory.TUConverterWrapper>(Lifestyle.Singleton);
+#endif
+#if BOOKMARKS
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
+#endif
+#if SYMBOLS
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);
 
 			//use container.Register here because we want to load the Xml file
 			//only when the view is first activated
+#endif
+#if BOOKMARKS
 			container.Register<IBookmarkRepository>(() =>
 			{
 				// The factory delays reading the bookmark XML file until something first resolves
@@ -112,32 +181,58 @@ namespace Garletor.TranslationStudio.Editor
 
 			// No lifestyle is passed here, so this condition takes the container's default
 			// lifestyle. The neighbouring registrations are explicit singletons.
+#endif
+#if OTHER_API_VERSION
 			container.Register<IExportToBilingualFileCondition, ExportToBilingualFileCondition>();
+#endif
 			container.Register<ITranslatableDocumentEditorActionsHelper, TranslatableDocumentEditorActionsHelper>(Lifestyle.Singleton);
+#if EDITOR_RIBBONS
 			container.Register<IQuickTagsRibbon, QuickTagsRibbon>(Lifestyle.Singleton);
 			container.Register<ITranslationRibbonFactory, TranslationRibbonFactory>(Lifestyle.Singleton);
 			// The Settings namespace qualifier picks this EditorPreferences class for
 			// IEditorPreferences.
+#endif
 			container.Register<IEditorPreferences, Settings.EditorPreferences>(Lifestyle.Singleton);
 			// Both types are fully qualified so the termbase viewer wrapper interface and its
 			// implementation resolve to these exact classes.
+#if TERMINOLOGY
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
+#endif
+#if MESSAGES
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
+#endif
+#if TRANSLATION_LICENSE_CHECKER
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
+#endif
+#if OPEN_FROM_DISK
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
+#endif
+#if SERVER_PROJECTS
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
+#endif
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
+#if EXPLORER_BAR
 			container.Register<IEditorViewExplorerBarControlFactory, EditorViewExplorerBarControlFactory>(Lifestyle.Singleton);
+#endif
+#if TERMINOLOGY
 			container.Register<IEditorServiceDependenciesFactory, EditorServiceDependenciesFactory>(Lifestyle.Singleton);
+#endif
+#if CONTEXT_MENU
 			container.Register<IEditorContextMenuProvider, EditorContextMenuProvider>(Lifestyle.Singleton);
+#endif
 			container.Register<IActiveQuickTagsHandler, ActiveQuickTagsHandler>(Lifestyle.Singleton);
+#if PREVIEWS
 			container.Register<IApplicationPreviewManager, ApplicationPreviewManager>(Lifestyle.Singleton);
 			container.Register<IControlPreviewManager, ControlPreviewManager>(Lifestyle.Singleton);
 			container.Register<IPreviewMaster, PreviewMaster>(Lifestyle.Singleton);
+#endif
+#if DISPLAY_FILTERS
 			container.Register<IFoldingFilterProvider, FoldingFilterProvider>(Lifestyle.Singleton);
+#endif
 			container.Register<IFilterSearchHistoryAutoCompleteCollection, FilterSearchHistoryAutoCompleteCollection>(Lifestyle.Singleton);
 			
 			//register the filters
+#if DISPLAY_FILTERS
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllSegmentsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllRowsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, NewlyTranslatedContentFilter>();
@@ -166,7 +261,9 @@ namespace Garletor.TranslationStudio.Editor
 
 			// The editor service is a singleton, so the termbase auto-suggest lambda below shares
 			// one instance on every call.
+#endif
 			container.Register<IEditorService, EditorService>(Lifestyle.Singleton);
+#if AUTOSUGGEST
 			container.Register<IBilingualPhraseMapping, BilingualPhraseMapping>(Lifestyle.Singleton);
 			container.Register<IIntellisenseEditingFactory, IntellisenseEditingFactory>(Lifestyle.Singleton);
 			// The Api.Editor qualifier binds the API versions of the intellisense preferences
@@ -176,7 +273,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<Api.Editor.IIntellisensePreferenceAutoText, PreferencePartAutoText>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTermbase, PreferencePartTermbase>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
+#endif
+#if SUBSEGMENT
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
+#endif
+#if AUTOSUGGEST
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
@@ -205,6 +306,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAutoText, TranslationEditor.Intellisense.AutoText>(Lifestyle.Singleton);
 
 			// AI Assistant
+#endif
+#if AI_ASSISTANT
 			container.Register<IBcmConverterAsync, BcmConverterAsync>();
 			container.Register<IBCMSegmentDrawer, BCMSegmentDrawer>();
 			container.Register<ITextVisitor, TextVisitor>();
@@ -218,7 +321,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAISearcher, AISearcher>();
 			container.Register<ISearchResultsDrawer, SearchResultsDrawer>();
 			container.Register<IAIAssistantTelemetry, AIAssistantTelemetry>();
+#endif
+#if TERMINOLOGY
 			container.Register<IHitListSettingsTelemetry, HitListSettingsTelemetry>();
+#endif
+#if AI_ASSISTANT
 			container.Register<IBilingualHelper, BilingualHelper>();
 
 			// The companion view model is transient and disposable, so each resolution gets its
@@ -226,6 +333,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.RegisterDisposable<IAICompanionViewModel, AICompanionViewModel>(Lifestyle.Transient);
 
 			//register the items
+#endif
+#if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
@@ -233,65 +342,129 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAutoSuggestItem, SubsegmentAutoSuggestItem>();
 
 			// register views and view parts
+#endif
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);
+#if BOOKMARKS
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
+#endif
+#if COMMENTS
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendDisposableCollection<IViewPart, ConcordanceSearchViewPart>(Lifestyle.Transient);
+#endif
+#if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
+#endif
+#if SUBSEGMENT
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
+#endif
+#if MESSAGES
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
+#endif
+#if PREVIEWS
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
+#endif
+#if TQE
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
+#endif
+#if TERMINOLOGY
 			container.AppendDisposableCollection<IViewPart, TermBaseSearchViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TermRecognitionViewPart>(Lifestyle.Transient);
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
+#endif
+#if TQA
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
 			// The AI Assistant pane and its metadata are written with full names, unlike the other
 			// panes in this list.
+#endif
+#if AI_ASSISTANT
 			container.AppendDisposableCollection<IViewPart, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPart>(Lifestyle.Transient);
 
 			// This list mirrors the view parts registered above, one metadata type per pane, in
 			// the same order. A pane added or removed there needs the matching change here.
+#endif
+#if BOOKMARKS
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
+#endif
+#if COMMENTS
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
+#endif
+#if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
+#endif
+#if SUBSEGMENT
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
+#endif
+#if MESSAGES
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
+#endif
+#if PREVIEWS
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
+#endif
+#if TQE
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
+#endif
+#if TERMINOLOGY
 			container.AppendCollection<IViewPartMetadata, TermBaseSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TermRecognitionViewPartMetadata>();
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
+#endif
+#if TQA
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
+#endif
+#if AI_ASSISTANT
 			container.AppendCollection<IViewPartMetadata, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPartMetaData>();
 			// The module instance is passed in, so the window registration works from this module
 			// rather than from the container alone.
+#endif
 			container.AutoRegisterWindows(this);
 
 			// register conditions
 			container.Register<IActiveDocumentCondition, ActiveDocumentCondition>(Lifestyle.Singleton);
 			container.Register<IActiveDocumentViewCondition, ActiveDocumentViewCondition>(Lifestyle.Singleton);
+#if TERMINOLOGY
 			container.Register<IAddNewTermCondition, AddNewTermCondition>(Lifestyle.Singleton);
+#endif
 			container.Register<IActiveSegmentCondition, ActiveSegmentCondition>(Lifestyle.Singleton);
+#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentTMSearchCondition, ActiveSegmentTMSearchCondition>(Lifestyle.Singleton);
 			container.Register<IActiveSegmentHasTmResultsCondition, ActiveSegmentHasTmResultsCondition>(Lifestyle.Singleton);
 			container.Register<IActiveSegmentFragmentMatchCondition, ActiveSegmentFragmentMatchCondition>(Lifestyle.Singleton);
+#endif
 			container.Register<ISelectedRowsOrActiveSegmentCondition, SelectedRowsOrActiveSegementCondition>(Lifestyle.Singleton);
+#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentHasFuzzyMatchRepairCondition, ActiveSegmentHasFuzzyMatchRepairCondition>(Lifestyle.Singleton);
 			// This popup is registered as a singleton among the conditions, so one instance is
 			// shared.
+#endif
+#if TRACK_CHANGES
 			container.Register<ITrackChangesSelectViewModePopup, TrackChangesSelectViewModePopup>(Lifestyle.Singleton);
+#endif
+#if TERMINOLOGY
 			container.Register<ITerminologyProviderViewerInitializer, TerminologyProviderViewerInitializer>(Lifestyle.Singleton);
 			container.Register<IProviderTermbasesObserver, ProviderTermbasesObserver>(Lifestyle.Singleton);
 			container.Register<IProjectTerminologyProvidersLoader, ProjectTerminologyProvidersLoader>(Lifestyle.Singleton);
 			container.Register<ITermbasesViewModel, TermbasesViewModel>(Lifestyle.Singleton);
 
 			// register actions
+#endif
+#if VERIFICATION
 			container.AppendCollection<IAction, VerifyActiveDocumentAction>();
+#endif
+#if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermInConcordanceAction>();
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
@@ -304,7 +477,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
+#endif
+#if TERMINOLOGY
 			container.AppendCollection<IAction, QuickAddNewTermInConcordanceAction>();
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, RetargetableDeleteCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, RetargetableEditCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
@@ -325,12 +502,16 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectMatch9Action>();
 			container.AppendCollection<IAction, SelectNextMatchAction>();
 			container.AppendCollection<IAction, SelectPreviousMatchAction>();
+#endif
+#if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermAction>();
 			container.AppendCollection<IAction, CancelTerm>();
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
 			container.AppendCollection<IAction, SaveTerm>();
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
+#endif
+#if SYMBOLS
 			container.AppendCollection<IAction, InsertCharacterAction>();
 			// The numbered insert-character shortcut actions follow the same pattern, one class
 			// per shortcut slot from 1 to 9.
@@ -343,13 +524,19 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InsertCharacterShortcutAction7>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction8>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction9>();
+#endif
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, CloseAllDocumentsAction>();
 			container.AppendCollection<IAction, CloseDocumentAction>();
+#endif
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyFromNavigationPaneAction>();
 			container.AppendCollection<IAction, RetargetableConcordanceSearchAction>();
+#endif
 			container.AppendCollection<IAction, RetargetableSelectAllAction>();
 			container.AppendCollection<IAction, SaveAllDocumentsAction>();
 			container.AppendCollection<IAction, SaveDocumentAction>();
+#if PREVIEWS
 			container.AppendCollection<IAction, ExternalPreviewDefaultAction>();
 			container.AppendCollection<IAction, ExternalPreviewRefreshAction>();
 			container.AppendCollection<IAction, ExternalPreviewSideBySideAction>();
@@ -360,60 +547,95 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InternalPreviewSideBySideAction>();
 			container.AppendCollection<IAction, InternalPreviewSourceAction>();
 			container.AppendCollection<IAction, InternalPreviewTargetAction>();
+#endif
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, AlternativeTranslationLayoutAction>();
+#endif
 			container.AppendCollection<IAction, AutoScrollSourceAction>();
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
+#endif
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
 			container.AppendCollection<IAction, FileSettingsAction>();
+#endif
 			container.AppendCollection<IAction, FocusEditorAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, GoToNextSourceSegmentFormattingAction>();
 			container.AppendCollection<IAction, GoToPrevSourceSegmentFormattingAction>();
+#endif
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
 			container.AppendCollection<IAction, OpenDocumentAction>();
+#if PREVIEWS
 			container.AppendCollection<IAction, PrintPreviewAction>();
+#endif
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ReviewOrSignOffCompleteAction>();
+#endif
 			container.AppendCollection<IAction, SaveDocumentAsAction>();
 			container.AppendCollection<IAction, SaveDocumentCopyAsAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SaveSourceAsAction>();
 			container.AppendCollection<IAction, SaveTargetAsAction>();
+#endif
 			container.AppendCollection<IAction, ScrollSourceToTargetSelectionAction>();
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, ToggleFormattingTagDisplayAction>();
+#endif
 			container.AppendCollection<IAction, ToggleSourceTargetAction>();
 			container.AppendCollection<IAction, ShowWhitespaceCharactersAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, UpdateFromReviewedTargetFileAction>();
 			container.AppendCollection<IAction, UpdateFromExternalReviewAction>();
+#endif
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
+#if GOTO
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
+#endif
+#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
 			container.AppendCollection<IAction, ClearFiltersAction>();
 			container.AppendCollection<IAction, RefreshFiltersAction>();
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
+#endif
+#if BOOKMARKS
 			container.AppendCollection<IAction, AddBookmarkAction>();
 			container.AppendCollection<IAction, GotoLastSegmentAnywhereAction>();
 			container.AppendCollection<IAction, GotoLastSegmentInCurrentProjectAction>();
 			container.AppendCollection<IAction, ConfigureBookmarksAction>();
 			container.AppendCollection<IAction, ViewBookmarksAction>();
+#endif
 			container.AppendCollection<IAction, ConfirmAndMoveToNextSegmentAction>();
+#if CONFIRMATION_STATISTICS
 			container.AppendCollection<IAction, ConfirmAndMoveToNextUnconfirmedSegmentAction>();
+#endif
 			container.AppendCollection<IAction, ConfirmAndRemainOnTheCurrentSegmentAction>();
 			container.AppendCollection<IAction, ConfirmAndTranslateUntilNextFuzzyMatchAction>();
 			container.AppendCollection<IAction, ActivateRowAction>();
 			container.AppendCollection<IAction, ToggleSourceEditingAction>();
 			container.AppendCollection<IAction, LockSegmentAction>();
 			container.AppendCollection<IAction, LockContentAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, MergeSegmentsAction>();
 			container.AppendCollection<IAction, SplitSegmentsAction>();
+#endif
+#if AUTOSUGGEST
 			container.AppendCollection<IAction, AddAutoTextAction>();
+#endif
 			container.AppendCollection<IAction, SelectAllSegmentsAction>();
 			container.AppendCollection<IAction, GoToHomeAction>();
 			container.AppendCollection<IAction, RejectSegmentAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, RealiseGhostTagAction>();
+#endif
 			container.AppendCollection<IAction, EnableTagProtectionAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ChangeCaseAction>();
+#endif
 			container.AppendCollection<IAction, FocusNextRowAction>();
 			container.AppendCollection<IAction, FocusPreviousRowAction>();
 			container.AppendCollection<IAction, SelectRowAction>();
@@ -423,19 +645,32 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectPreviousRowContentAction>();
 			container.AppendCollection<IAction, DeleteToEndOfRowAction>();
 			container.AppendCollection<IAction, DeleteToNextTagAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, LaunchTagFormattingWindowAction>();
+#endif
+#if AUTOSUGGEST
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
+#endif
+#if PREVIEWS
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
+#endif
+#if COMMENTS
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
+#endif
+#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAction>();
+#endif
+#if TQA
 			container.AppendCollection<IAction, TQAAction>();
 			container.AppendCollection<IAction, AddTQAAction>();
 			container.AppendCollection<IAction, EditTQAAction>();
 			container.AppendCollection<IAction, DeleteAllTQAsAction>();
 			container.AppendCollection<IAction, DeleteTQAAction>();
 			container.AppendCollection<IAction, ShowActiveDocumentTQAsOnlyAction>();
+#endif
+#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAcceptAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptSelectedAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptAllAction>();
@@ -447,37 +682,58 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, TrackChangesNoMarkupAction>();
 			container.AppendCollection<IAction, MoveToNextTrackChangeAction>();
 			container.AppendCollection<IAction, MoveToPreviousTrackChangeAction>();
+#endif
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
+#endif
+#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, CaseSensitiveAction>();
+#endif
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, AdaptFontSizesAction>();
 			container.AppendCollection<IAction, AdaptFontSizesGrowAction>();
 			container.AppendCollection<IAction, AdaptFontSizesShrinkAction>();
+#endif
 			container.AppendCollection<IAction, ToggleHideFileTagsAction>();
+#if AUTOSUGGEST
 			container.AppendCollection<IAction, IntellisenseDefaultBehaviorAction>();
 			container.AppendCollection<IAction, IntellisenseNaturalBehaviorAction>();
+#endif
 			container.AppendCollection<IAction, BidiRightToLeftMarkAction>();
 			container.AppendCollection<IAction, BidiLeftToRightMarkAction>();
 			container.AppendCollection<IAction, ClearTagFormattingAction>();
 			container.AppendCollection<IAction, ClearSelectedTagFormattingAction>();
 			
 			// register factories
+#if MESSAGES
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
+#endif
+#if COMMENTS
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllCommentsCommand, DeleteAllCommentsCommand>(Lifestyle.Singleton);
+#endif
+#if TQA
 			container.Register<ITQATracker, TQATracker>(Lifestyle.Singleton);
 			container.Register<IEditTQACommand, EditTQACommand>(Lifestyle.Singleton);
 			container.Register<IDeleteTQACommand, DeleteTQACommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllTQACommand, DeleteAllTQACommand>(Lifestyle.Singleton);
 			
 			// register settings
+#endif
+#if SETTINGS_PAGES
 			container.AppendDisposableCollection<ISettingsPageCategory, EditorSettingsPageCategory>(Lifestyle.Transient);
+#endif
+#if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);
+#endif
+#if SETTINGS_PAGES
 			container.AppendDisposableCollection<ISettingsPageCategory, ColorsSettingsPageCategory>(Lifestyle.Transient);
 			
 			// register action metadata
+#endif
 			container.RegisterAll<IActionMetaData>(typeof(EditorModule).Assembly);
 			container.RegisterAll<ISettingsPageCategoryMetadata>(typeof(EditorModule).Assembly);
 
@@ -487,10 +743,15 @@ namespace Garletor.TranslationStudio.Editor
 			RegisterCommonClasses(container);
 
 			// register classes which should be public (e.g. plug-in service consumers)
+#if PUBLIC_API
 			container.Register<MideLix.API.Editor.IDocumentsRegistry, PublicDocumentsRegistry>(Lifestyle.Singleton);
 			// Both names come from aliases at the top of the file. They bind to the
 			// TranslationMemory namespace types, not to any other types of the same name.
+#endif
+#if TRANSLATION_MEMORY
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
+#endif
+#if TERMINOLOGY
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
 
 			// WPF implementation for GUI part of Terminology
@@ -506,6 +767,7 @@ namespace Garletor.TranslationStudio.Editor
 
 			// helpers
 			container.Register<IHitListTreeHelper, HitListTreeHelper>(Lifestyle.Singleton);
+#endif
 		}
 
 		/// <summary>
@@ -526,7 +788,9 @@ namespace Garletor.TranslationStudio.Editor
 		/// <param name="pluginContainer">Container and container of marked classes to modify</param>
 		public void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer)
 		{
+#if PUBLIC_API
 			((MideLix.API.IContainer)pluginContainer).Register<MideLix.API.Editor.IDocumentsRegistry>(() => internalContainer.GetInstance<MideLix.API.Editor.IDocumentsRegistry>(), MideLix.API.Lifestyle.Singleton);
+#endif
 		}
 
 		#endregion

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using Garletor.Core.PluginFramework.Util;
 using Garletor.Desktop.Platform;
+using Garletor.TranslationStudio.Api.Editor;
 
 namespace Garletor.TranslationStudio.Editor
 {
@@ -32,5 +33,20 @@ namespace Garletor.TranslationStudio.Editor
 		/// </summary>
 		/// <param name="viewPart">The view part to flash.</param>
 		void FlashViewPart(IViewPart viewPart);
+
+		/// <summary>
+		/// Shows an open document's view part in the centre of the view.
+		/// </summary>
+		void AddDocumentViewPart(IDocumentViewPart documentViewPart);
+
+		/// <summary>
+		/// Takes a closed document's view part out of the view.
+		/// </summary>
+		void RemoveDocumentViewPart(IDocumentViewPart documentViewPart);
+
+		/// <summary>
+		/// The view part that is active in the view.
+		/// </summary>
+		new IViewPart ActiveViewPart { get; set; }
 	}
 }

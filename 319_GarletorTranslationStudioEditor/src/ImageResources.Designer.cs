@@ -1034,6 +1034,13 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static System.Drawing.Icon LeftToRight {
+            get {
+                object obj = ResourceManager.GetObject("LeftToRight", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         public static System.Drawing.Icon RightToLeft {
             get {
                 object obj = ResourceManager.GetObject("RightToLeft", resourceCulture);

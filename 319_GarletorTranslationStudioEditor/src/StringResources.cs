@@ -1253,5 +1253,59 @@ namespace Garletor.TranslationStudio.Editor {
                 return ResourceManager.GetString("TrackChangesShowOriginal_Name", resourceCulture);
             }
         }
+        
+        /// <summary>
+        /// Asks whether to save a document's changes before it closes; {0} is the document's name.
+        /// </summary>
+        public static string EditorService_SaveChangesPrompt {
+            get {
+                return ResourceManager.GetString("EditorService_SaveChangesPrompt", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The quick tag that starts left-to-right embedding (LRE).
+        /// </summary>
+        public static string QuickTagStartLeftToRightEmbeddingAction_Name {
+            get {
+                return ResourceManager.GetString("QuickTagStartLeftToRightEmbeddingAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The quick tag that starts right-to-left embedding (RLE).
+        /// </summary>
+        public static string QuickTagStartRightToLeftEmbeddingAction_Name {
+            get {
+                return ResourceManager.GetString("QuickTagStartRightToLeftEmbeddingAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The quick tag that starts a left-to-right override (LRO).
+        /// </summary>
+        public static string QuickTagStartLeftToRightOverrideAction_Name {
+            get {
+                return ResourceManager.GetString("QuickTagStartLeftToRightOverrideAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The quick tag that starts a right-to-left override (RLO).
+        /// </summary>
+        public static string QuickTagStartRightToLeftOverrideAction_Name {
+            get {
+                return ResourceManager.GetString("QuickTagStartRightToLeftOverrideAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        /// The quick tag that ends the last embedding or override (PDF).
+        /// </summary>
+        public static string QuickTagPopDirectionalFormattingAction_Name {
+            get {
+                return ResourceManager.GetString("QuickTagPopDirectionalFormattingAction_Name", resourceCulture);
+            }
+        }
     }
 }

@@ -16,6 +16,8 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter
             // The controller is registered as a disposable singleton, so every panel lookup shares
             // one instance and the container disposes it on shutdown.
             container.AppendDisposableCollection<IViewPart, DisplayFilterController>(Lifestyle.Singleton);
+            // The view part registry asks the container for the metadata's view part type: it gets that singleton too.
+            container.RegisterDisposable<DisplayFilterController, DisplayFilterController>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, DisplayFilterViewPartMetadata>();
             // Each action metadata is appended to the collection rather than replacing it, so all
             // four toolbar actions are registered together.

@@ -39,15 +39,11 @@ using Garletor.TranslationStudio.Application.Connectivity;
 #endif
 using Garletor.TranslationStudio.AutoCorrect;
 using Garletor.TranslationStudio.Common;
-#if EDITOR // 319, the editor
 using Garletor.TranslationStudio.Editor;
-#endif
 using Garletor.TranslationStudio.LanguageCloud;
 using Garletor.TranslationStudio.ProjectManagement;
 using Garletor.TranslationStudio.ProjectServerPlugin;
-#if ADVANCED_DISPLAY_FILTER // 322, whose controller, view part and actions are in no part
 using Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter;
-#endif
 using Garletor.TranslationStudio.Secure;
 using Garletor.TranslationStudio.Terminology;
 using Garletor.TranslationStudio.Plugins.AnyTM;
@@ -64,7 +60,7 @@ using Garletor.TranslationStudioAutomation.IntegrationApi;
 #if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 using MideLix.TellMe.Discovery;
 #endif
-#if PROJECT_MANAGEMENT_UI // 025 (MideLix.ProjectManagement.UI), not built: its module comes with it
+#if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 using MideLix.ProjectManagement.UI;
 #endif
 #if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
@@ -93,15 +89,13 @@ namespace Garletor.TranslationStudio.Application.DI
 			new TranslationStudioCommonModule(),
 			new ProjectServerModule(),
 			new UIModule(),
-#if EDITOR // 319, the editor
 			new EditorModule(),
-#endif
 			new RalbeTiaModule(),
 			new ProjectManagementModule(),
 #if INTEGRATION_API // 329, the integration API
 			new StudioAutomationIntegrationAPIModule(),
 #endif
-#if PROJECT_MANAGEMENT_UI // 025 (MideLix.ProjectManagement.UI), not built: its module comes with it
+#if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 			new ProjectManagementUIModule(),
 #endif
 			new PackagingModule(),
@@ -119,9 +113,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			new AppStoreIntegrationModule(),
 			new XmlReportingModule(),
 			new AnyTMModule(),
-#if ADVANCED_DISPLAY_FILTER // 322, whose controller, view part and actions are in no part
 			new AdvancedDisplayFilterModule(),
-#endif
 			new SecureModule(),
 #if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 			new TellMeDiscoveryModule(),

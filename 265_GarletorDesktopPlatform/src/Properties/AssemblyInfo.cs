@@ -21,3 +21,5 @@ using System.Runtime.CompilerServices;
 
 // The alignment editor checks its jobs' arguments with the platform's argument checks.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.AlignmentEditor")]
+// So does the editor (its recent documents preference).
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.Editor")]

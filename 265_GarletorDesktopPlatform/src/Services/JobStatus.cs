@@ -1,7 +1,8 @@
 namespace Garletor.Desktop.Platform.Services
 {
     /// <summary>
-    /// Where a job stands. A new job is Queued (the first value): the job service runs queued jobs.
+    /// Where a job stands. A new job is Queued (the first value): the job service runs queued jobs. A job ends
+    /// Completed, Cancelled or Failed; Complete and Canceled are the same values under the names some callers use.
     /// </summary>
     public enum JobStatus
     {
@@ -15,11 +16,11 @@ namespace Garletor.Desktop.Platform.Services
         Progressing,
         Cancelling,
         Cancelled,
-        Canceled,
+        Canceled = Cancelled,
         CompletedCancel,
         Aborted,
         Completed,
-        Complete,
+        Complete = Completed,
         Succeeded,
         Success,
         ExecutedSuccessfully,

@@ -143,14 +143,14 @@ namespace Garletor.TranslationStudio.Editor.Shared
                 get { return _provider.Id; }
             }
 
-            public bool SupportsViewPart(IViewPartReference viewPartReference)
+            public bool SupportsViewPart(IViewPart viewPart)
             {
                 // Non-document view parts never get these command bars.
-                if (!(viewPartReference.ViewPart is IDocumentViewPart))
+                if (!(viewPart is IDocumentViewPart))
                 {
                     return false;
                 }
-                IDocumentViewPart documentView = (IDocumentViewPart) viewPartReference.ViewPart;
+                IDocumentViewPart documentView = (IDocumentViewPart) viewPart;
                 // Command bars apply only when the provider supports the document and the
                 // document's active view is this provider; IsInitialized is checked before
                 // Provider.Id is read.

@@ -25,6 +25,11 @@ namespace Garletor.TranslationStudio.Editor.Shared
             }
         }
 
+        /// <summary>
+        /// The editor view the document view part goes in.
+        /// </summary>
+        public IEditorView EditorView => _editorView;
+
         public void AddDocumentViewPart(IDocumentViewPart documentViewPart)
         {
             if (!_isClosed)

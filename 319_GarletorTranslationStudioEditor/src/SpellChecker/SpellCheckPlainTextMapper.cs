@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
 namespace Garletor.TranslationStudio.Editor.SpellChecker
@@ -14,7 +15,7 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
     /// </summary>
     public class SpellCheckPlainTextMapper
     {
-        private SpellCheckPlainTextMapperVisitor _visitor;
+        private PlainTextMapperVisitor _visitor;
 
         /// <summary>
         /// Constructor.
@@ -53,7 +54,7 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
         /// <param name="container">The container to be mapped.</param>
         public void BuildMappings(IAbstractContainerNode container)
         {
-            _visitor = new SpellCheckPlainTextMapperVisitor();
+            _visitor = new PlainTextMapperVisitor();
             RecurseFrameworkNodeVisitor(container);            
         }
 

@@ -9,6 +9,7 @@ using Garletor.Desktop.Platform.InternalUI;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Statistics;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
 {

@@ -3,6 +3,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.TranslationStudio.Api.Editor;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
 {

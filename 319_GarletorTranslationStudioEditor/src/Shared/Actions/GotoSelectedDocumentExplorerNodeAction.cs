@@ -2,6 +2,7 @@ using System;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.TranslationStudio.Editor.Shared.Actions
 {

@@ -8,6 +8,7 @@ using Garletor.TranslationStudio.Common.RetargetableActions;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.ActionHandlers
 {

@@ -1,6 +1,5 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using Garletor.TranslationStudio.Api.Editor;
 using System;
 using System.Collections.Generic;

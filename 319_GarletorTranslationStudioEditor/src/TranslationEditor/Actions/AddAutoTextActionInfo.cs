@@ -3,10 +3,8 @@ using System.Drawing;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using Garletor.TranslationStudio.AutoCorrect.Api;
 using Garletor.TranslationStudio.Common.Editing;
-using Garletor.TranslationStudio.Common.Properties;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
-using Garletor.TranslationStudio.Common.Editing.QuickTags;
-using Garletor.TranslationStudio.Common.Properties;
-using Garletor.TranslationStudio.UI;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {

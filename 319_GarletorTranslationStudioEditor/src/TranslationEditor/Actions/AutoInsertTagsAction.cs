@@ -9,6 +9,7 @@ using Garletor.Desktop.Logger;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Editor.Conditions;

@@ -1,6 +1,5 @@
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
 using DesktopEditorContentRange = Garletor.DesktopEditor.EditorApi.ContentRange;

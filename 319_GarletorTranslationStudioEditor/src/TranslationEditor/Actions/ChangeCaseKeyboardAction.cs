@@ -4,7 +4,6 @@ using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Api.Editor;
 using DesktopEditorContentRange = Garletor.DesktopEditor.EditorApi.ContentRange;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.Platform.Interfaces.CommandBars.Interfaces.Internal;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -41,13 +41,13 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
     class ConfirmAndMoveToNextSegmentAction : AbstractConfirmSegmentAction
     {
         /// <summary>
-        /// Confirmation and navigation live in the base class; SegmentNavigationFilter.Unconfirmed
+        /// Confirmation and navigation live in the base class; SegmentNavigationFilter.NextSegment
         /// sets which segment is reached next.
         /// </summary>
         public ConfirmAndMoveToNextSegmentAction(IActiveSegmentCondition condition,
                                                  IEditorPreferences editorPreferences,
                                                  ILogger<ConfirmAndMoveToNextSegmentAction> log)
-            : base(condition, editorPreferences, SegmentNavigationFilter.Unconfirmed, log)
+            : base(condition, editorPreferences, SegmentNavigationFilter.NextSegment, log)
         {
             Style = ActionStyle.TextOnly;
         }

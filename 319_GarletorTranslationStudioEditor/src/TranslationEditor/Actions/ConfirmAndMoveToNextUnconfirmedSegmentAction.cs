@@ -43,12 +43,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         private readonly IActiveSegmentCondition _condition;
 
         /// <summary>
-        /// Passes SegmentNavigationFilter.Translated to the base class, despite the class name.
+        /// Passes SegmentNavigationFilter.NextUnconfirmedSegment to the base class.
         /// </summary>
         public ConfirmAndMoveToNextUnconfirmedSegmentAction(IActiveSegmentCondition condition,
                                                             IEditorPreferences editorPreferences,
                                                             ILogger<ConfirmAndMoveToNextUnconfirmedSegmentAction> log)
-            : base(condition, editorPreferences, SegmentNavigationFilter.Translated, log)
+            : base(condition, editorPreferences, SegmentNavigationFilter.NextUnconfirmedSegment, log)
         {
             Style = ActionStyle.TextOnly;
             // The condition is kept so the icon and tooltip can follow the confirmation level of

@@ -41,12 +41,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
     class ConfirmAndRemainOnTheCurrentSegmentAction : AbstractConfirmSegmentAction
     {
         /// <summary>
-        /// SegmentNavigationFilter.All is passed to the shared base class; staying on the segment
+        /// SegmentNavigationFilter.RemainOnCurrentSegment is passed to the shared base class; staying on the segment
         /// depends on how the base handles this filter.
         /// </summary>
         public ConfirmAndRemainOnTheCurrentSegmentAction(IActiveSegmentCondition condition,
                                                          IEditorPreferences editorPreferences,
                                                          ILogger<ConfirmAndRemainOnTheCurrentSegmentAction> log)
-            : base(condition, editorPreferences, SegmentNavigationFilter.All, log) {}
+            : base(condition, editorPreferences, SegmentNavigationFilter.RemainOnCurrentSegment, log) {}
     }
 }

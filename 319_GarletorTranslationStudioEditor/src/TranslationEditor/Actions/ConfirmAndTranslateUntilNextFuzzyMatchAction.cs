@@ -41,12 +41,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
     class ConfirmAndTranslateUntilNextFuzzyMatchAction : AbstractConfirmSegmentAction
     {
         /// <summary>
-        /// SegmentNavigationFilter.NextFuzzyMatch makes the base class stop at the next fuzzy
+        /// SegmentNavigationFilter.NextTranslateToFuzzySegment makes the base class stop at the next fuzzy
         /// match.
         /// </summary>
         public ConfirmAndTranslateUntilNextFuzzyMatchAction(IActiveSegmentCondition condition,
                                                             IEditorPreferences editorPreferences,
                                                             ILogger<ConfirmAndTranslateUntilNextFuzzyMatchAction> log)
-            : base(condition, editorPreferences, SegmentNavigationFilter.NextFuzzyMatch, log) {}
+            : base(condition, editorPreferences, SegmentNavigationFilter.NextTranslateToFuzzySegment, log) {}
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.TranslationStudio.Editor.TranslationEditor.Properties;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {

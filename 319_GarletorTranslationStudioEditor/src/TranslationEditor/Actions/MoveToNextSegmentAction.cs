@@ -57,7 +57,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         public override void Execute()
         {
             // Uses no navigation filter, so every following segment counts as a target.
-            _condition.ActiveView.MoveToNextSegment(SegmentNavigationFilter.None);
+            _condition.ActiveView.MoveToNextSegment(SegmentNavigationFilter.NextSegment);
         }
     }
 }

@@ -6,6 +6,7 @@ using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Editor.Comments;
 using Garletor.TranslationStudio.Editor.ExtensionMethods;
 using Garletor.TranslationStudio.Api.Editor;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.PluginManagement;
-using Garletor.TranslationStudio.Editor.Properties;
 using IconUtil = Garletor.Platform.UI.IconUtil;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense

@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagAc
 
 		private IQuickTag _quickTag;
 
-		protected AbstractQuickTagAction(IActiveSegmentCondition condition, IActiveQuickTagsHandler handler, QuickTagDefaultId id, int idx)
+		protected AbstractQuickTagAction(IActiveSegmentCondition condition, IActiveQuickTagsHandler handler, QuickTagDefaultId id, int idx = 0)
 		{
 			Style = Garletor.Platform.Interfaces.CommandBars.ActionStyle.Default;
 			_condition = condition;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.TranslationStudio.Editor.ExtensionMethods;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

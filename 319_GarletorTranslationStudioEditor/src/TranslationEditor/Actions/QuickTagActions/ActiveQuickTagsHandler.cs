@@ -6,7 +6,6 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.Editor;
-using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions.StaticQuickTagIcon;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

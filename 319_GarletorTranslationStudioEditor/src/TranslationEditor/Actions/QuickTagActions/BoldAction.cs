@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
-using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions.StaticQuickTagIcon;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

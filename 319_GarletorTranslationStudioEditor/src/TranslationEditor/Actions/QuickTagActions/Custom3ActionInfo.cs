@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
 
-using ImageResources = Garletor.TranslationStudio.Editor.Properties.Resources;
-using StringResources = Garletor.TranslationStudio.Editor.Properties.StringResources;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
-using ImageResources = Garletor.TranslationStudio.Editor.Properties.Resources;
-using StringResources = Garletor.TranslationStudio.Editor.Properties.StringResources;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

@@ -5,8 +5,6 @@ using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions;
 
-using ImageResources = Garletor.TranslationStudio.Editor.Properties.Resources;
-using StringResources = Garletor.TranslationStudio.Editor.Properties.StringResources;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

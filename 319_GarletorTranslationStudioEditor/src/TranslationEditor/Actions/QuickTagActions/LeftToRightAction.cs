@@ -6,6 +6,7 @@ using Garletor.TranslationStudio.Api.Editor;
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Core.Globalization;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

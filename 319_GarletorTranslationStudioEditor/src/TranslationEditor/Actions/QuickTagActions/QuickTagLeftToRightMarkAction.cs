@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 using System.Windows.Forms;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions
 {

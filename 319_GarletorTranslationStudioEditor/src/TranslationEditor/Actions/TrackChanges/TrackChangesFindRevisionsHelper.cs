@@ -4,7 +4,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
     using Garletor.Desktop.Platform.Services;
     using Garletor.Desktop.Platform.Studio.BilingualProcessing.Visitor;
     using Garletor.DesktopEditor.EditorApi;
-    using Garletor.DesktopEditor.EditorModel;
     using Garletor.TranslationStudio.Api.Editor;
     using Garletor.TranslationStudio.Editor.Util;
     using System;

@@ -6,6 +6,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Api.Editor;
 using System;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChanges

@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using Microsoft.Extensions.Logging;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.Shared;
+
+namespace Garletor.TranslationStudio.Editor
+{
+    /// <summary>
+    /// The editor view of the main window: the open documents' view parts in its centre, the editor's windows (the
+    /// translation results, comments, messages …) docked around them.
+    /// </summary>
+    public class EditorView : AbstractDockingView, IEditorView
+    {
+        public const string EditorViewId = "EditorView";
+
+        private readonly Dictionary<IDocumentViewPart, DocumentViewPartReference> _documentViewParts = new Dictionary<IDocumentViewPart, DocumentViewPartReference>();
+        private IViewPartReference _viewPartToActivate;
+
+        public EditorView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator)
+            : base(loggerFactory, studioWindow, eventAggregator)
+        {
+        }
+
+        public override string Id => EditorViewId;
+
+        public override string Name => PluginResources.EditorService_Name;
+
+        public override string Description => PluginResources.EditorService_Description;
+
+        public override Icon Icon => ImageResources.EditorView_Icon;
+
+        #region Document view parts
+
+        public void AddDocumentViewPart(IDocumentViewPart documentViewPart)
+        {
+            var reference = new DocumentViewPartReference(documentViewPart);
+            _documentViewParts[documentViewPart] = reference;
+            AddViewPart(reference);
+        }
+
+        public void RemoveDocumentViewPart(IDocumentViewPart documentViewPart)
+        {
+            if (_documentViewParts.TryGetValue(documentViewPart, out var reference))
+            {
+                _documentViewParts.Remove(documentViewPart);
+                if (ReferenceEquals(_viewPartToActivate, reference))
+                {
+                    _viewPartToActivate = null;
+                }
+                RemoveViewPart(reference);
+                reference.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The active view part. One activated before the view's control is made becomes active when it is.
+        /// </summary>
+        IViewPart IEditorView.ActiveViewPart
+        {
+            get => (_viewPartToActivate ?? ActiveViewPart)?.ViewPart;
+            set
+            {
+                var reference = ReferenceOf(value);
+                if (reference == null)
+                {
+                    return;
+                }
+                if (IsControlCreated)
+                {
+                    ActiveViewPart = reference;
+                }
+                else
+                {
+                    _viewPartToActivate = reference;
+                }
+            }
+        }
+
+        private IViewPartReference ReferenceOf(IViewPart viewPart)
+        {
+            if (viewPart == null)
+            {
+                return null;
+            }
+            if (viewPart is IDocumentViewPart documentViewPart && _documentViewParts.TryGetValue(documentViewPart, out var reference))
+            {
+                return reference;
+            }
+            return ViewParts.FirstOrDefault(candidate => candidate.IsInitialized && ReferenceEquals(candidate.ViewPart, viewPart));
+        }
+
+        private bool IsControlCreated { get; set; }
+
+        protected override void OnInitControl()
+        {
+            base.OnInitControl();
+            IsControlCreated = true;
+            if (_viewPartToActivate != null)
+            {
+                var reference = _viewPartToActivate;
+                _viewPartToActivate = null;
+                ActiveViewPart = reference;
+            }
+        }
+
+        #endregion
+
+        #region Flashing and showing view parts
+
+        public bool CanShowViewPartWithoutHidingAnotherViewPart(IViewPart viewPartToShow, IViewPart viewPartThatCannotBeHidden)
+        {
+            var toShow = ReferenceOf(viewPartToShow);
+            var toKeep = ReferenceOf(viewPartThatCannotBeHidden);
+            return toShow != null && toKeep != null && CanShowViewPartWithoutHidingAnotherViewPart(toShow, toKeep);
+        }
+
+        public void FlashViewPart(IViewPart viewPart)
+        {
+            var reference = ReferenceOf(viewPart);
+            if (reference != null && viewPart.IsVisible)
+            {
+                FlashViewPart(reference);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,700 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Extensions.Logging;
+using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Implementation;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.Formatting;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.TranslationStudio.Api;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Common.Editing;
+using Garletor.TranslationStudio.Editor.SpellChecker;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor
+{
+    /// <summary>
+    /// The side-by-side view of a translatable document: its source and target in the side-by-side editor, one row
+    /// for each segment pair. It tracks the active segment (the target segment that holds the caret), moves between
+    /// segments, confirms them, and marks the spelling errors the document's on-the-fly spell checker finds. The view
+    /// is its own reference in the document's view collection.
+    /// </summary>
+    public class SideBySideDocumentEditingView : AbstractTranslatableDocumentView, ISideBySideDocumentEditingView, IDocumentViewReference
+    {
+        public const string ViewId = "SideBySideDocumentEditingView";
+
+        private readonly TranslatableDocument _document;
+        private readonly IEditorPreferences _editorPreferences;
+        private readonly ILogger _log;
+        private readonly SpellingErrorSegmentTextMarks _spellingErrorMarks = new SpellingErrorSegmentTextMarks();
+        private SideBySideEditControlBase _sideBySideEditor;
+        private ISegmentContainerNode _activeTargetSegment;
+        private bool _isInitialized;
+        private bool _autoScrollSource = true;
+        private IEditorTranslationResults _activeSegmentTranslationResults;
+
+        public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
+        {
+            _document = document;
+            _editorPreferences = editorPreferences;
+            _log = loggerFactory?.CreateLogger<SideBySideDocumentEditingView>();
+        }
+
+        #region Events
+
+        public event EventHandler ActiveSegmentChanged;
+        public event DocumentEditingViewEventHandler SelectionChanged;
+        public event DocumentEditingViewEventHandler ActiveOutlineNodeChanged;
+        public event EventHandler<RowChangedEventArgs> SelectedRowChanged;
+        public event EventHandler<EventArgs> AllSelectedRowsCleared;
+
+        /// <summary>
+        /// A segment was confirmed in the view.
+        /// </summary>
+        public event EventHandler ActiveSegmentConfirmed;
+
+        /// <summary>
+        /// Editing of the source was turned on or off.
+        /// </summary>
+        public event EventHandler SourceEditingToggled;
+
+        #endregion
+
+        #region IDocumentViewReference Members
+
+        public string Id => ViewId;
+
+        public string Name => PluginResources.EditorService_Name;
+
+        public string Description => PluginResources.EditorService_Description;
+
+        public bool IsInitialized => _isInitialized;
+
+        public IDocumentView DocumentView => this;
+
+        /// <summary>
+        /// The side-by-side view is the editor's own, made by the document rather than by a plug-in's provider.
+        /// </summary>
+        public IDocumentViewProvider Provider { get; } = new SideBySideDocumentEditingViewProvider();
+
+        #endregion
+
+        #region The document and its editor
+
+        public ITranslatableDocument Document => _document;
+
+        /// <summary>
+        /// The document's undo history, which the editor's undo and redo act on.
+        /// </summary>
+        public TranslatableDocument DocumentImpl => _document;
+
+        /// <summary>
+        /// The side-by-side editor; null until the view's control is made.
+        /// </summary>
+        public SideBySideEditControlBase SideBySideEditor => _sideBySideEditor;
+
+        ISideBySideEditor ISideBySideDocumentEditingView.SideBySideEditor => _sideBySideEditor;
+
+        public IFrameworkEditControl SourceEditControl => _sideBySideEditor?.Source;
+
+        public IFrameworkEditControl TargetEditControl => _sideBySideEditor?.Target;
+
+        /// <summary>
+        /// The target side of the document.
+        /// </summary>
+        public IFrameworkDocument TargetDocument => _document.NativeBilingualDocument?.Target;
+
+        /// <summary>
+        /// The target side's selection as a range; null without an editor.
+        /// </summary>
+        public ContentRange ActiveTargetRange
+        {
+            get
+            {
+                var selection = TargetEditControl?.Selection;
+                return selection != null && selection.IsValid ? new ContentRange(selection) : null;
+            }
+        }
+
+        /// <summary>
+        /// While on, the source side scrolls with the target's active segment.
+        /// </summary>
+        public bool AutoScrollSource
+        {
+            get => _autoScrollSource;
+            set => _autoScrollSource = value;
+        }
+
+        /// <summary>
+        /// While on, the tags of the target segments can't be deleted or moved.
+        /// </summary>
+        public bool EnableTagProtection
+        {
+            get => _editorPreferences != null && _editorPreferences.EnableTagProtection;
+            set
+            {
+                if (_editorPreferences != null)
+                {
+                    _editorPreferences.EnableTagProtection = value;
+                }
+            }
+        }
+
+        #endregion
+
+        #region Initialization and the control
+
+        protected override void OnInit(ISettingsGroup settings)
+        {
+            base.OnInit(settings);
+            _isInitialized = true;
+        }
+
+        /// <summary>
+        /// Makes the side-by-side editor and shows the document in it; a document still loading is shown once it
+        /// has loaded.
+        /// </summary>
+        public override Control CreateControl()
+        {
+            var languageFonts = _editorPreferences?.LanguageFontSettings?.LanguageFonts ?? new Dictionary<string, FontName>();
+            _sideBySideEditor = new SideBySideEditControlBase(languageFonts, _editorPreferences) { Dock = DockStyle.Fill, AutomationId = "SideBySideEditor" };
+            _sideBySideEditor.Target.ActiveRowChanged += Target_ActiveRowChanged;
+            _sideBySideEditor.Target.SelectionChanged += EditControl_SelectionChanged;
+            _sideBySideEditor.Source.SelectionChanged += EditControl_SelectionChanged;
+            _document.SegmentSpellingChecked += Document_SegmentSpellingChecked;
+            if (_document.NativeBilingualDocument != null)
+            {
+                ShowDocument();
+            }
+            else
+            {
+                _document.Loaded += Document_Loaded;
+            }
+            return _sideBySideEditor;
+        }
+
+        private void Document_Loaded(Api.Editor.IDocument document)
+        {
+            _document.Loaded -= Document_Loaded;
+            ShowDocument();
+        }
+
+        private void ShowDocument()
+        {
+            _sideBySideEditor.SetDocument(_document.NativeBilingualDocument, false);
+            UpdateActiveSegment();
+        }
+
+        public override void OnActivate()
+        {
+            base.OnActivate();
+            _document.ContinueOnTheFlySpellChecking();
+        }
+
+        public override bool OnDeactivate()
+        {
+            _document.PauseOnTheFlySpellChecking();
+            return base.OnDeactivate();
+        }
+
+        public override void Refresh()
+        {
+            _sideBySideEditor?.Redraw();
+        }
+
+        public void Focus()
+        {
+            TargetEditControl?.Control.Focus();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _document.Loaded -= Document_Loaded;
+                _document.SegmentSpellingChecked -= Document_SegmentSpellingChecked;
+                if (_sideBySideEditor != null)
+                {
+                    _sideBySideEditor.Target.ActiveRowChanged -= Target_ActiveRowChanged;
+                    _sideBySideEditor.Target.SelectionChanged -= EditControl_SelectionChanged;
+                    _sideBySideEditor.Source.SelectionChanged -= EditControl_SelectionChanged;
+                    _sideBySideEditor.Dispose();
+                    _sideBySideEditor = null;
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+
+        #region The active segment
+
+        public bool HasActiveSegment => _activeTargetSegment != null;
+
+        /// <summary>
+        /// The target segment of the active row; null when the caret is in no segment.
+        /// </summary>
+        public ISegmentContainerNode ActiveTargetSegment => _activeTargetSegment;
+
+        /// <summary>
+        /// The source segment of the active segment pair.
+        /// </summary>
+        public ISegmentContainerNode ActiveSourceSegment => _activeTargetSegment == null ? null : SourceSegmentOf(_activeTargetSegment);
+
+        /// <summary>
+        /// The translation results of the active segment, as the translation memory window last looked them up.
+        /// </summary>
+        public IEditorTranslationResults ActiveSegmentTranslationResults
+        {
+            get => _activeSegmentTranslationResults;
+            set => _activeSegmentTranslationResults = value;
+        }
+
+        private void Target_ActiveRowChanged(object sender, ActiveRowChangedEventArgs e)
+        {
+            UpdateActiveSegment();
+        }
+
+        private void UpdateActiveSegment()
+        {
+            var row = _sideBySideEditor?.Target.ActiveRow;
+            var segment = row != null && row.IsSegment ? row.SegmentContainer : null;
+            if (ReferenceEquals(segment, _activeTargetSegment))
+            {
+                return;
+            }
+            _activeTargetSegment = segment;
+            _activeSegmentTranslationResults = null;
+            if (_autoScrollSource && _sideBySideEditor != null)
+            {
+                _sideBySideEditor.ScrollSourceToTargetSelection();
+            }
+            ActiveSegmentChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        private ISegmentContainerNode SourceSegmentOf(ISegmentContainerNode targetSegment)
+        {
+            var paragraphUnit = targetSegment.Segment.ParentParagraphUnit;
+            return _document.NativeBilingualDocument?.Source.GetSegment(paragraphUnit.Properties.ParagraphUnitId, targetSegment.Segment.Properties.Id);
+        }
+
+        /// <summary>
+        /// Puts the caret at the start of the target segment (or selects the segment) and makes it the active one.
+        /// </summary>
+        public void ActivateSegment(ISegmentContainerNode targetSegment, bool focusTarget, bool selectSegment)
+        {
+            var target = _sideBySideEditor?.Target;
+            if (target == null || targetSegment == null)
+            {
+                return;
+            }
+            var row = target.Rows.FirstOrDefault(candidate => candidate.IsSegment && ReferenceEquals(candidate.SegmentContainer, targetSegment));
+            if (row == null)
+            {
+                return;
+            }
+            if (selectSegment)
+            {
+                target.SelectRow(row);
+            }
+            target.ActiveRow = row;
+            target.ScrollIntoView(row);
+            if (focusTarget)
+            {
+                target.Control.Focus();
+            }
+            UpdateActiveSegment();
+        }
+
+        public bool GoToSegmentNumber(string paragraphUnitId, string segmentId, bool focusTarget, bool selectSegment)
+        {
+            var segment = TargetDocument?.GetSegment(new ParagraphUnitId(paragraphUnitId), new SegmentId(segmentId));
+            if (segment == null)
+            {
+                return false;
+            }
+            ActivateSegment(segment, focusTarget, selectSegment);
+            return ReferenceEquals(_activeTargetSegment, segment);
+        }
+
+        /// <summary>
+        /// Moves to the first segment after the active one that the filter takes: the next segment, the next
+        /// unconfirmed one, the next one that needs translating from a fuzzy match, or none (the active segment
+        /// stays). Returns whether the active segment changed.
+        /// </summary>
+        public bool MoveToNextSegment(SegmentNavigationFilter filter)
+        {
+            if (filter == SegmentNavigationFilter.RemainOnCurrentSegment)
+            {
+                return false;
+            }
+            var segment = _activeTargetSegment == null ? FilterFrameworkUtilities.FindFirstSegmentContainerNode(TargetDocument.RootContainer)
+                                                       : FilterFrameworkUtilities.FindNextSegmentContainerNode(_activeTargetSegment);
+            while (segment != null && !IsNavigationTarget(segment, filter))
+            {
+                segment = FilterFrameworkUtilities.FindNextSegmentContainerNode(segment);
+            }
+            if (segment == null)
+            {
+                return false;
+            }
+            ActivateSegment(segment, true, false);
+            return true;
+        }
+
+        /// <summary>
+        /// Moves to the segment before the active one. Returns whether the active segment changed.
+        /// </summary>
+        public bool MoveToPreviousSegment()
+        {
+            if (_activeTargetSegment == null)
+            {
+                return false;
+            }
+            var segment = FilterFrameworkUtilities.FindPreviousSegmentContainerNode(_activeTargetSegment);
+            if (segment == null)
+            {
+                return false;
+            }
+            ActivateSegment(segment, true, false);
+            return true;
+        }
+
+        private bool IsNavigationTarget(ISegmentContainerNode segment, SegmentNavigationFilter filter)
+        {
+            var properties = segment.Segment.Properties;
+            switch (filter)
+            {
+                case SegmentNavigationFilter.NextUnconfirmedSegment:
+                    return !IsConfirmed(properties.ConfirmationLevel);
+                case SegmentNavigationFilter.NextTranslateToFuzzySegment:
+                    // Translating until the next fuzzy match stops at a segment that is neither confirmed nor a
+                    // perfect match.
+                    var origin = properties.TranslationOrigin;
+                    return !IsConfirmed(properties.ConfirmationLevel) && (origin == null || origin.MatchPercent < 100);
+                default:
+                    return true;
+            }
+        }
+
+        private bool IsConfirmed(ConfirmationLevel level)
+        {
+            return level >= _document.Descriptor.ConfirmedConfirmationLevel;
+        }
+
+        /// <summary>
+        /// Sets the active segment pair's confirmation level as one edit (with the rest of its properties as they
+        /// are) and tells the view's listeners.
+        /// </summary>
+        public void ChangeActiveSegmentConfirmationLevel(ConfirmationLevel confirmationLevel)
+        {
+            var segment = _activeTargetSegment;
+            if (segment == null)
+            {
+                return;
+            }
+            var properties = (ISegmentPairProperties)segment.Segment.Properties.Clone();
+            properties.ConfirmationLevel = confirmationLevel;
+            _document.UpdateSegmentPairProperties(segment, properties);
+            if (confirmationLevel == _document.Descriptor.ConfirmedConfirmationLevel)
+            {
+                ActiveSegmentConfirmed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Goes to the first segment of the document.
+        /// </summary>
+        public void GoToHomeSegment()
+        {
+            var first = TargetDocument == null ? null : FilterFrameworkUtilities.FindFirstSegmentContainerNode(TargetDocument.RootContainer);
+            ActivateSegment(first, true, false);
+        }
+
+        public void ScrollSourceToTargetSelection()
+        {
+            _sideBySideEditor?.ScrollSourceToTargetSelection();
+        }
+
+        /// <summary>
+        /// Moves the focus to the other side, in the row level with the active one.
+        /// </summary>
+        public void ToggleSourceTargetFocus()
+        {
+            if (_sideBySideEditor == null)
+            {
+                return;
+            }
+            var focused = _sideBySideEditor.FocusedControl;
+            var other = ReferenceEquals(focused, SourceEditControl) ? TargetEditControl : SourceEditControl;
+            other.Control.Focus();
+        }
+
+        /// <summary>
+        /// While on, the active segment's source can be edited.
+        /// </summary>
+        public bool SourceEditingEnabled
+        {
+            get => _sideBySideEditor != null && _sideBySideEditor.SourceEditingEnabled;
+            set
+            {
+                if (_sideBySideEditor == null || _sideBySideEditor.SourceEditingEnabled == value)
+                {
+                    return;
+                }
+                _sideBySideEditor.SourceEditingEnabled = value;
+                SourceEditingToggled?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        #endregion
+
+        #region Rows
+
+        private IRowInfo FocusedRow => TargetEditControl?.ActiveRow;
+
+        /// <summary>
+        /// Makes the focused row the active one: the caret goes to its start.
+        /// </summary>
+        public void ActivateCurrentRow()
+        {
+            var row = FocusedRow;
+            if (row != null)
+            {
+                TargetEditControl.ActiveRow = row;
+                UpdateActiveSegment();
+            }
+        }
+
+        /// <summary>
+        /// Selects the focused row, or clears its selection when it is selected.
+        /// </summary>
+        public void ChangeFocusedRowSelection()
+        {
+            var row = FocusedRow;
+            if (row == null)
+            {
+                return;
+            }
+            if (row.Selected)
+            {
+                TargetEditControl.ClearRowSelection(row);
+            }
+            else
+            {
+                TargetEditControl.SelectRow(row);
+            }
+            SelectedRowChanged?.Invoke(this, new RowChangedEventArgs());
+        }
+
+        public void FocusNextRow()
+        {
+            MoveFocus(FocusedRow?.NextVisibleRow, false);
+        }
+
+        public void FocusPreviousRow()
+        {
+            MoveFocus(FocusedRow?.PreviousVisibleRow, false);
+        }
+
+        /// <summary>
+        /// Moves the focus to the next row, adding it to the selected rows.
+        /// </summary>
+        public void SelectNextRow()
+        {
+            MoveFocus(FocusedRow?.NextVisibleRow, true);
+        }
+
+        public void SelectPreviousRow()
+        {
+            MoveFocus(FocusedRow?.PreviousVisibleRow, true);
+        }
+
+        private void MoveFocus(IRowInfo row, bool select)
+        {
+            if (row == null)
+            {
+                return;
+            }
+            if (select)
+            {
+                var from = FocusedRow;
+                TargetEditControl.SelectRowRange(from, row);
+                SelectedRowChanged?.Invoke(this, new RowChangedEventArgs());
+            }
+            TargetEditControl.ActiveRow = row;
+            TargetEditControl.ScrollIntoView(row);
+            UpdateActiveSegment();
+        }
+
+        /// <summary>
+        /// Selects every row of the document.
+        /// </summary>
+        public void SelectAllSegments()
+        {
+            var rows = TargetEditControl?.Rows;
+            if (rows == null || rows.Count == 0)
+            {
+                return;
+            }
+            TargetEditControl.SelectRowRange(rows[0], rows[rows.Count - 1]);
+            SelectedRowChanged?.Invoke(this, new RowChangedEventArgs { IsRangeOperation = true });
+        }
+
+        /// <summary>
+        /// Clears the selection of every row.
+        /// </summary>
+        public void ClearSelectedRows()
+        {
+            TargetEditControl?.ClearAllRowSelections();
+            AllSelectedRowsCleared?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void ExtendSelectionToNextRow()
+        {
+            FocusedOrTarget?.ExtendSelectionToNextRow();
+        }
+
+        public void ExtendSelectionToPreviousRow()
+        {
+            FocusedOrTarget?.ExtendSelectionToPreviousRow();
+        }
+
+        public void DeleteToEndOfRow()
+        {
+            FocusedOrTarget?.DeleteToEndOfRow();
+        }
+
+        #endregion
+
+        #region Formatting and quick tags
+
+        /// <summary>
+        /// Removes the formatting from the target selection.
+        /// </summary>
+        public void ClearFormattingFromTargetSelection()
+        {
+            TargetEditControl?.RemoveFormattingFromSelection();
+        }
+
+        /// <summary>
+        /// Applies the quick tag (a tag pair round the selection, or a placeholder at the caret) in the target.
+        /// </summary>
+        public void ApplyQuickTagToTargetControl(Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTag quickTag)
+        {
+            if (quickTag == null || TargetEditControl == null)
+            {
+                return;
+            }
+            TargetEditControl.ApplyQuickTagToSelection(quickTag);
+        }
+
+        #endregion
+
+        #region Selection and the clipboard
+
+        private void EditControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SelectionChanged?.Invoke(this);
+        }
+
+        private IFrameworkEditControl FocusedOrTarget => (_sideBySideEditor?.FocusedControl as IFrameworkEditControl) ?? TargetEditControl;
+
+        public bool HasSelectedRows => TargetEditControl != null && TargetEditControl.Rows.Any(row => row.Selected);
+
+        public bool CanCut => FocusedOrTarget != null && !FocusedOrTarget.Selection.IsEmpty && !FocusedOrTarget.IsReadOnly;
+
+        public bool CanCopy => FocusedOrTarget != null && !FocusedOrTarget.Selection.IsEmpty;
+
+        public bool CanPaste => FocusedOrTarget != null && !FocusedOrTarget.IsReadOnly && Clipboard.ContainsText();
+
+        public void Cut()
+        {
+            (FocusedOrTarget as AbstractFrameworkEditControl)?.Cut();
+        }
+
+        public void Copy()
+        {
+            (FocusedOrTarget as AbstractFrameworkEditControl)?.Copy();
+        }
+
+        public void Paste()
+        {
+            (FocusedOrTarget as AbstractFrameworkEditControl)?.Paste();
+        }
+
+        /// <summary>
+        /// Selects the whole content of the caret's row on the side that has the focus.
+        /// </summary>
+        public void SelectAll()
+        {
+            (FocusedOrTarget as AbstractFrameworkEditControl)?.SelectAll();
+        }
+
+        public void LockSelection()
+        {
+            TargetEditControl?.LockSelection();
+        }
+
+        public void UnlockSelection()
+        {
+            TargetEditControl?.UnlockSelection();
+        }
+
+        /// <summary>
+        /// Whether the target selection lies in locked content.
+        /// </summary>
+        public bool IsSelectionLocked()
+        {
+            var range = ActiveTargetRange;
+            return range != null && TargetEditControl.IsLockedRange(range);
+        }
+
+        /// <summary>
+        /// The outline's node of the active segment: none while the document outline (its heading nodes) waits, as the
+        /// csproj says.
+        /// </summary>
+        public IDocumentOutlineNode ActiveOutlineNode => null;
+
+        #endregion
+
+        #region Spelling
+
+        /// <summary>
+        /// The spelling error marks on the target side, a list a segment.
+        /// </summary>
+        internal SpellingErrorSegmentTextMarks SpellingErrorMarks => _spellingErrorMarks;
+
+        private void Document_SegmentSpellingChecked(object sender, SegmentSpellingCheckedEventArgs e)
+        {
+            var target = _sideBySideEditor?.Target;
+            if (target == null)
+            {
+                return;
+            }
+            var oldMarks = _spellingErrorMarks.GetItems(e.Segment);
+            if (oldMarks != null)
+            {
+                foreach (var mark in oldMarks)
+                {
+                    target.RemoveTextMark(mark);
+                }
+                _spellingErrorMarks.ClearItems(e.Segment);
+            }
+            var color = target.EditControlDisplaySettings.SpellingUnderlineColor;
+            foreach (var error in e.SpellingErrors)
+            {
+                var mark = new TextMark(error.Range, TextMarkLayer.Foreground, new SquigglyLinePainter { Color = color });
+                _spellingErrorMarks.AddItem(e.Segment, mark);
+                target.AddTextMark(mark);
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using Garletor.DesktopEditor.EditorApi.Implementation;
+using Garletor.FileTypeSupport.Framework.Formatting;
+using Garletor.TranslationStudio.Api;
+using Garletor.TranslationStudio.Api.Editor;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor
+{
+    /// <summary>
+    /// The side-by-side editor set up from the user's editor preferences: the editor's display settings, the font
+    /// sizes of the standard source and target controls, the fonts chosen for each language and the tag display
+    /// mode. It follows later changes to the display settings.
+    /// </summary>
+    public class SideBySideEditControlBase : SideBySideEditor
+    {
+        private readonly IEditorPreferences _editorPreferences;
+        private readonly EditControlDisplaySettings _displaySettings;
+
+        public SideBySideEditControlBase(Dictionary<string, FontName> languageFonts, IEditorPreferences editorPreferences)
+            : base(DisplaySettingsOf(editorPreferences),
+                   FontSizeSettingsOf(editorPreferences, EditControlType.StandardSource),
+                   FontSizeSettingsOf(editorPreferences, EditControlType.StandardTarget),
+                   languageFonts)
+        {
+            _editorPreferences = editorPreferences;
+            _displaySettings = DisplaySettingsOf(editorPreferences);
+            if (_editorPreferences?.TranslatableDocumentEditorSettings != null)
+            {
+                TagDisplayMode = _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayMode.Value;
+            }
+            _displaySettings.SettingsUpdated += DisplaySettings_SettingsUpdated;
+        }
+
+        /// <summary>
+        /// The preferences the editor was set up from.
+        /// </summary>
+        public IEditorPreferences EditorPreferences => _editorPreferences;
+
+        private static EditControlDisplaySettings DisplaySettingsOf(IEditorPreferences editorPreferences)
+        {
+            return editorPreferences?.EditorDisplaySettings?.EditorEditControlDisplaySettings ?? new EditControlDisplaySettings();
+        }
+
+        private static EditControlFontSizeSettings FontSizeSettingsOf(IEditorPreferences editorPreferences, EditControlType editControlType)
+        {
+            return editorPreferences?.EditorDisplaySettings?.GetFontSizeSettings(editControlType) ?? new EditControlFontSizeSettings();
+        }
+
+        private void DisplaySettings_SettingsUpdated(object sender, EventArgs e)
+        {
+            Redraw();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _displaySettings.SettingsUpdated -= DisplaySettings_SettingsUpdated;
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,958 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Extensions.Logging;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Platform.Services;
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.SpellChecking.Api;
+using Garletor.TranslationStudio.Api.Common;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.SpellChecker;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor
+{
+    /// <summary>
+    /// A bilingual document open in the editor: the content of its files, read through the file type manager into
+    /// the editor's bilingual document and written back to the files when saved, its views (the side-by-side
+    /// editing view), its undo history and the on-the-fly spell checking of its target segments.
+    /// </summary>
+    public class TranslatableDocument : ITranslatableDocument, IEditableWithUndoBuffer, IDisposable
+    {
+        private readonly ILoggerFactory _loggerFactory;
+        private readonly ILogger _log;
+        private readonly ITranslatableDocumentDescriptor _descriptor;
+        private readonly IInternalEditor _editor;
+        private readonly IEditorService _editorService;
+        private readonly IEditorPreferences _editorPreferences;
+        private readonly ISpellCheckerProvider _spellCheckerProvider;
+        private readonly List<IDocumentViewReference> _views = new List<IDocumentViewReference>();
+        private IDocumentViewReference _activeView;
+        private IBilingualDocument _nativeBilingualDocument;
+        private OnTheFlySpellChecker _onTheFlySpellChecker;
+        private bool _isDirtyAtLastSave;
+
+        public TranslatableDocument(ITranslatableDocumentDescriptor descriptor, IInternalEditor editor, IEditorService editorService,
+            IEditorPreferences editorPreferences, ISpellCheckerProvider spellCheckerProvider, ILoggerFactory loggerFactory)
+        {
+            _descriptor = descriptor ?? throw new ArgumentNullException(nameof(descriptor));
+            _editor = editor;
+            _editorService = editorService;
+            _editorPreferences = editorPreferences;
+            _spellCheckerProvider = spellCheckerProvider;
+            _loggerFactory = loggerFactory;
+            _log = loggerFactory?.CreateLogger<TranslatableDocument>();
+            LoadStatus = JobStatus.None;
+
+            var editingView = new SideBySideDocumentEditingView(this, editorPreferences, loggerFactory);
+            _views.Add(editingView);
+            _activeView = editingView;
+        }
+
+        #region Events
+
+        public event DocumentEventHandler Loaded;
+        public event DocumentErrorEventHandler LoadFailed;
+        public event DocumentEventHandler LoadCancelled;
+        public event DocumentCancelEventHandler Saving;
+        public event DocumentEventHandler Saved;
+        public event DocumentErrorEventHandler SaveFailed;
+        public event DocumentCancelEventHandler Closing;
+        public event DocumentEventHandler Closed;
+        public event DocumentEventHandler TitleChanged;
+        public event DocumentEventHandler ContentChanged;
+        public event InternalDocumentViewCancelEventHandler ActiveViewChanging;
+        public event InternalDocumentEventHandler ActiveViewChanged;
+        public event DocumentWithUndoBufferEventHandler UndoBufferChanged;
+        public event DocumentEventHandler QuickTagsChanged;
+
+        /// <summary>
+        /// A segment's spelling was checked on the fly; raised on the thread the document was loaded on.
+        /// </summary>
+        public event EventHandler<SegmentSpellingCheckedEventArgs> SegmentSpellingChecked;
+
+        #endregion
+
+        #region Descriptor, title and state
+
+        public ITranslatableDocumentDescriptor Descriptor => _descriptor;
+
+        IDocumentDescriptor Api.Editor.IDocument.Descriptor => _descriptor;
+
+        public string Title => IsDirty ? _descriptor.Name + "*" : _descriptor.Name;
+
+        public string Description => _descriptor.Description;
+
+        public bool IsDirty => _nativeBilingualDocument != null && _nativeBilingualDocument.IsDirty;
+
+        public JobStatus LoadStatus { get; private set; }
+
+        public bool IsClosing { get; private set; }
+
+        public bool IsClosed { get; private set; }
+
+        public bool ClosedByUser { get; set; }
+
+        /// <summary>
+        /// The editor content; null until the document is loaded.
+        /// </summary>
+        public IBilingualDocument NativeBilingualDocument => _nativeBilingualDocument;
+
+        public IEditorTranslationProvider EditorTranslationProvider { get; set; }
+
+        /// <summary>
+        /// The file properties of the document's files, in their order.
+        /// </summary>
+        public IFileProperties[] FileProperties
+        {
+            get
+            {
+                if (_nativeBilingualDocument == null)
+                {
+                    return new IFileProperties[0];
+                }
+                return _nativeBilingualDocument.Target.RootContainer.OfType<IFileContainerNode>().Select(file => file.FileProperties).ToArray();
+            }
+        }
+
+        #endregion
+
+        #region Views
+
+        public IDocumentViewReference ActiveView
+        {
+            get => _activeView;
+            set
+            {
+                if (ReferenceEquals(_activeView, value))
+                {
+                    return;
+                }
+                if (value == null || !_views.Contains(value))
+                {
+                    throw new ArgumentException("The view is not one of the document's views.", nameof(value));
+                }
+                bool cancel = false;
+                ActiveViewChanging?.Invoke(this, value, ref cancel);
+                if (cancel)
+                {
+                    return;
+                }
+                _activeView = value;
+                ActiveViewChanged?.Invoke(this);
+            }
+        }
+
+        public DocumentViewCollection Views => new DocumentViewCollection(_views);
+
+        public IDocumentViewPart ViewPart { get; set; }
+
+        public IInternalEditor Editor => _editor;
+
+        /// <summary>
+        /// The side-by-side editing view of the document.
+        /// </summary>
+        public SideBySideDocumentEditingView EditingView => _views.OfType<SideBySideDocumentEditingView>().FirstOrDefault();
+
+        public IEditorService EditorService => _editorService;
+
+        #endregion
+
+        #region Loading
+
+        /// <summary>
+        /// Reads the document's files in a job: through the file type manager of the document's project, into a
+        /// new bilingual document the editor shows once it is loaded.
+        /// </summary>
+        public void BeginLoad()
+        {
+            if (LoadStatus == JobStatus.Queued || LoadStatus == JobStatus.Running)
+            {
+                return;
+            }
+            LoadStatus = JobStatus.Queued;
+            GlobalServices.JobService.ScheduleJob(new LoadJobRequest(this));
+        }
+
+        internal IBilingualDocument LoadContent(IJobExecutionContext context)
+        {
+            var document = new BilingualDocument();
+            var filterManager = _descriptor.FilterManager;
+            if (filterManager == null)
+            {
+                throw new InvalidOperationException(StringResources.DocumentLoad_FileLoadError);
+            }
+            var messages = new List<string>();
+            var converter = filterManager.GetConverterToBilingual(_descriptor.FilePaths, document.ContentInput,
+                (sender, e) =>
+                {
+                    if (e.Level == ErrorLevel.Error)
+                    {
+                        messages.Add(e.Message);
+                    }
+                },
+                _descriptor.SourceLanguage);
+            foreach (var extractor in converter.Extractors)
+            {
+                // A file that names no source language of its own is in its project's.
+                if (extractor.FileConversionProperties.SourceLanguage == null)
+                {
+                    extractor.FileConversionProperties.SourceLanguage = _descriptor.SourceLanguage;
+                }
+                if (extractor.FileConversionProperties.TargetLanguage == null && _descriptor.TargetLanguage != null)
+                {
+                    extractor.FileConversionProperties.TargetLanguage = _descriptor.TargetLanguage;
+                }
+            }
+            converter.Progress += (sender, e) =>
+            {
+                if (context.CancelRequested)
+                {
+                    throw new UserCancelledException();
+                }
+                context.ReportProgress((int)e.FilePercentComplete);
+            };
+            converter.Parse();
+            if (messages.Count > 0)
+            {
+                throw new InvalidOperationException(StringResources.DocumentLoad_FileLoadError + Environment.NewLine + string.Join(Environment.NewLine, messages));
+            }
+            document.IsDirty = false;
+            return document;
+        }
+
+        internal void OnLoaded(IBilingualDocument document)
+        {
+            _nativeBilingualDocument = document;
+            _quickTags = null;
+            _nativeBilingualDocument.ContentChanged += NativeBilingualDocument_ContentChanged;
+            _nativeBilingualDocument.SegmentPropertiesChanged += NativeBilingualDocument_SegmentPropertiesChanged;
+            _nativeBilingualDocument.UndoBuffer.ContentChanged += UndoBuffer_ContentChanged;
+            _isDirtyAtLastSave = false;
+            LoadStatus = JobStatus.Completed;
+            StartOnTheFlySpellChecking();
+            Loaded?.Invoke(this);
+            QuickTagsChanged?.Invoke(this);
+        }
+
+        internal void OnLoadFailed(Exception exception)
+        {
+            LoadStatus = JobStatus.Failed;
+            _log?.LogError(exception, "Loading the document {0} failed.", _descriptor.Name);
+            LoadFailed?.Invoke(this, new DocumentErrorEventArgs(exception));
+        }
+
+        internal void OnLoadCancelled()
+        {
+            LoadStatus = JobStatus.Cancelled;
+            LoadCancelled?.Invoke(this);
+        }
+
+        #endregion
+
+        #region Saving
+
+        public void Save(bool uploadFilesToLanguageCloud = true)
+        {
+            SaveBilingualAs(_descriptor.FilePaths, false);
+        }
+
+        public void SaveBilingualAs(bool showDialog)
+        {
+            SaveBilingualAs(_descriptor.FilePaths, showDialog);
+        }
+
+        /// <summary>
+        /// Writes the document to the paths, one for each of its files, in a job. The dialog to choose the paths is
+        /// the caller's (the save as actions); the paths given are used.
+        /// </summary>
+        public void SaveBilingualAs(string[] filePaths, bool showDialog)
+        {
+            if (_nativeBilingualDocument == null)
+            {
+                return;
+            }
+            bool cancel = false;
+            Saving?.Invoke(this, ref cancel);
+            if (cancel)
+            {
+                return;
+            }
+            bool copy = !SamePaths(filePaths, _descriptor.FilePaths);
+            GlobalServices.JobService.ScheduleJob(new SaveBilingualAsJobRequest(this, filePaths, copy));
+        }
+
+        private static bool SamePaths(string[] first, string[] second)
+        {
+            if (first == null || second == null || first.Length != second.Length)
+            {
+                return false;
+            }
+            return first.Zip(second, (a, b) => string.Equals(Path.GetFullPath(a), Path.GetFullPath(b), StringComparison.OrdinalIgnoreCase)).All(same => same);
+        }
+
+        /// <summary>
+        /// Writes each of the document's files to its path through the bilingual file type (the job's work). A
+        /// document of one file writes all of its content; a merged document writes each file's content to its own
+        /// path.
+        /// </summary>
+        internal void SaveBilingualImpl(string[] bilingualFilePaths, bool copy, IJobExecutionContext context)
+        {
+            if (bilingualFilePaths == null || bilingualFilePaths.Length == 0)
+            {
+                throw new ArgumentException("No paths to save the document to.", nameof(bilingualFilePaths));
+            }
+            var filterManager = _descriptor.FilterManager;
+            for (int fileIndex = 0; fileIndex < bilingualFilePaths.Length; fileIndex++)
+            {
+                if (context.CancelRequested)
+                {
+                    context.Cancel();
+                    return;
+                }
+                var converter = filterManager.GetConverterToDefaultBilingual(_nativeBilingualDocument.ContentOutput, bilingualFilePaths[fileIndex]);
+                if (bilingualFilePaths.Length > 1)
+                {
+                    converter.AddBilingualProcessor(new SingleFileFilter(fileIndex));
+                }
+                converter.Parse();
+                context.ReportProgress((fileIndex + 1) * 100 / bilingualFilePaths.Length);
+            }
+            _savedPaths = bilingualFilePaths;
+        }
+
+        private string[] _savedPaths;
+
+        internal void OnSavedBilingualImpl(bool copy)
+        {
+            if (!copy)
+            {
+                _nativeBilingualDocument.IsDirty = false;
+                _isDirtyAtLastSave = false;
+                TitleChanged?.Invoke(this);
+            }
+            else if (_savedPaths != null)
+            {
+                _log?.LogInformation("Saved a copy of {0} to {1}.", _descriptor.Name, string.Join(", ", _savedPaths));
+            }
+            Saved?.Invoke(this);
+        }
+
+        internal void OnSaveFailed(DocumentErrorEventArgs documentErrorEventArgs)
+        {
+            SaveFailed?.Invoke(this, documentErrorEventArgs);
+        }
+
+        #endregion
+
+        #region Closing
+
+        public bool Close(bool uploadFilesToLanguageCloud = true)
+        {
+            if (IsClosed)
+            {
+                return true;
+            }
+            bool cancel = false;
+            Closing?.Invoke(this, ref cancel);
+            if (cancel)
+            {
+                return false;
+            }
+            IsClosing = true;
+            try
+            {
+                StopOnTheFlySpellChecking();
+                Closed?.Invoke(this);
+                IsClosed = true;
+                Dispose();
+            }
+            finally
+            {
+                IsClosing = false;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            StopOnTheFlySpellChecking();
+            foreach (var view in _views.Where(view => view.IsInitialized))
+            {
+                view.DocumentView.Dispose();
+            }
+            if (_nativeBilingualDocument != null)
+            {
+                _nativeBilingualDocument.ContentChanged -= NativeBilingualDocument_ContentChanged;
+                _nativeBilingualDocument.SegmentPropertiesChanged -= NativeBilingualDocument_SegmentPropertiesChanged;
+                _nativeBilingualDocument.UndoBuffer.ContentChanged -= UndoBuffer_ContentChanged;
+                _nativeBilingualDocument.Dispose();
+                _nativeBilingualDocument = null;
+            }
+        }
+
+        public void Verify()
+        {
+            if (!IsClosed && !_descriptor.IsValid)
+            {
+                _log?.LogWarning("The files of {0} are no longer where they were opened from.", _descriptor.Name);
+            }
+        }
+
+        #endregion
+
+        #region Segments
+
+        /// <summary>
+        /// The segment pair of the active view's active segment; null when it has none.
+        /// </summary>
+        public ISegmentPair GetActiveSegmentPair()
+        {
+            var target = EditingView?.ActiveTargetSegment;
+            if (target == null)
+            {
+                return null;
+            }
+            var paragraphUnit = target.Segment.ParentParagraphUnit;
+            return paragraphUnit?.GetSegmentPair(target.Segment.Properties.Id);
+        }
+
+        /// <summary>
+        /// Iterates the target segments from the first, not past the end.
+        /// </summary>
+        public ISegmentIterator GetDefaultSegmentIterator()
+        {
+            var first = FirstTargetSegment();
+            if (first == null)
+            {
+                return new EmptySegmentIterator();
+            }
+            return new SegmentIterator(first, false);
+        }
+
+        /// <summary>
+        /// The target segments of the document in their order.
+        /// </summary>
+        public IEnumerable<ISegmentContainerNode> TargetSegments
+        {
+            get
+            {
+                if (_nativeBilingualDocument == null)
+                {
+                    return Enumerable.Empty<ISegmentContainerNode>();
+                }
+                return SegmentContainers(_nativeBilingualDocument.Target.RootContainer);
+            }
+        }
+
+        private ISegmentContainerNode FirstTargetSegment()
+        {
+            return TargetSegments.FirstOrDefault();
+        }
+
+        internal static IEnumerable<ISegmentContainerNode> SegmentContainers(IAbstractContainerNode container)
+        {
+            foreach (var node in container)
+            {
+                if (node is ISegmentContainerNode segment)
+                {
+                    yield return segment;
+                }
+                else if (node is IAbstractContainerNode child)
+                {
+                    foreach (var inner in SegmentContainers(child))
+                    {
+                        yield return inner;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Empties the target segment as one edit; with keepTags the tags stay (their content goes).
+        /// </summary>
+        public void ClearTargetSegment(ISegmentContainerNode targetSegment, bool keepTags)
+        {
+            var target = _nativeBilingualDocument.Target;
+            BeginCompositeCommand(StringResources.TranslatableDocument_ClearTargetSegment_OperationName);
+            try
+            {
+                if (keepTags)
+                {
+                    foreach (var text in TextNodesOf(targetSegment).ToList())
+                    {
+                        target.MoveActiveRange(new ContentRange(new Position(text, 0), new Position(text, text.Text.Properties.Text.Length)));
+                        target.Delete();
+                    }
+                }
+                else
+                {
+                    var range = ContentRangeOf(targetSegment);
+                    if (range != null)
+                    {
+                        target.MoveActiveRange(range);
+                        target.Delete();
+                    }
+                }
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        private static IEnumerable<ITextNode> TextNodesOf(IAbstractContainerNode container)
+        {
+            foreach (var node in container)
+            {
+                if (node is ITextNode text)
+                {
+                    yield return text;
+                }
+                else if (node is IAbstractContainerNode child && !(node is ICommentContainerNode))
+                {
+                    foreach (var inner in TextNodesOf(child))
+                    {
+                        yield return inner;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sets the segment pair's properties (confirmation level, origin, lock) as one edit that can be undone.
+        /// </summary>
+        public void UpdateSegmentPairProperties(ISegmentContainerNode segment, ISegmentPairProperties properties)
+        {
+            var paragraphUnit = segment.Segment.ParentParagraphUnit;
+            _nativeBilingualDocument.UpdateSegmentProperties(paragraphUnit.Properties.ParagraphUnitId, properties);
+        }
+
+        /// <summary>
+        /// Replaces the target content in the range with the text, as one edit of the name given.
+        /// </summary>
+        public void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName)
+        {
+            var target = _nativeBilingualDocument.Target;
+            BeginCompositeCommand(operationName ?? StringResources.TranslatableDocument_ReplaceText_OperationName);
+            try
+            {
+                target.MoveActiveRange(range);
+                using (var fragment = target.CreateDocumentFragment())
+                {
+                    if (!string.IsNullOrEmpty(text))
+                    {
+                        fragment.Add(fragment.NodeFactory.CreateText(text));
+                    }
+                    target.Replace(fragment);
+                }
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
+        /// Removes the formatting of the target segment's content, as the editing view removes it from a selection.
+        /// </summary>
+        public void ClearFormattingFromTargetSegment(ISegmentContainerNode targetSegment)
+        {
+            var view = EditingView;
+            var target = view?.TargetEditControl;
+            if (target == null || targetSegment == null)
+            {
+                return;
+            }
+            var range = ContentRangeOf(targetSegment);
+            if (range == null)
+            {
+                return;
+            }
+            target.Selection.MoveTo(range);
+            target.RemoveFormattingFromSelection();
+        }
+
+        /// <summary>
+        /// The range of a container's content: from its first child after its start to its end; null when empty.
+        /// </summary>
+        internal static ContentRange ContentRangeOf(IAbstractContainerNode container)
+        {
+            IAbstractContentNode first = null;
+            IAbstractContentNode end = null;
+            foreach (var node in container)
+            {
+                if (node is IStartEndNode startEnd)
+                {
+                    if (startEnd.IsEnd)
+                    {
+                        end = startEnd;
+                    }
+                    continue;
+                }
+                if (first == null)
+                {
+                    first = node as IAbstractContentNode ?? FirstContentNodeOf(node as IAbstractContainerNode);
+                }
+            }
+            if (first == null || end == null)
+            {
+                return null;
+            }
+            return new ContentRange(new Position(first), new Position(end));
+        }
+
+        private static IAbstractContentNode FirstContentNodeOf(IAbstractContainerNode container)
+        {
+            if (container == null)
+            {
+                return null;
+            }
+            foreach (var node in container)
+            {
+                if (node is IAbstractContentNode content)
+                {
+                    return content;
+                }
+            }
+            return null;
+        }
+
+        #endregion
+
+        #region Quick tags and tokenizers
+
+        private IQuickTags _quickTags;
+        private Garletor.Core.LanguageProcessing.Tokenization.Tokenizer _sourceLanguageTokenizer;
+        private Garletor.Core.LanguageProcessing.Tokenization.Tokenizer _targetLanguageTokenizer;
+
+        /// <summary>
+        /// The quick tags the file type of the document's first file offers; null before the document is loaded or
+        /// when its type offers none.
+        /// </summary>
+        public IQuickTags QuickTags
+        {
+            get
+            {
+                if (_quickTags == null && _nativeBilingualDocument != null)
+                {
+                    var fileProperties = FileProperties.FirstOrDefault();
+                    var factory = _descriptor.FilterManager?.BuildQuickTagsFactory();
+                    if (factory != null && fileProperties != null)
+                    {
+                        _quickTags = factory.GetQuickTags(fileProperties);
+                    }
+                }
+                return _quickTags;
+            }
+        }
+
+        /// <summary>
+        /// Reads the quick tags again, after the file types' settings changed.
+        /// </summary>
+        public void RefreshQuickTags()
+        {
+            _quickTags = null;
+            QuickTagsChanged?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Splits the document's source text into words, numbers and the like, for its language.
+        /// </summary>
+        public Garletor.Core.LanguageProcessing.Tokenization.Tokenizer SourceLanguageTokenizer =>
+            _sourceLanguageTokenizer ?? (_sourceLanguageTokenizer = new Garletor.Core.LanguageProcessing.Tokenization.Tokenizer(_descriptor.SourceLanguage?.CultureInfo));
+
+        public Garletor.Core.LanguageProcessing.Tokenization.Tokenizer TargetLanguageTokenizer =>
+            _targetLanguageTokenizer ?? (_targetLanguageTokenizer = new Garletor.Core.LanguageProcessing.Tokenization.Tokenizer(_descriptor.TargetLanguage?.CultureInfo));
+
+        #endregion
+
+        #region Undo buffer
+
+        public void BeginCompositeCommand(string name)
+        {
+            _nativeBilingualDocument.UndoBuffer.BeginCompositeOperation(name);
+        }
+
+        public void BeginCompositeCommandExtendingLastCommand(string commandName)
+        {
+            _nativeBilingualDocument.UndoBuffer.BeginCompositeOperationExtendingLastOperation(commandName);
+        }
+
+        public void EndCompositeCommand()
+        {
+            _nativeBilingualDocument.UndoBuffer.EndCompositeOperation();
+        }
+
+        /// <summary>
+        /// Adds an edit to the undo history; a collective command (one that acts outside the document's content,
+        /// such as adding a word to the dictionary) is done first.
+        /// </summary>
+        public void AddCommand(IUndoCommand command)
+        {
+            if (command is ICollectiveUndoCommand collectiveCommand)
+            {
+                collectiveCommand.Do();
+            }
+            _nativeBilingualDocument.UndoBuffer.AddCommand(command);
+        }
+
+        public bool CanUndo => _nativeBilingualDocument != null && _nativeBilingualDocument.UndoBuffer.CanUndo;
+
+        public bool CanRedo => _nativeBilingualDocument != null && _nativeBilingualDocument.UndoBuffer.CanRedo;
+
+        public string UndoOperationName => _nativeBilingualDocument?.UndoBuffer.UndoOperationName;
+
+        public string RedoOperationName => _nativeBilingualDocument?.UndoBuffer.RedoOperationName;
+
+        public int UndoOperationCount => _nativeBilingualDocument == null ? 0 : (int)_nativeBilingualDocument.UndoBuffer.UndoOperationCount;
+
+        public int RedoOperationCount => _nativeBilingualDocument == null ? 0 : (int)_nativeBilingualDocument.UndoBuffer.RedoOperationCount;
+
+        public string[] UndoOperationNames => _nativeBilingualDocument?.UndoBuffer.UndoOperationNames ?? new string[0];
+
+        public string[] RedoOperationNames => _nativeBilingualDocument?.UndoBuffer.RedoOperationNames ?? new string[0];
+
+        public void UndoMultiple(int count)
+        {
+            var editor = EditingView?.SideBySideEditor;
+            if (editor != null)
+            {
+                editor.UndoMultiple(count);
+            }
+            else
+            {
+                _nativeBilingualDocument?.UndoBuffer.UndoMultiple(count);
+            }
+        }
+
+        public void RedoMultiple(int count)
+        {
+            var editor = EditingView?.SideBySideEditor;
+            if (editor != null)
+            {
+                editor.RedoMultiple(count);
+            }
+            else
+            {
+                _nativeBilingualDocument?.UndoBuffer.RedoMultiple(count);
+            }
+        }
+
+        public void Undo()
+        {
+            var editor = EditingView?.SideBySideEditor;
+            if (editor != null)
+            {
+                editor.Undo();
+            }
+            else
+            {
+                _nativeBilingualDocument?.UndoBuffer.UndoMultiple(1);
+            }
+        }
+
+        public void Redo()
+        {
+            var editor = EditingView?.SideBySideEditor;
+            if (editor != null)
+            {
+                editor.Redo();
+            }
+            else
+            {
+                _nativeBilingualDocument?.UndoBuffer.RedoMultiple(1);
+            }
+        }
+
+        private void UndoBuffer_ContentChanged(object sender, UndoBufferContentChangedEventArgs e)
+        {
+            UndoBufferChanged?.Invoke(this);
+        }
+
+        #endregion
+
+        #region Content changes
+
+        private void NativeBilingualDocument_ContentChanged(object sender, FrameworkDocumentContentChangedEventArgs e)
+        {
+            bool wasDirty = _isDirtyAtLastSave;
+            _isDirtyAtLastSave = IsDirty;
+            if (wasDirty != _isDirtyAtLastSave)
+            {
+                TitleChanged?.Invoke(this);
+            }
+            ContentChanged?.Invoke(this);
+            _onTheFlySpellChecker?.OnContentChanged(e);
+        }
+
+        private void NativeBilingualDocument_SegmentPropertiesChanged(object sender, SegmentPropertiesChangedEventArgs e)
+        {
+            ContentChanged?.Invoke(this);
+        }
+
+        #endregion
+
+        #region Spell checking
+
+        /// <summary>
+        /// The spell checker of the target language, from the spell checker the user chose; null when it has none
+        /// for the language.
+        /// </summary>
+        public ISpellChecker SpellChecker
+        {
+            get
+            {
+                var manager = _spellCheckerProvider?.CurrentSpellCheckerExtension?.SpellCheckerManager;
+                var language = _descriptor.TargetLanguage ?? _descriptor.SourceLanguage;
+                if (manager == null || language == null || !manager.IsLanguageSupported(language.IsoAbbreviation))
+                {
+                    return null;
+                }
+                return manager.GetSpellChecker(language.IsoAbbreviation);
+            }
+        }
+
+        public bool IsSpellCheckerAvailable => _spellCheckerProvider != null && _spellCheckerProvider.IsSpellCheckAvailable && SpellChecker != null;
+
+        /// <summary>
+        /// The spelling errors found on the fly in the target segment, or none.
+        /// </summary>
+        public IReadOnlyCollection<SpellingError> GetSpellingErrors(ISegmentContainerNode segment)
+        {
+            return _onTheFlySpellChecker?.GetSpellingErrors(segment) ?? new SpellingError[0];
+        }
+
+        private void StartOnTheFlySpellChecking()
+        {
+            var settings = _spellCheckerProvider?.SpellCheckSettings;
+            if (settings == null || !settings.EnableOnTheFlySpellCheck || !IsSpellCheckerAvailable)
+            {
+                return;
+            }
+            _onTheFlySpellChecker = new OnTheFlySpellChecker(this, SpellChecker, _loggerFactory);
+            _onTheFlySpellChecker.SegmentChecked += (sender, e) => SegmentSpellingChecked?.Invoke(this, e);
+            _onTheFlySpellChecker.Start(TargetSegments);
+        }
+
+        private void StopOnTheFlySpellChecking()
+        {
+            _onTheFlySpellChecker?.Stop();
+            _onTheFlySpellChecker = null;
+        }
+
+        public void PauseOnTheFlySpellChecking()
+        {
+            _onTheFlySpellChecker?.Pause();
+        }
+
+        public void ContinueOnTheFlySpellChecking()
+        {
+            _onTheFlySpellChecker?.Continue();
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Loads the document's content.
+        /// </summary>
+        private class LoadJobRequest : AbstractJobRequest
+        {
+            private readonly TranslatableDocument _document;
+            private IBilingualDocument _content;
+
+            public LoadJobRequest(TranslatableDocument document)
+                : base(string.Format(StringResources.StandaloneEditorDialog_OpeningDocument, document.Descriptor.Name), true)
+            {
+                _document = document;
+            }
+
+            public override void Execute(IJobExecutionContext context)
+            {
+                try
+                {
+                    _content = _document.LoadContent(context);
+                }
+                catch (UserCancelledException)
+                {
+                    context.Cancel();
+                }
+            }
+
+            public override void AfterExecute(IJob job)
+            {
+                switch (job.Status)
+                {
+                    case JobStatus.Completed:
+                        _document.OnLoaded(_content);
+                        break;
+                    case JobStatus.Failed:
+                        _document.OnLoadFailed(job.Exception);
+                        break;
+                    default:
+                        _document.OnLoadCancelled();
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The iterator of a document without segments: it has none to move to.
+        /// </summary>
+        private class EmptySegmentIterator : ISegmentIterator
+        {
+            public ISegmentContainerNode CurrentSegment => throw new InvalidOperationException(StringResources.IteratorPosition);
+
+            public bool Next() => false;
+
+            public bool Previous() => false;
+
+            public Predicate<ISegmentContainerNode> ShouldIteratorSkipSegment { get; set; }
+        }
+
+        /// <summary>
+        /// Lets only one file of the document through, for writing a merged document back file by file.
+        /// </summary>
+        private class SingleFileFilter : AbstractBilingualContentProcessor
+        {
+            private readonly int _fileIndex;
+            private int _currentFile = -1;
+
+            public SingleFileFilter(int fileIndex)
+            {
+                _fileIndex = fileIndex;
+            }
+
+            private bool InFile => _currentFile == _fileIndex;
+
+            public override void SetFileProperties(IFileProperties fileInfo)
+            {
+                _currentFile++;
+                if (InFile)
+                {
+                    base.SetFileProperties(fileInfo);
+                }
+            }
+
+            public override void ProcessParagraphUnit(IParagraphUnit paragraphUnit)
+            {
+                if (InFile)
+                {
+                    base.ProcessParagraphUnit(paragraphUnit);
+                }
+            }
+
+            public override void FileComplete()
+            {
+                if (InFile)
+                {
+                    base.FileComplete();
+                }
+            }
+        }
+    }
+}

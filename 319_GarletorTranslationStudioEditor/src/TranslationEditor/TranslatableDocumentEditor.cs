@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Extensions.Logging;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.CommandBars;
+using Garletor.TranslationStudio.Api;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.FoldingFilters;
+using Garletor.TranslationStudio.Editor.SpellChecker;
+
+namespace Garletor.TranslationStudio.Editor.TranslationEditor
+{
+    /// <summary>
+    /// The editor of translatable documents: it opens a document of bilingual files, shows it in a document view
+    /// part of the editor view, and keeps the editor's menus the document actions fill.
+    /// </summary>
+    public class TranslatableDocumentEditor : ITranslatableDocumentEditor, IInternalEditor
+    {
+        public const string EditorId = "TranslatableDocumentEditor";
+
+        private readonly IEditorPreferences _editorPreferences;
+        private readonly ISpellCheckerProvider _spellCheckerProvider;
+        private readonly ILoggerFactory _loggerFactory;
+        private readonly IEditorConfiguration _defaultConfiguration;
+        private readonly EditorConfigurationCollection _configurations;
+
+        public TranslatableDocumentEditor(IEditorPreferences editorPreferences, ISpellCheckerProvider spellCheckerProvider, ILoggerFactory loggerFactory)
+        {
+            _editorPreferences = editorPreferences;
+            _spellCheckerProvider = spellCheckerProvider;
+            _loggerFactory = loggerFactory;
+            _defaultConfiguration = new EditorConfiguration("Default", this);
+            _configurations = new EditorConfigurationCollection(new List<IEditorConfiguration>
+            {
+                _defaultConfiguration,
+                new EditorConfiguration("SpecificEncoding", this)
+            });
+        }
+
+        public string Id => EditorId;
+
+        public string Name => StringResources.TranslatableDocumentEditor_DefaultConfiguration_Name;
+
+        public string Description => StringResources.TranslatableDocumentEditor_DefaultConfiguration_Description;
+
+        public IEditorService EditorService { get; private set; }
+
+        /// <summary>
+        /// The editor's settings group, given when the editor service starts it.
+        /// </summary>
+        public ISettingsGroup Settings { get; private set; }
+
+        public IEditorConfiguration DefaultConfiguration => _defaultConfiguration;
+
+        public EditorConfigurationCollection Configurations => _configurations;
+
+        /// <summary>
+        /// The quality assessment menu of the editor's command bars, once they are filled.
+        /// </summary>
+        public ISubCommandBar TQAMenu { get; private set; }
+
+        /// <summary>
+        /// The menu of the input method behaviours, once the command bars are filled.
+        /// </summary>
+        public ISubCommandBar ImeBehaviorBarMenu { get; private set; }
+
+        public void Init(IEditorService editorService, ISettingsGroup settings)
+        {
+            EditorService = editorService;
+            Settings = settings;
+        }
+
+        public void SaveState(ISettingsGroup settings)
+        {
+            if (Settings != null && settings != null && !ReferenceEquals(settings, Settings))
+            {
+                settings.ImportSettings(Settings);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the menus of the editor's command bars that the document actions add their items to.
+        /// </summary>
+        public void FillCommandBars(ICommandBars editorCommandBars)
+        {
+            TQAMenu = editorCommandBars?.Ribbon?.FindByPath(TranslationStudioConstants.TQA_Menu) as ISubCommandBar ?? TQAMenu;
+            ImeBehaviorBarMenu = editorCommandBars?.Ribbon?.FindByPath(ImeBehaviorMenuId) as ISubCommandBar ?? ImeBehaviorBarMenu;
+        }
+
+        private const string ImeBehaviorMenuId = "ImeBehaviorBarMenu";
+
+        /// <summary>
+        /// The display filter gallery of the editor's ribbon, once the ribbon has made it.
+        /// </summary>
+        public FoldingFilterPopupGallery DisplayFilterGallery { get; set; }
+
+        /// <summary>
+        /// The display filter's search box of the editor's ribbon, once the ribbon has made it.
+        /// </summary>
+        public RegexRibbonFilterComboBox DisplayFilterSearchBox { get; set; }
+
+        /// <summary>
+        /// Opens the display filter gallery for the keyboard.
+        /// </summary>
+        public void ActivateDisplayFilters()
+        {
+            DisplayFilterGallery?.Activate();
+        }
+
+        /// <summary>
+        /// Puts the focus in the display filter's search box.
+        /// </summary>
+        public void ActivateDisplayFiltersSearchBox()
+        {
+            DisplayFilterSearchBox?.Activate();
+        }
+
+        public bool SupportsDocument(IDocumentDescriptor descriptor)
+        {
+            return descriptor is ITranslatableDocumentDescriptor;
+        }
+
+        public IInternalDocument OpenDocument(IDocumentDescriptor descriptor, IInternalEditorContext context)
+        {
+            return OpenDocument(descriptor, context, _defaultConfiguration);
+        }
+
+        /// <summary>
+        /// Makes the document and its view part and adds the view part to the editor view; the document is
+        /// loaded by its caller.
+        /// </summary>
+        public IInternalDocument OpenDocument(IDocumentDescriptor descriptor, IInternalEditorContext context, IEditorConfiguration configuration)
+        {
+            if (!(descriptor is ITranslatableDocumentDescriptor translatableDescriptor))
+            {
+                throw new ArgumentException(string.Format(StringResources.EditorService_NoEditorFoundFor, descriptor?.Name), nameof(descriptor));
+            }
+            var document = new TranslatableDocument(translatableDescriptor, this, EditorService, _editorPreferences, _spellCheckerProvider, _loggerFactory);
+            var viewPart = new TranslatableDocumentViewPart(document, context);
+            document.ViewPart = viewPart;
+            context?.AddDocumentViewPart(viewPart);
+            return document;
+        }
+
+        private class EditorConfiguration : IEditorConfiguration
+        {
+            public EditorConfiguration(string id, IAbstractEditor editor)
+            {
+                Id = id;
+                Editor = editor;
+            }
+
+            public string Id { get; }
+
+            public IAbstractEditor Editor { get; }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
+using Garletor.TranslationStudio.Api;
+
+namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Actions
+{
+	internal class FilterTargetActionMetaData : IActionMetaData
+	{
+		public string Id => TranslationStudioConstants.AdvancedDisplayFilter_FilterTarget;
+		public string Text => StringResources.FilterTargetAction_Name;
+		public string TooltipText => StringResources.FilterTargetAction_Description;
+		public Icon Icon => ImageResources.filter_target;
+		public ActionSize Size => ActionSize.Large;
+		public PluginTargetCommandBarSiteType TargetCommandBarSiteType => PluginTargetCommandBarSiteType.CommandBars;
+		public string TargetCommandBarSiteId => "EditorView";
+		public string Category => StringResources.Category_AdvancedDisplayFilter;
+		public bool CanChangeShortcut => true;
+		public bool VisibleToUsers => true;
+		public Type ActionType => typeof(FilterTargetAction);
+		public IEnumerable<IActionLocation> Locations => new List<IActionLocation>
+		{
+			new ContextMenulocation(@"EditorView_DocumentContextMenu", string.Empty) { InsertAfter = TranslationStudioConstants.AdvancedDisplayFilter_FilterSource }
+		};
+	}
+}
