@@ -4,6 +4,9 @@ using Garletor.FileTypeSupport.Framework.Core.Settings;
 
 namespace Garletor.ProjectApi.ProjectConversion
 {
+	// Garletor.ProjectApi declares an ISettingsGroup of its own (the 2009 server API); the converter takes the settings one.
+	using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
+
 	internal static class WordSettingsConverter
 	{
 		#region ~

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
 
@@ -17,6 +18,24 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
         }
 
         public DependencyFileManager DependencyFileManager { get; private set; }
+
+        /// <summary>The folder the style sheet came from, which its relative references start at.</summary>
+        public string BaseDirectory { get; set; }
+
+        public DependencyFile BaseTransform
+        {
+            get { return DependencyFileManager.BaseTransform; }
+            set
+            {
+                DependencyFileManager.BaseTransform = value;
+                DependencyFileManager.BaseTransformFileName = value?.Filename ?? string.Empty;
+            }
+        }
+
+        public List<DependencyFile> DependencyFiles
+        {
+            get { return DependencyFileManager.DependencyFiles; }
+        }
 
         public override void ResetToDefaults()
         {

@@ -9,6 +9,11 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
     {
         public List<string> Names { get; } = new List<string>();
 
+        public void Add(string name)
+        {
+            Names.Add(name);
+        }
+
         public bool HasRootElement(string name)
         {
             return Names.Contains(name);

@@ -8,5 +8,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
     public class SnifferNamespaces
     {
         public List<string> Namespaces { get; } = new List<string>();
+
+        public void Add(string namespaceUri)
+        {
+            Namespaces.Add(namespaceUri);
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
     public class SnifferXPaths
     {
         public List<string> XPaths { get; } = new List<string>();
+
+        public void Add(string xpath)
+        {
+            XPaths.Add(xpath);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Formatting;
 
 namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
@@ -27,5 +28,8 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
         public string ContextPurpose { get; set; } = "Information";
 
         public IFormattingGroup DefaultFormatting { get; set; }
+
+        /// <summary>The default formatting as settings keep it (formatting item names with their values).</summary>
+        public FormattingGroupSettings DefaultFormattingSettings { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
 namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
@@ -19,5 +20,16 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
         public bool InheritFromParent { get; set; } = true;
 
         public IContextProperties ContextProperties { get; set; }
+
+        /// <summary>
+        /// Appends a context after the existing ones.
+        /// </summary>
+        public void Add(XmlContextInfo contextInfo)
+        {
+            XmlContextInfo[] items = Items;
+            Array.Resize(ref items, items.Length + 1);
+            items[items.Length - 1] = contextInfo;
+            Items = items;
+        }
     }
 }

@@ -5,6 +5,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
     /// </summary>
     public class XmlParserNamespace
     {
+        public XmlParserNamespace()
+        {
+        }
+
         public XmlParserNamespace(string prefix, string uri)
         {
             Prefix = prefix;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Formatting;
 
 namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
@@ -27,6 +28,9 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
         public XmlContextProperties XmlContextProperties { get; set; }
 
         public IFormattingGroup TagPairFormatting { get; set; }
+
+        /// <summary>The tag pair formatting as settings keep it (formatting item names with their values).</summary>
+        public FormattingGroupSettings TagPairFormattingSettings { get; set; }
 
         public XmlParserRuleAdvancedTagProperties AdvancedTagProperties { get; set; }
 

@@ -16,5 +16,11 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
         public SegmentationHint SegmentationHint { get; set; }
 
         public string TextEquivalent { get; set; }
+
+        /// <summary>The least length of the tag's content, as the definition gives it.</summary>
+        public string MinimumLength { get; set; }
+
+        /// <summary>The greatest length of the tag's content, as the definition gives it.</summary>
+        public string MaximumLength { get; set; }
     }
 }

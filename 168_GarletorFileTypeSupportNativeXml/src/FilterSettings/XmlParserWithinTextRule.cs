@@ -5,6 +5,13 @@ namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
     /// </summary>
     public class XmlParserWithinTextRule : XmlParserRule
     {
+        /// <summary>
+        /// An empty rule whose values are set one by one (as a converted older definition sets them).
+        /// </summary>
+        public XmlParserWithinTextRule() : this(null, null, null)
+        {
+        }
+
         public XmlParserWithinTextRule(string xpathSelector, string withinText, string isActive)
             : base(xpathSelector, isActive)
         {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using Garletor.FileTypeSupport.InternalApi;
 using Garletor.Core.Settings;
 
 namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType

@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 
 using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Native.Xml.FilterSettings;
 using System.IO;
 

@@ -4,6 +4,9 @@ using Garletor.FileTypeSupport.Framework.Core.Settings;
 
 namespace Garletor.ProjectApi.ProjectConversion.NativeHtmlSettings
 {
+    // Garletor.ProjectApi declares an ISettingsGroup of its own (the 2009 server API); these items take the settings one.
+    using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
+
     /// <summary>
     /// Represents a single HTML attribute Translatability setting.
     /// </summary>

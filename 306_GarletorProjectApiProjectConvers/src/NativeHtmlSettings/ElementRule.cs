@@ -6,6 +6,9 @@ using Garletor.FileTypeSupport.Framework.Core.Settings;
 
 namespace Garletor.ProjectApi.ProjectConversion.NativeHtmlSettings
 {
+    // Garletor.ProjectApi declares an ISettingsGroup of its own (the 2009 server API); these items take the settings one.
+    using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
+
     /// <summary>
     /// Rule for one markup element, keyed by its XPath. Equality ignores XPath case and attribute
     /// rule order, and does not compare UsesDefaultAttributeRules.

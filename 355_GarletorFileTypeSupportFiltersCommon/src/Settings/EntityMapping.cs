@@ -6,6 +6,13 @@ namespace Garletor.FileTypeSupport.Filters.Common.Settings
     /// </summary>
     public class EntityMapping
     {
+        /// <summary>
+        /// An empty mapping whose values are set one by one (as a converted older definition sets them).
+        /// </summary>
+        public EntityMapping() : this(string.Empty, '\0')
+        {
+        }
+
         public EntityMapping(string name, char character)
         {
             Name = name;
@@ -15,9 +22,16 @@ namespace Garletor.FileTypeSupport.Filters.Common.Settings
             Write = true;
         }
 
-        public string Name { get; }
+        public string Name { get; set; }
 
-        public char Character { get; }
+        public char Character { get; private set; }
+
+        /// <summary>The character as its code, as older definitions give it.</summary>
+        public int CharAsInt
+        {
+            get { return Character; }
+            set { Character = (char)value; }
+        }
 
         public bool Active { get; set; }
 

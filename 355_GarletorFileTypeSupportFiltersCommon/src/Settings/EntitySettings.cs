@@ -37,6 +37,18 @@ namespace Garletor.FileTypeSupport.Filters.Common.Settings
         public Dictionary<string, EntitySet> EntitySets { get; private set; }
 
         /// <summary>
+        /// Sets an older file type definition gives over the defaults: a known set of the same name
+        /// takes its on/off state, and its known entities take theirs. Applied when the settings are saved.
+        /// </summary>
+        public List<EntitySet> DefaultOverrides { get; set; }
+
+        /// <summary>
+        /// Sets whose entities an older file type definition takes out of the defaults: each known
+        /// entity named is switched off. Applied when the settings are saved.
+        /// </summary>
+        public List<EntitySet> RemoveDefaultOverrides { get; set; }
+
+        /// <summary>
         /// The mappings of the active sets that are on for reading (or writing).
         /// </summary>
         public IEnumerable<EntityMapping> ActiveMappings(bool forWriting)
@@ -54,6 +66,49 @@ namespace Garletor.FileTypeSupport.Filters.Common.Settings
             ConvertEntities = _convertEntities;
             EntitySets = EntitySetBuilder.BuildAll();
             _setDefaults?.Invoke(EntitySets);
+            DefaultOverrides = new List<EntitySet>();
+            RemoveDefaultOverrides = new List<EntitySet>();
+        }
+
+        /// <summary>
+        /// Takes the older definition's overrides into the sets; sets and entities the file type
+        /// does not know are left out.
+        /// </summary>
+        private void ApplyOverrides()
+        {
+            foreach (var overrideSet in DefaultOverrides ?? Enumerable.Empty<EntitySet>())
+            {
+                EntitySet set;
+                if (!EntitySets.TryGetValue(overrideSet.Name ?? string.Empty, out set))
+                {
+                    continue;
+                }
+                set.Active = overrideSet.Active;
+                foreach (var overrideMapping in overrideSet.Mappings ?? Enumerable.Empty<EntityMapping>())
+                {
+                    var mapping = set.Mappings.FirstOrDefault(m => m.Name == overrideMapping.Name);
+                    if (mapping != null)
+                    {
+                        mapping.Active = overrideMapping.Active;
+                    }
+                }
+            }
+            foreach (var removeSet in RemoveDefaultOverrides ?? Enumerable.Empty<EntitySet>())
+            {
+                EntitySet set;
+                if (!EntitySets.TryGetValue(removeSet.Name ?? string.Empty, out set))
+                {
+                    continue;
+                }
+                foreach (var removeMapping in removeSet.Mappings ?? Enumerable.Empty<EntityMapping>())
+                {
+                    var mapping = set.Mappings.FirstOrDefault(m => m.Name == removeMapping.Name);
+                    if (mapping != null)
+                    {
+                        mapping.Active = false;
+                    }
+                }
+            }
         }
 
         public override void PopulateFromSettingsBundle(ISettingsBundle settingsBundle, string fileTypeConfigurationId)
@@ -76,6 +131,7 @@ namespace Garletor.FileTypeSupport.Filters.Common.Settings
 
         public override void SaveToSettingsBundle(ISettingsBundle settingsBundle, string fileTypeConfigurationId)
         {
+            ApplyOverrides();
             var group = settingsBundle.GetSettingsGroup(fileTypeConfigurationId);
             var defaults = new EntitySettings(_convertEntities, _setDefaults);
             UpdateSettingInSettingsGroup(group, "ConvertEntities", ConvertEntities, _convertEntities);

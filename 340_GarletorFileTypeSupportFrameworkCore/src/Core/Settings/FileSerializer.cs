@@ -10,6 +10,14 @@ namespace Garletor.FileTypeSupport.Framework.Core.Settings
     public static class FileSerializer
     {
         /// <summary>
+        /// The content of the file at the path as a settings string.
+        /// </summary>
+        public static string SerializeFile(string path)
+        {
+            return Convert.ToBase64String(System.IO.File.ReadAllBytes(path));
+        }
+
+        /// <summary>
         /// Writes the content to a file in a new temporary folder; an empty or unreadable content
         /// creates nothing.
         /// </summary>

@@ -20,6 +20,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Settings.QuickInserts
         [XmlElement(typeof(TagPairMarkup))]
         [XmlElement(typeof(TextPairMarkup))]
         [XmlElement(typeof(PlaceholderTagMarkup))]
+        [XmlElement(typeof(TextMarkup))]
         public BaseMarkupDataType Markup { get; set; }
     }
 }
