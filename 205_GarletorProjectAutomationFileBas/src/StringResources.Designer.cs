@@ -41,6 +41,12 @@ namespace Garletor.ProjectAutomation.FileBased {
             }
         }
         
+        internal static string AutomationSubscriptionLicense_NoSubscription {
+            get {
+                return ResourceManager.GetString("AutomationSubscriptionLicense_NoSubscription", resourceCulture);
+            }
+        }
+        
         /// <summary>
         ///   Looks up a localized string similar to The translation provider {0} refused the credentials..
         /// </summary>

@@ -1253,6 +1253,12 @@ namespace Garletor.ProjectApi.AutomaticTasks {
             }
         }
         
+        internal static string PerfectMatch_Error_NotLicensed {
+            get {
+                return ResourceManager.GetString("PerfectMatch_Error_NotLicensed", resourceCulture);
+            }
+        }
+        
         internal static string PerfectMatch_Error_UnableToAccessReferenceFile {
             get {
                 return ResourceManager.GetString("PerfectMatch_Error_UnableToAccessReferenceFile", resourceCulture);

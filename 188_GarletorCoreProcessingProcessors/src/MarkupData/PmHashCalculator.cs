@@ -198,7 +198,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
         public void VisitTagPair(ITagPair tagPair)
         {
             //this flag checks against Opening/Closing tags that can be hidden and ignoreFormatting is true
-            var htp = tagPair.StartTagProperties as IAbstractInlineTagProperties;
+            var htp = tagPair.StartTagProperties as IAbstractTagProperties;
             var canHide = htp != null && htp.CanHide;
             // Hideable tags are dropped from the hash only when formatting is ignored, so text
             // differing just in such tags still matches. Their children are visited anyway.

@@ -4,6 +4,7 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.Desktop.Telemetry;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.ProjectApi;
@@ -61,6 +62,10 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
             // The server connections and the credential store the tasks that open a project's memories ask for.
             new ServerConnectionPluginModule().MinimumAPIFunctionality(container);
             container.Register<ITranslationProviderCredentialStore, AutomationCredentialStore>(Lifestyle.Singleton);
+            // The application's licence the licensed tasks ask for: the telemetry it reports to, in its API mode
+            // and inactive (the automation sends no telemetry), and no subscription.
+            new TelemetryModule(true).MinimumAPIFunctionality(container);
+            container.Register<Garletor.Platform.Interfaces.Licensing.Subscription.ISubscriptionLicense, AutomationSubscriptionLicense>(Lifestyle.Singleton);
             new AutomaticTasksModule().MinimumAPIFunctionality(container);
             StudioPluginManager.SetPluginRegistryAtAPI(container);
         }
