@@ -11,6 +11,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow.Controls;
+using Garletor.Utilities.TWindow.ViewModels;
 
 using LP = Garletor.LanguagePlatform.TranslationMemory;
 
@@ -262,7 +263,7 @@ namespace Garletor.Utilities.TWindow
 							case TranslationProviderContainer.ProviderTypes.FileBased:
 							{
 								FileBasedTranslationMemory fileBasedTranslationMemory = translationProviderContainer.TranslationProvider as FileBasedTranslationMemory;
-								importResult = fileBasedTranslationMemory.LanguageDirection.AddTranslationUnit(translationUnit, GetImportSettings());
+								importResult = fileBasedTranslationMemory.LanguageDirections[0].AddTranslationUnit(translationUnit, GetImportSettings());
 								fileBasedTranslationMemory.Save();
 								break;
 							}
@@ -275,8 +276,8 @@ namespace Garletor.Utilities.TWindow
 							}
 							case TranslationProviderContainer.ProviderTypes.OpenTransTrans:
 							default:
-								importResult.ErrorCode = ErrorCode.AddTranslationUnitFailed;
-								importResult.Action = LP.Action.Invalid;
+								importResult.ErrorCode = ErrorCode.System;
+								importResult.Action = LP.Action.Error;
 								break;
 							}
 							// Only the first enabled, update-enabled provider receives the unit.
@@ -287,8 +288,8 @@ namespace Garletor.Utilities.TWindow
 				}
 				else
 				{
-					importResult.Action = LP.Action.NotFound;
-					importResult.ErrorCode = ErrorCode.NoMatchingLanguageDirection;
+					importResult.Action = LP.Action.Error;
+					importResult.ErrorCode = ErrorCode.TMNotFound;
 				}
 
 				// If providers exist but none is both enabled and updateable, the untouched
@@ -300,8 +301,8 @@ namespace Garletor.Utilities.TWindow
 				logger.Error((object)"DataLayer.AddAsNewTranslation", ex);
 				return new ImportResult
 				{
-					ErrorCode = ErrorCode.NoMatchingLanguageDirection,
-					Action = LP.Action.Invalid
+					ErrorCode = ErrorCode.TMNotFound,
+					Action = LP.Action.Error
 				};
 			}
 		}
@@ -316,8 +317,8 @@ namespace Garletor.Utilities.TWindow
 			{
 				return new ImportResult()
 				{
-					Action = LP.Action.NoAction,
-					ErrorCode = ErrorCode.InvalidTranslationUnit
+					Action = LP.Action.Discard,
+					ErrorCode = ErrorCode.ResourceNotAvailable
 				};
 			}
 
@@ -325,8 +326,8 @@ namespace Garletor.Utilities.TWindow
 			{
 				return new ImportResult()
 				{
-					Action = LP.Action.NoAction,
-					ErrorCode = ErrorCode.ProviderIsNotUpdateable
+					Action = LP.Action.Discard,
+					ErrorCode = ErrorCode.ReadonlyResource
 				};
 			}
 
@@ -355,7 +356,7 @@ namespace Garletor.Utilities.TWindow
 					{
 						case TranslationProviderContainer.ProviderTypes.FileBased:
 							var fileBased = container.TranslationProvider as FileBasedTranslationMemory;
-							importResult = fileBased.LanguageDirection.AddTranslationUnit(translationUnit, GetImportSettings());
+							importResult = fileBased.LanguageDirections[0].AddTranslationUnit(translationUnit, GetImportSettings());
 							fileBased.Save();
 							break;
 						case TranslationProviderContainer.ProviderTypes.ServerBased:
@@ -365,8 +366,8 @@ namespace Garletor.Utilities.TWindow
 							break;
 						case TranslationProviderContainer.ProviderTypes.OpenTransTrans:
 						default:
-							importResult.ErrorCode = ErrorCode.AddTranslationUnitFailed;
-							importResult.Action = LP.Action.Invalid;
+							importResult.ErrorCode = ErrorCode.System;
+							importResult.Action = LP.Action.Error;
 							break;						
 					}
 				}	
@@ -385,8 +386,8 @@ namespace Garletor.Utilities.TWindow
 				logger.Error((object)"DataLayer.AddAsNewTranslation_KVP", ex);
 				return new ImportResult()
 				{
-					ErrorCode = ErrorCode.NoMatchingLanguageDirection,
-					Action = LP.Action.Invalid
+					ErrorCode = ErrorCode.TMNotFound,
+					Action = LP.Action.Error
 				};
 			}
 		}
@@ -399,16 +400,16 @@ namespace Garletor.Utilities.TWindow
 				{
 					return new ImportResult()
 					{
-						Action = LP.Action.NoAction,
-						ErrorCode = ErrorCode.InvalidTranslationUnit
+						Action = LP.Action.Discard,
+						ErrorCode = ErrorCode.ResourceNotAvailable
 					};
 				}
 				if (!toUpdate.Value.IsUpdateEnabled)
 				{
 					return new ImportResult()
 					{
-						Action = LP.Action.NoAction,
-						ErrorCode = ErrorCode.ProviderIsNotUpdateable
+						Action = LP.Action.Discard,
+						ErrorCode = ErrorCode.ReadonlyResource
 					};
 				}
 				var sourceCulture = System.Globalization.CultureInfo.GetCultureInfo(LanguageDirection.SourceCulture.LCID);
@@ -440,7 +441,7 @@ namespace Garletor.Utilities.TWindow
 						{
 							case TranslationProviderContainer.ProviderTypes.FileBased:
 								var fileBased = container.TranslationProvider as FileBasedTranslationMemory;
-								fileBased.LanguageDirection.UpdateTranslationUnit(matchingUnit);
+								fileBased.LanguageDirections[0].UpdateTranslationUnit(matchingUnit);
 								fileBased.Save();
 								break;
 							case TranslationProviderContainer.ProviderTypes.ServerBased:
@@ -452,15 +453,15 @@ namespace Garletor.Utilities.TWindow
 							default:
 								return new ImportResult()
 								{
-									Action = LP.Action.NoAction,
-									ErrorCode = ErrorCode.UpdateTranslationUnitFailed
+									Action = LP.Action.Discard,
+									ErrorCode = ErrorCode.System
 								};
 						}
-						// Success is reported as ErrorCode.OK with Action NoAction, not Action
-						// Update.
+						// Success is reported as ErrorCode.OK with Action Unknown, not Action
+						// Overwrite.
 						return new ImportResult()
 						{
-							Action = LP.Action.NoAction,
+							Action = LP.Action.Unknown,
 							ErrorCode = ErrorCode.OK
 						};
 					}
@@ -469,8 +470,8 @@ namespace Garletor.Utilities.TWindow
 				// finds nothing.
 				return new ImportResult()
 				{
-					ErrorCode = ErrorCode.NoMatchingLanguageDirection,
-					Action = LP.Action.NoAction
+					ErrorCode = ErrorCode.TMNotFound,
+					Action = LP.Action.Discard
 				};
 			}
 			catch (Exception ex)
@@ -478,8 +479,8 @@ namespace Garletor.Utilities.TWindow
 				this.logger.Error((object)"DataProvider.Confirm", ex);
 				return new ImportResult()
 				{
-					Action = LP.Action.NoAction,
-					ErrorCode = ErrorCode.UpdateTranslationUnitFailed
+					Action = LP.Action.Discard,
+					ErrorCode = ErrorCode.System
 				};
 			}
 		}

@@ -184,7 +184,7 @@ namespace Garletor.Utilities.TWindow
                 {
                     var spfv = value as SinglePicklistFieldValue;
 
-                    if (!FieldDefinition.PicklistItems.Contains(spfv.Value.Name))
+                    if (!FieldDefinition.PicklistItemNames.Contains(spfv.Value.Name))
                     {
                         throw new ArgumentException(
                             "Value should be from picklist defined in FieldDefinition.Picklist object.");
@@ -371,7 +371,7 @@ namespace Garletor.Utilities.TWindow
                             {
                                 if (pair.Value)
                                 {
-                                    fieldValue.Add(new PicklistItem(pair.Key.ToString()));
+                                    fieldValue.Values.Add(new PicklistItem(pair.Key.ToString()));
                                 }
                             }
 
@@ -503,7 +503,7 @@ namespace Garletor.Utilities.TWindow
                             {
                                 if (pair.Value)
                                 {
-                                    fieldValue.Add(new PicklistItem(pair.Key.ToString()));
+                                    fieldValue.Values.Add(new PicklistItem(pair.Key.ToString()));
                                 }
                             }
 

@@ -31,7 +31,7 @@ namespace Garletor.Utilities.TWindow.Converters
             }
 
             Language lang = new Language(cinfo);
-            Image bitmap = lang.Image;
+            Image bitmap = lang.GetFlagImage(false, 1f, 16);
 
             BitmapImage bmp = new BitmapImage();
             bmp.BeginInit();

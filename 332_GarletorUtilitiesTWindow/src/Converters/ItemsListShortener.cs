@@ -42,7 +42,7 @@ namespace Garletor.Utilities.TWindow.Converters
 
                 for (int i = 0; i < nrOfItemsToBeShown; i++)
                 {
-                    fieldValuesCollection.Add(sourceCollection[i]);
+                    fieldValuesCollection.Add(sourceCollection.Values[i]);
                 }
 
                 return fieldValuesCollection;

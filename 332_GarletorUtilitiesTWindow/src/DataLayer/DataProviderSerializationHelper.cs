@@ -4,6 +4,8 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow.Controls;
+using Garletor.Utilities.TWindow.ViewModels;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -257,8 +259,8 @@ namespace Garletor.Utilities.TWindow.DataLayer
                 instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.TextReplacement, instance.TextReplacementPenalty));
                 instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.AutoLocalization, instance.AutoLocalizationPenalty));
                 instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.MultipleTranslations, instance.MulitplyTranslationPenalty));
-                instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.DifferentFormatting, instance.DifferentFormattingPenalty));
-                instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.MissingFormatting, instance.MissingFormattingPenalty));
+                instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.TagMismatch, instance.DifferentFormattingPenalty));
+                instance.SearchSettings.Penalties.Add(new Penalty(PenaltyType.MemoryTagsDeleted, instance.MissingFormattingPenalty));
 
                 //Deserialize TranslationServers
                 instance.TranslationServers = new Dictionary<string, int>();
@@ -314,7 +316,7 @@ namespace Garletor.Utilities.TWindow.DataLayer
                     {
                         // Anything thrown while opening a local memory is not caught here and ends
                         // the whole restore.
-                        TranslationProviderContainer container = new TranslationProviderContainer(new Garletor.LanguagePlatform.TranslationMemoryApi.FileBasedTranslationMemory(uri));
+                        TranslationProviderContainer container = new TranslationProviderContainer(new Garletor.LanguagePlatform.TranslationMemoryApi.FileBasedTranslationMemory(Garletor.LanguagePlatform.TranslationMemoryApi.FileBasedTranslationMemory.GetFileBasedTranslationMemoryFilePath(uri)));
                         container.IsConcordanceEnabled = tpc.Value.IsConcordanceEnabled;
                         container.IsEnabled = tpc.Value.IsEnabled;
                         container.IsLookupEnabled = tpc.Value.IsLookupEnabled;
@@ -349,7 +351,7 @@ namespace Garletor.Utilities.TWindow.DataLayer
                             {
                                 try
                                 {
-                                    TranslationProviderServer tmServer = new TranslationProviderServer(serverUri, false, user.UserName, user.Password);
+                                    TranslationProviderServer tmServer = new TranslationProviderServer(serverUri, TranslationMemoryAdminstrationClientFactory.Create(serverUri.ToString(), user));
                                     string tmPath = Garletor.LanguagePlatform.TranslationMemoryApi.ServerBasedTranslationMemory.GetServerBasedTranslationMemoryPath(uri);
                                     Garletor.LanguagePlatform.TranslationMemoryApi.ServerBasedTranslationMemory serverTM = tmServer.GetTranslationMemory(tmPath, Garletor.LanguagePlatform.TranslationMemoryApi.TranslationMemoryProperties.All);
                                     TranslationProviderContainer serverTpc = new TranslationProviderContainer(serverTM);
@@ -388,7 +390,7 @@ namespace Garletor.Utilities.TWindow.DataLayer
                 {
                     try
                     {
-                        FilterExpression filter = FilterExpressionParser.Parse(pair.Expression, defs);
+                        FilterExpression filter = FilterExpressionParser.Parse(pair.Expression, defs.ToFieldDefinitions());
                         instance.Filters.Add(new Filter(filter, pair.Name, pair.Penalty));
                     }
                     catch (Exception ex)

@@ -1,7 +1,11 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Documents;
+using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.Utilities.TWindow.ViewModels
 {
@@ -63,6 +67,67 @@ namespace Garletor.Utilities.TWindow.ViewModels
 
                 return string.Empty;
             }
+        }
+
+        /// <summary>
+        ///     Transforms FlowDocument to a segment of the given culture holding its plain text.
+        /// </summary>
+        public static Segment ToSegment(this FlowDocument document, CultureInfo culture)
+        {
+            var segment = new Segment(culture);
+            segment.Add(document.ToPlain());
+            return segment;
+        }
+
+        /// <summary>
+        ///     Drops the white space at the start and end of the unit's source and target segments, so that a
+        ///     pasted line break or space does not become part of the stored text.
+        /// </summary>
+        public static void Trim(this TranslationUnit unit)
+        {
+            Trim(unit.SourceSegment);
+            Trim(unit.TargetSegment);
+        }
+
+        private static void Trim(Segment segment)
+        {
+            if (segment == null)
+            {
+                return;
+            }
+
+            var first = segment.Elements.FirstOrDefault() as Text;
+            if (first != null)
+            {
+                first.Value = first.Value?.TrimStart();
+            }
+
+            var last = segment.Elements.LastOrDefault() as Text;
+            if (last != null)
+            {
+                last.Value = last.Value?.TrimEnd();
+            }
+
+            segment.Elements.RemoveAll(element => element is Text && string.IsNullOrEmpty(((Text)element).Value));
+            segment.Tokens = null;
+        }
+
+        /// <summary>
+        ///     The field definitions of several memories as one set for the filter parser: where memories define
+        ///     a field of the same name, the first definition is kept.
+        /// </summary>
+        public static FieldDefinitions ToFieldDefinitions(this FieldDefinitionCollection definitions)
+        {
+            var fields = new FieldDefinitions();
+            foreach (var definition in definitions)
+            {
+                if (!fields.Exists(definition.Name))
+                {
+                    fields.Add(definition);
+                }
+            }
+
+            return fields;
         }
 
         /// <summary>

@@ -282,25 +282,25 @@ namespace Garletor.Utilities.TWindow.ViewModels
                         Operators.Add(AtomicExpression.Operator.Equal);
                         Operators.Add(AtomicExpression.Operator.NotEqual);
                         Operators.Add(AtomicExpression.Operator.Smaller);
-                        Operators.Add(AtomicExpression.Operator.SmallerEquals);
+                        Operators.Add(AtomicExpression.Operator.SmallerEqual);
                         Operators.Add(AtomicExpression.Operator.Greater);
-                        Operators.Add(AtomicExpression.Operator.GreaterEquals);
+                        Operators.Add(AtomicExpression.Operator.GreaterEqual);
                         break;
                     case FieldValueType.Integer:
                         Operators.Add(AtomicExpression.Operator.Equal);
                         Operators.Add(AtomicExpression.Operator.NotEqual);
                         Operators.Add(AtomicExpression.Operator.Smaller);
-                        Operators.Add(AtomicExpression.Operator.SmallerEquals);
+                        Operators.Add(AtomicExpression.Operator.SmallerEqual);
                         Operators.Add(AtomicExpression.Operator.Greater);
-                        Operators.Add(AtomicExpression.Operator.GreaterEquals);
+                        Operators.Add(AtomicExpression.Operator.GreaterEqual);
                         break;
                     case FieldValueType.SingleString:
                         Operators.Add(AtomicExpression.Operator.Equal);
                         Operators.Add(AtomicExpression.Operator.NotEqual);
                         Operators.Add(AtomicExpression.Operator.Smaller);
-                        Operators.Add(AtomicExpression.Operator.SmallerEquals);
+                        Operators.Add(AtomicExpression.Operator.SmallerEqual);
                         Operators.Add(AtomicExpression.Operator.Greater);
-                        Operators.Add(AtomicExpression.Operator.GreaterEquals);
+                        Operators.Add(AtomicExpression.Operator.GreaterEqual);
                         Operators.Add(AtomicExpression.Operator.Matches);
                         Operators.Add(AtomicExpression.Operator.Contains);
                         break;
@@ -350,7 +350,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
                 case FieldValueType.MultiplePicklist:
                     SelectedField.FieldValue = new MultiplePicklistFieldValue(SelectedField.FieldDefinition.Name);
                     MultiplePicklistFieldValue mplfv = SelectedField.FieldValue as MultiplePicklistFieldValue;
-                    mplfv.Values = new List<PicklistItem>();
+                    mplfv.Values.Clear();
 
                     // Only checked entries become picklist items, each named by its key's
                     // ToString.

@@ -418,7 +418,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
 
             try
             {
-                filterExpression = FilterExpressionParser.Parse(filterString, fieldDefs);
+                filterExpression = FilterExpressionParser.Parse(filterString, fieldDefs.ToFieldDefinitions());
                 return true;
             }
             catch (Exception)
@@ -504,7 +504,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
 
                     foreach (var fieldDef in translationMemory.FieldDefinitions)
                     {
-                        fieldDefs.Add(fieldDef);
+                        fieldDefs.Add((FieldDefinition)fieldDef);
                     }
                 }
             }

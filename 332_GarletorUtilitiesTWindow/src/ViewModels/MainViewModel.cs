@@ -686,13 +686,13 @@ namespace Garletor.Utilities.TWindow.ViewModels
                 }
                 switch (importResult.ErrorCode)
                 {
-                    case ErrorCode.OperationFailed:
+                    case ErrorCode.System:
                         MessageBox.Show("Could not add new segment. Probably access problems.", "Warning", MessageBoxButton.OK);
                         break;
-                    case ErrorCode.ResourceIsReadOnly:
+                    case ErrorCode.ReadonlyResource:
                         MessageBox.Show("Could not add new segment. Selected translation memory is read only.", "Warning", MessageBoxButton.OK);
                         break;
-                    case ErrorCode.ResourceIsDisabled:
+                    case ErrorCode.ResourceNotAvailable:
                         MessageBox.Show("Could not add new segment. Selected translation memory is disabled.", "Warning", MessageBoxButton.OK);
                         break;
                     case ErrorCode.Success:
@@ -824,13 +824,13 @@ namespace Garletor.Utilities.TWindow.ViewModels
             ImportResult importResult = DataProvider.Instance.Confirm(this.SelectedSearchResult);
             switch (importResult.ErrorCode)
             {
-                case ErrorCode.OperationFailed:
+                case ErrorCode.System:
                     MessageBox.Show("Could not confirm segment. Probably access problems.", "Warning", MessageBoxButton.OK);
                     break;
-                case ErrorCode.ResourceIsReadOnly:
+                case ErrorCode.ReadonlyResource:
                     MessageBox.Show("Could not confirm segment. Selected translation memory is read only.", "Warning", MessageBoxButton.OK);
                     break;
-                case ErrorCode.ResourceIsDisabled:
+                case ErrorCode.ResourceNotAvailable:
                     MessageBox.Show("Could not confirm segment. Selected translation memory is disabled.", "Warning", MessageBoxButton.OK);
                     break;
                 case ErrorCode.Success:
