@@ -35,7 +35,8 @@ namespace Garletor.Desktop.IntegrationApi
         /// </summary>
         public T GetController<T>() where T : class
         {
-            return ExtensionsRepository.Instance.FirstOrDefault(item => item.DefaultInstance is T)?.DefaultInstance as T;
+            // The controller of the window built last: the program's window binds its controllers when it starts.
+            return ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is T)?.DefaultInstance as T;
         }
 
         protected virtual void RegisterRelay(IStudioWindow window)

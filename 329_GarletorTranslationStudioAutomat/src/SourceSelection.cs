@@ -16,7 +16,10 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         {
             ApiUsageTracker.TrackEvent("SourceSelection.GetActiveRange",  typeof(SourceSelection).FullName);
 
-            return DocumentSelection.View.ActiveSourceRange;
+            // The side-by-side view gives the range of its target selection alone: the source side's comes from its
+            // edit control's selection.
+            var selection = ContentSelection;
+            return selection != null && selection.IsValid ? new ContentRange(selection) : null;
         }
 
         internal override IContentSelection ContentSelection

@@ -112,6 +112,9 @@ namespace Garletor.DesktopEditor.Tests
                 {
                     var container = RegisterTypes(splash, modules);
                     var window = container.GetInstance<IStudioWindow>();
+                    // The program's start makes the window the studio's active one before it loads the views.
+                    typeof(IStudioWindow).Assembly.GetType("Garletor.Desktop.Platform.Implementation.Studio")
+                        .GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(container.GetInstance<IStudio>(), window);
                     // The platform's notifications and the tips (337) put a view part into every view; both are WPF
                     // controls, which Mono lacks, so they are left out of the views.
                     var viewParts = (List<IViewPartMetadata>)container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata;

@@ -54,9 +54,7 @@ using Garletor.TranslationStudio.UI;
 using Garletor.Platform.UI;
 using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
-#if INTEGRATION_API // 329, the integration API
 using Garletor.TranslationStudioAutomation.IntegrationApi;
-#endif
 #if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 using MideLix.TellMe.Discovery;
 #endif
@@ -92,9 +90,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			new EditorModule(),
 			new RalbeTiaModule(),
 			new ProjectManagementModule(),
-#if INTEGRATION_API // 329, the integration API
 			new StudioAutomationIntegrationAPIModule(),
-#endif
 #if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 			new ProjectManagementUIModule(),
 #endif

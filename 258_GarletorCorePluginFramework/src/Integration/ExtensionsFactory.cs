@@ -34,6 +34,16 @@ namespace Garletor.Core.PluginFramework.Integration
         public static T Create<T>(IExtension extension, ExtensionArguments arguments, bool createDefaultInstance)
         {
             object defaultInstance = createDefaultInstance ? extension.CreateInstance() : null;
+            return Create<T>(extension, defaultInstance, arguments);
+        }
+
+        /// <summary>
+        /// Builds a <typeparamref name="T"/> from the extension, handing the builder the extension's own instance the
+        /// caller made (through its container). Without a builder for the extension, that instance is returned when it is
+        /// a <typeparamref name="T"/>.
+        /// </summary>
+        public static T Create<T>(IExtension extension, object defaultInstance, ExtensionArguments arguments)
+        {
             IExtensionBuilder builder = FindBuilder(extension.ExtensionAttribute.GetType(), typeof(T));
             if (builder == null)
             {

@@ -54,5 +54,16 @@ namespace Garletor.Core.PluginFramework.Integration
                 return _items.FirstOrDefault(predicate);
             }
         }
+
+        /// <summary>
+        /// The item built last that the predicate takes; null when there is none.
+        /// </summary>
+        public ExtensionStoreItem LastOrDefault(Func<ExtensionStoreItem, bool> predicate)
+        {
+            lock (_items)
+            {
+                return _items.LastOrDefault(predicate);
+            }
+        }
     }
 }

@@ -112,6 +112,19 @@ namespace Garletor.Desktop.Platform.Implementation
         {
             // The created actions are not kept here.
             ExtensionsFactory.Create<BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+            // The controllers bound to the views: the extensions repository keeps them, where plug-ins get them. A
+            // controller of a view the window doesn't have (its part waits, README) is left out.
+            var viewIds = new HashSet<string>(GetViews().Select(view => view.Id));
+            foreach (var extension in StudioPluginManager.PluginRegistry.GetExtensionPoint<BindControllerAttribute>().Extensions)
+            {
+                if (viewIds.Contains(((BindControllerAttribute)extension.ExtensionAttribute).ViewId))
+                {
+                    // The container the window was built from makes the controller, with what the module that registers
+                    // it hands it.
+                    var controller = _container.CanResolve(extension.ExtensionType) ? _container.GetInstance(extension.ExtensionType) : extension.CreateInstance();
+                    ExtensionsFactory.Create<IBindedController>(extension, controller, null);
+                }
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Garletor.Core.PluginFramework;
+using Garletor.Core.PluginFramework.Validation;
 
 namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
 {
@@ -23,5 +24,17 @@ namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
         /// The id of the view the controller belongs to.
         /// </summary>
         public string ViewId { get; set; }
+
+        /// <summary>
+        /// A bound controller is known by the view it belongs to, not by an id and a name of its own: it needs the view's
+        /// id.
+        /// </summary>
+        public override void Validate(IExtensionAttributeInfo info, IExtensionValidationContext context)
+        {
+            if (string.IsNullOrEmpty(ViewId))
+            {
+                context.ReportError("PFV001", "The 'ViewId' property of the bound controller attribute is null or empty.");
+            }
+        }
     }
 }

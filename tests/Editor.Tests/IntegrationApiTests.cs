@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.IntegrationApi;
+using Garletor.Desktop.Platform.Services;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudioAutomation.IntegrationApi;
+using Xunit;
+
+namespace Garletor.DesktopEditor.Tests
+{
+    /// <summary>
+    /// The integration API (329) in the program as its bootstrapper builds it: a plug-in gets the editor's controller
+    /// from the program, and through it the document opened in the editor, whose segment it translates and confirms.
+    /// </summary>
+    public class IntegrationApiTests : IDisposable
+    {
+        private readonly EditorProgram _program = new EditorProgram();
+
+        public void Dispose()
+        {
+            _program.Dispose();
+        }
+
+        [Fact]
+        public void APlugInGetsTheDocumentOpenedInTheEditorAndTranslatesASegmentThroughIt()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                // As a plug-in gets it, through its application of the integration API.
+                var editor = ApplicationHost<PlugInApplication>.Application.GetController<EditorController>();
+                var opened = new List<IStudioDocument>();
+                editor.Opened += (sender, e) => opened.Add(e.Document);
+
+                // The file opens in the editor, as the files view opens it.
+                var translatable = (TranslatableDocument)container.GetInstance<IEditorService>().OpenTranslatableFile(file);
+                _program.WaitFor(() => translatable.LoadStatus == JobStatus.Completed && translatable.EditingView?.TargetEditControl != null);
+                var document = editor.ActiveDocument;
+                Assert.Same(document, Assert.Single(opened));
+                Assert.Equal(file.Guid, document.Files.Single().Id);
+
+                var second = document.SegmentPairs.Single(pair => TextOf(pair.Source) == "Drücken Sie die rote Taste.");
+                var paragraphUnitId = document.GetParentParagraphUnit(second).Properties.ParagraphUnitId.Id;
+                Assert.True(document.SetActiveSegmentPair(paragraphUnitId, second.Properties.Id.Id, true));
+                Assert.Equal(second.Properties.Id, document.ActiveSegmentPair.Properties.Id);
+
+                document.ProcessSegmentPair(document.ActiveSegmentPair, "Translate", (pair, cancel) =>
+                {
+                    pair.Target.Add(document.ItemFactory.CreateText(document.PropertiesFactory.CreateTextProperties("Press the red button.")));
+                    pair.Properties.ConfirmationLevel = ConfirmationLevel.Translated;
+                });
+
+                // The editor's document holds the translation, confirmed, in one step that can be undone.
+                var translated = document.GetSegmentPair(paragraphUnitId, second.Properties.Id.Id);
+                Assert.Equal("Press the red button.", TextOf(translated.Target));
+                Assert.Equal(ConfirmationLevel.Translated, translated.Properties.ConfirmationLevel);
+                Assert.True(document.IsDirty);
+                translatable.Undo();
+                translated = document.GetSegmentPair(paragraphUnitId, second.Properties.Id.Id);
+                Assert.Equal(string.Empty, TextOf(translated.Target));
+                Assert.Equal(ConfirmationLevel.Unspecified, translated.Properties.ConfirmationLevel);
+
+                Assert.True(translatable.Close());
+            });
+        }
+
+        /// <summary>A plug-in's application (the program's own, TelvoDex, waits: see 329's csproj).</summary>
+        private sealed class PlugInApplication : AbstractApplication
+        {
+        }
+
+        private static string TextOf(IEnumerable<IAbstractMarkupData> container)
+        {
+            return string.Concat(container.Select(item => item.ToString()));
+        }
+    }
+}
