@@ -16,6 +16,11 @@ fi
 # The run's own temporary folder: the tests and the program keep files under the temp path (the project automation's
 # list of projects among them), so that two runs on one machine don't meet there.
 export TMPDIR="$(mktemp -d)"
-# One test project at a time: Windows Forms tests of several hosts at once lose the X display under Mono. The server
-# keeps running between the test hosts (-noreset): reset when one host's last window closes, it refuses the next.
-xvfb-run -a -s "-screen 0 1280x1024x8 -noreset" dotnet test Garletor.slnx --no-build -m:1 -v minimal -nologo
+# One test project at a time, each on an X server of its own: Windows Forms tests of several hosts at once lose the X
+# display under Mono. The server keeps running between the programs a project starts (-noreset): reset when one
+# program's last window closes, it refuses the next.
+status=0
+for project in $(grep -o 'tests/[^"]*\.csproj' Garletor.slnx); do
+  xvfb-run -a -s "-screen 0 1280x1024x8 -noreset" dotnet test "$project" --no-build -v minimal -nologo || status=1
+done
+exit $status
