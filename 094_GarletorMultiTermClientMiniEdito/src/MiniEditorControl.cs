@@ -341,7 +341,7 @@ namespace Garletor.MultiTerm.Client.MiniEditor
         {
             ITermHit saved = _viewer.ActiveEntry == null || ActiveTermbase == null
                 ? term
-                : TermHit.FromEntry(GetTermbaseName(ActiveTermbase), ActiveTermbase.Source.Label, _viewer.ActiveEntry) ?? term;
+                : TermHit.FromEntry(ActiveTermbase.Id, ActiveTermbase.Source.Label, _viewer.ActiveEntry) ?? term;
             _browser.Refresh(true);
             JumpToTerm(saved);
             TermSaved?.Invoke(saved);
@@ -360,14 +360,6 @@ namespace Garletor.MultiTerm.Client.MiniEditor
             _editButton.Enabled = _isEditable && !editing;
             _saveButton.Enabled = editing;
             _cancelButton.Enabled = editing;
-        }
-
-        /// <summary>
-        /// How terms name their termbase: a local termbase by its file, one on a server by its name.
-        /// </summary>
-        private static string GetTermbaseName(TermbaseStatus termbase)
-        {
-            return termbase.Information.Local ? termbase.Information.Path : termbase.Information.Name;
         }
 
         /// <summary>

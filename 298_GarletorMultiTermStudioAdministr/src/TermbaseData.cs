@@ -87,27 +87,27 @@ namespace Garletor.MultiTerm.Studio.Administrator
 
 		public ICatalogObjects GetLayouts(CatalogBaseDirectories xmlPath, long roleId)
 		{
-			return new OwnedCatalogObjects(Catalog.GetStyleSheets(UserId), item => IsOwner(item, xmlPath, roleId));
+			return Owned(Catalog.GetStyleSheets(UserId), xmlPath, roleId);
 		}
 
 		public ICatalogObjects GetFilters(CatalogBaseDirectories xmlPath, long roleId)
 		{
-			return new OwnedCatalogObjects(Catalog.GetFilters(UserId), item => IsOwner(item, xmlPath, roleId));
+			return Owned(Catalog.GetFilters(UserId), xmlPath, roleId);
 		}
 
 		public ICatalogObjects GetInputModels(CatalogBaseDirectories xmlPath, long roleId)
 		{
-			return new OwnedCatalogObjects(Catalog.GetInputModels(UserId), item => IsOwner(item, xmlPath, roleId));
+			return Owned(Catalog.GetInputModels(UserId), xmlPath, roleId);
 		}
 
 		public ICatalogObjects GetImportDefinitions(CatalogBaseDirectories xmlPath, long roleId)
 		{
-			return new OwnedCatalogObjects(Catalog.GetImportDefinitions(UserId), item => IsOwner(item, xmlPath, roleId));
+			return Owned(Catalog.GetImportDefinitions(UserId), xmlPath, roleId);
 		}
 
 		public ICatalogObjects GetExportDefinitions(CatalogBaseDirectories xmlPath, long roleId)
 		{
-			return new OwnedCatalogObjects(Catalog.GetExportDefinitions(UserId), item => IsOwner(item, xmlPath, roleId));
+			return Owned(Catalog.GetExportDefinitions(UserId), xmlPath, roleId);
 		}
 
 		/// <summary>The termbase's users, as the server lists them.</summary>
@@ -129,20 +129,22 @@ namespace Garletor.MultiTerm.Studio.Administrator
 		}
 
 		/// <summary>
-		/// Whether the folder and role own the catalog object: the global folder holds the public (system-owned)
-		/// objects, a role's folder those of the role with that id, a user's folder the users' own.
+		/// The objects of the list that the folder and role own: the global folder holds the public (system-owned)
+		/// objects, a role's folder those of the role with that id, a user's folder the users' own. The roles are read
+		/// from the server once for the whole list, when it first holds a role's object.
 		/// </summary>
-		private bool IsOwner(ICatalogObject item, CatalogBaseDirectories xmlPath, long roleId)
+		private ICatalogObjects Owned(ICatalogObjects all, CatalogBaseDirectories xmlPath, long roleId)
 		{
 			switch (xmlPath)
 			{
 				case CatalogBaseDirectories.ecbdGlobalFolder:
-					return item.OwnerType == EnumOwnerType.eotPublic;
+					return new OwnedCatalogObjects(all, item => item.OwnerType == EnumOwnerType.eotPublic);
 				case CatalogBaseDirectories.ecbdRoleFolder:
-					return item.OwnerType == EnumOwnerType.enRole
-						&& GetRoles().Any(role => role.Id == roleId && role.Name == item.OwnerName);
+					List<string> roleNames = null;
+					return new OwnedCatalogObjects(all, item => item.OwnerType == EnumOwnerType.enRole
+						&& (roleNames = roleNames ?? GetRoles().Where(role => role.Id == roleId).Select(role => role.Name).ToList()).Contains(item.OwnerName));
 				default:
-					return item.OwnerType == EnumOwnerType.enUser;
+					return new OwnedCatalogObjects(all, item => item.OwnerType == EnumOwnerType.enUser);
 			}
 		}
 

@@ -31,6 +31,13 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
         public string Path(string name) => System.IO.Path.Combine(Folder, name);
 
+        /// <summary>The text of a paragraph or segment as the tests compare it: a tag pair as &lt;its start tag&gt;…&lt;/&gt;, a placeholder as {its text}.</summary>
+        public static string Content(IAbstractMarkupDataContainer container) =>
+            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
+                : item is ITagPair pair ? "<" + pair.StartTagProperties.DisplayText + ">" + Content(pair) + "</>"
+                : item is IPlaceholderTag placeholder ? "{" + placeholder.Properties.DisplayText + "}"
+                : item is IAbstractMarkupDataContainer inner ? Content(inner) : ""));
+
         /// <summary>The manager, for a test that orders its file types as a user does.</summary>
         public PocoFilterManager Manager => _manager;
 

@@ -8,12 +8,6 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 {
     public class HtmlFilterTests
     {
-        static string Content(IAbstractMarkupDataContainer container) =>
-            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
-                : item is IPlaceholderTag placeholder ? "{" + placeholder.Properties.DisplayText + "}"
-                : item is ITagPair pair ? "<" + pair.StartTagProperties.DisplayText + ">" + Content(pair) + "</>"
-                : item is IAbstractMarkupDataContainer inner ? Content(inner) : ""));
-
         [Fact]
         public void AnHtmlPageIsOfferedToTheHtml5TypeAndComesBackWithItsParagraphsTranslatedInPlace()
         {
@@ -29,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
                 var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
                 Assert.Equal(new[] { "Welcome", "Hello <b>bold</> world & more\u00a0{br}next line {&unknown;}", "One", "Two" },
-                    units.Select(unit => Content(unit.Source)));
+                    units.Select(unit => FilterRoundTrip.Content(unit.Source)));
 
                 var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 Assert.Equal("<!DOCTYPE html>\n<html lang=\"de-DE\">\n<head><title>WELCOME</title>\n" +

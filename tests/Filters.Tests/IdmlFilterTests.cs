@@ -9,12 +9,6 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 {
     public class IdmlFilterTests
     {
-        static string Content(IAbstractMarkupDataContainer container) =>
-            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
-                : item is ITagPair pair ? "<" + pair.StartTagProperties.DisplayText + ">" + Content(pair) + "</>"
-                : item is IPlaceholderTag placeholder ? "{" + placeholder.Properties.DisplayText + "}"
-                : item is IAbstractMarkupDataContainer inner ? Content(inner) : ""));
-
         static void Add(ZipArchive package, string name, string content, CompressionLevel level = CompressionLevel.Optimal)
         {
             using (var writer = new StreamWriter(package.CreateEntry(name, level).Open(), new UTF8Encoding(false)))
@@ -62,7 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
                 var units = roundTrip.ToBilingual(file, roundTrip.Path("brochure.idml.sdlxliff"));
                 Assert.Equal(new[] { "Hello{indent} world.{Rectangle}", "Welcome to <Bold>our shop</>!" },
-                    units.Where(u => !u.IsStructure).Select(u => Content(u.Source)));
+                    units.Where(u => !u.IsStructure).Select(u => FilterRoundTrip.Content(u.Source)));
 
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("brochure.idml.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 var story = Read(written, "Stories/Story_u1.xml");

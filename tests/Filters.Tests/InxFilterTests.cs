@@ -8,12 +8,6 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 {
     public class InxFilterTests
     {
-        static string Content(IAbstractMarkupDataContainer container) =>
-            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
-                : item is ITagPair pair ? "<" + pair.StartTagProperties.DisplayText + ">" + Content(pair) + "</>"
-                : item is IPlaceholderTag placeholder ? "{" + placeholder.Properties.DisplayText + "}"
-                : item is IAbstractMarkupDataContainer inner ? Content(inner) : ""));
-
         [Fact]
         public void AnInxDocumentIsOfferedToTheFilterAndComesBackWithItsStoryTranslated()
         {
@@ -38,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
                 var units = roundTrip.ToBilingual(file, roundTrip.Path("brochure.inx.sdlxliff"));
                 Assert.Equal(new[] { "Hello world.", "Welcome to <cf>our shop</>!" },
-                    units.Where(u => !u.IsStructure).Select(u => Content(u.Source)));
+                    units.Where(u => !u.IsStructure).Select(u => FilterRoundTrip.Content(u.Source)));
 
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("brochure.inx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 var inx = File.ReadAllText(written);

@@ -7,12 +7,6 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 {
     public class MarkdownFilterTests
     {
-        static string Content(IAbstractMarkupDataContainer container) =>
-            string.Concat(container.Select(item => item is IText text ? text.Properties.Text
-                : item is ITagPair pair ? "<" + pair.StartTagProperties.DisplayText + ">" + Content(pair) + "</>"
-                : item is IPlaceholderTag placeholder ? "{" + placeholder.Properties.DisplayText + "}"
-                : item is IAbstractMarkupDataContainer inner ? Content(inner) : ""));
-
         [Fact]
         public void AMarkdownFileIsOfferedToTheFilterAndComesBackWithItsTextTranslatedAndItsMarkupKept()
         {
@@ -25,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
                 var units = roundTrip.ToBilingual(file, roundTrip.Path("readme.md.sdlxliff"));
                 Assert.Equal(new[] { "Title", "Hello <i>world</> with a <a>link</> and {`code`}.", "Site", "first item", "second item" },
-                    units.Where(u => !u.IsStructure).Select(u => Content(u.Source)));
+                    units.Where(u => !u.IsStructure).Select(u => FilterRoundTrip.Content(u.Source)));
 
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("readme.md.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 var markdown = File.ReadAllText(written);

@@ -112,19 +112,24 @@ namespace Garletor.Tools.Tests
   <RuleGroup><Name>Client</Name><Condition>[InstallType] == 'client'</Condition><ErrorMsg>Client</ErrorMsg><Rules /></RuleGroup>
 </Rules>";
 
-        RulesChecker CheckRules(string rules, int memory, string os = "Enterprise")
+        void StoreRules(string rules, int memory, string os = "Enterprise")
         {
             File.WriteAllText(Path.Combine(dir, "rules.xml"), rules);
-            File.WriteAllText(Path.Combine(dir, "summary.htm"), "<html><head><title>[ProductName]</title></head><body /></html>");
+            File.WriteAllText(Path.Combine(dir, "rules.htm"), "<html><head><title>[ProductName]</title></head><body /></html>");
             var store = ChainerServices.DataStore;
             store["RulesFile"] = Path.Combine(dir, "rules.xml");
-            store["RulesSummaryLocation"] = Path.Combine(dir, "summary.htm");
+            store["RulesSummaryLocation"] = Path.Combine(dir, "rules.htm");
             store["RulesSummaryTitle"] = "Rules";
             store["ProductName"] = "Garletor Server";
             store["MemoryMB"] = memory;
             store["InstallType"] = "Server";
             store["OS"] = os;
             store["Virtual"] = "false";
+        }
+
+        RulesChecker CheckRules(string rules, int memory, string os = "Enterprise")
+        {
+            StoreRules(rules, memory, os);
             return Start(new RulesChecker());
         }
 
@@ -200,21 +205,11 @@ namespace Garletor.Tools.Tests
         [Fact]
         public void TheExampleWorkflowRunsTheStepsForwardAndBackAndShowsTheSummary()
         {
-            File.WriteAllText(Path.Combine(dir, "rules.xml"), Rules);
-            File.WriteAllText(Path.Combine(dir, "rules.htm"), "<html><head><title>[ProductName]</title></head><body /></html>");
+            StoreRules(Rules, 4096);
             File.WriteAllText(Path.Combine(dir, "summary.htm"), "<html><body>[ProductName] licensed from [FLEXNetLocation]: ^[FLEXNetServer]^</body></html>");
-            var store = ChainerServices.DataStore;
-            store["RulesFile"] = Path.Combine(dir, "rules.xml");
-            store["RulesSummaryLocation"] = Path.Combine(dir, "rules.htm");
-            store["RulesSummaryTitle"] = "Rules";
-            store["ProductName"] = "Garletor Server";
-            store["MemoryMB"] = 4096;
-            store["InstallType"] = "Server";
-            store["OS"] = "Enterprise";
-            store["Virtual"] = "false";
             StoreLicensePageTexts();
-            store["lblSummary"] = "Summary";
-            store["SummaryLocation"] = Path.Combine(dir, "summary.htm");
+            ChainerServices.DataStore["lblSummary"] = "Summary";
+            ChainerServices.DataStore["SummaryLocation"] = Path.Combine(dir, "summary.htm");
 
             using (var window = new Form())
             {
