@@ -236,7 +236,7 @@ namespace Garletor.PackageApi.Implementation
                     }
                     foreach (Xml.File fileXml in _xml.Files)
                     {
-                        archive.CreateEntryFromFile(GetFilePath(fileXml), string.IsNullOrEmpty(fileXml.Path) ? fileXml.FileName : fileXml.Path + "/" + fileXml.FileName);
+                        archive.CreateEntryFromFile(GetFilePath(fileXml), GetEntryName(fileXml));
                     }
                 }
             }
@@ -271,7 +271,7 @@ namespace Garletor.PackageApi.Implementation
                     }
                     foreach (Xml.File fileXml in _xml.Files)
                     {
-                        ZipArchiveEntry entry = archive.GetEntry(string.IsNullOrEmpty(fileXml.Path) ? fileXml.FileName : fileXml.Path + "/" + fileXml.FileName);
+                        ZipArchiveEntry entry = archive.GetEntry(GetEntryName(fileXml));
                         if (entry == null)
                         {
                             throw new InvalidDataException(fileXml.FileName);
@@ -286,6 +286,14 @@ namespace Garletor.PackageApi.Implementation
             {
                 throw new PackageApiException(string.Format(ErrorMessages.Package_Load_Exception, filename, ex.Message), ex);
             }
+        }
+
+        /// <summary>
+        /// The file's entry in the package file: its path in the package and its name.
+        /// </summary>
+        private static string GetEntryName(Xml.File fileXml)
+        {
+            return string.IsNullOrEmpty(fileXml.Path) ? fileXml.FileName : fileXml.Path + "/" + fileXml.FileName;
         }
 
         /// <summary>

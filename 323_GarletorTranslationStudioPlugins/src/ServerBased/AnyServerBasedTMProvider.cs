@@ -1,5 +1,3 @@
-using System.Collections.ObjectModel;
-using System.Linq;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Plugins.AnyTM.Interfaces;
@@ -15,12 +13,6 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM.ServerBased
 		public AnyServerBasedTMProviderSettings Settings { get; set; }
 
 		public bool ExcludeExactLanguage { get; set; }
-
-		/// <summary>
-		/// The language directions the server memory holds, which the compound direction picks from.
-		/// </summary>
-		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections =>
-			new ReadOnlyCollection<LanguagePair>(InnerTm.LanguageDirections.Select(ld => new LanguagePair(ld.SourceLanguage, ld.TargetLanguage)).ToList());
 
 		public AnyServerBasedTMProvider(ITranslationMemory tm, AnyServerBasedTMProviderSettings settings)
 			: base(tm)

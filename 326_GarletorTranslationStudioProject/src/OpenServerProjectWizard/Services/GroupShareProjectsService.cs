@@ -19,8 +19,6 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
 	/// </summary>
 	public class GroupShareProjectsService : IGroupShareProjectsService
 	{
-		private const string ProjectServerUriSchemePrefix = "ps.";
-
 		private readonly IProjectServerCommuteClientFactory _commuteClientFactory;
 		private readonly IUserManagerClientFactory _userManagerClientFactory;
 
@@ -48,7 +46,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
 		{
 			return Task.Run(() =>
 			{
-				var commuteClient = _commuteClientFactory.CreateCommuteClient(new Uri(ProjectServerUriSchemePrefix + server.AbsoluteUri));
+				var commuteClient = _commuteClientFactory.CreateCommuteClient(server.GetProjectServerQualifiedUri());
 				var projects = commuteClient.GetPublishedProjects(options.LocationPath, options.ShowItemsInSubFolders, options.StatusList);
 				cancellationToken.ThrowIfCancellationRequested();
 				return projects == null
