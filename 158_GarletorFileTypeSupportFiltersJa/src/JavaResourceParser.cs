@@ -70,7 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
                 return;
             }
 
-            string commentMark = _commentsAndDelimiters.Comments.FirstOrDefault(mark => mark.Length > 0 && string.CompareOrdinal(line, start, mark, 0, mark.Length) == 0);
+            string commentMark = MarkAt(_commentsAndDelimiters.Comments, line, start);
             if (commentMark != null)
             {
                 ParseComment(line, start + commentMark.Length, end);
@@ -138,7 +138,15 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
 
         private string DelimiterAt(string line, int index)
         {
-            return _commentsAndDelimiters.Delimiters.FirstOrDefault(delimiter => delimiter.Length > 0 && string.CompareOrdinal(line, index, delimiter, 0, delimiter.Length) == 0);
+            return MarkAt(_commentsAndDelimiters.Delimiters, line, index);
+        }
+
+        /// <summary>
+        /// The first of the marks (comment marks or delimiters) that stands in the line at index; null when none does.
+        /// </summary>
+        private static string MarkAt(IEnumerable<string> marks, string line, int index)
+        {
+            return marks.FirstOrDefault(mark => mark.Length > 0 && string.CompareOrdinal(line, index, mark, 0, mark.Length) == 0);
         }
 
         /// <summary>
@@ -299,8 +307,7 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
 
         private bool IsCommentLine(string line)
         {
-            int start = SkipWhiteSpace(line, 0);
-            return _commentsAndDelimiters.Comments.Any(mark => mark.Length > 0 && string.CompareOrdinal(line, start, mark, 0, mark.Length) == 0);
+            return MarkAt(_commentsAndDelimiters.Comments, line, SkipWhiteSpace(line, 0)) != null;
         }
 
         private static readonly Dictionary<char, char> ControlEscapes = new Dictionary<char, char>

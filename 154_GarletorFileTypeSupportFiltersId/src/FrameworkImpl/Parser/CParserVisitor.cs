@@ -80,7 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Parser
             foreach (var story in ordered)
             {
                 StartOfResource(story);
-                if (ReadStory(story))
+                if (ReadStory(Factory, _extractedArchivePath, _settings, story))
                 {
                     story.PreProcess(story);
                     story.Accept(this);
@@ -430,17 +430,17 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Parser
         }
 
         /// <summary>
-        /// Reads the story's part; false where it is missing.
+        /// Reads the story's part; false where it is missing. The writer reads a story so too before it writes it.
         /// </summary>
-        private bool ReadStory(CStory story)
+        internal static bool ReadStory(IFilterFactory factory, string extractedArchivePath, SettingsCollection settings, CStory story)
         {
-            story.Path = PackagePath.Resolve(_extractedArchivePath, story.Src);
+            story.Path = PackagePath.Resolve(extractedArchivePath, story.Src);
             if (story.Path == null || !File.Exists(story.Path))
             {
                 return false;
             }
-            var storyProcessor = (CStoryProcessor)Factory.GetInstanceByName("CStoryProcessor");
-            storyProcessor.Initialize(Factory, story, null, RuleFileType.EXTRACTOR, _settings);
+            var storyProcessor = (CStoryProcessor)factory.GetInstanceByName("CStoryProcessor");
+            storyProcessor.Initialize(factory, story, null, RuleFileType.EXTRACTOR, settings);
             storyProcessor.ProcessStory();
             return true;
         }

@@ -186,15 +186,12 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Writer
                     string.Format(CultureInfo.InvariantCulture, "The package has no story {0}; its translation is not written.", id), string.Empty);
                 return;
             }
-            story.Path = PackagePath.Resolve(_extract.ExtractArchivePath, story.Src);
-            if (story.Path == null || !File.Exists(story.Path))
+            if (!CParserVisitor.ReadStory(_factory, _extract.ExtractArchivePath, _settings, story))
             {
                 return;
             }
-            var storyProcessor = (CStoryProcessor)_factory.GetInstanceByName("CStoryProcessor");
-            storyProcessor.Initialize(_factory, story, null, RuleFileType.EXTRACTOR, _settings);
-            storyProcessor.ProcessStory();
             story.PreProcess(story);
+            var storyProcessor = (CStoryProcessor)_factory.GetInstanceByName("CStoryProcessor");
             storyProcessor.Initialize(_factory, _settings, story, translation, RuleFileType.GENERATOR_BUILDER);
             storyProcessor.ProcessStoryXML();
             storyProcessor.Initialize(_factory, story, null, RuleFileType.GENERATOR, _settings);
