@@ -1,6 +1,9 @@
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 {
     /// <summary>
     /// Pairs a context info with an integer position. Both values are fixed once the object is

@@ -1,6 +1,6 @@
 using Garletor.FileTypeSupport.Framework.Formatting;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common
 {
     /// <summary>
     /// Holds the default run formatting and whether the default marks text as hidden.

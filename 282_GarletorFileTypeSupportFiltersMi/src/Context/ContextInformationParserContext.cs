@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Exceptions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Exceptions;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 {
     /// <summary>
     /// Tracks the context, structure and heading information of the text being parsed; PushState

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Field;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.InstructionTextProcessors
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.InstructionTextProcessors
 {
     internal class ExtractDisplayAndValueTextProcessor
     {

@@ -1,9 +1,14 @@
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Parser
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     internal class DocumentParser
     {

@@ -1,16 +1,21 @@
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.ContentHandlers;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Parser;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentHandlers;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Comment
 {
     internal class CommentFileProcessorService
     {
         private readonly SharedContext _sharedContext;
-        private readonly CommentParserProcessingContext _commentContext;
+        private readonly CommentParserContext _commentContext;
         private readonly RelationshipParserContext _relationshipParserContext;
         private readonly IFileService _fileService;
         private readonly SwitchCurrentInstanceService _switchCurrentInstanceService;
@@ -19,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
 
         public CommentFileProcessorService(
             SharedContext sharedContext,
-            CommentParserProcessingContext commentContext,
+            CommentParserContext commentContext,
             RelationshipParserContext relationshipParserContext,
             IFileService fileService,
             SwitchCurrentInstanceService switchCurrentInstanceService,

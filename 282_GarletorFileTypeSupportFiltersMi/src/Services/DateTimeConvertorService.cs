@@ -1,8 +1,12 @@
 using System;
 using System.Globalization;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.DateTime
 {
     /// <summary>
     /// Rewrites a date string from the source language into the target language's short date
@@ -10,9 +14,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
     /// </summary>
     internal class DateTimeConvertorService
     {
-        private readonly DocxWriterProcessingContext _docxWriterProcessingContext;
+        private readonly DocxWriterContext _docxWriterProcessingContext;
 
-        public DateTimeConvertorService(DocxWriterProcessingContext docxWriterProcessingContext)
+        public DateTimeConvertorService(DocxWriterContext docxWriterProcessingContext)
         {
             _docxWriterProcessingContext = docxWriterProcessingContext;
         }
@@ -28,10 +32,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             foreach (var calendar in cultureInfo.OptionalCalendars)
             {
                 cultureInfo.DateTimeFormat.Calendar = calendar;
-                DateTime dateValue;
+                System.DateTime dateValue;
                 // Each optional calendar of the source culture is tried in order; the first that
                 // parses wins.
-                if (!DateTime.TryParse(date, cultureInfo, DateTimeStyles.None, out dateValue))
+                if (!System.DateTime.TryParse(date, cultureInfo, DateTimeStyles.None, out dateValue))
                     continue;
 
                 return dateValue.ToString(targetCultureInfo.DateTimeFormat.ShortDatePattern);

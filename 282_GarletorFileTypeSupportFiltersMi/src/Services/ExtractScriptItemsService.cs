@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,9 +7,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using Garletor.Core.Globalization;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
 	internal partial class ExtractScriptItemsService
 	{

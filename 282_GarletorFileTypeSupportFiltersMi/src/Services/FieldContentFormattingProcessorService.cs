@@ -1,17 +1,27 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 {
+    using FormattingConstants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.WordFormattingConstants;
+
 	#region Using Directives
 	using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Attribute = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader.Attribute;
+    using Attribute = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader.Attribute;
 
     #endregion
 
@@ -23,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
     internal class FieldContentFormattingProcessorService
     {
         private readonly List<string> _goBackBookmarkIds = new List<string>();
-        private readonly DocxWriterProcessingContext _docxWriterContext;
+        private readonly DocxWriterContext _docxWriterContext;
         private readonly ParseStringToEntitiesService _parseStringToEntitiesService;
         private readonly FormattingService _formattingService;
         private int _deleteRunLevel;
@@ -32,7 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
         private readonly Stack<string> _skippedTrackChanges;
         private string _lastSkippedTrackChangeEntity;
 
-        public FieldContentFormattingProcessorService(DocxWriterProcessingContext docxWriterContext, ParseStringToEntitiesService parseStringToEntitiesService, FormattingService formattingService)
+        public FieldContentFormattingProcessorService(DocxWriterContext docxWriterContext, ParseStringToEntitiesService parseStringToEntitiesService, FormattingService formattingService)
         {
             _docxWriterContext = docxWriterContext;
             _parseStringToEntitiesService = parseStringToEntitiesService;
@@ -40,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             _skippedTrackChanges = new Stack<string>();
         }
 
-        public virtual string ContentFormattingStringProcessor(string value)
+        public virtual string ProcessContentFormatting(string value)
         {
             // Ids of "_GoBack" bookmark starts are gathered during this call, so their matching
             // end tags, which carry only the id, are skipped too.
@@ -132,7 +142,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             }
 
             Garletor.Core.Globalization.Language language = new Garletor.Core.Globalization.Language(attribute.Value);
-            return LanguageCulture.IsLanguageOfType(language, LanguageCulture.LanguageType.Bidi);
+            return LanguageCulture.IsLanguageOfType(language, LanguageType.Bidi);
         }
 
         private bool IsTrackChangeEntity(Entity entity)
@@ -191,7 +201,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             // non-bidi source.
             if (entity.Name == "w:lang")
             {
-                return _formattingService.IsSourceLangType(LanguageCulture.LanguageType.Bidi) || !IsLanguageEntityBidi(entity);
+                return _formattingService.IsSourceLangType(LanguageType.Bidi) || !IsLanguageEntityBidi(entity);
             }
 
             if (entity.Name == "w:bidi")

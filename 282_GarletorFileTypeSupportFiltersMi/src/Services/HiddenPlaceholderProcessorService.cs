@@ -1,8 +1,11 @@
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     /// <summary>
     /// Reports a placeholder tag found at the very start or end of a paragraph's target segments,

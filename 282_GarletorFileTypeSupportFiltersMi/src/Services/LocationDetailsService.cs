@@ -1,13 +1,18 @@
 using System;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     /// <summary>
     /// Records where the current paragraph starts and ends in the markup, as "StartsAt"/"EndsAt"
@@ -19,14 +24,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
 
         private readonly Func<IDocumentItemFactory> _documentItemFactory;
         private readonly ContentControlParserContext _contentControlParserContext;
-        private readonly DocxParserProcessingContext _docxParserContext;
+        private readonly DocxParserContext _docxParserContext;
 
         #endregion
 
         #region Constructors
 
         public LocationDetailsService(Func<IDocumentItemFactory> documentItemFactory,
-            ContentControlParserContext contentControlParserContext, DocxParserProcessingContext docxParserContext)
+            ContentControlParserContext contentControlParserContext, DocxParserContext docxParserContext)
         {
             _documentItemFactory = documentItemFactory;
             _contentControlParserContext = contentControlParserContext;

@@ -1,18 +1,24 @@
 using System;
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     /// <summary>
     /// Walks markup data with the visitor pattern and publishes a found-message on the dispatcher
     /// for each element; a null element throws ArgumentNullException.
     /// </summary>
-    internal class MarkupDataEventsPublisherService : IMarkupDataVisitor
+    internal class MarkupDataEventsPublisherService : IMarkupDataExtendedVisitor
     {
         private readonly IDispatcher _dispatcher;
+
+        protected IDispatcher Dispatcher => _dispatcher;
 
         public MarkupDataEventsPublisherService(IDispatcher dispatcher)
         {
@@ -87,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             }
         }
 
-        public void VisitCommentMarker(ICommentMarker commentMarker)
+        public virtual void VisitCommentMarker(ICommentMarker commentMarker)
         {
             if (commentMarker == null)
             {
@@ -135,7 +141,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
         /// <summary>
         /// Not part of the visitor; callers publish paragraph units directly through this method.
         /// </summary>
-        public virtual void PublishParagraphProperties(IParagraphUnit paragraphUnit)
+        public virtual void PublishParagraphUnit(IParagraphUnit paragraphUnit)
         {
             if (paragraphUnit == null)
             {

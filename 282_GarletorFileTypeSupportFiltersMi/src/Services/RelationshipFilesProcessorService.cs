@@ -1,9 +1,13 @@
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Parser;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 {
     /// <summary>
     /// Parses a document part's relationships file at most once per parsed file.
@@ -30,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
             _dispatcher = dispatcher;
         }
 
-        public virtual void ProcessRelationshipsForCurrentParsedFileIfNotDoneYet()
+        public virtual void ProcessRelationshipsForCurrentParsedFile()
         {
             if (!_relationshipParserContext.RelationshipsAreProcessedForCurrentParsedFile)
             {
@@ -41,9 +45,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
         private void Process()
         {
             var fileName = _relationshipParserContext.CurrentParsedFileName;
-            // Relationship files for diagram parts are resolved under "word\"; all others are
-            // resolved under "word\_rels\".
-            var scrPath = fileName.Contains("diagrams\\_rels\\") ? "word\\" : "word\\_rels\\";
+            // Relationship files of parts in a subfolder (diagrams, charts) are named with their
+            // "_rels" folder and resolved under "word\"; all others are resolved under "word\_rels\".
+            var scrPath = fileName.Contains("_rels\\") ? "word\\" : "word\\_rels\\";
             var path = Path.Combine(_sharedContext.ExtractedArchivePath, scrPath, fileName);
             
             // A part with no relationships file is skipped and is not marked as processed, so a

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
     /// <summary>
     /// Holds one rule per container element; a rule holds when that element is found in an

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.DrawingML
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DrawingML
 {
     /// <summary>
     /// Two points are equal when both ids match, so points from different diagrams never collide.

@@ -1,11 +1,15 @@
 using System.Drawing;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Helpers;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.Docx;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Helpers;
+
 using static Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi.StandardContextTypes;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Illustration
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Resources;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Illustration
 {
     public static class IllustrationPropertyTypeExtensions
     {

@@ -1,6 +1,10 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Illustration
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Illustration
 {
     public static class IllustrationTypeExtensions
     {

@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants.DrawingML
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants.DrawingML;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.DrawingML
 {
     /// <summary>
     /// Conversion ratios and name maps between word-processing run formatting and DrawingML text

@@ -1,8 +1,11 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Parser
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 {
     /// <summary>
     /// Each positional tab becomes one placeholder in the current container, with no merging of
@@ -10,10 +13,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Parser
     /// </summary>
     internal class PositionalTabConsumer
     {
-        private readonly DocxParserProcessingContext _docxParserContext;
+        private readonly DocxParserContext _docxParserContext;
         private readonly GarletorFrameworkService _garletorFrameworkService;
 
-        public PositionalTabConsumer(DocxParserProcessingContext docxParserContext,
+        public PositionalTabConsumer(DocxParserContext docxParserContext,
             GarletorFrameworkService garletorFrameworkService)
         {
             _docxParserContext = docxParserContext;

@@ -1,10 +1,11 @@
 using System;
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
 {
     internal class BookmarkTagPairConsumer
     {

@@ -1,25 +1,30 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using System.Linq;
 using Garletor.FileTypeSupport.Framework.Formatting;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
 {
+    using FormattingConstants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.WordFormattingConstants;
+
     /// <summary>
     /// Applies a formatting tag pair: pushes its formatting, publishes its content, then pops, so
     /// the content is written with that formatting.
     /// </summary>
     internal class ContentFormattingTagPairConsumer
     {
-        private readonly DocxWriterProcessingContext _context;
+        private readonly DocxWriterContext _context;
         private readonly MarkupDataEventsPublisherService _publisher;
         private readonly WordFormattingMappingService _wordFormattingMappingService; 
 
-        public ContentFormattingTagPairConsumer(DocxWriterProcessingContext context, MarkupDataEventsPublisherService publisher, WordFormattingMappingService wordFormattingMappingService)
+        public ContentFormattingTagPairConsumer(DocxWriterContext context, MarkupDataEventsPublisherService publisher, WordFormattingMappingService wordFormattingMappingService)
         {
             _context = context;
             _publisher = publisher;

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.GenericPipeline;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
 {
     /// <summary>
     /// Writes any entity without a dedicated consumer back as its original tag content.

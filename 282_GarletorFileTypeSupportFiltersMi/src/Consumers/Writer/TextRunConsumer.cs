@@ -1,14 +1,20 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
 using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
 {
     /// <summary>
     /// Writes translated text as w:r runs, turning embedding and override control characters into
@@ -19,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
     {
         private const char PopDirectionalFormatting = '\u202C';
 
-        private readonly DocxWriterProcessingContext _docxWriterContext;
+        private readonly DocxWriterContext _docxWriterContext;
         private readonly EntityConversionService _entityConversionService;
         private readonly ExtractScriptItemsService _extractScriptItemsService;
         private readonly FormattingService _formattingService;
@@ -28,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer
 
         public TextRunConsumer(Func<TextWriter> writer,
                                FormattingService formattingService,
-                               DocxWriterProcessingContext docxWriterContext,
+                               DocxWriterContext docxWriterContext,
                                EntityConversionService entityConversionService,
                                ExtractScriptItemsService extractScriptItemsService)
         {

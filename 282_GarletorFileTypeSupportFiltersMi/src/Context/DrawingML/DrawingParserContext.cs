@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.Illustration;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.DrawingML
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Illustrations;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DrawingML;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingML
 {
     /// <summary>
     /// Keeps the position of each diagram point seen while parsing, keyed through

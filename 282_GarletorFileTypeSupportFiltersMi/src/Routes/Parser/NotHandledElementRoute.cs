@@ -1,9 +1,15 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfiguration;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes.DispatchConfiguration;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchConfiguration;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Parser
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 {
     /// <summary>
 	/// Represents step (route) which handles all not handled elements.

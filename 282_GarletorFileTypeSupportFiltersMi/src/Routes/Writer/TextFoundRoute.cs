@@ -2,20 +2,26 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Writer.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Writer
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer.TextFoundRoutes
 {
     /// <summary>
     /// Routes translated text either to document runs or to diagram runs, splitting at breaks where
     /// needed.
     /// </summary>
-    internal class TextFoundRoute
+    internal class TextFoundRoute : IRoute<TextFound>
     {
         private readonly TextRunConsumer _textRunConsumer;
         private readonly BreakingWhitespaceConsumer _breakingWhitespaceConsumer;
@@ -28,6 +34,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Writer
             _breakingWhitespaceConsumer = breakingWhitespaceConsumer;
             _drawingTextRunConsumer = drawingTextRunConsumer;
             _drawingBreakConsumer = drawingBreakConsumer;
+        }
+
+        public bool CanHandle(TextFound textFound)
+        {
+            return true;
         }
 
         public void Handle(TextFound textFound)
@@ -91,7 +102,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Writer
         {
             var textNugget = textFound.Text.Properties.Text;
 
-            var specialCharactersInTextRun = SpecialCharactersConstants.BreakingWhitespaceToTagMap;
+            var specialCharactersInTextRun = BreakingWhitespaceConsumer.BreakingWhitespaceToTagMap;
 
             // Any character that maps to a tag means the text has to be split into runs and break
             // tags.

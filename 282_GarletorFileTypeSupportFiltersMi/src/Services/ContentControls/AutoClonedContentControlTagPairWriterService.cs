@@ -1,10 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
 	/// <summary>
 	/// Writes content control start tags once for an original tag pair and end tags only after its
@@ -60,9 +63,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
 			_contentControlTagWriterService.WriteStartTags(tagPair);
 		}
 
-		private void WriteEndTag()
+		private void WriteEndTag(ITagPair tagPair)
 		{
-			_contentControlTagWriterService.WriteEndTags();
+			_contentControlTagWriterService.WriteEndTags(tagPair);
 		}
 
 		private void FindTagPairClones(ITagPair tagPair)
@@ -88,7 +91,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
 			var tagPairId = tagPair.TagProperties.TagId;
 			if (ReachedLastAutoClonedTagPairFor(tagPairId))
 			{
-				WriteEndTag();
+				WriteEndTag(tagPair);
 			}
 		}
 	}

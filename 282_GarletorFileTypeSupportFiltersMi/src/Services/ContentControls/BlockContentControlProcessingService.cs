@@ -1,9 +1,15 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentControls;
+
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
     /// <summary>
     /// Decides how a block-level content control is represented: as a placeholder paragraph ahead
@@ -13,14 +19,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
     {
         private readonly ContentControlParserContext _contentControlParserContext;
         private readonly ContentControlTagPairService _contentControlTagPairService;
-        private readonly GarletorFrameworkService _garletorFrameworkService;
+        private readonly SubParagraphUnitService _subParagraphUnitService;
+        private readonly ContextInformationService _contextInformationService;
         private readonly ContentControlPlaceholderService _contentControlPlaceholderService;
 
-        public BlockContentControlProcessingService(ContentControlParserContext contentControlParserContext, ContentControlTagPairService contentControlTagPairService, GarletorFrameworkService garletorFrameworkService, ContentControlPlaceholderService contentControlPlaceholderService)
+        public BlockContentControlProcessingService(ContentControlParserContext contentControlParserContext, ContentControlTagPairService contentControlTagPairService, SubParagraphUnitService subParagraphUnitService, ContextInformationService contextInformationService, ContentControlPlaceholderService contentControlPlaceholderService)
         {
             _contentControlParserContext = contentControlParserContext;
             _contentControlTagPairService = contentControlTagPairService;
-            _garletorFrameworkService = garletorFrameworkService;
+            _subParagraphUnitService = subParagraphUnitService;
+            _contextInformationService = contextInformationService;
             _contentControlPlaceholderService = contentControlPlaceholderService;
         }
 
@@ -41,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
         {
             // The new unit holds only the placeholder. It is marked so that
             // FirstContentControlParagraphUnit can find it later.
-            var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit();
+            var paragraphUnit = _subParagraphUnitService.CreateCustomParagraphUnit(_contextInformationService.CreateTransPlaceholderContentControlContextData());
             var placeholder = CreatePlaceholder();
 
             paragraphUnit.Source.Add(placeholder);
@@ -62,7 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
                 return;
             }
 
-            var paragraphUnit = _contentControlParserContext.FirstContentControlParagraphUnit();
+            var paragraphUnit = _contentControlParserContext.FirstContentControlNonStructureParagraphUnit();
 
             // Structure units carry no translatable source, so they get no tag pair.
             if (paragraphUnit == null || paragraphUnit.IsStructure)
@@ -80,7 +88,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
 
         private IPlaceholderTag CreatePlaceholder()
         {
-            var placeholder = _contentControlPlaceholderService.CreateBasicContentControlPlaceholder();
+            var placeholder = _contentControlPlaceholderService.CreateBasicContentControlPlaceholder("contentcontrol");
 
             placeholder.TagProperties.SetMetaData("PlaceholderWithTranslatableContent", true.ToString());
 

@@ -1,10 +1,13 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
     /// <summary>
     /// Builds the placeholder tag text, display text and metadata for a content control from its
@@ -37,11 +40,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
             _type = contentControlParserContext.Type;
         }
 
-        public virtual string ContentControlName(EntityType entityType)
+        public virtual string ContentControlName(EntityType entityType, string drarovexTagName)
         {
             // The end tag carries no attributes.
             if (entityType == EntityType.EndTag)
-                return _xmlTagBuilderService.BuildTag("contentcontrol", entityType);
+                return _xmlTagBuilderService.BuildTag(drarovexTagName, entityType);
 
             var type = _xmlTagBuilderService.BuildAttribute("type", _type);
 
@@ -49,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
             if (_contentControlParserContext.IsLockedContentControl)
             {
                 var locked = _xmlTagBuilderService.BuildAttribute("locked", bool.TrueString);
-                return _xmlTagBuilderService.BuildTag("contentcontrol", entityType, type, locked);
+                return _xmlTagBuilderService.BuildTag(drarovexTagName, entityType, type, locked);
             }
 
             // Null attributes are passed for an empty title or tag; BuildTag is given them as they
@@ -60,15 +63,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
             var tag = string.IsNullOrEmpty(_tag) ? null :
                             _xmlTagBuilderService.BuildAttribute("tag", _tag);
 
-
-            return _xmlTagBuilderService.BuildTag("contentcontrol", entityType, type, title, tag);
+            return _xmlTagBuilderService.BuildTag(drarovexTagName, entityType, type, title, tag);
         }
 
         /// <summary>
         /// Prefers title, then tag, then the fixed word "contentcontrol" when both are empty.
         /// </summary>
-        public virtual string DisplayText()
+        public virtual string DisplayText
         {
+            get
+            {
             if ( !string.IsNullOrEmpty(_title) )
                 return _title;
 
@@ -76,6 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
                 return _tag;
 
             return "contentcontrol";
+            }
         }
 
         public virtual void AddMetadataToTag(IAbstractTag tag)

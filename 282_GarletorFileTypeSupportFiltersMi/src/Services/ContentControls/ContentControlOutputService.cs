@@ -1,22 +1,28 @@
 using System.Collections.Generic;
 using System.Globalization;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
 	internal class ContentControlOutputService
 	{
-		private readonly DocxParserProcessingContext _docxParserProcessingContext;
+		private readonly DocxParserContext _docxParserProcessingContext;
 		private readonly ContentControlParserContext _contentControlParserContext;
 		private readonly ParagraphUnitOutputService _output;
 		private readonly StructureDocumentTagTypeService _structureDocumentTagTypeService;
 		private int _lockedContentControlStartsAt;
 		private int _lockedContentControlEndsAt;
 
-		public ContentControlOutputService(DocxParserProcessingContext docxParserProcessingContext, ContentControlParserContext contentControlParserContext, ParagraphUnitOutputService output, StructureDocumentTagTypeService structureDocumentTagTypeService)
+		public ContentControlOutputService(DocxParserContext docxParserProcessingContext, ContentControlParserContext contentControlParserContext, ParagraphUnitOutputService output, StructureDocumentTagTypeService structureDocumentTagTypeService)
 		{
 			_docxParserProcessingContext = docxParserProcessingContext;
 			_contentControlParserContext = contentControlParserContext;
@@ -36,6 +42,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
 			// The title unit, if any, goes out first and gets no extra metadata.
 			OutputTitleParagraph(titleParagraphUnit);
 			OutputParagraphUnits(paragraphUnits);
+		}
+
+		public virtual void OutputContentControlParagraphUnits(ContentControlDto contentControlFeatures)
+		{
+			OutputContentControlParagraphUnits(contentControlFeatures.ParagraphUnits, contentControlFeatures.TitleParagraphUnit,
+				contentControlFeatures.LockedContentControlStartsAt, contentControlFeatures.LockedContentControlEndsAt);
 		}
 
 		private void OutputTitleParagraph(IParagraphUnit titleParagraphUnit)

@@ -3,12 +3,16 @@ using System.IO;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustrations.OldApproach;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
     /// <summary>
     /// Writes the w:sdt and w:sdtContent wrapper around content control content.
     /// </summary>
-    internal class ContentControlTagWriterService
+    internal class ContentControlTagWriterService : ITagWriterService
     {
         private readonly Func<TextWriter> _writerFactory;
         private readonly WriteInnerXmlService _writeInnerXmlService;
@@ -33,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
         /// <summary>
         /// Closes in reverse order of WriteStartTags so the tags nest properly.
         /// </summary>
-        public virtual void WriteEndTags()
+        public virtual void WriteEndTags(IAbstractTag contentControlTag)
         {
             WriteTag("</{0}>", "w:sdtContent");
             WriteTag("</{0}>", "w:sdt");

@@ -1,10 +1,13 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using System.Linq;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls
 {
-    using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Extensions;
+    using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
     using Garletor.FileTypeSupport.Framework.BilingualApi;
     using System.Linq;
 
@@ -15,10 +18,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
     internal class PictureContentControlService
     {
         private readonly GarletorFrameworkService _garletorFrameworkService;
+        private readonly System.Func<IDocumentItemFactory> _documentItemFactory;
 
-        public PictureContentControlService(GarletorFrameworkService garletorFrameworkService)
+        public PictureContentControlService(GarletorFrameworkService garletorFrameworkService, System.Func<IDocumentItemFactory> documentItemFactory)
         {
             _garletorFrameworkService = garletorFrameworkService;
+            _documentItemFactory = documentItemFactory;
         }
 
         /// <summary>
@@ -88,8 +93,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
         {
             // A new marker is built with the same revision type, author, date and metadata, since
             // the original marker still holds the old children.
-            var finalRevisionMarkerProps = _garletorFrameworkService.CreateRevisionMarkerProperties(initialRevisionMarker.Properties.RevisionType);
-            var finalRevisionMarker = _garletorFrameworkService.CreateRevisionMarker(finalRevisionMarkerProps);
+            var finalRevisionMarkerProps = _documentItemFactory().CreateRevisionProperties(initialRevisionMarker.Properties.RevisionType);
+            var finalRevisionMarker = _documentItemFactory().CreateRevision(finalRevisionMarkerProps);
             finalRevisionMarker.Properties.Author = initialRevisionMarker.Properties.Author;
             finalRevisionMarker.Properties.Date = initialRevisionMarker.Properties.Date;
             finalRevisionMarker.Properties.SetMetadataCollection(initialRevisionMarker.Properties.MetaData);

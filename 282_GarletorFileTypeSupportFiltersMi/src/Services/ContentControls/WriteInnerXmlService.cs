@@ -1,16 +1,25 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
 using System;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using System.Collections.Generic;
 using System.IO;
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.DateTime;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustrations.OldApproach
 {
     internal class WriteInnerXmlService
     {
-        private readonly DocxWriterProcessingContext _docxWriterContext;
+        private readonly DocxWriterContext _docxWriterContext;
 		private readonly ContentControlWriterContext _contentControlWriterContext;
         private readonly ChangeLanguageService _changeLanguageService;
         private readonly ListContentControlWriterService _listContentControlWriterService;
@@ -20,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
         private readonly Func<TextWriter> _writer;
         
         public WriteInnerXmlService(ContentControlWriterContext writerContext, 
-            DocxWriterProcessingContext docxWriterContext,
+            DocxWriterContext docxWriterContext,
 			ListContentControlWriterService listContentControlWriterService, 
             ParagraphTextConversionService paragraphTextConversionService, 
             ChangeLanguageService changeLanguageService, 
@@ -49,6 +58,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentContr
             }
         }
         
+        /// <summary>
+        /// A locked control cannot be changed, so its markup is written as it was read, with no
+        /// title, language or date updated.
+        /// </summary>
+        public virtual void WriteLockedInnerXml(string innerXml)
+        {
+            _writer().Write(innerXml);
+        }
+
         public virtual void WriteDatePickerXml(string innerXml)
         {
             var entities = _parseEntitiesService.ParseStreamToEntities(innerXml);

@@ -1,11 +1,18 @@
 using System;
 using System.IO;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Parser;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.DrawingML
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services.DrawingML;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.DrawingML
 {
     /// <summary>
     /// Parses a diagram's separate drawing part through the normal document parser, using the

@@ -1,8 +1,12 @@
 using System.Collections.Generic;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Writer.FileWriters
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWriters
 {
     /// <summary>
     /// After the sequenced files are written, copies each diagram data model file over its fallback

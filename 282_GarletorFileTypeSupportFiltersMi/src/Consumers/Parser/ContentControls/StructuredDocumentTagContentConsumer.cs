@@ -1,13 +1,17 @@
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.ContentHandlers;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.ContentControls;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.ContentHandlers;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Infrastructure;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Parser.ContentControls
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser.ContentControls
 {
     /// <summary>
     /// Consumer class for Word structured document tag content with translatable content.

@@ -1,10 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Common.DrawingML;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.MarkupReader;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DrawingML;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
-namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Consumers.Parser.DrawingML
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser;
+
+namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser.DrawingML
 {
     /// <summary>
     /// Records diagram connections, but only those carrying every attribute needed to link source
