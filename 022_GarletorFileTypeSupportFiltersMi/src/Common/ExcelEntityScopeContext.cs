@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 
@@ -14,31 +12,18 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common
     /// </summary>
     internal class ExcelEntityScopeContext : EntityScopeContext
     {
-        private readonly List<string> _names = new List<string>();
-        private readonly List<Entity> _scopes = new List<Entity>();
         private bool _closeIsPending;
         private bool _innermostScopeIsCurrentEntity;
 
-        public override IList<Entity> Scopes => _scopes;
-
-        public override Entity CurrentScope => _scopes.Count == 0 ? null : _scopes[_scopes.Count - 1];
-
         /// <summary>
-        /// The innermost scope around the current entity.
+        /// The scopes around the current entity: the innermost scope is left out while it is the
+        /// current entity's own.
         /// </summary>
-        public override string ParentScopeName
-        {
-            get
-            {
-                var parentIndex = _names.Count - 1 - (_innermostScopeIsCurrentEntity ? 1 : 0);
-                return parentIndex < 0 ? null : _names[parentIndex];
-            }
-        }
+        protected override int ParentCount => Scopes.Count - (_innermostScopeIsCurrentEntity ? 1 : 0);
 
         public override void StartScope(string name, Entity entity)
         {
-            _names.Add(name);
-            _scopes.Add(entity);
+            AddScope(name, entity);
             _innermostScopeIsCurrentEntity = true;
         }
 
@@ -59,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common
 
         public override void CloseScope()
         {
-            if (_scopes.Count == 0)
+            if (Scopes.Count == 0)
             {
                 return;
             }
@@ -70,88 +55,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common
 
         public override void Clear()
         {
-            _names.Clear();
-            _scopes.Clear();
+            base.Clear();
             _closeIsPending = false;
             _innermostScopeIsCurrentEntity = false;
-        }
-
-        public override bool IsInScope(params string[] names)
-        {
-            return EndsWith(_names.Count, names);
-        }
-
-        public override bool HasParents(Entity entity, params string[] names)
-        {
-            return EndsWith(ParentCount(), names);
-        }
-
-        public override bool IsInScopeIncludingCurrentEntity(string entityName, params string[] names)
-        {
-            var scopeNames = _names.Take(ParentCount()).Concat(new[] { entityName }).ToList();
-            return scopeNames.Count >= names.Length &&
-                   !names.Where((name, index) => scopeNames[scopeNames.Count - names.Length + index] != name).Any();
-        }
-
-        /// <summary>
-        /// The names are given from the innermost outwards: ("v", "tx") is a v element directly in
-        /// a tx element, anywhere among the parents.
-        /// </summary>
-        public override bool HasSequenceInParents(params string[] names)
-        {
-            if (names.Length == 0)
-            {
-                return true;
-            }
-
-            for (var innermost = ParentCount() - 1; innermost >= names.Length - 1; innermost--)
-            {
-                var matches = true;
-                for (var index = 0; index < names.Length && matches; index++)
-                {
-                    matches = _names[innermost - index] == names[index];
-                }
-
-                if (matches)
-                {
-                    return true;
-                }
-            }
-
-            return false;
-        }
-
-        public override Entity PreviousScope(string name)
-        {
-            var index = _names.LastIndexOf(name);
-            return index < 0 ? null : _scopes[index];
-        }
-
-        private int ParentCount()
-        {
-            return _names.Count - (_innermostScopeIsCurrentEntity ? 1 : 0);
-        }
-
-        private void RemoveInnermostScope()
-        {
-            if (_scopes.Count == 0)
-            {
-                return;
-            }
-
-            _names.RemoveAt(_names.Count - 1);
-            _scopes.RemoveAt(_scopes.Count - 1);
-        }
-
-        private bool EndsWith(int count, string[] names)
-        {
-            if (names.Length > count)
-            {
-                return false;
-            }
-
-            var offset = count - names.Length;
-            return !names.Where((name, index) => _names[offset + index] != name).Any();
         }
     }
 }

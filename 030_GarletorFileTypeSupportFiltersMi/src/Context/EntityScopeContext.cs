@@ -19,17 +19,22 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// The open element scopes, outermost first.
         /// </summary>
-        public virtual IList<Entity> Scopes => _scopes;
+        public IList<Entity> Scopes => _scopes;
 
         /// <summary>
         /// The innermost open element, or null outside every element.
         /// </summary>
-        public virtual Entity CurrentScope => _scopes.Count == 0 ? null : _scopes[_scopes.Count - 1];
+        public Entity CurrentScope => _scopes.Count == 0 ? null : _scopes[_scopes.Count - 1];
 
         /// <summary>
         /// The name of the element the entity being handled is in, or null.
         /// </summary>
-        public virtual string ParentScopeName => _names.Count == 0 ? null : _names[_names.Count - 1];
+        public string ParentScopeName => ParentCount == 0 ? null : _names[ParentCount - 1];
+
+        /// <summary>
+        /// How many of the open scopes are around the entity being handled.
+        /// </summary>
+        protected virtual int ParentCount => _names.Count;
 
         /// <summary>
         /// Notes an element whose start tag is being handled; its scope opens with the next entity.
@@ -47,8 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
                 return;
             }
 
-            _names.Add(_startedScopeName);
-            _scopes.Add(_startedScope);
+            AddScope(_startedScopeName, _startedScope);
             _startedScopeName = null;
             _startedScope = null;
         }
@@ -58,13 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// </summary>
         public virtual void CloseScope()
         {
-            if (_scopes.Count == 0)
-            {
-                return;
-            }
-
-            _names.RemoveAt(_names.Count - 1);
-            _scopes.RemoveAt(_scopes.Count - 1);
+            RemoveInnermostScope();
         }
 
         public virtual void Clear()
@@ -78,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// True when the innermost scopes, ending with the current one, are the given names.
         /// </summary>
-        public virtual bool IsInScope(params string[] names)
+        public bool IsInScope(params string[] names)
         {
             return EndsWith(_names.Count, names);
         }
@@ -86,17 +84,17 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// True when the elements around the entity being handled end with the given names.
         /// </summary>
-        public virtual bool HasParents(Entity entity, params string[] names)
+        public bool HasParents(Entity entity, params string[] names)
         {
-            return EndsWith(_names.Count, names);
+            return EndsWith(ParentCount, names);
         }
 
         /// <summary>
         /// True when the open scopes followed by the entity's own name end with the given names.
         /// </summary>
-        public virtual bool IsInScopeIncludingCurrentEntity(string entityName, params string[] names)
+        public bool IsInScopeIncludingCurrentEntity(string entityName, params string[] names)
         {
-            var scopeNames = new List<string>(_names) { entityName };
+            var scopeNames = _names.Take(ParentCount).Concat(new[] { entityName }).ToList();
             return scopeNames.Count >= names.Length &&
                    !names.Where((name, index) => scopeNames[scopeNames.Count - names.Length + index] != name).Any();
         }
@@ -104,14 +102,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// True when the names, innermost first, follow each other somewhere in the open scopes.
         /// </summary>
-        public virtual bool HasSequenceInParents(params string[] names)
+        public bool HasSequenceInParents(params string[] names)
         {
             if (names.Length == 0)
             {
                 return true;
             }
 
-            for (var innermost = _names.Count - 1; innermost >= names.Length - 1; innermost--)
+            for (var innermost = ParentCount - 1; innermost >= names.Length - 1; innermost--)
             {
                 var matches = true;
                 for (var index = 0; index < names.Length && matches; index++)
@@ -131,10 +129,27 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context
         /// <summary>
         /// The nearest open element with the given name, or null.
         /// </summary>
-        public virtual Entity PreviousScope(string name)
+        public Entity PreviousScope(string name)
         {
             var index = _names.LastIndexOf(name);
             return index < 0 ? null : _scopes[index];
+        }
+
+        protected void AddScope(string name, Entity entity)
+        {
+            _names.Add(name);
+            _scopes.Add(entity);
+        }
+
+        protected void RemoveInnermostScope()
+        {
+            if (_scopes.Count == 0)
+            {
+                return;
+            }
+
+            _names.RemoveAt(_names.Count - 1);
+            _scopes.RemoveAt(_scopes.Count - 1);
         }
 
         private bool EndsWith(int count, string[] names)

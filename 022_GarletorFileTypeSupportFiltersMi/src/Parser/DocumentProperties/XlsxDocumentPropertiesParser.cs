@@ -60,7 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Document
         {
             _documentPropertiesParserContext.Initialize();
             _summaryPropertiesParserService.ParseCoreProperties(_documentPropertiesParserContext.CorePropertiesFilePath);
-            OutputParagraphUnits(DocumentPropertyType.Summary,
+            OutputParagraphUnits(DocumentPropertyType.Core,
                                  "DocumentPropertyName");
         }
 
@@ -68,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Document
         {
             _documentPropertiesParserContext.Initialize();
             _summaryPropertiesParserService.ParseExtendedProperties(_documentPropertiesParserContext.ExtendedPropertiesFilePath);
-            OutputParagraphUnits(DocumentPropertyType.ExtendedProperties,
+            OutputParagraphUnits(DocumentPropertyType.Extended,
                                  "DocumentPropertyName");
         }
 
@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Document
             // Each parse fills the shared context list, which OutputParagraphUnits then sends on.
             // Changing this order would send units from the wrong set or none at all.
             _customPropertiesParserService.ParseCustomProperties(_documentPropertiesParserContext.CustomPropertiesFilePath, true);
-            OutputParagraphUnits(DocumentPropertyType.CustomProperties,
+            OutputParagraphUnits(DocumentPropertyType.Custom,
                                  "CustomPropertyId");
         }
 

@@ -26,9 +26,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Document
             return paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata(DocumentPropertyTypeMetaKey);
         }
 
-        /// <summary>
-        /// The type is read back by name, which also takes the other names of the same type.
-        /// </summary>
         public void Handle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;

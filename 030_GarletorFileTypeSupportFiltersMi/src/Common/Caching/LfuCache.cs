@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Caching
 {
@@ -11,6 +10,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Caching
     {
         private readonly int _capacity;
         private readonly Dictionary<TKey, Entry> _entries = new Dictionary<TKey, Entry>();
+
+        /// <summary>
+        /// The entries in the order they are dropped in: least read first, then first added.
+        /// </summary>
+        private readonly SortedSet<Entry> _entriesByUse = new SortedSet<Entry>(Comparer<Entry>.Create((first, second) =>
+            first.UseCount != second.UseCount ? first.UseCount.CompareTo(second.UseCount) : first.AddOrder.CompareTo(second.AddOrder)));
+
         private long _addCount;
 
         public LfuCache(int capacity)
@@ -36,11 +42,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Caching
 
             if (_entries.Count >= _capacity)
             {
-                var leastUsed = _entries.OrderBy(pair => pair.Value.UseCount).ThenBy(pair => pair.Value.AddOrder).First().Key;
-                _entries.Remove(leastUsed);
+                var leastUsed = _entriesByUse.Min;
+                _entriesByUse.Remove(leastUsed);
+                _entries.Remove(leastUsed.Key);
             }
 
-            _entries.Add(key, new Entry { Value = val, AddOrder = _addCount++ });
+            var newEntry = new Entry { Key = key, Value = val, AddOrder = _addCount++ };
+            _entries.Add(key, newEntry);
+            _entriesByUse.Add(newEntry);
         }
 
         /// <summary>
@@ -53,12 +62,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Caching
                 return default(TValue);
             }
 
+            _entriesByUse.Remove(entry);
             entry.UseCount++;
+            _entriesByUse.Add(entry);
             return entry.Value;
         }
 
         private class Entry
         {
+            public TKey Key { get; set; }
+
             public TValue Value { get; set; }
 
             public long UseCount { get; set; }

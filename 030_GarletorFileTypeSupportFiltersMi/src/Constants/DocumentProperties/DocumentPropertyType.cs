@@ -7,12 +7,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants.Docume
     {
         Core,
         Extended,
-        Custom,
-        /// <summary>
-        /// The names the Excel filter uses for the same parts.
-        /// </summary>
-        Summary = Core,
-        ExtendedProperties = Extended,
-        CustomProperties = Custom
+        Custom
     }
 }
