@@ -9,7 +9,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
     /// <summary>
     /// A presentation through the file type manager over the plug-ins: the PowerPoint file type is
     /// offered for it, its slide texts become segments, and the presentation written back opens
-    /// with the translation.
+    /// with the translation, its bold run still bold.
     /// </summary>
     public class PowerPointFileTypeTests
     {
@@ -23,10 +23,15 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
 
                 Assert.Equal("PresentationML v. 1", roundTrip.OfferedFileType(file));
                 var units = roundTrip.ToBilingual(file, roundTrip.Path("report.pptx.sdlxliff"));
-                Assert.Contains("Quarterly report", units.Where(unit => !unit.IsStructure).Select(unit => Text(unit.Source)));
+                var texts = units.Where(unit => !unit.IsStructure).Select(unit => Text(unit.Source)).ToList();
+                Assert.Contains("Quarterly report", texts);
+                Assert.Contains("Sales grew in the north", texts);
 
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("report.pptx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
-                Assert.Contains("QUARTERLY REPORT", PresentationFile.SlideParagraphTexts(written));
+                var writtenTexts = PresentationFile.SlideParagraphTexts(written);
+                Assert.Contains("QUARTERLY REPORT", writtenTexts);
+                Assert.Contains("SALES GREW IN THE NORTH", writtenTexts);
+                Assert.Equal(new[] { "SALES GREW" }, PresentationFile.BoldRunTexts(written));
             }
         }
 
