@@ -10,10 +10,11 @@ using Garletor.LanguagePlatform.TranslationMemoryImpl;
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
-	/// Reads the language resources a local memory keeps, as they are when asked: for a language the resource of its
-	/// own culture first, else one of the same language, else one of no culture.
+	/// Reads the language resources a local memory keeps (or those of several memories, in their order), as they are
+	/// when asked: for a language the first resource of its own culture, else one of the same language, else one of no
+	/// culture.
 	/// </summary>
-	internal class LanguageResourcesDataAccessor : IResourceDataAccessor
+	public class LanguageResourcesDataAccessor : IResourceDataAccessor
 	{
 		private readonly Func<LanguageResource[]> _resources;
 

@@ -9,6 +9,7 @@ using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.Lingua;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using LanguageResources = Garletor.Core.LanguageProcessing.Resources.LanguageResources;
+using LanguageResource = Garletor.LanguagePlatform.TranslationMemoryImpl.LanguageResource;
 
 namespace Garletor.ProjectApi.Implementation
 {
@@ -133,8 +134,9 @@ namespace Garletor.ProjectApi.Implementation
                 IResourceDataAccessor accessor;
                 if (!_resourceDataAccessors.TryGetValue(key, out accessor))
                 {
-                    accessor = new TranslationMemoryResourceDataAccessor(languageDirections.SelectMany(GetTranslationMemories).Distinct()
-                        .OfType<AbstractLocalTranslationMemory>().SelectMany(memory => memory.GetLanguageResources()));
+                    LanguageResource[] resources = languageDirections.SelectMany(GetTranslationMemories).Distinct()
+                        .OfType<AbstractLocalTranslationMemory>().SelectMany(memory => memory.GetLanguageResources()).ToArray();
+                    accessor = new LanguageResourcesDataAccessor(() => resources);
                     _resourceDataAccessors[key] = accessor;
                 }
                 return accessor;

@@ -159,33 +159,42 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 			{
 				return true;
 			}
-			if (session.Document != null && session.Document.IsDirty)
+			Buttons answer = AskToSaveChanges(session);
+			if (answer == Buttons.Cancel)
 			{
-				Buttons answer = _messageService.AskYesNoCancelQuestion(string.Format(StringResources.AlignmentDocument_SaveBeforeClose,
-					Path.GetFileName(session.GarletorAlignFilePath)));
-				if (answer == Buttons.Cancel)
+				return false;
+			}
+			if (answer == Buttons.Yes)
+			{
+				IJob job = ScheduleSave(session, false);
+				if (job == null)
 				{
 					return false;
 				}
-				if (answer == Buttons.Yes)
+				job.Finished += finished =>
 				{
-					IJob job = ScheduleSave(session, false);
-					if (job == null)
+					if (finished.Status == JobStatus.Completed)
 					{
-						return false;
+						RemoveSession(session);
 					}
-					job.Finished += finished =>
-					{
-						if (finished.Status == JobStatus.Completed)
-						{
-							RemoveSession(session);
-						}
-					};
-					return true;
-				}
+				};
+				return true;
 			}
 			RemoveSession(session);
 			return true;
+		}
+
+		/// <summary>
+		/// Asks whether to save the session's changes before it closes; No when it has none.
+		/// </summary>
+		private Buttons AskToSaveChanges(IAlignmentSession session)
+		{
+			if (session.Document == null || !session.Document.IsDirty)
+			{
+				return Buttons.No;
+			}
+			return _messageService.AskYesNoCancelQuestion(string.Format(StringResources.AlignmentDocument_SaveBeforeClose,
+				Path.GetFileName(session.GarletorAlignFilePath)));
 		}
 
 		public bool CloseAllAlignmentSessions()
@@ -235,38 +244,28 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 			{
 				return true;
 			}
-			if (session.Document != null && session.Document.IsDirty)
+			Buttons answer = AskToSaveChanges(session);
+			if (answer == Buttons.Cancel)
 			{
-				Buttons answer = _messageService.AskYesNoCancelQuestion(string.Format(StringResources.AlignmentDocument_SaveBeforeClose,
-					Path.GetFileName(session.GarletorAlignFilePath)));
-				if (answer == Buttons.Cancel)
-				{
-					return false;
-				}
-				if (answer == Buttons.Yes)
-				{
-					return ScheduleSave(session, false) != null;
-				}
+				return false;
+			}
+			if (answer == Buttons.Yes)
+			{
+				return ScheduleSave(session, false) != null;
 			}
 			return true;
 		}
 
+		/// <summary>
+		/// The view has already let go of the view part, so taking the session out leaves the view as it is.
+		/// </summary>
 		public void OnViewPartRemoved(IViewWithParts view, IViewPart viewPart)
 		{
 			IAlignmentSession session = _sessions.FirstOrDefault(s => s.ViewPart == viewPart);
-			if (session == null)
+			if (session != null)
 			{
-				return;
+				RemoveSession(session);
 			}
-			_sessions.Remove(session);
-			UnsubscribeFromGoToAlignmentEvent(session);
-			if (ActiveAlignmentSession == session)
-			{
-				ActiveAlignmentSession = _sessions.LastOrDefault();
-			}
-			viewPart.Dispose();
-			session.ViewPart = null;
-			session.Dispose();
 		}
 
 		public void OnActiveViewPartChanged(IViewWithParts view, IViewPart viewPart)

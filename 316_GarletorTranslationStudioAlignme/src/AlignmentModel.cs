@@ -84,15 +84,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 			List<AlignmentData> replacement = new List<AlignmentData>();
 			if (updateMode == UpdateMode.Add)
 			{
-				// What the touched alignments hold besides the chosen segments stays aligned as it was, less those.
-				foreach (AlignmentData alignment in original)
-				{
-					AlignmentData rest = Rest(alignment, left, right);
-					if (rest != null)
-					{
-						replacement.Add(rest);
-					}
-				}
+				replacement.AddRange(Rests(original, left, right));
 				replacement.Add(new AlignmentData(left, right) { Confirmed = true, Quality = AlignmentQuality.High, Score = 100 });
 			}
 			else
@@ -115,15 +107,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 			List<DocumentSegmentId> left = (sourceSegmentIds ?? Enumerable.Empty<DocumentSegmentId>()).ToList();
 			List<DocumentSegmentId> right = (targetSegmentIds ?? Enumerable.Empty<DocumentSegmentId>()).ToList();
 			List<AlignmentData> original = GetAlignments(left, right);
-			List<AlignmentData> replacement = new List<AlignmentData>();
-			foreach (AlignmentData alignment in original)
-			{
-				AlignmentData rest = Rest(alignment, left, right);
-				if (rest != null)
-				{
-					replacement.Add(rest);
-				}
-			}
+			List<AlignmentData> replacement = Rests(original, left, right).ToList();
 			int pairs = Math.Min(left.Count, right.Count);
 			for (int i = 0; i < pairs; i++)
 			{
@@ -185,6 +169,14 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 		public void SetConfirmationOnAllAlignments(bool confirmed)
 		{
 			SetConfirmationOnAlignments(_alignments.Where(a => a.LeftIds.Count > 0 && a.RightIds.Count > 0), confirmed);
+		}
+
+		/// <summary>
+		/// What the touched alignments hold besides the given segments stays aligned as it was, less those.
+		/// </summary>
+		private static IEnumerable<AlignmentData> Rests(List<AlignmentData> original, List<DocumentSegmentId> left, List<DocumentSegmentId> right)
+		{
+			return original.Select(alignment => Rest(alignment, left, right)).Where(rest => rest != null);
 		}
 
 		/// <summary>

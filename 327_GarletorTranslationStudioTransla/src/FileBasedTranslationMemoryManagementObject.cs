@@ -63,15 +63,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				var fields = new FieldDefinitionCollection();
 				foreach (Field tmField in TranslationMemory.FieldDefinitions)
 				{
-					var definition = new FieldDefinition(tmField.Name, tmField.ValueType);
-					if (tmField is PicklistField picklistField && picklistField.Picklist != null)
-					{
-						foreach (PicklistItem item in picklistField.Picklist)
-						{
-							definition.PicklistItems.Add(new PicklistItemDefinition(item.Name));
-						}
-					}
-					fields.Add(definition);
+					fields.Add((FieldDefinition)tmField);
 				}
 				return fields;
 			}

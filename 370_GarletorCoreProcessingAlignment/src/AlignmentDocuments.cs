@@ -59,14 +59,7 @@ namespace Garletor.Core.Processing.Alignment
 		public List<ISegment> ReadNativeSegments(string path, string language, string otherLanguage, IResourceDataAccessor resources,
 			EventHandler<MessageEventArgs> messageHandler)
 		{
-			IMultiFileConverter converter = _filterManager.GetConverter(path, messageHandler);
-			if (converter == null)
-			{
-				throw new FileTypeSupportException(string.Format(StringResources.NoFileTypeForFile, path));
-			}
-			Collector collector = new Collector();
-			converter.AddBilingualProcessor(collector);
-			converter.Parse();
+			Collector collector = Read(path, messageHandler, out IMultiFileConverter converter);
 
 			Segmentor segmentor = new Segmentor(new Garletor.Core.LanguageProcessing.Segmentation.Settings(), ResourceDataAccessorAsyncWrapper.GetWrapper(resources), _cultureMetadataManager) { ItemFactory = converter.ItemFactory ?? _itemFactory };
 			IDocumentProperties documentProperties = _itemFactory.CreateDocumentProperties();
@@ -89,7 +82,7 @@ namespace Garletor.Core.Processing.Alignment
 		public List<KeyValuePair<ParagraphUnitId, ISegment>> ReadBilingualTargetSegments(string path, EventHandler<MessageEventArgs> messageHandler)
 		{
 			List<KeyValuePair<ParagraphUnitId, ISegment>> segments = new List<KeyValuePair<ParagraphUnitId, ISegment>>();
-			foreach (IParagraphUnit paragraphUnit in ReadBilingual(path, messageHandler).ParagraphUnits.Where(p => !p.IsStructure))
+			foreach (IParagraphUnit paragraphUnit in Read(path, messageHandler, out _).ParagraphUnits.Where(p => !p.IsStructure))
 			{
 				foreach (ISegmentPair pair in paragraphUnit.SegmentPairs)
 				{
@@ -102,9 +95,12 @@ namespace Garletor.Core.Processing.Alignment
 			return segments;
 		}
 
-		private Collector ReadBilingual(string path, EventHandler<MessageEventArgs> messageHandler)
+		/// <summary>
+		/// Reads a document (native or bilingual) through the file type that takes it.
+		/// </summary>
+		private Collector Read(string path, EventHandler<MessageEventArgs> messageHandler, out IMultiFileConverter converter)
 		{
-			IMultiFileConverter converter = _filterManager.GetConverter(path, messageHandler);
+			converter = _filterManager.GetConverter(path, messageHandler);
 			if (converter == null)
 			{
 				throw new FileTypeSupportException(string.Format(StringResources.NoFileTypeForFile, path));
@@ -193,7 +189,7 @@ namespace Garletor.Core.Processing.Alignment
 		/// </summary>
 		public IParagraphUnit ReadAlignedContent(string path, EventHandler<MessageEventArgs> messageHandler)
 		{
-			List<IParagraphUnit> read = ReadBilingual(path, messageHandler).ParagraphUnits.Where(p => !p.IsStructure).ToList();
+			List<IParagraphUnit> read = Read(path, messageHandler, out _).ParagraphUnits.Where(p => !p.IsStructure).ToList();
 			if (read.Count != 2)
 			{
 				throw new FileTypeSupportException(string.Format(StringResources.InvalidAlignedContent, path));

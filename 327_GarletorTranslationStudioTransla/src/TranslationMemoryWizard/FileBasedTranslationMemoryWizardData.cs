@@ -112,35 +112,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 				CreateCharacterBasedIndices = (value.FuzzyIndexes & (FuzzyIndexes.SourceCharacterBased | FuzzyIndexes.TargetCharacterBased)) != 0;
 				Recognizers = value.Recognizers;
 				WordCountFlags = value.WordCountFlags;
-				Fields = value.FieldDefinitions.Select(ToFieldDefinition).ToList();
+				Fields = value.FieldDefinitions.Select(tmField => (FieldDefinition)tmField).ToList();
 			}
-		}
-
-		private static FieldDefinition ToFieldDefinition(Field field)
-		{
-			var definition = new FieldDefinition(field.Name, field.ValueType);
-			if (field is PicklistField picklistField && picklistField.Picklist != null)
-			{
-				foreach (PicklistItem item in picklistField.Picklist)
-				{
-					definition.PicklistItems.Add(new PicklistItemDefinition(item.Name));
-				}
-			}
-			return definition;
-		}
-
-		private static Field ToField(FieldDefinition definition)
-		{
-			if (!definition.IsPicklist)
-			{
-				return new Field(definition.Name, definition.ValueType);
-			}
-			var field = new PicklistField(definition.Name, definition.ValueType);
-			foreach (PicklistItemDefinition item in definition.PicklistItems)
-			{
-				field.Picklist.Add(item.Name);
-			}
-			return field;
 		}
 
 		/// <summary>
@@ -189,7 +162,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 				}
 				foreach (FieldDefinition field in _data.Fields)
 				{
-					translationMemory.FieldDefinitions.Add(ToField(field));
+					translationMemory.FieldDefinitions.Add((Field)field);
 				}
 				translationMemory.Save();
 				context.ReportProgress(80, filePath);
