@@ -110,7 +110,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public bool AlignTranslatedDocuments(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The alignment wizard waits on the alignment engine (Garletor.Core.Processing.Alignment), which no part holds.");
+			throw new NotSupportedException("The alignment wizard waits on its pages' controls, which no part holds.");
 		}
 
 		public bool BatchEdit(IWin32Window ownerWindow)
