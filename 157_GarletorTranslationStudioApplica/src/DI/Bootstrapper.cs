@@ -113,8 +113,6 @@ namespace Garletor.TranslationStudio.Application.DI
 			new SecureModule(),
 #if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 			new TellMeDiscoveryModule(),
-#endif
-#if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 			new TellMeUIModule(),
 #endif
 			new BestMatchServiceStudioIntegrationCommonModule()

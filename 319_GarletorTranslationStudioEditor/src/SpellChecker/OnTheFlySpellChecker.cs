@@ -6,6 +6,7 @@ using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.SpellChecking.Api;
+using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
 
 namespace Garletor.TranslationStudio.Editor.SpellChecker
@@ -129,17 +130,10 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
 
         private static void AddSegmentOf(Position position, ISet<ISegmentContainerNode> segments)
         {
-            if (position?.Node == null)
+            var segment = FilterFrameworkUtilities.FindParentSegmentContainerNode(position?.Node);
+            if (segment != null)
             {
-                return;
-            }
-            for (IAbstractNode node = position.Node; node != null; node = (node as INode)?.Parent)
-            {
-                if (node is ISegmentContainerNode segment)
-                {
-                    segments.Add(segment);
-                    return;
-                }
+                segments.Add(segment);
             }
         }
 

@@ -244,7 +244,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// <summary>
         /// The source segment of the active segment pair.
         /// </summary>
-        public ISegmentContainerNode ActiveSourceSegment => _activeTargetSegment == null ? null : SourceSegmentOf(_activeTargetSegment);
+        public ISegmentContainerNode ActiveSourceSegment => _document.NativeBilingualDocument == null ? null : DocumentStructureHelper.GetSourceSegmentNode(_document.NativeBilingualDocument.Source, _activeTargetSegment);
 
         /// <summary>
         /// The translation results of the active segment, as the translation memory window last looked them up.
@@ -275,12 +275,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 _sideBySideEditor.ScrollSourceToTargetSelection();
             }
             ActiveSegmentChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        private ISegmentContainerNode SourceSegmentOf(ISegmentContainerNode targetSegment)
-        {
-            var paragraphUnit = targetSegment.Segment.ParentParagraphUnit;
-            return _document.NativeBilingualDocument?.Source.GetSegment(paragraphUnit.Properties.ParagraphUnitId, targetSegment.Segment.Properties.Id);
         }
 
         /// <summary>

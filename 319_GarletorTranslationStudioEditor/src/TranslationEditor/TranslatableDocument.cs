@@ -12,6 +12,7 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.SpellChecking.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Editor.SpellChecker;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
@@ -491,7 +492,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 }
                 else
                 {
-                    var range = ContentRangeOf(targetSegment);
+                    var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment);
                     if (range != null)
                     {
                         target.MoveActiveRange(range);
@@ -568,58 +569,13 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 return;
             }
-            var range = ContentRangeOf(targetSegment);
+            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment);
             if (range == null)
             {
                 return;
             }
             target.Selection.MoveTo(range);
             target.RemoveFormattingFromSelection();
-        }
-
-        /// <summary>
-        /// The range of a container's content: from its first child after its start to its end; null when empty.
-        /// </summary>
-        internal static ContentRange ContentRangeOf(IAbstractContainerNode container)
-        {
-            IAbstractContentNode first = null;
-            IAbstractContentNode end = null;
-            foreach (var node in container)
-            {
-                if (node is IStartEndNode startEnd)
-                {
-                    if (startEnd.IsEnd)
-                    {
-                        end = startEnd;
-                    }
-                    continue;
-                }
-                if (first == null)
-                {
-                    first = node as IAbstractContentNode ?? FirstContentNodeOf(node as IAbstractContainerNode);
-                }
-            }
-            if (first == null || end == null)
-            {
-                return null;
-            }
-            return new ContentRange(new Position(first), new Position(end));
-        }
-
-        private static IAbstractContentNode FirstContentNodeOf(IAbstractContainerNode container)
-        {
-            if (container == null)
-            {
-                return null;
-            }
-            foreach (var node in container)
-            {
-                if (node is IAbstractContentNode content)
-                {
-                    return content;
-                }
-            }
-            return null;
         }
 
         #endregion
