@@ -63,7 +63,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Drawing
             _themeParser.Process();
         }
 
-        private static bool IsInsideFolder(string folderPath, string filePath)
+        internal static bool IsInsideFolder(string folderPath, string filePath)
         {
             // An empty folder path resolves against the current directory; GetFullPath also
             // collapses ".." segments before the prefix test.
