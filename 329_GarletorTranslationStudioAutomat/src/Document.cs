@@ -6,6 +6,7 @@ using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.ProjectAutomation.Core;
@@ -469,8 +470,8 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
                     shown.Add(row.SegmentContainer);
                 }
             }
-            SetRowsVisibility(view.TargetEditControl, row => filter == null || (row.SegmentContainer != null && shown.Contains(row.SegmentContainer)));
-            SetRowsVisibility(view.SourceEditControl, row => filter == null || (row.SegmentContainer != null && shown.Contains(TargetOf(row.SegmentContainer))));
+            view.TargetEditControl.SetRowsVisibility(row => filter == null || (row.SegmentContainer != null && shown.Contains(row.SegmentContainer)));
+            view.SourceEditControl.SetRowsVisibility(row => filter == null || (row.SegmentContainer != null && shown.Contains(TargetOf(row.SegmentContainer))));
             DocumentFilterChanged.Raise(this, new DocumentFilterEventArgs
             {
                 DisplayFilter = filter,
@@ -716,23 +717,6 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
                 frameworkDocument.MoveActiveRange(range);
                 frameworkDocument.Replace(fragment);
             }
-        }
-
-        private static void SetRowsVisibility(IFrameworkEditControl editControl, Func<IRowInfo, bool> isShown)
-        {
-            if (editControl == null)
-            {
-                return;
-            }
-            var shown = new List<int>();
-            var hidden = new List<int>();
-            var rows = editControl.Rows;
-            for (var i = 0; i < rows.Count; i++)
-            {
-                (isShown(rows[i]) ? shown : hidden).Add(i);
-            }
-            editControl.ShowRows(shown);
-            editControl.HideRows(hidden);
         }
 
         private static IEnumerable<T> Markers<T>(IAbstractMarkupDataContainer container) where T : class

@@ -22,5 +22,27 @@ namespace Garletor.DesktopEditor.EditorApi.Extensions
             }
             return parent as T;
         }
+
+        /// <summary>
+        /// Shows the rows of the edit control for which <paramref name="isShown"/> holds and hides the others.
+        /// </summary>
+        public static void SetRowsVisibility(this IFrameworkEditControl editControl, System.Func<IRowInfo, bool> isShown)
+        {
+            if (editControl == null)
+            {
+                return;
+            }
+
+            var shown = new System.Collections.Generic.List<int>();
+            var hidden = new System.Collections.Generic.List<int>();
+            var rows = editControl.Rows;
+            for (var i = 0; i < rows.Count; i++)
+            {
+                (isShown(rows[i]) ? shown : hidden).Add(i);
+            }
+
+            editControl.ShowRows(shown);
+            editControl.HideRows(hidden);
+        }
     }
 }

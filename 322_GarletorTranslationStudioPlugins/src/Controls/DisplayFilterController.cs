@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Garletor.Desktop.Platform;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -127,8 +128,8 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Controls
 				}
 			}
 
-			SetRowsVisibility(view.TargetEditControl, row => row.IsSegment && shownSegments.Contains(GetSegmentKey(row)));
-			SetRowsVisibility(view.SourceEditControl, row => row.IsSegment && shownSegments.Contains(GetSegmentKey(row)));
+			view.TargetEditControl.SetRowsVisibility(row => row.IsSegment && shownSegments.Contains(GetSegmentKey(row)));
+			view.SourceEditControl.SetRowsVisibility(row => row.IsSegment && shownSegments.Contains(GetSegmentKey(row)));
 			IsFilterActive = true;
 			OnFilterChanged();
 			return shownSegments.Count;
@@ -142,8 +143,8 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Controls
 			var view = ActiveView;
 			if (view != null)
 			{
-				SetRowsVisibility(view.TargetEditControl, row => true);
-				SetRowsVisibility(view.SourceEditControl, row => true);
+				view.TargetEditControl.SetRowsVisibility(row => true);
+				view.SourceEditControl.SetRowsVisibility(row => true);
 			}
 
 			IsFilterActive = false;
@@ -239,25 +240,6 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Controls
 		private void OnFilterChanged()
 		{
 			FilterChanged?.Invoke(this, EventArgs.Empty);
-		}
-
-		private static void SetRowsVisibility(IFrameworkEditControl editControl, Func<IRowInfo, bool> isShown)
-		{
-			if (editControl == null)
-			{
-				return;
-			}
-
-			var shown = new List<int>();
-			var hidden = new List<int>();
-			var rows = editControl.Rows;
-			for (var i = 0; i < rows.Count; i++)
-			{
-				(isShown(rows[i]) ? shown : hidden).Add(i);
-			}
-
-			editControl.ShowRows(shown);
-			editControl.HideRows(hidden);
 		}
 
 		private static string GetSegmentKey(IRowInfo row)
