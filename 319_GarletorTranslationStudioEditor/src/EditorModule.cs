@@ -132,7 +132,8 @@ using System.Diagnostics.CodeAnalysis;
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
 // part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version.
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
-// settings page categories. DISPLAY_FILTERS: the display filter actions.
+// settings page categories. DISPLAY_FILTERS: the display filter actions. PROJECT_SETTINGS_DIALOG: the project settings
+// dialog (325).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -589,7 +590,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, UpdateFromReviewedTargetFileAction>();
 			container.AppendCollection<IAction, UpdateFromExternalReviewAction>();
 #endif
+#if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
+#endif
 #if GOTO
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
