@@ -8,9 +8,9 @@ namespace Garletor.Core.LanguageProcessing
 	public static class AdvancedTokenization
 	{
 		/// <summary>
-		/// Whether the tokenizer breaks the culture's text into words. It breaks words at blanks and has no
-		/// dictionary-based word breaking (see <see cref="Tokenization.Tokenizer.GetTokens"/>), so the text of a
-		/// language written without blanks gives one token a character.
+		/// Whether the tokenizer breaks the culture's text into words. It breaks words at blanks; dictionary-based
+		/// word breaking comes only where ICU tokenization is asked for (see <see cref="Tokenization.Tokenizer.GetTokens"/>),
+		/// so otherwise the text of a language written without blanks gives one token a character.
 		/// </summary>
 		public static bool TokenizesToWords(CultureCode cultureCode)
 		{

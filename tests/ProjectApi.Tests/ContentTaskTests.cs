@@ -184,6 +184,36 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// With word-based (ICU) tokenization on in the project's source content settings, Chinese text counts as its words;
+        /// off, each character counts as a word.
+        /// </summary>
+        [Fact]
+        public void TheWordCountBreaksChineseIntoWordsWhereTheProjectAsksForIcuTokenization()
+        {
+            foreach (var (icuTokenization, words) in new[] { (false, "9"), (true, "5") })
+            {
+                using (var api = new ProjectApi())
+                {
+                    var project = new FileBasedProject(new ProjectInfo
+                    {
+                        Name = "Content",
+                        LocalProjectFolder = Path.Combine(api.Folder, "Content"),
+                        SourceLanguage = new Garletor.Core.Globalization.Language("zh-CN"),
+                        TargetLanguages = new[] { ProjectApi.German }
+                    });
+                    var settings = project.GetSettings();
+                    settings.GetSettingsGroup<SourceContentSettings>().EnableIcuTokenization = icuTokenization;
+                    project.UpdateSettings(settings);
+                    project.AddFiles(new[] { api.WriteFile("a.json", "{\"a\": \"我们在北京学习中文\"}") });
+
+                    Run(project, "WordCount", Prepare(project));
+
+                    Assert.Equal(words, (string)Report(api, "wordcount")("total").Attribute("words"));
+                }
+            }
+        }
+
         [Fact]
         public void TheMemoryUpdateAddsTheTranslatedSegmentsToTheMemoriesThatAreUpdated()
         {

@@ -6,13 +6,15 @@ using System.Threading.Tasks;
 using Garletor.Core.Globalization.CultureMetadataManager;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
+using Icu;
 
 namespace Garletor.Core.LanguageProcessing.Tokenization
 {
 	/// <summary>
 	/// Breaks a segment into tokens: words, white space, punctuation, tags, and, where the setup
 	/// asks for them, numbers, measurements, dates, acronyms and alphanumeric strings. Ideographic
-	/// scripts, which write no spaces, give one token a character.
+	/// scripts, which write no spaces, give one token a character, unless ICU tokenization is asked for
+	/// (see <see cref="GetTokens"/>).
 	/// </summary>
 	public class Tokenizer
 	{
@@ -67,13 +69,14 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 		}
 
 		/// <summary>
-		/// The tokens of the segment. Advanced (dictionary-based) word breaking for scripts
-		/// written without spaces is not available here, so <paramref name="enableIcuTokenization"/>
-		/// changes nothing: those scripts give one token a character either way.
+		/// The tokens of the segment. With <paramref name="enableIcuTokenization"/>, runs of text in
+		/// scripts written without spaces (Chinese, Japanese, Thai, Lao, Khmer, Myanmar) are broken into
+		/// words by ICU's dictionary-based word break iterator for the segment's culture; without it,
+		/// as <see cref="Tokenize(Segment)"/>.
 		/// </summary>
 		public List<Token> GetTokens(Segment segment, bool enableIcuTokenization)
 		{
-			return Tokenize(segment);
+			return Tokenize(segment, enableIcuTokenization);
 		}
 
 		public Task<List<Token>> GetTokensAsync(Segment segment, bool enableIcuTokenization)
@@ -83,13 +86,20 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 
 		public Task<List<Token>> GetTokensAsync(string text, bool enableIcuTokenization)
 		{
-			return Task.FromResult(Tokenize(text));
+			Segment segment = new Segment(_setup.Culture);
+			segment.Add(text ?? string.Empty);
+			return Task.FromResult(GetTokens(segment, enableIcuTokenization));
 		}
 
 		/// <summary>
 		/// Tokenizes the segment and returns its tokens; the segment itself is left as it is.
 		/// </summary>
 		public List<Token> Tokenize(Segment segment)
+		{
+			return Tokenize(segment, false);
+		}
+
+		private List<Token> Tokenize(Segment segment, bool enableIcuTokenization)
 		{
 			if (segment == null)
 				throw new ArgumentNullException(nameof(segment));
@@ -101,7 +111,7 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 				Text text = element as Text;
 				if (text != null)
 				{
-					TokenizeText(text.Value ?? string.Empty, index, result);
+					TokenizeText(text.Value ?? string.Empty, index, result, enableIcuTokenization, segment.Culture ?? _setup.Culture);
 					continue;
 				}
 				Tag tag = element as Tag;
@@ -125,7 +135,7 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 
 		private bool Breaks(TokenizerFlags f) => (_setup.TokenizerFlags & f) == f;
 
-		private void TokenizeText(string s, int index, List<Token> result)
+		private void TokenizeText(string s, int index, List<Token> result, bool enableIcuTokenization, CultureInfo culture)
 		{
 			int p = 0;
 			while (p < s.Length)
@@ -140,6 +150,13 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 						Add(result, new SimpleToken(s.Substring(start, p - start), TokenType.Whitespace), index, start, p - start);
 					continue;
 				}
+				if (enableIcuTokenization && IsWrittenWithoutSpaces(c, true))
+				{
+					while (p < s.Length && IsWrittenWithoutSpaces(s[p], true))
+						p++;
+					AddDictionaryWords(s, start, p, culture, index, result);
+					continue;
+				}
 				if (IsIdeographic(c))
 				{
 					p++;
@@ -148,7 +165,7 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 				}
 				if (char.IsLetterOrDigit(c))
 				{
-					p = ScanWord(s, p);
+					p = ScanWord(s, p, enableIcuTokenization);
 					string word = s.Substring(start, p - start);
 					Token token = ClassifyWord(word);
 					// A number directly followed by a unit (with at most one space) is a measurement.
@@ -176,6 +193,25 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 			}
 		}
 
+		/// <summary>
+		/// The words ICU's dictionary-based word break iterator finds in s between start and end, for
+		/// the culture; each is a character sequence as an ideograph is, or a word in the other scripts.
+		/// </summary>
+		private static void AddDictionaryWords(string s, int start, int end, CultureInfo culture, int index, List<Token> result)
+		{
+			using (BreakIterator words = BreakIterator.CreateWordInstance(new Locale(culture?.Name ?? string.Empty)))
+			{
+				words.SetText(s.Substring(start, end - start));
+				int[] boundaries = words.Boundaries;
+				for (int i = 0; i + 1 < boundaries.Length; i++)
+				{
+					int length = boundaries[i + 1] - boundaries[i];
+					TokenType type = IsIdeographic(s[start + boundaries[i]]) ? TokenType.CharSequence : TokenType.Word;
+					Add(result, new SimpleToken(s.Substring(start + boundaries[i], length), type), index, start + boundaries[i], length);
+				}
+			}
+		}
+
 		private static void Add(List<Token> result, Token token, int index, int start, int length)
 		{
 			token.Span = new SegmentRange(index, start, length);
@@ -187,12 +223,12 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 		/// both sides: a decimal or group separator between digits, a hyphen, or an apostrophe,
 		/// unless the flags break on it; a date written as 2024-01-31 stays one word.
 		/// </summary>
-		private int ScanWord(string s, int p)
+		private int ScanWord(string s, int p, bool enableIcuTokenization)
 		{
 			while (p < s.Length)
 			{
 				char c = s[p];
-				if (char.IsLetterOrDigit(c) && !IsIdeographic(c))
+				if (char.IsLetterOrDigit(c) && !IsWrittenWithoutSpaces(c, enableIcuTokenization))
 				{
 					p++;
 					continue;
@@ -319,6 +355,21 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 		{
 			return (c >= '\u4E00' && c <= '\u9FFF') || (c >= '\u3400' && c <= '\u4DBF') || (c >= '\u3040' && c <= '\u30FF')
 				|| (c >= '\uF900' && c <= '\uFAFF');
+		}
+
+		/// <summary>
+		/// Ideographic characters, and, where ICU breaks words, the letters and marks of Thai, Lao,
+		/// Myanmar and Khmer, whose words ICU's dictionaries know.
+		/// </summary>
+		private static bool IsWrittenWithoutSpaces(char c, bool enableIcuTokenization)
+		{
+			if (IsIdeographic(c))
+				return true;
+			if (!enableIcuTokenization)
+				return false;
+			UnicodeCategory category = char.GetUnicodeCategory(c);
+			return (category == UnicodeCategory.OtherLetter || category == UnicodeCategory.NonSpacingMark || category == UnicodeCategory.SpacingCombiningMark)
+				&& ((c >= '\u0E00' && c <= '\u0EFF') || (c >= '\u1000' && c <= '\u109F') || (c >= '\u1780' && c <= '\u17FF'));
 		}
 	}
 }
