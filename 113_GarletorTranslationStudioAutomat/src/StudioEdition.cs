@@ -10,6 +10,12 @@ namespace Garletor.TranslationStudioAutomation.Licensing
         Freelance,
         Express,
         Subscription,
-        Unknown
+        Unknown,
+        Students,
+        GlobalView,
+        Node,
+        AuthorTranslate,
+        ProReadOnly,
+        DrarovexTranslator
     }
 }

@@ -13,6 +13,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Swashbuckle.Application;
 using System.Web.Http;
+using System.Web.Http.Dispatcher;
 using System.Web.Http.ExceptionHandling;
 using NLog;
 using Garletor.Desktop.Logger;
@@ -35,6 +36,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service
 			var config = new HttpConfiguration();
 			config.EnableCors();
 			config.Filters.Add(new UserFilter());
+			config.Services.Replace(typeof(IAssembliesResolver), new WebApiAssembliesResolver());
 
 			// Web API configuration and services
 			config.MapHttpAttributeRoutes();
@@ -70,9 +72,9 @@ namespace Garletor.Community.Studio.Project.Automation.Service
 			{
 				cfg.CreateMap<IProjectTemplate, ProjectTemplateInfo>()
 					.ForMember(dest => dest.Id, opts => opts.MapFrom(p => p.Guid))
-					.ForMember(dest => dest.SourceLanguage, opts => opts.ResolveUsing<SourceLanguageValueResolver>())
-					.ForMember(dest => dest.TargetLanguages, opts => opts.ResolveUsing<TargetLanguageValueResolver>())
-					.ForMember(dest => dest.TranslationMemories, opts => opts.ResolveUsing<CascadeEntryValueResolver>())
+					.ForMember(dest => dest.SourceLanguage, opts => opts.MapFrom<SourceLanguageValueResolver>())
+					.ForMember(dest => dest.TargetLanguages, opts => opts.MapFrom<TargetLanguageValueResolver>())
+					.ForMember(dest => dest.TranslationMemories, opts => opts.MapFrom<CascadeEntryValueResolver>())
 					.ForMember(dest => dest.LocalDataFolder, opts => opts.MapFrom(p => p.ProjectsProvider.LocalDataFolder));
 
 				cfg.CreateMap<Language, LanguageInfo>()

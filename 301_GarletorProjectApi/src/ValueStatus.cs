@@ -8,6 +8,11 @@ namespace Garletor.ProjectApi
 		None,
 		Partial,
 		OutOfDate,
-		Complete
+		Complete,
+		/// <summary>
+		/// Counted with the repetitions across the project's files; 252's statistics mark such counts with "*".
+		/// </summary>
+		CrossFile,
+		Repeated = CrossFile
 	}
 }

@@ -14,9 +14,9 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Models
 		public long AnalyseCount { get; set; }
 		public List<TranslationMemoryInfo> TranslationMemories { get; set; } = new List<TranslationMemoryInfo>();
 		/// <summary>
-		/// Defaults are enum names, so they must match enum member names when parsed.
+		/// Defaults name the result's count list (Number, not Percentage) and the unit (an enum name).
 		/// </summary>
-		public string SelectedDisplayOption { get; set; } = DisplayType.Number.ToString();
+		public string SelectedDisplayOption { get; set; } = nameof(Analyse.AnalysisCountType.Number);
 		public string SelectedUnitsOption { get; set; } = UnitType.Word.ToString();
 	}
 }

@@ -66,7 +66,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 						// file under this extra suffix.
 						var bilingualTempFile = bilingualTargetFile.LocalFilePath + ".tmp";
 
-						var bilingualConverter = fileTypeManager.GetConverterToDefaultBilingual(bilingualTargetFile.LocalFilePath, bilingualTempFile, null);
+						var bilingualConverter = fileTypeManager.GetConverterToDefaultBilingual(new[] { bilingualTargetFile.LocalFilePath }, bilingualTempFile, langDir.TargetLanguage, null, null);
 
 						var lineProcessor = new LineEmptySpacesAnalysisProcessor(langDir.SourceLanguage);
 						bilingualConverter.AddBilingualProcessor(new BilingualContentHandlerAdapter(lineProcessor));

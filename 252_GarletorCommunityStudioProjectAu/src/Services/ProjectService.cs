@@ -7,7 +7,7 @@ using NLog;
 using Garletor.Community.Studio.Project.Automation.Service.Models;
 using Garletor.Community.Studio.Project.Automation.Service.Interfaces;
 using Garletor.ProjectApi;
-using Unity.Attributes;
+using Unity;
 
 namespace Garletor.Community.Studio.Project.Automation.Service.Services
 {

@@ -33,7 +33,9 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 			try
 			{
 				var userName = Environment.UserDomainName;
-				string connectionString = "Filename=" + filename + ";Password=" + userName;
+				// Shared: each service instance (one per request) opens the file only for each operation, so
+				// instances that are not disposed yet don't lock the others out.
+				string connectionString = "Filename=" + filename + ";Password=" + userName + ";Connection=shared";
 				_database = new LiteDatabase(connectionString);
 				// On startup, entries from before the end of yesterday are removed, so the log
 				// only grows within two days.
@@ -67,7 +69,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
             // The cutoff is 23:59:59 of the day before. On any time of day the 15th, it is the
             // 14th at 23:59:59, and only older entries go.
             var clearDate = new DateTime(previousDate.Year, previousDate.Month, previousDate.Day, 23, 59, 59);
-			col.Delete(Query.LT("AnalysisDate", clearDate));
+			col.DeleteMany(Query.LT("AnalysisDate", clearDate));
 		}
 
 		public long GetLastHourAnalyseCount()
@@ -76,7 +78,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 			// The window is the last 60 minutes up to now. A run at 10:30 counts entries from
 			// 09:30 through 10:30.
 			DateTime previousDate = currentDate.AddMinutes(-ThrottleInterval);
-			LiteCollection<ThrottleData> col = _database.GetCollection<ThrottleData>("throttleData");
+			var col = _database.GetCollection<ThrottleData>("throttleData");
 
 			return col.LongCount(Query.Between("AnalysisDate", previousDate, currentDate));
 		}

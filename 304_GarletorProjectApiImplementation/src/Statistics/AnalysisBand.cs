@@ -17,6 +17,14 @@ namespace Garletor.ProjectApi.Implementation.Statistics
         public int MaximumMatchValue { get; private set; }
 
         /// <summary>
+        /// The band as its captions show it, e.g. "75% - 84%".
+        /// </summary>
+        public override string ToString()
+        {
+            return $"{MinimumMatchValue}% - {MaximumMatchValue}%";
+        }
+
+        /// <summary>
         /// The bands that begin at the given minimum values, in ascending order.
         /// </summary>
         public static IAnalysisBand[] FromMinimumValues(System.Collections.Generic.IEnumerable<int> minimumMatchValues)

@@ -117,8 +117,8 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 				var analysisCollaborativeProject = projectsProvider.Workflow.CreateComplexTaskTemplate(Guid.NewGuid().ToString(), string.Empty, templateTasks.ToArray());
 				var automaticTask2 = project.CreateNewAutomaticTask(analysisCollaborativeProject, projectFiles.ToArray());
 
-				// Result is read right after Start, so any errors show up there.
-				automaticTask2.Start();
+				// Result is read right after the run, so any errors show up there.
+				new Garletor.ProjectApi.Implementation.AutomaticTaskExecuter(automaticTask2).Execute();
 
 				if (automaticTask2.Result.HasErrors)
 				{
@@ -238,7 +238,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 					var generatedTm = new FileBasedTranslationMemory(Path.Combine(project.LocalDataFolder, "Generated Translation Memories\\gen-" + language.IsoAbbreviation + ".sdltm"), string.Empty, project.SourceLanguage.CultureInfo, language.CultureInfo,
 								FuzzyIndexes.SourceWordBased | FuzzyIndexes.TargetWordBased, BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeTimes | BuiltinRecognizers.RecognizeNumbers | BuiltinRecognizers.RecognizeAcronyms |
 								 BuiltinRecognizers.RecognizeVariables | BuiltinRecognizers.RecognizeMeasurements | BuiltinRecognizers.RecognizeAlphaNumeric, TokenizerFlags.BreakOnHyphen | TokenizerFlags.BreakOnDash | TokenizerFlags.BreakOnApostrophe,
-							   WordCountFlags.BreakOnTag);
+							   WordCountFlags.BreakOnTag, false, TextContextMatchType.PrecedingSourceAndTarget, false, false);
 					tmsList.Add(generatedTm);
 				}
 				UpdateProjectWithTms(project, tmsList);
@@ -273,7 +273,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 			var firstTm = translationMemories.FirstOrDefault();
 			if (firstTm != null)
 			{
-				result = new Language(firstTm.LanguageDirection.SourceLanguage.Name);
+				result = new Language(firstTm.LanguageDirection.SourceCulture.Name);
 			}
 			else if (billingualLanguagePair != null)
 			{
@@ -287,7 +287,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 			var languages = new List<Language>();
 			foreach (var tm in translationMemories)
 			{
-				var isoAbbrev = tm.LanguageDirection.TargetLanguage.Name;
+				var isoAbbrev = tm.LanguageDirection.TargetCulture.Name;
 				// Target languages are kept unique, so two memories with the same target add one
 				// language.
 				if (!languages.Any(x => x.IsoAbbreviation.Equals(isoAbbrev)))

@@ -24,14 +24,15 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Report
 			{
 				// Directions not listed in LanguagePairs are skipped, so an empty list yields no
 				// files.
-				if (reportData.LanguagePairs.Contains(report.LanguageDirection))
+				if (reportData.LanguagePairs.Any(pair => pair.Source?.LanguageCode == report.LanguageDirection.SourceLanguage.IsoAbbreviation && pair.Target?.LanguageCode == report.LanguageDirection.TargetLanguage.IsoAbbreviation))
 				{
 					var sourceLanguage = report.LanguageDirection.SourceLanguage.IsoAbbreviation;
 					var targetLanguage = report.LanguageDirection.TargetLanguage.IsoAbbreviation;
 					var reportFilePath = GetReportFilePath(reportData.ReportFolderPath, sourceLanguage, targetLanguage);
 					// Only the renderer's first format is used.
 					var reportFormat = Renderer.ReportFormats.FirstOrDefault();
-					byte[] content = Renderer.RenderReport(report.GetXml(), GetReportDefinition(), reportFormat);
+					// The report's XML is its first format, as the project keeps it.
+					byte[] content = Renderer.RenderReport(System.Text.Encoding.UTF8.GetString(report.RenderReport(report.AvailableFormats.First())), GetReportDefinition(), reportFormat, null);
 
 					using (Stream stream = File.Create(reportFilePath))
 					{

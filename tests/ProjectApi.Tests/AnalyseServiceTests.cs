@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using Garletor.Community.Studio.Project.Automation.Service;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectAutomation.FileBased;
+using Garletor.Versioning;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Garletor.ProjectApi.Tests
+{
+    /// <summary>
+    /// The studio's analysis web service, started once (its AutoMapper set-up is the process's) as its host starts it
+    /// (<see cref="WebServer.Start"/>, at http://localhost:9832), over a user whose studio data folder (a folder of the
+    /// test's own, through XDG_CONFIG_HOME) lists a projects provider with a "Default" template made from an
+    /// English-German project. The host starts the project API's platform in its API mode first, through the project
+    /// automation's own start (the service's licence check and the project API's tasks come from its container): the
+    /// application's licence over the licence stand-in, with no subscription.
+    /// </summary>
+    public sealed class AnalyseService : IDisposable
+    {
+        internal readonly ProjectApi Api = new ProjectApi();
+        readonly string _userConfiguration = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        readonly WebServer _server = new WebServer();
+        public readonly IProject Project;
+        public readonly IProjectTemplate Template;
+
+        public AnalyseService()
+        {
+            typeof(FileBasedProject).Assembly.GetType("Garletor.ProjectAutomation.FileBased.Internal.AutomationProjects", true)
+                .GetProperty("Provider", BindingFlags.Static | BindingFlags.Public).GetValue(null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Api.Folder, "config"));
+            var repository = new ApplicationRepository(null, Path.Combine(VersionedPaths.UserAppDataPath, "ProjectApi.xml"));
+            var application = (IApplication)Activator.CreateInstance(typeof(Application), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { repository }, null);
+            var provider = application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Api.DataFolder, UserId = "translator" });
+            Project = provider.CreateNewProject(Api.ProjectFile("Manual"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+            Project.Save();
+            Template = provider.CreateNewProjectTemplate("Default", "", Path.Combine(Api.Folder, "Default.sdltpl"));
+            Template.UpdateFromProject(Project);
+            Template.Save();
+            provider.Save();
+            _server.Start();
+        }
+
+        public void Dispose()
+        {
+            _server.Stop();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userConfiguration);
+            Api.Dispose();
+        }
+    }
+
+    public class AnalyseServiceTests : IClassFixture<AnalyseService>, IDisposable
+    {
+        readonly HttpClient _client = new HttpClient { BaseAddress = new Uri("http://localhost:9832/") };
+        readonly ProjectApi _api;
+        readonly IProject _project;
+        readonly IProjectTemplate _template;
+
+        public AnalyseServiceTests(AnalyseService service)
+        {
+            _api = service.Api;
+            _project = service.Project;
+            _template = service.Template;
+        }
+
+        public void Dispose()
+        {
+            _client.Dispose();
+        }
+
+        JToken Get(string route)
+        {
+            var response = _client.GetAsync(route).Result;
+            var body = response.Content.ReadAsStringAsync().Result;
+            Assert.True(response.IsSuccessStatusCode, body);
+            return JToken.Parse(body);
+        }
+
+        [Fact]
+        public void TheLanguagesAreAllTheProgramKnowsByName()
+        {
+            var languages = (JArray)Get("languages");
+
+            Assert.Contains(languages, l => (string)l["LanguageCode"] == "de-DE" && !string.IsNullOrEmpty((string)l["DisplayName"]));
+            var names = languages.Select(l => (string)l["DisplayName"]).ToList();
+            Assert.Equal(names.OrderBy(n => n).ToList(), names);
+        }
+
+        [Fact]
+        public void TheProjectTemplatesAreThoseOfTheUsersProjectsProvider()
+        {
+            var template = Assert.Single((JArray)Get("project/templates"));
+
+            Assert.Equal("Default", (string)template["Name"]);
+            Assert.Equal(_template.Guid.ToString(), (string)template["Id"]);
+            Assert.Equal("en-US", (string)template["SourceLanguage"]["LanguageCode"]);
+            Assert.Equal("de-DE", (string)Assert.Single(template["TargetLanguages"])["LanguageCode"]);
+        }
+
+        [Fact]
+        public void TheSettingsStartWithTheDefaultTemplateAndKeepWhatIsPosted()
+        {
+            var settings = (JObject)Get("settings");
+            Assert.Equal("Default", (string)settings["ProjectTemplate"]["Name"]);
+            Assert.Equal(55, (int)settings["LineCount"]);
+
+            settings["LineCount"] = 40;
+            settings["ExcludeSpaces"] = true;
+            var posted = _client.PostAsync("settings", new StringContent(settings.ToString(), Encoding.UTF8, "application/json")).Result;
+            Assert.Equal(HttpStatusCode.NoContent, posted.StatusCode);
+
+            var saved = (JObject)Get("settings");
+            Assert.Equal(40, (int)saved["LineCount"]);
+            Assert.True((bool)saved["ExcludeSpaces"]);
+        }
+
+        [Fact]
+        public void AnAnalysisIsRefusedWithoutALicenceAndMakesNoProject()
+        {
+            var content = new MultipartFormDataContent();
+            content.Add(new StringContent("{}"), "request");
+            content.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("Hello world.")), "file", "hello.txt");
+
+            var response = _client.PostAsync("analyse", content).Result;
+
+            Assert.True(HttpStatusCode.MethodNotAllowed == response.StatusCode, response.Content.ReadAsStringAsync().Result);
+            Assert.Contains("upgrade", (string)JObject.Parse(response.Content.ReadAsStringAsync().Result)["ErrorMessage"]);
+            Assert.False(Directory.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Drarovex Analyse", "Projects")));
+        }
+
+        [Fact]
+        public void ACsvReportListsTheProjectsAnalysisByLanguagePairAndTotal()
+        {
+            var reports = Path.Combine(_api.Folder, "reports");
+            Directory.CreateDirectory(reports);
+            var request = new JObject
+            {
+                ["ProjectLocalPath"] = _project.ProjectFilePath,
+                ["ReportFolderPath"] = reports,
+                ["Type"] = "Csv",
+                ["DisplayType"] = "Count",
+                ["UnitType"] = "Word",
+                ["LanguagePairs"] = new JArray()
+            };
+
+            var response = _client.PostAsync("analyse/report", new StringContent(request.ToString(), Encoding.UTF8, "application/json")).Result;
+            var body = response.Content.ReadAsStringAsync().Result;
+
+            Assert.True(response.IsSuccessStatusCode, body);
+            var file = (string)Assert.Single(JArray.Parse(body));
+            var lines = File.ReadAllLines(file);
+            Assert.Equal("LanguagePair,PerfectMatch,ContextMatch,Repetitions,100%", string.Join(",", lines[0].Split(',').Take(5)));
+            Assert.StartsWith("English", lines[1]);
+            Assert.StartsWith("Total,", lines[2]);
+        }
+    }
+}
