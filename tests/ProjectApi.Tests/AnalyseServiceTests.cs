@@ -160,5 +160,44 @@ namespace Garletor.ProjectApi.Tests
             Assert.StartsWith("English", lines[1]);
             Assert.StartsWith("Total,", lines[2]);
         }
+
+        /// <summary>
+        /// An analysed project's HTML report, one a language pair asked for, is the analysis report through the analysis task's
+        /// stylesheet: the project, the language, a table for the file and one for the total.
+        /// </summary>
+        [Fact]
+        public void AnHtmlReportShowsTheAnalysisOfTheLanguagePairAskedFor()
+        {
+            const string tasks = "Garletor.ProjectApi.AutomaticTasks.";
+            var project = new FileBasedProject(new Garletor.ProjectAutomation.Core.ProjectInfo { Name = "Analysed", LocalProjectFolder = Path.Combine(_api.Folder, "Analysed"),
+                SourceLanguage = ProjectApi.English, TargetLanguages = new[] { ProjectApi.German } });
+            project.AddFiles(new[] { _api.WriteFile("a.json", "{\"a\": \"Open the cover.\"}") });
+            project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id), new[] { tasks + "Scan", tasks + "Conversion", tasks + "Split" }, "Prepare", null, null);
+            project.RunAutomaticTask(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Select(f => f.Id), tasks + "Analysis", null, null);
+            var reports = Path.Combine(_api.Folder, "html");
+            Directory.CreateDirectory(reports);
+            var request = new JObject
+            {
+                ["ProjectLocalPath"] = project.FilePath,
+                ["ReportFolderPath"] = reports,
+                ["Type"] = "Html",
+                ["DisplayType"] = "Count",
+                ["UnitType"] = "Word",
+                ["LanguagePairs"] = JArray.Parse("[{ Source: { LanguageCode: 'en-US' }, Target: { LanguageCode: 'de-DE' } }]")
+            };
+
+            var response = _client.PostAsync("analyse/report", new StringContent(request.ToString(), Encoding.UTF8, "application/json")).Result;
+            var body = response.Content.ReadAsStringAsync().Result;
+
+            Assert.True(response.IsSuccessStatusCode, body);
+            var file = (string)Assert.Single(JArray.Parse(body));
+            Assert.Equal("generatedReport.en-US.de-DE.html", Path.GetFileName(file));
+            var html = File.ReadAllText(file);
+            Assert.Contains("<td>Analysed</td>", html);
+            Assert.Contains("German", html);
+            Assert.Contains("a.json", html);
+            Assert.Contains("<h2>Total</h2>", html);
+            Assert.Matches(@"<td>New</td>\s*<td>1</td>\s*<td>3</td>", html);
+        }
     }
 }

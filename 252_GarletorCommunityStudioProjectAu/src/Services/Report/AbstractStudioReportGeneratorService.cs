@@ -54,7 +54,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Report
 		private ReportDefinition GetReportDefinition()
 		{
 			var reportDefinition = new ReportDefinition();
-			var assembly = Assembly.LoadFrom("Garletor.ProjectApi.AutomaticTasks.Analysis.dll");
+			var assembly = Assembly.LoadFrom("Garletor.ProjectApi.AutomaticTasks.dll");
 			var resources = assembly.GetManifestResourceNames();
 			var targetResource2 = resources.FirstOrDefault(resourceName => resourceName.EndsWith(".xsl"));
 			using (var stream2 = assembly.GetManifestResourceStream(targetResource2))
