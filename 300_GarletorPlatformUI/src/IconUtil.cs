@@ -1,12 +1,13 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace Garletor.Platform.UI
 {
 	/// <summary>
-	/// Turns icons into bitmaps for controls that show images.
+	/// Turns icons into bitmaps for controls that show images, and images into icons.
 	/// </summary>
 	public static class IconUtil
 	{
@@ -38,6 +39,63 @@ namespace Garletor.Platform.UI
 		public static Bitmap IconToBitmap(this Icon icon)
 		{
 			return icon?.ToBitmap();
+		}
+
+		/// <summary>
+		/// An icon of the image at the image's size (at most 256 x 256 pixels), its transparency kept; null for no
+		/// image.
+		/// </summary>
+		public static Icon BitmapToIcon(this Image image)
+		{
+			if (image == null)
+			{
+				return null;
+			}
+
+			// One 32-bit image in an icon file: the directory, the image's header (twice the height, for the colour
+			// rows and the mask rows), the colour rows bottom up, then an empty mask (the alpha channel carries the
+			// transparency).
+			int width = image.Width;
+			int height = image.Height;
+			int maskSize = (width + 31) / 32 * 4 * height;
+			int imageSize = 40 + width * height * 4 + maskSize;
+			using (var bitmap = new Bitmap(image))
+			using (var stream = new MemoryStream())
+			using (var writer = new BinaryWriter(stream))
+			{
+				writer.Write((short)0);
+				writer.Write((short)1);
+				writer.Write((short)1);
+				writer.Write((byte)(width % 256));
+				writer.Write((byte)(height % 256));
+				writer.Write((short)0);
+				writer.Write((short)1);
+				writer.Write((short)32);
+				writer.Write(imageSize);
+				writer.Write(22);
+
+				writer.Write(40);
+				writer.Write(width);
+				writer.Write(height * 2);
+				writer.Write((short)1);
+				writer.Write((short)32);
+				writer.Write(0);
+				writer.Write(imageSize - 40);
+				writer.Write(new byte[16]);
+				for (int y = height - 1; y >= 0; y--)
+				{
+					for (int x = 0; x < width; x++)
+					{
+						// An ARGB value written little-endian gives the blue, green, red, alpha bytes the image holds.
+						writer.Write(bitmap.GetPixel(x, y).ToArgb());
+					}
+				}
+				writer.Write(new byte[maskSize]);
+				writer.Flush();
+
+				stream.Position = 0;
+				return new Icon(stream);
+			}
 		}
 
 		/// <summary>

@@ -167,6 +167,15 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string DownloadingUpdate {
+            get {
+                return ResourceManager.GetString("DownloadingUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string DragDrop_ConfirmCreateMultipleSingleDocuments {
             get {
                 return ResourceManager.GetString("DragDrop_ConfirmCreateMultipleSingleDocuments", resourceCulture);
@@ -275,6 +284,24 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string InstallingUpdate {
+            get {
+                return ResourceManager.GetString("InstallingUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string InstallUpdate {
+            get {
+                return ResourceManager.GetString("InstallUpdate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string LatestNews_Posted {
             get {
                 return ResourceManager.GetString("LatestNews_Posted", resourceCulture);
@@ -356,6 +383,33 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string LicenseTypePerpetual {
+            get {
+                return ResourceManager.GetString("LicenseTypePerpetual", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LicenseTypeSubscription {
+            get {
+                return ResourceManager.GetString("LicenseTypeSubscription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LicenseTypeTrial {
+            get {
+                return ResourceManager.GetString("LicenseTypeTrial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ManageUserProfilesAction {
             get {
                 return ResourceManager.GetString("ManageUserProfilesAction", resourceCulture);
@@ -377,6 +431,15 @@ namespace Garletor.TranslationStudio.UI {
         internal static string OpenAppstoreIntegration {
             get {
                 return ResourceManager.GetString("OpenAppstoreIntegration", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RegisteredToFmt {
+            get {
+                return ResourceManager.GetString("RegisteredToFmt", resourceCulture);
             }
         }
         
@@ -437,6 +500,15 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string SigninSubscriptionInfoPrompt {
+            get {
+                return ResourceManager.GetString("SigninSubscriptionInfoPrompt", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string StartSettings_Category {
             get {
                 return ResourceManager.GetString("StartSettings_Category", resourceCulture);
@@ -476,6 +548,15 @@ namespace Garletor.TranslationStudio.UI {
         internal static string TranslationMemoryRibbonGroup_Name {
             get {
                 return ResourceManager.GetString("TranslationMemoryRibbonGroup_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string UpdateDownloadSizeFmt {
+            get {
+                return ResourceManager.GetString("UpdateDownloadSizeFmt", resourceCulture);
             }
         }
         

@@ -56,9 +56,7 @@ namespace Garletor.TranslationStudio.UI
 			container.Register<ITranslationProviderCredentialStore>(() => new TranslationProviderCredentialStore(), Lifestyle.Singleton);
 
 			container.Register<IAccountMenuControlFactory, AccountMenuControlFactory>(Lifestyle.Singleton);
-#if ACCOUNT_MENU // the account menu's view model waits on 299's subscription cache and 249's sign-in service
 			container.Register<IAccountMenuViewModel, AccountMenuViewModel>(Lifestyle.Singleton);
-#endif
 		}
 
 		public void MinimumAPIFunctionality(IContainer container)

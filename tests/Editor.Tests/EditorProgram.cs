@@ -150,7 +150,9 @@ namespace Garletor.DesktopEditor.Tests
             var bootstrapper = Activator.CreateInstance(type, true);
             var modules = (List<IModule>)type.GetField("_modules", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(bootstrapper);
             seeModules?.Invoke(modules);
-            // The account page's view model waits on 299's subscription cache (README): a signed-out one stands in.
+            // The account page (328) listens to its view model's commands, whose CanExecuteChanged the program's
+            // RelayCommand (300) passes on to WPF's CommandManager, which Mono lacks: a signed-out view model, whose
+            // commands raise nothing, stands in for the one 328's module registers.
             modules.Add(new SignedOutAccountModule());
             try
             {
@@ -218,7 +220,10 @@ namespace Garletor.DesktopEditor.Tests
         {
             public void Initialize(IContainer container)
             {
+                var options = ((SimpleInjector.Container)container.GetType().GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container)).Options;
+                options.AllowOverridingRegistrations = true;
                 container.Register<Garletor.Platform.UI.UserAccount.IAccountMenuViewModel, SignedOutAccount>(Lifestyle.Singleton);
+                options.AllowOverridingRegistrations = false;
             }
 
             public void MinimumAPIFunctionality(IContainer container)

@@ -11,10 +11,12 @@ using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Licensing.Subscription;
+using Garletor.Platform.UI.UserAccount;
 using Garletor.TranslationStudio.Application.DI;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.UI;
+using Garletor.TranslationStudio.UI.AccoutMenu;
 using Xunit;
 
 namespace TranslationEnvironment.Tests
@@ -96,6 +98,25 @@ namespace TranslationEnvironment.Tests
 				var actions = container.GetAllInstancesFor<IActionMetaData>().Select(a => a.Id).ToList();
 				Assert.Contains("about", actions);
 				Assert.Contains("UsefulTipsCollectionHelpAction", actions);
+			}
+		}
+
+		/// <summary>
+		/// The account page's view model (328) shows the licences as they stand: the licence server stand-in refuses
+		/// and no subscription is kept, so no licence is named and a signed-out user is asked to sign in.
+		/// </summary>
+		[Fact]
+		public void TheAccountPageShowsTheLicencesAsTheyStandAndAsksASignedOutUserToSignIn()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var account = RegisterTypes(splash).GetInstance<IAccountMenuViewModel>();
+
+				Assert.IsType<AccountMenuViewModel>(account);
+				Assert.Equal(string.Empty, account.ProductLicenseText);
+				Assert.Equal(StringResources.LicenseTypePerpetual, account.ProductLicenseTypeText);
+				Assert.False(account.IsLoggedIn);
+				Assert.Equal(StringResources.SigninSubscriptionInfoPrompt, account.SubscriptionText);
 			}
 		}
 	}

@@ -176,7 +176,7 @@ internal class AccountMenuViewModel : ViewModelBase, IAccountMenuViewModel
 		else
 		{
 			IsDownloading = true;
-			_updateService.CheckForUpdate(UpdateClientParameters.DownloadOnly);
+			_updateService.CheckForUpdate(UpdateClientParameters.Download);
 		}
 
 		UpdateNewVersionBanner();
