@@ -37,6 +37,11 @@ namespace Garletor.DesktopEditor.Tests
 
         public EditorProgram()
         {
+            // The tests run one program after another in one process, and a program's background work may still hold
+            // pool threads when the next one starts its jobs; Mono adds pool threads slowly while the machine is busy,
+            // so the pool starts with enough of them for the next program's jobs not to wait.
+            ThreadPool.GetMinThreads(out var workerThreads, out var completionPortThreads);
+            ThreadPool.SetMinThreads(Math.Max(workerThreads, 64), completionPortThreads);
             var plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
             var manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
             Directory.CreateDirectory(plugins);
