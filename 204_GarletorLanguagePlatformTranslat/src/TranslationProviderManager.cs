@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Garletor.Core.PluginFramework;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Enterprise.Api.Connection;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
@@ -14,7 +15,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// <summary>
 	/// The translation provider manager that <see cref="TranslationProviderManagerFactory"/> hands out (it is
 	/// named in the assembly's Spring file): it opens and creates file-based translation memories and knows
-	/// the translation provider factories that the plug-ins declare.
+	/// the translation provider factories that the modules register in the program's container and those
+	/// the plug-ins declare.
 	/// Server-based memories are opened through a <see cref="TranslationProviderServer"/> over the server
 	/// connection's client; the manager's own server connections, cascades, templates and machine translation
 	/// servers have no caller in the program and are not written: those calls throw
@@ -27,10 +29,18 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private static ITranslationProviderWinFormsUI[] _translationProviderWinFormsUIs;
 
 		/// <summary>
-		/// The translation provider factories the plug-ins in the default plug-in registry declare, one
-		/// instance each, made on first use.
+		/// The translation provider factories the modules register in the program's container
+		/// (<see cref="StudioPluginManager"/>), asked each time, as the container may be set up after the first
+		/// lookup, then those the plug-ins in the default plug-in registry declare, one instance each, made on
+		/// first use. The container's come first: a plug-in's factory may claim a wider address (the cloud
+		/// machine translation plug-in takes every "languagecloud." scheme, "languagecloud.translation." too).
 		/// </summary>
 		public static ITranslationProviderFactory[] GetTranslationProviderFactories()
+		{
+			return StudioPluginManager.ResolveAllRegistered<ITranslationProviderFactory>().Concat(GetPluginTranslationProviderFactories()).ToArray();
+		}
+
+		private static ITranslationProviderFactory[] GetPluginTranslationProviderFactories()
 		{
 			lock (SyncRoot)
 			{

@@ -1,14 +1,17 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Garletor.BestMatchService.TranslationProvider;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Core.Bcm.BcmConverters;
 using Garletor.Core.Bcm.BcmConverters.Common;
 using Garletor.Core.Bcm.BcmModel.Serialization;
 using Garletor.Core.Globalization.LanguageRegistry;
+using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
@@ -51,44 +54,91 @@ namespace Garletor.Cloud.Tests
             return new JObject { ["results"] = new JArray(new JObject { ["translations"] = new JArray(translation) }) }.ToString();
         }
 
-        [Fact]
-        public void The_modules_factory_makes_the_profiles_provider_which_looks_a_segment_up_at_the_translation_service()
+        private static readonly Uri ProfileUri = new Uri("languagecloud.translation.http://profile-1?SmartLookupEnabled=False&ProfileName=Printers");
+
+        /// <summary>The fake translation service: the profile's engine, and its translation of "Load the printer".</summary>
+        private static FakeServer TranslationService()
         {
             const string engine = "{\"id\":\"profile-1\",\"name\":\"Printers\",\"languages\":[{\"sourceLanguage\":\"en-US\",\"targetLanguages\":[\"de-DE\"]}]}";
             var translation = Translation("Load the printer", "Drucker laden");
-            using (var server = new FakeServer(r => new FakeServer.Answer
-                   {
-                       Body = r.Path.StartsWith("/studio-translationbff/v1/translation-engines/") ? engine
-                           : r.Path.StartsWith("/studio-translationbff/v1/translation/translate") ? translation : "{}"
-                   }))
+            return new FakeServer(r => new FakeServer.Answer
+            {
+                Body = r.Path.StartsWith("/studio-translationbff/v1/translation-engines/") ? engine
+                    : r.Path.StartsWith("/studio-translationbff/v1/translation/translate") ? translation : "{}"
+            });
+        }
+
+        /// <summary>The best match modules in the container, after the platform's, and the account signed in at the server.</summary>
+        private static void StartModules(IContainer container, FakeServer server)
+        {
+            new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
+            new BestMatchServiceTranslationProviderModule().Initialize(container);
+            // The subscription cache, which the language cloud module (320) registers.
+            container.Register(() => new Mock<ISubscriptionCache>().Object, Lifestyle.Singleton);
+            // The account as the sign-in leaves it: signed in, its regional address the fake server's.
+            var account = container.GetInstance<IApiContext>();
+            account.UrlGlobalApi = server.Url;
+            account.UrlRegionalApi = server.Url.TrimEnd('/');
+            account.AccessToken = "tok";
+            account.SelectedTenantId = "t1";
+            account.HasAccountLoggedIn = true;
+        }
+
+        private static SearchResults LookUp(LanguagePlatform.TranslationMemoryApi.ITranslationProvider provider)
+        {
+            return provider.GetLanguageDirection(new LanguagePair(En, De)).SearchTranslationUnitsMasked(new SearchSettings(),
+                new[] { new TranslationUnit(Text(En, "Load the printer"), new Segment(De)) }, new[] { true })[0];
+        }
+
+        [Fact]
+        public void The_modules_factory_makes_the_profiles_provider_which_looks_a_segment_up_at_the_translation_service()
+        {
+            using (var server = TranslationService())
             {
                 var container = new SimpleInjectorContainerWrapper();
                 new PlatformModule().MinimumAPIFunctionality(container);
-                new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
-                new BestMatchServiceTranslationProviderModule().Initialize(container);
-                // The subscription cache, which the language cloud module (320) registers.
-                container.Register(() => new Mock<ISubscriptionCache>().Object, Lifestyle.Singleton);
-                // The account as the sign-in leaves it: signed in, its regional address the fake server's.
-                var account = container.GetInstance<IApiContext>();
-                account.UrlGlobalApi = server.Url;
-                account.UrlRegionalApi = server.Url.TrimEnd('/');
-                account.AccessToken = "tok";
-                account.SelectedTenantId = "t1";
-                account.HasAccountLoggedIn = true;
-                var uri = new Uri("languagecloud.translation.http://profile-1?SmartLookupEnabled=False&ProfileName=Printers");
+                StartModules(container, server);
 
-                var factory = container.GetAllInstancesFor<ITranslationProviderFactory>().Single(f => f.SupportsTranslationProviderUri(uri));
-                var provider = factory.CreateTranslationProvider(uri, null, null);
-                var results = provider.GetLanguageDirection(new LanguagePair(En, De)).SearchTranslationUnitsMasked(new SearchSettings(),
-                    new[] { new TranslationUnit(Text(En, "Load the printer"), new Segment(De)) }, new[] { true });
+                var factory = container.GetAllInstancesFor<ITranslationProviderFactory>().Single(f => f.SupportsTranslationProviderUri(ProfileUri));
+                var provider = factory.CreateTranslationProvider(ProfileUri, null, null);
+                var results = LookUp(provider);
 
                 Assert.Equal("Printers", provider.Name);
-                Assert.Equal("Drucker laden", results[0][0].MemoryTranslationUnit.TargetSegment.ToPlain());
+                Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
                 var request = server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/studio-translationbff/v1/translation/translate?tenant=LC-t1"));
                 Assert.Equal("bearer tok", request.Headers["Authorization"], ignoreCase: true);
                 var body = JObject.Parse(request.Body);
                 Assert.Equal("profile-1 en-US>de-DE", $"{body["definition"]["translationProfileId"]} {body["languagePair"]["source"]}>{body["languagePair"]["target"]}");
                 Assert.Contains("Load the printer", (string)body["content"]["text"][0]);
+            }
+        }
+
+        [Fact]
+        public void The_translation_provider_manager_finds_the_factory_the_module_registers_in_the_programs_container()
+        {
+            var programsContainer = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
+            var earlierContainer = programsContainer.GetValue(null);
+            using (var server = TranslationService())
+            {
+                try
+                {
+                    // The program's plug-ins: the cloud machine translation plug-in's factory (292) claims every
+                    // "languagecloud." address, so it answers until the container's factory, which comes first, is there.
+                    PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+                    Assert.IsNotType<LanguageCloudTranslationProviderFactory>(TranslationProviderManager.GetTranslationProviderFactory(ProfileUri));
+                    var container = new SimpleInjectorContainerWrapper();
+                    // As the program's bootstrapper starts it: the platform's module hands the container to the plug-in manager.
+                    new PlatformModule().Initialize(container);
+                    StartModules(container, server);
+
+                    var provider = TranslationProviderManager.GetTranslationProviderFactory(ProfileUri).CreateTranslationProvider(ProfileUri, null, null);
+
+                    Assert.Equal("Drucker laden", LookUp(provider)[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+                }
+                finally
+                {
+                    programsContainer.SetValue(null, earlierContainer);
+                }
             }
         }
     }

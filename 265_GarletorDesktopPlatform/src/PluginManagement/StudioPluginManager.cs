@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform.Services;
@@ -119,6 +120,16 @@ namespace Garletor.Desktop.Platform.PluginManagement
         public static IEnumerable<T> ResolveAll<T>() where T : class
         {
             return Container.GetAllInstancesFor<T>();
+        }
+
+        /// <summary>
+        /// Return all instances of T the container holds: none before a container is set, or when nothing
+        /// registers a collection of T in it.
+        /// </summary>
+        public static IEnumerable<T> ResolveAllRegistered<T>() where T : class
+        {
+            var container = Container;
+            return container != null && container.CanResolve(typeof(IEnumerable<T>)) ? container.GetAllInstancesFor<T>() : Enumerable.Empty<T>();
         }
 
         internal static void SetContainerAtStudioStart(IContainer container)
