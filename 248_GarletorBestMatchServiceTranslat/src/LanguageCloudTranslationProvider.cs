@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Garletor.ApiClientSdk.StudioTranslationBFF;
 using Garletor.ApiClientSdk.StudioTranslationBFF.ResponseModels;
@@ -130,6 +131,16 @@ namespace Garletor.BestMatchService.TranslationProvider
                 && languages.TargetLanguages != null
                 && languages.TargetLanguages.Any(target => string.Equals(target, languageDirection.TargetCultureName, StringComparison.OrdinalIgnoreCase)));
         }
+
+        /// <summary>
+        /// The directions the engine translates: each of its source languages into each of that language's targets.
+        /// </summary>
+        public IList<LanguagePair> SupportedLanguageDirections =>
+            _translationEngine?.Languages == null
+                ? new List<LanguagePair>()
+                : _translationEngine.Languages.Where(languages => languages.TargetLanguages != null)
+                    .SelectMany(languages => languages.TargetLanguages.Select(target => new LanguagePair(languages.SourceLanguage, target)))
+                    .ToList();
 
         public ITranslationProviderLanguageDirection GetLanguageDirection(LanguagePair languageDirection)
         {

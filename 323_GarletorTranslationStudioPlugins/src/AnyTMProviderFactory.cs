@@ -46,12 +46,10 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 			if (serverBased != null)
 				return new AnyServerBasedTMProvider(serverBased, AnyServerBasedTMProviderSettings.Deserialize( translationProviderState));
 			
-#if LANGUAGE_CLOUD_PROVIDER
 			var cloudTMProvider = innerProvider as Garletor.BestMatchService.TranslationProvider.LanguageCloudTranslationProvider;
 
 			if (cloudTMProvider != null)
 				return new CloudBased.CloudBasedResourcesProvider(cloudTMProvider, AnyServerBasedTMProviderSettings.Deserialize(translationProviderState));
-#endif
 
 			return new GenericAnyTMProvider(innerProvider);
 		}

@@ -141,5 +141,37 @@ namespace Garletor.Cloud.Tests
                 }
             }
         }
+
+        [Fact]
+        public void The_AnyTM_wrapper_answers_a_compatible_language_pair_through_the_cloud_providers_engine()
+        {
+            var programsContainer = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
+            var earlierContainer = programsContainer.GetValue(null);
+            using (var server = TranslationService())
+            {
+                try
+                {
+                    PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+                    var container = new SimpleInjectorContainerWrapper();
+                    new PlatformModule().Initialize(container);
+                    StartModules(container, server);
+                    var uri = new Uri("anytm." + ProfileUri.OriginalString);
+                    var anyTm = TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, null);
+
+                    // Asked en-GB to de-DE, while the engine translates en-US to de-DE.
+                    var british = CultureInfo.GetCultureInfo("en-GB");
+                    var results = anyTm.GetLanguageDirection(new LanguagePair(british, De)).SearchTranslationUnitsMasked(new SearchSettings(),
+                        new[] { new TranslationUnit(Text(british, "Load the printer"), new Segment(De)) }, new[] { true })[0];
+
+                    Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+                    var body = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/studio-translationbff/v1/translation/translate")).Body);
+                    Assert.Equal("en-US>de-DE", $"{body["languagePair"]["source"]}>{body["languagePair"]["target"]}");
+                }
+                finally
+                {
+                    programsContainer.SetValue(null, earlierContainer);
+                }
+            }
+        }
     }
 }
