@@ -3,10 +3,12 @@ using Microsoft.Extensions.Logging;
 using GARLETOR.ApiClientSDK.GS.Rest;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.AddEditServerWizard;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.ProjectServer;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Rest;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Services;
+using Garletor.Platform.UI.Wizard.Framework;
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin
 {
@@ -20,6 +22,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         public void Initialize(IContainer container)
         {
             RegisterConnectionServices(container);
+            // The program's own service: it asks the user through the sign-in window and the manage
+            // servers dialog, which with the add/edit server wizard's pages are created through the container.
+            container.Register<IServerConnectionService, ServerConnectionService>(Lifestyle.Singleton);
+            container.AutoRegisterWindows(this);
+            container.RegisterWizardPages<IWizardPageGenericViewModel<AddEditServerWizardData>>(this);
             // A sign-in that needs the user asks through a dialog over the main window.
             container.Register<IAuthenticationHandlerFactory, AuthenticationHandlerFactory>(Lifestyle.Singleton);
         }
@@ -27,6 +34,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         public void MinimumAPIFunctionality(IContainer container)
         {
             RegisterConnectionServices(container);
+            container.Register<IServerConnectionService, ServerConnectionServiceForApi>(Lifestyle.Singleton);
             // Without a main window the handlers sign in with the kept credentials only.
             container.Register<IAuthenticationHandlerFactory>(() => new AuthenticationHandlerFactory(
                 container.GetInstance<IServerLoginService>(),
@@ -48,7 +56,6 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
             container.Register<IIdentityInfoCache>(() => IdentityInfoCache.Default, Lifestyle.Singleton);
             container.Register<IIdentityInfoCacheWrapper, IdentityInfoCacheWrapper>(Lifestyle.Singleton);
             container.Register<IUnqualifiedServerUriProvider, UnqualifiedServerUriProvider>(Lifestyle.Singleton);
-            container.Register<IServerConnectionService, ServerConnectionServiceForApi>(Lifestyle.Singleton);
             container.Register<IUserManagerClientFactory, UserManagerClientFactory>(Lifestyle.Singleton);
             container.Register<IProjectServerClientFactory, ProjectServerClientFactory>(Lifestyle.Singleton);
             container.Register<IServerPermissionChecker, ServerPermissionChecker>(Lifestyle.Singleton);

@@ -107,6 +107,42 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin {
             }
         }
         
+        internal static string ChangePasswordDialog_ConfirmPassword {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_ConfirmPassword", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePasswordDialog_NewPassword {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_NewPassword", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePasswordDialog_OldPassword {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_OldPassword", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePasswordDialog_PasswordsDiffer {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_PasswordsDiffer", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePasswordDialog_Title {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePasswordDialog_WrongOldPassword {
+            get {
+                return ResourceManager.GetString("ChangePasswordDialog_WrongOldPassword", resourceCulture);
+            }
+        }
+        
         internal static string ChangePassword_Success {
             get {
                 return ResourceManager.GetString("ChangePassword_Success", resourceCulture);

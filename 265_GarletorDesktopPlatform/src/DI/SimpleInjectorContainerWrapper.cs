@@ -308,12 +308,12 @@ namespace Garletor.Desktop.Platform.DI
 		}
 
 		/// <summary>
-		/// Registers every T implementation in the module's assembly as the whole T collection.
+		/// Registers every T implementation in the module's assembly (those that load) as the whole T collection.
 		/// </summary>
 		public void RegisterWizardPages<T>(IModule module) where T : class
 		{
 			var moduleAssembly = Assembly.GetAssembly(module.GetType());
-			_container.Collection.Register<T>(moduleAssembly);
+			_container.Collection.Register(typeof(T), TypesToRegister(typeof(T), moduleAssembly));
 		}
 
 		public void AppendDisposableCollection<TService, TImplementation>(Lifestyle lifestyle) where TService : class where TImplementation : class, TService

@@ -16,6 +16,8 @@ using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Dialogs;
 using Garletor.Platform.UI.Wizard.Framework;
+// The user type the server reports for a user (a Windows user, or one of an outside identity manager).
+using UserType = GARLETOR.ApiClientSDK.GS.Models.UserType;
 
 #endregion Using Directives
 
@@ -164,7 +166,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			_buttonPanel.ButtonHeight = 23;
 			_buttonPanel.ButtonMargin = 8;
 			_buttonPanel.ButtonRightMargin = 8;
-			_buttonPanel.Buttons = Garletor.Platform.Interfaces.UI.Buttons.Close_Cancel;
+			_buttonPanel.Buttons = Garletor.Platform.Interfaces.UI.Buttons.CancelCloseNone;
 			_buttonPanel.ButtonTopMargin = 8;
 			_buttonPanel.ButtonWidth = 75;
 			_buttonPanel.CancelButton = Garletor.Platform.Interfaces.UI.Buttons.OK;
@@ -614,7 +616,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 		{
 			var wizard = new ServerConnectionWizard(_wizardBuilder, _identityInfoCache, _messageService)
 			{
-				WizardMode = AddEditServerWizard.AddEditServerWizardMode.AddServer
+				WizardMode = WPF.Wizards.AddEditServerWizardMode.AddServer
 			};
 
 			var result = wizard.ShowWizard();
@@ -635,7 +637,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 
 			var wizard = new ServerConnectionWizard(_wizardBuilder, _identityInfoCache, _messageService)
 			{
-				WizardMode = AddEditServerWizard.AddEditServerWizardMode.EditServer,
+				WizardMode = WPF.Wizards.AddEditServerWizardMode.EditServer,
 				Server = new Uri(IdentityKey),
 				RememberCredentials = _identityInfoCache.IsUserCredentialPersisted(IdentityKey)
 			};
@@ -878,7 +880,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			_messageService.ShowInformation(StringResources.ChangePasswordUserError_Text, StringResources.ChangePasswordUserError_Title);
 			return;
 		}
-		else if (userType == UserType.CustomWindowsUser)
+		else if (userType == UserType.CustomUser)
 		{
 			_messageService.ShowInformation(StringResources.ChangePasswordCustomUserError_Text, StringResources.ChangePasswordUserError_Title);
 			return;

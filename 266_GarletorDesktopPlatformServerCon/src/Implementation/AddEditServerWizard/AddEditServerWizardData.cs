@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Wizards;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using GARLETOR.ApiClientSDK.GS.Models;
 

@@ -2,6 +2,7 @@ using System;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Wizards;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Platform.UI.Wizard.Framework;
 using GARLETOR.ApiClientSDK.GS;

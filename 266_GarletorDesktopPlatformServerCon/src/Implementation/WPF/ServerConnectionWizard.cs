@@ -4,6 +4,7 @@ using System.Drawing;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.AddEditServerWizard;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Wizards;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Platform.UI.Wizard.Framework;
@@ -76,7 +77,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF
 
 			Bitmap icon;
 			string titleText;
-			if (WizardMode == AddEditServerWizardMode.Add)
+			if (WizardMode == AddEditServerWizardMode.AddServer)
 			{
 				icon = ImageResources.server_add;
 				titleText = StringResources.AddEditServerDialog_AddServer;
@@ -120,7 +121,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF
 			};
 
 			var wizard = _wizardBuilder.SetConfiguration(config)
-				.SetHeaderType(WizardHeaderType.HeaderWithNumberedSteps)
+				.SetHeaderType(WizardHeaderType.Progress)
 				.AddPage<ServerConnectionPageView, ServerConnectionPageViewModel>()
 				.AddPage<AuthenticationPageView, AuthenticationPageViewModel>()
 				.Build(wizardData);

@@ -7,6 +7,9 @@ using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation;
 using Garletor.Desktop.Platform.Services;
 using GARLETOR.ApiClientSDK.GS.Models;
+using Newtonsoft.Json;
+// The single sign-on token travels as JSON text (UserCredentials.SamlToken).
+using WCFToken = Garletor.Enterprise2.MultiTerm.Client.IdentityModel.WCFToken;
 
 namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.ViewModel
 {
@@ -194,7 +197,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Vi
 			{
 				UserName = sso_user,
 				UserType = UserManagerTokenType.Saml2User,
-				SamlToken = token,
+				SamlToken = JsonConvert.SerializeObject(token),
 				AuthToken = access_token,
 				ExpirationDate = expiration
 			};
