@@ -9,12 +9,16 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public abstract class AbstractLayoutAttribute : Garletor.Core.PluginFramework.AuxiliaryExtensionAttribute, ILocationAware
     {
+        protected AbstractLayoutAttribute()
+        {
+        }
+
         protected AbstractLayoutAttribute(Type locationByType)
         {
             LocationByType = locationByType;
         }
 
-        public Type LocationByType { get; }
+        public Type LocationByType { get; set; }
 
         public uint ZIndex { get; set; }
 

@@ -8,8 +8,7 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RibbonGroupLayoutAttribute : AbstractLayoutAttribute
     {
-        public RibbonGroupLayoutAttribute(Type locationByType)
-            : base(locationByType)
+        public RibbonGroupLayoutAttribute()
         {
         }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.IntegrationApi;
+using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.TranslationStudio.Api.Editor;
@@ -65,6 +67,24 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(ConfirmationLevel.Unspecified, translated.Properties.ConfirmationLevel);
 
                 Assert.True(translatable.Close());
+            });
+        }
+
+        [Fact]
+        public void AnyTMsRibbonGroupStandsInTheEditorsAdvancedTab()
+        {
+            // As in the other tests, preparing a project through the automation API gives the plug-in manager its
+            // registry, from which the program's command bar registry takes the plug-ins' ribbon groups.
+            _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                // The tab's id as the editor declares its Advanced tab (319's EditorAdvancedRibbonTab).
+                var advancedTab = (PluginRibbonTabAttribute)Attribute.GetCustomAttribute(
+                    typeof(TranslatableDocument).Assembly.GetType("Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.EditorAdvancedRibbonTab", true),
+                    typeof(PluginRibbonTabAttribute));
+                var group = container.GetInstance<IPluginCommandBarItemsProvider>().GetPluginDescriptors().OfType<IRibbonGroupDescriptor>()
+                    .Single(descriptor => descriptor.Id == "Plugin.AnyTMEditorRibbonGroup");
+                Assert.Equal(advancedTab.Id + "/Plugin.AnyTMEditorRibbonGroup", Assert.Single(group.RibbonGroupLocations).Path);
             });
         }
 
