@@ -77,6 +77,8 @@ namespace TranslationEnvironment.Tests
 
 				Assert.Same(container.GetInstance<IStudio>(), container.GetInstance<IStudio>());
 				Assert.NotNull(container.GetInstance<IPluginLoaderService>());
+				// The launcher hands the studio's start the program's command line parsing, with the plug-ins' processors.
+				Assert.NotNull(container.GetInstance<Garletor.Desktop.Platform.Implementation.ICommandLineParsingService>());
 				Assert.NotNull(container.GetInstance<IUserSettingsService>());
 				// The tips' start-up action shows WPF windows; Mono can't make it, so only its registration is seen.
 				Assert.True(container.CanResolve(typeof(IEnumerable<IStudioStartupAction>)));

@@ -160,6 +160,8 @@ namespace Garletor.TranslationStudio.Application.DI
 			container.Register<ICommandBarActionMenuFactory, CommandBarActionMenuFactory>(Lifestyle.Singleton);
 			container.Register<Garletor.Desktop.IntegrationApi.Interfaces.IPluginLoggerFactory, PluginLoggerFactory>(Lifestyle.Singleton);
 			container.Register<IPluginCommandBarItemsProvider, PluginCommandBarItemProvider>(Lifestyle.Singleton);
+			// The plug-ins' command line processors, which the platform's command line parsing takes.
+			container.Register<IExternalCommandLineBuilder, ExternalCommandLineBuilder>(Lifestyle.Singleton);
 
 			// Global services are registered only after every module has run, because resolving
 			// them here needs all their dependencies in place.

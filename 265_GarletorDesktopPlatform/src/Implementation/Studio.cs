@@ -67,6 +67,11 @@ namespace Garletor.Desktop.Platform.Implementation
             IUserSettingsService userSettingsService, IEnumerable<IStudioStartupAction> startupActions, ILicensingService licensingService)
         {
             PluginRegistry = pluginLoaderService.LoadPlugins();
+            if (PluginRegistry != null)
+            {
+                // The plug-in manager, and the framework's default registry, hand out this registry to the program.
+                StudioPluginManager.SetPluginRegistryAtStudioStart(PluginRegistry);
+            }
 
             commandLineParsingService.AddExternalCommandLineProcessors();
             if (!commandLineParsingService.ParseCommandLine(_eventAggregator, Environment.CommandLine, out var arguments, out var startupMode))
