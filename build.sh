@@ -5,6 +5,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build Garletor.slnx -v minimal -nologo
+# The build's compiler and node servers would otherwise stay on beside the tests.
+dotnet build-server shutdown >/dev/null 2>&1 || true
 if [ -z "${GARLETOR_TEST_PG:-}" ]; then
   eval "$(bash tests/Language.Tests/postgres.sh)"
   stop() {

@@ -41,7 +41,7 @@ namespace Garletor.DesktopEditor.Tests
             // pool threads when the next one starts its jobs; Mono adds pool threads slowly while the machine is busy,
             // so the pool starts with enough of them for the next program's jobs not to wait.
             ThreadPool.GetMinThreads(out var workerThreads, out var completionPortThreads);
-            ThreadPool.SetMinThreads(Math.Max(workerThreads, 64), completionPortThreads);
+            ThreadPool.SetMinThreads(Math.Max(workerThreads, 256), completionPortThreads);
             var plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
             var manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
             Directory.CreateDirectory(plugins);
@@ -173,10 +173,11 @@ namespace Garletor.DesktopEditor.Tests
         /// <summary>Lets the window's messages and the jobs' completions run until the condition holds (at most a minute).</summary>
         public void WaitFor(Func<bool> condition, Func<string> state = null)
         {
-            var end = DateTime.UtcNow.AddMinutes(1);
+            var end = DateTime.UtcNow.AddMinutes(2);
             while (!condition())
             {
-                Assert.True(DateTime.UtcNow < end, "timed out" + (state == null ? string.Empty : ": " + state()));
+                ThreadPool.GetAvailableThreads(out var workerThreads, out _);
+                Assert.True(DateTime.UtcNow < end, "timed out" + (state == null ? string.Empty : ": " + state()) + " (pool threads free: " + workerThreads + ")");
                 System.Windows.Forms.Application.DoEvents();
                 _windowThread.RunPosted();
                 Thread.Sleep(20);
