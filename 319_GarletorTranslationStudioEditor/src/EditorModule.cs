@@ -567,9 +567,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
-#if OPEN_FROM_DISK
 			container.AppendCollection<IAction, OpenDocumentAction>();
-#endif
 #if PREVIEWS
 			container.AppendCollection<IAction, PrintPreviewAction>();
 #endif
