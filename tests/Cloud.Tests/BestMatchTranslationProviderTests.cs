@@ -116,34 +116,41 @@ namespace Garletor.Cloud.Tests
         [Fact]
         public void The_translation_provider_manager_finds_the_factory_the_module_registers_in_the_programs_container()
         {
-            var programsContainer = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
-            var earlierContainer = programsContainer.GetValue(null);
-            using (var server = TranslationService())
+            InTheProgramsContainer(server =>
             {
-                try
-                {
-                    // The program's plug-ins: the cloud machine translation plug-in's factory (292) claims every
-                    // "languagecloud." address, so it answers until the container's factory, which comes first, is there.
-                    PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
-                    Assert.IsNotType<LanguageCloudTranslationProviderFactory>(TranslationProviderManager.GetTranslationProviderFactory(ProfileUri));
-                    var container = new SimpleInjectorContainerWrapper();
-                    // As the program's bootstrapper starts it: the platform's module hands the container to the plug-in manager.
-                    new PlatformModule().Initialize(container);
-                    StartModules(container, server);
+                var provider = TranslationProviderManager.GetTranslationProviderFactory(ProfileUri).CreateTranslationProvider(ProfileUri, null, null);
 
-                    var provider = TranslationProviderManager.GetTranslationProviderFactory(ProfileUri).CreateTranslationProvider(ProfileUri, null, null);
-
-                    Assert.Equal("Drucker laden", LookUp(provider)[0].MemoryTranslationUnit.TargetSegment.ToPlain());
-                }
-                finally
-                {
-                    programsContainer.SetValue(null, earlierContainer);
-                }
-            }
+                Assert.Equal("Drucker laden", LookUp(provider)[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+            });
         }
 
         [Fact]
         public void The_AnyTM_wrapper_answers_a_compatible_language_pair_through_the_cloud_providers_engine()
+        {
+            InTheProgramsContainer(server =>
+            {
+                var uri = new Uri("anytm." + ProfileUri.OriginalString);
+                var anyTm = TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, null);
+
+                // Asked en-GB to de-DE, while the engine translates en-US to de-DE.
+                var british = CultureInfo.GetCultureInfo("en-GB");
+                var results = anyTm.GetLanguageDirection(new LanguagePair(british, De)).SearchTranslationUnitsMasked(new SearchSettings(),
+                    new[] { new TranslationUnit(Text(british, "Load the printer"), new Segment(De)) }, new[] { true })[0];
+
+                Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+                var body = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/studio-translationbff/v1/translation/translate")).Body);
+                Assert.Equal("en-US>de-DE", $"{body["languagePair"]["source"]}>{body["languagePair"]["target"]}");
+            });
+        }
+
+        /// <summary>
+        /// Runs the job with the program's plug-ins and its container as the bootstrapper starts it (the platform's module
+        /// hands the container to the plug-in manager, then 249's and 248's modules), against the local translation
+        /// service. The cloud machine translation plug-in's factory (292) claims every "languagecloud." address, so it
+        /// answers until the container's factory, which comes first, is there. The plug-in manager's earlier container is
+        /// put back after.
+        /// </summary>
+        private static void InTheProgramsContainer(Action<FakeServer> job)
         {
             var programsContainer = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
             var earlierContainer = programsContainer.GetValue(null);
@@ -152,20 +159,12 @@ namespace Garletor.Cloud.Tests
                 try
                 {
                     PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+                    Assert.IsNotType<LanguageCloudTranslationProviderFactory>(TranslationProviderManager.GetTranslationProviderFactory(ProfileUri));
                     var container = new SimpleInjectorContainerWrapper();
                     new PlatformModule().Initialize(container);
                     StartModules(container, server);
-                    var uri = new Uri("anytm." + ProfileUri.OriginalString);
-                    var anyTm = TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, null);
 
-                    // Asked en-GB to de-DE, while the engine translates en-US to de-DE.
-                    var british = CultureInfo.GetCultureInfo("en-GB");
-                    var results = anyTm.GetLanguageDirection(new LanguagePair(british, De)).SearchTranslationUnitsMasked(new SearchSettings(),
-                        new[] { new TranslationUnit(Text(british, "Load the printer"), new Segment(De)) }, new[] { true })[0];
-
-                    Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
-                    var body = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/studio-translationbff/v1/translation/translate")).Body);
-                    Assert.Equal("en-US>de-DE", $"{body["languagePair"]["source"]}>{body["languagePair"]["target"]}");
+                    job(server);
                 }
                 finally
                 {
