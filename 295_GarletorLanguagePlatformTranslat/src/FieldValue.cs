@@ -75,9 +75,12 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			return (Name ?? string.Empty).ToLowerInvariant().GetHashCode() ^ (int)ValueType;
 		}
 
+		/// <summary>
+		/// The value as text (<see cref="GetValueString"/>), as callers parse it back.
+		/// </summary>
 		public override string ToString()
 		{
-			return Name + "=" + GetValueString();
+			return GetValueString();
 		}
 	}
 }

@@ -152,6 +152,25 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// Analysis over a file-based memory keeps each row of a CSV file it has seen, with the row's file in a field, and
+        /// reads the field back when a row repeats: the repeated row is counted as a repetition.
+        /// </summary>
+        [Fact]
+        public void TheAnalysisOfACsvFileCountsARepeatedRowAsARepetition()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new[] { (MainMemory(api), false) }, ("c.csv", "Press the red button.,1\nPress the red button.,2\n"));
+
+                Run(project, "Analysis", Prepare(project));
+
+                var counts = Report(api, "analyse");
+                Assert.Equal("1", (string)counts("repeated").Attribute("segments"));
+                Assert.Equal("1", (string)counts("new").Attribute("segments"));
+            }
+        }
+
         [Fact]
         public void PreTranslationGivesTheTwoSentencesTheMemorysTranslationAndTheTargetFilesAreGeneratedWithThem()
         {
