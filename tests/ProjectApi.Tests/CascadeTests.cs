@@ -5,6 +5,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi.Implementation;
@@ -87,6 +88,30 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Equal(new[] { "projectTm:Project:0", "frenchOnly:Main:1", "main:Main:7" }, frenchFromProject.CascadeEntries.Select(Describe));
                 Assert.Equal(new[] { "own:Main:3" }, frenchOwn.CascadeEntries.Select(Describe));
                 Assert.False(frenchOwn.StopSearchingWhenResultsFound);
+            }
+        }
+
+        /// <summary>
+        /// The program opens a project again from its file: the cascade opens the file-based memory at the path it was
+        /// given, outside the project's folder.
+        /// </summary>
+        [Fact]
+        public void TheReopenedProjectsCascadeOpensItsFileBasedMemory()
+        {
+            using (var api = new ProjectApi())
+            {
+                var memory = new TranslationProviderManager().CreateFileBasedTranslationMemory(System.IO.Path.Combine(api.Folder, "main.sdltm"), null,
+                    CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"), FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+                var provider = api.Open();
+                var project = provider.CreateNewProject(api.ProjectFile("Manual"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                project.CascadeItem.CascadeEntryItems = new List<ProjectCascadeEntryItem> { Entry(new TranslationProviderItem(memory.Uri, null, true), 0) };
+                project.Save();
+                provider.Save();
+
+                var reopened = api.Open().GetProject(project.Guid);
+                var cascade = LanguageDirectionHelper.CreateCascade(reopened.GetLanguageDirection(ProjectApi.English, ProjectApi.German), true);
+
+                Assert.Equal(new[] { "main:Main:0" }, cascade.CascadeEntries.Select(Describe));
             }
         }
     }

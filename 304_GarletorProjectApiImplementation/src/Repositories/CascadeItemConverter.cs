@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.ProjectApi.Implementation.Repositories
 {
@@ -81,16 +83,19 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         /// <summary>
         /// The address of a file-based translation memory with its path made absolute or relative;
-        /// other addresses unchanged.
+        /// other addresses unchanged. After "sdltm.file://" comes an absolute path with the "/" it
+        /// starts with in a file address ("/tmp/a.sdltm", "/C:/a.sdltm"), or a relative one.
         /// </summary>
         private static Uri ConvertUri(string uri, IRelativePathManager pathManager, bool toAbsolute)
         {
-            string prefix = FileBasedTranslationMemoryScheme + ":///";
+            string prefix = FileBasedTranslationMemoryScheme + "://";
             if (pathManager != null && uri != null && uri.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
-                string path = Uri.UnescapeDataString(uri.Substring(prefix.Length));
+                string path = uri.Substring(prefix.Length);
+                path = path.StartsWith("/") ? new Uri("file://" + path).LocalPath : Uri.UnescapeDataString(path);
                 path = toAbsolute ? pathManager.MakeAbsolutePath(path) : pathManager.MakeRelativePath(path);
-                return new Uri(prefix + Uri.EscapeUriString(path.Replace('\\', '/')), UriKind.RelativeOrAbsolute);
+                return Path.IsPathRooted(path) ? FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)
+                    : new Uri(prefix + Uri.EscapeUriString(path.Replace('\\', '/')), UriKind.RelativeOrAbsolute);
             }
             return new Uri(uri, UriKind.RelativeOrAbsolute);
         }
