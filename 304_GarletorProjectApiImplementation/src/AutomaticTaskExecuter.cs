@@ -164,6 +164,8 @@ namespace Garletor.ProjectApi.Implementation
                 EventHandler<MessageEventArgs> messageHandler = (sender, e) => file.ReportMessage(e.Origin, e.Message, ToMessageLevel(e.Level), e.FromLocation, e.UptoLocation);
                 IMultiFileConverter converter = manager.GetConverterToDefaultBilingual(new[] { file.LocalFilePath }, outputPath,
                     languageFile == null || languageFile.IsSource ? null : languageFile.Language, null, messageHandler);
+                // A native file (a target file's latest version can be the generated one) names no source language of its own.
+                FileTypeSupportUtil.ResolveLanguages(converter, _task.ProjectImpl.SourceLanguage, null);
                 converter.SharedObjects.PublishSharedObject(FileIndexSharedObjectId, fileIndex, IdConflictResolution.OverwriteOldWithNew);
                 contentTask.ConfigureConverter(file, converter);
                 converter.Parse();

@@ -188,6 +188,28 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// After target generation a target file's latest version is the generated workbook: the reopened project's word
+        /// count reads it in the project's source language (its sheet's name and its two texts).
+        /// </summary>
+        [Fact]
+        public void TheReopenedProjectCountsTheWordsOfAGeneratedWorkbook()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0]);
+                var workbook = api.WriteFile("sales.xlsx", "");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WorkbookFile.Create(workbook, "Sales", 42, "Quarterly report", "Sales grew");
+                project.AddFiles(new[] { workbook });
+                var german = Prepare(project);
+                Run(project, "GenerateTargetTranslation", german);
+
+                Run(new FileBasedProject(project.FilePath), "WordCount", german);
+
+                Assert.Equal("5", (string)Report(api, "wordcount")("total").Attribute("words"));
+            }
+        }
+
         [Fact]
         public void TheWordCountCountsTheSegmentsAndWordsOfTheFiles()
         {
