@@ -690,14 +690,35 @@ namespace Garletor.ProjectApi.Implementation
 
         #region Statistics
 
+        /// <summary>
+        /// The analysis of a language direction: that of its translatable files (which the analysis task gives theirs),
+        /// added up; complete when each file's is.
+        /// </summary>
         public IAnalysisStatistics GetAnalysisStatistics(ILanguageDirection languageDirection)
         {
             Xml.LanguageDirection xml = ((LanguageDirection)languageDirection).XmlLanguageDirection;
-            if (xml.AnalysisStatistics == null)
+            xml.AnalysisStatistics = new Xml.AnalysisStatistics();
+            AnalysisStatistics statistics = new AnalysisStatistics(xml.AnalysisStatistics, AnalysisBands);
+            IAnalysisStatistics[] files = GetTranslatableFiles(languageDirection.TargetLanguage).Select(f => f.AnalysisStatistics).ToArray();
+            foreach (IAnalysisStatistics file in files)
             {
-                xml.AnalysisStatistics = new Xml.AnalysisStatistics();
+                statistics.Perfect.Increment(file.Perfect);
+                statistics.InContextExact.Increment(file.InContextExact);
+                statistics.Exact.Increment(file.Exact);
+                statistics.Locked.Increment(file.Locked);
+                statistics.New.Increment(file.New);
+                statistics.Repetitions.Increment(file.Repetitions);
+                statistics.Total.Increment(file.Total);
+                for (int i = 0; i < statistics.Fuzzy.Length && i < file.Fuzzy.Length; i++)
+                {
+                    statistics.Fuzzy[i].Increment(file.Fuzzy[i]);
+                }
             }
-            return new AnalysisStatistics(xml.AnalysisStatistics, AnalysisBands);
+            if (files.Length > 0 && files.All(f => f.AnalysisStatus == ValueStatus.Complete))
+            {
+                statistics.UpdateAll();
+            }
+            return statistics;
         }
 
         public IConfirmationStatistics GetConfirmationStatistics(ILanguageDirection languageDirection)

@@ -161,6 +161,45 @@ namespace Garletor.ProjectApi.Tests
             Assert.StartsWith("Total,", lines[2]);
         }
 
+        /// <summary>A project of a JSON file with one sentence of three words, analysed for German.</summary>
+        FileBasedProject AnalysedProject(string name)
+        {
+            const string tasks = "Garletor.ProjectApi.AutomaticTasks.";
+            var project = new FileBasedProject(new Garletor.ProjectAutomation.Core.ProjectInfo { Name = name, LocalProjectFolder = Path.Combine(_api.Folder, name),
+                SourceLanguage = ProjectApi.English, TargetLanguages = new[] { ProjectApi.German } });
+            project.AddFiles(new[] { _api.WriteFile("a.json", "{\"a\": \"Open the cover.\"}") });
+            project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id), new[] { tasks + "Scan", tasks + "Conversion", tasks + "Split" }, "Prepare", null, null);
+            project.RunAutomaticTask(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Select(f => f.Id), tasks + "Analysis", null, null);
+            return project;
+        }
+
+        /// <summary>
+        /// An analysed project's CSV report gives the counts of its language direction, which are those of its files.
+        /// </summary>
+        [Fact]
+        public void ACsvReportGivesTheCountsOfTheProjectsAnalysis()
+        {
+            var project = AnalysedProject("Counted");
+            var reports = Path.Combine(_api.Folder, "counted");
+            Directory.CreateDirectory(reports);
+            var request = new JObject
+            {
+                ["ProjectLocalPath"] = project.FilePath,
+                ["ReportFolderPath"] = reports,
+                ["Type"] = "Csv",
+                ["DisplayType"] = "Count",
+                ["UnitType"] = "Word",
+                ["LanguagePairs"] = new JArray()
+            };
+
+            var response = _client.PostAsync("analyse/report", new StringContent(request.ToString(), Encoding.UTF8, "application/json")).Result;
+
+            var lines = File.ReadAllLines((string)Assert.Single(JArray.Parse(response.Content.ReadAsStringAsync().Result)));
+            var header = lines[0].Split(',').ToList();
+            Assert.Equal(new[] { "3", "3" }, lines.Skip(1).Select(line => line.Split(',')[header.IndexOf("NoMatch")]));
+            Assert.All(lines.Skip(1), line => Assert.Equal("3", line.Split(',')[header.IndexOf("Total")]));
+        }
+
         /// <summary>
         /// An analysed project's HTML report, one a language pair asked for, is the analysis report through the analysis task's
         /// stylesheet: the project, the language, a table for the file and one for the total.
@@ -168,12 +207,7 @@ namespace Garletor.ProjectApi.Tests
         [Fact]
         public void AnHtmlReportShowsTheAnalysisOfTheLanguagePairAskedFor()
         {
-            const string tasks = "Garletor.ProjectApi.AutomaticTasks.";
-            var project = new FileBasedProject(new Garletor.ProjectAutomation.Core.ProjectInfo { Name = "Analysed", LocalProjectFolder = Path.Combine(_api.Folder, "Analysed"),
-                SourceLanguage = ProjectApi.English, TargetLanguages = new[] { ProjectApi.German } });
-            project.AddFiles(new[] { _api.WriteFile("a.json", "{\"a\": \"Open the cover.\"}") });
-            project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id), new[] { tasks + "Scan", tasks + "Conversion", tasks + "Split" }, "Prepare", null, null);
-            project.RunAutomaticTask(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Select(f => f.Id), tasks + "Analysis", null, null);
+            var project = AnalysedProject("Analysed");
             var reports = Path.Combine(_api.Folder, "html");
             Directory.CreateDirectory(reports);
             var request = new JObject
