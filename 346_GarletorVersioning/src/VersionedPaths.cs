@@ -32,11 +32,17 @@ namespace Garletor.Versioning
 		}
 
 		/// <summary>
-		/// Gets this version's folder of the product, such as ...\GARLETOR Drarovex Studio\18.
+		/// Gets this version's folder of the product, such as ...\GARLETOR Drarovex Studio\18, with the folder of the
+		/// plug-ins the user adds (Plugins) in it, which the platform's plug-in locator reads.
 		/// </summary>
 		public static string UserAppDataPath
 		{
-			get { return Ensure(Path.Combine(UnversionedUserAppDataPath, VersionFolder)); }
+			get
+			{
+				string path = Ensure(Path.Combine(UnversionedUserAppDataPath, VersionFolder));
+				Ensure(Path.Combine(path, "Plugins"));
+				return path;
+			}
 		}
 
 		/// <summary>

@@ -31,9 +31,7 @@ namespace Garletor.Cloud.Tests
             container.Register<ITerminologyProviderBehaviourHost, TerminologyBehaviourHost>();
             container.Register<ITerminologyProviderBehaviourFactory, NoBehaviours>();
             container.AppendCollection<TB.ITerminologyProviderFactory>(() => new Factory(), Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
-            // The installed program's folder, which its host hands the plug-in manager, and the user's
-            // plug-in folder, which the third-party plug-in locator reads.
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
+            // The installed program's folder, which its host hands the plug-in manager.
             typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Programs.Bin);
             StudioPluginManager.SetPluginRegistryAtAPI(container);
             return true;

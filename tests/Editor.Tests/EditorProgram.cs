@@ -55,8 +55,6 @@ namespace Garletor.DesktopEditor.Tests
             }
             Directory.CreateDirectory(_folder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "user"));
-            // The user's own plug-ins folder, which an installed program has (empty here).
-            Directory.CreateDirectory(Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
             var container = new SimpleInjectorContainerWrapper();
             new PlatformModule().MinimumAPIFunctionality(container);
             var userSettings = container.GetInstance<IUserSettingsService>();

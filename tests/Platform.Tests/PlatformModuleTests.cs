@@ -201,6 +201,30 @@ namespace Platform.Tests
             }
         }
 
+        /// <summary>
+        /// On a new user's machine the platform's start in its API mode reads the folder of the plug-ins the user adds,
+        /// which comes with the user's data folder.
+        /// </summary>
+        [Fact]
+        public void ANewUsersPluginsFolderIsThereForThePlatformsStart()
+        {
+            var userConfiguration = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "NewUser", Guid.NewGuid().ToString("N")));
+            try
+            {
+                // Not disposed: it would dispose the logger factory the tests share.
+                var container = CreateContainer();
+                var builder = new Garletor.Desktop.Platform.PluginManagement.PluginRegistryBuilder(null, container.GetInstance<Garletor.Core.PluginFramework.IObjectResolver>(),
+                    container.GetInstance<ILoggerFactory>());
+
+                Assert.Empty(builder.BuildThirdPartyLocator(true).GetPluginDescriptors());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userConfiguration);
+            }
+        }
+
         private class LicensingConfiguration : IApplicationLicensingProviderConfiguration
         {
             public ILicensingProviderConfiguration Configuration { get; } = new SafeNetRMSProviderConfiguration(@"Software\GarletorTests\PlatformLicensing") { LicenseFilePath = "lservrc" };

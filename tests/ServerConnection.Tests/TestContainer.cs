@@ -40,10 +40,9 @@ namespace ServerConnection.Tests
         {
             var container = Create();
             // The installed program's folder (here one without plug-ins), which an API host hands the
-            // plug-in manager, and the user's plug-in folder, which the third-party plug-in locator reads.
+            // plug-in manager.
             string installPath = Path.Combine(Path.GetTempPath(), "ServerConnection.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(installPath, "Plugins"));
-            Directory.CreateDirectory(Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
             typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, installPath);
             StudioPluginManager.SetPluginRegistryAtAPI(container);
             return container;

@@ -50,7 +50,6 @@ namespace Garletor.TranslationMemoryManager.Tests
 					File.Copy(manifest, Path.Combine(plugins, Path.GetFileName(manifest)), true);
 				}
 			}
-			Directory.CreateDirectory(Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Plugins"));
 			var container = new SimpleInjectorContainerWrapper();
 			new PlatformModule().Initialize(container);
 			var module = new TranslationMemoryManagerModule();
