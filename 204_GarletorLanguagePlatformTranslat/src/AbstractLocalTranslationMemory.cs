@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryImpl;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
@@ -158,20 +159,46 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public virtual bool IsReadOnly => InternalTranslationMemory.IsReadOnly;
 
 		/// <summary>
-		/// A local memory grants what it was opened for: viewing, reading and exporting always,
-		/// changes unless it is read-only.
+		/// A local memory grants what it was opened for (<see cref="GrantedPermission"/>): viewing, reading and
+		/// exporting from read-only access, adding and changing units from read-write access (unless the memory is
+		/// read-only), deleting, batch editing and re-indexing units from maintenance access, anything else from
+		/// administrator access.
 		/// </summary>
 		public bool HasPermission(string permission)
+		{
+			Permission required = GetRequiredPermission(permission);
+			return required <= GrantedPermission && (required == Permission.ReadOnly || !IsReadOnly);
+		}
+
+		/// <summary>The access the memory was opened with; full access unless the memory's container says less.</summary>
+		protected virtual Permission GrantedPermission => Permission.Administrator;
+
+		private static Permission GetRequiredPermission(string permission)
 		{
 			switch (permission)
 			{
 				case "tm.view":
 				case "tm.readtu":
 				case "tm.exporttu":
-					return true;
+					return Permission.ReadOnly;
+				case "tm.writetu":
+				case "tm.importtu":
+					return Permission.ReadWrite;
+				case "tm.deletetu":
+				case "tm.batchedittu":
+				case "tm.batchdeletetu":
+				case "tm.reindextu":
+					return Permission.Maintenance;
 				default:
-					return !IsReadOnly;
+					return Permission.Administrator;
 			}
+		}
+
+		/// <summary>Refuses a call that needs a permission the memory does not grant.</summary>
+		internal void DemandPermission(string permission)
+		{
+			if (!HasPermission(permission))
+				throw new LanguagePlatformException(ErrorCode.AuthInsufficientPermissions, permission);
 		}
 
 		/// <summary>A local memory is named by its URI alone: it has no state of its own to keep.</summary>

@@ -20,7 +20,16 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		/// <summary>Opens the memory in the file at <paramref name="filePath"/>.</summary>
 		public FileBasedTranslationMemory(string filePath)
-			: base(OpenMemory(filePath, false))
+			: this(filePath, null)
+		{
+		}
+
+		/// <summary>
+		/// Opens the memory in the file at <paramref name="filePath"/> with <paramref name="password"/>: a protected
+		/// memory grants what that password opens (nothing for a wrong one).
+		/// </summary>
+		public FileBasedTranslationMemory(string filePath, string password)
+			: base(OpenMemory(filePath, false, password))
 		{
 			FilePath = filePath;
 		}
@@ -69,7 +78,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			});
 		}
 
-		private static TranslationMemory.TranslationMemory OpenMemory(string filePath, bool create)
+		private static TranslationMemory.TranslationMemory OpenMemory(string filePath, bool create, string password = null)
 		{
 			if (string.IsNullOrEmpty(filePath))
 				throw new ArgumentNullException(nameof(filePath));
@@ -78,7 +87,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				// A new memory's file may be the first in its folder, as a project memory's in the project's folder.
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filePath)));
 			}
-			return new TranslationMemory.TranslationMemory(new TranslationMemoryService(), new FileContainer(filePath, create), NameOf(filePath));
+			return new TranslationMemory.TranslationMemory(new TranslationMemoryService(), new FileContainer(filePath, create) { Password = password }, NameOf(filePath));
 		}
 
 		private static string NameOf(string filePath)
@@ -99,6 +108,40 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		public override Uri Uri => GetFileBasedTranslationMemoryUri(FilePath);
+
+		private Permission? _grantedPermission;
+
+		/// <summary>What the password the memory was opened or unlocked with opens in it.</summary>
+		protected override Permission GrantedPermission =>
+			(_grantedPermission ?? (_grantedPermission = GetPermissions(((FileContainer)InternalTranslationMemory.Container).Password))).Value;
+
+		private Permission GetPermissions(string password)
+		{
+			return ((TranslationMemoryService)InternalTranslationMemory.Service).GetPermissions(new FileContainer(FilePath, false) { Password = password },
+				Setup.ResourceId);
+		}
+
+		/// <summary>Whether the memory keeps passwords: without one it grants less than full access.</summary>
+		public bool IsProtected => GetPermissions(null) != Permission.Administrator;
+
+		/// <summary>
+		/// Opens the memory further with <paramref name="password"/>; a password that opens nothing in it is refused
+		/// with a <see cref="TranslationProviderAuthenticationException"/> and the memory keeps the access it had.
+		/// </summary>
+		public void Unlock(string password)
+		{
+			Permission permission = GetPermissions(password);
+			if (permission == Permission.None)
+				throw new TranslationProviderAuthenticationException("The password opens nothing in the translation memory " + FilePath + ".");
+			((FileContainer)InternalTranslationMemory.Container).Password = password;
+			_grantedPermission = permission;
+		}
+
+		/// <summary>
+		/// Whether the program has unlocked the memory with a password that grants what it is used for; the program
+		/// sets it when it asks the user for the password.
+		/// </summary>
+		public bool IsUnlockedWithSufficientPermissions { get; set; }
 
 		public static bool IsFileBasedTranslationMemory(Uri uri)
 		{

@@ -21,7 +21,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// The memory in the file the URI names; a file that is not there is a <see cref="FileNotFoundException"/>.
+		/// The memory in the file the URI names, opened with the password the credential store keeps for it; a file
+		/// that is not there is a <see cref="FileNotFoundException"/>.
 		/// </summary>
 		public ITranslationProvider CreateTranslationProvider(Uri translationProviderUri, string translationProviderState,
 			ITranslationProviderCredentialStore credentialStore)
@@ -29,7 +30,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			string filePath = FileBasedTranslationMemory.GetFileBasedTranslationMemoryFilePath(translationProviderUri);
 			if (!File.Exists(filePath))
 				throw new FileNotFoundException("The translation memory file does not exist: " + filePath, filePath);
-			return new FileBasedTranslationMemory(filePath);
+			return new FileBasedTranslationMemory(filePath, credentialStore?.GetCredential(translationProviderUri)?.Credential);
 		}
 
 		public TranslationProviderInfo GetTranslationProviderInfo(Uri translationProviderUri, string translationProviderState)

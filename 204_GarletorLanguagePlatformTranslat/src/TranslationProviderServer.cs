@@ -24,6 +24,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>The client that every call to the server goes through.</summary>
 		public IServerBasedTranslationMemoryClient Service { get; }
 
+		/// <summary>The translation units the server's licence allows and those it holds.</summary>
+		public LicensingStatusInformation GetLicensingStatusInformation()
+		{
+			LicensingInformationEntity restrictions = Service.GetLicensingRestrictions();
+			return new LicensingStatusInformation(restrictions.CurrentUnitCount, restrictions.MaxUnitCount);
+		}
+
 		public ReadOnlyCollection<TranslationMemoryContainer> GetContainers()
 		{
 			return Service.GetContainers().Select(entity => new TranslationMemoryContainer(this, entity)).ToList().AsReadOnly();

@@ -38,6 +38,16 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember] SourceCharSubstituted,
 		[EnumMember] SourceCharsRetokenized,
 		[EnumMember] TagsModified,
-		[EnumMember] FilterMatch
+		[EnumMember] FilterMatch,
+		/// <summary>
+		/// The penalties for the status of the matching unit's translation.
+		/// </summary>
+		[EnumMember] TuStatusNotTranslated,
+		[EnumMember] TuStatusDraft,
+		[EnumMember] TuStatusTranslated,
+		[EnumMember] TuStatusTranslationRejected,
+		[EnumMember] TuStatusTranslationApproved,
+		[EnumMember] TuStatusSignOffRejected,
+		[EnumMember] TuStatusSignedOff
 	}
 }

@@ -114,12 +114,7 @@ namespace Garletor.TranslationStudio.Common
 
 			// The cache and the provider service are singletons, so all callers share one provider
 			// cache.
-#if TM_PROTECTION
 			container.Register<ITranslationProviderCache, InteractiveTranslationProviderCache>(Lifestyle.Singleton);
-#else
-			// Until the interactive cache can ask for passwords, the project API's cache opens the providers.
-			container.Register<ITranslationProviderCache, TranslationProviderCache>(Lifestyle.Singleton);
-#endif
 			container.Register<ITranslationProviderService, TranslationProviderService>(Lifestyle.Singleton);
 
 			container.Register<IViewSwitcher, ViewSwitcher>(Lifestyle.Singleton);
@@ -218,9 +213,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IProjectUpgrader, ProjectUpgrader>(Lifestyle.Singleton);
 			container.Register<ISinglePathSelector, SinglePathSelector>();
 			container.Register<IFolder, FolderWrapper>();
-#if TM_PROTECTION
 			container.Register<ITranslationMemoryPasswordDialogWrapper, TranslationMemoryPasswordDialogWrapper>();
-#endif
 
 			// Toolbars
 			container.AppendCollection<IAction, RetargetableCopyAction>();

@@ -43,13 +43,15 @@ namespace Garletor.TranslationStudio.Tests
 			// The credential store, which another module of the program registers.
 			var store = new TranslationProviderCredentialStore(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
 			container.Register<ITranslationProviderCredentialStore>(() => store, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
+			// The window the provider cache asks for passwords over, which the platform registers.
+			container.Register(() => new Mock<IStudioWindow>().Object, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
 
 			module.StartServices(container);
 
 			var service = container.GetInstance<ITranslationProviderService>();
 			Assert.Same(service, GlobalServices.Context.GetService<ITranslationProviderService>());
 			Assert.Same(store, service.TranslationProviderCredentialStore);
-			Assert.IsType<TranslationProviderCache>(service.TranslationProviderCache);
+			Assert.IsType<InteractiveTranslationProviderCache>(service.TranslationProviderCache);
 			Assert.Same(container.GetInstance<ITranslationProviderCache>(), service.TranslationProviderCache);
 			Assert.IsType<ManualTasksSelector>(container.GetInstance<IManualTasksSelector>());
 		}

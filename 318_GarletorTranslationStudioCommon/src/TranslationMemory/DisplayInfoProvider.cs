@@ -31,7 +31,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 
             ScoringResult scoringResult = searchResult.ScoringResult;
 
-            if (transUnitOrigin == TranslationUnitOrigin.MachineTranslation || transUnitOrigin == TranslationUnitOrigin.NeuralMachineTranslation)
+            if (transUnitOrigin == TranslationUnitOrigin.MachineTranslation || transUnitOrigin == TranslationUnitOrigin.Nmt)
             {
                 result.MatchPercent = transUnitOrigin == TranslationUnitOrigin.MachineTranslation ? MACHINE_TRANSLATION_TAG : NEURAL_TRANSLATIONN_TAG;
                 if (displaySettings != null)

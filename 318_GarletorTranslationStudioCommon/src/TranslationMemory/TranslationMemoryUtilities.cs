@@ -46,7 +46,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			{
 				// Invoke blocks until the check, including any message box, has finished on the UI
 				// thread.
-				Studio.ActiveWindow.Invoke(new CheckTuCountLicenseDelegate(CheckTuCountLicenseImpl), server);
+				Studio.ActiveWindow.Invoke(new CheckTuCountLicenseDelegate(CheckTuCountLicenseImpl), new object[] { server });
 			}
 			else
 			{
@@ -124,17 +124,17 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		{
 			switch (penalty.Type)
 			{
-				case PenaltyType.Filter:
+				case PenaltyType.FilterPenalty:
 					return string.Format(penaltyFormat, string.Format(StringResources.SearchResultScoreColumn_Penalty_Filter_ToolTip, penalty.FilterName), penalty.Malus);
-				case PenaltyType.FormattingDeleted:
+				case PenaltyType.MemoryTagsDeleted:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_MemoryTagsDeleted_ToolTip, penalty.Malus);
 				case PenaltyType.ProviderPenalty:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_ProviderPenalty_ToolTip, penalty.Malus);
-				case PenaltyType.Tag:
+				case PenaltyType.TagMismatch:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_TagMismatch_ToolTip, penalty.Malus);
 				case PenaltyType.MultipleTranslations:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_MultipleTranslations_ToolTip, penalty.Malus);
-				case PenaltyType.AutomaticLocalization:
+				case PenaltyType.AutoLocalization:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_AutoLocalization_ToolTip, penalty.Malus);
 				case PenaltyType.TextReplacement:
 					return string.Format(penaltyFormat, StringResources.SearchResultScoreColumn_Penalty_TextReplacement_ToolTip, penalty.Malus);
@@ -184,17 +184,17 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		{
 			switch (penaltyType)
 			{
-				case PenaltyType.Filter:
+				case PenaltyType.FilterPenalty:
 					return ImageResources.Penalty_Filter;
-				case PenaltyType.FormattingDeleted:
+				case PenaltyType.MemoryTagsDeleted:
 					return ImageResources.Penalty_Formatting;
 				case PenaltyType.ProviderPenalty:
 					return ImageResources.Penalty_Provider;
-				case PenaltyType.Tag:
+				case PenaltyType.TagMismatch:
 					return ImageResources.Penalty_Formatting;
 				case PenaltyType.MultipleTranslations:
 					return ImageResources.Penalty_MultipleTranslations;
-				case PenaltyType.AutomaticLocalization:
+				case PenaltyType.AutoLocalization:
 					return ImageResources.Penalty_AutoLocalization;
 				case PenaltyType.TextReplacement:
 					return ImageResources.Penalty_TextReplacement;

@@ -10,6 +10,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.TranslationStudio.Common.TranslationMemory;
+using FileBasedTranslationMemoryUtils = Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTranslationMemoryUtils;
 
 namespace Garletor.TranslationStudio.Common.TranslationProvider
 {
