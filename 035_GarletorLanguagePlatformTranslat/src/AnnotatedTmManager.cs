@@ -66,6 +66,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				WordCountFlags = tm.WordCountFlags,
 				TextContextMatchType = tm.TextContextMatchType,
 				IdContextMatch = tm.IdContextMatch,
+				LastRecomputeDate = tm.LastRecomputeDate,
+				LastRecomputeSize = tm.LastRecomputeSize,
 				FieldDeclarations = new FieldDefinitions()
 			};
 			foreach (AttributeDeclaration a in attributes ?? new List<AttributeDeclaration>())

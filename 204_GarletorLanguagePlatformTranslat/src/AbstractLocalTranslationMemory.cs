@@ -184,6 +184,21 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		{
 		}
 
+		/// <summary>
+		/// Asks the memory's service for the unit counts now and at the last recompute (the memory's own setup keeps
+		/// unsaved changes and is not read again).
+		/// </summary>
+		public bool ShouldRecomputeFuzzyIndexStatistics()
+		{
+			TranslationMemorySetup current = InternalTranslationMemory.Service.GetTranslationMemoryFromId(InternalTranslationMemory.Container, Setup.ResourceId);
+			return FuzzyIndexStatistics.ShouldRecompute(current.TuCount, current.LastRecomputeSize);
+		}
+
+		public void RecomputeFuzzyIndexStatistics()
+		{
+			InternalTranslationMemory.RecomputeStatistics();
+		}
+
 		public void Save()
 		{
 			InternalTranslationMemory.UpdateSetup();

@@ -48,6 +48,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		new ITranslationMemoryLanguageDirection GetLanguageDirection(LanguagePair languageDirection);
 
+		/// <summary>
+		/// Whether the statistics the fuzzy search weighs its matches by are out of date: never computed for a memory
+		/// that has units, or computed when it had a tenth more or fewer units than now.
+		/// </summary>
+		bool ShouldRecomputeFuzzyIndexStatistics();
+
+		/// <summary>Recomputes the statistics the fuzzy search weighs its matches by.</summary>
+		void RecomputeFuzzyIndexStatistics();
+
 		/// <summary>Writes the changed properties, fields and resources back to where the memory is kept.</summary>
 		void Save();
 

@@ -370,6 +370,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			TranslationProviderServer.Service.DeleteTranslationMemory(Entity.Id);
 		}
 
+		/// <summary>
+		/// Counts the units of the memory's language directions on the server against the count the server kept at
+		/// the last recompute.
+		/// </summary>
+		public bool ShouldRecomputeFuzzyIndexStatistics()
+		{
+			return FuzzyIndexStatistics.ShouldRecompute(LanguageDirections.Sum(ld => ld.GetTranslationUnitCount()), Entity.LastRecomputeSize);
+		}
+
+		/// <summary>
+		/// The server recomputes the statistics before it answers; <see cref="ScheduledRecomputeStatisticsOperation"/>
+		/// has it done in its own time.
+		/// </summary>
+		public void RecomputeFuzzyIndexStatistics()
+		{
+			TranslationProviderServer.Service.RecomputeFuzzyIndexStatistics(Entity);
+		}
+
 		private static Field ToField(FieldEntity entity)
 		{
 			FieldValueType valueType = entity.ValueType ?? FieldValueType.Unknown;

@@ -90,5 +90,13 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		[DataMember]
 		public int TuCount { get; set; }
+
+		/// <summary>When the memory's fuzzy index statistics were last recomputed; null if never.</summary>
+		[DataMember]
+		public DateTime? LastRecomputeDate { get; set; }
+
+		/// <summary>How many units the memory had when its fuzzy index statistics were last recomputed.</summary>
+		[DataMember]
+		public int? LastRecomputeSize { get; set; }
 	}
 }

@@ -91,6 +91,16 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 			return (ITranslationMemoryLanguageDirection)GetLanguageDirection(languageDirection);
 		}
 
+		public bool ShouldRecomputeFuzzyIndexStatistics()
+		{
+			return InnerTm.ShouldRecomputeFuzzyIndexStatistics();
+		}
+
+		public void RecomputeFuzzyIndexStatistics()
+		{
+			InnerTm.RecomputeFuzzyIndexStatistics();
+		}
+
 		public void Save()
 		{
 			InnerTm.Save();

@@ -3,9 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.Platform.UI;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
@@ -106,9 +109,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			return true;
 		}
 
+		/// <summary>
+		/// Recomputes the memory's fuzzy index statistics as a job, its progress shown; true when the job completed.
+		/// </summary>
 		public bool RecomputeStatistics()
 		{
-			throw new NotSupportedException("Recomputing the fuzzy index statistics waits on the statistics members of the file-based memory (204), which it does not have.");
+			using (var dialog = new JobProgressDialog { AutoHide = JobProgressDialog.AutoHideMode.OnCompletion })
+			{
+				dialog.Job = GlobalServices.Context.GetService<IJobService>().ScheduleJob(new RecomputeFuzzyIndexStatisticsJobRequest(TranslationMemory, true, false));
+				dialog.ShowDialog(StudioPlatform.Studio?.DefaultOwnerWindow);
+				return dialog.Job.Status == JobStatus.Completed;
+			}
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.ServerBasedTranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager

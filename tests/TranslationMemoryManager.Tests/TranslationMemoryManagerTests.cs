@@ -121,6 +121,17 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void RecomputingTheStatisticsOfAMemoryInTheManagerBringsThemUpToDate()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			Assert.True(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
+
+			Assert.True(direction.TranslationMemoryManagementObject.RecomputeStatistics());
+
+			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
+		}
+
+		[Fact]
 		public void AMemoryOpenedInTheManagerIsListedAgainWithItsSavedFiltersWhenTheManagerStartsNextTime()
 		{
 			string path = Path.Combine(ManagerPlatform.NewFolder(), "kept.sdltm");

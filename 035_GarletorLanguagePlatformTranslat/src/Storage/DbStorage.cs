@@ -210,7 +210,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 		/// <summary>
 		/// Reads translation memories: id, guid, name, source and target language, copyright,
 		/// description, settings, creation user and date, expiration date, fuzzy indexes, FGA
-		/// support, data version, text context match type, id context match.
+		/// support, data version, text context match type, id context match, and where the command reads them, the date
+		/// and unit count of the last recompute of the fuzzy index statistics.
 		/// </summary>
 		protected async Task<List<TranslationMemory>> GetTms(DbCommand cmd)
 		{
@@ -238,7 +239,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 						FGASupport = (FGASupport)GetInt32(r, 12),
 						DataVersion = GetInt32(r, 13),
 						TextContextMatchType = (TextContextMatchType)GetInt32(r, 14),
-						IdContextMatch = GetInt32(r, 15) != 0
+						IdContextMatch = GetInt32(r, 15) != 0,
+						LastRecomputeDate = r.FieldCount > 17 && !r.IsDBNull(16) ? DateTime.SpecifyKind(r.GetDateTime(16), DateTimeKind.Utc) : (DateTime?)null,
+						LastRecomputeSize = r.FieldCount > 17 && !r.IsDBNull(17) ? GetInt32(r, 17) : (int?)null
 					});
 				}
 			}

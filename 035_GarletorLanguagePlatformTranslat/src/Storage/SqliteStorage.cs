@@ -451,7 +451,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 		#region Translation memories
 
 		private const string TmColumns = "id, guid, name, source_language, target_language, copyright, description, settings, creation_user, "
-			+ "creation_date, expiration_date, fuzzy_indexes, fga_support, data_version, text_context_match_type, id_context_match";
+			+ "creation_date, expiration_date, fuzzy_indexes, fga_support, data_version, text_context_match_type, id_context_match, "
+			+ "last_recompute_date, last_recompute_size";
 
 		private async Task<List<TranslationMemory>> ReadTmsAsync(string where, params (string name, object value)[] parameters)
 		{
