@@ -1992,5 +1992,185 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
                 return ResourceManager.GetString("TranslationMemoryWizard_FileExists", resourceCulture);
             }
         }
+        
+        internal static string TranslationMemoryImportWizard_SelectFilesPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_SelectFilesPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_SelectFilesPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_SelectFilesPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_SelectFilesPage_Add {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_SelectFilesPage_Add", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_SelectFilesPage_Remove {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_SelectFilesPage_Remove", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_SelectFilesPage_Filter {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_SelectFilesPage_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_AlignmentOptionsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_AlignmentOptionsPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_AlignmentOptionsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_AlignmentOptionsPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_ExistingUnits {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_ExistingUnits", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_ExistingFields {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_ExistingFields", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_UnknownFields {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_UnknownFields", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_PlainText {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_PlainText", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_CheckSublanguages {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_CheckSublanguages", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_ExportInvalid {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_ExportInvalid", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_Browse {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_Browse", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_ExportFilter {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_ExportFilter", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_GeneralOptionsPage_ExportPathRequired {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_GeneralOptionsPage_ExportPathRequired", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_TmxOptionsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_TmxOptionsPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_TmxOptionsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_TmxOptionsPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_TmxOptionsPage_Filter {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_TmxOptionsPage_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_TmxOptionsPage_ProcessingMode {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_TmxOptionsPage_ProcessingMode", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_DocumentOptionsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_DocumentOptionsPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_DocumentOptionsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_DocumentOptionsPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_DocumentOptionsPage_ConfirmationLevels {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_DocumentOptionsPage_ConfirmationLevels", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_DocumentOptionsPage_UserIdFromFile {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_DocumentOptionsPage_UserIdFromFile", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_DocumentOptionsPage_NoLevel {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_DocumentOptionsPage_NoLevel", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_ImportingPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_ImportingPage_Name", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_ImportingPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_ImportingPage_Description", resourceCulture);
+            }
+        }
+        
+        internal static string TranslationMemoryImportWizard_Title {
+            get {
+                return ResourceManager.GetString("TranslationMemoryImportWizard_Title", resourceCulture);
+            }
+        }
     }
 }

@@ -5,10 +5,12 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using Garletor.Desktop.Platform.Wizard;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
@@ -98,9 +100,15 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			throw new NotSupportedException("Maintenance sessions wait on the translation unit grid of the editor API (AbstractGridEditableTranslationMemoryControl), which no part holds.");
 		}
 
+		/// <summary>
+		/// Shows the import wizard for this language direction; true when it ran to the end.
+		/// </summary>
 		public bool Import(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The import wizard waits on its pages' controls, which no part holds.");
+			using (IWizard<IImportWizardData> wizard = new ImportWizardFactory().CreateWizard(new ImportWizardData(this)))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
 		public bool Export()

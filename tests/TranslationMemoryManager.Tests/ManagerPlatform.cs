@@ -5,6 +5,7 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Wizard;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.Platform.Interfaces.DI;
@@ -74,6 +75,17 @@ namespace Garletor.TranslationMemoryManager.Tests
 			return job;
 		}
 
+		/// <summary>
+		/// Starts the wizard's job page on the data as the wizard does when the user gets to it, and waits for its job.
+		/// </summary>
+		public static IJob RunPage<TData>(AbstractJobWizardPage<TData> page, TData data) where TData : IWizardData
+		{
+			page.Init(new PageSite<TData>(data));
+			IJob job = page.Start(Container.GetInstance<IJobService>());
+			WaitUntil(() => job.IsFinished);
+			return job;
+		}
+
 		public static void WaitUntil(Func<bool> condition)
 		{
 			for (int i = 0; i < 1200 && !condition(); i++)
@@ -82,6 +94,29 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Thread.Sleep(50);
 			}
 			Assert.True(condition());
+		}
+
+		/// <summary>A wizard page's place in a wizard: what it knows of the wizard is the data the pages share.</summary>
+		private class PageSite<TData> : IWizardPageSite<TData> where TData : IWizardData
+		{
+			public PageSite(TData data)
+			{
+				Data = data;
+			}
+
+			public IWizard<TData> Wizard => null;
+
+			public TData Data { get; }
+
+			public IWizardPageReference<TData> WizardPageReference => null;
+
+			public void UpdatePageState()
+			{
+			}
+
+			public void Cancel()
+			{
+			}
 		}
 
 		private class DefaultFilterManagerProvider : IDefaultFilterManagerProvider

@@ -32,6 +32,15 @@ namespace Garletor.TranslationMemoryManager.Tests
 			+ "<tu><tuv xml:lang=\"en-US\"><seg>Close the cover.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Schließen Sie die Abdeckung.</seg></tuv></tu>"
 			+ "</body></tmx>";
 
+		private static TranslationUnit Unit(string source, string target)
+		{
+			var sourceSegment = new Segment(En);
+			sourceSegment.Add(source);
+			var targetSegment = new Segment(De);
+			targetSegment.Add(target);
+			return new TranslationUnit(sourceSegment, targetSegment);
+		}
+
 		private static FileBasedTranslationMemoryWizardData WizardData(string folder, string name)
 		{
 			return new FileBasedTranslationMemoryWizardData(ManagerPlatform.Service)
@@ -53,7 +62,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			string tmx = Path.Combine(folder, "manuals.tmx");
 			File.WriteAllText(tmx, Tmx);
 			var data = new ImportWizardData(direction) { ImportFiles = new[] { tmx } };
-			IJob job = ManagerPlatform.Run("Import", new ImportJobRequest(data, tmx, 0));
+			IJob job = ManagerPlatform.RunPage<IImportWizardData>(new ImportingWizardPage(), data);
 			Assert.Equal(JobStatus.Completed, job.Status);
 			Assert.Equal(3, data.ImportStatistics[0].TotalImported);
 			return direction;
@@ -96,11 +105,12 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
-		public void TheImportJobFillsTheMemoryFromATmxFile()
+		public void TheImportWizardsLastPageFillsTheMemoryFromATmxFileAndBringsItsStatisticsUpToDate()
 		{
 			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
 
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
+			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
 		}
 
 		[Fact]
@@ -124,6 +134,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 		public void RecomputingTheStatisticsOfAMemoryInTheManagerBringsThemUpToDate()
 		{
 			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.LanguageDirection.AddTranslationUnit(Unit("Lift the cover.", "Heben Sie die Abdeckung an."), new ImportSettings());
 			Assert.True(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
 
 			Assert.True(direction.TranslationMemoryManagementObject.RecomputeStatistics());
