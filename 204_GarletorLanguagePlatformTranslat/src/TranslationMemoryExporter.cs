@@ -43,11 +43,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				writer.Emit(new TMXStartOfInputEvent(_languageDirection.SourceLanguage.Name, fields));
 				RegularIterator iterator = new RegularIterator(BatchSize) { Filter = Filter };
 				TranslationUnit[] units;
+				int exported = 0;
+				int processed = 0;
 				while ((units = _languageDirection.GetTranslationUnits(ref iterator)) != null && units.Length > 0)
 				{
 					foreach (TranslationUnit unit in units)
 						writer.Emit(new TUEvent(unit));
-					BatchExportedEventArgs args = new BatchExportedEventArgs();
+					exported += units.Length;
+					processed += iterator.ScannedTranslationUnits;
+					BatchExportedEventArgs args = new BatchExportedEventArgs { TotalExported = exported, TotalProcessed = processed };
 					BatchExported?.Invoke(this, args);
 					if (args.Cancel)
 						break;

@@ -11,10 +11,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[EnumMember]
 		Unknown = 0,
 		[EnumMember]
-		Native = 1,
+		TelvoDex2009 = 1,
 		[EnumMember]
 		TMX = 2,
 		[EnumMember]
-		LegacyWorkbench = 3
+		DrarovexTranslatorsWorkbench = 3
 	}
 }

@@ -1417,5 +1417,29 @@ namespace Garletor.TranslationStudio.Common
                 return ResourceManager.GetString("FileErrorsDialog_Columns_Folder", resourceCulture);
             }
         }
+        
+        internal static string FilterExpressionWindow_Title {
+            get {
+                return ResourceManager.GetString("FilterExpressionWindow_Title", resourceCulture);
+            }
+        }
+        
+        internal static string FilterExpressionWindow_OK {
+            get {
+                return ResourceManager.GetString("FilterExpressionWindow_OK", resourceCulture);
+            }
+        }
+        
+        internal static string FilterExpressionWindow_Cancel {
+            get {
+                return ResourceManager.GetString("FilterExpressionWindow_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string ExportSdltmToTmxJobRequest_Progress {
+            get {
+                return ResourceManager.GetString("ExportSdltmToTmxJobRequest_Progress", resourceCulture);
+            }
+        }
     }
 }

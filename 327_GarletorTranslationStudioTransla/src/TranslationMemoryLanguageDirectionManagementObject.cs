@@ -5,11 +5,16 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using Garletor.Desktop.Platform.Extensions;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.Platform.UI.Wizard.Framework;
+using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 
@@ -105,15 +110,33 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public bool Import(IWin32Window ownerWindow)
 		{
-			using (IWizard<IImportWizardData> wizard = new ImportWizardFactory().CreateWizard(new ImportWizardData(this)))
+			using (var wizard = new ImportWizardFactory().CreateWizard(new ImportWizardData(this)))
 			{
 				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
 			}
 		}
 
+		/// <summary>
+		/// Shows the export wizard for this language direction (its settings page, then the export); true when it ran
+		/// to the end.
+		/// </summary>
 		public bool Export()
 		{
-			throw new NotSupportedException("The export wizard waits on its settings page's control, which no part holds.");
+			var wizard = StudioPluginManager.Resolve<IWizardBuilderFactory>().CreateBuilder()
+				.SetConfiguration(new WizardConfiguration
+				{
+					Id = "TranslationMemoryExportWizard",
+					Title = StringResources.TranslationMemoryExportWizard_Title,
+					Width = 800,
+					Height = 600,
+					MinWidth = 650,
+					MinHeight = 500,
+					WindowIcon = ImageResources.Export.ToImageSource()
+				})
+				.AddPage<SettingsWizardPageView, SettingsWizardPageViewModel>()
+				.AddJobPage<ExportingWizardPageViewModel>()
+				.Build(new TmExportSharedWizardData(this));
+			return wizard.ShowDialog() == true;
 		}
 
 		public bool AlignTranslatedDocuments(IWin32Window ownerWindow)

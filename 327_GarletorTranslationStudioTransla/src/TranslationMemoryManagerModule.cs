@@ -3,15 +3,15 @@ using Garletor.Platform.Interfaces.API;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Settings;
+using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Wizard.Framework;
 using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
 using Garletor.TranslationStudio.Common.TranslationMemory.Helpers;
 using Garletor.TranslationStudio.TranslationMemoryManager.Actions;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
-#if TM_EXPORT_WIZARD
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
-#endif
 #if TM_PUBLIC_VIEW_REGISTRY
 using Garletor.TranslationStudio.TranslationMemoryManager.Public;
 #endif
@@ -62,11 +62,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 			// The export wizard pages all share one TmExportSharedWizardData type. The job request
 			// factory below turns that same data type into the export job.
-#if TM_EXPORT_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmExportSharedWizardData>>(this);
 			// No lifestyle is given here, so the container's default applies to the factory.
 			container.Register<IJobRequestFactory<TmExportSharedWizardData>, ExportJobRequestFactory>();
-#endif
+			// The filter editor that the export wizard's settings page opens.
+			container.Register<IWindow<FilterExpressionData>, FilterExpressionWindow>();
 
 			// One repository factory is shared by all callers.
 			container.Register<ITranslationMemoryRepositoryFactory, TranslationMemoryRepositoryFactory>(Lifestyle.Singleton);

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
@@ -9,6 +11,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
@@ -128,6 +131,25 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Empty(view.Errors);
 			Assert.Equal(new[] { "Open the cover.", "Close the cover." }, view.Pages[0].Select(tu => tu.SourceSegment.ToPlain()));
 			Assert.True(searcher.IsFirstPage);
+		}
+
+		[Fact]
+		public void TheExportWizardsJobWritesTheUnitsTheFilterLetsThroughToATmxFile()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			string tmx = Path.Combine(ManagerPlatform.NewFolder(), "covers.tmx");
+			var data = new TmExportSharedWizardData(direction)
+			{
+				ExportFilePath = tmx,
+				FilterExpression = FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions),
+				ExportToTmx = true
+			};
+
+			(string name, IJobRequest[] requests) = ManagerPlatform.Container.GetInstance<IJobRequestFactory<TmExportSharedWizardData>>().CreateJob(data);
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.Run(name, requests).Status);
+			Assert.Equal(new[] { "Open the cover.", "Close the cover." },
+				XDocument.Load(tmx).Descendants("tuv").Where(tuv => tuv.Attributes().Any(a => a.Value == "en-US")).Select(tuv => tuv.Element("seg").Value));
 		}
 
 		[Fact]

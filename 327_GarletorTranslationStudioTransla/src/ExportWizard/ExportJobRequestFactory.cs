@@ -11,7 +11,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard
         /// Builds a single export request for the chosen language direction, writing to the path
         /// and filter the settings page stored.
         /// </summary>
-        public (string jobDescription, IJobRequest[] jobRequests) CreateJob(TmExportSharedWizardData model)
+        public (string, IJobRequest[]) CreateJob(TmExportSharedWizardData model)
         {
             IJobRequest[] jobRequests =
             {
