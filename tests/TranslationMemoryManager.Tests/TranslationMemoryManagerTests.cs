@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
+using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
@@ -9,6 +11,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
@@ -32,6 +35,15 @@ namespace Garletor.TranslationMemoryManager.Tests
 			+ "<tu><tuv xml:lang=\"en-US\"><seg>Close the cover.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Schließen Sie die Abdeckung.</seg></tuv></tu>"
 			+ "</body></tmx>";
 
+		private static TranslationUnit Unit(string source, string target)
+		{
+			var sourceSegment = new Segment(En);
+			sourceSegment.Add(source);
+			var targetSegment = new Segment(De);
+			targetSegment.Add(target);
+			return new TranslationUnit(sourceSegment, targetSegment);
+		}
+
 		private static FileBasedTranslationMemoryWizardData WizardData(string folder, string name)
 		{
 			return new FileBasedTranslationMemoryWizardData(ManagerPlatform.Service)
@@ -53,7 +65,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			string tmx = Path.Combine(folder, "manuals.tmx");
 			File.WriteAllText(tmx, Tmx);
 			var data = new ImportWizardData(direction) { ImportFiles = new[] { tmx } };
-			IJob job = ManagerPlatform.Run("Import", new ImportJobRequest(data, tmx, 0));
+			IJob job = ManagerPlatform.RunPage<IImportWizardData>(new ImportingWizardPage(), data);
 			Assert.Equal(JobStatus.Completed, job.Status);
 			Assert.Equal(3, data.ImportStatistics[0].TotalImported);
 			return direction;
@@ -96,11 +108,12 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
-		public void TheImportJobFillsTheMemoryFromATmxFile()
+		public void TheImportWizardsLastPageFillsTheMemoryFromATmxFileAndBringsItsStatisticsUpToDate()
 		{
 			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
 
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
+			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
 		}
 
 		[Fact]
@@ -118,6 +131,37 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Empty(view.Errors);
 			Assert.Equal(new[] { "Open the cover.", "Close the cover." }, view.Pages[0].Select(tu => tu.SourceSegment.ToPlain()));
 			Assert.True(searcher.IsFirstPage);
+		}
+
+		[Fact]
+		public void TheExportWizardsJobWritesTheUnitsTheFilterLetsThroughToATmxFile()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			string tmx = Path.Combine(ManagerPlatform.NewFolder(), "covers.tmx");
+			var data = new TmExportSharedWizardData(direction)
+			{
+				ExportFilePath = tmx,
+				FilterExpression = FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions),
+				ExportToTmx = true
+			};
+
+			(string name, IJobRequest[] requests) = ManagerPlatform.Container.GetInstance<IJobRequestFactory<TmExportSharedWizardData>>().CreateJob(data);
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.Run(name, requests).Status);
+			Assert.Equal(new[] { "Open the cover.", "Close the cover." },
+				XDocument.Load(tmx).Descendants("tuv").Where(tuv => tuv.Attributes().Any(a => a.Value == "en-US")).Select(tuv => tuv.Element("seg").Value));
+		}
+
+		[Fact]
+		public void RecomputingTheStatisticsOfAMemoryInTheManagerBringsThemUpToDate()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.LanguageDirection.AddTranslationUnit(Unit("Lift the cover.", "Heben Sie die Abdeckung an."), new ImportSettings());
+			Assert.True(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
+
+			Assert.True(direction.TranslationMemoryManagementObject.RecomputeStatistics());
+
+			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
 		}
 
 		[Fact]
