@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Security.Authentication;
 using System.Threading.Tasks;
@@ -23,5 +24,16 @@ namespace MideLix.PushNotificationProvider
         Task DisconnectAsync();
         Task UpdateAccessTokenAsync(string newAccessToken);
         bool IsConnected { get; }
+
+        /// <summary>
+        /// Processes the messages kept for a project that was not known when they came in.
+        /// </summary>
+        void ProcessMessage(Guid projectId);
+
+        /// <summary>
+        /// Stops tracking the projects: they are not subscribed again on reconnect and the messages
+        /// kept for them are dropped.
+        /// </summary>
+        void Unregister(IEnumerable<Guid> projectIds);
     }
 }

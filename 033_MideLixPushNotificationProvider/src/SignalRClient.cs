@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.Http.Connections.Client;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Logging;
+using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.Telemetry;
 using System;
@@ -22,14 +23,18 @@ namespace MideLix.PushNotificationProvider
     public class SignalRClient : ISignalRClient, IDisposable
     {
         private readonly ILogger<SignalRClient> _logger;
+        private readonly ILoggerFactory _loggerFactory;
         private readonly ILoggerProvider _loggerProvider;
         private HubConnection _connection;
         private readonly ITelemetryService _telemetryService;
         private List<string> _subscriptions;
+        // Messages about projects not known here yet, kept by project until ProcessMessage.
+        private readonly Dictionary<Guid, List<KeyValuePair<IMessage, string>>> _pendingMessages = new Dictionary<Guid, List<KeyValuePair<IMessage, string>>>();
 
-        public SignalRClient(ILogger<SignalRClient> logger, ILoggerProvider loggerProvider, ITelemetryService telemetryService)
+        public SignalRClient(ILogger<SignalRClient> logger, ILoggerFactory loggerFactory, ILoggerProvider loggerProvider, ITelemetryService telemetryService)
         {
             _logger = logger;
+            _loggerFactory = loggerFactory;
             _loggerProvider = loggerProvider;
 
             try
@@ -53,10 +58,15 @@ namespace MideLix.PushNotificationProvider
             // a message sent with a different shape will not bind to it.
             _connection.On(message.Key, (string user, string payload) =>
              {
-                 /*
-                  * Intentional fire and forget; fire events as they come in and don't worry about result of attempted calculation 
-                  */
-                 _ = message.ProcessAsync(payload);
+                 // A payload the message can't read is logged; the event below is still recorded.
+                 try
+                 {
+                     Dispatch(message, payload);
+                 }
+                 catch (Exception exception)
+                 {
+                     _logger.LogError(exception, $"Error while reading {message.Key} message");
+                 }
 
                  // Telemetry runs after processing has been started and does not wait for it, so
                  // an event is recorded even if processing later fails.
@@ -91,6 +101,69 @@ namespace MideLix.PushNotificationProvider
                  }
 
              });
+        }
+
+        public void ProcessMessage(Guid projectId)
+        {
+            List<KeyValuePair<IMessage, string>> kept;
+            lock (_pendingMessages)
+            {
+                if (!_pendingMessages.TryGetValue(projectId, out kept))
+                {
+                    return;
+                }
+                _pendingMessages.Remove(projectId);
+            }
+
+            foreach (var pending in kept)
+            {
+                Dispatch(pending.Key, pending.Value);
+            }
+        }
+
+        public void Unregister(IEnumerable<Guid> projectIds)
+        {
+            var ids = projectIds.ToList();
+            lock (_pendingMessages)
+            {
+                foreach (var id in ids)
+                {
+                    _pendingMessages.Remove(id);
+                }
+            }
+
+            var unregistered = ids.Select(id => id.ToId(24)).ToList();
+            _subscriptions.RemoveAll(unregistered.Contains);
+            _logger.LogInformation($"Unregistered {ids.Count} projects; Project count subscribed: {_subscriptions.Count}");
+        }
+
+        /// <summary>
+        /// A message about a project that is not known here yet (projects may load after the first
+        /// messages) is kept until ProcessMessage is called for that project.
+        /// </summary>
+        private void Dispatch(IMessage message, string payload)
+        {
+            var targetId = message.GetTargetId(payload);
+            if (!message.CanProcessFor(targetId))
+            {
+                _logger.LogInformation($"Keeping {message.Key} message until project {targetId} is known");
+                lock (_pendingMessages)
+                {
+                    if (!_pendingMessages.TryGetValue(targetId, out var kept))
+                    {
+                        _pendingMessages[targetId] = kept = new List<KeyValuePair<IMessage, string>>();
+                    }
+                    kept.Add(new KeyValuePair<IMessage, string>(message, payload));
+                }
+                return;
+            }
+
+            /*
+             * Intentional fire and forget; fire events as they come in and don't worry about result of attempted calculation 
+             */
+            _ = message.ProcessAsync(payload).ContinueWith(
+                processing => _loggerFactory.CreateLogger(message.GetType()).LogError(processing.Exception, $"Error while processing {message.Key} message"),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         public async Task<string> SubscribeToProjectChangesAsync(IEnumerable<string> projectIds)

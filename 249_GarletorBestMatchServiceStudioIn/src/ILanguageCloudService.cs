@@ -17,9 +17,14 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
         /// </summary>
         event EventHandler LoggingOut;
 
-        event EventHandler LoginStatusChanged;
+        event EventHandler<LoginEventArgs> LoginStatusChanged;
 
         string AccountName { get; }
+
+        /// <summary>
+        /// The signed-in account's access token (null while signed out).
+        /// </summary>
+        string AccessToken { get; }
 
         IList<IAccount> Accounts { get; }
 

@@ -53,12 +53,14 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 		}
 		
 		public event EventHandler LoggingOut;
-		public event EventHandler LoginStatusChanged;
+		public event EventHandler<LoginEventArgs> LoginStatusChanged;
 		
 		public string AccountName => _credentialData.AccountName ?? string.Empty;
 
 		public IList<IAccount> Accounts { get; private set; }
 		public IApiContext ApiContext { get; }
+
+		public string AccessToken => ApiContext.AccessToken;
 
 		private bool IsAccountLoggedIn
 		{
@@ -354,7 +356,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 			try
 			{
 				_log.LogInformation("CloudLoginStatusChanged START");
-				LoginStatusChanged?.Invoke(this, EventArgs.Empty);
+				LoginStatusChanged?.Invoke(this, new LoginEventArgs());
 				_log.LogInformation("CloudLoginStatusChanged END");
 			}
 			catch (Exception ex)

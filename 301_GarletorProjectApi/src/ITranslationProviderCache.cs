@@ -27,7 +27,7 @@ namespace Garletor.ProjectApi
 			Uri translationProviderUri,
 			string translationProviderState,
 			ITranslationProviderCredentialStore credentialStore,
-			bool performUpdate);
+			bool performUpdate = false);
 
 		/// <summary>
 		/// refreshCache exists only on this overload; the shorter form has no such flag.

@@ -53,6 +53,7 @@ namespace Garletor.ProjectApi
 		/// </summary>
 		SourceFile = NativeSource,
 		Original = NativeSource,
+		Native = NativeSource,
 		/// <summary>
 		/// The name the word count task gives the translatable files it takes.
 		/// </summary>

@@ -94,7 +94,7 @@ namespace Garletor.Cloud.Tests
                 var tracked = new List<object[]>();
                 var processed = new TaskCompletionSource<string>();
                 var client = new MideLix.PushNotificationProvider.SignalRClient(
-                    NullLogger<MideLix.PushNotificationProvider.SignalRClient>.Instance, NullLoggerProvider.Instance,
+                    NullLogger<MideLix.PushNotificationProvider.SignalRClient>.Instance, NullLoggerFactory.Instance, NullLoggerProvider.Instance,
                     Recorder<ITelemetryService>.Create(tracked));
                 client.SetupHubConnection(new PushConfig(), "acc-1", "token-1", hub.Url + "push/");
                 client.Register(new PushMessage("ProjectUpdated", processed));
@@ -143,6 +143,10 @@ namespace Garletor.Cloud.Tests
                 _done.TrySetResult(payload);
                 return Task.CompletedTask;
             }
+
+            public Guid GetTargetId(string payload) => Guid.Empty;
+
+            public bool CanProcessFor(Guid guid) => true;
         }
 
         private sealed class Message : Garletor.SignalR.NotificationProvider.Messages.IMessage

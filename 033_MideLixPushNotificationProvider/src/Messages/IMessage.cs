@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 
 namespace MideLix.PushNotificationProvider.Messages
@@ -9,5 +10,16 @@ namespace MideLix.PushNotificationProvider.Messages
         /// </summary>
         string Key { get; }
         Task ProcessAsync(string payload);
+
+        /// <summary>
+        /// The project the payload is about (Guid.Empty where it names none).
+        /// </summary>
+        Guid GetTargetId(string payload);
+
+        /// <summary>
+        /// False while the project is not known here yet; the client keeps the payload until
+        /// ProcessMessage is called for the project.
+        /// </summary>
+        bool CanProcessFor(Guid guid);
     }
 }

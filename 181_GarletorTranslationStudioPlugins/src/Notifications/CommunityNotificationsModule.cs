@@ -1,22 +1,18 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.DI;
-#if NOTIFICATIONS_SERVICE
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Configuration;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Service;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Service.Interface;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Settings.Interface;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Wrappers.Interface;
-#endif
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.IntegrationApi;
 using System.Diagnostics.CodeAnalysis;
 using Garletor.Desktop.Platform;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Studio;
-#if NOTIFICATIONS_SERVICE
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Settings;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Wrappers;
-#endif
 
 namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
 {
@@ -25,7 +21,6 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
     {
         public void Initialize(IContainer container)
         {
-#if NOTIFICATIONS_SERVICE
             // settings
             container.Register<ICommunitySettingsService, CommunitySettingsService>();
             container.Register<ICommunityConfigurationProvider, CommunityConfigurationProvider>();
@@ -46,7 +41,6 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
             container.Register<INotificationsProvider, NotificationsProvider>();
             container.Register<ICommunityClient, CommunityClient>();
             container.Register<ICommunityNotificationsDisplayer, CommunityNotificationsDisplayer>();
-#endif
 
             // UI related
             container.AppendCollection<IRibbonGroupDescriptor, CommunityInsideRibbonGroup>();
@@ -55,7 +49,6 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
             container.RegisterAll<IAction>(typeof(CommunityNotificationsModule).Assembly);
         }
 
-#if NOTIFICATIONS_SERVICE
         private IHttpClient GetHttpClient(IContainer container)
         {
             var loggerFactory = container.GetInstance<ILoggerFactory>();
@@ -69,7 +62,6 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
 
             return httpClient;
         }
-#endif
 
         public void MinimumAPIFunctionality(IContainer container) { }
 
@@ -77,9 +69,7 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
         {
             // Resolving the displayer here is what creates it; the returned instance is discarded
             // on purpose.
-#if NOTIFICATIONS_SERVICE
             container.GetInstance<ICommunityNotificationsDisplayer>();
-#endif
         }
     }
 }

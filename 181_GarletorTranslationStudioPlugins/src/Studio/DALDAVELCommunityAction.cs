@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications.Configuration;
 using System.Diagnostics;
 

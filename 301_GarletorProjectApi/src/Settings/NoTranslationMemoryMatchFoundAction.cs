@@ -24,6 +24,12 @@ namespace Garletor.ProjectApi.Settings
         /// The target is left as it is.
         /// </summary>
         LeaveEmpty = 2,
-        LeaveTargetSegment = LeaveEmpty
+        LeaveTargetSegment = LeaveEmpty,
+        LeaveTargetEmpty = LeaveEmpty,
+        /// <summary>
+        /// The target is left empty but for the source's tags at its start (the translate-and-analyze
+        /// server leaves it empty).
+        /// </summary>
+        InsertCurrentTagsAtStart = 3
     }
 }

@@ -13,6 +13,7 @@ namespace Garletor.ProjectApi.Settings
         KeepExistingTranslation = 0,
         KeepExisting = KeepExistingTranslation,
         OnlyEmpty = KeepExistingTranslation,
+        NoUpdate = KeepExistingTranslation,
 
         /// <summary>
         /// A translation is replaced when the match found is better than the one it came from.
@@ -21,6 +22,7 @@ namespace Garletor.ProjectApi.Settings
         OverwriteOnlyIfGreater = OverwriteExistingTranslationIfBetterMatch,
         UpdateFuzzyMatches = OverwriteExistingTranslationIfBetterMatch,
         TMMatchValueComparison = OverwriteExistingTranslationIfBetterMatch,
+        UpdateIfBetter = OverwriteExistingTranslationIfBetterMatch,
 
         /// <summary>
         /// Every translation is replaced by the match found.

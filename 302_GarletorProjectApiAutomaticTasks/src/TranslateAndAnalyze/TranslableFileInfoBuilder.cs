@@ -217,7 +217,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze
 				case TranslationUpdateMode.Always:
 					// With Always, perfect matches are overwritten only if overwritePerfectMatch
 					// is true; otherwise exact matches are kept.
-					return overwritePerfectMatch ? TranslationOverwriteMode.OverwriteAlways : TranslationOverwriteMode.OverwriteNonExact;
+					return overwritePerfectMatch ? TranslationOverwriteMode.OverwriteAlways : TranslationOverwriteMode.OverwriteNonPerfectMatch;
 				default:
 					// Unknown modes give null, leaving the overwrite mode unset.
 					return null;

@@ -4,6 +4,7 @@ using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
 using Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Model;
+using Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service;
 
 namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze
 {

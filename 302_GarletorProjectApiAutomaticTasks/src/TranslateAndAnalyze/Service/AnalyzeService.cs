@@ -6,6 +6,8 @@ using Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Model;
 
 namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 {
+	using Analysis = Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Model.Analysis;
+
 	public class AnalyzeService : IAnalyzeService, IDisposable
 	{
 		private const string ApiPath = "ta/api";

@@ -6,6 +6,8 @@ using Garletor.Core.Globalization.Async;
 
 namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 {
+	using Analysis = Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Model.Analysis;
+
     /// <summary>
     /// Interface for calling analyze API.
     /// </summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using Garletor.Core.Globalization;
+using Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis;
 using Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Model;
 using Garletor.ProjectApi.Implementation.Statistics;
 using Garletor.ProjectApi.Settings;
