@@ -33,7 +33,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         Name = "Docx_FilterComponentBuilderExtension_Name",
         Description = "Docx_FilterComponentBuilderExtension_Description")]
     public class DocxComponentBuilder : IFileTypeComponentBuilder, IFileTypeDefinitionAware, IDefaultFileTypeSettingsProvider,
-        IFileTypeSettingsConverterComponentBuilder, IQuickInsertsBuilder, IFileTypePreviewComponentsAware
+        IFileTypeSettingsConverterComponentBuilder, IQuickInsertsBuilder, IFileTypePreviewComponentsAware,
+        IPreviewTransformationComponentsAware
     {
         /// <summary>
         /// Each call yields a freshly configured container.
@@ -126,6 +127,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
             }
             throw new ArgumentException("Preview component with the specified id does not exist.", nameof(fileTypePreviewComponentId));
         }
+
+        public List<IPreviewTransformationComponent> GetPreviewTransformationComponents() =>
+            new List<IPreviewTransformationComponent> { new DocxPreviewTransformationComponent() };
 
         /// <summary>
         /// The quick inserts of Word documents, those the quick tags offer: the formatting tag

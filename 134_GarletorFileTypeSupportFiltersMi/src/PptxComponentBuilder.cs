@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core;
@@ -6,6 +8,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.QuickTags;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Settings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.Pptx;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.Bilingual;
@@ -26,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         Name = "Pptx_FilterComponentBuilderExtension_Name",
         Description = "Pptx_FilterComponentBuilderExtension_Description")]
     public class PptxComponentBuilder : IFileTypeComponentBuilder, IFileTypeDefinitionAware, IDefaultFileTypeSettingsProvider,
-        IFileTypeSettingsConverterComponentBuilder
+        IFileTypeSettingsConverterComponentBuilder, IFileTypePreviewComponentsAware, IPreviewTransformationComponentsAware
     {
         public IFileTypeManager FileTypeManager { get; set; }
 
@@ -96,5 +99,26 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         {
             return new GenericFileTypeSettingsConverter(SettingsFormatConverter.ConvertSettings<CommonSettings>);
         }
+
+        public IReadOnlyList<string> GetFileTypePreviewComponentIds()
+        {
+            return new[] { PptxFileTypePreviewComponent.Id };
+        }
+
+        /// <summary>
+        /// The Pptx preview is the only preview component; any other id is an ArgumentException.
+        /// </summary>
+        public IFileTypePreviewComponent BuildFileTypePreviewComponent(string fileTypePreviewComponentId)
+        {
+            if (fileTypePreviewComponentId == PptxFileTypePreviewComponent.Id)
+            {
+                return new PptxFileTypePreviewComponent();
+            }
+
+            throw new ArgumentException("Preview component with the specified id does not exist.", nameof(fileTypePreviewComponentId));
+        }
+
+        public List<IPreviewTransformationComponent> GetPreviewTransformationComponents() =>
+            new List<IPreviewTransformationComponent> { new PptxPreviewTransformationComponent() };
     }
 }

@@ -34,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
 			_commonSettings.PopulateFromSettingsBundle(bundle, fileTypeSettingsGroupId);
 		}
 
-		public override void Annotate(Core.Bcm.BcmModel.Document bcm)
+		public override void Annotate(Garletor.Core.Bcm.BcmModel.Document bcm)
 		{
 			var pptxSegmentAnnotator = new Preview.PowerPoint.Html.Annotation.PptxBcmSegmentAnnotator();
 			pptxSegmentAnnotator.Annotate(bcm);

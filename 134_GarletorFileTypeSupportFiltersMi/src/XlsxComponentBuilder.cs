@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -6,6 +8,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.QuickTags;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Settings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Resources.Xlsx;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Filters.Processors;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.Bilingual;
@@ -26,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
         Name = "Xlsx_FilterComponentBuilderExtension_Name",
         Description = "Xlsx_FilterComponentBuilderExtension_Description")]
     public class XlsxComponentBuilder : IFileTypeComponentBuilder, IFileTypeDefinitionAware, IDefaultFileTypeSettingsProvider,
-        IFileTypeSettingsConverterComponentBuilder
+        IFileTypeSettingsConverterComponentBuilder, IFileTypePreviewComponentsAware, IPreviewTransformationComponentsAware
     {
         public IFileTypeManager FileTypeManager { get; set; }
 
@@ -107,5 +110,26 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
             return new GenericFileTypeSettingsConverter(SettingsFormatConverter.ConvertSettings<CommonSettings>,
                 SettingsFormatConverter.ConvertSettings<ExclusionSettings>);
         }
+
+        public IReadOnlyList<string> GetFileTypePreviewComponentIds()
+        {
+            return new[] { XlsxFileTypePreviewComponent.Id };
+        }
+
+        /// <summary>
+        /// The Xlsx preview is the only preview component; any other id is an ArgumentException.
+        /// </summary>
+        public IFileTypePreviewComponent BuildFileTypePreviewComponent(string fileTypePreviewComponentId)
+        {
+            if (fileTypePreviewComponentId == XlsxFileTypePreviewComponent.Id)
+            {
+                return new XlsxFileTypePreviewComponent();
+            }
+
+            throw new ArgumentException("Preview component with the specified id does not exist.", nameof(fileTypePreviewComponentId));
+        }
+
+        public List<IPreviewTransformationComponent> GetPreviewTransformationComponents() =>
+            new List<IPreviewTransformationComponent> { new XlsxPreviewTransformationComponent() };
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using Garletor.Core.Globalization;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Filters.Odf.Parser;
 using Garletor.FileTypeSupport.Filters.Odf.Settings;
 using Garletor.FileTypeSupport.Filters.Odf.Writer;
@@ -11,9 +14,9 @@ namespace Garletor.FileTypeSupport.Filters.Odf
 {
     /// <summary>
     /// What the three OpenDocument file types share: the parser, the writer and the quick tags;
-    /// each kind gives its id, names, extensions and sniffer.
+    /// each kind gives its id, names, extensions, sniffer and preview component.
     /// </summary>
-    internal abstract class OdfFileTypeComponentBuilder : IFileTypeComponentBuilder, IFileTypeDefinitionAware
+    internal abstract class OdfFileTypeComponentBuilder : IFileTypeComponentBuilder, IFileTypeDefinitionAware, IFileTypePreviewComponentsAware
     {
         public IFileTypeManager FileTypeManager { get; set; }
 
@@ -81,5 +84,24 @@ namespace Garletor.FileTypeSupport.Filters.Odf
         public IAdditionalGeneratorsInfo BuildAdditionalGeneratorsInfo(string name) => null;
 
         public IBilingualDocumentGenerator BuildBilingualGenerator(string name) => null;
+
+        protected abstract string PreviewComponentId { get; }
+
+        protected abstract IFileTypePreviewComponent BuildPreviewComponent();
+
+        public IReadOnlyList<string> GetFileTypePreviewComponentIds() => new[] { PreviewComponentId };
+
+        /// <summary>
+        /// The kind's preview is the only preview component; any other id is an ArgumentException.
+        /// </summary>
+        public IFileTypePreviewComponent BuildFileTypePreviewComponent(string fileTypePreviewComponentId)
+        {
+            if (fileTypePreviewComponentId == PreviewComponentId)
+            {
+                return BuildPreviewComponent();
+            }
+
+            throw new ArgumentException("Preview component with the specified id does not exist.", nameof(fileTypePreviewComponentId));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Garletor.FileTypeSupport.Filters.Odf.Common;
 using Garletor.FileTypeSupport.Filters.Odf.Resources.Ods;
 using Garletor.FileTypeSupport.Filters.Odf.Sniffer;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -27,5 +28,9 @@ namespace Garletor.FileTypeSupport.Filters.Odf
         protected override string TemplateExtension => "ots";
 
         public override INativeFileSniffer BuildFileSniffer(string name) => new OdsSniffer();
+
+        protected override string PreviewComponentId => OdsFileTypePreviewComponent.Id;
+
+        protected override IFileTypePreviewComponent BuildPreviewComponent() => new OdsFileTypePreviewComponent();
     }
 }

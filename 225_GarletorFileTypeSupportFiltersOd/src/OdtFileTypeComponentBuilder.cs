@@ -1,6 +1,7 @@
 using Garletor.FileTypeSupport.Filters.Odf.Common;
 using Garletor.FileTypeSupport.Filters.Odf.Resources.Odt;
 using Garletor.FileTypeSupport.Filters.Odf.Sniffer;
+using Garletor.FileTypeSupport.Filters.PreviewCommon;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -27,5 +28,9 @@ namespace Garletor.FileTypeSupport.Filters.Odf
         protected override string TemplateExtension => "ott";
 
         public override INativeFileSniffer BuildFileSniffer(string name) => new OdtSniffer();
+
+        protected override string PreviewComponentId => OdtFileTypePreviewComponent.Id;
+
+        protected override IFileTypePreviewComponent BuildPreviewComponent() => new OdtFileTypePreviewComponent();
     }
 }

@@ -13,7 +13,10 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.H
         public enum InsersectHandlingMode
         {
             BreakUpExistingTagsAroundMarker,
+            BreakSegments = BreakUpExistingTagsAroundMarker,
             BreakUpMarkerAroundExistingTags,
+            TrimIntersectedMarkup = BreakUpMarkerAroundExistingTags,
+            EndSegmentsAtTagWrapBoundaries = BreakUpMarkerAroundExistingTags,
             SplitPreExisingSegmentMarkers = BreakUpMarkerAroundExistingTags,
             NoHandling = BreakUpMarkerAroundExistingTags,
             Ignore = NoHandling,

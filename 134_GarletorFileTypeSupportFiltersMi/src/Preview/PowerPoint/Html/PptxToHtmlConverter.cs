@@ -4,7 +4,6 @@ using Aspose.Slides.Export;
 using HtmlAgilityPack;
 using Garletor.Core.Bcm.BcmModel;
 using Garletor.Core.Bcm.BcmModel.Extensions;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Processing.PowerPoint.IdTransform;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.PowerPoint.Html
 {
