@@ -3,11 +3,9 @@ using Garletor.Platform.Interfaces.API;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Settings;
-using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Wizard.Framework;
 using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
 using Garletor.TranslationStudio.Common.TranslationMemory.Helpers;
 using Garletor.TranslationStudio.TranslationMemoryManager.Actions;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
@@ -65,8 +63,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmExportSharedWizardData>>(this);
 			// No lifestyle is given here, so the container's default applies to the factory.
 			container.Register<IJobRequestFactory<TmExportSharedWizardData>, ExportJobRequestFactory>();
-			// The filter editor that the export wizard's settings page opens.
-			container.Register<IWindow<FilterExpressionData>, FilterExpressionWindow>();
 
 			// One repository factory is shared by all callers.
 			container.Register<ITranslationMemoryRepositoryFactory, TranslationMemoryRepositoryFactory>(Lifestyle.Singleton);
