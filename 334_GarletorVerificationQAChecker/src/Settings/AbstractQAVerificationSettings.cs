@@ -63,13 +63,14 @@ namespace Garletor.Verification.QAChecker.Settings
         }
 
         /// <summary>
-        /// A list kept in the group under the setting, or a new list of the defaults when the group holds none.
+        /// A list kept in the group under the setting (or in the group of a parent bundle), or a new list of the
+        /// defaults when none holds one.
         /// </summary>
         protected static TList GetListFromSettingsGroup<TList, T>(ISettingsGroup settingsGroup, string listSetting, IEnumerable<T> defaultItems)
             where TList : ObservableList<T>, new()
         {
             var list = new TList();
-            if (settingsGroup.ContainsSetting(listSetting))
+            if (settingsGroup.GetSetting<object>(listSetting, out _))
             {
                 list.PopulateFromSettingsGroup(settingsGroup, listSetting);
             }

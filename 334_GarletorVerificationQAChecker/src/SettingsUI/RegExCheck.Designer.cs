@@ -381,7 +381,7 @@ namespace Garletor.Verification.QAChecker.SettingsUI
             // tt_RegEx
             // 
             this.tt_RegEx.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
-            this.tt_RegEx.ToolTipTitle = global::Garletor.Verification.QAChecker.SettingsUI.StringResources.ToolTipTitle;
+            this.tt_RegEx.ToolTipTitle = global::Garletor.Verification.QAChecker.StringResources.ToolTipTitle;
             // 
             // errorProvider
             // 

@@ -55,11 +55,11 @@ namespace Garletor.FileTypeSupport.Framework.Core.Settings
         }
 
         /// <summary>
-        /// Adds the items kept in the group under the list setting.
+        /// Adds the items kept in the group under the list setting (or in the group of a parent bundle).
         /// </summary>
         public void PopulateFromSettingsGroup(ISettingsGroup settingsGroup, string listSetting)
         {
-            if (!settingsGroup.ContainsSetting(listSetting))
+            if (!settingsGroup.GetSetting<object>(listSetting, out _))
             {
                 return;
             }
