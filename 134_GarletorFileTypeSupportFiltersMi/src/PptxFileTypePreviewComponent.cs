@@ -40,6 +40,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
 			pptxSegmentAnnotator.Annotate(bcm);
 		}
 
+		/// <summary>
+		/// The annotator <see cref="Annotate"/> runs, for the components that hand on to this one
+		/// (the PPT file type's).
+		/// </summary>
+		public PreviewCommon.IPartialBcmBasedSegmentAnnotator GetAnnotator()
+		{
+			return new Preview.PowerPoint.Html.Annotation.PptxBcmSegmentAnnotator();
+		}
+
 		public override void Transform(string inputFilePath, string outputFilePath)
 		{
 			// The intermediate HTML is written beside the input and deleted once the tweaker has

@@ -52,6 +52,10 @@ namespace Aspose.Slides
                 case SaveFormat.Potx:
                     SaveAs(fileName, PresentationDocumentType.Template);
                     break;
+                case SaveFormat.Ppt:
+                case SaveFormat.Pps:
+                case SaveFormat.Pot:
+                    throw new NotSupportedException("The Aspose.Slides stand-in writes no binary PowerPoint files.");
                 default:
                     File.WriteAllText(fileName, ToHtml(options as HtmlOptions ?? new HtmlOptions()), Encoding.UTF8);
                     break;

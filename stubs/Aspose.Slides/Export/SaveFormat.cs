@@ -6,6 +6,9 @@ namespace Aspose.Slides.Export
         Pptx,
         Ppsx,
         Potx,
+        Ppt,
+        Pps,
+        Pot,
         Html
     }
 }
