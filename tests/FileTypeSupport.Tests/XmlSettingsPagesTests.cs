@@ -137,5 +137,26 @@ namespace Garletor.FileTypeSupport.Tests
             saved.PopulateFromSettingsBundle(bundle, Configuration);
             Assert.Equal(new object[] { true, "//code", "Markdown 1.0.0.0" }, new object[] { saved.EnableSubContent, saved.SubContentXPath, saved.SubContentFileTypeConfigurationId });
         }
+
+        [Fact]
+        public void ThePreviewPageShowsTheSavedStyleSheetAndSavesNoneAfterAReset()
+        {
+            var bundle = SettingsUtil.CreateSettingsBundle();
+            var preview = new PreviewSettings();
+            preview.BaseTransform = new Garletor.FileTypeSupport.Framework.Core.Settings.DependencyFile { Filename = "/styles/page.xsl", File = "<xsl:stylesheet/>" };
+            preview.SaveToSettingsBundle(bundle, Configuration);
+
+            using (var page = new PreviewOptionsPage { DataSource = bundle, FileTypeConfigurationId = Configuration })
+            {
+                var name = AllControls(page.Control).OfType<TextBox>().Single();
+                Assert.Equal("page.xsl", name.Text);
+                page.ResetToDefaults();
+                Assert.Equal("", name.Text);
+                page.Save();
+            }
+            var saved = new PreviewSettings();
+            saved.PopulateFromSettingsBundle(bundle, Configuration);
+            Assert.Null(saved.BaseTransform);
+        }
     }
 }
