@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -8,6 +9,7 @@ using System.Text;
 using Garletor.Community.Studio.Project.Automation.Service;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectAutomation.FileBased;
+using Garletor.Tests;
 using Garletor.Versioning;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -232,6 +234,45 @@ namespace Garletor.ProjectApi.Tests
             Assert.Contains("a.json", html);
             Assert.Contains("<h2>Total</h2>", html);
             Assert.Matches(@"<td>New</td>\s*<td>1</td>\s*<td>3</td>", html);
+        }
+    }
+
+    /// <summary>
+    /// The service's program, started as the README says, for a new user (a user data folder of the test's own): it
+    /// answers its routes until it is stopped.
+    /// </summary>
+    public class AnalyseServiceProgramTests
+    {
+        [Fact]
+        public void TheServiceProgramAnswersItsRoutesUntilItIsStopped()
+        {
+            using (var api = new ProjectApi())
+            {
+                var info = new ProcessStartInfo("mono", "Garletor.Community.Studio.Project.Automation.Service.exe")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    WorkingDirectory = Programs.Bin
+                };
+                info.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(api.Folder, "config");
+                using (var program = Process.Start(info))
+                using (var client = new HttpClient { BaseAddress = new Uri("http://localhost:9832/") })
+                {
+                    try
+                    {
+                        Assert.Contains("http://localhost:9832", program.StandardOutput.ReadLine());
+                        var languages = JArray.Parse(client.GetStringAsync("languages").Result);
+
+                        Assert.Contains(languages, l => (string)l["LanguageCode"] == "de-DE");
+                        Assert.False(program.HasExited);
+                    }
+                    finally
+                    {
+                        program.Kill();
+                        program.WaitForExit();
+                    }
+                }
+            }
         }
     }
 }
