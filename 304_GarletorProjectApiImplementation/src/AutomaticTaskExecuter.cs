@@ -187,12 +187,12 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// The files the next step runs on: the files of this step (unless it said otherwise) and
+        /// The files the next step runs on: the files of this step that did not fail in it (unless it said otherwise) and
         /// those it handed on, which join the task and its output files.
         /// </summary>
         private List<TaskFile> FollowUpFiles(ExecutingAutomaticTask executingTask, List<TaskFile> files)
         {
-            List<TaskFile> next = executingTask.TransferInputFilesToFollowUpTask ? new List<TaskFile>(files) : new List<TaskFile>();
+            List<TaskFile> next = executingTask.TransferInputFilesToFollowUpTask ? files.Where(f => !f.IsFailed).ToList() : new List<TaskFile>();
             foreach (KeyValuePair<IProjectFile, FilePurpose> followUp in executingTask.FollowUpFiles)
             {
                 TaskFile taskFile = next.FirstOrDefault(f => f.ProjectFileId == followUp.Key.Guid)

@@ -210,6 +210,50 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// An HTML page that declares its language ("en" in an en-US project) is prepared, pre-translated where the memory
+        /// knows a paragraph and generated: the paragraph the memory doesn't know keeps its text, tags included.
+        /// </summary>
+        [Fact]
+        public void AnHtmlPageIsGeneratedWithTheParagraphsLeftUntranslatedAsTheyWere()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new[] { (MainMemory(api), false) },
+                    ("a.html", "<!DOCTYPE html>\n<html lang=\"en\">\n<body>\n<p>Open the cover.</p>\n<p>Press the <b>green</b> button.</p>\n</body>\n</html>"));
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+
+                Run(project, "GenerateTargetTranslation", german);
+
+                var page = TargetText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single());
+                Assert.Contains("<p>&Ouml;ffnen Sie die Abdeckung.</p>\n<p>Press the <b>green</b> button.</p>", page.Replace("\r\n", "\n"));
+            }
+        }
+
+        /// <summary>
+        /// A file the scan refuses (a bilingual file whose target language is the project's source language) is left out of
+        /// the rest of the preparation, which goes on with the other files.
+        /// </summary>
+        [Fact]
+        public void AFileTheScanRefusesIsLeftOutOfTheRestOfThePreparation()
+        {
+            using (var api = new ProjectApi())
+            {
+                var bilingual = File.ReadAllText(Prepare(Project(api))[0].LocalFilePath);
+                var project = new FileBasedProject(new ProjectInfo { Name = "Other", LocalProjectFolder = Path.Combine(api.Folder, "Other"),
+                    SourceLanguage = ProjectApi.English, TargetLanguages = new[] { ProjectApi.German } });
+                project.AddFiles(new[] { api.WriteFile("same.sdlxliff", bilingual.Replace("<garletor:doc-info source-language=\"en-US\"",
+                    "<garletor:doc-info source-language=\"en-US\" target-language=\"en-US\"")), api.WriteFile("c.po", Po) });
+
+                var sequence = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
+                    new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);
+
+                Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Error, Assert.Single(sequence.SubTasks[0].Messages).Level);
+                Assert.Single(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German), file => file.Name.StartsWith("c.po"));
+            }
+        }
+
         [Fact]
         public void TheWordCountCountsTheSegmentsAndWordsOfTheFiles()
         {

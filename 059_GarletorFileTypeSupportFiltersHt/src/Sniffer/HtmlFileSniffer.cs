@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -12,7 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.Sniffer
     /// <summary>
     /// Accepts a file that holds an HTML document (a doctype, or an html, head or body element).
     /// The encoding comes from the byte order mark (certain), else from the charset of a meta
-    /// element (explicit); the source language from the lang attribute of the html element.
+    /// element (explicit); the source language from the lang attribute of the html element (certain).
     /// </summary>
     internal class HtmlFileSniffer : INativeFileSniffer
     {
@@ -51,7 +52,14 @@ namespace Garletor.FileTypeSupport.Filters.Html.Sniffer
             var lang = HtmlLang.Match(head);
             if (lang.Success)
             {
-                sniffInfo.DetectedSourceLanguage = new Pair<Language, DetectionLevel>(new Language(lang.Groups[1].Value), DetectionLevel.Explicit);
+                // As the XML sniffer takes a language its root element declares: certain, a language without a region as
+                // its specific culture.
+                var language = new Language(lang.Groups[1].Value);
+                if (language.IsValid && language.CultureInfo.IsNeutralCulture)
+                {
+                    language = new Language(new CultureInfo(language.CultureInfo.KeyboardLayoutId));
+                }
+                sniffInfo.DetectedSourceLanguage = new Pair<Language, DetectionLevel>(language, DetectionLevel.Certain);
             }
 
             sniffInfo.IsSupported = HtmlMarkup.IsMatch(head);

@@ -275,6 +275,10 @@ namespace Garletor.FileTypeSupport.Filters.Html.Writer
                     case ILockedContent lockedContent:
                         WriteContent(lockedContent.Content);
                         break;
+                    case ISegment segment when segment.Count == 0:
+                        // A segment left untranslated is written with its source.
+                        WriteContent(segment.ParentParagraphUnit.GetSourceSegment(segment.Properties.Id));
+                        break;
                     case IAbstractMarkupDataContainer inner:
                         WriteContent(inner);
                         break;
