@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Web;
 using Garletor.Core.Bcm.BcmConverters;
 using Garletor.Core.Bcm.BcmConverters.Common;
@@ -44,13 +45,13 @@ namespace Garletor.Cloud.Tests
             return new JObject { ["translation"] = HttpUtility.HtmlEncode(JsonConvert.SerializeObject(document, BcmSerializerSetup.RequiredOptOutNewtonsoftSettings)) }.ToString();
         }
 
-        private static ITranslationProvider Provider(FakeServer server, string query, string key = "key-1")
+        private static ITranslationProvider Provider(string serverUrl, string query, string key = "key-1")
         {
             PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
             ApiContext.Current.ApiKey = null;
             ApiContext.Current.SessionID = null;
             ApiContext.Current.LanguageCache.SubscriptionLanguages = null;
-            var uri = new Uri("languagecloud." + server.Url + "?" + query);
+            var uri = new Uri("languagecloud." + serverUrl + "?" + query);
             return TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, new CredentialStore(uri, key));
         }
 
@@ -64,7 +65,7 @@ namespace Garletor.Cloud.Tests
             using (var server = new FakeServer(Translation("Load the printer", "Drucker laden")))
             {
                 ApiContext.Current.Email = null;
-                var provider = Provider(server, "StudioCodeLPMapping=" + HttpUtility.UrlEncode("en-US/de-DE:enu-deu") + "&LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"));
+                var provider = Provider(server.Url, "StudioCodeLPMapping=" + HttpUtility.UrlEncode("en-US/de-DE:enu-deu") + "&LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"));
 
                 var results = Translate(provider);
 
@@ -85,7 +86,7 @@ namespace Garletor.Cloud.Tests
             var translation = Translation("Load the printer", "Drucker laden");
             using (var server = new FakeServer(r => new FakeServer.Answer { Body = r.Path.StartsWith("/gw-account-web/languages") ? expertise : translation }))
             {
-                var provider = Provider(server, "LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"));
+                var provider = Provider(server.Url, "LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"));
 
                 Assert.Equal("Drucker laden", Translate(provider)[0][0].MemoryTranslationUnit.TargetSegment.ToPlain());
                 Assert.Equal("GET /gw-account-web/languages?Quality=Q1", server.Requests[0].ToString());
@@ -107,11 +108,53 @@ namespace Garletor.Cloud.Tests
                     : new FakeServer.Answer { Body = translation };
                 ApiContext.Current.Email = "me@example.com";
                 ApiContext.Current.Password = "pw";
-                var provider = Provider(server, "StudioCodeLPMapping=" + HttpUtility.UrlEncode("en-US/de-DE:enu-deu") + "&LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"), key: "");
+                var provider = Provider(server.Url, "StudioCodeLPMapping=" + HttpUtility.UrlEncode("en-US/de-DE:enu-deu") + "&LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"), key: "");
 
                 Assert.Equal("Drucker laden", Translate(provider)[0][0].MemoryTranslationUnit.TargetSegment.ToPlain());
                 Assert.Equal("LC SID=sid-2", server.Last.Headers["Authorization"]);
                 Assert.Equal(2, translations);
+            }
+        }
+
+        /// <summary>
+        /// The provider reads its settings from the program's configuration (bin/TelvoDex.exe.config): in a domain whose
+        /// configuration that is (a copy, as the provider writes its instance id into it), a segment is translated.
+        /// </summary>
+        [Fact]
+        public void The_provider_translates_with_the_programs_configuration()
+        {
+            using (var server = new FakeServer(Translation("Load the printer", "Drucker laden")))
+            {
+                var configuration = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
+                File.Copy(Path.Combine(Programs.Bin, "TelvoDex.exe.config"), configuration);
+                var program = AppDomain.CreateDomain("TelvoDex", null,
+                    new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configuration });
+                try
+                {
+                    program.SetData("server", server.Url);
+                    program.DoCallBack(TranslateInThisDomain);
+
+                    Assert.Equal("Drucker laden", program.GetData("translation"));
+                }
+                finally
+                {
+                    AppDomain.Unload(program);
+                    File.Delete(configuration);
+                }
+            }
+        }
+
+        private static void TranslateInThisDomain()
+        {
+            try
+            {
+                var provider = Provider((string)AppDomain.CurrentDomain.GetData("server"),
+                    "StudioCodeLPMapping=" + HttpUtility.UrlEncode("en-US/de-DE:enu-deu") + "&LPDomainMapping=" + HttpUtility.UrlEncode("enu-deu:gen"));
+                AppDomain.CurrentDomain.SetData("translation", Translate(provider)[0][0].MemoryTranslationUnit.TargetSegment.ToPlain());
+            }
+            catch (Exception e)
+            {
+                AppDomain.CurrentDomain.SetData("translation", e.ToString());
             }
         }
 
