@@ -95,6 +95,12 @@ namespace Garletor.Verification.TermVerifier {
             }
         }
         
+        internal static string TermVerifier_Description {
+            get {
+                return ResourceManager.GetString("TermVerifier_Description", resourceCulture);
+            }
+        }
+        
         internal static string TermVerifier_Name {
             get {
                 return ResourceManager.GetString("TermVerifier_Name", resourceCulture);

@@ -1,15 +1,76 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Garletor.Core.Globalization;
+using Garletor.MultiTerm.Core.Settings;
 using Garletor.ProjectAutomation.Core;
 using Garletor.ProjectAutomation.FileBased;
+using Garletor.Terminology.TerminologyProvider.Core;
 using Garletor.Verification.QAChecker.Settings;
+using Garletor.Verification.TermVerifier;
 using Xunit;
+using Entry = Garletor.Terminology.TerminologyProvider.Core.Entry;
 
 namespace Garletor.ProjectApi.Tests
 {
     /// <summary>
-    /// The verification task run on a project's files through the automation API, with the QA checker among the
-    /// verifiers the plug-ins declare.
+    /// A termbase a plug-in declares (the test assembly is one), at "glossary://printers/": its entry 7 is "printer"
+    /// (English) with "Drucker" and "Druckgerät" (German, its status forbidden); its search finds the terms the text holds.
+    /// </summary>
+    [TerminologyProviderFactory(Id = "GlossaryTerminologyProviderFactory", Name = "GlossaryTerminologyProviderFactory", Description = "GlossaryTerminologyProviderFactory")]
+    public class GlossaryTerminologyProviderFactory : ITerminologyProviderFactory
+    {
+        public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
+
+        public ITerminologyProvider CreateTerminologyProvider(Uri terminologyProviderUri) => new Glossary(terminologyProviderUri);
+
+        sealed class Glossary : ITerminologyProvider
+        {
+            public Glossary(Uri uri) => Uri = uri;
+
+            public string Name => "Glossary";
+            public string Description => "";
+            public string Id => Uri.AbsoluteUri;
+            public Uri Uri { get; }
+            public bool IsReadOnly => true;
+            public bool SearchEnabled => true;
+            public Definition Definition => new Definition(null, null);
+            public FilterDefinition ActiveFilter { get; set; }
+            public bool IsInitialized { get; private set; }
+            public bool Initialize() => IsInitialized = true;
+            public bool Uninitialize() => !(IsInitialized = false);
+            public bool IsProviderUpToDate() => true;
+            public IList<FilterDefinition> GetFilters() => new List<FilterDefinition>();
+            public void SetDefault(bool value) { }
+            public void Dispose() { }
+            public IList<ILanguage> GetLanguages() => GetEntry(7).Languages.Cast<ILanguage>().ToList();
+
+            public Entry GetEntry(int id) => new Entry
+            {
+                Id = id,
+                Languages =
+                {
+                    new EntryLanguage { Name = "English", Locale = new CultureCode("en-US"), Terms = { new EntryTerm { Value = "printer" } } },
+                    new EntryLanguage
+                    {
+                        Name = "German",
+                        Locale = new CultureCode("de-DE"),
+                        Terms = { new EntryTerm { Value = "Drucker" }, new EntryTerm { Value = "Druckgerät", Fields = { new EntryField { Name = "Status", Value = "forbidden" } } } }
+                    }
+                }
+            };
+
+            public IList<SearchResult> Search(string text, ILanguage source, ILanguage destination, int maxResultsCount, SearchMode mode, bool targetRequired) =>
+                GetEntry(7).Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
+                    .Where(term => text.IndexOf(term.Value, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(term => new SearchResult { Id = 7, Text = term.Value, Score = 100, Language = source }).ToList();
+        }
+    }
+
+    /// <summary>
+    /// The verification task run on a project's files through the automation API, with the QA checker and the term verifier
+    /// among the verifiers the plug-ins declare.
     /// </summary>
     public class VerificationTests
     {
@@ -48,6 +109,41 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Single(repeated);
                 Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Warning, repeated[0].Level);
                 Assert.Single(task.Reports);
+            }
+        }
+
+        /// <summary>
+        /// The term verifier looks the target's terms up in the project's termbase and reports the one whose status is
+        /// forbidden.
+        /// </summary>
+        [Fact]
+        public void TheTermVerifierReportsAForbiddenTermOfTheProjectsTermbase()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = new FileBasedProject(new ProjectInfo
+                {
+                    Name = "Terms",
+                    LocalProjectFolder = Path.Combine(api.Folder, "Terms"),
+                    SourceLanguage = ProjectApi.English,
+                    TargetLanguages = new[] { ProjectApi.German }
+                });
+                var termbases = new TermbaseConfiguration();
+                termbases.Termbases.Add(new ServerTermbase("Glossary", new TermbaseSettings { Path = @"glossary://printers/\%\Glossary", IsCustom = true }.ToXml()));
+                project.UpdateTermbaseConfiguration(termbases);
+                var settings = project.GetSettings();
+                var termVerifier = new SettingsTerminologyVerifier { CheckForbidden = true, SeverityForbidden = 1 };
+                termVerifier.ForbiddenDefValues.Add(new ForbiddenDefinition("forbidden", "Status"));
+                termVerifier.SaveToSettingsBundle(settings, null);
+                project.UpdateSettings(settings);
+                var source = project.AddFiles(new[] { api.WriteFile("a.po", "msgid \"\"\nmsgstr \"\"\n\"Content-Type: text/plain; charset=utf-8\\n\"\n\n" +
+                    "msgid \"Load the printer.\"\nmsgstr \"Laden Sie das Druckgerät.\"\n") });
+                project.RunAutomaticTask(source.Select(f => f.Id), "Garletor.ProjectApi.AutomaticTasks.Split", null, null);
+
+                var task = project.RunAutomaticTask(project.GetTargetLanguageFiles(ProjectApi.German).Select(f => f.Id), "Garletor.ProjectApi.AutomaticTasks.Verification", null, null);
+
+                var forbidden = Assert.Single(task.Messages, m => m.Message.Contains("Druckgerät"));
+                Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Warning, forbidden.Level);
             }
         }
     }

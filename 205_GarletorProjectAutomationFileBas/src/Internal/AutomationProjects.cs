@@ -10,6 +10,8 @@ using Garletor.Platform.Interfaces.DI;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.ProjectApi.Implementation;
+using Garletor.Terminology.TerminologyProvider.Core;
+using Garletor.TranslationResourcesApi.TB;
 
 namespace Garletor.ProjectAutomation.FileBased.Internal
 {
@@ -62,6 +64,9 @@ namespace Garletor.ProjectAutomation.FileBased.Internal
             // The server connections and the credential store the tasks that open a project's memories ask for.
             new ServerConnectionPluginModule().MinimumAPIFunctionality(container);
             container.Register<ITranslationProviderCredentialStore, AutomationCredentialStore>(Lifestyle.Singleton);
+            // The terminology providers the tasks that look up a project's termbases (the term verifier) open.
+            new TerminologyProvidersModule().MinimumAPIFunctionality(container);
+            new TerminologyProviderCoreModule().MinimumAPIFunctionality(container);
             // The application's licence the licensed tasks ask for: the telemetry it reports to, in its API mode
             // and inactive (the automation sends no telemetry), and no subscription.
             new TelemetryModule(true).MinimumAPIFunctionality(container);

@@ -10,6 +10,7 @@ using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.ProjectApi.AutomaticTasks.Tasks.Verification;
+using Garletor.ProjectApi.Settings;
 using Garletor.ProjectApi.TaskImplementation;
 using Garletor.Verification.Api;
 
@@ -18,7 +19,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification
     /// <summary>
     /// Verifies the bilingual files of a project: each file goes through the verifiers of its native file type (the
     /// definition recorded in the bilingual file) and the global verifiers whose settings group of the file's settings
-    /// has them enabled (the QA checker, the tag verifier, ...), each initialised with those settings. What they report
+    /// has them enabled (the QA checker, the tag and term verifiers, ...), each initialised with those settings (and given the
+    /// project, where it works on the project's own resources, as the term verifier on its termbases). What they report
     /// becomes the messages of the task's files (through the task runner) and, grouped by language, the verification
     /// report: its files, each message with its level, verifier, segment and text, and the counts of errors, warnings
     /// and notes. The files themselves are left as they are.
@@ -122,6 +124,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification
         private void AddVerifier(IMultiFileConverter multiFileConverter, IBilingualVerifier verifier, ISettingsBundle settingsBundle, string configurationId, string name)
         {
             (verifier as ISettingsAware)?.InitializeSettings(settingsBundle, configurationId);
+            if (verifier is IProjectAware projectAware)
+            {
+                projectAware.Project = CurrentProject;
+            }
             multiFileConverter.AddBilingualProcessor(verifier);
             _activeVerifiers.Add(name);
         }
