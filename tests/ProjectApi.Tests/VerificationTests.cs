@@ -194,5 +194,6 @@ namespace Garletor.ProjectApi.Tests
                 var found = Assert.Single(task.Messages, m => m.Message.Contains("Multiple spaces"));
                 Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Warning, found.Level);
             }
+        }
     }
 }
