@@ -20,6 +20,9 @@ namespace Garletor.ProjectApi
 
 		ITaskFile[] Files { get; }
 
+		/// <summary>What the task reported as a whole, apart from its files' results.</summary>
+		IExecutionResult Result { get; }
+
 		IEnumerable<KeyValuePair<IProjectFile, FilePurpose>> OutputFiles { get; }
 
 		ITaskLanguageDirection[] LanguageDirections { get; }

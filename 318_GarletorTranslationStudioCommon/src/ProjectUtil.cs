@@ -1,3 +1,4 @@
+using System;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common
@@ -25,6 +26,22 @@ namespace Garletor.TranslationStudio.Common
 				default:
 					return StringResources.Unknown;
 			}
+		}
+
+		/// <summary>
+		/// Whether the project is past its due date and not yet completed or archived; a project with no due date
+		/// (<see cref="DateTime.MaxValue"/>) never is.
+		/// </summary>
+		public static bool IsProjectOverdue(IProject project)
+		{
+			return project.DueDate != DateTime.MaxValue && project.DueDate < DateTime.Now
+				&& project.Status != ProjectStatus.Completed && project.Status != ProjectStatus.Archived;
+		}
+
+		/// <summary>A due date as the lists show it; a date that is not set (<see cref="DateTime.MaxValue"/>) says so.</summary>
+		public static string FormatDueDate(DateTime dueDate)
+		{
+			return dueDate == DateTime.MaxValue ? StringResources.FileListControl_DueDate_NotSet : DateTimeUtil.DateTimeToString(dueDate);
 		}
 	}
 }

@@ -33,5 +33,11 @@ namespace Garletor.TranslationStudio.Common {
                 resourceCulture = value;
             }
         }
+
+        public static string AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip {
+            get {
+                return ResourceManager.GetString("AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip", resourceCulture);
+            }
+        }
     }
 }

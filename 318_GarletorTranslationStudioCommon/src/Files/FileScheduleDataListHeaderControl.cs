@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using Garletor.Platform.UI.DataListControl;
 using Garletor.ProjectApi;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 using Garletor.Platform.UI;
 
 namespace Garletor.TranslationStudio.Common.Files

@@ -1,6 +1,6 @@
 using System.Drawing;
 using Garletor.Platform.UI.DataListControl;
-using Garletor.Platform.UI.DataListControl.DataList;
+using static Garletor.Platform.UI.DataListControl.DataList;
 
 namespace Garletor.TranslationStudio.Common.Projects
 {

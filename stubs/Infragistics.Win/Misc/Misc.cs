@@ -26,6 +26,9 @@ namespace Infragistics.Win.Misc
 		public bool AutoRepeat { get; set; }
 
 		public bool AcceptsFocus { get; set; } = true;
+
+		/// <summary>The space between the button's border and its image and text.</summary>
+		public new Size Padding { get; set; }
 	}
 
 	/// <summary>The control holding a panel's child controls.</summary>

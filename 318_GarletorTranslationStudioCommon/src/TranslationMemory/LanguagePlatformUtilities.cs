@@ -1,0 +1,33 @@
+using System.Linq;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+
+namespace Garletor.TranslationStudio.Common.TranslationMemory
+{
+	/// <summary>
+	/// Helpers over the language platform's objects for the program's translation memory screens.
+	/// </summary>
+	public static class LanguagePlatformUtilities
+	{
+		/// <summary>The language pairs of the memory's language directions, in their order.</summary>
+		public static LanguagePair[] GetLanguagePairs(ITranslationMemoryLanguageDirection[] languageDirections)
+		{
+			return languageDirections.Select(direction => new LanguagePair(direction.SourceLanguage, direction.TargetLanguage)).ToArray();
+		}
+
+		/// <summary>The language pairs of a memory's language directions given as pairs, as a list of their own.</summary>
+		public static LanguagePair[] GetLanguagePairs(LanguagePair[] languageDirections)
+		{
+			return languageDirections.Select(direction => new LanguagePair(direction)).ToArray();
+		}
+
+		/// <summary>
+		/// The path of an object on a server (a memory, a container, a template): its resource group's path, a slash
+		/// and its name.
+		/// </summary>
+		public static string GetServerObjectPath(string parentResourceGroupPath, string name)
+		{
+			return (parentResourceGroupPath ?? string.Empty).TrimEnd('/') + "/" + name;
+		}
+	}
+}
