@@ -39,5 +39,11 @@ namespace Garletor.TranslationStudio.Common {
                 return ResourceManager.GetString("AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip", resourceCulture);
             }
         }
+
+        public static string AnalyzeFileBasedTmsJobRequest_Name {
+            get {
+                return ResourceManager.GetString("AnalyzeFileBasedTmsJobRequest_Name", resourceCulture);
+            }
+        }
     }
 }

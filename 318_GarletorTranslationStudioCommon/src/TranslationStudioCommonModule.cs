@@ -55,10 +55,8 @@ using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TerminologyProvider;
 using Garletor.TranslationStudio.Common.TQE;
 using Garletor.TranslationStudio.Common.TranslationMemory;
-#if TM_UPGRADE_API
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Tmx;
-#endif
 using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
 #if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
@@ -168,13 +166,13 @@ namespace Garletor.TranslationStudio.Common
 
 			// AppendCollection adds to a collection of converters instead of replacing a single
 			// registration, so further converters can be appended.
-#if TM_UPGRADE_API
 			container.AppendCollection<IFileBasedTranslationMemoryConverter, TmxTranslationMemoryConverter>();
 			container.Register<IDrarovexFileBasedTmPathCreator, DrarovexFileBasedTmPathCreator>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConverterFileFilter, FileBasedTmConverterFileFilter>(Lifestyle.Singleton);
+#if TM_AUTOMATION_JOBS
 			container.Register<IFileBasedTmConvertOperation, FileBasedTmConvertOperation>(Lifestyle.Singleton);
-			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
 #endif
+			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
 
 			#region wizard pages
 			// Each wizard registers its page view models by shared-data type, plus a job request
@@ -247,9 +245,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<ISamplesManager, SamplesManager>();
 #endif
 
-#if TM_UPGRADE_API
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
-#endif
 
 #if FILE_VERSIONS
 			container.Register<IFileVersionsHandlerBuilder, FileVersionsHandlerBuilder>(Lifestyle.Singleton);

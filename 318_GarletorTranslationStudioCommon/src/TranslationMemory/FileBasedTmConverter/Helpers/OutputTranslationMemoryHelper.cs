@@ -2,7 +2,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConvert
 { 
   public static class OutputTranslationMemoryHelper
   {
-    public static System.String GetOutputTranslationMemoryShortDisplayName(this Garletor.LanguagePlatform.TranslationMemoryApi.Upgrade.IOutputTranslationMemory outputTranslationMemory)
+    public static System.String GetOutputTranslationMemoryShortDisplayName(this Garletor.TranslationStudio.Common.TranslationMemory.Upgrade.IOutputTranslationMemory outputTranslationMemory)
     {
       // Output memories are always named after their setup name with the file-based memory
       // extension, e.g. "Main" gives "Main.sdltm".

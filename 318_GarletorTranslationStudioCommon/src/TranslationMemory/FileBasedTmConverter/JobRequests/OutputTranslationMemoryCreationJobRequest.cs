@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Helpers;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Jobs;
 using Garletor.TranslationStudio.Common.TranslationMemory.Upgrade;
 

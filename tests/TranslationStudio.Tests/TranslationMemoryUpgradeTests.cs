@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
+using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.JobRequests;
+using Garletor.TranslationStudio.Common.TranslationMemory.Upgrade;
+using Xunit;
+using PlatformModule = Garletor.Desktop.Platform.PlatformModule;
+
+namespace Garletor.TranslationStudio.Tests
+{
+	/// <summary>
+	/// A legacy memory (a TMX file) upgraded to a file-based memory by the converter the common layer's module
+	/// registers and its jobs.
+	/// </summary>
+	public class TranslationMemoryUpgradeTests
+	{
+		private static IJob WaitFor(IJob job)
+		{
+			for (int i = 0; i < 1200 && !job.IsFinished; i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.True(job.IsFinished);
+			return job;
+		}
+
+		[Fact]
+		public void ATmxMemoryIsUpgradedToAFileBasedMemoryForEachProjectLanguageDirectionItHolds()
+		{
+			var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			var tmx = Path.Combine(folder, "legal.tmx");
+			File.WriteAllText(tmx, "<?xml version=\"1.0\"?><tmx version=\"1.4\"><header srclang=\"en-US\" creationtool=\"x\" datatype=\"xml\" "
+				+ "segtype=\"sentence\" adminlang=\"en\" o-tmf=\"x\"/><body>"
+				+ "<tu><tuv xml:lang=\"en-US\"><seg>Sign the contract.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Unterschreiben Sie den Vertrag.</seg></tuv></tu>"
+				+ "<tu><tuv xml:lang=\"en-US\"><seg>Keep a copy.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Behalten Sie eine Kopie.</seg></tuv></tu>"
+				+ "<tu><tuv xml:lang=\"en-US\"><seg>Keep a copy.</seg></tuv><tuv xml:lang=\"fr-FR\"><seg>Gardez une copie.</seg></tuv></tu>"
+				+ "</body></tmx>");
+
+			var container = new SimpleInjectorContainerWrapper();
+			new PlatformModule().Initialize(container);
+			new TranslationStudioCommonModule().Initialize(container);
+			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			var converter = container.GetAllInstancesFor<IFileBasedTranslationMemoryConverter>().Single(c => c.IsSupported(tmx));
+
+			var conversions = new FileBasedTmConversions { new FileBasedTmConversion { OriginalFilePath = tmx, Converter = converter } };
+			var outputs = new List<IOutputTranslationMemory>();
+			var enDe = new LanguagePair("en-US", "de-DE");
+			WaitFor(GlobalServices.JobService.ScheduleCompoundJob("analyze",
+				new IJobRequest[] { new AnalyzeFileBasedTmsJobRequest(conversions, new[] { enDe, new LanguagePair("en-US", "it-IT") }, outputs) }));
+			var output = outputs.Single();
+			Assert.Equal(2, output.ExpectedTUCount);
+
+			var job = WaitFor(GlobalServices.JobService.ScheduleCompoundJob("convert", new IJobRequest[]
+			{
+				new OutputTranslationMemoryCreationJobRequest(output),
+				new InputLanguagePairImportJobRequest(output, output.InputLanguageDirection)
+			}));
+			Assert.Null(job.Exception);
+
+			// The TMX holds two directions from its source language, so the memory is named after its languages too.
+			var path = Path.Combine(folder, "legal_en-US_de-DE.sdltm");
+			Assert.Equal(new[] { path }, conversions.GetConvertedFilePaths(tmx));
+			Assert.Equal(2, output.InputLanguageDirection.ImportStatistics.TotalImported);
+			var memory = new FileBasedTranslationMemory(path);
+			Assert.Equal(enDe, memory.LanguageDirection);
+			var query = new Segment(enDe.SourceCulture);
+			query.Add("Keep a copy.");
+			Assert.Equal("Behalten Sie eine Kopie.", memory.GetLanguageDirection(enDe).SearchSegment(new SearchSettings(), query)
+				.Results.Single().MemoryTranslationUnit.TargetSegment.ToPlain());
+		}
+	}
+}
