@@ -7,6 +7,7 @@ using Garletor.LanguagePlatform.Lingua;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryImpl.Storage;
+using FGASupport = Garletor.LanguagePlatform.TranslationMemoryImpl.Storage.FGASupport;
 using Segment = Garletor.LanguagePlatform.Core.Segment;
 using TranslationUnit = Garletor.LanguagePlatform.TranslationMemory.TranslationUnit;
 

@@ -97,18 +97,19 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				: new TranslationMemoryImpl.LanguageResource[0];
 		}
 
-		public LanguagePair LanguageDirection => Setup.LanguageDirection;
+		/// <summary>The memory's one language direction.</summary>
+		public ITranslationMemoryLanguageDirection LanguageDirection => _languageDirection;
 
 		public ReadOnlyCollection<ITranslationMemoryLanguageDirection> LanguageDirections =>
 			new ReadOnlyCollection<ITranslationMemoryLanguageDirection>(new ITranslationMemoryLanguageDirection[] { _languageDirection });
 
 		public ReadOnlyCollection<LanguagePair> SupportedLanguageDirections =>
-			new ReadOnlyCollection<LanguagePair>(new[] { LanguageDirection });
+			new ReadOnlyCollection<LanguagePair>(new[] { Setup.LanguageDirection });
 
 		public bool SupportsLanguageDirection(LanguagePair languageDirection)
 		{
 			return languageDirection != null
-				&& TranslationMemory.TranslationMemory.VerifyLanguageDirectionCompatibility(LanguageDirection, languageDirection);
+				&& TranslationMemory.TranslationMemory.VerifyLanguageDirectionCompatibility(Setup.LanguageDirection, languageDirection);
 		}
 
 		/// <summary>The memory's language direction if it serves <paramref name="languageDirection"/>, else null.</summary>

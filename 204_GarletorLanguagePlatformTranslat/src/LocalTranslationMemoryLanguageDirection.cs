@@ -24,9 +24,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		ITranslationProvider ITranslationProviderLanguageDirection.TranslationProvider => _translationMemory;
 
-		public CultureCode SourceLanguage => _translationMemory.LanguageDirection.SourceCulture;
+		public CultureCode SourceLanguage => _translationMemory.SupportedLanguageDirections[0].SourceCulture;
 
-		public CultureCode TargetLanguage => _translationMemory.LanguageDirection.TargetCulture;
+		public CultureCode TargetLanguage => _translationMemory.SupportedLanguageDirections[0].TargetCulture;
 
 		public bool CanReverseLanguageDirection => Memory.CanReverseLanguageDirection;
 

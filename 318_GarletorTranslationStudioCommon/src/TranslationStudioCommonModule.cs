@@ -30,10 +30,8 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Common.AutoSuggest;
 using Garletor.TranslationStudio.Common.AutoSuggest.WizardPages;
-#endif
 using Garletor.TranslationStudio.Common.BatchProcessing;
 #if BATCH_WIZARD
 using Garletor.TranslationStudio.Common.BatchProcessing.New;
@@ -66,9 +64,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutom
 #endif
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
-#if CUSTOMER_FEEDBACK_DIALOG
 using Garletor.TranslationStudio.Common.CustomerExperienceFeedback;
-#endif
 using Garletor.Core.FineGrainedAlignment;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
 using Garletor.TranslationStudio.Common.Interfaces;
@@ -126,20 +122,16 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IUserStorage, UserRegistryStorage>();
 #endif
 			container.Register<ISaveFileDialogFactory, WinFormsSaveFileDialogFactory>(Lifestyle.Singleton);
-#if FILTER_EXPRESSION_DIALOG
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
-#endif
 			// This makes DrarovexStartupActiveView decide which view opens at startup.
 			container.Register<IStudioStartupActiveView, DrarovexStartupActiveView>(Lifestyle.Singleton);
 #if PROJECT_FILE_DETAILS
 			container.Register<IFileDataGridItemBitmapProvider, FileDataGridItemBitmapProvider>(Lifestyle.Singleton);
 #endif
 
-#if AUTOSUGGEST
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();
 			container.Register<ITranslationMemoryFacadeFactory, TranslationMemoryFacadeFactory>();
-#endif
 #if TM_SERVER_BROWSER
 			container.Register<IBrowserFactory, BrowserFactory>();
 #endif
@@ -180,10 +172,8 @@ namespace Garletor.TranslationStudio.Common
 #if SETUP_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<SetupWizardSharedData>>(this);
 #endif
-#if AUTOSUGGEST
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
-#endif
 
 #if TM_AUTOMATION_JOBS
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmAutomationSharedWizardData>>(this);
@@ -231,12 +221,8 @@ namespace Garletor.TranslationStudio.Common
 			container.AppendCollection<IAction, HelpWebResourcesDrarovexEventsAction>();
 			container.AppendCollection<IAction, HelpWebResourcesStudioBlogAction>();
 			container.AppendCollection<IAction, ShowLicenseDialogAction>();
-#if CUSTOMER_FEEDBACK_DIALOG
 			container.AppendCollection<IAction, CustomerExperienceFeedbackOptionsAction>();
-#endif
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, GenerateAutoSuggestDictionaryAction>();
-#endif
 			// Action metadata is picked up by assembly scan, in the same way as the command-line
 			// processors above.
 			container.RegisterAll<IActionMetaData>(executingAssembly);

@@ -59,11 +59,11 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 				return languageDirection;
 			}
 
-			LanguagePair tmLanguageDirection = InnerTm.LanguageDirection;
+			LanguagePair tmLanguageDirection = InnerTm.SupportedLanguageDirections[0];
 			if (ReverseTM.IsReverse(requested, tmLanguageDirection))
 			{
 				FileBasedTranslationMemory reverseTm = ReverseTM.GetReverseTM(InnerTm) ?? PrepareReverseTM();
-				languageDirection = CreateLanguageDirection(AnyTm, reverseTm.GetLanguageDirection(reverseTm.LanguageDirection), requested);
+				languageDirection = CreateLanguageDirection(AnyTm, reverseTm.LanguageDirection, requested);
 			}
 			else if (tmLanguageDirection.SourceCulture.AreCompatible(requested.SourceCulture)
 				&& tmLanguageDirection.TargetCulture.AreCompatible(requested.TargetCulture))

@@ -110,7 +110,7 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 		// Languages are swapped here; indexes, recognizers, tokenizer and word-count flags are
 		// copied unchanged.
 		_reversedTranslationMemory = new FileBasedTranslationMemory(reverseFilePath, string.Format(StringResources.ReverseOf, _translationMemory.Description),
-			_translationMemory.LanguageDirection.TargetCulture, _translationMemory.LanguageDirection.SourceCulture,
+			_translationMemory.LanguageDirection.TargetLanguage, _translationMemory.LanguageDirection.SourceLanguage,
 			_translationMemory.FuzzyIndexes, _translationMemory.Recognizers)
 		{
 			TokenizerFlags = _translationMemory.TokenizerFlags,

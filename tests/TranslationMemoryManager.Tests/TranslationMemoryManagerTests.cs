@@ -86,7 +86,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Same(created, ManagerPlatform.Service.TranslationMemories[created.Uri]);
 			var memory = new FileBasedTranslationMemory(Path.Combine(folder, "printers.sdltm"));
 			Assert.Equal("printer manuals", memory.Description);
-			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
+			Assert.Equal(new LanguagePair(En, De), memory.SupportedLanguageDirections[0]);
 			Assert.True((memory.FuzzyIndexes & FuzzyIndexes.SourceCharacterBased) != 0);
 			Assert.Equal(new[] { "Client" }, memory.FieldDefinitions.Select(f => f.Name));
 		}

@@ -73,7 +73,7 @@ namespace Garletor.TranslationStudio.Tests
 			Assert.Equal(new[] { path }, conversions.GetConvertedFilePaths(tmx));
 			Assert.Equal(2, output.InputLanguageDirection.ImportStatistics.TotalImported);
 			var memory = new FileBasedTranslationMemory(path);
-			Assert.Equal(enDe, memory.LanguageDirection);
+			Assert.Equal(enDe, memory.SupportedLanguageDirections[0]);
 			var query = new Segment(enDe.SourceCulture);
 			query.Add("Keep a copy.");
 			Assert.Equal("Behalten Sie eine Kopie.", memory.GetLanguageDirection(enDe).SearchSegment(new SearchSettings(), query)

@@ -31,7 +31,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest
                 var cultureCode = TranslationMemory.LanguageDirection.SourceLanguage;
                 // Each read resolves the culture code again through the language registry,
                 // blocking on the async call.
-                return Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode<LanguageBase>(() => LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync((string)cultureCode)));
+                return Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode<LanguageBase>(() => Garletor.Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync((string)cultureCode)));
             }
         }
 
@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest
             get
             {
                 var cultureCode = TranslationMemory.LanguageDirection.TargetLanguage;
-                return Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode<LanguageBase>(() => LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync((string)cultureCode)));
+                return Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode<LanguageBase>(() => Garletor.Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync((string)cultureCode)));
             }
         }
 

@@ -273,7 +273,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 			var firstTm = translationMemories.FirstOrDefault();
 			if (firstTm != null)
 			{
-				result = new Language(firstTm.LanguageDirection.SourceCulture.Name);
+				result = new Language(firstTm.LanguageDirection.SourceLanguage.Name);
 			}
 			else if (billingualLanguagePair != null)
 			{
@@ -287,7 +287,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 			var languages = new List<Language>();
 			foreach (var tm in translationMemories)
 			{
-				var isoAbbrev = tm.LanguageDirection.TargetCulture.Name;
+				var isoAbbrev = tm.LanguageDirection.TargetLanguage.Name;
 				// Target languages are kept unique, so two memories with the same target add one
 				// language.
 				if (!languages.Any(x => x.IsoAbbreviation.Equals(isoAbbrev)))

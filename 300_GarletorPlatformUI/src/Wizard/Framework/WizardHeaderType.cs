@@ -7,6 +7,8 @@ namespace Garletor.Platform.UI.Wizard.Framework
 	{
 		None,
 		Progress,
-		Details
+		Details,
+		/// <summary>The page's title and description beside it on the first page, above it on the others.</summary>
+		LeftOnFirstPageRightOnRest
 	}
 }

@@ -39,7 +39,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest.WizardPages
                 var tm = sdltmFacade.TranslationMemory;
 
                 var exportJobRequest = new ExportSdltmToTmxJobRequest(tm.LanguageDirection, translationMemoryFilePath,
-                    model.Filter, TmSizeCheckFailed, TranslationUnitFormat.None);
+                    model.Filter, TmSizeCheckFailed, TranslationUnitFormat.Unknown);
                 jobRequests.Add(exportJobRequest);
             }
             else
