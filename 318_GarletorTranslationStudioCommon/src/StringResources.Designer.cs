@@ -898,6 +898,14 @@ namespace Garletor.TranslationStudio.Common
             }
         }
 
+        public static string CaptionSynchronizeChanges
+        {
+            get
+            {
+                return ResourceManager.GetString("CaptionSynchronizeChanges", resourceCulture);
+            }
+        }
+
         public static string DownloadFileVersionFromServerQuestion
         {
             get

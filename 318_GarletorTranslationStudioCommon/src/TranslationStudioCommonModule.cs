@@ -101,7 +101,7 @@ namespace Garletor.TranslationStudio.Common
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
 			// created here rather than resolved from the container.
 			container.Register<IManualTasksSelector>(() => new ManualTasksSelector(new FileWrapper()), Lifestyle.Singleton);
-#if FILE_VERSIONS
+#if OPEN_FILE_EXECUTER
 			container.Register<IOpenFileExecuterFactory, OpenFileExecuterFactory>(Lifestyle.Singleton);
 #endif
 			container.Register<IFileOpener, FileOpener>(Lifestyle.Singleton);
@@ -233,9 +233,7 @@ namespace Garletor.TranslationStudio.Common
 
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
 
-#if FILE_VERSIONS
 			container.Register<IFileVersionsHandlerBuilder, FileVersionsHandlerBuilder>(Lifestyle.Singleton);
-#endif
 		}
 
 		public void MinimumAPIFunctionality(IContainer container)
