@@ -69,6 +69,39 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return ReadStorage.GetTuCountAsync(tmId.Id);
 		}
 
+		/// <summary>
+		/// Whether units of the memory were indexed with other tokenization settings than it has now; null when its
+		/// storage can't tell.
+		/// </summary>
+		public async Task<bool?> GetReindexRequiredAsync(PersistentObjectToken tmId)
+		{
+			AnnotatedTranslationMemory atm = await _context.GetAnnotatedTranslationMemory(tmId);
+			return await ReadStorage.GetReindexRequiredAsync(tmId.Id, atm.TokenizationSignatureHash);
+		}
+
+		/// <summary>How many units of the memory were indexed with other tokenization settings than it has now.</summary>
+		public async Task<int> GetTuCountForReindexAsync(PersistentObjectToken tmId)
+		{
+			AnnotatedTranslationMemory atm = await _context.GetAnnotatedTranslationMemory(tmId);
+			return await ReadStorage.GetTuCountForReindexAsync(tmId.Id, atm.TokenizationSignatureHash);
+		}
+
+		/// <summary>Whether the memory aligns its units' fragments, and how.</summary>
+		public async Task<TranslationMemory.FGASupport> GetFGASupportAsync(PersistentObjectToken tmId)
+		{
+			switch ((await _context.GetAnnotatedTranslationMemory(tmId)).StorageTm.FGASupport)
+			{
+				case Storage.FGASupport.Automatic:
+					return TranslationMemory.FGASupport.Automatic;
+				case Storage.FGASupport.Manual:
+					return TranslationMemory.FGASupport.NonAutomatic;
+				case Storage.FGASupport.Off:
+					return TranslationMemory.FGASupport.Off;
+				default:
+					return TranslationMemory.FGASupport.Legacy;
+			}
+		}
+
 		#endregion
 
 		#region Units

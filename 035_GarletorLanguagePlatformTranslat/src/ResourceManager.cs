@@ -92,6 +92,20 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				await Storage.AddPicklistValuesAsync(tmId, attributes);
 		}
 
+		/// <summary>Sets whether the memory aligns its units' fragments, and how; returns whether that changed it.</summary>
+		public async Task<bool> SetFGASupportAsync(PersistentObjectToken tmId, TranslationMemory.FGASupport support)
+		{
+			Storage.TranslationMemory tm = (await _context.GetAnnotatedTranslationMemory(tmId)).StorageTm;
+			FGASupport stored = support == TranslationMemory.FGASupport.Automatic ? FGASupport.Automatic
+				: support == TranslationMemory.FGASupport.NonAutomatic ? FGASupport.Manual
+				: support == TranslationMemory.FGASupport.Off ? FGASupport.Off
+				: FGASupport.Legacy;
+			if (tm.FGASupport == stored)
+				return false;
+			tm.FGASupport = stored;
+			return await Storage.UpdateTmAsync(tm);
+		}
+
 		public async Task<bool> ChangeTranslationMemoryAsync(TranslationMemorySetup setup)
 		{
 			AnnotatedTranslationMemory atm = await _context.GetAnnotatedTranslationMemory(setup.ResourceId);

@@ -130,6 +130,32 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return Read(container, nameof(GetTuCount), c => c.ReadOnlyResourceManager.GetTuCountAsync(tmId));
 		}
 
+		/// <summary>
+		/// Whether units of the memory were indexed with other tokenization settings than it has now; null when its
+		/// storage can't tell.
+		/// </summary>
+		public bool? GetReindexRequired(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetReindexRequired), c => c.ReadOnlyResourceManager.GetReindexRequiredAsync(tmId));
+		}
+
+		/// <summary>How many units of the memory were indexed with other tokenization settings than it has now.</summary>
+		public int GetTuCountForReindex(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetTuCountForReindex), c => c.ReadOnlyResourceManager.GetTuCountForReindexAsync(tmId));
+		}
+
+		/// <summary>Whether the memory aligns its units' fragments, and how.</summary>
+		public TranslationMemory.FGASupport GetFGASupport(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetFGASupport), c => c.ReadOnlyResourceManager.GetFGASupportAsync(tmId));
+		}
+
+		public bool SetFGASupport(Container container, PersistentObjectToken tmId, TranslationMemory.FGASupport support)
+		{
+			return Write(container, nameof(SetFGASupport), c => c.ResourceManager.SetFGASupportAsync(tmId, support));
+		}
+
 		public ImportResult AddTranslationUnit(Container container, PersistentObjectToken tmId, TranslationUnit tu, ImportSettings settings)
 		{
 			return AddTranslationUnits(container, tmId, new[] { tu }, settings)[0];

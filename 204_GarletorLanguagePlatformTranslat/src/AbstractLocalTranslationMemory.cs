@@ -227,7 +227,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			InternalTranslationMemory.RecomputeStatistics();
 		}
 
-		public void Save()
+		public virtual void Save()
 		{
 			InternalTranslationMemory.UpdateSetup();
 		}

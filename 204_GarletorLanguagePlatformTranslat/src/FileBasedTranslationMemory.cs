@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -142,6 +143,61 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// sets it when it asks the user for the password.
 		/// </summary>
 		public bool IsUnlockedWithSufficientPermissions { get; set; }
+
+		private TranslationMemoryService Service => (TranslationMemoryService)InternalTranslationMemory.Service;
+
+		public int GetTranslationUnitCount()
+		{
+			return LanguageDirection.GetTranslationUnitCount();
+		}
+
+		public bool? ReindexRequired => Service.GetReindexRequired(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public int TuCountForReindex => Service.GetTuCountForReindex(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		private FGASupport? _fgaSupport;
+
+		public FGASupport FGASupport
+		{
+			get => _fgaSupport ?? Service.GetFGASupport(InternalTranslationMemory.Container, Setup.ResourceId);
+			set => _fgaSupport = value;
+		}
+
+		/// <summary>Saves the memory's settings and the fine-grained alignment support set on it.</summary>
+		public override void Save()
+		{
+			base.Save();
+			if (_fgaSupport.HasValue)
+			{
+				Service.SetFGASupport(InternalTranslationMemory.Container, Setup.ResourceId, _fgaSupport.Value);
+				_fgaSupport = null;
+			}
+		}
+
+		public void Save(IProgress<TranslationMemoryProgress> progress, CancellationToken cancellationToken)
+		{
+			const int stages = 3;
+			Save();
+			progress?.Report(new TranslationMemoryProgress(1, stages, 1, 1));
+
+			int units = GetTranslationUnitCount();
+			if (ReindexRequired == true && units > 0)
+			{
+				var iterator = new RegularIterator(100);
+				while (!cancellationToken.IsCancellationRequested && LanguageDirection.ReindexTranslationUnits(ref iterator))
+				{
+					progress?.Report(new TranslationMemoryProgress(2, stages, Math.Min(iterator.ProcessedTranslationUnits, units), units));
+				}
+			}
+			cancellationToken.ThrowIfCancellationRequested();
+			progress?.Report(new TranslationMemoryProgress(2, stages, 1, 1));
+
+			if (ShouldRecomputeFuzzyIndexStatistics())
+			{
+				RecomputeFuzzyIndexStatistics();
+			}
+			progress?.Report(new TranslationMemoryProgress(3, stages, 1, 1));
+		}
 
 		public static bool IsFileBasedTranslationMemory(Uri uri)
 		{

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -9,6 +12,7 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.LanguagePlatform.TranslationMemoryImpl;
 using Xunit;
 using TM = Garletor.LanguagePlatform.TranslationMemory.TranslationMemory;
+using TranslationMemoryProgress = Garletor.LanguagePlatform.TranslationMemoryApi.TranslationMemoryProgress;
 
 namespace Garletor.Language.Tests
 {
@@ -80,6 +84,50 @@ namespace Garletor.Language.Tests
 
 			Assert.Equal(Permission.None, service.GetPermissions(new FileContainer(path, false) { Password = "guess" }, id));
 			Assert.Equal(Permission.Administrator, service.GetPermissions(new FileContainer(path, false) { Password = "secret" }, id));
+		}
+
+		[Fact]
+		public void UnitsIndexedUnderOtherTokenizationAreIndexedAgainByTheUpgradeAndTheAlignmentSupportIsSaved()
+		{
+			string path = TempPath(".sdltm");
+			var memory = new FileBasedTranslationMemory(path, "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			memory.LanguageDirection.AddTranslationUnit(Unit("Open the cover.", "Öffnen Sie die Abdeckung."), new ImportSettings());
+			memory.LanguageDirection.AddTranslationUnit(Unit("Close the cover.", "Schließen Sie die Abdeckung."), new ImportSettings());
+			Assert.False(memory.ReindexRequired);
+			// A unit indexed by an older version of the program carries no tokenization signature.
+			using (var connection = new SQLiteConnection("Data Source=" + path))
+			{
+				connection.Open();
+				new SQLiteCommand("UPDATE translation_units_1 SET tokenization_sig_hash = NULL WHERE id = 1", connection).ExecuteNonQuery();
+			}
+
+			IFileBasedTranslationMemory legacy = new FileBasedTranslationMemory(path);
+			Assert.True(legacy.ReindexRequired);
+			Assert.Equal(1, legacy.TuCountForReindex);
+			TranslationMemoryUpgradeUtil.UpgradeTranslationMemory(legacy);
+			legacy.FGASupport = FGASupport.Automatic;
+			var stages = new List<int>();
+			legacy.Save(new SynchronousProgress(p => stages.Add(p.CurrentStage)), CancellationToken.None);
+
+			var upgraded = new FileBasedTranslationMemory(path);
+			Assert.False(upgraded.ReindexRequired);
+			Assert.Equal(FGASupport.Automatic, upgraded.FGASupport);
+			Assert.Equal(3, stages.Last());
+		}
+
+		private sealed class SynchronousProgress : IProgress<TranslationMemoryProgress>
+		{
+			private readonly Action<TranslationMemoryProgress> _report;
+
+			public SynchronousProgress(Action<TranslationMemoryProgress> report)
+			{
+				_report = report;
+			}
+
+			public void Report(TranslationMemoryProgress value)
+			{
+				_report(value);
+			}
 		}
 	}
 }
