@@ -59,9 +59,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
 #if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
 #endif
-#if TM_AUTOMATION_JOBS
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Wizard;
-#endif
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
 using Garletor.TranslationStudio.Common.CustomerExperienceFeedback;
@@ -161,7 +159,7 @@ namespace Garletor.TranslationStudio.Common
 			container.AppendCollection<IFileBasedTranslationMemoryConverter, TmxTranslationMemoryConverter>();
 			container.Register<IDrarovexFileBasedTmPathCreator, DrarovexFileBasedTmPathCreator>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConverterFileFilter, FileBasedTmConverterFileFilter>(Lifestyle.Singleton);
-#if TM_AUTOMATION_JOBS
+#if TRANSLATION_MODEL
 			container.Register<IFileBasedTmConvertOperation, FileBasedTmConvertOperation>(Lifestyle.Singleton);
 #endif
 			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
@@ -175,10 +173,8 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
 
-#if TM_AUTOMATION_JOBS
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmAutomationSharedWizardData>>(this);
 			container.Register<IJobRequestFactory<TmAutomationSharedWizardData>, TmAutomationJobRequestFactory>();
-#endif
 
 #if BATCH_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);

@@ -34,7 +34,7 @@ namespace Garletor.TranslationStudio.Common.Helpers
         /// <summary>
         /// Each inner array holds one name and its value.
         /// </summary>
-        void WriteNameValuePairs(string[][] nameValuePairs);
+        void WriteNameValuePairs(params string[][] nameValuePairs);
 
         /// <summary>
         /// Pushes buffered text to the file; Dispose ends the writer.

@@ -9,6 +9,8 @@ namespace Garletor.Platform.UI.Wizard.Framework
 		Progress,
 		Details,
 		/// <summary>The page's title and description beside it on the first page, above it on the others.</summary>
-		LeftOnFirstPageRightOnRest
+		LeftOnFirstPageRightOnRest,
+		/// <summary>The page's title and description above every page.</summary>
+		Full
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Common.Helpers;
+using Garletor.TranslationStudio.Common.Settings;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Impl;
 
@@ -28,7 +29,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryA
             // The output name is fixed when the request is built, not when it runs. If a file
             // appears at that path in between, the copy overwrites it because the overwrite flag
             // is true.
-            OutputTranslationMemoryFullPath = Utils.GetUniqueName(_inputTranslatoinMemoryFullPath + ".bak");
+            OutputTranslationMemoryFullPath = FragmentAlignmentSettingsUtil.GetUniqueName(_inputTranslatoinMemoryFullPath + ".bak");
         }       
 
         public override void Execute(IJobExecutionContext context)
