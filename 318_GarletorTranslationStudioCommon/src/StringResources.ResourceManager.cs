@@ -33,5 +33,17 @@ namespace Garletor.TranslationStudio.Common {
                 resourceCulture = value;
             }
         }
+
+        public static string AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip {
+            get {
+                return ResourceManager.GetString("AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip", resourceCulture);
+            }
+        }
+
+        public static string AnalyzeFileBasedTmsJobRequest_Name {
+            get {
+                return ResourceManager.GetString("AnalyzeFileBasedTmsJobRequest_Name", resourceCulture);
+            }
+        }
     }
 }

@@ -30,10 +30,8 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Common.AutoSuggest;
 using Garletor.TranslationStudio.Common.AutoSuggest.WizardPages;
-#endif
 using Garletor.TranslationStudio.Common.BatchProcessing;
 #if BATCH_WIZARD
 using Garletor.TranslationStudio.Common.BatchProcessing.New;
@@ -55,22 +53,16 @@ using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TerminologyProvider;
 using Garletor.TranslationStudio.Common.TQE;
 using Garletor.TranslationStudio.Common.TranslationMemory;
-#if TM_UPGRADE_API
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Tmx;
-#endif
 using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
 #if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
 #endif
-#if TM_AUTOMATION_JOBS
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Wizard;
-#endif
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
-#if CUSTOMER_FEEDBACK_DIALOG
 using Garletor.TranslationStudio.Common.CustomerExperienceFeedback;
-#endif
 using Garletor.Core.FineGrainedAlignment;
 using Garletor.TranslationStudio.Common.Files.Interfaces;
 using Garletor.TranslationStudio.Common.Interfaces;
@@ -107,7 +99,7 @@ namespace Garletor.TranslationStudio.Common
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
 			// created here rather than resolved from the container.
 			container.Register<IManualTasksSelector>(() => new ManualTasksSelector(new FileWrapper()), Lifestyle.Singleton);
-#if FILE_VERSIONS
+#if OPEN_FILE_EXECUTER
 			container.Register<IOpenFileExecuterFactory, OpenFileExecuterFactory>(Lifestyle.Singleton);
 #endif
 			container.Register<IFileOpener, FileOpener>(Lifestyle.Singleton);
@@ -128,20 +120,16 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IUserStorage, UserRegistryStorage>();
 #endif
 			container.Register<ISaveFileDialogFactory, WinFormsSaveFileDialogFactory>(Lifestyle.Singleton);
-#if FILTER_EXPRESSION_DIALOG
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
-#endif
 			// This makes DrarovexStartupActiveView decide which view opens at startup.
 			container.Register<IStudioStartupActiveView, DrarovexStartupActiveView>(Lifestyle.Singleton);
 #if PROJECT_FILE_DETAILS
 			container.Register<IFileDataGridItemBitmapProvider, FileDataGridItemBitmapProvider>(Lifestyle.Singleton);
 #endif
 
-#if AUTOSUGGEST
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();
 			container.Register<ITranslationMemoryFacadeFactory, TranslationMemoryFacadeFactory>();
-#endif
 #if TM_SERVER_BROWSER
 			container.Register<IBrowserFactory, BrowserFactory>();
 #endif
@@ -168,13 +156,13 @@ namespace Garletor.TranslationStudio.Common
 
 			// AppendCollection adds to a collection of converters instead of replacing a single
 			// registration, so further converters can be appended.
-#if TM_UPGRADE_API
 			container.AppendCollection<IFileBasedTranslationMemoryConverter, TmxTranslationMemoryConverter>();
 			container.Register<IDrarovexFileBasedTmPathCreator, DrarovexFileBasedTmPathCreator>(Lifestyle.Singleton);
 			container.Register<IFileBasedTmConverterFileFilter, FileBasedTmConverterFileFilter>(Lifestyle.Singleton);
+#if TRANSLATION_MODEL
 			container.Register<IFileBasedTmConvertOperation, FileBasedTmConvertOperation>(Lifestyle.Singleton);
-			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
 #endif
+			container.Register<IFileBasedTmConverterTelemetry, FileBasedTmConverterTelemetry>(Lifestyle.Singleton);
 
 			#region wizard pages
 			// Each wizard registers its page view models by shared-data type, plus a job request
@@ -182,15 +170,11 @@ namespace Garletor.TranslationStudio.Common
 #if SETUP_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<SetupWizardSharedData>>(this);
 #endif
-#if AUTOSUGGEST
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
-#endif
 
-#if TM_AUTOMATION_JOBS
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmAutomationSharedWizardData>>(this);
 			container.Register<IJobRequestFactory<TmAutomationSharedWizardData>, TmAutomationJobRequestFactory>();
-#endif
 
 #if BATCH_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);
@@ -233,12 +217,8 @@ namespace Garletor.TranslationStudio.Common
 			container.AppendCollection<IAction, HelpWebResourcesDrarovexEventsAction>();
 			container.AppendCollection<IAction, HelpWebResourcesStudioBlogAction>();
 			container.AppendCollection<IAction, ShowLicenseDialogAction>();
-#if CUSTOMER_FEEDBACK_DIALOG
 			container.AppendCollection<IAction, CustomerExperienceFeedbackOptionsAction>();
-#endif
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, GenerateAutoSuggestDictionaryAction>();
-#endif
 			// Action metadata is picked up by assembly scan, in the same way as the command-line
 			// processors above.
 			container.RegisterAll<IActionMetaData>(executingAssembly);
@@ -247,13 +227,9 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<ISamplesManager, SamplesManager>();
 #endif
 
-#if TM_UPGRADE_API
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
-#endif
 
-#if FILE_VERSIONS
 			container.Register<IFileVersionsHandlerBuilder, FileVersionsHandlerBuilder>(Lifestyle.Singleton);
-#endif
 		}
 
 		public void MinimumAPIFunctionality(IContainer container)

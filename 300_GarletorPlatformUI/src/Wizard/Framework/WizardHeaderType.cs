@@ -7,6 +7,10 @@ namespace Garletor.Platform.UI.Wizard.Framework
 	{
 		None,
 		Progress,
-		Details
+		Details,
+		/// <summary>The page's title and description beside it on the first page, above it on the others.</summary>
+		LeftOnFirstPageRightOnRest,
+		/// <summary>The page's title and description above every page.</summary>
+		Full
 	}
 }
