@@ -2172,5 +2172,167 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
                 return ResourceManager.GetString("TranslationMemoryImportWizard_Title", resourceCulture);
             }
         }
+        
+        internal static string DeleteFieldValueEditActionControl_NoFieldChecked {
+            get {
+                return ResourceManager.GetString("DeleteFieldValueEditActionControl_NoFieldChecked", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionForm_OK {
+            get {
+                return ResourceManager.GetString("EditActionForm_OK", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionForm_Cancel {
+            get {
+                return ResourceManager.GetString("EditActionForm_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_Search {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_Search", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_Replace {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_Replace", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_ApplyTo {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_ApplyTo", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_NoSearchText {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_NoSearchText", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Field {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Field", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Mode {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Mode", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Value {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Value", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_NoValue {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_NoValue", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionDisplayInfo_TypeDisplayName {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionDisplayInfo_TypeDisplayName", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionDisplayInfo_DisplayStringFormat {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionDisplayInfo_DisplayStringFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_Delete {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_Delete", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_All {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_All", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_KeepTextPlaceholders {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_KeepTextPlaceholders", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_TextPlaceholders {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_TextPlaceholders", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_StandaloneTags {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_StandaloneTags", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_PairedTags {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_PairedTags", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Filter {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Actions {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Actions", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Add {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Add", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Edit {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Edit", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Remove {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Remove", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_NoActions {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_NoActions", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteScriptWizardPageControl_Filter {
+            get {
+                return ResourceManager.GetString("DeleteScriptWizardPageControl_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteScriptWizardPageControl_NoFilter {
+            get {
+                return ResourceManager.GetString("DeleteScriptWizardPageControl_NoFilter", resourceCulture);
+            }
+        }
     }
 }

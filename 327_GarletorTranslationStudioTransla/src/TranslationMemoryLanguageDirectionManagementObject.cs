@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.LanguagePlatform.Core;
@@ -14,6 +15,8 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.Platform.UI.Wizard.Framework;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
@@ -144,14 +147,28 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			throw new NotSupportedException("The alignment wizard waits on its pages' controls, which no part holds.");
 		}
 
+		/// <summary>
+		/// Shows the batch edit wizard for this language direction; true when it ran to the end.
+		/// </summary>
 		public bool BatchEdit(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The batch edit wizard waits on its pages' controls, which no part holds.");
+			var data = new BatchEditWizardData(this, GlobalServices.Context.GetService<ITranslationMemoryManagementService>());
+			using (var wizard = new BatchEditWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
+		/// <summary>
+		/// Shows the batch delete wizard for this language direction; true when it ran to the end.
+		/// </summary>
 		public bool BatchDelete(IWin32Window ownerWindow, ITranslationMemoryManagementService translationMemoryManagementService)
 		{
-			throw new NotSupportedException("The batch delete wizard waits on its pages' controls, which no part holds.");
+			var data = new BatchDeleteWizardData(this, translationMemoryManagementService);
+			using (var wizard = new BatchDeleteWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
 		public string FilterSourceText

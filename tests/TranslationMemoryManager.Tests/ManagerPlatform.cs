@@ -86,6 +86,17 @@ namespace Garletor.TranslationMemoryManager.Tests
 			return job;
 		}
 
+		/// <summary>
+		/// Shows the wizard page on the data as the wizard does and leaves it with Next; what Next answers.
+		/// </summary>
+		public static bool ShowAndLeavePage<TData>(AbstractWizardPage<TData> page, TData data) where TData : IWizardData
+		{
+			page.Init(new PageSite<TData>(data));
+			page.GetControl();
+			page.OnShow(true, false);
+			return page.OnNext();
+		}
+
 		public static void WaitUntil(Func<bool> condition)
 		{
 			for (int i = 0; i < 1200 && !condition(); i++)

@@ -8,9 +8,12 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
@@ -150,6 +153,42 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(JobStatus.Completed, ManagerPlatform.Run(name, requests).Status);
 			Assert.Equal(new[] { "Open the cover.", "Close the cover." },
 				XDocument.Load(tmx).Descendants("tuv").Where(tuv => tuv.Attributes().Any(a => a.Value == "en-US")).Select(tuv => tuv.Element("seg").Value));
+		}
+
+		[Fact]
+		public void TheBatchEditWizardAppliesItsScriptToTheUnitsItsFilterLetsThrough()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions), false);
+			var script = new EditScript();
+			script.Add(new EditActionSearchReplace { SearchPattern = "cover", ReplacementPattern = "lid", PatternType = PatternType.Literal, IgnoreCase = true });
+			var data = new BatchEditWizardData(direction, ManagerPlatform.Service) { EditScript = script };
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new EditScriptWizardPage(), data));
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new BatchEditJobWizardPage(), data).Status);
+
+			Assert.True(data.DidEdit);
+			Assert.Equal(new[] { "Open the lid.", "Switch off the printer.", "Close the lid." }, Sources(direction));
+		}
+
+		[Fact]
+		public void TheBatchDeleteWizardDeletesTheUnitsTheFilterChosenLetsThrough()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions), false);
+			var data = new BatchDeleteWizardData(direction, ManagerPlatform.Service);
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new DeleteScriptWizardPage(), data));
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new BatchDeleteJobWizardPage(), data).Status);
+
+			Assert.True(data.DidDelete);
+			Assert.Equal(new[] { "Switch off the printer." }, Sources(direction));
+		}
+
+		private static IEnumerable<string> Sources(ITranslationMemoryLanguageDirectionManagementObject direction)
+		{
+			var iterator = new RegularIterator();
+			return direction.LanguageDirection.GetTranslationUnits(ref iterator).Select(tu => tu.SourceSegment.ToPlain());
 		}
 
 		[Fact]

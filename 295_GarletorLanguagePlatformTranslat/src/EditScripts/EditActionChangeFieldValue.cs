@@ -4,7 +4,7 @@ using Garletor.LanguagePlatform.Core;
 namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 {
 	/// <summary>
-	/// Sets a field's value, or adds values to a multiple-value field.
+	/// Sets a field's value, or adds values to a multiple-value field or removes them from it.
 	/// </summary>
 	[DataContract]
 	public class EditActionChangeFieldValue : EditAction
@@ -28,6 +28,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 		public override bool Apply(TranslationUnit tu)
 		{
 			FieldValue current = tu.FieldValues.Lookup(FieldValue.Name);
+			if (Mode == Mode.Remove)
+			{
+				return current != null && current.Substract(FieldValue);
+			}
 			if (current == null || Mode == Mode.Replace)
 			{
 				if (current != null && current.Equals(FieldValue))

@@ -22,7 +22,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 		}
 
 		[DataMember]
-		public List<string> FieldNames { get; set; }
+		public IList<string> FieldNames { get; set; }
 
 		public override bool Apply(TranslationUnit tu)
 		{

@@ -11,13 +11,6 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 	[DataContract]
 	public class EditActionSearchReplace : EditAction
 	{
-		[DataContract]
-		public enum PatternTypeEnum
-		{
-			[EnumMember] Literal,
-			[EnumMember] RegularExpression
-		}
-
 		[DataMember]
 		public string SearchPattern { get; set; }
 
@@ -28,7 +21,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 		public bool IgnoreCase { get; set; }
 
 		[DataMember]
-		public PatternTypeEnum PatternType { get; set; }
+		public PatternType PatternType { get; set; }
 
 		[DataMember]
 		public bool ApplyToTarget { get; set; }
@@ -38,8 +31,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory.EditScripts
 			Segment segment = ApplyToTarget ? tu.TargetSegment : tu.SourceSegment;
 			if (segment == null)
 				return false;
-			string pattern = PatternType == PatternTypeEnum.Literal ? Regex.Escape(SearchPattern) : SearchPattern;
-			string replacement = PatternType == PatternTypeEnum.Literal ? (ReplacementPattern ?? string.Empty).Replace("$", "$$") : ReplacementPattern ?? string.Empty;
+			string pattern = PatternType == PatternType.Literal ? Regex.Escape(SearchPattern) : SearchPattern;
+			string replacement = PatternType == PatternType.Literal ? (ReplacementPattern ?? string.Empty).Replace("$", "$$") : ReplacementPattern ?? string.Empty;
 			Regex rx = new Regex(pattern, IgnoreCase ? RegexOptions.IgnoreCase | RegexOptions.CultureInvariant : RegexOptions.CultureInvariant);
 			bool changed = false;
 			foreach (SegmentElement e in segment.Elements)

@@ -12,5 +12,13 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		{
 			return filterExpression.ToString();
 		}
+
+		/// <summary>
+		/// A field's value as the user reads it: its value string (several values quoted and separated by commas).
+		/// </summary>
+		public static string GetFieldValueDisplayString(FieldValue fieldValue)
+		{
+			return fieldValue.GetValueString();
+		}
 	}
 }

@@ -334,13 +334,13 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             };
         }
 
-        internal static RestPatternType Convert(EditActionSearchReplace.PatternTypeEnum patternType)
+        internal static RestPatternType Convert(PatternType patternType)
         {
             switch (patternType)
             {
-                case EditActionSearchReplace.PatternTypeEnum.Literal:
+                case PatternType.Literal:
                     return RestPatternType.Literal;
-                case EditActionSearchReplace.PatternTypeEnum.RegularExpression:
+                case PatternType.RegEx:
                     return RestPatternType.RegularExpression;
                 default:
                     throw new System.ArgumentException("patternType");
