@@ -102,6 +102,26 @@ namespace Garletor.TranslationStudio.Common
         /// <summary>
         /// Asks for a file-based translation memory; null when the user cancels.
         /// </summary>
+        /// <summary>The extension of a file-based memory's file.</summary>
+        public const string TranslationMemoryFileExtension = ".sdltm";
+
+        /// <summary>
+        /// Asks for a file-based memory's file; null when the user cancels.
+        /// </summary>
+        public static string OpenTranslationMemory(IWin32Window owner)
+        {
+            return OpenTranslationMemory(owner, StringResources.CommonPaths_TranslationMemoryFileFilter);
+        }
+
+        /// <summary>
+        /// Asks for a file-based memory's file from a WPF window, which gives no Windows Forms owner; null when the
+        /// user cancels.
+        /// </summary>
+        public static string OpenWpfTranslationMemory()
+        {
+            return OpenTranslationMemory((IWin32Window)null);
+        }
+
         public static string OpenTranslationMemory(IWin32Window owner, string fileFilter)
         {
             var files = OpenFiles(owner, StringResources.CommonPaths_OpenTranslationMemory_Title, fileFilter,

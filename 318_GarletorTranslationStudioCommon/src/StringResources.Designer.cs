@@ -1441,5 +1441,11 @@ namespace Garletor.TranslationStudio.Common
                 return ResourceManager.GetString("ExportSdltmToTmxJobRequest_Progress", resourceCulture);
             }
         }
+        
+        internal static string CommonPaths_TranslationMemoryFileFilter {
+            get {
+                return ResourceManager.GetString("CommonPaths_TranslationMemoryFileFilter", resourceCulture);
+            }
+        }
     }
 }

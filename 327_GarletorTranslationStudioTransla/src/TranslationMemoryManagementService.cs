@@ -9,9 +9,11 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 using ITranslationMemoryInfo = Garletor.TranslationStudio.TranslationMemoryManager.Repository.ITranslationMemoryInfo;
 using Garletor.TranslationStudio.TranslationMemoryManager.Settings;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -19,26 +21,29 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// The translation memory manager's service: the memories it lists, kept in the manager's repository from
 	/// one start of the program to the next, and opened again when the service starts (file-based memories
 	/// whose file is still there), with the user's maintenance view settings.
-	/// The wizards and dialogs that create memories and language resource groups and pick server memories are
-	/// not in the build yet (the dialog launcher's server memory dialogs, the server memory wizard data and
-	/// the file-based language resources template are in no part), nor are the manager's view and its
-	/// maintenance sessions: those members throw <see cref="NotSupportedException"/> or have none to give, and
-	/// the actions that call them are left out. A memory is created by the creation wizard's job
-	/// (<see cref="TranslationMemoryWizard.FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>).
+	/// A file-based memory is created by the creation wizard the dialog launcher shows, whose last page runs
+	/// <see cref="TranslationMemoryWizard.FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>.
+	/// The wizards and dialogs for server memories and language resource groups are not in the build yet (their
+	/// pages' controls, the server memory management objects and the file-based language resources template are
+	/// in no part), nor are the manager's view and its maintenance sessions: those members throw
+	/// <see cref="NotSupportedException"/> or have none to give, and the actions that call them are left out.
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
 	{
 		private readonly ITranslationMemoryRepositoryFactory _repositoryFactory;
 		private readonly IUserSettingsService _userSettingsService;
+		private readonly ITMManagementServiceDialogLauncher _dialogLauncher;
 		private readonly List<ITranslationMemoryManagementObject> _translationMemories = new List<ITranslationMemoryManagementObject>();
 		private readonly List<ILanguageResourceGroupTemplateManagementObject> _languageResourceGroups = new List<ILanguageResourceGroupTemplateManagementObject>();
 		private readonly List<IMaintenanceSession> _maintenanceSessions = new List<IMaintenanceSession>();
 		private ITranslationMemoryRepository _repository;
 
-		public TranslationMemoryManagementService(ITranslationMemoryRepositoryFactory repositoryFactory, IUserSettingsService userSettingsService)
+		public TranslationMemoryManagementService(ITranslationMemoryRepositoryFactory repositoryFactory, IUserSettingsService userSettingsService,
+			ITMManagementServiceDialogLauncher dialogLauncher)
 		{
 			_repositoryFactory = repositoryFactory;
 			_userSettingsService = userSettingsService;
+			_dialogLauncher = dialogLauncher;
 		}
 
 		/// <summary>
@@ -152,22 +157,56 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public ITranslationMemoryManagementObject CreateTranslationMemory(bool allowOverwrite)
 		{
-			throw NotInTheBuild("the translation memory creation wizard");
+			return CreateTranslationMemory(new FileBasedTranslationMemoryWizardData(this) { AllowOverwrite = allowOverwrite });
 		}
 
 		public ITranslationMemoryManagementObject CreateTranslationMemory(CultureInfo sourceLanguage, CultureInfo targetLanguage, bool canChangeLanguages, bool allowOverwrite)
 		{
-			throw NotInTheBuild("the translation memory creation wizard");
+			return CreateTranslationMemory(new FileBasedTranslationMemoryWizardData(this)
+			{
+				SourceLanguage = sourceLanguage,
+				TargetLanguage = targetLanguage,
+				CanChangeLanguages = canChangeLanguages,
+				AllowOverwrite = allowOverwrite
+			});
 		}
 
+		/// <summary>
+		/// The wizard offers the language directions given; the first is chosen to start with.
+		/// </summary>
 		public ITranslationMemoryManagementObject CreateTranslationMemory(ILanguageDirection[] languageDirections, bool allowOverwrite)
 		{
-			throw NotInTheBuild("the translation memory creation wizard");
+			ILanguageDirection first = languageDirections.FirstOrDefault();
+			return CreateTranslationMemory(new FileBasedTranslationMemoryWizardData(this)
+			{
+				AvailableLanguageDirections = languageDirections,
+				SourceLanguage = first?.SourceLanguage.CultureInfo,
+				TargetLanguage = first?.TargetLanguage.CultureInfo,
+				AllowOverwrite = allowOverwrite
+			});
 		}
 
+		/// <summary>
+		/// A new memory for the language direction, with the settings of the direction's memory.
+		/// </summary>
 		public ITranslationMemoryManagementObject CreateTranslationMemory(ITranslationMemoryLanguageDirectionManagementObject fromLanguageDirection)
 		{
-			throw NotInTheBuild("the translation memory creation wizard");
+			var data = new FileBasedTranslationMemoryWizardData(this)
+			{
+				SourceLanguage = fromLanguageDirection.LanguagePair.SourceCulture,
+				TargetLanguage = fromLanguageDirection.LanguagePair.TargetCulture,
+				CanChangeLanguages = false
+			};
+			data.TemplateTranslationMemory = fromLanguageDirection.TranslationMemory;
+			return CreateTranslationMemory(data);
+		}
+
+		/// <summary>
+		/// Shows the creation wizard; the memory it created, listed in the manager, or null when it was cancelled.
+		/// </summary>
+		private ITranslationMemoryManagementObject CreateTranslationMemory(FileBasedTranslationMemoryWizardData data)
+		{
+			return _dialogLauncher.ShowCreateTranslationMemory(data) ? data.TranslationMemory : null;
 		}
 
 		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(Uri serverUri, string organizationPath)
@@ -207,7 +246,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		private static NotSupportedException NotInTheBuild(string what)
 		{
-			return new NotSupportedException(what + " of the translation memory manager is not in the build: the dialog launcher's dialogs, the server memory wizard data and the file-based language resources template are in no part.");
+			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs, the server memory management objects and the file-based language resources template are in no part.");
 		}
 	}
 }

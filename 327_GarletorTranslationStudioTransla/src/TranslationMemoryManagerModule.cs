@@ -49,9 +49,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
             // Dialog launching and the TU count license check are held as singletons, so every
             // consumer shares one instance and its state.
-#if TM_MANAGER_DIALOGS
             container.Register<ITMManagementServiceDialogLauncher, TMManagementServiceDialogLauncher>(Lifestyle.Singleton);
-#endif
 #if TU_COUNT_LICENSE_CHECK
 			container.Register<ITuCountLicenseChecker, TuCountLicenseChecker>(Lifestyle.Singleton);
 #endif

@@ -12,6 +12,7 @@ using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Moq;
 using Xunit;
 
 namespace Garletor.TranslationMemoryManager.Tests
@@ -56,6 +57,13 @@ namespace Garletor.TranslationMemoryManager.Tests
 			new PlatformModule().Initialize(container);
 			var module = new TranslationMemoryManagerModule();
 			module.Initialize(container);
+			// The main window's form, which the program's bootstrapper registers: the manager's dialog launcher owns its
+			// wizards by the main window, which the tests don't show.
+			container.Register(() => new Mock<Garletor.Desktop.Platform.InternalUI.IStudioWindowForm>().Object, Lifestyle.Singleton);
+			// The program's telemetry, which the window's actions report to (the tests send none).
+			container.Register(() => new Mock<ITelemetryService>().Object, Lifestyle.Singleton);
+			// The user interface factory of the window's command bars, which the tests don't build.
+			container.Register(() => new Mock<Garletor.Desktop.Platform.InternalUI.IInternalUIFactory>().Object, Lifestyle.Singleton);
 			// The default file type manager, which the project management module registers in the program.
 			container.Register<IDefaultFilterManagerProvider>(() => new DefaultFilterManagerProvider(), Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);

@@ -13,6 +13,7 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
@@ -92,6 +93,47 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
 			Assert.True((memory.FuzzyIndexes & FuzzyIndexes.SourceCharacterBased) != 0);
 			Assert.Equal(new[] { "Client" }, memory.FieldDefinitions.Select(f => f.Name));
+		}
+
+		[Fact]
+		public void TheServiceCreatesAMemoryThroughItsCreationWizardAndListsIt()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			var service = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>(), new WizardUser(folder));
+			service.Start();
+
+			ITranslationMemoryManagementObject created = service.CreateTranslationMemory(En, De, false, false);
+
+			Assert.Same(created, service.TranslationMemories[created.Uri]);
+			var memory = new FileBasedTranslationMemory(Path.Combine(folder, "created.sdltm"));
+			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
+		}
+
+		/// <summary>
+		/// The user at the creation wizard (a WPF window, which Mono can't show): names the memory, puts it in the
+		/// folder and goes on to the wizard's last page, which runs its job.
+		/// </summary>
+		private class WizardUser : ITMManagementServiceDialogLauncher
+		{
+			private readonly string _folder;
+
+			public WizardUser(string folder)
+			{
+				_folder = folder;
+			}
+
+			public bool ShowCreateTranslationMemory(FileBasedTranslationMemoryWizardData data)
+			{
+				data.Name = "created";
+				data.Location = _folder;
+				return ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status == JobStatus.Completed;
+			}
+
+			public void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)
+			{
+				throw new System.NotSupportedException();
+			}
 		}
 
 		[Fact]
@@ -214,7 +256,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			direction.SaveFilter(filter);
 
 			var nextStart = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
-				ManagerPlatform.Container.GetInstance<IUserSettingsService>());
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>(), new WizardUser(null));
 			nextStart.Start();
 
 			ITranslationMemoryManagementObject kept = nextStart.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)];

@@ -2,7 +2,7 @@ using System;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
-namespace Garletor.LanguagePlatform.ServerBasedTranslationMemory
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A language resources template kept on a translation memory server.

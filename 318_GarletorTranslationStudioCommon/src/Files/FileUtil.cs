@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
@@ -11,6 +12,22 @@ namespace Garletor.TranslationStudio.Common.Files
 	/// </summary>
 	public static class FileUtil
 	{
+		/// <summary>
+		/// The characters a file name can't hold, as the user reads them (those that print, separated by spaces).
+		/// </summary>
+		public static string GetInvalidFileNameCharsString()
+		{
+			return string.Join(" ", Path.GetInvalidFileNameChars().Where(c => !char.IsControl(c)));
+		}
+
+		/// <summary>
+		/// The characters a folder's path can't hold, as the user reads them (those that print, separated by spaces).
+		/// </summary>
+		public static string GetInvalidFilePathCharsString()
+		{
+			return string.Join(" ", Path.GetInvalidPathChars().Where(c => !char.IsControl(c)));
+		}
+
 		/// <summary>
 		/// The filters as display names and their ";"-separated wildcards.
 		/// </summary>

@@ -2,7 +2,9 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+#if TM_SERVER_WIZARDS
 using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
+#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
@@ -15,9 +17,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls {
 	/// </summary>
 	public interface ITMManagementServiceDialogLauncher {
 
+#if LANGUAGE_RESOURCE_TEMPLATES
 		ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService);
+#endif
+#if TM_SERVER_WIZARDS
 		bool ShowCreateServerBasedTranslationMemory(ServerBasedTranslationMemoryWizardData data);
+#endif
 		bool ShowCreateTranslationMemory(FileBasedTranslationMemoryWizardData data);
+#if TM_SERVER_WIZARDS
 		bool ShowOpenServerBasedTranslationMemory(OpenTranslationMemoryWizard.ServerBased.OpenServerBasedTmWizardData data);
 		/// <summary>
 		/// languagePairs is optional and may be left null. The list variant below takes the same
@@ -26,7 +33,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls {
 		ITranslationMemory ShowSelectServerBasedTranslationMemory(IServerConnectionService serverConnectionService, LanguagePair[] languagePairs = null);
 		ITranslationMemoryLanguageDirection ShowSelectServerBasedTranslationMemoryLanguageDirection(ServerBasedTranslationMemory serverBasedTranslationMemory);
 		System.Collections.Generic.List<ITranslationMemory> ShowSelectServerBasedTranslationMemoryList(IServerConnectionService serverConnectionService, LanguagePair[] languagePairs = null);
+#endif
+#if LANGUAGE_RESOURCE_TEMPLATES
 		string[] ShowOpenLanguageResourceGroups();
+#endif
 		void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject);
 	}
 }

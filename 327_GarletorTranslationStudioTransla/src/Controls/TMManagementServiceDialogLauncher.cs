@@ -18,10 +18,14 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+#if LANGUAGE_RESOURCE_TEMPLATES
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
+#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
+#if TM_SERVER_WIZARDS
 using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.OpenTranslationMemoryWizard.ServerBased;
+#endif
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 {
@@ -38,6 +42,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             _studioWindow = studioWindow;
         }
 
+#if TM_SERVER_WIZARDS
         public bool ShowOpenServerBasedTranslationMemory(OpenServerBasedTmWizardData data)
         {
             // This wizard's minimum size equals its initial size of 900 by 650, so it cannot be
@@ -72,6 +77,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                 return wizard.ShowDialog(_studioWindow.NativeWindow) == WizardDialogResult.Ok;
             }
         }
+#endif
         /// <summary>
         /// Shows the create translation memory.
         /// </summary>
@@ -105,12 +111,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                     StringResources.TranslationMemoryWizard_FieldsPage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Fields_and_Settings"))
+#if LANGUAGE_RESOURCE_TEMPLATES
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.LanguageResourceWizardPage>(
                     "TranslationMemoryWizard_LanguageResourcesPage",
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Name,
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Language_Resources"))
+#endif
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.CreatingWizardPage>(
                     "TranslationMemoryWizard_CreatingPage",
                     StringResources.TranslationMemoryWizard_CreatingPage_Name,
@@ -127,6 +135,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
         }
 
+#if TM_SERVER_WIZARDS
         /// <summary>
         /// Shows the create server based translation memory.
         /// </summary>
@@ -194,7 +203,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                 return wizard.ShowDialog(_studioWindow.NativeWindow) == WizardDialogResult.Ok;
             }
         }
+#endif
 
+#if TM_SERVER_WIZARDS
         /// <summary>
         /// Returns null when the dialog is closed with anything other than OK. The optional
         /// languagePairs value is passed to the dialog unchanged, including when it is null.
@@ -211,7 +222,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
             return null;
         }
+#endif
 
+#if TM_SERVER_WIZARDS
         public List<ITranslationMemory> ShowSelectServerBasedTranslationMemoryList(IServerConnectionService serverConnectionService,
             LanguagePair[] languagePairs = null)
         {
@@ -228,7 +241,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
             return null;
         }
+#endif
 
+#if TM_SERVER_WIZARDS
         public ITranslationMemoryLanguageDirection ShowSelectServerBasedTranslationMemoryLanguageDirection(
             ServerBasedTranslationMemory serverBasedTranslationMemory)
         {
@@ -246,7 +261,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             // Null means no direction was chosen because the dialog was cancelled.
             return null;
         }
+#endif
 
+#if LANGUAGE_RESOURCE_TEMPLATES
         public ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService)
         {
             // Every call starts from a fresh file-based template. Values from an earlier call are
@@ -340,13 +357,16 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             // Null signals that the user cancelled at any of the steps.
             return null;
         }
+#endif
 
+#if LANGUAGE_RESOURCE_TEMPLATES
         public string[] ShowOpenLanguageResourceGroups()
         {
             // The studio window is passed so the open dialog has the main window as owner. The
             // returned paths come straight from CommonPaths.
             return CommonPaths.OpenLanguageResourceGroups(_studioWindow.NativeWindow);
         }
+#endif
 
         public void ShowLanguageResourceTemplatePropertiesDialog(
             ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Garletor.Desktop.Platform.Controls.Behaviours;
+using Garletor.Desktop.Platform.WPF.Behaviors.DataGridPlaceholder;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.UI.Helpers;

@@ -39,13 +39,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 		public string PageValidationMessage
 		{
 			get { return Get<string>(nameof(PageValidationMessage)); }
-			set { Set(nameof(PageValidationMessage), value); }
+			set { Set(name: nameof(PageValidationMessage), value: value); }
 		}
 
 		public bool PageIsNotValid
 		{
 			get { return Get<bool>(nameof(PageIsNotValid)); }
-			set { Set(nameof(PageIsNotValid), value); }
+			set { Set(name: nameof(PageIsNotValid), value: value); }
 		}
 
 		public override bool Validate()
@@ -154,13 +154,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 		public bool CanResetToDefaults
 		{
 			get { return Get<bool>(nameof(CanResetToDefaults)); }
-			set { Set(nameof(CanResetToDefaults), value); }
+			set { Set(name: nameof(CanResetToDefaults), value: value); }
 		}
 
 		public string CreateFromPath
 		{
 			get { return Get<string>(nameof(CreateFromPath)); }
-			set { Set(nameof(CreateFromPath), value); }
+			set { Set(name: nameof(CreateFromPath), value: value); }
 		}
 
 		[Required(AllowEmptyStrings = false, ErrorMessageResourceType = typeof(StringResources), ErrorMessageResourceName = nameof(StringResources.GeneralTranslationMemoryPropertiesControl_Error_NoTmName)),
@@ -172,7 +172,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			set
 			{
 				// Null is stored as an empty string, so the Required rule always sees a string.
-				Set(nameof(Name), value ?? string.Empty);
+				Set(name: nameof(Name), value: value ?? string.Empty);
 				// The path-length rule combines Name and Location, so a change here must
 				// re-validate Location as well.
 				ValidateProperty(nameof(Location), Location);
@@ -186,7 +186,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			get { return Get<string>(nameof(Description)); }
 			set
 			{
-				Set(nameof(Description), value);
+				Set(name: nameof(Description), value: value);
 				_data.Description = value;
 			}
 		}
@@ -196,7 +196,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			get { return Get<string>(nameof(Copyright)); }
 			set
 			{
-				Set(nameof(Copyright), value);
+				Set(name: nameof(Copyright), value: value);
 				_data.Copyright = value;
 			}
 		}
@@ -211,7 +211,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			get { return Get<string>(nameof(Location)); }
 			set
 			{
-				Set(nameof(Location), value);
+				Set(name: nameof(Location), value: value);
 				// Same reason as in Name: the path-length rule depends on both values.
 				ValidateProperty(nameof(Name), Name);
 				_data.Location = value;
@@ -227,13 +227,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 		public bool ShowsAllLanguages
 		{
 			get { return Get<bool>(nameof(ShowsAllLanguages)); }
-			set { Set(nameof(ShowsAllLanguages), value); }
+			set { Set(name: nameof(ShowsAllLanguages), value: value); }
 		}
 
 		public List<LanguageItem> SourceLanguages
 		{
 			get { return Get<List<LanguageItem>>(nameof(SourceLanguages)); }
-			set { Set(nameof(SourceLanguages), value); }
+			set { Set(name: nameof(SourceLanguages), value: value); }
 		}
 
 		[Required(AllowEmptyStrings = false, ErrorMessageResourceType = typeof(StringResources), ErrorMessageResourceName = nameof(StringResources.GeneralTranslationMemoryPropertiesControl_Error_NoSourceLanguageSelected)),
@@ -257,7 +257,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 					return;
 				}
 
-				Set(nameof(SelectedSourceLanguage), value);
+				Set(name: nameof(SelectedSourceLanguage), value: value);
 				// The same-language check involves both selections, so the target is re-validated
 				// whenever the source changes.
 				ValidateProperty(nameof(SelectedTargetLanguage), SelectedTargetLanguage);
@@ -268,7 +268,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 		public List<LanguageItem> TargetLanguages
 		{
 			get { return Get<List<LanguageItem>>(nameof(TargetLanguages)); }
-			set { Set(nameof(TargetLanguages), value); }
+			set { Set(name: nameof(TargetLanguages), value: value); }
 		}
 
 		[Required(AllowEmptyStrings = false, ErrorMessageResourceType = typeof(StringResources), ErrorMessageResourceName = nameof(StringResources.GeneralTranslationMemoryPropertiesControl_Error_NoTargetLanguageSelected)),
@@ -288,7 +288,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 					return;
 				}
 
-				Set(nameof(SelectedTargetLanguage), value);
+				Set(name: nameof(SelectedTargetLanguage), value: value);
 				// Mirror of the source setter: the source is re-validated whenever the target
 				// changes.
 				ValidateProperty(nameof(SelectedSourceLanguage), SelectedSourceLanguage);
@@ -301,7 +301,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			get { return Get<bool>(nameof(EnableCharBasedConcordanceSearch)); }
 			set
 			{
-				Set(nameof(EnableCharBasedConcordanceSearch), value);
+				Set(name: nameof(EnableCharBasedConcordanceSearch), value: value);
 				_data.CreateCharacterBasedIndices = value;
 			}
 		}
@@ -580,7 +580,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			}
 
 			return LegacyAsyncHelpers.WrapAsyncCode(
-				() => LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(cultureInfoList[0].IsoCode));
+				() => Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(cultureInfoList[0].IsoCode));
 		}
 
 		private LanguageItem FindLanguageInfo(IEnumerable<LanguageItem> list, CultureInfo ci)
@@ -622,7 +622,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 				_data.SourceLanguage =
 					LegacyAsyncHelpers.WrapAsyncCode(
 						() =>
-						LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(
+						Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(
 							SelectedSourceLanguage.First().IsoCode));
 			}
 
@@ -631,7 +631,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 				_data.TargetLanguage =
 					LegacyAsyncHelpers.WrapAsyncCode(
 						() =>
-						LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(
+						Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(
 							SelectedTargetLanguage.First().IsoCode));
 			}
 		}

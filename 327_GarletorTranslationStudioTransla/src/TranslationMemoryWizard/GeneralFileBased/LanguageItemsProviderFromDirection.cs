@@ -71,7 +71,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
         {
             // Single throws when no flag, or more than one flag, has this code, so every language
             // passed in must appear exactly once among the flags.
-            return new LanguageItem(_allFlags.Single(AreEqual(languageCode)));
+            ISelectableFlag flag = _allFlags.Single(AreEqual(languageCode));
+            return new LanguageItem(flag, new LanguageItemGroup(flag.Category));
         }
     }
 }
