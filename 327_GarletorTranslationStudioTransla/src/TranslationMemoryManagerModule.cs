@@ -50,9 +50,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
             // Dialog launching and the TU count license check are held as singletons, so every
             // consumer shares one instance and its state.
             container.Register<ITMManagementServiceDialogLauncher, TMManagementServiceDialogLauncher>(Lifestyle.Singleton);
-#if TU_COUNT_LICENSE_CHECK
 			container.Register<ITuCountLicenseChecker, TuCountLicenseChecker>(Lifestyle.Singleton);
-#endif
 
 			// This must stay a singleton. StartServices starts one instance, and any other
 			// resolution has to get that same started instance.

@@ -8,5 +8,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel
 	public interface IServerPermissionChecker
 	{
 		bool HasPermission(string serverUri, Guid resourceGroupId, string permission);
+
+		/// <summary>Whether the user signed in to the server has the permission in any of its organizations.</summary>
+		bool HasPermissionInAnyResourceGroup(string serverUri, string permission);
 	}
 }

@@ -36,5 +36,21 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel
 					.Any(p => string.Equals(p.FullName, permission, StringComparison.OrdinalIgnoreCase));
 			}
 		}
+
+		public bool HasPermissionInAnyResourceGroup(string serverUri, string permission)
+		{
+			var credentials = _identityInfoCache.GetUserCredentials(new Uri(serverUri));
+			if (credentials == null)
+			{
+				return false;
+			}
+
+			using (var client = (UserManager2012Client)_userManagerClientFactory.Create(serverUri, credentials))
+			{
+				return client.GetAllPermissions(credentials.GetUserName()).Values
+					.SelectMany(permissions => permissions)
+					.Any(p => string.Equals(p.FullName, permission, StringComparison.OrdinalIgnoreCase));
+			}
+		}
 	}
 }
