@@ -4,19 +4,21 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Settings;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.Platform.UI;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
 	/// <summary>
-	/// A file-based memory in the translation memory manager, with its one language direction. Its properties
-	/// dialog (the property pages' controls are in no part) and maintenance sessions are not in the build yet:
-	/// those members throw <see cref="NotSupportedException"/>, and the actions that call them are left out.
+	/// A file-based memory in the translation memory manager, with its one language direction. Its maintenance
+	/// sessions are not in the build yet (their grid is in no part).
 	/// </summary>
 	internal class FileBasedTranslationMemoryManagementObject : IFileBasedTranslationMemoryManagementObject, IRemoveableManagementObject
 	{
@@ -151,9 +153,22 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			ShowPropertiesDialog(ownerWindow, false);
 		}
 
+		/// <summary>
+		/// Shows the memory's setup pages in its properties dialog; the pages save their changes when it is closed with OK.
+		/// </summary>
 		public void ShowPropertiesDialog(IWin32Window ownerWindow, bool readOnly)
 		{
-			throw new NotSupportedException("The memory's properties dialog waits on its pages' controls, which no part holds.");
+			var context = new TranslationMemorySetupContext(this) { ReadOnly = readOnly };
+			var category = new SettingsPageCategoryReference(new TranslationMemorySetupPageCategory(), "TranslationMemorySetup_Category",
+				StringResources.TranslationMemorySetup_Category, StringResources.TranslationMemorySetup_Category_Description);
+			ISettingsControl settings = StudioPluginManager.Resolve<ISettingsDialogFactory>().CreateSettingsControl(context, category, null, null, null);
+			using (var dialog = new TranslationMemoryPropertiesForm(settings, Name))
+			{
+				if (dialog.ShowDialog(ownerWindow) == DialogResult.OK)
+				{
+					PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Description)));
+				}
+			}
 		}
 
 		private TranslationMemoryLanguageDirectionManagementObject[] CreateLanguageDirections()

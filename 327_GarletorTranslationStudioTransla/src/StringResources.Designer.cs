@@ -2334,5 +2334,77 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
                 return ResourceManager.GetString("DeleteScriptWizardPageControl_NoFilter", resourceCulture);
             }
         }
+        
+        internal static string GeneralTranslationMemorySetupControl_Name {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Name", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Description {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Description", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Copyright {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Copyright", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Server {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Server", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Location {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Location", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Container {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Container", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Languages {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Languages", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_TranslationUnits {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_TranslationUnits", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Created {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Created", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_CharacterBasedIndices {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_CharacterBasedIndices", resourceCulture);
+            }
+        }
+        
+        internal static string TuningSettingsPageControl_Recompute {
+            get {
+                return ResourceManager.GetString("TuningSettingsPageControl_Recompute", resourceCulture);
+            }
+        }
+        
+        internal static string TuningSettingsPageControl_Reindex {
+            get {
+                return ResourceManager.GetString("TuningSettingsPageControl_Reindex", resourceCulture);
+            }
+        }
     }
 }

@@ -68,6 +68,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 			container.Register<IDefaultFilterManagerProvider>(() => new DefaultFilterManagerProvider(), Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			// The translation provider service the memories' setup pages ask for the credentials of protected memories
+			// (the tests' memories have none).
+			GlobalServices.Context.RegisterService(new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object);
 			module.StartServices(container);
 			return container;
 		}

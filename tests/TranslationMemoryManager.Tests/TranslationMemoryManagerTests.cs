@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
@@ -231,6 +232,23 @@ namespace Garletor.TranslationMemoryManager.Tests
 		{
 			var iterator = new RegularIterator();
 			return direction.LanguageDirection.GetTranslationUnits(ref iterator).Select(tu => tu.SourceSegment.ToPlain());
+		}
+
+		[Fact]
+		public void TheGeneralSetupPageOfAMemorysPropertiesShowsItAndSavesItsDescriptionAndCopyright()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var page = new GeneralSettingsPage { Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject) };
+			var control = (GeneralTranslationMemorySetupControl)page.GetControl();
+			Assert.Equal("manuals", control.TranslationMemoryName);
+
+			control.TranslationMemoryDescription = "printer manuals, second edition";
+			control.TranslationMemoryCopyright = "Garletor";
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.Equal("printer manuals, second edition", reopened.Description);
+			Assert.Equal("Garletor", reopened.Copyright);
 		}
 
 		[Fact]

@@ -55,25 +55,36 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
             // Language pairs are listed only for server-based memories.
             if (settingsContext.TranslationMemoryManagementObject.TranslationMemory is ServerBasedTranslationMemory)
             {
+#if TM_SERVER_WIZARDS
                 AddSettingsPage(new SettingsPageReference<LanguageDirectionsSettingsPage>("TranslationMemorySetup_LanguageDirections", StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageName, StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageDescription, "Translation_Memory_Setup_Dialog_Box_Language_Pairs"));
+#endif
             }
+#if TM_FIELDS_PAGE
             AddSettingsPage(new SettingsPageReference<FieldsPage>("TranslationMemorySetup_FieldsAndSettings",StringResources.TranslationMemorySetup_FieldsAndSettings,StringResources.TranslationMemorySetup_FieldsAndSettings_Description, "Translation_Memory_Setup_Dialog_Box_Fields_and_Settings"));
+#endif
+#if LANGUAGE_RESOURCE_TEMPLATES
             AddSettingsPage(new SettingsPageReference<LanguageResourcesPage>("TranslationMemorySetup_LanguageResources", StringResources.TranslationMemorySetup_LanguageResources, StringResources.TranslationMemorySetup_LanguageResources_Description, "Translation_Memory_Setup_Dialog_Box_Language_Resources"));
+#endif
+#if TM_ACCESS_RIGHTS_PAGE
             // Access rights are offered only for a file-based memory and only to a user who may
             // administer it.
             if (fileBasedTm != null && UserHasAdminRights(fileBasedTm))
             {
             AddSettingsPage(new SettingsPageReference<AccessRightsSettingsPage>("TranslationMemorySetup_AccessRights", StringResources.TranslationMemorySetup_AccessRights, StringResources.TranslationMemorySetup_AccessRights_Description, "Translation_Memory_Settings_Dialog_Box_Access_Rights"));
             }
+#endif
             AddSettingsPage(new SettingsPageReference<TuningSettingsPage>("TranslationMemorySetup_Tuning", StringResources.TranslationMemorySetup_Tuning, StringResources.TranslationMemorySetup_Tuning_Description, "Translation_Memory_Settings_Dialog_Box_Performance_and_Tuning"));
             
             // Fragment alignment is offered for file-based memories only.
             if (fileBasedTm != null)
             {
+#if TM_FRAGMENT_ALIGNMENT_PAGE
                 AddSettingsPage(new SettingsPageReference<FragmentAlignmentSettingsPage>("TranslationMemorySetup_FragmentAlignment", StringResources.TranslationMemorySetup_FragmentAlignment, StringResources.TranslationMemorySetup_FragmentAlignment_Description, "Translation_Memory_Settings_Dialog_Box_Fragment_Alignment"));
+#endif
             }
         }
 
+#if TM_ACCESS_RIGHTS_PAGE
         /// <summary>
         /// An unprotected file counts as full admin rights; a protected one requires the
         /// Administration access mode.
@@ -87,5 +98,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 
             return fileBasedTm.HasAccessModePermission(TranslationMemoryFileAccessMode.Administration);
         }
+#endif
     }
 }
