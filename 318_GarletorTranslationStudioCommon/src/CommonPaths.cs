@@ -28,6 +28,7 @@ namespace Garletor.TranslationStudio.Common
         private const string RecentBilingualReferenceFilesFolderSetting = "RecentBilingualReferenceFilesFolder";
         private const string RecentBilingualReviewFilesFolderSetting = "RecentBilingualReviewFilesFolder";
         private const string RecentBilingualFileMapFolderSetting = "RecentBilingualFileMapFolder";
+        private const string RecentAlignmentOutputFolderSetting = "RecentAlignmentOutputFolder";
 
         private static string MyDocumentsDirectory => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
@@ -163,6 +164,14 @@ namespace Garletor.TranslationStudio.Common
         public static string BrowseBilingualReviewFilesFolder()
         {
             return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentBilingualReviewFilesFolderSetting, MyDocumentsDirectory);
+        }
+
+        /// <summary>
+        /// Asks for the folder the alignment wizard writes its alignment files to; null when the user cancels.
+        /// </summary>
+        public static string BrowseAlignmentOutputFolder()
+        {
+            return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentAlignmentOutputFolderSetting, MyDocumentsDirectory);
         }
 
         /// <summary>

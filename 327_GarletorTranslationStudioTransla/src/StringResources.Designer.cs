@@ -139,6 +139,36 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string AlignmentWizard_AlignmentOutputFolder {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_AlignmentOutputFolder", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_GenerateAlignmentFiles {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_GenerateAlignmentFiles", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_SourceFile {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_SourceFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_TargetFile {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_TargetFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_NoFilesError {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_NoFilesError", resourceCulture);
+            }
+        }
+        
         internal static string AlignmentWizard_NoAlignOutputFolder {
             get {
                 return ResourceManager.GetString("AlignmentWizard_NoAlignOutputFolder", resourceCulture);

@@ -15,6 +15,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.Platform.UI.Wizard.Framework;
+using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
@@ -27,9 +28,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// One language direction of a memory in the translation memory manager: what the manager's searches,
 	/// imports and exports of it go through, with the named filters the user keeps for it in the manager's
 	/// repository. Its filters start with the one that filters nothing (<see cref="EmptyNamedTmFilter"/>).
-	/// The import, export, alignment, batch edit and batch delete wizards and the maintenance session are
-	/// not in the build yet (their pages' controls and the session's grid are in no part): those members
-	/// throw <see cref="NotSupportedException"/>, and the actions that call them are left out.
+	/// The maintenance session is not in the build yet (the session's grid is in no part): opening one throws
+	/// <see cref="NotSupportedException"/>.
 	/// </summary>
 	internal class TranslationMemoryLanguageDirectionManagementObject : ITranslationMemoryLanguageDirectionManagementObject
 	{
@@ -142,9 +142,20 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			return wizard.ShowDialog() == true;
 		}
 
+		/// <summary>
+		/// Shows the alignment wizard for this language direction (the documents, the alignment options, then the
+		/// alignment and import); true when it ran to the end.
+		/// </summary>
 		public bool AlignTranslatedDocuments(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The alignment wizard waits on its pages' controls, which no part holds.");
+			var data = new AlignmentWizardData(this)
+			{
+				TranslationMemoryManagementService = GlobalServices.Context.GetService<ITranslationMemoryManagementService>()
+			};
+			using (var wizard = new AlignmentWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
 		/// <summary>

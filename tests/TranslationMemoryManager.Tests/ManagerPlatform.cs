@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
@@ -141,9 +142,26 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 		}
 
+		/// <summary>
+		/// The file types the installed plug-ins (bin/Plugins) declare, as the default project template has them.
+		/// </summary>
 		private class DefaultFilterManagerProvider : IDefaultFilterManagerProvider
 		{
-			public IFileTypeManager DefaultFilterManager { get; } = DefaultFileTypeManager.CreateInstance(false);
+			public IFileTypeManager DefaultFilterManager { get; } = InstalledFileTypes();
+
+			private static IFileTypeManager InstalledFileTypes()
+			{
+				IPluginRegistry registry = PluginManager.DefaultPluginRegistry;
+				PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+				try
+				{
+					return DefaultFileTypeManager.CreateInstance(true);
+				}
+				finally
+				{
+					PluginManager.DefaultPluginRegistry = registry;
+				}
+			}
 		}
 	}
 }

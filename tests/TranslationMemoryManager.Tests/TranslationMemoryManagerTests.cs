@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Garletor.Core.Processing.Alignment.Api;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
@@ -12,6 +13,7 @@ using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
@@ -160,6 +162,52 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
 			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
+		}
+
+		private static AlignmentWizardData AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction)
+		{
+			string folder = ManagerPlatform.NewFolder();
+			new FileBasedTranslationMemory(Path.Combine(folder, "printer.sdltm"), "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			direction = ManagerPlatform.Service.OpenFileBasedTranslationMemory(Path.Combine(folder, "printer.sdltm")).LanguageDirections.Single();
+			string left = Path.Combine(folder, "printer.txt");
+			File.WriteAllText(left, "Open the cover of the printer. Take out the old cartridge.\r\n\r\nPress the green button. Wait.\r\n");
+			string right = Path.Combine(folder, "drucker.txt");
+			File.WriteAllText(right, "Öffnen Sie die Abdeckung des Druckers. Nehmen Sie die alte Patrone heraus.\r\n\r\nDrücken Sie die grüne Taste und warten Sie.\r\n");
+			var data = new AlignmentWizardData(direction) { TranslationMemoryManagementService = ManagerPlatform.Service };
+			data.SetFilesToBeAligned(new List<AlignmentFilePair> { new AlignmentFilePair(left, right) });
+			return data;
+		}
+
+		[Fact]
+		public void TheAlignmentWizardsLastPageAlignsTwoDocumentsIntoTheMemory()
+		{
+			AlignmentWizardData data = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction);
+
+			IJob job = ManagerPlatform.RunPage<IAlignmentWizardData>(new AligningWizardPage(), data);
+			Assert.True(job.Status == JobStatus.Completed, job.Exception?.ToString());
+
+			var iterator = new RegularIterator();
+			Assert.Equal(new[]
+				{
+					"Open the cover of the printer.|Öffnen Sie die Abdeckung des Druckers.",
+					"Take out the old cartridge.|Nehmen Sie die alte Patrone heraus.",
+					"Press the green button. Wait.|Drücken Sie die grüne Taste und warten Sie."
+				},
+				direction.LanguageDirection.GetTranslationUnits(ref iterator).Select(tu => tu.SourceSegment.ToPlain() + "|" + tu.TargetSegment.ToPlain()));
+		}
+
+		[Fact]
+		public void TheAlignmentWizardOnlyWritesTheAlignmentFilesToItsFolderWhenAskedToGenerateThem()
+		{
+			AlignmentWizardData data = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction);
+			data.GenerateAlignmentFiles = true;
+			data.AlignmentOutputFolder = ManagerPlatform.NewFolder();
+
+			IJob job = ManagerPlatform.RunPage<IAlignmentWizardData>(new AligningWizardPage(), data);
+			Assert.True(job.Status == JobStatus.Completed, job.Exception?.ToString());
+
+			Assert.True(File.Exists(Path.Combine(data.AlignmentOutputFolder, "printer.sdlalign")));
+			Assert.Equal(0, direction.LanguageDirection.GetTranslationUnitCount());
 		}
 
 		[Fact]

@@ -23,3 +23,6 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.AlignmentEditor")]
 // So does the editor (its recent documents preference).
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.Editor")]
+
+// The translation memory manager's alignment wizard checks the output folder the user types with the platform's path checks.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.TranslationMemoryManager")]

@@ -4,7 +4,6 @@ using Garletor.Desktop.Platform.Wizard;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Common.Files.Aligning;
 using ImportSettings = Garletor.LanguagePlatform.TranslationMemory.ImportSettings;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard
@@ -89,7 +88,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard
 				// A file-based URI on an object of another type leaves TmLanguageDirection
 				// unchanged.
 				if (fileBasedTranslationMemory != null)
-				TmLanguageDirection = _tmManagementObject.GetLanguageDirectionManagementObject(fileBasedTranslationMemory.LanguageDirection);
+				TmLanguageDirection = _tmManagementObject.GetLanguageDirectionManagementObject(fileBasedTranslationMemory.GetLanguageDirection(fileBasedTranslationMemory.LanguageDirection));
 			}
 			else
 			{

@@ -6,7 +6,6 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
-using Garletor.TranslationStudio.Common.Files.Aligning;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard
 {
