@@ -65,9 +65,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor
 
             // Each action added to the IAction collection must also have metadata, which is
             // gathered from this assembly just after this list.
-#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, AlignDocumentsAction>();
-#endif
             container.AppendCollection<IAction, OpenAlignmentAction>();
             container.AppendCollection<IAction, OpenRetrofitAction>();
             container.AppendCollection<IAction, Actions.AddAlignmentAction>();

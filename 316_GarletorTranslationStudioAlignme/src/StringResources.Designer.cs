@@ -102,6 +102,24 @@ namespace Garletor.TranslationStudio.AlignmentEditor {
             }
         }
         
+        internal static string AlignDocumentsWizardControl_SourceFile {
+            get {
+                return ResourceManager.GetString("AlignDocumentsWizardControl_SourceFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignDocumentsWizardControl_TargetFile {
+            get {
+                return ResourceManager.GetString("AlignDocumentsWizardControl_TargetFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignDocumentsWizardControl_Browse {
+            get {
+                return ResourceManager.GetString("AlignDocumentsWizardControl_Browse", resourceCulture);
+            }
+        }
+        
         internal static string AlignDocumentsWizardControl_NoSourceFileSelected {
             get {
                 return ResourceManager.GetString("AlignDocumentsWizardControl_NoSourceFileSelected", resourceCulture);

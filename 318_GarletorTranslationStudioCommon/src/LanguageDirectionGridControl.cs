@@ -1,6 +1,7 @@
 using System.Linq;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.LanguagePlatform.Core;
+using Infragistics.Win.UltraWinGrid;
 
 namespace Garletor.TranslationStudio.Common
 {
@@ -10,7 +11,20 @@ namespace Garletor.TranslationStudio.Common
 	/// </summary>
 	public class LanguageDirectionGridControl : TranslationMemory.LanguageDirectionGridControl, IWizardControl
 	{
-		/// <summary>The language direction of the row the user selected; null when none is.</summary>
-		public LanguagePair SelectedLanguageDirection => SelectedLanguageDirections.FirstOrDefault();
+		/// <summary>The language direction of the row the user selected; null when none is. Setting it selects the row
+		/// of that direction alone.</summary>
+		public LanguagePair SelectedLanguageDirection
+		{
+			get => SelectedLanguageDirections.FirstOrDefault();
+			set
+			{
+				ultraGrid.Selected.Rows.Clear();
+				UltraGridRow row = ultraGrid.Rows.Cast<UltraGridRow>().FirstOrDefault(r => value != null && Equals(GetLanguageDirection(r), value));
+				if (row != null)
+				{
+					row.Selected = true;
+				}
+			}
+		}
 	}
 }

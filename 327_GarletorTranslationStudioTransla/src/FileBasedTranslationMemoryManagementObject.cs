@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// A file-based memory in the translation memory manager, with its one language direction. Its maintenance
 	/// sessions are not in the build yet (their grid is in no part).
 	/// </summary>
-	internal class FileBasedTranslationMemoryManagementObject : IFileBasedTranslationMemoryManagementObject, IRemoveableManagementObject
+	internal class FileBasedTranslationMemoryManagementObject : AbstractTranslationMemoryManagementObject, IFileBasedTranslationMemoryManagementObject, IRemoveableManagementObject
 	{
 		private readonly ITranslationMemoryInfo _repositoryInfo;
 		private readonly ITranslationMemoryRepository _repository;
@@ -127,7 +127,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// <summary>
 		/// Opens the memory's file again, so that what another program changed in it shows.
 		/// </summary>
-		public void RefreshTranslationMemory()
+		public override void RefreshTranslationMemory()
 		{
 			TranslationMemory = new FileBasedTranslationMemory(TranslationMemory.FilePath);
 			_languageDirections = CreateLanguageDirections();

@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.Platform.Interfaces.DI;
@@ -73,6 +74,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			// (the tests' memories have none).
 			GlobalServices.Context.RegisterService(new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object);
 			module.StartServices(container);
+			// The program's main window, whose services the wizards' memory picker asks for.
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == Mock.Of<IStudioWindow>(window => window.ServiceContext == GlobalServices.Context));
 			return container;
 		}
 
@@ -99,13 +102,15 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
-		/// Shows the wizard page on the data as the wizard does and leaves it with Next; what Next answers.
+		/// Shows the wizard page on the data as the wizard does, lets the user fill its control, and leaves it with Next;
+		/// what Next answers.
 		/// </summary>
-		public static bool ShowAndLeavePage<TData>(AbstractWizardPage<TData> page, TData data) where TData : IWizardData
+		public static bool ShowAndLeavePage<TData>(AbstractWizardPage<TData> page, TData data, Action<IWizardControl> userInput = null) where TData : IWizardData
 		{
 			page.Init(new PageSite<TData>(data));
-			page.GetControl();
+			IWizardControl control = page.GetControl();
 			page.OnShow(true, false);
+			userInput?.Invoke(control);
 			return page.OnNext();
 		}
 

@@ -12,6 +12,8 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.AlignmentEditor;
+using Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
@@ -208,6 +210,27 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.True(File.Exists(Path.Combine(data.AlignmentOutputFolder, "printer.sdlalign")));
 			Assert.Equal(0, direction.LanguageDirection.GetTranslationUnitCount());
+		}
+
+		[Fact]
+		public void TheAlignDocumentsWizardsPagesHandTheChosenMemorysDirectionAndTheDocumentsToTheAlignJob()
+		{
+			AlignmentFilePair documents = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction).FilesToBeAligned.Single();
+			var data = new AlignmentDocumentsWizardData(new OpenAlignmentSettings());
+
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new AlignDocumentsWizardPage(), data, control =>
+			{
+				var documentsControl = (AlignDocumentsWizardControl)control;
+				documentsControl.TranslationMemory = direction.TranslationMemory;
+				documentsControl.SourceFilePath = documents.LeftFilePath;
+				documentsControl.TargetFilePath = documents.RightFilePath;
+			}));
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard.LanguageDirectionWizardPage(), data));
+
+			Assert.Equal(direction.LanguagePair, data.TmLanguageDirection.LanguagePair);
+			Assert.Same(direction.TranslationMemory, data.TranslationMemory);
+			Assert.Equal(documents.LeftFilePath, data.SourceFilePath);
+			Assert.Equal(documents.RightFilePath, data.TargetFilePath);
 		}
 
 		[Fact]

@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -60,7 +60,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Wizards
                     if (translationMemory is FileBasedTranslationMemory ftm)
                     {
                         TmLanguageDirection =
-                            _tmManagementObject.GetLanguageDirectionManagementObject(ftm.LanguageDirection);
+                            _tmManagementObject.GetLanguageDirectionManagementObject(ftm.GetLanguageDirection(ftm.LanguageDirection));
                     }
                 }
                 else
