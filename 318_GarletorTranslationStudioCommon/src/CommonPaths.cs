@@ -28,6 +28,7 @@ namespace Garletor.TranslationStudio.Common
         private const string RecentBilingualReferenceFilesFolderSetting = "RecentBilingualReferenceFilesFolder";
         private const string RecentBilingualReviewFilesFolderSetting = "RecentBilingualReviewFilesFolder";
         private const string RecentBilingualFileMapFolderSetting = "RecentBilingualFileMapFolder";
+        private const string RecentAlignmentOutputFolderSetting = "RecentAlignmentOutputFolder";
 
         private static string MyDocumentsDirectory => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
@@ -102,6 +103,26 @@ namespace Garletor.TranslationStudio.Common
         /// <summary>
         /// Asks for a file-based translation memory; null when the user cancels.
         /// </summary>
+        /// <summary>The extension of a file-based memory's file.</summary>
+        public const string TranslationMemoryFileExtension = ".sdltm";
+
+        /// <summary>
+        /// Asks for a file-based memory's file; null when the user cancels.
+        /// </summary>
+        public static string OpenTranslationMemory(IWin32Window owner)
+        {
+            return OpenTranslationMemory(owner, StringResources.CommonPaths_TranslationMemoryFileFilter);
+        }
+
+        /// <summary>
+        /// Asks for a file-based memory's file from a WPF window, which gives no Windows Forms owner; null when the
+        /// user cancels.
+        /// </summary>
+        public static string OpenWpfTranslationMemory()
+        {
+            return OpenTranslationMemory((IWin32Window)null);
+        }
+
         public static string OpenTranslationMemory(IWin32Window owner, string fileFilter)
         {
             var files = OpenFiles(owner, StringResources.CommonPaths_OpenTranslationMemory_Title, fileFilter,
@@ -143,6 +164,14 @@ namespace Garletor.TranslationStudio.Common
         public static string BrowseBilingualReviewFilesFolder()
         {
             return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentBilingualReviewFilesFolderSetting, MyDocumentsDirectory);
+        }
+
+        /// <summary>
+        /// Asks for the folder the alignment wizard writes its alignment files to; null when the user cancels.
+        /// </summary>
+        public static string BrowseAlignmentOutputFolder()
+        {
+            return BrowseFolder(StringResources.CommonPaths_SelectFolder, RecentAlignmentOutputFolderSetting, MyDocumentsDirectory);
         }
 
         /// <summary>

@@ -139,6 +139,36 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string AlignmentWizard_AlignmentOutputFolder {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_AlignmentOutputFolder", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_GenerateAlignmentFiles {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_GenerateAlignmentFiles", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_SourceFile {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_SourceFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_TargetFile {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_TargetFile", resourceCulture);
+            }
+        }
+        
+        internal static string AlignmentWizard_FilesPage_NoFilesError {
+            get {
+                return ResourceManager.GetString("AlignmentWizard_FilesPage_NoFilesError", resourceCulture);
+            }
+        }
+        
         internal static string AlignmentWizard_NoAlignOutputFolder {
             get {
                 return ResourceManager.GetString("AlignmentWizard_NoAlignOutputFolder", resourceCulture);
@@ -2170,6 +2200,240 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
         internal static string TranslationMemoryImportWizard_Title {
             get {
                 return ResourceManager.GetString("TranslationMemoryImportWizard_Title", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteFieldValueEditActionControl_NoFieldChecked {
+            get {
+                return ResourceManager.GetString("DeleteFieldValueEditActionControl_NoFieldChecked", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionForm_OK {
+            get {
+                return ResourceManager.GetString("EditActionForm_OK", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionForm_Cancel {
+            get {
+                return ResourceManager.GetString("EditActionForm_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_Search {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_Search", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_Replace {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_Replace", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_ApplyTo {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_ApplyTo", resourceCulture);
+            }
+        }
+        
+        internal static string SearchReplaceEditActionForm_NoSearchText {
+            get {
+                return ResourceManager.GetString("SearchReplaceEditActionForm_NoSearchText", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Field {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Field", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Mode {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Mode", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_Value {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_Value", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFieldValueEditActionForm_NoValue {
+            get {
+                return ResourceManager.GetString("ChangeFieldValueEditActionForm_NoValue", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionDisplayInfo_TypeDisplayName {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionDisplayInfo_TypeDisplayName", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionDisplayInfo_DisplayStringFormat {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionDisplayInfo_DisplayStringFormat", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_Delete {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_Delete", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_All {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_All", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_KeepTextPlaceholders {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_KeepTextPlaceholders", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_TextPlaceholders {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_TextPlaceholders", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_StandaloneTags {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_StandaloneTags", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteTagsEditActionForm_PairedTags {
+            get {
+                return ResourceManager.GetString("DeleteTagsEditActionForm_PairedTags", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Filter {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Actions {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Actions", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Add {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Add", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Edit {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Edit", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_Remove {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_Remove", resourceCulture);
+            }
+        }
+        
+        internal static string EditScriptWizardPageControl_NoActions {
+            get {
+                return ResourceManager.GetString("EditScriptWizardPageControl_NoActions", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteScriptWizardPageControl_Filter {
+            get {
+                return ResourceManager.GetString("DeleteScriptWizardPageControl_Filter", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteScriptWizardPageControl_NoFilter {
+            get {
+                return ResourceManager.GetString("DeleteScriptWizardPageControl_NoFilter", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Name {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Name", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Description {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Description", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Copyright {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Copyright", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Server {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Server", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Location {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Location", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Container {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Container", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Languages {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Languages", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_TranslationUnits {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_TranslationUnits", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_Created {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_Created", resourceCulture);
+            }
+        }
+        
+        internal static string GeneralTranslationMemorySetupControl_CharacterBasedIndices {
+            get {
+                return ResourceManager.GetString("GeneralTranslationMemorySetupControl_CharacterBasedIndices", resourceCulture);
+            }
+        }
+        
+        internal static string TuningSettingsPageControl_Recompute {
+            get {
+                return ResourceManager.GetString("TuningSettingsPageControl_Recompute", resourceCulture);
+            }
+        }
+        
+        internal static string TuningSettingsPageControl_Reindex {
+            get {
+                return ResourceManager.GetString("TuningSettingsPageControl_Reindex", resourceCulture);
             }
         }
     }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.LanguagePlatform.Core;
@@ -14,6 +15,9 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.Platform.UI.Wizard.Framework;
+using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
@@ -24,9 +28,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// One language direction of a memory in the translation memory manager: what the manager's searches,
 	/// imports and exports of it go through, with the named filters the user keeps for it in the manager's
 	/// repository. Its filters start with the one that filters nothing (<see cref="EmptyNamedTmFilter"/>).
-	/// The import, export, alignment, batch edit and batch delete wizards and the maintenance session are
-	/// not in the build yet (their pages' controls and the session's grid are in no part): those members
-	/// throw <see cref="NotSupportedException"/>, and the actions that call them are left out.
+	/// The maintenance session is not in the build yet (the session's grid is in no part): opening one throws
+	/// <see cref="NotSupportedException"/>.
 	/// </summary>
 	internal class TranslationMemoryLanguageDirectionManagementObject : ITranslationMemoryLanguageDirectionManagementObject
 	{
@@ -139,19 +142,44 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			return wizard.ShowDialog() == true;
 		}
 
+		/// <summary>
+		/// Shows the alignment wizard for this language direction (the documents, the alignment options, then the
+		/// alignment and import); true when it ran to the end.
+		/// </summary>
 		public bool AlignTranslatedDocuments(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The alignment wizard waits on its pages' controls, which no part holds.");
+			var data = new AlignmentWizardData(this)
+			{
+				TranslationMemoryManagementService = GlobalServices.Context.GetService<ITranslationMemoryManagementService>()
+			};
+			using (var wizard = new AlignmentWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
+		/// <summary>
+		/// Shows the batch edit wizard for this language direction; true when it ran to the end.
+		/// </summary>
 		public bool BatchEdit(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The batch edit wizard waits on its pages' controls, which no part holds.");
+			var data = new BatchEditWizardData(this, GlobalServices.Context.GetService<ITranslationMemoryManagementService>());
+			using (var wizard = new BatchEditWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
+		/// <summary>
+		/// Shows the batch delete wizard for this language direction; true when it ran to the end.
+		/// </summary>
 		public bool BatchDelete(IWin32Window ownerWindow, ITranslationMemoryManagementService translationMemoryManagementService)
 		{
-			throw new NotSupportedException("The batch delete wizard waits on its pages' controls, which no part holds.");
+			var data = new BatchDeleteWizardData(this, translationMemoryManagementService);
+			using (var wizard = new BatchDeleteWizardFactory().CreateWizard(data))
+			{
+				return wizard.ShowDialog(ownerWindow) == WizardDialogResult.Ok;
+			}
 		}
 
 		public string FilterSourceText

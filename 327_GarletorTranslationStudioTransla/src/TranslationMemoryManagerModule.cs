@@ -47,12 +47,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
             // Dialog launching and the TU count license check are held as singletons, so every
             // consumer shares one instance and its state.
-#if TM_MANAGER_DIALOGS
             container.Register<ITMManagementServiceDialogLauncher, TMManagementServiceDialogLauncher>(Lifestyle.Singleton);
-#endif
-#if TU_COUNT_LICENSE_CHECK
 			container.Register<ITuCountLicenseChecker, TuCountLicenseChecker>(Lifestyle.Singleton);
-#endif
 
 			// This must stay a singleton. StartServices starts one instance, and any other
 			// resolution has to get that same started instance.

@@ -1,17 +1,20 @@
 using System;
 using System.IO;
 using System.Threading;
+using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Moq;
 using Xunit;
 
 namespace Garletor.TranslationMemoryManager.Tests
@@ -55,11 +58,23 @@ namespace Garletor.TranslationMemoryManager.Tests
 			new PlatformModule().Initialize(container);
 			var module = new TranslationMemoryManagerModule();
 			module.Initialize(container);
+			// The main window's form, which the program's bootstrapper registers: the manager's dialog launcher owns its
+			// wizards by the main window, which the tests don't show.
+			container.Register(() => new Mock<Garletor.Desktop.Platform.InternalUI.IStudioWindowForm>().Object, Lifestyle.Singleton);
+			// The program's telemetry, which the window's actions report to (the tests send none).
+			container.Register(() => new Mock<ITelemetryService>().Object, Lifestyle.Singleton);
+			// The user interface factory of the window's command bars, which the tests don't build.
+			container.Register(() => new Mock<Garletor.Desktop.Platform.InternalUI.IInternalUIFactory>().Object, Lifestyle.Singleton);
 			// The default file type manager, which the project management module registers in the program.
 			container.Register<IDefaultFilterManagerProvider>(() => new DefaultFilterManagerProvider(), Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			// The translation provider service the memories' setup pages ask for the credentials of protected memories
+			// (the tests' memories have none).
+			GlobalServices.Context.RegisterService(new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object);
 			module.StartServices(container);
+			// The program's main window, whose services the wizards' memory picker asks for.
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == Mock.Of<IStudioWindow>(window => window.ServiceContext == GlobalServices.Context));
 			return container;
 		}
 
@@ -83,6 +98,19 @@ namespace Garletor.TranslationMemoryManager.Tests
 			IJob job = page.Start(Container.GetInstance<IJobService>());
 			WaitUntil(() => job.IsFinished);
 			return job;
+		}
+
+		/// <summary>
+		/// Shows the wizard page on the data as the wizard does, lets the user fill its control, and leaves it with Next;
+		/// what Next answers.
+		/// </summary>
+		public static bool ShowAndLeavePage<TData>(AbstractWizardPage<TData> page, TData data, Action<IWizardControl> userInput = null) where TData : IWizardData
+		{
+			page.Init(new PageSite<TData>(data));
+			IWizardControl control = page.GetControl();
+			page.OnShow(true, false);
+			userInput?.Invoke(control);
+			return page.OnNext();
 		}
 
 		public static void WaitUntil(Func<bool> condition)
@@ -118,9 +146,26 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 		}
 
+		/// <summary>
+		/// The file types the installed plug-ins (bin/Plugins) declare, as the default project template has them.
+		/// </summary>
 		private class DefaultFilterManagerProvider : IDefaultFilterManagerProvider
 		{
-			public IFileTypeManager DefaultFilterManager { get; } = DefaultFileTypeManager.CreateInstance(false);
+			public IFileTypeManager DefaultFilterManager { get; } = InstalledFileTypes();
+
+			private static IFileTypeManager InstalledFileTypes()
+			{
+				IPluginRegistry registry = PluginManager.DefaultPluginRegistry;
+				PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+				try
+				{
+					return DefaultFileTypeManager.CreateInstance(true);
+				}
+				finally
+				{
+					PluginManager.DefaultPluginRegistry = registry;
+				}
+			}
 		}
 	}
 }

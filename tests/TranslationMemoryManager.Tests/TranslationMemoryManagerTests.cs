@@ -3,15 +3,24 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Garletor.Core.Processing.Alignment.Api;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.AlignmentEditor;
+using Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
+using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
@@ -92,6 +101,47 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void TheServiceCreatesAMemoryThroughItsCreationWizardAndListsIt()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			var service = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>(), new WizardUser(folder));
+			service.Start();
+
+			ITranslationMemoryManagementObject created = service.CreateTranslationMemory(En, De, false, false);
+
+			Assert.Same(created, service.TranslationMemories[created.Uri]);
+			var memory = new FileBasedTranslationMemory(Path.Combine(folder, "created.sdltm"));
+			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
+		}
+
+		/// <summary>
+		/// The user at the creation wizard (a WPF window, which Mono can't show): names the memory, puts it in the
+		/// folder and goes on to the wizard's last page, which runs its job.
+		/// </summary>
+		private class WizardUser : ITMManagementServiceDialogLauncher
+		{
+			private readonly string _folder;
+
+			public WizardUser(string folder)
+			{
+				_folder = folder;
+			}
+
+			public bool ShowCreateTranslationMemory(FileBasedTranslationMemoryWizardData data)
+			{
+				data.Name = "created";
+				data.Location = _folder;
+				return ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status == JobStatus.Completed;
+			}
+
+			public void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)
+			{
+				throw new System.NotSupportedException();
+			}
+		}
+
+		[Fact]
 		public void TheCreationJobReplacesAMemoryInItsFileOnlyWhenTheWizardAllowsIt()
 		{
 			string folder = ManagerPlatform.NewFolder();
@@ -114,6 +164,73 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
 			Assert.False(direction.TranslationMemory.ShouldRecomputeFuzzyIndexStatistics());
+		}
+
+		private static AlignmentWizardData AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction)
+		{
+			string folder = ManagerPlatform.NewFolder();
+			new FileBasedTranslationMemory(Path.Combine(folder, "printer.sdltm"), "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			direction = ManagerPlatform.Service.OpenFileBasedTranslationMemory(Path.Combine(folder, "printer.sdltm")).LanguageDirections.Single();
+			string left = Path.Combine(folder, "printer.txt");
+			File.WriteAllText(left, "Open the cover of the printer. Take out the old cartridge.\r\n\r\nPress the green button. Wait.\r\n");
+			string right = Path.Combine(folder, "drucker.txt");
+			File.WriteAllText(right, "Öffnen Sie die Abdeckung des Druckers. Nehmen Sie die alte Patrone heraus.\r\n\r\nDrücken Sie die grüne Taste und warten Sie.\r\n");
+			var data = new AlignmentWizardData(direction) { TranslationMemoryManagementService = ManagerPlatform.Service };
+			data.SetFilesToBeAligned(new List<AlignmentFilePair> { new AlignmentFilePair(left, right) });
+			return data;
+		}
+
+		[Fact]
+		public void TheAlignmentWizardsLastPageAlignsTwoDocumentsIntoTheMemory()
+		{
+			AlignmentWizardData data = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction);
+
+			IJob job = ManagerPlatform.RunPage<IAlignmentWizardData>(new AligningWizardPage(), data);
+			Assert.True(job.Status == JobStatus.Completed, job.Exception?.ToString());
+
+			var iterator = new RegularIterator();
+			Assert.Equal(new[]
+				{
+					"Open the cover of the printer.|Öffnen Sie die Abdeckung des Druckers.",
+					"Take out the old cartridge.|Nehmen Sie die alte Patrone heraus.",
+					"Press the green button. Wait.|Drücken Sie die grüne Taste und warten Sie."
+				},
+				direction.LanguageDirection.GetTranslationUnits(ref iterator).Select(tu => tu.SourceSegment.ToPlain() + "|" + tu.TargetSegment.ToPlain()));
+		}
+
+		[Fact]
+		public void TheAlignmentWizardOnlyWritesTheAlignmentFilesToItsFolderWhenAskedToGenerateThem()
+		{
+			AlignmentWizardData data = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction);
+			data.GenerateAlignmentFiles = true;
+			data.AlignmentOutputFolder = ManagerPlatform.NewFolder();
+
+			IJob job = ManagerPlatform.RunPage<IAlignmentWizardData>(new AligningWizardPage(), data);
+			Assert.True(job.Status == JobStatus.Completed, job.Exception?.ToString());
+
+			Assert.True(File.Exists(Path.Combine(data.AlignmentOutputFolder, "printer.sdlalign")));
+			Assert.Equal(0, direction.LanguageDirection.GetTranslationUnitCount());
+		}
+
+		[Fact]
+		public void TheAlignDocumentsWizardsPagesHandTheChosenMemorysDirectionAndTheDocumentsToTheAlignJob()
+		{
+			AlignmentFilePair documents = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction).FilesToBeAligned.Single();
+			var data = new AlignmentDocumentsWizardData(new OpenAlignmentSettings());
+
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new AlignDocumentsWizardPage(), data, control =>
+			{
+				var documentsControl = (AlignDocumentsWizardControl)control;
+				documentsControl.TranslationMemory = direction.TranslationMemory;
+				documentsControl.SourceFilePath = documents.LeftFilePath;
+				documentsControl.TargetFilePath = documents.RightFilePath;
+			}));
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard.LanguageDirectionWizardPage(), data));
+
+			Assert.Equal(direction.LanguagePair, data.TmLanguageDirection.LanguagePair);
+			Assert.Same(direction.TranslationMemory, data.TranslationMemory);
+			Assert.Equal(documents.LeftFilePath, data.SourceFilePath);
+			Assert.Equal(documents.RightFilePath, data.TargetFilePath);
 		}
 
 		[Fact]
@@ -153,6 +270,59 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void TheBatchEditWizardAppliesItsScriptToTheUnitsItsFilterLetsThrough()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions), false);
+			var script = new EditScript();
+			script.Add(new EditActionSearchReplace { SearchPattern = "cover", ReplacementPattern = "lid", PatternType = PatternType.Literal, IgnoreCase = true });
+			var data = new BatchEditWizardData(direction, ManagerPlatform.Service) { EditScript = script };
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new EditScriptWizardPage(), data));
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new BatchEditJobWizardPage(), data).Status);
+
+			Assert.True(data.DidEdit);
+			Assert.Equal(new[] { "Open the lid.", "Switch off the printer.", "Close the lid." }, Sources(direction));
+		}
+
+		[Fact]
+		public void TheBatchDeleteWizardDeletesTheUnitsTheFilterChosenLetsThrough()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", direction.TranslationMemory.FieldDefinitions), false);
+			var data = new BatchDeleteWizardData(direction, ManagerPlatform.Service);
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new DeleteScriptWizardPage(), data));
+
+			Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new BatchDeleteJobWizardPage(), data).Status);
+
+			Assert.True(data.DidDelete);
+			Assert.Equal(new[] { "Switch off the printer." }, Sources(direction));
+		}
+
+		private static IEnumerable<string> Sources(ITranslationMemoryLanguageDirectionManagementObject direction)
+		{
+			var iterator = new RegularIterator();
+			return direction.LanguageDirection.GetTranslationUnits(ref iterator).Select(tu => tu.SourceSegment.ToPlain());
+		}
+
+		[Fact]
+		public void TheGeneralSetupPageOfAMemorysPropertiesShowsItAndSavesItsDescriptionAndCopyright()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var page = new GeneralSettingsPage { Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject) };
+			var control = (GeneralTranslationMemorySetupControl)page.GetControl();
+			Assert.Equal("manuals", control.TranslationMemoryName);
+
+			control.TranslationMemoryDescription = "printer manuals, second edition";
+			control.TranslationMemoryCopyright = "Garletor";
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.Equal("printer manuals, second edition", reopened.Description);
+			Assert.Equal("Garletor", reopened.Copyright);
+		}
+
+		[Fact]
 		public void RecomputingTheStatisticsOfAMemoryInTheManagerBringsThemUpToDate()
 		{
 			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
@@ -175,7 +345,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			direction.SaveFilter(filter);
 
 			var nextStart = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
-				ManagerPlatform.Container.GetInstance<IUserSettingsService>());
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>(), new WizardUser(null));
 			nextStart.Start();
 
 			ITranslationMemoryManagementObject kept = nextStart.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)];
