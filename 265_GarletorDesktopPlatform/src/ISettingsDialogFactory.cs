@@ -13,6 +13,14 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         ISettingsDialog CreateUserSettingsDialog();
 
+        /// <summary>
+        /// A settings dialog over the data source, without categories until the caller adds them; the handlers see
+        /// each category and page as it is initialized.
+        /// </summary>
+        ISettingsDialog CreateSettingsDialog(object dataSource, ISettingsUIFilter filter,
+            EventHandler<SettingsPageEventArgs> initializingSettingsPage,
+            EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory);
+
         ISettingsControl CreateSettingsControl(object dataSource, ISettingsUIFilter filter,
             EventHandler<SettingsPageEventArgs> initializingSettingsPage,
             EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory);

@@ -120,6 +120,30 @@ namespace Garletor.Platform.UI
 			}
 		}
 
+		/// <summary>
+		/// The icon the shell shows for files of the file's type (the file need not exist), small or large, with the
+		/// shortcut overlay when asked; null when the shell has none.
+		/// </summary>
+		public static Icon GetIcon(string fileName, bool smallIcon, bool linkOverlay)
+		{
+			var info = new SHFILEINFO();
+			var flags = SHGFI_ICON | SHGFI_USEFILEATTRIBUTES | (smallIcon ? SHGFI_SMALLICON : SHGFI_LARGEICON) | (linkOverlay ? SHGFI_LINKOVERLAY : 0);
+			if (SHGetFileInfo(fileName, FILE_ATTRIBUTE_NORMAL, ref info, (uint)Marshal.SizeOf(info), flags) == IntPtr.Zero || info.hIcon == IntPtr.Zero)
+			{
+				return null;
+			}
+
+			using (var shellIcon = Icon.FromHandle(info.hIcon))
+			{
+				var icon = (Icon)shellIcon.Clone();
+				DestroyIcon(info.hIcon);
+				return icon;
+			}
+		}
+
+		private const uint FILE_ATTRIBUTE_NORMAL = 0x80;
+		private const uint SHGFI_USEFILEATTRIBUTES = 0x10;
+		private const uint SHGFI_LINKOVERLAY = 0x8000;
 		private const uint SHGFI_ICON = 0x100;
 		private const uint SHGFI_LARGEICON = 0x0;
 		private const uint SHGFI_SMALLICON = 0x1;

@@ -9,6 +9,10 @@ namespace Garletor.ProjectApi
         Translatable,
         Reference,
         Localizable,
-        Auxiliary
+        Auxiliary,
+        /// <summary>
+        /// No role: what a choice of role holds before one is made, or for files of several roles.
+        /// </summary>
+        None
     }
 }

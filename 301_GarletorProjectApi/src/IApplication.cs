@@ -23,6 +23,11 @@ namespace Garletor.ProjectApi
         IProjectsProvider GetProjectsProvider(ProjectsProviderInfo projectsProviderInfo, IServerEvents serverEvents);
 
         /// <summary>
+        /// The handler of server and translation provider events the providers were opened with; null when none was given.
+        /// </summary>
+        IServerEvents ServerEvents { get; }
+
+        /// <summary>
         /// Opens, and registers if needed, the local project server in the given folder.
         /// </summary>
         ILocalProjectServer GetLocalProjectServer(string localDataFolder, string userId);

@@ -10,6 +10,11 @@ namespace Garletor.ProjectApi
     public interface IProjectsProvider : IProjectServer
     {
         /// <summary>
+        /// The customers the provider's projects can be for.
+        /// </summary>
+        ICustomerProvider CustomerProvider { get; }
+
+        /// <summary>
         /// Resolves paths relative to the projects' folders.
         /// </summary>
         IProjectPathUtil PathUtil { get; }

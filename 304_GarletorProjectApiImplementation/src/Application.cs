@@ -21,6 +21,12 @@ namespace Garletor.ProjectApi.Implementation
             _repository = repository;
         }
 
+        /// <summary>
+        /// The handler of server and translation provider events the program gave when it opened its providers; null
+        /// until it gives one.
+        /// </summary>
+        public IServerEvents ServerEvents { get; private set; }
+
         public ProjectsProviderInfo[] AllProjectsProviders
         {
             get { return _repository.GetAllProviders().ToArray(); }
@@ -38,6 +44,7 @@ namespace Garletor.ProjectApi.Implementation
         public IProjectsProvider GetProjectsProvider(ProjectsProviderInfo projectsProviderInfo, IServerEvents serverEvents)
         {
             Util.CheckArgumentNotNull("projectsProviderInfo", projectsProviderInfo);
+            ServerEvents = serverEvents ?? ServerEvents;
             ProjectsProvider provider;
             if (!_providers.TryGetValue(projectsProviderInfo.LocalDataFolder, out provider))
             {

@@ -18,7 +18,7 @@ namespace Garletor.ProjectApi.Implementation
     /// projects file of that folder. New projects go in folders of the data folder's projects
     /// folder, each with its project file.
     /// </summary>
-    public class ProjectsProvider : IProjectsProvider, ILocalProjectServer
+    public class ProjectsProvider : IProjectsProvider, ILocalProjectServer, ICustomerProvider
     {
         internal const string ProjectsFileName = "projects.xml";
         internal const string CurrentVersion = "4.0.0.0";
@@ -175,13 +175,39 @@ namespace Garletor.ProjectApi.Implementation
 
         public ICustomer AddCustomer(string name, string email)
         {
+            return AddCustomer(Guid.NewGuid(), name, email);
+        }
+
+        /// <summary>
+        /// Adds a customer under the given id; a name the provider already has is refused.
+        /// </summary>
+        public ICustomer AddCustomer(Guid guid, string name, string email)
+        {
             if (_xml.Customers.Any(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)))
             {
                 throw new ProjectApiException(string.Format(ErrorMessages.Customer_AlreadyExists, name));
             }
-            Xml.Customer xml = new Xml.Customer { Guid = Guid.NewGuid(), Name = name, Email = email };
+            Xml.Customer xml = new Xml.Customer { Guid = guid, Name = name, Email = email };
             _xml.Customers.Add(xml);
             return new Customer(xml);
+        }
+
+        /// <summary>
+        /// The provider keeps its customers itself.
+        /// </summary>
+        public ICustomerProvider CustomerProvider
+        {
+            get { return this; }
+        }
+
+        public ICustomer GetCustomer(Guid customerGuid)
+        {
+            return Customers.FirstOrDefault(c => c.Guid == customerGuid);
+        }
+
+        public ICustomer GetCustomerByName(string name)
+        {
+            return Customers.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
         }
 
         public void RemoveCustomer(ICustomer customer)

@@ -40,9 +40,7 @@ using Garletor.TranslationStudio.Common.BatchProcessing.New;
 #endif
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Actions;
-#if CHANGE_FILE_TYPE
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
-#endif
 using Garletor.TranslationStudio.Common.Files.Preview;
 using Garletor.TranslationStudio.Common.Helpers;
 using Garletor.TranslationStudio.Common.Licensing;
@@ -123,9 +121,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<ITranslationProviderService, TranslationProviderService>(Lifestyle.Singleton);
 
 			container.Register<IViewSwitcher, ViewSwitcher>(Lifestyle.Singleton);
-#if CHANGE_FILE_TYPE
 			container.Register<IChangeFileTypeService, ChangeFileTypeService>(Lifestyle.Singleton);
-#endif
 
 			// Registrations without a lifestyle use the container's default lifestyle rather than
 			// a shared instance.

@@ -79,9 +79,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
 #endif
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
-#if WIZARD_PAGES
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
-#endif
             // The background updater is a singleton, so one instance is shared by every consumer
             // for the life of the container.
             container.Register<IBackgroundProjectUpdater, InteractiveBackgroundProjectUpdater>(Lifestyle.Singleton);
@@ -217,9 +215,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageUsersAction>();
 #endif
-#if WIZARD_PAGES
             container.AppendCollection<IAction, NewProjectAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();
 #endif

@@ -8,7 +8,10 @@ using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Settings;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Platform.Interfaces.Licensing;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.LanguageCloud;
@@ -16,6 +19,8 @@ using Garletor.ProjectApi.Implementation.Operations;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
+using Garletor.TranslationResourcesApi.TM;
 using Garletor.Versioning;
 using Application = Garletor.ProjectApi.Implementation.Application;
 
@@ -190,14 +195,27 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			}
 		}
 
+		/// <summary>
+		/// New wizard data over the studio's projects provider, with the program's translation provider cache,
+		/// credential store and the multi-memory factories the modules add.
+		/// </summary>
 		public IProjectWizardData CreateNewProjectWizardData()
 		{
-			throw NotInTheBuild("The new project wizard's data");
+			return new ProjectWizardData(this, StudioPluginManager.Resolve<ITranslationProviderCache>(),
+				StudioPluginManager.Resolve<ITranslationProviderCredentialStore>(),
+				StudioPluginManager.ResolveAllRegistered<IMultiTmLanguageDirectionFactory>().ToList());
 		}
 
+		/// <summary>
+		/// Builds the local new project wizard over the data (new data when none is given) and shows it over the
+		/// studio's window; null, with the licence's message shown, when the licence allows no projects.
+		/// </summary>
 		public IWizard<IProjectWizardData> ShowProjectWizard(IProjectWizardData projectWizardData)
 		{
-			throw NotInTheBuild("The new project wizard");
+			var wizard = StudioPluginManager.Resolve<ILocalProjectWizardBuilder>()
+				.Build(StudioPluginManager.Resolve<IStudioLicense>(), projectWizardData ?? CreateNewProjectWizardData());
+			wizard?.Show(_studioWindow.DefaultOwnerWindow);
+			return wizard;
 		}
 
 		public ISettingsDialog CreateProjectSettingsDialog(IProject project)

@@ -394,5 +394,323 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("OpenProjectFile_WrongFileExtension", resourceCulture);
             }
         }
+
+        internal static string ProjectReference_TemplateNotFound {
+            get {
+                return ResourceManager.GetString("ProjectReference_TemplateNotFound", resourceCulture);
+            }
+        }
+
+        internal static string ProjectReference_ProjectNotFound {
+            get {
+                return ResourceManager.GetString("ProjectReference_ProjectNotFound", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplate_PreviousProjetsGroup {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_PreviousProjetsGroup", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTempate_ProjectTemplatesGroup {
+            get {
+                return ResourceManager.GetString("ProjectTempate_ProjectTemplatesGroup", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_FileUsage_Translatable {
+            get {
+                return ResourceManager.GetString("OneStep_FileUsage_Translatable", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_FileUsage_Localizable {
+            get {
+                return ResourceManager.GetString("OneStep_FileUsage_Localizable", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_FileUsage_Reference {
+            get {
+                return ResourceManager.GetString("OneStep_FileUsage_Reference", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplate_InvalidTemplateSettingsTitle {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_InvalidTemplateSettingsTitle", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplate_InvalidTemplateSettingsMessage {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_InvalidTemplateSettingsMessage", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_SelectProjectLocation {
+            get {
+                return ResourceManager.GetString("OneStep_SelectProjectLocation", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_DefaultProjectName {
+            get {
+                return ResourceManager.GetString("OneStep_DefaultProjectName", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_DefaultProjectNameNumbered {
+            get {
+                return ResourceManager.GetString("OneStep_DefaultProjectNameNumbered", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_ProjectNameEmpty {
+            get {
+                return ResourceManager.GetString("OneStep_ProjectNameEmpty", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_LocationEmpty {
+            get {
+                return ResourceManager.GetString("OneStep_LocationEmpty", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_LocationInvalid {
+            get {
+                return ResourceManager.GetString("OneStep_LocationInvalid", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_LocationNotEmpty {
+            get {
+                return ResourceManager.GetString("OneStep_LocationNotEmpty", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_ProjectNameInvalid {
+            get {
+                return ResourceManager.GetString("OneStep_ProjectNameInvalid", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_ProjectNameExists {
+            get {
+                return ResourceManager.GetString("OneStep_ProjectNameExists", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_SelectSourceLanguage {
+            get {
+                return ResourceManager.GetString("OneStep_SelectSourceLanguage", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_SameSourceAndTarget {
+            get {
+                return ResourceManager.GetString("OneStep_SameSourceAndTarget", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_SelectTargetLanguage {
+            get {
+                return ResourceManager.GetString("OneStep_SelectTargetLanguage", resourceCulture);
+            }
+        }
+
+        internal static string OneStep_NoTranslatableFiles {
+            get {
+                return ResourceManager.GetString("OneStep_NoTranslatableFiles", resourceCulture);
+            }
+        }
+
+        internal static string ProjectSettingsDialog_Title {
+            get {
+                return ResourceManager.GetString("ProjectSettingsDialog_Title", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateSettingsDialog_Title {
+            get {
+                return ResourceManager.GetString("ProjectTemplateSettingsDialog_Title", resourceCulture);
+            }
+        }
+
+        internal static string TranslatableFileSettingsDialog_Title {
+            get {
+                return ResourceManager.GetString("TranslatableFileSettingsDialog_Title", resourceCulture);
+            }
+        }
+
+        internal static string CustomersDialog_AddCustomer_InvalidEmail {
+            get {
+                return ResourceManager.GetString("CustomersDialog_AddCustomer_InvalidEmail", resourceCulture);
+            }
+        }
+
+        internal static string CustomersDialog_AddCustomer_NoName {
+            get {
+                return ResourceManager.GetString("CustomersDialog_AddCustomer_NoName", resourceCulture);
+            }
+        }
+
+        internal static string ErrorProfessionalLicenseRequired {
+            get {
+                return ResourceManager.GetString("ErrorProfessionalLicenseRequired", resourceCulture);
+            }
+        }
+
+        internal static string OneStepProjectWizard_OneStepPage_Description {
+            get {
+                return ResourceManager.GetString("OneStepProjectWizard_OneStepPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string OneStepProjectWizard_OneStepPage_Name {
+            get {
+                return ResourceManager.GetString("OneStepProjectWizard_OneStepPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Customer {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Customer", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Details {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Details", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_DueBy {
+            get {
+                return ResourceManager.GetString("ProjectDetail_DueBy", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Files {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Files", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Localizable {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Localizable", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Location {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Location", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Name {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_None {
+            get {
+                return ResourceManager.GetString("ProjectDetail_None", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_PublishToServer {
+            get {
+                return ResourceManager.GetString("ProjectDetail_PublishToServer", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Reference {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Reference", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_TargetLanguages {
+            get {
+                return ResourceManager.GetString("ProjectDetail_TargetLanguages", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Termbases {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Termbases", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Translatable {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Translatable", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_TranslationMemories {
+            get {
+                return ResourceManager.GetString("ProjectDetail_TranslationMemories", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetail_Type {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Type", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_BatchTaskPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_BatchTaskPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_BatchTaskPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_BatchTaskPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_FinalPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_FinalPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_FinalPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_FinalPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectGeneralPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectGeneralPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectGeneralPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectGeneralPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_SummaryPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_SummaryPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_SummaryPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_SummaryPage_Name", resourceCulture);
+            }
+        }
     }
 }

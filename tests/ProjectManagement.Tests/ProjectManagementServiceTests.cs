@@ -21,7 +21,12 @@ using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.Services;
+using Garletor.TranslationStudio.Common.Jobs;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.UI;
+using Garletor.Desktop.Platform.Wizard;
 using Garletor.Versioning;
 using Moq;
 using Xunit;
@@ -72,6 +77,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		public void Dispose()
 		{
+			StudioPlatform.Studio = null;
 			_splash.Dispose();
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userConfiguration);
 			try { Directory.Delete(_folder, true); } catch (IOException) { }
@@ -104,6 +110,64 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			dialog.Setup(d => d.OpenProject(It.IsAny<IWin32Window>())).Returns(new FileOpenerResponse { FilePath = projectFilePath });
 			return new OpenProjectServices(dialog.Object, Mock.Of<IMessageService>(), _container.GetInstance<IFilePathValidator>(),
 				_container.GetInstance<IStudioWindow>(), viewSwitcher, projectsView, _container.GetInstance<IEventAggregator>());
+		}
+
+		static IJob WaitFor(IJob job)
+		{
+			for (int i = 0; i < 1200 && !job.IsFinished; i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			Assert.True(job.IsFinished);
+			Assert.Null(job.Exception);
+			return job;
+		}
+
+		/// <summary>
+		/// The new project wizard as the program shows it (its window is WPF, so the test is the wizard the pages sit
+		/// in): the data the program makes names the template and the project; the one-step page makes the project
+		/// from them, its files part takes the files the add files job adds, and leaving the page puts the project in
+		/// the folder the page holds; the last page prepares it with the template's task sequence; finishing makes it
+		/// the studio's current project.
+		/// </summary>
+		[Fact]
+		public void TheNewProjectWizardMakesTheProjectItsDataNamesInTheFolderItsFirstPageHoldsAndPreparesIt()
+		{
+			// The automatic tasks the program's plug-in registry (set when the studio starts) and its container offer.
+			StudioPluginManager.SetPluginRegistryAtAPI(_container);
+			var template = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
+			var data = _projectManagement.CreateNewProjectWizardData();
+			data.ProjectName = "Manual";
+			data.SelectedProjectTemplate = template.FilePath;
+			// The program's window, active as the program shows it once its licence check passes.
+			var window = _container.GetInstance<IStudioWindow>();
+			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			var wizard = new Mock<IWizard<IProjectWizardData>>();
+			wizard.Setup(w => w.MessageService).Returns(Mock.Of<IMessageService>());
+			var site = new Mock<IWizardPageSite<IProjectWizardData>>();
+			site.Setup(s => s.Data).Returns(data);
+			site.Setup(s => s.Wizard).Returns(wizard.Object);
+
+			var (page, files) = new OneStepViewModelBuilder().Build(site.Object, new ProjectReferenceProvider(_projectManagement));
+			page.Load();
+			files.FileDataController.OnLoaded();
+			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData,
+				files.FileDataController.SelectedFolder, new[] { WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
+			page.Location = Path.Combine(_folder, "Manual");
+			Assert.True(page.Validate());
+			page.Save();
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(data, GlobalServices.JobService));
+			data.OnFinish();
+
+			var project = _projectManagement.CurrentProject;
+			project.ForceReload();
+			Assert.Equal(Path.Combine(_folder, "Manual", "Manual.sdlproj"), project.ProjectFilePath);
+			Assert.Equal(template.Guid, project.ProjectTemplate.Guid);
+			Assert.Contains(project, _projectManagement.Projects);
+			Assert.All(new[] { German, new Language("fr-FR") }, language =>
+				Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(language).Single().LocalFilePath));
 		}
 
 		[Fact]

@@ -24,6 +24,7 @@ using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Telemetry;
 using Garletor.LanguageCloud.TerminologyProvider;
+using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.ProjectApi.Reporting.XmlReporting;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.XmlSerialization;
@@ -103,6 +104,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			new MSWordSpellCheckerModule(),
 			new HunspellCheckerModule(),
 			new ProjectImplementationModule(),
+			new AutomaticTasksModule(),
 			new ProjectXmlSerializationModule(),
 			new TranslationStudioTerminologyModule(),
 			new LanguageCloudTerminologyModule(),

@@ -4,6 +4,7 @@ using Garletor.Core.PluginFramework;
 using Garletor.Core.PluginFramework.Util;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Implementation.Settings;
+using Garletor.Platform.Interfaces.Settings;
 
 namespace Garletor.Desktop.Platform.Settings
 {

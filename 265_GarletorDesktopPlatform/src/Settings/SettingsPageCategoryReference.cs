@@ -1,5 +1,8 @@
 using System;
 using System.Drawing;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.Platform.Interfaces.Settings;
 
 namespace Garletor.Desktop.Platform.Settings
 {
@@ -9,6 +12,7 @@ namespace Garletor.Desktop.Platform.Settings
 	public class SettingsPageCategoryReference : ISettingsPageCategoryReference 
 	{
 		private ISettingsPageCategory _category;
+		private readonly Type _categoryType;
 		private ISettingsPageCategoryReference _parent;
 		private string _id;
 		private string _uniqueId;
@@ -49,6 +53,18 @@ namespace Garletor.Desktop.Platform.Settings
 
 			// HelpTopic can be set only here. The four-argument constructor passes null.
 			HelpTopic = helpTopic;
+		}
+
+		/// <summary>
+		/// A reference to a category the program registers with its metadata: the category is made, through the
+		/// program's container, when it is first asked for.
+		/// </summary>
+		public SettingsPageCategoryReference(ISettingsPageCategoryMetadata settingsPageCategoryMetadata)
+			: this(null, settingsPageCategoryMetadata.Id, settingsPageCategoryMetadata.Name, settingsPageCategoryMetadata.Description,
+				settingsPageCategoryMetadata.HelpTopic)
+		{
+			_categoryType = settingsPageCategoryMetadata.SettingsPageCategoryType;
+			_icon = settingsPageCategoryMetadata.Icon;
 		}
 
 		#region ISettingsPageCategoryReference members
@@ -163,7 +179,15 @@ namespace Garletor.Desktop.Platform.Settings
 		/// </summary>
 		public ISettingsPageCategory SettingsPageCategory
 		{
-			get { return _category; }
+			get
+			{
+				if (_category == null && _categoryType != null)
+				{
+					_category = (ISettingsPageCategory)StudioPluginManager.Resolve<IContainer>().GetInstance(_categoryType);
+					OnSettingsPageCategoryCreated();
+				}
+				return _category;
+			}
 		}
 
 		/// <summary>
@@ -177,6 +201,13 @@ namespace Garletor.Desktop.Platform.Settings
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Called when a category registered with its metadata has been made, before it is used.
+		/// </summary>
+		protected virtual void OnSettingsPageCategoryCreated()
+		{
+		}
 
 		#region Events
 

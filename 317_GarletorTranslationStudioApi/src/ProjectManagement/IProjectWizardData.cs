@@ -46,6 +46,11 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement
         string SelectedReferenceProject { get; set; }
 
         /// <summary>
+        /// The task sequence that prepares the project's files; the project's start sequence when none is set.
+        /// </summary>
+        IComplexTaskTemplate TaskTemplate { get; set; }
+
+        /// <summary>
         /// Files dropped on the studio that start the wizard.
         /// </summary>
         List<string> DropFiles { get; }

@@ -92,7 +92,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             {
                 // The root folder (no parent) and non-standard folders are never removed; the user
                 // is asked only after both checks pass.
-                if (folder.Parent == null || folder.FolderType != ProjectFolderType.Standard || !AskForRemoveSelectedFolderConfirmation())
+                if (folder.Parent == null || folder.FolderType != ProjectFolderType.Project || !AskForRemoveSelectedFolderConfirmation())
                 {
                     return false;
                 }

@@ -107,11 +107,11 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
         private bool SuspendSynchronizationThread()
         {
             // Ensure user is logged on
-            var logonStatus = _serverProjectService.EnsureUserLoggedOn(_projectFileData.Project);
+            var logonStatus = _serverProjectService.EnsureUserLoggedOn(_projectFileData.Project, true, null);
 
             // Any logon status other than Completed skips the checks and returns true, letting the
             // add go ahead.
-            if (logonStatus == LogonStatus.Completed)
+            if (logonStatus == LogonStatus.LoggedOn)
             {
                 // Check for permission
                 var canCheckout = _projectFileData.Project.ExecuteOperation("ServerUserHasPermissionOperation",

@@ -28,6 +28,11 @@ namespace Garletor.TranslationStudio.Common.Files
 		public string Name { get; }
 
 		/// <summary>
+		/// What a tree shows for the folder: its name, with its label when it has one.
+		/// </summary>
+		public string DisplayName => ToString();
+
+		/// <summary>
 		/// Every folder of the tree is a folder of the project's files.
 		/// </summary>
 		public ProjectFolderType FolderType => ProjectFolderType.Project;
@@ -104,6 +109,50 @@ namespace Garletor.TranslationStudio.Common.Files
 		public List<Folder> GetFolders()
 		{
 			return new List<Folder>(_folders);
+		}
+
+		/// <summary>
+		/// The direct subfolder of that name (compared without case); null when there is none.
+		/// </summary>
+		public Folder SubFolder(string name)
+		{
+			return _folders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
+		}
+
+		/// <summary>
+		/// The direct subfolder of that name, made (empty) when there is none yet.
+		/// </summary>
+		public Folder AddSubFolder(string name)
+		{
+			var folder = SubFolder(name);
+			if (folder == null)
+			{
+				folder = new Folder(name, this);
+				_folders.Add(folder);
+			}
+			return folder;
+		}
+
+		/// <summary>
+		/// Takes the subfolder, with what it holds, out of this folder.
+		/// </summary>
+		public bool RemoveSubFolder(Folder folder)
+		{
+			return _folders.Remove(folder);
+		}
+
+		/// <summary>
+		/// The folder at the path (names separated by backslashes, as <see cref="FullPath"/> gives them) under this
+		/// folder; this folder for an empty path, null when a folder on the path is missing.
+		/// </summary>
+		public Folder GetFolder(string path)
+		{
+			var folder = this;
+			foreach (var name in (path ?? string.Empty).Split(new[] { PathSeparator }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				folder = folder?.SubFolder(name);
+			}
+			return folder;
 		}
 
 		/// <summary>

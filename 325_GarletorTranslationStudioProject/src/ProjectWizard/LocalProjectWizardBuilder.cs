@@ -9,11 +9,15 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.BatchTask;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Pages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
+#if PROJECT_SERVER
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
+#endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
+#if TRANSLATION_RESOURCES_PAGES
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
+#endif
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 {
@@ -60,8 +64,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 				.AddPage(new WizardPageReference<IProjectWizardData, ProjectGeneralWizardPage>("ProjectWizard_ProjectGeneralPage",
 					StringResources.ProjectWizard_ProjectGeneralPage_Name,
 					StringResources.ProjectWizard_ProjectGeneralPage_Description,
-					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Project_General"))
-				.AddPage(new WizardPageReference<IProjectWizardData, TranslationSourcesWizardPage>("ProjectWizard_TranslationSourcesPage",
+					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Project_General"));
+#if TRANSLATION_RESOURCES_PAGES
+			builder.AddPage(new WizardPageReference<IProjectWizardData, TranslationSourcesWizardPage>("ProjectWizard_TranslationSourcesPage",
 					StringResources.ProjectWizard_TranslationSourcesPage_Name,
 					StringResources.ProjectWizard_TranslationSourcesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Translation_Memories"))
@@ -69,8 +74,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_TermbasesPage_Name,
 					StringResources.ProjectWizard_TermbasesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Termbases"));
+#endif
 
 			// dynamiclly add pages for one step project sharing
+#if PROJECT_SERVER
 			if (LicenseUtils.AllowPublishProject)
 			{
 				// The assignments page is added only when publishing projects is licensed; it
@@ -80,8 +87,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_ProjectAssignmentsPage_Description,
 					ImageResources.NewProjectAction_Icon, "Planning_Assignments_Settings"));
 			}
+#endif
 
 			// dynamiclly add pages for Perfect Match plugin
+#if TRANSLATION_RESOURCES_PAGES
 			if (LicenseUtils.AllowPerfectMatch)
 			{
 				// The bilingual files page is added only when the licence allows it, so with both
@@ -92,6 +101,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_ProjectBilingualFilesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Project_Bilingual_Files"));
 			}
+#endif
 
 			// These three pages stay last in every licence case: the batch task page, then the
 			// summary, then the final page that prepares the project.

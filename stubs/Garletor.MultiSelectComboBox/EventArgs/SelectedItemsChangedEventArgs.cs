@@ -17,11 +17,11 @@ namespace Garletor.MultiSelectComboBox.EventArgs
 		/// <summary>
 		/// The items the change added to the selection.
 		/// </summary>
-		public IList<object> Added { get; }
+		public IList Added { get; }
 
 		/// <summary>
 		/// The items the change took out of the selection.
 		/// </summary>
-		public IList<object> Removed { get; }
+		public IList Removed { get; }
 	}
 }

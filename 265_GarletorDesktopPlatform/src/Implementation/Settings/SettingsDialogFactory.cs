@@ -28,6 +28,13 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
             return dialog;
         }
 
+        public ISettingsDialog CreateSettingsDialog(object dataSource, ISettingsUIFilter filter,
+            EventHandler<SettingsPageEventArgs> initializingSettingsPage,
+            EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory)
+        {
+            return new SettingsDialog(dataSource, filter, initializingSettingsPage, initializingSettingsPageCategory);
+        }
+
         public ISettingsControl CreateSettingsControl(object dataSource, ISettingsUIFilter filter,
             EventHandler<SettingsPageEventArgs> initializingSettingsPage,
             EventHandler<SettingsPageCategoryEventArgs> initializingSettingsPageCategory)

@@ -43,7 +43,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl.Commands
 
         public void Execute(object parameter)
         {
-            List<Common.ProjectFile> files = _fileDataController.SelectedProjectFiles;
+            List<ProjectFile> files = _fileDataController.SelectedProjectFiles;
             // A null or empty selection does nothing, and no event is published.
             if (files != null && files.Count > 0)
             {

@@ -4,7 +4,6 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Implementation.SystemIO;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Platform.Interfaces.Licensing;
 using Garletor.Platform.Interfaces.Settings;
@@ -23,15 +22,12 @@ using Garletor.TranslationStudio.Common.Files.ChangeFileType;
 using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.ViewModel;
 using Garletor.TranslationStudio.Common.ProjectUpgrade;
 using Garletor.TranslationStudio.Common.Settings;
-using Garletor.TranslationStudio.Common.TmReferences.Oxygen;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.BatchTask;
-using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Commands;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Controllers;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.ViewModel;
 using System.Collections.Generic;
 using System.Linq;
-using ILogger = Garletor.TranslationStudio.Api.Common.ILogger;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep
 {
@@ -72,7 +68,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep
         {
 	        var jobService = StudioPluginManager.Resolve<IJobService>();
 			var settingsDialogFactory = StudioPluginManager.Resolve<ISettingsDialogFactory>();
-			var serverProjectService = StudioPluginManager.Resolve<IServerProjectService>();
+			// The project server's service: only published projects need it, and the project server plug-in (326) does
+			// not register it yet.
+			var container = StudioPluginManager.Resolve<Garletor.Platform.Interfaces.DI.IContainer>();
+			var serverProjectService = container.CanResolve(typeof(IServerProjectService)) ? container.GetInstance<IServerProjectService>() : null;
 			var projectSettingsPageCategory = StudioPluginManager.Resolve<ISettingsPageCategoryRegistry>();
 			
 			// Kept in a field rather than a local because CreateOneStepViewModel reads it after

@@ -141,7 +141,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSumm
 
             details.Add(new DetailEntry(StringResources.ProjectDetail_Customer, _project.Customer != null ? _project.Customer.Name + " (" + _project.Customer.Email + ")" : StringResources.ProjectDetail_None));
             // DateTime.MaxValue marks a project with no due date set.
-            details.Add(new DetailEntry(StringResources.ProjectDetail_DueBy, _project.DueDate != DateTime.MaxValue ? DateTimeUtil.DateTimeToString(_project.DueDate) : _project.SourceLanguage.DisplayName));
+            details.Add(new DetailEntry(StringResources.ProjectDetail_DueBy, _project.DueDate != DateTime.MaxValue ? Garletor.TranslationStudio.Common.DateTimeUtil.DateTimeToString(_project.DueDate) : _project.SourceLanguage.DisplayName));
 
             var targetLanguages = _project.TargetLanguages;
             // Only the first target language row carries the label; the rest are added below with

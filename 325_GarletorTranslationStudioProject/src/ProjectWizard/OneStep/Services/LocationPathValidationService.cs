@@ -82,7 +82,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
                     var validationService = dp.GetValue(OneStepLocationValidationServiceProperty) as IValidationService;
                     // With no validation service set, any path is accepted and focus is never
                     // pulled back.
-                    if (validationService != null && !validationService.IsValidLocationPath(tbx.Text, "", validateExistingPath: true))
+                    if (validationService != null && !validationService.IsValidLocationPath(tbx.Text, "", displayMessage: true))
                     {
                         //focus back on the textbox, if the current selection is invalid
                         tbx.Dispatcher.BeginInvoke((Action)(() =>

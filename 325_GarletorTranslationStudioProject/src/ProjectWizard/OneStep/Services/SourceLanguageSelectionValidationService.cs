@@ -1,4 +1,5 @@
 using System.Windows;
+using Garletor.Desktop.Common;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Garletor.Core.Globalization;

@@ -1,0 +1,46 @@
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+
+namespace Garletor.TranslationStudio.Common.Server
+{
+	/// <summary>
+	/// Stops the background synchronization of a project published on a project server, so that a change can be
+	/// made to it alone, and brings the provider's server projects up to date first; with a permission, tells
+	/// whether the user holds it on the server. The caller resumes the synchronization when done.
+	/// </summary>
+	public class SuspendAndSynchronizeProjectJobRequest : AbstractJobRequest
+	{
+		private readonly IProject _project;
+		private readonly IServerProjectService _serverProjectService;
+		private readonly string _permission;
+
+		public SuspendAndSynchronizeProjectJobRequest(IProject project, IServerProjectService serverProjectService)
+			: this(project, serverProjectService, null)
+		{
+		}
+
+		public SuspendAndSynchronizeProjectJobRequest(IProject project, IServerProjectService serverProjectService, string permission)
+			: base(StringResources.SuspendAndSynchronizeProjectJobRequest_Name)
+		{
+			_project = project;
+			_serverProjectService = serverProjectService;
+			_permission = permission;
+		}
+
+		/// <summary>
+		/// Whether the user holds the permission asked about; null when none was asked about.
+		/// </summary>
+		public bool? HasPermission { get; private set; }
+
+		public override void Execute(IJobExecutionContext context)
+		{
+			_serverProjectService.StopProjectSynchronization(_project);
+			_project.ProjectsProvider.SynchronizeServerProjectInformation();
+			if (_permission != null)
+			{
+				HasPermission = _project.ExecuteOperation("ServerUserHasPermissionOperation", _permission).IsSuccesful;
+			}
+		}
+	}
+}
