@@ -203,9 +203,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
-#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageComplexTasksAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
 #endif

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Interop;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
@@ -20,6 +21,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
+using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
 using Garletor.TranslationResourcesApi.TM;
 using Garletor.Versioning;
 using Application = Garletor.ProjectApi.Implementation.Application;
@@ -223,9 +225,19 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			throw NotInTheBuild("The project settings dialog");
 		}
 
+		/// <summary>
+		/// Shows the task sequences dialog over the studio's window; what the user changed is saved with the
+		/// projects provider when the dialog is confirmed.
+		/// </summary>
 		public void ShowManageTaskSequencesDialog()
 		{
-			throw NotInTheBuild("The task sequences dialog");
+			var viewModel = new ManageTaskSequencesViewModel(ProjectsProvider);
+			var window = new ManageTaskSequencesWindow(viewModel);
+			new WindowInteropHelper(window).Owner = _studioWindow.DefaultOwnerWindow?.Handle ?? IntPtr.Zero;
+			if (window.ShowDialog() == true)
+			{
+				viewModel.Save();
+			}
 		}
 
 		public bool ShowManageUsersDialog(out IUser newUser)

@@ -35,16 +35,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
         /// </summary>
         static NewProjectWizardTests()
         {
-            var plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
-            var manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
-            Directory.CreateDirectory(plugins);
-            if (!string.Equals(Path.GetFullPath(plugins), Path.GetFullPath(manifests)) && Directory.Exists(manifests))
-            {
-                foreach (var manifest in Directory.GetFiles(manifests))
-                {
-                    File.Copy(manifest, Path.Combine(plugins, Path.GetFileName(manifest)), true);
-                }
-            }
+            PluginManifests.Copy();
             var container = new SimpleInjectorContainerWrapper();
             new PlatformModule().Initialize(container);
             new AutomaticTasksModule().Initialize(container);
@@ -122,6 +113,31 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
             finally
             {
                 try { Directory.Delete(folder, true); } catch (IOException) { }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Where the plug-in registry looks for plug-ins.
+    /// </summary>
+    static class PluginManifests
+    {
+        /// <summary>
+        /// The file types' plug-in manifests go where the plug-in registry looks for them: beside the program's
+        /// assemblies as the test runner loads them.
+        /// </summary>
+        public static void Copy()
+        {
+            var plugins = Path.Combine(Path.GetDirectoryName(typeof(Garletor.Versioning.StudioVersionService).Assembly.Location), "Plugins");
+            var manifests = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins");
+            Directory.CreateDirectory(plugins);
+            if (!string.Equals(Path.GetFullPath(plugins), Path.GetFullPath(manifests)) && Directory.Exists(manifests))
+            {
+                // Once: the registry keeps the copies open.
+                foreach (var manifest in Directory.GetFiles(manifests).Where(manifest => !File.Exists(Path.Combine(plugins, Path.GetFileName(manifest)))))
+                {
+                    File.Copy(manifest, Path.Combine(plugins, Path.GetFileName(manifest)));
+                }
             }
         }
     }

@@ -25,6 +25,8 @@ using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
+using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.UI;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Versioning;
@@ -112,6 +114,17 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				_container.GetInstance<IStudioWindow>(), viewSwitcher, projectsView, _container.GetInstance<IEventAggregator>());
 		}
 
+		/// <summary>
+		/// The plug-in registry the studio sets up when it starts (the program's plug-ins and the user's, none here), so
+		/// that the projects provider's workflow offers the automatic tasks of the program's container.
+		/// </summary>
+		void StartPluginRegistry()
+		{
+			Directory.CreateDirectory(Path.Combine(VersionedPaths.UserAppDataPath, "Plugins"));
+			PluginManifests.Copy();
+			StudioPluginManager.SetPluginRegistryAtAPI(_container);
+		}
+
 		static IJob WaitFor(IJob job)
 		{
 			for (int i = 0; i < 1200 && !job.IsFinished; i++)
@@ -135,7 +148,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void TheNewProjectWizardMakesTheProjectItsDataNamesInTheFolderItsFirstPageHoldsAndPreparesIt()
 		{
 			// The automatic tasks the program's plug-in registry (set when the studio starts) and its container offer.
-			StudioPluginManager.SetPluginRegistryAtAPI(_container);
+			StartPluginRegistry();
 			var template = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
 			var data = _projectManagement.CreateNewProjectWizardData();
 			data.ProjectName = "Manual";
@@ -168,6 +181,43 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Contains(project, _projectManagement.Projects);
 			Assert.All(new[] { German, new Language("fr-FR") }, language =>
 				Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(language).Single().LocalFilePath));
+		}
+
+		/// <summary>
+		/// A task sequence the user makes in the task sequences dialog (of the workflow's scan, conversion and split
+		/// tasks) is kept by the projects provider, and runs on a project's files as the program runs a sequence.
+		/// </summary>
+		[Fact]
+		public void ATaskSequenceMadeInTheTaskSequencesDialogIsKeptAndPreparesAProjectsFiles()
+		{
+			StartPluginRegistry();
+			var dialog = new ManageTaskSequencesViewModel(_projectManagement.ProjectsProvider);
+			var tasks = new[] { "Scan", "Conversion", "Split" }.Select(task =>
+				dialog.AvailableTasks.Single(t => t.Id == "Garletor.ProjectApi.AutomaticTasks." + task)).ToArray();
+			var sequence = dialog.AddTaskSequence("Convert to bilingual", string.Empty, tasks.Take(2).ToArray());
+			dialog.AddTask(tasks[2]);
+			Assert.DoesNotContain(_projectManagement.ProjectsProvider.Workflow.ComplexTaskTemplates, t => t.Id == sequence.Id);
+			dialog.Save();
+
+			var kept = OtherProviderOf(_projectManagement.ProjectsProvider).Workflow.ComplexTaskTemplates.Single(t => t.Id == sequence.Id);
+			Assert.Equal(tasks.Select(t => t.Id), kept.SubTaskTemplates.Select(t => t.Id));
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			var task = project.CreateNewAutomaticTask(sequence, project.GetTranslatableFiles(English));
+			using (var request = new ExecuteTasksJobRequest(task))
+			{
+				WaitFor(GlobalServices.JobService.ScheduleCompoundJob(task.Name, new IJobRequest[] { request }));
+			}
+			project.ForceReload();
+			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
+		}
+
+		/// <summary>The studio's projects provider as another program opening its folder reads it.</summary>
+		IProjectsProvider OtherProviderOf(IProjectsProvider provider)
+		{
+			var application = (IApplication)Activator.CreateInstance(typeof(Garletor.ProjectApi.Implementation.Application), BindingFlags.Instance | BindingFlags.NonPublic, null,
+				new object[] { new ApplicationRepository(null, Path.Combine(_folder, "reader", "ProjectApi.xml")) }, null);
+			return application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(_folder, "Projects"), UserId = "translator" });
 		}
 
 		[Fact]
