@@ -93,5 +93,19 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        internal static System.Drawing.Icon LanguageDirections_Category {
+            get {
+                object obj = ResourceManager.GetObject("LanguageDirections_Category", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon ProjectSettings {
+            get {
+                object obj = ResourceManager.GetObject("ProjectSettings", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

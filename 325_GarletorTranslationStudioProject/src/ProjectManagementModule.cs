@@ -72,9 +72,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.RegisterAll<ISplashProjectAction>(executingAssembly);
             container.Register<IFilePathValidator, FilePathValidator>();
             container.Register<IOpenProjectServices, OpenProjectServices>();
-#if SETTINGS_PAGES
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
-#endif
 #if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
 #endif

@@ -220,9 +220,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			return wizard;
 		}
 
+		/// <summary>
+		/// The project's settings dialog, with the project settings categories the modules register.
+		/// </summary>
 		public ISettingsDialog CreateProjectSettingsDialog(IProject project)
 		{
-			throw NotInTheBuild("The project settings dialog");
+			return StudioPluginManager.Resolve<IProjectSettingsDialogBuilder>().CreateProjectSettingsDialog(project);
 		}
 
 		/// <summary>

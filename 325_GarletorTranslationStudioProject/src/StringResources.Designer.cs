@@ -712,5 +712,65 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("ProjectWizard_SummaryPage_Name", resourceCulture);
             }
         }
+
+        internal static string LanguageDirections_Category {
+            get {
+                return ResourceManager.GetString("LanguageDirections_Category", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirections_Category_Description {
+            get {
+                return ResourceManager.GetString("LanguageDirections_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailsSettingsPageControl_DateTimeDueDate_ComboBox_Value {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPageControl_DateTimeDueDate_ComboBox_Value", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailsSettingsPageControl_SelectFolder {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPageControl_SelectFolder", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailsSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailsSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("ProjectSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("ProjectSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_Category {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_Category", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_Category_Description {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_Category_Description", resourceCulture);
+            }
+        }
     }
 }

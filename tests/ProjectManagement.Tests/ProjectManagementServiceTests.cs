@@ -26,6 +26,10 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
+using Garletor.TranslationStudio.ProjectManagement.Settings.ProjectDetails;
+using Garletor.ProjectApi.Settings;
+using Garletor.Desktop.Platform.Implementation.SystemIO;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.UI;
 using Garletor.Desktop.Platform.Wizard;
@@ -210,6 +214,43 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			}
 			project.ForceReload();
 			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
+		}
+
+		/// <summary>
+		/// The project settings dialog the project management service makes holds the project category (its details page
+		/// keeps a WPF view, so the page doesn't load under Mono); the page's model renames the project and sets its
+		/// description, due date and customer, which are kept when the project is saved.
+		/// </summary>
+		[Fact]
+		public void TheProjectSettingsDialogsDetailsPageRenamesTheProjectAndSetsItsDetailsWhichAreSaved()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var customer = provider.CustomerProvider.AddCustomer("Acme", "office@acme.example");
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				Assert.Contains(dialog.SettingsPageCategories, category => category.Id == "ProjectSettingsCategory");
+			}
+
+			var details = new ProjectDetailsSettingsViewModel(project, Mock.Of<IMessageService>(), new CustomersProvider(provider.CustomerProvider),
+				new ValidationService(project, Mock.Of<IMessageService>(), new DirectoryWrapper()), Mock.Of<Garletor.Desktop.Platform.Interfaces.FileSelection.ISinglePathSelector>(),
+				project.Settings.GetSettingsGroup<SourceContentSettings>(), project.Settings.GetSettingsGroup<ReturningPackageSettings>())
+			{
+				ProjectName = "Manual",
+				ProjectDescription = "The printer's manual",
+				DueDateDate = DateTime.Today.AddDays(7)
+			};
+			details.SelectedCustomer = details.Customers.Single(item => item.Customer?.Guid == customer.Guid);
+			details.UpdateProject();
+			_projectManagement.SaveChanges();
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid);
+			Assert.Equal("Manual", saved.Name);
+			Assert.Equal(Path.Combine(_folder, "Book", "Manual.sdlproj"), saved.ProjectFilePath);
+			Assert.Equal("The printer's manual", saved.Description);
+			Assert.Equal(DateTime.Today.AddDays(7).AddHours(18), saved.DueDate.ToLocalTime());
+			Assert.Equal("Acme", saved.Customer.Name);
 		}
 
 		/// <summary>The studio's projects provider as another program opening its folder reads it.</summary>

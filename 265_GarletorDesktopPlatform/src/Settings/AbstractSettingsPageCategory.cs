@@ -71,6 +71,36 @@ namespace Garletor.Desktop.Platform.Settings
 			
 			//Add plugin extensions for category and page
 			AddExtensions();
+			AddRegisteredCategories();
+		}
+
+		/// <summary>
+		/// Adds the child categories the program registers with their metadata (those <see cref="GetCategoryMetadata"/>
+		/// gives).
+		/// </summary>
+		private void AddRegisteredCategories()
+		{
+			var registry = Garletor.Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<ISettingsPageCategoryRegistry>();
+			foreach (var metadata in GetCategoryMetadata(registry))
+			{
+				AddSettingsPageCategory(CreateSettingsPageCategoryReference(metadata));
+			}
+		}
+
+		/// <summary>
+		/// The registered categories this category holds: none unless a category says which.
+		/// </summary>
+		protected virtual IEnumerable<ISettingsPageCategoryMetadata> GetCategoryMetadata(ISettingsPageCategoryRegistry settingsPageCategoryRegistry)
+		{
+			return Enumerable.Empty<ISettingsPageCategoryMetadata>();
+		}
+
+		/// <summary>
+		/// The reference to a registered child category, under this category.
+		/// </summary>
+		protected virtual SettingsPageCategoryReference CreateSettingsPageCategoryReference(ISettingsPageCategoryMetadata metadata)
+		{
+			return new SettingsPageCategoryReference(metadata) { Parent = Site.Reference };
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ namespace Garletor.Desktop.Platform.Settings
     /// Provides a lazy reference to an <see cref="ISettingsPage"/> type.
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public class SettingsPageReference<T> : ISettingsPageReference where T : class, ISettingsPage, new()
+    public class SettingsPageReference<T> : ISettingsPageReference where T : class, ISettingsPage
     {
         /// <inheritdoc />
         public bool IsReadOnly { get; set; }
@@ -138,7 +138,7 @@ namespace Garletor.Desktop.Platform.Settings
         /// </summary>
         public void Initialize()
         {
-            _lazySettingsPage = new T();
+            _lazySettingsPage = (T)Activator.CreateInstance(typeof(T), true);
             OnSettingsPageCreated(_lazySettingsPage);
         }
 

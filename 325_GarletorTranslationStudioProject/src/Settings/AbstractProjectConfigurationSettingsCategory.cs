@@ -5,6 +5,7 @@ using Garletor.Platform.Interfaces.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Common.Settings;
+using ProjectConfigurationMode = Garletor.Platform.Interfaces.Settings.ProjectConfigurationMode;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {

@@ -275,6 +275,11 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
     public event EventHandler<SettingsPageEventArgs> InitializingSettingsPage;
     public event EventHandler<SettingsPageCategoryEventArgs> InitializingSettingsPageCategory;
 
+    /// <summary>
+    /// Whether the host's user interface has been made (it is made when first asked for).
+    /// </summary>
+    protected bool HasSettingsHostUI => _hostUI != null;
+
     protected IAbstractSettingsHostUI SettingsHostUI
     {
       get

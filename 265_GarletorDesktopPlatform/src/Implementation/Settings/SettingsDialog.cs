@@ -145,7 +145,8 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
 
         public override void Dispose()
         {
-            if (Form != null)
+            // A dialog that was never shown has no form to release.
+            if (HasSettingsHostUI)
             {
                 Form.Dispose();
             }

@@ -1,13 +1,11 @@
 using System.Windows;
 using Garletor.TranslationStudio.Common;
-using Garletor.TranslationStudio.ProjectManagement.Dialogs;
 using Garletor.TranslationStudio.ProjectManagement.Helpers;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.Implementation.MessageBoxIntegration;
 using Garletor.Desktop.Platform.Implementation.SystemIO;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
