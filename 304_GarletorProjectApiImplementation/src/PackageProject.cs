@@ -117,9 +117,14 @@ namespace Garletor.ProjectApi.Implementation
                 referenceFile == null ? Guid.Empty : referenceFile.ProjectFileGuid, FileRole.Translatable, filterDefinitionId);
         }
 
+        /// <summary>
+        /// Adds a copy of the file; a translatable file goes in as its latest bilingual version, not as the native file
+        /// generated from it since.
+        /// </summary>
         private LanguageFile AddCopy(ILanguageFile file, Guid projectFileGuid, IPackageOperationMessageReporter messageReporter)
         {
-            string localFilePath = file.LocalFilePath;
+            IFileRevision bilingualRevision = file is ITranslatableFile ? ((ITranslatableFile)file).GetMostRecentBilingualRevision() : null;
+            string localFilePath = bilingualRevision != null ? bilingualRevision.LocalFilePath : file.LocalFilePath;
             if (localFilePath == null || !File.Exists(localFilePath))
             {
                 if (messageReporter != null)

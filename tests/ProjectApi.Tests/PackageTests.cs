@@ -86,6 +86,40 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// A target file whose native translation was generated after its bilingual version goes into the package as
+        /// the bilingual version, which the receiver translates.
+        /// </summary>
+        [Fact]
+        public void AProjectPackageHoldsTheBilingualTargetFileNotTheNativeFileGeneratedFromIt()
+        {
+            using (var sender = new ProjectApi())
+            using (var receiver = new ProjectApi())
+            {
+                var provider = (ProjectsProvider)sender.Open();
+                provider.ProjectOperationFactory = new Operations();
+                var project = provider.CreateNewProject(sender.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var source = project.AddTranslatableFile(sender.WriteFile("intro.txt", "Hello"), "docs");
+                var target = (ITranslatableFile)project.SplitIntoTargetLanguage(new IProjectFile[] { source }, ProjectApi.German).Single();
+                target.UploadNewVersion(sender.WriteFile("intro.txt.sdlxliff", "<xliff>Hallo</xliff>"), null);
+                target.UploadNewVersion(sender.WriteFile("intro.txt", "Hallo"), null);
+                var packageData = new ProjectPackageData("Book_de") { DueDate = DateTime.MaxValue, AssignToUser = provider.CreateUser("anna", "Anna"),
+                    ManualTaskTemplate = provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null) };
+                packageData.AddProjectFile(target);
+                var wizardData = new Mock<ICreateProjectPackageWizardData>();
+                wizardData.Setup(d => d.Project).Returns(project);
+                wizardData.Setup(d => d.TargetFolder).Returns(sender.Folder);
+
+                new CreateProjectPackageJobRequest(wizardData.Object, packageData).Execute(Mock.Of<IJobExecutionContext>());
+                var import = receiver.Open().ImportProjectPackage(Path.Combine(sender.Folder, "Book_de" + FileTypes.ProjectPackageFileExtension));
+                import.Start();
+
+                var receivedTarget = import.Project.GetProjectFiles(ProjectApi.German).Single();
+                Assert.EndsWith("intro.txt.sdlxliff", receivedTarget.LocalFilePath);
+                Assert.Equal("<xliff>Hallo</xliff>", File.ReadAllText(receivedTarget.LocalFilePath));
+            }
+        }
+
         [Fact]
         public void APackageThatGrantsNoLicenceIsNotOpenedWhereTheLicenceNeedsItsGrant()
         {
