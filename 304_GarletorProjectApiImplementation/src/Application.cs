@@ -59,7 +59,7 @@ namespace Garletor.ProjectApi.Implementation
             if (!string.IsNullOrEmpty(projectsProviderInfo.UserId))
             {
                 provider.UserProvider.CurrentUser = provider.UserProvider.GetUserById(projectsProviderInfo.UserId)
-                    ?? provider.UserProvider.CreateOrUpdateUser(new User(projectsProviderInfo.UserId));
+                    ?? provider.UserProvider.CreateOrUpdateUser(new User(projectsProviderInfo.UserId) { FullName = projectsProviderInfo.UserId });
             }
             return provider;
         }

@@ -208,9 +208,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PROJECT_SERVER
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
 #endif
-#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageUsersAction>();
-#endif
             container.AppendCollection<IAction, NewProjectAction>();
 #if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();

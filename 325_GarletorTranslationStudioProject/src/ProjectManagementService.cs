@@ -22,6 +22,9 @@ using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
 using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.ProjectManagement.Users;
+using Garletor.Platform.UI.Command;
+using Microsoft.Extensions.Logging;
 using Garletor.TranslationResourcesApi.TM;
 using Garletor.Versioning;
 using Application = Garletor.ProjectApi.Implementation.Application;
@@ -34,9 +37,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 	/// one in the studio's projects folder), opened when first asked for, with the program's project
 	/// operations (<see cref="IProjectOperationsComposer"/>) as the provider's operation factory; the
 	/// current project and the default project template among them.
-	/// The new project wizard's pages, the project settings dialog's pages, the task sequences dialog and
-	/// the users dialog are in no part: the members that would show them throw
-	/// <see cref="NotSupportedException"/>, and their callers are out of the build.
+	/// It makes and shows the new project wizard, the project settings dialog, the task sequences dialog and the users
+	/// dialog.
 	/// </summary>
 	public class ProjectManagementService : AbstractService, IProjectManagementService, IProjectAutomationContext
 	{
@@ -243,9 +245,36 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			}
 		}
 
+		/// <summary>
+		/// Shows the users dialog over the provider's users; on OK its changes are applied and kept, and the last user
+		/// added comes back.
+		/// </summary>
 		public bool ShowManageUsersDialog(out IUser newUser)
 		{
-			throw NotInTheBuild("The users dialog");
+			newUser = null;
+			var window = new UsersDialogWindow();
+			var viewModel = new UsersDialogViewModel(ProjectsProvider.UserProvider, _userSettingsService, new OutlookHelper(),
+				new RelayCommand(() => window.DialogResult = true), null, new HelpCommand(), StudioPluginManager.Resolve<IMessageService>(),
+				StudioPluginManager.Resolve<ILogger<UsersDialogViewModel>>());
+			window.ViewModel = viewModel;
+			new WindowInteropHelper(window).Owner = _studioWindow.DefaultOwnerWindow?.Handle ?? IntPtr.Zero;
+			if (window.ShowDialog() != true)
+			{
+				return false;
+			}
+			newUser = ApplyUserChanges(viewModel);
+			return newUser != null;
+		}
+
+		/// <summary>
+		/// Applies the users dialog's changes and keeps them; the last user the dialog added, if any.
+		/// </summary>
+		internal IUser ApplyUserChanges(UsersDialogViewModel viewModel)
+		{
+			var added = viewModel.Users.Where(record => record.User == null).ToList();
+			viewModel.ApplyChanges();
+			ProjectsProvider.Save();
+			return added.Select(record => record.User).LastOrDefault();
 		}
 
 		protected override void OnStop()
@@ -264,11 +293,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			var provider = (ProjectsProvider)application.GetProjectsProvider(providerInfo);
 			provider.ProjectOperationFactory = new ProjectOperationFactory(_projectOperationsComposer.Build());
 			return provider;
-		}
-
-		private static NotSupportedException NotInTheBuild(string what)
-		{
-			return new NotSupportedException(what + " of the project management is not in the build: the new project wizard's pages, the project settings dialog's pages, the task sequences dialog and the users dialog are in no part.");
 		}
 
 		/// <summary>

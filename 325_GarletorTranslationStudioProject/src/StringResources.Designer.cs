@@ -772,5 +772,72 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("AutoSuggestDictionariesSettings_Category_Description", resourceCulture);
             }
         }
+    
+
+        internal static string UsersDialog_PlaceholderText {
+            get {
+                return ResourceManager.GetString("UsersDialog_PlaceholderText", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_DuplicateUser {
+            get {
+                return ResourceManager.GetString("UsersDialog_DuplicateUser", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_AddUser_NoName {
+            get {
+                return ResourceManager.GetString("UsersDialog_AddUser_NoName", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_AddUser_InvalidEmail {
+            get {
+                return ResourceManager.GetString("UsersDialog_AddUser_InvalidEmail", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_AddUser_InvalidPhone {
+            get {
+                return ResourceManager.GetString("UsersDialog_AddUser_InvalidPhone", resourceCulture);
+            }
+        }
+
+        internal static string AddEditUserDialog_TmUserIdTooLong {
+            get {
+                return ResourceManager.GetString("AddEditUserDialog_TmUserIdTooLong", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_UserListColumnTitle_FullName {
+            get {
+                return ResourceManager.GetString("UsersDialog_UserListColumnTitle_FullName", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_UserListColumnTitle_Email {
+            get {
+                return ResourceManager.GetString("UsersDialog_UserListColumnTitle_Email", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_UserListColumnTitle_PhoneNumber {
+            get {
+                return ResourceManager.GetString("UsersDialog_UserListColumnTitle_PhoneNumber", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_UserListColumnTitle_Description {
+            get {
+                return ResourceManager.GetString("UsersDialog_UserListColumnTitle_Description", resourceCulture);
+            }
+        }
+
+        internal static string UsersDialog_UserListColumnTitle_TmUserId {
+            get {
+                return ResourceManager.GetString("UsersDialog_UserListColumnTitle_TmUserId", resourceCulture);
+            }
+        }
     }
 }

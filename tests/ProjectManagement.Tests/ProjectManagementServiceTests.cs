@@ -26,6 +26,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.ProjectManagement.Users;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
 using Garletor.TranslationStudio.ProjectManagement.Settings.ProjectDetails;
 using Garletor.ProjectApi.Settings;
@@ -251,6 +252,31 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("The printer's manual", saved.Description);
 			Assert.Equal(DateTime.Today.AddDays(7).AddHours(18), saved.DueDate.ToLocalTime());
 			Assert.Equal("Acme", saved.Customer.Name);
+		}
+
+		/// <summary>
+		/// The users dialog's changes, as the project management service applies them when the user clicks OK: a user
+		/// named in the new user row is added (its id made from its name) and comes back, a removed one is deleted, and
+		/// the provider keeps both changes.
+		/// </summary>
+		[Fact]
+		public void TheUsersDialogAddsAndRemovesUsersWhichTheProviderKeeps()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			provider.CreateUser("bob", "Bob");
+			var viewModel = new UsersDialogViewModel(provider.UserProvider, _container.GetInstance<IUserSettingsService>(), Mock.Of<IOutlookHelper>(),
+				null, null, null, Mock.Of<IMessageService>(), Mock.Of<Microsoft.Extensions.Logging.ILogger<UsersDialogViewModel>>());
+			var newUser = (UserRecord)viewModel.PlaceholderFactory();
+			newUser.FullName = "Anna Lee";
+			viewModel.AddCommand.Execute(newUser);
+			viewModel.DeleteCommand.Execute(viewModel.Users.Single(record => record.FullName == "Bob"));
+
+			var added = ((ProjectManagementService)_projectManagement).ApplyUserChanges(viewModel);
+
+			Assert.Equal("Anna_Lee", added.UserId);
+			var users = OtherProviderOf(provider).UserProvider.Users;
+			Assert.Contains(users, user => user.UserId == "Anna_Lee" && user.FullName == "Anna Lee");
+			Assert.DoesNotContain(users, user => user.UserId == "bob");
 		}
 
 		/// <summary>The studio's projects provider as another program opening its folder reads it.</summary>
