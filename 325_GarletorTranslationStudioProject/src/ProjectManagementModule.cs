@@ -72,16 +72,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.RegisterAll<ISplashProjectAction>(executingAssembly);
             container.Register<IFilePathValidator, FilePathValidator>();
             container.Register<IOpenProjectServices, OpenProjectServices>();
-#if SETTINGS_PAGES
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
-#endif
 #if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
 #endif
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
-#if WIZARD_PAGES
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
-#endif
             // The background updater is a singleton, so one instance is shared by every consumer
             // for the life of the container.
             container.Register<IBackgroundProjectUpdater, InteractiveBackgroundProjectUpdater>(Lifestyle.Singleton);
@@ -205,21 +201,15 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
-#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageComplexTasksAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
 #endif
 #if PROJECT_SERVER
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
 #endif
-#if MANAGEMENT_DIALOGS
             container.AppendCollection<IAction, ManageUsersAction>();
-#endif
-#if WIZARD_PAGES
             container.AppendCollection<IAction, NewProjectAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();
 #endif

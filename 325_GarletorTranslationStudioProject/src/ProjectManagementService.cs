@@ -4,11 +4,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Interop;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Settings;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Platform.Interfaces.Licensing;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.LanguageCloud;
@@ -16,6 +20,12 @@ using Garletor.ProjectApi.Implementation.Operations;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
+using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.ProjectManagement.Users;
+using Garletor.Platform.UI.Command;
+using Microsoft.Extensions.Logging;
+using Garletor.TranslationResourcesApi.TM;
 using Garletor.Versioning;
 using Application = Garletor.ProjectApi.Implementation.Application;
 
@@ -27,9 +37,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 	/// one in the studio's projects folder), opened when first asked for, with the program's project
 	/// operations (<see cref="IProjectOperationsComposer"/>) as the provider's operation factory; the
 	/// current project and the default project template among them.
-	/// The new project wizard's pages, the project settings dialog's pages, the task sequences dialog and
-	/// the users dialog are in no part: the members that would show them throw
-	/// <see cref="NotSupportedException"/>, and their callers are out of the build.
+	/// It makes and shows the new project wizard, the project settings dialog, the task sequences dialog and the users
+	/// dialog.
 	/// </summary>
 	public class ProjectManagementService : AbstractService, IProjectManagementService, IProjectAutomationContext
 	{
@@ -190,29 +199,82 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			}
 		}
 
+		/// <summary>
+		/// New wizard data over the studio's projects provider, with the program's translation provider cache,
+		/// credential store and the multi-memory factories the modules add.
+		/// </summary>
 		public IProjectWizardData CreateNewProjectWizardData()
 		{
-			throw NotInTheBuild("The new project wizard's data");
+			return new ProjectWizardData(this, StudioPluginManager.Resolve<ITranslationProviderCache>(),
+				StudioPluginManager.Resolve<ITranslationProviderCredentialStore>(),
+				StudioPluginManager.ResolveAllRegistered<IMultiTmLanguageDirectionFactory>().ToList());
 		}
 
+		/// <summary>
+		/// Builds the local new project wizard over the data (new data when none is given) and shows it over the
+		/// studio's window; null, with the licence's message shown, when the licence allows no projects.
+		/// </summary>
 		public IWizard<IProjectWizardData> ShowProjectWizard(IProjectWizardData projectWizardData)
 		{
-			throw NotInTheBuild("The new project wizard");
+			var wizard = StudioPluginManager.Resolve<ILocalProjectWizardBuilder>()
+				.Build(StudioPluginManager.Resolve<IStudioLicense>(), projectWizardData ?? CreateNewProjectWizardData());
+			wizard?.Show(_studioWindow.DefaultOwnerWindow);
+			return wizard;
 		}
 
+		/// <summary>
+		/// The project's settings dialog, with the project settings categories the modules register.
+		/// </summary>
 		public ISettingsDialog CreateProjectSettingsDialog(IProject project)
 		{
-			throw NotInTheBuild("The project settings dialog");
+			return StudioPluginManager.Resolve<IProjectSettingsDialogBuilder>().CreateProjectSettingsDialog(project);
 		}
 
+		/// <summary>
+		/// Shows the task sequences dialog over the studio's window; what the user changed is saved with the
+		/// projects provider when the dialog is confirmed.
+		/// </summary>
 		public void ShowManageTaskSequencesDialog()
 		{
-			throw NotInTheBuild("The task sequences dialog");
+			var viewModel = new ManageTaskSequencesViewModel(ProjectsProvider);
+			var window = new ManageTaskSequencesWindow(viewModel);
+			new WindowInteropHelper(window).Owner = _studioWindow.DefaultOwnerWindow?.Handle ?? IntPtr.Zero;
+			if (window.ShowDialog() == true)
+			{
+				viewModel.Save();
+			}
 		}
 
+		/// <summary>
+		/// Shows the users dialog over the provider's users; on OK its changes are applied and kept, and the last user
+		/// added comes back.
+		/// </summary>
 		public bool ShowManageUsersDialog(out IUser newUser)
 		{
-			throw NotInTheBuild("The users dialog");
+			newUser = null;
+			var window = new UsersDialogWindow();
+			var viewModel = new UsersDialogViewModel(ProjectsProvider.UserProvider, _userSettingsService, new OutlookHelper(),
+				new RelayCommand(() => window.DialogResult = true), null, new HelpCommand(), StudioPluginManager.Resolve<IMessageService>(),
+				StudioPluginManager.Resolve<ILogger<UsersDialogViewModel>>());
+			window.ViewModel = viewModel;
+			new WindowInteropHelper(window).Owner = _studioWindow.DefaultOwnerWindow?.Handle ?? IntPtr.Zero;
+			if (window.ShowDialog() != true)
+			{
+				return false;
+			}
+			newUser = ApplyUserChanges(viewModel);
+			return newUser != null;
+		}
+
+		/// <summary>
+		/// Applies the users dialog's changes and keeps them; the last user the dialog added, if any.
+		/// </summary>
+		internal IUser ApplyUserChanges(UsersDialogViewModel viewModel)
+		{
+			var added = viewModel.Users.Where(record => record.User == null).ToList();
+			viewModel.ApplyChanges();
+			ProjectsProvider.Save();
+			return added.Select(record => record.User).LastOrDefault();
 		}
 
 		protected override void OnStop()
@@ -231,11 +293,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			var provider = (ProjectsProvider)application.GetProjectsProvider(providerInfo);
 			provider.ProjectOperationFactory = new ProjectOperationFactory(_projectOperationsComposer.Build());
 			return provider;
-		}
-
-		private static NotSupportedException NotInTheBuild(string what)
-		{
-			return new NotSupportedException(what + " of the project management is not in the build: the new project wizard's pages, the project settings dialog's pages, the task sequences dialog and the users dialog are in no part.");
 		}
 
 		/// <summary>

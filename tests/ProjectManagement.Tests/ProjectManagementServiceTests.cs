@@ -21,7 +21,19 @@ using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.Services;
+using Garletor.TranslationStudio.Common.Jobs;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
+using Garletor.TranslationStudio.ProjectManagement.TaskSequences;
+using Garletor.TranslationStudio.ProjectManagement.Users;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
+using Garletor.TranslationStudio.ProjectManagement.Settings.ProjectDetails;
+using Garletor.ProjectApi.Settings;
+using Garletor.Desktop.Platform.Implementation.SystemIO;
+using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.UI;
+using Garletor.Desktop.Platform.Wizard;
 using Garletor.Versioning;
 using Moq;
 using Xunit;
@@ -72,6 +84,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		public void Dispose()
 		{
+			StudioPlatform.Studio = null;
 			_splash.Dispose();
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userConfiguration);
 			try { Directory.Delete(_folder, true); } catch (IOException) { }
@@ -104,6 +117,174 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			dialog.Setup(d => d.OpenProject(It.IsAny<IWin32Window>())).Returns(new FileOpenerResponse { FilePath = projectFilePath });
 			return new OpenProjectServices(dialog.Object, Mock.Of<IMessageService>(), _container.GetInstance<IFilePathValidator>(),
 				_container.GetInstance<IStudioWindow>(), viewSwitcher, projectsView, _container.GetInstance<IEventAggregator>());
+		}
+
+		/// <summary>
+		/// The plug-in registry the studio sets up when it starts (the program's plug-ins and the user's, none here), so
+		/// that the projects provider's workflow offers the automatic tasks of the program's container.
+		/// </summary>
+		void StartPluginRegistry()
+		{
+			Directory.CreateDirectory(Path.Combine(VersionedPaths.UserAppDataPath, "Plugins"));
+			PluginManifests.Copy();
+			StudioPluginManager.SetPluginRegistryAtAPI(_container);
+		}
+
+		static IJob WaitFor(IJob job)
+		{
+			for (int i = 0; i < 1200 && !job.IsFinished; i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			Assert.True(job.IsFinished);
+			Assert.Null(job.Exception);
+			return job;
+		}
+
+		/// <summary>
+		/// The new project wizard as the program shows it (its window is WPF, so the test is the wizard the pages sit
+		/// in): the data the program makes names the template and the project; the one-step page makes the project
+		/// from them, its files part takes the files the add files job adds, and leaving the page puts the project in
+		/// the folder the page holds; the last page prepares it with the template's task sequence; finishing makes it
+		/// the studio's current project.
+		/// </summary>
+		[Fact]
+		public void TheNewProjectWizardMakesTheProjectItsDataNamesInTheFolderItsFirstPageHoldsAndPreparesIt()
+		{
+			// The automatic tasks the program's plug-in registry (set when the studio starts) and its container offer.
+			StartPluginRegistry();
+			var template = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
+			var data = _projectManagement.CreateNewProjectWizardData();
+			data.ProjectName = "Manual";
+			data.SelectedProjectTemplate = template.FilePath;
+			// The program's window, active as the program shows it once its licence check passes.
+			var window = _container.GetInstance<IStudioWindow>();
+			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			var wizard = new Mock<IWizard<IProjectWizardData>>();
+			wizard.Setup(w => w.MessageService).Returns(Mock.Of<IMessageService>());
+			var site = new Mock<IWizardPageSite<IProjectWizardData>>();
+			site.Setup(s => s.Data).Returns(data);
+			site.Setup(s => s.Wizard).Returns(wizard.Object);
+
+			var (page, files) = new OneStepViewModelBuilder().Build(site.Object, new ProjectReferenceProvider(_projectManagement));
+			page.Load();
+			files.FileDataController.OnLoaded();
+			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData,
+				files.FileDataController.SelectedFolder, new[] { WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
+			page.Location = Path.Combine(_folder, "Manual");
+			Assert.True(page.Validate());
+			page.Save();
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(data, GlobalServices.JobService));
+			data.OnFinish();
+
+			var project = _projectManagement.CurrentProject;
+			project.ForceReload();
+			Assert.Equal(Path.Combine(_folder, "Manual", "Manual.sdlproj"), project.ProjectFilePath);
+			Assert.Equal(template.Guid, project.ProjectTemplate.Guid);
+			Assert.Contains(project, _projectManagement.Projects);
+			Assert.All(new[] { German, new Language("fr-FR") }, language =>
+				Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(language).Single().LocalFilePath));
+		}
+
+		/// <summary>
+		/// A task sequence the user makes in the task sequences dialog (of the workflow's scan, conversion and split
+		/// tasks) is kept by the projects provider, and runs on a project's files as the program runs a sequence.
+		/// </summary>
+		[Fact]
+		public void ATaskSequenceMadeInTheTaskSequencesDialogIsKeptAndPreparesAProjectsFiles()
+		{
+			StartPluginRegistry();
+			var dialog = new ManageTaskSequencesViewModel(_projectManagement.ProjectsProvider);
+			var tasks = new[] { "Scan", "Conversion", "Split" }.Select(task =>
+				dialog.AvailableTasks.Single(t => t.Id == "Garletor.ProjectApi.AutomaticTasks." + task)).ToArray();
+			var sequence = dialog.AddTaskSequence("Convert to bilingual", string.Empty, tasks.Take(2).ToArray());
+			dialog.AddTask(tasks[2]);
+			Assert.DoesNotContain(_projectManagement.ProjectsProvider.Workflow.ComplexTaskTemplates, t => t.Id == sequence.Id);
+			dialog.Save();
+
+			var kept = OtherProviderOf(_projectManagement.ProjectsProvider).Workflow.ComplexTaskTemplates.Single(t => t.Id == sequence.Id);
+			Assert.Equal(tasks.Select(t => t.Id), kept.SubTaskTemplates.Select(t => t.Id));
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			var task = project.CreateNewAutomaticTask(sequence, project.GetTranslatableFiles(English));
+			using (var request = new ExecuteTasksJobRequest(task))
+			{
+				WaitFor(GlobalServices.JobService.ScheduleCompoundJob(task.Name, new IJobRequest[] { request }));
+			}
+			project.ForceReload();
+			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
+		}
+
+		/// <summary>
+		/// The project settings dialog the project management service makes holds the project category (its details page
+		/// keeps a WPF view, so the page doesn't load under Mono); the page's model renames the project and sets its
+		/// description, due date and customer, which are kept when the project is saved.
+		/// </summary>
+		[Fact]
+		public void TheProjectSettingsDialogsDetailsPageRenamesTheProjectAndSetsItsDetailsWhichAreSaved()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var customer = provider.CustomerProvider.AddCustomer("Acme", "office@acme.example");
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				Assert.Contains(dialog.SettingsPageCategories, category => category.Id == "ProjectSettingsCategory");
+			}
+
+			var details = new ProjectDetailsSettingsViewModel(project, Mock.Of<IMessageService>(), new CustomersProvider(provider.CustomerProvider),
+				new ValidationService(project, Mock.Of<IMessageService>(), new DirectoryWrapper()), Mock.Of<Garletor.Desktop.Platform.Interfaces.FileSelection.ISinglePathSelector>(),
+				project.Settings.GetSettingsGroup<SourceContentSettings>(), project.Settings.GetSettingsGroup<ReturningPackageSettings>())
+			{
+				ProjectName = "Manual",
+				ProjectDescription = "The printer's manual",
+				DueDateDate = DateTime.Today.AddDays(7)
+			};
+			details.SelectedCustomer = details.Customers.Single(item => item.Customer?.Guid == customer.Guid);
+			details.UpdateProject();
+			_projectManagement.SaveChanges();
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid);
+			Assert.Equal("Manual", saved.Name);
+			Assert.Equal(Path.Combine(_folder, "Book", "Manual.sdlproj"), saved.ProjectFilePath);
+			Assert.Equal("The printer's manual", saved.Description);
+			Assert.Equal(DateTime.Today.AddDays(7).AddHours(18), saved.DueDate.ToLocalTime());
+			Assert.Equal("Acme", saved.Customer.Name);
+		}
+
+		/// <summary>
+		/// The users dialog's changes, as the project management service applies them when the user clicks OK: a user
+		/// named in the new user row is added (its id made from its name) and comes back, a removed one is deleted, and
+		/// the provider keeps both changes.
+		/// </summary>
+		[Fact]
+		public void TheUsersDialogAddsAndRemovesUsersWhichTheProviderKeeps()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			provider.CreateUser("bob", "Bob");
+			var viewModel = new UsersDialogViewModel(provider.UserProvider, _container.GetInstance<IUserSettingsService>(), Mock.Of<IOutlookHelper>(),
+				null, null, null, Mock.Of<IMessageService>(), Mock.Of<Microsoft.Extensions.Logging.ILogger<UsersDialogViewModel>>());
+			var newUser = (UserRecord)viewModel.PlaceholderFactory();
+			newUser.FullName = "Anna Lee";
+			viewModel.AddCommand.Execute(newUser);
+			viewModel.DeleteCommand.Execute(viewModel.Users.Single(record => record.FullName == "Bob"));
+
+			var added = ((ProjectManagementService)_projectManagement).ApplyUserChanges(viewModel);
+
+			Assert.Equal("Anna_Lee", added.UserId);
+			var users = OtherProviderOf(provider).UserProvider.Users;
+			Assert.Contains(users, user => user.UserId == "Anna_Lee" && user.FullName == "Anna Lee");
+			Assert.DoesNotContain(users, user => user.UserId == "bob");
+		}
+
+		/// <summary>The studio's projects provider as another program opening its folder reads it.</summary>
+		IProjectsProvider OtherProviderOf(IProjectsProvider provider)
+		{
+			var application = (IApplication)Activator.CreateInstance(typeof(Garletor.ProjectApi.Implementation.Application), BindingFlags.Instance | BindingFlags.NonPublic, null,
+				new object[] { new ApplicationRepository(null, Path.Combine(_folder, "reader", "ProjectApi.xml")) }, null);
+			return application.GetProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(_folder, "Projects"), UserId = "translator" });
 		}
 
 		[Fact]
