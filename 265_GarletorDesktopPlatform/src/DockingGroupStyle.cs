@@ -23,7 +23,12 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         TabbedSide = Tab,
         VerticalSide = VerticalSplit,
-        HorizontalSide = HorizontalSplit
+        HorizontalSide = HorizontalSplit,
+        /// <summary>
+        /// The names the editor's view parts use for the tabbed style.
+        /// </summary>
+        Normal = Tab,
+        Tabbed = Tab
     }
 
 #pragma warning disable 1591

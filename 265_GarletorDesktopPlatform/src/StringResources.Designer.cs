@@ -37,6 +37,12 @@ namespace Garletor.Desktop.Platform {
             }
         }
 
+        internal static string EditorView_Name {
+            get {
+                return ResourceManager.GetString("EditorView_Name", resourceCulture);
+            }
+        }
+
         internal static string Category_Window {
             get {
                 return ResourceManager.GetString("Category_Window", resourceCulture);

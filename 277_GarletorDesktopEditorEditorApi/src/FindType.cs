@@ -7,6 +7,10 @@ namespace Garletor.DesktopEditor.EditorApi
     {
         Text,
         Glob,
-        Regexp
+        Regexp,
+        // The names the find and replace dialog (318) gives the same kinds.
+        PlainText = Text,
+        Wildcard = Glob,
+        Regex = Regexp
     }
 }

@@ -17,6 +17,10 @@ namespace Garletor.ProjectApi
 	{
 		MessageNotIgnored,
 		MessageIgnoredByInstance,
-		MessageIgnoredByType
+		MessageIgnoredByType,
+		// The names the editor's messages give them: a message that can't be ignored, and one ignored itself.
+		Unknown = MessageNotIgnored,
+		MessageInstanceIgnored = MessageIgnoredByInstance,
+		Ignored = MessageIgnoredByInstance
 	}
 }

@@ -5,9 +5,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.AlignmentEditor.EditorControl;
-#if FIND_AND_REPLACE
 using Garletor.TranslationStudio.AlignmentEditor.FindAndReplace;
-#endif
 using Garletor.TranslationStudio.AlignmentEditor.GoTo.Conditions;
 using Garletor.TranslationStudio.AlignmentEditor.GoTo.Interface;
 using Garletor.TranslationStudio.Api.Common;
@@ -92,20 +90,16 @@ namespace Garletor.TranslationStudio.AlignmentEditor
             // Undo and redo operate on the Document of that same control instance.
             _container.Register<IEditableWithUndoBuffer>(() => _container.GetInstance<AlignmentEditorViewPartControl>().Document, Lifestyle.Singleton);
             
-#if FIND_AND_REPLACE
             _container.Register<IFindAndReplaceProvider, AlignmentFindAndReplaceProvider>();
-#endif
 
             _container.Collection.Register<IKeyedRetargetableActionHandler>(typeof(CutActionHandler), typeof(CopyActionHandler), typeof(PasteActionHandler));
             // Append adds to the collection registered on the line above, so the handler order is
             // cut, copy, paste, undo, redo, find, find next, find previous.
-#if FIND_AND_REPLACE
             _container.Collection.Append<IKeyedRetargetableActionHandler, AlignmentUndoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, AlignmentRedoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindNextActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindPreviousActionHandler>();
-#endif
             
             _container.Register<IRetargetableActionHandlersManager, RetargetableActionHandlersManager>(Lifestyle.Singleton);
             

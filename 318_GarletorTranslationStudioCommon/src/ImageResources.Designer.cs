@@ -411,6 +411,20 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static System.Drawing.Icon error {
+            get {
+                object obj = ResourceManager.GetObject("error", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon information {
+            get {
+                object obj = ResourceManager.GetObject("information", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         public static System.Drawing.Icon warning {
             get {
                 object obj = ResourceManager.GetObject("warning", resourceCulture);

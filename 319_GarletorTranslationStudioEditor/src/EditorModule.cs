@@ -91,9 +91,7 @@ using Garletor.TranslationStudio.Editor.TQA;
 #if PREVIEWS
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
 #endif
-#if VERIFICATION
 using Garletor.TranslationStudio.Editor.Verification.Actions;
-#endif
 #if BOOKMARKS
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
@@ -101,9 +99,7 @@ using Garletor.TranslationStudio.Editor.Bookmarks;
 #if GOTO
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
 #endif
-#if MESSAGES
 using Garletor.TranslationStudio.Editor.Messages;
-#endif
 #if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments;
 #endif
@@ -124,9 +120,8 @@ using System.Diagnostics.CodeAnalysis;
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM and concordance view parts and actions
 // (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. VERIFICATION: the
-// document's verification event (317). BOOKMARKS: the bookmarks (069). GOTO: the go-to actions. MESSAGES: the messages
-// view part. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. BOOKMARKS: the
+// bookmarks (069). GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -199,9 +194,7 @@ namespace Garletor.TranslationStudio.Editor
 #if TERMINOLOGY
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
 #endif
-#if MESSAGES
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
-#endif
 #if TRANSLATION_LICENSE_CHECKER
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
 #endif
@@ -360,9 +353,7 @@ namespace Garletor.TranslationStudio.Editor
 #if SUBSEGMENT
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
 #endif
-#if MESSAGES
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
-#endif
 #if PREVIEWS
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
 #endif
@@ -403,9 +394,7 @@ namespace Garletor.TranslationStudio.Editor
 #if SUBSEGMENT
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
 #endif
-#if MESSAGES
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
-#endif
 #if PREVIEWS
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
 #endif
@@ -459,9 +448,8 @@ namespace Garletor.TranslationStudio.Editor
 
 			// register actions
 #endif
-#if VERIFICATION
 			container.AppendCollection<IAction, VerifyActiveDocumentAction>();
-#endif
+			container.AppendCollection<IAction, Messages.Actions.DeleteAllMessagesAction>();
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermInConcordanceAction>();
 #endif
@@ -708,9 +696,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ClearSelectedTagFormattingAction>();
 			
 			// register factories
-#if MESSAGES
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
-#endif
 #if COMMENTS
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);

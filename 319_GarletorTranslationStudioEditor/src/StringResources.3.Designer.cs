@@ -8,6 +8,18 @@ namespace Garletor.TranslationStudio.Editor {
     // with the /str option, or rebuild your VS project.
     public partial class StringResources {
 
+        public static string FindAndReplaceProvider_FindComplete_NoMatchesFound {
+            get {
+                return ResourceManager.GetString("FindAndReplaceProvider_FindComplete_NoMatchesFound", resourceCulture);
+            }
+        }
+        
+        public static string FindAndReplaceProvider_FindComplete_NoMoreMatchesFound {
+            get {
+                return ResourceManager.GetString("FindAndReplaceProvider_FindComplete_NoMoreMatchesFound", resourceCulture);
+            }
+        }
+        
         public static string Editor_Options_TranslationOption
         {
             get

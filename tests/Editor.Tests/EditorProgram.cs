@@ -120,10 +120,11 @@ namespace Garletor.DesktopEditor.Tests
                     // The program's start makes the window the studio's active one before it loads the views.
                     typeof(IStudioWindow).Assembly.GetType("Garletor.Desktop.Platform.Implementation.Studio")
                         .GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(container.GetInstance<IStudio>(), window);
-                    // The platform's notifications and the tips (337) put a view part into every view; both are WPF
-                    // controls, which Mono lacks, so they are left out of the views.
+                    // The platform's notifications and the tips (337) put a view part into every view, and the editor
+                    // shows its messages in one; they are WPF controls, which Mono lacks, so they are left out of the
+                    // views.
                     var viewParts = (List<IViewPartMetadata>)container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata;
-                    viewParts.RemoveAll(metadata => metadata.Id == "NotificationsViewPart" || metadata.Id == "TipsViewPart");
+                    viewParts.RemoveAll(metadata => metadata.Id == "NotificationsViewPart" || metadata.Id == "TipsViewPart" || metadata.Id == "EditorView.MessagesViewPart");
                     // Once shown the window asks Windows to bring it to the front, which Mono's Windows Forms can't:
                     // that is its last step.
                     try
@@ -168,6 +169,20 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Contains("ThemeManager", e.ToString());
                 return StudioPluginManager.Resolve<IContainer>();
             }
+        }
+
+        /// <summary>
+        /// Opens the file in the editor as the files view hands it over, and waits until it is loaded and shown in its
+        /// editing view.
+        /// </summary>
+        public Garletor.TranslationStudio.Editor.TranslationEditor.TranslatableDocument Open(IContainer container, ITranslatableFile file)
+        {
+            var document = (Garletor.TranslationStudio.Editor.TranslationEditor.TranslatableDocument)
+                container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>().OpenTranslatableFile(file);
+            WaitFor(() => document.LoadStatus == JobStatus.Completed || document.LoadStatus == JobStatus.Failed, () => "loading " + document.LoadStatus);
+            Assert.Equal(JobStatus.Completed, document.LoadStatus);
+            WaitFor(() => document.EditingView.IsInitialized && document.EditingView.TargetEditControl != null);
+            return document;
         }
 
         /// <summary>Lets the window's messages and the jobs' completions run until the condition holds (at most a minute).</summary>

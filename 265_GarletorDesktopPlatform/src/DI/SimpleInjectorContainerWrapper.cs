@@ -318,6 +318,12 @@ namespace Garletor.Desktop.Platform.DI
 
 		public void AppendDisposableCollection<TService, TImplementation>(Lifestyle lifestyle) where TService : class where TImplementation : class, TService
 		{
+			// Under Mono a type that names WPF types in its fields can't load: the collection holds the ones that load,
+			// so that enumerating it gives them.
+			if (!CanLoad<TImplementation>(out _))
+			{
+				return;
+			}
 			var containerLifestyle = GetLifestyle(lifestyle);
 			var registration = containerLifestyle.CreateRegistration<TImplementation>(_container);
 			registration.SuppressDiagnosticWarning(DiagnosticType.DisposableTransientComponent,

@@ -6,6 +6,9 @@ namespace Garletor.TranslationStudio.Api.Common
 	public enum FindScope
 	{
 		Range, 
-		Document
+		Document,
+		// The names the find and replace dialog (318) gives them: the current segment's range, or all segments.
+		CurrentSegment = Range,
+		AllSegments = Document
 	}
 }

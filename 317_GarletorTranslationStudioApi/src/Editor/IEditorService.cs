@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// <summary>
         /// The document shown in the editor; null when none is open.
         /// </summary>
-        IDocument ActiveDocument { get; }
+        IDocument ActiveDocument { get; set; }
 
         DocumentCollection Documents { get; }
 

@@ -80,5 +80,30 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// Removes the formatting from the content of the target segment, as one edit.
         /// </summary>
         void ClearFormattingFromTargetSegment(ISegmentContainerNode targetSegment);
+
+        /// <summary>
+        /// A verification of the document (<see cref="IAbstractTranslatableDocument.Verify"/>) is done and its
+        /// messages are in the messages view.
+        /// </summary>
+        event System.EventHandler VerificationCompleted;
+
+        /// <summary>
+        /// The editing view the document is shown in.
+        /// </summary>
+        new ITranslatableDocumentEditingView ActiveView { get; }
+
+        /// <summary>
+        /// Replaces a range of the target with a copy of the markup, as one edit.
+        /// </summary>
+        void ReplaceTargetRangeWithMarkup(ContentRange range, IAbstractMarkupData markup, string operationName);
+
+        /// <summary>
+        /// The content of target segments changed.
+        /// </summary>
+        event System.EventHandler<Implementation.Editor.EventArgs.TranslatableDocumentContentChangedEventArgs> TranslatableDocumentContentChanged;
+
+        event System.EventHandler<Implementation.Editor.EventArgs.SegmentSplitEventArgs> SegmentSplit;
+
+        event System.EventHandler<Implementation.Editor.EventArgs.SegmentsMergeEventArgs> SegmentsMerged;
     }
 }

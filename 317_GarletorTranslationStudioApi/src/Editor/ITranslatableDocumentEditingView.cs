@@ -6,7 +6,7 @@ namespace Garletor.TranslationStudio.Api.Editor
     /// <summary>
     /// A view that edits a translatable document segment by segment.
     /// </summary>
-    public interface ITranslatableDocumentEditingView : ITranslatableDocumentView, IDocumentEditingView
+    public interface ITranslatableDocumentEditingView : ITranslatableDocumentView, IDocumentEditingView, IDocumentViewReference
     {
         /// <summary>
         /// Raised when the caret moves to another segment.
@@ -42,5 +42,15 @@ namespace Garletor.TranslationStudio.Api.Editor
         void ExtendSelectionToNextRow();
 
         void ExtendSelectionToPreviousRow();
+
+        /// <summary>
+        /// Verifies the active segment again, replacing its verification messages.
+        /// </summary>
+        void VerifySegment();
+
+        /// <summary>
+        /// Selects the place in the document a message points at.
+        /// </summary>
+        void JumpToMessageLocation(IMessage message);
     }
 }

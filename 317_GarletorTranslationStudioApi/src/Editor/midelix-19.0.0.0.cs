@@ -166,6 +166,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         BilingualVerification = 1,
         NativeVerification = 2,
         Converter = 3,
+        // The keys the editor's messages give messages that are no verifier's: a message reported for an operation,
+        // one of no known kind, and one of a translation provider.
+        DefaultDescription = 4,
+        Unknown = None,
+        N000_Level_Begin = 5,
     }
 
     public enum OpenDocumentMode

@@ -11,7 +11,6 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
-using Garletor.TranslationStudio.Api.Layout;
 
 namespace Garletor.TranslationStudio.Common.FindAndReplace
 {

@@ -1,5 +1,4 @@
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.Config;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.FindAndReplace;

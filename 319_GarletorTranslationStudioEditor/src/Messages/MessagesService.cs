@@ -13,6 +13,7 @@ using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs;
 using Garletor.TranslationStudio.Editor.Events;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 namespace Garletor.TranslationStudio.Editor.Messages
 {

@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.Common;
 using Garletor.Verification.Api;
 using Garletor.Core.Settings;
 using Garletor.Platform.UI.Command;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.Editor.Messages
 {

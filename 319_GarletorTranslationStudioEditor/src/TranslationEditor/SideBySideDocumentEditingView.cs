@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using Microsoft.Extensions.Logging;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -14,6 +16,7 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
+using Garletor.TranslationStudio.Common.RetargetableActions;
 using Garletor.TranslationStudio.Editor.SpellChecker;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
@@ -37,6 +40,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private bool _isInitialized;
         private bool _autoScrollSource = true;
         private IEditorTranslationResults _activeSegmentTranslationResults;
+        private SideBySideEditorCompositionRoot _compositionRoot;
+        private IRetargetableActionHandlersManager _actionHandlersManager;
+        private IActionService _actionService;
+        private bool _isActive;
 
         public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
         {
@@ -188,17 +195,32 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         {
             _sideBySideEditor.SetDocument(_document.NativeBilingualDocument, false);
             UpdateActiveSegment();
+            // The editor's own handlers of the retargetable actions (clipboard, undo, find and replace), which act on
+            // the document shown while the view is the active one.
+            _compositionRoot = new SideBySideEditorCompositionRoot();
+            _compositionRoot.RegisterDependencies(this);
+            _actionHandlersManager = _compositionRoot.GetHandlersManager();
+            _actionService = StudioPluginManager.Resolve<IActionService>();
+            if (_isActive)
+            {
+                // The view was made the active one before the document was loaded.
+                _actionHandlersManager.AssignHandlers(_actionService);
+            }
         }
 
         public override void OnActivate()
         {
             base.OnActivate();
+            _isActive = true;
             _document.ContinueOnTheFlySpellChecking();
+            _actionHandlersManager?.AssignHandlers(_actionService);
         }
 
         public override bool OnDeactivate()
         {
+            _isActive = false;
             _document.PauseOnTheFlySpellChecking();
+            _actionHandlersManager?.UnassignHandlers(_actionService);
             return base.OnDeactivate();
         }
 
@@ -218,6 +240,13 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 _document.Loaded -= Document_Loaded;
                 _document.SegmentSpellingChecked -= Document_SegmentSpellingChecked;
+                if (_compositionRoot != null)
+                {
+                    _actionHandlersManager.UnassignHandlers(_actionService);
+                    _compositionRoot.Dispose();
+                    _compositionRoot = null;
+                    _actionHandlersManager = null;
+                }
                 if (_sideBySideEditor != null)
                 {
                     _sideBySideEditor.Target.ActiveRowChanged -= Target_ActiveRowChanged;
@@ -398,6 +427,33 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             if (confirmationLevel == _document.Descriptor.ConfirmedConfirmationLevel)
             {
                 ActiveSegmentConfirmed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Verifies the document again (the verifiers read all of it), replacing its verification messages.
+        /// </summary>
+        public void VerifySegment()
+        {
+            _document.Verify();
+        }
+
+        /// <summary>
+        /// Makes the segment the message is about the active one and selects the text the message points at.
+        /// </summary>
+        public void JumpToMessageLocation(IMessage message)
+        {
+            var from = message?.FromLocation;
+            if (from?.ParagrahUnitId == null || from.SegmentId == null || TargetDocument == null)
+            {
+                return;
+            }
+            ActivateSegment(TargetDocument.GetSegment(from.ParagrahUnitId.Value, from.SegmentId.Value), true, false);
+            var start = TargetDocument.GetNearestPosition(from);
+            var end = message.UptoLocation == null ? null : TargetDocument.GetNearestPosition(message.UptoLocation);
+            if (start != null && end != null && TargetEditControl != null)
+            {
+                TargetEditControl.Selection.MoveTo(new ContentRange(start, end));
             }
         }
 

@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             // These lambdas close over this editing view, so every handler built here is bound to
             // one editor instance.
             _container.Register(() => editingView);
-            _container.Register(() => editingView.SideBySideEditor);
+            _container.Register<SideBySideEditor>(() => editingView.SideBySideEditor);
             // The explicit Singleton lifestyle matches the default; the document is resolved once
             // and then reused.
             _container.Register<IEditableWithUndoBuffer>(() => editingView.DocumentImpl, Lifestyle.Singleton);
@@ -60,7 +60,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _container.Collection.Append<IKeyedRetargetableActionHandler, CutActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, PasteActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, SelectAllActionHandler>();
+#if TRANSLATION_MEMORY
             _container.Collection.Append<IKeyedRetargetableActionHandler, ConcordanceSearchActionHandler>();
+#endif
             _container.Collection.Append<IKeyedRetargetableActionHandler, UndoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, RedoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindNextActionHandler>();

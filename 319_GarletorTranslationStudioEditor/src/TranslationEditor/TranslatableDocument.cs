@@ -13,7 +13,14 @@ using Garletor.SpellChecking.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
+using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.SpellChecker;
+using Garletor.Core.PluginFramework;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.FileTypeSupport.Framework.Integration;
+using Garletor.Verification.Api;
+using Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
 {
@@ -123,6 +130,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         #endregion
 
         #region Views
+
+        ITranslatableDocumentEditingView ITranslatableDocument.ActiveView => EditingView;
 
         public IDocumentViewReference ActiveView
         {
@@ -396,12 +405,53 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
         }
 
+        /// <summary>
+        /// Verifies the document's content in a job: the global verifiers the document's settings have enabled (the
+        /// QA checker, the tag verifier, ...) read it, and what they report replaces the document's verification
+        /// messages in the messages view. <see cref="VerificationCompleted"/> is raised when they are there.
+        /// </summary>
         public void Verify()
         {
             if (!IsClosed && !_descriptor.IsValid)
             {
                 _log?.LogWarning("The files of {0} are no longer where they were opened from.", _descriptor.Name);
             }
+            if (_nativeBilingualDocument == null)
+            {
+                VerificationCompleted?.Invoke(this, EventArgs.Empty);
+                return;
+            }
+            GlobalServices.JobService.ScheduleJob(new VerifyJobRequest(this));
+        }
+
+        /// <summary>
+        /// The verification of the document's content is done and its messages are in the messages view.
+        /// </summary>
+        public event EventHandler VerificationCompleted;
+
+        private List<MessageEventArgs> VerifyContent()
+        {
+            var messages = new List<MessageEventArgs>();
+            var converter = new MultiFileConverter();
+            converter.Message += (sender, e) => messages.Add(e);
+            converter.AddExtractor(_descriptor.FilterManager.BuildFileExtractor(_nativeBilingualDocument.ContentOutput, null));
+            var verifiers = PluginManager.DefaultPluginRegistry?.GetExtensionPoint<GlobalVerifierAttribute>()?.Extensions.Cast<IExtension>()
+                .Select(extension => extension.CreateInstance()).OfType<IGlobalVerifier>() ?? Enumerable.Empty<IGlobalVerifier>();
+            foreach (var verifier in verifiers.Where(verifier => _descriptor.Settings.GetSettingsGroup(verifier.SettingsId).GetSetting<bool>("Enabled", true).Value))
+            {
+                (verifier as ISettingsAware)?.InitializeSettings(_descriptor.Settings, null);
+                converter.AddBilingualProcessor(verifier);
+            }
+            converter.Parse();
+            return messages;
+        }
+
+        private void OnVerified(List<MessageEventArgs> messages)
+        {
+            var messagesService = StudioPluginManager.Resolve<IMessagesService>();
+            messagesService.RemoveAllFromDocument(this, MessageKey.BilingualVerification);
+            messagesService.AddRange(messages.Select(message => MessageFactory.CreateVerificationMessage(message.Origin, message, MessageKey.BilingualVerification, this)).ToList(), false);
+            VerificationCompleted?.Invoke(this, EventArgs.Empty);
         }
 
         #endregion
@@ -548,6 +598,32 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                     if (!string.IsNullOrEmpty(text))
                     {
                         fragment.Add(fragment.NodeFactory.CreateText(text));
+                    }
+                    target.Replace(fragment);
+                }
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
+        /// Replaces the range of the target with a copy of the markup (a segment, or a piece of one), as one edit.
+        /// </summary>
+        public void ReplaceTargetRangeWithMarkup(ContentRange range, IAbstractMarkupData markup, string operationName)
+        {
+            var target = _nativeBilingualDocument.Target;
+            BeginCompositeCommand(operationName ?? StringResources.TranslatableDocument_ReplaceText_OperationName);
+            try
+            {
+                target.MoveActiveRange(range);
+                using (var fragment = target.CreateDocumentFragment())
+                {
+                    var items = markup is IAbstractMarkupDataContainer container && !(markup is ITagPair) ? container.ToList() : new List<IAbstractMarkupData> { markup };
+                    foreach (var item in items)
+                    {
+                        fragment.Add(fragment.NodeFactory.CreateNode(item));
                     }
                     target.Replace(fragment);
                 }
@@ -744,7 +820,31 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             ContentChanged?.Invoke(this);
             _onTheFlySpellChecker?.OnContentChanged(e);
+            if (TranslatableDocumentContentChanged != null && ReferenceEquals(e.Document, _nativeBilingualDocument?.Target))
+            {
+                var range = e.AffectedRange;
+                var segments = range == null || !range.IsValid
+                    ? new HashSet<ISegmentContainerNode>(TargetSegments)
+                    : new HashSet<ISegmentContainerNode>(new[] { range.From, range.Upto }
+                        .Select(position => FilterFrameworkUtilities.FindParentSegmentContainerNode(position?.Node)).Where(segment => segment != null));
+                TranslatableDocumentContentChanged(this, new TranslatableDocumentContentChangedEventArgs(segments));
+            }
         }
+
+        /// <summary>
+        /// The content of target segments changed (through an edit of the target).
+        /// </summary>
+        public event EventHandler<TranslatableDocumentContentChangedEventArgs> TranslatableDocumentContentChanged;
+
+        /// <summary>
+        /// A segment was split; the editor has no splitting of its own (the split action is in no part).
+        /// </summary>
+        public event EventHandler<SegmentSplitEventArgs> SegmentSplit;
+
+        /// <summary>
+        /// Segments were merged; the editor has no merging of its own (the merge action is in no part).
+        /// </summary>
+        public event EventHandler<SegmentsMergeEventArgs> SegmentsMerged;
 
         private void NativeBilingualDocument_SegmentPropertiesChanged(object sender, SegmentPropertiesChangedEventArgs e)
         {
@@ -853,6 +953,35 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                         _document.OnLoadCancelled();
                         break;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Verifies the document's content.
+        /// </summary>
+        private class VerifyJobRequest : AbstractJobRequest
+        {
+            private readonly TranslatableDocument _document;
+            private List<MessageEventArgs> _messages = new List<MessageEventArgs>();
+
+            public VerifyJobRequest(TranslatableDocument document)
+                : base(string.Format(StringResources.TranslatableDocument_Verify, document.Descriptor.Name), true)
+            {
+                _document = document;
+            }
+
+            public override void Execute(IJobExecutionContext context)
+            {
+                _messages = _document.VerifyContent();
+            }
+
+            public override void AfterExecute(IJob job)
+            {
+                if (job.Status == JobStatus.Failed)
+                {
+                    _document._log?.LogError(job.Exception, StringResources.TranslatableDocument_VerifyFailed);
+                }
+                _document.OnVerified(_messages);
             }
         }
 

@@ -29,6 +29,14 @@ namespace Garletor.FileTypeSupport.Framework.BilingualApi
         }
 
         /// <summary>
+        /// The position of the segment in its paragraph (the start of it).
+        /// </summary>
+        public TextLocation(ISegment segment)
+            : this((IAbstractMarkupData)segment)
+        {
+        }
+
+        /// <summary>
         /// The first position in the container.
         /// </summary>
         public TextLocation(IAbstractMarkupDataContainer container)

@@ -50,13 +50,23 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 Locate(fromLocation), Locate(uptoLocation), extendedData));
         }
 
+        /// <summary>
+        /// The place of a message about content: the paragraph unit and, where it is in one, the segment.
+        /// </summary>
         private static BilingualMessageLocation Locate(TextLocation location)
         {
-            var paragraphUnit = location?.Location?.ItemAtLocation?.ParentParagraph?.Parent;
+            var container = location?.Location?.BottomLevel?.Parent;
+            ISegment segment = null;
+            for (var current = container; current != null && segment == null; current = (current as IAbstractMarkupData)?.Parent)
+            {
+                segment = current as ISegment;
+            }
+            var paragraphUnit = segment?.ParentParagraphUnit ?? location?.Location?.ItemAtLocation?.ParentParagraph?.Parent ?? (container as IParagraph)?.Parent;
             return new BilingualMessageLocation
             {
                 ParagraphLocation = location,
-                ParagrahUnitId = paragraphUnit?.Properties?.ParagraphUnitId
+                ParagrahUnitId = paragraphUnit?.Properties?.ParagraphUnitId,
+                SegmentId = segment?.Properties?.Id
             };
         }
     }

@@ -1,4 +1,3 @@
-using Garletor.Desktop.Platform.Actions;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Common;
 

@@ -2,7 +2,7 @@ using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Common.RetargetableActions;
-using System.Windows;
+using System.Windows.Forms;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.ActionHandlers
 {
