@@ -520,8 +520,8 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyFromNavigationPaneAction>();
-			container.AppendCollection<IAction, RetargetableConcordanceSearchAction>();
 #endif
+			container.AppendCollection<IAction, RetargetableConcordanceSearchAction>();
 			container.AppendCollection<IAction, RetargetableSelectAllAction>();
 			container.AppendCollection<IAction, SaveAllDocumentsAction>();
 			container.AppendCollection<IAction, SaveDocumentAction>();

@@ -74,7 +74,7 @@ namespace Garletor.DesktopEditor.Tests
         /// converted to a bilingual document, split into the target language and pre-translated, which segments it.
         /// Gives the file of the project in the target language, as the files view hands it to the editor.
         /// </summary>
-        public ITranslatableFile PreparedFile(string json)
+        public ITranslatableFile PreparedFile(string json, params (string Source, string Target)[] memoryUnits)
         {
             var source = Path.Combine(_folder, "in", "texts.json");
             Directory.CreateDirectory(Path.GetDirectoryName(source));
@@ -86,6 +86,28 @@ namespace Garletor.DesktopEditor.Tests
                 SourceLanguage = German,
                 TargetLanguages = new[] { English }
             });
+            if (memoryUnits.Length > 0)
+            {
+                // A German to English memory with the units, searched, searched for concordance and updated; in the
+                // project's folder, where the project keeps its path relative.
+                var memory = new Garletor.LanguagePlatform.TranslationMemoryApi.TranslationProviderManager().CreateFileBasedTranslationMemory(
+                    Path.Combine(_folder, "Editor", "memory.sdltm"), null, German.CultureInfo, English.CultureInfo,
+                    Garletor.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceWordBased | Garletor.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceCharacterBased,
+                    Garletor.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeAll);
+                foreach (var (text, translation) in memoryUnits)
+                {
+                    var sourceSegment = new Garletor.LanguagePlatform.Core.Segment(German.CultureInfo);
+                    sourceSegment.Add(text);
+                    var targetSegment = new Garletor.LanguagePlatform.Core.Segment(English.CultureInfo);
+                    targetSegment.Add(translation);
+                    memory.GetLanguageDirection(new Garletor.LanguagePlatform.Core.LanguagePair(German.CultureInfo, English.CultureInfo))
+                        .AddTranslationUnit(new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit(sourceSegment, targetSegment),
+                            new Garletor.LanguagePlatform.TranslationMemory.ImportSettings());
+                }
+                var configuration = project.GetTranslationProviderConfiguration();
+                configuration.Entries.Add(new TranslationProviderCascadeEntry(memory.FilePath, true, true, true));
+                project.UpdateTranslationProviderConfiguration(configuration);
+            }
             project.AddFiles(new[] { source });
             var prepare = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
                 new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);

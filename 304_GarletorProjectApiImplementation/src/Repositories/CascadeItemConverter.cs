@@ -89,7 +89,16 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             if (pathManager != null && uri != null && uri.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
                 string path = Uri.UnescapeDataString(uri.Substring(prefix.Length));
+                // A project's memory address is absolute: on a system whose paths start at "/", the prefix took that "/".
+                if (!toAbsolute && System.IO.Path.DirectorySeparatorChar == '/' && !path.StartsWith("/"))
+                {
+                    path = "/" + path;
+                }
                 path = toAbsolute ? pathManager.MakeAbsolutePath(path) : pathManager.MakeRelativePath(path);
+                if (toAbsolute)
+                {
+                    return Garletor.LanguagePlatform.TranslationMemoryApi.FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path);
+                }
                 return new Uri(prefix + Uri.EscapeUriString(path.Replace('\\', '/')), UriKind.RelativeOrAbsolute);
             }
             return new Uri(uri, UriKind.RelativeOrAbsolute);

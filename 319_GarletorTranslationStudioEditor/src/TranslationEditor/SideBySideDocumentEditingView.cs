@@ -284,6 +284,32 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             set => _activeSegmentTranslationResults = value;
         }
 
+        /// <summary>
+        /// Looks up the active segment's matches in the document's translation provider, when it can translate.
+        /// </summary>
+        public void TryTranslateActiveSegment()
+        {
+            var provider = _document.EditorTranslationProvider;
+            var segmentPair = _document.GetActiveSegmentPair();
+            if (segmentPair != null && provider != null && provider.CanTranslate)
+            {
+                _activeSegmentTranslationResults = provider.Translate(new TranslationMemory.SegmentTranslationRequest(_document, segmentPair, new ISegmentPair[0]), null);
+            }
+        }
+
+        /// <summary>
+        /// Whether the document's translation provider searches the concordance of the focused side's language.
+        /// </summary>
+        public bool CanConcordanceSearchCurrentLanguage
+        {
+            get
+            {
+                var provider = _document.EditorTranslationProvider;
+                var focused = _sideBySideEditor?.FocusedControl;
+                return provider != null && focused != null && (focused.IsSource ? provider.CanConcordanceSearchSource : provider.CanConcordanceSearchTarget);
+            }
+        }
+
         private void Target_ActiveRowChanged(object sender, ActiveRowChangedEventArgs e)
         {
             UpdateActiveSegment();
@@ -299,6 +325,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             _activeTargetSegment = segment;
             _activeSegmentTranslationResults = null;
+            TryTranslateActiveSegment();
             if (_autoScrollSource && _sideBySideEditor != null)
             {
                 _sideBySideEditor.ScrollSourceToTargetSelection();

@@ -60,9 +60,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _container.Collection.Append<IKeyedRetargetableActionHandler, CutActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, PasteActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, SelectAllActionHandler>();
-#if TRANSLATION_MEMORY
             _container.Collection.Append<IKeyedRetargetableActionHandler, ConcordanceSearchActionHandler>();
-#endif
             _container.Collection.Append<IKeyedRetargetableActionHandler, UndoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, RedoActionHandler>();
             _container.Collection.Append<IKeyedRetargetableActionHandler, FindNextActionHandler>();

@@ -137,6 +137,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 throw new ArgumentException(string.Format(StringResources.EditorService_NoEditorFoundFor, descriptor?.Name), nameof(descriptor));
             }
             var document = new TranslatableDocument(translatableDescriptor, this, EditorService, _editorPreferences, _spellCheckerProvider, _loggerFactory);
+            // The document's translation provider: the project's cascade for its language direction.
+            document.EditorTranslationProvider = new TranslationMemory.EditorTranslationProvider(document);
             var viewPart = new TranslatableDocumentViewPart(document, context);
             document.ViewPart = viewPart;
             context?.AddDocumentViewPart(viewPart);

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.LanguagePlatform.TranslationMemoryTools;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Settings;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.Messages;
+
+namespace Garletor.TranslationStudio.Editor.TranslationMemory
+{
+	/// <summary>
+	/// The translation provider of one translatable document: the project's cascade of translation memories and
+	/// providers for the document's language direction (as the project API builds it for its tasks), which looks up
+	/// a segment's matches, searches the memories' concordance and adds confirmed translations to them. Each cascade
+	/// leaves out the entries whose normal search, concordance search or update is switched off.
+	/// </summary>
+	internal class EditorTranslationProvider : IEditorTranslationProvider
+	{
+		private readonly ITranslatableDocument _document;
+		private readonly ConcordanceSearchHistory _concordanceSearchHistory;
+		private ProjectCascade _translationSearchCascade;
+		private ProjectCascade _concordanceSearchCascade;
+		private ProjectCascade _updateCascade;
+		private ProjectCascade _unfilteredUnsortedCascade;
+
+		public EditorTranslationProvider(ITranslatableDocument document)
+		{
+			_document = document;
+			_concordanceSearchHistory = new ConcordanceSearchHistory(this);
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
+		public event TranslationResultsEventHandler TranslationStarted;
+		public event TranslationResultsEventHandler TranslationFinished;
+		public event ConcordanceSearchEventHandler ConcordanceSearchStarted;
+		public event ConcordanceSearchEventHandler ConcordanceSearchFinished;
+		public event EventHandler CascadesChanged;
+
+		public ITranslatableDocument Document => _document;
+
+		public LanguagePair LanguageDirection => new LanguagePair(_document.Descriptor.SourceLanguage.CultureInfo,
+			_document.Descriptor.TargetLanguage.IsSupported ? _document.Descriptor.TargetLanguage.CultureInfo : null);
+
+		public IConcordanceSearchHistory ConcordanceSearchHistory => _concordanceSearchHistory;
+
+		public ProjectCascade TranslationSearchCascade => _translationSearchCascade ?? (_translationSearchCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformNormalSearch, false));
+
+		public ProjectCascade ConcordanceSearchCascade => _concordanceSearchCascade ?? (_concordanceSearchCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformConcordanceSearch, false));
+
+		public ProjectCascade UpdateCascade => _updateCascade ?? (_updateCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformUpdate, false));
+
+		public ProjectCascade UnfilteredUnsortedCascade => _unfilteredUnsortedCascade ?? (_unfilteredUnsortedCascade = CreateCascade(null, false));
+
+		private ProjectCascade CreateCascade(ProjectCascadeEntryDataFilterFunction filter, bool refreshCache)
+		{
+			return LanguageDirectionHelper.CreateCascade(_document.Descriptor.Project.GetLanguageDirection(_document.Descriptor.TargetLanguage), filter, null, true, refreshCache);
+		}
+
+		public bool HasCascades => UnfilteredUnsortedCascade.CascadeEntries.Count > 0;
+
+		public bool CanTranslate => TranslationSearchCascade.CascadeEntries.Any(entry => entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsTranslation);
+
+		public bool CanConcordanceSearchSource => ConcordanceSearchCascade.CascadeEntries.Any(entry => entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsSourceConcordanceSearch);
+
+		public bool CanConcordanceSearchTarget => ConcordanceSearchCascade.CascadeEntries.Any(entry => entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsTargetConcordanceSearch);
+
+		public bool CanUpdate => UpdateCascade.CascadeEntries.Any(entry => entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsUpdate);
+
+		private TranslationMemorySettings TranslationMemorySettings => _document.Descriptor.Settings.GetSettingsGroup<TranslationMemorySettings>();
+
+		public ITranslationResults Translate(ITranslationRequest request)
+		{
+			return Translate(request, null);
+		}
+
+		/// <summary>
+		/// Looks up the request's source segment in the translation search cascade. A translator the factory gives
+		/// looks it up instead and reports when it has finished.
+		/// </summary>
+		public IEditorTranslationResults Translate(ITranslationRequest request, ITranslatorFactory translatorFactory)
+		{
+			var results = new EditorTranslationResults(this, request);
+			TranslationStarted?.Invoke(results);
+			var translator = translatorFactory?.GetTranslator(results);
+			if (translator != null)
+			{
+				translator.TranslationFinished += finished => TranslationFinished?.Invoke(finished);
+				translator.EditorTranslate();
+				return results;
+			}
+			try
+			{
+				var translationUnit = TUConverter.BuildLinguaTranslationUnit(LanguageDirection, request.DocumentSegments,
+					request.DocumentSegments.Source.ParentParagraphUnit?.Properties, false, false, true);
+				var lookupResults = TranslationSearchCascade.SearchTranslationUnitsMasked(TranslationMemorySettings.CreateTranslationSearchSettings(),
+					new[] { translationUnit }, null, out var messages)[0];
+				results.SetLookupResults(translationUnit.SourceSegment, lookupResults, messages);
+			}
+			catch (Exception exception)
+			{
+				results.Fail(exception);
+			}
+			TranslationFinished?.Invoke(results);
+			return results;
+		}
+
+		public IConcordanceSearchResults ConcordanceSearch(string searchText, ConcordanceSearchMode mode)
+		{
+			return ConcordanceSearch(new ConcordanceSearchResults(this, searchText, null, mode));
+		}
+
+		public IConcordanceSearchResults ConcordanceSearch(ISegment segment, ConcordanceSearchMode mode)
+		{
+			return ConcordanceSearch(new ConcordanceSearchResults(this, null, segment, mode));
+		}
+
+		/// <summary>
+		/// Searches the concordance cascade's memories, in their source or target, for the text (or the segment),
+		/// with the project's concordance minimum score and maximum results; the results go first in the history.
+		/// </summary>
+		private IConcordanceSearchResults ConcordanceSearch(ConcordanceSearchResults results)
+		{
+			ConcordanceSearchStarted?.Invoke(results);
+			var settings = new SearchSettings
+			{
+				Mode = results.Mode == ConcordanceSearchMode.Target ? SearchMode.TargetConcordanceSearch : SearchMode.ConcordanceSearch,
+				MinScore = TranslationMemorySettings.ConcordanceMinimumMatchValue.Value,
+				MaxResults = TranslationMemorySettings.ConcordanceMaximumResults.Value
+			};
+			results.LookupResults = results.IsSegmentSearch
+				? ConcordanceSearchCascade.SearchSegment(settings, TUConverter.BuildLinguaSegment(
+					results.Mode == ConcordanceSearchMode.Target ? LanguageDirection.TargetCulture : LanguageDirection.SourceCulture, results.SearchSegment, false))
+				: ConcordanceSearchCascade.SearchText(settings, results.SearchText);
+			_concordanceSearchHistory.InsertConcordanceSearchResults(results);
+			ConcordanceSearchFinished?.Invoke(results);
+			return results;
+		}
+
+		public ITranslationUpdate Update(ITranslationUpdateRequest request)
+		{
+			return new TranslationUpdate(this, request);
+		}
+
+		/// <summary>
+		/// Builds the cascades again from the project's settings, as they are now.
+		/// </summary>
+		public void Validate()
+		{
+			_translationSearchCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformNormalSearch, true);
+			_concordanceSearchCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformConcordanceSearch, true);
+			_updateCascade = CreateCascade(entry => !entry.ProjectCascadeEntryItem.PerformUpdate, true);
+			_unfilteredUnsortedCascade = CreateCascade(null, true);
+			CascadesChanged?.Invoke(this, EventArgs.Empty);
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HasCascades)));
+		}
+
+		public void ResetTranslationMemories()
+		{
+			Validate();
+		}
+
+		public string GetTranslationProviderNames(TranslationProviderNamesFormat format)
+		{
+			return (format == TranslationProviderNamesFormat.ConcordanceSearch ? ConcordanceSearchCascade : TranslationSearchCascade).GetTranslationProviderNames();
+		}
+
+		public void Dispose()
+		{
+			_concordanceSearchHistory.Clear();
+		}
+
+		/// <summary>
+		/// Adds the request's translations to the memories of the update cascade, as new units or over the units of
+		/// the same source, and keeps each segment's import result.
+		/// </summary>
+		private class TranslationUpdate : ITranslationUpdate
+		{
+			private readonly EditorTranslationProvider _provider;
+			private readonly ITranslationUpdateRequest _request;
+			private readonly List<IMessage> _messages = new List<IMessage>();
+
+			public TranslationUpdate(EditorTranslationProvider provider, ITranslationUpdateRequest request)
+			{
+				_provider = provider;
+				_request = request;
+			}
+
+			public IEnumerable<IMessage> CascadeMessages => _messages;
+
+			public void Start()
+			{
+				var settings = new ImportSettings
+				{
+					ExistingTUsUpdateMode = _request.AddAsNewTranslation ? ImportSettings.TUUpdateMode.AddNew : ImportSettings.TUUpdateMode.Overwrite
+				};
+				var documentProperties = _request.TranslatableDocument.NativeBilingualDocument?.DocumentProperties;
+				foreach (var segment in _request.DocumentSegments)
+				{
+					var translationUnit = TUConverter.BuildLinguaTranslationUnit(_provider.LanguageDirection, documentProperties, segment.FileProperties,
+						segment.Segment, segment.Segment.Source.ParentParagraphUnit?.Properties, false, false, true);
+					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings);
+					if (segment.ImportResult?.Action == LanguagePlatform.TranslationMemory.Action.Error)
+					{
+						_messages.Add(MessageFactory.CreateMessage(ErrorLevel.Warning, _request.TranslatableDocument, MessageKey.N000_Level_Begin,
+							segment.ImportResult.ErrorCode.ToString(), segment.Segment, null, null, null));
+					}
+				}
+			}
+		}
+	}
+}
