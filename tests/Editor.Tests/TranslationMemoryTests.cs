@@ -6,8 +6,8 @@ namespace Garletor.DesktopEditor.Tests
 {
     /// <summary>
     /// The editor's translation memory lookups (319), in the program as its bootstrapper builds it: the open
-    /// document's translation provider is the project's cascade, which looks up the active segment's matches and
-    /// searches the memories' concordance.
+    /// document's translation provider is the project's cascade, which looks up the active segment's matches, takes
+    /// the document's confirmed translations and searches the memories' concordance; a match applies to its segment.
     /// </summary>
     public class TranslationMemoryTests : System.IDisposable
     {
@@ -19,7 +19,7 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
-        public void TheActiveSegmentsMatchComesFromTheProjectsMemoryAndItsConcordanceFindsAUnit()
+        public void TheActiveSegmentsMatchComesFromTheProjectsMemoryIsAppliedAndItsConcordanceFindsAUnit()
         {
             var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die rote Lampe leuchtet.\"}",
                 ("Drücken Sie die grüne Taste.", "Press the green button."), ("Die Lampe ist aus.", "The lamp is off."));
@@ -36,6 +36,19 @@ namespace Garletor.DesktopEditor.Tests
                 var match = Assert.Single(results.LookupResults.Results);
                 Assert.Equal("Press the green button.", match.MemoryTranslationUnit.TargetSegment.ToPlain());
                 Assert.InRange(match.ScoringResult.Match, 50, 99);
+
+                // The match applied and confirmed is the segment's translation, from the memory; added to the memory,
+                // the segment's next lookup finds it whole.
+                document.ApplySegmentTranslation(segments[0], match, true);
+                Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+                Assert.Equal(Garletor.Core.Globalization.ConfirmationLevel.Translated, segments[0].Segment.Properties.ConfirmationLevel);
+                Assert.Equal("tm", segments[0].Segment.Properties.TranslationOrigin.OriginType);
+                LanguagePlatform.TranslationMemory.ImportResult imported = null;
+                document.SegmentUpdated += (sender, e) => imported = e.Result;
+                document.UpdateSegmentToTranslationMemory(segments[0], false);
+                Assert.Equal(LanguagePlatform.TranslationMemory.Action.Add, imported.Action);
+                view.TryTranslateActiveSegment();
+                Assert.Equal(100, view.ActiveSegmentTranslationResults.LookupResults.Results[0].ScoringResult.Match);
 
                 IConcordanceSearchResults found = null;
                 document.EditorTranslationProvider.ConcordanceSearchFinished += concordance => found = concordance;

@@ -105,5 +105,41 @@ namespace Garletor.TranslationStudio.Api.Editor
         event System.EventHandler<Implementation.Editor.EventArgs.SegmentSplitEventArgs> SegmentSplit;
 
         event System.EventHandler<Implementation.Editor.EventArgs.SegmentsMergeEventArgs> SegmentsMerged;
+
+        /// <summary>
+        /// A segment's matches are being looked up in the translation provider.
+        /// </summary>
+        event SegmentTranslationEventHandler TranslatingSegment;
+
+        /// <summary>
+        /// A segment was added to the translation memories.
+        /// </summary>
+        event System.EventHandler<Implementation.Editor.EventArgs.SegmentUpdateEventArgs> SegmentUpdated;
+
+        /// <summary>
+        /// The document started or stopped translating its segments itself.
+        /// </summary>
+        event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged;
+
+        /// <summary>
+        /// Puts the match's translation in the target segment, as one edit; <paramref name="confirm"/> makes the
+        /// segment translated.
+        /// </summary>
+        void ApplySegmentTranslation(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.SearchResult searchResult, bool confirm);
+
+        /// <summary>
+        /// Adds the segment's translation to the memories of the update cascade.
+        /// </summary>
+        void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, bool addAsNewTranslation);
+
+        /// <summary>
+        /// Adds the segment's translation to the memories over the unit it was taken from.
+        /// </summary>
+        void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.TranslationUnit translationUnit);
+
+        /// <summary>
+        /// Forgets the matches looked up so far; the next lookups ask the memories again.
+        /// </summary>
+        void ClearTranslationCache();
     }
 }

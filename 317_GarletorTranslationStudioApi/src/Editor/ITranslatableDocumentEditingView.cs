@@ -13,6 +13,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// </summary>
         event EventHandler ActiveSegmentChanged;
 
+        /// <summary>
+        /// The active segment was confirmed (the sender is the view).
+        /// </summary>
+        event EventHandler ActiveSegmentConfirmed;
+
+        /// <summary>
+        /// Looks up the active segment's matches in the document's translation provider.
+        /// </summary>
+        void TryTranslateActiveSegment();
+
         ITranslatableDocument Document { get; }
 
         bool HasActiveSegment { get; }

@@ -294,6 +294,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             if (segmentPair != null && provider != null && provider.CanTranslate)
             {
                 _activeSegmentTranslationResults = provider.Translate(new TranslationMemory.SegmentTranslationRequest(_document, segmentPair, new ISegmentPair[0]), null);
+                _document.OnTranslatingSegment(_activeTargetSegment, _activeSegmentTranslationResults);
             }
         }
 

@@ -846,6 +846,97 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public event EventHandler<SegmentsMergeEventArgs> SegmentsMerged;
 
+        public event SegmentTranslationEventHandler TranslatingSegment;
+
+        public event EventHandler<SegmentUpdateEventArgs> SegmentUpdated;
+
+        /// <summary>
+        /// The document does not translate its segments itself (no automatic translation is built): never raised.
+        /// </summary>
+        public event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged { add { } remove { } }
+
+        internal void OnTranslatingSegment(ISegmentContainerNode targetSegment, IEditorTranslationResults results)
+        {
+            TranslatingSegment?.Invoke(this, targetSegment, results);
+        }
+
+        /// <summary>
+        /// Puts the match's translation (its text) in the target segment as one edit, and marks the segment as
+        /// translated from the memory: origin, score and the memory's name; draft, or translated when confirmed.
+        /// </summary>
+        public void ApplySegmentTranslation(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.SearchResult searchResult, bool confirm)
+        {
+            var translation = searchResult?.MemoryTranslationUnit?.TargetSegment ?? searchResult?.TranslationProposal?.TargetSegment;
+            if (targetSegment == null || translation == null)
+            {
+                return;
+            }
+            BeginCompositeCommand(StringResources.TranslatableDocument_ApplyTranslation_UndoBuffer);
+            try
+            {
+                // An empty segment has no content range: the text goes before its end.
+                var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
+                    ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
+                ReplaceTargetRangeWithText(range, translation.ToPlain(), null);
+                var properties = (ISegmentPairProperties)targetSegment.Segment.Properties.Clone();
+                properties.TranslationOrigin = _nativeBilingualDocument.ItemFactory.CreateTranslationOrigin();
+                properties.TranslationOrigin.OriginType = searchResult.MemoryTranslationUnit?.Origin == Garletor.LanguagePlatform.TranslationMemory.TranslationUnitOrigin.MachineTranslation ? "mt" : "tm";
+                properties.TranslationOrigin.MatchPercent = (byte)searchResult.ScoringResult.Match;
+                properties.TranslationOrigin.OriginSystem = EditorTranslationProvider?.TranslationSearchCascade.CascadeEntries
+                    .ElementAtOrDefault(searchResult.CascadeEntryIndex)?.TranslationProviderLanguageDirection.TranslationProvider.Name;
+                properties.ConfirmationLevel = confirm ? ConfirmationLevel.Translated : ConfirmationLevel.Draft;
+                UpdateSegmentPairProperties(targetSegment, properties);
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
+        /// Adds the segment pair over the unit it was taken from: the memory's unit of the same source.
+        /// </summary>
+        public void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.TranslationUnit translationUnit)
+        {
+            UpdateSegmentToTranslationMemory(targetSegment, false);
+        }
+
+        /// <summary>
+        /// Adds the segment pair to the memories of the provider's update cascade (over the units of the same source,
+        /// or as a new unit beside them), then tells the import result.
+        /// </summary>
+        public void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, bool addAsNewTranslation)
+        {
+            var segmentPair = targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
+            if (segmentPair == null || EditorTranslationProvider == null)
+            {
+                return;
+            }
+            var updateSegment = new TranslationMemory.TranslationUpdateSegment
+            {
+                Segment = segmentPair,
+                ContextSegments = new ISegmentPair[0]
+            };
+            EditorTranslationProvider.Update(new TranslationMemory.TranslationUpdateRequest
+            {
+                TranslatableDocument = this,
+                DocumentSegments = new ITranslationUpdateSegment[] { updateSegment },
+                AddAsNewTranslation = addAsNewTranslation
+            }).Start();
+            SegmentUpdated?.Invoke(this, new SegmentUpdateEventArgs(targetSegment, updateSegment.ImportResult));
+        }
+
+        /// <summary>
+        /// The matches of the active segment are looked up again when it is next translated.
+        /// </summary>
+        public void ClearTranslationCache()
+        {
+            if (EditingView != null)
+            {
+                EditingView.ActiveSegmentTranslationResults = null;
+            }
+        }
+
         private void NativeBilingualDocument_SegmentPropertiesChanged(object sender, SegmentPropertiesChangedEventArgs e)
         {
             ContentChanged?.Invoke(this);
