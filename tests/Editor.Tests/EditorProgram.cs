@@ -72,7 +72,7 @@ namespace Garletor.DesktopEditor.Tests
         /// converted to a bilingual document, split into the target language and pre-translated, which segments it.
         /// Gives the file of the project in the target language, as the files view hands it to the editor.
         /// </summary>
-        public ITranslatableFile PreparedFile(string json)
+        public ITranslatableFile PreparedFile(string json, params (string Source, string Target)[] memoryUnits)
         {
             var source = Path.Combine(_folder, "in", "texts.json");
             Directory.CreateDirectory(Path.GetDirectoryName(source));
@@ -84,6 +84,28 @@ namespace Garletor.DesktopEditor.Tests
                 SourceLanguage = German,
                 TargetLanguages = new[] { English }
             });
+            if (memoryUnits.Length > 0)
+            {
+                // A German to English memory with the units, searched, searched for concordance and updated; in the
+                // project's folder, where the project keeps its path relative.
+                var memory = new Garletor.LanguagePlatform.TranslationMemoryApi.TranslationProviderManager().CreateFileBasedTranslationMemory(
+                    Path.Combine(_folder, "Editor", "memory.sdltm"), null, German.CultureInfo, English.CultureInfo,
+                    Garletor.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceWordBased | Garletor.LanguagePlatform.TranslationMemory.FuzzyIndexes.SourceCharacterBased,
+                    Garletor.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeAll);
+                foreach (var (text, translation) in memoryUnits)
+                {
+                    var sourceSegment = new Garletor.LanguagePlatform.Core.Segment(German.CultureInfo);
+                    sourceSegment.Add(text);
+                    var targetSegment = new Garletor.LanguagePlatform.Core.Segment(English.CultureInfo);
+                    targetSegment.Add(translation);
+                    memory.GetLanguageDirection(new Garletor.LanguagePlatform.Core.LanguagePair(German.CultureInfo, English.CultureInfo))
+                        .AddTranslationUnit(new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit(sourceSegment, targetSegment),
+                            new Garletor.LanguagePlatform.TranslationMemory.ImportSettings());
+                }
+                var configuration = project.GetTranslationProviderConfiguration();
+                configuration.Entries.Add(new TranslationProviderCascadeEntry(memory.FilePath, true, true, true));
+                project.UpdateTranslationProviderConfiguration(configuration);
+            }
             project.AddFiles(new[] { source });
             var prepare = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
                 new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);
@@ -118,10 +140,11 @@ namespace Garletor.DesktopEditor.Tests
                     // The program's start makes the window the studio's active one before it loads the views.
                     typeof(IStudioWindow).Assembly.GetType("Garletor.Desktop.Platform.Implementation.Studio")
                         .GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(container.GetInstance<IStudio>(), window);
-                    // The platform's notifications and the tips (337) put a view part into every view; both are WPF
-                    // controls, which Mono lacks, so they are left out of the views.
+                    // The platform's notifications and the tips (337) put a view part into every view, and the editor
+                    // shows its messages in one; they are WPF controls, which Mono lacks, so they are left out of the
+                    // views.
                     var viewParts = (List<IViewPartMetadata>)container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata;
-                    viewParts.RemoveAll(metadata => metadata.Id == "NotificationsViewPart" || metadata.Id == "TipsViewPart");
+                    viewParts.RemoveAll(metadata => metadata.Id == "NotificationsViewPart" || metadata.Id == "TipsViewPart" || metadata.Id == "EditorView.MessagesViewPart");
                     // Once shown the window asks Windows to bring it to the front, which Mono's Windows Forms can't:
                     // that is its last step.
                     try
@@ -166,6 +189,20 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Contains("ThemeManager", e.ToString());
                 return StudioPluginManager.Resolve<IContainer>();
             }
+        }
+
+        /// <summary>
+        /// Opens the file in the editor as the files view hands it over, and waits until it is loaded and shown in its
+        /// editing view.
+        /// </summary>
+        public Garletor.TranslationStudio.Editor.TranslationEditor.TranslatableDocument Open(IContainer container, ITranslatableFile file)
+        {
+            var document = (Garletor.TranslationStudio.Editor.TranslationEditor.TranslatableDocument)
+                container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>().OpenTranslatableFile(file);
+            WaitFor(() => document.LoadStatus == JobStatus.Completed || document.LoadStatus == JobStatus.Failed, () => "loading " + document.LoadStatus);
+            Assert.Equal(JobStatus.Completed, document.LoadStatus);
+            WaitFor(() => document.EditingView.IsInitialized && document.EditingView.TargetEditControl != null);
+            return document;
         }
 
         /// <summary>Lets the window's messages and the jobs' completions run until the condition holds (at most a minute).</summary>

@@ -6,12 +6,22 @@ namespace Garletor.TranslationStudio.Api.Editor
     /// <summary>
     /// A view that edits a translatable document segment by segment.
     /// </summary>
-    public interface ITranslatableDocumentEditingView : ITranslatableDocumentView, IDocumentEditingView
+    public interface ITranslatableDocumentEditingView : ITranslatableDocumentView, IDocumentEditingView, IDocumentViewReference
     {
         /// <summary>
         /// Raised when the caret moves to another segment.
         /// </summary>
         event EventHandler ActiveSegmentChanged;
+
+        /// <summary>
+        /// The active segment was confirmed (the sender is the view).
+        /// </summary>
+        event EventHandler ActiveSegmentConfirmed;
+
+        /// <summary>
+        /// Looks up the active segment's matches in the document's translation provider.
+        /// </summary>
+        void TryTranslateActiveSegment();
 
         ITranslatableDocument Document { get; }
 
@@ -42,5 +52,15 @@ namespace Garletor.TranslationStudio.Api.Editor
         void ExtendSelectionToNextRow();
 
         void ExtendSelectionToPreviousRow();
+
+        /// <summary>
+        /// Verifies the active segment again, replacing its verification messages.
+        /// </summary>
+        void VerifySegment();
+
+        /// <summary>
+        /// Selects the place in the document a message points at.
+        /// </summary>
+        void JumpToMessageLocation(IMessage message);
     }
 }

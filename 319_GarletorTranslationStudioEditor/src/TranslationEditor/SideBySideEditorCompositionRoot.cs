@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             // These lambdas close over this editing view, so every handler built here is bound to
             // one editor instance.
             _container.Register(() => editingView);
-            _container.Register(() => editingView.SideBySideEditor);
+            _container.Register<SideBySideEditor>(() => editingView.SideBySideEditor);
             // The explicit Singleton lifestyle matches the default; the document is resolved once
             // and then reused.
             _container.Register<IEditableWithUndoBuffer>(() => editingView.DocumentImpl, Lifestyle.Singleton);
