@@ -223,7 +223,7 @@ namespace Garletor.ApiClientSdk.StudioBFF
         /// <param name="fileIds">File ids to load metadata for.</param>
         /// <param name="includeDependency">Load only BCM document metadata or relative metadata as well.</param>
         /// <param name="includeDependencyWithoutContent">Decides if we are calling the api with includeDependencyWithoutContent parameter</param>
-        Task<BcmMetaDataResponse> GetBcmDocumentsMetaDataAsync(string projectId, string[] fileIds, bool includeDependency, bool includeDependencyWithoutContent = false);
+        Task<BcmMetaDataResponse> GetBcmDocumentsMetaDataAsync(string projectId, string[] fileIds, bool includeDependency = false, bool includeDependencyWithoutContent = false);
 
         /// <summary>
         /// Gets the document in BCM metadata (input/output document metadata, used words etc.) serialized form.

@@ -43,6 +43,14 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
             return $"{GetLocalizedWebpage(page)}&accountId={Uri.EscapeDataString(accountId ?? string.Empty)}";
         }
 
+        /// <summary>
+        /// The cloud's page at the path, for the account the user works in.
+        /// </summary>
+        public string GetLanguageCloudWithAccountUrl(string page)
+        {
+            return GetLocalizedAccountWebpage(_languageCloudService.Value.ApiContext.SelectedTenantId, page);
+        }
+
         public string GetLocalizedWebpage(string page = "dashboard")
         {
             var baseUrl = EnforceScheme(_languageCloudService.Value.ApiContext.UrlRegionalApiUi)?.TrimEnd('/');

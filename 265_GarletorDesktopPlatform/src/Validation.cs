@@ -6,7 +6,7 @@ namespace Garletor.Desktop.Platform
 	/// <summary>
 	/// Argument checks, and checks of paths the user types.
 	/// </summary>
-	internal static class Validation
+	public static class Validation
 	{
 		/// <summary>
 		/// Throws ArgumentNullException when <paramref name="value"/> is null.

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using Garletor.Core.Globalization;
 using Garletor.ProjectApi.Server;
 
@@ -108,5 +108,10 @@ namespace Garletor.ProjectApi
         void DownloadLatestServerVersion(EventHandler<DataTransferEventArgs> progress, bool checkOut);
 
         void ForceKeepLocalChanges();
+
+        /// <summary>
+        /// The files of the project's tasks that are this file, oldest task first.
+        /// </summary>
+        ITaskFile[] TaskFileHistory { get; }
     }
 }

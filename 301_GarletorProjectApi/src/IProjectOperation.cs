@@ -9,7 +9,7 @@ namespace Garletor.ProjectApi
     {
         IProjectOperationResult Execute(IProject project, string operationId, object[] args);
 
-        Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args);
+        Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, params object[] args);
 
         /// <summary>
         /// Whether the operation may run on the project now.

@@ -1,4 +1,4 @@
-using Garletor.Core.Globalization;
+﻿using Garletor.Core.Globalization;
 
 namespace Garletor.ProjectApi
 {
@@ -36,5 +36,10 @@ namespace Garletor.ProjectApi
 		void RevertToSDLXLIFF();
 
 		string GetOriginalFilePath();
+
+		/// <summary>
+		/// Takes the file out of the project, deleting its files when <paramref name="deleteFiles"/> is set.
+		/// </summary>
+		void RemoveFromProject(bool deleteFiles);
 	}
 }

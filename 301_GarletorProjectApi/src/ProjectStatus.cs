@@ -9,6 +9,14 @@ namespace Garletor.ProjectApi
 		Pending,
 		InProgress,
 		Completed,
-		Archived
+		Archived,
+		/// <summary>
+		/// A cloud project that is now a local project only.
+		/// </summary>
+		LocalProject,
+		/// <summary>
+		/// A project that could not be opened at start.
+		/// </summary>
+		StartupError
 	}
 }

@@ -68,6 +68,7 @@ namespace Garletor.ProjectApi
         ImportedFromTMS,
         ImportedFromTeamWorks,
         ImportedFromWorldServer,
-        ReadOnlyTaskFinalResult
+        ReadOnlyTaskFinalResult,
+        Media
     }
 }

@@ -15,6 +15,14 @@ namespace Garletor.ProjectApi
 		Cancelled,
 		PartiallyCompleted,
 		Completed,
-		Skipped
+		Skipped,
+		/// <summary>
+		/// A cloud task the user took on.
+		/// </summary>
+		Accepted,
+		/// <summary>
+		/// A cloud task whose work is done, which the user can give back.
+		/// </summary>
+		ReadyForRelease
 	}
 }

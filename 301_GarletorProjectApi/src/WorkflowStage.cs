@@ -10,6 +10,10 @@ namespace Garletor.ProjectApi
 		SignOff,
 		Error,
 		ImplementCustomerReview,
-		Unknown
+		Unknown,
+		Review_Translator1 = Review,
+		Review_Translator2 = ImplementCustomerReview,
+		PostTranslation_CorrectionOfErrors = Error,
+		NotSet = Unknown
 	}
 }

@@ -492,5 +492,19 @@ namespace Garletor.ProjectApi.Implementation
         {
             return FilenameInProject + " (" + _xmlLanguageFile.LanguageCode + ")";
         }
+
+        /// <summary>
+        /// The files of the project's tasks that are this file, oldest task first.
+        /// </summary>
+        public ITaskFile[] TaskFileHistory
+        {
+            get
+            {
+                return Project.AutomaticTasks.Cast<IScheduledTask>().Concat(Project.ManualTasks)
+                    .OrderBy(task => task.StartedAt)
+                    .SelectMany(task => task.Files.Where(file => file.ProjectFileId == Guid))
+                    .ToArray();
+            }
+        }
     }
 }

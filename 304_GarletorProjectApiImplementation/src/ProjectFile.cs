@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.IO;
 
@@ -290,6 +291,20 @@ namespace Garletor.ProjectApi.Implementation
 		internal void SetCurrentProjectPackageGuid(Guid guid)
 		{
 			XmlLanguageFile.CurrentProjectPackageGuid = guid;
+		}
+
+		/// <summary>
+		/// The files of the project's tasks that are this file, oldest task first.
+		/// </summary>
+		public ITaskFile[] TaskFileHistory
+		{
+			get
+			{
+				return Project.AutomaticTasks.Cast<IScheduledTask>().Concat(Project.ManualTasks)
+					.OrderBy(task => task.StartedAt)
+					.SelectMany(task => task.Files.Where(file => file.ProjectFileId == Guid))
+					.ToArray();
+			}
 		}
 	}
 }

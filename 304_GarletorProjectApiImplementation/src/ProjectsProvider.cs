@@ -101,7 +101,7 @@ namespace Garletor.ProjectApi.Implementation
             get { return _application; }
         }
 
-        internal IServerEvents ServerEvents
+        public IServerEvents ServerEvents
         {
             get { return _serverEvents; }
         }

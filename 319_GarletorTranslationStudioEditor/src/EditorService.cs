@@ -241,11 +241,15 @@ namespace Garletor.TranslationStudio.Editor
         /// Closes the documents the predicate takes; a document with changes is saved first when the user says so,
         /// and one the user keeps open stops the closing. Returns whether all of them closed.
         /// </summary>
-        public bool CloseAllDocuments(Predicate<IDocument> predicate, bool promptToSave = true)
+        public bool CloseAllDocuments(Predicate<IDocument> predicate, bool promptToSave = true, bool autoSave = false)
         {
             foreach (var document in _documents.Where(document => predicate == null || predicate(document)).ToList())
             {
-                if (!CloseDocument(document, promptToSave))
+                if (autoSave && document.IsDirty)
+                {
+                    document.Save();
+                }
+                if (!CloseDocument(document, promptToSave && !autoSave))
                 {
                     return false;
                 }

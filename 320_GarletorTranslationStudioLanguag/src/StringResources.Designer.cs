@@ -615,6 +615,15 @@ namespace Garletor.TranslationStudio.LanguageCloud {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Begin work.
+        /// </summary>
+        internal static string BeginWorkCommandTitle {
+            get {
+                return ResourceManager.GetString("BeginWorkCommandTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to ErrorCommandTitle.
         /// </summary>
         internal static string ErrorCommandTitle {

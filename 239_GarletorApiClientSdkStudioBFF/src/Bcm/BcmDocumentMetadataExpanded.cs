@@ -8,6 +8,6 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
     public class BcmDocumentMetadataExpanded : BcmDocumentMetadataBase
     {
         [JsonProperty("timestamp", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public string Timestamp { get; set; }
+        public System.DateTime Timestamp { get; set; }
     }
 }

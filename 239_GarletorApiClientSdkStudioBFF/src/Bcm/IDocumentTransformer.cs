@@ -51,7 +51,7 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
         /// <returns>The serializer object.</returns>
         /// <remarks>The HTTP message body is expected to contain JSON because this is automatically handled by
         ///     the existing garletor.ApiClientSdk.Core dependency.</remarks>
-        IPartialBcmSerializer TransformGetResponseToSerializer(Stream stream, int? fileSizeLimitForInMemory);
+        IPartialBcmSerializer TransformGetResponseToSerializer(Stream stream, int? fileSizeLimitForInMemory = null);
 
         /// <summary>
         ///     <para>

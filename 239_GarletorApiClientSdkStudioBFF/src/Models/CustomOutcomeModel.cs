@@ -11,7 +11,7 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         public string Outcome { get; set; }
 
         [JsonProperty("isDefault", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public bool IsDefault { get; set; }
+        public bool? IsDefault { get; set; }
 
         [JsonProperty("isCommentRequired", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public bool IsCommentRequired { get; set; }

@@ -107,7 +107,8 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         [EnumMember(Value = "failed")]
         Failed,
         [EnumMember(Value = "skipped")]
-        Skipped
+        Skipped,
+        COMPLETED = Finished
     }
 
     /// <summary>
@@ -122,7 +123,10 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         [EnumMember(Value = "release")]
         Release,
         [EnumMember(Value = "complete")]
-        Complete
+        Complete,
+        Accepted = Claim,
+        Rejected = Reject,
+        Completed = Complete
     }
 
     /// <summary>
@@ -182,6 +186,10 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         KeepMostRecent,
         [EnumMember(Value = "OverwriteCurrent")]
         OverwriteCurrent,
+        [EnumMember(Value = "Merge")]
+        Merge,
+        [EnumMember(Value = "KeepOldest")]
+        KeepOldest,
     }
 
     public enum Severity
@@ -191,7 +199,9 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         [EnumMember(Value = "Warning")]
         Warning,
         [EnumMember(Value = "Error")]
-        Error
+        Error,
+        [EnumMember(Value = "Info")]
+        Info
     }
 
     /// <summary>
@@ -219,6 +229,13 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         Attachment,
         Html,
         Url,
-        List
+        List,
+        Single,
+        Multiple,
+        Boolean,
+        Numerical,
+        FreeText,
+        SingleList,
+        MultipleList
     }
 }

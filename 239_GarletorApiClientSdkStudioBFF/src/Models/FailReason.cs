@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Garletor.ApiClientSdk.StudioBFF.Models
@@ -17,6 +18,6 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         public string Message { get; set; }
 
         [JsonProperty("details", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public string Details { get; set; }
+        public List<Garletor.ApiClientSdk.Core.Models.Details> Details { get; set; }
     }
 }

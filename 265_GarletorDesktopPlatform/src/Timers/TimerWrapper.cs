@@ -1,21 +1,16 @@
 using System;
-using System.Windows.Threading;
+using System.Timers;
 using Garletor.Platform.Interfaces.Timers;
 
 namespace Garletor.Desktop.Platform.Timers
 {
     /// <summary>
-    /// A wrapper for a dispatcher timer
+    /// A wrapper for a timer whose Elapsed (and TickEvent) is raised on a thread-pool thread.
     /// </summary>
     public class TimerWrapper : ITimerWrapper
 	{
-        /// <summary>
-        /// Ticks are raised on the dispatcher thread that created this instance, so it must be
-        /// created on the UI thread for handlers to touch UI.
-        /// </summary>
-        private readonly DispatcherTimer _timer;
+        private readonly Timer _timer;
         public Action<object, EventArgs> TickEvent { get; set; }
-
 
         /// <summary>
         /// Create a timer using the interval provided
@@ -24,26 +19,36 @@ namespace Garletor.Desktop.Platform.Timers
         public TimerWrapper(double interval)
         {
 	        // The interval is in milliseconds, e.g. 1000 gives one tick per second.
-	        _timer = new DispatcherTimer {Interval = TimeSpan.FromMilliseconds(interval)};
-	        // Every tick this timer handles
-            _timer.Tick += (o,e)=>
+	        _timer = new Timer(interval);
+            _timer.Elapsed += (o, e) =>
             {
-                // The sender passed is this wrapper, not the underlying DispatcherTimer.
-                TickEvent?.Invoke(this,e);
+                // The sender passed is this wrapper, not the underlying timer.
+                Elapsed?.Invoke(this, e);
+                TickEvent?.Invoke(this, e);
             };
         }
 
         /// <summary>
         /// Create a timer using the default (250ms) interval
         /// </summary>
-        public TimerWrapper()
+        public TimerWrapper() : this(250)
         {
-	        _timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(250) };
-            // Every tick this timer handles
-            _timer.Tick += (o,e) =>
-            {
-                TickEvent?.Invoke(this, e);
-            };
+        }
+
+        public event ElapsedEventHandler Elapsed;
+
+        public bool AutoReset
+        {
+            get => _timer.AutoReset;
+            set => _timer.AutoReset = value;
+        }
+
+        public bool Enabled => _timer.Enabled;
+
+        public double Interval
+        {
+            get => _timer.Interval;
+            set => _timer.Interval = value;
         }
 
         public void Start()
@@ -53,6 +58,11 @@ namespace Garletor.Desktop.Platform.Timers
         public void Stop()
         {
             _timer.Stop();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
         }
     }
 

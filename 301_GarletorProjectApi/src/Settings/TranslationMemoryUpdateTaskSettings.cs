@@ -127,5 +127,18 @@ namespace Garletor.ProjectApi.Settings
             }
             return base.GetDefaultValue(settingId);
         }
+
+        /// <summary>
+        /// Holds change notifications back until <see cref="ResumeEvents"/>, as the memory settings do.
+        /// </summary>
+        public void SuspendEvents()
+        {
+            BeginEdit();
+        }
+
+        public void ResumeEvents()
+        {
+            EndEdit();
+        }
     }
 }

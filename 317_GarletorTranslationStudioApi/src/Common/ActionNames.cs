@@ -1,4 +1,4 @@
-namespace Garletor.TranslationStudio.Api.Common
+﻿namespace Garletor.TranslationStudio.Api.Common
 {
 	/// <summary>
 	/// Names of project and file actions; code may depend on their order or numeric value, so
@@ -51,6 +51,10 @@ namespace Garletor.TranslationStudio.Api.Common
 		DeleteFiles,
 		ForceCheckInFile,
 		UndoCheckOut,
-		DownloadAllFiles
+		DownloadAllFiles,
+		OpenProjectInCloudFilesRightClick,
+		RefreshProjectsList,
+		DownloadAllFilesCommand,
+		CompleteTaskCommand
 	}
 }

@@ -13,7 +13,7 @@ namespace Garletor.TranslationStudio.Api.Common
         /// <param name="toolTip">Command tool tip</param>
         /// <param name="group">Groups which command belongs to</param>
         /// <param name="position">Position of the command in the group</param>
-        public ManagerFilesCommandInfo(string id, string name, string toolTip, ManagerFilesCommandGroup group, int position)
+        public ManagerFilesCommandInfo(string id, string name, string toolTip, ManagerFilesCommandGroup group, int position = 0)
         {
             // Every value is set once and cannot change later.
             Id = id;

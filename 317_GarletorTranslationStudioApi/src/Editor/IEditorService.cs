@@ -64,9 +64,9 @@ namespace Garletor.TranslationStudio.Api.Editor
 
         /// <summary>
         /// Closes the documents the predicate picks, asking to save those with changes; false when the user
-        /// cancelled (the documents after it stay open).
+        /// cancelled (the documents after it stay open); with autoSave they are saved without asking.
         /// </summary>
-        bool CloseAllDocuments(Predicate<IDocument> predicate, bool promptToSave = true);
+        bool CloseAllDocuments(Predicate<IDocument> predicate, bool promptToSave = true, bool autoSave = false);
 
         /// <summary>
         /// Closes the documents the files are open in; their descriptors come back, so that they can be

@@ -128,7 +128,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Actions
 
             // Forced update so the toolbar picks up the new text, icon and colours even if it
             // thinks nothing changed.
-            _rightSideTabItemsToolbar.UpdateCommandBar(forceUpdate: true);
+            _rightSideTabItemsToolbar.UpdateCommandBar(force: true);
             // Published on every refresh, including connectivity-only changes, so listeners may
             // see the same user more than once.
             _eventAggregator.Publish(new UserChangedEvent());

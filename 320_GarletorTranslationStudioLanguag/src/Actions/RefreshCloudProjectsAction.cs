@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Garletor.BestMatchServiceStudioIntegration.Common;
+using Utils = Garletor.BestMatchServiceStudioIntegration.Common.Utils;
 using Garletor.Desktop.Platform;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;

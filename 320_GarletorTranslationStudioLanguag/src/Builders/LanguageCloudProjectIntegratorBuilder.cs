@@ -1,4 +1,4 @@
-using System.Diagnostics.CodeAnalysis;
+﻿using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.Logging;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Services;
@@ -45,7 +45,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Builders
             var projectTemplateBuilder = new LanguageCloudProjectTemplateBuilder(projectManagementService.ProjectsProvider, _fileWrapper);
             var mapperFactory = new SettingsMapperFactory(_languageCloudService, _loggerFactory, _settingsNotifier);
             var converter = new LanguageCloudProjectSettingsConverter(mapperFactory);
-            var projectBuilder = new LanguageCloudProjectBuilder(projectManagementService.ProjectsProvider, _telemetryService, _loggerFactory, projectTemplateBuilder, projectManagementService.Application.ServerEvents, converter,_projectRepositorySerializer);
+            var projectBuilder = new LanguageCloudProjectBuilder(projectManagementService.ProjectsProvider, _telemetryService, _loggerFactory, projectTemplateBuilder, (projectManagementService.ProjectsProvider as Garletor.ProjectApi.Implementation.ProjectsProvider)?.ServerEvents, converter,_projectRepositorySerializer);
             return new LanguageCloudProjectIntegrator(projectManagementService.ProjectsProvider, projectBuilder);
         }
     }

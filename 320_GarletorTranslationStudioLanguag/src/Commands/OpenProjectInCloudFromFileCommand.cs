@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Services;

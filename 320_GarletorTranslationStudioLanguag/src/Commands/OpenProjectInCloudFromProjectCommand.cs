@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Controls.Controls;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Common.Helpers;

@@ -1,9 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.BestMatchServiceStudioIntegration.Common.Utils;
 using Garletor.Desktop.Platform.Controls.Controls;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;

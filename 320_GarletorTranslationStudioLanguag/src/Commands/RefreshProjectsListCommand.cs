@@ -5,6 +5,7 @@ using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.BestMatchServiceStudioIntegration.Common.Utils;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Controls.Controls;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Commands
 {

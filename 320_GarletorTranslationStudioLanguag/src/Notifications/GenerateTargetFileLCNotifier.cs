@@ -60,7 +60,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Notifications
         {
             // The action opens the folder at path, tied to this group and notification so it can
             // remove the notice.
-            var cmd = new Commands.OpenFolderCommand(GenerateTargetFilesLCNotificationKey, notificationId, _eventAggregator, path);
+            var cmd = new OpenFolderCommand(GenerateTargetFilesLCNotificationKey, notificationId, _eventAggregator, path);
             _notificationShower.Create(string.Format(StringResources.GenerateTargetFilesLCProjectCompleteNotificationTitle, projectName), notificationId)
                 .WithOwner(projectId)
                 .WithAlwaysVisibleDetails(new List<string>() { StringResources.GenerateTargetFilesLCProjectCompleteNotificationDescription })
@@ -116,7 +116,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Notifications
 
         public void ShowFileCompletedNotification(Guid notificationId, string fileName, string path, Guid projectId)
         {
-            var cmd = new Commands.OpenFolderCommand(GenerateTargetFilesLCNotificationKey, notificationId, _eventAggregator, path);
+            var cmd = new OpenFolderCommand(GenerateTargetFilesLCNotificationKey, notificationId, _eventAggregator, path);
             _notificationShower.Create(string.Format(StringResources.GenerateTargetFilesLCCompleteNotificationTitle, fileName), notificationId)
                 .WithOwner(projectId)
                 .WithAlwaysVisibleDetails(new List<string>() { StringResources.GenerateTargetFilesLCCompleteNotificationDescription })

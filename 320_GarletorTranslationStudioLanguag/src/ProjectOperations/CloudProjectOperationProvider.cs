@@ -101,7 +101,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 		public List<IProjectOperation> GetCloudProjectOperations()
 		{
 			var commonCloudProjectSpecification = new LanguageCloudProjectSpecification();
-			var projectSpecification = new CloudProjectSpecification();
+			var projectSpecification = new LanguageCloudProjectSpecification();
 			var refreshableProjectSpecification = new RefreshableProjectSpecification(_apiContext);
 			// One parser and one logger category are shared by the refresh, revert, release and
 			// sync operations, so their cloud errors are logged under the same name.
@@ -118,7 +118,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 			});
 			// Complete, release and upload use this specification rather than the common one, so
 			// they apply only to projects that the specification treats as cloud-downloaded.
-			var cloudDownloadedProjectSpecification = new CloudDownloadedProjectSpecification();
+			var cloudDownloadedProjectSpecification = new LanguageCloudDownloadedProjectSpecification();
 			// Adding an operation here means wiring its dependencies from the constructor fields;
 			// the provider itself keeps no state besides these fields.
 			var operations = new List<IProjectOperation>

@@ -112,7 +112,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 
                 return result;
             }
-            return new SimpleBooleanProjectOperationResult(true);
+            return new SimpleBooleanProjectOperationResult(true) { Result = new Garletor.ProjectApi.Implementation.LanguageCloud.RefreshOperationsResult { WasPerformed = true } };
         }
 
         public bool IsAllowed(IProject project, string operationId)

@@ -118,7 +118,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 return operationResult;
             }
 
-            return new SimpleBooleanProjectOperationResult(true);
+            return new SimpleBooleanProjectOperationResult(true) { Result = new Garletor.ProjectApi.Implementation.LanguageCloud.RefreshOperationsResult { WasPerformed = true } };
         }
 
         /// <summary>

@@ -12,15 +12,15 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectSettings
             switch (severity)
             {
                 case ApiModels.Severity.Error:
-                    return (int)Garletor.Verification.QAChecker.Severity.Error;
+                    return (int)Garletor.Verification.QAChecker.Model.QACheckerSeverity.Error;
                 case ApiModels.Severity.Warning:
-                    return (int)Garletor.Verification.QAChecker.Severity.Warning;
+                    return (int)Garletor.Verification.QAChecker.Model.QACheckerSeverity.Warning;
                 case ApiModels.Severity.Info:
-                    return (int)Garletor.Verification.QAChecker.Severity.Info;
+                    return (int)Garletor.Verification.QAChecker.Model.QACheckerSeverity.Information;
                 // Any severity without its own case, including values added later, maps to Ignore
                 // rather than throwing.
                 default:
-                    return (int)Garletor.Verification.QAChecker.Severity.Ignore;
+                    return (int)Garletor.Verification.QAChecker.Model.QACheckerSeverity.Ignore;
             }
         }
     }

@@ -1,4 +1,4 @@
-using Microsoft.Extensions.Logging;
+﻿using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.BestMatchServiceStudioIntegration.Common.Configuration;
@@ -136,7 +136,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
             _eventAggregator.GetEvent<UnsubscribeCloudProjectEvent>().Subscribe(UnsubscribeCloudProject);
         }
 
-        private async void Studio_WindowCreated(IStudioWindow window)
+        private async void Studio_WindowCreated(object sender, EventArgs e)
         {
             // The handler detaches itself first so that only the first window triggers a connect;
             // windows created later are ignored.

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Extensions.Logging;
 using Garletor.BestMatchService.Common.Caches;
 using Garletor.BestMatchServiceStudioIntegration.Common;
@@ -33,16 +34,18 @@ namespace Garletor.TranslationStudio.LanguageCloud.Startup
             _studio.WindowCreated += Studio_WindowCreated;
         }
 
-        private void Studio_WindowCreated(IStudioWindow window)
+        private void Studio_WindowCreated(object sender, EventArgs e)
         {
+            var window = _studio.ActiveWindow;
             // Only the first created window is used; unsubscribing here keeps later windows from
             // attaching the handler again.
             _studio.WindowCreated -= Studio_WindowCreated;
             window.LicenseActivated += license_Activated;
         }
 
-        private void license_Activated(IStudioWindow window)
+        private void license_Activated(object sender, EventArgs e)
         {
+            var window = (IStudioWindow)sender;
             // Unsubscribing makes the cache load run at most once per window, even if the license
             // is activated again.
             window.LicenseActivated -= license_Activated;

@@ -8,6 +8,10 @@ namespace Garletor.Verification.QAChecker.Model
     {
         Error = 0,
         Warning = 1,
-        Information = 2
+        Information = 2,
+        /// <summary>
+        /// Not one of the lists' items: the cloud's settings give it to checks they don't report.
+        /// </summary>
+        Ignore = 3
     }
 }

@@ -26,5 +26,10 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.BcmStatistics
         RejectedSignOff,
         [EnumMember(Value = "approvedSignOff")]
         ApprovedSignOff,
+        [EnumMember(Value = "unknown")]
+        Unknown,
+        Blank = Unspecified,
+        RejectedSignedOff = RejectedSignOff,
+        ApprovedSignedOff = ApprovedSignOff,
     }
 }

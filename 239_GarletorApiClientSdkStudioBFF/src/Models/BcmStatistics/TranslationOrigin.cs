@@ -39,6 +39,13 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.BcmStatistics
         [EnumMember(Value = "adaptiveMachineTranslation")]
         AdaptiveMachineTranslation,
         [EnumMember(Value = "automatedTranslation")]
-        AutomatedTranslation
+        AutomatedTranslation,
+        [EnumMember(Value = "unknown")]
+        Unknown,
+        DocMatch = DocumentMatch,
+        MT = MachineTranslation,
+        NeuralMt = NeuralMachineTranslation,
+        AdaptiveMt = AdaptiveMachineTranslation,
+        AutoTranslation = AutomatedTranslation
     }
 }

@@ -15,5 +15,17 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.FileTypeConfiguration
 
         [JsonProperty("location", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public string Location { get; set; }
+
+        [JsonProperty("data", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public string Data { get; set; }
+
+        [JsonProperty("hidden", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public bool? Hidden { get; set; }
+
+        [JsonProperty("enabled", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public bool? Enabled { get; set; }
+
+        [JsonProperty("removed", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public bool Removed { get; set; }
     }
 }

@@ -1,13 +1,23 @@
 using System;
+using System.Timers;
 
 namespace Garletor.Platform.Interfaces.Timers
 {
     /// <summary>
-    /// A timer that calls <see cref="TickEvent"/> each interval while started.
+    /// A timer as its users start, stop and listen to it: Elapsed is raised on a thread-pool thread,
+    /// once or (with AutoReset) every Interval milliseconds while the timer is enabled.
     /// </summary>
-    public interface ITimerWrapper
+    public interface ITimerWrapper : IDisposable
     {
         Action<object, EventArgs> TickEvent { get; set; }
+
+        event ElapsedEventHandler Elapsed;
+
+        bool AutoReset { get; set; }
+
+        bool Enabled { get; }
+
+        double Interval { get; set; }
 
         void Start();
 

@@ -18,6 +18,7 @@ namespace Garletor.ProjectApi.Settings.SettingTypes
         /// <summary>
         /// Only the translation the unit holds now is overwritten.
         /// </summary>
-        OverwriteCurrentTranslation = 5
+        OverwriteCurrentTranslation = 5,
+        KeepOldestTranslation = 6
     }
 }

@@ -44,5 +44,7 @@ namespace Garletor.ProjectApi.Implementation.Xml {
         
         /// <remarks/>
         CancellingRollback,
+        Accepted,
+        ReadyForRelease,
     }
 }

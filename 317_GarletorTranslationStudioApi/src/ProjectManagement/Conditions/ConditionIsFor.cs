@@ -9,5 +9,6 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
         LocalProject,
         LanguageCloudProject,
         ServerProject,
+        SingleFile,
     }
 }

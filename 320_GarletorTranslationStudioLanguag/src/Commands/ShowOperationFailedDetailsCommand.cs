@@ -1,0 +1,37 @@
+using System;
+using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
+using Garletor.Desktop.Platform.Implementation.Notifications.Events;
+using Garletor.Desktop.Platform.Services;
+
+namespace Garletor.TranslationStudio.LanguageCloud.Commands
+{
+	/// <summary>
+	/// Shows why an operation failed, through the program's exception handling, and takes the
+	/// notification away.
+	/// </summary>
+	public class ShowOperationFailedDetailsCommand : NotificationCommand
+	{
+		private readonly Exception _exception;
+		private readonly string _groupKey;
+		private readonly Guid _notificationId;
+		private readonly IEventAggregator _eventAggregator;
+		private readonly IExceptionHandlingService _exceptionHandlingService;
+
+		public ShowOperationFailedDetailsCommand(Exception exception, string groupKey, Guid notificationId, IEventAggregator eventAggregator,
+			IExceptionHandlingService exceptionHandlingService)
+			: base(new NotificationCommandData { CommandText = StringResources.ErrorCommandTitle, CommandToolTip = StringResources.ErrorCommandTip })
+		{
+			_exception = exception;
+			_groupKey = groupKey;
+			_notificationId = notificationId;
+			_eventAggregator = eventAggregator;
+			_exceptionHandlingService = exceptionHandlingService;
+		}
+
+		public override void Execute(object parameter)
+		{
+			_eventAggregator.Publish(new RemoveNotificationFromNotificationGroupEvent(_groupKey, _notificationId));
+			_exceptionHandlingService.HandleException(_exception, _exception?.Message);
+		}
+	}
+}
