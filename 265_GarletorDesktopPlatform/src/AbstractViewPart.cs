@@ -72,6 +72,11 @@ namespace Garletor.Desktop.Platform
 
         protected ISettingsGroup Settings { get; private set; }
 
+        /// <summary>
+        /// The view the part is in, once the view has set it up.
+        /// </summary>
+        protected IViewWithParts View => (ViewPartSite as Implementation.ViewPartSite)?.View;
+
         public bool IsActive => _site != null && _site.IsActive;
 
         public bool IsVisible => _site != null && _site.IsVisible;

@@ -197,6 +197,17 @@ namespace Garletor.Desktop.Platform
             Control.ShowViewPart(viewPartReference);
         }
 
+        public virtual void ShowViewPart(IViewPart viewPart, bool selectTab)
+        {
+            Validation.NotNull(viewPart, "viewPart");
+
+            var viewPartReference = (viewPart.ViewPartSite as Implementation.ViewPartSite)?.ViewPartReference;
+            if (viewPartReference != null)
+            {
+                Control.ShowViewPart(viewPartReference, selectTab);
+            }
+        }
+
         #endregion
 
         public virtual void FlashViewPart(IViewPartReference viewPartReference)

@@ -10,6 +10,7 @@ namespace Garletor.Desktop.Platform
         /// The view parts are displayed as tabs.
         /// </summary>
         Tab,
+        Tabbed = Tab,
         /// <summary>
         /// The view parts are split vertically.
         /// </summary>

@@ -98,5 +98,10 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         /// <param name="viewPartReference">The view part reference.</param>
         void ShowViewPart(IViewPartReference viewPartReference);
+
+        /// <summary>
+        /// Shows the part, one of the view's, selecting its tab when <paramref name="selectTab"/> is set.
+        /// </summary>
+        void ShowViewPart(IViewPart viewPart, bool selectTab);
     }
 }

@@ -58,9 +58,7 @@ using Garletor.TranslationStudio.LanguageCloud.ReleaseTask;
 #endif
 using Garletor.TranslationStudio.LanguageCloud.Services;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp;
-#if SMART_HELP_VIEW // the help panel's view and view model
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp.ViewModel;
-#endif
 using Garletor.TranslationStudio.LanguageCloud.Statistics;
 using Garletor.TranslationStudio.LanguageCloud.Subscription;
 using Garletor.TranslationStudio.LanguageCloud.Subscription.Data;
@@ -213,7 +211,6 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ICompleteTaskUserInput, CompleteTaskUserInput>(Lifestyle.Transient);
 #endif
 
-#if SMART_HELP_VIEW // the help panel's view and view model
 			// Appended rather than registered, so the help panel joins the view parts from other
 			// modules instead of replacing them. It is a disposable singleton, so one panel lives
 			// for the whole session and is disposed with the container.
@@ -221,7 +218,6 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// Appended to the IAction collection after the RegisterAll scan above, so it is added
 			// alongside the scanned actions.
 			container.AppendCollection<IAction, SmartHelpAction>();
-#endif
 #if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
 #endif
@@ -232,19 +228,15 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
 #endif
 
-#if SMART_HELP_VIEW // the help panel's view and view model
 			// This metadata pairs with the SmartHelpViewPart appended above. If the panel
 			// registration is removed, this line should go with it.
 			container.AppendCollection<IViewPartMetadata, SmartHelpViewPartMetaData>();
-#endif
 			container.Register<ISmartHelpService, SmartHelpService>(Lifestyle.Transient);
 #if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
 #endif
-#if SMART_HELP_VIEW // the help panel's view and view model
 			container.Register<ISmartHelpIconsProvider, SmartHelpIconsProvider>(Lifestyle.Transient);
 			container.Register<ISmartHelpViewModel, SmartHelpViewModel>(Lifestyle.Transient);
-#endif
 #if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 			container.Register<ITranslationResourceIconHelper, TranslationResourceIconHelper>(Lifestyle.Transient);
 			container.Register<IConnectedAiResourceIconHelper, ConnectedAiResourceIconHelper>(Lifestyle.Transient);

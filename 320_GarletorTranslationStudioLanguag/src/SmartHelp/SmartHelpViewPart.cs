@@ -19,7 +19,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
         private readonly IEventAggregator _eventAggregator;
         private readonly IStudioWindow _studioWindow;
         private readonly ISmartHelpViewModel _smartHelpViewModel;
-        private SmartHelpView _smartHelpView;
+        // Held as the platform's control, so the part loads where WPF does not (its view is made on first show).
+        private IInternalUIControl _smartHelpView;
 
         public SmartHelpViewPart(IEventAggregator eventAggregator, IStudioWindow studioWindow, ISmartHelpViewModel smartHelpViewModel)
         {
@@ -50,7 +51,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
             if (IsActiveView())
             {
                 View.ShowViewPart(this, true);
-                _smartHelpView?.Focus();
+                (_smartHelpView as System.Windows.UIElement)?.Focus();
             }
         }
 
