@@ -150,9 +150,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IManagerCommand>(assemblyOfCurrentType, Lifestyle.Transient);
 			container.RegisterAll<IManagerFileMenuBarCommand>(assemblyOfCurrentType, Lifestyle.Transient);
 			container.RegisterAll<IPluginSeparator>(assemblyOfCurrentType);
-#if DOCUMENT_STATISTICS // the confirmation statistics processor with document statistics
 			container.Register<IConfirmationStatisticsParser, ConfirmationStatisticsParser>(Lifestyle.Transient);
-#endif
 			container.Register<ITokensProvider, TokensProvider>(Lifestyle.Transient);
 #if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IBcmConverter, BcmConverter>(Lifestyle.Transient);

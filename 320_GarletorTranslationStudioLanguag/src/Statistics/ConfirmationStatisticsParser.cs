@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Statistics
             var language = translatableFile.IsSource ? translatableFile.Language : translatableFile.LanguageDirection.SourceLanguage;
 
             var bilingualDocument = _bilingualDocumentFactory.GetBilingualDocument();
-            var converter = translatableFile.Project.FileTypeConfiguration.FilterManager.GetConverterToBilingual(files, bilingualDocument.ContentInput, null, language.CultureInfo);
+            var converter = translatableFile.Project.FileTypeConfiguration.FilterManager.GetConverterToBilingual(files, bilingualDocument.ContentInput, null, language);
 
             var helper = new StatisticsComputerHelper();
             // A new processor is created on each call, so StatisticsData always reflects only the
