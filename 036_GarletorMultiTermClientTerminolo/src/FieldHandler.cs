@@ -6,6 +6,7 @@ using Garletor.MultiTerm.Core.Common.Interfaces;
 using Garletor.MultiTerm.Core.Resources;
 using Garletor.MultiTerm.TMO.Interop;
 using Garletor.Terminology.TerminologyProvider.Core;
+using DescriptiveField = Garletor.Terminology.TerminologyProvider.Core.DescriptiveField;
 
 namespace Garletor.MultiTerm.Client.Terminology.UI
 {

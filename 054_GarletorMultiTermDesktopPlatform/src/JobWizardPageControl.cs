@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Garletor.MultiTerm.Desktop.Platform.Services;
+using Garletor.MultiTerm.Desktop.Platform.Wizard;
 using Garletor.MultiTerm.Desktop.Platform.Wizard.Interfaces;
 
 namespace Garletor.MultiTerm.Desktop.Platform.WinForms
@@ -11,7 +12,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
     {
         private readonly Label _statusLabel;
         private readonly ProgressBar _progressBar;
-        private IJob _job;
+        private ICompoundJob _job;
 
         public JobWizardPageControl()
         {
@@ -22,7 +23,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             Controls.Add(_statusLabel);
         }
 
-        public IJob Job
+        public ICompoundJob Job
         {
             get { return _job; }
             set

@@ -53,6 +53,12 @@ namespace Garletor.MultiTerm.Desktop.Common {
             }
         }
         
+        internal static string CompoundJobProgressControl_Results {
+            get {
+                return ResourceManager.GetString("CompoundJobProgressControl_Results", resourceCulture);
+            }
+        }
+        
         internal static string BlankSettingsPageControl_SelectOneOfTheFollowingSettings {
             get {
                 return ResourceManager.GetString("BlankSettingsPageControl_SelectOneOfTheFollowingSettings", resourceCulture);

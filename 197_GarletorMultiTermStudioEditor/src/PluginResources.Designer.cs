@@ -2140,5 +2140,59 @@ namespace Garletor.MultiTerm.Studio.Editor {
                 return ResourceManager.GetString("ZoomRibbonGroup", resourceCulture);
             }
         }
+        internal static string EditActionListControl_Add {
+            get {
+                return ResourceManager.GetString("EditActionListControl_Add", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionListControl_Edit {
+            get {
+                return ResourceManager.GetString("EditActionListControl_Edit", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionListControl_Delete {
+            get {
+                return ResourceManager.GetString("EditActionListControl_Delete", resourceCulture);
+            }
+        }
+        
+        internal static string EditActionListControl_DeleteAll {
+            get {
+                return ResourceManager.GetString("EditActionListControl_DeleteAll", resourceCulture);
+            }
+        }
+        
+        internal static string BatchEditJobPreviewProgress_Entry {
+            get {
+                return ResourceManager.GetString("BatchEditJobPreviewProgress_Entry", resourceCulture);
+            }
+        }
+        
+        internal static string BatchEditJobPreviewProgress_OldValue {
+            get {
+                return ResourceManager.GetString("BatchEditJobPreviewProgress_OldValue", resourceCulture);
+            }
+        }
+        
+        internal static string BatchEditJobPreviewProgress_NewValue {
+            get {
+                return ResourceManager.GetString("BatchEditJobPreviewProgress_NewValue", resourceCulture);
+            }
+        }
+        
+        internal static string ShowDetailsDialog_Value {
+            get {
+                return ResourceManager.GetString("ShowDetailsDialog_Value", resourceCulture);
+            }
+        }
+        
+        internal static string ShowDetailsDialog_Reason {
+            get {
+                return ResourceManager.GetString("ShowDetailsDialog_Reason", resourceCulture);
+            }
+        }
+        
     }
 }

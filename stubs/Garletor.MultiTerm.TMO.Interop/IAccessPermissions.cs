@@ -12,8 +12,11 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         bool MustUseInputModel { get; }
 
-        IEntryClassesPermissions EntryClasses { get; }
+        EntryClassesPermissions EntryClasses { get; }
 
-        IIndexesPermissions IndexesPermissions { get; }
+        IndexesPermissions IndexesPermissions { get; }
+
+        /// <summary>Whether the user may write the entry-level fields.</summary>
+        bool EntryLevelWrite { get; }
     }
 }

@@ -15,5 +15,11 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>True for an index that only takes target terms.</summary>
         bool TargetOnly { get; }
+
+        /// <summary>The index-level fields of the definition.</summary>
+        DescriptiveFields Fields { get; }
+
+        /// <summary>The term-level fields of the index.</summary>
+        DescriptiveFields TermFields { get; }
     }
 }

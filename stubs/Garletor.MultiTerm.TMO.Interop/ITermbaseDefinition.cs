@@ -6,6 +6,9 @@ namespace Garletor.MultiTerm.TMO.Interop
         /// <summary>The language indexes of the termbase.</summary>
         Indexes Indexes { get; }
 
+        /// <summary>The entry-level fields of the definition.</summary>
+        DescriptiveFields Fields { get; }
+
         /// <summary>The definition as XML (an Output/Object document with its languages and fields).</summary>
         string _Definition { get; }
 

@@ -16,6 +16,8 @@ namespace Garletor.Core.Tests
             public string Locale { get; set; }
             public string Label { get; set; }
             public bool TargetOnly { get; set; }
+            public DescriptiveFields Fields { get; set; }
+            public DescriptiveFields TermFields { get; set; }
         }
 
         class Indexes : Garletor.MultiTerm.TMO.Interop.Indexes

@@ -9,6 +9,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Services
 
         void ReportProgress(int percentComplete, string statusMessage);
 
+        void ReportProgress(string statusMessage);
+
         /// <summary>
         /// True once the user asked the job to stop.
         /// </summary>

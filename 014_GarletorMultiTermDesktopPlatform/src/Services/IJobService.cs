@@ -8,7 +8,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Services
 	public interface IJobService : IService
 	{
 		IJob ScheduleJob(IJobRequest jobRequest);
-		ICompoundJob ScheduleCompoundJob(string name, IJobRequest[] jobRequests);
+		ICompoundJob ScheduleCompoundJob(string name, params IJobRequest[] jobRequests);
 		/// <summary>
 		/// continueOnError decides whether the remaining child jobs run after one fails.
 		/// </summary>

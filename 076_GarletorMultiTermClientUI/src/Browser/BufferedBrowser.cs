@@ -265,6 +265,11 @@ namespace Garletor.MultiTerm.Client.UI.Browser
             return terms.Count;
         }
 
+        /// <summary>
+        /// Up to maxSize terms from the start term in index order. While the termbase has a filter and doesn't
+        /// highlight its matches, only the terms the filter matches are read: the index is read on past the others
+        /// until maxSize matching terms are found or the index ends.
+        /// </summary>
         private List<IFilteredHitTerm> Read(string start, MtBrowseDirection direction, int maxSize)
         {
             var terms = new List<IFilteredHitTerm>();
@@ -273,6 +278,40 @@ namespace Garletor.MultiTerm.Client.UI.Browser
                 return terms;
             }
 
+            bool matchingOnly = _Termbase.Filter != null && !_Termbase.FilterHighlight;
+            bool upwards = direction == MtBrowseDirection.mtBrowseDirectionUp || direction == MtBrowseDirection.mtBrowseDirectionLast;
+            List<IFilteredHitTerm> read = ReadHits(start, direction, maxSize);
+            while (true)
+            {
+                var matching = matchingOnly ? read.FindAll(term => term.MatchesFilter) : read;
+                if (upwards)
+                {
+                    terms.InsertRange(0, matching);
+                }
+                else
+                {
+                    terms.AddRange(matching);
+                }
+                if (!matchingOnly || terms.Count >= maxSize || read.Count < maxSize)
+                {
+                    break;
+                }
+
+                // The browse from the last term read starts with that term itself.
+                IFilteredHitTerm edge = upwards ? read[0] : read[read.Count - 1];
+                read = ReadHits(edge.Text, upwards ? MtBrowseDirection.mtBrowseDirectionUp : MtBrowseDirection.mtBrowseDirectionDown, maxSize + 1);
+                read.RemoveAll(term => term.Equals(edge));
+            }
+            if (terms.Count > maxSize)
+            {
+                terms.RemoveRange(upwards ? 0 : maxSize, terms.Count - maxSize);
+            }
+            return terms;
+        }
+
+        private List<IFilteredHitTerm> ReadHits(string start, MtBrowseDirection direction, int maxSize)
+        {
+            var terms = new List<IFilteredHitTerm>();
             HitTerms hits = _Termbase.Termbase.Browse(_Index, start, direction, maxSize);
             foreach (IHitTerm hit in hits)
             {

@@ -80,8 +80,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Ribbons
             _editingGroup.Add("MultiTerm.Studio.EditPasteAction");
             _editingGroup.Add("MultiTerm.Studio.EditCopyFieldAction");
 
-            // Task Ribbon: the batch edit and batch delete actions (MultiTerm.Studio.BatchEditAction,
-            // MultiTerm.Studio.BatchDeleteAction) wait on their wizards and are not built, so the group stays empty.
+            // Task Ribbon
+            _taskGroup.Add("MultiTerm.Studio.BatchEditAction");
+            _taskGroup.Add("MultiTerm.Studio.BatchDeleteAction");
 
             // Input Model
             _InputModels = _inputModelGroup.CreateCommandBarComboBox("MultiTerm.Studio.InputModelControl");

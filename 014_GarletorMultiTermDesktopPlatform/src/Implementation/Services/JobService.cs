@@ -35,7 +35,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
 			return job;
 		}
 
-		public ICompoundJob ScheduleCompoundJob(string name, IJobRequest[] jobRequests)
+		public ICompoundJob ScheduleCompoundJob(string name, params IJobRequest[] jobRequests)
 		{
 			return ScheduleCompoundJob(name, jobRequests, false);
 		}

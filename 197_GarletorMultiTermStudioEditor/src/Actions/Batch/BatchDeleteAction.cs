@@ -33,7 +33,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
         public override void Execute()
         {
             // Stops before any wizard state is built if the active termbase has no connection.
-            if (!TermbaseUtilities.CheckTermbaseConnection(TermbaseService.ActiveTermbase, true))
+            if (!TermbaseUtilities.CheckTermbaseConnection(Studio.Common.MultiTermServices.TermbaseService.ActiveTermbase, true))
             {
                 return;
             }
@@ -54,7 +54,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
             ServiceContext.Window.RaiseExplicitRefresh();
 
             // Telemetry is recorded only when the wizard ends with Finish.
-            if (wizardResult == Garletor.MultiTerm.Desktop.Platform.Wizard.WizardDialogResult.Finish)
+            if (wizardResult == Garletor.MultiTerm.Desktop.Platform.Wizard.WizardDialogResult.OK)
             {
                 TelemetryHelper.TrackSimpleEvent("Batch Delete");
             }

@@ -36,18 +36,18 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
     {
         public override void Execute()
         {
-            if (!TermbaseUtilities.CheckTermbaseConnection(TermbaseService.ActiveTermbase, true))
+            if (!TermbaseUtilities.CheckTermbaseConnection(Studio.Common.MultiTermServices.TermbaseService.ActiveTermbase, true))
             {
                 return;
             }
 
             // The active term and the open terms are captured before the windows close, so they
             // can be reopened afterwards.
-            ITermHit activeTerm = TermService.ActiveTerm;
+            ITermHit activeTerm = Studio.Common.MultiTermServices.TermService.ActiveTerm;
             IList<ITermHit> openTerms = OpenTerms();
             // Entry windows are closed so that none of them shows stale data while the wizard
             // changes entries.
-            TermService.RequestCloseAllTermWindows();
+            Studio.Common.MultiTermServices.TermService.RequestCloseAllTermWindows();
 
             var termbaseService = Window.ServiceContext.GetService<Studio.Common.Interfaces.ITermbaseService>();
             IWin32Window owner = termbaseService.Context.Window.NativeWindow;
@@ -65,7 +65,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
             // the windows were closed unconditionally.
             RefreshOpenTermsWindows(termbaseService.ActiveTermbase, openTerms, activeTerm);
 
-            if (wizardResult == Garletor.MultiTerm.Desktop.Platform.Wizard.WizardDialogResult.Finish)
+            if (wizardResult == Garletor.MultiTerm.Desktop.Platform.Wizard.WizardDialogResult.OK)
             {
                 TelemetryHelper.TrackSimpleEvent("Batch Edit");
             }
@@ -79,7 +79,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
         {
             IList<ITermHit> openTerms = new List<ITermHit>();
 
-            foreach (ITermHit openTerm in TermService.OpenTerms)
+            foreach (ITermHit openTerm in Studio.Common.MultiTermServices.TermService.OpenTerms)
             {
                 if (openTerm != null)
                     openTerms.Add(openTerm);
@@ -129,7 +129,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
 
             foreach (ITermHit term in newTerms)
             {
-                TermService.RequestOpenTermWindow(term, true);
+                Studio.Common.MultiTermServices.TermService.RequestOpenTermWindow(term, true);
             }
         }
     }

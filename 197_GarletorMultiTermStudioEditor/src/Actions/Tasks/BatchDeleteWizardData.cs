@@ -2,6 +2,7 @@ using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Desktop.Platform.Wizard;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.Common;
 using Garletor.MultiTerm.TMO.Interop;
+using Termbase = Garletor.MultiTerm.Studio.Editor.Actions.Tasks.Common.Termbase;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks
 {
@@ -17,6 +18,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks
             // The Termbase wrapper is built once from the status passed to the constructor.
             Termbase = new Termbase(termBaseStatus);
         }
+
+        /// <summary>The termbase the wizard works on.</summary>
+        public TermbaseStatus TermBaseStatus { get; set; }
 
         public Termbase Termbase { get; set; }
 

@@ -5,7 +5,7 @@ using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Common;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.Common;
-using MultiTermResources = Garletor.MultiTerm.Core.Resources.Res;
+using MultiTermResources = Garletor.MultiTerm.Core.Resources.ResourceLibrary;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard
 {

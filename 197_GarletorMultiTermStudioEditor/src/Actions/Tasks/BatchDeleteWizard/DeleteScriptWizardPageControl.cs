@@ -40,6 +40,8 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard
             return true;
         }
 
+        private TermbaseStatus _termbaseStatus;
+
         public TermbaseStatus TermBaseStatus
         {
             get { return _termbaseStatus; }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Studio.Common;
-using MultiTermResources = Garletor.MultiTerm.Core.Resources.Res;
+using MultiTermResources = Garletor.MultiTerm.Core.Resources.ResourceLibrary;
 using Garletor.MultiTerm.TMO.Interop;
 using System.Threading.Tasks;
 
@@ -20,6 +20,8 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard
         private IFilterDefinition selectedFilter;
 
         FilterDefinitions filterDefinitions;
+
+        private Garletor.MultiTerm.Studio.Common.Interfaces.ITermbaseService _TermbaseService;
 
         public IFilterDefinition SelectedFilter
         {

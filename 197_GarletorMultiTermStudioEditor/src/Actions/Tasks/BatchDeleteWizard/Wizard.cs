@@ -1,7 +1,7 @@
 using Garletor.MultiTerm.Desktop.Platform.Wizard;
 using Garletor.MultiTerm.Desktop.Platform.Wizard.Interfaces;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard;
-using MultiTermResource = Garletor.MultiTerm.Core.Resources.Res;
+using MultiTermResource = Garletor.MultiTerm.Core.Resources.ResourceLibrary;
 
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard

@@ -25,6 +25,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard
             ReferencesSkipped = referencesSkipped;
         }
 
+        /// <summary>The termbase the wizard works on.</summary>
+        public TermbaseStatus TermBaseStatus { get; set; }
+
         public Termbase Termbase { get; set; }
 
         public EditScript EditScript { get; set; }

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Garletor.MultiTerm.Client.UI;
 using Garletor.MultiTerm.Core.Resources;
-using Garletor.MultiTerm.Desktop.Platform.PluginFramework;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Desktop.Platform.Wizard;
 using Garletor.MultiTerm.Desktop.Platform.Wizard.Interfaces;
@@ -25,7 +24,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard
         /// </summary>
         private EditScript _editScript;
 
-        public Common.DataContainers.TermbaseStatus TermBaseStatus
+        private Common::DataContainers.TermbaseStatus _termbaseStatus;
+
+        public Common::DataContainers.TermbaseStatus TermBaseStatus
         {
             get { return _termbaseStatus; }
             set { _termbaseStatus = value; }

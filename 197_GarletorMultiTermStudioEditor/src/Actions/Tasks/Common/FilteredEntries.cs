@@ -138,6 +138,8 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.Common
             }
         }
 
+        private TermbaseStatus TermbaseStatus { get; set; }
+
         private HashSet<string> HitTermsID { get; set; }
 
         private IFilteredHitTerm StartTerm { get; set; }

@@ -23,6 +23,9 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
         /// </summary>
         private List<string> existing;
 
+        /// <summary>The active termbase, whose fields and languages the trees list.</summary>
+        private Garletor.MultiTerm.Core.Common.DataContainers.TermbaseStatus termbase;
+
         public FieldsTreeView()
         {
             InitializeComponent();

@@ -2,9 +2,9 @@ using System.Windows.Forms;
 
 using Garletor.MultiTerm.Desktop.Common;
 using Garletor.MultiTerm.Desktop.Platform;
-using Garletor.MultiTerm.Desktop.Platform.PluginFramework;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchAction;
+using EditAction = Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchAction.EditAction;
 
 namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditActionEditors
 {

@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Garletor.MultiTerm.Client.Connectors;
+using Garletor.MultiTerm.Client.TermAccess.Interfaces;
+using Garletor.MultiTerm.Core.Common.DataContainers;
+using Garletor.MultiTerm.Desktop.Platform.Services;
+using Garletor.MultiTerm.Studio.Common;
+using Garletor.MultiTerm.Studio.Common.Interfaces;
+using Garletor.MultiTerm.Studio.Editor;
+using Garletor.MultiTerm.Studio.Editor.Actions.Tasks;
+using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchAction;
+using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchDeleteWizard;
+using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard;
+using Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditActionEditors;
+using Garletor.MultiTerm.TMO.Interop;
+using Moq;
+using Xunit;
+
+namespace Garletor.MultiTerm.Tests.Studio
+{
+    /// <summary>
+    /// The termbase editor's batch edit and batch delete jobs over a server termbase: the entries are read through the
+    /// terminology engine (stood in for here by the termbase's entries and its English index), the changes go to the
+    /// termbase's server (a local listener) through the server connector the engine opened the termbase with.
+    /// </summary>
+    public class BatchTasksTests : IDisposable
+    {
+        private static readonly Dictionary<int, (string Term, string EntryClass)> Entries = new Dictionary<int, (string, string)>
+        {
+            { 1, ("colour chart", "") },
+            { 2, ("color wheel", "") },
+            { 3, ("colour", "Restricted") },
+        };
+
+        private readonly TermServer _server = new TermServer();
+        private readonly TerminologyConnector _connector;
+        private readonly Mock<IServiceContext> _serviceContext = new Mock<IServiceContext>();
+
+        public BatchTasksTests()
+        {
+            _connector = _server.SignIn();
+            var termService = new Mock<ITermService>();
+            termService.Setup(service => service.OpenTerms).Returns(new List<ITermHit>());
+            _serviceContext.Setup(context => context.GetService<ITermService>()).Returns(termService.Object);
+            MultiTermServices.ServiceContext = _serviceContext.Object;
+        }
+
+        [Fact]
+        public void A_batch_edit_previews_the_replacements_and_then_writes_the_changed_entries_to_the_server()
+        {
+            TermbaseStatus termbase = Termbase(id => true);
+            var termbaseService = new Mock<ITermbaseService>();
+            termbaseService.Setup(service => service.ActiveTermbase).Returns(termbase);
+            _serviceContext.Setup(context => context.GetService<ITermbaseService>()).Returns(termbaseService.Object);
+
+            EditActionSearchReplace action;
+            using (var form = new SearchReplaceEditActionForm())
+            {
+                form.Controls.Find("_findTextBox", true).Single().Text = "colour";
+                form.Controls.Find("_replaceTextBox", true).Single().Text = "color";
+                action = (EditActionSearchReplace)form.EditAction;
+            }
+            var data = new BatchEditWizardData(termbase) { EditScript = new EditScript { Actions = { action } } };
+
+            data.SetCustomData(PluginConstants.BatchActionSearch.CURRENT_ACTION, PluginConstants.BatchActionSearch.SEARCH);
+            Run(new BatchEditJobRequest(data, new BatchEditJobPreviewProgress(data)));
+            var previews = (List<EditActionSearchReplace.PreviewEntriesInformation>)data.GetCustomData("LIST_RESULTS");
+            Assert.Equal(new[] { "3 colour > color", "1 colour chart > color chart" },
+                previews.Select(preview => preview.entryId + " " + preview.oldValue + " > " + preview.newValue));
+            Assert.Empty(_server.Bodies("TermbaseUpdateContentWithoutCacheUpdate"));
+
+            data.SetCustomData(PluginConstants.BatchActionSearch.CURRENT_ACTION, PluginConstants.BatchActionSearch.REPLACE);
+            IJob job = Run(new BatchEditJobReplaceRequest(data));
+
+            List<string> updates = _server.Bodies("TermbaseUpdateContentWithoutCacheUpdate");
+            Assert.Equal(2, updates.Count);
+            Assert.Contains("<conceptID>3</conceptID>", updates[0]);
+            Assert.Contains("&lt;t&gt;color&lt;/t&gt;", updates[0]);
+            Assert.Contains("<conceptID>1</conceptID>", updates[1]);
+            Assert.Contains("&lt;t&gt;color chart&lt;/t&gt;", updates[1]);
+            Assert.Single(_server.Bodies("TermbaseReorganizeEx"));
+            Assert.Equal(JobStatus.Completed, job.Status);
+        }
+
+        [Fact]
+        public void A_batch_delete_deletes_the_entries_its_filter_matches_that_the_user_may_write()
+        {
+            var filter = new Mock<FilterDefinition>();
+            filter.Setup(f => f.Name).Returns("Colours");
+            TermbaseStatus termbase = Termbase(id => id != 2, filter.Object);
+            var data = new BatchDeleteWizardData(termbase) { Filter = filter.Object };
+
+            IJob job = Run(new BatchDeleteJobRequest(data));
+
+            List<string> deletes = _server.Bodies("TermbaseDeleteConcept");
+            Assert.Single(deletes);
+            Assert.Contains("<lConceptID>1</lConceptID>", deletes[0]);
+            Assert.True(data.DidDelete);
+            Assert.Equal(JobStatus.Completed, job.Status);
+            Assert.Equal(string.Format(PluginResources.BatchDeleteJobRequest_UnableDeleteNItems, 1, 1), job.StatusMessage);
+        }
+
+        private static IJob Run(IJobRequest request)
+        {
+            ICompoundJob job = GlobalServices.JobService.ScheduleCompoundJob("batch", request);
+            for (int i = 0; i < 400 && !job.IsFinished; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(job.IsFinished);
+            Assert.Null(job.Jobs[0].Exception);
+            return job.Jobs[0];
+        }
+
+        /// <summary>
+        /// The server termbase "db" as the engine opens it: its entries, its English index (browsed in index order, each
+        /// term matching the filter when the given test says so) and the user's rights (no writing to the Restricted
+        /// entry class).
+        /// </summary>
+        private TermbaseStatus Termbase(Func<int, bool> matchesFilter, FilterDefinition filter = null)
+        {
+            var noFields = new Mock<DescriptiveFields>();
+            noFields.Setup(fields => fields.GetEnumerator()).Returns(() => new object[0].GetEnumerator());
+            var english = new Mock<Index>();
+            english.Setup(index => index.Label).Returns("English");
+            english.Setup(index => index.Language).Returns("English");
+            english.Setup(index => index.Locale).Returns("EN");
+            english.Setup(index => index.Fields).Returns(noFields.Object);
+            english.Setup(index => index.TermFields).Returns(noFields.Object);
+            var indexes = new Mock<Indexes>();
+            indexes.Setup(list => list.Count).Returns(1);
+            indexes.Setup(list => list[It.IsAny<object>()]).Returns(english.Object);
+            indexes.Setup(list => list.GetEnumerator()).Returns(() => new[] { english.Object }.GetEnumerator());
+            var definition = new Mock<ITermbaseDefinition>();
+            definition.Setup(d => d.Indexes).Returns(indexes.Object);
+            definition.Setup(d => d.Fields).Returns(noFields.Object);
+
+            var restricted = new Mock<EntryClassPermissions>();
+            restricted.Setup(entryClass => entryClass.Name).Returns("Restricted");
+            restricted.Setup(entryClass => entryClass._id).Returns(2);
+            var entryClasses = new Mock<EntryClassesPermissions>();
+            entryClasses.Setup(list => list.GetEnumerator()).Returns(() => new[] { restricted.Object }.GetEnumerator());
+            var writeEnglish = new Mock<IIndexPermissions>();
+            writeEnglish.Setup(permission => permission.Write).Returns(true);
+            var indexPermissions = new Mock<IndexesPermissions>();
+            indexPermissions.Setup(list => list.WriteIndexes).Returns("<indexes><index><name>English</name></index></indexes>");
+            indexPermissions.Setup(list => list.Count).Returns(1);
+            indexPermissions.Setup(list => list[It.IsAny<object>()]).Returns(writeEnglish.Object);
+            var access = new Mock<IAccessPermissions>();
+            access.Setup(permissions => permissions.EntryClasses).Returns(entryClasses.Object);
+            access.Setup(permissions => permissions.IndexesPermissions).Returns(indexPermissions.Object);
+            access.Setup(permissions => permissions.EntryLevelWrite).Returns(true);
+
+            var entries = new Mock<Garletor.MultiTerm.TMO.Interop.Entries>();
+            entries.Setup(list => list.Count).Returns(Entries.Count);
+            entries.Setup(list => list.Item(It.IsAny<object>())).Returns((object id) => Entry(System.Convert.ToInt32(id)));
+
+            var filters = new Mock<FilterDefinitions>();
+            filters.Setup(list => list.GetEnumerator()).Returns(() => (filter == null ? new FilterDefinition[0] : new[] { filter }).GetEnumerator());
+
+            var termbase = new Mock<ITermbase>();
+            termbase.Setup(t => t.FilterDefinitions).Returns(filters.Object);
+            termbase.Setup(t => t.Name).Returns("Glossary");
+            termbase.Setup(t => t._IsLocal).Returns(false);
+            termbase.Setup(t => t._TermbaseAPIName).Returns("db");
+            termbase.Setup(t => t._TermbaseConnector).Returns(new EngineConnector { TerminologyConnector = _connector });
+            termbase.Setup(t => t.Definition).Returns(definition.Object);
+            termbase.Setup(t => t.AccessPermissions).Returns(access.Object);
+            termbase.Setup(t => t.Entries).Returns(entries.Object);
+            termbase.Setup(t => t.Browse("English", It.IsAny<string>(), It.IsAny<MtBrowseDirection>(), It.IsAny<int>()))
+                .Returns((string index, string start, MtBrowseDirection direction, int maximum) => Hits(start, direction, maximum, matchesFilter));
+
+            var info = new TermbaseInfo(new TermbaseConnector()) { Termbase = termbase.Object };
+            return new TermbaseStatus { Information = info, Source = english.Object, Target = english.Object };
+        }
+
+        private static IEntry Entry(int id)
+        {
+            var content = new Mock<IEntryContent>();
+            content.Setup(c => c.Content).Returns("<conceptGrp><concept>" + id + "</concept><languageGrp><language type=\"English\" lang=\"EN\"/>"
+                + "<termGrp><term>" + Entries[id].Term + "</term></termGrp></languageGrp></conceptGrp>");
+            content.Setup(c => c.EntryClass).Returns(Entries[id].EntryClass);
+            var entry = new Mock<IEntry>();
+            entry.Setup(e => e.ID).Returns(id);
+            entry.Setup(e => e.Content).Returns(content.Object);
+            return entry.Object;
+        }
+
+        private static HitTerms Hits(string start, MtBrowseDirection direction, int maximum, Func<int, bool> matchesFilter)
+        {
+            var hits = Entries.OrderBy(entry => entry.Value.Term, StringComparer.Ordinal)
+                .Where(entry => direction == MtBrowseDirection.mtBrowseDirectionFirst || string.CompareOrdinal(entry.Value.Term, start) >= 0)
+                .Take(maximum)
+                .Select(entry =>
+                {
+                    var hit = new Mock<IHitTerm>();
+                    hit.Setup(h => h.Termbase).Returns("Glossary");
+                    hit.Setup(h => h.Index).Returns("English");
+                    hit.Setup(h => h.Text).Returns(entry.Value.Term);
+                    hit.Setup(h => h.ParentEntryID).Returns(entry.Key);
+                    hit.Setup(h => h.MatchesFilter(It.IsAny<IFilterDefinition>())).Returns(matchesFilter(entry.Key));
+                    return hit.Object;
+                })
+                .ToList();
+            var list = new Mock<HitTerms>();
+            list.Setup(terms => terms.GetEnumerator()).Returns(() => hits.GetEnumerator());
+            return list.Object;
+        }
+
+        /// <summary>The engine's connector object, which hands on the client's server connector.</summary>
+        public class EngineConnector
+        {
+            public TerminologyConnector TerminologyConnector { get; set; }
+        }
+
+        public void Dispose()
+        {
+            MultiTermServices.ServiceContext = null;
+            _connector.Dispose();
+            _server.Dispose();
+        }
+    }
+}
