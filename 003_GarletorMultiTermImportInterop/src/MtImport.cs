@@ -22,7 +22,12 @@ namespace Garletor.MultiTerm.Import.Interop
 		ec_NoPerformProcess,
 		ec_OnlyPerformProcess,
 		ec_PerformProcess,
-		ec_ScriptProcess
+		ec_ScriptProcess,
+
+		// The names the administrator's catalog jobs give the modes above: a definition made in the wizard without
+		// running it, and a definition run.
+		et_PROCESSING_ADD = ec_NoPerformProcess,
+		mtProcessingNormal = ec_PerformProcess
 	}
 
 	[ComImport]

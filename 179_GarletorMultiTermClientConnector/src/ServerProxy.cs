@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel.Security;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
+using Garletor.MultiTerm.Core.Common.DataContainers;
 
 namespace Garletor.MultiTerm.Client.Connectors
 {
@@ -37,6 +38,39 @@ namespace Garletor.MultiTerm.Client.Connectors
         public string GetXmlFromResources(string objectName)
         {
             return ConnectionProvider.ServerGetXmlFromResources(Cookie, objectName);
+        }
+
+        /// <summary>
+        /// Creates a termbase on the server from its definition (the XML the termbase definition wizard makes), in the
+        /// server's own place for termbases.
+        /// </summary>
+        public bool CreateTermbase(string termbaseName, string description, string definition)
+        {
+            return ConnectionProvider.ServerCreate(Cookie, termbaseName, description, string.Empty, definition);
+        }
+
+        /// <summary>
+        /// Deletes a termbase from the server, and its database too when asked.
+        /// </summary>
+        public bool DeleteTermbaseEx(string termbaseName, bool deleteDatabase)
+        {
+            return ConnectionProvider.ServerDeleteEx(Cookie, termbaseName, deleteDatabase);
+        }
+
+        /// <summary>
+        /// The roles of the server's users, which termbase roles can be given to.
+        /// </summary>
+        public GroupShareRole[] GetGroupShareRoles()
+        {
+            return ConnectionProvider.ServerGetGroupShareRoles();
+        }
+
+        /// <summary>
+        /// How the named users (all when empty) used the server between the dates, per day or in all.
+        /// </summary>
+        public string GetUsageReport(string userNames, DateTime startDate, DateTime endDate, bool perDay)
+        {
+            return ConnectionProvider.ServerGetUsageReport(Cookie, userNames, startDate, endDate, perDay, false);
         }
 
         public ServerPrivilege LogIn(string serverAddress, string userID, string password, bool fromOnline, bool windowsUser, PersistOption credentialsPersistOption)

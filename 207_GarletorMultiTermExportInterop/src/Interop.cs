@@ -390,6 +390,11 @@ namespace Garletor.MultiTerm.Export.Interop
 		ec_NoPerformProcess,
 		ec_OnlyPerformProcess,
 		ec_PerformProcess,
-		ec_ScriptProcess
+		ec_ScriptProcess,
+
+		// The names the administrator's catalog jobs give the modes above: a definition made in the wizard without
+		// running it, and a definition run.
+		et_PROCESSING_ADD = ec_NoPerformProcess,
+		mtProcessingNormal = ec_PerformProcess
 	}
 }

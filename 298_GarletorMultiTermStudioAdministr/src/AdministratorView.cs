@@ -40,18 +40,32 @@ namespace Garletor.MultiTerm.Studio.Administrator
 		{
 			IRibbonTab tab = ViewSite.CommandBars.Ribbon.FindRibbonTabByPath("MultiTerm.Studio.HomeRibbon");
 
+			IRibbonGroup generalGroup = tab.CreateRibbonGroup("MultiTerm.Studio.AdministratorGeneralRibbonGroup", PluginResources.GeneralActionsRibbonGroup);
+			generalGroup.Add("MultiTerm.Studio.AdministratorAddCreateAction");
+			generalGroup.Add("MultiTerm.Studio.AdministratorEditAction");
+			generalGroup.Add("MultiTerm.Studio.AdministratorRemoveAction");
+			generalGroup.Add("MultiTerm.Studio.AdministratorSaveAction");
+			tab.Add(generalGroup);
+
 			IRibbonGroup serverGroup = tab.CreateRibbonGroup("MultiTerm.Studio.AdministratorServerRibbonGroup", PluginResources.ServerActionsRibbonGroup);
 			serverGroup.Add("MultiTerm.Studio.AdministratorLoginAction");
 			serverGroup.Add("MultiTerm.Studio.AdministratorLogoutAction");
+			serverGroup.Add("MultiTerm.Studio.AdministratorGenerateReportAction");
 			tab.Add(serverGroup);
 
 			IRibbonGroup termbaseGroup = tab.CreateRibbonGroup("MultiTerm.Studio.AdministratorTermbaseRibbonGroup", PluginResources.TermbaseActionsRibbonGroup);
 			termbaseGroup.Add("MultiTerm.Studio.AdministratorStartAction");
 			termbaseGroup.Add("MultiTerm.Studio.AdministratorStopAction");
+			termbaseGroup.Add("MultiTerm.Studio.AdministratorReorganiseAction");
+			termbaseGroup.Add("MultiTerm.Studio.AdministratorEditEntryClassesAction");
+			termbaseGroup.Add("MultiTerm.Studio.AdministratorBreakLockedEntriesAction");
+			termbaseGroup.Add("MultiTerm.Studio.AdministratorViewSearchStatisticsAction");
 			tab.Add(termbaseGroup);
 
 			IRibbonGroup catalogGroup = tab.CreateRibbonGroup("MultiTerm.Studio.AdministratorCatalogRibbonGroup", PluginResources.CatalogActionsRibbonGroup);
 			catalogGroup.Add("MultiTerm.Studio.AdministratorUpdateAction");
+			catalogGroup.Add("MultiTerm.Studio.AdministratorLoadAction");
+			catalogGroup.Add("MultiTerm.Studio.AdministratorProcessAction");
 			tab.Add(catalogGroup);
 		}
 	}

@@ -842,5 +842,233 @@ namespace Garletor.MultiTerm.Studio.Administrator
               return ResourceManager.GetString("xslt_user", resourceCulture);
           }
       }
+      internal static string AdministratorDialog_OK {
+          get {
+              return ResourceManager.GetString("AdministratorDialog_OK", resourceCulture);
+          }
+      }
+      
+      internal static string AdministratorDialog_Cancel {
+          get {
+              return ResourceManager.GetString("AdministratorDialog_Cancel", resourceCulture);
+          }
+      }
+      
+      internal static string AddUsersDialog_Title {
+          get {
+              return ResourceManager.GetString("AddUsersDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string AddUsersDialog_Users {
+          get {
+              return ResourceManager.GetString("AddUsersDialog_Users", resourceCulture);
+          }
+      }
+      
+      internal static string EditUserDialog_Title {
+          get {
+              return ResourceManager.GetString("EditUserDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string EditUserDialog_Roles {
+          get {
+              return ResourceManager.GetString("EditUserDialog_Roles", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_EditTitle {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_EditTitle", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_Name {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_Name", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_Description {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_Description", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_EntryClasses {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_EntryClasses", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_Languages {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_Languages", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_Members {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_Members", resourceCulture);
+          }
+      }
+      
+      internal static string EditRoleDialog_NameMissing {
+          get {
+              return ResourceManager.GetString("EditRoleDialog_NameMissing", resourceCulture);
+          }
+      }
+      
+      internal static string RenameDialog_Title {
+          get {
+              return ResourceManager.GetString("RenameDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string RenameDialog_Name {
+          get {
+              return ResourceManager.GetString("RenameDialog_Name", resourceCulture);
+          }
+      }
+      
+      internal static string EntryClassDialog_Title {
+          get {
+              return ResourceManager.GetString("EntryClassDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string EntryClassDialog_Name {
+          get {
+              return ResourceManager.GetString("EntryClassDialog_Name", resourceCulture);
+          }
+      }
+      
+      internal static string RemoveTermbaseDialog_Title {
+          get {
+              return ResourceManager.GetString("RemoveTermbaseDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string RemoveTermbaseDialog_Question {
+          get {
+              return ResourceManager.GetString("RemoveTermbaseDialog_Question", resourceCulture);
+          }
+      }
+      
+      internal static string RemoveTermbaseDialog_DeleteDatabase {
+          get {
+              return ResourceManager.GetString("RemoveTermbaseDialog_DeleteDatabase", resourceCulture);
+          }
+      }
+      
+      internal static string LockedEntriesDialog_Title {
+          get {
+              return ResourceManager.GetString("LockedEntriesDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string LockedEntriesDialog_Entry {
+          get {
+              return ResourceManager.GetString("LockedEntriesDialog_Entry", resourceCulture);
+          }
+      }
+      
+      internal static string LockedEntriesDialog_Details {
+          get {
+              return ResourceManager.GetString("LockedEntriesDialog_Details", resourceCulture);
+          }
+      }
+      
+      internal static string LockedEntriesDialog_Break {
+          get {
+              return ResourceManager.GetString("LockedEntriesDialog_Break", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_Title {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_From {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_From", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_To {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_To", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_Users {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_Users", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_PerDay {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_PerDay", resourceCulture);
+          }
+      }
+      
+      internal static string GenerateReportDialog_Generate {
+          get {
+              return ResourceManager.GetString("GenerateReportDialog_Generate", resourceCulture);
+          }
+      }
+      
+      internal static string SearchStatisticsDialog_Title {
+          get {
+              return ResourceManager.GetString("SearchStatisticsDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string SearchStatisticsDialog_Reset {
+          get {
+              return ResourceManager.GetString("SearchStatisticsDialog_Reset", resourceCulture);
+          }
+      }
+      
+      internal static string SearchStatisticsDialog_ConfirmReset {
+          get {
+              return ResourceManager.GetString("SearchStatisticsDialog_ConfirmReset", resourceCulture);
+          }
+      }
+      
+      internal static string LoadObjectDialog_Title {
+          get {
+              return ResourceManager.GetString("LoadObjectDialog_Title", resourceCulture);
+          }
+      }
+      
+      internal static string LoadObjectDialog_Location {
+          get {
+              return ResourceManager.GetString("LoadObjectDialog_Location", resourceCulture);
+          }
+      }
+      
+      internal static string LoadObjectDialog_Browse {
+          get {
+              return ResourceManager.GetString("LoadObjectDialog_Browse", resourceCulture);
+          }
+      }
+      
+      internal static string LoadObjectDialog_Name {
+          get {
+              return ResourceManager.GetString("LoadObjectDialog_Name", resourceCulture);
+          }
+      }
+      
+      internal static string LoadObjectDialog_Description {
+          get {
+              return ResourceManager.GetString("LoadObjectDialog_Description", resourceCulture);
+          }
+      }
+      
   }
 }

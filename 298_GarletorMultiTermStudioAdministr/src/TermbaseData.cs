@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Garletor.MultiTerm.Catalog.Interop;
 using Garletor.MultiTerm.Client.Connectors;
+using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Utilities;
 using Garletor.MultiTerm.Studio.Administrator.Nodes;
 using Garletor.MultiTerm.TMO.Interop;
@@ -126,6 +127,52 @@ namespace Garletor.MultiTerm.Studio.Administrator
 				.Select(role => new RoleNode(this, role.Name, role.Description, role.Id))
 				.OrderBy(role => role.Name, StringComparer.CurrentCultureIgnoreCase)
 				.ToList();
+		}
+
+		/// <summary>A role of the termbase: its id and name.</summary>
+		public class RoleData
+		{
+			public RoleData(int id, string name)
+			{
+				Id = id;
+				Name = name;
+			}
+
+			public int Id { get; }
+
+			public string Name { get; }
+		}
+
+		/// <summary>The termbase's roles.</summary>
+		public IEnumerable<RoleData> GetRoleList()
+		{
+			return ReadItems(Connector.Security.GetRoles(PhysicalName), "role").Select(role => new RoleData(role.Id, role.Name)).ToList();
+		}
+
+		/// <summary>The roles the termbase gives the user.</summary>
+		public IEnumerable<RoleData> GetRoleListForUser(string userName)
+		{
+			return ReadItems(Connector.Security.GetUserRoles(PhysicalName, userName), "role").Select(role => new RoleData(role.Id, role.Name)).ToList();
+		}
+
+		/// <summary>The termbase's users the role is given to.</summary>
+		public List<UserNode> GetUserListForRole(string roleName)
+		{
+			return ReadItems(Connector.Security.GetRoleUsers(PhysicalName, roleName), "user")
+				.Select(user => new UserNode(this, user.Name, user.Id))
+				.ToList();
+		}
+
+		/// <summary>The roles of the server's users (which termbase roles can be given to).</summary>
+		public List<GroupShareRole> GetAllGroupShareRoles()
+		{
+			return (Connector.Server.GetGroupShareRoles() ?? new GroupShareRole[0]).ToList();
+		}
+
+		/// <summary>The server roles the termbase role is given to.</summary>
+		public List<GroupShareRole> GetGroupShareRolesForTermbaseRole(int roleId)
+		{
+			return (Connector.Security.GetGroupShareRoles(PhysicalName, roleId) ?? new GroupShareRole[0]).ToList();
 		}
 
 		/// <summary>

@@ -6,5 +6,8 @@ namespace Garletor.MultiTerm.Catalog.Interop
     {
         /// <summary>The names of every object of the catalog the user sees.</summary>
         void GetAllObjectNames(out object[] names);
+
+        /// <summary>Every layout (style sheet) of the catalog.</summary>
+        ICatalogObjects GetAllStyleSheets();
     }
 }

@@ -2,7 +2,12 @@
 // that callers use.
 namespace Garletor.MultiTerm.TMO.Interop
 {
-    public interface FilterDefinitions : System.Collections.IEnumerable
+    public interface FilterDefinitions : IFilterDefinitions
+    {
+    }
+
+    /// <summary>The interface the coclass FilterDefinitions stands for.</summary>
+    public interface IFilterDefinitions : System.Collections.IEnumerable
     {
         int Count { get; }
 

@@ -18,6 +18,9 @@ namespace Garletor.MultiTerm.TMO.Interop
         /// <summary>Edits the definition in the engine's wizard.</summary>
         void StartWizard();
 
+        /// <summary>Edits the definition in the engine's wizard over the given owner window (null: the engine's own).</summary>
+        void StartWizard(object Owner);
+
         /// <summary>Saves the definition in the file.</summary>
         void Save(string FileName);
 

@@ -19,6 +19,9 @@ namespace Garletor.MultiTerm.TMO.Interop
         /// <summary>Edits the definition in the engine's wizard.</summary>
         void StartWizard();
 
+        /// <summary>Edits the definition in the engine's wizard over the given owner window (null: the engine's own).</summary>
+        void StartWizard(object Owner);
+
         /// <summary>Replaces the definition with the XML (null: the engine's own default).</summary>
         void Update(string Xml);
 

@@ -5,7 +5,7 @@ namespace Garletor.MultiTerm.TMO.Interop
     public interface ITermbase
     {
         /// <summary>The termbase's definition: its indexes and its definition XML.</summary>
-        ITermbaseDefinition Definition { get; }
+        TermbaseDefinition Definition { get; }
 
         /// <summary>Facts about the termbase's content.</summary>
         ITermbaseInformation Information { get; }

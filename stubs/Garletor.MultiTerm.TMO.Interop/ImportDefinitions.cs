@@ -2,7 +2,12 @@
 // that callers use.
 namespace Garletor.MultiTerm.TMO.Interop
 {
-    public interface ImportDefinitions : System.Collections.IEnumerable
+    public interface ImportDefinitions : IImportDefinitions
+    {
+    }
+
+    /// <summary>The interface the coclass ImportDefinitions stands for.</summary>
+    public interface IImportDefinitions : System.Collections.IEnumerable
     {
         int Count { get; }
 

@@ -2,7 +2,12 @@
 // that callers use.
 namespace Garletor.MultiTerm.TMO.Interop
 {
-    public interface InputModelDefinitions : System.Collections.IEnumerable
+    public interface InputModelDefinitions : IInputModelDefinitions
+    {
+    }
+
+    /// <summary>The interface the coclass InputModelDefinitions stands for.</summary>
+    public interface IInputModelDefinitions : System.Collections.IEnumerable
     {
         int Count { get; }
 

@@ -31,7 +31,7 @@ namespace Garletor.Core.Tests
         // The engine's termbase, of which the telemetry reads the definition, the indexes and their entry counts.
         static Mock<ITermbase> Termbase(Indexes indexes, Dictionary<string, int> entries)
         {
-            var definition = new Mock<ITermbaseDefinition>();
+            var definition = new Mock<TermbaseDefinition>();
             definition.Setup(d => d.Indexes).Returns(indexes);
             definition.Setup(d => d._Definition).Returns(Definition);
             var information = new Mock<ITermbaseInformation>();

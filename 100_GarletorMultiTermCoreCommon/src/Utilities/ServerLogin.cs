@@ -10,6 +10,18 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
     public static class ServerLogin
     {
         /// <summary>
+        /// Signs a server connector in again to its server; false for a local connector.
+        /// </summary>
+        public static bool LogIn(ref ITermbaseConnector connector)
+        {
+            if (connector == null || !connector.Remote || connector.ServerInfo.BusinessServerConnection == null)
+            {
+                return false;
+            }
+            return LogIn(ref connector, connector.ServerInfo.BusinessServerConnection);
+        }
+
+        /// <summary>
         /// False when no credentials are kept for the server. A connector already signed in to another server is
         /// replaced by a new one; the engine refusing the user or not being there comes back as its exception.
         /// </summary>

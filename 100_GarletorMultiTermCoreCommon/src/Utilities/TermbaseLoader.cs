@@ -26,6 +26,25 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
         }
 
         /// <summary>
+        /// Takes out of a server connector the server termbases the server no longer has.
+        /// </summary>
+        public static void RefreshServerTermbases(ref ITermbaseConnector connector)
+        {
+            var onServer = new HashSet<string>();
+            foreach (ITermbaseInfo termbase in connector.GetServerTermbases())
+            {
+                onServer.Add(termbase.Id);
+            }
+            foreach (ITermbaseInfo termbase in connector.TermbasesAsArray)
+            {
+                if (!termbase.Local && !onServer.Contains(termbase.Id))
+                {
+                    connector.RemoveTermbase(termbase);
+                }
+            }
+        }
+
+        /// <summary>
         /// Tells the user, in one message, which termbases could not be opened and why.
         /// </summary>
         public static void DisplayTermbaseErrors(IEnumerable<TermbaseException> errors)

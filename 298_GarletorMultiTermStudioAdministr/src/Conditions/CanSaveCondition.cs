@@ -1,7 +1,5 @@
 using Garletor.MultiTerm.Client.UI.Viewer;
 using Garletor.MultiTerm.Studio.Administrator.Nodes;
-using Garletor.MultiTerm.Studio.Administrator.Resources;
-using Garletor.MultiTerm.Studio.Common.Remoting;
 
 namespace Garletor.MultiTerm.Studio.Administrator.Conditions
 {

@@ -65,6 +65,12 @@ namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 			get { return _Connector == null ? null : _Credentials; }
 		}
 
+		/// <summary>The server's usage report is for its administrators only.</summary>
+		public bool DisableGenerateReport
+		{
+			get { return UserType != MtUserType.mtUSAdmin; }
+		}
+
 		public bool IsConnected()
 		{
 			return _Connector != null && _Privilege > ServerPrivilege.Unauthorized;

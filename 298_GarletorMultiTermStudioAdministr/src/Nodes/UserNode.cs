@@ -5,7 +5,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 	/// <summary>A user of a termbase in the administrator tree.</summary>
 	public class UserNode : BaseNode
 	{
-		public UserNode(TermbaseData data, string name, int id) : base(data)
+		public UserNode(TermbaseData data, string name, long id) : base(data)
 		{
 			Name = name;
 			Id = id;
@@ -14,7 +14,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 		public string Name { get; }
 
 		/// <summary>The user's id on the server; 0 when the server's list gives none.</summary>
-		public int Id { get; }
+		public long Id { get; }
 
 		public override string DisplayName
 		{

@@ -134,7 +134,7 @@ namespace Garletor.MultiTerm.Tests.Studio
             indexes.Setup(list => list.Count).Returns(1);
             indexes.Setup(list => list[It.IsAny<object>()]).Returns(english.Object);
             indexes.Setup(list => list.GetEnumerator()).Returns(() => new[] { english.Object }.GetEnumerator());
-            var definition = new Mock<ITermbaseDefinition>();
+            var definition = new Mock<TermbaseDefinition>();
             definition.Setup(d => d.Indexes).Returns(indexes.Object);
             definition.Setup(d => d.Fields).Returns(noFields.Object);
 

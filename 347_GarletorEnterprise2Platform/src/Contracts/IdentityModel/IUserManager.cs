@@ -14,6 +14,11 @@ namespace Garletor.Enterprise2.Platform.Contracts.IdentityModel
         [FaultContract(typeof(ServiceError))]
         bool IsUserNameInUse(string userName);
 
+        /// <summary>The server's users (for an administrator signed in).</summary>
+        [OperationContract]
+        [FaultContract(typeof(ServiceError))]
+        User[] GetAllUsers();
+
         [OperationContract]
         [FaultContract(typeof(ServiceError))]
         IdentityProvider[] GetIdentityProviders();

@@ -18,6 +18,22 @@ namespace Garletor.Enterprise2.MultiTerm.Client.IdentityModel
         {
         }
 
+        /// <summary>
+        /// A client that signs in with the credentials the identity cache keeps for the server.
+        /// </summary>
+        public UserManagerClient(IdentityInfoCache identityCache, string baseAddress)
+            : base(identityCache, SERVICE_PATH, baseAddress, null, false)
+        {
+        }
+
+        /// <summary>
+        /// The server's users.
+        /// </summary>
+        public User[] GetAllUsers()
+        {
+            return Invoke(proxy => proxy.GetAllUsers()) ?? new User[0];
+        }
+
         public bool IsUserNameInUse(string userName)
         {
             return Invoke(proxy => proxy.IsUserNameInUse(userName));

@@ -1,0 +1,38 @@
+using System;
+using Garletor.MultiTerm.Desktop.Platform.Services;
+using Garletor.MultiTerm.Studio.Administrator.Nodes;
+using Garletor.MultiTerm.TermBaseDefinition.Interop;
+
+namespace Garletor.MultiTerm.Studio.Administrator.Jobs
+{
+	/// <summary>
+	/// Creates a termbase on a server: the engine's termbase definition wizard makes its definition, name and
+	/// description, and the server creates the termbase from them.
+	/// </summary>
+	internal class CreateTermbase
+	{
+		/// <summary>The engine's termbase definition wizard.</summary>
+		private static readonly Guid TermbaseDefinitionClsid = new Guid("5422596E-3D67-4ECA-B877-D050F2F08E5B");
+
+		/// <summary>
+		/// True when the termbase was created; false when the user left the wizard. Errors (the engine missing, the
+		/// server refusing) are shown.
+		/// </summary>
+		public static bool Create(ServerNode node)
+		{
+			if (node == null || !node.IsConnected()) return false;
+			try
+			{
+				var wizard = (IMtCommonAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(TermbaseDefinitionClsid, true));
+				wizard.InitConnection(null, string.Empty, et_Processing.ec_NoPerformProcess);
+				if (!wizard.ShowWizardIsOK()) return false;
+				return node.Connector.Server.CreateTermbase(wizard.GetDefinitionName(), wizard.GetDescription(), wizard.GetObject());
+			}
+			catch (Exception exception)
+			{
+				GlobalServices.MessageService.ShowError(exception);
+				return false;
+			}
+		}
+	}
+}

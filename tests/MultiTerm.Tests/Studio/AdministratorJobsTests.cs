@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
+using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.MultiTerm.Desktop.Platform.Services;
+using Garletor.MultiTerm.Studio.Administrator;
+using Garletor.MultiTerm.Studio.Administrator.Dialogs;
+using Garletor.MultiTerm.Studio.Administrator.Jobs;
+using Garletor.MultiTerm.Studio.Administrator.Nodes;
+using Moq;
+using Xunit;
+
+namespace Garletor.MultiTerm.Tests.Studio
+{
+    /// <summary>
+    /// The administrator's role and entry class jobs against a terminology server (a local listener): the job reads
+    /// the termbase's role or entry classes from the server, the user changes them in the job's dialog, and the job
+    /// writes them back.
+    /// </summary>
+    public class AdministratorJobsTests : IDisposable
+    {
+        private const string EntryClasses = "<EntryClasses><ec default='true'><name>General</name><id>1</id></ec><ec><name>Legal</name><id>2</id></ec></EntryClasses>";
+        private readonly TermServer _server = new TermServer();
+        private readonly TermbaseData _termbase;
+
+        public AdministratorJobsTests()
+        {
+            // The server connection service hands out the credentials kept for the server, as it does once the user
+            // has signed in to it.
+            var connections = new Mock<IServerConnectionService>();
+            connections.Setup(service => service.GetUserCredentials(It.IsAny<Uri>(), true))
+                .Returns(new UserCredentials("ann", "secret", UserManagerTokenType.CustomUser));
+            GlobalServices.Context.RegisterService(connections.Object, typeof(IServerConnectionService));
+
+            var serverNode = new ServerNode(new Uri(_server.Address + "/"));
+            Assert.True(serverNode.Connect());
+            _termbase = new TermbaseData(serverNode, "Glossary", "db", string.Empty);
+            _server.Answers["GetTermbaseEntryClasses"] = "<GetTermbaseEntryClassesResult>" + WebUtility.HtmlEncode(EntryClasses) + "</GetTermbaseEntryClassesResult>";
+        }
+
+        [Fact]
+        public void A_role_edited_in_its_dialog_is_written_back_with_its_new_member()
+        {
+            string role = "<role><id>4</id><name>Editors</name><description>Edit entries</description>"
+                + "<entryClasses><entryClass><id>1</id><name>General</name><read>1</read><write>1</write></entryClass></entryClasses>"
+                + "<languages><language><name>English</name><read>1</read><write>1</write></language></languages></role>";
+            _server.Answers["SecurityGetRole"] = "<SecurityGetRoleResult>" + WebUtility.HtmlEncode(role) + "</SecurityGetRoleResult>";
+            _server.Answers["SecurityGetRoleUsers"] = "<SecurityGetRoleUsersResult>" + WebUtility.HtmlEncode("<users><user><name>ann</name><id>7</id></user></users>") + "</SecurityGetRoleUsersResult>";
+            _server.Answers["SecurityGetUsers"] = "<SecurityGetUsersResult>" + WebUtility.HtmlEncode("<users><user><name>ann</name><id>7</id></user><user><name>bob</name><id>8</id></user></users>") + "</SecurityGetUsersResult>";
+
+            WhenShown<EditRoleDialog>(dialog =>
+            {
+                Find<TextBox>(dialog, "_Description").Text = "Edit legal entries";
+                Find<DataGridView>(dialog, "_EntryClasses").Rows[1].Cells[1].Value = true;
+                var users = Find<TreeView>(dialog, "_Members").Nodes[0].Nodes;
+                Assert.True(users[0].Checked);
+                users[1].Checked = true;
+                ((IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            bool changed = EditRole.Edit(new RoleNode(_termbase, "Editors", "Edit entries", 4));
+
+            Assert.True(changed);
+            string update = WebUtility.HtmlDecode(_server.Bodies("SecurityUpdateRole").Single());
+            Assert.Contains("<description>Edit legal entries</description>", update);
+            Assert.Contains("<entryClass><id>2</id><name>Legal</name><read>1</read><write>0</write></entryClass>", update);
+            string added = _server.Bodies("SecurityAddRoleToUser").Single();
+            Assert.Contains(">bob</bstrUserId>", added);
+            Assert.Empty(_server.Bodies("SecurityDeleteRoleFromUser"));
+        }
+
+        [Fact]
+        public void An_entry_class_added_in_its_dialog_is_written_back_as_the_default_class()
+        {
+            WhenShown<EntryClassDialog>(dialog =>
+            {
+                Find<TextBox>(dialog, "_Name").Text = "Archive";
+                Find<Button>(dialog, "_Add").PerformClick();
+                Find<Button>(dialog, "_Default").PerformClick();
+                // The program asks whether to start again for the new classes; this test says no.
+                WhenShown<Form>(question => question.Close(), form => form.GetType().Name.Contains("MessageBox"));
+                ((IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            bool changed = EditEntryClasses.Edit(new TermbaseNode(_termbase, false));
+
+            Assert.True(changed);
+            string written = WebUtility.HtmlDecode(_server.Bodies("TermbaseChangeEntryClasses").Single());
+            Assert.Contains("<EntryClasses><ec><name>General</name><id>1</id></ec><ec><name>Legal</name><id>2</id></ec>"
+                + "<ec default = 'true'><name>Archive</name><id>0</id></ec></EntryClasses>", written);
+        }
+
+        /// <summary>Does the action on the first open form of the type (that the test takes) once it shows.</summary>
+        private static void WhenShown<T>(Action<T> action, Func<T, bool> which = null) where T : Form
+        {
+            var timer = new Timer { Interval = 200 };
+            int ticks = 0;
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(open => open.Visible && (which == null || which(open)));
+                if (form == null && ++ticks < 100)
+                {
+                    return;
+                }
+                timer.Stop();
+                timer.Dispose();
+                Assert.NotNull(form);
+                action(form);
+            };
+            timer.Start();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public void Dispose()
+        {
+            GlobalServices.Context.UnregisterService(typeof(IServerConnectionService));
+            _server.Dispose();
+        }
+    }
+}
