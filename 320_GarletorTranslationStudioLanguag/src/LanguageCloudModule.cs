@@ -102,9 +102,8 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ITranslationMemoryUpdateTaskSettingsPageStrategy>(() => new LanguageCloudPageSettingsStrategy(container.GetInstance<ILanguageCloudUriHelper>(), StringResources.TmUpdateSettingsDisabledForLcProjectsMessage), Lifestyle.Singleton);
 			#endregion
 
-			container.Register<IConnectionChecker, ConnectionChecker>(Lifestyle.Transient);
-			container.Register<IConnectivityWatcher, ConnectivityWatcher>(Lifestyle.Transient);
-			
+			// The connection checker and watcher are registered by the program's bootstrapper (157), one of each.
+
 #if TASK_IMPORTER // the importer of a cloud task opened from its link (LanguageCloudTaskImporter)
 			container.Register<ILanguageCloudTaskImporterBuilder, LanguageCloudTaskImporterBuilder>();
 #endif

@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
+using Garletor.Desktop.Platform.Implementation.Notifications.Events;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
@@ -119,6 +122,32 @@ namespace TranslationEnvironment.Tests
 				Assert.Equal(StringResources.LicenseTypePerpetual, account.ProductLicenseTypeText);
 				Assert.False(account.IsLoggedIn);
 				Assert.Equal(StringResources.SigninSubscriptionInfoPrompt, account.SubscriptionText);
+			}
+		}
+
+		/// <summary>
+		/// The connectivity watcher the launcher asks at start (320's, one for the program) tells the user the
+		/// machine's state: back online (a notice the user may dismiss) when a network other than the loopback is
+		/// up, else offline, with the retry action.
+		/// </summary>
+		[Fact]
+		public void TheConnectivityWatcherTellsWhetherTheMachineIsOnline()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var watcher = container.GetInstance<IConnectivityWatcher>();
+				Assert.Same(watcher, container.GetInstance<IConnectivityWatcher>());
+				var shown = new List<INotification>();
+				container.GetInstance<IEventAggregator>().GetEvent<AddGroupNotificationEvent>().Subscribe(e => shown.AddRange(e.Group.Notifications));
+
+				watcher.CheckConnectivity();
+
+				var online = NetworkInterface.GetAllNetworkInterfaces().Any(n => n.OperationalStatus == OperationalStatus.Up
+					&& n.NetworkInterfaceType != NetworkInterfaceType.Loopback && n.NetworkInterfaceType != NetworkInterfaceType.Tunnel);
+				var notification = Assert.Single(shown);
+				Assert.Equal(online, notification.AllowsUserToDismiss);
+				Assert.Equal(!online, notification.IsActionVisible);
 			}
 		}
 	}

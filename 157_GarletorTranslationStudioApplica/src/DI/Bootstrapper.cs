@@ -34,9 +34,7 @@ using Garletor.TranslationStudio.AlignmentEditor;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
-#if APPLICATION_CONNECTIVITY // src/Connectivity, an older copy of 320's connectivity, which 320's module registers
-using Garletor.TranslationStudio.Application.Connectivity;
-#endif
+using Garletor.TranslationStudio.LanguageCloud.Connectivity;
 using Garletor.TranslationStudio.AutoCorrect;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Editor;
@@ -149,10 +147,8 @@ namespace Garletor.TranslationStudio.Application.DI
 			// operator.
 			container.Register<Garletor.Desktop.Platform.InternalUI.IStudioWindowForm, StudioWindowForm>(Lifestyle.Singleton);
 			container.Register<IProjectManagementService, ProjectManagementService>(Lifestyle.Singleton);
-#if APPLICATION_CONNECTIVITY // src/Connectivity, an older copy of 320's connectivity, which 320's module registers
 			container.Register<IConnectionChecker, ConnectionChecker>(Lifestyle.Singleton);
 			container.Register<IConnectivityWatcher, ConnectivityWatcher>(Lifestyle.Singleton);
-#endif
 			container.Register<IServiceOperator, ServiceOperator>(Lifestyle.Singleton);
 
 			//Menu

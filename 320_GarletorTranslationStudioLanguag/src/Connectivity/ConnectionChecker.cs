@@ -9,7 +9,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
 	/// <summary>
 	/// Pings the cloud service on a thread pool timer while the user is signed in.
 	/// </summary>
-	class ConnectionChecker : IConnectionChecker, IDisposable
+	public class ConnectionChecker : IConnectionChecker, IDisposable
 	{
 		private readonly IThreadPoolTimer _timer;
 
