@@ -9,3 +9,4 @@ using System.Runtime.CompilerServices;
 [assembly: AssemblyCulture("")]
 
 [assembly: AssemblyVersion("1.0.0.0")]
+[assembly: InternalsVisibleTo("OpenAI.Provider")]

@@ -1,8 +1,12 @@
 using System;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Garletor.Desktop.IntegrationApi;
 using Garletor.Desktop.IntegrationApi.Extensions;
+using Drarovex.Telemetry.Models;
+using Newtonsoft.Json;
+using OpenAI.Provider.Model;
 
 namespace OpenAI.Provider
 {
@@ -21,6 +25,29 @@ namespace OpenAI.Provider
         /// Prefers the form whose type name is StudioWindowForm. Otherwise it falls back to the
         /// most recently opened form, and it throws if no forms are open (the index would be -1).
         /// </summary>
+        /// <summary>
+        /// The user's telemetry settings (the settings folder's customer experience file), written with a new client
+        /// id when the file is missing or has none.
+        /// </summary>
+        public static CustomerExperienceSettings GetCustomerExperienceSettings()
+        {
+            var customerExperienceFilePath = new PathInfo().CustomerExperienceFilePath;
+            var customerExperienceSettings = File.Exists(customerExperienceFilePath)
+                ? JsonConvert.DeserializeObject<CustomerExperienceSettings>(File.ReadAllText(customerExperienceFilePath))
+                : null;
+            if (customerExperienceSettings == null || string.IsNullOrEmpty(customerExperienceSettings.ClientUid))
+            {
+                customerExperienceSettings = customerExperienceSettings ?? new CustomerExperienceSettings();
+                if (string.IsNullOrEmpty(customerExperienceSettings.ClientUid))
+                {
+                    customerExperienceSettings.ClientUid = Guid.NewGuid().ToString();
+                }
+                File.WriteAllText(customerExperienceFilePath, JsonConvert.SerializeObject(customerExperienceSettings));
+            }
+
+            return customerExperienceSettings;
+        }
+
         public static Form GetActiveForm()
         {
             FormCollection formCollection = Application.OpenForms;

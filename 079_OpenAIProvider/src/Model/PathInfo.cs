@@ -1,4 +1,5 @@
 using System;
+using OpenAI.Provider.Interfaces;
 using System.IO;
 
 namespace OpenAI.Provider.Model
@@ -6,7 +7,7 @@ namespace OpenAI.Provider.Model
     /// <summary>
     /// Represents the paths used by the plugin.
     /// </summary>
-    public class PathInfo : ICloneable
+    public class PathInfo : IPathInfo, ICloneable
     {
         /// <summary>
         /// Each folder path is resolved on first read and then cached in its field. The folder is

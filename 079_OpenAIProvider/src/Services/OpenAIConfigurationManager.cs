@@ -132,7 +132,7 @@ namespace OpenAI.Provider.Services
             var originalPrompts = migratedSettings.Prompts;
 
             // Obtener prompts por defecto de la versión anterior
-            var legacyDefaultPrompts = _defaultFactory.GetDefaultPromptsFromResource(useLegacy: true);
+            var legacyDefaultPrompts = _defaultFactory.GetDefaultPromptsFromResource(legacyPrompts: true);
 
             // Preservar configuraciones generales
             migratedSettings.AutoTranslate = oldSettings.AutoTranslate;

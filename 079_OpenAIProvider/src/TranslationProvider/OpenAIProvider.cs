@@ -2,6 +2,7 @@ using NLog;
 using OpenAI.Provider.API;
 using OpenAI.Provider.Model;
 using Garletor.Desktop.IntegrationApi;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
@@ -143,6 +144,7 @@ namespace OpenAI.Provider.TranslationProvider
 
         private void SynchronizeProjectDefaultTermbaseSettings()
         {
+#if TELVODEX_APPLICATION
             if (ProviderOptions != null)
                 try
                 {
@@ -157,6 +159,7 @@ namespace OpenAI.Provider.TranslationProvider
                 catch
                 {
                 }
+#endif
         }
     }
 }

@@ -2,6 +2,7 @@ using OpenAI.Provider.API;
 using OpenAI.Provider.Model;
 using OpenAI.Provider.Utils;
 using OpenAI.Provider.WindowsCredentialStore;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using System;
 
@@ -59,7 +60,7 @@ namespace OpenAI.Provider.TranslationProvider
         {
             return new TranslationProviderInfo
             {
-                TranslationMethod = Garletor.LanguagePlatform.TranslationMemoryApi.TranslationMethod.Other,
+                TranslationMethod = TranslationMethod.Other,
                 Name = PluginResources.OpenAProvider_Name,
             };
         }

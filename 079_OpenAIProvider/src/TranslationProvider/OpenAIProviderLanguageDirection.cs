@@ -24,6 +24,7 @@ using Drarovex.Telemetry.Interfaces;
 using Drarovex.Telemetry.Models;
 using Drarovex.Telemetry.Plugin;
 using TermEntry = Drarovex.Terminology.API.Model.TermEntry;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 namespace OpenAI.Provider.TranslationProvider
 {
@@ -212,7 +213,7 @@ namespace OpenAI.Provider.TranslationProvider
 					{
 						SourceSegment = translationUnit.SourceSegment.Duplicate(),
 						TargetSegment = BuildTargetSegment(targetSegmentElements),
-						Origin = TranslationUnitOrigin.Resource,
+						Origin = TranslationUnitOrigin.Nmt,
 						ConfirmationLevel = ConfirmationLevel.Draft,
 						DocumentSegmentPair = translationUnit.DocumentSegmentPair
 					};
@@ -464,7 +465,7 @@ namespace OpenAI.Provider.TranslationProvider
 			var translationUnit = new TranslationUnit
 			{
 				SourceSegment = request.SourceSegment.Duplicate(),
-				Origin = AITranslationProvider.ProviderOptions.TranslationOriginType == "tm" ? TranslationUnitOrigin.Tm : TranslationUnitOrigin.Resource,
+				Origin = AITranslationProvider.ProviderOptions.TranslationOriginType == "tm" ? TranslationUnitOrigin.TM : TranslationUnitOrigin.Nmt,
 				ConfirmationLevel = ConfirmationLevel.Draft,
 				DocumentSegmentPair = request.SegmentPair,
 				TargetSegment = BuildTargetSegment(updatedElements)

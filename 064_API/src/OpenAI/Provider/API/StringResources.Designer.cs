@@ -81,5 +81,95 @@ namespace OpenAI.Provider.API {
                 return ResourceManager.GetString("PromptText_SayThisIsATestResponse", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string: the general part of the default system prompt.
+        /// </summary>
+        internal static string Prompt_Optimized_General {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_General", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: how the default system prompt describes the request.
+        /// </summary>
+        internal static string Prompt_Optimized_Structure {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Structure", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the answer's JSON form the default system prompt asks for.
+        /// </summary>
+        internal static string Prompt_Optimized_JSON {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_JSON", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the heading of the default system prompt's guidelines.
+        /// </summary>
+        internal static string Prompt_Optimized_Guidelines {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Guidelines", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on the source text.
+        /// </summary>
+        internal static string Prompt_Optimized_Determine {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Determine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on tags.
+        /// </summary>
+        internal static string Prompt_Optimized_RespectXML {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_RespectXML", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on locked content.
+        /// </summary>
+        internal static string Prompt_Optimized_Locked {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Locked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on terms.
+        /// </summary>
+        internal static string Prompt_Optimized_Terms {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Terms", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on the answer's JSON.
+        /// </summary>
+        internal static string Prompt_Optimized_RespectJSON {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_RespectJSON", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string: the default system prompt's guideline on comments.
+        /// </summary>
+        internal static string Prompt_Optimized_Comment {
+            get {
+                return ResourceManager.GetString("Prompt_Optimized_Comment", resourceCulture);
+            }
+        }
     }
 }
