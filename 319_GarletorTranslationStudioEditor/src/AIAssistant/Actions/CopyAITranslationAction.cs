@@ -1,5 +1,4 @@
 using Garletor.Desktop.Platform.CommandBars;
-using Garletor.Desktop.Platform.Commands;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Editor.AIAssistant.Events;

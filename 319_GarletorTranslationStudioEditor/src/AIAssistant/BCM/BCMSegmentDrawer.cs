@@ -13,6 +13,7 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Editor;
 using EditorTagDisplayMode = Garletor.DesktopEditor.EditorApi.TagDisplayMode;
 using EditorRevisionType = Garletor.Core.Bcm.BcmModel.RevisionType;
+using Paragraph = Garletor.Core.Bcm.BcmModel.Paragraph;
 
 namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
 {

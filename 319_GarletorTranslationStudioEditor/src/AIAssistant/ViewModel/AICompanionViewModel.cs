@@ -17,6 +17,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using SearchResult = Garletor.TranslationStudio.Editor.AIAssistant.Models.SearchResult;
 
 namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
 {

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Garletor.Platform.UI.MVVM;
 
 namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
 {

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Garletor.Platform.UI.MVVM;
 using Garletor.TranslationResourcesApi.AICompanion;
 using Garletor.TranslationStudio.Editor.AIAssistant.Models;
 
