@@ -10,7 +10,6 @@ namespace Garletor.Desktop.Platform
         /// The view parts are displayed as tabs.
         /// </summary>
         Tab,
-        Tabbed = Tab,
         /// <summary>
         /// The view parts are split vertically.
         /// </summary>
