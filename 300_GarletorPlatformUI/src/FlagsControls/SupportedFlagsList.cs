@@ -20,10 +20,10 @@ namespace Garletor.Platform.UI.FlagsControls
 			var all = new FlagCategory(StringResources.AllLanguagesCategory, 1);
 			FlagCategories = new List<FlagCategory> { recentlyUsed, all };
 
-			_flags = recentlyUsedLanguages.Select(language => (IFlag)new Flag(language, recentlyUsed))
+			_flags = recentlyUsedLanguages.Select(language => (IFlag)new Garletor.Desktop.Common.Flag(language, recentlyUsed))
 				.Concat(Language.GetAllLanguages()
 					.OrderBy(language => language.DisplayName)
-					.Select(language => new Flag(language, all)))
+					.Select(language => new Garletor.Desktop.Common.Flag(language, all)))
 				.ToList();
 		}
 
