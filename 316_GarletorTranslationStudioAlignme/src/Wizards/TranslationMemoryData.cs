@@ -60,7 +60,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Wizards
                     if (translationMemory is FileBasedTranslationMemory ftm)
                     {
                         TmLanguageDirection =
-                            _tmManagementObject.GetLanguageDirectionManagementObject(ftm.GetLanguageDirection(ftm.LanguageDirection));
+                            _tmManagementObject.GetLanguageDirectionManagementObject(ftm.LanguageDirection);
                     }
                 }
                 else

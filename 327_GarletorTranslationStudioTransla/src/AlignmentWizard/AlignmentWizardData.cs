@@ -88,7 +88,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard
 				// A file-based URI on an object of another type leaves TmLanguageDirection
 				// unchanged.
 				if (fileBasedTranslationMemory != null)
-				TmLanguageDirection = _tmManagementObject.GetLanguageDirectionManagementObject(fileBasedTranslationMemory.GetLanguageDirection(fileBasedTranslationMemory.LanguageDirection));
+				TmLanguageDirection = _tmManagementObject.GetLanguageDirectionManagementObject(fileBasedTranslationMemory.LanguageDirection);
 			}
 			else
 			{

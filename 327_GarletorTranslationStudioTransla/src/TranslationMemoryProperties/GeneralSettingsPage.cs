@@ -63,8 +63,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 				var fileBasedTranslationMemory = translationMemory as FileBasedTranslationMemory;
 				if (fileBasedTranslationMemory != null)
 				{
-					_control.SourceLanguage = fileBasedTranslationMemory.LanguageDirection.SourceCulture;
-					_control.TargetLanguage = fileBasedTranslationMemory.LanguageDirection.TargetCulture;
+					_control.SourceLanguage = (CultureInfo)fileBasedTranslationMemory.LanguageDirection.SourceLanguage;
+					_control.TargetLanguage = (CultureInfo)fileBasedTranslationMemory.LanguageDirection.TargetLanguage;
 					var mo = Context.TranslationMemoryManagementObject;
 					// The location shown is the folder holding the file, not the file path itself.
 					_control.TranslationMemoryLocation = Path.GetDirectoryName(FileBasedTranslationMemory.GetFileBasedTranslationMemoryFilePath(mo.Uri));
