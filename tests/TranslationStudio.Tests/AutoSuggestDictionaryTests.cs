@@ -23,6 +23,8 @@ namespace Garletor.TranslationStudio.Tests
 	/// <summary>
 	/// An AutoSuggest dictionary generated from a file-based memory by the jobs the dictionary wizard runs.
 	/// </summary>
+	// Jobs run through the program's global services, which one test at a time may hold.
+	[Collection("Global services")]
 	public class AutoSuggestDictionaryTests
 	{
 		private static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");

@@ -24,6 +24,8 @@ namespace Garletor.TranslationStudio.Tests
 	/// The memory automation wizard's jobs, as the common layer's module registers their factory, backing up,
 	/// upgrading and re-indexing a memory whose units an older version indexed.
 	/// </summary>
+	// Jobs run through the program's global services, which one test at a time may hold.
+	[Collection("Global services")]
 	public class TranslationMemoryAutomationTests
 	{
 		private static readonly CultureInfo En = CultureInfo.GetCultureInfo("en-US");

@@ -21,6 +21,8 @@ namespace Garletor.TranslationStudio.Tests
 	/// A legacy memory (a TMX file) upgraded to a file-based memory by the converter the common layer's module
 	/// registers and its jobs.
 	/// </summary>
+	// Jobs run through the program's global services, which one test at a time may hold.
+	[Collection("Global services")]
 	public class TranslationMemoryUpgradeTests
 	{
 		private static IJob WaitFor(IJob job)
