@@ -112,7 +112,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.Same(created, service.TranslationMemories[created.Uri]);
 			var memory = new FileBasedTranslationMemory(Path.Combine(folder, "created.sdltm"));
-			Assert.Equal(new LanguagePair(En, De), memory.LanguageDirection);
+			Assert.Equal(new[] { En, De }, new[] { (CultureInfo)memory.LanguageDirection.SourceLanguage, (CultureInfo)memory.LanguageDirection.TargetLanguage });
 		}
 
 		/// <summary>

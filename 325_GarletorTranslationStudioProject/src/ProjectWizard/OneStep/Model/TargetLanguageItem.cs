@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Garletor.Desktop.Common;
 using Garletor.Platform.UI.FlagsControls;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Model
