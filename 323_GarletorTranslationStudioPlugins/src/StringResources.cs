@@ -266,6 +266,42 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Specific language pairs.
+        /// </summary>
+        internal static string SpecificLanguagePairs {
+            get {
+                return ResourceManager.GetString("SpecificLanguagePairs", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Stop searching when results are found.
+        /// </summary>
+        internal static string StopSearchingWhenResultsFound {
+            get {
+                return ResourceManager.GetString("StopSearchingWhenResultsFound", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string OK {
+            get {
+                return ResourceManager.GetString("OK", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Please select at least one language pair in the provided grid..
         /// </summary>
         internal static string SelectAtLeastOneLanguagePair {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Garletor.Core.Processing.Alignment.Api;
 using Garletor.Desktop.Platform.Wizard.Framework;
@@ -14,6 +15,8 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.AlignmentEditor;
 using Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard;
+using Garletor.TranslationStudio.Plugins.AnyTM.ServerBased;
+using Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager.AlignmentWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard;
@@ -352,6 +355,30 @@ namespace Garletor.TranslationMemoryManager.Tests
 			INamedTmFilter keptFilter = kept.LanguageDirections.Single().AvailableFilters.Single(f => f.Name == "covers");
 			Assert.Equal(filter.Expression.ToString(), keptFilter.Expression.ToString());
 			Assert.False(keptFilter.IsDirty);
+		}
+
+		/// <summary>
+		/// The settings dialog the AnyTM user interfaces open for a server memory or the cloud resources: asked for specific
+		/// language pairs, OK hands back the pairs the user checked.
+		/// </summary>
+		[Fact]
+		public void TheLanguagePairSettingsDialogHandsBackTheSpecificPairsChecked()
+		{
+			var enDe = new LanguagePair(En, De);
+			var deEn = new LanguagePair(De, En);
+			using (var dialog = new AnyServerBasedTMSettingsDialog())
+			{
+				dialog.AvailableLanguagePairs = new List<LanguagePair> { enDe, deEn };
+				dialog.LanguagePairUsage = ServerBasedTMLanguagePairUsage.SpecificLanguagePairs;
+				dialog.SelectedLanguagePairs = new List<LanguagePair> { deEn };
+				dialog.Show();
+
+				dialog.AcceptButton.PerformClick();
+
+				Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				Assert.Equal(ServerBasedTMLanguagePairUsage.SpecificLanguagePairs, dialog.LanguagePairUsage);
+				Assert.Equal(new[] { deEn }, dialog.SelectedLanguagePairs);
+			}
 		}
 
 		private class ResultsView : ISearchResultsDisplayer
