@@ -67,7 +67,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 			// The user interface factory of the window's command bars, which the tests don't build.
 			container.Register(() => new Mock<Garletor.Desktop.Platform.InternalUI.IInternalUIFactory>().Object, Lifestyle.Singleton);
 			// The default file type manager, which the project management module registers in the program.
-			container.Register<IDefaultFilterManagerProvider>(() => new DefaultFilterManagerProvider(), Lifestyle.Singleton);
+			// Its file types are read here, at the start, not inside the first job that asks for them.
+			var defaultFilterManagerProvider = new DefaultFilterManagerProvider();
+			container.Register<IDefaultFilterManagerProvider>(() => defaultFilterManagerProvider, Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
 			// The translation provider service the memories' setup pages ask for the credentials of protected memories
