@@ -496,5 +496,35 @@ namespace Garletor.MultiTerm.Client.UI {
                     return ResourceManager.GetString("Undo", resourceCulture);
                 }
             }
+            internal static string ChangePasswordDialog_OldPassword {
+                get {
+                    return ResourceManager.GetString("ChangePasswordDialog_OldPassword", resourceCulture);
+                }
+            }
+            
+            internal static string ChangePasswordDialog_NewPassword {
+                get {
+                    return ResourceManager.GetString("ChangePasswordDialog_NewPassword", resourceCulture);
+                }
+            }
+            
+            internal static string ChangePasswordDialog_ConfirmPassword {
+                get {
+                    return ResourceManager.GetString("ChangePasswordDialog_ConfirmPassword", resourceCulture);
+                }
+            }
+            
+            internal static string ChangePasswordDialog_OK {
+                get {
+                    return ResourceManager.GetString("ChangePasswordDialog_OK", resourceCulture);
+                }
+            }
+            
+            internal static string ChangePasswordDialog_Cancel {
+                get {
+                    return ResourceManager.GetString("ChangePasswordDialog_Cancel", resourceCulture);
+                }
+            }
+            
         }
 }

@@ -47,5 +47,17 @@ namespace Garletor.MultiTerm.Core.Common {
                 return ResourceManager.GetString("Default_Layout_Description", resourceCulture);
             }
         }
+        internal static string ServerLogin_NoServer {
+            get {
+                return ResourceManager.GetString("ServerLogin_NoServer", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLogin_Failed {
+            get {
+                return ResourceManager.GetString("ServerLogin_Failed", resourceCulture);
+            }
+        }
+        
     }
 }

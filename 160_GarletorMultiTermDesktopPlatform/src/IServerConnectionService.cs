@@ -20,5 +20,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin
         /// The servers the user has signed in to (whose credentials are kept).
         /// </summary>
         IList<Uri> Servers { get; }
+
+        /// <summary>
+        /// Lets the user add, edit and remove servers.
+        /// </summary>
+        bool ShowManageServersDialog();
     }
 }

@@ -50,6 +50,14 @@ namespace Garletor.MultiTerm.Client.Connectors
         }
 
         /// <summary>
+        /// Gives the signed-in user a new password.
+        /// </summary>
+        public void SetPassword(string oldPassword, string newPassword)
+        {
+            ConnectionProvider.ServerSetPassword(Cookie, oldPassword, newPassword);
+        }
+
+        /// <summary>
         /// Deletes a termbase from the server, and its database too when asked.
         /// </summary>
         public bool DeleteTermbaseEx(string termbaseName, bool deleteDatabase)

@@ -1,4 +1,7 @@
 using System;
+using System.Linq;
+using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Interfaces;
 
@@ -9,6 +12,35 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
     /// </summary>
     public static class ServerLogin
     {
+        /// <summary>
+        /// Signs a connector in to a server, telling the user why when it can't: a server connector to its own server,
+        /// a local one to the first server the user has signed in to (whose credentials are kept).
+        /// </summary>
+        public static bool VerboseLogIn(ref ITermbaseConnector connector)
+        {
+            Uri server = connector.Remote
+                ? connector.ServerInfo.BusinessServerConnection
+                : GlobalServices.Context.GetService<IServerConnectionService>().Servers.FirstOrDefault();
+            if (server == null)
+            {
+                GlobalServices.MessageService.ShowInformation(PluginResources.ServerLogin_NoServer);
+                return false;
+            }
+            try
+            {
+                if (LogIn(ref connector, server))
+                {
+                    return true;
+                }
+                GlobalServices.MessageService.ShowInformation(string.Format(PluginResources.ServerLogin_Failed, server.AbsoluteUri));
+            }
+            catch (Exception exception)
+            {
+                Desktop.Platform.ServerConnectionPlugin.ServerLogin.ShowConnectionException(exception, server, null);
+            }
+            return false;
+        }
+
         /// <summary>
         /// Signs a server connector in again to its server; false for a local connector.
         /// </summary>

@@ -19,6 +19,15 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
             get { return IdentityInfoCacheHelpers.GetServers(); }
         }
 
+        public bool ShowManageServersDialog()
+        {
+            using (var dialog = new ServersDialog())
+            {
+                dialog.ShowDialog(StudioPlatform.Studio.DefaultOwnerWindow);
+            }
+            return true;
+        }
+
         public UserCredentials GetUserCredentials(Uri server, bool promptUserIfCredentialsNotFound)
         {
             UserCredentials credentials = IdentityInfoCacheHelpers.GetUserCredentials(server);

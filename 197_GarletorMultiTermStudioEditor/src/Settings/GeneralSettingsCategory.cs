@@ -38,8 +38,8 @@ namespace Garletor.MultiTerm.Studio.Editor.Settings
 			// name is the literal "General", while the other pages read theirs from resources.
 			this.AddSettingsPage(
 				new SettingsPageReference<StartupSettingsPage>("MultiTerm.Studio.EditorSettingsGeneralStartup", "General", ResourceLibrary.GetString("Settings_Startup_Description"), HELP_ID_STARTUP));
-            // The connection page is left out of the build: it waits on a password dialog (ChangePasswordDialog) and
-            // a server sign-in with messages (ServerLogin.VerboseLogIn) that no part holds.
+            this.AddSettingsPage(
+                new SettingsPageReference<ConnectionSettingsPage>("MultiTerm.Studio.EditorSettingsGeneralConnection", ResourceLibrary.GetString("Settings_Connection_Name"), ResourceLibrary.GetString("Settings_Connection_Description"), HELP_ID_CONNECTION));
             this.AddSettingsPage(
                 new SettingsPageReference<UserInterfaceSettingsPage>("MultiTerm.Studio.EditorSettingsGeneralUserInterface", ResourceLibrary.GetString("Settings_UserInterface_Name"), ResourceLibrary.GetString("Settings_UserInterface_Description"), HELP_ID_UI));
             this.AddSettingsPage(

@@ -71,6 +71,8 @@ namespace Garletor.MultiTerm.Tests.Core
                     answer = _nameAnswer;
                 }
                 context.Response.StatusCode = answer.Contains("<s:Fault>") ? 500 : 200;
+                // No kept-alive connection outlives the listener: a later test's listener may get its port.
+                context.Response.KeepAlive = false;
                 context.Response.ContentType = "text/xml; charset=utf-8";
                 byte[] bytes = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + answer + "</s:Body></s:Envelope>");
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);

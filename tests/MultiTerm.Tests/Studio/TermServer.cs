@@ -13,7 +13,7 @@ namespace Garletor.MultiTerm.Tests.Studio
 {
     /// <summary>
     /// A terminology server on 127.0.0.1 that answers the client's SOAP calls as its service contract describes them:
-    /// it names its terminology service, signs the user in, answers a call from the answers given for its action
+    /// it names its terminology service, signs the user in and out, answers a call from the answers given for its action
     /// (an empty response otherwise) and keeps each call (action and body).
     /// </summary>
     internal sealed class TermServer : IDisposable
@@ -30,6 +30,7 @@ namespace Garletor.MultiTerm.Tests.Studio
             Address = "http://127.0.0.1:" + port;
             _listener.Prefixes.Add(Address + "/");
             _listener.Start();
+            Answers["ServerLogOut"] = "<ServerLogOutResult>true</ServerLogOutResult>";
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
@@ -94,6 +95,8 @@ namespace Garletor.MultiTerm.Tests.Studio
                     answer = "<" + action + "Response xmlns=\"" + Contract + "\">" + inner + "</" + action + "Response>";
                 }
                 context.Response.StatusCode = 200;
+                // No kept-alive connection outlives the listener: a later test's listener may get its port.
+                context.Response.KeepAlive = false;
                 context.Response.ContentType = "text/xml; charset=utf-8";
                 byte[] bytes = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + answer + "</s:Body></s:Envelope>");
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
