@@ -114,6 +114,12 @@ namespace Garletor.DesktopEditor.Tests
                 using (var splash = new Garletor.TranslationStudio.UI.SplashScreen())
                 {
                     var container = RegisterTypes(splash, modules);
+                    // The studio's start hands the plug-in manager the program's own registry, whose extensions the
+                    // program's container makes: the window binds the plug-ins' classes to its actions through it.
+                    var registryBuilder = new PluginRegistryBuilder(null, container.GetInstance<Garletor.Core.PluginFramework.IObjectResolver>(), container.GetInstance<Microsoft.Extensions.Logging.ILoggerFactory>());
+                    var installPath = StudioPluginManager.GetInstallPath(container.GetInstance<Garletor.Versioning.IStudioVersionService>());
+                    var registry = registryBuilder.BuildPluginRegistry(registryBuilder.BuildLocatorComposite(registryBuilder.BuildThirdPartyLocator(true, installPath), installPath), null);
+                    typeof(StudioPluginManager).GetMethod("SetPluginRegistryAtStudioStart", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { registry });
                     var window = container.GetInstance<IStudioWindow>();
                     // The program's start makes the window the studio's active one before it loads the views.
                     typeof(IStudioWindow).Assembly.GetType("Garletor.Desktop.Platform.Implementation.Studio")

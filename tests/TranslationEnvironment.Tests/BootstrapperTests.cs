@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
+using System.Reflection;
+using Garletor.Core.PluginFramework.Integration;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
@@ -148,6 +150,62 @@ namespace TranslationEnvironment.Tests
 				var notification = Assert.Single(shown);
 				Assert.Equal(online, notification.AllowsUserToDismiss);
 				Assert.Equal(!online, notification.IsActionVisible);
+			}
+		}
+
+		/// <summary>
+		/// When the main window starts, it binds the plug-ins' classes to the program's own actions their ids name
+		/// (329's SaveDocumentAction to the editor's "SaveDocument"), through the program's plug-in registry, each of
+		/// them to an action the program has.
+		/// </summary>
+		[Fact]
+		public void ThePlugInsBoundActionsAreTheProgramsOwnActions()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				// The plug-ins of the program's folder in a registry that makes their objects through the program's
+				// container, as the studio's start builds it (its plug-in loader would ask about faulty plug-ins in dialogs).
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				// As the window's start binds them, before it binds its views' controllers.
+				ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+
+				var actions = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var bound = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.SaveDocumentAction);
+				Assert.Same(actions.GetAction("SaveDocument"), bound.Instance);
+				Assert.All(StudioPluginManager.PluginRegistry.GetExtensionPoint<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute>().Extensions,
+					extension => Assert.NotNull(ExtensionsRepository.Instance.LastOrDefault(item => item.Extension == extension)));
+			}
+		}
+
+		/// <summary>
+		/// TellMe (395's module) finds the actions the TellMe providers offer (081's commands, from their data file)
+		/// by their words, once the studio has loaded its plug-ins and made its window.
+		/// </summary>
+		[Fact]
+		public void TellMeFindsAProvidersActionByItsWords()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				// Mono stops the start at the theme manager before the later modules' services start: the TellMe
+				// discovery's start as the bootstrapper makes it.
+				new MideLix.TellMe.Discovery.TellMeDiscoveryModule().StartServices(container);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+				// The studio makes its window the active one and tells that it was made.
+				var studio = container.GetInstance<IStudio>();
+				studio.GetType().GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(studio, container.GetInstance<IStudioWindow>());
+				((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+
+				var tellMe = container.GetInstance<Garletor.TellMe.ProviderApi.ISearchDataProvider>();
+				var action = Assert.Single(tellMe.SearchForSuggestion("batch tas"));
+				Assert.Equal("Batch Tasks", action.Name);
+				Assert.Empty(tellMe.SearchForSuggestion("options"));
 			}
 		}
 	}

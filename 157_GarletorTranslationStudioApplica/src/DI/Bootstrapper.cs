@@ -53,13 +53,11 @@ using Garletor.Platform.UI;
 using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
-#if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 using MideLix.TellMe.Discovery;
-#endif
 #if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 using MideLix.ProjectManagement.UI;
 #endif
-#if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
+#if TELL_ME // no part holds MideLix.TellMe.UI: the TellMe box and its actions are not in the source
 using MideLix.TellMe.UI;
 #endif
 using Garletor.RalbeTia;
@@ -109,8 +107,8 @@ namespace Garletor.TranslationStudio.Application.DI
 			new AnyTMModule(),
 			new AdvancedDisplayFilterModule(),
 			new SecureModule(),
-#if TELL_ME // no part holds MideLix.TellMe.*: the TellMe search, its actions and views are not in the source
 			new TellMeDiscoveryModule(),
+#if TELL_ME // no part holds MideLix.TellMe.UI: the TellMe box and its actions are not in the source
 			new TellMeUIModule(),
 #endif
 			new BestMatchServiceStudioIntegrationCommonModule()

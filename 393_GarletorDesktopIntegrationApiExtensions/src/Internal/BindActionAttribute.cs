@@ -1,5 +1,6 @@
 using System;
 using Garletor.Core.PluginFramework;
+using Garletor.Core.PluginFramework.Validation;
 
 namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
 {
@@ -17,6 +18,14 @@ namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
         public BindActionAttribute(string id)
         {
             Id = id;
+        }
+
+        /// <summary>
+        /// A bound action is known by the id of the application's action it binds to and shows that action's text:
+        /// it needs no name of its own.
+        /// </summary>
+        protected override void ValidateName(IExtensionAttributeInfo info, IExtensionValidationContext context)
+        {
         }
     }
 }
