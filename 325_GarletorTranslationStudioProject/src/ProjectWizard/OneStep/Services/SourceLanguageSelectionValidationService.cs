@@ -91,7 +91,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
                     {
                         var bndExp = comboBox.GetBindingExpression(ComboBox.SelectedItemProperty);
                         var validationService = comboBox.GetValue(OneStepValidationServiceProperty) as ValidationService;
-                        var flag = comboBox.SelectedValue as Flag;
+                        var flag = comboBox.SelectedValue as Garletor.Desktop.Common.Flag;
                         // An empty selection is rolled back to the bound value instead of clearing
                         // the source.
                         if (e.AddedItems.Count == 0)
