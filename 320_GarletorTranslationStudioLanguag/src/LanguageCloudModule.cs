@@ -208,6 +208,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ICompleteTaskUserInput, CompleteTaskUserInput>(Lifestyle.Transient);
 #endif
 
+#if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// Appended rather than registered, so the help panel joins the view parts from other
 			// modules instead of replacing them. It is a disposable singleton, so one panel lives
 			// for the whole session and is disposed with the container.
@@ -215,6 +216,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// Appended to the IAction collection after the RegisterAll scan above, so it is added
 			// alongside the scanned actions.
 			container.AppendCollection<IAction, SmartHelpAction>();
+#endif
 #if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
 #endif
@@ -225,9 +227,11 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
 #endif
 
+#if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// This metadata pairs with the SmartHelpViewPart appended above. If the panel
 			// registration is removed, this line should go with it.
 			container.AppendCollection<IViewPartMetadata, SmartHelpViewPartMetaData>();
+#endif
 			container.Register<ISmartHelpService, SmartHelpService>(Lifestyle.Transient);
 #if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
