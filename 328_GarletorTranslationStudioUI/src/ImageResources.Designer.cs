@@ -80,6 +80,16 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon Passolo {
+            get {
+                object obj = ResourceManager.GetObject("Passolo", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon S_TaggerForFrameMaker {
             get {
                 object obj = ResourceManager.GetObject("S_TaggerForFrameMaker", resourceCulture);

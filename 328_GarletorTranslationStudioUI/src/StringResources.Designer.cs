@@ -338,6 +338,60 @@ namespace Garletor.TranslationStudio.UI {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string LaunchPassoloAction_Description {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_Description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LaunchPassoloAction_Name {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LaunchPassoloAction_NotAvailableInTrial {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_NotAvailableInTrial", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LaunchPassoloAction_NotInstalled {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_NotInstalled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LaunchPassoloAction_NotInstalledLink {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_NotInstalledLink", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LaunchPassoloAction_NotInstalledLinkAddress {
+            get {
+                return ResourceManager.GetString("LaunchPassoloAction_NotInstalledLinkAddress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string LaunchSTaggerAction_NotInstalled {
             get {
                 return ResourceManager.GetString("LaunchSTaggerAction_NotInstalled", resourceCulture);

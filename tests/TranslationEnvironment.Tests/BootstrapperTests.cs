@@ -182,6 +182,44 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The start page's Passolo action (328's, which the Home ribbon shows by its id): with no edition installed on
+		/// this machine it is disabled, and run, it tells the user so in a message box whose link leads to the tool.
+		/// </summary>
+		[Fact]
+		public void ThePassoloActionLinksToTheToolWhenNoEditionIsInstalled()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var metaData = container.GetAllInstancesFor<IActionMetaData>().Single(a => a.Id == "LaunchPassoloAction");
+				var action = (Garletor.Desktop.Platform.CommandBars.AbstractAction)container.GetInstance(metaData.ActionType);
+				Assert.False(action.Enabled);
+
+				System.Windows.Forms.Form shown = null;
+				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+				{
+					timer.Tick += (sender, e) =>
+					{
+						shown = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(form => form.Modal);
+						if (shown != null)
+						{
+							timer.Stop();
+							shown.Close();
+						}
+					};
+					timer.Start();
+					action.Execute();
+				}
+
+				Assert.Equal("MessageBoxWithClickableLink", shown.GetType().Name);
+				var strings = new System.Resources.ResourceManager("Garletor.TranslationStudio.UI.StringResources", shown.GetType().Assembly);
+				var link = Assert.Single(shown.Controls.OfType<System.Windows.Forms.LinkLabel>());
+				Assert.Equal(strings.GetString("LaunchPassoloAction_NotInstalledLink"), link.Text);
+				Assert.Contains(shown.Controls.OfType<System.Windows.Forms.Label>(), label => label.Text == strings.GetString("LaunchPassoloAction_NotInstalled"));
+			}
+		}
+
+		/// <summary>
 		/// TellMe (395's module) finds the actions the TellMe providers offer (081's commands, from their data file)
 		/// by their words, once the studio has loaded its plug-ins and made its window.
 		/// </summary>
