@@ -2,6 +2,14 @@ namespace Garletor.TranslationStudio.Common
 {
     public partial class StringResources
     {
+        public static string BatchProcessingWizard_NoCheckOutPermission
+        {
+            get
+            {
+                return ResourceManager.GetString("BatchProcessingWizard_NoCheckOutPermission", resourceCulture);
+            }
+        }
+
         public static string ChangeFileTypeDialog_FileTypeChanged
         {
             get

@@ -33,9 +33,7 @@ using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.AutoSuggest;
 using Garletor.TranslationStudio.Common.AutoSuggest.WizardPages;
 using Garletor.TranslationStudio.Common.BatchProcessing;
-#if BATCH_WIZARD
 using Garletor.TranslationStudio.Common.BatchProcessing.New;
-#endif
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Files.Actions;
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
@@ -146,9 +144,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IBatchTasksWizardTelemetryService, BatchTasksWizardTelemetryService>();
 			container.Register<IBatchProcessingJobTracker, BatchProcessingJobTracker>(Lifestyle.Singleton);
 
-#if BATCH_WIZARD
 			container.Register<IBatchProcessingWizardDataBuilder, BatchProcessingWizardDataBuilder>(Lifestyle.Singleton);
-#endif
 
 			// AppendCollection adds to a collection of converters instead of replacing a single
 			// registration, so further converters can be appended.
@@ -172,11 +168,9 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterWizardPages<IWizardPageGenericViewModel<TmAutomationSharedWizardData>>(this);
 			container.Register<IJobRequestFactory<TmAutomationSharedWizardData>, TmAutomationJobRequestFactory>();
 
-#if BATCH_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);
 			container.Register<IJobRequestFactory<IBatchProcessingSharedData>, BatchTaskWizardJobRequestFactory>();
 			container.Register<IBatchProcessingWizardService, BatchProcessingWizardService>();
-#endif
 			#endregion
 
 			container.RegisterAll<IApplicationMenu>(executingAssembly);

@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Application.DI;
+using Garletor.TranslationStudio.Common.BatchProcessing;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
@@ -213,6 +214,36 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			{
 				WaitFor(GlobalServices.JobService.ScheduleCompoundJob(task.Name, new IJobRequest[] { request }));
 			}
+			project.ForceReload();
+			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
+		}
+
+		/// <summary>
+		/// The batch processing wizard over a local project, as the project settings dialog and the add files operation
+		/// start it: the common layer's data builder makes its data for the task sequence the user picked (the files the
+		/// sequence takes are selected), and its job request factory's jobs run the sequence on them.
+		/// </summary>
+		[Fact]
+		public void ABatchOfTasksRunsFromTheBatchProcessingWizardsDataOnTheFilesItSelects()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var sequence = provider.Workflow.CreateComplexTaskTemplate("Convert to bilingual", string.Empty,
+				new[] { "Scan", "Conversion", "Split" }.Select(task => provider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks." + task)).ToArray());
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+
+			// The program's server project service (326) waits there; a local project's data never asks it.
+			var builder = new BatchProcessingWizardDataBuilder(_container.GetInstance<IMessageService>(), GlobalServices.JobService,
+				Mock.Of<IServerProjectService>(), _container.GetInstance<Garletor.BestMatchServiceStudioIntegration.Common.IApiClientBuilder>(),
+				_container.GetInstance<Garletor.BestMatchServiceStudioIntegration.Common.IApiContext>());
+			var data = builder.TryCreateBatchProcessingWizardData(project, sequence);
+			Assert.Equal(new[] { "intro.po" }, data.SelectedTranslatableFiles.Select(file => file.Filename));
+			var (name, requests) = _container.GetInstance<Garletor.Desktop.Platform.Wizard.Framework.IJobRequestFactory<IBatchProcessingSharedData>>().CreateJob(data);
+			var job = WaitFor(GlobalServices.JobService.ScheduleCompoundJob(name, requests));
+
+			Assert.Null(job.Exception);
+			Assert.Equal(TaskStatus.Completed, ((ExecuteTasksJobRequest)requests.Single()).Task.Status);
 			project.ForceReload();
 			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
 		}

@@ -117,12 +117,12 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             if (project.IsPublished)
             {
                 // sign in and sync up Project
-                LogonStatus logonStatus = _serverProjectService.EnsureUserLoggedOn(project, false);
+                LogonStatus logonStatus = _serverProjectService.EnsureUserLoggedOn(project, false, null);
                 // Created even when sign-in fails, so that its ServerConnectionError flag can
                 // still be read below, where it stays at its default because the job never ran.
                 var job = new SuspendAndSynchronizeProjectJobRequest(project, _serverProjectService);
 
-                if (logonStatus == LogonStatus.Connected)
+                if (logonStatus == LogonStatus.LoggedOn)
                 {
                     var commandJob = _jobService.ScheduleJob(job);
                     // A cancelled synchronization aborts the whole batch task.
@@ -142,9 +142,9 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
                 // proceed with the wizard
                 var batchProcessingSharedData = new BatchProcessingSharedData(project, files)
                 {
-                    LogonCancelled = logonStatus == LogonStatus.Cancelled,
-                    LogonFailed = logonStatus == LogonStatus.Failed,
-                    ServerConnectionError = job.ServerConnectionError || logonStatus == LogonStatus.ConnectionError,
+                    LogonCancelled = logonStatus == LogonStatus.LogonCancelled,
+                    LogonFailed = logonStatus == LogonStatus.LogonFailed,
+                    ServerConnectionError = job.ServerConnectionError || logonStatus == LogonStatus.ConnectionFailed,
                     TaskTemplate = taskTemplate,
                     CustomTaskTemplate = taskTemplate == null
                 };

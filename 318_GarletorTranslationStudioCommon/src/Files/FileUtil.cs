@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common.Files
 {
@@ -59,6 +60,20 @@ namespace Garletor.TranslationStudio.Common.Files
 		public static string BuildOpenDialogFileFilter(IFileTypeManager filterManager)
 		{
 			return string.Join("|", BuildOpenDialogFilter(filterManager).Select(filter => filter.Key + "|" + filter.Value));
+		}
+
+		/// <summary>
+		/// The source language files of the given files, whose native originals are downloaded from the project's
+		/// server beside them: each once, and none that is only local (added here and not on the server yet).
+		/// </summary>
+		public static IProjectFile[] GetSourceFilesForDownload(IProjectFile[] files)
+		{
+			return files.OfType<ITranslatableFile>()
+				.Select(file => file.IsSource ? file : file.SourceLanguageFile)
+				.Where(file => file != null && file.LocalFileState != LocalFileState.New && file.LocalFileState != LocalFileState.AddedLocally)
+				.GroupBy(file => file.Guid)
+				.Select(group => (IProjectFile)group.First())
+				.ToArray();
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Net;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
@@ -33,10 +34,23 @@ namespace Garletor.TranslationStudio.Common.Server
 		/// </summary>
 		public bool? HasPermission { get; private set; }
 
+		/// <summary>
+		/// Whether the server could not be reached to bring the projects up to date.
+		/// </summary>
+		public bool ServerConnectionError { get; private set; }
+
 		public override void Execute(IJobExecutionContext context)
 		{
 			_serverProjectService.StopProjectSynchronization(_project);
-			_project.ProjectsProvider.SynchronizeServerProjectInformation();
+			try
+			{
+				_project.ProjectsProvider.SynchronizeServerProjectInformation();
+			}
+			catch (WebException)
+			{
+				ServerConnectionError = true;
+				throw;
+			}
 			if (_permission != null)
 			{
 				HasPermission = _project.ExecuteOperation("ServerUserHasPermissionOperation", _permission).IsSuccesful;

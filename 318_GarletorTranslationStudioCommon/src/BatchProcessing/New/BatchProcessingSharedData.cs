@@ -36,9 +36,9 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         /// Translation file among the source-language files is enough.
         /// </summary>
         public bool AllowInitialSplitTask => _files != null
-           ? _files.All(tf => tf.TaskFileType == TaskFileType.Translation)
+           ? _files.All(tf => tf.TaskFileType == TaskFileType.Bilingual)
            : Project.GetTranslatableFiles(Project.SourceLanguage)
-               .FirstOrDefault(tf => tf.TaskFileType == TaskFileType.Translation) != null;
+               .FirstOrDefault(tf => tf.TaskFileType == TaskFileType.Bilingual) != null;
 
         public ITranslatableFile[] SelectedTranslatableFiles
         {
@@ -82,7 +82,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         /// </summary>
         public BatchProcessingMode Mode => _files == null || !_files.Any()
                 ? BatchProcessingMode.Project
-                : BatchProcessingMode.File;
+                : BatchProcessingMode.Files;
 
         public TaskFileType[] InitialTaskFileTypes
         {

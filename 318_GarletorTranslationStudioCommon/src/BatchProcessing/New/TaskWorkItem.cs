@@ -82,7 +82,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         {
             switch (status)
             {
-                case TaskStatus.Running:
+                case TaskStatus.Started:
                     return Garletor.Desktop.Platform.Services.JobStatus.Running;
                 case TaskStatus.Cancelling:
                     return Garletor.Desktop.Platform.Services.JobStatus.Cancelling;
