@@ -17,6 +17,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Application.DI;
 using Garletor.TranslationStudio.Common.BatchProcessing;
+using Garletor.TranslationStudio.Common.Files.ChangeFileType;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
@@ -246,6 +247,28 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(TaskStatus.Completed, ((ExecuteTasksJobRequest)requests.Single()).Task.Status);
 			project.ForceReload();
 			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
+		}
+
+		/// <summary>
+		/// The change file type job the common layer's service runs (the files view's change file usage): a file made a
+		/// reference file, and made translatable again, gets the file type of the project's file types that takes it.
+		/// </summary>
+		[Fact]
+		public void AFilesTypeIsChangedToReferenceAndBackToTranslatableWithTheFileTypeThatTakesIt()
+		{
+			StartPluginRegistry();
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+
+			var toReference = new ChangeFileTypeJobRequest(new IProjectFile[] { file }, FileRole.Reference);
+			Assert.Null(WaitFor(GlobalServices.JobService.ScheduleJob(toReference)).Exception);
+			Assert.Equal(FileRole.Reference, file.FileRole);
+			var toTranslatable = new ChangeFileTypeJobRequest(new IProjectFile[] { file }, FileRole.Translatable);
+			Assert.Null(WaitFor(GlobalServices.JobService.ScheduleJob(toTranslatable)).Exception);
+
+			Assert.Empty(toTranslatable.TranslatableFilesWithNoFileType);
+			Assert.Equal(FileRole.Translatable, file.FileRole);
+			Assert.Contains("PO", file.FilterDefinition.FileTypeInformation.FileTypeDefinitionId.Id);
 		}
 
 		/// <summary>
