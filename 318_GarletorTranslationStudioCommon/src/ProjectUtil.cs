@@ -38,6 +38,12 @@ namespace Garletor.TranslationStudio.Common
 				&& project.Status != ProjectStatus.Completed && project.Status != ProjectStatus.Archived;
 		}
 
+		/// <summary>A project's customer by name; a project with no customer says so.</summary>
+		public static string FormatCustomer(ICustomer customer)
+		{
+			return customer == null ? StringResources.Customer_None : customer.Name;
+		}
+
 		/// <summary>A due date as the lists show it; a date that is not set (<see cref="DateTime.MaxValue"/>) says so.</summary>
 		public static string FormatDueDate(DateTime dueDate)
 		{

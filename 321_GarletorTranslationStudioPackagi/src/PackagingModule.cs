@@ -7,6 +7,8 @@ using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Api.Packaging.Convertors;
 using Garletor.TranslationStudio.Packaging.Actions;
 using Garletor.TranslationStudio.Packaging.Helpers;
+using Garletor.TranslationStudio.Packaging.PackageImport;
+using Garletor.TranslationStudio.Packaging.ReturnPackageCreation;
 
 namespace Garletor.TranslationStudio.Packaging
 {
@@ -30,6 +32,14 @@ namespace Garletor.TranslationStudio.Packaging
 
 			container.AppendCollection<IAction, CreateProjectPackageFromProjectAction>();
 			container.AppendCollection<IAction, CreateProjectPackageFromFilesAction>();
+			container.Register<IOpenPackageWizardBuilder, OpenPackageWizardBuilder>(Lifestyle.Singleton);
+			container.Register<IUIPackageOpener, UIPackageOpener>(Lifestyle.Singleton);
+			container.AppendCollection<IAction, OpenPackageAction>();
+			container.Register<ICreateReturnPackageWizardDataBuilder, CreateReturnPackageWizardDataBuilder>(Lifestyle.Singleton);
+#if SERVER_PROJECT_SERVICE // the return package wizard's factory takes 326's server project service, which 326 registers under this symbol
+			container.Register<ICreateReturnPackageWizardFactoryBuilder, CreateReturnPackageWizardFactoryBuilder>(Lifestyle.Singleton);
+			container.Register<IReturnPackageWizardPresenter, ReturnPackageWizardPresenter>(Lifestyle.Singleton);
+#endif
 
 			container.RegisterAll<IActionMetaData>(assembly);
 			container.RegisterAll<IPluginSeparator>(assembly);

@@ -628,6 +628,12 @@ namespace Garletor.TranslationStudio.Packaging {
             }
         }
         
+        internal static string OpenPackageWizard_ImportFailed {
+            get {
+                return ResourceManager.GetString("OpenPackageWizard_ImportFailed", resourceCulture);
+            }
+        }
+        
         internal static string OpenPackageWizard_ImportingPage_Name {
             get {
                 return ResourceManager.GetString("OpenPackageWizard_ImportingPage_Name", resourceCulture);
@@ -727,6 +733,24 @@ namespace Garletor.TranslationStudio.Packaging {
         internal static string ProjectPackageFilesViewModel_SentTask {
             get {
                 return ResourceManager.GetString("ProjectPackageFilesViewModel_SentTask", resourceCulture);
+            }
+        }
+        
+        internal static string ReturnPackageOptions_Comment {
+            get {
+                return ResourceManager.GetString("ReturnPackageOptions_Comment", resourceCulture);
+            }
+        }
+        
+        internal static string ReturnPackageOptions_NoPackageFile {
+            get {
+                return ResourceManager.GetString("ReturnPackageOptions_NoPackageFile", resourceCulture);
+            }
+        }
+        
+        internal static string ReturnPackageOptions_PackageFile {
+            get {
+                return ResourceManager.GetString("ReturnPackageOptions_PackageFile", resourceCulture);
             }
         }
         

@@ -18,6 +18,9 @@ using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Application.DI;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
+using Garletor.TranslationStudio.Packaging.PackageImport;
+using Garletor.TranslationStudio.Packaging.ReturnPackageCreation;
+using Garletor.TranslationStudio.Api.Packaging.Convertors;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.Services;
@@ -343,6 +346,143 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			Assert.Empty(_projectManagement.Projects);
 			messages.Verify(m => m.ShowError(It.Is<string>(text => text.Length > 0)));
+		}
+
+		/// <summary>
+		/// The open package wizard's data as its builder makes it for the package file (the builder's window settings keep
+		/// a WPF image, so it doesn't run under Mono): a project package needs the package's own licence grant where the
+		/// program's licence does not let packages be opened.
+		/// </summary>
+		IOpenPackageWizardData OpenPackageWizardData(string packageFilePath)
+		{
+			return new OpenPackageWizardData(_projectManagement, packageFilePath)
+			{
+				PackageConvertorDescriptor = _container.GetInstance<IPackageConvertorManager>().GetPackageConvertorForFile(packageFilePath),
+				LicenseOverrideRequired = !Garletor.TranslationStudio.Common.Licensing.LicenseUtils.AllowOpenStudioPackage
+					&& Path.GetExtension(packageFilePath) == FileTypes.ProjectPackageFileExtension
+			};
+		}
+
+		/// <summary>A package of a project's German file, made by the project package job, as Anna receives it.</summary>
+		IProject ReceivedProject(IProject project)
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var source = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			var packageData = new ProjectPackageData("Book_de")
+			{
+				DueDate = DateTime.MaxValue,
+				AssignToUser = provider.CreateUser("anna", "Anna"),
+				ManualTaskTemplate = provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null)
+			};
+			packageData.AddProjectFile(project.SplitIntoTargetLanguage(new IProjectFile[] { source }, German).Single());
+			packageData.TaskFiles.Single().FilePurpose = FilePurpose.WorkFile;
+			var wizardData = new Mock<ICreateProjectPackageWizardData>();
+			wizardData.Setup(d => d.Project).Returns(project);
+			wizardData.Setup(d => d.TargetFolder).Returns(_folder);
+			new CreateProjectPackageJobRequest(wizardData.Object, packageData).Execute(Mock.Of<IJobExecutionContext>());
+			var import = OtherProvider("anna").ImportProjectPackage(Path.Combine(_folder, "Book_de" + FileTypes.ProjectPackageFileExtension));
+			import.Start();
+			return import.Project;
+		}
+
+		static IWizardPageSite<TData> PageSite<TData>(TData data, IMessageService messages) where TData : IWizardData
+		{
+			var wizard = new Mock<IWizard<TData>>();
+			wizard.Setup(w => w.MessageService).Returns(messages);
+			var site = new Mock<IWizardPageSite<TData>>();
+			site.Setup(s => s.Data).Returns(data);
+			site.Setup(s => s.Wizard).Returns(wizard.Object);
+			return site.Object;
+		}
+
+		/// <summary>
+		/// A return package a translator made of a project's package, opened by the open package wizard: its preview
+		/// page shows the package, its importing job brings the translation back into the project, and finishing makes
+		/// the project the current one.
+		/// </summary>
+		[Fact]
+		public void TheOpenPackageWizardBringsAReturnPackageBackIntoItsProject()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var received = ReceivedProject(project);
+			var receivedTarget = (ITranslatableFile)received.GetProjectFiles(German).Single();
+			File.WriteAllText(receivedTarget.LocalFilePath, "Hallo");
+			var returnProject = ((ILocalProjectServer)received.ProjectsProvider).CreatePackageProject(received.Name, PackageType.ReturnPackage,
+				English, Path.Combine(_folder, "return"), received.Guid);
+			returnProject.AddTranslatableFile(receivedTarget.LocalFilePath, receivedTarget.FolderInProject, German, receivedTarget.Guid,
+				receivedTarget.FileTypeDefinitionId, null, null);
+			returnProject.AddManualTask(received.ManualTasks.Single(), received.ManualTasks.Single().Files, null);
+			var returnPackage = Path.Combine(_folder, "Book_de" + FileTypes.ReturnPackageFileExtension);
+			returnProject.CreatePackage(returnPackage);
+
+			var data = OpenPackageWizardData(returnPackage);
+			var preview = new OpenPackagePreviewWizardPage();
+			preview.Init(PageSite(data, Mock.Of<IMessageService>()));
+			preview.OnShow(true, false);
+			Assert.True(preview.CanNext);
+			var importing = new ImportingPackageWizardPage();
+			importing.Init(PageSite(data, Mock.Of<IMessageService>()));
+			WaitFor(importing.Start(GlobalServices.JobService));
+			data.OnFinish();
+
+			Assert.Same(project, _projectManagement.CurrentProject);
+			Assert.Equal("Hallo", File.ReadAllText(project.GetProjectFiles(German).Single().LocalFilePath));
+		}
+
+		/// <summary>
+		/// Where the licence does not let project packages be opened, the open package wizard opens only a package that
+		/// grants its own licence: one that grants none is refused on the preview page.
+		/// </summary>
+		[Fact]
+		public void TheOpenPackageWizardRefusesAProjectPackageThatGrantsNoLicenceWhereTheLicenceNeedsIt()
+		{
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Book", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Book" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var messages = new Mock<IMessageService>();
+
+			var preview = new OpenPackagePreviewWizardPage();
+			preview.Init(PageSite(OpenPackageWizardData(package), messages.Object));
+			preview.OnShow(true, false);
+
+			Assert.False(preview.CanNext);
+			messages.Verify(m => m.ShowError(It.Is<string>(text => text.Length > 0)));
+			Assert.Empty(_projectManagement.Projects);
+		}
+
+		/// <summary>
+		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
+		/// last page's job makes the return package, which brings the translation back into the sender's project.
+		/// </summary>
+		[Fact]
+		public void TheReturnPackageWizardMakesAReturnPackageOfTheReceivedTasksFiles()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var received = ReceivedProject(project);
+			File.WriteAllText(received.GetProjectFiles(German).Single().LocalFilePath, "Hallo");
+			var data = _container.GetInstance<ICreateReturnPackageWizardDataBuilder>().Build(received);
+			var messages = Mock.Of<IMessageService>();
+
+			var files = new FilesWizardPage();
+			files.Init(PageSite(data, messages));
+			files.OnShow(true, false);
+			Assert.True(files.OnNext());
+			var options = new OptionsWizardPage();
+			options.Init(PageSite(data, messages));
+			options.OnShow(true, false);
+			Assert.True(options.OnNext());
+			var processing = new ProcessingWizardPage();
+			processing.Init(PageSite(data, messages));
+			WaitFor(processing.Start(GlobalServices.JobService));
+
+			Assert.Equal(Path.Combine(Path.GetDirectoryName(received.ProjectFilePath), "Returned Packages", "Book" + FileTypes.ReturnPackageFileExtension),
+				data.PackageTargetFilePath);
+			var returned = _projectManagement.ProjectsProvider.ImportReturnPackage(data.PackageTargetFilePath);
+			returned.Start();
+			Assert.Equal(PackageStatus.Completed, returned.Status);
+			Assert.Equal("Hallo", File.ReadAllText(project.GetProjectFiles(German).Single().LocalFilePath));
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Api.ProjectManagement;
-using Garletor.TranslationStudio.Packaging.Properties;
 using Garletor.ProjectApi;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Platform.UI;
