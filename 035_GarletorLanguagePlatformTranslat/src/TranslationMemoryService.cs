@@ -110,6 +110,26 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return Read(container, nameof(GetPermissions), c => Task.FromResult(c.GetPermissions(tmId)));
 		}
 
+		/// <summary>
+		/// Sets or (with an empty password) takes away the password of a permission level of a file-based memory.
+		/// </summary>
+		public bool SetPassword(Container container, PersistentObjectToken tmId, Permission level, string password)
+		{
+			return Write(container, nameof(SetPassword), async c =>
+			{
+				await ((SqliteStorage)c.Storage).SetPasswordAsync(tmId, level, password);
+				return true;
+			});
+		}
+
+		/// <summary>
+		/// Whether a file-based memory keeps a password for the permission level.
+		/// </summary>
+		public bool HasPassword(Container container, PersistentObjectToken tmId, Permission level)
+		{
+			return Read(container, nameof(HasPassword), c => Task.FromResult(((SqliteStorage)c.ReadOnlyStorage).HasPassword(tmId, level)));
+		}
+
 		public TranslationMemorySetup GetTranslationMemoryFromName(Container container, string name)
 		{
 			return Read(container, nameof(GetTranslationMemoryFromName), c => c.ReadOnlyResourceManager.GetTranslationMemorySetupAsync(name));

@@ -138,6 +138,32 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			_grantedPermission = permission;
 		}
 
+		/// <summary>Whether the password the memory was opened or unlocked with grants the access mode.</summary>
+		public bool HasAccessModePermission(TranslationMemoryFileAccessMode accessMode)
+		{
+			return GrantedPermission >= (Permission)accessMode;
+		}
+
+		/// <summary>Whether the memory keeps a password for the access mode.</summary>
+		public bool IsPasswordSet(TranslationMemoryFileAccessMode accessMode)
+		{
+			return Service.HasPassword(InternalTranslationMemory.Container, Setup.ResourceId, (Permission)accessMode);
+		}
+
+		/// <summary>
+		/// Sets the password of the access mode, or takes it away when <paramref name="password"/> is empty. The memory
+		/// stays open as it was: a new administrator password is the one it goes on with.
+		/// </summary>
+		public void SetPassword(TranslationMemoryFileAccessMode accessMode, string password)
+		{
+			Service.SetPassword(InternalTranslationMemory.Container, Setup.ResourceId, (Permission)accessMode, password);
+			if (accessMode == TranslationMemoryFileAccessMode.Administrator && !string.IsNullOrEmpty(password))
+			{
+				((FileContainer)InternalTranslationMemory.Container).Password = password;
+			}
+			_grantedPermission = null;
+		}
+
 		/// <summary>
 		/// Whether the program has unlocked the memory with a password that grants what it is used for; the program
 		/// sets it when it asks the user for the password.

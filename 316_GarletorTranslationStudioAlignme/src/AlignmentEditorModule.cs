@@ -69,9 +69,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor
             container.AppendCollection<IAction, OpenAlignmentAction>();
             container.AppendCollection<IAction, OpenRetrofitAction>();
             container.AppendCollection<IAction, Actions.AddAlignmentAction>();
-#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, Actions.AdvancedTranslationMemoryImportAction>();
-#endif
             container.AppendCollection<IAction, Actions.CloseActiveAlignmentSessionAction>();
             container.AppendCollection<IAction, Actions.CloseAllAlignmentSessionsAction>();
             container.AppendCollection<IAction, Actions.ConfirmAlignmentAction>();
@@ -89,9 +87,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor
             container.AppendCollection<IAction, Actions.SaveAlignmentAction>();
             container.AppendCollection<IAction, Actions.SaveAlignmentAsAction>();
             container.AppendCollection<IAction, Actions.SplitCurrentSegmentAction>();
-#if ALIGNMENT_WIZARDS
             container.AppendCollection<IAction, Actions.TranslationMemoryImportAction>();
-#endif
             container.AppendCollection<IAction, Actions.NextAlignmentAction>();
             container.AppendCollection<IAction, Actions.PreviousAlignmentAction>();
             // Registers every IActionMetaData type in this assembly, which covers the metadata for

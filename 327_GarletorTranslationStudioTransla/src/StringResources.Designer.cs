@@ -2425,6 +2425,30 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string AccessRightsSettingsControl_ConfirmPassword {
+            get {
+                return ResourceManager.GetString("AccessRightsSettingsControl_ConfirmPassword", resourceCulture);
+            }
+        }
+        
+        internal static string AccessRightsSettingsControl_Password {
+            get {
+                return ResourceManager.GetString("AccessRightsSettingsControl_Password", resourceCulture);
+            }
+        }
+        
+        internal static string AccessRightsSettingsControl_PasswordRequired {
+            get {
+                return ResourceManager.GetString("AccessRightsSettingsControl_PasswordRequired", resourceCulture);
+            }
+        }
+        
+        internal static string AccessRightsSettingsControl_PasswordsDoNotMatch {
+            get {
+                return ResourceManager.GetString("AccessRightsSettingsControl_PasswordsDoNotMatch", resourceCulture);
+            }
+        }
+        
         internal static string TuningSettingsPageControl_Recompute {
             get {
                 return ResourceManager.GetString("TuningSettingsPageControl_Recompute", resourceCulture);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Garletor.Core.PluginFramework;
 using Garletor.Core.Processing.Alignment.Api;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Desktop.Platform.Services;
@@ -15,6 +16,8 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.AlignmentEditor;
 using Garletor.TranslationStudio.AlignmentEditor.Wizards.AlignDocumentsWizard;
+using Garletor.TranslationStudio.AlignmentEditor.Wizards.TranslationMemoryImportWizard;
+using Garletor.TranslationStudio.AlignmentEditor.Wizards.TranslationMemoryImportWizard.AlignmentImportOptions;
 using Garletor.TranslationStudio.Plugins.AnyTM.ServerBased;
 using Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI;
 using Garletor.TranslationStudio.TranslationMemoryManager;
@@ -236,6 +239,48 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(documents.RightFilePath, data.TargetFilePath);
 		}
 
+		/// <summary>
+		/// The alignment editor's memory import wizard: the memory and language direction pages hand the chosen memory's
+		/// direction on, the options view model refuses a quality that is no number and keeps the update mode chosen,
+		/// and the import job the import actions schedule with them fills the memory.
+		/// </summary>
+		[Fact]
+		public void TheMemoryImportWizardsPagesAndOptionsHandTheMemoryAndSettingsToTheImportJob()
+		{
+			AlignmentFilePair documents = AlignmentOfPrinterManuals(out ITranslationMemoryLanguageDirectionManagementObject direction).FilesToBeAligned.Single();
+			var service = new AlignmentEditorService(null, null, null);
+			var session = new AlignmentSession(documents.LeftFilePath, documents.RightFilePath, direction.TranslationMemory, direction.LanguageDirection);
+			// The editor reads the documents through the file types of the program's plug-ins, which the tests' own
+			// plug-in folder does not hold.
+			IPluginRegistry pluginRegistry = PluginManager.DefaultPluginRegistry;
+			PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Garletor.Tests.Programs.Bin));
+			try
+			{
+				new Garletor.TranslationStudio.AlignmentEditor.Jobs.AlignDocumentsJobRequest(documents.LeftFilePath, documents.RightFilePath, session, service).ExecuteJob(null);
+			}
+			finally
+			{
+				PluginManager.DefaultPluginRegistry = pluginRegistry;
+			}
+			var data = new TranslationMemoryImportWizardData { ImportSettings = new ImportSettings() };
+
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new TranslationMemoryWizardPage(), data,
+				control => ((SelectTranslationMemoryControl)control).SetTranslationMemory(direction.TranslationMemory)));
+			Assert.True(ManagerPlatform.ShowAndLeavePage(new Garletor.TranslationStudio.AlignmentEditor.Wizards.TranslationMemoryImportWizard.LanguageDirectionWizardPage(), data));
+			var options = new AlignmentImportOptionsViewModel(data, new FieldDialogCreator());
+			options.AlignmentQuality = "high";
+			Assert.True(options.HasErrors);
+			options.AlignmentQuality = "0";
+			options.IsLeaveUnchangedChecked = true;
+			Assert.False(options.HasErrors);
+			new Garletor.TranslationStudio.AlignmentEditor.Jobs.ImportAlignmentsInTranslationMemoryJobRequest(session, data.TmLanguageDirection.LanguageDirection,
+				data.ImportSettings, service).ExecuteJob(null);
+
+			Assert.Equal(ImportSettings.TUUpdateMode.LeaveUnchanged, data.ImportSettings.ExistingTUsUpdateMode);
+			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
+			session.Dispose();
+		}
+
 		[Fact]
 		public void TheSearchersJobHandsTheUnitsTheFilterLetsThroughToTheView()
 		{
@@ -323,6 +368,32 @@ namespace Garletor.TranslationMemoryManager.Tests
 			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
 			Assert.Equal("printer manuals, second edition", reopened.Description);
 			Assert.Equal("Garletor", reopened.Copyright);
+		}
+
+		/// <summary>
+		/// The access rights page of a memory's properties: an administrator password typed twice and saved protects the
+		/// memory's file, which opens again with that password only.
+		/// </summary>
+		[Fact]
+		public void TheAccessRightsPageOfAMemorysPropertiesProtectsItsFileWithTheAdministratorPassword()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var page = new AccessRightsSettingsPage { Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject) };
+			Control table = ((Control)page.GetControl()).Controls[0];
+			table.Controls.OfType<CheckBox>().First().Checked = true;
+			foreach (TextBox passwordBox in table.Controls.OfType<TextBox>().Take(2))
+			{
+				passwordBox.Text = "secret";
+			}
+			Assert.True(page.ValidateInput());
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.True(reopened.IsProtected);
+			Assert.False(reopened.HasAccessModePermission(TranslationMemoryFileAccessMode.ReadOnly));
+			reopened.Unlock("secret");
+			Assert.True(reopened.HasAccessModePermission(TranslationMemoryFileAccessMode.Administrator));
+			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
 		}
 
 		[Fact]

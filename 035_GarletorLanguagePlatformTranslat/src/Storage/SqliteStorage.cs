@@ -424,6 +424,26 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 		}
 
 		/// <summary>
+		/// Keeps <paramref name="password"/> as the password of one permission level of the memory; an empty password
+		/// takes the level's password away.
+		/// </summary>
+		public async Task SetPasswordAsync(PersistentObjectToken tmId, Permission level, string password)
+		{
+			TranslationMemory tm = await GetTmAsync(tmId.Id);
+			if (tm == null)
+				throw new LanguagePlatformException(ErrorCode.TMNotFound, tmId.ToString());
+			await SetParameterInternal(tm.Id, PasswordParameter(level), string.IsNullOrEmpty(password) ? null : HashPassword(tm.Guid, password));
+		}
+
+		/// <summary>
+		/// Whether the memory keeps a password for the permission level.
+		/// </summary>
+		public bool HasPassword(PersistentObjectToken tmId, Permission level)
+		{
+			return GetParameterInternal(tmId.Id, PasswordParameter(level)).GetAwaiter().GetResult() != null;
+		}
+
+		/// <summary>
 		/// What the password opens in the memory: full access when the memory keeps no passwords, else the highest
 		/// level whose password it is, and nothing for any other password.
 		/// </summary>

@@ -1,3 +1,4 @@
+using System.Linq;
 using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory
@@ -19,6 +20,14 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		public static string GetFieldValueDisplayString(FieldValue fieldValue)
 		{
 			return fieldValue.GetValueString();
+		}
+
+		/// <summary>
+		/// Field values as the user reads them: each field's name and value, separated by semicolons.
+		/// </summary>
+		public static string GetFieldValuesDisplayString(Garletor.LanguagePlatform.TranslationMemory.FieldValues fieldValues)
+		{
+			return string.Join("; ", fieldValues.Select(fieldValue => fieldValue.Name + ": " + GetFieldValueDisplayString(fieldValue)));
 		}
 	}
 }

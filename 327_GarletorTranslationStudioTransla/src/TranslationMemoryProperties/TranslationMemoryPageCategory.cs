@@ -65,14 +65,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 #if LANGUAGE_RESOURCE_TEMPLATES
             AddSettingsPage(new SettingsPageReference<LanguageResourcesPage>("TranslationMemorySetup_LanguageResources", StringResources.TranslationMemorySetup_LanguageResources, StringResources.TranslationMemorySetup_LanguageResources_Description, "Translation_Memory_Setup_Dialog_Box_Language_Resources"));
 #endif
-#if TM_ACCESS_RIGHTS_PAGE
             // Access rights are offered only for a file-based memory and only to a user who may
             // administer it.
             if (fileBasedTm != null && UserHasAdminRights(fileBasedTm))
             {
             AddSettingsPage(new SettingsPageReference<AccessRightsSettingsPage>("TranslationMemorySetup_AccessRights", StringResources.TranslationMemorySetup_AccessRights, StringResources.TranslationMemorySetup_AccessRights_Description, "Translation_Memory_Settings_Dialog_Box_Access_Rights"));
             }
-#endif
             AddSettingsPage(new SettingsPageReference<TuningSettingsPage>("TranslationMemorySetup_Tuning", StringResources.TranslationMemorySetup_Tuning, StringResources.TranslationMemorySetup_Tuning_Description, "Translation_Memory_Settings_Dialog_Box_Performance_and_Tuning"));
             
             // Fragment alignment is offered for file-based memories only.
@@ -84,7 +82,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
             }
         }
 
-#if TM_ACCESS_RIGHTS_PAGE
         /// <summary>
         /// An unprotected file counts as full admin rights; a protected one requires the
         /// Administration access mode.
@@ -96,8 +93,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
                 return true;
             }
 
-            return fileBasedTm.HasAccessModePermission(TranslationMemoryFileAccessMode.Administration);
+            return fileBasedTm.HasAccessModePermission(TranslationMemoryFileAccessMode.Administrator);
         }
-#endif
     }
 }
