@@ -109,10 +109,12 @@ namespace Garletor.ProjectApi.AutomaticTasks
                     return "mt";
                 case TranslationUnitOrigin.Nmt:
                     return "nmt";
+                case TranslationUnitOrigin.AdaptiveMachineTranslation:
+                    return "amt";
                 case TranslationUnitOrigin.Alignment:
                     return "auto-aligned";
                 default:
-                    return "unknown";
+                    return "tm";
             }
         }
     }

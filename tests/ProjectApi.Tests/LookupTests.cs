@@ -64,7 +64,7 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>A lookup over a new memory holding "Open the cover." as the translate task makes it.</summary>
-        TranslationMemoryLookupContentProcessor Lookup()
+        TranslationMemoryLookupContentProcessor Lookup(TranslationUnitOrigin origin = TranslationUnitOrigin.TM)
         {
             string name = "lookup-" + Guid.NewGuid().ToString("N");
             var tm = new TM(_db.Service, _db.Container, name);
@@ -75,7 +75,7 @@ namespace Garletor.ProjectApi.Tests
             source.Add("Open the cover.");
             var target = new LinguaSegment(De);
             target.Add("Öffnen Sie die Abdeckung.");
-            direction.AddTranslationUnit(new TranslationUnit(source, target) { Origin = TranslationUnitOrigin.TM }, new ImportSettings());
+            direction.AddTranslationUnit(new TranslationUnit(source, target) { Origin = origin }, new ImportSettings());
 
             var item = new TranslationProviderItem(memory.Uri, null, true);
             var entryItem = new ProjectCascadeEntryItem(item, null, false, true, true, 0);
@@ -171,7 +171,8 @@ namespace Garletor.ProjectApi.Tests
                 var source = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
                 var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { source }, null).Single();
                 german.Settings.GetSettingsGroup<TranslateTaskSettings>().NoTranslationMemoryMatchFoundAction.Value = NoTranslationMemoryMatchFoundAction.CopySourceToTargetLanguage;
-                var lookup = Lookup();
+                // A unit made from a translation typed by hand has no origin of its own; its match is still the memory's.
+                var lookup = Lookup(TranslationUnitOrigin.Unknown);
                 var unit = Unit("Open the cover.", "Close the lid now.");
                 lookup.Initialize(_factory.CreateDocumentProperties());
                 lookup.ProcessParagraphUnit(unit);
