@@ -22,11 +22,13 @@ namespace Garletor.ProjectApi.Implementation
         private const string ReportsFolder = "Reports";
 
         private readonly ProjectRepository _repository;
+        private readonly Implementation.Server.PublishProjectOperation _publishProjectOperation;
         private string _encryptionKey;
 
         internal Project(ProjectsProvider projectsProvider, ProjectRepository repository) : base(projectsProvider)
         {
             _repository = repository;
+            _publishProjectOperation = new Implementation.Server.PublishProjectOperation(this);
         }
 
         internal override ConfigurationRepository Repository
@@ -247,11 +249,11 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Local projects are not published on a server.
+        /// A project is on a project server once its publication succeeded.
         /// </summary>
         public bool IsPublished
         {
-            get { return false; }
+            get { return _publishProjectOperation.IsPublished; }
         }
 
         public bool IsCloudBased
@@ -850,7 +852,7 @@ namespace Garletor.ProjectApi.Implementation
 
         public IPublishProjectOperation PublishProjectOperation
         {
-            get { return null; }
+            get { return _publishProjectOperation; }
         }
 
         #endregion

@@ -182,9 +182,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // Most operations use this specification; publishing and package publishing each get
             // their own.
             var serverSpecification = new ServerProjectSpecification();
-#if SERVER_OPERATIONS
             var publishableProjectSpecification = new PublishableProjectSpecification();
-#endif
             var initiatePublishProjectOpertionSpecification = new InitiatePublishProjectOpertionSpecification();
 
             // Operations that are given this factory use it to obtain their cached commute clients
@@ -197,10 +195,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new CancelCheckOutLanguageFilesOperation(serverSpecification,this),
 #if SERVER_OPERATIONS
                 new DownloadAndCheckoutFilesOperation(serverSpecification),
+#endif
                 new PreparePublishProjectOperation(publishableProjectSpecification, projectPathUtil,
                     this, _identityInfoCache, _userManagerClientFactory),
+#if SERVER_OPERATIONS
                 new UpdateServerProjectStatusOperation(serverSpecification, this),
+#endif
                 new ServerUserHasPermissionOperation(serverSpecification,this),
+#if SERVER_OPERATIONS
                 new ServerProjectExistsOperation(serverSpecification, this),
 #endif
                 new CheckInFilesOperation(serverSpecification, this),

@@ -87,8 +87,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
 
             //publish project wizard related
-#if PUBLISH_WIZARD
             container.Register<IJobRequestFactory<IPublishProjectSharedWizardData>, PublishProjectJobRequestFactory>();
+#if PUBLISH_WIZARD
             // Transient, so each resolve of the publish wizard service gets a fresh instance
             // rather than one left over from an earlier run.
             container.Register<IPublishProjectWizardService, PublishProjectWizardService>(Lifestyle.Transient);

@@ -234,5 +234,41 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
                 return ResourceManager.GetString("UploadFilesOperationInvalidEventHandlerMessage", resourceCulture);
             }
         }
+        internal static string PublishProject_Failed {
+            get {
+                return ResourceManager.GetString("PublishProject_Failed", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProject_StatusUndetermined {
+            get {
+                return ResourceManager.GetString("PublishProject_StatusUndetermined", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectJobRequest_PublishProject {
+            get {
+                return ResourceManager.GetString("PublishProjectJobRequest_PublishProject", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectJobRequest_ScheduleProject {
+            get {
+                return ResourceManager.GetString("PublishProjectJobRequest_ScheduleProject", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProject_UploadComplete {
+            get {
+                return ResourceManager.GetString("PublishProject_UploadComplete", resourceCulture);
+            }
+        }
+        
+        internal static string PublishingProject {
+            get {
+                return ResourceManager.GetString("PublishingProject", resourceCulture);
+            }
+        }
+        
     }
 }

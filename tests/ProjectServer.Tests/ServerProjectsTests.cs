@@ -29,7 +29,7 @@ namespace ProjectServer.Tests
         public void The_servers_projects_are_listed_through_the_projects_service()
         {
             var container = Container();
-            using (var server = Server())
+            using (var server = Server(Answer))
             {
                 container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
                     new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
@@ -56,12 +56,12 @@ namespace ProjectServer.Tests
             }
         }
 
-        private static FakeServer Server()
+        internal static FakeServer Server(Func<FakeServer.Request, (int, string)> answer)
         {
             // The REST commute client turns away addresses of the 2017 server, so the port must not hold it.
             while (true)
             {
-                var server = new FakeServer(Answer);
+                var server = new FakeServer(answer);
                 if (!server.Url.Contains("2017"))
                 {
                     return server;
@@ -74,7 +74,7 @@ namespace ProjectServer.Tests
         {
             if (request.Path == "/api/resource-management/v2/health")
             {
-                return (200, "{\"Status\":\"Healthy\",\"VersionInfo\":{\"ProductVersion\":\"16.0.0.0\"}}");
+                return Health;
             }
             if (request.Path.StartsWith("/api/projectserver/v2/projects?page=1&"))
             {
@@ -88,6 +88,9 @@ namespace ProjectServer.Tests
             return (404, "");
         }
 
+        /// <summary>The server's answer to the client's health check, which tells its version.</summary>
+        internal static readonly (int, string) Health = (200, "{\"Status\":\"Healthy\",\"VersionInfo\":{\"ProductVersion\":\"16.0.0.0\"}}");
+
         private static string Project(string name, string customer, int status)
         {
             return "{\"ProjectId\":\"" + Guid.NewGuid() + "\",\"Name\":\"" + name + "\",\"OrganizationId\":\"" + Guid.NewGuid() + "\",\"OrganizationPath\":\"/Org\","
@@ -99,7 +102,7 @@ namespace ProjectServer.Tests
         /// The registrations the project server module makes for running without a user interface, over the
         /// platform's, the server connection's and the project API's, with the user's data in a folder of its own.
         /// </summary>
-        private static SimpleInjectorContainerWrapper Container()
+        internal static SimpleInjectorContainerWrapper Container()
         {
             string folder = Path.Combine(Path.GetTempPath(), "ProjectServer.Tests." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);

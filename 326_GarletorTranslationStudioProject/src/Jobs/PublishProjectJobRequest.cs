@@ -140,7 +140,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
                 _logger.LogError(ex, "exception on get status");
                 // The message box is marshalled through the studio because this runs on a job
                 // thread.
-                _studio.Invoke(new Action(() => _messageService.ShowWarning(StringResources.PublishProject_StatusUndetermined)));
+                _studio.Invoke(new Action(() => _messageService.ShowWarning(StringResources.PublishProject_StatusUndetermined)), null);
             }
         }
     }

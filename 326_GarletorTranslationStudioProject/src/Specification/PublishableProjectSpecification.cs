@@ -6,8 +6,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Specification
     public class PublishableProjectSpecification : IProjectOperationSpecification
     {
         /// <summary>
-        /// A project can be published only when it is not in-place and not Local, Package or Backup
-        /// type.
+        /// A project can be published only when it is not in-place and not a package project.
         /// </summary>
         public bool IsSatisfiedBy(IProject project)
         {
@@ -17,10 +16,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Specification
                 return false;
             }
 
-            var isLocalProject = project.ProjectType == ProjectType.Local ||
-                                 project.ProjectType == ProjectType.Package ||
-                                 project.ProjectType == ProjectType.Backup;
-            if (isLocalProject)
+            // Projects opened from packages are not published; the project API's own projects (Local) are.
+            var isPackageProject = project.ProjectType == ProjectType.Package;
+            if (isPackageProject)
             {
                 return false;
             }

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Implementation.Operations;
+using Garletor.ProjectApi.Implementation.Specification;
+using Garletor.ProjectApi.Server;
+using Garletor.ProjectApi.Tests;
+using Garletor.Desktop.Platform.Wizard.Framework;
+using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard;
+using Microsoft.Extensions.Logging;
+using Moq;
+using ServerConnection.Tests;
+using Xunit;
+
+namespace ProjectServer.Tests
+{
+    /// <summary>
+    /// A local project published on a project server on 127.0.0.1 by the jobs the publish wizard's job factory (which
+    /// the project server module registers) makes: the upload of the project's package, then the publication the
+    /// server reports on.
+    /// </summary>
+    public class PublishProjectTests
+    {
+        [Fact]
+        public void A_local_project_is_published_by_the_publish_wizards_jobs()
+        {
+            var container = ServerProjectsTests.Container();
+            int statusRequests = 0;
+            bool uploaded = false;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    uploaded = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    // The package uploads until it has come; then it is published, and the publish job finds it done.
+                    return (200, !uploaded ? "{\"Status\":\"Uploading\"}"
+                        : ++statusRequests == 1 ? "{\"Status\":\"Publishing\",\"PercentComplete\":40}" : "{\"Status\":\"Completed\",\"PercentComplete\":100}");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                // The program's project operations (325's composer): the project API's with the project server's, and 325's publish operation.
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                Assert.False(project.IsPublished);
+                Assert.Equal(PublicationStatus.Unpublished, project.PublishProjectOperation.Status);
+                var published = new Mock<IEventAggregator>();
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), published.Object, container.GetInstance<ILoggerFactory>());
+
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+                foreach (var job in jobs)
+                {
+                    job.Execute(Mock.Of<IJobExecutionContext>());
+                }
+
+                var upload = server.Requests.Single(r => r.Path.StartsWith("/api/projectserver/v2/projects/" + project.Guid + "/publishpackage"));
+                Assert.Equal("POST", upload.Method);
+                Assert.Contains("Book.sdlproj", upload.Body);
+                Assert.Equal(PublicationStatus.Succeeded, project.PublishProjectOperation.Status);
+                Assert.True(project.IsPublished);
+                published.Verify(e => e.Publish(It.IsAny<Garletor.TranslationStudio.ProjectServerPlugin.Events.ProjectPublishedEvent>()));
+                // The publication is kept with the project: the program finds it published at its next start.
+                var reopened = ((ProjectsProvider)api.Open()).GetProject(project.Guid);
+                Assert.True(reopened.IsPublished);
+                Assert.Equal("/Org", reopened.PublishProjectOperation.OrganizationPath);
+                Assert.Equal(new Uri(server.Url), reopened.PublishProjectOperation.UnqualifiedServerUri);
+                Assert.Equal("ann", reopened.PublishProjectOperation.ServerUserName);
+            }
+        }
+    }
+}
