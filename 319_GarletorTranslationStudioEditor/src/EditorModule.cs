@@ -92,10 +92,8 @@ using Garletor.TranslationStudio.Editor.TQA;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
 #endif
 using Garletor.TranslationStudio.Editor.Verification.Actions;
-#if BOOKMARKS
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
-#endif
 #if GOTO
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
 #endif
@@ -120,8 +118,7 @@ using System.Diagnostics.CodeAnalysis;
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM and concordance view parts and actions
 // (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. BOOKMARKS: the
-// bookmarks (069). GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -149,17 +146,14 @@ namespace Garletor.TranslationStudio.Editor
 #if TRANSLATION_MEMORY
 			container.Register<ITUConverterWrapper, TranslationMemory.TUConverterWrapper>(Lifestyle.Singleton);
 #endif
-#if BOOKMARKS
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
-#endif
 #if SYMBOLS
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);
 
 			//use container.Register here because we want to load the Xml file
 			//only when the view is first activated
 #endif
-#if BOOKMARKS
 			container.Register<IBookmarkRepository>(() =>
 			{
 				// The factory delays reading the bookmark XML file until something first resolves
@@ -177,7 +171,6 @@ namespace Garletor.TranslationStudio.Editor
 
 			// No lifestyle is passed here, so this condition takes the container's default
 			// lifestyle. The neighbouring registrations are explicit singletons.
-#endif
 #if OTHER_API_VERSION
 			container.Register<IExportToBilingualFileCondition, ExportToBilingualFileCondition>();
 #endif
@@ -338,9 +331,7 @@ namespace Garletor.TranslationStudio.Editor
 			// register views and view parts
 #endif
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);
-#if BOOKMARKS
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
-#endif
 #if COMMENTS
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
 #endif
@@ -379,9 +370,7 @@ namespace Garletor.TranslationStudio.Editor
 			// This list mirrors the view parts registered above, one metadata type per pane, in
 			// the same order. A pane added or removed there needs the matching change here.
 #endif
-#if BOOKMARKS
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
-#endif
 #if COMMENTS
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
 #endif
@@ -593,13 +582,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
 #endif
-#if BOOKMARKS
 			container.AppendCollection<IAction, AddBookmarkAction>();
 			container.AppendCollection<IAction, GotoLastSegmentAnywhereAction>();
 			container.AppendCollection<IAction, GotoLastSegmentInCurrentProjectAction>();
 			container.AppendCollection<IAction, ConfigureBookmarksAction>();
 			container.AppendCollection<IAction, ViewBookmarksAction>();
-#endif
 			container.AppendCollection<IAction, ConfirmAndMoveToNextSegmentAction>();
 #if CONFIRMATION_STATISTICS
 			container.AppendCollection<IAction, ConfirmAndMoveToNextUnconfirmedSegmentAction>();

@@ -23,6 +23,12 @@ namespace Garletor.TranslationStudio.Api.Editor
         bool GoToSegmentNumber(string paragraphUnitId, string segmentId, bool focusTarget, bool selectSegment);
 
         /// <summary>
+        /// Moves the caret to the first segment of that number (in the file of that name, in a merged document); false
+        /// when the document has no such segment.
+        /// </summary>
+        bool GoToSegmentNumber(string segmentNumber, bool focusTarget, string fileName = null);
+
+        /// <summary>
         /// Locking keeps the selection from being changed by the user until it is unlocked.
         /// </summary>
         void LockSelection();

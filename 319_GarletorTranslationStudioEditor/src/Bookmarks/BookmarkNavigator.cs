@@ -440,7 +440,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			{
 				return Enumerable.Empty<IProjectFile>();
 			}
-			return document.Descriptor.TranslatableFiles.Select(tf => document.Descriptor.Project.GetProjectFile(tf.Guid));
+			return document.Descriptor.TranslatableFiles.Select(tf => document.Descriptor.Project.GetProjectFiles(pf => pf.Guid == tf.Guid).FirstOrDefault());
 		}
 
 		/// <summary>

@@ -373,6 +373,24 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             return ReferenceEquals(_activeTargetSegment, segment);
         }
 
+        public bool GoToSegmentNumber(string segmentNumber, bool focusTarget, string fileName = null)
+        {
+            IAbstractContainerNode container = TargetDocument?.RootContainer;
+            if (container != null && fileName != null)
+            {
+                // The files of a merged document stand in the order of its translatable files.
+                var fileIndex = Array.FindIndex(_document.Descriptor.TranslatableFiles, file => file.Filename == fileName);
+                container = container.OfType<IFileContainerNode>().ElementAtOrDefault(fileIndex);
+            }
+            var segment = container == null ? null : TranslatableDocument.SegmentContainers(container).FirstOrDefault(candidate => candidate.Segment.Properties.Id.Id == segmentNumber);
+            if (segment == null)
+            {
+                return false;
+            }
+            ActivateSegment(segment, focusTarget, false);
+            return ReferenceEquals(_activeTargetSegment, segment);
+        }
+
         /// <summary>
         /// Moves to the first segment after the active one that the filter takes: the next segment, the next
         /// unconfirmed one, the next one that needs translating from a fuzzy match, or none (the active segment

@@ -50,13 +50,13 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks.Ribbon
 			{
 				// Matched by its metadata Id, so this text must stay the same as the view part's
 				// registered Id.
-				var viewPart = editorView.ViewParts.FirstOrDefault(v => v.Metadata.Id == "BookmarksViewPart");
+				var viewPart = editorView.ViewParts.FirstOrDefault(v => v.Id == "BookmarksViewPart");
 
 				if (viewPart != null)
 				{
 					// Showing the part first and then making it active brings it to the front and
 					// gives it focus; if no part matches, nothing else happens.
-					editorView.ShowViewPart(viewPart, true);
+					editorView.ShowViewPart(viewPart);
 					editorView.ActiveViewPart = viewPart;
 				}
 			}
