@@ -65,9 +65,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions;
-#if TRACK_CHANGES
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChanges;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
 #if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
@@ -651,10 +649,14 @@ namespace Garletor.TranslationStudio.Editor
 #if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAcceptAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptSelectedAction>();
+#endif
 			container.AppendCollection<IAction, TrackChangesAcceptAllAction>();
+#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesRejectAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesRejectSelectedAction>();
+#endif
 			container.AppendCollection<IAction, TrackChangesRejectAllAction>();
+#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesShowMarkupAction>();
 			container.AppendCollection<IAction, TrackChangesShowOriginalAction>();
 			container.AppendCollection<IAction, TrackChangesNoMarkupAction>();
