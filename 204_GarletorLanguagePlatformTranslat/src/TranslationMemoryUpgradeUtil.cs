@@ -1,9 +1,12 @@
+using System.Globalization;
+using System.Linq;
+using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
-	/// Brings a memory up to what this version of the program keeps.
+	/// Brings a memory up to what this version of the program keeps, and tells what a memory lacks that an upgrade gives it.
 	/// </summary>
 	public static class TranslationMemoryUpgradeUtil
 	{
@@ -22,6 +25,23 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			while (translationMemory.LanguageDirection.ReindexTranslationUnits(ref iterator))
 			{
 			}
+		}
+
+		/// <summary>
+		/// True when a language of the memory writes no blanks between its words (Chinese, Japanese, Thai …) and the
+		/// memory has no character-based fuzzy index on that side: its fuzzy matches and concordance for the language
+		/// need the index that upgrading the memory builds.
+		/// </summary>
+		public static bool TranslationMemoryWithAsianLanguageRequiresUpgrade(ITranslationMemory translationMemory)
+		{
+			return translationMemory.SupportedLanguageDirections.Any(direction =>
+				(!UsesBlanks(direction.SourceCulture) && (translationMemory.FuzzyIndexes & FuzzyIndexes.SourceCharacterBased) == 0)
+				|| (!UsesBlanks(direction.TargetCulture) && (translationMemory.FuzzyIndexes & FuzzyIndexes.TargetCharacterBased) == 0));
+		}
+
+		private static bool UsesBlanks(CultureInfo culture)
+		{
+			return culture == null || new Language(culture).UseBlankAsWordSeparator;
 		}
 	}
 }

@@ -77,6 +77,11 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         protected IViewWithParts View => (ViewPartSite as Implementation.ViewPartSite)?.View;
 
+        /// <summary>
+        /// The tool bars and context menus of the view part, from its site.
+        /// </summary>
+        protected Garletor.Desktop.Platform.CommandBars.ICommandBars CommandBars => ViewPartSite.CommandBars;
+
         public bool IsActive => _site != null && _site.IsActive;
 
         public bool IsVisible => _site != null && _site.IsVisible;

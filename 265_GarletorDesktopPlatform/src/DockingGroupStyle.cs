@@ -28,7 +28,8 @@ namespace Garletor.Desktop.Platform
         /// The names the editor's view parts use for the tabbed style.
         /// </summary>
         Normal = Tab,
-        Tabbed = Tab
+        Tabbed = Tab,
+        TabGroup = Tab
     }
 
 #pragma warning disable 1591

@@ -40,6 +40,13 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static System.Drawing.Icon UpgradeTranslationMemory {
+            get {
+                object obj = ResourceManager.GetObject("UpgradeTranslationMemory", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         public static System.Drawing.Icon Book_Blue {
             get {
                 object obj = ResourceManager.GetObject("Book_Blue", resourceCulture);

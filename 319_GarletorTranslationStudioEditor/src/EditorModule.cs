@@ -36,8 +36,8 @@ using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 #endif
 using Garletor.TranslationStudio.Editor.TranslationMemory;
-#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
+#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
 #endif
@@ -344,9 +344,7 @@ namespace Garletor.TranslationStudio.Editor
 #if COMMENTS
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendDisposableCollection<IViewPart, ConcordanceSearchViewPart>(Lifestyle.Transient);
-#endif
 #if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
 #endif
@@ -385,9 +383,7 @@ namespace Garletor.TranslationStudio.Editor
 #if COMMENTS
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
-#endif
 #if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
 #endif
@@ -459,10 +455,14 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
 			container.AppendCollection<IAction, ApplyNonRepairedSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyTranslationAction>();
+#endif
 			container.AppendCollection<IAction, ClearConcordanceWindowAction>();
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ClearTargetSegmentAction>();
 			container.AppendCollection<IAction, ClearUnconfirmedTargetSegmentsAction>();
+#endif
 			container.AppendCollection<IAction, ConcordanceSearchToggleSourceTargetFocusAction>();
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
@@ -473,9 +473,11 @@ namespace Garletor.TranslationStudio.Editor
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, RetargetableDeleteCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, RetargetableEditCurrentTranslationUnitAction>();
+#endif
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
 			container.AppendCollection<IAction, ShowPreviousConcordanceResultsAction>();
 			container.AppendCollection<IAction, ToggleConcordanceSearchTypeAction>();
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, TranslateActiveSegmentAction>();
 			container.AppendCollection<IAction, TranslationResultsToggleSourceTargetFocusAction>();
 			// The nine select-match actions are separate types, one per position. A tenth position

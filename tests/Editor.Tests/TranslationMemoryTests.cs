@@ -58,5 +58,35 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Same(found, document.EditorTranslationProvider.ConcordanceSearchHistory[0]);
             });
         }
+
+        [Fact]
+        public void TheConcordanceWindowShowsTheUnitsItsSearchFindsGoesBackToAnEarlierSearchAndIsCleared()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die rote Lampe leuchtet.\"}",
+                ("Die Lampe ist aus.", "The lamp is off."), ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                container.GetInstance<IEditorService>().ShowConcordanceSearchWindow(false);
+                var concordance = container.GetInstance<IEditorService>().ConcordanceSearchWindow;
+                Assert.NotNull(concordance);
+                var previous = window.ActionService.GetAction("ShowPreviousConcordanceResultsAction");
+                Assert.False(previous.Enabled);
+                Assert.True(concordance.IsSourceSearch);
+                Assert.True(concordance.TryPerformSearch("Lampe"));
+                Assert.Equal("The lamp is off.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
+                Assert.True(concordance.TryPerformSearch("Taste"));
+                Assert.Equal("Press the green button.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
+
+                // The tool bar's previous search action shows the first search again; clearing empties the history.
+                Assert.True(previous.Enabled);
+                previous.Execute();
+                Assert.Equal("Lampe", concordance.CurrentConcordanceSearchResults.SearchText);
+                Assert.Equal("The lamp is off.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
+                window.ActionService.GetAction("ClearConcordanceWindowAction").Execute();
+                Assert.Null(concordance.CurrentConcordanceSearchResults);
+                Assert.Equal(0, document.EditorTranslationProvider.ConcordanceSearchHistory.Count);
+            });
+        }
     }
 }

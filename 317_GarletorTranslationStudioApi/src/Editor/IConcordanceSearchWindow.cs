@@ -10,7 +10,10 @@ namespace Garletor.TranslationStudio.Api.Editor
     {
         event EventHandler CurrentConcordanceSearchResultsChanged;
 
-        event EventHandler SearchTypeToggleStateChanged;
+        /// <summary>
+        /// Raised with whether the search type can now be toggled.
+        /// </summary>
+        event Action<bool> SearchTypeToggleStateChanged;
 
         IEditorTranslationProvider EditorTranslationProvider { get; }
 

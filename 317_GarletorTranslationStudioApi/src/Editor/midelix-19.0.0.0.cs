@@ -231,6 +231,7 @@ namespace Garletor.TranslationStudio.Api.Editor
     {
         TranslationSearch = 0,
         ConcordanceSearch = 1,
+        UriOrLanguageName = 2,
     }
 
     public delegate void TranslationResultsEventHandler(IEditorTranslationResults results);

@@ -9,7 +9,6 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.InternalUI;
-using Garletor.Desktop.Platform.Plugins;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.ProjectApi.Implementation;
@@ -21,14 +20,15 @@ using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.TQE;
-using Garletor.TranslationStudio.Common.Utils;
 using Garletor.TranslationStudio.Editor.Events;
-using Garletor.TranslationStudio.ProjectManagement;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 
 namespace Garletor.TranslationStudio.Editor.TranslationMemory
 {
@@ -586,8 +586,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
         /// the provider cannot update. With no lookup results, the segment is written with the
         /// false overload.
         /// </summary>
-        private void OnActiveSegmentConfirmed(ITranslatableDocumentEditingView view)
+        private void OnActiveSegmentConfirmed(object sender, EventArgs e)
         {
+            var view = (ITranslatableDocumentEditingView)sender;
             if (!view.HasActiveSegment || view.ActiveTargetSegment.Segment.Properties.IsLocked)
             {
                 return;
