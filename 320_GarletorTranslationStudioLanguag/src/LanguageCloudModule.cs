@@ -2,11 +2,9 @@ using System.Diagnostics.CodeAnalysis;
 using Microsoft.Extensions.Logging;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.Helpers;
-#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views;
-#endif
 using Garletor.BestMatchServiceStudioIntegration.Common.UI;
 using Garletor.Core.Globalization;
 using Garletor.Core.Globalization.CultureMetadataManager;
@@ -80,16 +78,13 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		public void Initialize(IContainer container)
 		{
 			var assemblyOfCurrentType = typeof(LanguageCloudModule).Assembly;
-#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
-			var bestMatchUiAssembly = typeof(CloudLoginWindow).Assembly;
-#endif
+			// Named through the login view model factory: naming the WPF window would stop this method where WPF can't load.
+			var bestMatchUiAssembly = typeof(LoginViewModelFactory).Assembly;
 
 			// Registers windows from this plugin assembly and from the shared login UI assembly
 			// that holds CloudLoginWindow, so login views can be resolved from this container.
 			container.AutoRegisterWindows(this);
-#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 			container.AutoRegisterWindows(bestMatchUiAssembly);
-#endif
 
 			#region Settings Page Strategy
 			// All three strategies share one implementation and differ only in the message shown
@@ -138,11 +133,9 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifier>(Lifestyle.Transient);
 #endif
-#if SIGN_IN_UI // 249's sign-in, account and subscription dialogs
 			container.Register<IAuthorizationService, AuthorizationService>();
 			container.Register<ILoginGeneratorsHelper, LoginGeneratorsHelper>();
 			container.Register<ILoginViewModelFactory, LoginViewModelFactory>();
-#endif
 
 			// Commands are transient, so each resolve gets a fresh command object.
 			// IPluginSeparator keeps the default lifestyle.

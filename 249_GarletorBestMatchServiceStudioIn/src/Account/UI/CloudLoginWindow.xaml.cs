@@ -68,7 +68,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI
 					// dialog could close with a stale result.
 					_joinableTaskFactory.Run(async () =>
 					{
-						await ViewModel.AccountsLogin.EnsureWorkIsFinishedAsync();
+						await ViewModel.AccountsLogin.EnsureWorkIsFinishedAsync(false);
 					});
 					// The dialog result is whether an account ended up logged in.
 					new WindowCloseCommand(this).Execute(ViewModel.AccountsLogin.HasLoggedAccount);
@@ -97,7 +97,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI
 			// is torn down.
 			_joinableTaskFactory.Run(async () =>
 			{
-				await ViewModel.AccountsLogin.EnsureWorkIsFinishedAsync(cancel: true);
+				await ViewModel.AccountsLogin.EnsureWorkIsFinishedAsync(true);
 			});
 			_joinableTaskFactory.Run(ViewModel.AccountsLogin.LogoutIfNeededAsync);
 

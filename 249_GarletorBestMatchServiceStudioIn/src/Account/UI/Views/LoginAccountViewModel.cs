@@ -96,13 +96,13 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views
     public string Username
     {
       get => Get<string>("Username");
-      set => Set("Username", value);
+      set => Set(name: "Username", value: value);
     }
 
     public string Region
     {
       get => Get<string>("Region");
-      set => Set("Region", value);
+      set => Set(name: "Region", value: value);
     }
 
     internal System.Threading.Tasks.Task ErrorHandlingWorker { get; private set; }

@@ -26,7 +26,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views
         public string? Uri
         {
             get => Get<string>(nameof(Uri));
-            set => Set(nameof(Uri), value);
+            set => Set(name: nameof(Uri), value: value);
         }
 
         // Indicates that this uri was navigate to previously
