@@ -244,19 +244,22 @@ namespace Garletor.ProjectApi.Implementation
             get { return false; }
         }
 
+        /// <summary>
+        /// A published project's file is checked out to the server user its server state names.
+        /// </summary>
         public bool CheckedOut
         {
-            get { return false; }
+            get { return _project.IsPublished && !string.IsNullOrEmpty(ServerState.CheckedOutTo.Value); }
         }
 
         public bool CheckedOutToMe
         {
-            get { return false; }
+            get { return CheckedOut && string.Equals(ServerState.CheckedOutTo.Value, _project.PublishProjectOperation.ServerUserName, StringComparison.OrdinalIgnoreCase); }
         }
 
         public bool CheckedOutToAnotherUser
         {
-            get { return false; }
+            get { return CheckedOut && !CheckedOutToMe; }
         }
 
         public bool IsCheckedOutOnline
@@ -266,12 +269,17 @@ namespace Garletor.ProjectApi.Implementation
 
         public IUser CheckedOutTo
         {
-            get { return null; }
+            get { return CheckedOut ? _project.GetUser(ServerState.CheckedOutTo.Value) : null; }
         }
 
         public DateTime? CheckedOutAt
         {
-            get { return null; }
+            get { return CheckedOut ? ServerState.CheckedOutAt.Value : (DateTime?)null; }
+        }
+
+        private LanguageFileServerStateSettings ServerState
+        {
+            get { return Settings.GetSettingsGroup<LanguageFileServerStateSettings>(); }
         }
 
         public IFileAssignmentInfo[] FileAssignments

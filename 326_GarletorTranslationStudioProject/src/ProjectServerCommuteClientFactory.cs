@@ -208,13 +208,17 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new CheckInFilesOperation(serverSpecification, this),
 #if SERVER_OPERATIONS
                 new RollBackAutoUploadedVersionOperation(serverSpecification, this),
+#endif
                 new UploadAndCheckinFilesOperation(serverSpecification),
+#if SERVER_OPERATIONS
                 new ChangeCurrentPhaseOperation(serverSpecification,this,_apiExceptionHandler),
                 new SetFileAssignmentsOperation(serverSpecification,this,_apiExceptionHandler),
                 new IsValidProjectNameOperation(serverSpecification,this, _userManagerClientFactory),
                 new CanRenameToOperation(serverSpecification,this),
                 new GetAllUsersOperation(serverSpecification,_userManagerClientFactory),
+#endif
                 new UploadFilesOperation(serverSpecification,this),
+#if SERVER_OPERATIONS
                 new SynchronizeServerProjectDataOperation(serverSpecification,_identityInfoCache,_loggerFactory,_projectRepositorySerializer, this),
                 new UpdateServerProjectSettingsOperation(serverSpecification,this),
 #endif

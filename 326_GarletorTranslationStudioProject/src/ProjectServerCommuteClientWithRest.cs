@@ -203,7 +203,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             {
                 // Update files keep only their 'Update' language files here; the upload body then
                 // drops any language file that has no versions.
-                if (projectFile.Action == ProjectFileAction.Update)
+                // The upload operation sends the new versions of existing files as UpdateLanguageFiles with
+                // AddFileVersionsOnly language files; both go up as updates.
+                if (projectFile.Action == ProjectFileAction.Update || projectFile.Action == ProjectFileAction.UpdateLanguageFiles)
                 {
                     projectFilesWithLanguages.Add(new ProjectFileInfo
                     {
@@ -213,7 +215,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                         Path = projectFile.Path,
                         ProjectFileId = projectFile.ProjectFileId,
                         Role = projectFile.Role,
-                        NewLanguageFileInfo = projectFile.NewLanguageFileInfo.Where(l => l.Action == LanguageFileAction.Update).ToArray()
+                        NewLanguageFileInfo = projectFile.NewLanguageFileInfo.Where(l => l.Action == LanguageFileAction.Update || l.Action == LanguageFileAction.AddFileVersionsOnly).ToArray()
                     });
                 }
             }

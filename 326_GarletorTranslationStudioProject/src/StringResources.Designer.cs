@@ -270,5 +270,41 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string UploadJob_OneFile {
+            get {
+                return ResourceManager.GetString("UploadJob_OneFile", resourceCulture);
+            }
+        }
+        
+        internal static string UploadJob_MultipleFiles {
+            get {
+                return ResourceManager.GetString("UploadJob_MultipleFiles", resourceCulture);
+            }
+        }
+        
+        internal static string UploadAndCheckinFiles_CheckIn {
+            get {
+                return ResourceManager.GetString("UploadAndCheckinFiles_CheckIn", resourceCulture);
+            }
+        }
+        
+        internal static string UploadFilesOperationInvalidBoolMessage {
+            get {
+                return ResourceManager.GetString("UploadFilesOperationInvalidBoolMessage", resourceCulture);
+            }
+        }
+        
+        internal static string SourceFileNotCheckedOutMessage {
+            get {
+                return ResourceManager.GetString("SourceFileNotCheckedOutMessage", resourceCulture);
+            }
+        }
+        
+        internal static string UploadAndCheckinFiles_NotCheckedOut {
+            get {
+                return ResourceManager.GetString("UploadAndCheckinFiles_NotCheckedOut", resourceCulture);
+            }
+        }
+        
     }
 }

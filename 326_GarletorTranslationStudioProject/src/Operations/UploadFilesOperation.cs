@@ -1,9 +1,9 @@
 using Newtonsoft.Json.Linq;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Server.Model;
 using Garletor.ProjectApi.Settings;
-using Garletor.TranslationStudio.ProjectServerPlugin.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -262,7 +262,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 			var filesRequiringConfirmationUpdate = languageFiles.Select(lf => lf as ITranslatableFile)
 				.Where(tf => tf != null)
 				.SelectMany(tf => tf.IsSource ? tf.TargetLanguageFiles : new[] { tf })
-				.Where(tf => tf.ConfirmationStatistics.Status != ValueStatus.SubstituteValue)
+				.Where(tf => tf.ConfirmationStatistics.Status != ValueStatus.Complete)
 				.ToArray();
 
 			if (filesRequiringConfirmationUpdate.Length > 0)
@@ -271,7 +271,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 					project.ProjectsProvider.Workflow.GetTaskTemplateById(
 						"Garletor.ProjectApi.AutomaticTasks.TranslationCount"),
 					filesRequiringConfirmationUpdate);
-				txnCountTask.Start();
+				new AutomaticTaskExecuter(txnCountTask).Execute();
 
 				ProcessErrors(txnCountTask);
 			}
@@ -297,7 +297,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 					project.ProjectsProvider.Workflow.GetTaskTemplateById(
 						"Garletor.ProjectApi.AutomaticTasks.WordCount"),
 					filesRequiringWordCountUpdate);
-				wordCountTask.Start();
+				new AutomaticTaskExecuter(wordCountTask).Execute();
 
 				if (wordCountTask.Result.HasErrors)
 				{
@@ -314,7 +314,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 		/// Throws the first error message of a finished task; a task flagged with errors but no
 		/// error-level message passes silently.
 		/// </summary>
-		private static void ProcessErrors(IAutomaticCollaborativeTask txnCountTask)
+		private static void ProcessErrors(IAutomaticTask txnCountTask)
 		{
 			if (txnCountTask.Result.HasErrors)
 			{
