@@ -3,11 +3,13 @@ using System.ComponentModel;
 namespace Garletor.ProjectApi.Server
 {
     /// <summary>
-    /// Progress of an upload and check-in; through Cancel, a handler can ask it to stop.
+    /// How far the upload and check-in of a published project's files came; a handler sets Cancel to stop the
+    /// upload.
     /// </summary>
     public class UploadAndCheckinEventArgs : CancelEventArgs
     {
-        public int PercentComplete { get; set; }
         public string Message { get; set; }
+
+        public int PercentComplete { get; set; }
     }
 }
