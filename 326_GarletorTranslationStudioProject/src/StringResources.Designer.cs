@@ -294,9 +294,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
-        internal static string SourceFileNotCheckedOutMessage {
+        internal static string SourceFileNotCheckedOutMsg {
             get {
-                return ResourceManager.GetString("SourceFileNotCheckedOutMessage", resourceCulture);
+                return ResourceManager.GetString("SourceFileNotCheckedOutMsg", resourceCulture);
             }
         }
         

@@ -9,7 +9,7 @@ using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.Operations;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
-using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 using Moq;
 using Xunit;
 

@@ -16,11 +16,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
 		private readonly IProjectFile[] _files;
 		private readonly IProject _project;
 		private readonly string _comment;
+		private readonly IMessageService _messageService;
 
 		public IProjectFile[] AffectedFiles { get; private set; }
 
-		public CheckInJob(IProjectFile[] files, string comment, string message):base(message,true)
+		public CheckInJob(IProjectFile[] files, string comment, string message, IMessageService messageService):base(message,true)
 		{
+			_messageService = messageService;
 			_files = files;
 			// All files are assumed to belong to one project; an empty array throws here.
 			_project = _files[0].Project;
@@ -45,7 +47,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
 			}
 			catch (SourceFileNotCheckedOutException)
 			{
-				GlobalServices.MessageService.ShowError(StringResources.SourceFileNotCheckedOutMsg);
+				_messageService.ShowError(StringResources.SourceFileNotCheckedOutMsg);
 			}
 			catch (Exception e)
 			{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
+namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
     /// <summary>
     /// A target file added on this machine goes to the server with its source file, which is neither added on this
@@ -9,7 +9,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
     public class SourceFileNotCheckedOutException : InvalidOperationException
     {
         public SourceFileNotCheckedOutException()
-            : base(StringResources.SourceFileNotCheckedOutMessage)
+            : base(StringResources.SourceFileNotCheckedOutMsg)
         {
         }
     }
