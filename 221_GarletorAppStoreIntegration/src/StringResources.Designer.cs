@@ -97,6 +97,24 @@ namespace Garletor.AppStoreIntegration {
             }
         }
         
+        public static string AppStore_Labels_NoPluginsFound {
+            get {
+                return ResourceManager.GetString("AppStore_Labels_NoPluginsFound", resourceCulture);
+            }
+        }
+        
+        public static string AppStore_Labels_PageCount {
+            get {
+                return ResourceManager.GetString("AppStore_Labels_PageCount", resourceCulture);
+            }
+        }
+        
+        public static string Value_Undefined {
+            get {
+                return ResourceManager.GetString("Value_Undefined", resourceCulture);
+            }
+        }
+        
         public static string AppStore_SearchBoxWatermark {
             get {
                 return ResourceManager.GetString("AppStore_SearchBoxWatermark", resourceCulture);

@@ -69,6 +69,11 @@ namespace Garletor.AppStoreIntegration.Model
 
         public ICommand SharePluginCommand => _sharePluginCommand ?? (_sharePluginCommand = new RelayCommand(Share));
 
+        public event EventHandler<PluginEventArgs> PluginUrlCopiedToClipboardRaised;
+
+        // The details view model shows a notice on it; the store's versions carry no checksum, so nothing copies one yet.
+        public event EventHandler<PluginEventArgs> PluginChecksumCopiedToClipboardRaised;
+
         public ICommand OpenFileLocationCommand => _openFileLocationCommand ?? (_openFileLocationCommand = new RelayCommand(OpenFileLocation));
 
         public ICommand NavigateToSupportCommand => _navigateToSupportCommand ?? (_navigateToSupportCommand = new RelayCommand(NavigateToSupport));
@@ -203,6 +208,7 @@ namespace Garletor.AppStoreIntegration.Model
         {
             var url = $"{_appStoreConfiguration.GarletorAppStoreUrl}/plugin/{_plugin.Id}?lang={CultureInfo.CurrentUICulture.Parent}";
             System.Windows.Clipboard.SetText(url);
+            PluginUrlCopiedToClipboardRaised?.Invoke(this, new PluginEventArgs(_plugin));
         }
 
         private void NavigateToDocumentation()

@@ -29,8 +29,8 @@ namespace Garletor.AppStoreIntegration.View
 
             // Opens on Installed when anything is installed, otherwise on Browse.
             var viewType = _dataContext.InstalledViewModel.InstalledPlugins.Any()
-				? ViewType.Installed
-				: ViewType.Browse;
+				? ViewType.InstalledPlugins
+				: ViewType.DALDAVELAppStore;
 			_dataContext.SwitchViewCommand.Execute(viewType);
 		}
 
