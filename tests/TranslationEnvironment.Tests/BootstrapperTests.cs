@@ -228,23 +228,60 @@ namespace TranslationEnvironment.Tests
 		{
 			using (var splash = new SplashScreen())
 			{
-				var container = RegisterTypes(splash);
-				// Mono stops the start at the theme manager before the later modules' services start: the TellMe
-				// discovery's start as the bootstrapper makes it.
-				new MideLix.TellMe.Discovery.TellMeDiscoveryModule().StartServices(container);
-				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
-				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
-				StudioPluginManager.SetPluginRegistryAtAPI(container);
-				// The studio makes its window the active one and tells that it was made.
-				var studio = container.GetInstance<IStudio>();
-				studio.GetType().GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(studio, container.GetInstance<IStudioWindow>());
-				((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+				var container = StartTellMe(splash);
 
 				var tellMe = container.GetInstance<Garletor.TellMe.ProviderApi.ISearchDataProvider>();
 				var action = Assert.Single(tellMe.SearchForSuggestion("batch tas"));
 				Assert.Equal("Batch Tasks", action.Name);
 				Assert.Empty(tellMe.SearchForSuggestion("options"));
 			}
+		}
+
+		/// <summary>
+		/// The TellMe box (396) on the ribbon: as it opens it takes the studio's search, lists the actions found by the
+		/// words typed that can run (the batch tasks' command is in no built part, so it is left out) and runs the
+		/// chosen one through the studio's actions. The about window is WPF, so the run is stopped before it shows.
+		/// </summary>
+		[Fact]
+		public void TheTellMeBoxFindsAnActionByItsWordsAndRunsIt()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = StartTellMe(splash);
+				var actionService = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var run = new List<string>();
+				actionService.GetType().GetEvent("BeforeActionExecuted").AddEventHandler(actionService,
+					new EventHandler<Garletor.Desktop.Platform.CommandBars.ActionExecutionCancelEventArgs>((sender, e) => { run.Add(e.Action.Id); e.Cancel = true; }));
+				var tellMe = (Garletor.Desktop.Platform.CommandBars.IActionWithPopup)actionService.GetAction("TellMeCommandBarAction");
+
+				tellMe.OnShowingPopup();
+				var box = (MideLix.TellMe.UI.TellMeControl)tellMe.PopupControl.Control;
+				box.Search("version");
+				Assert.Equal("About", Assert.Single(box.Suggestions).Name);
+				Assert.Empty(run);
+				tellMe.Execute();
+
+				Assert.Equal(new[] { "about" }, run);
+				Assert.Empty(box.Suggestions);
+			}
+		}
+
+		/// <summary>
+		/// Mono stops the start at the theme manager before the later modules' services start: the TellMe discovery's
+		/// start as the bootstrapper makes it, the plug-ins loaded from the test's folder, the studio's window made.
+		/// </summary>
+		private static IContainer StartTellMe(ISplashScreen splash)
+		{
+			var container = RegisterTypes(splash);
+			new MideLix.TellMe.Discovery.TellMeDiscoveryModule().StartServices(container);
+			typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+			typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+			StudioPluginManager.SetPluginRegistryAtAPI(container);
+			// The studio makes its window the active one and tells that it was made.
+			var studio = container.GetInstance<IStudio>();
+			studio.GetType().GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(studio, container.GetInstance<IStudioWindow>());
+			((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+			return container;
 		}
 	}
 }

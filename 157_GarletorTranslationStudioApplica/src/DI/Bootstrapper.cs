@@ -58,9 +58,7 @@ using MideLix.TellMe.Discovery;
 #if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 using MideLix.ProjectManagement.UI;
 #endif
-#if TELL_ME // no part holds MideLix.TellMe.UI: the TellMe box and its actions are not in the source
 using MideLix.TellMe.UI;
-#endif
 using Garletor.RalbeTia;
 #endregion #Using Directives
 
@@ -110,9 +108,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			new AdvancedDisplayFilterModule(),
 			new SecureModule(),
 			new TellMeDiscoveryModule(),
-#if TELL_ME // no part holds MideLix.TellMe.UI: the TellMe box and its actions are not in the source
 			new TellMeUIModule(),
-#endif
 			new BestMatchServiceStudioIntegrationCommonModule()
 		};
 
