@@ -1,4 +1,5 @@
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace MideLix.TellMe.UI
 {
@@ -13,6 +14,7 @@ namespace MideLix.TellMe.UI
 		public TellMeCommandBarAction(TellMeControl tellMeControl)
 		{
 			_tellMeControl = tellMeControl;
+			Style = ActionStyle.Button;
 		}
 
 		public IPopupControl PopupControl => _tellMeControl;
