@@ -118,7 +118,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM and concordance view parts and actions
+// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM window, its actions and the other TM actions
 // (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. BOOKMARKS: the
 // bookmarks (069). GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
