@@ -9,6 +9,7 @@ using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Api.Editor.Commands;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
 #if AI_ASSISTANT
 using Garletor.TranslationStudio.Editor.AIAssistant;
@@ -37,10 +38,8 @@ using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 #endif
 using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
-#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
-#endif
 #if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
@@ -352,9 +351,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TermRecognitionViewPart>(Lifestyle.Transient);
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
-#endif
 #if TQA
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
 			// The AI Assistant pane and its metadata are written with full names, unlike the other
@@ -389,9 +386,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TermRecognitionViewPartMetadata>();
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
-#endif
 #if TQA
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
 #endif
@@ -411,15 +406,15 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IActiveSegmentCondition, ActiveSegmentCondition>(Lifestyle.Singleton);
 #if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentTMSearchCondition, ActiveSegmentTMSearchCondition>(Lifestyle.Singleton);
+#endif
 			container.Register<IActiveSegmentHasTmResultsCondition, ActiveSegmentHasTmResultsCondition>(Lifestyle.Singleton);
+#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentFragmentMatchCondition, ActiveSegmentFragmentMatchCondition>(Lifestyle.Singleton);
 #endif
 			container.Register<ISelectedRowsOrActiveSegmentCondition, SelectedRowsOrActiveSegementCondition>(Lifestyle.Singleton);
-#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentHasFuzzyMatchRepairCondition, ActiveSegmentHasFuzzyMatchRepairCondition>(Lifestyle.Singleton);
 			// This popup is registered as a singleton among the conditions, so one instance is
 			// shared.
-#endif
 #if TRACK_CHANGES
 			container.Register<ITrackChangesSelectViewModePopup, TrackChangesSelectViewModePopup>(Lifestyle.Singleton);
 #endif
@@ -438,9 +433,13 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
+#endif
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
+#endif
 			container.AppendCollection<IAction, ApplyNonRepairedSegmentTranslationAction>();
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ApplyTranslationAction>();
 #endif
 			container.AppendCollection<IAction, ClearConcordanceWindowAction>();
@@ -451,22 +450,21 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ConcordanceSearchToggleSourceTargetFocusAction>();
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
+#endif
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
-#endif
 #if TERMINOLOGY
 			container.AppendCollection<IAction, QuickAddNewTermInConcordanceAction>();
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, RetargetableDeleteCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, RetargetableEditCurrentTranslationUnitAction>();
-#endif
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
 			container.AppendCollection<IAction, ShowPreviousConcordanceResultsAction>();
 			container.AppendCollection<IAction, ToggleConcordanceSearchTypeAction>();
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, TranslateActiveSegmentAction>();
 			container.AppendCollection<IAction, TranslationResultsToggleSourceTargetFocusAction>();
+#endif
 			// The nine select-match actions are separate types, one per position. A tenth position
 			// would need its own class and its own line here.
 			container.AppendCollection<IAction, SelectMatch1Action>();
@@ -480,7 +478,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectMatch9Action>();
 			container.AppendCollection<IAction, SelectNextMatchAction>();
 			container.AppendCollection<IAction, SelectPreviousMatchAction>();
-#endif
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermAction>();
 			container.AppendCollection<IAction, CancelTerm>();

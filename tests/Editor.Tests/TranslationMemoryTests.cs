@@ -88,5 +88,30 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(0, document.EditorTranslationProvider.ConcordanceSearchHistory.Count);
             });
         }
+
+        [Fact]
+        public void TheTmWindowShowsTheActiveSegmentsMatchAndItsApplyActionFillsTheTarget()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}",
+                ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                // The editor's layout shows the TM window before a document opens.
+                var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+
+                var tmWindow = container.GetInstance<IEditorService>().TranslationMemoryWindow;
+                Assert.NotNull(tmWindow);
+                _program.WaitFor(() => tmWindow.HasResults, () => $"provider {tmWindow.EditorTranslationProvider != null}, results {tmWindow.EditorTranslationResults?.Status}");
+                Assert.Equal("Press the green button.", tmWindow.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
+                var apply = window.ActionService.GetAction("ApplyActiveSegmentTranslationAction");
+                _program.WaitFor(() => apply.Enabled);
+                apply.Execute();
+                Assert.Equal("Press the green button.", string.Concat(segment.Segment.Select(item => item.ToString())));
+            });
+        }
     }
 }

@@ -38,6 +38,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         bool IsSelectionLocked();
     
         /// <summary>
+        /// Raised when a segment of the document is locked.
+        /// </summary>
+        event System.EventHandler<Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs.SegmentLockChangedEventArgs> SegmentLocked;
+
+        /// <summary>
+        /// Raised when a segment of the document is unlocked.
+        /// </summary>
+        event System.EventHandler<Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs.SegmentLockChangedEventArgs> SegmentUnlocked;
+
+        /// <summary>
         /// Raised when editing of the source is turned on or off.
         /// </summary>
         event System.EventHandler SourceEditingToggled;
@@ -91,5 +101,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         void SelectNextRow();
 
         void SelectPreviousRow();
+
+        /// <summary>
+        /// Replaces the active segment's target with a copy of its source, as one edit.
+        /// </summary>
+        void CopySourceToTarget();
     }
 }

@@ -77,6 +77,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName);
 
         /// <summary>
+        /// Replaces the target content in the range with the text, as one edit, and puts the caret after the text.
+        /// </summary>
+        void ReplaceTargetRangeWithTextAndMoveSelectionAtTheEnd(ContentRange range, string text, string operationName);
+
+        /// <summary>
         /// Removes the formatting from the content of the target segment, as one edit.
         /// </summary>
         void ClearFormattingFromTargetSegment(ISegmentContainerNode targetSegment);

@@ -33,6 +33,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         ISegmentContainerNode ActiveTargetSegment { get; }
 
         /// <summary>
+        /// The target side's selection as a range; null without an editor.
+        /// </summary>
+        ContentRange ActiveTargetRange { get; }
+
+        /// <summary>
         /// The translation results looked up for the active segment.
         /// </summary>
         IEditorTranslationResults ActiveSegmentTranslationResults { get; }

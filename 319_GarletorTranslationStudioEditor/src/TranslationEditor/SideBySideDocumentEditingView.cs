@@ -70,6 +70,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public event EventHandler SourceEditingToggled;
 
+        public event EventHandler<Api.Implementation.Editor.EventArgs.SegmentLockChangedEventArgs> SegmentLocked;
+
+        public event EventHandler<Api.Implementation.Editor.EventArgs.SegmentLockChangedEventArgs> SegmentUnlocked;
+
         #endregion
 
         #region IDocumentViewReference Members
@@ -185,6 +189,19 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             return _sideBySideEditor;
         }
 
+        /// <summary>
+        /// A segment whose lock changed is told as locked or unlocked.
+        /// </summary>
+        private void NativeBilingualDocument_SegmentPropertiesChanged(object sender, SegmentPropertiesChangedEventArgs e)
+        {
+            if (e.OldProperties == null || e.NewProperties == null || e.OldProperties.IsLocked == e.NewProperties.IsLocked)
+            {
+                return;
+            }
+            var args = new Api.Implementation.Editor.EventArgs.SegmentLockChangedEventArgs(e.ParagraphUnitId, e.NewProperties.Id);
+            (e.NewProperties.IsLocked ? SegmentLocked : SegmentUnlocked)?.Invoke(this, args);
+        }
+
         private void Document_Loaded(Api.Editor.IDocument document)
         {
             _document.Loaded -= Document_Loaded;
@@ -194,6 +211,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private void ShowDocument()
         {
             _sideBySideEditor.SetDocument(_document.NativeBilingualDocument, false);
+            _document.NativeBilingualDocument.SegmentPropertiesChanged += NativeBilingualDocument_SegmentPropertiesChanged;
             UpdateActiveSegment();
             // The editor's own handlers of the retargetable actions (clipboard, undo, find and replace), which act on
             // the document shown while the view is the active one.
@@ -640,6 +658,21 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             TargetEditControl.SelectRowRange(rows[0], rows[rows.Count - 1]);
             SelectedRowChanged?.Invoke(this, new RowChangedEventArgs { IsRangeOperation = true });
+        }
+
+        /// <summary>
+        /// Replaces the active segment's target with a copy of its source, as one edit.
+        /// </summary>
+        public void CopySourceToTarget()
+        {
+            var source = ActiveSourceSegment;
+            if (source == null)
+            {
+                return;
+            }
+            var range = FilterFrameworkUtilities.GetInternalSegmentRange(_activeTargetSegment)
+                ?? new ContentRange(new Position(_activeTargetSegment.EndNode), new Position(_activeTargetSegment.EndNode));
+            _document.ReplaceTargetRangeWithMarkup(range, source.Segment, StringResources.CopySourceToTargetAction_Name);
         }
 
         /// <summary>

@@ -608,6 +608,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
         }
 
+        public void ReplaceTargetRangeWithTextAndMoveSelectionAtTheEnd(ContentRange range, string text, string operationName)
+        {
+            ReplaceTargetRangeWithText(range, text, operationName);
+            EditingView?.TargetEditControl?.Selection.MoveTo(new ContentRange(_nativeBilingualDocument.Target.ActiveRange.Last));
+        }
+
         /// <summary>
         /// Replaces the range of the target with a copy of the markup (a segment, or a piece of one), as one edit.
         /// </summary>
