@@ -404,9 +404,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAddNewTermCondition, AddNewTermCondition>(Lifestyle.Singleton);
 #endif
 			container.Register<IActiveSegmentCondition, ActiveSegmentCondition>(Lifestyle.Singleton);
-#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentTMSearchCondition, ActiveSegmentTMSearchCondition>(Lifestyle.Singleton);
-#endif
 			container.Register<IActiveSegmentHasTmResultsCondition, ActiveSegmentHasTmResultsCondition>(Lifestyle.Singleton);
 #if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentFragmentMatchCondition, ActiveSegmentFragmentMatchCondition>(Lifestyle.Singleton);
@@ -431,26 +429,20 @@ namespace Garletor.TranslationStudio.Editor
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermInConcordanceAction>();
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
-#endif
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
 #endif
 			container.AppendCollection<IAction, ApplyNonRepairedSegmentTranslationAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ApplyTranslationAction>();
-#endif
 			container.AppendCollection<IAction, ClearConcordanceWindowAction>();
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ClearTargetSegmentAction>();
 			container.AppendCollection<IAction, ClearUnconfirmedTargetSegmentsAction>();
 #endif
 			container.AppendCollection<IAction, ConcordanceSearchToggleSourceTargetFocusAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
-#endif
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
 #if TERMINOLOGY
@@ -463,8 +455,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ToggleConcordanceSearchTypeAction>();
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, TranslateActiveSegmentAction>();
-			container.AppendCollection<IAction, TranslationResultsToggleSourceTargetFocusAction>();
 #endif
+			container.AppendCollection<IAction, TranslationResultsToggleSourceTargetFocusAction>();
 			// The nine select-match actions are separate types, one per position. A tenth position
 			// would need its own class and its own line here.
 			container.AppendCollection<IAction, SelectMatch1Action>();

@@ -113,5 +113,38 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("Press the green button.", string.Concat(segment.Segment.Select(item => item.ToString())));
             });
         }
+
+        [Fact]
+        public void TheTmActionsApplyTheWindowsResultAddTheTranslationToTheMemoryAndCopyAllSourceFillsTheEmptyTargets()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die rote Lampe leuchtet.\"}",
+                ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                // The window's tool bars make their actions as it starts, before a document opens.
+                var apply = window.ActionService.GetAction("ApplyTranslationAction");
+                var addToMemory = window.ActionService.GetAction("AddNewTranslationToTranslationMemoryAction");
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+                document.EditingView.ActivateSegment(segments[0], true, false);
+
+                _program.WaitFor(() => apply.Enabled);
+                apply.Execute();
+                Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+                LanguagePlatform.TranslationMemory.ImportResult imported = null;
+                document.SegmentUpdated += (sender, e) => imported = e.Result;
+                Assert.True(addToMemory.Enabled);
+                addToMemory.Execute();
+                Assert.Equal(LanguagePlatform.TranslationMemory.Action.Add, imported.Action);
+
+                // Copy all source fills the empty target only, as one edit.
+                window.ActionService.GetAction("CopyAllSourceToTargetAction").Execute();
+                _program.WaitFor(() => segments[1].Segment.Any());
+                Assert.Equal("Die rote Lampe leuchtet.", string.Concat(segments[1].Segment.Select(item => item.ToString())));
+                Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+            });
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// </summary>
         void ClearTargetSegment(ISegmentContainerNode targetSegment, bool keepTags);
 
+        /// <summary>
+        /// Replaces the target segment's content with a copy of its source segment's, as one edit that can be undone.
+        /// </summary>
+        void CopySourceToTarget(ISegmentContainerNode targetSegment);
+
         void UpdateSegmentPairProperties(ISegmentContainerNode segment, ISegmentPairProperties properties);
 
         /// <summary>

@@ -665,14 +665,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public void CopySourceToTarget()
         {
-            var source = ActiveSourceSegment;
-            if (source == null)
+            if (_activeTargetSegment == null)
             {
                 return;
             }
-            var range = FilterFrameworkUtilities.GetInternalSegmentRange(_activeTargetSegment)
-                ?? new ContentRange(new Position(_activeTargetSegment.EndNode), new Position(_activeTargetSegment.EndNode));
-            _document.ReplaceTargetRangeWithMarkup(range, source.Segment, StringResources.CopySourceToTargetAction_Name);
+            _document.CopySourceToTarget(_activeTargetSegment);
         }
 
         /// <summary>

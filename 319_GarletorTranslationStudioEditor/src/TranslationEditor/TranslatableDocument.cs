@@ -556,6 +556,21 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
         }
 
+        /// <summary>
+        /// Replaces the target segment's content with a copy of its source segment's, as one edit.
+        /// </summary>
+        public void CopySourceToTarget(ISegmentContainerNode targetSegment)
+        {
+            var source = DocumentStructureHelper.GetSourceSegmentNode(_nativeBilingualDocument.Source, targetSegment);
+            if (source == null)
+            {
+                return;
+            }
+            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
+                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
+            ReplaceTargetRangeWithMarkup(range, source.Segment, StringResources.CopySourceToTargetAction_Name);
+        }
+
         private static IEnumerable<ITextNode> TextNodesOf(IAbstractContainerNode container)
         {
             foreach (var node in container)
