@@ -437,10 +437,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ApplyNonRepairedSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyTranslationAction>();
 			container.AppendCollection<IAction, ClearConcordanceWindowAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ClearTargetSegmentAction>();
 			container.AppendCollection<IAction, ClearUnconfirmedTargetSegmentsAction>();
-#endif
 			container.AppendCollection<IAction, ConcordanceSearchToggleSourceTargetFocusAction>();
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
 			container.AppendCollection<IAction, CopySourceToTargetAction>();

@@ -146,5 +146,29 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
             });
         }
+
+        [Fact]
+        public void ClearUnconfirmedEmptiesTheDraftTargetsOnlyAndClearTargetTheActiveOne()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die rote Lampe.\", \"b\": \"Die Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+                window.ActionService.GetAction("CopyAllSourceToTargetAction").Execute();
+                _program.WaitFor(() => segments.All(segment => segment.Segment.Any()));
+                segments[0].Segment.Properties.ConfirmationLevel = Garletor.Core.Globalization.ConfirmationLevel.Translated;
+
+                window.ActionService.GetAction("ClearUnconfirmedTargetSegmentsAction").Execute();
+                _program.WaitFor(() => !segments[1].Segment.Any());
+                Assert.Equal("Die rote Lampe.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+
+                document.EditingView.ActivateSegment(segments[0], true, false);
+                var clear = window.ActionService.GetAction("ClearTargetSegmentAction");
+                Assert.True(clear.Enabled);
+                clear.Execute();
+                Assert.Empty(segments[0].Segment);
+            });
+        }
     }
 }
