@@ -131,6 +131,9 @@ namespace Garletor.DesktopEditor.Tests
                 document.EditingView.ActivateSegment(segments[0], true, false);
 
                 _program.WaitFor(() => apply.Enabled);
+                var toggleFocus = window.ActionService.GetAction("TranslationResultsToggleSourceTargetFocusAction");
+                Assert.True(toggleFocus.Enabled);
+                toggleFocus.Execute();
                 apply.Execute();
                 Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
                 LanguagePlatform.TranslationMemory.ImportResult imported = null;
