@@ -107,5 +107,33 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+    
+        internal static System.Drawing.Icon ChangeFileUsageAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ChangeFileUsageAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon OpenForReviewAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenForReviewAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon OpenForSignOffAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenForSignOffAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon OpenForTranslationAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenForTranslationAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

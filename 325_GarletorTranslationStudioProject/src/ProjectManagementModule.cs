@@ -167,9 +167,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, AddNewFolderAction>();
             container.AppendCollection<IAction, AddReferenceFilesAction>();
 #endif
-#if FILE_CONDITIONS
             container.AppendCollection<IAction, ChangeFileUsageAction>();
-#endif
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
 #if VIEWS
@@ -177,22 +175,18 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, OpenFileExternallyAction>();
             container.AppendCollection<IAction, OpenFileWithAction>();
 #endif
-#if FILE_CONDITIONS
             container.AppendCollection<IAction, OpenForReviewAction>();
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, QuickAddFilesAction>();
 #endif
-#if FILE_CONDITIONS
-            container.AppendCollection<IAction, RemoveFileAction>();
-#endif
 #if VIEWS
+            container.AppendCollection<IAction, RemoveFileAction>();
             container.AppendCollection<IAction, RemoveFolderAction>();
             container.AppendCollection<IAction, RevertToXliffAction>();
 #endif
-#if FILE_CONDITIONS
+#if VIEWS
             container.AppendCollection<IAction, UpdateFileAction>();
 #endif
 
@@ -248,14 +242,14 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
-#if FILE_CONDITIONS
+#if VIEWS
             container.Register<IAddFilesCondition, AddFilesCondition>();
             container.Register<IAddFolderCondition, AddFolderCondition>();
             container.Register<IAddNewFolderCondition, AddNewFolderCondition>();
+#endif
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();
-#endif
 #if PROJECT_SERVER
             container.Register<ISelectedNativeTargetTranslatableFileCondition, SelectedNativeTargetTranslatableFileCondition>();
 #endif

@@ -19,9 +19,7 @@ using Garletor.TranslationStudio.Api.Packaging;
 #endif
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
-#if CHANGE_FILE_TYPE
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
-#endif
 using Garletor.TranslationStudio.Common.Interfaces;
 #if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
@@ -49,9 +47,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
 #endif
-#if CHANGE_FILE_TYPE
 		private readonly IChangeFileTypeService _changeFileTypeService;
-#endif
 		private readonly IDisplayService _displayService;
 		private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
 		private readonly ITranslationProviderService _translationProviderService;
@@ -98,9 +94,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
 #endif
-#if CHANGE_FILE_TYPE
 			IChangeFileTypeService changeFileTypeService, 
-#endif
 			IDisplayService displayService, 
 			IProjectServerCommuteClientFactory projectServerCommuteClientFactory, 
 			ITranslationProviderService translationProviderService,
@@ -144,9 +138,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
 #endif
-#if CHANGE_FILE_TYPE
 			_changeFileTypeService = changeFileTypeService;
-#endif
 			_displayService = displayService;
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
 			_translationProviderService = translationProviderService;
@@ -260,7 +252,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES && PROJECT_SERVER
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
 #endif
-#if BATCH_WIZARD && PROJECT_SERVER && CHANGE_FILE_TYPE
+#if BATCH_WIZARD && PROJECT_SERVER
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -319,13 +311,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PROJECT_SERVER
 				new RevertToInProgressProjectOperation(inProgressSpecification, _jobService, _serverProjectService),
 #endif
-#if CHANGE_FILE_TYPE
 				new ChangeProjectFileUsageOperation(
 					notLanguageCloudProject, 
 					_messageService,
 					_changeFileTypeService, 
 					_displayService),
-#endif
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
 #if BATCH_WIZARD && PROJECT_SERVER

@@ -839,5 +839,53 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("UsersDialog_UserListColumnTitle_TmUserId", resourceCulture);
             }
         }
+    
+        internal static string Change_File_Usage_Name {
+            get {
+                return ResourceManager.GetString("Change_File_Usage_Name", resourceCulture);
+            }
+        }
+
+        internal static string Change_File_Usage_Description {
+            get {
+                return ResourceManager.GetString("Change_File_Usage_Description", resourceCulture);
+            }
+        }
+
+        internal static string OpenForReview_Name {
+            get {
+                return ResourceManager.GetString("OpenForReview_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenForReview_Description {
+            get {
+                return ResourceManager.GetString("OpenForReview_Description", resourceCulture);
+            }
+        }
+
+        internal static string OpenForSignOff_Name {
+            get {
+                return ResourceManager.GetString("OpenForSignOff_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenForSignOff_Description {
+            get {
+                return ResourceManager.GetString("OpenForSignOff_Description", resourceCulture);
+            }
+        }
+
+        internal static string OpenForTranslation_Name {
+            get {
+                return ResourceManager.GetString("OpenForTranslation_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenForTranslation_Description {
+            get {
+                return ResourceManager.GetString("OpenForTranslation_Description", resourceCulture);
+            }
+        }
     }
 }

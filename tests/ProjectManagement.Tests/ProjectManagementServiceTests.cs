@@ -275,6 +275,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The files view's change file usage action runs the change project file usage operation among the project
+		/// operations the program gives the provider: it is allowed on a local project and takes the selected files and
+		/// whether the localizable usage is offered. The usage is picked in the change file type dialog, whose model keeps
+		/// a WPF window (so not under Mono); the common layer's job it then runs is the test above.
+		/// </summary>
+		[Fact]
+		public void TheChangeFileUsageOperationIsAmongTheProgramsProjectOperationsAndTakesTheSelectedFiles()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+
+			Assert.True(project.AllowsOperation("ChangeProjectFileUsageOperation"));
+			Assert.Throws<ArgumentException>(() => project.ExecuteOperation("ChangeProjectFileUsageOperation", new object[] { new IProjectFile[] { file } }));
+			Assert.Throws<ArgumentException>(() => project.ExecuteOperation("ChangeProjectFileUsageOperation", new object[] { new IProjectFile[0], true }));
+		}
+
+		/// <summary>
 		/// The project settings dialog the project management service makes holds the project category (its details page
 		/// keeps a WPF view, so the page doesn't load under Mono); the page's model renames the project and sets its
 		/// description, due date and customer, which are kept when the project is saved.

@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
         public CanChangeFileTypeCondition(IProjectManagementService projectManagementService, IEventAggregator eventAggregator) : base(projectManagementService, eventAggregator)
         {
             // Limits this condition to a single selected file; the base class applies that limit.
-            _conditionIsFor = ConditionIsFor.SingleFileOnly;
+            _conditionIsFor = ConditionIsFor.SingleFile;
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
             : base(projectManagementService, eventAggregator)
         {
             // Limits this condition to a single selected file; the base class applies that limit.
-            _conditionIsFor = ConditionIsFor.SingleFileOnly;
+            _conditionIsFor = ConditionIsFor.SingleFile;
         }
 
         protected override bool AreFilesSupported(IProjectFile[] files)

@@ -96,7 +96,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
             {
                 switch (level)
                 {
-                    case MessageLevel.Info:
+                    case MessageLevel.Information:
                         _messageService.ShowInformation(message);
                         break;
                     case MessageLevel.Warning:
