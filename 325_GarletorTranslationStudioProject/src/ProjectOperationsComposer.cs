@@ -52,9 +52,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
 		private readonly ITranslationProviderService _translationProviderService;
 		private readonly IFileDialogOpener _fileDialogOpener;
-#if EDITOR
 		private readonly IEditorService _editorService;
-#endif
 		private readonly IExceptionHandlingService _exceptionHandlingService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly ILicensingService _licensingService;
@@ -99,9 +97,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			IProjectServerCommuteClientFactory projectServerCommuteClientFactory, 
 			ITranslationProviderService translationProviderService,
 			IFileDialogOpener fileDialogOpener, 
-#if EDITOR
 			IEditorService editorService, 
-#endif
 			IExceptionHandlingService exceptionHandlingService, 
 			IStudioWindow studioWindow, 
 			ILicensingService licensingService, 
@@ -143,9 +139,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
 			_translationProviderService = translationProviderService;
 			_fileDialogOpener = fileDialogOpener;
-#if EDITOR
 			_editorService = editorService;
-#endif
 			_exceptionHandlingService = exceptionHandlingService;
 			_studioWindow = studioWindow;
 			_licensingService = licensingService;
@@ -292,7 +286,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif
-#if EDITOR && PROJECT_SERVER
+#if PROJECT_SERVER
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 
