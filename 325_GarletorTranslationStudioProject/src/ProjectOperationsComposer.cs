@@ -19,9 +19,7 @@ using Garletor.TranslationStudio.Api.Packaging;
 #endif
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
-#if CHANGE_FILE_TYPE
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
-#endif
 using Garletor.TranslationStudio.Common.Interfaces;
 #if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
@@ -49,16 +47,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
 #endif
-#if CHANGE_FILE_TYPE
 		private readonly IChangeFileTypeService _changeFileTypeService;
-#endif
 		private readonly IDisplayService _displayService;
 		private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
 		private readonly ITranslationProviderService _translationProviderService;
 		private readonly IFileDialogOpener _fileDialogOpener;
-#if EDITOR
 		private readonly IEditorService _editorService;
-#endif
 		private readonly IExceptionHandlingService _exceptionHandlingService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly ILicensingService _licensingService;
@@ -98,16 +92,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
 #endif
-#if CHANGE_FILE_TYPE
 			IChangeFileTypeService changeFileTypeService, 
-#endif
 			IDisplayService displayService, 
 			IProjectServerCommuteClientFactory projectServerCommuteClientFactory, 
 			ITranslationProviderService translationProviderService,
 			IFileDialogOpener fileDialogOpener, 
-#if EDITOR
 			IEditorService editorService, 
-#endif
 			IExceptionHandlingService exceptionHandlingService, 
 			IStudioWindow studioWindow, 
 			ILicensingService licensingService, 
@@ -144,16 +134,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
 #endif
-#if CHANGE_FILE_TYPE
 			_changeFileTypeService = changeFileTypeService;
-#endif
 			_displayService = displayService;
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
 			_translationProviderService = translationProviderService;
 			_fileDialogOpener = fileDialogOpener;
-#if EDITOR
 			_editorService = editorService;
-#endif
 			_exceptionHandlingService = exceptionHandlingService;
 			_studioWindow = studioWindow;
 			_licensingService = licensingService;
@@ -260,7 +246,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES && PROJECT_SERVER
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
 #endif
-#if BATCH_WIZARD && PROJECT_SERVER && CHANGE_FILE_TYPE
+#if BATCH_WIZARD && PROJECT_SERVER
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -300,7 +286,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif
-#if EDITOR && PROJECT_SERVER
+#if PROJECT_SERVER
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 
@@ -319,13 +305,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PROJECT_SERVER
 				new RevertToInProgressProjectOperation(inProgressSpecification, _jobService, _serverProjectService),
 #endif
-#if CHANGE_FILE_TYPE
 				new ChangeProjectFileUsageOperation(
 					notLanguageCloudProject, 
 					_messageService,
 					_changeFileTypeService, 
 					_displayService),
-#endif
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
 #if BATCH_WIZARD && PROJECT_SERVER
