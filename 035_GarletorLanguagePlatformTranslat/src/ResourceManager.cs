@@ -119,7 +119,25 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			bool changed = await Storage.UpdateTmAsync(tm);
 			if (setup.FieldDeclarations != null)
 			{
-				List<Field> newFields = setup.FieldDeclarations.Where(f => atm.Fields.Lookup(f.Name) == null).ToList();
+				// Fields the setup holds under their resource id are the memory's own: one taken out of the setup is
+				// deleted, one named otherwise is renamed.
+				foreach (Field removed in setup.FieldDeclarations.RemovedFields)
+				{
+					Field stored = atm.Fields.Lookup(removed.ResourceId.Guid);
+					if (stored != null && setup.FieldDeclarations.Lookup(removed.ResourceId.Guid) == null)
+						changed |= await Storage.DeleteAttributeAsync(tm.Id, stored.ResourceId.Id);
+				}
+				foreach (Field f in setup.FieldDeclarations.Where(f => f.ResourceId != null))
+				{
+					Field stored = atm.Fields.Lookup(f.ResourceId.Guid);
+					if (stored != null && stored.Name != f.Name)
+					{
+						if (!Field.IsValidName(f.Name) || !await Storage.RenameAttributeAsync(tm.Id, stored.ResourceId.Id, f.Name))
+							throw new LanguagePlatformException(ErrorCode.TMInvalidFieldName, f.Name);
+						changed = true;
+					}
+				}
+				List<Field> newFields = setup.FieldDeclarations.Where(f => StoredField(atm, f) == null && atm.Fields.Lookup(f.Name) == null).ToList();
 				if (newFields.Count > 0)
 				{
 					await AddFieldsAsync(tm.Id, newFields);
@@ -127,7 +145,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				}
 				foreach (PicklistField f in setup.FieldDeclarations.OfType<PicklistField>())
 				{
-					PicklistField existing = atm.Fields.Lookup(f.Name) as PicklistField;
+					PicklistField existing = (StoredField(atm, f) ?? atm.Fields.Lookup(f.Name)) as PicklistField;
 					if (existing == null)
 						continue;
 					if (existing.ValueType != f.ValueType)
@@ -140,6 +158,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				}
 			}
 			return changed;
+		}
+
+		/// <summary>The memory's field that the setup's field names by its resource id, or null.</summary>
+		private static Field StoredField(AnnotatedTranslationMemory atm, Field field)
+		{
+			return field.ResourceId == null ? null : atm.Fields.Lookup(field.ResourceId.Guid);
 		}
 
 		public async Task<bool> DeleteTranslationMemoryAsync(PersistentObjectToken tmId)

@@ -26,6 +26,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public Guid Id { get; set; }
 
+		/// <summary>
+		/// Whether the field is not one a translation memory holds yet: false for a definition read from a memory's
+		/// field.
+		/// </summary>
+		public bool IsNewObject { get; private set; } = true;
+
 		public string Name { get; set; }
 
 		public FieldValueType ValueType { get; set; }
@@ -56,6 +62,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			if (field == null)
 				return null;
 			var definition = new FieldDefinition(field.Name, field.ValueType);
+			if (field.ResourceId != null && field.ResourceId.Guid != Guid.Empty)
+			{
+				definition.Id = field.ResourceId.Guid;
+				definition.IsNewObject = false;
+			}
 			if (field is PicklistField picklistField && picklistField.Picklist != null)
 			{
 				foreach (PicklistItem item in picklistField.Picklist)

@@ -189,6 +189,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			set => _fgaSupport = value;
 		}
 
+		/// <summary>Reads the memory's settings and fields again from its file, dropping changes not saved.</summary>
+		public void Refresh()
+		{
+			InternalTranslationMemory.RefreshSetup();
+		}
+
 		/// <summary>Saves the memory's settings and the fine-grained alignment support set on it.</summary>
 		public override void Save()
 		{

@@ -61,11 +61,25 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			return field;
 		}
 
+		/// <summary>
+		/// Takes the field out; one the memory holds already (it has a resource id) is listed in
+		/// <see cref="RemovedFields"/>, so that changing the memory with these definitions deletes it there.
+		/// </summary>
 		public bool Remove(string name)
 		{
 			Field f = Lookup(name);
-			return f != null && _fields.Remove(f);
+			if (f == null || !_fields.Remove(f))
+				return false;
+			if (f.ResourceId != null)
+				(_removedFields ?? (_removedFields = new List<Field>())).Add(f);
+			return true;
 		}
+
+		[DataMember]
+		private List<Field> _removedFields;
+
+		/// <summary>The fields the memory holds that were taken out of these definitions (see <see cref="Remove"/>).</summary>
+		public IEnumerable<Field> RemovedFields => _removedFields ?? Enumerable.Empty<Field>();
 
 		public void Clear()
 		{

@@ -371,6 +371,44 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
+		/// The fields page of a memory's properties: the fields edited in its view model (a field renamed, one
+		/// removed, a picklist value and a field added) are put in the memory's fields by the page's updater and kept
+		/// in its file when the memory is saved.
+		/// </summary>
+		[Fact]
+		public void TheFieldsPageOfAMemorysPropertiesRenamesRemovesAndAddsItsFields()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Client", FieldValueType.SingleString));
+			memory.FieldDefinitions.Add(new Field("Obsolete", FieldValueType.Integer));
+			var status = new PicklistField("Status", FieldValueType.SinglePicklist);
+			status.Picklist.Add("draft");
+			memory.FieldDefinitions.Add(status);
+			memory.Save();
+			memory.Refresh();
+
+			var fields = new Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels.FieldsViewModel
+			{
+				SettingsMode = true,
+				FieldsDefinitionList = memory.FieldDefinitions.Select(field => (FieldDefinition)field).ToList()
+			};
+			fields.Fields.Single(field => field.Name == "Client").Name = "Customer";
+			fields.Fields.Remove(fields.Fields.Single(field => field.Name == "Obsolete"));
+			fields.Fields.Single(field => field.Name == "Status").PicklistValues = new List<string> { "draft", "final" };
+			fields.NewFieldName = "Project";
+			fields.AddCommand.Execute(null);
+			Assert.False(fields.HasErrors);
+			fields.ApplyChanges();
+			new FieldDefinitionUpdater(memory.FieldDefinitions).Update(fields.FieldsDefinitionList);
+			memory.Save();
+
+			var reopened = new FileBasedTranslationMemory(memory.FilePath);
+			Assert.Equal(new[] { "Customer", "Project", "Status" }, reopened.FieldDefinitions.Select(field => field.Name).OrderBy(name => name));
+			Assert.Equal(new[] { "draft", "final" }, ((PicklistField)reopened.FieldDefinitions["Status"]).Picklist.GetNames());
+		}
+
+		/// <summary>
 		/// The access rights page of a memory's properties: an administrator password typed twice and saved protects the
 		/// memory's file, which opens again with that password only.
 		/// </summary>

@@ -2,15 +2,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 {
 	using System.Collections.Generic;
 
+	using Garletor.LanguagePlatform.TranslationMemory;
 	using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 	/// <summary>
-	/// Brings a live field collection in line with an edited set, matching fields by Id.
+	/// Brings a memory's live field definitions in line with an edited set, matching fields by Id (the field's
+	/// resource id, which <see cref="FieldDefinition"/> takes from a memory's field).
 	/// </summary>
 	internal class FieldDefinitionUpdater
 	{
-		private readonly FieldDefinitionCollection _currentFields;
-		public FieldDefinitionUpdater(FieldDefinitionCollection currentFields)
+		private readonly FieldDefinitions _currentFields;
+		public FieldDefinitionUpdater(FieldDefinitions currentFields)
 		{
 			_currentFields = currentFields;
 		}
@@ -28,7 +30,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 		{
 			foreach (FieldDefinition updatedField in updatedFields)
 			{
-				if (FindField(_currentFields, updatedField.Id) == null)
+				if (_currentFields.Lookup(updatedField.Id) == null)
 				{
 					// A clone is added so that the current collection does not hold the edited
 					// set's own instances.
@@ -40,7 +42,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 		{
 			foreach (FieldDefinition updatedField in updatedFields)
 			{
-				FieldDefinition currentField = FindField(_currentFields, updatedField.Id);
+				Field currentField = _currentFields.Lookup(updatedField.Id);
 				if (currentField != null)
 				{
 					if (updatedField.Name != currentField.Name)
@@ -51,7 +53,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 					// fields are left unchanged.
 					if (updatedField.IsPicklist)
 					{
-						PicklistItemsUpdater.Update(currentField.PicklistItems, updatedField.PicklistItems);
+						PicklistItemsUpdater.Update(((PicklistField)currentField).Picklist, updatedField.PicklistItems);
 					}
 				}
 			}
@@ -60,17 +62,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 		{
 			// Fields to remove are collected first, because removing while enumerating the
 			// collection would invalidate the loop.
-			List<FieldDefinition> toRemove = new List<FieldDefinition>();
-			foreach (FieldDefinition currentField in _currentFields)
+			List<Field> toRemove = new List<Field>();
+			foreach (Field currentField in _currentFields)
 			{
-				if (FindField(updatedFields, currentField.Id) == null)
+				if (currentField.ResourceId == null || FindField(updatedFields, currentField.ResourceId.Guid) == null)
 				{
 					toRemove.Add(currentField);
 				}
 			}
-			foreach (FieldDefinition field in toRemove)
+			foreach (Field field in toRemove)
 			{
-				_currentFields.Remove(field);
+				_currentFields.Remove(field.Name);
 			}
 		}
 

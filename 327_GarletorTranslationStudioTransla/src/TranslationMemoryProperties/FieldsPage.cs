@@ -72,7 +72,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
                 _fieldsView.FieldsTemplate = serverBasedTm.FieldsTemplate;
             }
 
-            _fieldsView.Fields = TranslationMemory.FieldDefinitions.ToList();
+            _fieldsView.Fields = TranslationMemory.FieldDefinitions.Select(field => (FieldDefinition)field).ToList();
         }
 
 		public override bool ValidateInput()
@@ -105,7 +105,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
                             {
                                 foreach (var localField in localFields)
                                 {
-                                    var seField = sbTm.FieldDefinitions.Where(fl => fl.Id == localField.Id).FirstOrDefault();
+                                    var seField = sbTm.FieldDefinitions.Lookup(localField.Id);
                                     // A field missing on the server or renamed there counts as a
                                     // conflict; the first one found is enough.
                                     if (seField == null || seField.Name != localField.Name)
@@ -121,7 +121,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 						{
 							// The user may still choose to overwrite; answering No keeps the
 							// dialog open with nothing saved.
-							if(Garletor.Desktop.Platform.Services.GlobalServices.MessageService.ShowYesNoWarning(StringResources.FieldsAndSettingsPage_ConcurrencyConflictMessage) == Buttons.NO)
+							if(Garletor.Desktop.Platform.Services.GlobalServices.MessageService.ShowYesNoWarning(StringResources.FieldsAndSettingsPage_ConcurrencyConflictMessage) == Buttons.No)
 								return false;
 						}
                     }

@@ -59,9 +59,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
                 AddSettingsPage(new SettingsPageReference<LanguageDirectionsSettingsPage>("TranslationMemorySetup_LanguageDirections", StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageName, StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageDescription, "Translation_Memory_Setup_Dialog_Box_Language_Pairs"));
 #endif
             }
-#if TM_FIELDS_PAGE
             AddSettingsPage(new SettingsPageReference<FieldsPage>("TranslationMemorySetup_FieldsAndSettings",StringResources.TranslationMemorySetup_FieldsAndSettings,StringResources.TranslationMemorySetup_FieldsAndSettings_Description, "Translation_Memory_Setup_Dialog_Box_Fields_and_Settings"));
-#endif
 #if LANGUAGE_RESOURCE_TEMPLATES
             AddSettingsPage(new SettingsPageReference<LanguageResourcesPage>("TranslationMemorySetup_LanguageResources", StringResources.TranslationMemorySetup_LanguageResources, StringResources.TranslationMemorySetup_LanguageResources_Description, "Translation_Memory_Setup_Dialog_Box_Language_Resources"));
 #endif
