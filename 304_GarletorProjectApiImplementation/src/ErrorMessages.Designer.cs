@@ -366,6 +366,15 @@ namespace Garletor.ProjectApi.Implementation {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The project {0} is not on the server {1}..
+        /// </summary>
+        internal static string ProjectsProvider_ServerProjectNotFound {
+            get {
+                return ResourceManager.GetString("ProjectsProvider_ServerProjectNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to This projects provider does not support project servers..
         /// </summary>
         internal static string ProjectsProvider_ServersNotSupported {

@@ -8,6 +8,7 @@ using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.Integration;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi.Implementation.Repositories;
+using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Server;
 using Language = Garletor.Core.Globalization.Language;
 
@@ -779,20 +780,39 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// The projects of this provider are local; none is synchronized with a server.
+        /// What keeps the provider's published projects in step with their servers; the program's server project
+        /// service hands it to the provider. Without one the projects of this provider are local.
         /// </summary>
-        public ICommuteServerManager CommuteServerManager
-        {
-            get { return null; }
-        }
+        public ICommuteServerManager CommuteServerManager { get; set; }
 
+        /// <summary>
+        /// The factory of the commute clients that reach project servers; the program's server project service hands
+        /// it to the provider. Without one the provider opens no server project.
+        /// </summary>
+        public ICommuteClientFactory CommuteClientFactory { get; set; }
+
+        /// <summary>
+        /// An opening of the server's project into the local folder, as a published project of this provider; it runs
+        /// when started.
+        /// </summary>
         public IOpenServerProjectOperation OpenServerProject(Uri serverUri, Guid projectGuid, string localProjectFolder)
         {
-            throw new NotSupportedException(ErrorMessages.ProjectsProvider_ServersNotSupported);
+            if (CommuteClientFactory == null || !CommuteClientFactory.SupportsServerUri(serverUri))
+            {
+                throw new NotSupportedException(ErrorMessages.ProjectsProvider_ServersNotSupported);
+            }
+            return new OpenServerProjectOperation(this, CommuteClientFactory, serverUri, projectGuid, localProjectFolder);
         }
 
+        /// <summary>
+        /// Brings each published project up to the latest package its server has of it.
+        /// </summary>
         public void SynchronizeServerProjectInformation()
         {
+            foreach (Project project in _projects.Where(p => p.IsPublished).ToList())
+            {
+                ((PublishProjectOperation)project.PublishProjectOperation).Synchronize();
+            }
         }
 
         #endregion

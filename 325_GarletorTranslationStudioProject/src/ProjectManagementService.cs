@@ -283,7 +283,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		}
 
 		/// <summary>
-		/// Opens the provider and gives it the program's project operations.
+		/// Opens the provider and gives it the program's project operations and, through the server project service,
+		/// its server clients.
 		/// </summary>
 		private IProjectsProvider OpenProjectsProvider()
 		{
@@ -292,6 +293,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 				?? new ProjectsProviderInfo { LocalDataFolder = CommonPaths.DefaultProjectsLocation, UserId = Environment.UserName };
 			var provider = (ProjectsProvider)application.GetProjectsProvider(providerInfo);
 			provider.ProjectOperationFactory = new ProjectOperationFactory(_projectOperationsComposer.Build());
+			// The project server plug-in's server project service (326) hands the provider the clients of its servers.
+			var container = StudioPluginManager.Resolve<Garletor.Platform.Interfaces.DI.IContainer>();
+			if (container.CanResolve(typeof(IServerProjectService)))
+			{
+				container.GetInstance<IServerProjectService>().Init(provider);
+			}
 			return provider;
 		}
 

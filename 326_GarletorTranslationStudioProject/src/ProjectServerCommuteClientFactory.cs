@@ -202,9 +202,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new UpdateServerProjectStatusOperation(serverSpecification, this),
 #endif
                 new ServerUserHasPermissionOperation(serverSpecification,this),
-#if SERVER_OPERATIONS
                 new ServerProjectExistsOperation(serverSpecification, this),
-#endif
                 new CheckInFilesOperation(serverSpecification, this),
 #if SERVER_OPERATIONS
                 new RollBackAutoUploadedVersionOperation(serverSpecification, this),

@@ -98,10 +98,12 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.RegisterAll<IPluginSeparator>(assembly);
             container.RegisterAll<IAction>(assembly);
             container.RegisterAll<IActionMetaData>(assembly);
-#if SERVER_PROJECT_SERVICE
             container.Register<IServerProjectService, ServerProjectService>(Lifestyle.Singleton);
 
+#if PUBLISH_WIZARD
             container.Register<IPublishProjectWorker, PublishProjectWorker>(Lifestyle.Singleton);
+#endif
+#if FILE_WORKERS
             container.Register<IUnpublishProjectWorker, UnpublishProjectWorker>(Lifestyle.Singleton);
 #endif
 

@@ -67,6 +67,12 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 				_identityInfoCache,
 				_projectRepositorySerializer
 			);
+			// The provider opens and synchronizes its server projects through the program's commute clients.
+			if (projectsProvider is ProjectsProvider provider)
+			{
+				provider.CommuteClientFactory = _commuteClientFactory;
+				provider.CommuteServerManager = CommuteServerManager;
+			}
 		}
 
 		/// <summary>
@@ -99,14 +105,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 			
 			if (!CommuteServerManager.HasNetworkConnection)
 			{
-				return LogonStatus.Failed;
+				return LogonStatus.ConnectionFailed;
 			}
 
 			var serverUri = serverProject.PublishProjectOperation.UnqualifiedServerUri;
 			var originalUserName = serverProject.PublishProjectOperation.OriginalServerUserName;
 			var originalUserType = serverProject.PublishProjectOperation.OriginalServerUserType;
 
-			return _serverConnectionService.EnsureUserLoggedIn(serverUri, originalUserName, originalUserType, showErrorIfConnectionFailedPreviously, errorMessage);
+			return _serverConnectionService.EnsureUserLoggedIn(serverUri, originalUserName, (UserManagerTokenType)Enum.Parse(typeof(UserManagerTokenType), originalUserType), showErrorIfConnectionFailedPreviously, errorMessage);
 		}
 
 		/// <summary>
@@ -171,7 +177,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 			}
 
 			// During a restore no logon prompt is raised.
-			if (!_isRestoringCurrentProject && EnsureUserLoggedOn(serverProject, false, null) != LogonStatus.Succeeded)
+			if (!_isRestoringCurrentProject && EnsureUserLoggedOn(serverProject, false, null) != LogonStatus.LoggedOn)
 			{
 				// if failed logging on/user cancelled, assume that the current project is valid
 				return true;
@@ -223,8 +229,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 			}
 
 			var connInfo = _identityInfoCache.GetConnectionInfo(serverUri.AbsoluteUri);
-			return connInfo.ConnectionStatus == ConnectionState.Established &&
-				connInfo.AuthenticationStatus == CredentialState.Accepted;
+			return connInfo.ConnectionStatus == ConnectionState.Connected &&
+				connInfo.AuthenticationStatus == CredentialState.Valid;
 		}
 
 		/// <summary>

@@ -306,5 +306,35 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string ValidateServerProjectJobRequest_Name {
+            get {
+                return ResourceManager.GetString("ValidateServerProjectJobRequest_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ValidateServerProjectJobRequest_FailedToValidate {
+            get {
+                return ResourceManager.GetString("ValidateServerProjectJobRequest_FailedToValidate", resourceCulture);
+            }
+        }
+        
+        internal static string ValidateServerProjectJobRequest_ProjectWithIdDoesNotExist {
+            get {
+                return ResourceManager.GetString("ValidateServerProjectJobRequest_ProjectWithIdDoesNotExist", resourceCulture);
+            }
+        }
+        
+        internal static string ConnectToProjectServersJobRequest_Name {
+            get {
+                return ResourceManager.GetString("ConnectToProjectServersJobRequest_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CommuteServerManager_Synchronizing {
+            get {
+                return ResourceManager.GetString("CommuteServerManager_Synchronizing", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -220,16 +220,91 @@ namespace Garletor.ProjectApi.Implementation.Server
             _project.Save();
         }
 
+        /// <summary>
+        /// The project was opened from its server (its package holds the server's state of the given time): it is
+        /// published there, in the organization.
+        /// </summary>
+        internal void Opened(ICommuteClientFactory commuteClientFactory, Uri serverUri, string organizationPath, DateTime? packageTimeStamp)
+        {
+            _commuteClientFactory = commuteClientFactory;
+            Settings.ServerUri.Value = serverUri.AbsoluteUri;
+            Settings.UnqualifiedServerUri.Value = commuteClientFactory.GetUnqualifiedServerUri(serverUri).AbsoluteUri;
+            Settings.OrganizationPath.Value = organizationPath;
+            Settings.LatestPackageTimeStamp.Value = packageTimeStamp ?? DateTime.MinValue;
+            SetStatus(PublicationStatus.Published, 100, null);
+            _project.Save();
+        }
+
+        /// <summary>
+        /// Brings the published project up to the latest package its server has of it: its project file and files,
+        /// except the files checked out to the user, whose local changes stay. Tells whether a package came.
+        /// </summary>
+        public bool Synchronize()
+        {
+            if (!IsPublished)
+            {
+                return false;
+            }
+            DateTime latest = Settings.LatestPackageTimeStamp.Value;
+            ICommuteClient client = CommuteClient;
+            SynchronizationPackageInfo info = client.HasNewSynchronizationPackage(_project.Guid, latest);
+            if (info == null || info.Validity != ServerProjectValidity.Published || info.NewPackageTimeStamp == null || info.NewPackageTimeStamp <= latest)
+            {
+                return false;
+            }
+            string folder = _project.ProjectsProviderImpl.CreateTemporaryFolder();
+            string packageFilePath = Path.Combine(folder, _project.Guid.ToString("N") + FileTypes.ProjectPackageFileExtension);
+            using (Stream stream = File.Create(packageFilePath))
+            {
+                info = client.DownloadSynchronizationPackage(_project.Guid, stream, latest, null);
+            }
+            if (info == null)
+            {
+                return false;
+            }
+            string root = Path.Combine(folder, "package");
+            string packageProjectFilePath = PackageArchive.Extract(packageFilePath, root);
+            HashSet<string> checkedOutToMe = new HashSet<string>(_project.AllFiles().Where(f => f.CheckedOutToMe && f.LocalFilePath != null)
+                .Select(f => Path.GetFullPath(f.LocalFilePath)), StringComparer.OrdinalIgnoreCase);
+            foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
+            {
+                string target = file == packageProjectFilePath ? _project.ProjectFilePath
+                    : Path.Combine(_project.LocalDataFolder, file.Substring(root.Length).TrimStart(Path.DirectorySeparatorChar));
+                if (!checkedOutToMe.Contains(Path.GetFullPath(target)))
+                {
+                    Util.CopyFile(file, target);
+                }
+            }
+
+            // The server's project file knows nothing of this machine's publication: it is kept.
+            string serverUri = Settings.ServerUri.Value, unqualifiedServerUri = Settings.UnqualifiedServerUri.Value, organizationPath = Settings.OrganizationPath.Value;
+            string serverUserName = ServerUserName, originalServerUserName = OriginalServerUserName, originalServerUserType = OriginalServerUserType;
+            PublicationStatus status = Settings.PublicationStatus.Value;
+            _project.ForceReload();
+            Settings.ServerUri.Value = serverUri;
+            Settings.UnqualifiedServerUri.Value = unqualifiedServerUri;
+            Settings.OrganizationPath.Value = organizationPath;
+            Settings.ServerUserName.Value = serverUserName;
+            Settings.OriginalServerUserName.Value = originalServerUserName;
+            Settings.OriginalServerUserType.Value = originalServerUserType;
+            Settings.PublicationStatus.Value = status;
+            Settings.LatestPackageTimeStamp.Value = info.NewPackageTimeStamp ?? latest;
+            _project.Save();
+            return true;
+        }
+
         private ICommuteClient CommuteClient
         {
             get
             {
-                if (_commuteClientFactory == null)
+                // A publication prepared in this session knows its server's commute clients; else the provider's
+                // (which the program's server project service hands it) reach the server.
+                ICommuteClientFactory factory = _commuteClientFactory ?? _project.ProjectsProviderImpl.CommuteClientFactory;
+                if (factory == null)
                 {
-                    // Only a publication prepared in this session knows its server's commute clients.
                     throw new ProjectApiException(string.Format(ErrorMessages.Project_OperationNotAvailable, "PreparePublishProjectOperation"));
                 }
-                return _commuteClientFactory.CreateCommuteClient(ServerUri, false);
+                return factory.CreateCommuteClient(ServerUri, false);
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using Garletor.Core.Settings;
 using Garletor.ProjectApi.Server;
 
@@ -38,6 +39,14 @@ namespace Garletor.ProjectApi.Implementation.Server
         public Setting<string> OriginalServerUserType
         {
             get { return GetSetting<string>("OriginalServerUserType"); }
+        }
+
+        /// <summary>
+        /// The time stamp of the server's latest package the project holds.
+        /// </summary>
+        public Setting<DateTime> LatestPackageTimeStamp
+        {
+            get { return GetSetting<DateTime>("LatestPackageTimeStamp"); }
         }
 
         public Setting<PublicationStatus> PublicationStatus

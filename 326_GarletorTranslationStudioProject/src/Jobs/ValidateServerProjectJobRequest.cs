@@ -26,7 +26,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
 
         public override void Execute(IJobExecutionContext context)
         {
-            IExecutionResult executionResult = _project.ExecuteOperation("ServerProjectExistsOperation", null);
+            IProjectOperationResult executionResult = _project.ExecuteOperation("ServerProjectExistsOperation", null);
             // Any unsuccessful result, including a connection problem, reads as the project not
             // existing.
             ProjectExists = executionResult.IsSuccesful;

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Garletor.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Implementation.Interfaces;
+using Garletor.ProjectApi.Server;
+using Garletor.ProjectApi.Tests;
+using Garletor.TranslationStudio.ProjectServerPlugin;
+using Microsoft.Extensions.Logging;
+using Moq;
+using ServerConnection.Tests;
+using Xunit;
+
+namespace ProjectServer.Tests
+{
+    /// <summary>
+    /// A project of a project server on 127.0.0.1 opened into a local folder by the program's projects provider, to
+    /// which the server project service (which the project server module registers) hands its server clients; then
+    /// kept in step with the server by the service's synchronization.
+    /// </summary>
+    public class OpenServerProjectTests
+    {
+        [Fact]
+        public void A_server_project_is_opened_into_a_local_folder_and_synchronized()
+        {
+            var container = ServerProjectsTests.Container();
+            using (var publisher = new ProjectApi())
+            using (var api = new ProjectApi())
+            {
+                // The project as the server keeps it: its project file and its file, in a package.
+                var published = publisher.Open().CreateNewProject(publisher.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var file = published.AddTranslatableFile(publisher.WriteFile("intro.txt", "Hello"), "docs");
+                published.Save();
+                string package = Package(published.LocalDataFolder);
+                File.WriteAllText(file.LocalFilePath, "Hello again");
+                string newerPackage = Package(published.LocalDataFolder);
+                using (var server = ServerProjectsTests.Server(request =>
+                {
+                    string project = "/api/projectserver/v2/projects/" + published.Guid;
+                    if (request.Path == "/api/resource-management/v2/health")
+                    {
+                        return ServerProjectsTests.Health;
+                    }
+                    if (request.Path == project)
+                    {
+                        return (200, "{\"ProjectId\":\"" + published.Guid + "\",\"Name\":\"Book\",\"OrganizationPath\":\"/Org\",\"SourceLanguage\":\"en-US\",\"TargetLanguage\":\"de-DE\",\"Status\":2}");
+                    }
+                    if (request.Path == project + "/syncPackage/")
+                    {
+                        return (200, "{\"SynchronizationPackage\":\"" + package + "\",\"PackageManifestTimeStamp\":\"2024-01-02T00:00:00\",\"Validity\":0}");
+                    }
+                    if (request.Path.StartsWith(project + "/syncPackageInfo?"))
+                    {
+                        return (200, "{\"PackageManifestTimeStamp\":\"2024-01-03T00:00:00\",\"Validity\":0}");
+                    }
+                    if (request.Path.StartsWith(project + "/syncPackage/?timestamp="))
+                    {
+                        return (200, "{\"SynchronizationPackage\":\"" + newerPackage + "\",\"PackageManifestTimeStamp\":\"2024-01-03T00:00:00\",\"Validity\":0}");
+                    }
+                    return (404, "");
+                }))
+                {
+                    container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                        new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                    var provider = (ProjectsProvider)api.Open();
+                    var service = new ServerProjectService(Mock.Of<IJobService>(), container.GetInstance<IEventAggregator>(), Mock.Of<IExceptionHandlingService>(),
+                        container.GetInstance<IIdentityInfoCache>(), container.GetInstance<IServerConnectionService>(), container.GetInstance<ILoggerFactory>(),
+                        container.GetInstance<IProjectServerCommuteClientFactory>(), container.GetInstance<IProjectRepositorySerializer>());
+                    service.Init(provider);
+                    string folder = Path.Combine(api.Folder, "Opened");
+
+                    var operation = provider.OpenServerProject(new Uri("ps." + server.Url), published.Guid, folder);
+                    operation.Start();
+
+                    Assert.Equal(PackageStatus.Completed, operation.Status);
+                    var project = provider.GetProject(published.Guid);
+                    Assert.Same(project, operation.Project);
+                    Assert.True(project.IsPublished);
+                    Assert.Equal("/Org", project.PublishProjectOperation.OrganizationPath);
+                    Assert.Equal(folder, project.LocalDataFolder);
+                    var opened = project.GetTranslatableFiles(ProjectApi.English)[0];
+                    Assert.Equal("Hello", File.ReadAllText(opened.LocalFilePath));
+
+                    // The server has a newer package of the project: the synchronization brings it.
+                    service.StartProjectSynchronization(project);
+                    ((CommuteServerManager)service.CommuteServerManager).Synchronize();
+
+                    Assert.Equal("Hello again", File.ReadAllText(opened.LocalFilePath));
+                    Assert.True(project.IsPublished);
+                    Assert.Contains(server.Requests, r => r.Path.Contains("/syncPackage/?timestamp=2024-01-02"));
+                }
+            }
+        }
+
+        private static string Package(string projectFolder)
+        {
+            string packageFile = Path.GetTempFileName();
+            File.Delete(packageFile);
+            ZipFile.CreateFromDirectory(projectFolder, packageFile);
+            return Convert.ToBase64String(File.ReadAllBytes(packageFile));
+        }
+    }
+}
