@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.Interfaces;
+using Garletor.ProjectApi.Implementation.Operations;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.TranslationStudio.ProjectServerPlugin;
@@ -67,6 +68,7 @@ namespace ProjectServer.Tests
                     container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
                         new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
                     var provider = (ProjectsProvider)api.Open();
+                    provider.ProjectOperationFactory = new ProjectOperationFactory(new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()));
                     var service = new ServerProjectService(Mock.Of<IJobService>(), container.GetInstance<IEventAggregator>(), Mock.Of<IExceptionHandlingService>(),
                         container.GetInstance<IIdentityInfoCache>(), container.GetInstance<IServerConnectionService>(), container.GetInstance<ILoggerFactory>(),
                         container.GetInstance<IProjectServerCommuteClientFactory>(), container.GetInstance<IProjectRepositorySerializer>());
@@ -81,6 +83,7 @@ namespace ProjectServer.Tests
                     Assert.Same(project, operation.Project);
                     Assert.True(project.IsPublished);
                     Assert.Equal("/Org", project.PublishProjectOperation.OrganizationPath);
+                    Assert.Equal("ann", project.PublishProjectOperation.ServerUserName);
                     Assert.Equal(folder, project.LocalDataFolder);
                     var opened = project.GetTranslatableFiles(ProjectApi.English)[0];
                     Assert.Equal("Hello", File.ReadAllText(opened.LocalFilePath));

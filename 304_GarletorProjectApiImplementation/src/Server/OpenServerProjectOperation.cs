@@ -13,6 +13,8 @@ namespace Garletor.ProjectApi.Implementation.Server
     /// </summary>
     public class OpenServerProjectOperation : PackageOperation, IOpenServerProjectOperation
     {
+        private const string PreparePublishOperationId = "PreparePublishProjectOperation";
+
         private readonly ProjectsProvider _projectsProvider;
         private readonly ICommuteClientFactory _commuteClientFactory;
         private readonly Uri _serverUri;
@@ -68,6 +70,10 @@ namespace Garletor.ProjectApi.Implementation.Server
 
             string projectFilePath = PackageArchive.Extract(packageFilePath, _localProjectFolder);
             Project project = (Project)_projectsProvider.ImportProject(projectFilePath);
+            // The user signed in to the server is named on the project as on a publication: the program's
+            // prepare-publish operation reads the user from the server's sign-in.
+            IProjectOperation prepare = _projectsProvider.ProjectOperationFactory?.Resolve(PreparePublishOperationId, project);
+            prepare?.Execute(project, PreparePublishOperationId, new object[] { _serverUri, serverProject.OrganizationPath });
             ((PublishProjectOperation)project.PublishProjectOperation).Opened(_commuteClientFactory, _serverUri, serverProject.OrganizationPath, package.NewPackageTimeStamp);
             ProjectImpl = project;
         }
