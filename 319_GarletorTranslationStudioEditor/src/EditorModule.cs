@@ -95,9 +95,7 @@ using Garletor.TranslationStudio.Editor.Bookmarks;
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
 #endif
 using Garletor.TranslationStudio.Editor.Messages;
-#if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments;
-#endif
 #if TQA
 using Garletor.TranslationStudio.Editor.TQA.Actions;
 #endif
@@ -115,7 +113,7 @@ using System.Diagnostics.CodeAnalysis;
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM window, its actions and the other TM actions
 // (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the comment commands, dialogs and navigation. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -329,9 +327,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
-#if COMMENTS
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, ConcordanceSearchViewPart>(Lifestyle.Transient);
 #if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
@@ -364,9 +360,7 @@ namespace Garletor.TranslationStudio.Editor
 			// the same order. A pane added or removed there needs the matching change here.
 #endif
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
-#if COMMENTS
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
 #if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
@@ -685,8 +679,8 @@ namespace Garletor.TranslationStudio.Editor
 			
 			// register factories
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
-#if COMMENTS
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
+#if COMMENTS
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);

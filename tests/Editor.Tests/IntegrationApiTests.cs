@@ -89,7 +89,7 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>A plug-in's application (the program's own, TelvoDex, waits: see 329's csproj).</summary>
-        private sealed class PlugInApplication : AbstractApplication
+        internal sealed class PlugInApplication : AbstractApplication
         {
         }
 

@@ -21,6 +21,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         IEditorTranslationProvider EditorTranslationProvider { get; }
 
         /// <summary>
+        /// The comments of the document's files, paragraphs, segments and ranges, read from its content.
+        /// </summary>
+        IDocumentComments Comments { get; }
+
+        /// <summary>
+        /// The name of the document's file that holds the node.
+        /// </summary>
+        string GetTranslatableFilename(IAbstractNode node);
+
+        /// <summary>
         /// The segment pair that holds the caret in the active view; null when there is none.
         /// </summary>
         ISegmentPair GetActiveSegmentPair();

@@ -5,7 +5,6 @@ using System.Text;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.TranslationStudio.Api.Editor;
-using Garletor.TranslationStudio.Editor.Comments.CommentNavigation;
 
 namespace Garletor.TranslationStudio.Editor.Comments
 {
@@ -15,23 +14,23 @@ namespace Garletor.TranslationStudio.Editor.Comments
         {
             if (node is IFileContainerNode)
             {
-                return CommentScope.FileScope;
+                return CommentScope.File;
             }
             if (node is IParagraphUnitContainerNode)
             {
-                return CommentScope.ParagraphUnitScope;
+                return CommentScope.Paragraph;
             }
             var commentNode = node as ICommentContainerNode;
             if (commentNode!=null)
             {
                 if (IsSegmentCommentContainer(commentNode))
                 {
-                    return CommentScope.SegmentScope;
+                    return CommentScope.Segment;
                 }
-                return CommentScope.RangeScope;
+                return CommentScope.Range;
             }
             
-            return CommentScope.None;
+            return CommentScope.Unknown;
         }
 
         public bool IsSegmentCommentContainer(ICommentContainerNode node)
@@ -203,13 +202,13 @@ namespace Garletor.TranslationStudio.Editor.Comments
         {
             switch (scope)
             {
-                case CommentScope.FileScope:
+                case CommentScope.File:
                     return StringResources.Comment_Scope_File;
-                case CommentScope.ParagraphUnitScope:
+                case CommentScope.Paragraph:
                     return StringResources.Comment_Scope_Paragraph;
-                case CommentScope.SegmentScope:
+                case CommentScope.Segment:
                     return StringResources.Comment_Scope_Segment;
-                // Any other scope, None included, is shown as a range.
+                // Any other scope, Unknown included, is shown as a range.
                 default:
                     return StringResources.Comment_Scope_Range;
             }

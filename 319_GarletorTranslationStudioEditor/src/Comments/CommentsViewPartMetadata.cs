@@ -57,8 +57,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
                 new DockingViewPartLayoutInfo
                 {
                     //preferences for the default Translation view
-                    PreferredLocation = DockedLocation.DockedBottom,
-                    PreferredGroupStyle = DockingGroupStyle.ViewPart,
+                    PreferredLocation = DockedLocation.Bottom,
+                    PreferredGroupStyle = DockingGroupStyle.Tab,
                     PreferredHeight = 250,
                     PreferredWidth = 500,
                     InsertAfter = "EditorView.ConcordanceSearchViewPart",
@@ -69,8 +69,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
                 new DockingViewPartLayoutInfo
                 {
                     //preferences for the default Review view
-                    PreferredLocation = DockedLocation.DockedRight,
-                    PreferredGroupStyle = DockingGroupStyle.ViewPart,
+                    PreferredLocation = DockedLocation.Right,
+                    PreferredGroupStyle = DockingGroupStyle.Tab,
                     PreferredHeight = 250,
                     PreferredWidth = 500,
                     MinimumWidth = 200,
@@ -80,8 +80,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
                 new DockingViewPartLayoutInfo
                 {
                     //preferences for the default Sign-off view
-                    PreferredLocation = DockedLocation.DockedRight,
-                    PreferredGroupStyle = DockingGroupStyle.ViewPart,
+                    PreferredLocation = DockedLocation.Right,
+                    PreferredGroupStyle = DockingGroupStyle.Tab,
                     PreferredHeight = 250,
                     PreferredWidth = 500,
                     MinimumWidth = 200,
@@ -91,8 +91,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
                 new DockingViewPartLayoutInfo
                 {
                     //preferences for the default Alternative Translation view
-                    PreferredLocation = DockedLocation.DockedRight,
-                    PreferredGroupStyle = DockingGroupStyle.ViewPart,
+                    PreferredLocation = DockedLocation.Right,
+                    PreferredGroupStyle = DockingGroupStyle.Tab,
                     PreferredHeight = 250,
                     PreferredWidth = 500,
                     InsertAfter = "EditorView.ConcordanceSearchViewPart",

@@ -13,6 +13,7 @@ using Garletor.SpellChecking.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
+using Garletor.TranslationStudio.Editor.Comments;
 using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.Core.PluginFramework;
@@ -498,6 +499,59 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 }
                 return SegmentContainers(_nativeBilingualDocument.Target.RootContainer);
             }
+        }
+
+        /// <summary>
+        /// The comments of the document's content: those of the source, then those of the target, each comment
+        /// properties object once (spread over several nodes it is one range comment).
+        /// </summary>
+        public IDocumentComments Comments
+        {
+            get
+            {
+                var comments = new DocumentComments();
+                if (_nativeBilingualDocument != null)
+                {
+                    VisitNodes(_nativeBilingualDocument.Source.RootContainer, new CommentsNodeVisitor(comments, true, this, EditingView?.SourceEditControl));
+                    var targetComments = new DocumentComments();
+                    VisitNodes(_nativeBilingualDocument.Target.RootContainer, new CommentsNodeVisitor(targetComments, false, this, EditingView?.TargetEditControl));
+                    comments.AddRange(targetComments);
+                }
+                return comments;
+            }
+        }
+
+        private static void VisitNodes(IAbstractNode node, INodeVisitor visitor)
+        {
+            (node as INode)?.AcceptNodeVisitor(visitor);
+            if (node is IAbstractContainerNode container)
+            {
+                foreach (var child in container)
+                {
+                    VisitNodes(child, visitor);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The name of the translatable file whose file container holds the node (the file containers stand in the
+        /// order of the descriptor's files); the document's name where the node is in no file.
+        /// </summary>
+        public string GetTranslatableFilename(IAbstractNode node)
+        {
+            var parent = node;
+            while (parent != null && !(parent is IFileContainerNode))
+            {
+                parent = parent.Parent;
+            }
+            var root = parent?.Parent;
+            while (root?.Parent != null)
+            {
+                root = root.Parent;
+            }
+            var index = root == null ? -1 : root.OfType<IFileContainerNode>().ToList().IndexOf((IFileContainerNode)parent);
+            var files = _descriptor.TranslatableFiles;
+            return index >= 0 && index < files.Length ? Path.GetFileName(files[index].Filename) : _descriptor.Name;
         }
 
         private ISegmentContainerNode FirstTargetSegment()

@@ -1,0 +1,57 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.IntegrationApi;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudioAutomation.IntegrationApi;
+using Xunit;
+
+namespace Garletor.DesktopEditor.Tests
+{
+    /// <summary>
+    /// The editor's comments (319) in the program as its bootstrapper builds it: a comment a plug-in adds to a segment
+    /// is found among the document's comments, as a comment on that segment, and the comments window lists it.
+    /// </summary>
+    public class CommentsTests : IDisposable
+    {
+        private readonly EditorProgram _program = new EditorProgram();
+
+        public void Dispose()
+        {
+            _program.Dispose();
+        }
+
+        [Fact]
+        public void ACommentAddedToASegmentIsFoundAndListed()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                var part = (System.Windows.Forms.Control)editorView.ViewParts["EditorView.CommentsViewPart"].ViewPart.GetControl();
+                var translatable = (TranslatableDocument)container.GetInstance<IEditorService>().OpenTranslatableFile(file);
+                _program.WaitFor(() => translatable.LoadStatus == JobStatus.Completed && translatable.EditingView?.TargetEditControl != null);
+                Assert.Empty(translatable.Comments);
+
+                var document = ApplicationHost<IntegrationApiTests.PlugInApplication>.Application.GetController<EditorController>().ActiveDocument;
+                var second = document.SegmentPairs.ElementAt(1);
+                document.AddCommentOnSegment(second, "Check the colour.", Severity.Medium);
+
+                var comment = Assert.Single(translatable.Comments);
+                Assert.Equal(CommentScope.Segment, comment.Scope);
+                Assert.False(comment.IsSource);
+                Assert.Equal(second.Properties.Id, comment.SegmentId);
+                Assert.Equal("Check the colour.", comment.Text);
+                Assert.Equal(Severity.Medium, comment.Severity);
+
+                var grid = part.Controls.OfType<DataGridView>().Single();
+                var row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+                Assert.Equal("Check the colour.", row.Cells["Comment"].Value);
+            });
+        }
+    }
+}
