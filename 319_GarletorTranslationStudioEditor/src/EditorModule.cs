@@ -113,8 +113,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the TM window, its actions and the other TM actions
-// (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the document's comments. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
