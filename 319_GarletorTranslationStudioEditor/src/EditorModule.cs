@@ -119,7 +119,7 @@ using System.Diagnostics.CodeAnalysis;
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
 // part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version.
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
-// settings page categories. DISPLAY_FILTERS: the display filter actions. PROJECT_SETTINGS_DIALOG: the project settings
+// settings page category (the colours category is built). DISPLAY_FILTERS: the display filter actions. PROJECT_SETTINGS_DIALOG: the project settings
 // dialog (325).
 namespace Garletor.TranslationStudio.Editor
 {
@@ -700,11 +700,9 @@ namespace Garletor.TranslationStudio.Editor
 #if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);
 #endif
-#if SETTINGS_PAGES
 			container.AppendDisposableCollection<ISettingsPageCategory, ColorsSettingsPageCategory>(Lifestyle.Transient);
 			
 			// register action metadata
-#endif
 			container.RegisterAll<IActionMetaData>(typeof(EditorModule).Assembly);
 			container.RegisterAll<ISettingsPageCategoryMetadata>(typeof(EditorModule).Assembly);
 
