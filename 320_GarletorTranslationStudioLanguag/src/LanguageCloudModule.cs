@@ -31,12 +31,10 @@ using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Files.Actions;
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.Actions;
 using Garletor.TranslationStudio.LanguageCloud.Actions.Conditions;
 using Garletor.TranslationStudio.LanguageCloud.Builders;
 using Garletor.TranslationStudio.LanguageCloud.CompleteTask;
-#endif
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.Connectivity;
@@ -46,23 +44,17 @@ using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Resources;
 #endif
 using Garletor.TranslationStudio.LanguageCloud.Notifications;
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTaskFileOperationHandlers;
-#endif
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings;
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.ReleaseTask;
-#endif
 using Garletor.TranslationStudio.LanguageCloud.Services;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp.ViewModel;
 using Garletor.TranslationStudio.LanguageCloud.Statistics;
 using Garletor.TranslationStudio.LanguageCloud.Subscription;
 using Garletor.TranslationStudio.LanguageCloud.Subscription.Data;
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 using Garletor.TranslationStudio.LanguageCloud.Synchronization;
-#endif
 using MideLix.PushNotificationProvider;
 
 namespace Garletor.TranslationStudio.LanguageCloud
@@ -100,7 +92,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #if TASK_IMPORTER // the importer of a cloud task opened from its link (LanguageCloudTaskImporter)
 			container.Register<ILanguageCloudTaskImporterBuilder, LanguageCloudTaskImporterBuilder>();
 #endif
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
+#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			container.Register<ILanguageCloudProjectIntegratorBuilder, LanguageCloudProjectIntegratorBuilder>(Lifestyle.Transient);
 #endif
 
@@ -110,12 +102,10 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IStudioStartupAction>(assemblyOfCurrentType);
 			container.RegisterAll<ISplashProjectAction>(assemblyOfCurrentType);
 
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ISelectedFileForReleaseTaskCondition, SelectedFileForReleaseTaskCondition>(Lifestyle.Transient);
 			container.Register<ISelectedTaskForReleaseTaskCondition, SelectedTaskForReleaseTaskCondition>(Lifestyle.Transient);
 
 			container.Register<ICloseFilesOpenedInEditorCommand, CloseFilesOpenedInEditorCommand>(Lifestyle.Transient);
-#endif
 #if PUSH_NOTIFICATIONS // a later push notification client (033's has no Unregister, ProcessMessage or logger factory)
 			// Built by a factory so the logger provider from LogProvider, which does not come from
 			// the container, can be passed in alongside the container-resolved logger, logger
@@ -144,12 +134,12 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IPluginSeparator>(assemblyOfCurrentType);
 			container.Register<IConfirmationStatisticsParser, ConfirmationStatisticsParser>(Lifestyle.Transient);
 			container.Register<ITokensProvider, TokensProvider>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
+#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			container.Register<IBcmConverter, BcmConverter>(Lifestyle.Transient);
 #endif
 			container.Register<ICyclicRedundacyChecker, CyclicRedundacyChecker>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ITaskHandler, TaskHandler>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			// Built by hand because FilesHandler takes a CloudExceptionParser that is not
 			// registered in the container. The parser is created per call and shares the
 			// FilesHandler logger, so parse failures are logged under the FilesHandler category.
@@ -178,28 +168,25 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// resolve the same way in both modes. Adding a registration here affects both paths.
 			RegisterCommon(container);
 
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudProjectsDownloader, CloudProjectsDownloader>(Lifestyle.Transient);
+#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			container.Register<ICloudProjectOperationProvider, CloudProjectOperationProvider>(Lifestyle.Transient);
-
 			container.Register<ICompleteTaskWorker, CompleteTaskWorker>(Lifestyle.Transient);
+#endif
 			container.Register<ISelectedFileForCompleteTaskCondition, SelectedFileForCompleteTaskCondition>(Lifestyle.Transient);
 			container.Register<ISelectedTasksForCompleteTasksCondition, SelectedTasksForCompleteTasksCondition>(Lifestyle.Transient);
 			container.Register<ISelectedFilesForDownloadCondition, SelectedFilesForDownloadCondition>(Lifestyle.Transient);
 			container.Register<IReleaseTaskWorker, ReleaseTaskWorker>(Lifestyle.Transient);
 			container.Register<ITaskManagementService, TaskManagementService>(Lifestyle.Transient);
-#endif
 
 			container.RegisterAll<IAction>(assemblyOfCurrentType);
 			container.RegisterAll<IActionMetaData>(assemblyOfCurrentType);
 
 			container.Register<ILinkOpen, LinkOpen>();
 			
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICompleteTaskActionStatusHandler, CompleteTaskActionStatusHandler>(Lifestyle.Transient);
 			container.Register<ILanguageCloudTaskHelper, LanguageCloudTaskHelper>(Lifestyle.Transient);
 			container.Register<ICompleteTaskUserInput, CompleteTaskUserInput>(Lifestyle.Transient);
-#endif
 
 #if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// Appended rather than registered, so the help panel joins the view parts from other
@@ -210,15 +197,13 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// alongside the scanned actions.
 			container.AppendCollection<IAction, SmartHelpAction>();
 #endif
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
-#endif
 			container.Register<ILanguageCloudProjectUserDetailsUpdater, LanguageCloudProjectUserDetailsUpdater>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
+#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			container.Register<ISourceFileHandler, SourceFileHandler>(Lifestyle.Transient);
+#endif
 			container.Register<IDownloadProjectNotifier, DownloadProjectNotifier>(Lifestyle.Transient);
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
-#endif
 
 #if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// This metadata pairs with the SmartHelpViewPart appended above. If the panel
@@ -226,9 +211,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.AppendCollection<IViewPartMetadata, SmartHelpViewPartMetaData>();
 #endif
 			container.Register<ISmartHelpService, SmartHelpService>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
-#endif
 			container.Register<ISmartHelpIconsProvider, SmartHelpIconsProvider>(Lifestyle.Transient);
 			container.Register<ISmartHelpViewModel, SmartHelpViewModel>(Lifestyle.Transient);
 #if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
@@ -241,9 +224,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #endif
 			container.Register<ISettingsNotifier, SettingsNotifier>(Lifestyle.Transient);
 			container.Register<ITranslatableTasksHandlerNotifier, TranslatableTasksHandlerNotifier>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud tasks and project operations, their actions, commands and BCM synchronization
 			container.Register<IUploadBcmFileHandlerBuilder, UploadBcmFileHandlerBuilder>(Lifestyle.Transient);
-#endif
 		}
 
 		/// <summary>

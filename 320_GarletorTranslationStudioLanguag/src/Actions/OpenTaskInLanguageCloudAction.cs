@@ -3,6 +3,7 @@ using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
+using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.LanguageCloud.Actions.Conditions;
 

@@ -3,6 +3,7 @@ using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Implementation.Notifications.Commands;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Services;
+using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Notifications

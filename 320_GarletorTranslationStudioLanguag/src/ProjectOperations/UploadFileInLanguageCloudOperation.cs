@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TaskStatus = Garletor.ProjectApi.TaskStatus;
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.Core.Bcm.BcmModel;
