@@ -253,6 +253,27 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// Which task sequences the batch processing wizard's task template page (WPF: its page model names a WPF image,
+		/// so it doesn't load under Mono) and the projects view's batch commands enable: those of the workflow on a
+		/// project, none on a disabled project.
+		/// </summary>
+		[Fact]
+		public void BatchTasksAreAvailableOnAProjectButNotOnADisabledOne()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var sequence = provider.Workflow.CreateComplexTaskTemplate("Convert to bilingual", string.Empty,
+				new[] { "Scan", "Conversion", "Split" }.Select(task => provider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks." + task)).ToArray());
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Assert.True(BatchProcessingAvailabilityCondition.IsAllowed(project, sequence));
+			Assert.True(BatchProcessingAvailabilityCondition.IsAllowed(new[] { project }));
+
+			project.IsProjectDisabled = true;
+			Assert.False(BatchProcessingAvailabilityCondition.IsAllowed(project, sequence));
+			Assert.False(BatchProcessingAvailabilityCondition.IsAllowed(new[] { project }));
+		}
+
+		/// <summary>
 		/// The change file type job the common layer's service runs (the files view's change file usage): a file made a
 		/// reference file, and made translatable again, gets the file type of the project's file types that takes it.
 		/// </summary>

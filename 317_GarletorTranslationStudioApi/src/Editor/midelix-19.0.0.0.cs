@@ -689,6 +689,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement
     {
         Project,
         Files,
+        MultifileTargetCheck,
     }
 
     public enum ChosenFileCategory

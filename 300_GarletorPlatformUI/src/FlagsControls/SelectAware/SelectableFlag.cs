@@ -19,6 +19,14 @@ namespace Garletor.Platform.UI.FlagsControls.SelectAware
 		{
 		}
 
+		/// <summary>
+		/// The flag of a language in no category.
+		/// </summary>
+		public SelectableFlag(Language language)
+			: this(language, null)
+		{
+		}
+
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		public bool IsSelected

@@ -156,7 +156,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
                 // should return the same value only while that state does not change.
                 if (GetTaskFileStatus() != null)
                 {
-                    return ProjectUtil.GetIcon(GetTaskFileStatus());
+                    return ProjectServerIcons.GetIcon(GetTaskFileStatus());
                 }
                 return null;
             }
@@ -240,14 +240,14 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
                 return string.Format(StringResources.FileListControl_ActualNameColumn_ToolTip_Canceled, FileName);
             }
 
-            if (ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Added)
+            if (ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Added)
             {
                 return string.Format(StringResources.FileListControl_ActualNameColumn_ToolTip_Added, FileName);
             }
 
             if (ProjectFile.CheckedOutToMe)
             {
-                if (ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Modified)
+                if (ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Modified)
                 {
                     return string.Format(StringResources.FileListControl_ActualNameColumn_ToolTip_CheckedOutAndModified, FileName);
                 }
@@ -272,7 +272,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
             {
                 return "Canceled";
             }
-            if (ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Added)
+            if (ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Added)
             {
                 return "NewlyAdded";
             }
@@ -282,7 +282,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
             }
             if (ProjectFile.CheckedOutToMe)
             {
-                return ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Modified ? "CheckedOutAndModified" : "CheckedOut";
+                return ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Modified ? "CheckedOutAndModified" : "CheckedOut";
             }
             return "None";
         }

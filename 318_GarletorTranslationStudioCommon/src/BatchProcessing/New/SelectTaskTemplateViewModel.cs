@@ -156,7 +156,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         {
             // On a project, an initial task only has to support one or more of the file types; in
             // any other mode it must support all of them.
-            return mode == BatchProcessingMode.OnProject
+            return mode == BatchProcessingMode.Project
                 ? InitialTaskFileTypeMode.SupportOneOrMore
                 : InitialTaskFileTypeMode.SupportAll;
         }

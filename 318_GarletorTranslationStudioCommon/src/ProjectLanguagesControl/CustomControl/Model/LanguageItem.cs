@@ -20,6 +20,14 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
 			Group = group;
 		}
 
+		/// <summary>
+		/// A language listed under no group (a file's language).
+		/// </summary>
+		public LanguageItem(IFlag flag)
+			: this(flag, null)
+		{
+		}
+
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		public string IsoCode => _flag?.IsoCode;
