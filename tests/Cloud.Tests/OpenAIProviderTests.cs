@@ -33,7 +33,7 @@ namespace Garletor.Cloud.Tests
         private static string Chat(string content) =>
             new JObject { ["choices"] = new JArray(new JObject { ["message"] = new JObject { ["role"] = "assistant", ["content"] = content } }) }.ToString();
 
-        private static ITranslationProvider Provider(FakeServer server)
+        private static ITranslationProvider Provider(FakeServer server, string termbaseUri = null)
         {
             PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
             var options = new ProviderOptions
@@ -45,6 +45,8 @@ namespace Garletor.Cloud.Tests
                 },
                 Prompt = new ModelPrompt { Id = "p-1", Name = "Translate", SystemText = "Translate [SOURCE_LANGUAGE] into [TARGET_LANGUAGE].", Text = "Keep the tags." },
                 UseCachedResults = false,
+                UseTerminologyProvider = termbaseUri != null,
+                TermbaseUri = termbaseUri,
             };
             var credentials = new Dictionary<Uri, TranslationProviderCredential> { [ProviderUri] = new TranslationProviderCredential("k-1", true) };
             return TranslationProviderManager.GetTranslationProviderFactory(ProviderUri)
@@ -88,6 +90,23 @@ namespace Garletor.Cloud.Tests
                 var target = results[0][0].MemoryTranslationUnit.TargetSegment;
                 Assert.Equal("Den Drucker laden", target.ToPlain());
                 Assert.Equal(new[] { "Start 1", "End 1" }, target.Elements.OfType<Tag>().Select(t => t.Type + " " + t.TagID));
+            }
+        }
+
+        [Fact]
+        public void The_plugins_provider_sends_the_termbases_allowed_terms_with_the_segment()
+        {
+            FakeTermbase.StartApi();
+            using (var server = new FakeServer(Chat("{\"TransUnits\":[{\"Translation\":\"<TagPair1>Den</TagPair1> Drucker laden\"}]}")))
+            {
+                var provider = Provider(server, FakeTermbase.Address.AbsoluteUri);
+
+                provider.GetLanguageDirection(new LanguagePair(En, De))
+                    .SearchTranslationUnitsMasked(new SearchSettings(), new[] { Unit() }, new[] { true });
+
+                Assert.Contains("Load the printer|English>German|10|Fuzzy", FakeTermbase.Instance.Searches);
+                Assert.Contains("user: Terms: \n- printer: Drucker",
+                    JObject.Parse(server.Last.Body)["messages"].Select(m => m["role"] + ": " + m["content"]));
             }
         }
 
