@@ -23,6 +23,7 @@ namespace Garletor.MultiTerm.Studio.Administrator
 		public event AdministratorObjectChangedHandler ObjectChanged;
 		public event AdministratorLockChangedHandler LockChanged;
 		public event AdministratorCatalogObjectSelectedHandler CatalogObjectSelected;
+		public event AdministratorTreeNodeSelectedHandler TermbaseNodeSelected;
 		public event AdministratorRoleNodeSelectedHandler RoleNodeSelected;
 		public event AdministratorUserNodeSelectedHandler UserNodeSelected;
 		public event AdministratorServiceStopedHandler ServiceStoped;
@@ -42,6 +43,8 @@ namespace Garletor.MultiTerm.Studio.Administrator
 
 		public ICatalogObject CatalogObject { get; private set; }
 
+		public object TermbaseNode { get; private set; }
+
 		public object RoleNode { get; private set; }
 
 		public object UserNode { get; private set; }
@@ -54,10 +57,21 @@ namespace Garletor.MultiTerm.Studio.Administrator
 		/// </summary>
 		public void SelectTreeNode(object treeNode)
 		{
+			SelectTreeNode(treeNode, treeNode is Nodes.TermbaseNode ? treeNode : TermbaseNode);
+		}
+
+		/// <summary>
+		/// TermbaseNodeSelected is raised (before TreeNodeSelected) only when the termbase changes.
+		/// </summary>
+		public void SelectTreeNode(object treeNode, object termbaseNode)
+		{
+			bool termbaseChanged = TermbaseNode != termbaseNode;
+			TermbaseNode = termbaseNode;
 			TreeNode = treeNode;
 			CatalogObject = null;
 			RoleNode = null;
 			UserNode = null;
+			if (termbaseChanged) TermbaseNodeSelected?.Invoke();
 			TreeNodeSelected?.Invoke();
 			TreeNodeSelectedFinished?.Invoke();
 		}

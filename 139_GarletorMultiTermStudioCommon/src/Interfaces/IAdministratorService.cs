@@ -35,6 +35,11 @@ namespace Garletor.MultiTerm.Studio.Common.Interfaces
 
 		event AdministratorCatalogObjectSelectedHandler CatalogObjectSelected;
 
+		/// <summary>
+		/// Raised when the termbase of the selection changes (before TreeNodeSelected).
+		/// </summary>
+		event AdministratorTreeNodeSelectedHandler TermbaseNodeSelected;
+
 		event AdministratorRoleNodeSelectedHandler RoleNodeSelected;
 
 		event AdministratorUserNodeSelectedHandler UserNodeSelected;
@@ -47,6 +52,11 @@ namespace Garletor.MultiTerm.Studio.Common.Interfaces
 
 		ICatalogObject CatalogObject { get; }
 
+		/// <summary>
+		/// The termbase node selected, or the one the selected node is under; null for a server or nothing.
+		/// </summary>
+		object TermbaseNode { get; }
+
 		object RoleNode { get; }
 
 		object UserNode { get; }
@@ -56,6 +66,11 @@ namespace Garletor.MultiTerm.Studio.Common.Interfaces
 		void SelectTreeNode(object treeNode);
 
 		void SelectCatalogObject(ICatalogObject catalogObject);
+
+		/// <summary>
+		/// Selects a tree node with the termbase it is under (the node itself for a termbase, null for a server).
+		/// </summary>
+		void SelectTreeNode(object treeNode, object termbaseNode);
 
 		void SelectRoleNode(object roleNode);
 

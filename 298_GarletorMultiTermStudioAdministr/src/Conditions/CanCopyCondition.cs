@@ -1,5 +1,4 @@
 using Garletor.MultiTerm.Studio.Administrator.Nodes;
-using Garletor.MultiTerm.Studio.Administrator.Resources;
 using Garletor.MultiTerm.Studio.Common.Remoting;
 
 namespace Garletor.MultiTerm.Studio.Administrator.Conditions

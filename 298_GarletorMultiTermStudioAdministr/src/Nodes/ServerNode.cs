@@ -71,6 +71,14 @@ namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 			get { return UserType != MtUserType.mtUSAdmin; }
 		}
 
+		/// <summary>
+		/// Whether the signed-in user may copy the server's termbases and catalog objects (an administrator).
+		/// </summary>
+		public bool CanCopy
+		{
+			get { return UserType == MtUserType.mtUSAdmin; }
+		}
+
 		public bool IsConnected()
 		{
 			return _Connector != null && _Privilege > ServerPrivilege.Unauthorized;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Garletor.MultiTerm.Studio.Common.Remoting;
 
 namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 {
@@ -28,6 +29,29 @@ namespace Garletor.MultiTerm.Studio.Administrator.Nodes
 
 		/// <summary>Set once the termbase has been removed from the server.</summary>
 		public bool IsRemoved { get; set; }
+
+		/// <summary>
+		/// Set when the server's termbase list tells that the termbase was made by an older version of the server.
+		/// </summary>
+		public bool IsUpgradeNeeded { get; set; }
+
+		/// <summary>
+		/// Where the termbase keeps its entries; the server's termbase list tells no other than its own database.
+		/// </summary>
+		public TerminologyType TerminologyType { get; set; } = TerminologyType.Server;
+
+		public TermbaseMaintenanceObject MaintenanceObject
+		{
+			get { return new TermbaseMaintenanceObject(this); }
+		}
+
+		/// <summary>
+		/// Whether the termbase is on a server (every termbase of the administrator's tree is).
+		/// </summary>
+		public bool IsRemote()
+		{
+			return Data?.Server != null;
+		}
 
 		public override IEnumerable<BaseNode> GetChildren()
 		{

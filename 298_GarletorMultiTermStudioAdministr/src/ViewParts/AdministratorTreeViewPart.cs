@@ -47,7 +47,12 @@ namespace Garletor.MultiTerm.Studio.Administrator.ViewParts
 			_ContextMenu = ViewPartSite.CommandBars.CreateContextMenu("MultiTerm.Studio.AdministratorTreeContextMenu");
 
 			_Tree.BeforeExpand += (sender, e) => ReadChildren(e.Node, false);
-			_Tree.AfterSelect += (sender, e) => _AdministratorService.SelectTreeNode(e.Node.Tag);
+			_Tree.AfterSelect += (sender, e) =>
+			{
+				TreeNode termbase = e.Node;
+				while (termbase != null && !(termbase.Tag is TermbaseNode)) termbase = termbase.Parent;
+				_AdministratorService.SelectTreeNode(e.Node.Tag, termbase?.Tag);
+			};
 			_Tree.NodeMouseClick += Tree_NodeMouseClick;
 			_AdministratorService.ObjectChanged += AdministratorService_ObjectChanged;
 

@@ -6,9 +6,13 @@ using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Administrator;
+using Garletor.MultiTerm.Client.Connectors;
+using Garletor.MultiTerm.Desktop.Platform.Extensions;
+using Garletor.MultiTerm.Studio.Administrator.Conditions;
 using Garletor.MultiTerm.Studio.Administrator.Dialogs;
 using Garletor.MultiTerm.Studio.Administrator.Jobs;
 using Garletor.MultiTerm.Studio.Administrator.Nodes;
+using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Moq;
 using Xunit;
 
@@ -88,6 +92,32 @@ namespace Garletor.MultiTerm.Tests.Studio
             string written = WebUtility.HtmlDecode(_server.Bodies("TermbaseChangeEntryClasses").Single());
             Assert.Contains("<EntryClasses><ec><name>General</name><id>1</id></ec><ec><name>Legal</name><id>2</id></ec>"
                 + "<ec default = 'true'><name>Archive</name><id>0</id></ec></EntryClasses>", written);
+        }
+
+        [Fact]
+        public void Copying_a_catalog_object_is_offered_to_an_administrator_while_the_termbase_is_stopped()
+        {
+            _server.Privilege = ServerPrivilege.AdminUser;
+            var serverNode = new ServerNode(new Uri(_server.Address + "/"));
+            Assert.True(serverNode.Connect());
+            var termbase = new TermbaseNode(new TermbaseData(serverNode, "Glossary", "db", string.Empty), false);
+            var administrator = new AdministratorService();
+            var context = new Mock<IServiceContext>();
+            context.Setup(serviceContext => serviceContext.GetService<IAdministratorService>()).Returns(administrator);
+            var canCopy = new CanCopyCondition { ServiceContext = context.Object };
+
+            administrator.SelectTreeNode(new CatalogNode(termbase.Data, CatalogNode.tType.Filter), termbase);
+            Assert.True(canCopy.Value);
+
+            termbase.IsStarted = true;
+            administrator.NotifyObjectChange(tAdminChangeType.ctTermbaseStart);
+            Assert.False(canCopy.Value);
+
+            // On a server, only an administrator copies.
+            administrator.SelectTreeNode(serverNode, null);
+            Assert.True(canCopy.Value);
+            administrator.SelectTreeNode(_termbase.Server, null);
+            Assert.False(canCopy.Value);
         }
 
         /// <summary>Does the action on the first open form of the type (that the test takes) once it shows.</summary>

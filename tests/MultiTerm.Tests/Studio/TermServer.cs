@@ -36,6 +36,9 @@ namespace Garletor.MultiTerm.Tests.Studio
 
         public string Address { get; }
 
+        /// <summary>What signing in grants the user (a normal user unless a test says otherwise).</summary>
+        public ServerPrivilege Privilege { get; set; } = ServerPrivilege.NormalUser;
+
         /// <summary>The calls' actions (the last part of the SOAP action) with their bodies, in order.</summary>
         public List<KeyValuePair<string, string>> Calls { get; } = new List<KeyValuePair<string, string>>();
 
@@ -87,7 +90,7 @@ namespace Garletor.MultiTerm.Tests.Studio
                 }
                 else if (action == "ServerLogIn")
                 {
-                    answer = "<ServerLogInResponse xmlns=\"" + Contract + "\"><ServerLogInResult>1</ServerLogInResult><bstrCookie>session7</bstrCookie><pl_uid>7</pl_uid></ServerLogInResponse>";
+                    answer = "<ServerLogInResponse xmlns=\"" + Contract + "\"><ServerLogInResult>" + (int)Privilege + "</ServerLogInResult><bstrCookie>session7</bstrCookie><pl_uid>7</pl_uid></ServerLogInResponse>";
                 }
                 else
                 {
