@@ -59,5 +59,29 @@ namespace Garletor.MultiTerm.Core.Common {
             }
         }
         
+        internal static string ServerLogin_SignInAgain {
+            get {
+                return ResourceManager.GetString("ServerLogin_SignInAgain", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLoginDialog_Title {
+            get {
+                return ResourceManager.GetString("ServerLoginDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLoginDialog_Server {
+            get {
+                return ResourceManager.GetString("ServerLoginDialog_Server", resourceCulture);
+            }
+        }
+        
+        internal static string ServerLoginDialog_InvalidServer {
+            get {
+                return ResourceManager.GetString("ServerLoginDialog_InvalidServer", resourceCulture);
+            }
+        }
+        
     }
 }

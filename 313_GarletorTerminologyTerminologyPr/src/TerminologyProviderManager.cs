@@ -43,6 +43,12 @@ namespace Garletor.Terminology.TerminologyProvider.Core
 			}
 		}
 
+		/// <summary>
+		/// The credentials kept for terminology providers in this program, by the provider's address (servers the user
+		/// signed in to from the termbase selector).
+		/// </summary>
+		public static TerminologyProviderCredentialStore DefaultTerminologyCredentialStore { get; } = new TerminologyProviderCredentialStore();
+
 		#endregion
 
 		#region Constructors

@@ -370,7 +370,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 							// The provider path is built from the current server connection and
 							// the entity's Name, while the dictionary key is PhysicalName.
 							termbaseSettings.CreatePath(ServerInfo.BusinessServerConnection, termbaseEntity.Name);
-							AbstractTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
+							AbstractMultiTermTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
 							ttp.Initialize(_credential);
 							_selectedTermbasesDictionary.TryAdd(termbaseEntity.PhysicalName, ttp);
 							var bkGrndWkr = send as BackgroundWorker;
@@ -412,12 +412,12 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 			ListViewItem lvItem = new ListViewItem(new String[] { provider.Name, provider.Description });
 			// Image 0 is the local termbase icon and 1 the server icon, matching the keys set in
 			// InitializeComponent.
-			lvItem.ImageIndex = (provider.Type != TerminologyProviderType.File) ? 1 : 0;
+			lvItem.ImageIndex = !(provider is FileBasedMultiTermTerminologyProvider) ? 1 : 0;
 			lvItem.Tag = provider;
 
 			// The tooltip shows the file URI for local providers. Otherwise it shows the server
 			// name, which needs ServerInfo to be set by a login.
-			if (provider.Type == TerminologyProviderType.File && provider.Uri != null)
+			if (provider is FileBasedMultiTermTerminologyProvider && provider.Uri != null)
 				lvItem.ToolTipText = provider.Uri.ToString();
 			else
 				lvItem.ToolTipText = ServerInfo.Server;

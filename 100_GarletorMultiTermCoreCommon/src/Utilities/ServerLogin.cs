@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
+using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Core.Common.DataContainers;
@@ -76,6 +78,59 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
             connector.ServerInfo = serverInfo;
             connector.Init();
             return true;
+        }
+
+        /// <summary>
+        /// How many servers the user has signed in to (whose credentials are kept).
+        /// </summary>
+        public static int GetServerCount()
+        {
+            return GlobalServices.Context.GetService<IServerConnectionService>().Servers.Count;
+        }
+
+        /// <summary>
+        /// Asks the user for a server (one signed in to before, or another address) and signs in to it: credentials
+        /// kept for it are taken, else the user gives them. Null when the user cancels or gives none.
+        /// </summary>
+        public static ServerInfo ShowLoginDialog()
+        {
+            var serverConnectionService = GlobalServices.Context.GetService<IServerConnectionService>();
+            Uri server;
+            using (var dialog = new ServerLoginDialog(serverConnectionService.Servers))
+            {
+                if (dialog.ShowDialog(StudioPlatform.Studio.DefaultOwnerWindow) != DialogResult.OK)
+                {
+                    return null;
+                }
+                server = dialog.Server;
+            }
+            if (serverConnectionService.GetUserCredentials(server, true) == null)
+            {
+                return null;
+            }
+            var serverInfo = new ServerInfo { BusinessServerConnection = server };
+            return serverInfo.EstablishCredentials(true) ? serverInfo : null;
+        }
+
+        /// <summary>
+        /// Lets the user add, edit and remove servers.
+        /// </summary>
+        public static void ShowServersDialog()
+        {
+            GlobalServices.Context.GetService<IServerConnectionService>().ShowManageServersDialog();
+        }
+
+        /// <summary>
+        /// Tells the user that the server could not be reached (or refused the user), with the reason; with
+        /// <paramref name="signInAgain"/> set, also that the sign-in will be asked for again.
+        /// </summary>
+        public static void ShowConnectionException(Exception exception, Uri server, string userName, bool signInAgain)
+        {
+            Desktop.Platform.ServerConnectionPlugin.ServerLogin.ShowConnectionException(exception, server, userName);
+            if (signInAgain)
+            {
+                GlobalServices.MessageService.ShowInformation(PluginResources.ServerLogin_SignInAgain);
+            }
         }
     }
 }
