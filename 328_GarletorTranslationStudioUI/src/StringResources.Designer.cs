@@ -811,5 +811,22 @@ namespace Garletor.TranslationStudio.UI {
                 return ResourceManager.GetString("Welcome_MoreResources", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Licensing_CannotOpenDocument {
+            get {
+                return ResourceManager.GetString("Licensing_CannotOpenDocument", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenDocument_Title {
+            get {
+                return ResourceManager.GetString("OpenDocument_Title", resourceCulture);
+            }
+        }
     }
 }

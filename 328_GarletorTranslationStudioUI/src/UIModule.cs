@@ -36,7 +36,7 @@ namespace Garletor.TranslationStudio.UI
 
 			container.AppendCollection<IView, SimpleStartView>(Lifestyle.Singleton);
 			container.Register<IWelcomeHomeCommandBarBuilder, WelcomeHomeRibbon>(Lifestyle.Singleton);
-#if WELCOME_PAGE // the start page's proxy (WelcomeProxy), which its web page calls, waits on namespaces no part holds
+#if WELCOME_PAGE // the new project wizard's presenter, which the start page's proxy takes, needs the splash project actions: 325's CreateSplashLocalProjectAction waits in 325's csproj
 			container.AppendCollection<IViewPartMetadata, WelcomeViewPartMetadata>();
 			container.Register<IWelcomeProxy, WelcomeProxy>(Lifestyle.Singleton);
 			container.Register<IChosenFileCollection, ChosenFileCollection>(Lifestyle.Singleton);

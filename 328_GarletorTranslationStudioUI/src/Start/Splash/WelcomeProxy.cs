@@ -9,18 +9,11 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Interfaces;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.Studio.Commands;
-using Garletor.Desktop.Platform.Studio.ProjectStartupPage.Actions;
-using Garletor.Desktop.Platform.Studio.ProjectStartupPage.Models;
-using Garletor.Desktop.Platform.UI.Dialogs;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
-using Garletor.TranslationStudio.BaseControls.Editor;
-using Garletor.TranslationStudio.BaseControls.Start.ProjectManagement;
 using Garletor.TranslationStudio.Common.Licensing;
-using Garletor.TranslationStudio.Resources;
 
 namespace Garletor.TranslationStudio.UI.Start.Splash
 {
