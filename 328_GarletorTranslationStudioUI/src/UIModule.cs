@@ -6,6 +6,7 @@ using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.Platform.UI.UserAccount;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.UI.AccoutMenu;
 using Garletor.TranslationStudio.UI.Start.RSS;
@@ -36,12 +37,10 @@ namespace Garletor.TranslationStudio.UI
 
 			container.AppendCollection<IView, SimpleStartView>(Lifestyle.Singleton);
 			container.Register<IWelcomeHomeCommandBarBuilder, WelcomeHomeRibbon>(Lifestyle.Singleton);
-#if WELCOME_PAGE // the new project wizard's presenter, which the start page's proxy takes, needs the splash project actions: 325's CreateSplashLocalProjectAction waits in 325's csproj
 			container.AppendCollection<IViewPartMetadata, WelcomeViewPartMetadata>();
 			container.Register<IWelcomeProxy, WelcomeProxy>(Lifestyle.Singleton);
 			container.Register<IChosenFileCollection, ChosenFileCollection>(Lifestyle.Singleton);
 			container.Register<IProjectWizardPresenter, ProjectWizardPresenter>(Lifestyle.Singleton);
-#endif
 
 			// One news feed and one feed reader serve the start page and the account page.
 			container.Register<IRssFeedInfo, RssFeedInfo>(Lifestyle.Singleton);

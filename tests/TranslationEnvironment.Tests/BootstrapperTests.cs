@@ -220,6 +220,42 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The start page's new project (328's wizard presenter, over the splash project actions the modules register)
+		/// runs 325's local project action; the licence allows no project creation, so instead of the wizard the user is
+		/// told so, and the files chosen on the page are let go.
+		/// </summary>
+		[Fact]
+		public void TheStartPagesNewProjectRunsTheLocalProjectActionBehindTheLicence()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var presenter = RegisterTypes(splash).GetInstance<IProjectWizardPresenter>();
+				presenter.Files.Add(new Garletor.TranslationStudio.UI.Start.Splash.ExistingFile("/tmp/chosen.docx", null));
+
+				string shown = null;
+				using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+				{
+					timer.Tick += (sender, e) =>
+					{
+						var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(form => form.Modal);
+						if (box != null)
+						{
+							timer.Stop();
+							// Mono's message box draws its text; it keeps it in this field.
+							shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+							box.Close();
+						}
+					};
+					timer.Start();
+					presenter.NewProject();
+				}
+
+				Assert.Equal(Garletor.TranslationStudio.Common.StringResources.Licensing_CannotCreateProject, shown);
+				Assert.Empty(presenter.Files);
+			}
+		}
+
+		/// <summary>
 		/// TellMe (395's module) finds the actions the TellMe providers offer (081's commands, from their data file)
 		/// by their words, once the studio has loaded its plug-ins and made its window.
 		/// </summary>

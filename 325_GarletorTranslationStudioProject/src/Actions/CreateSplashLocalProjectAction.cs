@@ -19,7 +19,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 		private readonly ILicensingService _licensingService;
 		private readonly IActionService _actionService;
 
-		public SplashProjectID Id => SplashProjectID.CreateLocalProject;
+		public SplashProjectID Id => SplashProjectID.Local;
 
 		public CreateSplashLocalProjectAction(IProjectManagementService projectManagementService, IMessageService messageService, ILicensingService licensingService, IActionService actionService, IFile file)
 		{
@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
             {
                 if (!_licensingService.IsFeatureActive("AllowProjectCreation"))
                 {
-                    _messageService?.ShowError(StringResources.Licensing_CannotCreateProject);
+                    _messageService?.ShowError(Common.StringResources.Licensing_CannotCreateProject);
                     return false;
                 }
 
@@ -81,7 +81,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
         {
             foreach (var item in files)
             {
-                if (item.Category == ChosenFileCategory.TempFile)
+                if (item.Category == ChosenFileCategory.Temporary)
                     _file.Delete(item.FullPath);
             }
         }
