@@ -36,10 +36,8 @@ namespace Garletor.TranslationStudio.Packaging
 			container.Register<IUIPackageOpener, UIPackageOpener>(Lifestyle.Singleton);
 			container.AppendCollection<IAction, OpenPackageAction>();
 			container.Register<ICreateReturnPackageWizardDataBuilder, CreateReturnPackageWizardDataBuilder>(Lifestyle.Singleton);
-#if SERVER_PROJECT_SERVICE // the return package wizard's factory takes 326's server project service, which 326 registers under this symbol
 			container.Register<ICreateReturnPackageWizardFactoryBuilder, CreateReturnPackageWizardFactoryBuilder>(Lifestyle.Singleton);
 			container.Register<IReturnPackageWizardPresenter, ReturnPackageWizardPresenter>(Lifestyle.Singleton);
-#endif
 
 			container.RegisterAll<IActionMetaData>(assembly);
 			container.RegisterAll<IPluginSeparator>(assembly);

@@ -14,9 +14,7 @@ using Garletor.ProjectApi.Implementation.Specification;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
-#if PACKAGE_WIZARDS
 using Garletor.TranslationStudio.Api.Packaging;
-#endif
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
@@ -60,8 +58,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly ICloudProjectOperationProvider _cloudProjectOperationProvider;
 #endif
 		private readonly IJobService _jobService;
-#if PACKAGE_WIZARDS
 		private readonly IReturnPackageWizardPresenter _returnPackageWizardPresenter;
+#if PACKAGE_WIZARDS
 		private readonly ICreatePackageWizardPresenter _createPackageWizardPresenter;
 #endif
 		private readonly IFile _fileWrapper;
@@ -105,8 +103,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			ICloudProjectOperationProvider cloudProjectOperationProvider, 
 #endif
 			IJobService jobService,
-#if PACKAGE_WIZARDS
 			IReturnPackageWizardPresenter returnPackageWizardPresenter, 
+#if PACKAGE_WIZARDS
 			ICreatePackageWizardPresenter createPackageWizardPresenter, 
 #endif
 			IFile fileWrapper, 
@@ -147,8 +145,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_cloudProjectOperationProvider = cloudProjectOperationProvider;
 #endif
 			_jobService = jobService;
-#if PACKAGE_WIZARDS
 			_returnPackageWizardPresenter = returnPackageWizardPresenter;
+#if PACKAGE_WIZARDS
 			_createPackageWizardPresenter = createPackageWizardPresenter;
 #endif
 			_fileWrapper = fileWrapper;
@@ -321,8 +319,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if LANGUAGE_CLOUD
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 #endif
-#if PACKAGE_WIZARDS
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
+#if PACKAGE_WIZARDS
 				new CreateProjectPackageWizardOperation(createProjectPackageSpecification, 
 					_licensingService, 
 					_projectPackageValidator,

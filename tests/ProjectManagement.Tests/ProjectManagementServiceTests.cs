@@ -545,6 +545,29 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The return package operation is among the program's project operations (its wizard's presenter takes 326's
+		/// server project service): it is allowed on a project opened from a package, not on a project of the user's own.
+		/// Its wizard keeps a WPF icon, so it isn't shown under Mono.
+		/// </summary>
+		[Fact]
+		public void TheReturnPackageOperationIsAllowedOnAReceivedProjectOnly()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Manual", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Manual" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var import = _projectManagement.ProjectsProvider.ImportProjectPackage(package);
+			import.Start();
+			var received = import.Project;
+
+			Assert.True(received.AllowsOperation("CreateReturnPackageOperation"));
+			Assert.False(project.AllowsOperation("CreateReturnPackageOperation"));
+			Assert.IsType<ReturnPackageWizardPresenter>(_container.GetInstance<IReturnPackageWizardPresenter>());
+		}
+
+		/// <summary>
 		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
 		/// last page's job makes the return package, which brings the translation back into the sender's project.
 		/// </summary>
