@@ -521,16 +521,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
         }
 
-        private static void VisitNodes(IAbstractNode node, INodeVisitor visitor)
+        private static void VisitNodes(IAbstractNode root, INodeVisitor visitor)
         {
-            (node as INode)?.AcceptNodeVisitor(visitor);
-            if (node is IAbstractContainerNode container)
+            var iterator = new NodeIterator(root);
+            do
             {
-                foreach (var child in container)
-                {
-                    VisitNodes(child, visitor);
-                }
+                (iterator.CurrentNode as INode)?.AcceptNodeVisitor(visitor);
             }
+            while (iterator.Next());
         }
 
         /// <summary>
