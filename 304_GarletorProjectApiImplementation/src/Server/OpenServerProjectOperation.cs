@@ -50,9 +50,10 @@ namespace Garletor.ProjectApi.Implementation.Server
 
         protected override void Execute()
         {
-            if (_projectsProvider.GetProject(_projectGuid) != null)
+            IProject existingProject = _projectsProvider.GetProject(_projectGuid);
+            if (existingProject != null)
             {
-                throw new ProjectApiException(string.Format(ErrorMessages.Project_AlreadyInList, _projectsProvider.GetProject(_projectGuid).Name));
+                throw new ProjectApiException(string.Format(ErrorMessages.Project_AlreadyInList, existingProject.Name));
             }
             _projectsProvider.CheckProjectFolder(_localProjectFolder);
             ICommuteClient client = _commuteClientFactory.CreateCommuteClient(_serverUri, false);
