@@ -113,6 +113,8 @@ namespace Garletor.Cloud.Tests
                 Assert.Contains("\r\nAuthorization: Bearer token-1\r\n", hub.RequestHead);
                 Assert.Matches("\r\nTR_ID: [0-9a-f-]{36}\r\n", hub.RequestHead);
                 Assert.Contains(hub.Received, m => m.Contains("\"target\":\"SubscribeToProjectChanges\"") && m.Contains("[[\"p1\",\"p2\"]]"));
+                // The event is tracked after the message is handed to processing, on the receiving thread.
+                SpinWait.SpinUntil(() => tracked.ToArray().Any(c => (string)c[0] == "TrackEvent"), 10000);
                 var trackingEvent = (TrackingEvent)tracked.Single(c => (string)c[0] == "TrackEvent")[1];
                 Assert.Equal("Received push notification message", trackingEvent.EventName);
                 Assert.Equal(new Dictionary<string, string> { { "MessageType", "ProjectUpdated" }, { "TopicId", "p1" }, { "TopicType", "project" } }, trackingEvent.Properties);

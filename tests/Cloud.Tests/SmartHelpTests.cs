@@ -86,8 +86,8 @@ namespace Garletor.Cloud.Tests
                 var panel = Panel(server);
                 panel.GetType().GetProperty("CurrentQuestion").SetValue(panel, "How do I make a project?");
 
-                Assert.True(WaitFor(() => (bool)Get(panel, "IsLoggedInWithoutEntitlement")));
-                Assert.False((bool)Get(panel, "IsSendButtonEnabled"));
+                // The send button is updated just after the entitlement answer is kept.
+                Assert.True(WaitFor(() => (bool)Get(panel, "IsLoggedInWithoutEntitlement") && !(bool)Get(panel, "IsSendButtonEnabled")));
             }
         }
     }
