@@ -17,8 +17,8 @@ using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryPrope
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
 	/// <summary>
-	/// A file-based memory in the translation memory manager, with its one language direction. Its maintenance
-	/// sessions are not in the build yet (their grid is in no part).
+	/// A file-based memory in the translation memory manager, with its one language direction, which the manager's
+	/// service opens for maintenance.
 	/// </summary>
 	internal class FileBasedTranslationMemoryManagementObject : AbstractTranslationMemoryManagementObject, IFileBasedTranslationMemoryManagementObject, IRemoveableManagementObject
 	{
@@ -90,11 +90,18 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		}
 
 		/// <summary>
-		/// No maintenance session can be open yet (see <see cref="TranslationMemoryLanguageDirectionManagementObject"/>),
-		/// so there is none to close.
+		/// Closes the maintenance sessions of the memory's language directions; unless forced, a session with changes
+		/// not committed stays open. True when none is left open.
 		/// </summary>
 		public bool CloseAllSessions(bool forceClose)
 		{
+			foreach (TranslationMemoryLanguageDirectionManagementObject languageDirection in _languageDirections)
+			{
+				if (languageDirection.CurrentMaintenanceSession is MaintenanceSession session)
+				{
+					_service.CloseMaintenanceSession(session, forceClose);
+				}
+			}
 			return !HasOpenSessions();
 		}
 
@@ -174,7 +181,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		private TranslationMemoryLanguageDirectionManagementObject[] CreateLanguageDirections()
 		{
 			return TranslationMemory.LanguageDirections
-				.Select(ld => new TranslationMemoryLanguageDirectionManagementObject(this, ld, _repositoryInfo, _repository))
+				.Select(ld => new TranslationMemoryLanguageDirectionManagementObject(this, ld, _repositoryInfo, _repository, _service))
 				.ToArray();
 		}
 	}

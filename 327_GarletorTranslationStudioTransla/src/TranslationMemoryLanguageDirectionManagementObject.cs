@@ -28,13 +28,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// One language direction of a memory in the translation memory manager: what the manager's searches,
 	/// imports and exports of it go through, with the named filters the user keeps for it in the manager's
 	/// repository. Its filters start with the one that filters nothing (<see cref="EmptyNamedTmFilter"/>).
-	/// The maintenance session is not in the build yet (the session's grid is in no part): opening one throws
-	/// <see cref="NotSupportedException"/>.
+	/// It is opened for maintenance in a session of the manager's service (<see cref="MaintenanceSession"/>).
 	/// </summary>
 	internal class TranslationMemoryLanguageDirectionManagementObject : ITranslationMemoryLanguageDirectionManagementObject
 	{
 		private readonly ITranslationMemoryInfo _repositoryInfo;
 		private readonly ITranslationMemoryRepository _repository;
+		private readonly TranslationMemoryManagementService _service;
 		private readonly List<INamedTmFilter> _filters = new List<INamedTmFilter>();
 		private readonly Dictionary<INamedTmFilter, ITranslationMemoryNamedFilterInfo> _savedFilters = new Dictionary<INamedTmFilter, ITranslationMemoryNamedFilterInfo>();
 		private INamedTmFilter _currentFilter;
@@ -45,8 +45,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		private bool _searchDuplicatesOnly;
 
 		public TranslationMemoryLanguageDirectionManagementObject(ITranslationMemoryManagementObject translationMemoryManagementObject,
-			ITranslationMemoryLanguageDirection languageDirection, ITranslationMemoryInfo repositoryInfo, ITranslationMemoryRepository repository)
+			ITranslationMemoryLanguageDirection languageDirection, ITranslationMemoryInfo repositoryInfo, ITranslationMemoryRepository repository,
+			TranslationMemoryManagementService service)
 		{
+			_service = service;
 			TranslationMemoryManagementObject = translationMemoryManagementObject;
 			LanguageDirection = languageDirection;
 			_repositoryInfo = repositoryInfo;
@@ -96,16 +98,19 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		public ITranslationMemoryLanguageDirectionManagementObject MaintenanceObject => this;
 
 		/// <summary>
-		/// Maintenance sessions are not in the build yet (the session's translation unit grid is in no part), so
-		/// none is ever open.
+		/// The manager's maintenance session of this direction, while it is open.
 		/// </summary>
-		public IMaintenanceSession CurrentMaintenanceSession => null;
+		public IMaintenanceSession CurrentMaintenanceSession => _service.MaintenanceSessions.FirstOrDefault(s => ReferenceEquals(s.TmLanguageDirectionManagementObject, this));
 
 		public bool IsOpenForMaintenance => CurrentMaintenanceSession != null;
 
+		/// <summary>
+		/// Opens the direction in a maintenance session of the manager (or makes its open session the active one),
+		/// which searches its first page.
+		/// </summary>
 		public void OpenForMaintenance()
 		{
-			throw new NotSupportedException("Maintenance sessions wait on the translation unit grid of the editor API (AbstractGridEditableTranslationMemoryControl), which no part holds.");
+			_service.OpenMaintenanceSession(this);
 		}
 
 		/// <summary>

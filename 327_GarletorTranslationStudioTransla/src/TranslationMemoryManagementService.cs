@@ -23,10 +23,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// whose file is still there), with the user's maintenance view settings.
 	/// A file-based memory is created by the creation wizard the dialog launcher shows, whose last page runs
 	/// <see cref="TranslationMemoryWizard.FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>.
+	/// A language direction opened for maintenance is searched and edited in a <see cref="MaintenanceSession"/> the
+	/// service keeps (the last opened or activated is the active one).
 	/// The wizards and dialogs for server memories and language resource groups are not in the build yet (their
 	/// pages' controls, the server memory management objects and the file-based language resources template are
-	/// in no part), nor are the manager's view and its maintenance sessions: those members throw
-	/// <see cref="NotSupportedException"/> or have none to give, and the actions that call them are left out.
+	/// in no part), nor is the manager's view: those members throw <see cref="NotSupportedException"/> or have none
+	/// to give, and the actions that call them are left out.
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
 	{
@@ -37,6 +39,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		private readonly List<ILanguageResourceGroupTemplateManagementObject> _languageResourceGroups = new List<ILanguageResourceGroupTemplateManagementObject>();
 		private readonly List<IMaintenanceSession> _maintenanceSessions = new List<IMaintenanceSession>();
 		private ITranslationMemoryRepository _repository;
+		private IMaintenanceSession _activeMaintenanceSession;
 
 		public TranslationMemoryManagementService(ITranslationMemoryRepositoryFactory repositoryFactory, IUserSettingsService userSettingsService,
 			ITMManagementServiceDialogLauncher dialogLauncher)
@@ -46,16 +49,28 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			_dialogLauncher = dialogLauncher;
 		}
 
-		/// <summary>
-		/// Never raised yet: no maintenance session can be opened (see <see cref="ActiveMaintenanceSession"/>).
-		/// </summary>
 		public event EventHandler ActiveMaintenanceSessionChanged;
 
 		/// <summary>
-		/// Maintenance sessions wait on the translation unit grid of the editor API, which no part holds, so none
-		/// is open.
+		/// The maintenance session opened or activated last; null when none is open.
 		/// </summary>
-		public IMaintenanceSession ActiveMaintenanceSession => null;
+		public IMaintenanceSession ActiveMaintenanceSession
+		{
+			get { return _activeMaintenanceSession; }
+			set
+			{
+				if (ReferenceEquals(value, _activeMaintenanceSession))
+				{
+					return;
+				}
+				if (value != null && !_maintenanceSessions.Contains(value))
+				{
+					throw new ArgumentException("The maintenance session is not open in the manager.", nameof(value));
+				}
+				_activeMaintenanceSession = value;
+				ActiveMaintenanceSessionChanged?.Invoke(this, EventArgs.Empty);
+			}
+		}
 
 		public MaintenanceSessionCollection MaintenanceSessions => new MaintenanceSessionCollection(_maintenanceSessions);
 
@@ -143,6 +158,44 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			var managementObject = new FileBasedTranslationMemoryManagementObject(translationMemory, info, Repository, this);
 			_translationMemories.Add(managementObject);
 			return managementObject;
+		}
+
+		/// <summary>
+		/// Opens the language direction in a maintenance session, the page size from the maintenance settings, and
+		/// searches its first page; a direction open already has its session made the active one.
+		/// </summary>
+		internal IMaintenanceSession OpenMaintenanceSession(ITranslationMemoryLanguageDirectionManagementObject languageDirection)
+		{
+			IMaintenanceSession session = languageDirection.CurrentMaintenanceSession;
+			if (session == null)
+			{
+				var newSession = new MaintenanceSession(languageDirection, MaintenanceSettings.NumberOfTranslationUnitsToDisplay.Value);
+				_maintenanceSessions.Add(newSession);
+				newSession.SearchFirstPage();
+				session = newSession;
+			}
+			ActiveMaintenanceSession = session;
+			return session;
+		}
+
+		/// <summary>
+		/// Closes the session; unless forced, a session with changes not committed stays open. True when it was
+		/// closed. Another open session becomes the active one when the active one closes.
+		/// </summary>
+		internal bool CloseMaintenanceSession(MaintenanceSession session, bool force)
+		{
+			if (session.HasPendingChanges && !force)
+			{
+				return false;
+			}
+			session.CancelPendingChanges();
+			_maintenanceSessions.Remove(session);
+			if (ReferenceEquals(_activeMaintenanceSession, session))
+			{
+				ActiveMaintenanceSession = _maintenanceSessions.LastOrDefault();
+			}
+			session.Dispose();
+			return true;
 		}
 
 		public bool CloseAllMaintenanceSessions(ITranslationMemoryManagementObject translationMemory, bool force)

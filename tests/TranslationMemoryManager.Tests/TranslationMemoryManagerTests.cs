@@ -59,6 +59,12 @@ namespace Garletor.TranslationMemoryManager.Tests
 			return new TranslationUnit(sourceSegment, targetSegment);
 		}
 
+		private static TranslationUnit[] Units(ITranslationMemoryLanguageDirectionManagementObject direction)
+		{
+			var iterator = new RegularIterator();
+			return direction.LanguageDirection.GetTranslationUnits(ref iterator);
+		}
+
 		private static FileBasedTranslationMemoryWizardData WizardData(string folder, string name)
 		{
 			return new FileBasedTranslationMemoryWizardData(ManagerPlatform.Service)
@@ -432,6 +438,34 @@ namespace Garletor.TranslationMemoryManager.Tests
 			reopened.Unlock("secret");
 			Assert.True(reopened.HasAccessModePermission(TranslationMemoryFileAccessMode.Administrator));
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
+		}
+
+		[Fact]
+		public void AMaintenanceSessionKeepsAUnitsEditAndDeletionPendingUntilTheyAreCommittedToTheMemory()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+
+			IMaintenanceSession session = ManagerPlatform.Service.ActiveMaintenanceSession;
+			Assert.Same(session, direction.CurrentMaintenanceSession);
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			session.SelectRow(1);
+			session.SetActiveTranslationUnitTarget("Schalten Sie bitte den Drucker aus.");
+			session.SelectRow(2);
+			session.DeleteActiveTranslationUnit();
+			Assert.True(session.HasPendingChanges);
+			Assert.False(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
+			Assert.Equal("Schalten Sie den Drucker aus.", Units(direction)
+				.Single(tu => tu.SourceSegment.ToPlain() == "Switch off the printer.").TargetSegment.ToPlain());
+
+			((MaintenanceSession)session).CommitChanges();
+
+			Assert.False(session.HasPendingChanges);
+			TranslationUnit[] units = Units(direction);
+			Assert.Equal(new[] { "Öffnen Sie die Abdeckung.", "Schalten Sie bitte den Drucker aus." }, units.Select(tu => tu.TargetSegment.ToPlain()));
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
+			Assert.Null(direction.CurrentMaintenanceSession);
 		}
 
 		[Fact]
