@@ -165,6 +165,24 @@ namespace Garletor.TranslationStudio.Editor.Subsegment {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Subsegment matches view part description.
+        /// </summary>
+        public static string SubsegmentMatchesViewPart_Description {
+            get {
+                return ResourceManager.GetString("SubsegmentMatchesViewPart_Description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Subsegment matches view part name.
+        /// </summary>
+        public static string SubsegmentMatchesViewPart_Name {
+            get {
+                return ResourceManager.GetString("SubsegmentMatchesViewPart_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Project TM.
         /// </summary>
         public static string SubsegmentStatusBar_ProjectTM {

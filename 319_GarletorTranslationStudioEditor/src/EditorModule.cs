@@ -34,8 +34,8 @@ using Garletor.TranslationStudio.Editor.Shared.Actions;
 #if SUBSEGMENT
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest;
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest.Preferences;
-using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 #endif
+using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
@@ -111,7 +111,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the comment commands, dialogs and navigation. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -178,9 +178,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IEditorPreferences, Settings.EditorPreferences>(Lifestyle.Singleton);
 			// Both types are fully qualified so the termbase viewer wrapper interface and its
 			// implementation resolve to these exact classes.
-#if TERMINOLOGY
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
-#endif
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
 #if TRANSLATION_LICENSE_CHECKER
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
@@ -331,9 +329,7 @@ namespace Garletor.TranslationStudio.Editor
 #if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
 #endif
-#if SUBSEGMENT
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
 #if PREVIEWS
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
@@ -364,9 +360,7 @@ namespace Garletor.TranslationStudio.Editor
 #if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
 #endif
-#if SUBSEGMENT
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
 #if PREVIEWS
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
@@ -399,9 +393,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IActiveSegmentCondition, ActiveSegmentCondition>(Lifestyle.Singleton);
 			container.Register<IActiveSegmentTMSearchCondition, ActiveSegmentTMSearchCondition>(Lifestyle.Singleton);
 			container.Register<IActiveSegmentHasTmResultsCondition, ActiveSegmentHasTmResultsCondition>(Lifestyle.Singleton);
-#if TRANSLATION_MEMORY
 			container.Register<IActiveSegmentFragmentMatchCondition, ActiveSegmentFragmentMatchCondition>(Lifestyle.Singleton);
-#endif
 			container.Register<ISelectedRowsOrActiveSegmentCondition, SelectedRowsOrActiveSegementCondition>(Lifestyle.Singleton);
 			container.Register<IActiveSegmentHasFuzzyMatchRepairCondition, ActiveSegmentHasFuzzyMatchRepairCondition>(Lifestyle.Singleton);
 			// This popup is registered as a singleton among the conditions, so one instance is
@@ -424,9 +416,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
-#endif
 			container.AppendCollection<IAction, ApplyNonRepairedSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyTranslationAction>();
 			container.AppendCollection<IAction, ClearConcordanceWindowAction>();

@@ -369,6 +369,13 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static System.Drawing.Icon error {
+            get {
+                object obj = ResourceManager.GetObject("error", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         public static System.Drawing.Icon ExportForExternalReview {
             get {
                 object obj = ResourceManager.GetObject("ExportForExternalReview", resourceCulture);
@@ -449,6 +456,13 @@ namespace Garletor.TranslationStudio.Editor {
         public static System.Drawing.Icon IdTagDisplayModeAction {
             get {
                 object obj = ResourceManager.GetObject("IdTagDisplayModeAction", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        public static System.Drawing.Icon information {
+            get {
+                object obj = ResourceManager.GetObject("information", resourceCulture);
                 return ((System.Drawing.Icon)(obj));
             }
         }

@@ -37,7 +37,11 @@ namespace Garletor.TranslationStudio.Editor.Subsegment
             bool targetRangeIsEqualToTheActiveSegment = selectedSegmentNodeFromSelectedRange == view.ActiveTargetSegment;
 
             var editorView = StudioPlatform.Studio.ActiveWindow.Views["EditorView"] as IEditorView;
-            var resultsViewModel = ((IViewWithParts)editorView).ViewParts["EditorView.SubsegmentMatchesViewPart"] as ISubsegmentMatchesWindow;
+            var resultsViewModel = ((IViewWithParts)editorView).ViewParts["EditorView.SubsegmentMatchesViewPart"]?.ViewPart as ISubsegmentMatchesWindow;
+            if (resultsViewModel?.CurrentSearchResult == null)
+            {
+                return;
+            }
 
             // An empty range at the segment's EndNode appends the fragment after the existing
             // target text.

@@ -24,6 +24,7 @@ using Color = System.Windows.Media.Color;
 using Icon = System.Drawing.Icon;
 using ImageSource = System.Windows.Media.ImageSource;
 using TranslationResultsStatus = Garletor.TranslationStudio.Api.Editor.TranslationResultsStatus;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
 namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
 {
@@ -210,7 +211,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
                         break;
 
                     case TranslationResultsStatus.Searching:
-                    case TranslationResultsStatus.NotStarted:
+                    case TranslationResultsStatus.Started:
                         InitializeControlsContent();
 
                         ShowSearching();

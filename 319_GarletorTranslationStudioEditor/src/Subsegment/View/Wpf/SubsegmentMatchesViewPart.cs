@@ -1,5 +1,4 @@
 using Garletor.Desktop.Platform;
-using Garletor.TranslationStudio.Editor.View.UiShared;
 using System;
 using System.Collections.Generic;
 using Microsoft.Extensions.Logging;
@@ -16,7 +15,6 @@ using Garletor.TranslationStudio.Editor.Events;
 using Garletor.TranslationStudio.Editor.Subsegment.Utils;
 using Garletor.TranslationStudio.Editor.Subsegment.View.Winforms;
 using Garletor.TranslationStudio.Editor.Subsegment.ViewModel;
-using GarletorSearchStrategy = Garletor.Core.Globalization.SearchStrategy;
 using ArgumentException = System.ArgumentException;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
@@ -188,7 +186,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 			CurrentSearchResult = null;
 			EditorTranslationResults = null;
 			// Marshalled through BeginInvoke because provider events may arrive off the UI thread.
-			_control.BeginInvoke((Action)(() => _control.AddSearching()));
+			_control.BeginInvoke((System.Action)(() => _control.AddSearching()));
 		}
 
 		private void TranslationProvider_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -207,7 +205,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 
 		private static string GetTranslationProviderNames(IEditorTranslationProvider translationProvider)
 		{
-			return translationProvider.GetTranslationProviderNames(TranslationProviderNamesFormat.LdnOnly);
+			return translationProvider.GetTranslationProviderNames(TranslationProviderNamesFormat.TranslationSearch);
 		}
 
 		private void OnActiveSegmentChanged(object sender, EventArgs e)
@@ -254,7 +252,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 			var segmentCount = _control.AddResults(results);
 			// The panel is brought forward only when a finished lookup has subsegment results but
 			// no full lookup results, at least one row was added, and the setting is enabled.
-			if(results == null || results.Status != TranslationResultsStatus.FINISHED || results.SubsegmentSearchResults == null ||
+			if(results == null || results.Status != TranslationResultsStatus.Completed || results.SubsegmentSearchResults == null ||
 			   results.SubsegmentSearchResults.Length == 0 || (results.LookupResults != null && results.LookupResults.Count > 0))
 				return;
 			if (segmentCount > 0 && _subsegmentMatchesWindowSettings.SwitchToSubsegmentMatchesWindwoOnNoTranslationMatch)

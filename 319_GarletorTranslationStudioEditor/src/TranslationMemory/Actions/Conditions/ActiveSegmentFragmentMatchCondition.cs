@@ -33,10 +33,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions
 
         protected override bool GetValue()
         {
-            // Order matters: the lock check runs first, and both windows are dereferenced
-            // directly, so this needs them to be non-null.
-            return base.GetValue() && EditorService.TranslationMemoryWindow.EditorTranslationResults != null &&
-                   EditorService.SubsegmentMatchesWindow.CurrentSearchResult != null;
+            // Order matters: the lock check runs first. A window that isn't open (or can't be, as the
+            // subsegment matches window under Mono, which has no WPF) has no result.
+            return base.GetValue() && EditorService.TranslationMemoryWindow?.EditorTranslationResults != null &&
+                   EditorService.SubsegmentMatchesWindow?.CurrentSearchResult != null;
         }
     }
 }
