@@ -8,6 +8,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         LoggedOn,
         ConnectionFailed,
         LogonFailed,
-        LogonCancelled
+        LogonCancelled,
+        /// <summary>Signed in: LoggedOn, under the names some callers use.</summary>
+        Success = LoggedOn,
+        Ok = LoggedOn
     }
 }

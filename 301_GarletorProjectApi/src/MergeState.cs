@@ -11,6 +11,10 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// The state of a file after its merge: Merged.
 		/// </summary>
-		AfterMerge = Merged
+		AfterMerge = Merged,
+		/// <summary>
+		/// A merge that is asked for and not carried out yet.
+		/// </summary>
+		Pending
 	}
 }

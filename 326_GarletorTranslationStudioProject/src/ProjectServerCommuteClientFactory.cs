@@ -216,8 +216,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new GetAllUsersOperation(serverSpecification,_userManagerClientFactory),
 #endif
                 new UploadFilesOperation(serverSpecification,this),
-#if SERVER_OPERATIONS
                 new SynchronizeServerProjectDataOperation(serverSpecification,_identityInfoCache,_loggerFactory,_projectRepositorySerializer, this),
+#if SERVER_OPERATIONS
                 new UpdateServerProjectSettingsOperation(serverSpecification,this),
 #endif
                 new DeleteFromServerOperation(serverSpecification, this),

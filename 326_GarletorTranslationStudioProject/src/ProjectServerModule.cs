@@ -3,9 +3,7 @@ using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
-#if FILE_WORKERS
 using Garletor.TranslationStudio.ProjectServerPlugin.Actions.Conditions;
-#endif
 using Garletor.TranslationStudio.ProjectServerPlugin.Service;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi.Server;
@@ -44,7 +42,6 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<IOpenServerProjectWizardFactory, OpenServerProjectWizardFactory>(Lifestyle.Singleton);
 #endif
 
-#if FILE_WORKERS
             container.Register<ICheckInWorker, CheckInWorker>(Lifestyle.Singleton);
             container.Register<ICheckOutWorker, CheckOutWorker>(Lifestyle.Singleton);
             container.Register<ICancelCheckOutWorker, CancelCheckOutWorker>(Lifestyle.Singleton);
@@ -60,14 +57,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<ISelectedCheckInFileCondition, SelectedCheckInFileCondition>(Lifestyle.Singleton);
             container.Register<ISelectedForceCheckInFileCondition, SelectedForceCheckInFileCondition>(Lifestyle.Singleton);
             container.Register<IGetLatestVersionWorker, GetLatestVersionWorker>(Lifestyle.Singleton);
-#endif
             container.RegisterAll<IManagerCommand>(assembly, Lifestyle.Singleton);
             container.RegisterAll<IManagerFileMenuBarCommand>(assembly, Lifestyle.Singleton);
 
-#if ASSIGNMENTS
             container.Register<IProjectServerAssignmentService, ProjectServerAssignmentService>(Lifestyle.Singleton);
             container.Register<IProjectPhasesService, ProjectPhasesService>(Lifestyle.Singleton);
-#endif
 
 #if FILES_VIEW
             container.Register<IFileDataGridItemFactory, ServerProjectFileDataGridItemFactory>(Lifestyle.Singleton);
@@ -79,11 +73,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
             // Transient, unlike the singleton workers around it: each resolve gives a new builder,
             // so nothing kept in one instance is seen by another.
-#if ASSIGNMENTS
+#if PUBLISH_WIZARD
             container.Register<ITranslationProviderServerBuilder, TranslationProviderServerBuilder>(Lifestyle.Transient);
+#endif
             container.Register<IAssignUsersToPhaseViewModelBuilder, AssignUsersToPhaseViewModelBuilder>(Lifestyle.Singleton);
             container.Register<IProjectServerSynchronizer, ProjectServerSynchronizer>(Lifestyle.Singleton);
-#endif
 
 
             //publish project wizard related
@@ -103,9 +97,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 #if PUBLISH_WIZARD
             container.Register<IPublishProjectWorker, PublishProjectWorker>(Lifestyle.Singleton);
 #endif
-#if FILE_WORKERS
             container.Register<IUnpublishProjectWorker, UnpublishProjectWorker>(Lifestyle.Singleton);
-#endif
 
             // Runs after every registration above. It is public, so these translation memory,
             // credential and client registrations can also be made by calling it directly.

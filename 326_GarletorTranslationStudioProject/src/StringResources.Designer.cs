@@ -336,5 +336,581 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string CancelCheckOutAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("CancelCheckOutAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CancelCheckOutAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("CancelCheckOutAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CancelCheckoutAction_SomeFilesNotCheckedOut {
+            get {
+                return ResourceManager.GetString("CancelCheckoutAction_SomeFilesNotCheckedOut", resourceCulture);
+            }
+        }
+        
+        internal static string CancelCheckoutAction_NoUndoCheckoutPermission {
+            get {
+                return ResourceManager.GetString("CancelCheckoutAction_NoUndoCheckoutPermission", resourceCulture);
+            }
+        }
+        
+        internal static string CancelCheckoutAction_Confirmation {
+            get {
+                return ResourceManager.GetString("CancelCheckoutAction_Confirmation", resourceCulture);
+            }
+        }
+        
+        internal static string CancelCheckOutJob_Name {
+            get {
+                return ResourceManager.GetString("CancelCheckOutJob_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CheckInAction_Files {
+            get {
+                return ResourceManager.GetString("CheckInAction_Files", resourceCulture);
+            }
+        }
+        
+        internal static string CheckInAction_OneFile {
+            get {
+                return ResourceManager.GetString("CheckInAction_OneFile", resourceCulture);
+            }
+        }
+        
+        internal static string CheckInAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("CheckInAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CheckInAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("CheckInAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CheckinAction_NoCheckoutPermission {
+            get {
+                return ResourceManager.GetString("CheckinAction_NoCheckoutPermission", resourceCulture);
+            }
+        }
+        
+        internal static string CheckinAction_SomeFilesNotCheckedOut {
+            get {
+                return ResourceManager.GetString("CheckinAction_SomeFilesNotCheckedOut", resourceCulture);
+            }
+        }
+        
+        internal static string CheckOutAction_Failed {
+            get {
+                return ResourceManager.GetString("CheckOutAction_Failed", resourceCulture);
+            }
+        }
+        
+        internal static string CheckOutAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("CheckOutAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CheckOutAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("CheckOutAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ForceCheckInAction_Message {
+            get {
+                return ResourceManager.GetString("ForceCheckInAction_Message", resourceCulture);
+            }
+        }
+        
+        internal static string ForceCheckInAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("ForceCheckInAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ForceCheckInAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("ForceCheckInAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ForceCheckInAction_NoPermission {
+            get {
+                return ResourceManager.GetString("ForceCheckInAction_NoPermission", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersion_FileUpToDate {
+            get {
+                return ResourceManager.GetString("GetLatestVersion_FileUpToDate", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersion_AllFilesUpToDate {
+            get {
+                return ResourceManager.GetString("GetLatestVersion_AllFilesUpToDate", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersion_NewFilesCannotBeUpdated {
+            get {
+                return ResourceManager.GetString("GetLatestVersion_NewFilesCannotBeUpdated", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersion_AskOverwriteModifiedFiles {
+            get {
+                return ResourceManager.GetString("GetLatestVersion_AskOverwriteModifiedFiles", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("GetLatestVersionAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("GetLatestVersionAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionAction_NoPermission {
+            get {
+                return ResourceManager.GetString("GetLatestVersionAction_NoPermission", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersion_AskOverwriteModifiedFile {
+            get {
+                return ResourceManager.GetString("GetSpecificVersion_AskOverwriteModifiedFile", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersion_AskOverwriteFile {
+            get {
+                return ResourceManager.GetString("GetSpecificVersion_AskOverwriteFile", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersionAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("GetSpecificVersionAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersionAction_Synchronizing {
+            get {
+                return ResourceManager.GetString("GetSpecificVersionAction_Synchronizing", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersionAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("GetSpecificVersionAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersion_Title {
+            get {
+                return ResourceManager.GetString("GetSpecificVersion_Title", resourceCulture);
+            }
+        }
+        
+        internal static string GetSpecificVersion_InfoText {
+            get {
+                return ResourceManager.GetString("GetSpecificVersion_InfoText", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProjectJob_Name {
+            get {
+                return ResourceManager.GetString("DeleteServerProjectJob_Name", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteProjectAction_NoPermission {
+            get {
+                return ResourceManager.GetString("DeleteProjectAction_NoPermission", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteProjectAction_FilesCheckedOut {
+            get {
+                return ResourceManager.GetString("DeleteProjectAction_FilesCheckedOut", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectCannotBeDeleted {
+            get {
+                return ResourceManager.GetString("ProjectCannotBeDeleted", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteProjectNoLocalFile {
+            get {
+                return ResourceManager.GetString("DeleteProjectNoLocalFile", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteProjectAction_Confirmation {
+            get {
+                return ResourceManager.GetString("DeleteProjectAction_Confirmation", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectTypeWizardPage_OpenProjectFailed {
+            get {
+                return ResourceManager.GetString("ProjectTypeWizardPage_OpenProjectFailed", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_Title {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_CheckOutMessage {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_CheckOutMessage", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_CheckOutMessageFiles {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_CheckOutMessageFiles", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_CancelCheckOutMessage {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_CancelCheckOutMessage", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_CancelCheckOutMessageFiles {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_CancelCheckOutMessageFiles", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_Yes {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_Yes", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_No {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_No", resourceCulture);
+            }
+        }
+        
+        internal static string KeepLocalChangesDialog_Cancel {
+            get {
+                return ResourceManager.GetString("KeepLocalChangesDialog_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionAction_Downloading {
+            get {
+                return ResourceManager.GetString("GetLatestVersionAction_Downloading", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadFileProgress {
+            get {
+                return ResourceManager.GetString("DownloadFileProgress", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizeServerProjectDataOperation_NotSignedIn {
+            get {
+                return ResourceManager.GetString("SynchronizeServerProjectDataOperation_NotSignedIn", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CancelCheckOut_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_CancelCheckOut_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CancelCheckOut_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_CancelCheckOut_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CheckIn_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_CheckIn_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CheckIn_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_CheckIn_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CheckOut_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_CheckOut_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_CheckOut_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_CheckOut_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_DeleteProject_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_DeleteProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_DeleteProject_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_DeleteProject_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_ForceCheckIn_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_ForceCheckIn_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_ForceCheckIn_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_ForceCheckIn_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetLatestVersion_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetLatestVersion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetLatestVersion_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetLatestVersion_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificVersion_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificVersion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificVersion_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificVersion_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_OpenServerProject_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_OpenServerProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_OpenServerProject_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_OpenServerProject_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_PublishProject_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_PublishProject_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_PublishProject_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_PublishProject_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_ActionCategory {
+            get {
+                return ResourceManager.GetString("ProjectServer_ActionCategory", resourceCulture);
+            }
+        }
+        
+        internal static string Category_Files {
+            get {
+                return ResourceManager.GetString("Category_Files", resourceCulture);
+            }
+        }
+        
+        internal static string Category_Window {
+            get {
+                return ResourceManager.GetString("Category_Window", resourceCulture);
+            }
+        }
+        
+        internal static string ManageServerConnectionsAction_Text {
+            get {
+                return ResourceManager.GetString("ManageServerConnectionsAction_Text", resourceCulture);
+            }
+        }
+        
+        internal static string ManageServerConnectionsAction_ToolTip {
+            get {
+                return ResourceManager.GetString("ManageServerConnectionsAction_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string UndoCheckOutCommand_Name {
+            get {
+                return ResourceManager.GetString("UndoCheckOutCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string UndoCheckOutCommand_Description {
+            get {
+                return ResourceManager.GetString("UndoCheckOutCommand_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhaseAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("ChangePhaseAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhaseAction_PermissionRequired {
+            get {
+                return ResourceManager.GetString("ChangePhaseAction_PermissionRequired", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhaseAction_NotAllowedForSourceFiles {
+            get {
+                return ResourceManager.GetString("ChangePhaseAction_NotAllowedForSourceFiles", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhase_FilesCanceledOnServer {
+            get {
+                return ResourceManager.GetString("ChangePhase_FilesCanceledOnServer", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhase_FilesCheckedOutToOtherUsers {
+            get {
+                return ResourceManager.GetString("ChangePhase_FilesCheckedOutToOtherUsers", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhase_FilesCheckedOutCannotBeCheckedIn {
+            get {
+                return ResourceManager.GetString("ChangePhase_FilesCheckedOutCannotBeCheckedIn", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhase_FilesCheckedOut {
+            get {
+                return ResourceManager.GetString("ChangePhase_FilesCheckedOut", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhaseAction_OneFile {
+            get {
+                return ResourceManager.GetString("ChangePhaseAction_OneFile", resourceCulture);
+            }
+        }
+        
+        internal static string ChangePhaseAction_Files {
+            get {
+                return ResourceManager.GetString("ChangePhaseAction_Files", resourceCulture);
+            }
+        }
+        
+        internal static string CheckInAndChangePhase {
+            get {
+                return ResourceManager.GetString("CheckInAndChangePhase", resourceCulture);
+            }
+        }
+        
+        internal static string AssignToUsersInPhase_FilesCanceledOnServer {
+            get {
+                return ResourceManager.GetString("AssignToUsersInPhase_FilesCanceledOnServer", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhaseAction_OneFile {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhaseAction_OneFile", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhaseAction_Files {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhaseAction_Files", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhase_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhase_SyncFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhaseAction_ConnectionFailedMessage {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhaseAction_ConnectionFailedMessage", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhase_PermissionRequired {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhase_PermissionRequired", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhase_NotAllowedForSourceFiles {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhase_NotAllowedForSourceFiles", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsersToPhase_WindowTitle {
+            get {
+                return ResourceManager.GetString("AssignUsersToPhase_WindowTitle", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -9,6 +9,7 @@ using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectServerPlugin.Controls;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
@@ -124,7 +125,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             if (keepLocalChanges && locallyUpgraded.Any())
             {
                 // get the remote bilingual files so that the local copy is refreshed
-                var job = new GetLatestVersionJob(locallyUpgraded);
+                var job = new GetLatestVersionJob(locallyUpgraded.ToArray());
                 var ej2 = _jobService.ScheduleJob(job);
                 switch (ej2.Status)
                 {

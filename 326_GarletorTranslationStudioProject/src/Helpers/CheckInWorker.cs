@@ -12,7 +12,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement.Dtos;
 using Garletor.TranslationStudio.ProjectServerPlugin.Controls.WPF.View;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
-using Garletor.TranslationStudio.ProjectServerPlugin.ViewModel;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 {
@@ -163,7 +163,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
         {
             // make sure the user is logged on before doing a check in
             var logonStatus = _serverProjectService.EnsureUserLoggedOn(project, true, StringResources.CheckInAction_ConnectionFailedMessage);
-            if (logonStatus != ServerConnectionPlugin.LogonStatus.Success)
+            if (logonStatus != Desktop.Platform.ServerConnectionPlugin.LogonStatus.Success)
             {
                 return false;
             }

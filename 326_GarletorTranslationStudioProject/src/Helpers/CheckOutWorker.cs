@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.Actions;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.ProjectManagement;
@@ -146,7 +145,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
             // make sure the user is logged on before doing a check out
             var logonStatus = _serverProjectService.EnsureUserLoggedOn(project, true, StringResources.CheckOutAction_ConnectionFailedMessage);
-            if (logonStatus != ServerConnectionPlugin.LogonStatus.Success)
+            if (logonStatus != Desktop.Platform.ServerConnectionPlugin.LogonStatus.Success)
             {
                 return false;
             }

@@ -47,7 +47,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
         {
             // make sure the user is logged on before doing a check in
             var logonStatus = _serverProjectService.EnsureUserLoggedOn(project, true, StringResources.ForceCheckInAction_ConnectionFailedMessage);
-            if (logonStatus != ServerConnectionPlugin.LogonStatus.Success)
+            if (logonStatus != Desktop.Platform.ServerConnectionPlugin.LogonStatus.Success)
             {
                 return false;
             }

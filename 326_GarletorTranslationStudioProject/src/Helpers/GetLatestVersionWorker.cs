@@ -7,6 +7,7 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 
@@ -58,7 +59,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
         {
             //Verify if there's a valid connection to the server
             var logonStatus = _serverProjectService.EnsureUserLoggedOn(project, true, StringResources.GetLatestVersionAction_ConnectionFailedMessage);
-            if (logonStatus != ServerConnectionPlugin.LogonStatus.Success)
+            if (logonStatus != Desktop.Platform.ServerConnectionPlugin.LogonStatus.Success)
             {
                 return;
             }
@@ -146,7 +147,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             {
                 // The editors are already closed at this point, so answering No leaves them
                 // closed.
-                if (_messageService.AskYesNoQuestion(StringResources.GetLatestVersion_AskOverwriteModifiedFiles) == Buttons.MessageBoxNo)
+                if (_messageService.AskYesNoQuestion(StringResources.GetLatestVersion_AskOverwriteModifiedFiles) == Buttons.No)
                 {
                     return;
                 }

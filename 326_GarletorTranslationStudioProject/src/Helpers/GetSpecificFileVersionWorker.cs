@@ -150,8 +150,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
                         // These two states mean local edits not on the server, so the user is
                         // warned they will be lost.
-                        if (languageFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedCheckedInNotAutoUploaded
-                            || languageFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedAndSavedLocally)
+                        if (languageFile.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded
+                            || languageFile.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally)
                         {
                             var overwriteResult = _messageService.AskYesNoQuestion(string.Format(
                                 StringResources.GetSpecificVersion_AskOverwriteModifiedFile,

@@ -4,6 +4,7 @@ using Garletor.Platform.Interfaces.UI;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectServerPlugin.Controls;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 using System.Windows.Forms;
@@ -44,8 +45,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             // The "as" cast gives null for a file that is not an ILanguageFile, so this line then
             // throws; CheckedOutToMe being false skips the cast.
             var autoUploadedWithLocalModifications = file.CheckedOutToMe && (file as ILanguageFile).IsLatestVersionAutoUploaded;
-            var keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
-                                    file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedAndSavedLocally;
+            var keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
+                                    file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally;
 
             var getLatestVersion = false;
             // With no local changes at stake, a simple yes/no confirmation is enough.
@@ -79,8 +80,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
                 var rollBackJob = new RollBackFileJob(new[] { file }, _exceptionHandlingService);
                 var job2 = _jobService.ScheduleJob(rollBackJob);
                 if (job2.Status == JobStatus.Failed) return;
-                keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
-                                   file.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.ModifiedAndSavedLocally;
+                keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
+                                   file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally;
             }
             var undoCheckOutJob = new UndoCheckOutJob(file, _exceptionHandlingService);
             var job = _jobService.ScheduleJob(undoCheckOutJob);

@@ -159,7 +159,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
                                                                         delegate
                                                                         {
                                                                         },
-                                                                        muteUserInteraction: false));
+                                                                        false));
 
             // Any status other than Cancelled or Failed counts as success.
             switch (synchronizeJob.Status)
@@ -203,7 +203,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
                                                               return doc != null && doc.Descriptor.Project.Guid == project.Guid;
                                                           }
                                                     ,
-                                                    saveChanges: true);
+                                                    autoSave: true);
         }
 
         private bool CanDeleteFullCheck(IProject project)
@@ -346,7 +346,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
                                                        return tDoc.Descriptor.Project.Guid == project.Guid;
                                                    },
-                        saveChanges: true))
+                        autoSave: true))
             {
                 // If any document refuses to close, CurrentProject is left unchanged.
                 return;

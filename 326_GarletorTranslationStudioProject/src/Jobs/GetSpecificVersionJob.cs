@@ -77,7 +77,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
             {
                 var taskTemplate = _project.ProjectsProvider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks.TranslationCount");
                 var task = _project.CreateNewAutomaticTask(taskTemplate, new IProjectFile[] { _languageFile });
-                task.Start();
+                // 304's tasks don't start themselves: its task executer runs them.
+                new Garletor.ProjectApi.Implementation.AutomaticTaskExecuter(task).Execute();
                 // Only the first error message is rethrown. If HasErrors is set but no message has
                 // Error level, the job ends without an exception.
                 if (task.Result.HasErrors)

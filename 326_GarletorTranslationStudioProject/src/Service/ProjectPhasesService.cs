@@ -9,6 +9,7 @@ using Garletor.ProjectApi.Server.Model;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.ProjectManagement.Dtos;
 using Garletor.TranslationStudio.ProjectServerPlugin.Controls.WPF.View;
+using Garletor.TranslationStudio.ProjectServerPlugin.Actions;
 using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 

@@ -179,7 +179,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Service
     private bool CheckCredentials(IProject project, string connectionFailedMessage)
     {
       var logonStatus = _serverProjectService.EnsureUserLoggedOn(project, true, connectionFailedMessage);
-      return logonStatus == LogonStatus.Logon;
+      return logonStatus == LogonStatus.LoggedOn;
     }
 
     private static bool SourceFilesExists(IEnumerable<IProjectFile> files)

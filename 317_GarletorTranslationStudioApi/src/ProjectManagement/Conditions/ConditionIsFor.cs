@@ -10,5 +10,9 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
         LanguageCloudProject,
         ServerProject,
         SingleFile,
+        /// <summary>Files selected in a project of any kind, in the files view or the projects view.</summary>
+        FileAndProject,
+        /// <summary>Any selected file, of a project of any kind.</summary>
+        BothAnyFile,
     }
 }

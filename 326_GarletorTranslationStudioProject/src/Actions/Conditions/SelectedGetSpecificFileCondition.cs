@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions.Conditions
 		public bool CanGetSpecificVersion(IProjectFile file)
 		{
 			// Non-language project files are excluded, as is any file in an unpublished project.
-			return file is ILanguageFile && file.Project.IsPublished && file.LocalFileState != Garletor.ProjectApi.Server.LocalFileState.Locked;
+			return file is ILanguageFile && file.Project.IsPublished && file.LocalFileState != Garletor.ProjectApi.LocalFileState.Locked;
 		}
 	}
 }
