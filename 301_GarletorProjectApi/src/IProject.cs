@@ -188,7 +188,7 @@ namespace Garletor.ProjectApi
 
         bool HasUserPermissionToCheckoutFiles(IProjectFile[] projectFiles, bool showMessage);
 
-        IAutomaticTask CreateNewAutomaticTask(ITaskTemplate taskTemplate, IProjectFile[] projectFiles);
+        IAutomaticCollaborativeTask CreateNewAutomaticTask(ITaskTemplate taskTemplate, IProjectFile[] projectFiles);
 
         IManualTask CreateNewManualTask(IManualTaskTemplate manualTaskTemplate);
 

@@ -23,6 +23,18 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A cloud task whose work is done, which the user can give back.
 		/// </summary>
-		ReadyForRelease
+		ReadyForRelease,
+		/// <summary>
+		/// A task a server runs, which it reports as running.
+		/// </summary>
+		InProgress,
+		/// <summary>
+		/// A task that ran to its end but reported errors on the way.
+		/// </summary>
+		CompletedWithErrors,
+		/// <summary>
+		/// A task that ended with nothing to do.
+		/// </summary>
+		VoidTask
 	}
 }

@@ -5,7 +5,7 @@ namespace Garletor.ProjectApi.Implementation
     /// <summary>
     /// A task of the project that runs without a user.
     /// </summary>
-    public class AutomaticTask : ScheduledTask, IAutomaticTask
+    public class AutomaticTask : ScheduledTask, IAutomaticCollaborativeTask
     {
         internal AutomaticTask(Project project, Xml.AutomaticTask xml) : base(project, xml)
         {

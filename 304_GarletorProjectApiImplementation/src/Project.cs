@@ -751,7 +751,7 @@ namespace Garletor.ProjectApi.Implementation
         /// Puts an automatic task on the files into the project; it runs when the task runner takes
         /// it up.
         /// </summary>
-        public IAutomaticTask CreateNewAutomaticTask(ITaskTemplate taskTemplate, IProjectFile[] projectFiles)
+        public IAutomaticCollaborativeTask CreateNewAutomaticTask(ITaskTemplate taskTemplate, IProjectFile[] projectFiles)
         {
             Util.CheckArgumentNotNull("taskTemplate", taskTemplate);
             Xml.AutomaticTask xml = new Xml.AutomaticTask

@@ -20,6 +20,18 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static string BatchProcessing_OpenExportForReviewFolder {
+            get {
+                return ResourceManager.GetString("BatchProcessing_OpenExportForReviewFolder", resourceCulture);
+            }
+        }
+
+        public static string ProjectOperationDialog_Title {
+            get {
+                return ResourceManager.GetString("ProjectOperationDialog_Title", resourceCulture);
+            }
+        }
+
         public static string SuspendAndSynchronizeProjectJobRequest_Name {
             get {
                 return ResourceManager.GetString("SuspendAndSynchronizeProjectJobRequest_Name", resourceCulture);

@@ -171,6 +171,10 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);
 			container.Register<IJobRequestFactory<IBatchProcessingSharedData>, BatchTaskWizardJobRequestFactory>();
 			container.Register<IBatchProcessingWizardService, BatchProcessingWizardService>();
+			// The final page opens the retrofit alignment through the alignment editor's navigation (316), whose class
+			// serves this interface as well as the API's it is registered by.
+			container.Register<IGotoRetrofitAlignment>(
+				() => (IGotoRetrofitAlignment)container.GetInstance<Garletor.TranslationStudio.Api.Alignment.IGotoRetrofitAlignment>());
 			#endregion
 
 			container.RegisterAll<IApplicationMenu>(executingAssembly);

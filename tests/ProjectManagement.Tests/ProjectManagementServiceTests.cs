@@ -17,6 +17,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Application.DI;
 using Garletor.TranslationStudio.Common.BatchProcessing;
+using Garletor.TranslationStudio.Common.BatchProcessing.New;
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
@@ -244,10 +245,15 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var data = builder.TryCreateBatchProcessingWizardData(project, sequence);
 			Assert.Equal(new[] { "intro.po" }, data.SelectedTranslatableFiles.Select(file => file.Filename));
 			var (name, requests) = _container.GetInstance<Garletor.Desktop.Platform.Wizard.Framework.IJobRequestFactory<IBatchProcessingSharedData>>().CreateJob(data);
+			// The final page's work items: one for each task template of the request's task.
+			var task = ((ExecuteTasksJobRequest)requests.Single()).Task;
+			var items = task.TaskTemplates.Select((template, index) => new TaskWorkItem(task, index)).ToArray();
 			var job = WaitFor(GlobalServices.JobService.ScheduleCompoundJob(name, requests));
 
 			Assert.Null(job.Exception);
-			Assert.Equal(TaskStatus.Completed, ((ExecuteTasksJobRequest)requests.Single()).Task.Status);
+			Assert.Equal(TaskStatus.Completed, task.Status);
+			Assert.Equal(new[] { "Scan", "Conversion", "Split" }.Select(t => provider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks." + t).Name), items.Select(item => item.Name));
+			Assert.All(items, item => Assert.True(item.IsFinished));
 			project.ForceReload();
 			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
 		}
@@ -347,6 +353,60 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("The printer's manual", saved.Description);
 			Assert.Equal(DateTime.Today.AddDays(7).AddHours(18), saved.DueDate.ToLocalTime());
 			Assert.Equal("Acme", saved.Customer.Name);
+		}
+
+		/// <summary>
+		/// The batch processing wizard's settings page (WPF) adds the project's root categories to the platform's settings
+		/// control, opens a category by its path of ids (showing its first page), then its second page; a page id that
+		/// isn't there opens nothing.
+		/// </summary>
+		[Fact]
+		public void TheBatchWizardsSettingsControlOpensAProjectCategoryAndItsPageByTheirPaths()
+		{
+			StartPluginRegistry();
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var control = _container.GetInstance<Garletor.Desktop.Platform.ISettingsDialogFactory>().CreateSettingsControl(project.Settings, null, null, null);
+			control.AddSettingPageCategoryExtensions(new[] { new Garletor.TranslationStudio.Common.Settings.ProjectConfigurationSettingsPageCategoryReference(new BatchCategoryMetadata(), project) });
+
+			var category = control.ActivateSettingsPageCategory("BatchProcessingSettingsCategory");
+			var pages = category.SettingsPageCategory.SettingsPages;
+
+			Assert.Equal("BatchProcessingSettingsCategory", control.ActiveSettingsPageCategoryId);
+			Assert.Equal(2, pages.Count);
+			Assert.Same(pages[0], control.ActiveSettingsPage);
+			Assert.Same(pages[1], control.ActivateSettingsPage("BatchProcessingSettingsCategory", pages[1].UniqueId));
+			Assert.Same(pages[1], control.ActiveSettingsPage);
+			Assert.Null(control.ActivateSettingsPage("BatchProcessingSettingsCategory", "NoSuchPage"));
+		}
+
+		private class BatchCategoryMetadata : Garletor.Platform.Interfaces.Settings.IProjectSettingsPageCategoryMetadata
+		{
+			public string Id => "BatchProcessingSettingsCategory";
+			public string Name { get; set; } = "Batch Processing";
+			public string Description { get; set; }
+			public System.Drawing.Icon Icon { get; set; }
+			public string ParentSettingsPageCategoryId => string.Empty;
+			public string HelpTopic => string.Empty;
+			public string InsertBefore => null;
+			public string InsertAfter => null;
+			public Type SettingsPageCategoryType => typeof(BatchCategory);
+			public bool IsRoot => true;
+			public Garletor.Platform.Interfaces.Settings.ProjectConfigurationMode Mode => Garletor.Desktop.Platform.Settings.SettingsPageMode.ProjectSettings;
+		}
+
+		public class BatchCategory : Garletor.Desktop.Platform.Settings.AbstractSettingsPageCategory
+		{
+			protected override void OnInit(Garletor.Desktop.Platform.Settings.ISettingsPageCategorySite site)
+			{
+				base.OnInit(site);
+				AddSettingsPage(new Garletor.Desktop.Platform.Settings.SettingsPageReference(new BatchPage(), "BatchGeneral", "General", string.Empty));
+				AddSettingsPage(new Garletor.Desktop.Platform.Settings.SettingsPageReference(new BatchPage(), "BatchOptions", "Options", string.Empty));
+			}
+		}
+
+		private class BatchPage : Garletor.Core.Settings.AbstractSettingsPage
+		{
+			public override object GetControl() => new System.Windows.Forms.Panel();
 		}
 
 		/// <summary>

@@ -18,5 +18,11 @@ namespace Garletor.Desktop.Platform.Wizard
         /// Gets or sets the wizard page that owns this control.
         /// </summary>
         IWizardPage<TWizardData> WizardPage { set; }
+
+        /// <summary>
+        /// Sets the data of the wizard that shows this control, where the wizard hands it over without a page
+        /// (the settings page of a WPF wizard).
+        /// </summary>
+        TWizardData Data { set; }
     }
 }

@@ -10,5 +10,11 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
         /// </summary>
         /// <param name="retrofitAlignmentFilePath">The path of the retrofit alignment file.</param>
         void OpenRetrofitAlignment(string retrofitAlignmentFilePath);
+
+        /// <summary>
+        /// Opens the folder the retrofit files share.
+        /// </summary>
+        /// <param name="retrofitFilePaths">The paths of the retrofit files.</param>
+        void GotoRetrofitFolder(string[] retrofitFilePaths);
     }
 }

@@ -11,11 +11,11 @@ namespace Garletor.TranslationStudio.Common.Tasks
 	/// the task's progress is the job's, cancelling the job cancels the task, and a task that fails fails the job.
 	/// The task's messages stay with the task and its files.
 	/// </summary>
-	public class ExecuteTasksJobRequest : AbstractJobRequest, IDisposable
+	public class ExecuteTasksJobRequest : AbstractJobRequest, IAutomaticCollaborativeTaskAware, IDisposable
 	{
 		private IJobExecutionContext _context;
 
-		public ExecuteTasksJobRequest(IAutomaticTask task)
+		public ExecuteTasksJobRequest(IAutomaticCollaborativeTask task)
 			: base(task.Name, true)
 		{
 			Task = task;
@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.Common.Tasks
 		/// <summary>
 		/// The task the job runs.
 		/// </summary>
-		public IAutomaticTask Task { get; }
+		public IAutomaticCollaborativeTask Task { get; }
 
 		public override void Execute(IJobExecutionContext context)
 		{

@@ -25,6 +25,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         }
 
         /// <summary>
+        /// The wizard's data, where a wizard hands it over without a page; the page then works on its project as above.
+        /// </summary>
+        IProjectWizardData ISettingsWizardPageAware<IProjectWizardData>.Data
+        {
+            set
+            {
+                _isInProjectWizard = true;
+                _wizardData = value;
+                Project = _wizardData.Project;
+            }
+        }
+
+        /// <summary>
         /// The control is created lazily once; the wizard setter must run before the first call for
         /// its mode and project to apply.
         /// </summary>

@@ -136,6 +136,17 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
       _readOnlySettingsPageCategories = new SettingsPageCategoryReferenceCollection(sortedSettingsCategories);
     }
 
+    /// <summary>
+    /// Adds the categories after those the host has, in the order given.
+    /// </summary>
+    public void AddSettingPageCategoryExtensions(IEnumerable<ISettingsPageCategoryReference> settingsPageCategories)
+    {
+      foreach (ISettingsPageCategoryReference settingsPageCategory in settingsPageCategories)
+      {
+        AddSettingsPageCategory(settingsPageCategory);
+      }
+    }
+
     public void AddSettingPageCategoryExtensions()
     {
       List<SettingsPageCategoryWrapper> wrappedSettingsCategories = new List<SettingsPageCategoryWrapper>();
@@ -361,7 +372,7 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
       get { return _dataSource; }
     }
 
-    public ISettingsPageReference ActivateSettingsPage(string[] path)
+    public ISettingsPageReference ActivateSettingsPage(params string[] path)
     {
       if (path == null)
       {
@@ -408,7 +419,7 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
       return _activeSettingsPage;
     }
 
-    public ISettingsPageCategoryReference ActivateSettingsPageCategory(string[] path)
+    public ISettingsPageCategoryReference ActivateSettingsPageCategory(params string[] path)
     {
       if (path == null)
       {

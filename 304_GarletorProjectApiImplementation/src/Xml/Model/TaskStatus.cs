@@ -46,5 +46,8 @@ namespace Garletor.ProjectApi.Implementation.Xml {
         CancellingRollback,
         Accepted,
         ReadyForRelease,
+        InProgress,
+        CompletedWithErrors,
+        VoidTask,
     }
 }

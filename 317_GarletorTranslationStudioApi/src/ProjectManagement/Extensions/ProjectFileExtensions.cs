@@ -102,7 +102,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Extensions
         /// </summary>
         /// <param name="files">The project files whose containing folders should be opened.</param>
         /// <param name="question">The question shown to the user.</param>
-        public static void PromptOpenContainingFolder(IProjectFile[] files, string question)
+        public static void PromptOpenContainingFolder(this IProjectFile[] files, string question)
         {
             if (files == null || files.Length == 0)
             {

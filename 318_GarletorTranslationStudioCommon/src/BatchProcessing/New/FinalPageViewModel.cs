@@ -1,4 +1,3 @@
-using Garletor.Desktop.Platform.DependencyInjection;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;

@@ -1,5 +1,6 @@
 using System.Linq;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Implementation.Conditions;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
