@@ -99,9 +99,7 @@ using Garletor.TranslationStudio.Editor.Comments;
 #if TQA
 using Garletor.TranslationStudio.Editor.TQA.Actions;
 #endif
-#if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments.Commands;
-#endif
 #if TRANSLATION_MEMORY
 using InteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.InteractiveTmUpdateImportSettingsBuilder;
 using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder;
@@ -112,7 +110,7 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the comment commands, dialogs and navigation. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -613,10 +611,8 @@ namespace Garletor.TranslationStudio.Editor
 #if PREVIEWS
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
 #endif
-#if COMMENTS
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
-#endif
 #if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAction>();
 #endif
@@ -669,12 +665,10 @@ namespace Garletor.TranslationStudio.Editor
 			// register factories
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
-#if COMMENTS
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllCommentsCommand, DeleteAllCommentsCommand>(Lifestyle.Singleton);
-#endif
 #if TQA
 			container.Register<ITQATracker, TQATracker>(Lifestyle.Singleton);
 			container.Register<IEditTQACommand, EditTQACommand>(Lifestyle.Singleton);

@@ -61,6 +61,78 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static string CommentEditWindow {
+            get {
+                return ResourceManager.GetString("CommentEditWindow", resourceCulture);
+            }
+        }
+        
+        public static string CommentSeverityError {
+            get {
+                return ResourceManager.GetString("CommentSeverityError", resourceCulture);
+            }
+        }
+        
+        public static string CommentSeverityInfo {
+            get {
+                return ResourceManager.GetString("CommentSeverityInfo", resourceCulture);
+            }
+        }
+        
+        public static string CommentSeverityWarning {
+            get {
+                return ResourceManager.GetString("CommentSeverityWarning", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowActiveDocumentOnlyAction {
+            get {
+                return ResourceManager.GetString("CommentsShowActiveDocumentOnlyAction", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowActiveDocumentOnlyTip {
+            get {
+                return ResourceManager.GetString("CommentsShowActiveDocumentOnlyTip", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowErrorAction {
+            get {
+                return ResourceManager.GetString("CommentsShowErrorAction", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowErrorsTip {
+            get {
+                return ResourceManager.GetString("CommentsShowErrorsTip", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowInformation {
+            get {
+                return ResourceManager.GetString("CommentsShowInformation", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowInformationTip {
+            get {
+                return ResourceManager.GetString("CommentsShowInformationTip", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowWarningAction {
+            get {
+                return ResourceManager.GetString("CommentsShowWarningAction", resourceCulture);
+            }
+        }
+        
+        public static string CommentsShowWarningsTip {
+            get {
+                return ResourceManager.GetString("CommentsShowWarningsTip", resourceCulture);
+            }
+        }
+        
         public static string CommentsRibbonGroup_Name {
             get {
                 return ResourceManager.GetString("CommentsRibbonGroup_Name", resourceCulture);
