@@ -91,9 +91,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags
 using Garletor.TranslationStudio.Editor.Verification.Actions;
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
-#if GOTO
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.Comments;
 #if TQA
@@ -110,7 +108,7 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -548,10 +546,8 @@ namespace Garletor.TranslationStudio.Editor
 #if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
 #endif
-#if GOTO
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
-#endif
 #if DISPLAY_FILTERS
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
