@@ -91,17 +91,13 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags
 using Garletor.TranslationStudio.Editor.Verification.Actions;
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
-#if GOTO
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.Comments;
 #if TQA
 using Garletor.TranslationStudio.Editor.TQA.Actions;
 #endif
-#if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments.Commands;
-#endif
 #if TRANSLATION_MEMORY
 using InteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.InteractiveTmUpdateImportSettingsBuilder;
 using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder;
@@ -112,7 +108,7 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the comment commands, dialogs and navigation. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -540,10 +536,8 @@ namespace Garletor.TranslationStudio.Editor
 #if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
 #endif
-#if GOTO
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
-#endif
 #if DISPLAY_FILTERS
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
@@ -603,10 +597,8 @@ namespace Garletor.TranslationStudio.Editor
 #if PREVIEWS
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
 #endif
-#if COMMENTS
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
-#endif
 #if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAction>();
 #endif
@@ -659,12 +651,10 @@ namespace Garletor.TranslationStudio.Editor
 			// register factories
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
-#if COMMENTS
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllCommentsCommand, DeleteAllCommentsCommand>(Lifestyle.Singleton);
-#endif
 #if TQA
 			container.Register<ITQATracker, TQATracker>(Lifestyle.Singleton);
 			container.Register<IEditTQACommand, EditTQACommand>(Lifestyle.Singleton);
