@@ -19,9 +19,7 @@ using Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
 #if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars;
 #endif
-#if PROJECT_SERVER
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Workers;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.Helpers;
 using Garletor.TranslationStudio.ProjectManagement.Helpers.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
@@ -92,7 +90,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
 #endif
-#if PROJECT_SERVER
+#if SERVER_ASSIGNMENTS
             container.Register<IFileActionsBuildersRepository, FileActionsBuildersRepository>();
 #endif
 
@@ -199,7 +197,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
 #endif
-#if PROJECT_SERVER
+#if PROJECT_SERVER_VIEWS
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
 #endif
             container.AppendCollection<IAction, ManageUsersAction>();
@@ -231,7 +229,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentUserSettingsCategory>(Lifestyle.Singleton);
 #endif
-#if PROJECT_SERVER
+#if PROJECT_SERVER_VIEWS
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
 #endif
 #if SETTINGS_PAGES
@@ -250,7 +248,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();
-#if PROJECT_SERVER
+#if NATIVE_TARGET_CONDITION
             container.Register<ISelectedNativeTargetTranslatableFileCondition, SelectedNativeTargetTranslatableFileCondition>();
 #endif
             container.Register<ISelectedNonBilingualFileCondition, SelectedNonBilingualFileCondition>();
@@ -265,9 +263,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // action metadata.
             container.RegisterAll<Platform.Interfaces.Settings.ISettingsPageCategoryMetadata>(typeof(ProjectManagementModule).Assembly);
 
-#if PROJECT_SERVER
             container.Register<IRevertToXliffWorker, RevertToXliffWorker>();
-#endif
 
             container.Register<ICompleteProjectExecuter, CompleteProjectExecuter>();
             container.Register<ICreateProjectTemplateExecuter, CreateProjectTemplateExecuter>();

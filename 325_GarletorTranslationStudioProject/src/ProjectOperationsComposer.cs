@@ -63,9 +63,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly ICreatePackageWizardPresenter _createPackageWizardPresenter;
 #endif
 		private readonly IFile _fileWrapper;
-#if PROJECT_SERVER
 		private readonly IServerProjectService _serverProjectService;
-#endif
 #if BATCH_WIZARD
 		private readonly IWizardBuilderFactory _wizardBuilderFactory;
 		private readonly IBatchProcessingWizardDataBuilder _wizardDataBuilder;
@@ -108,9 +106,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			ICreatePackageWizardPresenter createPackageWizardPresenter, 
 #endif
 			IFile fileWrapper, 
-#if PROJECT_SERVER
 			IServerProjectService serverProjectService, 
-#endif
 #if BATCH_WIZARD
 			IWizardBuilderFactory wizardBuilderFactory,
 			IBatchProcessingWizardDataBuilder wizardDataBuilder, 
@@ -150,9 +146,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_createPackageWizardPresenter = createPackageWizardPresenter;
 #endif
 			_fileWrapper = fileWrapper;
-#if PROJECT_SERVER
 			_serverProjectService = serverProjectService;
-#endif
 #if BATCH_WIZARD
 			_wizardBuilderFactory = wizardBuilderFactory;
 			_wizardDataBuilder = wizardDataBuilder;
@@ -241,10 +235,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
 #endif
-#if SETTINGS_PAGES && PROJECT_SERVER
+#if SETTINGS_PAGES
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
 #endif
-#if BATCH_WIZARD && PROJECT_SERVER
+#if BATCH_WIZARD
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -284,7 +278,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif
-#if PROJECT_SERVER
+#if PROJECT_STATUS_OPERATIONS
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 
@@ -300,7 +294,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 				new AddFolderOperation(onlyNotDisabledProjectSpecification),
 				new StudioPublishProjectOperation(notDisabledProjectSpecification),
-#if PROJECT_SERVER
+#if PROJECT_STATUS_OPERATIONS
 				new RevertToInProgressProjectOperation(inProgressSpecification, _jobService, _serverProjectService),
 #endif
 				new ChangeProjectFileUsageOperation(
@@ -310,7 +304,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_displayService),
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
-#if BATCH_WIZARD && PROJECT_SERVER
+#if BATCH_WIZARD
 				new ProjectSettingsOperation(
 					cloudProjectActivatedSpecification, 
 					_projectSettingsDialogHelper,

@@ -887,5 +887,95 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("OpenForTranslation_Description", resourceCulture);
             }
         }
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Phase_Preparation {
+            get {
+                return ResourceManager.GetString("Phase_Preparation", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Phase_Translation {
+            get {
+                return ResourceManager.GetString("Phase_Translation", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Phase_Review {
+            get {
+                return ResourceManager.GetString("Phase_Review", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Phase_Finalisation {
+            get {
+                return ResourceManager.GetString("Phase_Finalisation", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_MustBeLoggedOn {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_MustBeLoggedOn", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_NoCheckoutPermission {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_NoCheckoutPermission", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_SyncFailedMessage {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_SyncFailedMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_FilesCheckedOutToOther {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_FilesCheckedOutToOther", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_CheckoutFailedMessage {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_CheckoutFailedMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RevertToXliffAction_RevertFailedMessage {
+            get {
+                return ResourceManager.GetString("RevertToXliffAction_RevertFailedMessage", resourceCulture);
+            }
+        }
+
     }
 }

@@ -599,5 +599,28 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(PackageStatus.Completed, returned.Status);
 			Assert.Equal("Hallo", File.ReadAllText(project.GetProjectFiles(German).Single().LocalFilePath));
 		}
+
+		/// <summary>
+		/// The revert to XLIFF worker the module registers (over 326's server project service) reverts translatable files
+		/// only: another file (here a reference file) is refused with a message, and the files view is not told to refresh.
+		/// </summary>
+		[Fact]
+		public void TheRevertToXliffWorkerRefusesAFileThatIsNotTranslatableWithAMessage()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var reference = Mock.Of<IProjectFile>();
+			var messages = new Mock<IMessageService>();
+			var refreshed = false;
+			var events = _container.GetInstance<IEventAggregator>();
+			events.GetEvent<Garletor.TranslationStudio.Api.Common.RefreshFilesViewServiceEvent>().Subscribe(e => refreshed = true);
+			Assert.IsType<FilesView.Workers.RevertToXliffWorker>(_container.GetInstance<FilesView.Workers.IRevertToXliffWorker>());
+			var worker = new FilesView.Workers.RevertToXliffWorker(events, messages.Object, _container.GetInstance<IServerProjectService>(),
+				_container.GetInstance<IJobService>(), _container.GetInstance<IExceptionHandlingService>());
+
+			worker.Revert(project, new IProjectFile[] { reference });
+
+			messages.Verify(m => m.ShowError(It.IsAny<string>()), Times.Once);
+			Assert.False(refreshed);
+		}
 	}
 }

@@ -61,7 +61,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 			if (project.IsPublished)
 			{
 				bool canEditProject;
-				if (serverProjectService.EnsureUserLoggedOn(project) == LogonStatus.Succeeded)
+				if (serverProjectService.EnsureUserLoggedOn(project) == LogonStatus.LoggedOn)
 				{
 					var job = new SuspendAndSynchronizeProjectJobRequest(project, serverProjectService,
 						"PROJ.edit");

@@ -2,6 +2,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView

@@ -9,7 +9,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.BatchTask;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Pages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
-#if PROJECT_SERVER
+#if PROJECT_SERVER_VIEWS
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 #endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
@@ -77,7 +77,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 #endif
 
 			// dynamiclly add pages for one step project sharing
-#if PROJECT_SERVER
+#if PROJECT_SERVER_VIEWS
 			if (LicenseUtils.AllowPublishProject)
 			{
 				// The assignments page is added only when publishing projects is licensed; it

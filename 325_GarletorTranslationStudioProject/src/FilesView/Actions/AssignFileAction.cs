@@ -4,6 +4,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
 
