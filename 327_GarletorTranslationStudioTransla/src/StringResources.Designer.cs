@@ -1765,6 +1765,18 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string TmExplorer_LanguageResourceGroupsFolder {
+            get {
+                return ResourceManager.GetString("TmExplorer_LanguageResourceGroupsFolder", resourceCulture);
+            }
+        }
+        
+        internal static string TmExplorer_TranslationMemoriesFolder {
+            get {
+                return ResourceManager.GetString("TmExplorer_TranslationMemoriesFolder", resourceCulture);
+            }
+        }
+        
         internal static string TranslationMemoryManagerView_Name {
             get {
                 return ResourceManager.GetString("TranslationMemoryManagerView_Name", resourceCulture);

@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// service keeps (the last opened or activated is the active one).
 	/// The wizards and dialogs for server memories and language resource groups are not in the build yet (their
 	/// pages' controls, the server memory management objects and the file-based language resources template are
-	/// in no part), nor is the manager's view: those members throw <see cref="NotSupportedException"/> or have none
+	/// in no part): those members throw <see cref="NotSupportedException"/> or have none
 	/// to give, and the actions that call them are left out.
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
@@ -78,9 +78,19 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			_userSettingsService.UserSettings.GetSettingsGroup<TranslationMemoryMaintenanceSettings>();
 
 		/// <summary>
-		/// The manager's view (its explorer and view parts) is in no part, so there is none.
+		/// The manager's view, once the program's window has made it.
 		/// </summary>
-		public ITranslationMemoryManagerView TranslationMemoryManagerView => null;
+		public ITranslationMemoryManagerView TranslationMemoryManagerView { get; internal set; }
+
+		/// <summary>
+		/// Raised when a memory is added to the manager's list or taken off it.
+		/// </summary>
+		internal event EventHandler TranslationMemoriesChanged;
+
+		/// <summary>
+		/// Raised when a maintenance session is opened or closed.
+		/// </summary>
+		internal event EventHandler MaintenanceSessionsChanged;
 
 		public TranslationMemoryManagementObjectCollection TranslationMemories => new TranslationMemoryManagementObjectCollection(_translationMemories);
 
@@ -148,6 +158,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				Repository.RemoveTranslationMemory(translationMemory.Uri);
 				Repository.Save();
+				TranslationMemoriesChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 
@@ -157,6 +168,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			Repository.Save();
 			var managementObject = new FileBasedTranslationMemoryManagementObject(translationMemory, info, Repository, this);
 			_translationMemories.Add(managementObject);
+			TranslationMemoriesChanged?.Invoke(this, EventArgs.Empty);
 			return managementObject;
 		}
 
@@ -173,6 +185,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				_maintenanceSessions.Add(newSession);
 				newSession.SearchFirstPage();
 				session = newSession;
+				MaintenanceSessionsChanged?.Invoke(this, EventArgs.Empty);
 			}
 			ActiveMaintenanceSession = session;
 			return session;
@@ -195,6 +208,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				ActiveMaintenanceSession = _maintenanceSessions.LastOrDefault();
 			}
 			session.Dispose();
+			MaintenanceSessionsChanged?.Invoke(this, EventArgs.Empty);
 			return true;
 		}
 

@@ -89,10 +89,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.Register<IActiveTuIsInPendingChangeListCondition, ActiveTuIsInPendingChangeListCondition>();
 
 
-#if TM_MANAGER_VIEW
 			//view
 			container.AppendCollection<IView, TranslationMemoryManagerView>(Lifestyle.Singleton);
 
+#if TM_MANAGER_VIEW_PARTS
 			// View parts are transient and go in a disposable collection. Each resolution builds a
 			// fresh part, and the container keeps track of it so it can be disposed.
 			container.AppendDisposableCollection<IViewPart, FilterSearchViewPart>(Lifestyle.Transient);
@@ -102,52 +102,74 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// part above. A new part needs both a part and a metadata line.
 			container.AppendCollection<IViewPartMetadata, FilterSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, FieldValuesViewPartMetadata>();
+#endif
 
 			//actions
 
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, AddFilterAction>();
+#endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsContextAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, AlignTranslatedDocumentsSelectedFolderAction>();
+#endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsToActiveMaintenanceSessionAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ApplyFilterAction>();
+#endif
 			container.AppendCollection<IAction, BatchDeleteAction>();
 			container.AppendCollection<IAction, BatchEditAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, CommitChangesAction>();
 			container.AppendCollection<IAction, CommitChangesAndClearSearchAction>();
+#endif
 			container.AppendCollection<IAction, DeleteFilterAction>();
 			container.AppendCollection<IAction, DeleteServerBasedLanguageDirectionAction>();
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
+#endif
 			container.AppendCollection<IAction, SetTagIdTagDisplayModeAction>();
 			container.AppendCollection<IAction, SetNoTextTagDisplayModeAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction>();
+#endif
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction2>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction>();
+#endif
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
+#endif
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
+#endif
 			container.AppendCollection<IAction, SaveFilterAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, SearchFirstPageAction>();
 			container.AppendCollection<IAction, SearchLastPageAction>();
 			container.AppendCollection<IAction, SearchNextPageAction>();
 			container.AppendCollection<IAction, SearchPreviousPageAction>();
+#endif
 			container.AppendCollection<IAction, ShowMaintenanceWhitespaceCharactersAction>();
 			container.AppendCollection<IAction, ShowManagementObjectPropertiesAction>();
 			container.AppendCollection<IAction, ShowPropertiesOfActiveMaintenanceSessionAction>();
 
 
+#if TM_MANAGER_ACTIONS
 			// Context-menu variants are separate action types from the main commands above, so
 			// each needs its own entry.
 			container.AppendCollection<IAction, NewTranslationMemoryContextMenuAction>();
@@ -157,21 +179,25 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, OpenLanguageResourceGroupContextMenuAction>();
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryContextMenuAction>();
+#endif
 			container.AppendCollection<IAction, TranslationMemoryExportAction>();
 			container.AppendCollection<IAction, TranslationMemoryImportAction>();
 
+#if TM_MANAGER_ACTIONS
 			// This action is registered with the same default lifestyle as the other actions.
 			container.AppendCollection<IAction, UpgradeTranslationMemoryFromAction>();
+#endif
 
+#if TM_MAINTENANCE_SETTINGS_PAGE
 			//settings
 			container.AppendDisposableCollection<ISettingsPageCategory, MaintenanceSettingsPageCategory>(Lifestyle.Transient);
+#endif
 
 			// Register all ActionMetaData items
 			container.RegisterAll<IActionMetaData>(assembly);
 
 			// Register all settings page category metadata items
 			container.RegisterAll<ISettingsPageCategoryMetadata>(assembly);
-#endif
 		}
 
         /// <summary>

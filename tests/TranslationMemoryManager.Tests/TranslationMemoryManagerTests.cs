@@ -453,7 +453,11 @@ namespace Garletor.TranslationMemoryManager.Tests
 			session.SelectRow(1);
 			session.SetActiveTranslationUnitTarget("Schalten Sie bitte den Drucker aus.");
 			session.SelectRow(2);
-			session.DeleteActiveTranslationUnit();
+			// The maintenance view's delete action deletes the selected rows.
+			new Garletor.TranslationStudio.TranslationMemoryManager.Actions.DeleteTranslationUnitAction(new Moq.Mock<IMessageService>().Object,
+				new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object,
+				new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveEditableMsHasSelectedRowsOrActiveTranslationUnitCondition>().Object,
+				ManagerPlatform.Service).Execute();
 			Assert.True(session.HasPendingChanges);
 			Assert.False(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 			Assert.Equal("Schalten Sie den Drucker aus.", Units(direction)
@@ -466,6 +470,33 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { "Öffnen Sie die Abdeckung.", "Schalten Sie bitte den Drucker aus." }, units.Select(tu => tu.TargetSegment.ToPlain()));
 			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 			Assert.Null(direction.CurrentMaintenanceSession);
+		}
+
+		[Fact]
+		public void SelectingAMemoryInTheManagersExplorerShowsItsMaintenanceSessionInTheView()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			using (var view = new TranslationMemoryManagerView(null, new Moq.Mock<Garletor.Desktop.Platform.IStudioWindow>().Object,
+				ManagerPlatform.Container.GetInstance<IEventAggregator>(), ManagerPlatform.Service, new Moq.Mock<IMessageService>().Object))
+			{
+				Assert.Same(view, ManagerPlatform.Service.TranslationMemoryManagerView);
+				var explorer = (TranslationMemoryExplorerControl)view.GetExplorerBarControl();
+				Assert.Contains(direction.TranslationMemoryManagementObject, explorer.GetChildManagementObjects(TmExplorerFolder.TranslationMemories));
+
+				explorer.SelectedManagementObject = direction.TranslationMemoryManagementObject;
+
+				IMaintenanceSession session = direction.CurrentMaintenanceSession;
+				Assert.NotNull(session);
+				Assert.Same(session, ManagerPlatform.Service.ActiveMaintenanceSession);
+				Assert.Equal(TmExplorerFolder.TranslationMemories, explorer.SelectedFolder);
+				var part = Assert.IsType<MaintenanceViewPartReference>(view.ViewParts.Single(p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction));
+				var grid = ((MaintenanceSessionControl)part.ViewPart.GetControl()).Grid;
+				ManagerPlatform.WaitUntil(() => grid.Rows.Count == 3);
+				Assert.Equal("Switch off the printer.", grid.Rows[1].Cells["Source"].Value);
+
+				Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
+				Assert.DoesNotContain(view.ViewParts, p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction);
+			}
 		}
 
 		[Fact]
