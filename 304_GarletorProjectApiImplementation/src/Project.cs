@@ -925,6 +925,19 @@ namespace Garletor.ProjectApi.Implementation
             ProjectsProviderImpl.UpdateListItem(this);
         }
 
+        /// <summary>
+        /// Makes a cloud project a local one (as when its project is deleted in the cloud): it is no longer cloud based,
+        /// in a cloud folder, of a cloud account or of the cloud's origin; its files and tasks stay.
+        /// </summary>
+        public void MakeLocal()
+        {
+            Info.IsCloudBased = false;
+            Info.LanguageCloudLocation = null;
+            AccountId = null;
+            ProjectOrigin = null;
+            ProjectsProviderImpl.UpdateListItem(this);
+        }
+
         public void ForceReload()
         {
             _repository.Unload();

@@ -7,6 +7,7 @@ using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.Integration;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
+using Garletor.ProjectApi.Implementation.Interfaces;
 using Garletor.ProjectApi.Implementation.Repositories;
 using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Server;
@@ -311,6 +312,16 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
+        /// Creates a project in the folder over a repository made by the caller (a cloud project's repository
+        /// names the project's id, files and tasks); the repository's project file goes in the folder.
+        /// </summary>
+        public IProject CreateNewProject(IProjectRepository projectRepository, string projectName, Language sourceLanguage, Language[] targetLanguages, IProjectTemplate projectTemplate, string localDataFolder)
+        {
+            Util.CheckArgumentNotNull("projectRepository", projectRepository);
+            return CreateProject(projectName, sourceLanguage, targetLanguages, (ProjectTemplate)projectTemplate, null, localDataFolder, (ProjectRepository)projectRepository);
+        }
+
+        /// <summary>
         /// Creates a local project for a project of the cloud, with its name, languages and
         /// description.
         /// </summary>
@@ -329,7 +340,7 @@ namespace Garletor.ProjectApi.Implementation
         /// the template or reference project it starts from.
         /// </summary>
         private Project CreateProject(string projectName, Language sourceLanguage, Language[] targetLanguages,
-            ProjectTemplate template, Project referenceProject, string localDataFolder)
+            ProjectTemplate template, Project referenceProject, string localDataFolder, ProjectRepository projectRepository = null)
         {
             Util.CheckArgumentNotNull("projectName", projectName);
             Util.CheckArgumentNotNull("sourceLanguage", sourceLanguage);
@@ -342,7 +353,8 @@ namespace Garletor.ProjectApi.Implementation
             }
             CheckProjectFolder(localDataFolder);
             string projectFilePath = Path.Combine(localDataFolder, projectName + FileTypes.ProjectFileExtension);
-            ProjectRepository repository = new ProjectRepository(projectFilePath, _pathUtil);
+            ProjectRepository repository = projectRepository ?? new ProjectRepository(projectFilePath, _pathUtil);
+            repository.ChangeProjectFilePath(projectFilePath);
             repository.Create(projectName, sourceLanguage, CurrentUser.UserId);
             ProjectConfiguration from = (ProjectConfiguration)template ?? referenceProject;
             if (from != null)

@@ -64,7 +64,7 @@ namespace Garletor.ProjectApi.Implementation
 
         public ITaskTemplate[] TaskTemplates
         {
-            get { return _xml.TaskTemplateIds.Select(id => _project.WorkflowImpl.GetTaskTemplateById(id)).Where(t => t != null).ToArray(); }
+            get { return _xml.TaskTemplateIds.Select(id => _project.Repository.GetImportedManualTaskTemplate(id) ?? _project.WorkflowImpl.GetTaskTemplateById(id)).Where(t => t != null).ToArray(); }
         }
 
         public TaskStatus Status

@@ -92,9 +92,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #if TASK_IMPORTER // the importer of a cloud task opened from its link (LanguageCloudTaskImporter)
 			container.Register<ILanguageCloudTaskImporterBuilder, LanguageCloudTaskImporterBuilder>();
 #endif
-#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
 			container.Register<ILanguageCloudProjectIntegratorBuilder, LanguageCloudProjectIntegratorBuilder>(Lifestyle.Transient);
-#endif
 
 			// RegisterAll scans this assembly for implementations, so a new processor, startup
 			// action or splash action is picked up without an explicit line here.
@@ -134,12 +132,12 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IPluginSeparator>(assemblyOfCurrentType);
 			container.Register<IConfirmationStatisticsParser, ConfirmationStatisticsParser>(Lifestyle.Transient);
 			container.Register<ITokensProvider, TokensProvider>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
+#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<IBcmConverter, BcmConverter>(Lifestyle.Transient);
 #endif
 			container.Register<ICyclicRedundacyChecker, CyclicRedundacyChecker>(Lifestyle.Transient);
 			container.Register<ITaskHandler, TaskHandler>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
+#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			// Built by hand because FilesHandler takes a CloudExceptionParser that is not
 			// registered in the container. The parser is created per call and shares the
 			// FilesHandler logger, so parse failures are logged under the FilesHandler category.
@@ -169,7 +167,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			RegisterCommon(container);
 
 			container.Register<ICloudProjectsDownloader, CloudProjectsDownloader>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
+#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<ICloudProjectOperationProvider, CloudProjectOperationProvider>(Lifestyle.Transient);
 			container.Register<ICompleteTaskWorker, CompleteTaskWorker>(Lifestyle.Transient);
 #endif
@@ -199,7 +197,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #endif
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectUserDetailsUpdater, LanguageCloudProjectUserDetailsUpdater>(Lifestyle.Transient);
-#if CLOUD_TASKS // the cloud project builder and integrator, the BCM converter and what takes them (see the csproj)
+#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<ISourceFileHandler, SourceFileHandler>(Lifestyle.Transient);
 #endif
 			container.Register<IDownloadProjectNotifier, DownloadProjectNotifier>(Lifestyle.Transient);

@@ -185,6 +185,16 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             return new ManualTaskTemplate(new Workflow(null), xml);
         }
 
+        /// <summary>
+        /// The imported manual task template the configuration itself keeps with this id (a cloud project keeps its
+        /// cloud task types so), or null.
+        /// </summary>
+        internal IManualTaskTemplate GetImportedManualTaskTemplate(string id)
+        {
+            Xml.ManualTaskTemplate xml = XmlConfiguration.ManualTaskTemplates.FirstOrDefault(t => t.Id == id && t.IsImported);
+            return xml == null ? null : new ManualTaskTemplate(new Workflow(null), xml);
+        }
+
         public void AddUsers(IUser[] users)
         {
             foreach (IUser user in users)

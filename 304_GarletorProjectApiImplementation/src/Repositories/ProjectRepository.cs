@@ -63,7 +63,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         /// <summary>
         /// Starts a new project file in memory.
         /// </summary>
-        internal void Create(string name, Language sourceLanguage, string createdBy)
+        internal virtual void Create(string name, Language sourceLanguage, string createdBy)
         {
             Xml.Project xml = new Xml.Project
             {

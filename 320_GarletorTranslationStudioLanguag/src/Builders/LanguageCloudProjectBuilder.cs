@@ -16,6 +16,8 @@ using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Project = Garletor.ProjectApi.Implementation.Project;
+using TranslationProviderItem = Garletor.ProjectApi.TranslationProviderItem;
+using WorkflowStage = Garletor.ProjectApi.WorkflowStage;
 using Garletor.ProjectApi.Implementation.Interfaces;
 using Garletor.ProjectApi.Implementation.LanguageCloudTasks;
 using Garletor.ProjectApi.Implementation.ProjectSettings;

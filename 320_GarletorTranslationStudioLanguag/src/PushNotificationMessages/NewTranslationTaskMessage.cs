@@ -10,6 +10,7 @@ using Garletor.ProjectApi.Implementation.LanguageCloud;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.LanguageCloud.Events;
+using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 using Garletor.TranslationStudio.LanguageCloud.PushNotificationMessages.PushNotificationMessageModels;
 
 using System;
