@@ -102,16 +102,14 @@ using Garletor.TranslationStudio.Editor.TQA.Actions;
 #if COMMENTS
 using Garletor.TranslationStudio.Editor.Comments.Commands;
 #endif
-#if TRANSLATION_MEMORY
 using InteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.InteractiveTmUpdateImportSettingsBuilder;
 using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder;
-#endif
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. GOTO: the go-to actions. COMMENTS: the comment commands, dialogs and navigation. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -696,9 +694,7 @@ namespace Garletor.TranslationStudio.Editor
 			// Both names come from aliases at the top of the file. They bind to the
 			// TranslationMemory namespace types, not to any other types of the same name.
 #endif
-#if TRANSLATION_MEMORY
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
-#endif
 #if TERMINOLOGY
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
 

@@ -173,5 +173,50 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Empty(segments[0].Segment);
             });
         }
+
+        [Fact]
+        public void AnInteractiveUpdateOfTheSameTranslationCountsItsUse()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}", ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First();
+                view.ActivateSegment(segment, true, false);
+                document.ApplySegmentTranslation(segment, view.ActiveSegmentTranslationResults.LookupResults.Results[0], true);
+                LanguagePlatform.TranslationMemory.ImportResult imported = null;
+                document.SegmentUpdated += (sender, e) => imported = e.Result;
+                document.UpdateSegmentToTranslationMemory(segment, false);
+                Assert.Equal(LanguagePlatform.TranslationMemory.Action.Add, imported.Action);
+
+                // The editor's update settings count each use of a unit the translation matches.
+                document.UpdateSegmentToTranslationMemory(segment, false);
+                Assert.Equal(LanguagePlatform.TranslationMemory.Action.Merge, imported.Action);
+                view.TryTranslateActiveSegment();
+                var unit = view.ActiveSegmentTranslationResults.LookupResults.Results[0].MemoryTranslationUnit;
+                Assert.Equal(100, view.ActiveSegmentTranslationResults.LookupResults.Results[0].ScoringResult.Match);
+                Assert.Equal(1, unit.SystemFields.UseCount);
+            });
+        }
+
+        [Fact]
+        public void TheConcordanceSourceSearchSearchesTheMemoriesForTheActiveSegmentsSource()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}", ("Die Lampe ist aus.", "The lamp is off."));
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                var search = window.ActionService.GetAction("ConcordanceSourceSearchAction");
+                Assert.True(search.Enabled);
+
+                // Nothing is selected in the source: the active segment's source is searched.
+                search.Execute();
+                var found = document.EditorTranslationProvider.ConcordanceSearchHistory[0];
+                Assert.Equal("Die Lampe ist aus.", found.SearchText);
+                Assert.Equal("The lamp is off.", Assert.Single(found.LookupResults.Results).MemoryTranslationUnit.TargetSegment.ToPlain());
+            });
+        }
     }
 }

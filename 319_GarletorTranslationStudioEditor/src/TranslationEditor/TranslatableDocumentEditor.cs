@@ -22,11 +22,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private readonly IEditorPreferences _editorPreferences;
         private readonly ISpellCheckerProvider _spellCheckerProvider;
         private readonly ILoggerFactory _loggerFactory;
+        private readonly TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder _importSettingsBuilder;
         private readonly IEditorConfiguration _defaultConfiguration;
         private readonly EditorConfigurationCollection _configurations;
 
-        public TranslatableDocumentEditor(IEditorPreferences editorPreferences, ISpellCheckerProvider spellCheckerProvider, ILoggerFactory loggerFactory)
+        public TranslatableDocumentEditor(IEditorPreferences editorPreferences, ISpellCheckerProvider spellCheckerProvider, ILoggerFactory loggerFactory,
+            TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder importSettingsBuilder)
         {
+            _importSettingsBuilder = importSettingsBuilder;
             _editorPreferences = editorPreferences;
             _spellCheckerProvider = spellCheckerProvider;
             _loggerFactory = loggerFactory;
@@ -138,7 +141,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             var document = new TranslatableDocument(translatableDescriptor, this, EditorService, _editorPreferences, _spellCheckerProvider, _loggerFactory);
             // The document's translation provider: the project's cascade for its language direction.
-            document.EditorTranslationProvider = new TranslationMemory.EditorTranslationProvider(document);
+            document.EditorTranslationProvider = new TranslationMemory.EditorTranslationProvider(document, _importSettingsBuilder);
             var viewPart = new TranslatableDocumentViewPart(document, context);
             document.ViewPart = viewPart;
             context?.AddDocumentViewPart(viewPart);

@@ -25,14 +25,16 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 	{
 		private readonly ITranslatableDocument _document;
 		private readonly ConcordanceSearchHistory _concordanceSearchHistory;
+		private readonly IInteractiveTmUpdateImportSettingsBuilder _importSettingsBuilder;
 		private ProjectCascade _translationSearchCascade;
 		private ProjectCascade _concordanceSearchCascade;
 		private ProjectCascade _updateCascade;
 		private ProjectCascade _unfilteredUnsortedCascade;
 
-		public EditorTranslationProvider(ITranslatableDocument document)
+		public EditorTranslationProvider(ITranslatableDocument document, IInteractiveTmUpdateImportSettingsBuilder importSettingsBuilder)
 		{
 			_document = document;
+			_importSettingsBuilder = importSettingsBuilder;
 			_concordanceSearchHistory = new ConcordanceSearchHistory(this);
 		}
 
@@ -178,7 +180,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
 		/// <summary>
 		/// Adds the request's translations to the memories of the update cascade, as new units or over the units of
-		/// the same source, and keeps each segment's import result.
+		/// the same source (<see cref="InteractiveTmUpdateImportSettingsBuilder"/>), and keeps each segment's import
+		/// result.
 		/// </summary>
 		private class TranslationUpdate : ITranslationUpdate
 		{
@@ -196,10 +199,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
 			public void Start()
 			{
-				var settings = new ImportSettings
-				{
-					ExistingTUsUpdateMode = _request.AddAsNewTranslation ? ImportSettings.TUUpdateMode.AddNew : ImportSettings.TUUpdateMode.Overwrite
-				};
+				// The import settings of an interactive update (how an existing unit is updated, which confirmation
+				// levels go in), from the project's update task settings or the editor's defaults.
+				var settings = _provider._importSettingsBuilder.BuildImportSettings(_request, _provider.TranslationMemorySettings);
 				var documentProperties = _request.TranslatableDocument.NativeBilingualDocument?.DocumentProperties;
 				foreach (var segment in _request.DocumentSegments)
 				{
