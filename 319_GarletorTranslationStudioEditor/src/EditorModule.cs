@@ -57,9 +57,7 @@ using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Settings;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.ViewModel;
 #endif
-#if SYMBOLS
 using Garletor.TranslationStudio.Editor.Symbols;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
@@ -107,7 +105,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// subsegment matches (the TM window's results). TRANSLATION_MEMORY: the fragment match action (the subsegment matches window), translating the active segment (the translation pipeline) and the TM services that wait (327). AUTOSUGGEST: auto-suggest (Intellisense/).  TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -138,12 +136,10 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
-#if SYMBOLS
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);
 
 			//use container.Register here because we want to load the Xml file
 			//only when the view is first activated
-#endif
 			container.Register<IBookmarkRepository>(() =>
 			{
 				// The factory delays reading the bookmark XML file until something first resolves
@@ -465,7 +461,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
 #endif
-#if SYMBOLS
 			container.AppendCollection<IAction, InsertCharacterAction>();
 			// The numbered insert-character shortcut actions follow the same pattern, one class
 			// per shortcut slot from 1 to 9.
@@ -478,7 +473,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InsertCharacterShortcutAction7>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction8>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction9>();
-#endif
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, CloseAllDocumentsAction>();
 			container.AppendCollection<IAction, CloseDocumentAction>();

@@ -300,7 +300,7 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 			}
 		}
 
-		private void OnSubsetSelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void OnSubsetSelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
 		{
 			if (!selectingFont)
 			{
