@@ -20,9 +20,7 @@ using Garletor.TranslationStudio.Editor.AIAssistant.Telemetry;
 using Garletor.TranslationStudio.Editor.AIAssistant.ViewModel;
 #endif
 using Garletor.TranslationStudio.Editor.FoldingFilters;
-#if DISPLAY_FILTERS
 using Garletor.TranslationStudio.Editor.FoldingFilters.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.FoldingFilters.Filters;
 #if PREVIEWS
 using Garletor.TranslationStudio.Editor.Previews;
@@ -110,9 +108,9 @@ using System.Diagnostics.CodeAnalysis;
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
-// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version.
+// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
-// settings page category (the colours category is built). DISPLAY_FILTERS: the display filter actions. PROJECT_SETTINGS_DIALOG: the project settings
+// settings page category (the colours category is built).  PROJECT_SETTINGS_DIALOG: the project settings
 // dialog (325).
 namespace Garletor.TranslationStudio.Editor
 {
@@ -199,13 +197,10 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IControlPreviewManager, ControlPreviewManager>(Lifestyle.Singleton);
 			container.Register<IPreviewMaster, PreviewMaster>(Lifestyle.Singleton);
 #endif
-#if DISPLAY_FILTERS
 			container.Register<IFoldingFilterProvider, FoldingFilterProvider>(Lifestyle.Singleton);
-#endif
 			container.Register<IFilterSearchHistoryAutoCompleteCollection, FilterSearchHistoryAutoCompleteCollection>(Lifestyle.Singleton);
 			
 			//register the filters
-#if DISPLAY_FILTERS
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllSegmentsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllRowsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, NewlyTranslatedContentFilter>();
@@ -234,7 +229,6 @@ namespace Garletor.TranslationStudio.Editor
 
 			// The editor service is a singleton, so the termbase auto-suggest lambda below shares
 			// one instance on every call.
-#endif
 			container.Register<IEditorService, EditorService>(Lifestyle.Singleton);
 #if AUTOSUGGEST
 			container.Register<IBilingualPhraseMapping, BilingualPhraseMapping>(Lifestyle.Singleton);
@@ -542,11 +536,11 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
-#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
 			container.AppendCollection<IAction, ClearFiltersAction>();
 			container.AppendCollection<IAction, RefreshFiltersAction>();
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
 #endif
@@ -634,9 +628,7 @@ namespace Garletor.TranslationStudio.Editor
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
 #endif
-#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, CaseSensitiveAction>();
-#endif
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, AdaptFontSizesAction>();
 			container.AppendCollection<IAction, AdaptFontSizesGrowAction>();
