@@ -20,9 +20,7 @@ using Garletor.TranslationStudio.Editor.AIAssistant.Telemetry;
 using Garletor.TranslationStudio.Editor.AIAssistant.ViewModel;
 #endif
 using Garletor.TranslationStudio.Editor.FoldingFilters;
-#if DISPLAY_FILTERS
 using Garletor.TranslationStudio.Editor.FoldingFilters.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.FoldingFilters.Filters;
 #if PREVIEWS
 using Garletor.TranslationStudio.Editor.Previews;
@@ -57,9 +55,7 @@ using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Settings;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.ViewModel;
 #endif
-#if SYMBOLS
 using Garletor.TranslationStudio.Editor.Symbols;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
@@ -105,14 +101,14 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
 // 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). SYMBOLS: the character map (191). TRACK_CHANGES and TQA: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
-// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version.
+// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
-// settings page category (the colours category is built). DISPLAY_FILTERS: the display filter actions. PROJECT_SETTINGS_DIALOG: the project settings
+// settings page category (the colours category is built).  PROJECT_SETTINGS_DIALOG: the project settings
 // dialog (325).
 namespace Garletor.TranslationStudio.Editor
 {
@@ -136,12 +132,10 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
-#if SYMBOLS
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);
 
 			//use container.Register here because we want to load the Xml file
 			//only when the view is first activated
-#endif
 			container.Register<IBookmarkRepository>(() =>
 			{
 				// The factory delays reading the bookmark XML file until something first resolves
@@ -199,13 +193,10 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IControlPreviewManager, ControlPreviewManager>(Lifestyle.Singleton);
 			container.Register<IPreviewMaster, PreviewMaster>(Lifestyle.Singleton);
 #endif
-#if DISPLAY_FILTERS
 			container.Register<IFoldingFilterProvider, FoldingFilterProvider>(Lifestyle.Singleton);
-#endif
 			container.Register<IFilterSearchHistoryAutoCompleteCollection, FilterSearchHistoryAutoCompleteCollection>(Lifestyle.Singleton);
 			
 			//register the filters
-#if DISPLAY_FILTERS
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllSegmentsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, ShowAllRowsFilter>();
 			container.AppendCollection<IFoldingFilterDropDownElement, NewlyTranslatedContentFilter>();
@@ -234,7 +225,6 @@ namespace Garletor.TranslationStudio.Editor
 
 			// The editor service is a singleton, so the termbase auto-suggest lambda below shares
 			// one instance on every call.
-#endif
 			container.Register<IEditorService, EditorService>(Lifestyle.Singleton);
 #if AUTOSUGGEST
 			container.Register<IBilingualPhraseMapping, BilingualPhraseMapping>(Lifestyle.Singleton);
@@ -453,7 +443,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
 #endif
-#if SYMBOLS
 			container.AppendCollection<IAction, InsertCharacterAction>();
 			// The numbered insert-character shortcut actions follow the same pattern, one class
 			// per shortcut slot from 1 to 9.
@@ -466,7 +455,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InsertCharacterShortcutAction7>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction8>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction9>();
-#endif
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, CloseAllDocumentsAction>();
 			container.AppendCollection<IAction, CloseDocumentAction>();
@@ -536,11 +524,11 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
-#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
 			container.AppendCollection<IAction, ClearFiltersAction>();
 			container.AppendCollection<IAction, RefreshFiltersAction>();
+#if OTHER_API_VERSION
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
 #endif
@@ -628,9 +616,7 @@ namespace Garletor.TranslationStudio.Editor
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
 #endif
-#if DISPLAY_FILTERS
 			container.AppendCollection<IAction, CaseSensitiveAction>();
-#endif
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, AdaptFontSizesAction>();
 			container.AppendCollection<IAction, AdaptFontSizesGrowAction>();
