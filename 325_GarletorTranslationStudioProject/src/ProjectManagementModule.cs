@@ -26,9 +26,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
-#if PUBLIC_PROJECTS_API
 using Garletor.TranslationStudio.ProjectManagement.PublicAPI;
-#endif
 #if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.ReportsView;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions;
@@ -39,9 +37,7 @@ using Garletor.TranslationStudio.ProjectManagement.Settings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 #endif
-#if PUBLIC_PROJECTS_API
 using MideLix.API.ProjectManagement;
-#endif
 using ISettingsSyncronizer = Garletor.ProjectApi.ISettingsSyncronizer;
 
 namespace Garletor.TranslationStudio.ProjectManagement
@@ -82,8 +78,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // The type is qualified with its namespace, so VisibleFilesProvider resolves to the
             // files view implementation and not to a type of the same name in another imported
             // namespace.
-#if VIEWS
             container.Register<IVisibleFilesProvider, FilesView.VisibleFilesProvider>();
+#if VIEWS
             container.Register<IFolderTreeViewPartController, FolderTreeViewPartController>();
 #endif
             container.Register<IDefaultFilterManagerProvider, DefaultFilterManagerProvider>();
@@ -278,9 +274,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
             // Plug-ins reach the registry through this registration, via RegisterPublicTypes, so
             // changing the implementation here also changes what plug-ins receive.
-#if PUBLIC_PROJECTS_API
+            container.Register<Garletor.ProjectApi.API.IPublicApiFilesBuilder, PublicApiFilesBuilder>();
+            container.Register<Garletor.ProjectApi.API.IPublicApiProjectBuilder, PublicApiProjectBuilder>();
             container.Register<IProjectsRegistry, PublicProjectsRegistry>();
-#endif
         }
 
         /// <summary>
@@ -309,9 +305,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Plug-ins get the registry through a factory that resolves it from the internal
             // container on each request. The plug-in container therefore never holds its own
             // PublicProjectsRegistry and sees exactly what the internal registration produces.
-#if PUBLIC_PROJECTS_API
             pluginContainer.Register(() => internalContainer.GetInstance<IProjectsRegistry>());
-#endif
         }
     }
 }

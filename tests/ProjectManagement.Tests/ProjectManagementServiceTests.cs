@@ -622,5 +622,28 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			messages.Verify(m => m.ShowError(It.IsAny<string>()), Times.Once);
 			Assert.False(refreshed);
 		}
+
+		/// <summary>
+		/// The public projects registry the module gives plug-ins lists the program's projects with their information
+		/// (languages as culture names, no due date as none) and their language files.
+		/// </summary>
+		[Fact]
+		public void ThePublicProjectsRegistryListsTheProgramsProjectsWithTheirInformationAndFiles()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+
+			var listed = _container.GetInstance<MideLix.API.ProjectManagement.IProjectsRegistry>().GetProjects().Single(p => p.ProjectInfo.Id == project.Guid);
+
+			Assert.Equal(project.Name, listed.ProjectInfo.Name);
+			Assert.Equal("en-US", listed.ProjectInfo.SourceLanguage);
+			Assert.Equal(new[] { "de-DE" }, listed.ProjectInfo.TargetLanguages);
+			Assert.Null(listed.ProjectInfo.DueDate);
+			Assert.False(listed.ProjectInfo.IsCompleted);
+			var file = listed.Files.Single(f => f.Name == "intro.txt");
+			Assert.True(file.IsSource);
+			Assert.Equal("en-US", file.Language);
+			Assert.Equal(project.Guid, file.ProjectId);
+		}
 	}
 }

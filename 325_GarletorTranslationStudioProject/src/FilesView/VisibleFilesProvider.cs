@@ -57,7 +57,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		public void AddFiles()
 		{
-			_eventAggregator.Publish(new FileDataOperationEvent(FileDataOperation.AddFile));
+			_eventAggregator.Publish(new FileDataOperationEvent(FileDataOperation.QuickAddFiles));
 		}
 
         /// <summary>

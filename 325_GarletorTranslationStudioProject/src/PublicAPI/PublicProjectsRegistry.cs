@@ -9,6 +9,7 @@ using MideLix.API.ProjectManagement.Events;
 using MideLix.API.Projects;
 using IProject = MideLix.API.Projects.IProject;
 using IProjectFile = MideLix.API.Projects.IProjectFile;
+using SelectedFilesChangedEvent = MideLix.API.ProjectManagement.Events.SelectedFilesChangedEvent;
 
 namespace Garletor.TranslationStudio.ProjectManagement.PublicAPI
 {
