@@ -253,8 +253,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		{
 			newUser = null;
 			var window = new UsersDialogWindow();
-			var viewModel = new UsersDialogViewModel(ProjectsProvider.UserProvider, _userSettingsService, new OutlookHelper(),
-				new RelayCommand(() => window.DialogResult = true), null, new HelpCommand(), StudioPluginManager.Resolve<IMessageService>(),
+			UsersDialogViewModel viewModel = null;
+			viewModel = new UsersDialogViewModel(ProjectsProvider.UserProvider, _userSettingsService, new OutlookHelper(),
+				new RelayCommand(() => window.DialogResult = true), new RelayCommand(() => viewModel.Import()), new HelpCommand(), StudioPluginManager.Resolve<IMessageService>(),
 				StudioPluginManager.Resolve<ILogger<UsersDialogViewModel>>());
 			window.ViewModel = viewModel;
 			new WindowInteropHelper(window).Owner = _studioWindow.DefaultOwnerWindow?.Handle ?? IntPtr.Zero;

@@ -977,5 +977,59 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_Title {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_Title", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_Instructions {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_Instructions", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_OK {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_OK", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_Cancel {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_Cancel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_MailClientNotAvailable {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_MailClientNotAvailable", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ImportUsersDialog_NoContacts {
+            get {
+                return ResourceManager.GetString("ImportUsersDialog_NoContacts", resourceCulture);
+            }
+        }
+
     }
 }

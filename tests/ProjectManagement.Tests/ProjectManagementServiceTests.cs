@@ -645,5 +645,41 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("en-US", file.Language);
 			Assert.Equal(project.Guid, file.ProjectId);
 		}
+
+		/// <summary>
+		/// Importing users from the mail client's contacts (the users dialog's import command): where no mail client can be
+		/// reached (as here), the import dialog says so and closes, and the dialog's users stay as they were.
+		/// </summary>
+		[Fact]
+		public void ImportingUsersWithoutAMailClientTellsTheUserAndAddsNoOne()
+		{
+			var messages = new Mock<IMessageService>();
+			var viewModel = new UsersDialogViewModel(_projectManagement.ProjectsProvider.UserProvider, _container.GetInstance<IUserSettingsService>(), Mock.Of<IOutlookHelper>(),
+				null, null, null, messages.Object, Mock.Of<Microsoft.Extensions.Logging.ILogger<UsersDialogViewModel>>());
+			var users = viewModel.Users.Count;
+
+			viewModel.Import();
+
+			messages.Verify(m => m.ShowError(It.IsAny<string>()), Times.Once);
+			Assert.Equal(users, viewModel.Users.Count);
+		}
+
+		/// <summary>
+		/// The import dialog offers the contacts checked that are no user yet; a contact named like a user starts unchecked
+		/// (importing it would only update that user), and only the checked ones come back.
+		/// </summary>
+		[Fact]
+		public void TheImportUsersDialogReturnsTheCheckedContactsAndLeavesExistingUsersUnchecked()
+		{
+			using (var dialog = new ImportUsersDialog(Mock.Of<IMessageService>()))
+			{
+				dialog.AllUserRecords = new[] { new UserRecord { FullName = "Anna Lee" } };
+				dialog.ShowContacts(new[] { new UserRecord { FullName = "Carl Berg", Email = "carl@example.com" }, new UserRecord { FullName = "Anna Lee" } });
+
+				Assert.Equal(new[] { "Carl Berg" }, dialog.UserRecords.Select(record => record.FullName));
+				dialog.SetChecked(0, true);
+				Assert.Equal(new[] { "Anna Lee", "Carl Berg" }, dialog.UserRecords.Select(record => record.FullName));
+			}
+		}
 	}
 }

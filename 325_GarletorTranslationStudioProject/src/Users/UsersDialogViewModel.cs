@@ -138,8 +138,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Users
                 DeleteUser(userRecord);
             }
         }
-        // Importing users from the mail client's contacts waits: its dialog (ImportUsersDialog) is in no part.
-#if OUTLOOK_IMPORT
         public void Import()
         {
             using (var importDialog = new ImportUsersDialog(_messageService))
@@ -189,7 +187,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Users
                 }
             }
         }
-#endif
 
         private bool CanAddUser(UserRecord user)
         {
