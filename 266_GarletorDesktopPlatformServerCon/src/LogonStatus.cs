@@ -11,6 +11,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         LogonCancelled,
         /// <summary>Signed in: LoggedOn, under the names some callers use.</summary>
         Success = LoggedOn,
-        Ok = LoggedOn
+        Ok = LoggedOn,
+        OK = LoggedOn
     }
 }

@@ -60,6 +60,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon OpenServerProject {
+            get {
+                object obj = ResourceManager.GetObject("OpenServerProject", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon CheckInFile {
             get {
                 object obj = ResourceManager.GetObject("CheckInFile", resourceCulture);

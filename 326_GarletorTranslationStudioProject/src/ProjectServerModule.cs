@@ -38,9 +38,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // Picks up every startup action in this assembly, including
             // ProjectServerStartupExtension, which adds the status bar labels.
             container.RegisterAll<IStudioStartupAction>(assembly);
-#if OPEN_SERVER_PROJECT_WIZARD
             container.Register<IOpenServerProjectWizardFactory, OpenServerProjectWizardFactory>(Lifestyle.Singleton);
-#endif
 
             container.Register<ICheckInWorker, CheckInWorker>(Lifestyle.Singleton);
             container.Register<ICheckOutWorker, CheckOutWorker>(Lifestyle.Singleton);

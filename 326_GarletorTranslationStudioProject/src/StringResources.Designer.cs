@@ -912,5 +912,137 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string OpenServerProjectWizard_Title {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_Title", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectProject_Title {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectProject_Title", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectProject_SubTitle {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectProject_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectLocation_Title {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectLocation_Title", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectLocation_SubTitle {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectLocation_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_Processing_Title {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_Processing_Title", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_Processing_SubTitle {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_Processing_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectProject_NoProject {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectProject_NoProject", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectLocation_NoLocation {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectLocation_NoLocation", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectLocation_InvalidLocation {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectLocation_InvalidLocation", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_SelectLocation_NotEmpty {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_SelectLocation_NotEmpty", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectWizard_OpenFailed {
+            get {
+                return ResourceManager.GetString("OpenServerProjectWizard_OpenFailed", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectJobRequest_Name {
+            get {
+                return ResourceManager.GetString("OpenServerProjectJobRequest_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowser_NoProjectsFound {
+            get {
+                return ResourceManager.GetString("ProjectBrowser_NoProjectsFound", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_FailedToLoadProjects {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_FailedToLoadProjects", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_SelectServer {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_SelectServer", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_ConnectionFailed {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_ConnectionFailed", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_LogonFailed {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_LogonFailed", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_LogonCancelled {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_LogonCancelled", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectBrowserControl_FailedToLoadOrgs {
+            get {
+                return ResourceManager.GetString("ProjectBrowserControl_FailedToLoadOrgs", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenServerProjectCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerProjectCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenServerProjectCommand_ToolTip", resourceCulture);
+            }
+        }
+        
     }
 }

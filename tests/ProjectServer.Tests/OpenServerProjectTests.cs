@@ -14,6 +14,9 @@ using Garletor.TranslationStudio.ProjectServerPlugin;
 using Microsoft.Extensions.Logging;
 using Moq;
 using ServerConnection.Tests;
+using Garletor.ProjectApi.Server.Model;
+using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard;
+using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard.ViewModels;
 using Xunit;
 
 namespace ProjectServer.Tests
@@ -75,8 +78,17 @@ namespace ProjectServer.Tests
                     service.Init(provider);
                     string folder = Path.Combine(api.Folder, "Opened");
 
-                    var operation = provider.OpenServerProject(new Uri("ps." + server.Url), published.Guid, folder);
-                    operation.Start();
+                    // As the open server project wizard's pages leave its data: the server and project chosen, then the folder.
+                    var data = new OpenServerProjectWizardData(container.GetInstance<IServerConnectionService>())
+                    {
+                        ServerUri = new Uri(server.Url),
+                        ServerProject = new ServerProject { ProjectId = published.Guid, Name = "Book" }
+                    };
+                    var location = new SelectLocationViewModel(data) { Location = folder };
+                    Assert.True(location.Validate());
+                    location.Save();
+                    new OpenServerProjectOperationJobRequest(provider, data).Execute(Mock.Of<IJobExecutionContext>());
+                    var operation = data.Operation;
 
                     Assert.Equal(PackageStatus.Completed, operation.Status);
                     var project = provider.GetProject(published.Guid);
@@ -97,6 +109,30 @@ namespace ProjectServer.Tests
                     Assert.Contains(server.Requests, r => r.Path.Contains("/syncPackage/?timestamp=2024-01-02"));
                 }
             }
+        }
+
+        [Fact]
+        public void The_location_page_takes_a_new_or_empty_folder_named_after_the_project()
+        {
+            var data = new OpenServerProjectWizardData(null) { ServerProject = new ServerProject { Name = "Book/2" } };
+            var location = new SelectLocationViewModel(data);
+            location.Load();
+            Assert.Equal("Book_2", Path.GetFileName(location.Location));
+
+            string folder = Path.Combine(Path.GetTempPath(), "ProjectServer.Tests." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "");
+            location.Location = folder;
+            Assert.False(location.Validate());
+            Assert.Contains(folder, location.ErrorMessage);
+            location.Location = "relative";
+            Assert.False(location.Validate());
+
+            location.Location = Path.Combine(folder, "Book");
+            Assert.True(location.Validate());
+            Assert.Null(location.ErrorMessage);
+            location.Save();
+            Assert.Equal(Path.Combine(folder, "Book"), data.ClientLocation);
         }
 
         private static string Package(string projectFolder)

@@ -4,6 +4,7 @@ using System.Windows.Media;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Controls.Controls;
+using MenuControlComboBox = Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.Services;

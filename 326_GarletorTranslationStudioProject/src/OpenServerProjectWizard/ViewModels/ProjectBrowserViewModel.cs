@@ -13,7 +13,7 @@ using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using Garletor.Desktop.Platform;
 using Garletor.Platform.UI.Command;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Server.Model;
@@ -21,6 +21,7 @@ using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard.Ser
 using Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard.Commands;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectServerPlugin.Utilities;
+using ProjectStatus = Garletor.ProjectApi.Server.Model.ProjectStatus;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard.ViewModels
 {
@@ -64,9 +65,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
         /// </summary>
         public ProjectBrowserViewModel() : this(
             new GroupShareProjectsService(
-                StudioPluginManager.Resolve<ICommuteClientManager>(),
+                StudioPluginManager.Resolve<IProjectServerCommuteClientFactory>(),
                 StudioPlatform.Studio.ActiveWindow.ServiceContext.GetService<IProjectManagementService>(),
-                GlobalServices.Context.GetService<IServerConnectionService>()),
+                StudioPluginManager.Resolve<Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.IUserManagerClientFactory>()),
             GlobalServices.UserSettingsService?.UserSettings.GetSettingsGroup(ProjectsFilterBrowserGroupId))
         {
 
