@@ -140,7 +140,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 catch (Exception exception)
                 {
                     _logger.LogError(exception, "Synchronizing project {0} with {1} failed", project.Name, serverUri);
-                    SyncOperation?.Invoke(this, new SyncOperationEventArgs(false, SyncOperationStatus.Error, exception.Message));
+                    SyncOperation?.Invoke(this, new SyncOperationEventArgs(false, SyncOperationStatus.Error, description, exception));
                 }
             }
             SyncComplete?.Invoke(this, new SyncEventArgs(updated));

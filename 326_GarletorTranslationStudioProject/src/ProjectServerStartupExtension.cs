@@ -69,8 +69,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             _studio.WindowCreated += Studio_WindowCreated;
         }
 
-        private void Studio_WindowCreated(IStudioWindow window)
+        private void Studio_WindowCreated(object sender, EventArgs e)
         {
+            var window = _studio.ActiveWindow;
             // Unsubscribes before doing anything else, so only the first created window gets the
             // labels, even when adding them throws.
             _studio.WindowCreated -= Studio_WindowCreated;

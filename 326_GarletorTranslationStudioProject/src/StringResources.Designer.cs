@@ -1044,5 +1044,65 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string LoggedOnUserStatusBarLabel_SignedIn {
+            get {
+                return ResourceManager.GetString("LoggedOnUserStatusBarLabel_SignedIn", resourceCulture);
+            }
+        }
+        
+        internal static string LoggedOnUserStatusBarLabel_NotSignedIn {
+            get {
+                return ResourceManager.GetString("LoggedOnUserStatusBarLabel_NotSignedIn", resourceCulture);
+            }
+        }
+        
+        internal static string LoggedOnUserStatusBarLabel_ToolTip {
+            get {
+                return ResourceManager.GetString("LoggedOnUserStatusBarLabel_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_Synchronizing {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_Synchronizing", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_Synchronizing_ToolTip {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_Synchronizing_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_SynchronizingX {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_SynchronizingX", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_Synchronization_Completed {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_Synchronization_Completed", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_Synchronization_CompletedWithErrors {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_Synchronization_CompletedWithErrors", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_ToolTip_Errors {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_ToolTip_Errors", resourceCulture);
+            }
+        }
+        
+        internal static string SynchronizationStatusBarLabel_ToolTip_ErrorX {
+            get {
+                return ResourceManager.GetString("SynchronizationStatusBarLabel_ToolTip_ErrorX", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -60,9 +60,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // dropped even when the label text stays unchanged.
             if (_studio.InvokeRequired)
             {
-                _studio.Invoke(new MethodInvoker(Initialise));
+                _studio.Invoke(new MethodInvoker(Initialise), null);
                 if (e.IsFullProjectUpdate)
-                    _studio.Invoke(new MethodInvoker(SetSyncStart));
+                    _studio.Invoke(new MethodInvoker(SetSyncStart), null);
             }
             else
             {
@@ -78,7 +78,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // kind, so they still reach the tooltip.
             if (e.IsFullProjectUpdate || e.Status == SyncOperationStatus.Error)
             {
-                _studio.Invoke(new MethodInvoker(() => SetSyncOperation(e)));
+                _studio.Invoke(new MethodInvoker(() => SetSyncOperation(e)), null);
             }
         }
 
@@ -86,10 +86,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
         {
             if (e.IsFullProjectUpdate)
             {
-                _studio.Invoke(new MethodInvoker(SetSyncComplete));
+                _studio.Invoke(new MethodInvoker(SetSyncComplete), null);
             }
             // Sync operations never call Finish in the TW so always need to clear the label after a delay.
-            _studio.Invoke(new MethodInvoker(ClearLabelDelayed));
+            _studio.Invoke(new MethodInvoker(ClearLabelDelayed), null);
         }
 
         private void SetSyncStart()

@@ -33,6 +33,11 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The <see cref="Stretch"/> mode, by the name the command bar label uses for it.
 		/// </summary>
-		Expanding = Stretch
+		Expanding = Stretch,
+
+		/// <summary>
+		/// The command bar item is sized to its content, as AutoSize.
+		/// </summary>
+		AdjustWidthToContent = AutoSize
     }
 }
