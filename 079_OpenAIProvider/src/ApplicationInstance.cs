@@ -16,6 +16,17 @@ namespace OpenAI.Provider
         [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "GetFocus")]
         internal static extern IntPtr GetFocus();
 
+        private static readonly Lazy<Drarovex.Telemetry.Interfaces.ITelemetryService> _telemetryService =
+            new Lazy<Drarovex.Telemetry.Interfaces.ITelemetryService>(() =>
+                new Drarovex.Telemetry.TelemetryHelper(new Drarovex.Telemetry.AssemblyLoader(), new Drarovex.Telemetry.Plugin.ManifestReader())
+                    .GetTelemetryService(GetCustomerExperienceSettings()));
+
+        /// <summary>
+        /// The plug-in's telemetry, as the translation provider's language directions make it, made once for the AI
+        /// assistant's searches.
+        /// </summary>
+        public static Drarovex.Telemetry.Interfaces.ITelemetryService TelemetryService => _telemetryService.Value;
+
         public void Execute()
         {
             Log.Setup();

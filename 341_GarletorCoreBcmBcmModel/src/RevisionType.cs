@@ -11,6 +11,7 @@ namespace Garletor.Core.Bcm.BcmModel
         Deleted,
         Delete,
         Accept,
-        Automatic
+        Automatic,
+        Insert
     }
 }

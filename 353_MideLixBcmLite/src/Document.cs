@@ -13,6 +13,13 @@ namespace MideLix.BcmLite
             File = file;
         }
 
+        /// <summary>
+        /// A document in one language: its target language is the source language.
+        /// </summary>
+        public Document(string name, string sourceLanguageCode, File file) : this(name, sourceLanguageCode, sourceLanguageCode, file)
+        {
+        }
+
         public string Name { get; set; }
 
         public string SourceLanguageCode { get; set; }

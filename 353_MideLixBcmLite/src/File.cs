@@ -13,6 +13,13 @@ namespace MideLix.BcmLite
             Id = id;
         }
 
+        /// <summary>
+        /// A file with a new id.
+        /// </summary>
+        public File() : this(System.Guid.NewGuid().ToString())
+        {
+        }
+
         public string Id { get; set; }
 
         public FileSkeleton Skeleton { get; set; } = new FileSkeleton();

@@ -12,6 +12,10 @@ namespace MideLix.BcmLite
             Id = id;
         }
 
+        public LockedContentContainer()
+        {
+        }
+
         public override void AcceptVisitor(LiteBcmVisitor visitor)
         {
             visitor.VisitLockedContentContainer(this);

@@ -9,6 +9,11 @@ namespace MideLix.BcmLite
     {
         public string Id { get; set; }
 
+        /// <summary>
+        /// The container this item was added to, or null.
+        /// </summary>
+        public MarkupDataContainer Parent { get; set; }
+
         public abstract void AcceptVisitor(LiteBcmVisitor visitor);
     }
 }

@@ -11,6 +11,7 @@ namespace MideLix.BcmLite
 
         public void Add(MarkupData item)
         {
+            item.Parent = this;
             Children.Add(item);
         }
     }

@@ -7,6 +7,18 @@ namespace MideLix.BcmLite
     /// </summary>
     public class Paragraph : MarkupDataContainer
     {
+        public Paragraph()
+        {
+        }
+
+        /// <summary>
+        /// A paragraph that holds the given markup.
+        /// </summary>
+        public Paragraph(MarkupData content)
+        {
+            Add(content);
+        }
+
         public override void AcceptVisitor(LiteBcmVisitor visitor)
         {
             visitor.VisitParagraph(this);

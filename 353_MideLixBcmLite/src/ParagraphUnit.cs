@@ -12,6 +12,13 @@ namespace MideLix.BcmLite
             Target = target;
         }
 
+        /// <summary>
+        /// A paragraph unit with a new id.
+        /// </summary>
+        public ParagraphUnit(Paragraph source, Paragraph target) : this(System.Guid.NewGuid().ToString(), source, target)
+        {
+        }
+
         public string Id { get; set; }
 
         public Paragraph Source { get; set; }

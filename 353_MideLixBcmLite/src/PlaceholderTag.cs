@@ -13,6 +13,13 @@ namespace MideLix.BcmLite
             PlaceholderTagDefinitionId = placeholderTagDefinitionId;
         }
 
+        /// <summary>
+        /// A placeholder of the given definition, its id the definition's.
+        /// </summary>
+        public PlaceholderTag(int placeholderTagDefinitionId) : this(placeholderTagDefinitionId.ToString(), placeholderTagDefinitionId)
+        {
+        }
+
         public int PlaceholderTagDefinitionId { get; set; }
 
         public string TagNumber { get; set; }

@@ -13,6 +13,10 @@ namespace MideLix.BcmLite
             RevisionType = revisionType;
         }
 
+        public RevisionContainer()
+        {
+        }
+
         public RevisionType RevisionType { get; set; }
 
         public override void AcceptVisitor(LiteBcmVisitor visitor)

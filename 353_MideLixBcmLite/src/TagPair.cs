@@ -13,6 +13,13 @@ namespace MideLix.BcmLite
             TagPairDefinitionId = tagPairDefinitionId;
         }
 
+        /// <summary>
+        /// A tag pair of the given definition, its id the definition's.
+        /// </summary>
+        public TagPair(int tagPairDefinitionId) : this(tagPairDefinitionId.ToString(), tagPairDefinitionId)
+        {
+        }
+
         public int TagPairDefinitionId { get; set; }
 
         public string TagNumber { get; set; }

@@ -12,6 +12,10 @@ namespace MideLix.BcmLite
             Text = text;
         }
 
+        public TextMarkup()
+        {
+        }
+
         public string Text { get; set; }
 
         public override void AcceptVisitor(LiteBcmVisitor visitor)

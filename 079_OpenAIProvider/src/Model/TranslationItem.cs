@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OpenAI.Provider.API.Models;
+using Drarovex.Terminology.API.Model;
 
 namespace OpenAI.Provider.Model
 {
@@ -17,6 +18,7 @@ namespace OpenAI.Provider.Model
         public string TargetSegmentXml { get; set; }
         public string PromptName { get; set; }
         public string ModelName { get; set; }
+        public string PromptModel { get; set; }
         public List<TermEntry> TermEntries { get; set; }
         public List<TranslationItemResult> TranslationItemResults { get; set; }
     }

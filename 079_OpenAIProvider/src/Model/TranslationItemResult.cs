@@ -24,7 +24,7 @@ namespace OpenAI.Provider.Model
             }
         }
         public string Comment { get; set; }
-        public ISegment Segment { get; set; }
+        public MideLix.BcmLite.Segment Segment { get; set; }
         public List<Element> Elements { get; set; }
         public List<TagMapping> TagMappings { get; set; }
     }

@@ -1,7 +1,10 @@
 using OpenAI.Provider.Interfaces;
 using Garletor.LanguagePlatform.TranslationMemoryApi.AICompanion.Model;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM.Skeleton;
+using MideLix.BcmLite;
+using LiteFragment = MideLix.BcmLite.DocumentFragment;
+using LiteDocument = MideLix.BcmLite.Document;
+using ConfirmationLevel = Garletor.Core.Globalization.ConfirmationLevel;
+using MideLix.BcmLite.Skeleton;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -12,9 +15,11 @@ using OpenAI.Provider.Model;
 using OpenAI.Provider.API.Models;
 using OpenAI.Provider.API;
 using OpenAI.Provider.API.Interfaces;
+#if ASSISTANT_SETTINGS
 using OpenAI.Provider.TranslationProvider.ViewModel;
 using OpenAI.Provider.TranslationProvider.View;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM.Annotations;
+#endif
+using MideLix.BcmLite.Annotations;
 
 namespace OpenAI.Provider.Services
 {
@@ -288,9 +293,15 @@ namespace OpenAI.Provider.Services
                 return new List<TermEntry>();
             }
 
+#if TELVODEX_APPLICATION
             var terminologyProvider = new TerminologyProvider();
             TerminologyService terminologyService = new TerminologyService(terminologyProvider);
             return await terminologyService.GetTermEntries(fragment, text);
+#else
+            // The terms come from the editor's term recognition (TerminologyService), which waits with 329's
+            // TelvoDex application and term recognition results: the segment goes without terms.
+            return await Task.FromResult(new List<TermEntry>());
+#endif
         }
 
         private bool ShouldTranslate(SegmentExtractionResult extractedSegment)

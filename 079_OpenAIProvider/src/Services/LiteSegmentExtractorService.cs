@@ -1,5 +1,5 @@
 using OpenAI.Provider.Model;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
 using System.Linq;
 
 namespace OpenAI.Provider.Services

@@ -1,7 +1,8 @@
 using OpenAI.Provider.Model;
 using OpenAI.Provider.Utils;
 using SegmentComparer.Structure;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
+using RevisionType = Garletor.Core.Bcm.BcmModel.RevisionType;
 using System.Collections.Generic;
 using Drarovex.Terminology.API.Model;
 

@@ -1,4 +1,4 @@
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
 using System.Collections.Generic;
 using System.Linq;
 using OpenAI.Provider.Model;

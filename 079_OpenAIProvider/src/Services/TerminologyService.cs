@@ -1,4 +1,5 @@
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
+using LiteFragment = MideLix.BcmLite.DocumentFragment;
 using Garletor.ProjectAutomation.Core;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
 using System.Collections.Generic;

@@ -1,7 +1,9 @@
 using OpenAI.Provider.API.Interfaces;
 using OpenAI.Provider.Model;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
+#if TELVODEX_APPLICATION
 using Garletor.TranslationStudioAutomation.IntegrationApi.Internal;
+#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,8 +24,10 @@ namespace OpenAI.Provider.Services
         public TranslationCacheManager()
         {
             _cacheDocuments = new List<DocumentCache>();
+#if TELVODEX_APPLICATION
             _editorController = Garletor.Desktop.IntegrationApi.ApplicationHost<TelvoDexApplication>.Application
                 .GetController<EditorController>();
+#endif
         }
 
         /// <summary>
@@ -148,7 +152,8 @@ namespace OpenAI.Provider.Services
         /// </summary>
         private string GetCurrentDocumentId()
         {
-            var document = _editorController.ActiveDocument;
+            // Without the editor (329's TelvoDex application waits) there is no document, and nothing is cached.
+            var document = _editorController?.ActiveDocument;
 
             if (document != null)
             {

@@ -1,7 +1,8 @@
 using OpenAI.Provider.API.Interfaces;
 using OpenAI.Provider.API.Models;
 using OpenAI.Provider.Model;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
+using LiteFragment = MideLix.BcmLite.DocumentFragment;
 using System;
 using System.Collections.Generic;
 using Drarovex.Terminology.API.Model;

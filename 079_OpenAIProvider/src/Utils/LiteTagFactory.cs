@@ -1,4 +1,4 @@
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
 using OpenAI.Provider.Model;
 using System.Collections.Generic;
 using System.Linq;

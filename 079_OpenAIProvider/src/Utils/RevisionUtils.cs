@@ -1,4 +1,4 @@
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
+using MideLix.BcmLite;
 
 namespace OpenAI.Provider.Utils
 {

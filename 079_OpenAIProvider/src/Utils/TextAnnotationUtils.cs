@@ -1,5 +1,5 @@
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM;
-using Garletor.LanguagePlatform.TranslationMemoryApi.LiteBCM.Annotations;
+using MideLix.BcmLite;
+using MideLix.BcmLite.Annotations;
 using Drarovex.Terminology.API.Model;
 using System;
 using System.Collections.Generic;

@@ -15,5 +15,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi.AICompanion
 			base.Validate(info, context);
 			context.ValidateRequiredInterface(typeof(IAICompanionFactory));
 		}
+
+		/// <summary>
+		/// A companion factory needs no name: the program names its companions (<see cref="IAICompanion.Name"/>).
+		/// </summary>
+		protected override void ValidateName(IExtensionAttributeInfo info, IExtensionValidationContext context)
+		{
+		}
 	}
 }

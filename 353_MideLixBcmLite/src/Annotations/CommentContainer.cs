@@ -13,6 +13,13 @@ namespace MideLix.BcmLite.Annotations
             CommentDefinitionId = commentDefinitionId;
         }
 
+        /// <summary>
+        /// Markup with the comment of the given definition, its id the definition's.
+        /// </summary>
+        public CommentContainer(int commentDefinitionId) : this(commentDefinitionId.ToString(), commentDefinitionId)
+        {
+        }
+
         public int CommentDefinitionId { get; set; }
 
         public override void AcceptVisitor(LiteBcmVisitor visitor)

@@ -13,6 +13,13 @@ namespace MideLix.BcmLite.Annotations
             TerminologyDataId = terminologyDataId;
         }
 
+        /// <summary>
+        /// Markup with the terminology data of the given id, its id the data's.
+        /// </summary>
+        public TerminologyAnnotationContainer(int terminologyDataId) : this(terminologyDataId.ToString(), terminologyDataId)
+        {
+        }
+
         public int TerminologyDataId { get; set; }
 
         public override void AcceptVisitor(LiteBcmVisitor visitor)

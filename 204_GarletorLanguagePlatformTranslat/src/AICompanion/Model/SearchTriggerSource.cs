@@ -6,6 +6,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi.AICompanion.Model
 	public enum SearchTriggerSource
 	{
 		Search,
-		Navigation
+		Navigation,
+
+		/// <summary>
+		/// The user asked for the search (the name plug-ins' companions use).
+		/// </summary>
+		SearchForTranslation = Search
 	}
 }

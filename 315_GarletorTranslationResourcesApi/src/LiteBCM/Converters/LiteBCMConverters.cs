@@ -209,7 +209,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				// changes stay in the returned paragraph.
 				coreParagraph.RemoveContainers<CoreModel.RevisionContainer>(
 					item => true,
-					item => item.RevisionType == CoreModel.RevisionType.Deleted,
+					item => item.RevisionType == CoreModel.RevisionType.Deleted || item.RevisionType == CoreModel.RevisionType.Delete,
 					item => item.NormalizeRevisions());
 			}
 

@@ -6,7 +6,7 @@ namespace OpenAI.Provider.API.Models
     /// <summary>
     /// The connections file: the AI services the user set up.
     /// </summary>
-    public class AIConfiguration
+    public class AIConfiguration : Interfaces.IAIConfiguration
     {
         public List<ModelConnection> Connections { get; set; }
 

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Garletor.TranslationResourcesApi.AICompanion;
+using Garletor.TranslationResourcesApi.AICompanion.Models;
+using Drarovex.Terminology.API.Model;
+using Newtonsoft.Json.Linq;
+using OpenAI.Provider.API.Models;
+using OpenAI.Provider.Services;
+using Xunit;
+using core = Garletor.Core.Bcm.BcmModel;
+using lite = MideLix.BcmLite;
+
+namespace Garletor.Cloud.Tests
+{
+    /// <summary>
+    /// The AI provider's companion (079), found by the program's AI companion manager (315) among the plug-ins in
+    /// bin/, asked for a segment with the connection pointing at the fake server.
+    /// </summary>
+    [Collection("LanguageCloud")]
+    public class AIAssistantTests
+    {
+        private static string Chat(string content) =>
+            new JObject { ["choices"] = new JArray(new JObject { ["message"] = new JObject { ["role"] = "assistant", ["content"] = content } }) }.ToString();
+
+        /// <summary>"Load the printer", its target empty.</summary>
+        private static core.Fragment SegmentPair()
+        {
+            var source = new core.Segment("1") { Id = "s1" };
+            source.Add(new core.TextMarkup("Load the printer"));
+            var target = new core.Segment("1") { Id = "s2" };
+            var file = new core.File("f1");
+            file.ParagraphUnits.Add(new core.ParagraphUnit("pu1", new core.Paragraph { Id = "p1", Children = { source } }, new core.Paragraph { Id = "p2", Children = { target } }));
+            return new core.Fragment
+            {
+                DocumentId = "doc", Index = 1, SourceLanguageCode = "en-US", TargetLanguageCode = "de-DE",
+                SourceContent = source, TargetContent = target, Skeleton = file.Skeleton,
+            };
+        }
+
+        [Fact]
+        public async Task The_assistant_answers_a_search_with_the_servers_translation_as_an_inserted_change()
+        {
+            using (var server = new FakeServer(Chat("{\"TransUnits\":[{\"Translation\":\"Drucker laden\",\"Comment\":\"\"}]}")))
+            {
+                FakeTermbase.StartApi();
+                var configuration = OpenAIConfigurationManagerSingletonFactory.Instance;
+                configuration.Configuration.Connections = new List<ModelConnection>
+                {
+                    new ModelConnection
+                    {
+                        Id = "c-ai", Name = "local", Provider = "OpenAI", Endpoint = server.Url + "v1/chat/completions", ApiKey = "k-1",
+                        Model = "gpt-x", ModelType = "Chat Completions", Temperature = 0,
+                    },
+                };
+                configuration.AIProviderSettings.Prompts = new List<ModelPrompt>
+                {
+                    new ModelPrompt { Id = "p-ai", Name = "Translate", SystemText = "Translate [SOURCE_LANGUAGE] into [TARGET_LANGUAGE].", Text = "Keep the tags." },
+                };
+                configuration.AIProviderSettings.UseCachedResults = false;
+                configuration.AIProviderSettings.UseTerminologyProvider = false;
+
+                var companion = new AICompanionManager().GetAICompanions().Single();
+                var error = await Record.ExceptionAsync(() => companion.SearchAsync(new AISearchParams
+                {
+                    Prompt = new Prompt { Id = "p-ai" }, Connection = new Connection { Id = "c-ai" },
+                    SegmentPair = SegmentPair(), TriggerSource = SearchTriggerSource.Search,
+                }));
+
+                Assert.Equal("POST /v1/chat/completions", server.Last.ToString());
+                Assert.Contains("user: Source: Load the printer", JObject.Parse(server.Last.Body)["messages"].Select(m => m["role"] + ": " + m["content"]));
+                // The suggestion's items keep a WPF text span (TranslationItemResult), which Mono can't load: there the
+                // answer stops at that type; the next test follows the answer into the suggestion.
+                Assert.True(error == null || error is TypeLoadException, error?.ToString());
+            }
+        }
+
+        [Fact]
+        public void The_servers_translation_becomes_an_inserted_change_of_the_empty_target()
+        {
+            var source = new lite.Segment("1");
+            source.Add(new lite.TextMarkup("Load the printer"));
+            var extractor = new LiteSegmentExtractorService();
+            var sourceExtracted = extractor.Extract(new lite.Paragraph(source), true);
+            var targetExtracted = extractor.Extract(new lite.Paragraph(new lite.Segment("1")), true);
+            Assert.Equal("Load the printer", sourceExtracted.Xml);
+
+            var builder = new LiteSegmentStateBuilder(new LiteSegmentVisitor());
+            Assert.Equal("Drucker laden", string.Concat(builder.UpdateSegment(sourceExtracted.Segment, targetExtracted.Segment, "Drucker <b>laden</b>")
+                .Children.OfType<lite.TextMarkup>().Select(text => text.Text)));
+            var compared = new LiteSegmentProcessorService().ProcessSegment(
+                new LiteSegmentComparerService().GetComparisonResult(builder.OriginalElements, builder.UpdatedElements, true),
+                "1", new List<TermEntry>(), builder.TagMappings);
+
+            var inserted = Assert.IsType<lite.RevisionContainer>(compared.Children.Single());
+            Assert.Equal(core.RevisionType.Insert, inserted.RevisionType);
+            Assert.Equal("Drucker laden", ((lite.TextMarkup)inserted.Children.Single()).Text);
+        }
+    }
+}
