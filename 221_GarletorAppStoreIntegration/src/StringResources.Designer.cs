@@ -1556,5 +1556,77 @@ namespace Garletor.AppStoreIntegration {
                 return ResourceManager.GetString("Value_NotApplicable", resourceCulture);
             }
         }
+        
+        public static string AppStoreResponseTakesLongerThanExpected {
+            get {
+                return ResourceManager.GetString("AppStoreResponseTakesLongerThanExpected", resourceCulture);
+            }
+        }
+        
+        public static string PluginAction_OperationComplete_Install {
+            get {
+                return ResourceManager.GetString("PluginAction_OperationComplete_Install", resourceCulture);
+            }
+        }
+        
+        public static string PluginAction_OperationComplete_Update {
+            get {
+                return ResourceManager.GetString("PluginAction_OperationComplete_Update", resourceCulture);
+            }
+        }
+        
+        public static string PluginAction_OperationComplete_Delete {
+            get {
+                return ResourceManager.GetString("PluginAction_OperationComplete_Delete", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Active {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Active", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Disabled {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Disabled", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Loaded {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Loaded", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Failed {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Failed", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Active_Tooltip {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Active_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Disabled_Tooltip {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Disabled_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Loaded_Tooltip {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Loaded_Tooltip", resourceCulture);
+            }
+        }
+        
+        public static string RepositoryStatus_Failed_Tooltip {
+            get {
+                return ResourceManager.GetString("RepositoryStatus_Failed_Tooltip", resourceCulture);
+            }
+        }
     }
 }

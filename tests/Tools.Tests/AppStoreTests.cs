@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml.Linq;
 using System.Threading.Tasks;
 using Garletor.AppStoreIntegration;
+using Garletor.AppStoreIntegration.Model;
 using Garletor.AppStoreIntegration.Service.Interface;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
@@ -113,14 +114,9 @@ namespace Garletor.Tools.Tests
             config.Save(file);
         }
 
-        [Fact]
-        public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
+        /// <summary>The module's registrations over the platform's services, as the program's container holds them.</summary>
+        private static IContainer Module()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
-            StartStore();
-            PointAppStoreAt(storeUrl);
-
-            // The platform's services the module's registrations take, as the program's container holds them.
             IContainer container = new Garletor.Desktop.Platform.DI.SimpleInjectorContainerWrapper();
             container.Register<ILoggerFactory>(() => NullLoggerFactory.Instance, Lifestyle.Singleton);
             container.Register<INetworkConnectivity, NetworkConnectivity>(Lifestyle.Singleton);
@@ -130,6 +126,33 @@ namespace Garletor.Tools.Tests
             container.Register<IPath, PathWrapper>(Lifestyle.Singleton);
             container.Register(() => new Mock<ILanguageCloudService> { DefaultValue = DefaultValue.Mock }.Object, Lifestyle.Singleton);
             new AppStoreIntegrationModule().Initialize(container);
+            return container;
+        }
+
+        [Fact]
+        public void SavingThePrivateStoreListKeepsItAndTellsTheListeners()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
+            var settingsService = Module().GetInstance<ISettingsService>();
+            int raised = 0;
+            settingsService.RepositorySettingsOptionsRaised += () => raised++;
+
+            var settings = settingsService.LoadSettings();
+            settings.PrivateRepositoryList = new[] { new PrivateRepository { Name = "Team", Url = "http://localhost/team" } };
+            settingsService.SaveRepositoryOptions(settings, isPrivateRepo: true);
+
+            Assert.Equal(1, raised);
+            Assert.Equal("Team http://localhost/team", string.Join(";", settingsService.LoadSettings().PrivateRepositoryList.Select(r => r.Name + " " + r.Url)));
+        }
+
+        [Fact]
+        public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
+            StartStore();
+            PointAppStoreAt(storeUrl);
+
+            IContainer container = Module();
             var connecter = container.GetInstance<IRepositoryConnecter>();
             var management = container.GetInstance<IPluginManagementService>();
 

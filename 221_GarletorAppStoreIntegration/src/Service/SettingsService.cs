@@ -220,6 +220,11 @@ namespace Garletor.AppStoreIntegration.Service
             }
         }
 
+        public void SaveRepositoryOptions(Settings newSettings, bool isPrivateRepo, bool isDisposing = false)
+        {
+            SaveRepositoryOptions(newSettings, isDisposing);
+        }
+
         public void SaveSettings(Settings newSettings)
         {
             var json = JsonConvert.SerializeObject(newSettings);

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using EnhancedComboBox;
-using Garletor.AppStoreIntegration.Common.Extensions;
 using Garletor.AppStoreIntegration.Model;
 using Garletor.AppStoreIntegration.Service.Interface;
 using Garletor.AppStoreIntegration.View;

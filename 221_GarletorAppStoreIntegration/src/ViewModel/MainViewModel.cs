@@ -6,6 +6,7 @@ using Garletor.AppStoreIntegration.Service.Interface;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
+using IProcessStarter = Garletor.Desktop.Platform.Services.IProcessStarter;
 using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Command;

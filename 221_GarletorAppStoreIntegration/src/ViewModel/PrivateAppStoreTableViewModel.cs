@@ -19,6 +19,7 @@ using Garletor.Desktop.Platform.MVVM;
 using Command = Garletor.Platform.UI.Command.RelayCommand;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Command;
+using Clipboard = System.Windows.Clipboard;
 
 namespace Garletor.AppStoreIntegration.ViewModel
 {

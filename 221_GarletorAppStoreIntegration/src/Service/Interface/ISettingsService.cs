@@ -24,6 +24,12 @@ namespace Garletor.AppStoreIntegration.Service.Interface
         /// </summary>
         void SaveRepositoryOptions(Settings newSettings, bool isDisposing = false);
 
+        /// <summary>
+        /// Saves the settings after the private store list (<paramref name="isPrivateRepo"/>) or the choice of stores
+        /// changed, and tells the listeners (the plug-in service reloads the stores).
+        /// </summary>
+        void SaveRepositoryOptions(Settings newSettings, bool isPrivateRepo, bool isDisposing = false);
+
         void SaveSettings(Settings newSettings);
 
         List<Repository> GetPrivateRepositories();
