@@ -31,6 +31,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		private readonly List<int> _selectedRows = new List<int>();
 		private int _activeRow = -1;
 		private MaintenanceSessionControl _control;
+		private bool _closed;
 
 		public MaintenanceSession(ITranslationMemoryLanguageDirectionManagementObject tmLanguageDirectionManagementObject, int pageSize)
 		{
@@ -121,14 +122,31 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			_searcher.SearchFirstPage();
 		}
 
-		public void SearchNextPage()
+		/// <summary>
+		/// With checkPendingChanges, a session with changes not committed tells the user so and stays on its page.
+		/// </summary>
+		public void SearchFirstPage(bool checkPendingChanges)
 		{
-			_searcher.SearchNextPage();
+			if (CanLeavePage(checkPendingChanges))
+			{
+				SearchFirstPage();
+			}
 		}
 
-		public void SearchPreviousPage()
+		public void SearchNextPage(bool checkPendingChanges)
 		{
-			_searcher.SearchPreviousPage();
+			if (CanLeavePage(checkPendingChanges))
+			{
+				_searcher.SearchNextPage();
+			}
+		}
+
+		public void SearchPreviousPage(bool checkPendingChanges)
+		{
+			if (CanLeavePage(checkPendingChanges))
+			{
+				_searcher.SearchPreviousPage();
+			}
 		}
 
 		public void SearchLastPage()
@@ -297,6 +315,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public bool DisplaySearchResults(TranslationUnit[] tus, bool isInitialSearch)
 		{
+			if (_closed)
+			{
+				// A search that ends after the session was closed has no page to show.
+				return false;
+			}
 			string uri = TmLanguageDirectionManagementObject.TranslationMemory.Uri.AbsoluteUri;
 			foreach (TranslationUnitItem item in _page)
 			{
@@ -313,13 +336,28 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public void ShowError(Exception exception)
 		{
+			if (_closed)
+			{
+				return;
+			}
 			GlobalServices.MessageService.ShowError(exception.Message);
 		}
 
 		public void Dispose()
 		{
+			_closed = true;
 			_control?.Dispose();
 			_control = null;
+		}
+
+		private bool CanLeavePage(bool checkPendingChanges)
+		{
+			if (checkPendingChanges && HasPendingChanges)
+			{
+				GlobalServices.MessageService.ShowInformation(StringResources.Maintenance_CannotPerformAction_PendingChanges);
+				return false;
+			}
+			return true;
 		}
 
 		private TranslationUnit Current(TranslationUnitItem item)

@@ -120,16 +120,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 #endif
 			container.AppendCollection<IAction, BatchDeleteAction>();
 			container.AppendCollection<IAction, BatchEditAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, CommitChangesAction>();
 			container.AppendCollection<IAction, CommitChangesAndClearSearchAction>();
-#endif
 			container.AppendCollection<IAction, DeleteFilterAction>();
 			container.AppendCollection<IAction, DeleteServerBasedLanguageDirectionAction>();
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
 #endif
@@ -158,12 +156,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
 #endif
 			container.AppendCollection<IAction, SaveFilterAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, SearchFirstPageAction>();
 			container.AppendCollection<IAction, SearchLastPageAction>();
 			container.AppendCollection<IAction, SearchNextPageAction>();
 			container.AppendCollection<IAction, SearchPreviousPageAction>();
-#endif
 			container.AppendCollection<IAction, ShowMaintenanceWhitespaceCharactersAction>();
 			container.AppendCollection<IAction, ShowManagementObjectPropertiesAction>();
 			container.AppendCollection<IAction, ShowPropertiesOfActiveMaintenanceSessionAction>();

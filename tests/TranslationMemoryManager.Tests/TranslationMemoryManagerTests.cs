@@ -463,9 +463,15 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal("Schalten Sie den Drucker aus.", Units(direction)
 				.Single(tu => tu.SourceSegment.ToPlain() == "Switch off the printer.").TargetSegment.ToPlain());
 
-			((MaintenanceSession)session).CommitChanges();
+			int pagesShown = 0;
+			((MaintenanceSession)session).PageChanged += s => pagesShown++;
+			new Garletor.TranslationStudio.TranslationMemoryManager.Actions.CommitChangesAction(ManagerPlatform.Service,
+				new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveEditableMsHasPendingChangesCondition>().Object).Execute();
 
 			Assert.False(session.HasPendingChanges);
+			// The action searches the memory again.
+			ManagerPlatform.WaitUntil(() => pagesShown == 1);
+			Assert.Equal(2, session.GetActivePageTranslationUnits().Count);
 			TranslationUnit[] units = Units(direction);
 			Assert.Equal(new[] { "Öffnen Sie die Abdeckung.", "Schalten Sie bitte den Drucker aus." }, units.Select(tu => tu.TargetSegment.ToPlain()));
 			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
@@ -493,6 +499,13 @@ namespace Garletor.TranslationMemoryManager.Tests
 				var grid = ((MaintenanceSessionControl)part.ViewPart.GetControl()).Grid;
 				ManagerPlatform.WaitUntil(() => grid.Rows.Count == 3);
 				Assert.Equal("Switch off the printer.", grid.Rows[1].Cells["Source"].Value);
+				session.SelectRow(0);
+				session.SetActiveTranslationUnitSource("Open the lid.");
+				Assert.True(session.ActiveTranslationUnitHasPendingChange);
+				new Garletor.TranslationStudio.TranslationMemoryManager.Actions.DiscardChangesToTranslationUnitAction(ManagerPlatform.Service,
+					new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.ISelectedRowsOrActiveTuAreInPendingChangeListCondition>().Object).Execute();
+				Assert.False(session.HasPendingChanges);
+				Assert.Equal("Open the cover.", session.ActiveTranslationUnit.SourceSegment.ToPlain());
 
 				Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 				Assert.DoesNotContain(view.ViewParts, p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction);

@@ -54,6 +54,17 @@ namespace Garletor.TranslationStudio.Api.TranslationMemoryManager
 
 		void SearchFirstPage();
 
+		/// <summary>
+		/// With checkPendingChanges, a session with changes not committed stays on its page.
+		/// </summary>
+		void SearchFirstPage(bool checkPendingChanges);
+
+		void SearchNextPage(bool checkPendingChanges);
+
+		void SearchPreviousPage(bool checkPendingChanges);
+
+		void SearchLastPage();
+
 		void SelectRow(int rowIndex);
 
 		void SetActiveTranslationUnitSource(string newText);
@@ -70,6 +81,10 @@ namespace Garletor.TranslationStudio.Api.TranslationMemoryManager
 		void DeleteSelectedRows();
 
 		void DeleteActiveTranslationUnit();
+
+		void DiscardChangesToActiveTranslationUnit();
+
+		void DiscardChangesToSelectedRows();
 
 		IInternalUIControl GetControl();
 	}

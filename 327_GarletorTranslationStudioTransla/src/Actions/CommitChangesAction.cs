@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Platform.Interfaces.CommandBars;
+using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.Extensions;
+using Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions;
 
@@ -68,4 +72,38 @@ internal class CommitChangesAndClearSearchActionMetaData : IActionMetaData
     public Type ActionType => typeof(CommitChangesAndClearSearchAction);
 
     public IEnumerable<IActionLocation> Locations => Array.Empty<IActionLocation>();
+}
+
+/// <summary>
+/// Writes the active maintenance session's pending changes to its memory and searches again with the same filter.
+/// </summary>
+internal class CommitChangesAction : AbstractAction
+{
+    private readonly ITranslationMemoryManagementService _tmmService;
+    private readonly IActiveEditableMsHasPendingChangesCondition _condition;
+
+    public CommitChangesAction(ITranslationMemoryManagementService tmmService, IActiveEditableMsHasPendingChangesCondition condition)
+    {
+        _tmmService = tmmService;
+        _condition = condition;
+    }
+
+    protected override void OnInit()
+    {
+        base.OnInit();
+
+        _condition.ValueChanged += Condition_ValueChanged;
+        Enabled = _condition.Value;
+    }
+
+    private void Condition_ValueChanged(ICondition condition) { Enabled = _condition.Value; }
+
+    public override void Execute()
+    {
+        if (_tmmService.ActiveMaintenanceSession is MaintenanceSession maintenanceSession)
+        {
+            maintenanceSession.CommitChanges();
+            maintenanceSession.SearchFirstPage();
+        }
+    }
 }
