@@ -106,9 +106,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 			//actions
 
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, AddFilterAction>();
-#endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsContextAction>();
 #if TM_MANAGER_ACTIONS
@@ -146,15 +144,15 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
 #if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
+#endif
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 #endif
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
-#endif
 			container.AppendCollection<IAction, SaveFilterAction>();
 			container.AppendCollection<IAction, SearchFirstPageAction>();
 			container.AppendCollection<IAction, SearchLastPageAction>();

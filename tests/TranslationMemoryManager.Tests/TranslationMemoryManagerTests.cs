@@ -507,6 +507,20 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.False(session.HasPendingChanges);
 				Assert.Equal("Open the cover.", session.ActiveTranslationUnit.SourceSegment.ToPlain());
 
+				// The view's filter actions: a new filter becomes the current one; its edits since saved are taken back.
+				new Garletor.TranslationStudio.TranslationMemoryManager.Actions.AddFilterAction(
+					new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveMaintenanceSessionCondition>().Object,
+					ManagerPlatform.Service).Execute();
+				INamedTmFilter filter = direction.CurrentFilter;
+				Assert.False(filter.IsReadOnly);
+				filter.Name = "covers";
+				direction.SaveCurrentFilter();
+				filter.Name = "lids";
+				new Garletor.TranslationStudio.TranslationMemoryManager.Actions.RevertToSavedFilterAction(
+					new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.ICanRevertCurrentFilterCondition>().Object,
+					ManagerPlatform.Service).Execute();
+				Assert.Equal("covers", filter.Name);
+
 				Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 				Assert.DoesNotContain(view.ViewParts, p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction);
 			}
