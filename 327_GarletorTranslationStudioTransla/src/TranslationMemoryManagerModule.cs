@@ -106,9 +106,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 			//actions
 
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, AddFilterAction>();
-#endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsContextAction>();
 #if TM_MANAGER_ACTIONS
@@ -120,16 +118,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 #endif
 			container.AppendCollection<IAction, BatchDeleteAction>();
 			container.AppendCollection<IAction, BatchEditAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, CommitChangesAction>();
 			container.AppendCollection<IAction, CommitChangesAndClearSearchAction>();
-#endif
 			container.AppendCollection<IAction, DeleteFilterAction>();
 			container.AppendCollection<IAction, DeleteServerBasedLanguageDirectionAction>();
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
 #endif
@@ -148,22 +144,20 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
 #if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
+#endif
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
+#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 #endif
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
-#endif
 			container.AppendCollection<IAction, SaveFilterAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, SearchFirstPageAction>();
 			container.AppendCollection<IAction, SearchLastPageAction>();
 			container.AppendCollection<IAction, SearchNextPageAction>();
 			container.AppendCollection<IAction, SearchPreviousPageAction>();
-#endif
 			container.AppendCollection<IAction, ShowMaintenanceWhitespaceCharactersAction>();
 			container.AppendCollection<IAction, ShowManagementObjectPropertiesAction>();
 			container.AppendCollection<IAction, ShowPropertiesOfActiveMaintenanceSessionAction>();
