@@ -239,9 +239,12 @@ namespace Garletor.ProjectApi.Implementation
             }
         }
 
+        /// <summary>
+        /// A published project's file the server has said is canceled, as its server state keeps.
+        /// </summary>
         public bool IsCanceled
         {
-            get { return false; }
+            get { return _project.IsPublished && ServerState.IsCanceled.Value; }
         }
 
         /// <summary>

@@ -189,13 +189,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // when they run.
             var result = new List<ProjectOperation>
             {
-#if SERVER_OPERATIONS
                 new CheckOutFilesOperation(serverSpecification,this,_apiExceptionHandler),
-#endif
                 new CancelCheckOutLanguageFilesOperation(serverSpecification,this),
-#if SERVER_OPERATIONS
                 new DownloadAndCheckoutFilesOperation(serverSpecification),
-#endif
                 new PreparePublishProjectOperation(publishableProjectSpecification, projectPathUtil,
                     this, _identityInfoCache, _userManagerClientFactory),
 #if SERVER_OPERATIONS
@@ -222,9 +218,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 #endif
                 new DeleteFromServerOperation(serverSpecification, this),
                 new GetLangugeFileVersionsOperation(serverSpecification,this,_loggerFactory),
-#if SERVER_OPERATIONS
                 new CheckOutOperation(serverSpecification,_directoryWrapper),
-#endif
                 new AutomaticCheckInOperation(serverSpecification, _loggerFactory, _notificationShower),
                 new DownloadSpecificServerFileVersionOperation(serverSpecification, this),
                 new IsGroupshareTranslateAndAnalyzeTaskSettingsSupportedOperation(serverSpecification),

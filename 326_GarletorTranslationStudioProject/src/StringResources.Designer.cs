@@ -1104,5 +1104,59 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string CheckOut_CheckingOut {
+            get {
+                return ResourceManager.GetString("CheckOut_CheckingOut", resourceCulture);
+            }
+        }
+        
+        internal static string CheckOut_Cancelling {
+            get {
+                return ResourceManager.GetString("CheckOut_Cancelling", resourceCulture);
+            }
+        }
+        
+        internal static string CheckOut_Completed {
+            get {
+                return ResourceManager.GetString("CheckOut_Completed", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutFiles_CheckOut_CheckingOut {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutFiles_CheckOut_CheckingOut", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutFiles_CheckOut_Cancelling {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutFiles_CheckOut_Cancelling", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutFiles_CheckOut_Completed {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutFiles_CheckOut_Completed", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutFiles_CheckOut_Downloading {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutFiles_CheckOut_Downloading", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutOperationIncorrectArgumentNumberMessage {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutOperationIncorrectArgumentNumberMessage", resourceCulture);
+            }
+        }
+        
+        internal static string DownloadAndCheckoutOperationInvalidBoolMessage {
+            get {
+                return ResourceManager.GetString("DownloadAndCheckoutOperationInvalidBoolMessage", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -11,6 +11,7 @@ using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.Server;
 using Garletor.TranslationStudio.ProjectServerPlugin.Actions.Conditions;
 using Garletor.TranslationStudio.ProjectServerPlugin.Helpers;
 using Moq;
@@ -67,6 +68,32 @@ namespace ProjectServer.Tests
                 var forced = server.Requests.Single(r => r.Method == "DELETE");
                 Assert.Equal("/api/projectserver/v2/projects/" + project.Guid + "/files/" + file.Guid + "/forcecheckin", forced.Path);
                 Assert.False(file.CheckedOut);
+            }
+        }
+
+        [Fact]
+        public void A_file_is_checked_out_to_the_user_by_the_check_out_job()
+        {
+            var container = ServerProjectsTests.Container();
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+                request.Path == "/api/resource-management/v2/health" ? ServerProjectsTests.Health : request.Method == "POST" ? (200, "") : (404, "")))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var file = project.AddTranslatableFile(api.WriteFile("intro.txt", "Hello"), "docs");
+                project.ExecuteOperation("PreparePublishProjectOperation", new Uri("ps." + server.Url), "/Org");
+                project.Settings.GetSettingsGroup<Garletor.ProjectApi.Implementation.Server.PublishProjectOperationSettings>().PublicationStatus.Value = PublicationStatus.Succeeded;
+                Assert.False(file.CheckedOut);
+
+                new CheckOutJobRequest(project, new IProjectFile[] { file }, new IProjectFile[0]).Execute(Mock.Of<IJobExecutionContext>());
+
+                var checkOut = server.Requests.Single(r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/files/externalcheckout");
+                Assert.Contains(file.Guid.ToString(), checkOut.Body);
+                Assert.True(file.CheckedOutToMe);
             }
         }
 

@@ -23,5 +23,13 @@ namespace Garletor.ProjectApi.Server
         {
             get { return GetSetting<DateTime>("CheckedOutAt"); }
         }
+
+        /// <summary>
+        /// The server told that the file is canceled in its project: it can't be checked out or assigned any more.
+        /// </summary>
+        public Setting<bool> IsCanceled
+        {
+            get { return GetSetting<bool>("IsCanceled"); }
+        }
     }
 }
