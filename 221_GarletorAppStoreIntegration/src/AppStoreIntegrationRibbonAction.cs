@@ -10,6 +10,7 @@ using Garletor.AppStoreIntegration.ViewModel;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
+using IProcessStarter = Garletor.Desktop.Platform.Services.IProcessStarter;
 using Garletor.Platform.Interfaces.SystemIO;
 
 namespace Garletor.AppStoreIntegration

@@ -130,6 +130,13 @@ namespace Garletor.Tools.Tests
         }
 
         [Fact]
+        public void TheModuleOffersTheActionThatOpensTheStoreWindow()
+        {
+            var metadata = Module().GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().Single(m => m.Id == "garletorOpenExchange");
+            Assert.Equal(typeof(AppStoreIntegrationRibbonAction), metadata.ActionType);
+        }
+
+        [Fact]
         public void SavingThePrivateStoreListKeepsItAndTellsTheListeners()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
