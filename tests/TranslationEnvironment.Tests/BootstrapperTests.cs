@@ -182,6 +182,28 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The plug-ins' new project action (329's) is the project manager's (325), bound by its id when the window starts.
+		/// </summary>
+		[Fact]
+		public void ThePlugInsNewProjectActionIsTheProjectManagers()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+
+				var actions = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var newProject = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.NewProjectAction);
+				Assert.Same(actions.GetAction("NewProjectAction"), newProject.Instance);
+				Assert.Equal("Garletor.TranslationStudio.ProjectManagement", newProject.Instance.GetType().Assembly.GetName().Name);
+			}
+		}
+
+		/// <summary>
 		/// The start page's Passolo action (328's, which the Home ribbon shows by its id): with no edition installed on
 		/// this machine it is disabled, and run, it tells the user so in a message box whose link leads to the tool.
 		/// </summary>
