@@ -204,6 +204,32 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// Once the window is up, the start-up actions run the plug-ins' application initializers: the AI provider's
+		/// (079) sets up its log file.
+		/// </summary>
+		[Fact]
+		public void TheStartUpActionsRunThePlugInsApplicationInitializers()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				foreach (var startupAction in container.GetAllInstancesFor<IStudioStartupAction>().Where(a => a.GetType().Name == "ApplicationInitializersStartupAction"))
+				{
+					startupAction.Execute();
+				}
+
+				var logManager = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "NLog").GetType("NLog.LogManager");
+				var configuration = logManager.GetProperty("Configuration").GetValue(null);
+				var targets = (System.Collections.IEnumerable)configuration.GetType().GetProperty("AllTargets").GetValue(configuration);
+				Assert.Contains(targets.Cast<object>(), t => (string)t.GetType().GetProperty("Name").GetValue(t) == "OpenAI.Provider");
+			}
+		}
+
+		/// <summary>
 		/// The start page's Passolo action (328's, which the Home ribbon shows by its id): with no edition installed on
 		/// this machine it is disabled, and run, it tells the user so in a message box whose link leads to the tool.
 		/// </summary>
