@@ -171,6 +171,7 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterWizardPages<IWizardPageGenericViewModel<IBatchProcessingSharedData>>(this);
 			container.Register<IJobRequestFactory<IBatchProcessingSharedData>, BatchTaskWizardJobRequestFactory>();
 			container.Register<IBatchProcessingWizardService, BatchProcessingWizardService>();
+			container.Register<IBatchProcessingWizardFactory, BatchProcessingWizardFactory>();
 			// The final page opens the retrofit alignment through the alignment editor's navigation (316), whose class
 			// serves this interface as well as the API's it is registered by.
 			container.Register<IGotoRetrofitAlignment>(

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Garletor.ApiClientSdk.StudioBFF;
@@ -151,6 +152,45 @@ namespace Garletor.TranslationStudio.Tests
 
 			Assert.True(dash.IsChecked);
 			Assert.False(hyphen.IsChecked);
+		}
+
+		/// <summary>
+		/// The perfect match page's map file (XML pairs of a source file, relative to the folder picked, and its
+		/// bilingual file for a target language): its job adds the pairs whose bilingual file exists, and adds nothing,
+		/// saying so, when none of their source files is in the project.
+		/// </summary>
+		[Fact]
+		public void AMapFileAddsTheBilingualFilesItNamesForFilesOfTheProject()
+		{
+			var folderPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folderPath, "de"));
+			System.IO.File.WriteAllText(System.IO.Path.Combine(folderPath, "de", "intro.docx.sdlxliff"), "<xliff />");
+			var map = System.IO.Path.Combine(folderPath, "map.xml");
+			new System.Xml.Linq.XElement("BilingualFileMap",
+				new System.Xml.Linq.XElement("File", new System.Xml.Linq.XAttribute("SourceFile", @"manual\intro.docx"),
+					new System.Xml.Linq.XAttribute("BilingualFile", System.IO.Path.Combine("de", "intro.docx.sdlxliff")), new System.Xml.Linq.XAttribute("TargetLanguage", "de-DE")),
+				new System.Xml.Linq.XElement("File", new System.Xml.Linq.XAttribute("SourceFile", @"manual\index.docx"),
+					new System.Xml.Linq.XAttribute("BilingualFile", "missing.sdlxliff"), new System.Xml.Linq.XAttribute("TargetLanguage", "de-DE"))).Save(map);
+			var folder = Folder.CreateFileStructure(new IProjectFile[0], "German");
+			var fileData = new Mock<Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.IFileData>();
+			fileData.Setup(d => d.SourceLanguage).Returns(English);
+			fileData.Setup(d => d.HasTranslatableFile(@"manual\intro.docx", English)).Returns(true);
+			var added = new List<Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.BilingualFileMapItem>();
+			fileData.Setup(d => d.AddBilingualReferenceFilesFromMapFile(It.IsAny<List<Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.BilingualFileMapItem>>(), folder))
+				.Callback<List<Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.BilingualFileMapItem>, Folder>((items, f) => added.AddRange(items));
+			var messages = new Mock<Garletor.Desktop.Platform.Services.IMessageService>();
+
+			new Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.AddBilingualFilesFromMapFileJobRequest(fileData.Object, folder, map, messages.Object)
+				.Execute(Mock.Of<Garletor.Desktop.Platform.Services.IJobExecutionContext>());
+			fileData.Setup(d => d.HasTranslatableFile(@"manual\intro.docx", English)).Returns(false);
+			new Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFiles.AddBilingualFilesFromMapFileJobRequest(fileData.Object, folder, map, messages.Object)
+				.Execute(Mock.Of<Garletor.Desktop.Platform.Services.IJobExecutionContext>());
+
+			var item = Assert.Single(added);
+			Assert.Equal(System.IO.Path.Combine(folderPath, "de", "intro.docx.sdlxliff"), item.BilingualFile);
+			Assert.Equal(German, item.TargetLanguage);
+			messages.Verify(m => m.ShowError(Garletor.TranslationStudio.Common.StringResources.PerfectMatch_AddFilesUsingMapFile_NoProjectFilesFound), Times.Once());
+			System.IO.Directory.Delete(folderPath, true);
 		}
 	}
 }

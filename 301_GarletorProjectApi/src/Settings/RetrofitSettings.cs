@@ -23,7 +23,7 @@ namespace Garletor.ProjectApi.Settings
         /// <summary>
         /// 0 to 100.
         /// </summary>
-        public Setting<int> MinumReverseAlignmentQuality => GetSetting<int>(MinumReverseAlignmentQualitySetting);
+        public Setting<byte> MinumReverseAlignmentQuality => GetSetting<byte>(MinumReverseAlignmentQualitySetting);
 
         public Setting<bool> PauseToReviewReverseAlignment => GetSetting<bool>(PauseToReviewReverseAlignmentSetting);
 
@@ -38,7 +38,7 @@ namespace Garletor.ProjectApi.Settings
                 case BackupSetting:
                     return true;
                 case MinumReverseAlignmentQualitySetting:
-                    return 70;
+                    return (byte)70;
                 case PauseToReviewReverseAlignmentSetting:
                     return false;
                 case RetrofitPathSetting:

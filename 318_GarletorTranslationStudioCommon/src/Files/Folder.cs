@@ -71,6 +71,16 @@ namespace Garletor.TranslationStudio.Common.Files
 		public IProjectFolder[] Folders => _folders.Cast<IProjectFolder>().ToArray();
 
 		/// <summary>
+		/// The folders directly under this one, for the trees that show the folders.
+		/// </summary>
+		public IEnumerable<Folder> Children => _folders;
+
+		/// <summary>
+		/// Whether the folder is the one picked in the tree that shows it.
+		/// </summary>
+		public bool IsSelected { get; set; }
+
+		/// <summary>
 		/// The files directly in this folder.
 		/// </summary>
 		public IProjectFile[] GetFiles()

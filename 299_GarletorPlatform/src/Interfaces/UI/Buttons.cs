@@ -21,6 +21,8 @@ namespace Garletor.Platform.Interfaces.UI
         YES = Yes,
         /// <summary>The affirmative answer of a question (Yes).</summary>
         Primary = Yes,
+        /// <summary>The Yes answer of a Yes/No question, as some callers name it.</summary>
+        YesNo_Yes = Yes,
         No = 1 << 5,
         YesToAll = 1 << 6,
         NoToAll = 1 << 7,

@@ -11,6 +11,8 @@ namespace Garletor.Platform.UI.Wizard.Framework
 		/// <summary>The page's title and description beside it on the first page, above it on the others.</summary>
 		LeftOnFirstPageRightOnRest,
 		/// <summary>The page's title and description above every page.</summary>
-		Full
+		Full,
+		/// <summary>The page's title and description in a frame above every page (the batch processing wizard).</summary>
+		Frame1
 	}
 }

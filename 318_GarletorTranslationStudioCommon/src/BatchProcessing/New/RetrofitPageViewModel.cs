@@ -1,5 +1,4 @@
 using Garletor.Core.Settings;
-using Garletor.Desktop.Platform.DependencyInjection;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.DispatcherWrapper;
