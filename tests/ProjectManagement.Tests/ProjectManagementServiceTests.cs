@@ -661,6 +661,24 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The return package files page asks its file selection strategy, which follows the wizard data: a task file not on
+		/// this computer can't be selected until it is there.
+		/// </summary>
+		[Fact]
+		public void TheReturnPackageFileSelectionStrategyAllowsOnlyFilesOnThisComputer()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var received = ReceivedProject(project);
+			var file = received.GetProjectFiles(German).Single();
+			File.Delete(file.LocalFilePath);
+			var strategy = new CreateReturnPackageFileSelectionStrategy(_container.GetInstance<ICreateReturnPackageWizardDataBuilder>().Build(received));
+
+			Assert.False(strategy.CanSelectFile(file));
+			File.WriteAllText(file.LocalFilePath, "Hallo");
+			Assert.True(strategy.CanSelectFile(file));
+		}
+
+		/// <summary>
 		/// The revert to XLIFF worker the module registers (over 326's server project service) reverts translatable files
 		/// only: another file (here a reference file) is refused with a message, and the files view is not told to refresh.
 		/// </summary>

@@ -26,7 +26,8 @@ namespace Garletor.TranslationStudio.Packaging.ReturnPackageCreation
         public override bool OnNext()
         {
             var checkedFiles = ((ReturnPackageFilesControl)GetControl()).CheckedTaskFiles;
-            var missing = checkedFiles.Where(taskFile => !Site.Data.CanIncludeInReturnPackage(taskFile.ProjectFile)).ToArray();
+            var selectionStrategy = new CreateReturnPackageFileSelectionStrategy(Site.Data);
+            var missing = checkedFiles.Where(taskFile => !selectionStrategy.CanSelectFile(taskFile.ProjectFile)).ToArray();
             if (checkedFiles.Length == 0 || missing.Length == checkedFiles.Length)
             {
                 Site.Wizard.MessageService.ShowError(string.Format(StringResources.ReturnPackageCreation_FilesWizardPage_AllMissing,
