@@ -104,7 +104,6 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ISelectedTaskForReleaseTaskCondition, SelectedTaskForReleaseTaskCondition>(Lifestyle.Transient);
 
 			container.Register<ICloseFilesOpenedInEditorCommand, CloseFilesOpenedInEditorCommand>(Lifestyle.Transient);
-#if PUSH_NOTIFICATIONS // a later push notification client (033's has no Unregister, ProcessMessage or logger factory)
 			// Built by a factory so the logger provider from LogProvider, which does not come from
 			// the container, can be passed in alongside the container-resolved logger, logger
 			// factory and telemetry service.
@@ -116,7 +115,6 @@ namespace Garletor.TranslationStudio.LanguageCloud
 				), Lifestyle.Transient);
 			container.Register<ISignalRSynchronizationService, SignalRSynchronizationService>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectDeletedService, LanguageCloudProjectDeletedService>(Lifestyle.Transient);
-#endif
 
 #if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifier>(Lifestyle.Transient);
@@ -262,9 +260,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		{
 			// Starts the SignalRSynchronizationService at Studio launch. The service will start receiving
 			// push notifications from SignalR and subscribe to them.
-#if PUSH_NOTIFICATIONS // a later push notification client (033's has no Unregister, ProcessMessage or logger factory)
 			container.GetInstance<ISignalRSynchronizationService>();
-#endif
 		}
 
 		/// <summary>

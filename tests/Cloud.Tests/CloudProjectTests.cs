@@ -4,6 +4,7 @@ using System.Linq;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.Services;
@@ -76,9 +77,10 @@ namespace Garletor.Cloud.Tests
                 account.UrlRegionalApi = server.Url.TrimEnd('/');
                 account.AccessToken = "tok";
                 account.HasAccountLoggedIn = true;
+                // The user's settings (where cloud projects go), kept in memory.
                 if (!GlobalServices.Context.TryGetService(out IUserSettingsService _))
                 {
-                    GlobalServices.Context.RegisterService(container.GetInstance<IUserSettingsService>());
+                    GlobalServices.Context.RegisterService(Mock.Of<IUserSettingsService>(u => u.UserSettings == SettingsUtil.CreateSettingsBundle()));
                 }
                 CommonPaths.RecentCloudProjectsLocation = api.DataFolder;
                 var provider = api.Open();

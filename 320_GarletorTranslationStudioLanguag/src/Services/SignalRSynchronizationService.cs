@@ -242,9 +242,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
                 _signalRClient.Register(new AcceptTaskMessage(projectManagementService, _eventAggregator, _applicationDispatcher, _loggerFactory.CreateLogger<AcceptTaskMessage>()));
                 _signalRClient.Register(new ProjectDeleteMessage(_languageCloudProjectDeletedService, projectManagementService, _eventAggregator, _loggerFactory.CreateLogger<ProjectDeleteMessage>()));
                 _signalRClient.Register(new TaskAssignedMessage(_notificationShower, projectManagementService, _eventAggregator, _applicationDispatcher, _languageCloudService, _loggerFactory.CreateLogger<TaskAssignedMessage>()));
-#if BEST_MATCH_PROVIDER // 248, whose batch translation the message reports on
                 _signalRClient.Register(new BatchTranslateMessage(_eventAggregator, _logger));
-#endif
                 _signalRClient.Register(new ConfirmationStatisticsUpdatedMessage(projectManagementService, _eventAggregator, _logger));
                 _signalRClient.Register(new ProjectSettingsChangedMessage(projectManagementService, _apiClientBuilder, _loggerFactory, _languageCloudProjectIntegratorBuilder));
                 _signalRClient.Register(new FileTypeSettingsChangedMessage(projectManagementService, _loggerFactory.CreateLogger<FileTypeSettingsChangedMessage>()));
