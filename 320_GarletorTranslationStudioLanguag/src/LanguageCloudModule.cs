@@ -116,9 +116,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ISignalRSynchronizationService, SignalRSynchronizationService>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectDeletedService, LanguageCloudProjectDeletedService>(Lifestyle.Transient);
 
-#if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifier>(Lifestyle.Transient);
-#endif
 			container.Register<IAuthorizationService, AuthorizationService>();
 			container.Register<ILoginGeneratorsHelper, LoginGeneratorsHelper>();
 			container.Register<ILoginViewModelFactory, LoginViewModelFactory>();
@@ -232,9 +230,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 		public void MinimumAPIFunctionality(IContainer container)
 		{
 			// Needed By Closing of an OpenedInEditor Project
-#if SUBSCRIPTION_NOTIFIER // the subscription notifiers 248's provider shows its messages through
 			container.Register<ISubscriptionNotifier, SubscriptionNotifierApi>(Lifestyle.Transient);
-#endif
 			RegisterCommon(container);
 		}
 
