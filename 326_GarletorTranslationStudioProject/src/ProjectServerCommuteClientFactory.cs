@@ -204,8 +204,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new RollBackAutoUploadedVersionOperation(serverSpecification, this),
 #endif
                 new UploadAndCheckinFilesOperation(serverSpecification),
-#if SERVER_OPERATIONS
                 new ChangeCurrentPhaseOperation(serverSpecification,this,_apiExceptionHandler),
+#if SERVER_OPERATIONS
                 new SetFileAssignmentsOperation(serverSpecification,this,_apiExceptionHandler),
                 new IsValidProjectNameOperation(serverSpecification,this, _userManagerClientFactory),
                 new CanRenameToOperation(serverSpecification,this),

@@ -98,6 +98,42 @@ namespace ProjectServer.Tests
         }
 
         [Fact]
+        public void A_files_phase_is_changed_on_the_server_to_the_phase_of_that_name()
+        {
+            var container = ServerProjectsTests.Container();
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.StartsWith("/api/projectserver/v2/phases/"))
+                {
+                    return (200, "[{\"ProjectPhaseId\":1,\"Name\":\"Translation\"},{\"ProjectPhaseId\":2,\"Name\":\"Review\"}]");
+                }
+                return request.Method == "POST" ? (200, "") : (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var file = project.AddTranslatableFile(api.WriteFile("intro.txt", "Hello"), "docs");
+                project.ExecuteOperation("PreparePublishProjectOperation", new Uri("ps." + server.Url), "/Org");
+                project.Settings.GetSettingsGroup<Garletor.ProjectApi.Implementation.Server.PublishProjectOperationSettings>().PublicationStatus.Value = PublicationStatus.Succeeded;
+
+                Assert.True(project.ExecuteOperation("ChangeCurrentPhaseOperation", "review", new IProjectFile[] { file }, "Done").IsSuccesful);
+
+                var change = server.Requests.Single(r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/changephase");
+                Assert.Contains(file.Guid.ToString(), change.Body);
+                Assert.Matches("(?i)\"phaseId\":\\s*2", change.Body);
+                Assert.Contains("Done", change.Body);
+            }
+        }
+
+        [Fact]
         public void Only_modified_files_checked_out_to_the_user_or_corrupted_files_can_be_checked_in()
         {
             var container = ServerProjectsTests.Container();
