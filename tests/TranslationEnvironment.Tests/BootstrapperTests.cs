@@ -217,10 +217,9 @@ namespace TranslationEnvironment.Tests
 				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
 				StudioPluginManager.SetPluginRegistryAtAPI(container);
 
-				foreach (var startupAction in container.GetAllInstancesFor<IStudioStartupAction>().Where(a => a.GetType().Name == "ApplicationInitializersStartupAction"))
-				{
-					startupAction.Execute();
-				}
+				// The start-up action 329's module registers, made by the container as the launcher makes them all (the
+				// others are not made here: some carry WPF types that Mono doesn't load).
+				((IStudioStartupAction)container.GetInstance(typeof(Garletor.TranslationStudioAutomation.IntegrationApi.Internal.ApplicationInitializersStartupAction))).Execute();
 
 				var logManager = AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "NLog").GetType("NLog.LogManager");
 				var configuration = logManager.GetProperty("Configuration").GetValue(null);

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
@@ -20,7 +21,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
     [Shortcut(Keys.G|Keys.Control | Keys.Alt)]
     public sealed class OpenServerProjectAction : AbstractAction
     {
-        private readonly OpenServerProjectCommand _openServerProjectCommand;
+        // The command is made when the action runs: it carries a WPF icon, whose type Mono's class loader can't load,
+        // and a field of its type would keep this action, and with it every action of the window, from loading.
+        private readonly Func<System.Windows.Input.ICommand> _openServerProjectCommand;
 
         public OpenServerProjectAction(
             IOpenServerProjectWizardFactory factory,
@@ -33,14 +36,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
         {
             // All of the injected services are handed straight to the command, which does the
             // actual wizard and server work.
-            _openServerProjectCommand = new OpenServerProjectCommand(studioWindow, factory, serverConnectionService, userSettingsService, projectServerCommuteClientFactory, projectManagementService, userManagerClientFactory);
+            _openServerProjectCommand = () => new OpenServerProjectCommand(studioWindow, factory, serverConnectionService, userSettingsService, projectServerCommuteClientFactory, projectManagementService, userManagerClientFactory);
         }
 
         public override void Execute()
         {
             // Passing a null parameter means the command starts without a preselected server or
             // project.
-            _openServerProjectCommand.Execute(null);
+            _openServerProjectCommand().Execute(null);
         }
     }
 }
