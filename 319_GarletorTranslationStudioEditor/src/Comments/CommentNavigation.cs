@@ -20,9 +20,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
 			ITranslatableDocument doc, IFrameworkEditControl source, IFrameworkEditControl target,
 			IDocumentComment activeComment, IDocumentComment activeTargetComment)
 		{
-			var sourceNode = FindComment(searchStartSourceNode, source, true, Excluded(activeComment, activeTargetComment));
-			var targetNode = FindComment(searchEndTargetNode, target, true, Excluded(activeComment, activeTargetComment));
-			return First(sourceNode, targetNode, true);
+			return FindFirstComment(searchStartSourceNode, searchEndTargetNode, source, target, true, activeComment, activeTargetComment);
 		}
 
 		/// <summary>
@@ -34,9 +32,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
 			ITranslatableDocument doc, IFrameworkEditControl source, IFrameworkEditControl target,
 			IDocumentComment activeComment, IDocumentComment activeTargetComment)
 		{
-			var sourceNode = FindComment(searchStartSourceNode, source, false, Excluded(activeComment, activeTargetComment));
-			var targetNode = FindComment(searchEndTargetNode, target, false, Excluded(activeComment, activeTargetComment));
-			return First(sourceNode, targetNode, false);
+			return FindFirstComment(searchStartSourceNode, searchEndTargetNode, source, target, false, activeComment, activeTargetComment);
 		}
 
 		/// <summary>
@@ -78,6 +74,15 @@ namespace Garletor.TranslationStudio.Editor.Comments
 				}
 			}
 			return false;
+		}
+
+		private static IAbstractContainerNode FindFirstComment(IAbstractNode searchStartSourceNode, IAbstractNode searchEndTargetNode,
+			IFrameworkEditControl source, IFrameworkEditControl target, bool forwards, params IDocumentComment[] activeComments)
+		{
+			var excluded = Excluded(activeComments);
+			var sourceNode = FindComment(searchStartSourceNode, source, forwards, excluded);
+			var targetNode = FindComment(searchEndTargetNode, target, forwards, excluded);
+			return First(sourceNode, targetNode, forwards);
 		}
 
 		private static HashSet<IAbstractContainerNode> Excluded(params IDocumentComment[] comments)
