@@ -127,8 +127,10 @@ namespace Garletor.Cloud.Tests
             {
                 var configuration = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
                 File.Copy(Path.Combine(Programs.Bin, "TelvoDex.exe.config"), configuration);
+                // The domain shadow-copies as the test runner's does: under Mono, one assembly loaded both from a shadow
+                // copy and from bin/ gives two types, and the provider's converter then misses the segment's members.
                 var program = AppDomain.CreateDomain("TelvoDex", null,
-                    new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configuration });
+                    new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = configuration, ShadowCopyFiles = AppDomain.CurrentDomain.SetupInformation.ShadowCopyFiles, CachePath = AppDomain.CurrentDomain.SetupInformation.CachePath });
                 try
                 {
                     program.SetData("server", server.Url);
