@@ -86,9 +86,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
 #endif
-#if SERVER_ASSIGNMENTS
             container.Register<IFileActionsBuildersRepository, FileActionsBuildersRepository>();
-#endif
 
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
@@ -244,9 +242,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();
-#if NATIVE_TARGET_CONDITION
             container.Register<ISelectedNativeTargetTranslatableFileCondition, SelectedNativeTargetTranslatableFileCondition>();
-#endif
             container.Register<ISelectedNonBilingualFileCondition, SelectedNonBilingualFileCondition>();
             container.Register<ISelectedProjectSubFolderCondition, SelectedProjectSubFolderCondition>();
             container.Register<ISelectedSingleTranslatableFileCondition, SelectedSingleTranslatableFileCondition>();

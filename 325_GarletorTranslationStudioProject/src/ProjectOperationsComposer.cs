@@ -278,7 +278,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif
-#if PROJECT_STATUS_OPERATIONS
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 
@@ -291,12 +290,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_loggerFactory.CreateLogger<CompleteProjectOperation>(),
 					_notificationShower,
 					_applicationDispatcher),
-#endif
 				new AddFolderOperation(onlyNotDisabledProjectSpecification),
 				new StudioPublishProjectOperation(notDisabledProjectSpecification),
-#if PROJECT_STATUS_OPERATIONS
 				new RevertToInProgressProjectOperation(inProgressSpecification, _jobService, _serverProjectService),
-#endif
 				new ChangeProjectFileUsageOperation(
 					notLanguageCloudProject, 
 					_messageService,

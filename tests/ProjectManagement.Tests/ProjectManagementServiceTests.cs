@@ -702,6 +702,72 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The manager's complete command runs the complete project operation the program gives the provider: a project in
+		/// progress is completed (its documents closed, none here) and stays so when read again; the revert to in
+		/// progress operation, allowed on a completed project only, takes it back. A disabled project is not completed.
+		/// </summary>
+		[Fact]
+		public void AProjectIsCompletedAndRevertedToInProgressThroughTheProgramsProjectOperations()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.Start();
+			var completer = _container.GetInstance<Helpers.Interfaces.ICompleteProjectExecuter>();
+			Assert.False(project.AllowsOperation("RevertToInProgressProjectOperation"));
+			project.IsProjectDisabled = true;
+			Assert.False(completer.CanCompleteProject(new[] { project }));
+			project.IsProjectDisabled = false;
+
+			completer.CompleteProject(new[] { project });
+
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+			Assert.True(project.CompletedAt > DateTime.Now.AddMinutes(-1));
+			Assert.DoesNotContain(_projectManagement.ProjectsProvider.GetActiveProjects(), p => p.Guid == project.Guid);
+			Assert.False(project.AllowsOperation("CompleteProjectOperation"));
+
+			Assert.True(project.ExecuteOperation("RevertToInProgressProjectOperation", new object[] { _projectManagement }).IsSuccesful);
+			Assert.Equal(ProjectStatus.InProgress, project.Status);
+			Assert.Equal(DateTime.MinValue, project.CompletedAt);
+		}
+
+		/// <summary>
+		/// The native target file condition the module registers is false until files are selected in the files view,
+		/// and then true for a file saved as its native target only.
+		/// </summary>
+		[Fact]
+		public void TheNativeTargetConditionTakesOnlyNativeTargetFilesOfTheFilesViewsSelection()
+		{
+			var condition = _container.GetInstance<Conditions.Interfaces.ISelectedNativeTargetTranslatableFileCondition>();
+			var events = _container.GetInstance<IEventAggregator>();
+			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
+			var bilingual = new Mock<ITranslatableFile>();
+			bilingual.Setup(f => f.TaskFileType).Returns(TaskFileType.BilingualTarget);
+			var native = new Mock<ITranslatableFile>();
+			native.Setup(f => f.TaskFileType).Returns(TaskFileType.NativeTarget);
+			Assert.False(condition.Value);
+
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { bilingual.Object }));
+			Assert.False(condition.Value);
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { native.Object }));
+			Assert.True(condition.Value);
+		}
+
+		/// <summary>
+		/// The files view's phase entries come from the file action builders the module registers over 326's phases and
+		/// assignment services: an entry is named after its phase, and each builder is made once.
+		/// </summary>
+		[Fact]
+		public void TheFileActionBuildersNameTheirEntriesAfterThePhase()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var builders = _container.GetInstance<FilesView.IFileActionsBuildersRepository>();
+
+			var entry = builders.GetChangePhaseActionBuilder().Build("Translation", project, new IProjectFile[0]);
+
+			Assert.Equal(FilesView.PhaseMenu.GetLocalizedPhaseString("Translation"), entry.Text);
+			Assert.Same(builders.GetAssignFileActionBuilder(), builders.GetAssignFileActionBuilder());
+		}
+
+		/// <summary>
 		/// The public projects registry the module gives plug-ins lists the program's projects with their information
 		/// (languages as culture names, no due date as none) and their language files.
 		/// </summary>

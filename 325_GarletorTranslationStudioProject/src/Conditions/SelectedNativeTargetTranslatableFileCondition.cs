@@ -6,6 +6,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.ProjectManagement.Conditions;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
+using ISelectedNativeTargetTranslatableFileCondition = Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces.ISelectedNativeTargetTranslatableFileCondition;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Conditions
 {

@@ -14,5 +14,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
         FileAndProject,
         /// <summary>Any selected file, of a project of any kind.</summary>
         BothAnyFile,
+        /// <summary>The selected files, of a project of any kind.</summary>
+        Selected,
     }
 }
