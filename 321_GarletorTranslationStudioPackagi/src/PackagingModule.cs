@@ -38,6 +38,9 @@ namespace Garletor.TranslationStudio.Packaging
 			container.Register<ICreateReturnPackageWizardDataBuilder, CreateReturnPackageWizardDataBuilder>(Lifestyle.Singleton);
 			container.Register<ICreateReturnPackageWizardFactoryBuilder, CreateReturnPackageWizardFactoryBuilder>(Lifestyle.Singleton);
 			container.Register<IReturnPackageWizardPresenter, ReturnPackageWizardPresenter>(Lifestyle.Singleton);
+			container.Register<IReturnPackageHelper, ReturnPackageHelper>(Lifestyle.Singleton);
+			container.AppendCollection<IAction, CreateReturnPackageFromProjectAction>();
+			container.AppendCollection<IAction, CreateReturnPackageFromFilesAction>();
 
 			container.RegisterAll<IActionMetaData>(assembly);
 			container.RegisterAll<IPluginSeparator>(assembly);

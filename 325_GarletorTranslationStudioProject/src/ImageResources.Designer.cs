@@ -57,6 +57,26 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon CompleteProjectAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("CompleteProjectAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon ReactivateProjectAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ReactivateProjectAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ManageComplexTasksAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("ManageComplexTasksAction_Icon", resourceCulture);

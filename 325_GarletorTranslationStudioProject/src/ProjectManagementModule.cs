@@ -182,8 +182,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, UpdateFileAction>();
 #endif
 
-#if VIEWS
             container.AppendCollection<IAction, CompleteProjectAction>();
+#if VIEWS
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
@@ -202,9 +202,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
             container.AppendCollection<IAction, ProjectSettingsAction>();
 #endif
-#if VIEWS
             container.AppendCollection<IAction, ReactivateProjectAction>();
-#endif
 
             container.AppendCollection<IAction, FileListSelectAllAction>();
 

@@ -65,6 +65,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string CompleteProjectAction_Description {
+            get {
+                return ResourceManager.GetString("CompleteProjectAction_Description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string CompleteProjectAction_Name {
+            get {
+                return ResourceManager.GetString("CompleteProjectAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReactivateProjectAction_Description {
+            get {
+                return ResourceManager.GetString("ReactivateProjectAction_Description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReactivateProjectAction_Name {
+            get {
+                return ResourceManager.GetString("ReactivateProjectAction_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string CloseProjectAction_Description {
             get {
                 return ResourceManager.GetString("CloseProjectAction_Description", resourceCulture);

@@ -628,6 +628,32 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The return package actions of the projects and files views (the packaging module adds them and their metadata)
+		/// run the return package helper the module registers, which allows one project received in a package only.
+		/// </summary>
+		[Fact]
+		public void TheReturnPackageHelperAllowsOneReceivedProjectOnly()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Manual", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Manual" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var import = _projectManagement.ProjectsProvider.ImportProjectPackage(package);
+			import.Start();
+			var received = import.Project;
+			var helper = _container.GetInstance<Garletor.TranslationStudio.Packaging.Helpers.IReturnPackageHelper>();
+
+			Assert.True(helper.CanCreateReturnPackage(new[] { received }));
+			Assert.False(helper.CanCreateReturnPackage(new[] { project }));
+			Assert.False(helper.CanCreateReturnPackage(new[] { received, received }));
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal("CreateReturnPackageFromProjectAction", metaData.Single(m => m.Id == "CreateReturnPackageFromProjectAction").ActionType.Name);
+			Assert.Equal("CreateReturnPackageFromFilesAction", metaData.Single(m => m.Id == "CreateReturnPackageFromFilesAction").ActionType.Name);
+		}
+
+		/// <summary>
 		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
 		/// last page's job makes the return package, which brings the translation back into the sender's project.
 		/// </summary>
@@ -727,6 +753,37 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.True(project.ExecuteOperation("RevertToInProgressProjectOperation", new object[] { _projectManagement }).IsSuccesful);
 			Assert.Equal(ProjectStatus.InProgress, project.Status);
 			Assert.Equal(DateTime.MinValue, project.CompletedAt);
+		}
+
+		/// <summary>
+		/// The complete project action the module adds to the window's actions (by its metadata) completes the project selected in the
+		/// projects view; the reactivate action takes it back into progress once the user says yes (not on no).
+		/// </summary>
+		[Fact]
+		public void TheCompleteAndReactivateActionsActOnTheProjectSelectedInTheProjectsView()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.Start();
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			projectsView.SelectedProjects = new[] { project };
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal(typeof(Actions.CompleteProjectAction), metaData.Single(m => m.Id == "CompleteProjectAction").ActionType);
+			Assert.Equal(typeof(Actions.ReactivateProjectAction), metaData.Single(m => m.Id == "ReactivateProjectAction").ActionType);
+			// Other actions of the window keep WPF icons, so the window's action collection isn't made under Mono.
+			var complete = new Actions.CompleteProjectAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView,
+				_container.GetInstance<Helpers.Interfaces.ICompleteProjectExecuter>());
+
+			complete.Execute();
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+
+			var messages = new Mock<IMessageService>();
+			var reactivate = new Actions.ReactivateProjectAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView, messages.Object, _container.GetInstance<IEventAggregator>());
+			messages.Setup(m => m.AskYesNoQuestion(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.No);
+			reactivate.Execute();
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+			messages.Setup(m => m.AskYesNoQuestion(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.Yes);
+			reactivate.Execute();
+			Assert.Equal(ProjectStatus.InProgress, project.Status);
 		}
 
 		/// <summary>

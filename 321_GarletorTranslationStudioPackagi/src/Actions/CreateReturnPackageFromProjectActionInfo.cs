@@ -1,6 +1,5 @@
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.TranslationStudio.Packaging.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
