@@ -596,23 +596,19 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, DeleteTQAAction>();
 			container.AppendCollection<IAction, ShowActiveDocumentTQAsOnlyAction>();
 #endif
-#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAcceptAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptSelectedAction>();
-#endif
 			container.AppendCollection<IAction, TrackChangesAcceptAllAction>();
-#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesRejectAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesRejectSelectedAction>();
-#endif
 			container.AppendCollection<IAction, TrackChangesRejectAllAction>();
 #if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesShowMarkupAction>();
 			container.AppendCollection<IAction, TrackChangesShowOriginalAction>();
 			container.AppendCollection<IAction, TrackChangesNoMarkupAction>();
+#endif
 			container.AppendCollection<IAction, MoveToNextTrackChangeAction>();
 			container.AppendCollection<IAction, MoveToPreviousTrackChangeAction>();
-#endif
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
 #endif

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.Services;
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
@@ -46,6 +48,34 @@ namespace Garletor.DesktopEditor.Tests
                 window.ActionService.GetAction(command).Execute();
                 Assert.Empty(second.AllSubItems.OfType<IRevisionMarker>());
                 Assert.Equal(resolved, TextOf(second));
+            });
+        }
+
+        [Fact]
+        public void TheNextTrackedChangeIsFoundAndAcceptedWhereItIs()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = (TranslatableDocument)container.GetInstance<IEditorService>().OpenTranslatableFile(file);
+                _program.WaitFor(() => document.LoadStatus == JobStatus.Completed || document.LoadStatus == JobStatus.Failed);
+                var view = document.EditingView;
+                _program.WaitFor(() => view.IsInitialized && view.TargetEditControl != null);
+                var first = document.TargetSegments.ElementAt(0);
+                var second = document.TargetSegments.ElementAt(1);
+                Assert.True(view.GoToSegmentNumber(second.Segment.ParentParagraphUnit.Properties.ParagraphUnitId.Id, second.Segment.Properties.Id.Id, true, false));
+                view.TargetEditControl.TrackChanges = true;
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "Press the red button.");
+                Assert.True(view.GoToSegmentNumber(first.Segment.ParentParagraphUnit.Properties.ParagraphUnitId.Id, first.Segment.Properties.Id.Id, true, false));
+
+                // The move finds the change in the second segment and the view selects it there.
+                window.ActionService.GetAction("ReviewAction_TrackChanges_MoveToNextChange").Execute();
+                Assert.Same(second, view.ActiveTargetSegment);
+                Assert.NotNull(view.ActiveTargetRange.From.Node.ParentFirstOrDefault<IRevisionMarkerContainerNode>());
+
+                window.ActionService.GetAction("ReviewAction_TrackChanges_AcceptSelected").Execute();
+                Assert.Empty(second.Segment.AllSubItems.OfType<IRevisionMarker>());
+                Assert.Equal("Press the red button.", TextOf(second.Segment));
             });
         }
 

@@ -8,7 +8,9 @@ using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
@@ -44,6 +46,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private IRetargetableActionHandlersManager _actionHandlersManager;
         private IActionService _actionService;
         private bool _isActive;
+        private IDisposable _revisionMarkerSelected;
 
         public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
         {
@@ -121,7 +124,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public IFrameworkDocument TargetDocument => _document.NativeBilingualDocument?.Target;
 
         /// <summary>
-        /// The target side's selection as a range; null without an editor.
+        /// The target side's selection as a range; null without an editor. Setting it makes the row of the range's
+        /// segment the active one and selects the range.
         /// </summary>
         public ContentRange ActiveTargetRange
         {
@@ -129,6 +133,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 var selection = TargetEditControl?.Selection;
                 return selection != null && selection.IsValid ? new ContentRange(selection) : null;
+            }
+            set
+            {
+                var target = TargetEditControl;
+                if (target == null || value?.From.Node == null)
+                {
+                    return;
+                }
+                ActivateSegment(value.From.Node as ISegmentContainerNode ?? value.From.Node.ParentFirstOrDefault<ISegmentContainerNode>(), false, false);
+                target.Selection.MoveTo(value);
+                target.Selection.ScrollIntoView();
             }
         }
 
@@ -219,10 +234,21 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _compositionRoot.RegisterDependencies(this);
             _actionHandlersManager = _compositionRoot.GetHandlersManager();
             _actionService = StudioPluginManager.Resolve<IActionService>();
+            // The track changes moves publish the change they find for the views that show the document's changes;
+            // this view selects it when it is one of its own.
+            _revisionMarkerSelected = StudioPluginManager.Resolve<IEventAggregator>()?.GetEvent<Events.RevisionMarkerSelectedEvent>().Subscribe(RevisionMarkerSelected);
             if (_isActive)
             {
                 // The view was made the active one before the document was loaded.
                 _actionHandlersManager.AssignHandlers(_actionService);
+            }
+        }
+
+        private void RevisionMarkerSelected(Events.RevisionMarkerSelectedEvent e)
+        {
+            if (ReferenceEquals(e.SideBySideDocumentEditingView, this) && e.TqaNode != null)
+            {
+                ActiveTargetRange = new ContentRange(e.TqaNode.StartNode, e.TqaNode.EndNode);
             }
         }
 
@@ -258,6 +284,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 _document.Loaded -= Document_Loaded;
                 _document.SegmentSpellingChecked -= Document_SegmentSpellingChecked;
+                _revisionMarkerSelected?.Dispose();
+                _revisionMarkerSelected = null;
                 if (_compositionRoot != null)
                 {
                     _actionHandlersManager.UnassignHandlers(_actionService);
