@@ -23,6 +23,10 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Right,
         /// <summary>
+        /// The name the editor's preview window uses for docking at the right.
+        /// </summary>
+        DockedRight = Right,
+        /// <summary>
         /// Docked in the center.
         /// </summary>
         Center,

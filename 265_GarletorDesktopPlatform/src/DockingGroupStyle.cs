@@ -27,6 +27,7 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The names the editor's view parts use for the tabbed style.
         /// </summary>
+        InTabGroup = Tab,
         Normal = Tab,
         Tabbed = Tab,
         TabGroup = Tab

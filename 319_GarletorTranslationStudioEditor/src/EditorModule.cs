@@ -22,11 +22,10 @@ using Garletor.TranslationStudio.Editor.AIAssistant.ViewModel;
 using Garletor.TranslationStudio.Editor.FoldingFilters;
 using Garletor.TranslationStudio.Editor.FoldingFilters.Actions;
 using Garletor.TranslationStudio.Editor.FoldingFilters.Filters;
-#if PREVIEWS
 using Garletor.TranslationStudio.Editor.Previews;
 using Garletor.TranslationStudio.Editor.Previews.Actions;
 using Garletor.TranslationStudio.Editor.Previews.InternalPreview;
-#endif
+using Garletor.TranslationStudio.Preview.UI.Services;
 using Garletor.TranslationStudio.Editor.Shared;
 using Garletor.TranslationStudio.Editor.Shared.Actions;
 #if SUBSEGMENT
@@ -81,7 +80,7 @@ using Garletor.TranslationStudio.Editor.Terminology;
 #if TQA
 using Garletor.TranslationStudio.Editor.TQA;
 #endif
-#if PREVIEWS
+#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
 #endif
 using Garletor.TranslationStudio.Editor.Verification.Actions;
@@ -100,8 +99,8 @@ using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
-// 099/036). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
+// 099/036). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags, the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -188,11 +187,10 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IEditorContextMenuProvider, EditorContextMenuProvider>(Lifestyle.Singleton);
 #endif
 			container.Register<IActiveQuickTagsHandler, ActiveQuickTagsHandler>(Lifestyle.Singleton);
-#if PREVIEWS
+			container.Register<IPreviewRegistry, PreviewRegistry>(Lifestyle.Singleton);
 			container.Register<IApplicationPreviewManager, ApplicationPreviewManager>(Lifestyle.Singleton);
 			container.Register<IControlPreviewManager, ControlPreviewManager>(Lifestyle.Singleton);
 			container.Register<IPreviewMaster, PreviewMaster>(Lifestyle.Singleton);
-#endif
 			container.Register<IFoldingFilterProvider, FoldingFilterProvider>(Lifestyle.Singleton);
 			container.Register<IFilterSearchHistoryAutoCompleteCollection, FilterSearchHistoryAutoCompleteCollection>(Lifestyle.Singleton);
 			
@@ -315,9 +313,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
-#if PREVIEWS
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
-#endif
 #if TQE
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
 #endif
@@ -346,9 +342,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
-#if PREVIEWS
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
-#endif
 #if TQE
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
 #endif
@@ -466,7 +460,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, RetargetableSelectAllAction>();
 			container.AppendCollection<IAction, SaveAllDocumentsAction>();
 			container.AppendCollection<IAction, SaveDocumentAction>();
-#if PREVIEWS
 			container.AppendCollection<IAction, ExternalPreviewDefaultAction>();
 			container.AppendCollection<IAction, ExternalPreviewRefreshAction>();
 			container.AppendCollection<IAction, ExternalPreviewSideBySideAction>();
@@ -477,7 +470,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InternalPreviewSideBySideAction>();
 			container.AppendCollection<IAction, InternalPreviewSourceAction>();
 			container.AppendCollection<IAction, InternalPreviewTargetAction>();
-#endif
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, AlternativeTranslationLayoutAction>();
 #endif
@@ -497,7 +489,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
 			container.AppendCollection<IAction, OpenDocumentAction>();
-#if PREVIEWS
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, PrintPreviewAction>();
 #endif
 #if ACTIONS_IN_NO_PART
@@ -580,7 +572,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
 #endif
-#if PREVIEWS
+#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
 #endif
 			container.AppendCollection<IAction, GotoNextCommentAction>();

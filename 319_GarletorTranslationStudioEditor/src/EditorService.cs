@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.ProjectApi;
@@ -72,7 +73,18 @@ namespace Garletor.TranslationStudio.Editor
             {
                 return;
             }
+            var previous = _activeDocument;
             _activeDocument = document;
+            // The previews follow the active document.
+            var previewMaster = StudioPluginManager.Resolve<IPreviewMaster>();
+            if (previous is ITranslatableDocument previousDocument)
+            {
+                previewMaster.RemoveDocumentContext(previousDocument);
+            }
+            if (document is ITranslatableDocument translatableDocument)
+            {
+                previewMaster.SetDocumentContext(translatableDocument);
+            }
             ActiveDocumentChanged?.Invoke(document);
         }
 
