@@ -205,17 +205,15 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 #endif
                 new UploadAndCheckinFilesOperation(serverSpecification),
                 new ChangeCurrentPhaseOperation(serverSpecification,this,_apiExceptionHandler),
-#if SERVER_OPERATIONS
                 new SetFileAssignmentsOperation(serverSpecification,this,_apiExceptionHandler),
                 new IsValidProjectNameOperation(serverSpecification,this, _userManagerClientFactory),
+#if SERVER_OPERATIONS
                 new CanRenameToOperation(serverSpecification,this),
-                new GetAllUsersOperation(serverSpecification,_userManagerClientFactory),
 #endif
+                new GetAllUsersOperation(serverSpecification,_userManagerClientFactory),
                 new UploadFilesOperation(serverSpecification,this),
                 new SynchronizeServerProjectDataOperation(serverSpecification,_identityInfoCache,_loggerFactory,_projectRepositorySerializer, this),
-#if SERVER_OPERATIONS
                 new UpdateServerProjectSettingsOperation(serverSpecification,this),
-#endif
                 new DeleteFromServerOperation(serverSpecification, this),
                 new GetLangugeFileVersionsOperation(serverSpecification,this,_loggerFactory),
                 new CheckOutOperation(serverSpecification,_directoryWrapper),
@@ -225,9 +223,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new GetProjectPhasesOperation(serverSpecification,this),
                 new InitiatePublishProjectPackageOperation(initiatePublishProjectOpertionSpecification, this),
                 new ForceCheckInOperation(serverSpecification, this),
-#if SERVER_OPERATIONS
                 new UndoCheckOutFileOperation(serverSpecification, this)
-#endif
             };
             return result;
         }
