@@ -71,9 +71,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
             // Transient, unlike the singleton workers around it: each resolve gives a new builder,
             // so nothing kept in one instance is seen by another.
-#if PUBLISH_WIZARD
             container.Register<ITranslationProviderServerBuilder, TranslationProviderServerBuilder>(Lifestyle.Transient);
-#endif
             container.Register<IAssignUsersToPhaseViewModelBuilder, AssignUsersToPhaseViewModelBuilder>(Lifestyle.Singleton);
             container.Register<IProjectServerSynchronizer, ProjectServerSynchronizer>(Lifestyle.Singleton);
 
@@ -107,9 +105,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             // These factories and the credential store go in through AppendCollection, not
             // Register. They join a collection for their interface instead of being its single
             // implementation.
-#if SERVER_TRANSLATION_MEMORIES
             container.AppendCollection<ITranslationProviderFactory, ServerBasedTranslationMemoryFactory>(Lifestyle.Singleton);
-#endif
 
 			container.Register<IProjectServerCommuteClientFactory, ProjectServerCommuteClientFactory>(Lifestyle.Singleton);
 #if SERVER_TRANSLATION_MEMORIES
