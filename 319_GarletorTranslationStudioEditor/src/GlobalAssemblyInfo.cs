@@ -10,3 +10,4 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Garletor.TranslationStudioPowerUserPlugin")]
 [assembly: InternalsVisibleTo("GARLETOR.StudioViews.Unit.Tests")]
+[assembly: InternalsVisibleTo("Garletor.TranslationStudioAutomation.IntegrationApi")]

@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudioAutomation.IntegrationApi.Editor.TranslationResults;
 
 namespace Garletor.TranslationStudioAutomation.IntegrationApi
 {
@@ -19,6 +20,7 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
     {
         private readonly IEditorService _editorService;
         private readonly Dictionary<ITranslatableDocument, Document> _documents = new Dictionary<ITranslatableDocument, Document>();
+        private TranslationResultsController _translationResults;
 
         /// <param name="documentFromPathOpener">The editor's opener of files from disk; it waits in 319 (null until then), and no
         /// plug-in in the source opens a file by path through the controller.</param>
@@ -50,6 +52,22 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         /// The document active in the editor; null when none is.
         /// </summary>
         public IStudioDocument ActiveDocument => ToPublic(_editorService.ActiveDocument);
+
+        /// <summary>
+        /// The editor's translation results window (its translation memory view part) as plug-ins read and use it: made
+        /// once the editor has made that window, null until then.
+        /// </summary>
+        public ITranslationResultsController TranslationResults
+        {
+            get
+            {
+                if (_translationResults == null && _editorService.TranslationMemoryWindow != null)
+                {
+                    _translationResults = new TranslationResultsController(_editorService);
+                }
+                return _translationResults;
+            }
+        }
 
         /// <summary>
         /// The translatable documents open in the editor.

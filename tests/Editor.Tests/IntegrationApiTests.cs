@@ -70,6 +70,39 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The editor controller hands a plug-in the editor's translation results window (329's, over 319's TM window):
+        /// the active segment's match from the project's memory, read and applied to the segment by its row.
+        /// </summary>
+        [Fact]
+        public void APlugInReadsTheActiveSegmentsTranslationResultsAndAppliesOne()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}",
+                ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var editor = ApplicationHost<PlugInApplication>.Application.GetController<EditorController>();
+                var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var results = editor.TranslationResults;
+                Assert.NotNull(results);
+                var finished = 0;
+                results.TranslationFinished += (sender, e) => finished++;
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+
+                _program.WaitFor(() => results.HasTranslationResults);
+                Assert.True(finished > 0);
+                var match = Assert.Single(results.TryGetCurrentTranslationResults().LookupResults.Results);
+                Assert.Equal("Press the green button.", match.MemoryTranslationUnit.TargetSegment.ToPlain());
+                Assert.True(results.HasSearchResult(1));
+                Assert.False(results.HasSearchResult(2));
+                results.SelectSearchResult(1, true);
+                Assert.Equal("Press the green button.", TextOf(segment.Segment));
+            });
+        }
+
         [Fact]
         public void AnyTMsRibbonGroupStandsInTheEditorsAdvancedTab()
         {

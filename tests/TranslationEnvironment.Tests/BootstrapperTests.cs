@@ -204,6 +204,29 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The plug-ins' return package action (329's) is the packaging's (321), which its module registers, bound by
+		/// its id when the window starts.
+		/// </summary>
+		[Fact]
+		public void ThePlugInsReturnPackageActionIsThePackagings()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+
+				var actions = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var returnPackage = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.CreateReturnPackageFromProjectAction);
+				Assert.Same(actions.GetAction("CreateReturnPackageFromProjectAction"), returnPackage.Instance);
+				Assert.Equal("Garletor.TranslationStudio.Packaging", returnPackage.Instance.GetType().Assembly.GetName().Name);
+			}
+		}
+
+		/// <summary>
 		/// Once the window is up, the start-up actions run the plug-ins' application initializers: the AI provider's
 		/// (079) sets up its log file.
 		/// </summary>
