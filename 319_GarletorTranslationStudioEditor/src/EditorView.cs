@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -23,6 +24,7 @@ namespace Garletor.TranslationStudio.Editor
         public EditorView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator)
             : base(loggerFactory, studioWindow, eventAggregator)
         {
+            eventAggregator.GetEvent<Events.EditorShowViewPartEvent>().Subscribe(e => { var reference = ViewParts[e.Id]; if (reference != null) ShowViewPart(reference); });
         }
 
         public override string Id => EditorViewId;

@@ -72,7 +72,7 @@ namespace Garletor.DesktopEditor.Tests
 
         /// <summary>
         /// The editor controller hands a plug-in the editor's translation results window (329's, over 319's TM window):
-        /// the active segment's match from the project's memory, read and applied to the segment by its row.
+        /// shown on request, the active segment's match from the project's memory, read and applied to the segment by its row.
         /// </summary>
         [Fact]
         public void APlugInReadsTheActiveSegmentsTranslationResultsAndAppliesOne()
@@ -83,9 +83,15 @@ namespace Garletor.DesktopEditor.Tests
             {
                 var editor = ApplicationHost<PlugInApplication>.Application.GetController<EditorController>();
                 var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
-                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var tmWindow = editorView.ViewParts["EditorView.TranslationMemoryViewPart"];
+                editorView.ShowViewPart(tmWindow);
                 var results = editor.TranslationResults;
                 Assert.NotNull(results);
+                // Hidden, the window comes back when a plug-in asks for it.
+                editorView.HideViewPart(tmWindow);
+                Assert.DoesNotContain(tmWindow, editorView.GetVisibleViewPartsHistory());
+                results.ShowTranslationResultsWindow();
+                Assert.Contains(tmWindow, editorView.GetVisibleViewPartsHistory());
                 var finished = 0;
                 results.TranslationFinished += (sender, e) => finished++;
                 var document = _program.Open(container, file);
