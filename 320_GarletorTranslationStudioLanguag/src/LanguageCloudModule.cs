@@ -89,9 +89,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 
 			// The connection checker and watcher are registered by the program's bootstrapper (157), one of each.
 
-#if TASK_IMPORTER // the importer of a cloud task opened from its link (LanguageCloudTaskImporter)
 			container.Register<ILanguageCloudTaskImporterBuilder, LanguageCloudTaskImporterBuilder>();
-#endif
 			container.Register<ILanguageCloudProjectIntegratorBuilder, LanguageCloudProjectIntegratorBuilder>(Lifestyle.Transient);
 
 			// RegisterAll scans this assembly for implementations, so a new processor, startup
@@ -128,12 +126,9 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.RegisterAll<IPluginSeparator>(assemblyOfCurrentType);
 			container.Register<IConfirmationStatisticsParser, ConfirmationStatisticsParser>(Lifestyle.Transient);
 			container.Register<ITokensProvider, TokensProvider>(Lifestyle.Transient);
-#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<IBcmConverter, BcmConverter>(Lifestyle.Transient);
-#endif
 			container.Register<ICyclicRedundacyChecker, CyclicRedundacyChecker>(Lifestyle.Transient);
 			container.Register<ITaskHandler, TaskHandler>(Lifestyle.Transient);
-#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			// Built by hand because FilesHandler takes a CloudExceptionParser that is not
 			// registered in the container. The parser is created per call and shares the
 			// FilesHandler logger, so parse failures are logged under the FilesHandler category.
@@ -156,17 +151,14 @@ namespace Garletor.TranslationStudio.LanguageCloud
 						container.GetInstance<ITimerWrapperFactory>(),
 						container.GetInstance<IEventAggregator>());
 			}, Lifestyle.Transient);
-#endif
 
 			// Shared with MinimumAPIFunctionality, so device, encryption and subscription services
 			// resolve the same way in both modes. Adding a registration here affects both paths.
 			RegisterCommon(container);
 
 			container.Register<ICloudProjectsDownloader, CloudProjectsDownloader>(Lifestyle.Transient);
-#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<ICloudProjectOperationProvider, CloudProjectOperationProvider>(Lifestyle.Transient);
 			container.Register<ICompleteTaskWorker, CompleteTaskWorker>(Lifestyle.Transient);
-#endif
 			container.Register<ISelectedFileForCompleteTaskCondition, SelectedFileForCompleteTaskCondition>(Lifestyle.Transient);
 			container.Register<ISelectedTasksForCompleteTasksCondition, SelectedTasksForCompleteTasksCondition>(Lifestyle.Transient);
 			container.Register<ISelectedFilesForDownloadCondition, SelectedFilesForDownloadCondition>(Lifestyle.Transient);
@@ -193,9 +185,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 #endif
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectUserDetailsUpdater, LanguageCloudProjectUserDetailsUpdater>(Lifestyle.Transient);
-#if CLOUD_TASKS // the BCM converter and what takes it (see the csproj)
 			container.Register<ISourceFileHandler, SourceFileHandler>(Lifestyle.Transient);
-#endif
 			container.Register<IDownloadProjectNotifier, DownloadProjectNotifier>(Lifestyle.Transient);
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
 

@@ -19,10 +19,8 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
 using Garletor.TranslationStudio.Common.Interfaces;
-#if LANGUAGE_CLOUD
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 
 namespace Garletor.TranslationStudio.ProjectManagement
@@ -54,9 +52,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly IExceptionHandlingService _exceptionHandlingService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly ILicensingService _licensingService;
-#if LANGUAGE_CLOUD
 		private readonly ICloudProjectOperationProvider _cloudProjectOperationProvider;
-#endif
 		private readonly IJobService _jobService;
 		private readonly IReturnPackageWizardPresenter _returnPackageWizardPresenter;
 #if PACKAGE_WIZARDS
@@ -97,9 +93,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			IExceptionHandlingService exceptionHandlingService, 
 			IStudioWindow studioWindow, 
 			ILicensingService licensingService, 
-#if LANGUAGE_CLOUD
 			ICloudProjectOperationProvider cloudProjectOperationProvider, 
-#endif
 			IJobService jobService,
 			IReturnPackageWizardPresenter returnPackageWizardPresenter, 
 #if PACKAGE_WIZARDS
@@ -137,9 +131,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_exceptionHandlingService = exceptionHandlingService;
 			_studioWindow = studioWindow;
 			_licensingService = licensingService;
-#if LANGUAGE_CLOUD
 			_cloudProjectOperationProvider = cloudProjectOperationProvider;
-#endif
 			_jobService = jobService;
 			_returnPackageWizardPresenter = returnPackageWizardPresenter;
 #if PACKAGE_WIZARDS
@@ -310,9 +302,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_projectSettingsDialogHelper,
 					_serverProjectService),
 #endif
-#if LANGUAGE_CLOUD
 				new CloudOperationComposite(_cloudProjectOperationProvider),
-#endif
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
 #if PACKAGE_WIZARDS
 				new CreateProjectPackageWizardOperation(createProjectPackageSpecification, 

@@ -19,7 +19,8 @@ namespace Garletor.Core.Bcm.BcmModel
             _children = new ChildCollection(this);
         }
 
-        [JsonProperty("children", Order = 100)]
+        // The children are read by their "type" whatever settings the document is read with.
+        [JsonProperty("children", Order = 100, ItemConverterType = typeof(Serialization.MarkupDataConverter))]
         public IList<MarkupData> Children => _children;
 
         /// <summary>

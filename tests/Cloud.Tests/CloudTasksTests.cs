@@ -1,4 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Garletor.ApiClientSdk.StudioBFF;
+using Garletor.ApiClientSdk.StudioBFF.Models;
+using Garletor.Core.Bcm.BcmConverters;
+using Garletor.Core.Globalization.LanguageRegistry;
+using Garletor.Core.PluginFramework;
+using Garletor.Tests;
+using Garletor.Core.Settings;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation.ProjectSettings;
+using Garletor.ProjectApi.Implementation.Specification;
+using Garletor.ProjectApi.Settings;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
+using Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTaskFileOperationHandlers;
+using Microsoft.Extensions.Logging.Abstractions;
+using Newtonsoft.Json;
+using FileRole = Garletor.ApiClientSdk.StudioBFF.Models.FileRole;
+using WorkflowStage = Garletor.ApiClientSdk.StudioBFF.Models.WorkflowStage;
+using ProjectSettings = Garletor.ApiClientSdk.StudioBFF.Models.ProjectSettings;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
@@ -41,6 +63,81 @@ namespace Garletor.Cloud.Tests
                 Assert.True(tasks.IsTaskAssignedToCurrentUser("5f1a", bff).Result);
                 Assert.False(tasks.IsTaskAssignedToCurrentUser("6b2c", bff).Result);
                 Assert.Contains(server.Requests, r => r.Path == "/studio-bff/v1/tasks/6b2c/task-details");
+            }
+        }
+            [Fact]
+        public void A_downloaded_tasks_target_file_is_generated_from_its_cloud_document()
+        {
+            string id = Guid.NewGuid().ToString(), source = Guid.NewGuid().ToString(), target = Guid.NewGuid().ToString(), task = Guid.NewGuid().ToString();
+            var cloudProject = new ProjectModelDownload
+            {
+                Id = id, Name = "Tasks", Description = "The manual", SourceLanguage = "en-US", TargetLanguages = { "de-DE" },
+                AccountId = "acc-1", CreatedBy = "ann", CreatedAtDateTime = "2026-01-01T00:00:00Z", DueDateTime = "2026-02-01T00:00:00Z",
+                Location = "folder-7", FileAnalytics = new FileAnalytics(), Customer = new Customer { Id = "c1", Name = "Acme" },
+                SourceFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = source, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "en-US" } },
+                TargetFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = target, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "de-DE" } },
+                Tasks = new List<TaskDownloadModel>
+                {
+                    new TaskDownloadModel
+                    {
+                        Id = task, Status = FileTaskStatus.Assigned, Type = "translation", AssignedTo = "ann", DueDateTime = "2026-01-20T00:00:00Z",
+                        Files = new List<DownloadProjectLightFile> { new DownloadProjectLightFile { Id = target, Name = "a.docx", LanguageCode = "de-DE" } },
+                        TaskDetails = new TaskDetailsModel { TaskName = "Translation", TaskSystemKey = "translation", TaskStudioType = WorkflowStage.Translation, IsLocallyExecutable = true }
+                    }
+                },
+                ProjectSettings = new ProjectSettings { StandardPenaltySettings = new StandardPenaltySettings(), TagVerifierSettings = new TagVerifierSettings() }
+            };
+            PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
+            string bcm = BcmConverterTests.CreateDocument("Hallo Welt", Garletor.Core.Globalization.ConfirmationLevel.Translated).SerializeToString();
+            using (var server = new FakeServer(r =>
+                r.Path.StartsWith("/studio-bff/v1/projects/" + id + "/download") ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(cloudProject) }
+                : r.Path.StartsWith("/studio-bff/v2/projects/" + id + "/files/bcm/" + target) ? new FakeServer.Answer { Body = bcm }
+                : r.Path.StartsWith("/studio-bff/v1/projects/" + id + "/files/bcm/metadata") ? new FakeServer.Answer { Body = "{\"items\":[{\"version\":3,\"origin\":\"cloud\",\"timestamp\":\"t1\",\"dependencyFiles\":[]}],\"itemsCount\":1}" }
+                : r.Path.Contains("/dependencyFiles") ? new FakeServer.Answer { ContentType = "multipart/mixed; boundary=b1", Body = "--b1--\r\n" }
+                : new FakeServer.Answer { Status = 404, Body = "{}" }))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var container = new SimpleInjectorContainerWrapper();
+                new PlatformModule().MinimumAPIFunctionality(container);
+                new TelemetryModule(true).MinimumAPIFunctionality(container);
+                container.Register(() => new Mock<IExceptionHandlingService>().Object);
+                container.Register(() => new Mock<IStudioWindow>().Object);
+                container.Register(() => new Mock<Garletor.TranslationStudio.Api.Common.ITranslatableFileOpener>().Object);
+                new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
+                new Garletor.ProjectApi.Implementation.ProjectImplementationModule().Initialize(container);
+                new LanguageCloudModule().Initialize(container);
+                var account = container.GetInstance<IApiContext>();
+                account.UrlGlobalApi = server.Url;
+                account.UrlRegionalApi = server.Url.TrimEnd('/');
+                account.AccessToken = "tok";
+                account.HasAccountLoggedIn = true;
+                if (!GlobalServices.Context.TryGetService(out IUserSettingsService _))
+                {
+                    GlobalServices.Context.RegisterService(Mock.Of<IUserSettingsService>(u => u.UserSettings == SettingsUtil.CreateSettingsBundle()));
+                }
+                CommonPaths.RecentCloudProjectsLocation = api.DataFolder;
+                var provider = api.Open();
+                var bff = container.GetInstance<IApiClientBuilder>().BuildDefault<IStudioBFFService, StudioBFFService>();
+                var integrator = container.GetInstance<ILanguageCloudProjectIntegratorBuilder>().Build(Mock.Of<IProjectManagementService>(s => s.ProjectsProvider == provider));
+                Assert.True(new DownloadCloudProjectOperation(new InCloudProjectSpecification(), container.GetInstance<IEventAggregator>(), bff, integrator,
+                    new CloudExceptionParser(NullLogger.Instance), Mock.Of<IDownloadProjectNotifier>())
+                    .Execute(Mock.Of<IProject>(p => p.Guid == Guid.Parse(id) && p.Name == "Tasks"), "DownloadCloudProject", new object[0]).IsSuccesful);
+                var project = provider.GetProject(Guid.Parse(id));
+                var file = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Single();
+
+                bool generated = container.GetInstance<IFilesHandler>().GetTargetFileAsync(project, bff, "de-DE", file,
+                    new FilesMetadataSettingsManager(project), project.ManualTasks.Single()).Result;
+
+                Assert.True(generated);
+                Assert.True(System.IO.File.Exists(file.LocalFilePath), file.LocalFilePath);
+                var read = new FileToBcmConverter(file.LocalFilePath, LanguageRegistryApi.Instance.CultureMetadataManager).ConvertToBcmDocumentAndDependenciesAsync(1024).Result.Item1;
+                Assert.Equal("Hallo Welt", read.Files.Single().ParagraphUnits.Single().Target.ToString());
+                var metadata = project.Settings.GetSettingsGroup<LanguageCloudFilesSettings>().FilesMetadata.Single(m => m.Id == file.Guid);
+                Assert.Equal(3, metadata.Version);
+                Assert.Equal(bcm, System.IO.File.ReadAllText(metadata.OriginalBcmDocumentPath));
+                // A file already there is not downloaded again.
+                Assert.False(container.GetInstance<IFilesHandler>().GetTargetFileAsync(project, bff, "de-DE", file,
+                    new FilesMetadataSettingsManager(project), project.ManualTasks.Single()).Result);
             }
         }
     }

@@ -149,7 +149,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     Path = sourceFile.Path ?? string.Empty,
                     Role = ConvertRole(sourceFile.Role)
                 };
-                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode));
+                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode, projectFile));
                 xml.ProjectFiles.Add(projectFile);
             }
             foreach (DownloadProjectFile targetFile in cloudProject.TargetFiles ?? new List<DownloadProjectFile>())
@@ -174,7 +174,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     };
                     xml.ProjectFiles.Add(projectFile);
                 }
-                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode));
+                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode, projectFile));
             }
         }
 
@@ -250,14 +250,29 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             return xml.ProjectFiles.SelectMany(p => p.LanguageFiles).FirstOrDefault(l => l.Guid == guid);
         }
 
-        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode)
+        /// <summary>
+        /// A language file of the cloud file, whose first version is where its download goes: the bilingual file (a
+        /// reference file as it is) under the language's folder and the file's folder in the project.
+        /// </summary>
+        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode, Xml.ProjectFile projectFile)
         {
-            return new Xml.LanguageFile
+            var languageFile = new Xml.LanguageFile
             {
                 Guid = guid,
                 SettingsBundleGuid = Guid.NewGuid(),
                 LanguageCode = languageCode
             };
+            string fileName = projectFile.Role == Xml.FileRole.Reference ? projectFile.Name : projectFile.Name + ".sdlxliff";
+            languageFile.FileVersions.Add(new Xml.FileVersion
+            {
+                Guid = Guid.NewGuid(),
+                VersionNumber = 1,
+                FileName = fileName,
+                PhysicalPath = Path.Combine(Path.Combine(languageCode ?? string.Empty, projectFile.Path ?? string.Empty), fileName),
+                CreatedAt = DateTime.UtcNow,
+                FileTimeStamp = DateTime.UtcNow
+            });
+            return languageFile;
         }
 
         private static Xml.FileRole ConvertRole(Garletor.ApiClientSdk.StudioBFF.Models.FileRole? role)

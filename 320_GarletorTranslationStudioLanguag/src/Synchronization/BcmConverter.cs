@@ -293,7 +293,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 				throw new ArgumentException(nameof(sdlxliffFilePath));
 			}
 
-			if (!File.Exists(sdlxliffFilePath))
+			if (!System.IO.File.Exists(sdlxliffFilePath))
 			{
 				throw new FileNotFoundException("Source SDLXLIFF file not found!", sdlxliffFilePath);
 			}
