@@ -16,6 +16,10 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTaskFileOperationHandlers;
+using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
+using Garletor.TranslationStudio.LanguageCloud.Services;
+using Garletor.TranslationStudio.LanguageCloud.Startup;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Microsoft.Extensions.Logging.Abstractions;
 using Newtonsoft.Json;
 using FileRole = Garletor.ApiClientSdk.StudioBFF.Models.FileRole;
@@ -65,80 +69,141 @@ namespace Garletor.Cloud.Tests
                 Assert.Contains(server.Requests, r => r.Path == "/studio-bff/v1/tasks/6b2c/task-details");
             }
         }
-            [Fact]
+        [Fact]
         public void A_downloaded_tasks_target_file_is_generated_from_its_cloud_document()
         {
-            string id = Guid.NewGuid().ToString(), source = Guid.NewGuid().ToString(), target = Guid.NewGuid().ToString(), task = Guid.NewGuid().ToString();
-            var cloudProject = new ProjectModelDownload
-            {
-                Id = id, Name = "Tasks", Description = "The manual", SourceLanguage = "en-US", TargetLanguages = { "de-DE" },
-                AccountId = "acc-1", CreatedBy = "ann", CreatedAtDateTime = "2026-01-01T00:00:00Z", DueDateTime = "2026-02-01T00:00:00Z",
-                Location = "folder-7", FileAnalytics = new FileAnalytics(), Customer = new Customer { Id = "c1", Name = "Acme" },
-                SourceFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = source, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "en-US" } },
-                TargetFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = target, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "de-DE" } },
-                Tasks = new List<TaskDownloadModel>
-                {
-                    new TaskDownloadModel
-                    {
-                        Id = task, Status = FileTaskStatus.Assigned, Type = "translation", AssignedTo = "ann", DueDateTime = "2026-01-20T00:00:00Z",
-                        Files = new List<DownloadProjectLightFile> { new DownloadProjectLightFile { Id = target, Name = "a.docx", LanguageCode = "de-DE" } },
-                        TaskDetails = new TaskDetailsModel { TaskName = "Translation", TaskSystemKey = "translation", TaskStudioType = WorkflowStage.Translation, IsLocallyExecutable = true }
-                    }
-                },
-                ProjectSettings = new ProjectSettings { StandardPenaltySettings = new StandardPenaltySettings(), TagVerifierSettings = new TagVerifierSettings() }
-            };
-            PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
-            string bcm = BcmConverterTests.CreateDocument("Hallo Welt", Garletor.Core.Globalization.ConfirmationLevel.Translated).SerializeToString();
-            using (var server = new FakeServer(r =>
-                r.Path.StartsWith("/studio-bff/v1/projects/" + id + "/download") ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(cloudProject) }
-                : r.Path.StartsWith("/studio-bff/v2/projects/" + id + "/files/bcm/" + target) ? new FakeServer.Answer { Body = bcm }
-                : r.Path.StartsWith("/studio-bff/v1/projects/" + id + "/files/bcm/metadata") ? new FakeServer.Answer { Body = "{\"items\":[{\"version\":3,\"origin\":\"cloud\",\"timestamp\":\"t1\",\"dependencyFiles\":[]}],\"itemsCount\":1}" }
-                : r.Path.Contains("/dependencyFiles") ? new FakeServer.Answer { ContentType = "multipart/mixed; boundary=b1", Body = "--b1--\r\n" }
-                : new FakeServer.Answer { Status = 404, Body = "{}" }))
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
             using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
             {
-                var container = new SimpleInjectorContainerWrapper();
-                new PlatformModule().MinimumAPIFunctionality(container);
-                new TelemetryModule(true).MinimumAPIFunctionality(container);
-                container.Register(() => new Mock<IExceptionHandlingService>().Object);
-                container.Register(() => new Mock<IStudioWindow>().Object);
-                container.Register(() => new Mock<Garletor.TranslationStudio.Api.Common.ITranslatableFileOpener>().Object);
-                new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
-                new Garletor.ProjectApi.Implementation.ProjectImplementationModule().Initialize(container);
-                new LanguageCloudModule().Initialize(container);
-                var account = container.GetInstance<IApiContext>();
-                account.UrlGlobalApi = server.Url;
-                account.UrlRegionalApi = server.Url.TrimEnd('/');
-                account.AccessToken = "tok";
-                account.HasAccountLoggedIn = true;
-                if (!GlobalServices.Context.TryGetService(out IUserSettingsService _))
-                {
-                    GlobalServices.Context.RegisterService(Mock.Of<IUserSettingsService>(u => u.UserSettings == SettingsUtil.CreateSettingsBundle()));
-                }
-                CommonPaths.RecentCloudProjectsLocation = api.DataFolder;
+                var container = CloudTaskContainer(server, api);
                 var provider = api.Open();
                 var bff = container.GetInstance<IApiClientBuilder>().BuildDefault<IStudioBFFService, StudioBFFService>();
                 var integrator = container.GetInstance<ILanguageCloudProjectIntegratorBuilder>().Build(Mock.Of<IProjectManagementService>(s => s.ProjectsProvider == provider));
                 Assert.True(new DownloadCloudProjectOperation(new InCloudProjectSpecification(), container.GetInstance<IEventAggregator>(), bff, integrator,
                     new CloudExceptionParser(NullLogger.Instance), Mock.Of<IDownloadProjectNotifier>())
-                    .Execute(Mock.Of<IProject>(p => p.Guid == Guid.Parse(id) && p.Name == "Tasks"), "DownloadCloudProject", new object[0]).IsSuccesful);
-                var project = provider.GetProject(Guid.Parse(id));
+                    .Execute(Mock.Of<IProject>(p => p.Guid == Guid.Parse(ids.Project) && p.Name == "Tasks"), "DownloadCloudProject", new object[0]).IsSuccesful);
+                var project = provider.GetProject(Guid.Parse(ids.Project));
                 var file = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Single();
 
                 bool generated = container.GetInstance<IFilesHandler>().GetTargetFileAsync(project, bff, "de-DE", file,
                     new FilesMetadataSettingsManager(project), project.ManualTasks.Single()).Result;
 
                 Assert.True(generated);
-                Assert.True(System.IO.File.Exists(file.LocalFilePath), file.LocalFilePath);
                 var read = new FileToBcmConverter(file.LocalFilePath, LanguageRegistryApi.Instance.CultureMetadataManager).ConvertToBcmDocumentAndDependenciesAsync(1024).Result.Item1;
                 Assert.Equal("Hallo Welt", read.Files.Single().ParagraphUnits.Single().Target.ToString());
                 var metadata = project.Settings.GetSettingsGroup<LanguageCloudFilesSettings>().FilesMetadata.Single(m => m.Id == file.Guid);
                 Assert.Equal(3, metadata.Version);
-                Assert.Equal(bcm, System.IO.File.ReadAllText(metadata.OriginalBcmDocumentPath));
+                Assert.Equal(ids.Bcm, System.IO.File.ReadAllText(metadata.OriginalBcmDocumentPath));
                 // A file already there is not downloaded again.
                 Assert.False(container.GetInstance<IFilesHandler>().GetTargetFileAsync(project, bff, "de-DE", file,
                     new FilesMetadataSettingsManager(project), project.ManualTasks.Single()).Result);
             }
+        }
+
+        [Fact]
+        public void A_task_opened_from_its_link_is_imported_with_its_project_and_files()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var container = CloudTaskContainer(server, api);
+                var provider = api.Open();
+                var bff = container.GetInstance<IApiClientBuilder>().BuildDefault<IStudioBFFService, StudioBFFService>();
+                var projectManagement = Mock.Of<IProjectManagementService>(s => s.ProjectsProvider == provider);
+                var jobs = new Mock<IJobService>();
+                var link = new OpenTaskIdentifier("sdlproject.lctask.https://cloud/?tenant=acc-1&taskId=" + ids.Task + "&projectId=" + ids.Project);
+                var importer = new LanguageCloudTaskImporter(link, container.GetInstance<INotificationShower>(), projectManagement,
+                    container.GetInstance<IStudioWindow>(), Mock.Of<IProjectsViewService>(), container.GetInstance<IEventAggregator>(), jobs.Object,
+                    Mock.Of<ILanguageCloudService>(), bff, container.GetInstance<Microsoft.Extensions.Logging.ILoggerFactory>(), Mock.Of<IMessageService>(),
+                    container.GetInstance<ILanguageCloudProjectIntegratorBuilder>().Build(projectManagement), container.GetInstance<IFilesHandler>(),
+                    new CloudExceptionParser(NullLogger.Instance), container.GetInstance<Garletor.Platform.Interfaces.SystemIO.IDirectory>(),
+                    Mock.Of<IExceptionHandlingService>(), container.GetInstance<ILanguageCloudProjectUserDetailsUpdater>(),
+                    container.GetInstance<ISourceFileHandler>(), container.GetInstance<ITelemetryService>());
+
+                Assert.True(importer.ImportAsync(provider).Result, string.Join(", ", server.Requests));
+
+                var project = provider.GetProject(Guid.Parse(ids.Project));
+                var target = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Single();
+                Assert.Equal("Hallo Welt", new FileToBcmConverter(target.LocalFilePath, LanguageRegistryApi.Instance.CultureMetadataManager)
+                    .ConvertToBcmDocumentAndDependenciesAsync(1024).Result.Item1.Files.Single().ParagraphUnits.Single().Target.ToString());
+                var source = (ILanguageFile)project.GetProjectFiles(new Garletor.Core.Globalization.Language("en-US")).Single();
+                Assert.Equal("native", System.IO.File.ReadAllText(source.Revisions.First().LocalFilePath));
+                jobs.Verify(j => j.ScheduleJob(It.IsAny<UserDetailsJobRequest>()));
+            }
+        }
+
+        private sealed class CloudIds
+        {
+            public string Project { get; } = Guid.NewGuid().ToString();
+            public string Source { get; } = Guid.NewGuid().ToString();
+            public string Target { get; } = Guid.NewGuid().ToString();
+            public string Task { get; } = Guid.NewGuid().ToString();
+            public string Bcm { get; } = BcmConverterTests.CreateDocument("Hallo Welt", Garletor.Core.Globalization.ConfirmationLevel.Translated).SerializeToString();
+            public string SourceBcm { get; } = BcmConverterTests.CreateDocument(null, Garletor.Core.Globalization.ConfirmationLevel.Unspecified).SerializeToString();
+        }
+
+        /// <summary>
+        /// The cloud of a project with a file and a translation task on it: the project, the target's and the source's
+        /// documents and their metadata, no dependency files, and the source's original.
+        /// </summary>
+        private static FakeServer CloudTaskServer(CloudIds ids)
+        {
+            var cloudProject = new ProjectModelDownload
+            {
+                Id = ids.Project, Name = "Tasks", Description = "The manual", SourceLanguage = "en-US", TargetLanguages = { "de-DE" },
+                AccountId = "acc-1", CreatedBy = "ann", CreatedAtDateTime = "2026-01-01T00:00:00Z", DueDateTime = "2026-02-01T00:00:00Z",
+                Location = "folder-7", FileAnalytics = new FileAnalytics(), Customer = new Customer { Id = "c1", Name = "Acme" },
+                SourceFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = ids.Source, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "en-US" } },
+                TargetFiles = new List<DownloadProjectFile> { new DownloadProjectFile { Id = ids.Target, Name = "a.docx", Path = "", Role = FileRole.Translatable, LanguageCode = "de-DE" } },
+                Tasks = new List<TaskDownloadModel>
+                {
+                    new TaskDownloadModel
+                    {
+                        Id = ids.Task, Status = FileTaskStatus.Assigned, Type = "translation", AssignedTo = "ann", DueDateTime = "2026-01-20T00:00:00Z",
+                        Files = new List<DownloadProjectLightFile> { new DownloadProjectLightFile { Id = ids.Target, Name = "a.docx", LanguageCode = "de-DE" } },
+                        TaskDetails = new TaskDetailsModel { TaskName = "Translation", TaskSystemKey = "translation", TaskStudioType = WorkflowStage.Translation, IsLocallyExecutable = true }
+                    }
+                },
+                ProjectSettings = new ProjectSettings { StandardPenaltySettings = new StandardPenaltySettings(), TagVerifierSettings = new TagVerifierSettings() }
+            };
+            return new FakeServer(r =>
+                r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/download") ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(cloudProject) }
+                : r.Path.StartsWith("/studio-bff/v2/projects/" + ids.Project + "/files/bcm/" + ids.Target) ? new FakeServer.Answer { Body = ids.Bcm }
+                : r.Path.StartsWith("/studio-bff/v2/projects/" + ids.Project + "/files/bcm/" + ids.Source) ? new FakeServer.Answer { Body = ids.SourceBcm }
+                : r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/files/bcm/metadata") ? new FakeServer.Answer { Body = "{\"items\":[{\"version\":3,\"origin\":\"cloud\",\"timestamp\":\"t1\",\"dependencyFiles\":[]}],\"itemsCount\":1}" }
+                : r.Path.Contains("/dependencyFiles") ? new FakeServer.Answer { ContentType = "multipart/mixed; boundary=b1", Body = "--b1--\r\n" }
+                : r.Path == "/studio-bff/v1/files/" + ids.Source ? new FakeServer.Answer { ContentType = "application/octet-stream", Body = "native" }
+                : new FakeServer.Answer { Status = 404, Body = "{}" });
+        }
+
+        /// <summary>
+        /// The modules of the cloud tasks, signed in to the fake cloud; the window and the file opener are not made here.
+        /// </summary>
+        private static SimpleInjectorContainerWrapper CloudTaskContainer(FakeServer server, Garletor.ProjectApi.Tests.ProjectApi api)
+        {
+            PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
+            var container = new SimpleInjectorContainerWrapper();
+            new PlatformModule().MinimumAPIFunctionality(container);
+            new TelemetryModule(true).MinimumAPIFunctionality(container);
+            container.Register(() => new Mock<IExceptionHandlingService>().Object);
+            container.Register(() => new Mock<IStudioWindow> { DefaultValue = DefaultValue.Mock }.Object);
+            container.Register(() => new Mock<Garletor.TranslationStudio.Api.Common.ITranslatableFileOpener>().Object);
+            new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
+            new Garletor.ProjectApi.Implementation.ProjectImplementationModule().Initialize(container);
+            new LanguageCloudModule().Initialize(container);
+            var account = container.GetInstance<IApiContext>();
+            account.UrlGlobalApi = server.Url;
+            account.UrlRegionalApi = server.Url.TrimEnd('/');
+            account.AccessToken = "tok";
+            account.HasAccountLoggedIn = true;
+            if (!GlobalServices.Context.TryGetService(out IUserSettingsService _))
+            {
+                GlobalServices.Context.RegisterService(Mock.Of<IUserSettingsService>(u => u.UserSettings == SettingsUtil.CreateSettingsBundle()));
+            }
+            CommonPaths.RecentCloudProjectsLocation = api.DataFolder;
+            return container;
         }
     }
 }

@@ -149,7 +149,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     Path = sourceFile.Path ?? string.Empty,
                     Role = ConvertRole(sourceFile.Role)
                 };
-                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode, projectFile));
+                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode, projectFile, true));
                 xml.ProjectFiles.Add(projectFile);
             }
             foreach (DownloadProjectFile targetFile in cloudProject.TargetFiles ?? new List<DownloadProjectFile>())
@@ -174,7 +174,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     };
                     xml.ProjectFiles.Add(projectFile);
                 }
-                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode, projectFile));
+                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode, projectFile, false));
             }
         }
 
@@ -251,10 +251,11 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         }
 
         /// <summary>
-        /// A language file of the cloud file, whose first version is where its download goes: the bilingual file (a
-        /// reference file as it is) under the language's folder and the file's folder in the project.
+        /// A language file of the cloud file, whose versions are where its downloads go, under the language's folder and
+        /// the file's folder in the project: a source file's first version is its native original and its second the
+        /// bilingual file made of it; a target file's only version is its bilingual file; a reference file is itself.
         /// </summary>
-        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode, Xml.ProjectFile projectFile)
+        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode, Xml.ProjectFile projectFile, bool isSource)
         {
             var languageFile = new Xml.LanguageFile
             {
@@ -262,16 +263,29 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                 SettingsBundleGuid = Guid.NewGuid(),
                 LanguageCode = languageCode
             };
-            string fileName = projectFile.Role == Xml.FileRole.Reference ? projectFile.Name : projectFile.Name + ".sdlxliff";
-            languageFile.FileVersions.Add(new Xml.FileVersion
+            var fileNames = new List<string>();
+            if (projectFile.Role == Xml.FileRole.Reference || isSource)
             {
-                Guid = Guid.NewGuid(),
-                VersionNumber = 1,
-                FileName = fileName,
-                PhysicalPath = Path.Combine(Path.Combine(languageCode ?? string.Empty, projectFile.Path ?? string.Empty), fileName),
-                CreatedAt = DateTime.UtcNow,
-                FileTimeStamp = DateTime.UtcNow
-            });
+                fileNames.Add(projectFile.Name);
+            }
+            if (projectFile.Role != Xml.FileRole.Reference)
+            {
+                fileNames.Add(projectFile.Name + ".sdlxliff");
+            }
+            string folder = Path.Combine(languageCode ?? string.Empty, projectFile.Path ?? string.Empty);
+            for (int index = 0; index < fileNames.Count; index++)
+            {
+                languageFile.FileVersions.Add(new Xml.FileVersion
+                {
+                    // The first version is the cloud's stored file of the file's id (what its download asks for).
+                    Guid = index == 0 ? guid : Guid.NewGuid(),
+                    VersionNumber = index + 1,
+                    FileName = fileNames[index],
+                    PhysicalPath = Path.Combine(folder, fileNames[index]),
+                    CreatedAt = DateTime.UtcNow,
+                    FileTimeStamp = DateTime.UtcNow
+                });
+            }
             return languageFile;
         }
 

@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
 {
 	/// <summary>
 	/// Imports a cloud task opened from its link: the task's cloud project becomes (or updates) the local project of its
-	/// id, the task's files are downloaded as its target files, the users the documents name are added to the project in
+	/// id, the task's files are downloaded as its target files (their source files with them), the users the documents name are added to the project in
 	/// a job, and the project is opened in the projects view. A failure is shown to the user and reported.
 	/// </summary>
 	public class LanguageCloudTaskImporter
@@ -108,10 +108,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
 				}
 
 				ITranslatableFile[] files = task.Files.Select(f => f.ProjectFile).OfType<ITranslatableFile>().ToArray();
-				foreach (ILanguageFile sourceFile in files.OfType<ILanguageFile>().Select(f => f.SourceLanguageFile).Where(f => f != null).Distinct())
-				{
-					await _sourceFileHandler.DownloadAndGenerateSourceFileAsync(project, _bffService, sourceFile).ConfigureAwait(false);
-				}
 				bool downloaded = await _filesHandler.DownloadFilesAsync(_bffService, files, new List<IManualTask> { task }, project,
 					new FilesMetadataSettingsManager(project)).ConfigureAwait(false);
 
