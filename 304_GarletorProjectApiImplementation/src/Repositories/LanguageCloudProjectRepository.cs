@@ -149,7 +149,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     Path = sourceFile.Path ?? string.Empty,
                     Role = ConvertRole(sourceFile.Role)
                 };
-                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode));
+                projectFile.LanguageFiles.Add(NewLanguageFile(sourceGuid, sourceFile.LanguageCode ?? xml.SourceLanguageCode, projectFile, true));
                 xml.ProjectFiles.Add(projectFile);
             }
             foreach (DownloadProjectFile targetFile in cloudProject.TargetFiles ?? new List<DownloadProjectFile>())
@@ -174,7 +174,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
                     };
                     xml.ProjectFiles.Add(projectFile);
                 }
-                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode));
+                projectFile.LanguageFiles.Add(NewLanguageFile(targetGuid, targetFile.LanguageCode, projectFile, false));
             }
         }
 
@@ -250,14 +250,43 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             return xml.ProjectFiles.SelectMany(p => p.LanguageFiles).FirstOrDefault(l => l.Guid == guid);
         }
 
-        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode)
+        /// <summary>
+        /// A language file of the cloud file, whose versions are where its downloads go, under the language's folder and
+        /// the file's folder in the project: a source file's first version is its native original and its second the
+        /// bilingual file made of it; a target file's only version is its bilingual file; a reference file is itself.
+        /// </summary>
+        private static Xml.LanguageFile NewLanguageFile(Guid guid, string languageCode, Xml.ProjectFile projectFile, bool isSource)
         {
-            return new Xml.LanguageFile
+            var languageFile = new Xml.LanguageFile
             {
                 Guid = guid,
                 SettingsBundleGuid = Guid.NewGuid(),
                 LanguageCode = languageCode
             };
+            var fileNames = new List<string>();
+            if (projectFile.Role == Xml.FileRole.Reference || isSource)
+            {
+                fileNames.Add(projectFile.Name);
+            }
+            if (projectFile.Role != Xml.FileRole.Reference)
+            {
+                fileNames.Add(projectFile.Name + ".sdlxliff");
+            }
+            string folder = Path.Combine(languageCode ?? string.Empty, projectFile.Path ?? string.Empty);
+            for (int index = 0; index < fileNames.Count; index++)
+            {
+                languageFile.FileVersions.Add(new Xml.FileVersion
+                {
+                    // The first version is the cloud's stored file of the file's id (what its download asks for).
+                    Guid = index == 0 ? guid : Guid.NewGuid(),
+                    VersionNumber = index + 1,
+                    FileName = fileNames[index],
+                    PhysicalPath = Path.Combine(folder, fileNames[index]),
+                    CreatedAt = DateTime.UtcNow,
+                    FileTimeStamp = DateTime.UtcNow
+                });
+            }
+            return languageFile;
         }
 
         private static Xml.FileRole ConvertRole(Garletor.ApiClientSdk.StudioBFF.Models.FileRole? role)
