@@ -87,9 +87,7 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterAll<ICommandLineProcessor>(executingAssembly);
 			container.RegisterAll<IExceptionDisplayFilter>(executingAssembly);
 			container.RegisterAll<IStudioStartupAction>(executingAssembly);
-#if PROJECT_FILE_DETAILS
 			container.Register<IOpenFilesValidator, OpenFilesValidator>(Lifestyle.Singleton);
-#endif
 			container.Register<ITranslatableFileOpener, TranslatableFileOpener>(Lifestyle.Singleton);
 
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
@@ -117,9 +115,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
 			// This makes DrarovexStartupActiveView decide which view opens at startup.
 			container.Register<IStudioStartupActiveView, DrarovexStartupActiveView>(Lifestyle.Singleton);
-#if PROJECT_FILE_DETAILS
 			container.Register<IFileDataGridItemBitmapProvider, FileDataGridItemBitmapProvider>(Lifestyle.Singleton);
-#endif
 
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();

@@ -57,6 +57,41 @@ namespace Garletor.TranslationStudio.Tests
 		}
 
 		[Fact]
+		public void ModulesOpenFilesCheckOpensTargetFilesAndACloudFileOnlyWithAnOpenLocalTask()
+		{
+			var container = new SimpleInjectorContainerWrapper();
+			new TranslationStudioCommonModule().Initialize(container);
+			var validator = container.GetInstance<IOpenFilesValidator>();
+			var project = new Mock<IProject>();
+			ITranslatableFile File(bool isSource, params ITaskFile[] history)
+			{
+				var file = new Mock<ITranslatableFile>();
+				file.Setup(f => f.IsSource).Returns(isSource);
+				file.Setup(f => f.Project).Returns(project.Object);
+				file.Setup(f => f.TaskFileHistory).Returns(history);
+				return file.Object;
+			}
+			ITaskFile TaskFile(bool complete)
+			{
+				var task = new Mock<IManualTask>();
+				task.Setup(t => t.IsLocallyExecutable).Returns(true);
+				task.Setup(t => t.ManualTaskTemplate.IsImported).Returns(true);
+				var taskFile = new Mock<ITaskFile>();
+				taskFile.Setup(t => t.IsComplete).Returns(complete);
+				taskFile.Setup(t => t.Task).Returns(task.Object);
+				return taskFile.Object;
+			}
+			var target = File(false);
+			var source = File(true);
+
+			Assert.True(validator.CanOpenFiles(new IProjectFile[] { target }));
+			Assert.Equal(new IProjectFile[] { source }, validator.GetInvalidFiles(new IProjectFile[] { target, source }));
+			project.Setup(p => p.IsLCProject).Returns(true);
+			Assert.False(validator.CanOpenFileInEditor(File(false, TaskFile(true)), false));
+			Assert.True(validator.CanOpenFileInEditor(File(false, TaskFile(true), TaskFile(false)), false));
+		}
+
+		[Fact]
 		public void CredentialsToKeepAreReadBackByANewStoreAndOthersAreNot()
 		{
 			var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

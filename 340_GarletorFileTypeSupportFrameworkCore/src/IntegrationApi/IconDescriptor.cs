@@ -92,6 +92,17 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         public Image GetImage(Size size) => GetIcon(size)?.ToBitmap();
 
         /// <summary>
+        /// The icon as an image of its own default size, or null when it cannot be found.
+        /// </summary>
+        public Image GetImage()
+        {
+            using (var stream = OpenStream())
+            {
+                return stream == null ? null : new Icon(stream).ToBitmap();
+            }
+        }
+
+        /// <summary>
         /// The icon in the size nearest to <paramref name="size"/>, or null when it cannot be found.
         /// </summary>
         public Icon GetIcon(Size size)
