@@ -108,9 +108,7 @@ namespace Garletor.TranslationStudio.Common
 
 			// Registrations without a lifestyle use the container's default lifestyle rather than
 			// a shared instance.
-#if USER_STORAGE
 			container.Register<IUserStorage, UserRegistryStorage>();
-#endif
 			container.Register<ISaveFileDialogFactory, WinFormsSaveFileDialogFactory>(Lifestyle.Singleton);
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
 			// This makes DrarovexStartupActiveView decide which view opens at startup.

@@ -54,6 +54,7 @@ namespace Garletor.TranslationStudio.Tests
 			Assert.IsType<InteractiveTranslationProviderCache>(service.TranslationProviderCache);
 			Assert.Same(container.GetInstance<ITranslationProviderCache>(), service.TranslationProviderCache);
 			Assert.IsType<ManualTasksSelector>(container.GetInstance<IManualTasksSelector>());
+			Assert.IsType<UserRegistryStorage>(container.GetInstance<IUserStorage>());
 		}
 
 		[Fact]
