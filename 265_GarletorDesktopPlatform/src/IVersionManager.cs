@@ -18,5 +18,15 @@ namespace Garletor.Desktop.Platform
         /// <param name="componentId">The component id.</param>
         /// <param name="version">The version.</param>
         void SetVersion(string componentId, string version);
+
+        /// <summary>
+        /// Reads the kept versions; until it runs there are none.
+        /// </summary>
+        void Load();
+
+        /// <summary>
+        /// Keeps the versions set.
+        /// </summary>
+        void Save();
     }
 }

@@ -41,9 +41,7 @@ using Garletor.TranslationStudio.Common.Files.Preview;
 using Garletor.TranslationStudio.Common.Helpers;
 using Garletor.TranslationStudio.Common.Licensing;
 using Garletor.TranslationStudio.Common.Ribbons;
-#if SETUP_WIZARD
 using Garletor.TranslationStudio.Common.SetupWizard;
-#endif
 using Garletor.TranslationStudio.Common.Telemetry;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TerminologyProvider;
@@ -153,9 +151,7 @@ namespace Garletor.TranslationStudio.Common
 			#region wizard pages
 			// Each wizard registers its page view models by shared-data type, plus a job request
 			// factory for the same type.
-#if SETUP_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<SetupWizardSharedData>>(this);
-#endif
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
 
@@ -212,9 +208,7 @@ namespace Garletor.TranslationStudio.Common
 			// processors above.
 			container.RegisterAll<IActionMetaData>(executingAssembly);
 
-#if SETUP_WIZARD
 			container.Register<ISamplesManager, SamplesManager>();
-#endif
 
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
 

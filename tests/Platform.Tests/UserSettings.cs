@@ -21,7 +21,7 @@ namespace Platform.Tests
 
         public event EventHandler FlushingUserSettings { add { } remove { } }
 
-        public IEnumerable<IUserProfile> UserProfiles => new IUserProfile[0];
+        public IList<IUserProfile> UserProfiles => new IUserProfile[0];
 
         public UserProfileCollection BuiltinUserProfiles => null;
 

@@ -66,7 +66,7 @@ namespace Garletor.Tests.PlatformUI
 
         public event EventHandler FlushingUserSettings { add { } remove { } }
 
-        public IEnumerable<IUserProfile> UserProfiles => new IUserProfile[0];
+        public IList<IUserProfile> UserProfiles => new IUserProfile[0];
 
         public UserProfileCollection BuiltinUserProfiles => null;
 

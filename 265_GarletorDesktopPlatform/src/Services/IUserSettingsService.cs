@@ -23,7 +23,7 @@ namespace Garletor.Desktop.Platform.Services
 
         event EventHandler CurrentUserProfileChanged;
 
-        IEnumerable<IUserProfile> UserProfiles { get; }
+        IList<IUserProfile> UserProfiles { get; }
 
         UserProfileCollection BuiltinUserProfiles { get; }
 

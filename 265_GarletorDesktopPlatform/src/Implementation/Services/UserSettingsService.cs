@@ -78,9 +78,9 @@ namespace Garletor.Desktop.Platform.Implementation.Services
             }
         }
 
-        public IEnumerable<IUserProfile> UserProfiles
+        public IList<IUserProfile> UserProfiles
         {
-            get { return BuiltinUserProfiles.Concat(CustomUserProfiles); }
+            get { return BuiltinUserProfiles.Concat(CustomUserProfiles).ToList(); }
         }
 
         /// <summary>
