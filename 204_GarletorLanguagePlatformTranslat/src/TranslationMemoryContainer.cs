@@ -21,5 +21,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public Guid Id => Entity.UniqueId ?? Guid.Empty;
 
 		public string Name => Entity.Name;
+
+		/// <summary>The path of the organization (resource group) the container belongs to.</summary>
+		public string ParentResourceGroupPath => Entity.ParentResourceGroupPath;
 	}
 }

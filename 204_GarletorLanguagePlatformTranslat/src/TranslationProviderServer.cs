@@ -64,6 +64,22 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			return entity == null ? null : Open(entity, properties);
 		}
 
+		/// <summary>The fields templates on the server that the signed-in user may see.</summary>
+		public ReadOnlyCollection<ServerBasedFieldsTemplate> GetFieldsTemplates()
+		{
+			return Service.GetFieldGroupTemplates()
+				.Select(entity => new ServerBasedFieldsTemplate(this) { Reference = new ItemReference<FieldGroupTemplateEntity>(entity) })
+				.ToList().AsReadOnly();
+		}
+
+		/// <summary>The language resources templates on the server that the signed-in user may see.</summary>
+		public ReadOnlyCollection<ServerBasedLanguageResourcesTemplate> GetLanguageResourcesTemplates()
+		{
+			return Service.GetLanguageResourceTemplates()
+				.Select(entity => new ServerBasedLanguageResourcesTemplate(this) { Reference = new ItemReference<LanguageResourceTemplateEntity>(entity) })
+				.ToList().AsReadOnly();
+		}
+
 		private ServerBasedTranslationMemory Open(TranslationMemoryEntity entity, TranslationMemoryProperties properties)
 		{
 			var translationMemory = new ServerBasedTranslationMemory(this, entity);

@@ -50,9 +50,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Tmx;
 using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
-#if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
-#endif
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Wizard;
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
@@ -116,9 +114,7 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();
 			container.Register<ITranslationMemoryFacadeFactory, TranslationMemoryFacadeFactory>();
-#if TM_SERVER_BROWSER
 			container.Register<IBrowserFactory, BrowserFactory>();
-#endif
 
 			container.Register<IFileService, FileService>(Lifestyle.Singleton);
 			container.Register<IStudioTelemetryRegistrationService, StudioTelemetryRegistrationService>(Lifestyle.Singleton);

@@ -21,6 +21,8 @@ using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Se
 using Garletor.TranslationStudio.Common.Settings;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TranslationProvider;
+using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Entities;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Moq;
@@ -90,6 +92,38 @@ namespace Garletor.TranslationStudio.Tests
 			project.Setup(p => p.IsLCProject).Returns(true);
 			Assert.False(validator.CanOpenFileInEditor(File(false, TaskFile(true)), false));
 			Assert.True(validator.CanOpenFileInEditor(File(false, TaskFile(true), TaskFile(false)), false));
+		}
+
+		[Fact]
+		public void ModulesServerBrowserListsTheServersTemplatesAfterAnErrorReadingThemAndShowsThePickedOneTillCleared()
+		{
+			var container = new SimpleInjectorContainerWrapper();
+			new TranslationStudioCommonModule().Initialize(container);
+			var client = new Mock<Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.IServerBasedTranslationMemoryClient>();
+			int calls = 0;
+			client.Setup(c => c.GetFieldGroupTemplates()).Returns(() => calls++ == 0
+				? throw new InvalidOperationException("server down")
+				: new[] { new FieldGroupTemplateEntity { Name = "Legal" }, new FieldGroupTemplateEntity { Name = "Medical" } });
+			var server = new TranslationProviderServer(new Uri("https://tm.example/"), client.Object);
+			var browser = (FieldGroupTemplateServerBrowser)container.GetInstance<IBrowserFactory>().GetFieldGroupTemplateServerBrowser();
+			browser.TranslationProviderServer = server;
+			var textBox = new System.Windows.Forms.TextBox();
+			browser.SelectedServerObjectTextBox = textBox;
+
+			Assert.True(browser.BrowserDialog.HasErrors);
+			var dialog = browser.BrowserDialog;
+			Assert.False(dialog.HasErrors);
+			var medical = server.GetFieldsTemplates()[1];
+			dialog.SelectedServerObject = medical;
+			Assert.Equal("Medical", dialog.SelectedServerObjectName);
+			browser.SelectedFieldsTemplate = medical;
+			Assert.Equal("Medical", textBox.Text);
+			Assert.True(browser.ShowSplit);
+			browser.ContextMenuStrip.Items[0].PerformClick();
+			Assert.Null(browser.GetSelectedServerObject());
+			Assert.Equal(Garletor.TranslationStudio.Common.StringResources.TmServerBrowser_NoTemplate, textBox.Text);
+			dialog.Dispose();
+			browser.Dispose();
 		}
 
 		[Fact]

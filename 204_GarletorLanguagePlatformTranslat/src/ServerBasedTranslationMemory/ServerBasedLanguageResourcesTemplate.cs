@@ -19,5 +19,22 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		/// <summary>The template on the server, as a memory that takes it refers to it.</summary>
 		internal ItemReference<LanguageResourceTemplateEntity> Reference { get; set; }
+
+		public string Name => Entity?.Name;
+
+		/// <summary>The template as the server keeps it, asked for once.</summary>
+		private LanguageResourceTemplateEntity Entity
+		{
+			get
+			{
+				if (_entity == null && Reference != null)
+				{
+					_entity = Reference.Entity ?? (Reference.ForeignKey?.Value is Guid id ? TranslationProviderServer.Service.GetLanguageResourceTemplateByUniqueId(id) : null);
+				}
+				return _entity;
+			}
+		}
+
+		private LanguageResourceTemplateEntity _entity;
 	}
 }
