@@ -86,9 +86,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
 #endif
-#if SERVER_ASSIGNMENTS
             container.Register<IFileActionsBuildersRepository, FileActionsBuildersRepository>();
-#endif
 
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
@@ -184,8 +182,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, UpdateFileAction>();
 #endif
 
-#if VIEWS
             container.AppendCollection<IAction, CompleteProjectAction>();
+#if VIEWS
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
@@ -204,9 +202,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
             container.AppendCollection<IAction, ProjectSettingsAction>();
 #endif
-#if VIEWS
             container.AppendCollection<IAction, ReactivateProjectAction>();
-#endif
 
             container.AppendCollection<IAction, FileListSelectAllAction>();
 
@@ -244,9 +240,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();
-#if NATIVE_TARGET_CONDITION
             container.Register<ISelectedNativeTargetTranslatableFileCondition, SelectedNativeTargetTranslatableFileCondition>();
-#endif
             container.Register<ISelectedNonBilingualFileCondition, SelectedNonBilingualFileCondition>();
             container.Register<ISelectedProjectSubFolderCondition, SelectedProjectSubFolderCondition>();
             container.Register<ISelectedSingleTranslatableFileCondition, SelectedSingleTranslatableFileCondition>();

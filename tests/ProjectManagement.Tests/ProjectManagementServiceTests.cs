@@ -628,6 +628,32 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The return package actions of the projects and files views (the packaging module adds them and their metadata)
+		/// run the return package helper the module registers, which allows one project received in a package only.
+		/// </summary>
+		[Fact]
+		public void TheReturnPackageHelperAllowsOneReceivedProjectOnly()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Manual", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Manual" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var import = _projectManagement.ProjectsProvider.ImportProjectPackage(package);
+			import.Start();
+			var received = import.Project;
+			var helper = _container.GetInstance<Garletor.TranslationStudio.Packaging.Helpers.IReturnPackageHelper>();
+
+			Assert.True(helper.CanCreateReturnPackage(new[] { received }));
+			Assert.False(helper.CanCreateReturnPackage(new[] { project }));
+			Assert.False(helper.CanCreateReturnPackage(new[] { received, received }));
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal("CreateReturnPackageFromProjectAction", metaData.Single(m => m.Id == "CreateReturnPackageFromProjectAction").ActionType.Name);
+			Assert.Equal("CreateReturnPackageFromFilesAction", metaData.Single(m => m.Id == "CreateReturnPackageFromFilesAction").ActionType.Name);
+		}
+
+		/// <summary>
 		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
 		/// last page's job makes the return package, which brings the translation back into the sender's project.
 		/// </summary>
@@ -699,6 +725,103 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			messages.Verify(m => m.ShowError(It.IsAny<string>()), Times.Once);
 			Assert.False(refreshed);
+		}
+
+		/// <summary>
+		/// The manager's complete command runs the complete project operation the program gives the provider: a project in
+		/// progress is completed (its documents closed, none here) and stays so when read again; the revert to in
+		/// progress operation, allowed on a completed project only, takes it back. A disabled project is not completed.
+		/// </summary>
+		[Fact]
+		public void AProjectIsCompletedAndRevertedToInProgressThroughTheProgramsProjectOperations()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.Start();
+			var completer = _container.GetInstance<Helpers.Interfaces.ICompleteProjectExecuter>();
+			Assert.False(project.AllowsOperation("RevertToInProgressProjectOperation"));
+			project.IsProjectDisabled = true;
+			Assert.False(completer.CanCompleteProject(new[] { project }));
+			project.IsProjectDisabled = false;
+
+			completer.CompleteProject(new[] { project });
+
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+			Assert.True(project.CompletedAt > DateTime.Now.AddMinutes(-1));
+			Assert.DoesNotContain(_projectManagement.ProjectsProvider.GetActiveProjects(), p => p.Guid == project.Guid);
+			Assert.False(project.AllowsOperation("CompleteProjectOperation"));
+
+			Assert.True(project.ExecuteOperation("RevertToInProgressProjectOperation", new object[] { _projectManagement }).IsSuccesful);
+			Assert.Equal(ProjectStatus.InProgress, project.Status);
+			Assert.Equal(DateTime.MinValue, project.CompletedAt);
+		}
+
+		/// <summary>
+		/// The complete project action the module adds to the window's actions (by its metadata) completes the project selected in the
+		/// projects view; the reactivate action takes it back into progress once the user says yes (not on no).
+		/// </summary>
+		[Fact]
+		public void TheCompleteAndReactivateActionsActOnTheProjectSelectedInTheProjectsView()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.Start();
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			projectsView.SelectedProjects = new[] { project };
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal(typeof(Actions.CompleteProjectAction), metaData.Single(m => m.Id == "CompleteProjectAction").ActionType);
+			Assert.Equal(typeof(Actions.ReactivateProjectAction), metaData.Single(m => m.Id == "ReactivateProjectAction").ActionType);
+			// Other actions of the window keep WPF icons, so the window's action collection isn't made under Mono.
+			var complete = new Actions.CompleteProjectAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView,
+				_container.GetInstance<Helpers.Interfaces.ICompleteProjectExecuter>());
+
+			complete.Execute();
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+
+			var messages = new Mock<IMessageService>();
+			var reactivate = new Actions.ReactivateProjectAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView, messages.Object, _container.GetInstance<IEventAggregator>());
+			messages.Setup(m => m.AskYesNoQuestion(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.No);
+			reactivate.Execute();
+			Assert.Equal(ProjectStatus.Completed, project.Status);
+			messages.Setup(m => m.AskYesNoQuestion(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.Yes);
+			reactivate.Execute();
+			Assert.Equal(ProjectStatus.InProgress, project.Status);
+		}
+
+		/// <summary>
+		/// The native target file condition the module registers is false until files are selected in the files view,
+		/// and then true for a file saved as its native target only.
+		/// </summary>
+		[Fact]
+		public void TheNativeTargetConditionTakesOnlyNativeTargetFilesOfTheFilesViewsSelection()
+		{
+			var condition = _container.GetInstance<Conditions.Interfaces.ISelectedNativeTargetTranslatableFileCondition>();
+			var events = _container.GetInstance<IEventAggregator>();
+			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
+			var bilingual = new Mock<ITranslatableFile>();
+			bilingual.Setup(f => f.TaskFileType).Returns(TaskFileType.BilingualTarget);
+			var native = new Mock<ITranslatableFile>();
+			native.Setup(f => f.TaskFileType).Returns(TaskFileType.NativeTarget);
+			Assert.False(condition.Value);
+
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { bilingual.Object }));
+			Assert.False(condition.Value);
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { native.Object }));
+			Assert.True(condition.Value);
+		}
+
+		/// <summary>
+		/// The files view's phase entries come from the file action builders the module registers over 326's phases and
+		/// assignment services: an entry is named after its phase, and each builder is made once.
+		/// </summary>
+		[Fact]
+		public void TheFileActionBuildersNameTheirEntriesAfterThePhase()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var builders = _container.GetInstance<FilesView.IFileActionsBuildersRepository>();
+
+			var entry = builders.GetChangePhaseActionBuilder().Build("Translation", project, new IProjectFile[0]);
+
+			Assert.Equal(FilesView.PhaseMenu.GetLocalizedPhaseString("Translation"), entry.Text);
+			Assert.Same(builders.GetAssignFileActionBuilder(), builders.GetAssignFileActionBuilder());
 		}
 
 		/// <summary>
