@@ -41,9 +41,7 @@ using Garletor.TranslationStudio.Common.Files.Preview;
 using Garletor.TranslationStudio.Common.Helpers;
 using Garletor.TranslationStudio.Common.Licensing;
 using Garletor.TranslationStudio.Common.Ribbons;
-#if SETUP_WIZARD
 using Garletor.TranslationStudio.Common.SetupWizard;
-#endif
 using Garletor.TranslationStudio.Common.Telemetry;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TerminologyProvider;
@@ -52,9 +50,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter;
 using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Tmx;
 using Garletor.TranslationStudio.Common.TranslationMemory.FilterExpressions;
-#if TM_SERVER_BROWSER
 using Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser;
-#endif
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Wizard;
 using Garletor.TranslationStudio.Common.TranslationProvider;
 using Garletor.TranslationStudio.Common.UI;
@@ -87,9 +83,7 @@ namespace Garletor.TranslationStudio.Common
 			container.RegisterAll<ICommandLineProcessor>(executingAssembly);
 			container.RegisterAll<IExceptionDisplayFilter>(executingAssembly);
 			container.RegisterAll<IStudioStartupAction>(executingAssembly);
-#if PROJECT_FILE_DETAILS
 			container.Register<IOpenFilesValidator, OpenFilesValidator>(Lifestyle.Singleton);
-#endif
 			container.Register<ITranslatableFileOpener, TranslatableFileOpener>(Lifestyle.Singleton);
 
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
@@ -110,23 +104,17 @@ namespace Garletor.TranslationStudio.Common
 
 			// Registrations without a lifestyle use the container's default lifestyle rather than
 			// a shared instance.
-#if USER_STORAGE
 			container.Register<IUserStorage, UserRegistryStorage>();
-#endif
 			container.Register<ISaveFileDialogFactory, WinFormsSaveFileDialogFactory>(Lifestyle.Singleton);
 			container.Register<IFilterExpressionDialogFactory, FilterExpressionDialogFactory>();
 			// This makes DrarovexStartupActiveView decide which view opens at startup.
 			container.Register<IStudioStartupActiveView, DrarovexStartupActiveView>(Lifestyle.Singleton);
-#if PROJECT_FILE_DETAILS
 			container.Register<IFileDataGridItemBitmapProvider, FileDataGridItemBitmapProvider>(Lifestyle.Singleton);
-#endif
 
 			container.Register<IAutoSuggestDictionaryLocation, AutoSuggestDictionaryLocation>();
 			container.Register<IGenerateAutoSuggestDictionaryWizardDataValidator, GenerateAutoSuggestDictionaryWizardDataValidator>();
 			container.Register<ITranslationMemoryFacadeFactory, TranslationMemoryFacadeFactory>();
-#if TM_SERVER_BROWSER
 			container.Register<IBrowserFactory, BrowserFactory>();
-#endif
 
 			container.Register<IFileService, FileService>(Lifestyle.Singleton);
 			container.Register<IStudioTelemetryRegistrationService, StudioTelemetryRegistrationService>(Lifestyle.Singleton);
@@ -159,9 +147,7 @@ namespace Garletor.TranslationStudio.Common
 			#region wizard pages
 			// Each wizard registers its page view models by shared-data type, plus a job request
 			// factory for the same type.
-#if SETUP_WIZARD
 			container.RegisterWizardPages<IWizardPageGenericViewModel<SetupWizardSharedData>>(this);
-#endif
 			container.RegisterWizardPages<IWizardPageGenericViewModel<AutoSuggestWizardSharedData>>(this);
 			container.Register<IJobRequestFactory<AutoSuggestWizardSharedData>, GenerateDictionaryJobRequestFactory>();
 
@@ -218,9 +204,7 @@ namespace Garletor.TranslationStudio.Common
 			// processors above.
 			container.RegisterAll<IActionMetaData>(executingAssembly);
 
-#if SETUP_WIZARD
 			container.Register<ISamplesManager, SamplesManager>();
-#endif
 
 			container.Register<ITranslationMemoryMigrationManager, TranslationMemoryMigrationManager>(Lifestyle.Singleton);
 
