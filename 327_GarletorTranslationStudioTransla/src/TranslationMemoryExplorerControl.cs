@@ -57,9 +57,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		{
 			switch (folder)
 			{
-				case TmExplorerFolder.TranslationMemories:
+				case TmExplorerFolder.MemoriesFolder:
 					return _service.TranslationMemories.OfType<IManagementObject>().ToList();
-				case TmExplorerFolder.LanguageResourceGroups:
+				case TmExplorerFolder.LanguageResourcesFolder:
 					return _service.LanguageResourceGroups.OfType<IManagementObject>().ToList();
 				default:
 					return new List<IManagementObject>();
@@ -96,8 +96,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				_tree.BeginUpdate();
 				_tree.Nodes.Clear();
-				AddFolder(TmExplorerFolder.TranslationMemories, StringResources.TmExplorer_TranslationMemoriesFolder);
-				AddFolder(TmExplorerFolder.LanguageResourceGroups, StringResources.TmExplorer_LanguageResourceGroupsFolder);
+				AddFolder(TmExplorerFolder.MemoriesFolder, StringResources.TmExplorer_TranslationMemoriesFolder);
+				AddFolder(TmExplorerFolder.LanguageResourcesFolder, StringResources.TmExplorer_LanguageResourceGroupsFolder);
 				_tree.ExpandAll();
 				TreeNode node = selected is IManagementObject managementObject ? FindNode(_tree.Nodes, managementObject) : null;
 				_tree.SelectedNode = node ?? (selected is TmExplorerFolder ? _tree.Nodes.Cast<TreeNode>().FirstOrDefault(n => Equals(n.Tag, selected)) : null);

@@ -109,13 +109,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, AddFilterAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsContextAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_EXPLORER_PROJECT_TMS
 			container.AppendCollection<IAction, AlignTranslatedDocumentsSelectedFolderAction>();
 #endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsToActiveMaintenanceSessionAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ApplyFilterAction>();
-#endif
 			container.AppendCollection<IAction, BatchDeleteAction>();
 			container.AppendCollection<IAction, BatchEditAction>();
 			container.AppendCollection<IAction, CommitChangesAction>();
@@ -125,31 +123,31 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_FILTERS_IMPORT_EXPORT
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
 #endif
 			container.AppendCollection<IAction, SetTagIdTagDisplayModeAction>();
 			container.AppendCollection<IAction, SetNoTextTagDisplayModeAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryAction>();
+#endif
 			container.AppendCollection<IAction, NewTranslationMemoryAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction>();
-#endif
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction2>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction>();
 #endif
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
-#if TM_MANAGER_ACTIONS
+#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
 #endif
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
-			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 #endif
+			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
@@ -163,21 +161,23 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, ShowPropertiesOfActiveMaintenanceSessionAction>();
 
 
-#if TM_MANAGER_ACTIONS
 			// Context-menu variants are separate action types from the main commands above, so
 			// each needs its own entry.
 			container.AppendCollection<IAction, NewTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, RemoveAllTranslationMemoriesContextMenuAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupContextMenuAction>();
+#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupContextMenuAction>();
+#endif
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryContextMenuAction>();
 #endif
 			container.AppendCollection<IAction, TranslationMemoryExportAction>();
 			container.AppendCollection<IAction, TranslationMemoryImportAction>();
 
-#if TM_MANAGER_ACTIONS
+#if TM_UPGRADE_ACTION
 			// This action is registered with the same default lifestyle as the other actions.
 			container.AppendCollection<IAction, UpgradeTranslationMemoryFromAction>();
 #endif

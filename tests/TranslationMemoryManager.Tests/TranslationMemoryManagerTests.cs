@@ -487,14 +487,14 @@ namespace Garletor.TranslationMemoryManager.Tests
 			{
 				Assert.Same(view, ManagerPlatform.Service.TranslationMemoryManagerView);
 				var explorer = (TranslationMemoryExplorerControl)view.GetExplorerBarControl();
-				Assert.Contains(direction.TranslationMemoryManagementObject, explorer.GetChildManagementObjects(TmExplorerFolder.TranslationMemories));
+				Assert.Contains(direction.TranslationMemoryManagementObject, explorer.GetChildManagementObjects(TmExplorerFolder.MemoriesFolder));
 
 				explorer.SelectedManagementObject = direction.TranslationMemoryManagementObject;
 
 				IMaintenanceSession session = direction.CurrentMaintenanceSession;
 				Assert.NotNull(session);
 				Assert.Same(session, ManagerPlatform.Service.ActiveMaintenanceSession);
-				Assert.Equal(TmExplorerFolder.TranslationMemories, explorer.SelectedFolder);
+				Assert.Equal(TmExplorerFolder.MemoriesFolder, explorer.SelectedFolder);
 				var part = Assert.IsType<MaintenanceViewPartReference>(view.ViewParts.Single(p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction));
 				var grid = ((MaintenanceSessionControl)part.ViewPart.GetControl()).Grid;
 				ManagerPlatform.WaitUntil(() => grid.Rows.Count == 3);
@@ -580,6 +580,60 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.Equal(ServerBasedTMLanguagePairUsage.SpecificLanguagePairs, dialog.LanguagePairUsage);
 				Assert.Equal(new[] { deEn }, dialog.SelectedLanguagePairs);
 			}
+		}
+
+		/// <summary>
+		/// The manager's open action: the memory in the file picked is listed in the manager; a file that holds no memory
+		/// is reported to the user and nothing is listed.
+		/// </summary>
+		[Fact]
+		public void TheOpenActionListsTheMemoryInTheFileAndReportsAFileThatHoldsNone()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			string path = Path.Combine(folder, "opened.sdltm");
+			new FileBasedTranslationMemory(path, "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			string noMemory = Path.Combine(folder, "notes.sdltm");
+			File.WriteAllText(noMemory, "no memory");
+			var messages = new Moq.Mock<IMessageService>();
+			var action = new Garletor.TranslationStudio.TranslationMemoryManager.Actions.OpenTranslationMemoryAction(null, messages.Object, null, null, null, null, ManagerPlatform.Service);
+
+			ITranslationMemoryManagementObject opened = action.Open(path);
+
+			Assert.Same(opened, ManagerPlatform.Service.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)]);
+			Assert.Null(action.Open(noMemory));
+			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>(), Moq.It.IsAny<string>()), Moq.Times.Once());
+			Assert.Null(ManagerPlatform.Service.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(noMemory)]);
+		}
+
+		/// <summary>
+		/// The view's apply filter action searches the active session again through its current filter; a filter on a field
+		/// the memory doesn't have is reported and not applied.
+		/// </summary>
+		[Fact]
+		public void TheApplyFilterActionSearchesTheActiveSessionThroughItsCurrentFilter()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			var session = (MaintenanceSession)ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			var messages = new Moq.Mock<IMessageService>();
+			var apply = new Garletor.TranslationStudio.TranslationMemoryManager.Actions.ApplyFilterAction(messages.Object, ManagerPlatform.Service,
+				new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveMaintenanceSessionCondition>().Object);
+			int pagesShown = 0;
+			session.PageChanged += s => pagesShown++;
+
+			var otherFields = new FieldDefinitions();
+			otherFields.Add(new FieldDefinition("Client", FieldValueType.SingleString));
+			direction.CurrentFilter = direction.AddNewFilter("unknown field", FilterExpressionParser.Parse("\"Client\" = \"x\"", otherFields), true);
+			apply.Execute();
+			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>()), Moq.Times.Once());
+			Assert.Equal(0, pagesShown);
+
+			direction.CurrentFilter = direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", null), true);
+			apply.Execute();
+			ManagerPlatform.WaitUntil(() => pagesShown == 1);
+			Assert.Equal(2, session.GetActivePageTranslationUnits().Count);
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 		}
 
 		private class ResultsView : ISearchResultsDisplayer
