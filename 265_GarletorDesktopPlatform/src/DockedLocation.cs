@@ -29,6 +29,11 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// Floating.
         /// </summary>
-        Floating
+        Floating,
+        /// <summary>
+        /// Docked at the left or right, under the names the translation memory manager's view parts use.
+        /// </summary>
+        DockedLeft = Left,
+        DockedRight = Right
     }
 }

@@ -29,7 +29,11 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Normal = Tab,
         Tabbed = Tab,
-        TabGroup = Tab
+        TabGroup = Tab,
+        /// <summary>
+        /// The view parts are stacked one above the other (split horizontally).
+        /// </summary>
+        Stacked = HorizontalSplit
     }
 
 #pragma warning disable 1591

@@ -43,6 +43,12 @@ namespace Garletor.Desktop.Platform {
             }
         }
 
+        internal static string TranslationMemoryManagerView_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryManagerView_Name", resourceCulture);
+            }
+        }
+
         internal static string Category_Window {
             get {
                 return ResourceManager.GetString("Category_Window", resourceCulture);

@@ -107,6 +107,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		private void ApplyButton_Click(object sender, EventArgs e)
 		{
+			Apply();
+		}
+
+		/// <summary>
+		/// What the apply button does.
+		/// </summary>
+		internal void Apply()
+		{
 			INamedTmFilter filter = _languageDirection?.CurrentFilter;
 			if (filter == null)
 			{

@@ -92,7 +92,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			//view
 			container.AppendCollection<IView, TranslationMemoryManagerView>(Lifestyle.Singleton);
 
-#if TM_MANAGER_VIEW_PARTS
 			// View parts are transient and go in a disposable collection. Each resolution builds a
 			// fresh part, and the container keeps track of it so it can be disposed.
 			container.AppendDisposableCollection<IViewPart, FilterSearchViewPart>(Lifestyle.Transient);
@@ -102,7 +101,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// part above. A new part needs both a part and a metadata line.
 			container.AppendCollection<IViewPartMetadata, FilterSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, FieldValuesViewPartMetadata>();
-#endif
 
 			//actions
 

@@ -636,6 +636,49 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 		}
 
+		/// <summary>
+		/// The manager view's filter and field values parts, as the platform makes them for the view: the filter typed in
+		/// is applied to the active session; a field value typed in is the active unit's pending edit, a value the
+		/// field's type can't take is reported.
+		/// </summary>
+		[Fact]
+		public void TheViewsFilterAndFieldValuesPartsEditTheActiveSessionsFilterAndUnit()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Pages", FieldValueType.Integer));
+			memory.Save();
+			var registry = ManagerPlatform.Container.GetInstance<Garletor.Desktop.Platform.Implementation.IViewPartRegistryOperator>();
+			Assert.NotEmpty(registry.ViewPartMetadata);
+			var parts = registry.GetViewPartsFor("TranslationMemoryManagerView").ToList();
+			var filterPart = (FilterSearchViewPartControl)parts.OfType<FilterSearchViewPart>().Single().GetControl();
+			var fieldsPart = (FieldValuesViewPartControl)parts.OfType<FieldValuesViewPart>().Single().GetControl();
+
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			var session = (MaintenanceSession)ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			Assert.Equal("Pages", fieldsPart.Grid.Rows[0].Cells["Field"].Value);
+			fieldsPart.SetFieldValue(0, "12");
+			Assert.True(session.ActiveTranslationUnitHasPendingChange);
+			Assert.Equal("12", session.ActiveTranslationUnit.GetValue("Pages").GetValueString());
+			session.DiscardChangesToActiveTranslationUnit();
+
+			direction.CurrentFilter = direction.AddNewFilter();
+			int pagesShown = 0;
+			session.PageChanged += s => pagesShown++;
+			filterPart.NameBox.Text = "covers";
+			filterPart.ExpressionBox.Text = "\"src\" contains \"cover\"";
+			filterPart.Apply();
+			ManagerPlatform.WaitUntil(() => pagesShown == 1);
+			Assert.Equal("covers", direction.CurrentFilter.Name);
+			Assert.Equal(2, session.GetActivePageTranslationUnits().Count);
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(true));
+			foreach (Garletor.Desktop.Platform.IViewPart part in parts)
+			{
+				part.Dispose();
+			}
+		}
+
 		private class ResultsView : ISearchResultsDisplayer
 		{
 			public List<TranslationUnit[]> Pages { get; } = new List<TranslationUnit[]>();

@@ -38,6 +38,11 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The command bar item is sized to its content, as AutoSize.
 		/// </summary>
-		AdjustWidthToContent = AutoSize
+		AdjustWidthToContent = AutoSize,
+
+		/// <summary>
+		/// Sized to its text, as the translation memory manager's filter tool bar label asks.
+		/// </summary>
+		StandardText = AutoSize
     }
 }
