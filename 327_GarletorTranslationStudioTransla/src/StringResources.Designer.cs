@@ -2005,6 +2005,42 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string TmFiltersFile_NotAFiltersFile {
+            get {
+                return ResourceManager.GetString("TmFiltersFile_NotAFiltersFile", resourceCulture);
+            }
+        }
+        
+        internal static string TmFiltersFile_FileFilter {
+            get {
+                return ResourceManager.GetString("TmFiltersFile_FileFilter", resourceCulture);
+            }
+        }
+        
+        internal static string TmFilterDialog_OK {
+            get {
+                return ResourceManager.GetString("TmFilterDialog_OK", resourceCulture);
+            }
+        }
+        
+        internal static string TmFilterDialog_Cancel {
+            get {
+                return ResourceManager.GetString("TmFilterDialog_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string TmFilterExportDialog_NoFilters {
+            get {
+                return ResourceManager.GetString("TmFilterExportDialog_NoFilters", resourceCulture);
+            }
+        }
+        
+        internal static string TmFilterImportDialog_NotImported {
+            get {
+                return ResourceManager.GetString("TmFilterImportDialog_NotImported", resourceCulture);
+            }
+        }
+        
         internal static string NamedTmFilter_DefaultName {
             get {
                 return ResourceManager.GetString("NamedTmFilter_DefaultName", resourceCulture);

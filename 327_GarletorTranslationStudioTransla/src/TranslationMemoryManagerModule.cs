@@ -121,10 +121,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
-#if TM_FILTERS_IMPORT_EXPORT
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
-#endif
 			container.AppendCollection<IAction, SetTagIdTagDisplayModeAction>();
 			container.AppendCollection<IAction, SetNoTextTagDisplayModeAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupAction>();

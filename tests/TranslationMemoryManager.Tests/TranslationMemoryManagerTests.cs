@@ -679,6 +679,38 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 		}
 
+		/// <summary>
+		/// The view's filters export and import: a memory's filters written to a filters file are added to another
+		/// memory's direction as saved filters; one on a field that memory lacks is reported and not added. A direction
+		/// with no filters of the user's has nothing to export.
+		/// </summary>
+		[Fact]
+		public void FiltersExportedFromAMemoryAreImportedIntoAnotherThatHasTheirFields()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject from = ImportedMemory();
+			var messages = new Moq.Mock<IMessageService>();
+			Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterExportDialog.CheckFiltersAndShowDialog(from, messages.Object);
+			messages.Verify(m => m.ShowInformation(Moq.It.IsAny<string>()), Moq.Times.Once());
+			var memory = (FileBasedTranslationMemory)from.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Client", FieldValueType.SingleString));
+			memory.Save();
+			from.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", memory.FieldDefinitions), false);
+			from.AddNewFilter("acme", FilterExpressionParser.Parse("\"Client\" = \"ACME\"", memory.FieldDefinitions), false);
+			string file = Path.Combine(ManagerPlatform.NewFolder(), "filters.sdltmfilters");
+
+			Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterExportDialog.Export(file,
+				Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions.NamedTmFilterExtensions.GetEditableFilters(from));
+			ITranslationMemoryLanguageDirectionManagementObject to = ImportedMemory();
+			IList<string> notImported = Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterImportDialog.Import(to,
+				Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFiltersFile.Read(file));
+
+			Assert.Single(notImported);
+			INamedTmFilter covers = to.AvailableFilters.Single(f => f.Name == "covers");
+			Assert.False(covers.IsDirty);
+			Assert.Equal(from.AvailableFilters.Single(f => f.Name == "covers").Expression.ToString(), covers.Expression.ToString());
+			Assert.DoesNotContain(to.AvailableFilters, f => f.Name == "acme");
+		}
+
 		private class ResultsView : ISearchResultsDisplayer
 		{
 			public List<TranslationUnit[]> Pages { get; } = new List<TranslationUnit[]>();
