@@ -173,10 +173,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, TranslationMemoryExportAction>();
 			container.AppendCollection<IAction, TranslationMemoryImportAction>();
 
-#if TM_UPGRADE_ACTION
 			// This action is registered with the same default lifestyle as the other actions.
 			container.AppendCollection<IAction, UpgradeTranslationMemoryFromAction>();
-#endif
 
 #if TM_MAINTENANCE_SETTINGS_PAGE
 			//settings

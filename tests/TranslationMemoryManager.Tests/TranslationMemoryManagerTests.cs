@@ -711,6 +711,38 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.DoesNotContain(to.AvailableFilters, f => f.Name == "acme");
 		}
 
+		/// <summary>
+		/// The explorer's upgrade action is offered for a memory whose units were indexed with other settings than it has
+		/// now; its wizard's job indexes them again, after which the memory needs no upgrade.
+		/// </summary>
+		[Fact]
+		public void TheUpgradeActionIsOfferedForAMemoryWhoseUnitsNeedIndexingAgainUntilItsJobRan()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var translationMemory = (IFileBasedTranslationMemoryManagementObject)direction.TranslationMemoryManagementObject;
+			string path = ((IFileBasedTranslationMemory)translationMemory.TranslationMemory).FilePath;
+			Assert.False(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
+			// Units indexed by an older version of the program carry no tokenization signature.
+			using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + path))
+			{
+				connection.Open();
+				new System.Data.SQLite.SQLiteCommand("UPDATE translation_units_1 SET tokenization_sig_hash = NULL", connection).ExecuteNonQuery();
+			}
+			translationMemory.RefreshTranslationMemory();
+			Assert.True(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
+
+			string log = Path.ChangeExtension(path, ".upgrade.log");
+			using (var logWriter = new Garletor.TranslationStudio.Common.Helpers.LogWriter(log))
+			{
+				IJob job = ManagerPlatform.Run("Upgrade", new Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Jobs.UpgradeTranslationMemoryJobRequest(
+					translationMemory.TranslationMemory, logWriter));
+				Assert.Equal(JobStatus.Completed, job.Status);
+			}
+			translationMemory.RefreshTranslationMemory();
+
+			Assert.False(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
+		}
+
 		private class ResultsView : ISearchResultsDisplayer
 		{
 			public List<TranslationUnit[]> Pages { get; } = new List<TranslationUnit[]>();
