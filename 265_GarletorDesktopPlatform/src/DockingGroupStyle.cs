@@ -30,7 +30,11 @@ namespace Garletor.Desktop.Platform
         InTabGroup = Tab,
         Normal = Tab,
         Tabbed = Tab,
-        TabGroup = Tab
+        TabGroup = Tab,
+        /// <summary>
+        /// The view parts are stacked one above the other (split horizontally).
+        /// </summary>
+        Stacked = HorizontalSplit
     }
 
 #pragma warning disable 1591

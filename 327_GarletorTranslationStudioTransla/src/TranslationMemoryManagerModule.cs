@@ -92,7 +92,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			//view
 			container.AppendCollection<IView, TranslationMemoryManagerView>(Lifestyle.Singleton);
 
-#if TM_MANAGER_VIEW_PARTS
 			// View parts are transient and go in a disposable collection. Each resolution builds a
 			// fresh part, and the container keeps track of it so it can be disposed.
 			container.AppendDisposableCollection<IViewPart, FilterSearchViewPart>(Lifestyle.Transient);
@@ -102,20 +101,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// part above. A new part needs both a part and a metadata line.
 			container.AppendCollection<IViewPartMetadata, FilterSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, FieldValuesViewPartMetadata>();
-#endif
 
 			//actions
 
 			container.AppendCollection<IAction, AddFilterAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsAction>();
 			container.AppendCollection<IAction, AlignTranslatedDocumentsContextAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_EXPLORER_PROJECT_TMS
 			container.AppendCollection<IAction, AlignTranslatedDocumentsSelectedFolderAction>();
 #endif
 			container.AppendCollection<IAction, AlignTranslatedDocumentsToActiveMaintenanceSessionAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ApplyFilterAction>();
-#endif
 			container.AppendCollection<IAction, BatchDeleteAction>();
 			container.AppendCollection<IAction, BatchEditAction>();
 			container.AppendCollection<IAction, CommitChangesAction>();
@@ -125,31 +121,29 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, DeleteServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, DeleteTranslationUnitAction>();
 			container.AppendCollection<IAction, DiscardChangesToTranslationUnitAction>();
-#if TM_MANAGER_ACTIONS
 			container.AppendCollection<IAction, ExportFiltersToFileAction>();
 			container.AppendCollection<IAction, ImportFiltersFromFileAction>();
-#endif
 			container.AppendCollection<IAction, SetTagIdTagDisplayModeAction>();
 			container.AppendCollection<IAction, SetNoTextTagDisplayModeAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryAction>();
+#endif
 			container.AppendCollection<IAction, NewTranslationMemoryAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction>();
-#endif
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction2>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction>();
 #endif
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
-#if TM_MANAGER_ACTIONS
+#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
 #endif
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
-#if TM_MANAGER_ACTIONS
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
-			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 #endif
+			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
 			container.AppendCollection<IAction, RevertToSavedFilterAction>();
@@ -163,24 +157,24 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, ShowPropertiesOfActiveMaintenanceSessionAction>();
 
 
-#if TM_MANAGER_ACTIONS
 			// Context-menu variants are separate action types from the main commands above, so
 			// each needs its own entry.
 			container.AppendCollection<IAction, NewTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, RemoveAllTranslationMemoriesContextMenuAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupContextMenuAction>();
+#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupContextMenuAction>();
+#endif
+#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryContextMenuAction>();
 #endif
 			container.AppendCollection<IAction, TranslationMemoryExportAction>();
 			container.AppendCollection<IAction, TranslationMemoryImportAction>();
 
-#if TM_MANAGER_ACTIONS
 			// This action is registered with the same default lifestyle as the other actions.
 			container.AppendCollection<IAction, UpgradeTranslationMemoryFromAction>();
-#endif
 
 #if TM_MAINTENANCE_SETTINGS_PAGE
 			//settings

@@ -487,14 +487,14 @@ namespace Garletor.TranslationMemoryManager.Tests
 			{
 				Assert.Same(view, ManagerPlatform.Service.TranslationMemoryManagerView);
 				var explorer = (TranslationMemoryExplorerControl)view.GetExplorerBarControl();
-				Assert.Contains(direction.TranslationMemoryManagementObject, explorer.GetChildManagementObjects(TmExplorerFolder.TranslationMemories));
+				Assert.Contains(direction.TranslationMemoryManagementObject, explorer.GetChildManagementObjects(TmExplorerFolder.MemoriesFolder));
 
 				explorer.SelectedManagementObject = direction.TranslationMemoryManagementObject;
 
 				IMaintenanceSession session = direction.CurrentMaintenanceSession;
 				Assert.NotNull(session);
 				Assert.Same(session, ManagerPlatform.Service.ActiveMaintenanceSession);
-				Assert.Equal(TmExplorerFolder.TranslationMemories, explorer.SelectedFolder);
+				Assert.Equal(TmExplorerFolder.MemoriesFolder, explorer.SelectedFolder);
 				var part = Assert.IsType<MaintenanceViewPartReference>(view.ViewParts.Single(p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction));
 				var grid = ((MaintenanceSessionControl)part.ViewPart.GetControl()).Grid;
 				ManagerPlatform.WaitUntil(() => grid.Rows.Count == 3);
@@ -580,6 +580,167 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.Equal(ServerBasedTMLanguagePairUsage.SpecificLanguagePairs, dialog.LanguagePairUsage);
 				Assert.Equal(new[] { deEn }, dialog.SelectedLanguagePairs);
 			}
+		}
+
+		/// <summary>
+		/// The manager's open action: the memory in the file picked is listed in the manager; a file that holds no memory
+		/// is reported to the user and nothing is listed.
+		/// </summary>
+		[Fact]
+		public void TheOpenActionListsTheMemoryInTheFileAndReportsAFileThatHoldsNone()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			string path = Path.Combine(folder, "opened.sdltm");
+			new FileBasedTranslationMemory(path, "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			string noMemory = Path.Combine(folder, "notes.sdltm");
+			File.WriteAllText(noMemory, "no memory");
+			var messages = new Moq.Mock<IMessageService>();
+			var action = new Garletor.TranslationStudio.TranslationMemoryManager.Actions.OpenTranslationMemoryAction(null, messages.Object, null, null, null, null, ManagerPlatform.Service);
+
+			ITranslationMemoryManagementObject opened = action.Open(path);
+
+			Assert.Same(opened, ManagerPlatform.Service.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(path)]);
+			Assert.Null(action.Open(noMemory));
+			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>(), Moq.It.IsAny<string>()), Moq.Times.Once());
+			Assert.Null(ManagerPlatform.Service.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(noMemory)]);
+		}
+
+		/// <summary>
+		/// The view's apply filter action searches the active session again through its current filter; a filter on a field
+		/// the memory doesn't have is reported and not applied.
+		/// </summary>
+		[Fact]
+		public void TheApplyFilterActionSearchesTheActiveSessionThroughItsCurrentFilter()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			var session = (MaintenanceSession)ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			var messages = new Moq.Mock<IMessageService>();
+			var apply = new Garletor.TranslationStudio.TranslationMemoryManager.Actions.ApplyFilterAction(messages.Object, ManagerPlatform.Service,
+				new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveMaintenanceSessionCondition>().Object);
+			int pagesShown = 0;
+			session.PageChanged += s => pagesShown++;
+
+			var otherFields = new FieldDefinitions();
+			otherFields.Add(new FieldDefinition("Client", FieldValueType.SingleString));
+			direction.CurrentFilter = direction.AddNewFilter("unknown field", FilterExpressionParser.Parse("\"Client\" = \"x\"", otherFields), true);
+			apply.Execute();
+			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>()), Moq.Times.Once());
+			Assert.Equal(0, pagesShown);
+
+			direction.CurrentFilter = direction.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", null), true);
+			apply.Execute();
+			ManagerPlatform.WaitUntil(() => pagesShown == 1);
+			Assert.Equal(2, session.GetActivePageTranslationUnits().Count);
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
+		}
+
+		/// <summary>
+		/// The manager view's filter and field values parts, as the platform makes them for the view: the filter typed in
+		/// is applied to the active session; a field value typed in is the active unit's pending edit, a value the
+		/// field's type can't take is reported.
+		/// </summary>
+		[Fact]
+		public void TheViewsFilterAndFieldValuesPartsEditTheActiveSessionsFilterAndUnit()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Pages", FieldValueType.Integer));
+			memory.Save();
+			var registry = ManagerPlatform.Container.GetInstance<Garletor.Desktop.Platform.Implementation.IViewPartRegistryOperator>();
+			Assert.NotEmpty(registry.ViewPartMetadata);
+			var parts = registry.GetViewPartsFor("TranslationMemoryManagerView").ToList();
+			var filterPart = (FilterSearchViewPartControl)parts.OfType<FilterSearchViewPart>().Single().GetControl();
+			var fieldsPart = (FieldValuesViewPartControl)parts.OfType<FieldValuesViewPart>().Single().GetControl();
+
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			var session = (MaintenanceSession)ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			Assert.Equal("Pages", fieldsPart.Grid.Rows[0].Cells["Field"].Value);
+			fieldsPart.SetFieldValue(0, "12");
+			Assert.True(session.ActiveTranslationUnitHasPendingChange);
+			Assert.Equal("12", session.ActiveTranslationUnit.GetValue("Pages").GetValueString());
+			session.DiscardChangesToActiveTranslationUnit();
+
+			direction.CurrentFilter = direction.AddNewFilter();
+			int pagesShown = 0;
+			session.PageChanged += s => pagesShown++;
+			filterPart.NameBox.Text = "covers";
+			filterPart.ExpressionBox.Text = "\"src\" contains \"cover\"";
+			filterPart.Apply();
+			ManagerPlatform.WaitUntil(() => pagesShown == 1);
+			Assert.Equal("covers", direction.CurrentFilter.Name);
+			Assert.Equal(2, session.GetActivePageTranslationUnits().Count);
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(true));
+			foreach (Garletor.Desktop.Platform.IViewPart part in parts)
+			{
+				part.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// The view's filters export and import: a memory's filters written to a filters file are added to another
+		/// memory's direction as saved filters; one on a field that memory lacks is reported and not added. A direction
+		/// with no filters of the user's has nothing to export.
+		/// </summary>
+		[Fact]
+		public void FiltersExportedFromAMemoryAreImportedIntoAnotherThatHasTheirFields()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject from = ImportedMemory();
+			var messages = new Moq.Mock<IMessageService>();
+			Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterExportDialog.CheckFiltersAndShowDialog(from, messages.Object);
+			messages.Verify(m => m.ShowInformation(Moq.It.IsAny<string>()), Moq.Times.Once());
+			var memory = (FileBasedTranslationMemory)from.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Client", FieldValueType.SingleString));
+			memory.Save();
+			from.AddNewFilter("covers", FilterExpressionParser.Parse("\"src\" contains \"cover\"", memory.FieldDefinitions), false);
+			from.AddNewFilter("acme", FilterExpressionParser.Parse("\"Client\" = \"ACME\"", memory.FieldDefinitions), false);
+			string file = Path.Combine(ManagerPlatform.NewFolder(), "filters.sdltmfilters");
+
+			Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterExportDialog.Export(file,
+				Garletor.TranslationStudio.Api.TranslationMemoryManager.Extensions.NamedTmFilterExtensions.GetEditableFilters(from));
+			ITranslationMemoryLanguageDirectionManagementObject to = ImportedMemory();
+			IList<string> notImported = Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFilterImportDialog.Import(to,
+				Garletor.TranslationStudio.TranslationMemoryManager.FiltersImportExport.TmFiltersFile.Read(file));
+
+			Assert.Single(notImported);
+			INamedTmFilter covers = to.AvailableFilters.Single(f => f.Name == "covers");
+			Assert.False(covers.IsDirty);
+			Assert.Equal(from.AvailableFilters.Single(f => f.Name == "covers").Expression.ToString(), covers.Expression.ToString());
+			Assert.DoesNotContain(to.AvailableFilters, f => f.Name == "acme");
+		}
+
+		/// <summary>
+		/// The explorer's upgrade action is offered for a memory whose units were indexed with other settings than it has
+		/// now; its wizard's job indexes them again, after which the memory needs no upgrade.
+		/// </summary>
+		[Fact]
+		public void TheUpgradeActionIsOfferedForAMemoryWhoseUnitsNeedIndexingAgainUntilItsJobRan()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var translationMemory = (IFileBasedTranslationMemoryManagementObject)direction.TranslationMemoryManagementObject;
+			string path = ((IFileBasedTranslationMemory)translationMemory.TranslationMemory).FilePath;
+			Assert.False(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
+			// Units indexed by an older version of the program carry no tokenization signature.
+			using (var connection = new System.Data.SQLite.SQLiteConnection("Data Source=" + path))
+			{
+				connection.Open();
+				new System.Data.SQLite.SQLiteCommand("UPDATE translation_units_1 SET tokenization_sig_hash = NULL", connection).ExecuteNonQuery();
+			}
+			translationMemory.RefreshTranslationMemory();
+			Assert.True(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
+
+			string log = Path.ChangeExtension(path, ".upgrade.log");
+			using (var logWriter = new Garletor.TranslationStudio.Common.Helpers.LogWriter(log))
+			{
+				IJob job = ManagerPlatform.Run("Upgrade", new Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Jobs.UpgradeTranslationMemoryJobRequest(
+					translationMemory.TranslationMemory, logWriter));
+				Assert.Equal(JobStatus.Completed, job.Status);
+			}
+			translationMemory.RefreshTranslationMemory();
+
+			Assert.False(Garletor.TranslationStudio.TranslationMemoryManager.Actions.UpgradeTranslationMemoryFromAction.RequiresUpgrade(translationMemory));
 		}
 
 		private class ResultsView : ISearchResultsDisplayer
