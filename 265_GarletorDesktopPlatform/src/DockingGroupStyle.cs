@@ -29,7 +29,12 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Normal = Tab,
         Tabbed = Tab,
-        TabGroup = Tab
+        TabGroup = Tab,
+        /// <summary>
+        /// The names the editor's term recognition window uses for its tabbed group and its parent's.
+        /// </summary>
+        Messages = Tab,
+        Editor = Tab
     }
 
 #pragma warning disable 1591

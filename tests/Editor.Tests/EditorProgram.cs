@@ -68,6 +68,11 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// What a test sets on the project it prepares before its file is added (its termbases, say).
+        /// </summary>
+        public Action<FileBasedProject> ConfigureProject { get; set; }
+
+        /// <summary>
         /// A project (German to English) with the JSON file, made and prepared through the automation API: scanned,
         /// converted to a bilingual document, split into the target language and pre-translated, which segments it.
         /// Gives the file of the project in the target language, as the files view hands it to the editor.
@@ -106,6 +111,7 @@ namespace Garletor.DesktopEditor.Tests
                 configuration.Entries.Add(new TranslationProviderCascadeEntry(memory.FilePath, true, true, true));
                 project.UpdateTranslationProviderConfiguration(configuration);
             }
+            ConfigureProject?.Invoke(project);
             project.AddFiles(new[] { source });
             var prepare = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
                 new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);

@@ -75,6 +75,10 @@ namespace Garletor.TranslationStudio.Application.DI
 		{
 			new TelemetryModule(false),
 			new PlatformModule(),
+			// The terminology providers (the factories the modules and plug-ins add, the builder of the plug-ins'
+			// providers) that the editor's term recognition and the term verifier open the project's termbases with.
+			new Garletor.TranslationResourcesApi.TB.TerminologyProvidersModule(),
+			new Garletor.Terminology.TerminologyProvider.Core.TerminologyProviderCoreModule(),
 			new BestMatchServiceTranslationProviderModule(),
 			new LanguageCloudModule(),
 			new WinFormsModule(),

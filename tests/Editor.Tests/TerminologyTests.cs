@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Core.Globalization;
+using Garletor.Desktop.Platform;
+using Garletor.MultiTerm.Core.Settings;
+using Garletor.Platform.Interfaces.DI;
+using Garletor.ProjectAutomation.Core;
+using Xunit;
+using TB = Garletor.TranslationResourcesApi.TB;
+
+namespace Garletor.DesktopEditor.Tests
+{
+    /// <summary>
+    /// The editor's term recognition window (319) in the program as its bootstrapper builds it: the project's termbase
+    /// (a plug-in's, at "glossary://printers/": "Drucker" in German is "printer" in English) is searched for the terms of
+    /// the active segment's source, and the window's hit list shows them with their translations.
+    /// </summary>
+    public class TerminologyTests : IDisposable
+    {
+        private readonly EditorProgram _program = new EditorProgram();
+
+        public void Dispose()
+        {
+            _program.Dispose();
+        }
+
+        [Fact]
+        public void TheTermRecognitionWindowShowsTheProjectTermbasesTermsOfTheActiveSegment()
+        {
+            _program.ConfigureProject = project =>
+            {
+                var termbases = new TermbaseConfiguration();
+                termbases.Termbases.Add(new ServerTermbase("Glossary", new TermbaseSettings { Path = @"glossary://printers/\%\Glossary", IsCustom = true }.ToXml()));
+                project.UpdateTermbaseConfiguration(termbases);
+            };
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\", \"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                var recognition = editorView.ViewParts["EditorView.MultiTermRecognitionViewPart"];
+                editorView.ShowViewPart(recognition);
+                var control = (System.Windows.Forms.Control)recognition.ViewPart.GetControl();
+                var hitList = control.Controls.OfType<Garletor.TranslationStudio.Terminology.HitList.HitList>().Single();
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+
+                document.EditingView.ActivateSegment(segments[0], true, false);
+                _program.WaitFor(() => Glossary.Searches.Contains("Die Lampe ist aus."));
+                Assert.Empty(hitList.Hits);
+
+                document.EditingView.ActivateSegment(segments[1], true, false);
+                _program.WaitFor(() => hitList.Hits.Count > 0);
+                var hit = Assert.Single(hitList.Hits);
+                Assert.Equal("Drucker", hit.Text);
+                Assert.Equal("Glossary", hit.TermbaseName);
+                Assert.Equal("German", hit.SourceIndex.Name);
+                var tree = hitList.Controls.OfType<TreeView>().Single();
+                Assert.Contains("printer", Texts(tree.Nodes));
+            });
+        }
+
+        private static IEnumerable<string> Texts(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(node => new[] { node.Text }.Concat(Texts(node.Nodes)));
+        }
+
+        /// <summary>
+        /// A termbase a plug-in's module registers: its entry 7 holds "Drucker" (German) and "printer" (English); its
+        /// search finds the German terms the text holds.
+        /// </summary>
+        private sealed class Glossary : TB.ITerminologyProvider
+        {
+            public static readonly List<string> Searches = new List<string>();
+            private static readonly TB.DefinitionLanguage English = new TB.DefinitionLanguage { Name = "English", Locale = new CultureCode("en-US") };
+            private static readonly TB.DefinitionLanguage German = new TB.DefinitionLanguage { Name = "German", Locale = new CultureCode("de-DE") };
+
+            public string Name => "Glossary";
+            public string Description => "";
+            public string Id => "glossary";
+            public Uri Uri => new Uri("glossary://printers/");
+            public TB.TerminologyProviderType Type => TB.TerminologyProviderType.Custom;
+            public bool IsReadOnly => true;
+            public bool SearchEnabled => true;
+            public TB.Definition Definition => new TB.Definition(new TB.DescriptiveField[0], new[] { English, German });
+            public TB.FilterDefinition ActiveFilter { get; set; }
+            public bool IsInitialized { get; private set; }
+            public bool Initialize() => IsInitialized = true;
+            public bool Uninitialize() => !(IsInitialized = false);
+            public bool IsProviderUpToDate() => true;
+            public IList<TB.FilterDefinition> GetFilters() => new List<TB.FilterDefinition>();
+            public void SetDefault(bool value) { }
+            public void Dispose() { }
+            public IList<TB.ILanguage> GetLanguages() => new TB.ILanguage[] { English, German };
+
+            public IList<TB.SearchResult> Search(string text, TB.ILanguage source, TB.ILanguage destination, int maxResultsCount, TB.SearchMode mode, bool targetRequired)
+            {
+                lock (Searches)
+                {
+                    Searches.Add(text);
+                }
+                return GetEntry(7).Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
+                    .Where(term => text.IndexOf(term.Value, StringComparison.OrdinalIgnoreCase) >= 0)
+                    .Select(term => new TB.SearchResult { Id = 7, Text = term.Value, Score = 100, Language = source }).ToList();
+            }
+
+            public TB.Entry GetEntry(int id)
+            {
+                var entry = new TB.Entry { Id = id };
+                entry.Languages.Add(Language(entry, English, "printer"));
+                entry.Languages.Add(Language(entry, German, "Drucker"));
+                return entry;
+            }
+
+            private static TB.EntryLanguage Language(TB.Entry entry, TB.ILanguage language, string term)
+            {
+                var entryLanguage = new TB.EntryLanguage { Name = language.Name, Locale = language.Locale, ParentEntry = entry };
+                entryLanguage.Terms.Add(new TB.EntryTerm { Value = term, ParentLanguage = entryLanguage });
+                return entryLanguage;
+            }
+        }
+
+        private sealed class GlossaryFactory : TB.ITerminologyProviderFactory
+        {
+            public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
+            public TB.ITerminologyProvider CreateTerminologyProvider(Uri terminologyProviderUri) => new Glossary();
+        }
+
+        private sealed class GlossaryModule : IModule
+        {
+            public void Initialize(IContainer container)
+            {
+                container.AppendCollection<TB.ITerminologyProviderFactory>(() => new GlossaryFactory(), Lifestyle.Singleton);
+            }
+
+            public void MinimumAPIFunctionality(IContainer container)
+            {
+            }
+
+            public void StartServices(IContainer container)
+            {
+            }
+        }
+    }
+}
