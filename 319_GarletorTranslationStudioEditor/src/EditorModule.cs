@@ -99,8 +99,8 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, the termbase search window and the term
-// actions (172, 099/036; the term recognition window is built). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
+// recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
 // subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
@@ -321,8 +321,8 @@ namespace Garletor.TranslationStudio.Editor
 #if TQE
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
 #endif
+			container.AppendDisposableCollection<IViewPart, Terminology.TermBaseSearchViewPart>(Lifestyle.Transient);
 #if TERMINOLOGY
-			container.AppendDisposableCollection<IViewPart, TermBaseSearchViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
 #endif
 			container.AppendDisposableCollection<IViewPart, Terminology.TermRecognitionViewPart>(Lifestyle.Transient);
@@ -352,8 +352,8 @@ namespace Garletor.TranslationStudio.Editor
 #if TQE
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
 #endif
+			container.AppendCollection<IViewPartMetadata, Terminology.TermBaseSearchViewPartMetadata>();
 #if TERMINOLOGY
-			container.AppendCollection<IViewPartMetadata, TermBaseSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
 #endif
 			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();

@@ -15,7 +15,8 @@ namespace Garletor.DesktopEditor.Tests
     /// <summary>
     /// The editor's term recognition window (319) in the program as its bootstrapper builds it: the project's termbase
     /// (a plug-in's, at "glossary://printers/": "Drucker" in German is "printer" in English) is searched for the terms of
-    /// the active segment's source, and the window's hit list shows them with their translations.
+    /// the active segment's source, and the window's hit list shows them with their translations; the termbase search
+    /// window searches it for the text typed in its search box.
     /// </summary>
     public class TerminologyTests : IDisposable
     {
@@ -29,12 +30,7 @@ namespace Garletor.DesktopEditor.Tests
         [Fact]
         public void TheTermRecognitionWindowShowsTheProjectTermbasesTermsOfTheActiveSegment()
         {
-            _program.ConfigureProject = project =>
-            {
-                var termbases = new TermbaseConfiguration();
-                termbases.Termbases.Add(new ServerTermbase("Glossary", new TermbaseSettings { Path = @"glossary://printers/\%\Glossary", IsCustom = true }.ToXml()));
-                project.UpdateTermbaseConfiguration(termbases);
-            };
+            _program.ConfigureProject = UseGlossary;
             var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\", \"b\": \"Der Drucker ist bereit.\"}");
             _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
             {
@@ -61,7 +57,41 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
-        private static IEnumerable<string> Texts(TreeNodeCollection nodes)
+        [Fact]
+        public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                var search = editorView.ViewParts["Editor.MultiTermSearchViewPart"];
+                editorView.ShowViewPart(search);
+                var control = (System.Windows.Forms.Control)search.ViewPart.GetControl();
+                var hitList = control.Controls.OfType<Garletor.TranslationStudio.Terminology.HitList.HitList>().Single();
+                _program.Open(container, file);
+
+                var box = control.Controls.OfType<TextBox>().Single();
+                box.Text = "Drucker";
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+                _program.WaitFor(() => hitList.Hits.Count > 0);
+                Assert.Equal("Drucker", Assert.Single(hitList.Hits).Text);
+                Assert.Contains("printer", Texts(hitList.Controls.OfType<TreeView>().Single().Nodes));
+            });
+        }
+
+        /// <summary>
+        /// The project's termbase is the glossary.
+        /// </summary>
+        private static void UseGlossary(Garletor.ProjectAutomation.FileBased.FileBasedProject project)
+        {
+            var termbases = new TermbaseConfiguration();
+            termbases.Termbases.Add(new ServerTermbase("Glossary", new TermbaseSettings { Path = @"glossary://printers/\%\Glossary", IsCustom = true }.ToXml()));
+            project.UpdateTermbaseConfiguration(termbases);
+        }
+
+                private static IEnumerable<string> Texts(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(node => new[] { node.Text }.Concat(Texts(node.Nodes)));
         }
