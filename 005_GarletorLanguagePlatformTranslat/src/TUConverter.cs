@@ -47,10 +47,27 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
         public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, IDocumentProperties documentProperties, IFileProperties fileProperties,
             ISegmentPair segmentPair, IParagraphUnitProperties paragraphProperties, bool stripTags, bool excludeTagsInLockedContentText, bool acceptTrackChanges)
         {
+            return BuildLinguaTranslationUnit(languageDirection, documentProperties, fileProperties, segmentPair, paragraphProperties, stripTags,
+                excludeTagsInLockedContentText, acceptTrackChanges, out _);
+        }
+
+        /// <summary>
+        /// The translation unit of the segment pair (as above), telling whether its source holds tracked changes (an
+        /// insertion or a deletion).
+        /// </summary>
+        /// <param name="acceptTrackChanges">Tracked changes taken as accepted; else as rejected.</param>
+        /// <param name="includeTrackChanges">Both the inserted and the deleted content of revisions, marked by tags, in
+        /// place of accepting or rejecting them.</param>
+        public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, IDocumentProperties documentProperties, IFileProperties fileProperties,
+            ISegmentPair segmentPair, IParagraphUnitProperties paragraphProperties, bool stripTags, bool excludeTagsInLockedContentText, bool acceptTrackChanges,
+            out bool hasSourceTrackChanges, bool includeTrackChanges = false)
+        {
             var alignmentAnchors = new Dictionary<string, int>();
+            var sourceBuilder = new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, includeTrackChanges, alignmentAnchors);
             var unit = new TranslationUnit(
-                new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, false, alignmentAnchors).Build(languageDirection.SourceCulture, segmentPair.Source),
-                new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, false, alignmentAnchors).Build(languageDirection.TargetCulture, segmentPair.Target));
+                sourceBuilder.Build(languageDirection.SourceCulture, segmentPair.Source),
+                new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, includeTrackChanges, alignmentAnchors).Build(languageDirection.TargetCulture, segmentPair.Target));
+            hasSourceTrackChanges = sourceBuilder.HasTrackChanges;
             ISegmentPairProperties properties = segmentPair.Properties;
             if (properties != null)
             {
@@ -112,8 +129,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
                 _alignmentAnchors = alignmentAnchors;
             }
 
+            /// <summary>
+            /// Whether the segment last built holds a tracked insertion or deletion.
+            /// </summary>
+            public bool HasTrackChanges { get; private set; }
+
             public Segment Build(CultureInfo culture, ISegment segment)
             {
+                HasTrackChanges = false;
                 _segment = new Segment(culture);
                 _anchor = 0;
                 if (segment != null)
@@ -171,6 +194,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
             private void AddRevision(IRevisionMarker revision)
             {
                 RevisionType type = revision.Properties.RevisionType;
+                HasTrackChanges |= type == RevisionType.Insert || type == RevisionType.Delete;
                 if (_includeTrackChanges && (type == RevisionType.Insert || type == RevisionType.Delete))
                 {
                     int anchor = ++_anchor;

@@ -101,7 +101,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. PREVIEWS: the previews and auto-insert tags. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline) and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -127,9 +127,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<ITranslatableDocumentEditor, TranslatableDocumentEditor>(Lifestyle.Singleton);
 			// The implementation is qualified with the TranslationMemory namespace so this exact
 			// class is the one bound to ITUConverterWrapper.
-#if TRANSLATION_MEMORY
 			container.Register<ITUConverterWrapper, TranslationMemory.TUConverterWrapper>(Lifestyle.Singleton);
-#endif
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);

@@ -59,6 +59,34 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The TU converter wrapper the editor's module registers makes a segment pair's translation unit with the
+        /// target's tracked changes included as tags, or accepted; the source holds none.
+        /// </summary>
+        [Fact]
+        public void TheTuConverterWrapperIncludesOrAcceptsTheTargetsTrackedChanges()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First().Segment;
+                Assert.True(view.GoToSegmentNumber(segment.ParentParagraphUnit.Properties.ParagraphUnitId.Id, segment.Properties.Id.Id, true, false));
+                view.TargetEditControl.TrackChanges = true;
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "Press the red button.");
+                var pair = segment.ParentParagraphUnit.GetSegmentPair(segment.Properties.Id);
+                var languages = new LanguagePlatform.Core.LanguagePair(new System.Globalization.CultureInfo("de-DE"), EditorProgram.English.CultureInfo);
+                var wrapper = container.GetInstance<Garletor.TranslationStudio.Editor.TranslationMemory.ITUConverterWrapper>();
+
+                var included = wrapper.BuildLinguaTranslationUnit(languages, null, null, pair, null, false, false, false, out var sourceChanges, true);
+                Assert.False(sourceChanges);
+                Assert.Contains(included.TargetSegment.Elements.OfType<LanguagePlatform.Core.Tag>(), tag => tag.TagID.Contains("|Insert|"));
+                var accepted = wrapper.BuildLinguaTranslationUnit(languages, null, null, pair, null, false, false, true, out _);
+                Assert.Equal("Press the red button.", accepted.TargetSegment.ToPlain());
+            });
+        }
+
         [Fact]
         public void TheConcordanceWindowShowsTheUnitsItsSearchFindsGoesBackToAnEarlierSearchAndIsCleared()
         {
