@@ -23,10 +23,6 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Right,
         /// <summary>
-        /// The name the editor's preview window uses for docking at the right.
-        /// </summary>
-        DockedRight = Right,
-        /// <summary>
         /// Docked in the center.
         /// </summary>
         Center,
@@ -35,7 +31,7 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Floating,
         /// <summary>
-        /// Docked at the left or right, under the names the translation memory manager's view parts use.
+        /// Docked at the left or right, under the names the translation memory manager's view parts and the editor's preview window use.
         /// </summary>
         DockedLeft = Left,
         DockedRight = Right

@@ -34,7 +34,12 @@ namespace Garletor.Desktop.Platform
         /// <summary>
         /// The view parts are stacked one above the other (split horizontally).
         /// </summary>
-        Stacked = HorizontalSplit
+        Stacked = HorizontalSplit,
+        /// <summary>
+        /// The names the editor's term recognition window uses for its tabbed group and its parent's.
+        /// </summary>
+        Messages = Tab,
+        Editor = Tab
     }
 
 #pragma warning disable 1591

@@ -98,9 +98,9 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer, hit lists and term recognition (172,
-// 099/036). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags, the copy from the navigation pane and the TU converter wrapper (a TUConverter overload 005 lacks). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
+// recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
@@ -126,9 +126,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<ITranslatableDocumentEditor, TranslatableDocumentEditor>(Lifestyle.Singleton);
 			// The implementation is qualified with the TranslationMemory namespace so this exact
 			// class is the one bound to ITUConverterWrapper.
-#if TRANSLATION_MEMORY
 			container.Register<ITUConverterWrapper, TranslationMemory.TUConverterWrapper>(Lifestyle.Singleton);
-#endif
 			container.Register<IBookmarkDialogsPresenter, BookmarksDialogPresenter>(Lifestyle.Singleton);
 			container.Register<IBookmarkNavigator, BookmarkNavigator>(Lifestyle.Singleton);
 			container.Register<ICharMapRepository, CharMapRepository>(Lifestyle.Singleton);
@@ -317,11 +315,11 @@ namespace Garletor.TranslationStudio.Editor
 #if TQE
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
 #endif
+			container.AppendDisposableCollection<IViewPart, Terminology.TermBaseSearchViewPart>(Lifestyle.Transient);
 #if TERMINOLOGY
-			container.AppendDisposableCollection<IViewPart, TermBaseSearchViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
-			container.AppendDisposableCollection<IViewPart, TermRecognitionViewPart>(Lifestyle.Transient);
 #endif
+			container.AppendDisposableCollection<IViewPart, Terminology.TermRecognitionViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
 #if TQA
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
@@ -346,11 +344,11 @@ namespace Garletor.TranslationStudio.Editor
 #if TQE
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
 #endif
+			container.AppendCollection<IViewPartMetadata, Terminology.TermBaseSearchViewPartMetadata>();
 #if TERMINOLOGY
-			container.AppendCollection<IViewPartMetadata, TermBaseSearchViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
-			container.AppendCollection<IViewPartMetadata, TermRecognitionViewPartMetadata>();
 #endif
+			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
 #if TQA
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
