@@ -106,9 +106,8 @@ using System.Diagnostics.CodeAnalysis;
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
 // part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
-// ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). SETTINGS_PAGES: the editor's
-// settings page category (the colours category is built).  PROJECT_SETTINGS_DIALOG: the project settings
-// dialog (325).
+// ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
+// project settings dialog (325).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -635,9 +634,7 @@ namespace Garletor.TranslationStudio.Editor
 			
 			// register settings
 #endif
-#if SETTINGS_PAGES
 			container.AppendDisposableCollection<ISettingsPageCategory, EditorSettingsPageCategory>(Lifestyle.Transient);
-#endif
 #if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);
 #endif

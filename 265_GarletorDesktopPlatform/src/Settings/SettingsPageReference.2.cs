@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Platform.Interfaces.DI;
 
 namespace Garletor.Desktop.Platform.Settings
 {
@@ -134,11 +137,14 @@ namespace Garletor.Desktop.Platform.Settings
 
         /// <summary>
         /// Each call creates a new page and drops the old one without disposing it, so callers
-        /// check IsInitialized first.
+        /// check IsInitialized first. A page with a parameterless constructor is made with it; one
+        /// whose constructor takes the services it needs gets them from the program's container.
         /// </summary>
         public void Initialize()
         {
-            _lazySettingsPage = (T)Activator.CreateInstance(typeof(T), true);
+            _lazySettingsPage = typeof(T).GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? (T)Activator.CreateInstance(typeof(T), true)
+                : (T)StudioPluginManager.Resolve<IContainer>().GetInstance(typeof(T));
             OnSettingsPageCreated(_lazySettingsPage);
         }
 

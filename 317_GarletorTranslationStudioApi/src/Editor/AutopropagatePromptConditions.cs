@@ -26,6 +26,14 @@ namespace Garletor.TranslationStudio.Api.Editor
 		/// <summary>
 		/// User wants to be prompted when translation is changed for segments that have repetitions that are confirmed.
 		/// </summary>
-		RepetitionIsConfirmed = 4
+		RepetitionIsConfirmed = 4,
+
+		/// <summary>
+		/// The names the settings page uses for the same conditions.
+		/// </summary>
+		Never = NoConditions,
+		TranslatedDifferently = RepetitionHasBeenTranslatedDifferently,
+		NoTranslation = RepetitionHasNoTranslation,
+		Confirmed = RepetitionIsConfirmed
 	}
 }

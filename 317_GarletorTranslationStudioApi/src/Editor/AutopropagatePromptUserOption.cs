@@ -7,6 +7,7 @@ namespace Garletor.TranslationStudio.Api.Editor
 	{
 		Always = 0,
 		Conditional,
-		Never
+		Never,
+		ConditionsAreMet = Conditional
 	}
 }

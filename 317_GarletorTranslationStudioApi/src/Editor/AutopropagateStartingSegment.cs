@@ -6,6 +6,7 @@ namespace Garletor.TranslationStudio.Api.Editor
 	public enum AutopropagateStartingSegment
 	{
 		FirstSegment = 0,
-		NextSegment
+		NextSegment,
+		NextUntranslatedSegment = NextSegment
 	}
 }

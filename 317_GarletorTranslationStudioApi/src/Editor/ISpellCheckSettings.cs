@@ -40,5 +40,15 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// Skip Context-Tm Match segments.
         /// </summary>
         bool SkipContextMatchSegments { get; set; }
+
+        /// <summary>
+        /// Holds back the change events of the settings written until <see cref="ResumeEvents"/>, which raises them once.
+        /// </summary>
+        void SuspendEvents();
+
+        /// <summary>
+        /// Raises once the change events held back since <see cref="SuspendEvents"/>.
+        /// </summary>
+        void ResumeEvents();
     }
 }

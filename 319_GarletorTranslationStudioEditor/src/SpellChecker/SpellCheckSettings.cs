@@ -77,6 +77,19 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
             set => GetSetting<bool>(SkipContextMatchSegmentsSetting).Value = value;
         }
 
+        /// <summary>
+        /// The settings written from here on announce their changes together, on <see cref="ResumeEvents"/>.
+        /// </summary>
+        public void SuspendEvents()
+        {
+            BeginEdit();
+        }
+
+        public void ResumeEvents()
+        {
+            EndEdit();
+        }
+
         protected override object GetDefaultValue(string settingId)
         {
             switch (settingId)

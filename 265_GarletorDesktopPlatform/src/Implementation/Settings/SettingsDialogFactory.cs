@@ -1,13 +1,15 @@
 using System;
 using System.Linq;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Settings;
+using Garletor.Platform.Interfaces.Settings;
 
 namespace Garletor.Desktop.Platform.Implementation.Settings
 {
     /// <summary>
-    /// Creates the options dialog over the user settings, and settings controls over any data
-    /// source, each filled with the plug-in settings page categories.
+    /// Creates the options dialog over the user settings (filled with the program's registered root categories and
+    /// the plug-in ones), and settings controls over any data source, filled with the plug-in settings page categories.
     /// </summary>
     internal class SettingsDialogFactory : ISettingsDialogFactory
     {
@@ -24,6 +26,11 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
             {
                 Title = StringResources.OptionsAction_Text
             };
+            // The program's own root categories, registered with their metadata (the editor's, the colours…), come
+            // beside the plug-ins' ones.
+            var registry = StudioPluginManager.Resolve<ISettingsPageCategoryRegistry>();
+            dialog.AddSettingPageCategoryExtensions(registry.GetAllUserSettingsPagesMetadata()
+                .Select(metadata => (ISettingsPageCategoryReference)new SettingsPageCategoryReference(metadata)));
             dialog.AddSettingPageCategoryExtensions();
             return dialog;
         }

@@ -11,14 +11,18 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.LanguageSettings
     /// </summary>
     internal class LanguagesSettingsPage : AbstractSettingsPage
     {
-        private LanguagesSettingsView _view;
-        private LanguagesSettingsViewModel _viewModel;
+        // The view (WPF) and its view model (its commands are WPF commands) are held as objects, so that the page
+        // loads where WPF does not (Mono).
+        private object _view;
+        private object _viewModel;
         private readonly IEditorPreferences _editorPreferences;
 
         public LanguagesSettingsPage(IEditorPreferences editorPreferences)
         {
             _editorPreferences = editorPreferences;
         }
+
+        private LanguagesSettingsViewModel ViewModel => (LanguagesSettingsViewModel)_viewModel;
 
         public override object GetControl()
         {
@@ -38,7 +42,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.LanguageSettings
                 };
                 // Must run after both language lists are assigned, because it searches them to
                 // find the saved defaults.
-                _viewModel.ReadInputsFromSettings();
+                ViewModel.ReadInputsFromSettings();
                 _view = new LanguagesSettingsView()
                 {
                     DataContext = _viewModel
@@ -49,30 +53,30 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.LanguageSettings
 
         public override bool ValidateInput()
         {
-            _viewModel.Validate();
+            ViewModel.Validate();
             // The count checks repeat the validators' empty-selection rule, so saving is blocked
             // even while validation is suppressed during a swap.
-            return (!_viewModel.HasErrors && _viewModel.SelectedSourceLanguages.Count > 0 && _viewModel.SelectedTargetLanguages.Count > 0);
+            return (!ViewModel.HasErrors && ViewModel.SelectedSourceLanguages.Count > 0 && ViewModel.SelectedTargetLanguages.Count > 0);
         }
 
         public override void Save()
         {
-            _viewModel.SaveSettings();
+            ViewModel.SaveSettings();
         }
 
         public override void AfterSave()
         {
-            _viewModel.EndEdit();
+            ViewModel.EndEdit();
         }
 
         public override void Cancel()
         {
-            _viewModel.Cancel();
+            ViewModel.Cancel();
         }
 
         public override void ResetToDefaults()
         {
-            _viewModel.Reset();
+            ViewModel.Reset();
         }
 
         public override void Dispose()
