@@ -62,17 +62,21 @@ namespace Garletor.Cloud.Tests
                 configuration.AIProviderSettings.UseTerminologyProvider = false;
 
                 var companion = new AICompanionManager().GetAICompanions().Single();
-                var error = await Record.ExceptionAsync(() => companion.SearchAsync(new AISearchParams
+                var result = await companion.SearchAsync(new AISearchParams
                 {
                     Prompt = new Prompt { Id = "p-ai" }, Connection = new Connection { Id = "c-ai" },
                     SegmentPair = SegmentPair(), TriggerSource = SearchTriggerSource.Search,
-                }));
+                });
 
                 Assert.Equal("POST /v1/chat/completions", server.Last.ToString());
                 Assert.Contains("user: Source: Load the printer", JObject.Parse(server.Last.Body)["messages"].Select(m => m["role"] + ": " + m["content"]));
-                // The suggestion's items keep a WPF text span (TranslationItemResult), which Mono can't load: there the
-                // answer stops at that type; the next test follows the answer into the suggestion.
-                Assert.True(error == null || error is TypeLoadException, error?.ToString());
+                // The suggestion is the target with the answer as a tracked insertion; accepted, it is the plain text.
+                var suggested = (core.Segment)result.ResultWithRevisions.Files.Single().ParagraphUnits.Single().Target.Children.Single();
+                var inserted = Assert.IsType<core.RevisionContainer>(suggested.Children.Single());
+                Assert.Equal(core.RevisionType.Insert, inserted.RevisionType);
+                Assert.Equal("Drucker laden", ((core.TextMarkup)inserted.Children.Single()).Text);
+                var accepted = (core.Segment)result.ResultWithoutRevisions.Files.Single().ParagraphUnits.Single().Target.Children.Single();
+                Assert.Equal("Drucker laden", ((core.TextMarkup)accepted.Children.Single()).Text);
             }
         }
 

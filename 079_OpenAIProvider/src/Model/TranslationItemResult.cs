@@ -11,12 +11,13 @@ namespace OpenAI.Provider.Model
     {
         /// <summary>
         /// Span is a WPF document element, so it should be created and used on the UI thread. It
-        /// notifies on every set; the other properties never notify.
+        /// notifies on every set; the other properties never notify. It is held as an object, so that the
+        /// result loads where WPF doesn't (Mono): only its readers need the WPF type.
         /// </summary>
-        private Span _span;
+        private object _span;
         public Span Span 
         { 
-            get => _span; 
+            get => (Span)_span; 
             set
             {
                 _span = value;
