@@ -284,6 +284,15 @@ namespace Garletor.ProjectAutomation.FileBased
         }
 
         /// <summary>
+        /// The termbases of the project; the configuration is always made afresh from the project, so it is a copy
+        /// either way.
+        /// </summary>
+        public TermbaseConfiguration GetTermbaseConfiguration(bool obtainCopy)
+        {
+            return GetTermbaseConfiguration();
+        }
+
+        /// <summary>
         /// Replaces the project's termbases, their language indexes and recognition options.
         /// </summary>
         public void UpdateTermbaseConfiguration(TermbaseConfiguration termbaseConfiguration)

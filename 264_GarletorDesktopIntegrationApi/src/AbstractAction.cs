@@ -38,7 +38,7 @@ namespace Garletor.Desktop.IntegrationApi
                     return;
                 }
 
-                _text = _text ?? attribute.Name;
+                _text = _text ?? attribute.Name ?? attribute.Id;
                 _toolTipText = _toolTipText ?? attribute.Description;
                 if (_icon == null && attribute.Icon != null)
                 {
@@ -91,7 +91,11 @@ namespace Garletor.Desktop.IntegrationApi
             set => Set(ref _checked, value, ActionProperties.Checked);
         }
 
-        public ActionSize DisplayType
+        /// <summary>
+        /// The size the action is shown at (named so that the actions' layout attributes can still name the
+        /// DisplayType enumeration).
+        /// </summary>
+        public ActionSize DisplaySize
         {
             get => _displayType;
             set => Set(ref _displayType, value, ActionProperties.Size);

@@ -46,7 +46,8 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         public FileBasedProject CurrentProject => ToPublic(_projectManagementService.CurrentProject);
 
         /// <summary>
-        /// The projects selected in the projects view.
+        /// The projects selected in the projects view. Setting it selects the program's projects that the given ones
+        /// are (projects this controller handed out); others are left out.
         /// </summary>
         public IEnumerable<FileBasedProject> SelectedProjects
         {
@@ -55,6 +56,20 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
                 var selected = _projectsViewService.SelectedProjects;
                 return selected == null ? Enumerable.Empty<FileBasedProject>() : selected.Select(ToPublic).Where(project => project != null).ToList();
             }
+            set
+            {
+                var guids = _projects.Where(pair => value != null && value.Contains(pair.Value)).Select(pair => pair.Key).ToList();
+                _projectsViewService.SelectedProjects = (_projectManagementService.Projects ?? new Garletor.ProjectApi.IProject[0])
+                    .Where(project => guids.Contains(project.Guid)).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Reads the program's project list again, so that changes made to the projects' files show.
+        /// </summary>
+        public void RefreshProjects()
+        {
+            _projectManagementService.RefreshProjects();
         }
 
         private FileBasedProject ToPublic(Garletor.ProjectApi.IProject project)

@@ -11,5 +11,9 @@ namespace Garletor.MultiTerm.TMO.Interop
 
         /// <summary>A new entry with the given content (entry XML).</summary>
         IEntry Add(string Content);
+
+        /// <summary>A new entry with the given content (entry XML), checked against the termbase's definition when
+        /// asked to.</summary>
+        IEntry New(string Content, bool Validate);
     }
 }

@@ -18,5 +18,11 @@ namespace Garletor.MultiTerm.TermRecognition.Interop
         string Form { get; }
 
         TrePositions TrePositions { get; }
+
+        /// <summary>The number of the term's translations (target terms) that were found.</summary>
+        int TargetCount();
+
+        /// <summary>The translation with the given number (from 1).</summary>
+        string TargetItem(int Index);
     }
 }

@@ -26,7 +26,7 @@ namespace Garletor.Desktop.IntegrationApi.Extensions.Internal
 
         ActionStyle Style { get; }
 
-        ActionSize DisplayType { get; }
+        ActionSize DisplaySize { get; }
 
         bool Checked { get; set; }
 

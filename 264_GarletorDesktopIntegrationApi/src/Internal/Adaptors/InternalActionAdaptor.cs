@@ -47,7 +47,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
 
 		public ActionStyle Style => InnerAction.Style;
 
-		public ActionSize Size => InnerAction.DisplayType;
+		public ActionSize Size => InnerAction.DisplaySize;
 
 		/// <summary>
 		/// Plugin actions carry no styling, so the colours stay empty and bold stays false, leaving

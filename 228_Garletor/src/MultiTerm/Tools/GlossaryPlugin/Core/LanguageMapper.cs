@@ -95,11 +95,11 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.Core
             }
             if (tliRef == null)
             {
-                termbaseConfig.LanguageIndexes.Add(new TermbaseLanguageIndex(lng, termBaseCode));
+                termbaseConfig.LanguageIndexes.Add(new TermbaseLanguageIndex(lng, termBaseCode == null ? null : new TermbaseIndex(termBaseCode)));
             }
             else
             {
-                tliRef.TermbaseIndex = termBaseCode;
+                tliRef.TermbaseIndex = termBaseCode == null ? null : new TermbaseIndex(termBaseCode);
             }
 
             return termBaseCode != null;

@@ -43,14 +43,14 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.ProjectTermbase
 				var termbaseCount = project.GetTermbaseConfiguration().Termbases.Count;
 				// Termbases[0] and LanguageIndexes[0] and [1] are indexed directly, so a selected
 				// project needs at least one termbase and two language indexes or this throws.
-				var settingsXmL = project.GetTermbaseConfiguration().Termbases[0].SettingsXML;	
+				var settingsXmL = project.GetTermbaseConfiguration().Termbases[0].SettingsXml;	
 				var count = project.GetTermbaseConfiguration().LanguageIndexes.Count;
 				var sourceIndex = project.GetTermbaseConfiguration().LanguageIndexes[0];
 				var targetIndex = project.GetTermbaseConfiguration().LanguageIndexes[1];
 				// Only the last selected project's index names survive the loop; every project is
 				// searched and merged with those two index names.
-				_source = sourceIndex.TermbaseIndex;
-				_target = targetIndex.TermbaseIndex;
+				_source = sourceIndex.TermbaseIndex?.Name;
+				_target = targetIndex.TermbaseIndex?.Name;
 				var sourceCount = sourceIndex.ProjectLanguage.DisplayName;
 				var sourceLanguage = ((LanguageBase)targetIndex.ProjectLanguage).IsoAbbreviation;
 
