@@ -130,6 +130,20 @@ namespace Garletor.TranslationStudio.Common
             return files?[0];
         }
 
+        /// <summary>The extension of a file-based language resource group's (template's) file.</summary>
+        public const string LanguageResourceGroupFileExtension = ".sdltmc";
+
+        /// <summary>
+        /// Asks for one or more file-based language resource groups' files, from the memories' folder last used; null
+        /// when the user cancels.
+        /// </summary>
+        public static string[] OpenLanguageResourceGroups(IWin32Window owner)
+        {
+            return OpenFiles(owner, StringResources.OpenLanguageResourceGroupAction_OpenFileDialogTitle,
+                StringResources.FileBasedLanguageResourceGroup_FileFilter, RecentTranslationMemoryFolderSetting,
+                DefaultTranslationMemoriesLocation, true);
+        }
+
         /// <summary>
         /// Asks for bilingual files to serve as reference files; null when the user cancels.
         /// </summary>

@@ -27,6 +27,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			_tree.AfterSelect += Tree_AfterSelect;
 			Controls.Add(_tree);
 			_service.TranslationMemoriesChanged += Service_TranslationMemoriesChanged;
+			_service.LanguageResourceGroupsChanged += Service_TranslationMemoriesChanged;
 			Refresh();
 		}
 
@@ -115,6 +116,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			if (disposing)
 			{
 				_service.TranslationMemoriesChanged -= Service_TranslationMemoriesChanged;
+				_service.LanguageResourceGroupsChanged -= Service_TranslationMemoriesChanged;
 			}
 			base.Dispose(disposing);
 		}

@@ -25,9 +25,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// <see cref="TranslationMemoryWizard.FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>.
 	/// A language direction opened for maintenance is searched and edited in a <see cref="MaintenanceSession"/> the
 	/// service keeps (the last opened or activated is the active one).
-	/// The wizards and dialogs for server memories and language resource groups are not in the build yet (their
-	/// pages' controls, the server memory management objects and the file-based language resources template are
-	/// in no part): those members throw <see cref="NotSupportedException"/> or have none
+	/// It also lists the file-based language resource groups (language resources templates in files of their own)
+	/// the user opened, kept in the repository too and opened again when the service starts.
+	/// The wizards and dialogs for server memories and the dialog that makes a new language resource group are not
+	/// in the build yet (their pages' controls, the server memory management objects and the language resource
+	/// settings window are in no part): those members throw <see cref="NotSupportedException"/> or have none
 	/// to give, and the actions that call them are left out.
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
@@ -88,6 +90,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		internal event EventHandler TranslationMemoriesChanged;
 
 		/// <summary>
+		/// Raised when a language resource group is added to the manager's list or taken off it.
+		/// </summary>
+		internal event EventHandler LanguageResourceGroupsChanged;
+
+		/// <summary>
 		/// Raised when a maintenance session is opened or closed.
 		/// </summary>
 		internal event EventHandler MaintenanceSessionsChanged;
@@ -108,6 +115,21 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				if (info.FilePath != null && File.Exists(info.FilePath) && TranslationMemories[info.Uri] == null)
 				{
 					_translationMemories.Add(new FileBasedTranslationMemoryManagementObject(new FileBasedTranslationMemory(info.FilePath), info, Repository, this));
+				}
+			}
+			foreach (IFileBasedLanguageResourceGroupInfo info in Repository.LanguageResourceGroups.ToList())
+			{
+				if (File.Exists(info.FilePath) && LanguageResourceGroups[info.FilePath] == null)
+				{
+					try
+					{
+						_languageResourceGroups.Add(new FileBasedLanguageResourceGroupTemplateManagementObject(new FileBasedLanguageResourcesTemplate(info.FilePath), this));
+					}
+					catch (InvalidDataException)
+					{
+						// The file no longer holds a group: it is not listed (and stays in the repository, as a
+						// memory whose file is gone does).
+					}
 				}
 			}
 		}
@@ -301,19 +323,68 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			throw NotInTheBuild("the language resource group dialog");
 		}
 
+		/// <summary>
+		/// Opens the language resource group in the file and lists it (and keeps it in the repository); a group
+		/// listed already is given back as it is. A file that holds no group throws <see cref="InvalidDataException"/>.
+		/// </summary>
 		public ILanguageResourceGroupTemplateManagementObject OpenLanguageResourceGroup(string filePath)
 		{
-			throw NotInTheBuild("the file-based language resources template");
+			string fullPath = Path.GetFullPath(filePath);
+			ILanguageResourceGroupTemplateManagementObject existing = LanguageResourceGroups[fullPath];
+			if (existing != null)
+			{
+				return existing;
+			}
+			var languageResourceGroup = new FileBasedLanguageResourceGroupTemplateManagementObject(new FileBasedLanguageResourcesTemplate(fullPath), this);
+			Repository.AddLanguageResourceGroup(fullPath);
+			Repository.Save();
+			_languageResourceGroups.Add(languageResourceGroup);
+			LanguageResourceGroupsChanged?.Invoke(this, EventArgs.Empty);
+			return languageResourceGroup;
 		}
 
+		/// <summary>
+		/// Opens the language resource groups in the files the user picks; nothing happens when the user cancels.
+		/// The groups that open are listed; the files that hold none are named in the
+		/// <see cref="InvalidDataException"/> thrown after them.
+		/// </summary>
 		public void OpenLanguageResourceGroups()
 		{
-			throw NotInTheBuild("the file-based language resources template");
+			string[] filePaths = _dialogLauncher.ShowOpenLanguageResourceGroups();
+			var errors = new List<string>();
+			foreach (string filePath in filePaths ?? new string[0])
+			{
+				try
+				{
+					OpenLanguageResourceGroup(filePath);
+				}
+				catch (Exception ex) when (ex is InvalidDataException || ex is IOException || ex is UnauthorizedAccessException)
+				{
+					errors.Add(ex.Message);
+				}
+			}
+			if (errors.Count > 0)
+			{
+				throw new InvalidDataException(string.Join(Environment.NewLine, errors));
+			}
+		}
+
+		/// <summary>
+		/// Takes the group off the manager's list and out of its repository; its file stays.
+		/// </summary>
+		internal void Remove(ILanguageResourceGroupTemplateManagementObject languageResourceGroup)
+		{
+			if (_languageResourceGroups.Remove(languageResourceGroup))
+			{
+				Repository.RemoveLanguageResourceGroup(languageResourceGroup.FilePath);
+				Repository.Save();
+				LanguageResourceGroupsChanged?.Invoke(this, EventArgs.Empty);
+			}
 		}
 
 		private static NotSupportedException NotInTheBuild(string what)
 		{
-			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs, the server memory management objects and the file-based language resources template are in no part.");
+			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs, the server memory management objects and the language resource settings window are in no part.");
 		}
 	}
 }

@@ -136,9 +136,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction>();
 #endif
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
-#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
-#endif
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
 #if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
@@ -163,9 +161,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, RemoveAllTranslationMemoriesContextMenuAction>();
 			container.AppendCollection<IAction, OpenTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupContextMenuAction>();
-#if LANGUAGE_RESOURCE_TEMPLATES
 			container.AppendCollection<IAction, OpenLanguageResourceGroupContextMenuAction>();
-#endif
 #if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryContextMenuAction>();

@@ -147,6 +147,11 @@ namespace Garletor.TranslationMemoryManager.Tests
 				return ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status == JobStatus.Completed;
 			}
 
+			public string[] ShowOpenLanguageResourceGroups()
+			{
+				return null;
+			}
+
 			public void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)
 			{
 				throw new System.NotSupportedException();
@@ -603,6 +608,33 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Null(action.Open(noMemory));
 			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>(), Moq.It.IsAny<string>()), Moq.Times.Once());
 			Assert.Null(ManagerPlatform.Service.TranslationMemories[FileBasedTranslationMemory.GetFileBasedTranslationMemoryUri(noMemory)]);
+		}
+
+		/// <summary>
+		/// The manager's open language resource group action: a group saved in its file is listed in the manager with what
+		/// it holds; a file that holds no group is reported to the user and nothing is listed.
+		/// </summary>
+		[Fact]
+		public void TheOpenLanguageResourceGroupActionListsTheGroupInTheFileAndReportsAFileThatHoldsNone()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			var template = new FileBasedLanguageResourcesTemplate { Name = "manuals", Recognizers = BuiltinRecognizers.RecognizeDates };
+			template.LanguageResourceBundles.Add(new LanguageResourceBundle(new Garletor.Core.Globalization.CultureCode(De)));
+			string path = Path.Combine(folder, "manuals.sdltmc");
+			template.SaveAs(path);
+			string noGroup = Path.Combine(folder, "notes.sdltmc");
+			File.WriteAllText(noGroup, "<notes/>");
+			var messages = new Moq.Mock<IMessageService>();
+			var action = new Garletor.TranslationStudio.TranslationMemoryManager.Actions.OpenLanguageResourceGroupAction(messages.Object, null, ManagerPlatform.Service);
+
+			ILanguageResourceGroupTemplateManagementObject opened = action.Open(path, noGroup).Single();
+
+			Assert.Same(opened, ManagerPlatform.Service.LanguageResourceGroups[path]);
+			Assert.Equal("manuals", opened.Name);
+			Assert.Equal(BuiltinRecognizers.RecognizeDates, opened.LanguageResourcesTemplate.Recognizers);
+			Assert.Equal("de-DE", opened.LanguageResourcesTemplate.LanguageResourceBundles.Single().Language.Name);
+			messages.Verify(m => m.ShowError(Moq.It.IsAny<string>(), Moq.It.IsAny<string>()), Moq.Times.Once());
+			Assert.Null(ManagerPlatform.Service.LanguageResourceGroups[noGroup]);
 		}
 
 		/// <summary>

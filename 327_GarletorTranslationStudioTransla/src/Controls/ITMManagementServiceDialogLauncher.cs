@@ -34,9 +34,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls {
 		ITranslationMemoryLanguageDirection ShowSelectServerBasedTranslationMemoryLanguageDirection(ServerBasedTranslationMemory serverBasedTranslationMemory);
 		System.Collections.Generic.List<ITranslationMemory> ShowSelectServerBasedTranslationMemoryList(IServerConnectionService serverConnectionService, LanguagePair[] languagePairs = null);
 #endif
-#if LANGUAGE_RESOURCE_TEMPLATES
 		string[] ShowOpenLanguageResourceGroups();
-#endif
 		void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject);
 	}
 }

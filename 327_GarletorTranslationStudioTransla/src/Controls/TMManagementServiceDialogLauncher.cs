@@ -359,14 +359,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
         }
 #endif
 
-#if LANGUAGE_RESOURCE_TEMPLATES
         public string[] ShowOpenLanguageResourceGroups()
         {
             // The studio window is passed so the open dialog has the main window as owner. The
             // returned paths come straight from CommonPaths.
             return CommonPaths.OpenLanguageResourceGroups(_studioWindow.NativeWindow);
         }
-#endif
 
         public void ShowLanguageResourceTemplatePropertiesDialog(
             ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)

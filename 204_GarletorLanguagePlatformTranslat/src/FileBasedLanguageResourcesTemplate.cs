@@ -1,0 +1,127 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Xml;
+using System.Xml.Linq;
+using Garletor.Core.Globalization;
+using Garletor.LanguagePlatform.Core.Tokenization;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
+	/// count flags and the languages of its language resource bundles. A new template has no file until it is saved
+	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
+	/// </summary>
+	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
+	{
+		private const string TemplateElement = "LanguageResourcesTemplate";
+		private const string BundleElement = "LanguageResourceBundle";
+		private const string NameAttribute = "name";
+		private const string DescriptionAttribute = "description";
+		private const string RecognizersAttribute = "recognizers";
+		private const string WordCountFlagsAttribute = "wordCountFlags";
+		private const string LanguageAttribute = "language";
+
+		public FileBasedLanguageResourcesTemplate()
+		{
+			LanguageResourceBundles = new LanguageResourceBundleCollection();
+			Recognizers = BuiltinRecognizers.RecognizeAll;
+		}
+
+		/// <summary>
+		/// Opens the template in the file; throws <see cref="InvalidDataException"/> when the file holds no template.
+		/// </summary>
+		public FileBasedLanguageResourcesTemplate(string filePath)
+			: this()
+		{
+			XElement root;
+			try
+			{
+				root = XDocument.Load(filePath).Root;
+			}
+			catch (XmlException ex)
+			{
+				throw new InvalidDataException(NoTemplate(filePath), ex);
+			}
+			if (root == null || root.Name.LocalName != TemplateElement)
+			{
+				throw new InvalidDataException(NoTemplate(filePath));
+			}
+			try
+			{
+				Name = (string)root.Attribute(NameAttribute);
+				Description = (string)root.Attribute(DescriptionAttribute);
+				string recognizers = (string)root.Attribute(RecognizersAttribute);
+				if (recognizers != null)
+				{
+					Recognizers = (BuiltinRecognizers)Enum.Parse(typeof(BuiltinRecognizers), recognizers);
+				}
+				string wordCountFlags = (string)root.Attribute(WordCountFlagsAttribute);
+				WordCountFlags = wordCountFlags == null ? (WordCountFlags?)null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
+				foreach (XElement bundle in root.Elements(BundleElement))
+				{
+					LanguageResourceBundles.Add(new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute))));
+				}
+			}
+			catch (ArgumentException ex)
+			{
+				throw new InvalidDataException(NoTemplate(filePath), ex);
+			}
+			FilePath = filePath;
+		}
+
+		/// <summary>
+		/// The template's file; null until a new template is saved.
+		/// </summary>
+		public string FilePath { get; private set; }
+
+		public string Name { get; set; }
+
+		public string Description { get; set; }
+
+		public LanguageResourceBundleCollection LanguageResourceBundles { get; }
+
+		public BuiltinRecognizers Recognizers { get; set; }
+
+		public WordCountFlags? WordCountFlags { get; set; }
+
+		/// <summary>
+		/// Writes the template to its file.
+		/// </summary>
+		public void Save()
+		{
+			if (FilePath == null)
+			{
+				throw new InvalidOperationException("The language resources template has no file yet; save it with SaveAs.");
+			}
+			SaveAs(FilePath);
+		}
+
+		/// <summary>
+		/// Writes the template to the file, which becomes its file.
+		/// </summary>
+		public void SaveAs(string filePath)
+		{
+			var root = new XElement(TemplateElement,
+				new XAttribute(NameAttribute, Name ?? string.Empty),
+				new XAttribute(DescriptionAttribute, Description ?? string.Empty),
+				new XAttribute(RecognizersAttribute, Recognizers.ToString()));
+			if (WordCountFlags.HasValue)
+			{
+				root.Add(new XAttribute(WordCountFlagsAttribute, WordCountFlags.Value.ToString()));
+			}
+			foreach (LanguageResourceBundle bundle in LanguageResourceBundles)
+			{
+				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name)));
+			}
+			new XDocument(root).Save(filePath);
+			FilePath = filePath;
+		}
+
+		private static string NoTemplate(string filePath)
+		{
+			return string.Format(CultureInfo.InvariantCulture, "The file {0} holds no language resources template.", filePath);
+		}
+	}
+}
