@@ -18,7 +18,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.Services
             // the browser opens with no selection.
             fieldGroupTemplateServerBrowser.SelectedFieldsTemplate = current as ServerBasedFieldsTemplate;
             fieldGroupTemplateServerBrowser.PerformClick();
-            return fieldGroupTemplateServerBrowser.GetSelectedServerObject();
+            return fieldGroupTemplateServerBrowser.SelectedFieldsTemplate;
         }
 
         #endregion
