@@ -7,7 +7,6 @@ using Garletor.Desktop.Platform.MVVM;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.UI.Command;
-using Garletor.TranslationStudio.TranslationMemoryManager.Fields.Services;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
 {
@@ -34,7 +33,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
 			NewFieldType = FieldValueType.SingleString;
 			AddCommand = new RelayCommand(AddField, () => CanEdit && !string.IsNullOrWhiteSpace(NewFieldName));
 			RemoveCommand = new RelayCommand<FieldViewModel>(field => Fields.Remove(field), field => CanEdit && field != null);
-			PickFieldsTemplateCommand = new RelayCommand(PickFieldsTemplate, () => !ReadOnly && TranslationProviderServer != null);
 		}
 
 		public ObservableCollection<FieldViewModel> Fields { get; }
@@ -44,12 +42,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
 		public ICommand AddCommand { get; }
 
 		public ICommand RemoveCommand { get; }
-
-		/// <summary>Chooses the memory's fields template among those of <see cref="TranslationProviderServer"/>.</summary>
-		public ICommand PickFieldsTemplateCommand { get; }
-
-		/// <summary>Shows the server's fields templates for <see cref="PickFieldsTemplateCommand"/>.</summary>
-		public ISeverBasedFieldsTemplatePicker FieldsTemplatePicker { get; set; } = new ServerBasedFieldsTemplatePicker();
 
 		public string NewFieldName
 		{
@@ -160,12 +152,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
 			}
 			Fields.Add(new FieldViewModel(null, NewFieldName.Trim(), NewFieldType, Enumerable.Empty<string>()));
 			NewFieldName = string.Empty;
-		}
-
-		private void PickFieldsTemplate()
-		{
-			// The picker hands back the server template in use when the user cancels, and null once it is cleared.
-			FieldsTemplate = FieldsTemplatePicker.Pick(TranslationProviderServer, FieldsTemplate);
 		}
 
 		private void ShowFields(IEnumerable<FieldDefinition> fields)
