@@ -261,9 +261,12 @@ namespace Garletor.ProjectApi.Implementation
             get { return Info.IsCloudBased; }
         }
 
+        /// <summary>
+        /// A project of the cloud: one listed from it, or one downloaded from it (of the cloud's origin).
+        /// </summary>
         public bool IsLCProject
         {
-            get { return Info.IsCloudBased; }
+            get { return Info.IsCloudBased || ProjectOrigin == Garletor.ProjectApi.Implementation.ProjectTemplate.CloudProjectOrigin; }
         }
 
         public bool IsSecure

@@ -95,7 +95,8 @@ namespace Garletor.Cloud.Tests
                 Assert.True(result.IsSuccesful, (result.Result as Exception)?.ToString());
                 var project = provider.GetProject(Guid.Parse(id));
                 Assert.Equal("Manualpart 1", project.Name);
-                Assert.True(project.IsCloudBased);
+                Assert.False(project.IsCloudBased);
+                Assert.True(project.IsLCProject);
                 Assert.Equal("acc-1", project.AccountId);
                 Assert.Equal(new[] { 50, 75, 85, 95 }, project.AnalysisBands.Select(b => b.MinimumMatchValue));
                 var file = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Single();

@@ -32,6 +32,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Telemetry;
 using Garletor.TranslationStudio.LanguageCloud;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
+using Garletor.TranslationStudio.LanguageCloud.CompleteTask;
 using Moq;
 using Xunit;
 
@@ -134,6 +135,90 @@ namespace Garletor.Cloud.Tests
             }
         }
 
+        [Fact]
+        public void Completing_an_accepted_task_uploads_its_target_and_completes_it_in_the_cloud_and_locally()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var (worker, project) = AcceptedCloudTask(server, api, ids, upload: 200);
+
+                worker.ExecuteAsync(project, project.ManualTasks.ToArray(), project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE"))).Wait();
+
+                var upload = server.Requests.Single(r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/"));
+                // The bilingual file goes up with the version it was made from and its statistics: one segment translated.
+                Assert.Contains("{\"currentMetadata\":{\"version\":3,", upload.Body);
+                Assert.Contains("\"details\":[{\"confirmationLevel\":2,", upload.Body);
+                var state = server.Requests.Single(r => r.Path.StartsWith("/studio-bff/v1/tasks/state"));
+                Assert.Equal("PUT", state.Method);
+                Assert.Contains("approved", state.Body);
+                Assert.True(project.ManualTasks.Single().Files.Single().IsComplete);
+                Assert.Equal(4, project.Settings.GetSettingsGroup<LanguageCloudFilesSettings>().FilesMetadata.Single().Version);
+            }
+        }
+
+        [Fact]
+        public void A_task_whose_upload_the_cloud_refuses_is_neither_completed_in_the_cloud_nor_locally()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var (worker, project) = AcceptedCloudTask(server, api, ids, upload: 500);
+
+                worker.ExecuteAsync(project, project.ManualTasks.ToArray(), project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE"))).Wait();
+
+                Assert.Contains(server.Requests, r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/"));
+                Assert.DoesNotContain(server.Requests, r => r.Path.StartsWith("/studio-bff/v1/tasks/state"));
+                Assert.False(project.ManualTasks.Single().Files.Single().IsComplete);
+            }
+        }
+
+        /// <summary>
+        /// A downloaded cloud project whose task is accepted and whose target was generated, with the cloud operations
+        /// the project composer gives it, and the complete-task worker as the module registers it; the outcome dialog (WPF, not
+        /// under Mono) gives "approved"; the cloud answers the upload with the given status.
+        /// </summary>
+        private static (ICompleteTaskWorker, IProject) AcceptedCloudTask(FakeServer server, Garletor.ProjectApi.Tests.ProjectApi api, CloudIds ids, int upload)
+        {
+            var cloud = server.Reply;
+            server.Reply = r => r.Path.Contains("/task-details") ? new FakeServer.Answer { Body = "{\"Id\":\"t\",\"Name\":\"Translation\",\"FileName\":\"a.docx\",\"Description\":\"\",\"ProjectName\":\"Tasks\",\"TaskBasicType\":\"manual\"}" }
+                : r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/") ? new FakeServer.Answer { Status = upload, Body = upload == 200 ? "{\"version\":4,\"origin\":\"MideLix\",\"timestamp\":\"2026-01-02T00:00:00.000Z\",\"dependencyFiles\":[]}" : "{\"errorCode\":\"INTERNAL\",\"message\":\"no\"}" }
+                : r.Path.StartsWith("/global/v1/regions") ? new FakeServer.Answer { Body = "{\"regions\":[]}" }
+                : r.Path.StartsWith("/studio-bff/v1/tasks/state") ? new FakeServer.Answer { Body = "{\"items\":[{\"id\":\"t\",\"succeded\":true}],\"itemsCount\":1}" }
+                : cloud(r);
+            var input = new Mock<ICompleteTaskUserInput>();
+            input.Setup(i => i.CollectInputAsync(It.IsAny<IStudioBFFService>(), It.IsAny<IManualTask>(), It.IsAny<ISelectedOutcome>()))
+                .Callback<IStudioBFFService, IManualTask, ISelectedOutcome>((b, t, o) => { o.Outcome = "approved"; o.Comment = "done"; })
+                .Returns(System.Threading.Tasks.Task.FromResult(true));
+            var container = CloudTaskContainer(server, api, c =>
+            {
+                var options = ((SimpleInjector.Container)c.GetType().GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(c)).Options;
+                options.AllowOverridingRegistrations = true;
+                c.Register(() => input.Object);
+                options.AllowOverridingRegistrations = false;
+                c.Register(() => Mock.Of<Garletor.TranslationStudio.Api.Editor.IEditorService>(e => e.CloseAllDocuments(It.IsAny<Predicate<Garletor.TranslationStudio.Api.Editor.IDocument>>(), It.IsAny<bool>(), It.IsAny<bool>()) == true));
+                c.Register(() => new Mock<IProjectManagementService> { DefaultValue = DefaultValue.Mock }.Object);
+                c.Register(() => Mock.Of<Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher>());
+                c.Register<Garletor.TranslationStudio.Common.Files.Preview.IBilingualDocumentFactory, Garletor.TranslationStudio.Common.Files.Preview.BilingualDocumentFactory>();
+                c.Register<Garletor.TranslationStudio.Common.Interfaces.IFileVersionsHandlerBuilder, Garletor.TranslationStudio.Common.Files.FileVersionsHandlerBuilder>();
+            });
+            var provider = (Garletor.ProjectApi.Implementation.ProjectsProvider)api.Open();
+            provider.ProjectOperationFactory = new Garletor.ProjectApi.Implementation.Operations.ProjectOperationFactory(new CloudOperationComposite(container.GetInstance<ICloudProjectOperationProvider>()));
+            var bff = container.GetInstance<IApiClientBuilder>().BuildDefault<IStudioBFFService, StudioBFFService>();
+            var integrator = container.GetInstance<ILanguageCloudProjectIntegratorBuilder>().Build(Mock.Of<IProjectManagementService>(s => s.ProjectsProvider == provider));
+            Assert.True(new DownloadCloudProjectOperation(new InCloudProjectSpecification(), container.GetInstance<IEventAggregator>(), bff, integrator,
+                new CloudExceptionParser(NullLogger.Instance), Mock.Of<IDownloadProjectNotifier>())
+                .Execute(Mock.Of<IProject>(p => p.Guid == Guid.Parse(ids.Project) && p.Name == "Tasks"), "DownloadCloudProject", new object[0]).IsSuccesful);
+            var project = provider.GetProject(Guid.Parse(ids.Project));
+            var task = project.ManualTasks.Single();
+            Assert.True(container.GetInstance<IFilesHandler>().GetTargetFileAsync(project, bff, "de-DE", task.Files.Single().ProjectFile,
+                new FilesMetadataSettingsManager(project), task).Result);
+            task.UpdateTaskStatus(Garletor.ProjectApi.TaskStatus.Accepted);
+            return (container.GetInstance<ICompleteTaskWorker>(), project);
+        }
+
         private sealed class CloudIds
         {
             public string Project { get; } = Guid.NewGuid().ToString();
@@ -172,7 +257,7 @@ namespace Garletor.Cloud.Tests
                 r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/download") ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(cloudProject) }
                 : r.Path.StartsWith("/studio-bff/v2/projects/" + ids.Project + "/files/bcm/" + ids.Target) ? new FakeServer.Answer { Body = ids.Bcm }
                 : r.Path.StartsWith("/studio-bff/v2/projects/" + ids.Project + "/files/bcm/" + ids.Source) ? new FakeServer.Answer { Body = ids.SourceBcm }
-                : r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/files/bcm/metadata") ? new FakeServer.Answer { Body = "{\"items\":[{\"version\":3,\"origin\":\"cloud\",\"timestamp\":\"t1\",\"dependencyFiles\":[]}],\"itemsCount\":1}" }
+                : r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/files/bcm/metadata") ? new FakeServer.Answer { Body = "{\"items\":[{\"version\":3,\"origin\":\"cloud\",\"timestamp\":\"2026-01-01T00:00:00.000Z\",\"dependencyFiles\":[]}],\"itemsCount\":1}" }
                 : r.Path.Contains("/dependencyFiles") ? new FakeServer.Answer { ContentType = "multipart/mixed; boundary=b1", Body = "--b1--\r\n" }
                 : r.Path == "/studio-bff/v1/files/" + ids.Source ? new FakeServer.Answer { ContentType = "application/octet-stream", Body = "native" }
                 : new FakeServer.Answer { Status = 404, Body = "{}" });
@@ -181,7 +266,7 @@ namespace Garletor.Cloud.Tests
         /// <summary>
         /// The modules of the cloud tasks, signed in to the fake cloud; the window and the file opener are not made here.
         /// </summary>
-        private static SimpleInjectorContainerWrapper CloudTaskContainer(FakeServer server, Garletor.ProjectApi.Tests.ProjectApi api)
+        private static SimpleInjectorContainerWrapper CloudTaskContainer(FakeServer server, Garletor.ProjectApi.Tests.ProjectApi api, Action<SimpleInjectorContainerWrapper> register = null)
         {
             PluginManager.DefaultPluginRegistry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
             var container = new SimpleInjectorContainerWrapper();
@@ -193,6 +278,7 @@ namespace Garletor.Cloud.Tests
             new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
             new Garletor.ProjectApi.Implementation.ProjectImplementationModule().Initialize(container);
             new LanguageCloudModule().Initialize(container);
+            register?.Invoke(container);
             var account = container.GetInstance<IApiContext>();
             account.UrlGlobalApi = server.Url;
             account.UrlRegionalApi = server.Url.TrimEnd('/');

@@ -47,7 +47,8 @@ namespace Garletor.Cloud.Tests
                     Mock.Of<ITelemetryService>(), NullLoggerFactory.Instance, new ProjectXmlFile());
                 var project = provider.CreateNewProject(repository, "Book", new Garletor.Core.Globalization.Language("en-US"),
                     new[] { new Garletor.Core.Globalization.Language("de-DE") }, null, System.IO.Path.Combine(api.DataFolder, "Book"));
-                Assert.True(project.IsCloudBased);
+                project.ProjectOrigin = "LC project";
+                Assert.True(project.IsLCProject);
                 string cloudId = id.ToId(24);
 
                 using (var hub = new FakeWebSocketServer(text => text.Contains("\"protocol\":\"json\"")
@@ -85,11 +86,11 @@ namespace Garletor.Cloud.Tests
                     module.StartServices(container);
                     container.GetInstance<IEventAggregator>().Publish(new CloudLoginDialogClosedEvent());
 
-                    for (int i = 0; i < 200 && project.IsCloudBased; i++)
+                    for (int i = 0; i < 200 && project.IsLCProject; i++)
                     {
                         Thread.Sleep(50);
                     }
-                    Assert.False(project.IsCloudBased);
+                    Assert.False(project.IsLCProject);
                     Assert.Null(project.AccountId);
                     Assert.StartsWith("GET /push/notifications ", hub.RequestHead);
                     Assert.Contains(hub.Received, m => m.Contains("\"target\":\"SubscribeToProjectChanges\"") && m.Contains("[[\"" + cloudId + "\"]]"));

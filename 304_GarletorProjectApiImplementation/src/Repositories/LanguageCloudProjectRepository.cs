@@ -46,7 +46,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         }
 
         /// <summary>
-        /// Remembers the cloud folder the project is in; a project created afterwards is marked as cloud based in it.
+        /// Remembers the cloud folder the project is in; a project created afterwards is placed in it.
         /// </summary>
         public void AddFolderInfoForLCProject(ProjectModelDownload cloudProject)
         {
@@ -125,7 +125,9 @@ namespace Garletor.ProjectApi.Implementation.Repositories
 
         private void ApplyFolderInfo(Xml.Project xml)
         {
-            xml.GeneralProjectInfo.IsCloudBased = true;
+            // Downloaded, the project is no longer only in the cloud (cloud based, to be downloaded): it is a cloud
+            // project by its origin.
+            xml.GeneralProjectInfo.IsCloudBased = false;
             if (_cloudLocation != null)
             {
                 xml.GeneralProjectInfo.LanguageCloudLocation = _cloudLocation;

@@ -110,6 +110,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
                             _log.LogError(aee, aee.Message);
                             await Task.Delay(delayRetry);
                         }
+                        else
+                        {
+                            throw;
+                        }
                     }
                 }while(hasConcurrencyException && concurrencyErrorNoOfRetries >= 0);
                 
@@ -132,6 +136,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
                     .WithLinkAction(showOperationFailedCommand)
                     .WithClearAction("LCTaskNotificationGroup")
                     .Show("LCTaskNotificationGroup", StringResources.TaskHandlerNotificationGroup_Title);
+                // The callers act on the failure: a task whose file did not reach the cloud is not completed.
+                throw;
             }
         }
     }
