@@ -30,6 +30,8 @@ namespace Garletor.MultiTerm.Tests.Studio
             Address = "http://127.0.0.1:" + port;
             _listener.Prefixes.Add(Address + "/");
             _listener.Start();
+            // Mono's WCF client leaves a response open now and then, which holds one of the two connections a host gets.
+            ServicePointManager.FindServicePoint(new Uri(Address)).ConnectionLimit = 64;
             Answers["ServerLogOut"] = "<ServerLogOutResult>true</ServerLogOutResult>";
             new Thread(Serve) { IsBackground = true }.Start();
         }
