@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Forms;
-using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationResourcesApi.TB;
@@ -19,22 +16,14 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 	/// translations in the terminology hit list (172), laid out by the editor's hit list settings. A new search cancels
 	/// the one before it; its hits are shown on the window's thread.
 	/// </summary>
-	internal class TermBaseSearchViewPart : AbstractViewPart
+	internal class TermBaseSearchViewPart : AbstractTermHitListViewPart<TermBaseSearchViewPart.TermBaseSearchControl>
 	{
 		private readonly IEditorService _editorService;
-		private readonly IEditorPreferences _editorPreferences;
-		private readonly IEventAggregator _eventAggregator;
-		private readonly ILogger _logger;
-		private readonly TermBaseJobQueue _jobQueue = new TermBaseJobQueue();
-		private TermBaseSearchControl _control;
-		private SynchronizationContext _windowContext;
 
 		public TermBaseSearchViewPart(IEditorService editorService, IEditorPreferences editorPreferences, IEventAggregator eventAggregator, ILogger<TermBaseSearchViewPart> logger)
+			: base(editorPreferences, eventAggregator, logger, "The termbase search failed.")
 		{
 			_editorService = editorService;
-			_editorPreferences = editorPreferences;
-			_eventAggregator = eventAggregator;
-			_logger = logger;
 		}
 
 		/// <summary>
@@ -47,45 +36,16 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		/// </summary>
 		public bool FuzzySearch { get; set; }
 
-		/// <summary>
-		/// The hit list that shows the terms found.
-		/// </summary>
-		public HitList HitList => Control.HitList;
-
-		private TermBaseSearchControl Control
+		protected override TermBaseSearchControl CreateControl(HitList hitList)
 		{
-			get
-			{
-				if (_control == null)
-				{
-					// The fields each termbase shows are picked on the hit list settings page, which waits with the rest of
-					// the folder: until then the terms and their translations are shown without fields.
-					_control = new TermBaseSearchControl(new HitList(_eventAggregator)
-					{
-						HitListSettings = _editorPreferences.HitListSettings,
-						VisibleFieldsByProvider = new List<Garletor.TranslationStudio.Terminology.HitList.VisibleProviderFields>()
-					});
-					_control.SearchRequested += (sender, e) => Search(_control.SearchText);
-				}
-				return _control;
-			}
+			var control = new TermBaseSearchControl(hitList);
+			control.SearchRequested += (sender, e) => Search(control.SearchText);
+			return control;
 		}
 
-		public override IInternalUIControl GetControl()
+		protected override void OnHitsShown()
 		{
-			return Control;
-		}
-
-		protected override void OnInit(ISettingsGroup settings)
-		{
-			_windowContext = SynchronizationContext.Current;
-		}
-
-		public override void Dispose()
-		{
-			_jobQueue.Cancel();
-			_control?.Dispose();
-			base.Dispose();
+			SearchCompleted?.Invoke(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -98,74 +58,22 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			var configuration = document?.Descriptor?.Project?.TermbaseConfiguration;
 			if (string.IsNullOrWhiteSpace(text) || configuration == null)
 			{
-				_jobQueue.Cancel();
-				Show(null);
+				Clear();
 				return false;
 			}
-			if (_control != null)
+			if (MadeControl != null)
 			{
-				_control.SearchText = text;
+				MadeControl.SearchText = text;
 			}
-			_jobQueue.Add(new TermSearchJob(this, () => ProjectTermbaseSearch.Search(configuration, document.Descriptor.SourceLanguage, document.Descriptor.TargetLanguage,
-				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, false, () => false, _logger)));
+			AddSearch((cancelled, logger) => ProjectTermbaseSearch.Search(configuration, document.Descriptor.SourceLanguage, document.Descriptor.TargetLanguage,
+				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, false, () => false, logger));
 			return true;
-		}
-
-		private void Show(ProjectTermbaseSearch.TermSearchResult result)
-		{
-			void ShowResult()
-			{
-				ProjectTermbaseSearch.Show(HitList, result);
-				SearchCompleted?.Invoke(this, EventArgs.Empty);
-			}
-
-			if (_windowContext == null || _windowContext == SynchronizationContext.Current)
-			{
-				ShowResult();
-			}
-			else
-			{
-				_windowContext.Post(state => ShowResult(), null);
-			}
-		}
-
-		/// <summary>
-		/// One search; its hits are shown unless a newer search cancelled it.
-		/// </summary>
-		private sealed class TermSearchJob : ITermBaseJob
-		{
-			private readonly TermBaseSearchViewPart _viewPart;
-			private readonly Func<ProjectTermbaseSearch.TermSearchResult> _search;
-
-			public TermSearchJob(TermBaseSearchViewPart viewPart, Func<ProjectTermbaseSearch.TermSearchResult> search)
-			{
-				_viewPart = viewPart;
-				_search = search;
-			}
-
-			public bool Cancelled { get; set; }
-
-			public void Execute()
-			{
-				try
-				{
-					var result = _search();
-					if (!Cancelled)
-					{
-						_viewPart.Show(result);
-					}
-				}
-				catch (Exception exception)
-				{
-					_viewPart._logger?.LogError(exception, "The termbase search failed.");
-				}
-			}
 		}
 
 		/// <summary>
 		/// The window's control: the search box over the hit list.
 		/// </summary>
-		private sealed class TermBaseSearchControl : UserControl, IInternalUIControl
+		internal sealed class TermBaseSearchControl : UserControl, IInternalUIControl
 		{
 			private readonly TextBox _searchText;
 
