@@ -175,6 +175,29 @@ namespace Garletor.Cloud.Tests
             }
         }
 
+        [Fact]
+        public void The_bilingual_file_upload_sends_a_projects_target_for_its_task_and_reports_a_refused_upload()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var (_, project) = AcceptedCloudTask(server, api, ids, upload: 200);
+                var files = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Cast<ITranslatableFile>().ToList();
+
+                Assert.True(project.ExecuteOperation("UploadGarletorXliffToLanguageCloudOperation", files, "5f1a").IsSuccesful);
+
+                // The target's document goes up for the task named, from the version it was downloaded as.
+                var upload = server.Requests.Single(r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/5f1a/files/bcm/" + files.Single().Guid + "?"));
+                Assert.Contains("{\"currentMetadata\":{\"version\":3,", upload.Body);
+                Assert.Equal(4, project.Settings.GetSettingsGroup<LanguageCloudFilesSettings>().FilesMetadata.Single().Version);
+
+                var cloud = server.Reply;
+                server.Reply = r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/") ? new FakeServer.Answer { Status = 500, Body = "{\"errorCode\":\"INTERNAL\",\"message\":\"no\"}" } : cloud(r);
+                Assert.False(project.ExecuteOperation("UploadGarletorXliffToLanguageCloudOperation", files, "5f1a").IsSuccesful);
+            }
+        }
+
         /// <summary>
         /// A downloaded cloud project whose task is accepted and whose target was generated, with the cloud operations
         /// the project composer gives it, and the complete-task worker as the module registers it; the outcome dialog (WPF, not

@@ -21,9 +21,10 @@ using Garletor.TranslationStudio.LanguageCloud.Synchronization;
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 {
 	/// <summary>
-	/// Uploads bilingual files of a cloud project to the cloud as the documents of their files: each file the file versions
-	/// handler lets through is read as a content model document (over the document it was downloaded as, so that it keeps
-	/// its ids) and uploaded for its task with its statistics. Arguments: the translatable files, and optionally the id of
+	/// Uploads bilingual files of a cloud project to the cloud as the documents of their files: the file versions handler
+	/// first takes the cloud's copy of a file where that should replace the local one, then each file is read as a
+	/// content model document (over the document it was downloaded as, so that it keeps its ids) and uploaded for its
+	/// task with its statistics. Arguments: the translatable files, and optionally the id of
 	/// the task they are uploaded for (else each file's current task).
 	/// </summary>
 	public class UploadGarletorXliffToLanguageCloudOperation : IProjectOperation
@@ -82,10 +83,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 			var failedFiles = new List<string>();
 			foreach (ITranslatableFile file in files)
 			{
-				if (!fileVersionsHandler.Handle(file))
-				{
-					continue;
-				}
 				try
 				{
 					FileMetadataItem metadata = metadatas.FirstOrDefault(m => m.Id.Equals(file.Guid)) ?? new FileMetadataItem { Id = file.Guid };
