@@ -13,6 +13,8 @@ internal sealed class ApiContext : IApiContext
 
     private IBestMatchServiceSettings _serviceSettings;
     private ITranslationResourcesCache _translationResourcesCache;
+    private readonly System.Lazy<Garletor.BestMatchService.Common.Caches.ILanguageCodesMappingCache> _languageCodesMappingCache =
+        new System.Lazy<Garletor.BestMatchService.Common.Caches.ILanguageCodesMappingCache>(() => new Garletor.BestMatchService.Common.Caches.LanguageCodesMappingCache());
 
     /// <summary>
     /// The global API URL is seeded from configuration but can be overwritten later through its
@@ -52,6 +54,12 @@ internal sealed class ApiContext : IApiContext
             return _translationResourcesCache ?? (_translationResourcesCache = new TranslationResourcesCache());
         }
     }
+
+    /// <summary>
+    /// Read from the language registry on first use (320's start-up reads it once the licence is activated, on a
+    /// worker thread), then kept for the life of this context.
+    /// </summary>
+    public Garletor.BestMatchService.Common.Caches.ILanguageCodesMappingCache LanguageCodesMappingCache => _languageCodesMappingCache.Value;
 
     public string UrlAuth0 => _urlsConfig.Auth0Url;
 

@@ -30,6 +30,11 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 
         ITranslationResourcesCache TranslationResourcesCache { get; }
 
+        /// <summary>
+        /// The cloud's language codes and their languages, read on first use.
+        /// </summary>
+        Garletor.BestMatchService.Common.Caches.ILanguageCodesMappingCache LanguageCodesMappingCache { get; }
+
         string UrlAuth0 { get; }
 
         string UrlGlobalApi { get; set; }
