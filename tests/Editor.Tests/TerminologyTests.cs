@@ -81,13 +81,59 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        [Fact]
+        public void ANewTermbaseSearchStopsTheOneBeforeItBetweenTermbases()
+        {
+            _program.ConfigureProject = project => UseGlossary(project, @"glossary://more/\%\More");
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                var search = editorView.ViewParts["Editor.MultiTermSearchViewPart"];
+                editorView.ShowViewPart(search);
+                var control = (System.Windows.Forms.Control)search.ViewPart.GetControl();
+                var hitList = control.Controls.OfType<Garletor.TranslationStudio.Terminology.HitList.HitList>().Single();
+                _program.Open(container, file);
+                var box = control.Controls.OfType<TextBox>().Single();
+                Glossary.Opened = 0;
+                Glossary.Gate.Reset();
+                string State() => string.Join(",", Glossary.Searches) + " opened " + Glossary.Opened + " hits " + hitList.Hits.Count;
+
+                // The search of "Lampe" waits in the first termbase while "Drucker" is searched in both.
+                Enter(box, "Lampe");
+                _program.WaitFor(() => Glossary.Searches.Contains("Lampe"), State);
+                Enter(box, "Drucker");
+                _program.WaitFor(() => hitList.Hits.Count == 2, State);
+                Glossary.Gate.Set();
+                _program.WaitFor(() => Glossary.Opened == 4, State);
+                System.Threading.Thread.Sleep(300);
+                Assert.Single(Glossary.Searches, text => text == "Lampe");
+                Assert.All(hitList.Hits, hit => Assert.Equal("Drucker", hit.Text));
+            });
+        }
+
+        private static void Enter(TextBox box, string text)
+        {
+            box.Text = text;
+            typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+        }
+
         /// <summary>
-        /// The project's termbase is the glossary.
+        /// The project's termbase is the glossary (and the others named by their paths).
         /// </summary>
         private static void UseGlossary(Garletor.ProjectAutomation.FileBased.FileBasedProject project)
         {
+            UseGlossary(project, new string[0]);
+        }
+
+        private static void UseGlossary(Garletor.ProjectAutomation.FileBased.FileBasedProject project, params string[] otherPaths)
+        {
             var termbases = new TermbaseConfiguration();
-            termbases.Termbases.Add(new ServerTermbase("Glossary", new TermbaseSettings { Path = @"glossary://printers/\%\Glossary", IsCustom = true }.ToXml()));
+            foreach (var path in new[] { @"glossary://printers/\%\Glossary" }.Concat(otherPaths))
+            {
+                termbases.Termbases.Add(new ServerTermbase(path.Substring(path.LastIndexOf('\\') + 1), new TermbaseSettings { Path = path, IsCustom = true }.ToXml()));
+            }
             project.UpdateTermbaseConfiguration(termbases);
         }
 
@@ -103,6 +149,10 @@ namespace Garletor.DesktopEditor.Tests
         private sealed class Glossary : TB.ITerminologyProvider
         {
             public static readonly List<string> Searches = new List<string>();
+            /// <summary>A search of "Lampe" waits until the gate is open.</summary>
+            public static readonly System.Threading.ManualResetEventSlim Gate = new System.Threading.ManualResetEventSlim(true);
+            /// <summary>How often a termbase was opened (each search opens each termbase once).</summary>
+            public static int Opened;
             private static readonly TB.DefinitionLanguage English = new TB.DefinitionLanguage { Name = "English", Locale = new CultureCode("en-US") };
             private static readonly TB.DefinitionLanguage German = new TB.DefinitionLanguage { Name = "German", Locale = new CultureCode("de-DE") };
 
@@ -118,7 +168,7 @@ namespace Garletor.DesktopEditor.Tests
             public bool IsInitialized { get; private set; }
             public bool Initialize() => IsInitialized = true;
             public bool Uninitialize() => !(IsInitialized = false);
-            public bool IsProviderUpToDate() => true;
+            public bool IsProviderUpToDate() => System.Threading.Interlocked.Increment(ref Opened) > 0;
             public IList<TB.FilterDefinition> GetFilters() => new List<TB.FilterDefinition>();
             public void SetDefault(bool value) { }
             public void Dispose() { }
@@ -129,6 +179,10 @@ namespace Garletor.DesktopEditor.Tests
                 lock (Searches)
                 {
                     Searches.Add(text);
+                }
+                if (text == "Lampe")
+                {
+                    Gate.Wait(TimeSpan.FromMinutes(1));
                 }
                 return GetEntry(7).Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
                     .Where(term => text.IndexOf(term.Value, StringComparison.OrdinalIgnoreCase) >= 0)

@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				MadeControl.SearchText = text;
 			}
 			AddSearch((cancelled, logger) => ProjectTermbaseSearch.Search(configuration, document.Descriptor.SourceLanguage, document.Descriptor.TargetLanguage,
-				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, false, () => false, logger));
+				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, false, cancelled, logger));
 			return true;
 		}
 
