@@ -229,6 +229,26 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void AnUpdateTheMemoriesRefuseIsReportedInTheMessages()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}", ("Die Lampe ist aus.", "The lamp is off."));
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                LanguagePlatform.TranslationMemory.ImportResult imported = null;
+                document.SegmentUpdated += (sender, e) => imported = e.Result;
+
+                // The segment has no translation: the memory refuses it, and the messages tell the document so.
+                document.UpdateSegmentToTranslationMemory(segment, false);
+                Assert.Equal(LanguagePlatform.TranslationMemory.Action.Error, imported.Action);
+                var message = Assert.Single(container.GetInstance<IMessagesService>().GetMessagesForDocument(document));
+                Assert.Equal(FileTypeSupport.Framework.NativeApi.ErrorLevel.Warning, message.Level);
+                Assert.Equal(imported.ErrorCode.ToString(), message.Text);
+            });
+        }
+
+        [Fact]
         public void TheConcordanceSourceSearchSearchesTheMemoriesForTheActiveSegmentsSource()
         {
             var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}", ("Die Lampe ist aus.", "The lamp is off."));

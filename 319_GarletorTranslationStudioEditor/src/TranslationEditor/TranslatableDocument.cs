@@ -976,27 +976,24 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
         /// <summary>
         /// Adds the segment pair to the memories of the provider's update cascade (over the units of the same source,
-        /// or as a new unit beside them), then tells the import result.
+        /// or as a new unit beside them) through <see cref="UpdateSegmentsToTranslationMemoryWorker"/>: the update's
+        /// cascade messages and failures go to the messages service, and the import result is told.
         /// </summary>
         public void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, bool addAsNewTranslation)
         {
-            var segmentPair = targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
-            if (segmentPair == null || EditorTranslationProvider == null)
+            if (targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id) == null || EditorTranslationProvider == null)
             {
                 return;
             }
-            var updateSegment = new TranslationMemory.TranslationUpdateSegment
-            {
-                Segment = segmentPair,
-                ContextSegments = new ISegmentPair[0]
-            };
-            EditorTranslationProvider.Update(new TranslationMemory.TranslationUpdateRequest
-            {
-                TranslatableDocument = this,
-                DocumentSegments = new ITranslationUpdateSegment[] { updateSegment },
-                AddAsNewTranslation = addAsNewTranslation
-            }).Start();
-            SegmentUpdated?.Invoke(this, new SegmentUpdateEventArgs(targetSegment, updateSegment.ImportResult));
+            new UpdateSegmentsToTranslationMemoryWorker(this, new[] { targetSegment }, addAsNewTranslation, StudioPluginManager.Resolve<IMessagesService>()).Update();
+        }
+
+        /// <summary>
+        /// Tells that a segment was added to the provider's memories, with its import result.
+        /// </summary>
+        internal void OnSegmentUpdated(ISegmentContainerNode segment, IEditorTranslationProvider provider, Garletor.LanguagePlatform.TranslationMemory.ImportResult importResult, int translationHash)
+        {
+            SegmentUpdated?.Invoke(this, new SegmentUpdateEventArgs(segment, importResult));
         }
 
         /// <summary>
