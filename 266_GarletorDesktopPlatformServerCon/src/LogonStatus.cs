@@ -12,6 +12,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         /// <summary>Signed in: LoggedOn, under the names some callers use.</summary>
         Success = LoggedOn,
         Ok = LoggedOn,
-        OK = LoggedOn
+        OK = LoggedOn,
+        /// <summary>The user cancelled signing in: LogonCancelled, under the name the publish wizard uses.</summary>
+        Cancelled = LogonCancelled
     }
 }

@@ -78,21 +78,17 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
             //publish project wizard related
             container.Register<IJobRequestFactory<IPublishProjectSharedWizardData>, PublishProjectJobRequestFactory>();
-#if PUBLISH_WIZARD
             // Transient, so each resolve of the publish wizard service gets a fresh instance
             // rather than one left over from an earlier run.
             container.Register<IPublishProjectWizardService, PublishProjectWizardService>(Lifestyle.Transient);
             container.RegisterWizardPages<IWizardPageGenericViewModel<IPublishProjectSharedWizardData>>(this);
-#endif
 
             container.RegisterAll<IPluginSeparator>(assembly);
             container.RegisterAll<IAction>(assembly);
             container.RegisterAll<IActionMetaData>(assembly);
             container.Register<IServerProjectService, ServerProjectService>(Lifestyle.Singleton);
 
-#if PUBLISH_WIZARD
             container.Register<IPublishProjectWorker, PublishProjectWorker>(Lifestyle.Singleton);
-#endif
             container.Register<IUnpublishProjectWorker, UnpublishProjectWorker>(Lifestyle.Singleton);
 
             // Runs after every registration above. It is public, so these translation memory,

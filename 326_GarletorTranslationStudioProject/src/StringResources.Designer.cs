@@ -1158,5 +1158,89 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string CheckServerLocationOnServerWorker_Name {
+            get {
+                return ResourceManager.GetString("CheckServerLocationOnServerWorker_Name", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_Title {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_Title", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_UserInputPublishProjectWizard_UserInputPage_Title {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_UserInputPublishProjectWizard_UserInputPage_Title", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_UserInputPage_SubTitle {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_UserInputPage_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string PleaseSelectAServer {
+            get {
+                return ResourceManager.GetString("PleaseSelectAServer", resourceCulture);
+            }
+        }
+        
+        internal static string PleaseSelectALocation {
+            get {
+                return ResourceManager.GetString("PleaseSelectALocation", resourceCulture);
+            }
+        }
+        
+        internal static string AreYouSureYouWantToCancel {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToCancel", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishNoPermission {
+            get {
+                return ResourceManager.GetString("ProjectPublishNoPermission", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectAlreadyPublished {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectAlreadyPublished", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectPublishing {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectPublishing", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectPublishUnknown {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectPublishUnknown", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectNameAlreadyInUseOnServer {
+            get {
+                return ResourceManager.GetString("ProjectNameAlreadyInUseOnServer", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectCommand_Name {
+            get {
+                return ResourceManager.GetString("PublishProjectCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("PublishProjectCommand_ToolTip", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -11,6 +11,7 @@ using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 using Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard;
 using Microsoft.Extensions.Logging;
 using Moq;
@@ -86,6 +87,73 @@ namespace ProjectServer.Tests
                 Assert.Equal("/Org", reopened.PublishProjectOperation.OrganizationPath);
                 Assert.Equal(new Uri(server.Url), reopened.PublishProjectOperation.UnqualifiedServerUri);
                 Assert.Equal("ann", reopened.PublishProjectOperation.ServerUserName);
+            }
+        }
+
+        [Fact]
+        public void The_location_page_asks_the_server_whether_the_project_can_be_published_there()
+        {
+            var container = ServerProjectsTests.Container();
+            var organizationId = Guid.NewGuid();
+            string permission = "PROJ.add";
+            string validity = null;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/organizations/path?"))
+                {
+                    return (200, "\"" + organizationId + "\"");
+                }
+                if (request.Path.StartsWith("/api/management/v2/users/permissions?"))
+                {
+                    return (200, "[{\"OrganizationId\":\"" + organizationId + "\",\"Permissions\":[\"" + permission + "\"],\"ChildOrganizations\":[]}]");
+                }
+                if (request.Path == "/api/management/v2/permissions")
+                {
+                    return (200, "[{\"FullName\":\"PROJ.add\"},{\"FullName\":\"PROJ.view\"}]");
+                }
+                if (request.Path.StartsWith("/api/projectserver/v2/projects/publishingInformation?"))
+                {
+                    var id = Uri.UnescapeDataString(request.Path.Substring(request.Path.IndexOf("projectIds=") + 11));
+                    return (200, validity == null ? "[]" : "[{\"ProjectId\":\"" + id + "\",\"Validity\":\"" + validity + "\"}]");
+                }
+                if (request.Path.StartsWith("/api/projectserver/v2/projects/isProjectNameInUse?"))
+                {
+                    return (200, request.Path.Contains("projectName=Taken") ? "true" : "false");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                var factory = container.GetInstance<IProjectServerCommuteClientFactory>();
+                CheckServerLocationOnServerWorker Check(string name)
+                {
+                    var project = provider.CreateNewProject(api.ProjectFile(name), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                    var job = new CheckServerLocationOnServerWorker(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" }, factory);
+                    job.Execute(Mock.Of<IJobExecutionContext>());
+                    return job;
+                }
+
+                var fresh = Check("Fresh");
+                Assert.True(fresh.Error == null, fresh.Error?.ToString());
+                Assert.True(fresh.HasPublishPermission);
+                Assert.Equal(CheckServerLocationOnServerWorker.Status.Unpublished, fresh.PublishStatus);
+                Assert.True(fresh.IsNameValid);
+                Assert.Contains(server.Requests, r => r.Path.Contains("organizationId=" + organizationId) && r.Path.Contains("projectName=Fresh"));
+
+                Assert.False(Check("Taken").IsNameValid);
+
+                validity = "Publishing";
+                Assert.Equal(CheckServerLocationOnServerWorker.Status.Publishing, Check("Again").PublishStatus);
+
+                permission = "PROJ.view";
+                Assert.False(Check("Other").HasPublishPermission);
             }
         }
     }

@@ -55,6 +55,10 @@
 		OpenProjectInCloudFilesRightClick,
 		RefreshProjectsList,
 		DownloadAllFilesCommand,
-		CompleteTaskCommand
+		CompleteTaskCommand,
+		/// <summary>
+		/// The publish wizard's icon (the publish project action of a project server project).
+		/// </summary>
+		ServerProjectPublishProject
 	}
 }

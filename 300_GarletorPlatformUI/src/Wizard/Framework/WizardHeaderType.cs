@@ -13,6 +13,8 @@ namespace Garletor.Platform.UI.Wizard.Framework
 		/// <summary>The page's title and description above every page.</summary>
 		Full,
 		/// <summary>The page's title and description in a frame above every page (the batch processing wizard).</summary>
-		Frame1
+		Frame1,
+		/// <summary>The page's title, description and icon above every page (the publish project wizard).</summary>
+		Advanced
 	}
 }
