@@ -37,6 +37,7 @@ namespace Garletor.ProjectApi
         ServerProject = Server,
         Gs2 = Server,
         GroupShare = Server,
+        ProjectServerProject = Server,
         ServerSetting,
         ServerProject_OlderVersion,
         ServerProject_OlderVersion_delete,

@@ -1242,5 +1242,149 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string ManagerView_AssignUsers_GroupTitle {
+            get {
+                return ResourceManager.GetString("ManagerView_AssignUsers_GroupTitle", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Preparation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Preparation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Preparation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Preparation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Translation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Translation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Translation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Translation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Review_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Review_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Review_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Review_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Finalisation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Finalisation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Finalisation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Finalisation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ManagerView_ChangeFilePhase_GroupTitle {
+            get {
+                return ResourceManager.GetString("ManagerView_ChangeFilePhase_GroupTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Preparation_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Preparation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Preparation_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Preparation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Translation_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Translation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Translation_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Translation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Review_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Review_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Review_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Review_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Finalization_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Finalization_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Finalization_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Finalization_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionCommand_Name {
+            get {
+                return ResourceManager.GetString("GetLatestVersionCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("GetLatestVersionCommand_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificFileVersion_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificFileVersion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificFileVersion_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificFileVersion_Description", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_CommandName {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_CommandName", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_Tooltip {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_Tooltip", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -59,6 +59,22 @@
 		/// <summary>
 		/// The publish wizard's icon (the publish project action of a project server project).
 		/// </summary>
-		ServerProjectPublishProject
+		ServerProjectPublishProject,
+		/// <summary>
+		/// The project server's manager commands (326's Commands/): assigning users in a phase, changing files' phase,
+		/// checking in and out, getting a former version and deleting a project from its server.
+		/// </summary>
+		AssignPreparation,
+		AssignTranslation,
+		AssignReview,
+		AssignFinalisation,
+		ChangeFilePhaseToPreparation,
+		ChangeFilePhaseToFinalisation,
+		TranslationGs,
+		CheckIn,
+		CheckOut,
+		ForceCheckIn,
+		GetCopyOfFormerVersion,
+		DeleteProject
 	}
 }
