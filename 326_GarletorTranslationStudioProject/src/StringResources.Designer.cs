@@ -1158,5 +1158,233 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string CheckServerLocationOnServerWorker_Name {
+            get {
+                return ResourceManager.GetString("CheckServerLocationOnServerWorker_Name", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_Title {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_Title", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_UserInputPublishProjectWizard_UserInputPage_Title {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_UserInputPublishProjectWizard_UserInputPage_Title", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectWizard_UserInputPage_SubTitle {
+            get {
+                return ResourceManager.GetString("PublishProjectWizard_UserInputPage_SubTitle", resourceCulture);
+            }
+        }
+        
+        internal static string PleaseSelectAServer {
+            get {
+                return ResourceManager.GetString("PleaseSelectAServer", resourceCulture);
+            }
+        }
+        
+        internal static string PleaseSelectALocation {
+            get {
+                return ResourceManager.GetString("PleaseSelectALocation", resourceCulture);
+            }
+        }
+        
+        internal static string AreYouSureYouWantToCancel {
+            get {
+                return ResourceManager.GetString("AreYouSureYouWantToCancel", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishNoPermission {
+            get {
+                return ResourceManager.GetString("ProjectPublishNoPermission", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectAlreadyPublished {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectAlreadyPublished", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectPublishing {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectPublishing", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPublishProjectPublishUnknown {
+            get {
+                return ResourceManager.GetString("ProjectPublishProjectPublishUnknown", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectNameAlreadyInUseOnServer {
+            get {
+                return ResourceManager.GetString("ProjectNameAlreadyInUseOnServer", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectCommand_Name {
+            get {
+                return ResourceManager.GetString("PublishProjectCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string PublishProjectCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("PublishProjectCommand_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string ManagerView_AssignUsers_GroupTitle {
+            get {
+                return ResourceManager.GetString("ManagerView_AssignUsers_GroupTitle", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Preparation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Preparation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Preparation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Preparation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Translation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Translation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Translation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Translation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Review_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Review_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Review_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Review_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Finalisation_Name {
+            get {
+                return ResourceManager.GetString("AssignUsers_Finalisation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string AssignUsers_Finalisation_Tooltip {
+            get {
+                return ResourceManager.GetString("AssignUsers_Finalisation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ManagerView_ChangeFilePhase_GroupTitle {
+            get {
+                return ResourceManager.GetString("ManagerView_ChangeFilePhase_GroupTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Preparation_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Preparation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Preparation_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Preparation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Translation_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Translation_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Translation_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Translation_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Review_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Review_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Review_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Review_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Finalization_Name {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Finalization_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ChangeFilePhase_Finalization_Tooltip {
+            get {
+                return ResourceManager.GetString("ChangeFilePhase_Finalization_Tooltip", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionCommand_Name {
+            get {
+                return ResourceManager.GetString("GetLatestVersionCommand_Name", resourceCulture);
+            }
+        }
+        
+        internal static string GetLatestVersionCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("GetLatestVersionCommand_ToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificFileVersion_Name {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificFileVersion_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectServer_GetSpecificFileVersion_Description {
+            get {
+                return ResourceManager.GetString("ProjectServer_GetSpecificFileVersion_Description", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_CommandName {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_CommandName", resourceCulture);
+            }
+        }
+        
+        internal static string DeleteServerProject_Tooltip {
+            get {
+                return ResourceManager.GetString("DeleteServerProject_Tooltip", resourceCulture);
+            }
+        }
+        
     }
 }

@@ -55,6 +55,26 @@
 		OpenProjectInCloudFilesRightClick,
 		RefreshProjectsList,
 		DownloadAllFilesCommand,
-		CompleteTaskCommand
+		CompleteTaskCommand,
+		/// <summary>
+		/// The publish wizard's icon (the publish project action of a project server project).
+		/// </summary>
+		ServerProjectPublishProject,
+		/// <summary>
+		/// The project server's manager commands (326's Commands/): assigning users in a phase, changing files' phase,
+		/// checking in and out, getting a former version and deleting a project from its server.
+		/// </summary>
+		AssignPreparation,
+		AssignTranslation,
+		AssignReview,
+		AssignFinalisation,
+		ChangeFilePhaseToPreparation,
+		ChangeFilePhaseToFinalisation,
+		TranslationGs,
+		CheckIn,
+		CheckOut,
+		ForceCheckIn,
+		GetCopyOfFormerVersion,
+		DeleteProject
 	}
 }
