@@ -446,10 +446,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InsertCharacterShortcutAction7>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction8>();
 			container.AppendCollection<IAction, InsertCharacterShortcutAction9>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, CloseAllDocumentsAction>();
 			container.AppendCollection<IAction, CloseDocumentAction>();
-#endif
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyFromNavigationPaneAction>();
 #endif
@@ -494,10 +492,8 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, SaveDocumentAsAction>();
 			container.AppendCollection<IAction, SaveDocumentCopyAsAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SaveSourceAsAction>();
 			container.AppendCollection<IAction, SaveTargetAsAction>();
-#endif
 			container.AppendCollection<IAction, ScrollSourceToTargetSelectionAction>();
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, ToggleFormattingTagDisplayAction>();

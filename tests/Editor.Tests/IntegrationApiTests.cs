@@ -127,9 +127,136 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The plug-ins' close actions (329's), bound by their ids when the window starts to the editor's (319's), run
+        /// through the program's action service: one closes the active document, the other all of them.
+        /// </summary>
+        [Fact]
+        public void ThePlugInsBoundCloseActionsCloseTheEditorsDocuments()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var editorService = container.GetInstance<IEditorService>();
+                var closeDocument = (Garletor.Desktop.Platform.CommandBars.IAction)Garletor.Core.PluginFramework.Integration.ExtensionsRepository.Instance
+                    .LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.CloseDocumentAction).Instance;
+                var closeAll = (Garletor.Desktop.Platform.CommandBars.IAction)Garletor.Core.PluginFramework.Integration.ExtensionsRepository.Instance
+                    .LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.CloseAllDocumentsAction).Instance;
+                Assert.Same(window.ActionService.GetAction("CloseDocumentAction"), closeDocument);
+                Assert.False(closeDocument.Enabled);
+
+                var document = _program.Open(container, file);
+                Assert.True(closeDocument.Enabled);
+                window.ActionService.ExecuteAction(closeDocument);
+                Assert.True(document.IsClosed);
+                Assert.Null(editorService.ActiveDocument);
+                Assert.False(closeAll.Enabled);
+
+                document = _program.Open(container, file);
+                window.ActionService.ExecuteAction(closeAll);
+                Assert.True(document.IsClosed);
+                Assert.Empty(editorService.Documents);
+            });
+        }
+
+        /// <summary>
+        /// The plug-ins' save source as and save target as actions (329's), bound by their ids to the editor's (319's):
+        /// each writes the active document's file as its file type generates it, the target as translated, under the
+        /// name chosen in the save dialog.
+        /// </summary>
+        [Fact]
+        public void ThePlugInsBoundSaveAsActionsWriteTheSourceAndTargetFiles()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}", ("Drücken Sie die rote Taste.", "Press the red button."));
+            var dialogs = new ChosenFileDialogs();
+            _program.Run(modules => modules.Add(dialogs), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                foreach (var (action, name, text) in new[] {
+                    (typeof(Garletor.TranslationStudioAutomation.IntegrationApi.Actions.SaveDocumentTargetAsAction), "target.json", "Press the red button."),
+                    (typeof(Garletor.TranslationStudioAutomation.IntegrationApi.Actions.SaveDocumentSourceAsAction), "source.json", "Drücken Sie die rote Taste.") })
+                {
+                    var bound = (Garletor.Desktop.Platform.CommandBars.IAction)Garletor.Core.PluginFramework.Integration.ExtensionsRepository.Instance
+                        .LastOrDefault(item => action.IsInstanceOfType(item.DefaultInstance)).Instance;
+                    dialogs.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + name);
+                    window.ActionService.ExecuteAction(bound);
+                    Assert.Equal("texts.json", dialogs.Proposed);
+                    Assert.Contains(text, System.IO.File.ReadAllText(dialogs.FileName));
+                    System.IO.File.Delete(dialogs.FileName);
+                }
+                Assert.False(document.IsDirty);
+            });
+        }
+
         /// <summary>A plug-in's application (the program's own, TelvoDex, waits: see 329's csproj).</summary>
         internal sealed class PlugInApplication : AbstractApplication
         {
+        }
+
+        /// <summary>Save dialogs in which the user chooses <see cref="FileName"/>, over those 318's module registers.</summary>
+        private sealed class ChosenFileDialogs : Garletor.Platform.Interfaces.DI.IModule, Garletor.TranslationStudio.Common.UI.ISaveFileDialogFactory
+        {
+            public string FileName { get; set; }
+
+            /// <summary>The name the last dialog proposed.</summary>
+            public string Proposed { get; private set; }
+
+            public void Initialize(Garletor.Platform.Interfaces.DI.IContainer container)
+            {
+                var options = ((SimpleInjector.Container)container.GetType().GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(container)).Options;
+                options.AllowOverridingRegistrations = true;
+                container.Register<Garletor.TranslationStudio.Common.UI.ISaveFileDialogFactory>(() => this, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
+                options.AllowOverridingRegistrations = false;
+            }
+
+            public void MinimumAPIFunctionality(Garletor.Platform.Interfaces.DI.IContainer container)
+            {
+            }
+
+            public void StartServices(Garletor.Platform.Interfaces.DI.IContainer container)
+            {
+            }
+
+            public Garletor.TranslationStudio.Common.UI.ISaveFileDialog CreateDialog()
+            {
+                return new Dialog(this);
+            }
+
+            private sealed class Dialog : Garletor.TranslationStudio.Common.UI.ISaveFileDialog
+            {
+                private readonly ChosenFileDialogs _owner;
+
+                public Dialog(ChosenFileDialogs owner)
+                {
+                    _owner = owner;
+                }
+
+                public bool AddExtension { get; set; }
+                public bool CheckFileExists { get; set; }
+                public string DefaultExt { get; set; }
+                public string Filter { get; set; }
+                public bool OverwritePrompt { get; set; }
+                public bool SupportMultiDottedExtensions { get; set; }
+                public string FileName { get; set; }
+                public string Title { get; set; }
+                public System.Windows.Forms.FileDialogCustomPlacesCollection CustomPlaces => null;
+                public int FilterIndex { get; set; }
+
+                public void AddCustomPlaces(System.Windows.Forms.FileDialogCustomPlace fileDialogCustomPlace)
+                {
+                }
+
+                public System.Windows.Forms.DialogResult ShowDialog()
+                {
+                    _owner.Proposed = FileName;
+                    FileName = _owner.FileName;
+                    return System.Windows.Forms.DialogResult.OK;
+                }
+
+                public void Dispose()
+                {
+                }
+            }
         }
 
         private static string TextOf(IEnumerable<IAbstractMarkupData> container)
