@@ -445,5 +445,54 @@ namespace Garletor.TranslationStudio.Common {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+
+        public static System.Drawing.Icon ConfirmationLevel_Unspecified {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_Unspecified", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_Draft {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_Draft", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_Translated {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_Translated", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_RejectedTranslation {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_RejectedTranslation", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_ApprovedTranslation {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_ApprovedTranslation", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_RejectedSignOff {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_RejectedSignOff", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        public static System.Drawing.Icon ConfirmationLevel_ApprovedSignOff {
+            get {
+                object obj = ResourceManager.GetObject("ConfirmationLevel_ApprovedSignOff", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

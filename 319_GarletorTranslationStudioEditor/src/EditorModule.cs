@@ -102,10 +102,10 @@ using System.Diagnostics.CodeAnalysis;
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
 // document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
-// part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
-// (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
-// TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
-// part. CONFIRMATION_STATISTICS: the confirmation statistics. OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
+// part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
+// (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
+// TranslationLicenseChecker, in no part (nothing in the source calls it).
+// CONFIRMATION_STATISTICS: the confirmation statistics view part (ConfirmationStatisticsViewPartViewPartControl, in no part). OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
 // project settings dialog (325).
 namespace Garletor.TranslationStudio.Editor
@@ -180,9 +180,7 @@ namespace Garletor.TranslationStudio.Editor
 #if TERMINOLOGY
 			container.Register<IEditorServiceDependenciesFactory, EditorServiceDependenciesFactory>(Lifestyle.Singleton);
 #endif
-#if CONTEXT_MENU
 			container.Register<IEditorContextMenuProvider, EditorContextMenuProvider>(Lifestyle.Singleton);
-#endif
 			container.Register<IActiveQuickTagsHandler, ActiveQuickTagsHandler>(Lifestyle.Singleton);
 			container.Register<IPreviewRegistry, PreviewRegistry>(Lifestyle.Singleton);
 			container.Register<IApplicationPreviewManager, ApplicationPreviewManager>(Lifestyle.Singleton);
@@ -527,9 +525,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ConfigureBookmarksAction>();
 			container.AppendCollection<IAction, ViewBookmarksAction>();
 			container.AppendCollection<IAction, ConfirmAndMoveToNextSegmentAction>();
-#if CONFIRMATION_STATISTICS
 			container.AppendCollection<IAction, ConfirmAndMoveToNextUnconfirmedSegmentAction>();
-#endif
 			container.AppendCollection<IAction, ConfirmAndRemainOnTheCurrentSegmentAction>();
 			container.AppendCollection<IAction, ConfirmAndTranslateUntilNextFuzzyMatchAction>();
 			container.AppendCollection<IAction, ActivateRowAction>();

@@ -42,5 +42,31 @@ namespace Garletor.TranslationStudio.Common.Statistics
 					throw new ArgumentOutOfRangeException(nameof(level), level, null);
 			}
 		}
+
+		/// <summary>
+		/// The icon shown for the level (the confirm actions show the level a confirmation sets).
+		/// </summary>
+		public static System.Drawing.Icon GetConfirmationLevelIcon(ConfirmationLevel level)
+		{
+			switch (level)
+			{
+				case ConfirmationLevel.Unspecified:
+					return ImageResources.ConfirmationLevel_Unspecified;
+				case ConfirmationLevel.Draft:
+					return ImageResources.ConfirmationLevel_Draft;
+				case ConfirmationLevel.Translated:
+					return ImageResources.ConfirmationLevel_Translated;
+				case ConfirmationLevel.RejectedTranslation:
+					return ImageResources.ConfirmationLevel_RejectedTranslation;
+				case ConfirmationLevel.ApprovedTranslation:
+					return ImageResources.ConfirmationLevel_ApprovedTranslation;
+				case ConfirmationLevel.RejectedSignOff:
+					return ImageResources.ConfirmationLevel_RejectedSignOff;
+				case ConfirmationLevel.ApprovedSignOff:
+					return ImageResources.ConfirmationLevel_ApprovedSignOff;
+				default:
+					throw new ArgumentOutOfRangeException(nameof(level), level, null);
+			}
+		}
 	}
 }

@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using Garletor.Core.Globalization;
+using Xunit;
+
+namespace Garletor.DesktopEditor.Tests
+{
+    /// <summary>
+    /// The editor's confirm and move to the next unconfirmed segment (319, Ctrl+Enter) in the program as its
+    /// bootstrapper builds it: the active segment is confirmed and the segments confirmed already are passed over.
+    /// </summary>
+    public class ConfirmationTests : IDisposable
+    {
+        private readonly EditorProgram _program = new EditorProgram();
+
+        public void Dispose()
+        {
+            _program.Dispose();
+        }
+
+        [Fact]
+        public void ConfirmAndMoveToNextUnconfirmedSegmentPassesOverTheConfirmedSegments()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\", \"c\": \"Schließen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segments = document.TargetSegments.ToList();
+                view.ActivateSegment(segments[1], true, false);
+                window.ActionService.GetAction("ConfirmAndMoveToNextSegmentAction").Execute();
+                Assert.Equal(ConfirmationLevel.Translated, segments[1].Segment.Properties.ConfirmationLevel);
+
+                view.ActivateSegment(segments[0], true, false);
+                window.ActionService.GetAction("ConfirmAndMoveToNextUnconfirmedSegmentAction").Execute();
+                Assert.Equal(ConfirmationLevel.Translated, segments[0].Segment.Properties.ConfirmationLevel);
+                Assert.Same(segments[2], view.ActiveTargetSegment);
+                Assert.Equal(ConfirmationLevel.Unspecified, segments[2].Segment.Properties.ConfirmationLevel);
+            });
+        }
+    }
+}
