@@ -39,7 +39,8 @@ namespace Garletor.Desktop.Platform
         /// The names the editor's term recognition window uses for its tabbed group and its parent's.
         /// </summary>
         Messages = Tab,
-        Editor = Tab
+        Editor = Tab,
+        TabControl = Tab
     }
 
 #pragma warning disable 1591

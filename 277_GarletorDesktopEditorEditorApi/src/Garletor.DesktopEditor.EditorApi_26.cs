@@ -43,6 +43,18 @@ public enum MarkupDisplayMode
     /// translation insertions and deletions.
     /// </summary>
     ShowOriginal,
+    /// <summary>
+    /// The name the editor's markup display actions give ShowMarkup.
+    /// </summary>
+    IncludeMarkup = ShowMarkup,
+    /// <summary>
+    /// The name the editor's markup display actions give NoMarkup.
+    /// </summary>
+    FinalOnly = NoMarkup,
+    /// <summary>
+    /// The name the editor's markup display actions give ShowOriginal.
+    /// </summary>
+    ExcludeMarkup = ShowOriginal,
 }
 
 /// <summary>

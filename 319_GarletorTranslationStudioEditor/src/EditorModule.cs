@@ -66,9 +66,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
 #endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.Factories;
-#if TQE
 using Garletor.TranslationStudio.Editor.TQE;
-#endif
 #if PUBLIC_API
 using Garletor.TranslationStudio.Editor.PublicAPI;
 #endif
@@ -100,8 +98,8 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES and TQA: the
-// document's revisions. TQE: the quality estimation view's XAML. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
+// TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part. OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server). EXPLORER_BAR: the editor view's explorer bar control. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it). CONTEXT_MENU: EditorContextMenuProvider, in no
@@ -311,9 +309,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
-#if TQE
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, Terminology.TermBaseSearchViewPart>(Lifestyle.Transient);
 #if TERMINOLOGY
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
@@ -340,9 +336,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
-#if TQE
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, Terminology.TermBaseSearchViewPartMetadata>();
 #if TERMINOLOGY
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
@@ -373,9 +367,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IActiveSegmentHasFuzzyMatchRepairCondition, ActiveSegmentHasFuzzyMatchRepairCondition>(Lifestyle.Singleton);
 			// This popup is registered as a singleton among the conditions, so one instance is
 			// shared.
-#if TRACK_CHANGES
 			container.Register<ITrackChangesSelectViewModePopup, TrackChangesSelectViewModePopup>(Lifestyle.Singleton);
-#endif
 #if TERMINOLOGY
 			container.Register<ITerminologyProviderViewerInitializer, TerminologyProviderViewerInitializer>(Lifestyle.Singleton);
 			container.Register<IProviderTermbasesObserver, ProviderTermbasesObserver>(Lifestyle.Singleton);
@@ -591,11 +583,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, TrackChangesRejectAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesRejectSelectedAction>();
 			container.AppendCollection<IAction, TrackChangesRejectAllAction>();
-#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesShowMarkupAction>();
 			container.AppendCollection<IAction, TrackChangesShowOriginalAction>();
 			container.AppendCollection<IAction, TrackChangesNoMarkupAction>();
-#endif
 			container.AppendCollection<IAction, MoveToNextTrackChangeAction>();
 			container.AppendCollection<IAction, MoveToPreviousTrackChangeAction>();
 #if ACTIONS_IN_NO_PART

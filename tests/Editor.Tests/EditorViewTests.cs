@@ -48,6 +48,18 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void TheQualityEstimationWindowIsOneOfTheEditorViewsWindows()
+        {
+            // The window is WPF, which Mono lacks: the program's view parts name it, the tests' views leave it out.
+            _program.Run(null, (container, window) =>
+            {
+                var metadata = container.GetAllInstancesFor<IViewPartMetadata>().Single(m => m.Id == "EditorView.TqeViewPart");
+                Assert.Equal("EditorView", metadata.TargetViewId);
+                Assert.Equal("TqeViewPartMetadata", metadata.GetType().Name);
+            });
+        }
+
+        [Fact]
         public void AFileOpensInTheEditorViewAndATranslationTypedAndConfirmedIsSavedAndSpellChecked()
         {
             var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");

@@ -79,6 +79,38 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        [Fact]
+        public void TheMarkupDisplayModeChosenIsShownAndKeptUntilAnEditShowsTheMarkupAgain()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                // The window's ribbon makes its actions when it starts, before a document opens.
+                var showOriginal = window.ActionService.GetAction("ReviewAction_TrackChanges_ShowOriginal");
+                var document = (TranslatableDocument)container.GetInstance<IEditorService>().OpenTranslatableFile(file);
+                _program.WaitFor(() => document.LoadStatus == JobStatus.Completed || document.LoadStatus == JobStatus.Failed);
+                var view = document.EditingView;
+                _program.WaitFor(() => view.IsInitialized && view.TargetEditControl != null);
+                var displaySettings = container.GetInstance<IEditorPreferences>().EditorDisplaySettings.StandardEditControlDisplaySettings;
+
+                window.ActionService.GetAction("ReviewAction_TrackChanges_NoMarkup").Execute();
+                Assert.Equal(MarkupDisplayMode.NoMarkup, view.SideBySideEditor.ShowTrackedChanges);
+                Assert.False(displaySettings.ShowTrackedChanges);
+
+                showOriginal.Execute();
+                Assert.Equal(MarkupDisplayMode.ShowOriginal, view.SideBySideEditor.ShowTrackedChanges);
+                Assert.True(view.SideBySideEditor.HideTextTooltips);
+
+                // Editing while only the original shows brings the markup back.
+                var segment = document.TargetSegments.First().Segment;
+                Assert.True(view.GoToSegmentNumber(segment.ParentParagraphUnit.Properties.ParagraphUnitId.Id, segment.Properties.Id.Id, true, false));
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "Open");
+                Assert.Equal(MarkupDisplayMode.ShowMarkup, view.SideBySideEditor.ShowTrackedChanges);
+                Assert.False(view.SideBySideEditor.HideTextTooltips);
+                Assert.True(displaySettings.ShowTrackedChanges);
+            });
+        }
+
         private static string TextOf(IEnumerable<IAbstractMarkupData> container)
         {
             return string.Concat(container.Select(item => item.ToString()));

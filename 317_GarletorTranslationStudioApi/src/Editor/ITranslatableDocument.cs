@@ -137,6 +137,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         event System.EventHandler<Implementation.Editor.EventArgs.SegmentUpdateEventArgs> SegmentUpdated;
 
         /// <summary>
+        /// A match's translation was applied to a target segment (ApplySegmentTranslation).
+        /// </summary>
+        event SegmentEventHandler SegmentApplied;
+
+        /// <summary>
+        /// A target segment was cleared (ClearTargetSegment).
+        /// </summary>
+        event System.Action<ISegmentContainerNode> TargetSegmentCleared;
+
+        /// <summary>
         /// The document started or stopped translating its segments itself.
         /// </summary>
         event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged;

@@ -10,6 +10,7 @@ using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.TQE;
+using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 
 namespace Garletor.TranslationStudio.Editor.TQE
 {

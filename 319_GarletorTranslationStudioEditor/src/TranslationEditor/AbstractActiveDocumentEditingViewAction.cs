@@ -21,6 +21,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         protected IDocumentEditingView ActiveEditingView => (EditorService.ActiveDocument as IInternalDocument)?.ActiveView?.DocumentView as IDocumentEditingView;
 
+        /// <summary>
+        /// The active document, when it is a translatable one.
+        /// </summary>
+        protected ITranslatableDocument ActiveDocument => EditorService.ActiveDocument as ITranslatableDocument;
+
         protected override void OnActiveDocumentChanged()
         {
             if (_observedDocument != null)

@@ -12,11 +12,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         {
         }
 
-        /// <summary>
-        /// The active document, when it is a translatable one.
-        /// </summary>
-        protected ITranslatableDocument ActiveDocument => EditorService.ActiveDocument as ITranslatableDocument;
-
         protected override bool IsActionEnabled()
         {
             return base.IsActionEnabled() && ActiveDocument != null && ActiveEditingView is ITranslatableDocumentEditingView;

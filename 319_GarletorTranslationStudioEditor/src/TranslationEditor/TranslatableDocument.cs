@@ -606,6 +606,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 EndCompositeCommand();
             }
+            TargetSegmentCleared?.Invoke(targetSegment);
         }
 
         /// <summary>
@@ -923,6 +924,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
         public event EventHandler<SegmentUpdateEventArgs> SegmentUpdated;
 
+        public event SegmentEventHandler SegmentApplied;
+
+        public event Action<ISegmentContainerNode> TargetSegmentCleared;
+
         /// <summary>
         /// The document does not translate its segments itself (no automatic translation is built): never raised.
         /// </summary>
@@ -964,6 +969,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 EndCompositeCommand();
             }
+            SegmentApplied?.Invoke(this, targetSegment);
         }
 
         /// <summary>

@@ -80,7 +80,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
             }
             _popup.SelectAction(this);
             SideBySideDocumentEditingView.SideBySideEditor.ShowTrackedChanges = ViewMode;
-            _editorPreferences.EditorDisplaySettings.StandardEditControlDisplaySettings.ShowTrackedChanges = ViewMode;
+            // The display settings keep whether the changes' markup is shown (the edit controls paint it only then).
+            _editorPreferences.EditorDisplaySettings.StandardEditControlDisplaySettings.ShowTrackedChanges = ViewMode == MarkupDisplayMode.IncludeMarkup;
             SideBySideDocumentEditingView.SideBySideEditor.HideTextTooltips = hideTextTooltips;
             CurrentViewMode = ViewMode;
             _eventAggregator.Publish(new MarkupDisplayModeChangedEvent(ViewMode));
