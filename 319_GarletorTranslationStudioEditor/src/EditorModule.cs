@@ -542,9 +542,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, RealiseGhostTagAction>();
 #endif
 			container.AppendCollection<IAction, EnableTagProtectionAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ChangeCaseAction>();
-#endif
 			container.AppendCollection<IAction, FocusNextRowAction>();
 			container.AppendCollection<IAction, FocusPreviousRowAction>();
 			container.AppendCollection<IAction, SelectRowAction>();

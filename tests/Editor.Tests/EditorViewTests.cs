@@ -48,6 +48,28 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void ChangeCaseGivesTheSelectedTargetTextTheCaseItSuggests()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                // The window makes its actions when it starts, before a document opens.
+                var changeCase = window.ActionService.GetAction("ChangeCaseKeyboardAction");
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First();
+                view.ActivateSegment(segment, true, false);
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "press the red button.");
+                var text = segment.OfType<ITextNode>().Single();
+                view.TargetEditControl.Selection.MoveTo(new ContentRange(new Position(text, 10), new Position(text, 20)));
+
+                // Lower case words from a word's start take the title case (Shift+F3).
+                changeCase.Execute();
+                Assert.Equal("press the Red Button.", string.Concat(segment.Segment.Select(item => item.ToString())));
+            });
+        }
+
+        [Fact]
         public void TheQualityEstimationWindowIsOneOfTheEditorViewsWindows()
         {
             // The window is WPF, which Mono lacks: the program's view parts name it, the tests' views leave it out.

@@ -737,6 +737,94 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Gives the text of the target selection the case (the change case dialog, Shift+F3), by the target language's
+        /// rules, as one edit; the tags and other content in the selection stay where they are.
+        /// </summary>
+        public void ChangeTextCaseInTargetControl(TextCase textCase)
+        {
+            var target = TargetEditControl;
+            if (target == null || target.Selection.IsEmpty || target.IsReadOnly)
+            {
+                return;
+            }
+            var selection = new ContentRange(target.Selection);
+            var from = selection.IsReversed ? selection.Upto : selection.From;
+            var upTo = selection.IsReversed ? selection.From : selection.Upto;
+
+            // The pieces of the text nodes the selection covers, in document order.
+            var pieces = new List<ContentRange>();
+            AddTextPiece(pieces, from.Node as ITextNode, from.TextOffset, from.Node == upTo.Node ? upTo.TextOffset : (long?)null);
+            if (from.Node != upTo.Node)
+            {
+                var iterator = new ContentNodeIterator(from.Node, upTo.Node);
+                while (iterator.Next())
+                {
+                    AddTextPiece(pieces, iterator.CurrentNode as ITextNode, 0, null);
+                }
+                AddTextPiece(pieces, upTo.Node as ITextNode, 0, upTo.TextOffset);
+            }
+            if (pieces.Count == 0)
+            {
+                return;
+            }
+
+            var culture = _document.Descriptor?.TargetLanguage?.CultureInfo;
+            var texts = pieces.Select(FilterFrameworkUtilities.GetTextFromRange).ToList();
+            // The selection's text changes as a whole (a title case word may run over a tag); where the case keeps its
+            // length it is shared out to the pieces again, else each piece changes by itself.
+            var whole = Convert(textCase, culture, string.Concat(texts));
+            var changed = new List<string>();
+            if (whole.Length == texts.Sum(text => text.Length))
+            {
+                var start = 0;
+                foreach (var text in texts)
+                {
+                    changed.Add(whole.Substring(start, text.Length));
+                    start += text.Length;
+                }
+            }
+            else
+            {
+                changed.AddRange(texts.Select(text => Convert(textCase, culture, text)));
+            }
+
+            _document.BeginCompositeCommand(StringResources.SideBySideDocumentEditingView_ChangeCase_UndoCommand);
+            try
+            {
+                // From the last piece back, so that the pieces before keep their places.
+                for (var i = pieces.Count - 1; i >= 0; i--)
+                {
+                    if (changed[i] != texts[i])
+                    {
+                        _document.ReplaceTargetRangeWithText(pieces[i], changed[i], StringResources.SideBySideDocumentEditingView_ChangeCase_UndoCommand);
+                    }
+                }
+            }
+            finally
+            {
+                _document.EndCompositeCommand();
+            }
+        }
+
+        private static void AddTextPiece(List<ContentRange> pieces, ITextNode node, long start, long? end)
+        {
+            if (node == null)
+            {
+                return;
+            }
+            var upTo = end ?? node.Text.Properties.Text.Length;
+            if (upTo > start)
+            {
+                pieces.Add(new ContentRange(new Position(node, start), new Position(node, upTo)));
+            }
+        }
+
+        private static string Convert(TextCase textCase, System.Globalization.CultureInfo culture, string text)
+        {
+            return FilterFrameworkUtilities.ChangeToUpperTextCaseAnomolies(FilterFrameworkUtilities.ConvertTextCase(textCase, culture, text), textCase);
+        }
+
+        /// <summary>
         /// Applies the quick tag (a tag pair round the selection, or a placeholder at the caret) in the target.
         /// </summary>
         public void ApplyQuickTagToTargetControl(Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTag quickTag)
