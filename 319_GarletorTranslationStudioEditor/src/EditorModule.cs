@@ -538,9 +538,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectAllSegmentsAction>();
 			container.AppendCollection<IAction, GoToHomeAction>();
 			container.AppendCollection<IAction, RejectSegmentAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, RealiseGhostTagAction>();
-#endif
 			container.AppendCollection<IAction, EnableTagProtectionAction>();
 			container.AppendCollection<IAction, ChangeCaseAction>();
 			container.AppendCollection<IAction, FocusNextRowAction>();

@@ -70,6 +70,32 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void TheGhostTagActionRestoresTheGhostTagSidesOfTheSelection()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First();
+                view.ActivateSegment(segment, true, false);
+                // A tag pair whose start tag has lost its partner.
+                var factory = document.NativeBilingualDocument.ItemFactory;
+                var tagPair = factory.CreateTagPair(factory.PropertiesFactory.CreateStartTagProperties("<b>"), factory.PropertiesFactory.CreateEndTagProperties("</b>"));
+                tagPair.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties("red")));
+                tagPair.IsStartTagGhost = true;
+                document.ReplaceTargetRangeWithMarkup(new ContentRange(new Position(segment.EndNode), new Position(segment.EndNode)), tagPair, null);
+                var tagPairNode = segment.OfType<ITagPairContainerNode>().Single();
+                view.TargetEditControl.Selection.MoveTo(new ContentRange(tagPairNode.StartNode, tagPairNode.EndNode));
+                Assert.True(view.IsGhostTagSelected());
+
+                window.ActionService.GetAction("RealiseGhostTagAction").Execute();
+                Assert.False(view.IsGhostTagSelected());
+                Assert.False(((IStartEndNode)tagPairNode.StartNode).IsGhost);
+            });
+        }
+
+        [Fact]
         public void TheQualityEstimationWindowIsOneOfTheEditorViewsWindows()
         {
             // The window is WPF, which Mono lacks: the program's view parts name it, the tests' views leave it out.

@@ -825,6 +825,39 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Whether the target selection holds a ghost tag side (one that has lost its partner).
+        /// </summary>
+        public bool IsGhostTagSelected()
+        {
+            var target = TargetEditControl;
+            if (target == null || target.Selection == null)
+            {
+                return false;
+            }
+            var selection = new ContentRange(target.Selection);
+            for (var node = selection.First.Node; node != null; node = ContentNodeIterator.GetNextContentNode(node))
+            {
+                if (node is IStartEndNode startEnd && startEnd.IsGhost)
+                {
+                    return true;
+                }
+                if (node == selection.Last.Node)
+                {
+                    break;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Turns the ghost tag sides of the target selection back into normal ones, as one edit.
+        /// </summary>
+        public void RestoreSelectedGhostTags()
+        {
+            TargetEditControl?.RestoreGhostTagsInSelection();
+        }
+
+        /// <summary>
         /// Applies the quick tag (a tag pair round the selection, or a placeholder at the caret) in the target.
         /// </summary>
         public void ApplyQuickTagToTargetControl(Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTag quickTag)
