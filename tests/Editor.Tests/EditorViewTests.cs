@@ -48,6 +48,66 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void ChangeCaseGivesTheSelectedTargetTextTheCaseItSuggests()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                // The window makes its actions when it starts, before a document opens.
+                var changeCase = window.ActionService.GetAction("ChangeCaseKeyboardAction");
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First();
+                view.ActivateSegment(segment, true, false);
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "press the red button.");
+                var text = segment.OfType<ITextNode>().Single();
+                view.TargetEditControl.Selection.MoveTo(new ContentRange(new Position(text, 10), new Position(text, 20)));
+
+                // Lower case words from a word's start take the title case (Shift+F3).
+                changeCase.Execute();
+                Assert.Equal("press the Red Button.", string.Concat(segment.Segment.Select(item => item.ToString())));
+            });
+        }
+
+        [Fact]
+        public void TheGhostTagActionRestoresTheGhostTagSidesOfTheSelection()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segment = document.TargetSegments.First();
+                view.ActivateSegment(segment, true, false);
+                // A tag pair whose start tag has lost its partner.
+                var factory = document.NativeBilingualDocument.ItemFactory;
+                var tagPair = factory.CreateTagPair(factory.PropertiesFactory.CreateStartTagProperties("<b>"), factory.PropertiesFactory.CreateEndTagProperties("</b>"));
+                tagPair.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties("red")));
+                tagPair.IsStartTagGhost = true;
+                document.ReplaceTargetRangeWithMarkup(new ContentRange(new Position(segment.EndNode), new Position(segment.EndNode)), tagPair, null);
+                var tagPairNode = segment.OfType<ITagPairContainerNode>().Single();
+                view.TargetEditControl.Selection.MoveTo(new ContentRange(tagPairNode.StartNode, tagPairNode.EndNode));
+                Assert.True(view.IsGhostTagSelected());
+
+                window.ActionService.GetAction("RealiseGhostTagAction").Execute();
+                Assert.False(view.IsGhostTagSelected());
+                Assert.False(((IStartEndNode)tagPairNode.StartNode).IsGhost);
+            });
+        }
+
+        [Fact]
+        public void TheQualityEstimationWindowIsOneOfTheEditorViewsWindows()
+        {
+            // The window is WPF, which Mono lacks: the program's view parts name it, the tests' views leave it out.
+            _program.Run(null, (container, window) =>
+            {
+                var metadata = container.GetAllInstancesFor<IViewPartMetadata>().Single(m => m.Id == "EditorView.TqeViewPart");
+                Assert.Equal("EditorView", metadata.TargetViewId);
+                Assert.Equal("TqeViewPartMetadata", metadata.GetType().Name);
+            });
+        }
+
+        [Fact]
         public void AFileOpensInTheEditorViewAndATranslationTypedAndConfirmedIsSavedAndSpellChecked()
         {
             var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");
