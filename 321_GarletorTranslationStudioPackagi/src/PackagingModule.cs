@@ -3,6 +3,7 @@ using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
+using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Api.Packaging.Convertors;
 using Garletor.TranslationStudio.Packaging.Actions;
@@ -41,6 +42,9 @@ namespace Garletor.TranslationStudio.Packaging
 			container.Register<IReturnPackageHelper, ReturnPackageHelper>(Lifestyle.Singleton);
 			container.AppendCollection<IAction, CreateReturnPackageFromProjectAction>();
 			container.AppendCollection<IAction, CreateReturnPackageFromFilesAction>();
+
+			// The project manager's open package and create return package commands.
+			container.RegisterAll<IManagerCommand>(assembly, Lifestyle.Transient);
 
 			container.RegisterAll<IActionMetaData>(assembly);
 			container.RegisterAll<IPluginSeparator>(assembly);

@@ -654,6 +654,21 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The manager's open package and create return package commands (over the package opener and the return package
+		/// helper the tests above run) join the manager commands the packaging module registers from its assembly. Their
+		/// base keeps a WPF icon, so they don't load under Mono.
+		/// </summary>
+		[Fact]
+		public void ThePackagingModuleRegistersItsManagerCommands()
+		{
+			var container = new Mock<IContainer>();
+
+			new Packaging.PackagingModule().Initialize(container.Object);
+
+			container.Verify(c => c.RegisterAll<Api.Common.IManagerCommand>(typeof(Packaging.PackagingModule).Assembly, Lifestyle.Transient));
+		}
+
+		/// <summary>
 		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
 		/// last page's job makes the return package, which brings the translation back into the sender's project.
 		/// </summary>

@@ -1,7 +1,6 @@
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Packaging;
-using Garletor.TranslationStudio.Packaging.Utilities;
 
 namespace Garletor.TranslationStudio.Packaging.Commands
 {
