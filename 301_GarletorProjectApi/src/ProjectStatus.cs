@@ -17,6 +17,11 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A project that could not be opened at start.
 		/// </summary>
-		StartupError
+		StartupError,
+		/// <summary>
+		/// A project being upgraded from an older version; while it is, target languages added in its settings get their
+		/// files prepared (325's project settings dialog helper).
+		/// </summary>
+		Upgrading
 	}
 }

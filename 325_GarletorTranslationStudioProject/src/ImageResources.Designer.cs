@@ -97,6 +97,26 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon OpenProjectAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenProjectAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon ProjectSettingsAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectSettingsAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon NewProjectAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("NewProjectAction_Icon", resourceCulture);

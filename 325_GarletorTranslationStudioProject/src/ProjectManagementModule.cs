@@ -67,9 +67,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<IFilePathValidator, FilePathValidator>();
             container.Register<IOpenProjectServices, OpenProjectServices>();
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
-#if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
-#endif
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
             // The background updater is a singleton, so one instance is shared by every consumer
@@ -196,12 +194,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.AppendCollection<IAction, ManageUsersAction>();
             container.AppendCollection<IAction, NewProjectAction>();
-#if VIEWS
             container.AppendCollection<IAction, OpenProjectAction>();
-#endif
-#if SETTINGS_PAGES
             container.AppendCollection<IAction, ProjectSettingsAction>();
-#endif
             container.AppendCollection<IAction, ReactivateProjectAction>();
 
             container.AppendCollection<IAction, FileListSelectAllAction>();

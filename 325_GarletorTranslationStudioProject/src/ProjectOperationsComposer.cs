@@ -37,9 +37,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
 #endif
-#if BATCH_WIZARD
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
 #endif
@@ -78,9 +76,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
 #endif
-#if BATCH_WIZARD
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
-#endif
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
 #endif
@@ -116,9 +112,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
 #endif
-#if BATCH_WIZARD
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
 #endif
@@ -292,12 +286,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_displayService),
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
-#if BATCH_WIZARD
 				new ProjectSettingsOperation(
 					cloudProjectActivatedSpecification, 
 					_projectSettingsDialogHelper,
 					_serverProjectService),
-#endif
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
 #if PACKAGE_WIZARDS

@@ -416,6 +416,78 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string ProjectManagementService_SavingServerSettings {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettings", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_SavingServerSettings_SyncFailed {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettings_SyncFailed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_SavingServerSettingsFailed {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettingsFailed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectSettingsAction_AddedTargetLanguages {
+            get {
+                return ResourceManager.GetString("ProjectSettingsAction_AddedTargetLanguages", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenProjectAction_Name {
+            get {
+                return ResourceManager.GetString("OpenProjectAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenProjectAction_Description {
+            get {
+                return ResourceManager.GetString("OpenProjectAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectSettingsAction_Name {
+            get {
+                return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectSettingsAction_Description {
+            get {
+                return ResourceManager.GetString("ProjectSettingsAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectManagementService_RefreshingCloudProjects {
             get {
                 return ResourceManager.GetString("ProjectManagementService_RefreshingCloudProjects", resourceCulture);

@@ -356,6 +356,45 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The project settings operation (among the program's project operations: allowed on a local project that is not
+		/// disabled) opens the settings dialog through the project settings dialog helper on the category its arguments name;
+		/// what is changed in the dialog is saved when the dialog is saved, and its closing is published with the project's id.
+		/// The dialog is the test's (the real one is modal).
+		/// </summary>
+		[Fact]
+		public void TheProjectSettingsOperationOpensTheDialogOnItsCategoryAndSavesTheProjectWhenTheDialogIsSaved()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Assert.True(project.AllowsOperation("OpenSettingsOperation"));
+			project.IsProjectDisabled = true;
+			Assert.False(project.AllowsOperation("OpenSettingsOperation"));
+			project.IsProjectDisabled = false;
+
+			var dialog = new Mock<Garletor.Desktop.Platform.Settings.ISettingsDialog>();
+			dialog.Setup(d => d.ShowDialog(It.IsAny<IWin32Window>())).Callback(() =>
+			{
+				project.Description = "The printer's manual";
+				dialog.Raise(d => d.Saved += null, EventArgs.Empty);
+			}).Returns(true);
+			var builder = new Mock<IProjectSettingsDialogBuilder>();
+			builder.Setup(b => b.CreateProjectSettingsDialog(project, null)).Returns(dialog.Object);
+			var events = _container.GetInstance<IEventAggregator>();
+			var closed = Guid.Empty;
+			events.GetEvent<Events.ProjectSettingsClosedEvent>().Subscribe(e => closed = e.ProjectId);
+			var helper = new Actions.ProjectSettingsDialogHelper(Mock.Of<IJobService>(), Mock.Of<IExceptionHandlingService>(), Mock.Of<IMessageService>(),
+				builder.Object, Mock.Of<IBatchProcessingWizardDataBuilder>(), Mock.Of<Garletor.Platform.UI.Wizard.Framework.IWizardBuilderFactory>(),
+				Mock.Of<IStudio>(), events, Mock.Of<Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService>());
+			var operation = new ProjectOperations.ProjectSettingsOperation(Mock.Of<IProjectOperationSpecification>(), helper, Mock.Of<IServerProjectService>());
+
+			operation.Execute(project, "OpenSettingsOperation", new object[] { _projectManagement, new[] { "ProjectSettingsCategory" } });
+
+			dialog.Verify(d => d.ActivateSettingsPage("ProjectSettingsCategory"));
+			Assert.Equal(project.Guid, closed);
+			Assert.Equal("The printer's manual", OtherProviderOf(provider).GetProject(project.Guid).Description);
+		}
+
+		/// <summary>
 		/// The batch processing wizard's settings page (WPF) adds the project's root categories to the platform's settings
 		/// control, opens a category by its path of ids (showing its first page), then its second page; a page id that
 		/// isn't there opens nothing.
@@ -485,6 +524,35 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(received.Project.Guid, opened.Guid);
 			Assert.Equal(new[] { opened }, projectsView.SelectedProjects);
 			viewSwitcher.Verify(switcher => switcher.TrySwitchToProjectsView());
+		}
+
+		/// <summary>
+		/// The open project and project settings actions (their metadata the module's scan finds): the first opens the project
+		/// file the user picks through the open project services, the second hands the project selected in the projects view
+		/// to the open project settings executer.
+		/// </summary>
+		[Fact]
+		public void TheOpenProjectActionOpensAProjectAndTheProjectSettingsActionTakesTheSelectedOne()
+		{
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal(typeof(Actions.OpenProjectAction), metaData.Single(m => m.Id == "OpenProjectAction").ActionType);
+			Assert.Equal(typeof(Actions.ProjectSettingsAction), metaData.Single(m => m.Id == "ProjectSettingsAction").ActionType);
+			var sender = (ILocalProjectServer)OtherProvider("sender");
+			var packageProject = sender.CreatePackageProject("Book", PackageType.ProjectPackage, English, Path.Combine(_folder, "package"), Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, "Book" + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var received = OtherProvider("receiver").ImportProjectPackage(package);
+			received.Start();
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+
+			new Actions.OpenProjectAction(OpenProjectServices(received.Project.ProjectFilePath, projectsView, Mock.Of<IViewSwitcher>())).Execute();
+			var opened = _projectManagement.Projects.Single();
+			Assert.Equal(received.Project.Guid, opened.Guid);
+
+			var executer = new Mock<Helpers.Interfaces.IOpenProjectSettingsExecuter>();
+			new Actions.ProjectSettingsAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView, executer.Object).Execute();
+			executer.Verify(e => e.OpenProjectSettings(new[] { opened }));
 		}
 
 		[Fact]
