@@ -45,6 +45,12 @@ namespace Garletor.ProjectApi
         IProjectTemplate CreateProjectTemplate(string name);
 
         /// <summary>
+        /// Creates a project template of a project's settings and language directions, written to the file; without a
+        /// name it is named after the file.
+        /// </summary>
+        IProjectTemplate CreateNewProjectTemplate(string name, string projectTemplateFilePath, IProject project);
+
+        /// <summary>
         /// Reads the Guid of the project template in the file.
         /// </summary>
         Guid GetProjectTemplateGuid(string projectTemplateFilePath);

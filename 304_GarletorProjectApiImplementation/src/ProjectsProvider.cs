@@ -555,6 +555,22 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
+        /// Creates a template of the project's settings and language directions and writes it to the file; a template
+        /// given no name is named after its file.
+        /// </summary>
+        public IProjectTemplate CreateNewProjectTemplate(string name, string projectTemplateFilePath, IProject project)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                name = Path.GetFileNameWithoutExtension(projectTemplateFilePath);
+            }
+            IProjectTemplate template = CreateNewProjectTemplate(name, project.Description, projectTemplateFilePath);
+            template.UpdateFromProject(project);
+            template.Save();
+            return template;
+        }
+
+        /// <summary>
         /// Creates a template in the provider's templates folder.
         /// </summary>
         public IProjectTemplate CreateProjectTemplate(string name)

@@ -214,6 +214,24 @@ namespace Garletor.TranslationStudio.Common
             }
         }
 
+        /// <summary>
+        /// Asks where to save a project template, starting in the default project templates folder; null when the user
+        /// cancels.
+        /// </summary>
+        public static string SaveProjectTemplate(IWin32Window owner)
+        {
+            using (var dialog = new SaveFileDialog())
+            {
+                dialog.Title = StringResources.CommonPaths_SaveProjectTemplate_Title;
+                dialog.Filter = FileTypes.TemplateFileFilter;
+                dialog.DefaultExt = FileTypes.TemplateFileExtension;
+                dialog.AddExtension = true;
+                dialog.OverwritePrompt = true;
+                dialog.InitialDirectory = DefaultProjectTemplatesLocation;
+                return dialog.ShowDialog(owner) == DialogResult.OK ? dialog.FileName : null;
+            }
+        }
+
         private static string BrowseFolder(string title, string settingId, string defaultInitialFolder)
         {
             Setting<string> recentFolderSetting = Settings.GetSetting(settingId, defaultInitialFolder);

@@ -181,8 +181,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 
             container.AppendCollection<IAction, CompleteProjectAction>();
-#if VIEWS
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
+#if VIEWS
             container.AppendCollection<IAction, CustomProjectTaskAction>();
 #endif
             container.AppendCollection<IAction, ManageComplexTasksAction>();

@@ -34,9 +34,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region private variables
 
 		private readonly IMessageService _messageService;
-#if SETTINGS_PAGES
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
-#endif
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
@@ -73,9 +71,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region public constructors
 
 		public ProjectOperationsComposer(IMessageService messageService, 
-#if SETTINGS_PAGES
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
-#endif
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
@@ -109,9 +105,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			IApplicationDispatcher applicationDispatcher)
 		{
 			_messageService = messageService;
-#if SETTINGS_PAGES
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
-#endif
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
@@ -221,9 +215,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
 #endif
-#if SETTINGS_PAGES
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
-#endif
 #if BATCH_WIZARD
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 

@@ -488,6 +488,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string CreateProjectTemplateAction_Name {
+            get {
+                return ResourceManager.GetString("CreateProjectTemplateAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string CreateProjectTemplateAction_Description {
+            get {
+                return ResourceManager.GetString("CreateProjectTemplateAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectManagementService_RefreshingCloudProjects {
             get {
                 return ResourceManager.GetString("ProjectManagementService_RefreshingCloudProjects", resourceCulture);

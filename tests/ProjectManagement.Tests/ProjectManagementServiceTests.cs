@@ -395,6 +395,29 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The create project template operation is among the program's project operations (its action's metadata the
+		/// module's scan finds); past the file the user picks, it makes the template of the project's settings and
+		/// language directions through the projects provider, named after the file, and the provider keeps it.
+		/// </summary>
+		[Fact]
+		public void AProjectIsSavedAsATemplateOfItsLanguageDirectionsNamedAfterItsFile()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Assert.True(project.AllowsOperation("CreateProjectTemplateOperation"));
+			Assert.Throws<ArgumentException>(() => project.ExecuteOperation("CreateProjectTemplateOperation", new object[] { _projectManagement }));
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal(typeof(Actions.CreateProjectTemplateAction), metaData.Single(m => m.Id == "CreateProjectTemplateAction").ActionType);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+
+			Assert.Equal("Books", template.Name);
+			Assert.Equal(German, template.LanguageDirections.Single().TargetLanguage);
+			Assert.Contains(OtherProviderOf(provider).ProjectTemplates, kept => kept.Guid == template.Guid);
+		}
+
+		/// <summary>
 		/// The batch processing wizard's settings page (WPF) adds the project's root categories to the platform's settings
 		/// control, opens a category by its path of ids (showing its first page), then its second page; a page id that
 		/// isn't there opens nothing.
