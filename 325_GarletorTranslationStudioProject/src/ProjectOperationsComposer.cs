@@ -34,12 +34,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region private variables
 
 		private readonly IMessageService _messageService;
-#if SETTINGS_PAGES
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
-#endif
-#if BATCH_WIZARD
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
 #endif
@@ -75,12 +71,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		#region public constructors
 
 		public ProjectOperationsComposer(IMessageService messageService, 
-#if SETTINGS_PAGES
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
-#endif
-#if BATCH_WIZARD
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
-#endif
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
 #endif
@@ -113,12 +105,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			IApplicationDispatcher applicationDispatcher)
 		{
 			_messageService = messageService;
-#if SETTINGS_PAGES
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
-#endif
-#if BATCH_WIZARD
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
 #endif
@@ -227,9 +215,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
 #endif
-#if SETTINGS_PAGES
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
-#endif
 #if BATCH_WIZARD
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
@@ -292,12 +278,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_displayService),
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
-#if BATCH_WIZARD
 				new ProjectSettingsOperation(
 					cloudProjectActivatedSpecification, 
 					_projectSettingsDialogHelper,
 					_serverProjectService),
-#endif
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
 #if PACKAGE_WIZARDS
