@@ -15,6 +15,19 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public CultureCode Language { get; }
 
+		/// <summary>The code of the bundle's language (its culture name).</summary>
+		public string LanguageCode => Language.Name;
+
+		/// <summary>
+		/// Whether the bundle holds resources of its own for its language. A bundle keeps only its language here
+		/// (its resources wait with the language resource editors), so none is customized and a settings window
+		/// drops it as empty.
+		/// </summary>
+		public bool IsCustomized()
+		{
+			return false;
+		}
+
 		/// <summary>A bundle of the same language, for another memory to take.</summary>
 		public LanguageResourceBundle Clone()
 		{

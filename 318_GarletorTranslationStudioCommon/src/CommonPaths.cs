@@ -133,6 +133,12 @@ namespace Garletor.TranslationStudio.Common
         /// <summary>The extension of a file-based language resource group's (template's) file.</summary>
         public const string LanguageResourceGroupFileExtension = ".sdltmc";
 
+        /// <summary>The file dialogs' filter for file-based language resource groups' files.</summary>
+        public static string LanguageResourceGroupFileFilter => StringResources.FileBasedLanguageResourceGroup_FileFilter;
+
+        /// <summary>Where a new language resource group is saved first: the memories' folder, where groups are opened from.</summary>
+        public static string DefaultLanguageResourceGroupLocation => DefaultTranslationMemoriesLocation;
+
         /// <summary>
         /// Asks for one or more file-based language resource groups' files, from the memories' folder last used; null
         /// when the user cancels.

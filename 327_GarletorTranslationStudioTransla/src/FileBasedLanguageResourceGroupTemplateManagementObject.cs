@@ -3,8 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using WindowInteropHelper = System.Windows.Interop.WindowInteropHelper;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -24,7 +26,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
-		public FileBasedLanguageResourcesTemplate Template { get; }
+		/// <summary>
+		/// Edits a language resources template in a window owned by the owner window; true when the user finishes
+		/// (the language resource settings window, a WPF window, made only when called).
+		/// </summary>
+		internal static Func<ILanguageResourcesTemplate, IWin32Window, bool> EditTemplate { get; set; } =
+			(template, ownerWindow) => ShowLanguageResourceSettingsWindow(template, ownerWindow);
+
+		public FileBasedLanguageResourcesTemplate Template { get; private set; }
 
 		public ILanguageResourcesTemplate LanguageResourcesTemplate => Template;
 
@@ -50,12 +59,30 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		}
 
 		/// <summary>
-		/// The group's properties are edited in the language resource settings window, which waits
-		/// (LANGUAGE_RESOURCE_TEMPLATES: the window's XAML and its language resources views are in no part).
+		/// Shows the group's properties in the language resource settings window, on a copy read from its file: when
+		/// the user finishes, the copy is written to the file and becomes the group's template; when the user
+		/// cancels, nothing changes.
 		/// </summary>
 		public void ShowPropertiesDialog(IWin32Window ownerWindow)
 		{
-			throw new NotSupportedException("The language resource group's properties window waits: the language resource settings window and its views are in no part.");
+			var copy = new FileBasedLanguageResourcesTemplate(FilePath);
+			if (!EditTemplate(copy, ownerWindow))
+			{
+				return;
+			}
+			copy.Save();
+			Template = copy;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(null));
+		}
+
+		private static bool ShowLanguageResourceSettingsWindow(ILanguageResourcesTemplate template, IWin32Window ownerWindow)
+		{
+			var window = new LanguageResourceSettingsWindow { LanguageResourceTemplate = template };
+			if (ownerWindow != null)
+			{
+				new WindowInteropHelper(window).Owner = ownerWindow.Handle;
+			}
+			return window.ShowDialog() == true;
 		}
 	}
 }

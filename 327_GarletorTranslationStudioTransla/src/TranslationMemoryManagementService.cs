@@ -27,10 +27,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// service keeps (the last opened or activated is the active one).
 	/// It also lists the file-based language resource groups (language resources templates in files of their own)
 	/// the user opened, kept in the repository too and opened again when the service starts.
-	/// The wizards and dialogs for server memories and the dialog that makes a new language resource group are not
-	/// in the build yet (their pages' controls, the server memory management objects and the language resource
-	/// settings window are in no part): those members throw <see cref="NotSupportedException"/> or have none
-	/// to give, and the actions that call them are left out.
+	/// A new language resource group is made in the language resource settings window and saved in the file the
+	/// user picks.
+	/// The wizards and dialogs for server memories are not in the build yet (their pages' controls and the server
+	/// memory management objects are in no part): those members throw <see cref="NotSupportedException"/> or have
+	/// none to give, and the actions that call them are left out.
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
 	{
@@ -318,9 +319,27 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			throw NotInTheBuild("the server memory creation wizard");
 		}
 
+		/// <summary>
+		/// Makes a new language resource group: the dialog launcher shows the language resource settings window for
+		/// a new file-based group and then asks where to save it (the group comes back named after its file's path).
+		/// The group is saved in that file and listed (and kept in the repository) as an opened one; a group listed
+		/// from that file before gives way to it. Null when the user cancels.
+		/// </summary>
 		public ILanguageResourceGroupTemplateManagementObject CreateLanguageResourceGroup()
 		{
-			throw NotInTheBuild("the language resource group dialog");
+			var template = (FileBasedLanguageResourcesTemplate)_dialogLauncher.ShowCreateLanguageResourceGroup(GlobalServices.MessageService);
+			if (template == null)
+			{
+				return null;
+			}
+			string filePath = Path.GetFullPath(template.Name);
+			template.SaveAs(filePath);
+			ILanguageResourceGroupTemplateManagementObject overwritten = LanguageResourceGroups[filePath];
+			if (overwritten != null)
+			{
+				Remove(overwritten);
+			}
+			return OpenLanguageResourceGroup(filePath);
 		}
 
 		/// <summary>
@@ -384,7 +403,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		private static NotSupportedException NotInTheBuild(string what)
 		{
-			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs, the server memory management objects and the language resource settings window are in no part.");
+			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs and the server memory management objects are in no part.");
 		}
 	}
 }

@@ -71,6 +71,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			container.Register<IDefaultFilterManagerProvider>(() => defaultFilterManagerProvider, Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			// The program's message service, which its bootstrapper hands to the global services (the tests answer none).
+			GlobalServices.Context.RegisterService(new Mock<IMessageService>().Object, typeof(IMessageService));
 			// The translation provider service the memories' setup pages ask for the credentials of protected memories
 			// (the tests' memories have none).
 			GlobalServices.Context.RegisterService(new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object);

@@ -127,6 +127,54 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { En, De }, new[] { (CultureInfo)memory.LanguageDirection.SourceLanguage, (CultureInfo)memory.LanguageDirection.TargetLanguage });
 		}
 
+		[Fact]
+		public void TheServiceSavesANewLanguageResourceGroupInTheFileTheUserPicksAndListsIt()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			var service = new TranslationMemoryManagementService(new Garletor.TranslationStudio.TranslationMemoryManager.Repository.TranslationMemoryRepositoryFactory(),
+				ManagerPlatform.Container.GetInstance<IUserSettingsService>(), new WizardUser(folder));
+			service.Start();
+
+			ILanguageResourceGroupTemplateManagementObject created = service.CreateLanguageResourceGroup();
+
+			string path = Path.Combine(folder, "manuals.sdltmc");
+			Assert.Same(created, service.LanguageResourceGroups[path]);
+			var saved = new FileBasedLanguageResourcesTemplate(path);
+			Assert.Equal("printer manuals", saved.Description);
+			Assert.Equal(BuiltinRecognizers.RecognizeDates, saved.Recognizers);
+			service.Remove(created);
+		}
+
+		/// <summary>
+		/// A group's properties are edited in the language resource settings window (WPF; here the user's edits): what
+		/// the user finishes is written to the group's file, what the user cancels changes nothing.
+		/// </summary>
+		[Fact]
+		public void AGroupsPropertiesDialogWritesWhatTheUserFinishesToItsFile()
+		{
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "manuals.sdltmc");
+			new FileBasedLanguageResourcesTemplate { Name = "manuals", Description = "old" }.SaveAs(path);
+			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
+			var edit = FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate;
+			try
+			{
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = (template, owner) => { template.Description = "cancelled"; return false; };
+				group.ShowPropertiesDialog(null);
+				Assert.Equal("old", group.Description);
+
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = (template, owner) => { template.Description = "printer manuals"; return true; };
+				group.ShowPropertiesDialog(null);
+			}
+			finally
+			{
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = edit;
+				((IRemoveableManagementObject)group).Remove();
+			}
+
+			Assert.Equal("printer manuals", group.Description);
+			Assert.Equal("printer manuals", new FileBasedLanguageResourcesTemplate(path).Description);
+		}
+
 		/// <summary>
 		/// The user at the creation wizard (a WPF window, which Mono can't show): names the memory, puts it in the
 		/// folder and goes on to the wizard's last page, which runs its job.
@@ -145,6 +193,17 @@ namespace Garletor.TranslationMemoryManager.Tests
 				data.Name = "created";
 				data.Location = _folder;
 				return ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status == JobStatus.Completed;
+			}
+
+			/// <summary>
+			/// The user at the language resource settings window (WPF) describes the new group and saves it in the folder.
+			/// </summary>
+			public ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService)
+			{
+				return new FileBasedLanguageResourcesTemplate
+				{
+					Name = Path.Combine(_folder, "manuals.sdltmc"), Description = "printer manuals", Recognizers = BuiltinRecognizers.RecognizeDates
+				};
 			}
 
 			public string[] ShowOpenLanguageResourceGroups()

@@ -39,6 +39,14 @@ namespace Garletor.LanguagePlatform.Core.Resources
 		ShortDateFSTEx = ShortDateFormats,
 		LongDateFSTEx = LongDateFormats,
 		ShortTimeFSTEx = ShortTimeFormatsFST,
-		LongTimeFSTEx = LongTimeFormatsFST
+		LongTimeFSTEx = LongTimeFormatsFST,
+
+		// The recognizer resources under the names the translation memory manager's language resources views give
+		// them.
+		NumbersSeparators = NumberFstEx,
+		CurrencyFormats = CurrencyFstEx,
+		MeasurementUnits = MeasureFstEx,
+		DateFormats = ShortDateFormats,
+		TimeFormats = ShortTimeFormatsFST
 	}
 }

@@ -14,6 +14,14 @@ namespace Garletor.Platform.UI.FlagsControls
 	{
 		private readonly List<IFlag> _flags;
 
+		/// <summary>
+		/// All languages by name, with no recently used ones (a picker that keeps none).
+		/// </summary>
+		public SupportedFlagsList()
+			: this(new RecentlyUsedLanguages(string.Empty))
+		{
+		}
+
 		public SupportedFlagsList(RecentlyUsedLanguages recentlyUsedLanguages)
 		{
 			var recentlyUsed = new FlagCategory(StringResources.RecentlyUsedLanguagesCategory, 0);

@@ -17,9 +17,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls {
 	/// </summary>
 	public interface ITMManagementServiceDialogLauncher {
 
-#if LANGUAGE_RESOURCE_TEMPLATES
 		ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService);
-#endif
 #if TM_SERVER_WIZARDS
 		bool ShowCreateServerBasedTranslationMemory(ServerBasedTranslationMemoryWizardData data);
 #endif

@@ -18,9 +18,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
-#if LANGUAGE_RESOURCE_TEMPLATES
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
-#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 #if TM_SERVER_WIZARDS
 using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
@@ -263,7 +261,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
         }
 #endif
 
-#if LANGUAGE_RESOURCE_TEMPLATES
         public ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService)
         {
             // Every call starts from a fresh file-based template. Values from an earlier call are
@@ -357,7 +354,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             // Null signals that the user cancelled at any of the steps.
             return null;
         }
-#endif
 
         public string[] ShowOpenLanguageResourceGroups()
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Platform.UI.FlagsControls;
+using IFlag = Garletor.Desktop.Common.IFlag;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Services
 {

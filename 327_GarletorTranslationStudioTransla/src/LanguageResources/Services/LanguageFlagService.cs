@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Platform.UI.FlagsControls;
+using IFlag = Garletor.Desktop.Common.IFlag;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Services
 {

@@ -11,6 +11,7 @@ using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.UI.Command;
 using Garletor.Platform.UI.FlagsControls;
+using IFlag = Garletor.Desktop.Common.IFlag;
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Services;
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository.Implementation;
 

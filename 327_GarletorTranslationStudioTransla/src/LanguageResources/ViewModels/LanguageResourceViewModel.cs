@@ -1,5 +1,6 @@
 using System;
 using Garletor.Core.Globalization;
+using LanguageRegistry = Garletor.Core.Globalization.LanguageRegistry;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
