@@ -151,6 +151,17 @@ namespace Garletor.TranslationStudio.Common
         }
 
         /// <summary>
+        /// Asks for one file-based language resource group's file, from the memories' folder last used; null when the
+        /// user cancels.
+        /// </summary>
+        public static string OpenLanguageResourceGroup(IWin32Window owner)
+        {
+            return OpenFiles(owner, StringResources.OpenLanguageResourceGroupAction_OpenFileDialogTitle,
+                StringResources.FileBasedLanguageResourceGroup_FileFilter, RecentTranslationMemoryFolderSetting,
+                DefaultTranslationMemoriesLocation, false)?[0];
+        }
+
+        /// <summary>
         /// Asks for bilingual files to serve as reference files; null when the user cancels.
         /// </summary>
         public static string[] OpenBilingualReferenceFiles(IWin32Window owner, string title, bool allowMultiSelect)

@@ -146,6 +146,35 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
+		/// The creation wizard's language resources page offers the default template and a copy of each group the
+		/// manager lists; the memory is made with the template picked.
+		/// </summary>
+		[Fact]
+		public void TheCreationJobMakesTheMemoryWithTheLanguageResourcesTemplatePicked()
+		{
+			string folder = ManagerPlatform.NewFolder();
+			string path = Path.Combine(folder, "dates.sdltmc");
+			new FileBasedLanguageResourcesTemplate { Name = "dates", Recognizers = BuiltinRecognizers.RecognizeDates }.SaveAs(path);
+			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
+			try
+			{
+				var templates = new Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Services.TemplateProvider().GetAllTemplates(ManagerPlatform.Service);
+				ILanguageResourcesTemplate picked = templates.Single(t => t.Name == "dates");
+				Assert.NotSame(group.LanguageResourcesTemplate, picked);
+				FileBasedTranslationMemoryWizardData data = WizardData(folder, "dated");
+				data.LanguageResourcesTemplate = picked;
+
+				Assert.Equal(JobStatus.Completed, ManagerPlatform.Run("Create TM", new FileBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest(data)).Status);
+			}
+			finally
+			{
+				((IRemoveableManagementObject)group).Remove();
+			}
+
+			Assert.Equal(BuiltinRecognizers.RecognizeDates, new FileBasedTranslationMemory(Path.Combine(folder, "dated.sdltm")).Recognizers);
+		}
+
+		/// <summary>
 		/// A group's properties are edited in the language resource settings window (WPF; here the user's edits): what
 		/// the user finishes is written to the group's file, what the user cancels changes nothing.
 		/// </summary>

@@ -22,6 +22,26 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		}
 
 		/// <summary>
+		/// A template of the language resource group's own for a memory to take (its name, description, recognizers,
+		/// word count flags and a copy of each bundle), so that what the memory changes leaves the group as it is.
+		/// </summary>
+		public static ILanguageResourcesTemplate CreateLanguageResourceGroupTemplate(ILanguageResourcesTemplate languageResourcesTemplate)
+		{
+			var template = new FileBasedLanguageResourcesTemplate
+			{
+				Name = languageResourcesTemplate.Name,
+				Description = languageResourcesTemplate.Description,
+				Recognizers = languageResourcesTemplate.Recognizers,
+				WordCountFlags = languageResourcesTemplate.WordCountFlags
+			};
+			foreach (LanguageResourceBundle bundle in languageResourcesTemplate.LanguageResourceBundles)
+			{
+				template.LanguageResourceBundles.Add(bundle.Clone());
+			}
+			return template;
+		}
+
+		/// <summary>
 		/// The path of an object on a server (a memory, a container, a template): its resource group's path, a slash
 		/// and its name.
 		/// </summary>

@@ -109,14 +109,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                     StringResources.TranslationMemoryWizard_FieldsPage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Fields_and_Settings"))
-#if LANGUAGE_RESOURCE_TEMPLATES
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.LanguageResourceWizardPage>(
                     "TranslationMemoryWizard_LanguageResourcesPage",
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Name,
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Language_Resources"))
-#endif
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.CreatingWizardPage>(
                     "TranslationMemoryWizard_CreatingPage",
                     StringResources.TranslationMemoryWizard_CreatingPage_Name,

@@ -1,4 +1,5 @@
 using Garletor.Desktop.Platform.Wizard.Interfaces;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
 
@@ -11,6 +12,11 @@ public partial class CreateFileBasedTranslationMemoryLRTCView : IWizardControl
 	{
 		InitializeComponent();
 	}
+
+	/// <summary>
+	/// The language resources template the view shows: the one picked in its template picker.
+	/// </summary>
+	public ILanguageResourcesTemplate Template => SelectFileBasedLanguageResourcesTemplateView.SelectedTemplate;
 
 	/// <summary>
 	/// Nothing to release; the wizard host requires the method through IWizardControl.
