@@ -116,6 +116,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			tm.Description = setup.Description;
 			tm.Copyright = setup.Copyright;
 			tm.ExpirationDate = setup.ExpirationDate;
+			// The recognizers and word count flags a memory's language resources settings give it (units stored
+			// before keep the tokens they were stored with).
+			tm.Recognizers = setup.Recognizers;
+			tm.WordCountFlags = setup.WordCountFlags;
 			bool changed = await Storage.UpdateTmAsync(tm);
 			if (setup.FieldDeclarations != null)
 			{

@@ -470,6 +470,26 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
+		/// The language resources page of a memory's properties (its view is WPF): the recognizers and word count flags
+		/// edited in the memory's template are kept in its file when the page saves.
+		/// </summary>
+		[Fact]
+		public void TheLanguageResourcesPageOfAMemorysPropertiesSavesItsRecognizersAndWordCountFlags()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var page = new LanguageResourcesPage { Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject) };
+			page.ResetToDefaults();
+
+			page.LanguageResourcesTemplate.Recognizers = BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers;
+			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.Equal(BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers, reopened.Recognizers);
+			Assert.Equal(WordCountFlags.BreakOnHyphen, reopened.WordCountFlags);
+		}
+
+		/// <summary>
 		/// The fields page of a memory's properties: the fields edited in its view model (a field renamed, one
 		/// removed, a picklist value and a field added) are put in the memory's fields by the page's updater and kept
 		/// in its file when the memory is saved.

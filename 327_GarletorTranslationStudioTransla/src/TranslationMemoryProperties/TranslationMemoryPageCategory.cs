@@ -60,9 +60,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 #endif
             }
             AddSettingsPage(new SettingsPageReference<FieldsPage>("TranslationMemorySetup_FieldsAndSettings",StringResources.TranslationMemorySetup_FieldsAndSettings,StringResources.TranslationMemorySetup_FieldsAndSettings_Description, "Translation_Memory_Setup_Dialog_Box_Fields_and_Settings"));
-#if LANGUAGE_RESOURCE_TEMPLATES
             AddSettingsPage(new SettingsPageReference<LanguageResourcesPage>("TranslationMemorySetup_LanguageResources", StringResources.TranslationMemorySetup_LanguageResources, StringResources.TranslationMemorySetup_LanguageResources_Description, "Translation_Memory_Setup_Dialog_Box_Language_Resources"));
-#endif
             // Access rights are offered only for a file-based memory and only to a user who may
             // administer it.
             if (fileBasedTm != null && UserHasAdminRights(fileBasedTm))
