@@ -18,9 +18,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.TranslationMemoryManager;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
-#if LANGUAGE_RESOURCE_TEMPLATES
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
-#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 #if TM_SERVER_WIZARDS
 using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
@@ -111,14 +109,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                     StringResources.TranslationMemoryWizard_FieldsPage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Fields_and_Settings"))
-#if LANGUAGE_RESOURCE_TEMPLATES
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.LanguageResourceWizardPage>(
                     "TranslationMemoryWizard_LanguageResourcesPage",
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Name,
                     StringResources.TranslationMemoryWizard_LanguageResourcePage_Description,
                     ImageResources.CreateTranslationMemoryWizard,
                     "New_Translation_Memory_Wizard_Language_Resources"))
-#endif
                 .AddPage(new WizardPageReference<FileBasedTranslationMemoryWizardData, TranslationMemoryWizard.CreatingWizardPage>(
                     "TranslationMemoryWizard_CreatingPage",
                     StringResources.TranslationMemoryWizard_CreatingPage_Name,
@@ -263,7 +259,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
         }
 #endif
 
-#if LANGUAGE_RESOURCE_TEMPLATES
         public ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService)
         {
             // Every call starts from a fresh file-based template. Values from an earlier call are
@@ -357,7 +352,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             // Null signals that the user cancelled at any of the steps.
             return null;
         }
-#endif
 
         public string[] ShowOpenLanguageResourceGroups()
         {
