@@ -12,6 +12,11 @@ namespace Garletor.TranslationStudio.Api
 		TMSearchSource,
 		TMSearchTarget,
 		TMMaintenanceSource,
-		TMMaintenanceTarget
+		TMMaintenanceTarget,
+		// The editor's source and target edit controls as the editor's font size actions and the file preview
+		// name them; without sizes of their own they take the editor's display settings, as StandardSource and
+		// StandardTarget do.
+		Source,
+		Target
 	}
 }

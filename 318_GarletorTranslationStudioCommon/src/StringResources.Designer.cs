@@ -2,6 +2,14 @@ namespace Garletor.TranslationStudio.Common
 {
     public partial class StringResources
     {
+        public static string AttemptToOpenSecureFile
+        {
+            get
+            {
+                return ResourceManager.GetString("AttemptToOpenSecureFile", resourceCulture);
+            }
+        }
+
         public static string BatchProcessingWizard_NoCheckOutPermission
         {
             get

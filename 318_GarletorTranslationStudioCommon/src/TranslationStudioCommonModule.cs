@@ -89,9 +89,7 @@ namespace Garletor.TranslationStudio.Common
 			// A factory delegate is used because ManualTasksSelector is built with a FileWrapper
 			// created here rather than resolved from the container.
 			container.Register<IManualTasksSelector>(() => new ManualTasksSelector(new FileWrapper()), Lifestyle.Singleton);
-#if OPEN_FILE_EXECUTER
 			container.Register<IOpenFileExecuterFactory, OpenFileExecuterFactory>(Lifestyle.Singleton);
-#endif
 			container.Register<IFileOpener, FileOpener>(Lifestyle.Singleton);
 
 			// The cache and the provider service are singletons, so all callers share one provider

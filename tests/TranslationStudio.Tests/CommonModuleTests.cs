@@ -196,6 +196,65 @@ namespace Garletor.TranslationStudio.Tests
 			}
 		}
 
+		/// <summary>
+		/// The open file executer the module's factory makes for a project (the files view's open actions ask for
+		/// it): a reference file is not opened where it may not be downloaded, a local project's bilingual target
+		/// file is; offline, a cloud file opens only with its task accepted and its file downloaded.
+		/// </summary>
+		[Fact]
+		public async Task ModulesOpenFileExecuterOpensBilingualTargetFilesAndACloudFileOfflineOnlyWithItsTaskAccepted()
+		{
+			var container = new SimpleInjectorContainerWrapper();
+			new TranslationStudioCommonModule().Initialize(container);
+			var messages = new Mock<IMessageService>();
+			var apiContext = new Mock<IApiContext>();
+			var cloud = new Mock<ILanguageCloudService>();
+			cloud.Setup(c => c.ApiContext).Returns(apiContext.Object);
+			void Fake<T>(T instance) where T : class => container.Register(() => instance, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
+			Fake(messages.Object);
+			Fake(cloud.Object);
+			Fake(new Mock<IApiClientBuilder>().Object);
+			Fake(new Mock<IEventAggregator>().Object);
+			Fake<Microsoft.Extensions.Logging.ILoggerFactory>(Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance);
+			Fake(new Mock<Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher>().Object);
+			Fake(new Mock<Garletor.Platform.Interfaces.SystemIO.IFile>().Object);
+			Fake(new Mock<IUserSettingsService>().Object);
+			Fake(new Mock<Garletor.Desktop.Platform.Implementation.Notifications.Interfaces.INotificationShower>().Object);
+			Fake(new Mock<IJobService>().Object);
+			Fake(new Mock<Garletor.TranslationStudio.Common.Files.Actions.ITranslatableTasksHandlerNotifier>().Object);
+			Fake(new Mock<Garletor.TranslationStudio.Api.Editor.IEditorService>().Object);
+			Fake(new Mock<Garletor.Desktop.Platform.INetworkConnectivity>().Object);
+			var factory = container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.IOpenFileExecuterFactory>();
+			var project = new Mock<IProject>();
+			ITranslatableFile Target(bool bilingual)
+			{
+				var file = new Mock<ITranslatableFile>();
+				file.Setup(f => f.Project).Returns(project.Object);
+				file.Setup(f => f.LatestRevision.IsBilingual).Returns(bilingual);
+				file.Setup(f => f.CurrentTaskFile).Returns(new Mock<ITaskFile>().Object);
+				// The file's open task of the cloud workflow, which may be worked on here.
+				var task = new Mock<IManualTask>();
+				task.Setup(t => t.IsLocallyExecutable).Returns(true);
+				task.Setup(t => t.ManualTaskTemplate.IsImported).Returns(true);
+				var taskFile = new Mock<ITaskFile>();
+				taskFile.Setup(t => t.Task).Returns(task.Object);
+				file.Setup(f => f.TaskFileHistory).Returns(new[] { taskFile.Object });
+				return file.Object;
+			}
+			var reference = new Mock<IReferenceFile>();
+			reference.Setup(f => f.Project).Returns(project.Object);
+
+			var executer = factory.GetOpenFileExecuter(project.Object);
+
+			Assert.False(await executer.OpenFilesAsync(new IProjectFile[] { Target(true), reference.Object }, false));
+			messages.Verify(m => m.ShowInformation(Garletor.TranslationStudio.Common.StringResources.AbstractOpenAction_SelectOnlyTranslatableFiles,
+				Garletor.TranslationStudio.Common.StringResources.AbstractOpenAction_CannotOpenFiles));
+			Assert.True(await executer.OpenFilesAsync(new IProjectFile[] { Target(true) }, false));
+			project.Setup(p => p.IsLCProject).Returns(true);
+			Assert.False(await executer.OpenFilesAsync(new IProjectFile[] { Target(true) }, false));
+			messages.Verify(m => m.ShowInformation(Garletor.TranslationStudio.Common.StringResources.OpenFilesInEditor_InvalidTaskPermission));
+		}
+
 		[Fact]
 		public void LanguagesPickerListsTheLanguagesChosenLastFirstAndOnlyOnce()
 		{

@@ -108,7 +108,8 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models
         Failed,
         [EnumMember(Value = "skipped")]
         Skipped,
-        COMPLETED = Finished
+        COMPLETED = Finished,
+        Completed = Finished
     }
 
     /// <summary>

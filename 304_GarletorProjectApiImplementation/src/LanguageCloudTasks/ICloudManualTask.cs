@@ -20,5 +20,10 @@ namespace Garletor.ProjectApi.Implementation.LanguageCloudTasks
         /// The workflow stage the task's files are opened at.
         /// </summary>
         WorkflowStage WorkflowStage { get; }
+
+        /// <summary>
+        /// The template of the cloud workflow the task was made from; its name is what the cloud calls the task.
+        /// </summary>
+        ITaskTemplate CloudTemplate { get; }
     }
 }

@@ -206,6 +206,7 @@ namespace Garletor.TranslationStudio.Common.Settings
                 return new EditControlFontSizeSettings(adapt, min, max);
             }
             var display = editControlType == EditControlType.StandardSource || editControlType == EditControlType.StandardTarget
+                || editControlType == EditControlType.Source || editControlType == EditControlType.Target
                 ? _editorEditControlDisplaySettings
                 : (EditControlDisplaySettings)_tmResultsEditControlDisplaySettings;
             return new EditControlFontSizeSettings(display.AdaptFontSizes, display.MinFontSize, display.MaxFontSize);

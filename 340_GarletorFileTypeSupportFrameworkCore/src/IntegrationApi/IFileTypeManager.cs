@@ -76,6 +76,12 @@ namespace Garletor.FileTypeSupport.Framework.IntegrationApi
         IMultiFileConverter GetConverterToBilingual(string[] nativeFilePaths, IBilingualDocumentGenerator bilingualGenerator, EventHandler<MessageEventArgs> messageHandler, Language suggestedSourceLanguage = null);
 
         /// <summary>
+        /// The same, with the suggested source language as a culture; null lets the filters take the language from the
+        /// file.
+        /// </summary>
+        IMultiFileConverter GetConverterToBilingual(string[] nativeFilePaths, IBilingualDocumentGenerator bilingualGenerator, EventHandler<MessageEventArgs> messageHandler, System.Globalization.CultureInfo suggestedSourceLanguage);
+
+        /// <summary>
         /// A converter from native files to a bilingual document in the default bilingual format.
         /// </summary>
         IMultiFileConverter GetConverterToDefaultBilingual(string[] nativeFilePaths, string bilingualOutputFilePath, Language targetLanguage, Codepage suggestedCodepage, EventHandler<MessageEventArgs> messageHandler);

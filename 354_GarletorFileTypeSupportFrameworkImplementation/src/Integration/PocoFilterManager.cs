@@ -311,6 +311,13 @@ namespace Garletor.FileTypeSupport.Framework.Integration
             return converter;
         }
 
+        public IMultiFileConverter GetConverterToBilingual(string[] nativeFilePaths, IBilingualDocumentGenerator bilingualGenerator,
+            EventHandler<MessageEventArgs> messageHandler, System.Globalization.CultureInfo suggestedSourceLanguage)
+        {
+            return GetConverterToBilingual(nativeFilePaths, bilingualGenerator, messageHandler,
+                suggestedSourceLanguage == null ? null : new Language(suggestedSourceLanguage));
+        }
+
         /// <summary>
         /// The target language, where given, is each file's and the document's.
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.TreeBrowser;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Segmentation;
 using Garletor.FileTypeSupport.Filters.Processors;
@@ -18,14 +17,13 @@ using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.AutomaticTasks;
-using Garletor.ProjectApi.TaskActions;
-using Garletor.ProjectApi.Tasks;
 using Garletor.TranslationStudio;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Common.Files;
 using Garletor.TranslationStudio.Common.Settings;
 using Garletor.DesktopEditor.EditorApi;
-using Garletor.Platform.UI.TreeBrowser;
+// The file type information of the file type definitions (the file-type API), not the project API's.
+using IFileTypeInformation = Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeInformation;
 
 
 namespace Garletor.TranslationStudio.Common.Files.Preview

@@ -10,7 +10,9 @@ namespace Garletor.TranslationStudio.Common.Files.TaskActionDialog
 	public class TaskActionDialogWrapper : ITaskActionDialogWrapper
 	{
 		private TaskActionDialogViewModel _dialogModel;
-		private TaskActionDialogView _taskActionPrompt;
+		// Held as object: a field of the WPF window's type keeps the wrapper (and the open file executer factory that
+		// makes it) from loading where WPF is not there (Mono); the window is made only when the dialog is shown.
+		private object _taskActionPrompt;
 
 		public TaskAction SelectedAction
 		{
@@ -19,16 +21,17 @@ namespace Garletor.TranslationStudio.Common.Files.TaskActionDialog
 
 		public void ShowDialog(string filename, bool isPreviewEnabled)
 		{
-			_taskActionPrompt = new TaskActionDialogView();
-			_dialogModel = new TaskActionDialogViewModel(new Platform.UI.Command.WindowCloseCommand(_taskActionPrompt));
-			_taskActionPrompt.DataContext = this._dialogModel;
+			var taskActionPrompt = new TaskActionDialogView();
+			_taskActionPrompt = taskActionPrompt;
+			_dialogModel = new TaskActionDialogViewModel(new Platform.UI.Command.WindowCloseCommand(taskActionPrompt));
+			taskActionPrompt.DataContext = this._dialogModel;
 
 			_dialogModel.DialogMessage = string.IsNullOrEmpty(filename) ? StringResources.TaskActionDialogMessage :
 				string.Format(StringResources.TaskActionDialogMessage_SpecifficFile, filename);
 
 			// The caller passes true only for a single file, so preview is offered just then.
 			_dialogModel.PreviewIsAvailable = isPreviewEnabled;
-			_taskActionPrompt.ShowDialog();
+			taskActionPrompt.ShowDialog();
 		}
 	}
 }

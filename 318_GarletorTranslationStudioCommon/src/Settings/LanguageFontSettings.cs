@@ -3,11 +3,11 @@ using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.TranslationStudio.Api.Editor;
 
-namespace Garletor.TranslationStudio.Editor.TranslationEditor
+namespace Garletor.TranslationStudio.Common.Settings
 {
     /// <summary>
     /// The font the editor shows each language in, by language code ("de-DE", or "de" for all German), kept as
-    /// one setting a language.
+    /// one setting a language. The editor's preferences (319) and the file preview read it.
     /// </summary>
     public class LanguageFontSettings : SettingsGroup, ILanguageFontSettings
     {
