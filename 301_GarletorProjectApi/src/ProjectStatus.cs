@@ -17,6 +17,11 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A project that could not be opened at start.
 		/// </summary>
-		StartupError
+		StartupError,
+		/// <summary>
+		/// The project is being upgraded from an older version; target languages added to it then get a batch task
+		/// run on their files.
+		/// </summary>
+		Upgrading
 	}
 }

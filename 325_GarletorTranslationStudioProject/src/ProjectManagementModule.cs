@@ -67,9 +67,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<IFilePathValidator, FilePathValidator>();
             container.Register<IOpenProjectServices, OpenProjectServices>();
             container.Register<IProjectSettingsDialogBuilder, ProjectSettingsDialogBuilder>();
-#if BATCH_WIZARD
             container.Register<IProjectSettingsDialogHelper, ProjectSettingsDialogHelper>();
-#endif
             container.Register<IProjectOperationsComposer, ProjectOperationsComposer>();
             container.Register<ILocalProjectWizardBuilder, LocalProjectWizardBuilder>();
             // The background updater is a singleton, so one instance is shared by every consumer

@@ -37,9 +37,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
 #endif
-#if BATCH_WIZARD
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
 #endif
@@ -60,10 +58,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 		private readonly IFile _fileWrapper;
 		private readonly IServerProjectService _serverProjectService;
-#if BATCH_WIZARD
 		private readonly IWizardBuilderFactory _wizardBuilderFactory;
 		private readonly IBatchProcessingWizardDataBuilder _wizardDataBuilder;
-#endif
 		private readonly IProjectPathUtil _projectPathUtil;
 		private readonly IApiClientBuilder _apiClientBuilder;
 		private readonly ILanguageCloudService _languageCloudService;		
@@ -78,9 +74,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
 #endif
-#if BATCH_WIZARD
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
-#endif
 #if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
 #endif
@@ -101,10 +95,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 			IFile fileWrapper, 
 			IServerProjectService serverProjectService, 
-#if BATCH_WIZARD
 			IWizardBuilderFactory wizardBuilderFactory,
 			IBatchProcessingWizardDataBuilder wizardDataBuilder, 
-#endif
 			IProjectPathUtil projectPathUtil, 
 			IApiClientBuilder apiClientBuilder, 
 			ILanguageCloudService languageCloudService, 
@@ -116,9 +108,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
 #endif
-#if BATCH_WIZARD
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
-#endif
 #if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
 #endif
@@ -139,10 +129,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 			_fileWrapper = fileWrapper;
 			_serverProjectService = serverProjectService;
-#if BATCH_WIZARD
 			_wizardBuilderFactory = wizardBuilderFactory;
 			_wizardDataBuilder = wizardDataBuilder;
-#endif
 			_projectPathUtil = projectPathUtil;
 			_apiClientBuilder = apiClientBuilder;
 			_languageCloudService = languageCloudService;
@@ -230,7 +218,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if SETTINGS_PAGES
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
 #endif
-#if BATCH_WIZARD
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -266,7 +253,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService, 
 					_wizardBuilderFactory, 
 					_wizardDataBuilder),
-#endif
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif
@@ -292,12 +278,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_displayService),
 				new RemoveFolderProjectOperation(onlyNotDisabledProjectSpecification),
 				new SaveAsOperation(notDisabledProjectSpecification),
-#if BATCH_WIZARD
 				new ProjectSettingsOperation(
 					cloudProjectActivatedSpecification, 
 					_projectSettingsDialogHelper,
 					_serverProjectService),
-#endif
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
 #if PACKAGE_WIZARDS

@@ -1067,5 +1067,68 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
-    }
+            /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string CheckOut_FilesNotAssignedToUser {
+            get {
+                return ResourceManager.GetString("CheckOut_FilesNotAssignedToUser", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectFilesWizardPageControl_AddFilesDialogTitle {
+            get {
+                return ResourceManager.GetString("ProjectFilesWizardPageControl_AddFilesDialogTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_SavingServerSettings {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettings", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_SavingServerSettingsFailed {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettingsFailed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectManagementService_SavingServerSettings_SyncFailed {
+            get {
+                return ResourceManager.GetString("ProjectManagementService_SavingServerSettings_SyncFailed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectSettingsAction_AddedTargetLanguages {
+            get {
+                return ResourceManager.GetString("ProjectSettingsAction_AddedTargetLanguages", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string UpdateDifferentFileTypeWarning {
+            get {
+                return ResourceManager.GetString("UpdateDifferentFileTypeWarning", resourceCulture);
+            }
+        }
+
+}
 }

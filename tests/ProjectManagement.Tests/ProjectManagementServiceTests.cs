@@ -319,6 +319,27 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The batch processing wizard's openers are among the project operations the program gives the provider: adding
+		/// files (from the dialog, dropped, as reference files) on a local project, which check what they are given before
+		/// any file is added, and the project settings operation on an activated cloud project only. (The settings dialog
+		/// the helper shows opens at the project's details page, a WPF view, so not under Mono.)
+		/// </summary>
+		[Fact]
+		public void TheBatchWizardsOpenersAreAmongTheProgramsOperationsAndCheckWhatTheyAreGiven()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+
+			Assert.True(project.AllowsOperation("AddFilesOperation"));
+			Assert.True(project.AllowsOperation("QuickAddFilesOperation"));
+			Assert.True(project.AllowsOperation("AddReferenceFilesOperation"));
+			Assert.False(project.AllowsOperation("ProjectSettingsOperation"));
+			Assert.NotNull(_container.GetInstance<IProjectSettingsDialogHelper>());
+			Assert.Throws<ArgumentException>(() => project.ExecuteOperation("QuickAddFilesOperation", new object[] { project, null, null, new string[0] }));
+			Assert.Throws<ArgumentException>(() => project.ExecuteOperation("AddReferenceFilesOperation", new object[] { "files" }));
+		}
+
+		/// <summary>
 		/// The project settings dialog the project management service makes holds the project category (its details page
 		/// keeps a WPF view, so the page doesn't load under Mono); the page's model renames the project and sets its
 		/// description, due date and customer, which are kept when the project is saved.

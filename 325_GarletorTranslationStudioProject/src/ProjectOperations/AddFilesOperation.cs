@@ -82,6 +82,14 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
         }
 
         /// <summary>
+        /// Runs the same add on the calling thread, which owns the window the dialogs are shown over.
+        /// </summary>
+        public System.Threading.Tasks.Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args)
+        {
+            return System.Threading.Tasks.Task.FromResult(Execute(project, operationId, args));
+        }
+
+        /// <summary>
         /// All instances are equal, so collections treat this operation as a single entry.
         /// </summary>
         public override bool Equals(object obj)
