@@ -149,9 +149,7 @@ namespace Garletor.TranslationStudio.Editor
 
 			// No lifestyle is passed here, so this condition takes the container's default
 			// lifestyle. The neighbouring registrations are explicit singletons.
-#if OTHER_API_VERSION
 			container.Register<IExportToBilingualFileCondition, ExportToBilingualFileCondition>();
-#endif
 			container.Register<ITranslatableDocumentEditorActionsHelper, TranslatableDocumentEditorActionsHelper>(Lifestyle.Singleton);
 #if EDITOR_RIBBONS
 			container.Register<IQuickTagsRibbon, QuickTagsRibbon>(Lifestyle.Singleton);

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Settings;
+using Garletor.TranslationStudio.Api.ProjectManagement;
 
 namespace Garletor.TranslationStudio.Common.BatchProcessing
 {
@@ -56,6 +58,17 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 				}
 			}
 			return validFiles;
+		}
+
+		/// <summary>
+		/// Whether the run's retrofit leaves its alignment for the user to review before the file is edited: the task
+		/// holds the retrofit and the project's retrofit settings pause to review the reverse alignment (the final page
+		/// then offers the alignment).
+		/// </summary>
+		public static bool RequireAlignmentReview(IBatchProcessingSharedData data)
+		{
+			return data != null && ContainRetrofitTask(data.TaskTemplate) &&
+				data.Project.Settings.GetSettingsGroup<RetrofitSettings>().PauseToReviewReverseAlignment.Value;
 		}
 
 		/// <summary>

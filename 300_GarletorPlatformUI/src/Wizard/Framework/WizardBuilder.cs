@@ -16,7 +16,9 @@ namespace Garletor.Platform.UI.Wizard.Framework
         private readonly IContainer _container;
         private readonly IWizardViewModelFactory _wizardWindowVmFactory;
 
-        private WizardConfiguration _config;
+        // Held as object: the configuration's icons are WPF images, and a field of its type keeps the builder (and the
+        // actions and operations that take one) from loading where WPF is not there (Mono).
+        private object _config;
         private IList<(System.Type View, System.Type VmConcrete)> _pages;
         private WizardHeaderType _headerType;
 
@@ -84,11 +86,12 @@ namespace Garletor.Platform.UI.Wizard.Framework
             // SetConfiguration and the pages again, because _config is null afterwards.
             try
             {
+                var config = (WizardConfiguration)_config;
                 var data = new WizardBuildData();
                 var wizardWindowVm = _wizardWindowVmFactory.CreateWizardViewModel();
-                wizardWindowVm.WizardTitle = _config.Title;
+                wizardWindowVm.WizardTitle = config.Title;
                 wizardWindowVm.HeaderType = _headerType;
-                wizardWindowVm.Id = $"Wizard_Window_{_config.Id}";
+                wizardWindowVm.Id = $"Wizard_Window_{config.Id}";
                 // Pages must exist before the progress header, which reads Pages, and before
                 // InitializeNavigation.
                 BuildWizardPages(sharedData, wizardWindowVm);
@@ -103,11 +106,11 @@ namespace Garletor.Platform.UI.Wizard.Framework
                 // The list is handed over as is. ClearState replaces the field with a new list
                 // instead of clearing this one, so the build data keeps its pages.
                 data.PageMappings = _pages;
-                data.MinWidth = _config.MinWidth;
-                data.Width = _config.Width;
-                data.MinHeight = _config.MinHeight;
-                data.Height = _config.Height;
-                data.WindowIcon = _config.WindowIcon;
+                data.MinWidth = config.MinWidth;
+                data.Width = config.Width;
+                data.MinHeight = config.MinHeight;
+                data.Height = config.Height;
+                data.WindowIcon = config.WindowIcon;
 
                 return data;
             }
@@ -130,7 +133,7 @@ namespace Garletor.Platform.UI.Wizard.Framework
 
                     if (vm.Icon == null)
                     {
-                        vm.Icon = _config.PageIconFallback;
+                        vm.Icon = ((WizardConfiguration)_config).PageIconFallback;
                     }
 
                     vm.SetSharedData(sharedData);

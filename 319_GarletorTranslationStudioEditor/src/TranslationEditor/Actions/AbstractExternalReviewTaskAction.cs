@@ -9,8 +9,6 @@ using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.BatchProcessing;
 using Garletor.TranslationStudio.Common.Interfaces;
-using Garletor.TranslationStudio.Common.ProcessingSettings;
-using Garletor.TranslationStudio.Common.UserInterface.Shared;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {
