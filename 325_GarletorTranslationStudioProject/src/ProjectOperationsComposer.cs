@@ -56,10 +56,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 		private readonly IFile _fileWrapper;
 		private readonly IServerProjectService _serverProjectService;
-#if BATCH_WIZARD
 		private readonly IWizardBuilderFactory _wizardBuilderFactory;
 		private readonly IBatchProcessingWizardDataBuilder _wizardDataBuilder;
-#endif
 		private readonly IProjectPathUtil _projectPathUtil;
 		private readonly IApiClientBuilder _apiClientBuilder;
 		private readonly ILanguageCloudService _languageCloudService;		
@@ -93,10 +91,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 			IFile fileWrapper, 
 			IServerProjectService serverProjectService, 
-#if BATCH_WIZARD
 			IWizardBuilderFactory wizardBuilderFactory,
 			IBatchProcessingWizardDataBuilder wizardDataBuilder, 
-#endif
 			IProjectPathUtil projectPathUtil, 
 			IApiClientBuilder apiClientBuilder, 
 			ILanguageCloudService languageCloudService, 
@@ -127,10 +123,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
 			_fileWrapper = fileWrapper;
 			_serverProjectService = serverProjectService;
-#if BATCH_WIZARD
 			_wizardBuilderFactory = wizardBuilderFactory;
 			_wizardDataBuilder = wizardDataBuilder;
-#endif
 			_projectPathUtil = projectPathUtil;
 			_apiClientBuilder = apiClientBuilder;
 			_languageCloudService = languageCloudService;
@@ -216,7 +210,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
 #endif
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
-#if BATCH_WIZARD
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 
 					_exceptionHandlingService, 
@@ -252,7 +245,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService, 
 					_wizardBuilderFactory, 
 					_wizardDataBuilder),
-#endif
 #if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
 #endif

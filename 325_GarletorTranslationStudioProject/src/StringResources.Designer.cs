@@ -1157,5 +1157,32 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
-    }
+            /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string CheckOut_FilesNotAssignedToUser {
+            get {
+                return ResourceManager.GetString("CheckOut_FilesNotAssignedToUser", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectFilesWizardPageControl_AddFilesDialogTitle {
+            get {
+                return ResourceManager.GetString("ProjectFilesWizardPageControl_AddFilesDialogTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string UpdateDifferentFileTypeWarning {
+            get {
+                return ResourceManager.GetString("UpdateDifferentFileTypeWarning", resourceCulture);
+            }
+        }
+
+}
 }
