@@ -38,7 +38,7 @@ namespace Garletor.Desktop.IntegrationApi
                     return;
                 }
 
-                _text = _text ?? attribute.Name ?? attribute.Id;
+                _text = _text ?? attribute.Name;
                 _toolTipText = _toolTipText ?? attribute.Description;
                 if (_icon == null && attribute.Icon != null)
                 {

@@ -39,13 +39,5 @@ namespace Garletor.Desktop.IntegrationApi.Extensions
             : base(id, name, description)
         {
         }
-
-        /// <summary>
-        /// An item may come without a name (plug-ins declare some by id and icon alone): its action sets its own text,
-        /// else it is shown by its id.
-        /// </summary>
-        protected override void ValidateName(Garletor.Core.PluginFramework.Validation.IExtensionAttributeInfo info, Garletor.Core.PluginFramework.Validation.IExtensionValidationContext context)
-        {
-        }
     }
 }

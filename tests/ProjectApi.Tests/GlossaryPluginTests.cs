@@ -30,6 +30,9 @@ namespace Garletor.ProjectApi.Tests
                 actions.Select(extension => extension.ExtensionAttribute.Id));
             Assert.All(actions, extension => Assert.NotNull(extension.Plugin.GetPluginResource<Icon>(((ActionAttribute)extension.ExtensionAttribute).Icon)));
             Assert.All(actions, extension => Assert.Equal("ProjectGlossariesGroup", extension.GetAuxiliaryExtensionAttributes<ActionLayoutAttribute>().Single().LocationByType.Name));
+            Assert.Equal("Glossary import", actions[3].ExtensionAttribute.Name);
+            Assert.Equal("Project glossaries", registry.GetExtensionPoint<RibbonGroupAttribute>().Extensions
+                .Single(extension => extension.ExtensionAttribute.Id == "ProjectGlossariesGroup").ExtensionAttribute.Name);
         }
 
         [Fact]

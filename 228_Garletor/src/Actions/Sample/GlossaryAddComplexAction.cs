@@ -7,7 +7,7 @@ using Garletor.MultiTerm.Tools.GlossaryPlugin.Core;
 
 namespace Garletor.Actions.Sample
 {
-  [Action("GlossaryAddComplexAction", Icon = "new-complex")]
+  [Action("GlossaryAddComplexAction", Name = "GlossaryAddComplexAction_Name", Icon = "new-complex")]
 
   [ActionLayout(typeof(ProjectGlossariesGroup), 5, DisplayType.Default)]
   public class GlossaryAddComplexAction : GlossaryGenericAction

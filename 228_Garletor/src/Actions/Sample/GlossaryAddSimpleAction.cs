@@ -10,7 +10,7 @@ namespace Garletor.Actions.Sample
   /// <summary>
   /// Position 6 in the group. Alt+F8 also triggers this action.
   /// </summary>
-  [Action("GlossaryAddSimpleAction", Icon = "new-simple")]
+  [Action("GlossaryAddSimpleAction", Name = "GlossaryAddSimpleAction_Name", Icon = "new-simple")]
 
   [ActionLayout(typeof(ProjectGlossariesGroup), 6, DisplayType.Default)]
   [Shortcut(Keys.F8 | Keys.Alt)]

@@ -4,7 +4,7 @@ using Garletor.ProjectAutomation.FileBased;
 
 namespace Garletor.Actions.Sample
 {
-  [Action("GlossaryCleanupAction", Icon = "clean")]
+  [Action("GlossaryCleanupAction", Name = "GlossaryCleanupAction_Name", Icon = "clean")]
 
   [ActionLayout(typeof(ProjectGlossariesGroup), 2, DisplayType.Default)]
   public class GlossaryCleanupAction : GlossaryGenericAction

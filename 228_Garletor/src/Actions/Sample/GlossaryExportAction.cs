@@ -4,7 +4,7 @@ using Garletor.ProjectAutomation.Core;
 
 namespace Garletor.Actions.Sample
 {
-  [Action("GlossaryExportAction", Icon = "out")]
+  [Action("GlossaryExportAction", Name = "GlossaryExportAction_Name", Icon = "out")]
 
   [ActionLayout(typeof(ProjectGlossariesGroup), 3, DisplayType.Default)]
   public class GlossaryExportAction : GlossaryGenericGcAction

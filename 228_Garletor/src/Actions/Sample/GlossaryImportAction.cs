@@ -4,7 +4,7 @@ using Garletor.MultiTerm.Tools.GlossaryPlugin.Core;
 namespace Garletor.Actions.Sample
 {
 
-    [Action("GlossaryImportAction", Icon = "in")]
+    [Action("GlossaryImportAction", Name = "GlossaryImportAction_Name", Icon = "in")]
 
     [ActionLayout(typeof(ProjectGlossariesGroup), 4, DisplayType.Default)]
     public class GlossaryImportAction : GlossaryGenericGcAction

@@ -9,7 +9,7 @@ using Garletor.Desktop.IntegrationApi;
 namespace Garletor.Actions.Sample
 {
   // Ribbon group
-  [RibbonGroup("ProjectGlossariesGroup")]
+  [RibbonGroup("ProjectGlossariesGroup", Name = "ProjectGlossariesGroup_Name")]
   
   // Ribbon group layout
   [RibbonGroupLayout(LocationByType = typeof(TranslationStudioDefaultRibbonTabs.HomeRibbonTabLocation))]

@@ -3,7 +3,7 @@ using Garletor.MultiTerm.Tools.GlossaryPlugin.Core;
 
 namespace Garletor.Actions.Sample
 {
-  [Action("StartGlossaryConverterAction", Icon = "gc")]
+  [Action("StartGlossaryConverterAction", Name = "StartGlossaryConverterAction_Name", Icon = "gc")]
   [ActionLayout(typeof(ProjectGlossariesGroup), 1, DisplayType.Default)]
   public class StartGlossaryConverterAction : GlossaryGenericGcAction
   {
