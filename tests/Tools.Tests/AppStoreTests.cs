@@ -152,6 +152,27 @@ namespace Garletor.Tools.Tests
             Assert.Equal("Team http://localhost/team", string.Join(";", settingsService.LoadSettings().PrivateRepositoryList.Select(r => r.Name + " " + r.Url)));
         }
 
+        /// <summary>
+        /// The store window's resources tab (ResourceInfoView) shows its view model's filtered resources; a search keeps
+        /// those whose title or description holds it, and a resource opens in the browser.
+        /// </summary>
+        [Fact]
+        public void TheResourcesTabFiltersItsResourcesAndOpensOneInTheBrowser()
+        {
+            var processStarter = new Mock<Garletor.Desktop.Platform.Services.IProcessStarter>();
+            var resources = new Garletor.AppStoreIntegration.ViewModel.ResourceInfoViewModel(processStarter.Object);
+            Assert.Equal(4, resources.FilteredResources.Count);
+
+            resources.SearchQuery = "DEVELOPERS";
+            var developers = Assert.Single(resources.FilteredResources);
+            Assert.Equal(Garletor.AppStoreIntegration.StringResources.ResourceTab_DALDAVELDevelopers_Title, developers.Title);
+            resources.SearchQuery = "";
+            Assert.Equal(4, resources.FilteredResources.Count);
+
+            resources.NavigateToResourceCommand.Execute(developers);
+            processStarter.Verify(starter => starter.StartBrowser("https://developers.example/"));
+        }
+
         [Fact]
         public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
         {
