@@ -173,6 +173,33 @@ namespace Garletor.Tools.Tests
             processStarter.Verify(starter => starter.StartBrowser("https://developers.example/"));
         }
 
+        /// <summary>
+        /// A store tab's filters (FilterView over its view model): a category or price checked is a filter selected,
+        /// and clearing them empties the selection, the search and sorts by name again.
+        /// </summary>
+        [Fact]
+        public void TheStoreFiltersSelectWhatIsCheckedAndClearToTheirStart()
+        {
+            var pluginService = new Mock<IPluginService>();
+            pluginService.Setup(service => service.Categories).Returns(new System.Collections.Generic.List<CategoryDetails> { new CategoryDetails { Name = "Terminology" } });
+            var filters = new Garletor.AppStoreIntegration.ViewModel.FilterViewModel(pluginService.Object);
+            int changed = 0;
+            filters.FiltersChanged += (sender, e) => changed++;
+
+            filters.Categories.Single().IsSelected = true;
+            filters.Pricing.First().IsSelected = true;
+            filters.SelectedSortOption = filters.SortOptions.Last();
+            filters.FilterQuery = "term";
+            Assert.Equal(new[] { "Terminology", filters.Pricing.First().Name }, filters.FiltersSelection.Select(filter => filter.ToString()));
+            Assert.Equal(2, changed);
+
+            filters.ClearSelectedFiltersCommand.Execute(null);
+            Assert.Empty(filters.FiltersSelection);
+            Assert.False(filters.Categories.Single().IsSelected);
+            Assert.Equal(filters.SortOptions.First(), filters.SelectedSortOption);
+            Assert.Equal("", filters.FilterQuery);
+        }
+
         [Fact]
         public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
         {
