@@ -101,5 +101,28 @@ namespace Garletor.Cloud.Tests
             Assert.Equal(core.RevisionType.Insert, inserted.RevisionType);
             Assert.Equal("Drucker laden", ((lite.TextMarkup)inserted.Children.Single()).Text);
         }
+
+        /// <summary>
+        /// The assistant's settings window adds or edits a prompt through its view model: a prompt needs a name and a
+        /// text, and no other prompt of its name; an edited prompt may keep its own.
+        /// </summary>
+        [Fact]
+        public void A_prompt_of_the_assistants_settings_needs_a_text_and_a_name_no_other_prompt_has()
+        {
+            var prompts = new List<ModelPrompt> { new ModelPrompt { Name = "Formal", Text = "Be formal.", SystemText = "You translate." }, new ModelPrompt { Name = "Casual", Text = "Be casual." } };
+
+            var added = new OpenAI.Provider.TranslationProvider.ViewModel.AppendPromptViewModel(null, prompts, true, false) { Name = "Formal", Text = "Short." };
+            Assert.False(added.IsValid);
+            added.Name = "Short";
+            Assert.True(added.IsValid);
+            added.Text = "";
+            Assert.False(added.IsValid);
+
+            var edited = new OpenAI.Provider.TranslationProvider.ViewModel.AppendPromptViewModel(prompts[0], prompts, true, true);
+            Assert.Equal("You translate.", edited.SystemText);
+            Assert.True(edited.IsValid);
+            edited.Name = "Casual";
+            Assert.False(edited.IsValid);
+        }
     }
 }

@@ -15,10 +15,8 @@ using OpenAI.Provider.Model;
 using OpenAI.Provider.API.Models;
 using OpenAI.Provider.API;
 using OpenAI.Provider.API.Interfaces;
-#if ASSISTANT_SETTINGS
 using OpenAI.Provider.TranslationProvider.ViewModel;
 using OpenAI.Provider.TranslationProvider.View;
-#endif
 using MideLix.BcmLite.Annotations;
 
 namespace OpenAI.Provider.Services

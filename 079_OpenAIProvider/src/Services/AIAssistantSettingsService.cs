@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using OpenAI.Provider.Interfaces;
-#if ASSISTANT_SETTINGS
 using OpenAI.Provider.TranslationProvider.View;
 using OpenAI.Provider.TranslationProvider.ViewModel;
-#endif
 using Garletor.LanguagePlatform.TranslationMemoryApi.AICompanion.Model;
 using OpenAI.Provider.Extensions;
 using Prompt = Garletor.LanguagePlatform.TranslationMemoryApi.AICompanion.Model.Prompt;
@@ -68,7 +66,6 @@ namespace OpenAI.Provider.Services
         /// <returns>Returns 'true' if the user confirmed the dialog. Otherwise 'false'.</returns>
         public bool DisplaySettings(AISettingsDialogParams dialogParams)
         {
-#if ASSISTANT_SETTINGS
             #region Create Settings ViewModel and show dialog
 
             AssistantSettingsWindow settingsWindow = new AssistantSettingsWindow();
@@ -96,11 +93,6 @@ namespace OpenAI.Provider.Services
             #endregion
 
             return true;
-#else
-            // The settings window (AssistantSettingsWindow, with the prompt and connection windows it opens) waits:
-            // the settings stay as they are.
-            return false;
-#endif
         }
 
         public AISettings CurrentSettings => _currentSettings;

@@ -17,7 +17,7 @@ namespace OpenAI.Provider.API.Models
         /// <summary>
         /// In percent: 75 is sent as a temperature of 0.75.
         /// </summary>
-        public int Temperature { get; set; }
+        public float Temperature { get; set; }
         public string ReasoningEffort { get; set; }
         public string VerbosityLevel { get; set; }
         public bool Selected { get; set; }
