@@ -35,6 +35,21 @@ namespace Garletor.ProjectApi.Tests
                 .Single(extension => extension.ExtensionAttribute.Id == "ProjectGlossariesGroup").ExtensionAttribute.Name);
         }
 
+        /// <summary>
+        /// The plug-in framework leaves out a command bar item without a name (the glossary plug-in's name theirs);
+        /// a named one passes its check.
+        /// </summary>
+        [Fact]
+        public void A_command_bar_item_without_a_name_fails_the_plugin_frameworks_check()
+        {
+            var unnamed = new Garletor.Core.PluginFramework.Validation.ExtensionValidationContext(new RibbonGroupAttribute("Unnamed"), typeof(object), new AuxiliaryExtensionAttribute[0]);
+            Assert.False(unnamed.Validate());
+            Assert.StartsWith("PFV002", Assert.Single(unnamed.Errors));
+
+            var named = new Garletor.Core.PluginFramework.Validation.ExtensionValidationContext(new RibbonGroupAttribute("Named") { Name = "Named group" }, typeof(object), new AuxiliaryExtensionAttribute[0]);
+            Assert.True(named.Validate());
+        }
+
         [Fact]
         public void The_cleaner_takes_the_termbases_whose_files_are_gone_out_of_the_project()
         {
