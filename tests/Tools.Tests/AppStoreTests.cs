@@ -152,6 +152,54 @@ namespace Garletor.Tools.Tests
             Assert.Equal("Team http://localhost/team", string.Join(";", settingsService.LoadSettings().PrivateRepositoryList.Select(r => r.Name + " " + r.Url)));
         }
 
+        /// <summary>
+        /// The store window's resources tab (ResourceInfoView) shows its view model's filtered resources; a search keeps
+        /// those whose title or description holds it, and a resource opens in the browser.
+        /// </summary>
+        [Fact]
+        public void TheResourcesTabFiltersItsResourcesAndOpensOneInTheBrowser()
+        {
+            var processStarter = new Mock<Garletor.Desktop.Platform.Services.IProcessStarter>();
+            var resources = new Garletor.AppStoreIntegration.ViewModel.ResourceInfoViewModel(processStarter.Object);
+            Assert.Equal(4, resources.FilteredResources.Count);
+
+            resources.SearchQuery = "DEVELOPERS";
+            var developers = Assert.Single(resources.FilteredResources);
+            Assert.Equal(Garletor.AppStoreIntegration.StringResources.ResourceTab_DALDAVELDevelopers_Title, developers.Title);
+            resources.SearchQuery = "";
+            Assert.Equal(4, resources.FilteredResources.Count);
+
+            resources.NavigateToResourceCommand.Execute(developers);
+            processStarter.Verify(starter => starter.StartBrowser("https://developers.example/"));
+        }
+
+        /// <summary>
+        /// A store tab's filters (FilterView over its view model): a category or price checked is a filter selected,
+        /// and clearing them empties the selection, the search and sorts by name again.
+        /// </summary>
+        [Fact]
+        public void TheStoreFiltersSelectWhatIsCheckedAndClearToTheirStart()
+        {
+            var pluginService = new Mock<IPluginService>();
+            pluginService.Setup(service => service.Categories).Returns(new System.Collections.Generic.List<CategoryDetails> { new CategoryDetails { Name = "Terminology" } });
+            var filters = new Garletor.AppStoreIntegration.ViewModel.FilterViewModel(pluginService.Object);
+            int changed = 0;
+            filters.FiltersChanged += (sender, e) => changed++;
+
+            filters.Categories.Single().IsSelected = true;
+            filters.Pricing.First().IsSelected = true;
+            filters.SelectedSortOption = filters.SortOptions.Last();
+            filters.FilterQuery = "term";
+            Assert.Equal(new[] { "Terminology", filters.Pricing.First().Name }, filters.FiltersSelection.Select(filter => filter.ToString()));
+            Assert.Equal(2, changed);
+
+            filters.ClearSelectedFiltersCommand.Execute(null);
+            Assert.Empty(filters.FiltersSelection);
+            Assert.False(filters.Categories.Single().IsSelected);
+            Assert.Equal(filters.SortOptions.First(), filters.SelectedSortOption);
+            Assert.Equal("", filters.FilterQuery);
+        }
+
         [Fact]
         public async Task TheStoreClientListsCategoriesDownloadsAFreePluginAndIsRefusedAPaidOne()
         {
