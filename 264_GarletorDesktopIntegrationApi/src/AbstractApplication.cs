@@ -35,7 +35,15 @@ namespace Garletor.Desktop.IntegrationApi
         /// </summary>
         public T GetController<T>() where T : class
         {
-            // The controller of the window built last: the program's window binds its controllers when it starts.
+            return FindController<T>();
+        }
+
+        /// <summary>
+        /// The controller of the given type of the window built last (the program's window binds its controllers when it
+        /// starts); null while there is none.
+        /// </summary>
+        internal static T FindController<T>() where T : class
+        {
             return ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is T)?.DefaultInstance as T;
         }
 

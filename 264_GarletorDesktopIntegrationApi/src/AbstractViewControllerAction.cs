@@ -1,6 +1,3 @@
-using System.Linq;
-using Garletor.Core.PluginFramework.Integration;
-
 namespace Garletor.Desktop.IntegrationApi
 {
     /// <summary>
@@ -17,7 +14,7 @@ namespace Garletor.Desktop.IntegrationApi
             {
                 if (_controller == null)
                 {
-                    _controller = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is T)?.DefaultInstance as T;
+                    _controller = AbstractApplication.FindController<T>();
                 }
                 return _controller;
             }

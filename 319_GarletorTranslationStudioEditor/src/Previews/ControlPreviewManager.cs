@@ -16,13 +16,11 @@ namespace Garletor.TranslationStudio.Editor.Previews
 	/// </summary>
 	internal class ControlPreviewManager : PreviewManager, IControlPreviewManager
 	{
-		private readonly IPreviewRegistry _previewRegistry;
 		private Control _previewControl;
 
 		public ControlPreviewManager(IJobService jobService, IEditorPreferences editorPreferences, IMessagesService messagesService, IApplicationDispatcher applicationDispatcher, IEventAggregator eventAggregator, IStudioWindow studioWindow, IPreviewRegistry previewRegistry)
 			: base(jobService, editorPreferences, PreviewSetKind.Control, messagesService, applicationDispatcher, eventAggregator, studioWindow, previewRegistry)
 		{
-			_previewRegistry = previewRegistry;
 		}
 
 		public event EventHandler PreviewControlChanged;
@@ -38,7 +36,7 @@ namespace Garletor.TranslationStudio.Editor.Previews
 				return false;
 			}
 			controller.PreviewFile = previewFile;
-			_previewRegistry.Register(document, generateType, controller, previewFile);
+			PreviewRegistry.Register(document, generateType, controller, previewFile);
 			controller.Refresh();
 			_previewControl = controller.Control;
 			PreviewControlChanged?.Invoke(this, EventArgs.Empty);

@@ -22,13 +22,9 @@ namespace Garletor.TranslationStudio.Editor.Previews
 	internal class PreviewManager : IPreviewManager
 	{
 		private readonly IJobService _jobService;
-		private readonly IEditorPreferences _editorPreferences;
 		private readonly PreviewSetKind _previewSetKind;
 		private readonly IMessagesService _messagesService;
-		private readonly IApplicationDispatcher _applicationDispatcher;
-		private readonly IEventAggregator _eventAggregator;
-		private readonly IStudioWindow _studioWindow;
-		private readonly IPreviewRegistry _previewRegistry;
+		protected readonly IPreviewRegistry PreviewRegistry;
 		private readonly PreviewTempFileGenerator _tempFileGenerator = new PreviewTempFileGenerator();
 		private List<ManagedPreviewSet> _previewSets = new List<ManagedPreviewSet>();
 		private ManagedPreviewSet _selectedPreviewSet;
@@ -38,13 +34,9 @@ namespace Garletor.TranslationStudio.Editor.Previews
 			IApplicationDispatcher applicationDispatcher, IEventAggregator eventAggregator, IStudioWindow studioWindow, IPreviewRegistry previewRegistry)
 		{
 			_jobService = jobService;
-			_editorPreferences = editorPreferences;
 			_previewSetKind = previewSetKind;
 			_messagesService = messagesService;
-			_applicationDispatcher = applicationDispatcher;
-			_eventAggregator = eventAggregator;
-			_studioWindow = studioWindow;
-			_previewRegistry = previewRegistry;
+			PreviewRegistry = previewRegistry;
 		}
 
 		public event EventHandler PreviewSetsChanged;
@@ -120,7 +112,7 @@ namespace Garletor.TranslationStudio.Editor.Previews
 
 		private void Document_Closed(IDocument document)
 		{
-			_previewRegistry.Close(document as ITranslatableDocument);
+			PreviewRegistry.Close(document as ITranslatableDocument);
 			RemoveDocumentContext(document as ITranslatableDocument);
 		}
 
@@ -163,7 +155,7 @@ namespace Garletor.TranslationStudio.Editor.Previews
 				(application as IDisposable)?.Dispose();
 				throw;
 			}
-			_previewRegistry.Register(document, generateType, application, previewFile);
+			PreviewRegistry.Register(document, generateType, application, previewFile);
 			return true;
 		}
 
