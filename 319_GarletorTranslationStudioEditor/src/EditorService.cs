@@ -75,15 +75,15 @@ namespace Garletor.TranslationStudio.Editor
             }
             var previous = _activeDocument;
             _activeDocument = document;
-            // The previews follow the active document (setting a new one lets the previous one go).
+            // The previews follow the active document.
             var previewMaster = StudioPluginManager.Resolve<IPreviewMaster>();
+            if (previous is ITranslatableDocument previousDocument)
+            {
+                previewMaster.RemoveDocumentContext(previousDocument);
+            }
             if (document is ITranslatableDocument translatableDocument)
             {
                 previewMaster.SetDocumentContext(translatableDocument);
-            }
-            else if (previous is ITranslatableDocument previousDocument)
-            {
-                previewMaster.RemoveDocumentContext(previousDocument);
             }
             ActiveDocumentChanged?.Invoke(document);
         }
