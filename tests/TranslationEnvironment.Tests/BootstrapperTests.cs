@@ -326,6 +326,38 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// Plug-ins reach the program through the integration API's application (329's TelvoDex): once the studio has
+		/// made its window, the window's service context holds the program's project management service, and a
+		/// plug-in's request to refresh the projects reaches it through the application's relay. The user's projects
+		/// are kept in a folder of the test's own.
+		/// </summary>
+		[Fact]
+		public void APlugInsRefreshOfTheProjectsReachesTheProgramThroughItsApplication()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var projectApi = new Garletor.ProjectApi.Implementation.ApplicationRepository(null, Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "ProjectApi.xml"));
+				projectApi.AddProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(Garletor.Versioning.VersionedPaths.UserAppDataPath, "Projects"), UserId = Environment.UserName });
+				projectApi.Save();
+				var studio = container.GetInstance<IStudio>();
+				StudioPlatform.Studio = studio;
+				studio.GetType().GetField("_activeWindow", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(studio, container.GetInstance<IStudioWindow>());
+				((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+				var projectManagement = container.GetInstance<IProjectManagementService>();
+				Assert.Same(projectManagement, studio.ActiveWindow.ServiceContext.GetService<IProjectManagementService>());
+				var refreshed = 0;
+				projectManagement.ProjectsChanged += (sender, e) => refreshed++;
+
+				Assert.NotNull(Garletor.TranslationStudioAutomation.IntegrationApi.TelvoDex.Application);
+				container.GetInstance<IEventAggregator>().Publish(new Garletor.TranslationStudioAutomation.IntegrationApi.Events.RefreshProjectsEvent());
+
+				Assert.Equal(1, refreshed);
+				StudioPlatform.Studio = null;
+			}
+		}
+
+		/// <summary>
 		/// TellMe (395's module) finds the actions the TellMe providers offer (081's commands, from their data file)
 		/// by their words, once the studio has loaded its plug-ins and made its window.
 		/// </summary>

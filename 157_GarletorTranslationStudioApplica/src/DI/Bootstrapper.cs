@@ -162,6 +162,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			// Global services are registered only after every module has run, because resolving
 			// them here needs all their dependencies in place.
 			RegisterStandardServices(container);
+			RegisterWindowServices(container);
 
 			// Update and licensing services are resolved before the module services start; the
 			// results are discarded, so these calls only trigger their creation.
@@ -212,6 +213,18 @@ namespace Garletor.TranslationStudio.Application.DI
 			GlobalServices.Context.RegisterService(container.GetInstance<IUserSettingsService>());
 			GlobalServices.Context.RegisterService(container.GetInstance<ILicensingService>());
 		}
+		/// <summary>
+		/// The application's project services (the project management service, the projects view's) go into the
+		/// service context of the window the studio makes, where plug-ins' application, conditions and wizards ask
+		/// the window for them.
+		/// </summary>
+		private static void RegisterWindowServices(IContainer container)
+		{
+			var studio = container.GetInstance<IStudio>();
+			var serviceOperator = container.GetInstance<IServiceOperator>();
+			studio.WindowCreated += (sender, e) => serviceOperator.RegisterServices(studio.ActiveWindow.ServiceContext);
+		}
+
 		/// <summary>
 		/// this is a temporary workaround to dynamically load the WS dll. 
 		/// </summary>
