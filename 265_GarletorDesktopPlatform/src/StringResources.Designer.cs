@@ -49,6 +49,24 @@ namespace Garletor.Desktop.Platform {
             }
         }
 
+        internal static string ProjectsView_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_Name", resourceCulture);
+            }
+        }
+
+        internal static string FilesView_Name {
+            get {
+                return ResourceManager.GetString("FilesView_Name", resourceCulture);
+            }
+        }
+
+        internal static string ReportsView_Name {
+            get {
+                return ResourceManager.GetString("ReportsView_Name", resourceCulture);
+            }
+        }
+
         internal static string Category_Window {
             get {
                 return ResourceManager.GetString("Category_Window", resourceCulture);

@@ -107,6 +107,36 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon OpenProjectFromListAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenProjectFromListAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon SetActiveProjectAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("SetActiveProjectAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon ProjectsView {
+            get {
+                object obj = ResourceManager.GetObject("ProjectsView", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ProjectSettingsAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("ProjectSettingsAction_Icon", resourceCulture);

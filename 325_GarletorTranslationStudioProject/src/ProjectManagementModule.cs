@@ -88,8 +88,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
-#if VIEWS
             container.AppendCollection<IView, ProjectsView.ProjectsView>(Lifestyle.Transient);
+#if VIEWS
             container.AppendCollection<IView, FilesView.FilesView>(Lifestyle.Transient);
             container.AppendCollection<IView, ReportsView.ReportsView>(Lifestyle.Transient);
 #endif
@@ -106,6 +106,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // per part is shared by every view that asks for it and is disposed with the
             // container. The twelve parts here must stay paired with the twelve metadata entries
             // registered below.
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectsListViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
 #if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
@@ -113,7 +115,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<IViewPart, FilesView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectsListViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
@@ -128,7 +129,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, FilesView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.ConfirmationStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ConfirmationStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
@@ -149,8 +149,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // stay.
 #if VIEWS
             container.AppendCollection<IAction, ProjectsView.Actions.OpenContainingFolderAction>();
+#endif
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
+#if VIEWS
 
             container.AppendCollection<IAction, AddFilesAction>();
             container.AppendCollection<IAction, AddFolderAction>();

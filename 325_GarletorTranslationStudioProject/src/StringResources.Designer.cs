@@ -470,6 +470,114 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string OpenProjectFromListAction_Name {
+            get {
+                return ResourceManager.GetString("OpenProjectFromListAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenProjectFromListAction_Description {
+            get {
+                return ResourceManager.GetString("OpenProjectFromListAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SetActiveProjectAction_Name {
+            get {
+                return ResourceManager.GetString("SetActiveProjectAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SetActiveProjectAction_Description {
+            get {
+                return ResourceManager.GetString("SetActiveProjectAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsListViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsListViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsListViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsListViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Name {
+            get {
+                return ResourceManager.GetString("ProjectsList_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Status {
+            get {
+                return ResourceManager.GetString("ProjectsList_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_DueDate {
+            get {
+                return ResourceManager.GetString("ProjectsList_DueDate", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_CreatedAt {
+            get {
+                return ResourceManager.GetString("ProjectsList_CreatedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Location {
+            get {
+                return ResourceManager.GetString("ProjectsList_Location", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectSettingsAction_Name {
             get {
                 return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);

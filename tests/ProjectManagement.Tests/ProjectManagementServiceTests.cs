@@ -53,7 +53,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	/// settings of the user name (a folder of the test's own), with the program's project operations. The user's
 	/// dialogs (the open file dialog, message boxes) and the projects view, which is in no part, are the test's.
 	/// </summary>
-	public class ProjectManagementServiceTests : IDisposable
+	public partial class ProjectManagementServiceTests : IDisposable
 	{
 		static readonly Language English = new Language("en-US");
 		static readonly Language German = new Language("de-DE");

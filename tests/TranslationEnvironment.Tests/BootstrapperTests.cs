@@ -204,6 +204,33 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The plug-ins' open project actions (329's AddProjectAction and OpenProjectAction) are the project manager's open
+		/// project and open from list actions (325), bound by their ids when the window starts; the module registers the
+		/// projects view the second works in.
+		/// </summary>
+		[Fact]
+		public void ThePlugInsOpenProjectActionsAreTheProjectManagers()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+
+				var actions = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var open = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.AddProjectAction);
+				Assert.Same(actions.GetAction("OpenProjectAction"), open.Instance);
+				var openFromList = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.OpenProjectAction);
+				Assert.Same(actions.GetAction("OpenProjectFromListAction"), openFromList.Instance);
+				Assert.Equal("Garletor.TranslationStudio.ProjectManagement", openFromList.Instance.GetType().Assembly.GetName().Name);
+				Assert.Contains(container.GetAllInstancesFor<IView>(), view => view.Id == "ProjectsView");
+			}
+		}
+
+		/// <summary>
 		/// The plug-ins' return package action (329's) is the packaging's (321), which its module registers, bound by
 		/// its id when the window starts.
 		/// </summary>

@@ -26,3 +26,6 @@ using System.Runtime.CompilerServices;
 
 // The translation memory manager's alignment wizard checks the output folder the user types with the platform's path checks.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.TranslationMemoryManager")]
+
+// The projects, files and reports views name their view parts' target view after the platform's strings for them.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.ProjectManagement")]

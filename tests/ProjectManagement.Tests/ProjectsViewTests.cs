@@ -1,0 +1,47 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Implementation;
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
+using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
+using Xunit;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	/// <summary>
+	/// The projects view as the module registers it, with the parts the platform's view part registry makes for it.
+	/// </summary>
+	public partial class ProjectManagementServiceTests
+	{
+		/// <summary>
+		/// The projects view's list shows the program's projects; the row selected is the projects view's selection,
+		/// which the open from list action (the plug-ins' open project action binds to it) opens as the current project.
+		/// </summary>
+		[Fact]
+		public void TheProjectsViewListsTheProgramsProjectsAndOpensTheOneSelected()
+		{
+			Assert.Contains(_container.GetAllInstancesFor<IView>(), view => view.Id == "ProjectsView");
+			foreach (var name in new[] { "Book", "Manual" })
+			{
+				_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, name, name + ".sdlproj"), English, German, (IProjectTemplate)null).Save();
+			}
+			_projectManagement.RefreshProjects();
+			// As the view part registry makes the view's parts (the tips part it adds to every view is WPF, so not under Mono).
+			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "ProjectsView_ProjectsListViewPart");
+			Assert.Equal("ProjectsView", metadata.TargetViewId);
+			var part = (ProjectsListViewPart)_container.GetInstance(metadata.ViewPartType);
+			var list = ((ProjectsListViewPartControl)part.GetControl()).List;
+			Assert.NotEqual(System.IntPtr.Zero, list.Handle);
+
+			Assert.Equal(new[] { "Book", "Manual" }, list.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name));
+			list.Items.Cast<ListViewItem>().Single(item => item.Text == "Manual").Selected = true;
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			Assert.Equal("Manual", projectsView.SelectedProjects.Single().Name);
+			new OpenProjectFromListAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView).Execute();
+			Assert.Equal("Manual", _projectManagement.CurrentProject.Name);
+		}
+	}
+}
