@@ -34,6 +34,11 @@ namespace Garletor.Desktop.Platform
         /// Docked at the left or right, under the names the translation memory manager's view parts and the editor's preview window use.
         /// </summary>
         DockedLeft = Left,
-        DockedRight = Right
+        DockedRight = Right,
+        /// <summary>
+        /// Docked at the top or bottom, under the names the projects and files views' parts use.
+        /// </summary>
+        DockedTop = Top,
+        DockedBottom = Bottom
     }
 }

@@ -137,6 +137,26 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon FilesView {
+            get {
+                object obj = ResourceManager.GetObject("FilesView", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon ProjectsView_ProjectAttributesViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectsView_ProjectAttributesViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ProjectSettingsAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("ProjectSettingsAction_Icon", resourceCulture);

@@ -89,8 +89,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
             container.AppendCollection<IView, ProjectsView.ProjectsView>(Lifestyle.Transient);
-#if VIEWS
             container.AppendCollection<IView, FilesView.FilesView>(Lifestyle.Transient);
+#if VIEWS
             container.AppendCollection<IView, ReportsView.ReportsView>(Lifestyle.Transient);
 #endif
             // The settings synchronizer is a singleton, so a single instance is shared across the
@@ -108,9 +108,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // registered below.
             container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectsListViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
 #if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
@@ -124,7 +125,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Metadata entries match the view parts above one for one, in the same order; adding
             // or removing a part means editing both lists.
             container.AppendCollection<IViewPartMetadata, ReportsView.ReportViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.ConfirmationStatisticsViewPartMetadata>();

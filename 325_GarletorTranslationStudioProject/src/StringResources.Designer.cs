@@ -578,6 +578,78 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string FilesView_Description {
+            get {
+                return ResourceManager.GetString("FilesView_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileListViewPart_Name {
+            get {
+                return ResourceManager.GetString("FileListViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileListViewPart_Description {
+            get {
+                return ResourceManager.GetString("FileListViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Name {
+            get {
+                return ResourceManager.GetString("FileList_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Folder {
+            get {
+                return ResourceManager.GetString("FileList_Folder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Usage {
+            get {
+                return ResourceManager.GetString("FileList_Usage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Size {
+            get {
+                return ResourceManager.GetString("FileList_Size", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Modified {
+            get {
+                return ResourceManager.GetString("FileList_Modified", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectSettingsAction_Name {
             get {
                 return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);

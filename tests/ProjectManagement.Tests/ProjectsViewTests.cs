@@ -2,9 +2,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.Implementation;
+using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
 using Xunit;
@@ -42,6 +45,34 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("Manual", projectsView.SelectedProjects.Single().Name);
 			new OpenProjectFromListAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView).Execute();
 			Assert.Equal("Manual", _projectManagement.CurrentProject.Name);
+		}
+
+		/// <summary>
+		/// The files view's list shows the current project's files in the language picked; the rows selected are the
+		/// files view's selection, which the file actions' conditions take.
+		/// </summary>
+		[Fact]
+		public void TheFilesViewListsTheCurrentProjectsFilesAndItsSelectionIsTheFileActions()
+		{
+			Assert.Contains(_container.GetAllInstancesFor<IView>(), view => view.Id == "FilesView");
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.Save();
+			var condition = _container.GetInstance<Conditions.Interfaces.ISelectedSingleTranslatableFileCondition>();
+			_container.GetInstance<IEventAggregator>().Publish(new ViewActivatedEvent("FilesView"));
+			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "FilesView_FileListViewPart");
+			Assert.Equal("FilesView", metadata.TargetViewId);
+			var control = (FileListViewPartControl)((FileListViewPart)_container.GetInstance(metadata.ViewPartType)).GetControl();
+			Assert.NotEqual(System.IntPtr.Zero, control.List.Handle);
+
+			_projectManagement.CurrentProject = project;
+			Assert.Equal(new[] { English, German }, control.Languages.Items.Cast<Garletor.Core.Globalization.Language>());
+			control.Languages.SelectedItem = English;
+			var row = control.List.Items.Cast<ListViewItem>().Single();
+			Assert.Equal("intro.txt", row.Text);
+			Assert.False(condition.Value);
+			row.Selected = true;
+			Assert.True(condition.Value);
 		}
 	}
 }
