@@ -28,6 +28,10 @@ namespace Garletor.Desktop.Platform
         /// The names the editor's view parts use for the tabbed style.
         /// </summary>
         InTabGroup = Tab,
+        /// <summary>
+        /// The name the projects view's details part uses: a pane of its own beside the others (split, not tabbed).
+        /// </summary>
+        Independent = VerticalSplit,
         Normal = Tab,
         Tabbed = Tab,
         TabGroup = Tab,

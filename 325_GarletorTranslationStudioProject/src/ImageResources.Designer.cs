@@ -147,6 +147,16 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon ProjectsView_ProjectTaskHistoryViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectsView_ProjectTaskHistoryViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ProjectsView_ProjectAttributesViewPart_Icon {
             get {
                 object obj = ResourceManager.GetObject("ProjectsView_ProjectAttributesViewPart_Icon", resourceCulture);

@@ -110,6 +110,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectDetailsViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectTaskHistoryViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
 #if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
@@ -118,9 +124,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectDetailsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectTaskHistoryViewPart>(Lifestyle.Singleton);
 
             // Metadata entries match the view parts above one for one, in the same order; adding
             // or removing a part means editing both lists.
@@ -131,9 +134,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ConfirmationStatisticsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
 #endif
             container.Register<IFileTypeCreatorBuilder, FileTypeCreatorBuilder>();
 

@@ -650,6 +650,222 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string ProjectsView_ProjectDetailsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectDetailsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectDetailsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectDetailsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectAttributesViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectAttributesViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectAttributesViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectAttributesViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_CustomFieldsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_CustomFieldsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_CustomFieldsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_CustomFieldsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectTaskHistoryViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectTaskHistoryViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectTaskHistoryViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectTaskHistoryViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_Description {
+            get {
+                return ResourceManager.GetString("ProjectDetails_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_Status {
+            get {
+                return ResourceManager.GetString("ProjectDetails_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_SourceLanguage {
+            get {
+                return ResourceManager.GetString("ProjectDetails_SourceLanguage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_CreatedAt {
+            get {
+                return ResourceManager.GetString("ProjectDetails_CreatedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_CompletedAt {
+            get {
+                return ResourceManager.GetString("ProjectDetails_CompletedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_CustomerEmail {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_CustomerEmail", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_Origin {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_Origin", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_Server {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_Server", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_ServerUser {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_ServerUser", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Task {
+            get {
+                return ResourceManager.GetString("TaskHistory_Task", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Status {
+            get {
+                return ResourceManager.GetString("TaskHistory_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Progress {
+            get {
+                return ResourceManager.GetString("TaskHistory_Progress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_StartedAt {
+            get {
+                return ResourceManager.GetString("TaskHistory_StartedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_CompletedAt {
+            get {
+                return ResourceManager.GetString("TaskHistory_CompletedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_NoProjectSelected {
+            get {
+                return ResourceManager.GetString("TaskHistory_NoProjectSelected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_ProjectNotDownloaded {
+            get {
+                return ResourceManager.GetString("TaskHistory_ProjectNotDownloaded", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectSettingsAction_Name {
             get {
                 return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);

@@ -10,6 +10,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
+using Moq;
 using Xunit;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Tests
@@ -21,7 +22,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	{
 		/// <summary>
 		/// The projects view's list shows the program's projects; the row selected is the projects view's selection,
-		/// which the open from list action (the plug-ins' open project action binds to it) opens as the current project.
+		/// whose details the details part shows and which the open from list action (the plug-ins' open project action binds to it) opens as the current project.
 		/// </summary>
 		[Fact]
 		public void TheProjectsViewListsTheProgramsProjectsAndOpensTheOneSelected()
@@ -37,12 +38,17 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("ProjectsView", metadata.TargetViewId);
 			var part = (ProjectsListViewPart)_container.GetInstance(metadata.ViewPartType);
 			var list = ((ProjectsListViewPartControl)part.GetControl()).List;
+			var detailsPart = (ProjectDetailsViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "ProjectsView_ProjectDetailsViewPart").ViewPartType);
+			detailsPart.Init(Mock.Of<IViewPartSite>(site => site.IsInView), null);
+			var details = ((ProjectDetailsViewPartControl)detailsPart.GetControl()).Details;
 			Assert.NotEqual(System.IntPtr.Zero, list.Handle);
 
 			Assert.Equal(new[] { "Book", "Manual" }, list.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name));
 			list.Items.Cast<ListViewItem>().Single(item => item.Text == "Manual").Selected = true;
 			var projectsView = _container.GetInstance<IProjectsViewService>();
 			Assert.Equal("Manual", projectsView.SelectedProjects.Single().Name);
+			Assert.Equal("Manual", details.Items[0].SubItems[1].Text);
 			new OpenProjectFromListAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView).Execute();
 			Assert.Equal("Manual", _projectManagement.CurrentProject.Name);
 		}

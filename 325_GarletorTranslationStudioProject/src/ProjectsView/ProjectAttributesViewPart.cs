@@ -3,6 +3,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.Core.Settings;
 using System;
 using Garletor.ProjectApi;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
