@@ -32,6 +32,10 @@ namespace Garletor.Desktop.Platform
         /// The name the projects view's details part uses: a pane of its own beside the others (split, not tabbed).
         /// </summary>
         Independent = VerticalSplit,
+        /// <summary>
+        /// The name the files view's attributes part uses for the tabbed style.
+        /// </summary>
+        TabOrTile = Tab,
         Normal = Tab,
         Tabbed = Tab,
         TabGroup = Tab,

@@ -157,6 +157,26 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon FilesView_FileDetailsViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("FilesView_FileDetailsViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon FilesView_FileAttributesViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("FilesView_FileAttributesViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ProjectsView_ProjectAttributesViewPart_Icon {
             get {
                 object obj = ResourceManager.GetObject("ProjectsView_ProjectAttributesViewPart_Icon", resourceCulture);

@@ -110,6 +110,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectDetailsViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
@@ -118,20 +122,16 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
 #if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
 
             // Metadata entries match the view parts above one for one, in the same order; adding
             // or removing a part means editing both lists.
             container.AppendCollection<IViewPartMetadata, ReportsView.ReportViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.ConfirmationStatisticsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ConfirmationStatisticsViewPartMetadata>();
 #endif

@@ -866,6 +866,114 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string FilesView_FileDetailsViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_FileDetailsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileDetailsViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_FileDetailsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileAttributesViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_FileAttributesViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileAttributesViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_FileAttributesViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_Language {
+            get {
+                return ResourceManager.GetString("FileDetails_Language", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_FileType {
+            get {
+                return ResourceManager.GetString("FileDetails_FileType", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_LocalFilePath {
+            get {
+                return ResourceManager.GetString("FileDetails_LocalFilePath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_CheckedOutTo {
+            get {
+                return ResourceManager.GetString("FileDetails_CheckedOutTo", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_FilesSelected {
+            get {
+                return ResourceManager.GetString("FileDetails_FilesSelected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_FileTypeDefinition {
+            get {
+                return ResourceManager.GetString("FileAttributes_FileTypeDefinition", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_TaskFileType {
+            get {
+                return ResourceManager.GetString("FileAttributes_TaskFileType", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_SourceFile {
+            get {
+                return ResourceManager.GetString("FileAttributes_SourceFile", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectSettingsAction_Name {
             get {
                 return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);

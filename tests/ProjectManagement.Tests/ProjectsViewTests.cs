@@ -55,7 +55,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		/// <summary>
 		/// The files view's list shows the current project's files in the language picked; the rows selected are the
-		/// files view's selection, which the file actions' conditions take.
+		/// files view's selection, which the file actions' conditions and the details part take.
 		/// </summary>
 		[Fact]
 		public void TheFilesViewListsTheCurrentProjectsFilesAndItsSelectionIsTheFileActions()
@@ -70,6 +70,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("FilesView", metadata.TargetViewId);
 			var control = (FileListViewPartControl)((FileListViewPart)_container.GetInstance(metadata.ViewPartType)).GetControl();
 			Assert.NotEqual(System.IntPtr.Zero, control.List.Handle);
+			var detailsPart = (FileDetailsViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "FilesView_FileDetailsViewPart").ViewPartType);
+			var details = ((FileDetailsViewPartControl)detailsPart.GetControl()).Details;
+			detailsPart.Init(Mock.Of<IViewPartSite>(), null);
 
 			_projectManagement.CurrentProject = project;
 			Assert.Equal(new[] { English, German }, control.Languages.Items.Cast<Garletor.Core.Globalization.Language>());
@@ -79,6 +83,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.False(condition.Value);
 			row.Selected = true;
 			Assert.True(condition.Value);
+			Assert.Equal("intro.txt", details.Items[0].SubItems[1].Text);
 		}
 	}
 }

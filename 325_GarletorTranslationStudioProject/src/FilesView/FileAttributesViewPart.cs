@@ -32,7 +32,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
             _control?.SetFiles(filesChangedEvent.SelectedFiles);
         }
 
-        public override Platform.IInternalUIControl GetControl()
+        public override Garletor.Desktop.Platform.IInternalUIControl GetControl()
         {
             // The control is created once and reused on later calls.
             return _control ?? (_control = new FileAttributesViewPartControl());
