@@ -88,9 +88,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
             // Views are transient, so each resolve of the IView collection builds new view
             // objects, while the panels they host come from the singleton parts below.
-#if VIEWS
             container.AppendCollection<IView, ProjectsView.ProjectsView>(Lifestyle.Transient);
             container.AppendCollection<IView, FilesView.FilesView>(Lifestyle.Transient);
+#if VIEWS
             container.AppendCollection<IView, ReportsView.ReportsView>(Lifestyle.Transient);
 #endif
             // The settings synchronizer is a singleton, so a single instance is shared across the
@@ -106,34 +106,34 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // per part is shared by every view that asks for it and is disposed with the
             // container. The twelve parts here must stay paired with the twelve metadata entries
             // registered below.
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectsListViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectDetailsViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectTaskHistoryViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
 #if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectsListViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, ProjectsView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectAttributesViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectDetailsViewPart>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectTaskHistoryViewPart>(Lifestyle.Singleton);
 
             // Metadata entries match the view parts above one for one, in the same order; adding
             // or removing a part means editing both lists.
             container.AppendCollection<IViewPartMetadata, ReportsView.ReportViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, FilesView.ConfirmationStatisticsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, FilesView.FileAttributesViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ConfirmationStatisticsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectDetailsViewPartMetadata>();
-            container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
 #endif
             container.Register<IFileTypeCreatorBuilder, FileTypeCreatorBuilder>();
 
@@ -149,8 +149,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // stay.
 #if VIEWS
             container.AppendCollection<IAction, ProjectsView.Actions.OpenContainingFolderAction>();
+#endif
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
+#if VIEWS
 
             container.AppendCollection<IAction, AddFilesAction>();
             container.AppendCollection<IAction, AddFolderAction>();

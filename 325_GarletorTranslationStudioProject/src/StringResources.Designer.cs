@@ -470,6 +470,510 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string OpenProjectFromListAction_Name {
+            get {
+                return ResourceManager.GetString("OpenProjectFromListAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenProjectFromListAction_Description {
+            get {
+                return ResourceManager.GetString("OpenProjectFromListAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SetActiveProjectAction_Name {
+            get {
+                return ResourceManager.GetString("SetActiveProjectAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SetActiveProjectAction_Description {
+            get {
+                return ResourceManager.GetString("SetActiveProjectAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsListViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsListViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsListViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsListViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Name {
+            get {
+                return ResourceManager.GetString("ProjectsList_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Status {
+            get {
+                return ResourceManager.GetString("ProjectsList_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_DueDate {
+            get {
+                return ResourceManager.GetString("ProjectsList_DueDate", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_CreatedAt {
+            get {
+                return ResourceManager.GetString("ProjectsList_CreatedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsList_Location {
+            get {
+                return ResourceManager.GetString("ProjectsList_Location", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_Description {
+            get {
+                return ResourceManager.GetString("FilesView_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileListViewPart_Name {
+            get {
+                return ResourceManager.GetString("FileListViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileListViewPart_Description {
+            get {
+                return ResourceManager.GetString("FileListViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Name {
+            get {
+                return ResourceManager.GetString("FileList_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Folder {
+            get {
+                return ResourceManager.GetString("FileList_Folder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Usage {
+            get {
+                return ResourceManager.GetString("FileList_Usage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Size {
+            get {
+                return ResourceManager.GetString("FileList_Size", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileList_Modified {
+            get {
+                return ResourceManager.GetString("FileList_Modified", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectDetailsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectDetailsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectDetailsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectDetailsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectAttributesViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectAttributesViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectAttributesViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectAttributesViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_CustomFieldsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_CustomFieldsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_CustomFieldsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_CustomFieldsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectTaskHistoryViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectTaskHistoryViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ProjectTaskHistoryViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ProjectTaskHistoryViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_Description {
+            get {
+                return ResourceManager.GetString("ProjectDetails_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_Status {
+            get {
+                return ResourceManager.GetString("ProjectDetails_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_SourceLanguage {
+            get {
+                return ResourceManager.GetString("ProjectDetails_SourceLanguage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_CreatedAt {
+            get {
+                return ResourceManager.GetString("ProjectDetails_CreatedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectDetails_CompletedAt {
+            get {
+                return ResourceManager.GetString("ProjectDetails_CompletedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_CustomerEmail {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_CustomerEmail", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_Origin {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_Origin", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_Server {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_Server", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectAttributes_ServerUser {
+            get {
+                return ResourceManager.GetString("ProjectAttributes_ServerUser", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Task {
+            get {
+                return ResourceManager.GetString("TaskHistory_Task", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Status {
+            get {
+                return ResourceManager.GetString("TaskHistory_Status", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_Progress {
+            get {
+                return ResourceManager.GetString("TaskHistory_Progress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_StartedAt {
+            get {
+                return ResourceManager.GetString("TaskHistory_StartedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_CompletedAt {
+            get {
+                return ResourceManager.GetString("TaskHistory_CompletedAt", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_NoProjectSelected {
+            get {
+                return ResourceManager.GetString("TaskHistory_NoProjectSelected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TaskHistory_ProjectNotDownloaded {
+            get {
+                return ResourceManager.GetString("TaskHistory_ProjectNotDownloaded", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileDetailsViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_FileDetailsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileDetailsViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_FileDetailsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileAttributesViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_FileAttributesViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_FileAttributesViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_FileAttributesViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_Language {
+            get {
+                return ResourceManager.GetString("FileDetails_Language", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_FileType {
+            get {
+                return ResourceManager.GetString("FileDetails_FileType", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_LocalFilePath {
+            get {
+                return ResourceManager.GetString("FileDetails_LocalFilePath", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_CheckedOutTo {
+            get {
+                return ResourceManager.GetString("FileDetails_CheckedOutTo", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileDetails_FilesSelected {
+            get {
+                return ResourceManager.GetString("FileDetails_FilesSelected", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_FileTypeDefinition {
+            get {
+                return ResourceManager.GetString("FileAttributes_FileTypeDefinition", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_TaskFileType {
+            get {
+                return ResourceManager.GetString("FileAttributes_TaskFileType", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileAttributes_SourceFile {
+            get {
+                return ResourceManager.GetString("FileAttributes_SourceFile", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectSettingsAction_Name {
             get {
                 return ResourceManager.GetString("ProjectSettingsAction_Name", resourceCulture);

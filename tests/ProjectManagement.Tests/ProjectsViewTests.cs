@@ -1,0 +1,89 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Events;
+using Garletor.Desktop.Platform.Implementation;
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.FilesView;
+using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
+using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	/// <summary>
+	/// The projects view as the module registers it, with the parts the platform's view part registry makes for it.
+	/// </summary>
+	public partial class ProjectManagementServiceTests
+	{
+		/// <summary>
+		/// The projects view's list shows the program's projects; the row selected is the projects view's selection,
+		/// whose details the details part shows and which the open from list action (the plug-ins' open project action binds to it) opens as the current project.
+		/// </summary>
+		[Fact]
+		public void TheProjectsViewListsTheProgramsProjectsAndOpensTheOneSelected()
+		{
+			Assert.Contains(_container.GetAllInstancesFor<IView>(), view => view.Id == "ProjectsView");
+			foreach (var name in new[] { "Book", "Manual" })
+			{
+				_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, name, name + ".sdlproj"), English, German, (IProjectTemplate)null).Save();
+			}
+			_projectManagement.RefreshProjects();
+			// As the view part registry makes the view's parts (the tips part it adds to every view is WPF, so not under Mono).
+			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "ProjectsView_ProjectsListViewPart");
+			Assert.Equal("ProjectsView", metadata.TargetViewId);
+			var part = (ProjectsListViewPart)_container.GetInstance(metadata.ViewPartType);
+			var list = ((ProjectsListViewPartControl)part.GetControl()).List;
+			var detailsPart = (ProjectDetailsViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "ProjectsView_ProjectDetailsViewPart").ViewPartType);
+			detailsPart.Init(Mock.Of<IViewPartSite>(site => site.IsInView), null);
+			var details = ((ProjectDetailsViewPartControl)detailsPart.GetControl()).Details;
+			Assert.NotEqual(System.IntPtr.Zero, list.Handle);
+
+			Assert.Equal(new[] { "Book", "Manual" }, list.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name));
+			list.Items.Cast<ListViewItem>().Single(item => item.Text == "Manual").Selected = true;
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			Assert.Equal("Manual", projectsView.SelectedProjects.Single().Name);
+			Assert.Equal("Manual", details.Items[0].SubItems[1].Text);
+			new OpenProjectFromListAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView).Execute();
+			Assert.Equal("Manual", _projectManagement.CurrentProject.Name);
+		}
+
+		/// <summary>
+		/// The files view's list shows the current project's files in the language picked; the rows selected are the
+		/// files view's selection, which the file actions' conditions and the details part take.
+		/// </summary>
+		[Fact]
+		public void TheFilesViewListsTheCurrentProjectsFilesAndItsSelectionIsTheFileActions()
+		{
+			Assert.Contains(_container.GetAllInstancesFor<IView>(), view => view.Id == "FilesView");
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.Save();
+			var condition = _container.GetInstance<Conditions.Interfaces.ISelectedSingleTranslatableFileCondition>();
+			_container.GetInstance<IEventAggregator>().Publish(new ViewActivatedEvent("FilesView"));
+			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "FilesView_FileListViewPart");
+			Assert.Equal("FilesView", metadata.TargetViewId);
+			var control = (FileListViewPartControl)((FileListViewPart)_container.GetInstance(metadata.ViewPartType)).GetControl();
+			Assert.NotEqual(System.IntPtr.Zero, control.List.Handle);
+			var detailsPart = (FileDetailsViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "FilesView_FileDetailsViewPart").ViewPartType);
+			var details = ((FileDetailsViewPartControl)detailsPart.GetControl()).Details;
+			detailsPart.Init(Mock.Of<IViewPartSite>(), null);
+
+			_projectManagement.CurrentProject = project;
+			Assert.Equal(new[] { English, German }, control.Languages.Items.Cast<Garletor.Core.Globalization.Language>());
+			control.Languages.SelectedItem = English;
+			var row = control.List.Items.Cast<ListViewItem>().Single();
+			Assert.Equal("intro.txt", row.Text);
+			Assert.False(condition.Value);
+			row.Selected = true;
+			Assert.True(condition.Value);
+			Assert.Equal("intro.txt", details.Items[0].SubItems[1].Text);
+		}
+	}
+}
