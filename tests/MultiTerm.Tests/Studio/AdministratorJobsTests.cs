@@ -77,18 +77,31 @@ namespace Garletor.MultiTerm.Tests.Studio
         [Fact]
         public void An_entry_class_added_in_its_dialog_is_written_back_as_the_default_class()
         {
-            WhenShown<EntryClassDialog>(dialog =>
+            // The program asks whether to start again for the new classes; this test says no.
+            var messages = new Mock<IMessageService>();
+            messages.Setup(service => service.AskYesNoQuestion(It.IsAny<IWin32Window>(), It.IsAny<string>())).Returns(DialogResult.No);
+            IMessageService programMessages = GlobalServices.MessageService;
+            GlobalServices.Context.RegisterService(messages.Object, typeof(IMessageService));
+            bool changed;
+            try
             {
-                Find<TextBox>(dialog, "_Name").Text = "Archive";
-                Find<Button>(dialog, "_Add").PerformClick();
-                Find<Button>(dialog, "_Default").PerformClick();
-                // The program asks whether to start again for the new classes; this test says no.
-                WhenShown<Form>(question => question.Close(), form => form.GetType().Name.Contains("MessageBox"));
-                ((IButtonControl)dialog.AcceptButton).PerformClick();
-            });
-            bool changed = EditEntryClasses.Edit(new TermbaseNode(_termbase, false));
+                WhenShown<EntryClassDialog>(dialog =>
+                {
+                    Find<TextBox>(dialog, "_Name").Text = "Archive";
+                    Find<Button>(dialog, "_Add").PerformClick();
+                    Find<Button>(dialog, "_Default").PerformClick();
+                    ((IButtonControl)dialog.AcceptButton).PerformClick();
+                });
+                changed = EditEntryClasses.Edit(new TermbaseNode(_termbase, false));
+            }
+            finally
+            {
+                GlobalServices.Context.UnregisterService(typeof(IMessageService));
+                GlobalServices.Context.RegisterService(programMessages, typeof(IMessageService));
+            }
 
             Assert.True(changed);
+            messages.Verify(service => service.AskYesNoQuestion(It.IsAny<IWin32Window>(), It.IsAny<string>()), Times.Once());
             string written = WebUtility.HtmlDecode(_server.Bodies("TermbaseChangeEntryClasses").Single());
             Assert.Contains("<EntryClasses><ec><name>General</name><id>1</id></ec><ec><name>Legal</name><id>2</id></ec>"
                 + "<ec default = 'true'><name>Archive</name><id>0</id></ec></EntryClasses>", written);
@@ -121,13 +134,13 @@ namespace Garletor.MultiTerm.Tests.Studio
         }
 
         /// <summary>Does the action on the first open form of the type (that the test takes) once it shows.</summary>
-        private static void WhenShown<T>(Action<T> action, Func<T, bool> which = null) where T : Form
+        private static void WhenShown<T>(Action<T> action) where T : Form
         {
             var timer = new Timer { Interval = 200 };
             int ticks = 0;
             timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(open => open.Visible && (which == null || which(open)));
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(open => open.Visible);
                 if (form == null && ++ticks < 100)
                 {
                     return;

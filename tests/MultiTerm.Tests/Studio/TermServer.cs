@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Client.Connectors;
 using Xunit;
@@ -33,6 +34,11 @@ namespace Garletor.MultiTerm.Tests.Studio
             // Mono's WCF client leaves a response open now and then, which holds one of the two connections a host gets.
             ServicePointManager.FindServicePoint(new Uri(Address)).ConnectionLimit = 64;
             Answers["ServerLogOut"] = "<ServerLogOutResult>true</ServerLogOutResult>";
+            // The program calls the server from its windows' thread and waits there for the answer; under Mono the web
+            // request's own continuations go to that thread's synchronization context now and then, and the call
+            // stalls until it times out. The tests' windows run without one.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(null);
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
@@ -111,6 +117,7 @@ namespace Garletor.MultiTerm.Tests.Studio
 
         public void Dispose()
         {
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             _listener.Close();
         }
     }
