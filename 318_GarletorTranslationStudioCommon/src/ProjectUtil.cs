@@ -49,5 +49,14 @@ namespace Garletor.TranslationStudio.Common
 		{
 			return dueDate == DateTime.MaxValue ? StringResources.FileListControl_DueDate_NotSet : DateTimeUtil.DateTimeToString(dueDate);
 		}
+
+		/// <summary>
+		/// The icon of a task file's status by its key ("TaskAssigned", "TaskStarted", "TaskCompleted"), from the same
+		/// file status icons as <see cref="ProjectServerIcons"/>; a key they don't hold gives null.
+		/// </summary>
+		public static System.Windows.Media.DrawingImage GetIcon(string status)
+		{
+			return ProjectServerIcons.GetIcon(status);
+		}
 	}
 }

@@ -8,7 +8,11 @@ using Garletor.TranslationStudio.Api.Packaging;
 using Garletor.TranslationStudio.Api.Packaging.Convertors;
 using Garletor.TranslationStudio.Packaging.Actions;
 using Garletor.TranslationStudio.Packaging.Helpers;
+using Garletor.Desktop.Platform.Wizard.Framework;
+using Garletor.Platform.UI.Wizard.Framework;
 using Garletor.TranslationStudio.Packaging.PackageImport;
+using Garletor.TranslationStudio.Packaging.ProjectPackageCreation;
+using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.Packaging.ReturnPackageCreation;
 
 namespace Garletor.TranslationStudio.Packaging
@@ -33,6 +37,16 @@ namespace Garletor.TranslationStudio.Packaging
 
 			container.AppendCollection<IAction, CreateProjectPackageFromProjectAction>();
 			container.AppendCollection<IAction, CreateProjectPackageFromFilesAction>();
+
+			// The project package wizard that 325's create project package operation opens, after the validator's checks:
+			// its data, pages, job factory, dialogs and backend service.
+			container.Register<IProjectPackageValidator, ProjectPackageValidator>(Lifestyle.Singleton);
+			container.Register<ICreateProjectPackageWizardDataBuilder, CreateProjectPackageWizardDataBuilder>(Lifestyle.Singleton);
+			container.Register<ICreatePackageWizardPresenter, CreatePackageWizardPresenter>(Lifestyle.Transient);
+			container.Register<IJobRequestFactory<ICreateProjectPackageWizardData>, ProjectPackageCreationJobRequestFactory>(Lifestyle.Transient);
+			container.Register<IPackageCreationDialogWrapper, PackageCreationDialogWrapper>(Lifestyle.Transient);
+			container.Register<ICreatePackageWizardService, CreatePackageWizardService>(Lifestyle.Transient);
+			container.RegisterWizardPages<IWizardPageGenericViewModel<ICreateProjectPackageWizardData>>(this);
 			container.Register<IOpenPackageWizardBuilder, OpenPackageWizardBuilder>(Lifestyle.Singleton);
 			container.Register<IUIPackageOpener, UIPackageOpener>(Lifestyle.Singleton);
 			container.AppendCollection<IAction, OpenPackageAction>();

@@ -831,5 +831,198 @@ namespace Garletor.TranslationStudio.Packaging {
                 return ResourceManager.GetString("Unknown", resourceCulture);
             }
         }
+    
+        
+        internal static string PreviewWizardPageControl_HasTranslatableSourceFilesNotCopiedToTarget {
+            get {
+                return ResourceManager.GetString("PreviewWizardPageControl_HasTranslatableSourceFilesNotCopiedToTarget", resourceCulture);
+            }
+        }
+        
+        internal static string SendByEmailDialog_NoMailClient {
+            get {
+                return ResourceManager.GetString("SendByEmailDialog_NoMailClient", resourceCulture);
+            }
+        }
+        
+        internal static string PackageOperationResultsDialog_Title {
+            get {
+                return ResourceManager.GetString("PackageOperationResultsDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string PackageOperationResultsDialog_Close {
+            get {
+                return ResourceManager.GetString("PackageOperationResultsDialog_Close", resourceCulture);
+            }
+        }
+        
+        internal static string PackageOperationResultsDialog_Status {
+            get {
+                return ResourceManager.GetString("PackageOperationResultsDialog_Status", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectFileSelectionDialog_Title {
+            get {
+                return ResourceManager.GetString("ProjectFileSelectionDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string Dialog_OK {
+            get {
+                return ResourceManager.GetString("Dialog_OK", resourceCulture);
+            }
+        }
+        
+        internal static string Dialog_Cancel {
+            get {
+                return ResourceManager.GetString("Dialog_Cancel", resourceCulture);
+            }
+        }
+        
+        internal static string MoveToPackageDialog_Title {
+            get {
+                return ResourceManager.GetString("MoveToPackageDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_NoPackages {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_NoPackages", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_PackageNeedsUserAndTask {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_PackageNeedsUserAndTask", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_PackageName {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_PackageName", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_User {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_User", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_Task {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_Task", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_DueDate {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_DueDate", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_PreviewPage_Comment {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_PreviewPage_Comment", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPackageFilesView_SelectAll {
+            get {
+                return ResourceManager.GetString("ProjectPackageFilesView_SelectAll", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPackageFilesView_DeselectAll {
+            get {
+                return ResourceManager.GetString("ProjectPackageFilesView_DeselectAll", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectPackageFilesView_FileName {
+            get {
+                return ResourceManager.GetString("ProjectPackageFilesView_FileName", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_OptionsPage_Location {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_OptionsPage_Location", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_OptionsPage_CreateOnePackage {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_OptionsPage_CreateOnePackage", resourceCulture);
+            }
+        }
+        
+        internal static string CreateProjectPackageWizard_OptionsPage_CreateMultiplePackages {
+            get {
+                return ResourceManager.GetString("CreateProjectPackageWizard_OptionsPage_CreateMultiplePackages", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeReports {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeReports", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeExistingReports {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeExistingReports", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_RecomputeStatistics {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_RecomputeStatistics", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeProjectTranslationMemories {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeProjectTranslationMemories", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_CreateNewProjectTranslationMemories {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_CreateNewProjectTranslationMemories", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeMainTranslationMemories {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeMainTranslationMemories", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_RemoveServerBasedTranslationMemories {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_RemoveServerBasedTranslationMemories", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeAutoSuggestDictionaries {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeAutoSuggestDictionaries", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_IncludeTermbases {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_IncludeTermbases", resourceCulture);
+            }
+        }
+        
+        internal static string AdditionalPackageContentsView_RemoveAutomatedTranslationProviders {
+            get {
+                return ResourceManager.GetString("AdditionalPackageContentsView_RemoveAutomatedTranslationProviders", resourceCulture);
+            }
+        }
     }
 }

@@ -36,9 +36,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly IMessageService _messageService;
 		private readonly IProjectSettingsDialogBuilder _projectSettingsDialogBuilder;
 		private readonly IProjectSettingsDialogHelper _projectSettingsDialogHelper;
-#if PACKAGE_WIZARDS
 		private readonly IProjectPackageValidator _projectPackageValidator;
-#endif
 		private readonly IChangeFileTypeService _changeFileTypeService;
 		private readonly IDisplayService _displayService;
 		private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
@@ -51,9 +49,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly ICloudProjectOperationProvider _cloudProjectOperationProvider;
 		private readonly IJobService _jobService;
 		private readonly IReturnPackageWizardPresenter _returnPackageWizardPresenter;
-#if PACKAGE_WIZARDS
 		private readonly ICreatePackageWizardPresenter _createPackageWizardPresenter;
-#endif
 		private readonly IFile _fileWrapper;
 		private readonly IServerProjectService _serverProjectService;
 		private readonly IWizardBuilderFactory _wizardBuilderFactory;
@@ -71,9 +67,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		public ProjectOperationsComposer(IMessageService messageService, 
 			IProjectSettingsDialogBuilder projectSettingsDialogBuilder, 
 			IProjectSettingsDialogHelper projectSettingsDialogHelper, 
-#if PACKAGE_WIZARDS
 			IProjectPackageValidator projectPackageValidator, 
-#endif
 			IChangeFileTypeService changeFileTypeService, 
 			IDisplayService displayService, 
 			IProjectServerCommuteClientFactory projectServerCommuteClientFactory, 
@@ -86,9 +80,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			ICloudProjectOperationProvider cloudProjectOperationProvider, 
 			IJobService jobService,
 			IReturnPackageWizardPresenter returnPackageWizardPresenter, 
-#if PACKAGE_WIZARDS
 			ICreatePackageWizardPresenter createPackageWizardPresenter, 
-#endif
 			IFile fileWrapper, 
 			IServerProjectService serverProjectService, 
 			IWizardBuilderFactory wizardBuilderFactory,
@@ -103,9 +95,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_messageService = messageService;
 			_projectSettingsDialogBuilder = projectSettingsDialogBuilder;
 			_projectSettingsDialogHelper = projectSettingsDialogHelper;
-#if PACKAGE_WIZARDS
 			_projectPackageValidator = projectPackageValidator;
-#endif
 			_changeFileTypeService = changeFileTypeService;
 			_displayService = displayService;
 			_projectServerCommuteClientFactory = projectServerCommuteClientFactory;
@@ -118,9 +108,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_cloudProjectOperationProvider = cloudProjectOperationProvider;
 			_jobService = jobService;
 			_returnPackageWizardPresenter = returnPackageWizardPresenter;
-#if PACKAGE_WIZARDS
 			_createPackageWizardPresenter = createPackageWizardPresenter;
-#endif
 			_fileWrapper = fileWrapper;
 			_serverProjectService = serverProjectService;
 			_wizardBuilderFactory = wizardBuilderFactory;
@@ -276,12 +264,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService),
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
-#if PACKAGE_WIZARDS
 				new CreateProjectPackageWizardOperation(createProjectPackageSpecification, 
 					_licensingService, 
 					_projectPackageValidator,
 					_createPackageWizardPresenter)
-#endif
 			};
 			var projectOperationComposite = new ProjectOperationComposite(operations);
 			return projectOperationComposite;

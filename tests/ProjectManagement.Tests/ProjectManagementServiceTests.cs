@@ -547,6 +547,59 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("Hello", File.ReadAllText(package.GetTranslatableFiles(German).Single().LocalFilePath));
 		}
 
+		/// <summary>
+		/// The project package wizard as 325's create project package operation opens it (its WPF pages don't run under
+		/// Mono): the data its builder makes splits the project's files into a package for each target language, and the
+		/// jobs of its final page make each package, which the translator it is sent to opens.
+		/// </summary>
+		[Fact]
+		public void TheProjectPackageWizardsDataAndJobsMakeAPackageForEachTargetLanguage()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var source = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.SplitIntoTargetLanguage(new IProjectFile[] { source }, German);
+			var data = _container.GetInstance<ICreateProjectPackageWizardDataBuilder>().Build(project);
+			data.TargetFolder = _folder;
+			data.SplitOptions = ProjectPackageSplitOptions.SplitToOnePackage;
+			data.MaxWordsEnabled = data.MaxUntranslatedWordsEnabled = data.MaxUnreviewedWordsEnabled = false;
+
+			data.SplitIntoPackages();
+			var package = data.Packages.Single();
+			package.AssignToUser = provider.CreateUser("anna", "Anna");
+			package.ManualTaskTemplate = provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null);
+			foreach (var job in _container.GetInstance<Garletor.Desktop.Platform.Wizard.Framework.IJobRequestFactory<ICreateProjectPackageWizardData>>().CreateJob(data).Item2)
+			{
+				job.Execute(Mock.Of<IJobExecutionContext>());
+			}
+
+			Assert.Equal("Book_de-DE", package.Name);
+			var received = ((ILocalProjectServer)OtherProvider("anna")).OpenPackageProject(Path.Combine(_folder, "Book_de-DE" + FileTypes.ProjectPackageFileExtension));
+			Assert.Equal("Hello", File.ReadAllText(received.GetTranslatableFiles(German).Single().LocalFilePath));
+		}
+
+		/// <summary>
+		/// The create project package operation is among the program's operations, over the validator and the wizard's
+		/// presenter the packaging module registers; without a licence that allows packages it is not offered, and the
+		/// validator refuses a project whose target files are not bilingual yet.
+		/// </summary>
+		[Fact]
+		public void TheProjectPackageOperationNeedsTheLicenceAndBilingualTargetFiles()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var source = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.SplitIntoTargetLanguage(new IProjectFile[] { source }, German);
+			var messages = new Mock<IMessageService>();
+			var validator = new Garletor.TranslationStudio.Packaging.ProjectPackageCreation.ProjectPackageValidator(messages.Object, GlobalServices.JobService,
+				Mock.Of<IExceptionHandlingService>(), _container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>(), _container.GetInstance<IServerProjectService>());
+
+			Assert.False(project.AllowsOperation("CreateProjectPackageWizardOperation"));
+			Assert.False(_container.GetInstance<Garletor.TranslationStudio.Packaging.Helpers.ICreateProjectPackageHelper>().CanCreateProjectPackage(new[] { project }));
+			Assert.IsType<Garletor.TranslationStudio.Packaging.ProjectPackageCreation.ProjectPackageValidator>(_container.GetInstance<IProjectPackageValidator>());
+			Assert.False(validator.ValidateProject(project));
+			messages.Verify(m => m.ShowWarning(It.Is<string>(text => text.Length > 0)));
+		}
+
 		[Fact]
 		public void AReceivedProjectOpensAsTheManagersOpenCommandOpensItAndIsSelectedInTheProjectsView()
 		{

@@ -75,6 +75,13 @@
 		CheckOut,
 		ForceCheckIn,
 		GetCopyOfFormerVersion,
-		DeleteProject
+		DeleteProject,
+		/// <summary>
+		/// The project package wizard's icons (321's create package wizard: its window and fallback page icon, its files
+		/// page and its final page).
+		/// </summary>
+		CreatePackage,
+		PackageProject,
+		Create_Project_Package
 	}
 }

@@ -637,6 +637,16 @@ namespace Garletor.TranslationStudio.Api.Packaging
         NoSplit = 1,
 
         SplitByLanguage = 2,
+
+        /// <summary>
+        /// The project package wizard's names (321): one package of every selected file, one package for each
+        /// target language, and each language's package split further where it exceeds the word limits set.
+        /// </summary>
+        SingleComponent = NoSplit,
+
+        SplitToOnePackage = SplitByLanguage,
+
+        SplitByMaxWords = 4,
     }
 }
 namespace Garletor.TranslationStudio.Api.Packaging.Convertors

@@ -264,7 +264,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
         {
             return ProjectFile.IsCheckedOutOnline
                 ? StringResources.CreateProjectPackageWizard_FilesList_CheckedOut_OnlineUser
-                : UserHelper.GetDisplayName(ProjectFile.CheckedOutTo);
+                : Garletor.TranslationStudio.Common.UserHelper.GetDisplayName(ProjectFile.CheckedOutTo);
         }
 
         /// <summary>
@@ -278,14 +278,14 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                 return string.Format(StringResources.CreateProjectPackageWizard_FilesList_ActualNameColumn_ToolTip_Canceled, FileName);
             }
 
-            if(ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.New)
+            if(ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.New)
             {
                 return string.Format(StringResources.CreateProjectPackageWizard_FilesList_ActualNameColumn_ToolTip_Added, FileName);
             }
 
             if(ProjectFile.CheckedOutToMe)
             {
-                return ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Modified
+                return ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Modified
                     ? string.Format(StringResources.CreateProjectPackageWizard_FilesList_ActualNameColumn_ToolTip_CheckedOutAndModified, FileName)
                     : string.Format(StringResources.CreateProjectPackageWizard_FilesList_ActualNameColumn_ToolTip_CheckedOut, FileName);
             }
@@ -309,7 +309,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                 return "Canceled";
             }
 
-            if(ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.New)
+            if(ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.New)
             {
                 return "NewlyAdded";
             }
@@ -320,7 +320,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
             }
 
             return ProjectFile.CheckedOutToMe
-                ? ProjectFile.LocalFileState == Garletor.ProjectApi.Server.LocalFileState.Modified ? "CheckedOutAndModified" : "CheckedOut"
+                ? ProjectFile.LocalFileState == Garletor.ProjectApi.LocalFileState.Modified ? "CheckedOutAndModified" : "CheckedOut"
                 : "None";
         }
 
@@ -359,7 +359,8 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
 
             if(translatableFile.LastTaskFileAssignedByMe.Task is IManualTask manualTask)
             {
-                return manualTask.Status != TaskStatus.NotStarted ? "TaskStarted" : "TaskAssigned";
+                // A task not started yet is one created or assigned and not taken up since.
+                return manualTask.Status != TaskStatus.Created && manualTask.Status != TaskStatus.Assigned ? "TaskStarted" : "TaskAssigned";
             }
 
             // Tasks that are not manual tasks have no status to check, so an incomplete one counts

@@ -1,4 +1,6 @@
+using System;
 using System.Windows.Media;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.Platform.UI.Wizard.Framework;
 using Garletor.ProjectApi;
@@ -16,16 +18,17 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
     {
         private readonly ICreateProjectPackageWizardDataBuilder _wizardDataBuilder;
         private readonly IWizardBuilder _wizardBuilder;
-        private readonly IIconsProvider _iconsProvider;
+        private readonly Func<IIconsProvider> _iconsProvider;
 
         public CreatePackageWizardPresenter(
             ICreateProjectPackageWizardDataBuilder wizardDataBuilder,
-            IWizardBuilder wizardBuilder,
-            IIconsProvider iconsProvider)
+            IWizardBuilder wizardBuilder)
         {
             _wizardDataBuilder = wizardDataBuilder;
             _wizardBuilder = wizardBuilder;
-            _iconsProvider = iconsProvider;
+            // Resolved when the wizard is shown: the icons provider holds WPF resource dictionaries, which can't load
+            // where WPF is not there (Mono), and the program's project operations take this presenter.
+            _iconsProvider = StudioPluginManager.Resolve<IIconsProvider>;
         }
 
         /// <summary>
@@ -42,8 +45,8 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                 Width = 800,
                 Height = 700,
                 Title = StringResources.CreateProjectPackageWizard_Title,
-                PageIconFallback = (DrawingImage)_iconsProvider.PackageIcons[ActionNames.CreatePackage.ToString()],
-                WindowIcon = (DrawingImage)_iconsProvider.ServerProjectActionsIcons[ActionNames.CreatePackage.ToString()]
+                PageIconFallback = (DrawingImage)_iconsProvider().PackageIcons[ActionNames.CreatePackage.ToString()],
+                WindowIcon = (DrawingImage)_iconsProvider().ServerProjectActionsIcons[ActionNames.CreatePackage.ToString()]
             };
 
             _wizardBuilder

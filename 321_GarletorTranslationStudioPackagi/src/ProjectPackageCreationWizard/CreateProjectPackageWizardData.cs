@@ -179,7 +179,8 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
         /// </summary>
         private bool IsFileAllowedInProjectPackage(IProjectFile file)
         {
-            if (file.Project != null && file.Project.Status != ProjectStatus.Local)
+            // A project that is not local (one kept in the cloud) gives no file to a package.
+            if (file.Project != null && file.Project.IsCloudBased)
             {
                 return false;
             }
@@ -343,7 +344,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
         // Project Translation Memory Options
         public ProjectTranslationMemoryOptions ProjectTranslationMemoryOptions
         {
-            get => (ProjectTranslationMemoryOptions) _settingsGroup.GetSetting(ProjectTranslationMemoryOptionsSetting, ProjectTranslationMemoryOptions.ExcludeSelectedTranslationMemories);
+            get => (ProjectTranslationMemoryOptions) _settingsGroup.GetSetting(ProjectTranslationMemoryOptionsSetting, ProjectTranslationMemoryOptions.None);
             set => _settingsGroup.GetSetting<ProjectTranslationMemoryOptions>(ProjectTranslationMemoryOptionsSetting).Value = value;
         }
 
@@ -472,7 +473,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                 var sourcePackageData = new ProjectPackageData(Project.Name + "_" + Project.SourceLanguage.IsoAbbreviation) { DueDate = Project.DueDate };
                 // Lazily evaluated, so SelectedProjectFiles is enumerated again for each target
                 // language.
-                var projectFilesUsed = SelectedProjectFiles.Where(pf => (pf.FileRole != FileRole.Source || (pf is IReferenceFile)));
+                var projectFilesUsed = SelectedProjectFiles.Where(pf => (!(pf is ILanguageFile languageFile && languageFile.IsSource) || (pf is IReferenceFile)));
                 // Note: 1 source language
                 languagePackageDatas[Project.SourceLanguage] = sourcePackageData;
 
@@ -711,7 +712,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
                 {
                     foreach (var tf in pd.TaskFiles)
                     {
-                        if (tf.ProjectFile.Guid == file.Guid && tf.FilePurpose == FilePurpose.Workfile)
+                        if (tf.ProjectFile.Guid == file.Guid && tf.FilePurpose == FilePurpose.Translatable)
                         {
                             packageData = pd;
                             return tf;
@@ -737,7 +738,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
             {
                 foreach (var tf in package.TaskFiles)
                 {
-                    if (tf.FilePurpose == FilePurpose.Workfile)
+                    if (tf.FilePurpose == FilePurpose.Translatable)
                     {
                         var localizableFile = tf.ProjectFile as ILocalizableFile;
                         if (localizableFile != null)
@@ -769,7 +770,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
             {
                 foreach (var tf in package.TaskFiles)
                 {
-                    if (tf.FilePurpose == FilePurpose.Workfile)
+                    if (tf.FilePurpose == FilePurpose.Translatable)
                     {
                         var localizableFile = tf.ProjectFile as ILocalizableFile;
                         if (localizableFile != null)

@@ -35,7 +35,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard
 				// Task-purpose files are downloaded unless already checked out to this user or
 				// already downloaded.
 				var taskFilesToDownload = model.Packages
-					.SelectMany(package => package.TaskFiles).Where(taskFile => taskFile.FilePurpose == FilePurpose.Task)
+					.SelectMany(package => package.TaskFiles).Where(taskFile => taskFile.FilePurpose != FilePurpose.Reference)
 					.Select(@file => @file.ProjectFile)
 					.Where(projectFile => !projectFile.CheckedOutToMe &&
 					                      projectFile.LocalFileState != LocalFileState.Downloaded).ToArray();

@@ -15,6 +15,8 @@ namespace Garletor.Platform.UI.Wizard.Framework
 		/// <summary>The page's title and description in a frame above every page (the batch processing wizard).</summary>
 		Frame1,
 		/// <summary>The page's title, description and icon above every page (the publish project wizard).</summary>
-		Advanced
+		Advanced,
+		/// <summary>The page's title and description above every page, with the pages listed beside them (the project package wizard).</summary>
+		HeaderAndMenu
 	}
 }

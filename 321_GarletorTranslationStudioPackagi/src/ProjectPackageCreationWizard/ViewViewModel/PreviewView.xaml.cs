@@ -149,7 +149,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard.View
                 return;
             // Only the first TextBlock found under the item is changed, so it is assumed to be the
             // header text.
-            var textBlock = VisualTreeService.FindVisualChild<TextBlock>(item);
+            var textBlock = VisualTreeService.FindVisualChild<TextBlock>(item) as TextBlock;
             if (textBlock != null)
             {
                 textBlock.FontWeight = isBold ? FontWeights.Bold : FontWeights.Normal;
