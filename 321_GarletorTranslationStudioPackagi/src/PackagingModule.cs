@@ -37,6 +37,7 @@ namespace Garletor.TranslationStudio.Packaging
 
 			container.AppendCollection<IAction, CreateProjectPackageFromProjectAction>();
 			container.AppendCollection<IAction, CreateProjectPackageFromFilesAction>();
+			container.AppendCollection<IAction, ManageManualTaskTemplatesAction>();
 
 			// The project package wizard that 325's create project package operation opens, after the validator's checks:
 			// its data, pages, job factory, dialogs and backend service.

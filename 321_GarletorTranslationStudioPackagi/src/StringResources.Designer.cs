@@ -1024,5 +1024,30 @@ namespace Garletor.TranslationStudio.Packaging {
                 return ResourceManager.GetString("AdditionalPackageContentsView_RemoveAutomatedTranslationProviders", resourceCulture);
             }
         }
+    
+        
+        internal static string ManageManualTaskTemplatesDialog_Add {
+            get {
+                return ResourceManager.GetString("ManageManualTaskTemplatesDialog_Add", resourceCulture);
+            }
+        }
+        
+        internal static string ManageManualTaskTemplatesDialog_Remove {
+            get {
+                return ResourceManager.GetString("ManageManualTaskTemplatesDialog_Remove", resourceCulture);
+            }
+        }
+        
+        internal static string ManageManualTaskTemplatesDialog_Name {
+            get {
+                return ResourceManager.GetString("ManageManualTaskTemplatesDialog_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ManageManualTaskTemplatesDialog_Description {
+            get {
+                return ResourceManager.GetString("ManageManualTaskTemplatesDialog_Description", resourceCulture);
+            }
+        }
     }
 }

@@ -832,6 +832,32 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The manual task templates action (the packaging module adds it to the window's actions) opens its dialog over
+		/// the program's projects provider: a task added there is kept by the provider, one of the user's removed, and a
+		/// name already listed refused.
+		/// </summary>
+		[Fact]
+		public void TheManualTaskTemplatesDialogAddsAndRemovesTheTasksPackagesAreSentFor()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			provider.Workflow.AddManualTaskTemplate("Old", "Proofread", null);
+			Assert.Contains(_container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>(),
+				metaData => metaData.Id == "ManageManualTaskTemplatesAction" && metaData.ActionType.Name == "ManageManualTaskTemplatesAction");
+
+			using (var dialog = new Packaging.ManualTaskTemplates.ManageManualTaskTemplatesDialog(provider))
+			{
+				Assert.True(dialog.Add("Desktop publishing", "Lay out the translated pages"));
+				Assert.False(dialog.Add("Proofread", null));
+				Assert.True(dialog.Remove("Proofread"));
+				dialog.Save();
+			}
+
+			var names = provider.Workflow.ManualTaskTemplates.Select(template => template.Name).ToList();
+			Assert.Contains("Desktop publishing", names);
+			Assert.DoesNotContain("Proofread", names);
+		}
+
+		/// <summary>
 		/// The return package wizard (over the data the program's data builder makes of the received project's tasks): its files page keeps the checked file, its options page proposes the package file, and its
 		/// last page's job makes the return package, which brings the translation back into the sender's project.
 		/// </summary>
