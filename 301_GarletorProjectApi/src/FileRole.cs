@@ -13,6 +13,11 @@ namespace Garletor.ProjectApi
         /// <summary>
         /// No role: what a choice of role holds before one is made, or for files of several roles.
         /// </summary>
-        None
+        None,
+        /// <summary>
+        /// A translatable file opened where it is on disk, in a project made for it (an in-place project); the
+        /// project keeps it as a translatable file.
+        /// </summary>
+        InPlace
     }
 }

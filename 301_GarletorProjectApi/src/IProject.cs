@@ -144,7 +144,7 @@ namespace Garletor.ProjectApi
 
         void RemoveLanguageDirection(ILanguageDirection languageDirection);
 
-        ILanguageDirection GetLanguageDirection(Language sourceLanguage, Language targetLanguage);
+        new ILanguageDirection GetLanguageDirection(Language sourceLanguage, Language targetLanguage);
 
         ILanguageDirection GetLanguageDirection(Language targetLanguage);
 

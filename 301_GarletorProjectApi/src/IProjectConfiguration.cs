@@ -1,4 +1,5 @@
 using System;
+using Garletor.Core.Globalization;
 using Garletor.ProjectApi.TermbaseApi;
 
 namespace Garletor.ProjectApi
@@ -23,6 +24,11 @@ namespace Garletor.ProjectApi
         /// The language directions of the configuration.
         /// </summary>
         ILanguageDirection[] LanguageDirections { get; }
+
+        /// <summary>
+        /// The language direction of the configuration from the source to the target language; null when it has none.
+        /// </summary>
+        ILanguageDirection GetLanguageDirection(Language sourceLanguage, Language targetLanguage);
 
         /// <summary>
         /// The translation provider cascade that applies to all language directions unless a

@@ -17,6 +17,11 @@ namespace Garletor.ProjectApi.Implementation
 
         public static Xml.FileRole ConvertFileRole(FileRole role)
         {
+            // A file opened in place is a translatable file of its in-place project.
+            if (role == FileRole.InPlace)
+            {
+                return Xml.FileRole.Translatable;
+            }
             return (Xml.FileRole)Enum.Parse(typeof(Xml.FileRole), role.ToString());
         }
 

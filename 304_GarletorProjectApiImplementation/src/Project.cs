@@ -632,7 +632,10 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         internal string GetLanguageFolder(Language language, string folderInProject)
         {
-            string languageFolder = ProjectsProviderImpl.PathUtil.GetProjectLanguageDirectory(IsInPlace, ProjectFilePath, LocalDataFolder, language);
+            // A project in place keeps its source files where they are, beside its project file.
+            string languageFolder = IsInPlace && Language.Equals(language, SourceLanguage)
+                ? Path.GetDirectoryName(ProjectFilePath)
+                : ProjectsProviderImpl.PathUtil.GetProjectLanguageDirectory(IsInPlace, ProjectFilePath, LocalDataFolder, language);
             return string.IsNullOrEmpty(folderInProject) ? languageFolder : Path.Combine(languageFolder, folderInProject);
         }
 
@@ -960,11 +963,44 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public void Delete()
         {
+            if (IsInPlace)
+            {
+                DeleteInPlace();
+                return;
+            }
             ProjectsProviderImpl.RemoveProject(this);
             Unload();
             if (Directory.Exists(LocalDataFolder))
             {
                 Directory.Delete(LocalDataFolder, true);
+            }
+        }
+
+        /// <summary>
+        /// A project in place shares its folder with the files the user opened: it deletes its project file and the
+        /// files it made (every version of its target language files), and the language folders they leave empty;
+        /// the source files stay where they are.
+        /// </summary>
+        private void DeleteInPlace()
+        {
+            string[] madeFiles = AllFiles().Where(file => !file.IsSource)
+                .SelectMany(file => file.XmlLanguageFile.FileVersions.Select(version => MakeAbsolutePath(version.PhysicalPath)))
+                .ToArray();
+            string projectFilePath = ProjectFilePath;
+            ProjectsProviderImpl.RemoveProject(this);
+            Unload();
+            foreach (string path in madeFiles.Where(File.Exists))
+            {
+                File.Delete(path);
+            }
+            foreach (string folder in madeFiles.Select(Path.GetDirectoryName).Distinct(StringComparer.OrdinalIgnoreCase)
+                .Where(folder => Directory.Exists(folder) && Util.IsEmptyOrNonExistingDirectory(folder)))
+            {
+                Directory.Delete(folder);
+            }
+            if (File.Exists(projectFilePath))
+            {
+                File.Delete(projectFilePath);
             }
         }
 

@@ -299,16 +299,29 @@ namespace Garletor.ProjectApi.Implementation
             return CreateNewProject(projectFilePath, sourceLanguage, new Language[0], referenceProject);
         }
 
+        /// <summary>
+        /// A project file named after a file beside it (the file's name, then the project's languages, as the project
+        /// made for a file opened from disk is named) makes a project in place: it works on the file where it is, and
+        /// its folder need not be empty. Any other project's folder must be empty.
+        /// </summary>
         private IProject CreateNewProject(string projectFilePath, Language sourceLanguage, Language[] targetLanguages, IProjectTemplate projectTemplate)
         {
             return CreateProject(_pathUtil.GetProjectNameFromFilePath(projectFilePath), sourceLanguage, targetLanguages,
-                (ProjectTemplate)projectTemplate, null, Path.GetDirectoryName(projectFilePath));
+                (ProjectTemplate)projectTemplate, null, Path.GetDirectoryName(projectFilePath), inPlace: IsInPlaceFolder(projectFilePath));
         }
 
         private IProject CreateNewProject(string projectFilePath, Language sourceLanguage, Language[] targetLanguages, IProject referenceProject)
         {
             return CreateProject(_pathUtil.GetProjectNameFromFilePath(projectFilePath), sourceLanguage, targetLanguages,
-                null, (Project)referenceProject, Path.GetDirectoryName(projectFilePath));
+                null, (Project)referenceProject, Path.GetDirectoryName(projectFilePath), inPlace: IsInPlaceFolder(projectFilePath));
+        }
+
+        private static bool IsInPlaceFolder(string projectFilePath)
+        {
+            string folder = Path.GetDirectoryName(projectFilePath);
+            string projectName = Path.GetFileNameWithoutExtension(projectFilePath);
+            return Directory.Exists(folder) && Directory.GetFiles(folder)
+                .Any(file => projectName.StartsWith(Path.GetFileName(file) + ".", StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -340,7 +353,7 @@ namespace Garletor.ProjectApi.Implementation
         /// the template or reference project it starts from.
         /// </summary>
         private Project CreateProject(string projectName, Language sourceLanguage, Language[] targetLanguages,
-            ProjectTemplate template, Project referenceProject, string localDataFolder, ProjectRepository projectRepository = null)
+            ProjectTemplate template, Project referenceProject, string localDataFolder, ProjectRepository projectRepository = null, bool inPlace = false)
         {
             Util.CheckArgumentNotNull("projectName", projectName);
             Util.CheckArgumentNotNull("sourceLanguage", sourceLanguage);
@@ -351,11 +364,15 @@ namespace Garletor.ProjectApi.Implementation
             {
                 throw new ProjectApiException(string.Format(ErrorMessages.Project_TargetLanguageIsSourceLanguage, sourceLanguage.IsoAbbreviation));
             }
-            CheckProjectFolder(localDataFolder);
+            if (!inPlace)
+            {
+                CheckProjectFolder(localDataFolder);
+            }
             string projectFilePath = Path.Combine(localDataFolder, projectName + FileTypes.ProjectFileExtension);
             ProjectRepository repository = projectRepository ?? new ProjectRepository(projectFilePath, _pathUtil);
             repository.ChangeProjectFilePath(projectFilePath);
             repository.Create(projectName, sourceLanguage, CurrentUser.UserId);
+            repository.XmlProject.GeneralProjectInfo.IsInPlace = inPlace;
             ProjectConfiguration from = (ProjectConfiguration)template ?? referenceProject;
             if (from != null)
             {

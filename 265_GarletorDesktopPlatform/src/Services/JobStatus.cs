@@ -28,6 +28,14 @@ namespace Garletor.Desktop.Platform.Services
         Ended,
         Failed,
         Faulted,
-        Error
+        Error,
+        /// <summary>
+        /// A document whose cache is not made yet: it is opening, before its load is queued.
+        /// </summary>
+        CacheNotInitialized,
+        /// <summary>
+        /// A document whose cache is being read before its content loads.
+        /// </summary>
+        CacheIsBeingLoaded
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi;
 
@@ -60,6 +61,35 @@ namespace Garletor.TranslationStudio.Common.Files
 		public static string BuildOpenDialogFileFilter(IFileTypeManager filterManager)
 		{
 			return string.Join("|", BuildOpenDialogFilter(filterManager).Select(filter => filter.Key + "|" + filter.Value));
+		}
+
+		/// <summary>
+		/// The project file of the project in place made for a file opened from disk: beside the file, named after it and
+		/// its languages (so the file opened for another language pair gets a project of its own). The project keeps
+		/// the file where it is and its target language files in a folder of each language beside it. The file type
+		/// manager is the one the file is opened with; the name does not depend on the file type.
+		/// </summary>
+		public static string MakeDefaultInPlaceProjectFilePath(string filePath, IFileTypeManager filterManager, Language sourceLanguage, Language targetLanguage)
+		{
+			string languages = LanguageBase.IsNullOrInvalid(targetLanguage)
+				? sourceLanguage.IsoAbbreviation
+				: sourceLanguage.IsoAbbreviation + "_" + targetLanguage.IsoAbbreviation;
+			return Path.Combine(Path.GetDirectoryName(Path.GetFullPath(filePath)),
+				Path.GetFileName(filePath) + "." + languages + FileTypes.ProjectFileExtension);
+		}
+
+		/// <summary>
+		/// The file the editor opens for a file opened from disk in a project in place: its copy in the target
+		/// language's folder beside it, or, without a target language, the file itself.
+		/// </summary>
+		public static string MakeDefaultBingualFilePath(string filePath, IFileTypeManager filterManager, Language sourceLanguage, Language targetLanguage)
+		{
+			string fullPath = Path.GetFullPath(filePath);
+			if (LanguageBase.IsNullOrInvalid(targetLanguage))
+			{
+				return fullPath;
+			}
+			return Path.Combine(Path.GetDirectoryName(fullPath), targetLanguage.IsoAbbreviation, Path.GetFileName(fullPath));
 		}
 
 		/// <summary>

@@ -146,7 +146,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 }
                 foreach (var file in files)
                 {
-                    if (SamePath(file.LocalFilePath, fullPath))
+                    // A project in place keeps the file opened from disk as its source file, where it is: opened
+                    // again, the file is matched to its project's files, not opened as that source file.
+                    if (SamePath(file.LocalFilePath, fullPath) && !(project.IsInPlace && file.IsSource))
                     {
                         TranslatableFile = file;
                         return;

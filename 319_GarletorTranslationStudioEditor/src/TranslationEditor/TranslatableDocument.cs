@@ -219,6 +219,16 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                     extractor.FileConversionProperties.TargetLanguage = _descriptor.TargetLanguage;
                 }
             }
+            // A native file (one opened from disk, in a project made in place for it) is segmented as it loads, its
+            // targets empty or, as the user's settings ask, copies of the source; the segments of a bilingual file
+            // stay as they are (the segmentor leaves a paragraph that has segments).
+            var segmentationSettings = new Garletor.Core.LanguageProcessing.Segmentation.Settings();
+            if (_editorPreferences != null && (bool)_editorPreferences.TranslatableDocumentEditorSettings.CopySourceToTargetOnOpen)
+            {
+                segmentationSettings.TargetSegmentCreationMode = Garletor.Core.LanguageProcessing.Segmentation.TargetSegmentCreationMode.CopySource;
+            }
+            converter.AddBilingualProcessor(new Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi.BilingualContentHandlerAdapter(
+                new Garletor.Core.LanguageProcessing.Segmentation.Segmentor(segmentationSettings)));
             converter.Progress += (sender, e) =>
             {
                 if (context.CancelRequested)
