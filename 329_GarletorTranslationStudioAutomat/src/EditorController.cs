@@ -22,8 +22,8 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         private readonly Dictionary<ITranslatableDocument, Document> _documents = new Dictionary<ITranslatableDocument, Document>();
         private TranslationResultsController _translationResults;
 
-        /// <param name="documentFromPathOpener">The editor's opener of files from disk; it waits in 319 (null until then), and no
-        /// plug-in in the source opens a file by path through the controller.</param>
+        /// <param name="documentFromPathOpener">The editor's opener of files from disk (319's); no plug-in in the source opens a
+        /// file by path through the controller.</param>
         public EditorController(IStudioWindow studioWindow, ITranslatableDocumentFromPathOpener documentFromPathOpener, IEditorService editorService)
             : base(studioWindow)
         {

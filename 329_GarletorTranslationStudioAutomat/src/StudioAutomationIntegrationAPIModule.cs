@@ -17,10 +17,8 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
 			container.RegisterAll<IStudioStartupAction>(typeof(StudioAutomationIntegrationAPIModule).Assembly);
             // Each registration builds its controller from a factory, so dependencies are resolved
             // from the container when the controller is requested, not when this method runs.
-            // The editor's opener of files from disk waits in 319 (README); until it joins, the controller gets none.
             container.Register(() => new EditorController(container.GetInstance<IStudioWindow>(),
-				container.CanResolve(typeof(ITranslatableDocumentFromPathOpener)) ? container.GetInstance<ITranslatableDocumentFromPathOpener>() : null,
-				container.GetInstance<IEditorService>()));
+				container.GetInstance<ITranslatableDocumentFromPathOpener>(), container.GetInstance<IEditorService>()));
             container.Register(() => new FilesController(container.GetInstance<IVisibleFilesProvider>(),
 				container.GetInstance<IStudioWindow>()));
 			container.Register(() => new ProjectsController(container.GetInstance<IStudioWindow>(), container.GetInstance<IProjectManagementService>(), container.GetInstance<IProjectsViewService>()));
