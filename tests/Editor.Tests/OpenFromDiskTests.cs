@@ -76,6 +76,17 @@ namespace Garletor.DesktopEditor.Tests
                     processor.ProcessCommandLine(new CommandLineArguments { argument });
                     Assert.Same(document, Assert.Single(editorService.Documents));
                     Assert.Same(document, editorService.ActiveDocument);
+
+                    // Closed and opened again, the file gets a new project in place of the same languages, made anew.
+                    editorService.CloseAllDocuments(d => true, false);
+                    var first = project.Guid;
+                    processor.ProcessCommandLine(new CommandLineArguments { argument });
+                    document = Assert.IsType<TranslatableDocument>(Assert.Single(editorService.Documents));
+                    project = document.Descriptor.Project;
+                    Assert.NotEqual(first, project.Guid);
+                    Assert.Null(projects.ProjectsProvider.GetProject(first));
+                    Assert.Equal(Path.Combine(_folder, "notes.json.de-DE_en-US.sdlproj"), project.ProjectFilePath);
+                    _program.WaitFor(() => document.LoadStatus == JobStatus.Completed || document.LoadStatus == JobStatus.Failed, () => "loading " + document.LoadStatus);
                     editorService.CloseAllDocuments(d => true, false);
                 }
                 finally
