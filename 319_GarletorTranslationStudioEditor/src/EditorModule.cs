@@ -98,7 +98,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
+// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
 // TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). SERVER_PROJECTS: the check-out checker
 // (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
@@ -434,9 +434,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, InsertCharacterShortcutAction9>();
 			container.AppendCollection<IAction, CloseAllDocumentsAction>();
 			container.AppendCollection<IAction, CloseDocumentAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, CopyFromNavigationPaneAction>();
-#endif
 			container.AppendCollection<IAction, RetargetableConcordanceSearchAction>();
 			container.AppendCollection<IAction, RetargetableSelectAllAction>();
 			container.AppendCollection<IAction, SaveAllDocumentsAction>();
