@@ -165,11 +165,12 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Templates of this provider do not come from a project server.
+        /// A template taken from a project server is marked so in its settings (the template manager's import from
+        /// a server sets it).
         /// </summary>
         public bool IsGSTemplate()
         {
-            return false;
+            return Settings.GetSettingsGroup<Garletor.ProjectApi.Settings.ProjectTemplateSettings>().IsServerTemplate.Value;
         }
 
         public override string ToString()

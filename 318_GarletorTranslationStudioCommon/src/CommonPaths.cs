@@ -19,6 +19,7 @@ namespace Garletor.TranslationStudio.Common
         private const string StudioMyDocumentsFolderName = "Studio 2026 Release";
 
         private const string RecentProjectsLocationSetting = "RecentProjectsLocation";
+        private const string RecentProjectTemplatesFolderSetting = "RecentProjectTemplatesFolder";
         private const string RecentCloudProjectsLocationSetting = "RecentCloudProjectsLocation";
         private const string RecentGroupShareProjectsLocationSetting = "RecentGroupShareProjectsLocation";
         private const string RecentFileTermbaseLocationSetting = "RecentFileTermbaseLocation";
@@ -229,6 +230,16 @@ namespace Garletor.TranslationStudio.Common
                 }
                 return dialog.ShowDialog() == DialogResult.OK ? dialog.SelectedPath : null;
             }
+        }
+
+        /// <summary>
+        /// Asks for project template files to import, starting in the default project templates folder; null when the
+        /// user cancels.
+        /// </summary>
+        public static string[] OpenProjectTemplates(IWin32Window owner)
+        {
+            return OpenFiles(owner, StringResources.CommonPaths_OpenProjectTemplates_Title, FileTypes.TemplateFileFilter,
+                RecentProjectTemplatesFolderSetting, DefaultProjectTemplatesLocation, true);
         }
 
         /// <summary>

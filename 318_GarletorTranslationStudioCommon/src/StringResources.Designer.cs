@@ -354,6 +354,14 @@ namespace Garletor.TranslationStudio.Common
             }
         }
 
+        public static string CommonPaths_OpenProjectTemplates_Title
+        {
+            get
+            {
+                return ResourceManager.GetString("CommonPaths_OpenProjectTemplates_Title", resourceCulture);
+            }
+        }
+
         public static string CommonPaths_SaveProjectTemplate_Title
         {
             get

@@ -207,6 +207,16 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon ProjectTemplateAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectTemplateAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon NewProjectAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("NewProjectAction_Icon", resourceCulture);

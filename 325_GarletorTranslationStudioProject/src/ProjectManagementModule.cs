@@ -191,9 +191,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
 #endif
-#if PROJECT_SERVER_VIEWS
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
-#endif
             container.AppendCollection<IAction, ManageUsersAction>();
             container.AppendCollection<IAction, NewProjectAction>();
             container.AppendCollection<IAction, OpenProjectAction>();

@@ -223,6 +223,156 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("ManageUsersAction_Name", resourceCulture);
             }
         }
+        
+        internal static string LCProjectTemplate_Name {
+            get {
+                return ResourceManager.GetString("LCProjectTemplate_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ManageProjectTemplatesAction_Description {
+            get {
+                return ResourceManager.GetString("ManageProjectTemplatesAction_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ManageProjectTemplatesAction_Name {
+            get {
+                return ResourceManager.GetString("ManageProjectTemplatesAction_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_CannotRemoveDefaultTemplate {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_CannotRemoveDefaultTemplate", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_DescriptionHeaderCaption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_DescriptionHeaderCaption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_EditButton_Caption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_EditButton_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_FilePathHeaderCaption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_FilePathHeaderCaption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_ImportButton_Caption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_ImportButton_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_ImportServerTemplateButton_Caption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_ImportServerTemplateButton_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_ListTitle {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_ListTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_LoggedOnToServerMessage {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_LoggedOnToServerMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_LogonCancelled {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_LogonCancelled", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_LogonFailed {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_LogonFailed", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_NameHeaderCaption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_NameHeaderCaption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_RemoveButton_Caption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_RemoveButton_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_SetAsDefaultButton_Caption {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_SetAsDefaultButton_Caption", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplatesWindow_WindowTitle {
+            get {
+                return ResourceManager.GetString("ManageTemplatesWindow_WindowTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplates_NonCompatibleResources {
+            get {
+                return ResourceManager.GetString("ManageTemplates_NonCompatibleResources", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplates_ProceedPrompt {
+            get {
+                return ResourceManager.GetString("ManageTemplates_ProceedPrompt", resourceCulture);
+            }
+        }
+        
+        internal static string ManageTemplates_RemoveResources {
+            get {
+                return ResourceManager.GetString("ManageTemplates_RemoveResources", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectTemplate_CannotUseTemplate {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_CannotUseTemplate", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectTemplate_CannotUseTemplateCaption {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_CannotUseTemplateCaption", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectTemplate_HasSameGuid_Question {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_HasSameGuid_Question", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectTemplate_ImportProjectTemplate {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_ImportProjectTemplate", resourceCulture);
+            }
+        }
+        
+        internal static string OpenServerTemplateWindow_Title {
+            get {
+                return ResourceManager.GetString("OpenServerTemplateWindow_Title", resourceCulture);
+            }
+        }
 
         /// <summary>
         ///   Looks up a localized string.

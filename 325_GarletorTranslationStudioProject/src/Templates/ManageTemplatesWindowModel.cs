@@ -13,19 +13,18 @@ using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Settings;
-using Garletor.Desktop.Platform.StudioExplorer;
 
 using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Command;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.FileTypes;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Server.Model.ProjectTemplates;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.Interfaces;
+using TranslationMemorySettings = Garletor.ProjectApi.Server.Model.ProjectTemplates.TranslationMemorySettings;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Templates
 {
@@ -210,10 +209,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 				{
 					case LogonStatus.Success:
 						break;
-					case LogonStatus.Cancel:
+					case LogonStatus.LogonCancelled:
 						_messageService.ShowInformation(string.Format(StringResources.ManageTemplatesWindow_LoggedOnToServerMessage, fullServerUri), StringResources.ManageTemplatesWindow_LogonCancelled);
 						return;
-					case LogonStatus.Failure:
+					case LogonStatus.LogonFailed:
+					case LogonStatus.ConnectionFailed:
 						_messageService.ShowWarning(string.Format(StringResources.ManageTemplatesWindow_LoggedOnToServerMessage, fullServerUri), StringResources.ManageTemplatesWindow_LogonFailed);
 						return;
 					default:
@@ -296,8 +296,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 								Description = SelectedTemplate.Description,
 								Name = SelectedTemplate.Name,
 								Number = 0,
-								OrganizationId = serverSettings.OrganizationId.Value,
-								Rg = false,
+								OrganizationId = Guid.Parse(serverSettings.OrganizationId.Value),
+								Rg = bool.FalseString,
 								Settings = new TemplateSettings()
 								{
 									EnableGarletorXliffAnalysisReport = templateDetails.EnableGarletorXliffAnalysisReport,
