@@ -14,6 +14,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
         Ok = LoggedOn,
         OK = LoggedOn,
         /// <summary>The user cancelled signing in: LogonCancelled, under the name the publish wizard uses.</summary>
-        Cancelled = LogonCancelled
+        Cancelled = LogonCancelled,
+        /// <summary>The names the editor's check-out checker uses: signed in, server not reached, sign-in refused.</summary>
+        LogonSuccessful = LoggedOn,
+        Offline = ConnectionFailed,
+        LogonDenied = LogonFailed
     }
 }

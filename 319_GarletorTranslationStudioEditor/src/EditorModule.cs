@@ -100,8 +100,8 @@ using System.Diagnostics.CodeAnalysis;
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
 // TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
-// part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
-// (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
+// part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService).
+// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
 // CONFIRMATION_STATISTICS: the confirmation statistics view part (ConfirmationStatisticsViewPartViewPartControl, in no part). OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
@@ -166,9 +166,7 @@ namespace Garletor.TranslationStudio.Editor
 #if OPEN_FROM_DISK
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
 #endif
-#if SERVER_PROJECTS
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
-#endif
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
 #if EXPLORER_BAR
 			container.Register<IEditorViewExplorerBarControlFactory, EditorViewExplorerBarControlFactory>(Lifestyle.Singleton);

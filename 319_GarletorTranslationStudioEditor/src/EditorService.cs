@@ -183,6 +183,13 @@ namespace Garletor.TranslationStudio.Editor
                 ActiveDocument = open;
                 return open;
             }
+            // A server project's files are checked out first, or opened to view, as the user chooses in the check-out
+            // checker's dialog; nothing opens when the user cancels or the files can't be had from the server.
+            if (descriptor.Project != null && descriptor.Project.IsPublished
+                && !(StudioPluginManager.Resolve<IDocumentDescriptorOutChecker>().CheckoutFiles(new[] { descriptor })?.Length > 0))
+            {
+                return null;
+            }
             if (descriptor.FilePaths != null)
             {
                 foreach (var path in descriptor.FilePaths.Where(path => File.Exists(path) && new FileInfo(path).IsReadOnly))

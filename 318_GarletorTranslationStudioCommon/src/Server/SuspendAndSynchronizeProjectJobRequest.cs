@@ -15,6 +15,7 @@ namespace Garletor.TranslationStudio.Common.Server
 		private readonly IProject _project;
 		private readonly IServerProjectService _serverProjectService;
 		private readonly string _permission;
+		private readonly bool _suspendSynchronization = true;
 
 		public SuspendAndSynchronizeProjectJobRequest(IProject project, IServerProjectService serverProjectService)
 			: this(project, serverProjectService, null)
@@ -30,6 +31,16 @@ namespace Garletor.TranslationStudio.Common.Server
 		}
 
 		/// <summary>
+		/// Without <paramref name="suspendSynchronization"/> the projects are brought up to date and the background
+		/// synchronization goes on (the editor's check-out checker, which resumes nothing).
+		/// </summary>
+		public SuspendAndSynchronizeProjectJobRequest(IProject project, IServerProjectService serverProjectService, bool suspendSynchronization)
+			: this(project, serverProjectService, null)
+		{
+			_suspendSynchronization = suspendSynchronization;
+		}
+
+		/// <summary>
 		/// Whether the user holds the permission asked about; null when none was asked about.
 		/// </summary>
 		public bool? HasPermission { get; private set; }
@@ -41,7 +52,10 @@ namespace Garletor.TranslationStudio.Common.Server
 
 		public override void Execute(IJobExecutionContext context)
 		{
-			_serverProjectService.StopProjectSynchronization(_project);
+			if (_suspendSynchronization)
+			{
+				_serverProjectService.StopProjectSynchronization(_project);
+			}
 			try
 			{
 				_project.ProjectsProvider.SynchronizeServerProjectInformation();
