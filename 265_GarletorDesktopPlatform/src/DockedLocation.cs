@@ -31,9 +31,10 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Floating,
         /// <summary>
-        /// Docked at the left or right, under the names the translation memory manager's view parts and the editor's preview window use.
+        /// Docked at the left, right or bottom, under the names the translation memory manager's view parts, the editor's preview window and its confirmation statistics window use.
         /// </summary>
         DockedLeft = Left,
-        DockedRight = Right
+        DockedRight = Right,
+        DockedBottom = Bottom
     }
 }

@@ -103,7 +103,7 @@ using System.Diagnostics.CodeAnalysis;
 // part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService).
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
-// CONFIRMATION_STATISTICS: the confirmation statistics view part (ConfirmationStatisticsViewPartViewPartControl, in no part). OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
+// OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
 // project settings dialog (325).
 namespace Garletor.TranslationStudio.Editor
@@ -297,9 +297,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, ConcordanceSearchViewPart>(Lifestyle.Transient);
-#if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
@@ -324,9 +322,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
-#if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
