@@ -100,8 +100,8 @@ using System.Diagnostics.CodeAnalysis;
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
 // TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
-// part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService).
-// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
+// part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out. OPEN_FROM_DISK: the document opener (325's ProjectManagementService).
+// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
 // OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
