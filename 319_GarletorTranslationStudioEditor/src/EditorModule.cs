@@ -100,10 +100,10 @@ using System.Diagnostics.CodeAnalysis;
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
 // TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
-// part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). SERVER_PROJECTS: the check-out checker
-// (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
+// part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
+// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
-// CONFIRMATION_STATISTICS: the confirmation statistics view part (ConfirmationStatisticsViewPartViewPartControl, in no part). OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
+// OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
 // project settings dialog (325).
 namespace Garletor.TranslationStudio.Editor
@@ -164,9 +164,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
 #endif
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
-#if SERVER_PROJECTS
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
-#endif
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
 #if EXPLORER_BAR
 			container.Register<IEditorViewExplorerBarControlFactory, EditorViewExplorerBarControlFactory>(Lifestyle.Singleton);
@@ -297,9 +295,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, ConcordanceSearchViewPart>(Lifestyle.Transient);
-#if CONFIRMATION_STATISTICS
 			container.AppendDisposableCollection<IViewPart, ConfirmationStatisticsViewPart>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, SubsegmentMatchesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, MessagesViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
@@ -324,9 +320,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
-#if CONFIRMATION_STATISTICS
 			container.AppendCollection<IViewPartMetadata, ConfirmationStatisticsViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, SubsegmentMatchesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, MessagesViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
