@@ -47,6 +47,13 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static System.Drawing.Icon ServerBasedTranslationMemory {
+            get {
+                object obj = ResourceManager.GetObject("ServerBasedTranslationMemory", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         public static System.Drawing.Icon Book_Blue {
             get {
                 object obj = ResourceManager.GetObject("Book_Blue", resourceCulture);

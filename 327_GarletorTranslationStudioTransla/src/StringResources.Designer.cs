@@ -1453,6 +1453,30 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string ServerBasedTranslationMemoryWizard_NoServer {
+            get {
+                return ResourceManager.GetString("ServerBasedTranslationMemoryWizard_NoServer", resourceCulture);
+            }
+        }
+        
+        internal static string ServerBasedTranslationMemoryWizard_NoName {
+            get {
+                return ResourceManager.GetString("ServerBasedTranslationMemoryWizard_NoName", resourceCulture);
+            }
+        }
+        
+        internal static string ServerBasedTranslationMemoryWizard_NoLanguageDirections {
+            get {
+                return ResourceManager.GetString("ServerBasedTranslationMemoryWizard_NoLanguageDirections", resourceCulture);
+            }
+        }
+        
+        internal static string ServerBasedTranslationMemoryWizard_ServerHoldsNone {
+            get {
+                return ResourceManager.GetString("ServerBasedTranslationMemoryWizard_ServerHoldsNone", resourceCulture);
+            }
+        }
+        
         internal static string ServerBasedTranslationMemoryWizard_Title {
             get {
                 return ResourceManager.GetString("ServerBasedTranslationMemoryWizard_Title", resourceCulture);

@@ -14,6 +14,10 @@ using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 using ITranslationMemoryInfo = Garletor.TranslationStudio.TranslationMemoryManager.Repository.ITranslationMemoryInfo;
 using Garletor.TranslationStudio.TranslationMemoryManager.Settings;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.OpenTranslationMemoryWizard.ServerBased;
+using Garletor.Desktop.Platform.ServerConnectionPlugin;
+using Garletor.Desktop.Platform.PluginManagement;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -29,9 +33,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// the user opened, kept in the repository too and opened again when the service starts.
 	/// A new language resource group is made in the language resource settings window and saved in the file the
 	/// user picks.
-	/// The wizards and dialogs for server memories are not in the build yet (their pages' controls and the server
-	/// memory management objects are in no part): those members throw <see cref="NotSupportedException"/> or have
-	/// none to give, and the actions that call them are left out.
+	/// A memory on a translation memory server is created by the server memory creation wizard (its last page runs
+	/// <see cref="ServerBasedTranslationMemoryWizardData.CreateTranslationMemoryJobRequest"/>, through the server's
+	/// translation memory client), or opened by the open server memory wizard, and listed as a
+	/// <see cref="ServerTranslationMemoryManagementObject"/> (kept in the repository too, by its address; it is
+	/// listed again at the next start only when opened again, since opening it asks the server).
 	/// </summary>
 	internal class TranslationMemoryManagementService : AbstractService, ITranslationMemoryManagementService
 	{
@@ -240,9 +246,50 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			return translationMemory.CloseAllSessions(force);
 		}
 
+		/// <summary>
+		/// The server memories the user picks in the selection dialog (of the language pairs given, when given); null
+		/// when the user cancels.
+		/// </summary>
 		public IEnumerable<ITranslationMemory> SelectServerBasedTranslationMemoryList(LanguagePair[] languagePairs)
 		{
-			throw NotInTheBuild("the server memory selection dialog");
+			return _dialogLauncher.ShowSelectServerBasedTranslationMemoryList(StudioPluginManager.Resolve<IServerConnectionService>(), languagePairs);
+		}
+
+		/// <summary>
+		/// Opens the server memory the user picks in the open server memory wizard and lists it (its direction picked
+		/// opened for maintenance); null when the user cancels.
+		/// </summary>
+		public ITranslationMemoryManagementObject OpenServerBasedTranslationMemory()
+		{
+			var data = new OpenServerBasedTmWizardData { ServerConnectionService = StudioPluginManager.Resolve<IServerConnectionService>() };
+			if (!_dialogLauncher.ShowOpenServerBasedTranslationMemory(data) || data.SelectedTranslationMemory == null)
+			{
+				return null;
+			}
+			ITranslationMemoryManagementObject translationMemory = OpenServerBasedTranslationMemory(data.SelectedTranslationMemory);
+			if (data.SelectedLanguageDirection != null)
+			{
+				translationMemory.OpenForMaintenance(data.SelectedLanguageDirection);
+			}
+			return translationMemory;
+		}
+
+		/// <summary>
+		/// Lists the server memory (and keeps it in the repository); a memory listed already is given back as it is.
+		/// </summary>
+		internal ITranslationMemoryManagementObject OpenServerBasedTranslationMemory(ServerBasedTranslationMemory translationMemory)
+		{
+			ITranslationMemoryManagementObject existing = TranslationMemories[translationMemory.Uri];
+			if (existing != null)
+			{
+				return existing;
+			}
+			ITranslationMemoryInfo info = Repository.AddTranslationMemory(translationMemory.Uri);
+			Repository.Save();
+			var managementObject = new ServerTranslationMemoryManagementObject(translationMemory, info, Repository, this);
+			_translationMemories.Add(managementObject);
+			TranslationMemoriesChanged?.Invoke(this, EventArgs.Empty);
+			return managementObject;
 		}
 
 		public ITranslationMemoryManagementObject CreateTranslationMemory(bool allowOverwrite)
@@ -301,22 +348,62 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(Uri serverUri, string organizationPath)
 		{
-			throw NotInTheBuild("the server memory creation wizard");
+			return CreateServerBasedTranslationMemory(new ServerBasedTranslationMemoryWizardData(this) { Server = serverUri, OrganizationPath = organizationPath });
 		}
 
 		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(CultureInfo sourceLanguage, CultureInfo targetLanguage, Uri serverUri, string organizationPath)
 		{
-			throw NotInTheBuild("the server memory creation wizard");
+			return CreateServerBasedTranslationMemory(new ServerBasedTranslationMemoryWizardData(this)
+			{
+				Server = serverUri,
+				OrganizationPath = organizationPath,
+				TranslationMemoryLanguageDirections = new[] { new LanguagePair(sourceLanguage, targetLanguage) },
+				CanChangeLanguages = false
+			});
 		}
 
+		/// <summary>
+		/// The wizard offers the language directions given, all chosen to start with.
+		/// </summary>
 		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(ILanguageDirection[] languageDirections, Uri serverUri, string organizationPath)
 		{
-			throw NotInTheBuild("the server memory creation wizard");
+			return CreateServerBasedTranslationMemory(new ServerBasedTranslationMemoryWizardData(this)
+			{
+				Server = serverUri,
+				OrganizationPath = organizationPath,
+				AvailableLanguageDirections = languageDirections,
+				TranslationMemoryLanguageDirections = languageDirections
+					.Select(ld => new LanguagePair(ld.SourceLanguage.CultureInfo, ld.TargetLanguage.CultureInfo)).ToArray()
+			});
 		}
 
+		/// <summary>
+		/// A new server memory for the language direction, with the settings of the direction's memory (and its
+		/// server, organization and templates when that is a server memory).
+		/// </summary>
 		public ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(ITranslationMemoryLanguageDirectionManagementObject fromLanguageDirection)
 		{
-			throw NotInTheBuild("the server memory creation wizard");
+			var data = new ServerBasedTranslationMemoryWizardData(this)
+			{
+				TranslationMemoryLanguageDirections = new[] { fromLanguageDirection.LanguagePair },
+				CanChangeLanguages = false
+			};
+			if (fromLanguageDirection.TranslationMemory is ServerBasedTranslationMemory serverBasedTranslationMemory)
+			{
+				data.TranslationProviderServer = serverBasedTranslationMemory.TranslationProviderServer;
+				data.OrganizationPath = serverBasedTranslationMemory.ParentResourceGroupPath;
+			}
+			data.TemplateTranslationMemory = fromLanguageDirection.TranslationMemory;
+			return CreateServerBasedTranslationMemory(data);
+		}
+
+		/// <summary>
+		/// Shows the server memory creation wizard; the memory it created, listed in the manager, or null when it was
+		/// cancelled.
+		/// </summary>
+		private ITranslationMemoryManagementObject CreateServerBasedTranslationMemory(ServerBasedTranslationMemoryWizardData data)
+		{
+			return _dialogLauncher.ShowCreateServerBasedTranslationMemory(data) ? data.TranslationMemory : null;
 		}
 
 		/// <summary>
@@ -399,11 +486,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				Repository.Save();
 				LanguageResourceGroupsChanged?.Invoke(this, EventArgs.Empty);
 			}
-		}
-
-		private static NotSupportedException NotInTheBuild(string what)
-		{
-			return new NotSupportedException(what + " of the translation memory manager is not in the build: the server memory wizards and dialogs and the server memory management objects are in no part.");
 		}
 	}
 }

@@ -126,21 +126,15 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, SetTagIdTagDisplayModeAction>();
 			container.AppendCollection<IAction, SetNoTextTagDisplayModeAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupAction>();
-#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryAction>();
-#endif
 			container.AppendCollection<IAction, NewTranslationMemoryAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction>();
 			container.AppendCollection<IAction, NewTranslationMemoryFromAction2>();
-#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction>();
-#endif
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryFromAction2>();
 			container.AppendCollection<IAction, OpenLanguageResourceGroupAction>();
 			container.AppendCollection<IAction, OpenMaintenanceSessionAction>();
-#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryAction>();
-#endif
 			container.AppendCollection<IAction, OpenTranslationMemoryAction>();
 			container.AppendCollection<IAction, RefreshServerBasedTranslationMemoryAction>();
 			container.AppendCollection<IAction, RemoveManagementObjectAction>();
@@ -162,10 +156,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			container.AppendCollection<IAction, OpenTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, NewLanguageResourceGroupContextMenuAction>();
 			container.AppendCollection<IAction, OpenLanguageResourceGroupContextMenuAction>();
-#if TM_SERVER_WIZARDS
 			container.AppendCollection<IAction, NewServerBasedTranslationMemoryContextMenuAction>();
 			container.AppendCollection<IAction, OpenServerBasedTranslationMemoryContextMenuAction>();
-#endif
 			container.AppendCollection<IAction, TranslationMemoryExportAction>();
 			container.AppendCollection<IAction, TranslationMemoryImportAction>();
 

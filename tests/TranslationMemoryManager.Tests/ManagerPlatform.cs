@@ -56,6 +56,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 			var container = new SimpleInjectorContainerWrapper();
 			new PlatformModule().Initialize(container);
+			// The server connection, whose translation memory client the server memories' wizards go through (signed in
+			// with the credentials kept for a server, as a program without windows does).
+			new Garletor.Desktop.Platform.ServerConnectionPlugin.ServerConnectionPluginModule().MinimumAPIFunctionality(container);
 			var module = new TranslationMemoryManagerModule();
 			module.Initialize(container);
 			// The main window's form, which the program's bootstrapper registers: the manager's dialog launcher owns its

@@ -240,6 +240,31 @@ namespace Garletor.TranslationMemoryManager.Tests
 				return null;
 			}
 
+			public bool ShowCreateServerBasedTranslationMemory(Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard.ServerBasedTranslationMemoryWizardData data)
+			{
+				return false;
+			}
+
+			public bool ShowOpenServerBasedTranslationMemory(Garletor.TranslationStudio.TranslationMemoryManager.OpenTranslationMemoryWizard.ServerBased.OpenServerBasedTmWizardData data)
+			{
+				return false;
+			}
+
+			public ITranslationMemory ShowSelectServerBasedTranslationMemory(Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService serverConnectionService, LanguagePair[] languagePairs = null)
+			{
+				return null;
+			}
+
+			public ITranslationMemoryLanguageDirection ShowSelectServerBasedTranslationMemoryLanguageDirection(ServerBasedTranslationMemory serverBasedTranslationMemory)
+			{
+				return null;
+			}
+
+			public List<ITranslationMemory> ShowSelectServerBasedTranslationMemoryList(Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService serverConnectionService, LanguagePair[] languagePairs = null)
+			{
+				return null;
+			}
+
 			public void ShowLanguageResourceTemplatePropertiesDialog(ILanguageResourceGroupTemplateManagementObject lrgTemplateManagementObject)
 			{
 				throw new System.NotSupportedException();

@@ -1,4 +1,5 @@
 using System.Linq;
+using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 
@@ -39,6 +40,13 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 				template.LanguageResourceBundles.Add(bundle.Clone());
 			}
 			return template;
+		}
+
+		/// <summary>The source languages of the language pairs, each once, in the order they first come.</summary>
+		public static Language[] GetSourceLanguages(LanguagePair[] languageDirections)
+		{
+			return languageDirections.Select(direction => direction.SourceCulture.Name).Distinct()
+				.Select(name => new Language(name)).ToArray();
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Desktop.Platform;
 using Garletor.Platform.Interfaces.CommandBars;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Actions
 {

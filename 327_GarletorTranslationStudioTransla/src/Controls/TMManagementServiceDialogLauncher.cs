@@ -20,10 +20,8 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Views;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
-#if TM_SERVER_WIZARDS
 using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.OpenTranslationMemoryWizard.ServerBased;
-#endif
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 {
@@ -40,7 +38,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             _studioWindow = studioWindow;
         }
 
-#if TM_SERVER_WIZARDS
         public bool ShowOpenServerBasedTranslationMemory(OpenServerBasedTmWizardData data)
         {
             // This wizard's minimum size equals its initial size of 900 by 650, so it cannot be
@@ -75,7 +72,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                 return wizard.ShowDialog(_studioWindow.NativeWindow) == WizardDialogResult.Ok;
             }
         }
-#endif
         /// <summary>
         /// Shows the create translation memory.
         /// </summary>
@@ -131,7 +127,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
         }
 
-#if TM_SERVER_WIZARDS
         /// <summary>
         /// Shows the create server based translation memory.
         /// </summary>
@@ -199,9 +194,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
                 return wizard.ShowDialog(_studioWindow.NativeWindow) == WizardDialogResult.Ok;
             }
         }
-#endif
 
-#if TM_SERVER_WIZARDS
         /// <summary>
         /// Returns null when the dialog is closed with anything other than OK. The optional
         /// languagePairs value is passed to the dialog unchanged, including when it is null.
@@ -218,9 +211,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
             return null;
         }
-#endif
 
-#if TM_SERVER_WIZARDS
         public List<ITranslationMemory> ShowSelectServerBasedTranslationMemoryList(IServerConnectionService serverConnectionService,
             LanguagePair[] languagePairs = null)
         {
@@ -237,9 +228,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             }
             return null;
         }
-#endif
 
-#if TM_SERVER_WIZARDS
         public ITranslationMemoryLanguageDirection ShowSelectServerBasedTranslationMemoryLanguageDirection(
             ServerBasedTranslationMemory serverBasedTranslationMemory)
         {
@@ -257,7 +246,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
             // Null means no direction was chosen because the dialog was cancelled.
             return null;
         }
-#endif
 
         public ILanguageResourcesTemplate ShowCreateLanguageResourceGroup(IMessageService messageService)
         {

@@ -7,7 +7,6 @@ using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.TranslationMemoryManager.Fields.Views;
-using FieldsTemplate = Garletor.LanguagePlatform.TranslationMemoryApi.FieldsTemplate;
 using TranslationMemoryApi = Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard

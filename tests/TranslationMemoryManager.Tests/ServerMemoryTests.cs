@@ -1,0 +1,140 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
+using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.OpenTranslationMemoryWizard.ServerBased;
+using Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTranslationMemoryWizard;
+using ServerConnection.Tests;
+using Xunit;
+
+namespace Garletor.TranslationMemoryManager.Tests
+{
+	/// <summary>
+	/// Memories on a translation memory server, created and opened through the manager's server memory wizards over
+	/// the server connection's translation memory client, against a small HTTP server on 127.0.0.1.
+	/// </summary>
+	public class ServerMemoryTests
+	{
+		private static readonly Guid TmId = Guid.NewGuid();
+
+		[Fact]
+		public void TheServerMemoryWizardsLastPageCreatesTheMemoryOnTheServerAndTheManagerListsIt()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+				{
+					Server = new Uri(server.Url),
+					OrganizationPath = "/Org",
+					Name = "Printers",
+					Description = "printer manuals",
+					TranslationMemoryLanguageDirections = new[] { new LanguagePair("en-US", "de-DE") }
+				};
+
+				IJob job = ManagerPlatform.RunPage(new CreatingWizardPage(), data);
+
+				Assert.Equal(JobStatus.Completed, job.Status);
+				FakeServer.Request create = server.Requests.Single(r => r.Method == "POST" && r.Path == "/api/tm-service/v1/tms");
+				Assert.Contains("\"name\":\"printers\"", create.Body.ToLowerInvariant());
+				Assert.Contains("\"location\":\"/org\"", create.Body.ToLowerInvariant());
+				Assert.Contains("\"source\":\"en-us\"", create.Body.ToLowerInvariant());
+				var created = Assert.IsAssignableFrom<ServerBasedTranslationMemoryManagementObject>(data.TranslationMemory);
+				Assert.Same(created, ManagerPlatform.Service.TranslationMemories[created.Uri]);
+				Assert.Equal(TmId, created.TranslationMemory.Id);
+				Assert.Equal("en-US -> de-DE", Assert.Single(created.LanguageDirections).Name);
+			}
+		}
+
+		[Fact]
+		public void TheServerMemoryWizardNeedsALanguagePair()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service) { Server = new Uri(server.Url), Name = "None" };
+
+				Assert.Equal(JobStatus.Failed, ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status);
+				Assert.DoesNotContain(server.Requests, r => r.Method == "POST");
+			}
+		}
+
+		[Fact]
+		public void TheOpenServerMemoryWizardListsTheServersMemoriesAndTheManagerOpensThePicked()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new OpenServerBasedTmWizardData { ServerConnectionService = StudioPluginManager.Resolve<Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService>() };
+
+				bool next = ManagerPlatform.ShowAndLeavePage(new SelectTmWizardPage(), data, control =>
+				{
+					var servers = (ComboBox)((Control)control).Controls.Find("_serverComboBox", true).Single();
+					servers.SelectedItem = servers.Items.Cast<Uri>().Single(uri => uri.AbsoluteUri == server.Url);
+					var memories = (ListView)((Control)control).Controls.Find("_translationMemoriesListView", true).Single();
+					memories.Items[0].Selected = true;
+				});
+
+				Assert.True(next);
+				Assert.Equal("Printers", data.SelectedTranslationMemory.Name);
+				Assert.Equal(new LanguagePair("en-US", "de-DE"), new LanguagePair(data.SelectedLanguageDirection.SourceLanguage, data.SelectedLanguageDirection.TargetLanguage));
+				var service = (Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryManagementService)ManagerPlatform.Service;
+				ITranslationMemoryManagementObject opened = service.OpenServerBasedTranslationMemory(data.SelectedTranslationMemory);
+				Assert.Same(opened, ManagerPlatform.Service.TranslationMemories[ServerBasedTranslationMemory.GetServerBasedTranslationMemoryUri(new Uri(server.Url), "/Org/Printers")]);
+			}
+		}
+
+		/// <summary>
+		/// A server that holds a container, a fields template, a language resources template and, once created, the
+		/// memory "Printers" of the organization "/Org"; the user is signed in to it.
+		/// </summary>
+		private static FakeServer SignedInServer()
+		{
+			var server = new FakeServer(Answer);
+			_ = ManagerPlatform.Container;
+			StudioPluginManager.Resolve<IIdentityInfoCache>().SetCredentials(server.Url,
+				new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+			return server;
+		}
+
+		private static (int, string) Answer(FakeServer.Request request)
+		{
+			string path = request.Path;
+			if (path.StartsWith("/api/resource-management/v1/health") || path.StartsWith("/api/resource-management/v2/health"))
+			{
+				return (200, "{\"Status\":\"Healthy\",\"VersionInfo\":{\"TmService\":\"3.2.0\"}}");
+			}
+			if (path.StartsWith("/api/tm-service/v1/containers"))
+			{
+				return (200, "{\"Items\":[{\"ContainerId\":\"" + Guid.NewGuid() + "\",\"DatabaseServerId\":\"" + Guid.NewGuid() + "\",\"DisplayName\":\"Main\",\"Location\":\"/Org\"}],\"Count\":1}");
+			}
+			if (path.StartsWith("/api/field-service/v1/templates"))
+			{
+				return (200, "{\"Items\":[{\"FieldTemplateId\":\"" + Guid.NewGuid() + "\",\"Name\":\"Fields\",\"Location\":\"/Org\",\"Fields\":[]}],\"Count\":1}");
+			}
+			if (path.StartsWith("/api/language-resource-service/v1/templates"))
+			{
+				return (200, "{\"Items\":[{\"LanguageResourceTemplateId\":\"" + Guid.NewGuid() + "\",\"Name\":\"Resources\",\"Location\":\"/Org\",\"LanguageResources\":[]}],\"Count\":1}");
+			}
+			if (path == "/api/resource-management/v1/retrievebypath/organization")
+			{
+				return (200, "\"" + Guid.NewGuid() + "\"");
+			}
+			if (request.Method == "POST" && path == "/api/tm-service/v1/tms")
+			{
+				return (200, "\"" + TmId + "\"");
+			}
+			if (request.Method == "GET" && (path == "/api/tm-service/v1/tms/" + TmId || path.StartsWith("/api/tm-service/v1/tms?")))
+			{
+				string tm = "{\"TranslationMemoryId\":\"" + TmId + "\",\"Name\":\"Printers\",\"OwnerId\":\"" + Guid.NewGuid() + "\",\"Location\":\"/Org\","
+					+ "\"LanguageDirections\":[{\"LanguageDirectionId\":\"" + Guid.NewGuid() + "\",\"Source\":\"en-US\",\"Target\":\"de-DE\",\"TuCount\":0}],"
+					+ "\"Recognizers\":\"RecognizeDates\",\"FuzzyIndexes\":\"SourceWordBased\",\"WordCountFlags\":\"BreakOnHyphen\",\"FuzzyIndexTuningSettings\":{}}";
+				return (200, path.Contains("?") ? "{\"Items\":[" + tm + "],\"Count\":1}" : tm);
+			}
+			return (404, "");
+		}
+	}
+}
