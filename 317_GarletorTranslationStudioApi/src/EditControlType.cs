@@ -17,6 +17,12 @@ namespace Garletor.TranslationStudio.Api
 		// name them; without sizes of their own they take the editor's display settings, as StandardSource and
 		// StandardTarget do.
 		Source,
-		Target
+		Target,
+		// The names the translation memory manager's maintenance settings page gives the maintenance view's cells
+		// and the translation results' edit controls.
+		TranslationMemoryManagerSourceCell = TMMaintenanceSource,
+		TranslationMemoryManagerTargetCell = TMMaintenanceTarget,
+		TranslationResultsSource = TMResultsSource,
+		TranslationResultsTarget = TMResultsTarget
 	}
 }

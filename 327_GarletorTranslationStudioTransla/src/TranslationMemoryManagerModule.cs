@@ -164,10 +164,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// This action is registered with the same default lifestyle as the other actions.
 			container.AppendCollection<IAction, UpgradeTranslationMemoryFromAction>();
 
-#if TM_MAINTENANCE_SETTINGS_PAGE
 			//settings
 			container.AppendDisposableCollection<ISettingsPageCategory, MaintenanceSettingsPageCategory>(Lifestyle.Transient);
-#endif
 
 			// Register all ActionMetaData items
 			container.RegisterAll<IActionMetaData>(assembly);

@@ -212,6 +212,19 @@ namespace Garletor.TranslationStudio.Common.Settings
             return new EditControlFontSizeSettings(display.AdaptFontSizes, display.MinFontSize, display.MaxFontSize);
         }
 
+        /// <summary>
+        /// The font sizes a kind of edit control has when none were set for it: those of the editor's display
+        /// settings for the editor's controls, else those of the translation results' display settings.
+        /// </summary>
+        public static EditControlFontSizeSettings GetDefaultFontSizeSettings(EditControlType editControlType)
+        {
+            EditControlDisplaySettings display = editControlType == EditControlType.StandardSource || editControlType == EditControlType.StandardTarget
+                || editControlType == EditControlType.Source || editControlType == EditControlType.Target
+                ? new EditorEditControlDisplaySettings()
+                : (EditControlDisplaySettings)new StandardEditControlDisplaySettings();
+            return new EditControlFontSizeSettings(display.AdaptFontSizes, display.MinFontSize, display.MaxFontSize);
+        }
+
         public void SetFontSizeSettings(EditControlType editControlType, EditControlFontSizeSettings value)
         {
             string id = FontSizeSettingPrefix + editControlType;
