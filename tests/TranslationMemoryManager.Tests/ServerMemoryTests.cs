@@ -52,6 +52,35 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void TheImportWizardsLastPageSendsTheUnitsOfATmxFileToTheServerMemory()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+				{
+					Server = new Uri(server.Url),
+					OrganizationPath = "/Org",
+					Name = "Printers",
+					TranslationMemoryLanguageDirections = new[] { new LanguagePair("en-US", "de-DE") }
+				};
+				Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status);
+				string tmx = System.IO.Path.Combine(ManagerPlatform.NewFolder(), "manuals.tmx");
+				System.IO.File.WriteAllText(tmx, "<?xml version=\"1.0\"?><tmx version=\"1.4\"><header srclang=\"en-US\" creationtool=\"x\" datatype=\"xml\" "
+					+ "segtype=\"sentence\" adminlang=\"en\" o-tmf=\"x\"/><body>"
+					+ "<tu><tuv xml:lang=\"en-US\"><seg>Open the cover.</seg></tuv><tuv xml:lang=\"de-DE\"><seg>Öffnen Sie die Abdeckung.</seg></tuv></tu>"
+					+ "</body></tmx>");
+				var import = new Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard.ImportWizardData(data.TranslationMemory.LanguageDirections.Single()) { ImportFiles = new[] { tmx } };
+
+				IJob job = ManagerPlatform.RunPage<IImportWizardData>(
+					new Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard.ImportingWizardPage(), import);
+
+				Assert.True(job.Status == JobStatus.Completed, job.Exception + string.Join("\n", server.Requests.Select(r => r.ToString())));
+				FakeServer.Request added = server.Requests.Single(r => r.Method == "POST" && r.Path == "/api/tm-service/v1/tms/" + TmId + "/tus/doc");
+				Assert.Contains("Open the cover.", added.Body);
+			}
+		}
+
+		[Fact]
 		public void TheServerMemoryWizardNeedsALanguagePair()
 		{
 			using (FakeServer server = SignedInServer())
@@ -122,6 +151,18 @@ namespace Garletor.TranslationMemoryManager.Tests
 			if (path == "/api/resource-management/v1/retrievebypath/organization")
 			{
 				return (200, "\"" + Guid.NewGuid() + "\"");
+			}
+			if (request.Method == "POST" && path == "/api/tm-service/v1/tms/" + TmId + "/tus/doc")
+			{
+				return (200, "[{\"Action\":\"Add\",\"ErrorCode\":\"OK\",\"TranslationUnitId\":\"" + Guid.NewGuid() + "\"}]");
+			}
+			if (path.StartsWith("/api/tm-service/v1/tms/" + TmId + "/tus/count"))
+			{
+				return (200, "1");
+			}
+			if (request.Method == "POST" && path.StartsWith("/api/tm-service/v1/tms/" + TmId + "/fuzzyindex/"))
+			{
+				return (200, "{\"Id\":\"" + Guid.NewGuid() + "\",\"TranslationMemoryId\":\"" + TmId + "\",\"Status\":\"Done\",\"Statistics\":{\"ReIndexDate\":\"2026-01-01T00:00:00\",\"ProcessedTus\":1}}");
 			}
 			if (request.Method == "POST" && path == "/api/tm-service/v1/tms")
 			{
