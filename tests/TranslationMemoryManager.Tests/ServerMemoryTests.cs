@@ -81,6 +81,35 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void TheExportWizardsJobWritesTheServerMemorysUnitsToATmxFile()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+				{
+					Server = new Uri(server.Url),
+					OrganizationPath = "/Org",
+					Name = "Printers",
+					TranslationMemoryLanguageDirections = new[] { new LanguagePair("en-US", "de-DE") }
+				};
+				Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status);
+				string tmx = System.IO.Path.Combine(ManagerPlatform.NewFolder(), "printers.tmx");
+				var export = new Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard.TmExportSharedWizardData(data.TranslationMemory.LanguageDirections.Single())
+				{
+					ExportFilePath = tmx,
+					ExportToTmx = true
+				};
+
+				(string name, IJobRequest[] requests) = ManagerPlatform.Container
+					.GetInstance<Garletor.Desktop.Platform.Wizard.Framework.IJobRequestFactory<Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard.TmExportSharedWizardData>>().CreateJob(export);
+
+				IJob job = ManagerPlatform.Run(name, requests);
+				Assert.True(job.Status == JobStatus.Completed, job.Exception + string.Join("\n", server.Requests.Select(r => r.ToString())));
+				Assert.Contains("Hallo Welt", System.IO.File.ReadAllText(tmx));
+			}
+		}
+
+		[Fact]
 		public void TheServerMemoryWizardNeedsALanguagePair()
 		{
 			using (FakeServer server = SignedInServer())
@@ -140,6 +169,10 @@ namespace Garletor.TranslationMemoryManager.Tests
 			{
 				return (200, "{\"Items\":[{\"ContainerId\":\"" + Guid.NewGuid() + "\",\"DatabaseServerId\":\"" + Guid.NewGuid() + "\",\"DisplayName\":\"Main\",\"Location\":\"/Org\"}],\"Count\":1}");
 			}
+			if (path.StartsWith("/api/field-service/v1/templates/") && path.EndsWith("/fields"))
+			{
+				return (200, "[]");
+			}
 			if (path.StartsWith("/api/field-service/v1/templates"))
 			{
 				return (200, "{\"Items\":[{\"FieldTemplateId\":\"" + Guid.NewGuid() + "\",\"Name\":\"Fields\",\"Location\":\"/Org\",\"Fields\":[]}],\"Count\":1}");
@@ -155,6 +188,16 @@ namespace Garletor.TranslationMemoryManager.Tests
 			if (request.Method == "POST" && path == "/api/tm-service/v1/tms/" + TmId + "/tus/doc")
 			{
 				return (200, "[{\"Action\":\"Add\",\"ErrorCode\":\"OK\",\"TranslationUnitId\":\"" + Guid.NewGuid() + "\"}]");
+			}
+			if (path.StartsWith("/api/tm-service/v1/tms/" + TmId + "/tus/iterator"))
+			{
+				// The first page holds the memory's one unit; the next is empty.
+				return request.Body.Contains("\"PositionFrom\":0") || request.Body.Contains("\"positionFrom\":0")
+					? (200, "{\"Document\":{\"sourceLanguageCode\":\"en-US\",\"targetLanguageCode\":\"de-DE\",\"files\":[{\"id\":\"f\",\"paragraphUnits\":[{\"id\":\"1\",\"metadata\":{\"tu:id\":\"7\"},"
+						+ "\"source\":{\"type\":\"paragraph\",\"children\":[{\"type\":\"segment\",\"segmentNumber\":\"1\",\"children\":[{\"type\":\"text\",\"text\":\"Hello world\"}]}]},"
+						+ "\"target\":{\"type\":\"paragraph\",\"children\":[{\"type\":\"segment\",\"segmentNumber\":\"1\",\"children\":[{\"type\":\"text\",\"text\":\"Hallo Welt\"}]}]}}]}]},"
+						+ "\"Iterator\":{\"PositionFrom\":7,\"PositionTo\":7,\"ProcessedTranslationUnits\":1,\"ScannedTranslationUnits\":1}}")
+					: (200, "{\"Document\":null,\"Iterator\":{\"PositionFrom\":7,\"PositionTo\":7,\"ProcessedTranslationUnits\":0,\"ScannedTranslationUnits\":0}}");
 			}
 			if (path.StartsWith("/api/tm-service/v1/tms/" + TmId + "/tus/count"))
 			{
