@@ -75,9 +75,7 @@ using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
 #if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology;
 #endif
-#if TQA
 using Garletor.TranslationStudio.Editor.TQA;
-#endif
 #if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
 #endif
@@ -87,9 +85,7 @@ using Garletor.TranslationStudio.Editor.Bookmarks;
 using Garletor.TranslationStudio.Editor.GoTo.Actions;
 using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.Comments;
-#if TQA
 using Garletor.TranslationStudio.Editor.TQA.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.Comments.Commands;
 using InteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.InteractiveTmUpdateImportSettingsBuilder;
 using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Editor.TranslationMemory.IInteractiveTmUpdateImportSettingsBuilder;
@@ -98,8 +94,8 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TRACK_CHANGES: the track changes toggle (the editor ribbon's
-// TQA menu and the TQA action, in no part). TQA: the document's revisions. PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TQA: adding and
+// editing a TQA (AddTQAAction, EditTQAAction and the dialog EditTQACommand opens, TQADlgN, are in no part). PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
@@ -312,11 +308,9 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendDisposableCollection<IViewPart, Terminology.TermRecognitionViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
-#if TQA
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
 			// The AI Assistant pane and its metadata are written with full names, unlike the other
 			// panes in this list.
-#endif
 #if AI_ASSISTANT
 			container.AppendDisposableCollection<IViewPart, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPart>(Lifestyle.Transient);
 
@@ -339,9 +333,7 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
-#if TQA
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
-#endif
 #if AI_ASSISTANT
 			container.AppendCollection<IViewPartMetadata, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPartMetaData>();
 			// The module instance is passed in, so the window registration works from this module
@@ -552,17 +544,15 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
-#if TRACK_CHANGES
 			container.AppendCollection<IAction, TrackChangesAction>();
-#endif
-#if TQA
 			container.AppendCollection<IAction, TQAAction>();
+#if TQA
 			container.AppendCollection<IAction, AddTQAAction>();
 			container.AppendCollection<IAction, EditTQAAction>();
+#endif
 			container.AppendCollection<IAction, DeleteAllTQAsAction>();
 			container.AppendCollection<IAction, DeleteTQAAction>();
 			container.AppendCollection<IAction, ShowActiveDocumentTQAsOnlyAction>();
-#endif
 			container.AppendCollection<IAction, TrackChangesAcceptAndMoveToNextAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptSelectedAction>();
 			container.AppendCollection<IAction, TrackChangesAcceptAllAction>();
@@ -600,14 +590,14 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllCommentsCommand, DeleteAllCommentsCommand>(Lifestyle.Singleton);
-#if TQA
 			container.Register<ITQATracker, TQATracker>(Lifestyle.Singleton);
+#if TQA
 			container.Register<IEditTQACommand, EditTQACommand>(Lifestyle.Singleton);
+#endif
 			container.Register<IDeleteTQACommand, DeleteTQACommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllTQACommand, DeleteAllTQACommand>(Lifestyle.Singleton);
 			
 			// register settings
-#endif
 			container.AppendDisposableCollection<ISettingsPageCategory, EditorSettingsPageCategory>(Lifestyle.Transient);
 #if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);

@@ -90,6 +90,11 @@ namespace Garletor.TranslationStudio.Editor
 
         public ITranslatableDocumentEditor TranslatableDocumentEditor => _translatableDocumentEditor;
 
+        /// <summary>
+        /// The window the editor's view is in.
+        /// </summary>
+        internal IStudioWindow StudioWindow => _studioWindow;
+
         #endregion
 
         #region The editor view's windows
@@ -104,6 +109,8 @@ namespace Garletor.TranslationStudio.Editor
                     if (_editorView != null)
                     {
                         _editorView.ActiveViewPartChanged += EditorView_ActiveViewPartChanged;
+                        // The editor's own command bars (its TQA menu) show with its documents' view parts.
+                        _editorView.RegisterViewPartCommandBarProvider(new Shared.InternalEditorCommandBarProvider((IInternalEditor)_translatableDocumentEditor));
                     }
                 }
                 return _editorView;

@@ -1209,6 +1209,13 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static System.Drawing.Icon ballpen_red {
+            get {
+                object obj = ResourceManager.GetObject("ballpen_red", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         public static System.Drawing.Icon TQAsViewPart_Icon {
             get {
                 object obj = ResourceManager.GetObject("TQAsViewPart_Icon", resourceCulture);

@@ -1053,6 +1053,30 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static string TQAsViewPartControl_TypeHeaderCaption {
+            get {
+                return ResourceManager.GetString("TQAsViewPartControl_TypeHeaderCaption", resourceCulture);
+            }
+        }
+        
+        public static string TQAsViewPartControl_CategoryHeaderCaption {
+            get {
+                return ResourceManager.GetString("TQAsViewPartControl_CategoryHeaderCaption", resourceCulture);
+            }
+        }
+        
+        public static string TQAsViewPartControl_TextHeaderCaption {
+            get {
+                return ResourceManager.GetString("TQAsViewPartControl_TextHeaderCaption", resourceCulture);
+            }
+        }
+        
+        public static string TQAsViewPartControl_ShowChart {
+            get {
+                return ResourceManager.GetString("TQAsViewPartControl_ShowChart", resourceCulture);
+            }
+        }
+        
         public static string TQAsViewPartToolBar_Description {
             get {
                 return ResourceManager.GetString("TQAsViewPartToolBar_Description", resourceCulture);

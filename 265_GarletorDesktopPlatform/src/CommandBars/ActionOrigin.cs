@@ -32,6 +32,16 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The quick access toolbar, by the name the ribbon customization uses for it.
 		/// </summary>
-		QATLocation = QuickAccessToolbar
+		QATLocation = QuickAccessToolbar,
+
+		/// <summary>
+		/// No origin is known: the action was started by code that names none (its plain Execute).
+		/// </summary>
+		Unknown,
+
+		/// <summary>
+		/// The program itself, following a change of context (e.g. another active document).
+		/// </summary>
+		Contextual
 	}
 }

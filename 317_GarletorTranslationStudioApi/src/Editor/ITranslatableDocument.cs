@@ -26,6 +26,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         IDocumentComments Comments { get; }
 
         /// <summary>
+        /// The translation quality assessments (TQAs) of the document: the feedback revision markers of its target.
+        /// </summary>
+        IDocumentRevisions TQAs { get; }
+
+        /// <summary>
+        /// Takes the TQA out of the document's content, as one edit.
+        /// </summary>
+        void DeleteTQA(IDocumentRevision revision);
+
+        /// <summary>
         /// The name of the document's file that holds the node.
         /// </summary>
         string GetTranslatableFilename(IAbstractNode node);

@@ -234,7 +234,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
 		/// <summary>
 		/// Writes each segment of the side again, as <paramref name="edit"/> changes a copy of it, in one edit.
 		/// </summary>
-		private static void RewriteSegments(TranslatableDocument document, bool isSource, IList<ISegmentContainerNode> segments, string operationName, System.Action<ISegmentContainerNode, ISegment> edit)
+		internal static void RewriteSegments(TranslatableDocument document, bool isSource, IList<ISegmentContainerNode> segments, string operationName, System.Action<ISegmentContainerNode, ISegment> edit)
 		{
 			var framework = isSource ? document.NativeBilingualDocument.Source : document.NativeBilingualDocument.Target;
 			document.BeginCompositeCommand(operationName);

@@ -26,5 +26,15 @@ namespace Garletor.TranslationStudio.Editor.TQA
 		/// hasTQAs tells listeners whether any TQA entries are present.
 		/// </summary>
 		void NotifyStatusUpdate(bool hasTQAs);
+
+		/// <summary>
+		/// When true only the active document's TQAs are listed, else those of every open document.
+		/// </summary>
+		bool ShowActiveDocumentOnly { get; set; }
+
+		/// <summary>
+		/// The TQAs listed: the active document's, or those of every open document.
+		/// </summary>
+		IList<IDocumentRevision> GetTQAs();
 	}
 }

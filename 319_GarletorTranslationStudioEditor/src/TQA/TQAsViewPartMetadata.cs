@@ -57,8 +57,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
         {
             new DockingViewPartLayoutInfo
             {
-                PreferredLocation = DockedLocation.BottomDocked,
-                PreferredGroupStyle = DockingGroupStyle.Default,
+                PreferredLocation = DockedLocation.Bottom,
+                PreferredGroupStyle = DockingGroupStyle.Tab,
                 PreferredHeight = 250,
                 PreferredWidth = 500,
                 InsertAfter = "EditorView.CommentsViewPart",
@@ -68,8 +68,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
             },
             new DockingViewPartLayoutInfo
             {
-                PreferredLocation = DockedLocation.TabDocked,
-                PreferredGroupStyle = DockingGroupStyle.Default,
+                PreferredLocation = DockedLocation.Right,
+                PreferredGroupStyle = DockingGroupStyle.Tab,
                 PreferredHeight = 250,
                 PreferredWidth = 500,
                 MinimumWidth=200,
@@ -79,8 +79,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
             },
             new DockingViewPartLayoutInfo
             {
-                PreferredLocation = DockedLocation.TabDocked,
-                PreferredGroupStyle = DockingGroupStyle.Default,
+                PreferredLocation = DockedLocation.Right,
+                PreferredGroupStyle = DockingGroupStyle.Tab,
                 PreferredHeight = 250,
                 PreferredWidth = 500,
                 MinimumWidth=200,
@@ -90,8 +90,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
             },
             new DockingViewPartLayoutInfo
             {
-                PreferredLocation = DockedLocation.TabDocked,
-                PreferredGroupStyle = DockingGroupStyle.Default,
+                PreferredLocation = DockedLocation.Right,
+                PreferredGroupStyle = DockingGroupStyle.Tab,
                 PreferredHeight = 250,
                 PreferredWidth = 500,
                 InsertAfter = "EditorView.CommentsViewPart",

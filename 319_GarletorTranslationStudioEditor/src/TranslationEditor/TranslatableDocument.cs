@@ -6,6 +6,7 @@ using Microsoft.Extensions.Logging;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -519,6 +520,61 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 }
                 return comments;
             }
+        }
+
+        /// <summary>
+        /// The translation quality assessments of the document: the feedback revision markers of its target, each with
+        /// the segment it stands in.
+        /// </summary>
+        public IDocumentRevisions TQAs
+        {
+            get
+            {
+                var revisions = new TrackChanges.DocumentRevisions();
+                if (_nativeBilingualDocument != null)
+                {
+                    VisitNodes(_nativeBilingualDocument.Target.RootContainer, new TrackChanges.RevisionsNodeVisitor(revisions, this));
+                }
+                var tqas = new TrackChanges.DocumentRevisions();
+                tqas.AddRange(revisions.Where(revision => IsTQA(revision.Type)));
+                return tqas;
+            }
+        }
+
+        internal static bool IsTQA(RevisionType type)
+        {
+            return type == RevisionType.FeedbackComment || type == RevisionType.FeedbackAdded || type == RevisionType.FeedbackDeleted;
+        }
+
+        /// <summary>
+        /// Takes the TQA's marker out of its segment as one edit: the text it marks stays, except the text a reviewer
+        /// added, which goes with it.
+        /// </summary>
+        public void DeleteTQA(IDocumentRevision revision)
+        {
+            var segmentNode = revision?.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+            if (segmentNode == null || _nativeBilingualDocument == null)
+            {
+                return;
+            }
+            var index = segmentNode.Segment.AllSubItems.OfType<IRevisionMarker>().ToList().FindIndex(marker => ReferenceEquals(marker, revision.Revision));
+            if (index < 0)
+            {
+                return;
+            }
+            CommentOperationExecuter.RewriteSegments(this, false, new[] { segmentNode }, StringResources.DeleteTQAAction, (node, segment) =>
+            {
+                var marker = segment.AllSubItems.OfType<IRevisionMarker>().ElementAt(index);
+                var parent = marker.Parent;
+                var position = marker.IndexInParent;
+                var content = marker.Properties.RevisionType == RevisionType.FeedbackAdded ? new List<IAbstractMarkupData>() : marker.ToList();
+                marker.RemoveFromParent();
+                foreach (var item in content)
+                {
+                    item.RemoveFromParent();
+                    parent.Insert(position++, item);
+                }
+            });
         }
 
         private static void VisitNodes(IAbstractNode root, INodeVisitor visitor)

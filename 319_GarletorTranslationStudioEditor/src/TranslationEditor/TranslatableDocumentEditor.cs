@@ -4,6 +4,8 @@ using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.InternalUI;
+using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.FoldingFilters;
@@ -87,11 +89,51 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public void FillCommandBars(ICommandBars editorCommandBars)
         {
-            TQAMenu = editorCommandBars?.Ribbon?.FindByPath(TranslationStudioConstants.TQA_Menu) as ISubCommandBar ?? TQAMenu;
+            TQAMenu = editorCommandBars?.Ribbon?.FindByPath(TranslationStudioConstants.TQA_Menu) as ISubCommandBar
+                ?? FillTQAMenu(editorCommandBars?.Ribbon) ?? TQAMenu;
             ImeBehaviorBarMenu = editorCommandBars?.Ribbon?.FindByPath(ImeBehaviorMenuId) as ISubCommandBar ?? ImeBehaviorBarMenu;
         }
 
         private const string ImeBehaviorMenuId = "ImeBehaviorBarMenu";
+
+        private const string ReviewRibbonId = "ReviewRibbon";
+
+        /// <summary>
+        /// The TQA menu of the editor's review tab (in its track changes group, both made when the ribbon has none):
+        /// the track changes toggle and the TQA mode, one of which the menu stands for. Made through the editor's
+        /// command bars, it shows while a document of the editor does; what it gives back is the menu as those
+        /// command bars see it.
+        /// </summary>
+        private ISubCommandBar FillTQAMenu(IRibbon ribbon)
+        {
+            var window = (EditorService as EditorService)?.StudioWindow;
+            if (ribbon == null || window == null)
+            {
+                return null;
+            }
+            var factory = StudioPluginManager.Resolve<IInternalUIFactory>();
+            var tab = ribbon.FindRibbonTabByPath(ReviewRibbonId);
+            if (tab == null)
+            {
+                ribbon.Add(factory.CreateRibbonTab(window, ReviewRibbonId, StringResources.ReviewRibbon_Name));
+                tab = ribbon.FindRibbonTabByPath(ReviewRibbonId);
+            }
+            var group = tab.FindRibbonGroupByPath(TranslationStudioConstants.TrackChangesRibbonGroup);
+            if (group?[TranslationStudioConstants.TQA_Menu] is ISubCommandBar menu)
+            {
+                return menu;
+            }
+            if (group == null)
+            {
+                tab.Add(factory.CreateRibbonGroup(window, TranslationStudioConstants.TrackChangesRibbonGroup, StringResources.TrackChangesRibbonGroup_Name));
+                group = tab.FindRibbonGroupByPath(TranslationStudioConstants.TrackChangesRibbonGroup);
+            }
+            var tqaMenu = factory.CreateCommandBarDynamicActionMenu(window, TranslationStudioConstants.TQA_Menu,
+                new[] { "ReviewAction_TrackChanges", TranslationStudioConstants.TQAAction });
+            tqaMenu.Style = Platform.Interfaces.CommandBars.ActionStyle.ImageAndText;
+            group.Add(tqaMenu);
+            return group[TranslationStudioConstants.TQA_Menu] as ISubCommandBar;
+        }
 
         /// <summary>
         /// The display filter gallery of the editor's ribbon, once the ribbon has made it.

@@ -54,7 +54,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
             base.OnActiveDocumentChanged();
 
             var activeDocument = ActiveDocument;
-            if (activeDocument != null && !RevisionMarkerFinderVisitor.DoesDocumentContainTQAs(activeDocument))
+            // A document becomes active when its view part is added, before its side-by-side view has its editor.
+            if (activeDocument != null && SideBySideDocumentEditingView?.SideBySideEditor != null && !RevisionMarkerFinderVisitor.DoesDocumentContainTQAs(activeDocument))
             {
                 SideBySideDocumentEditingView.SideBySideEditor.Target.TQAMode = false;
 
@@ -69,7 +70,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
 
                 // If another action currently owns the shared menu, track changes is switched off.
                 // Otherwise the review mode is read from the document and the user settings.
-                if (_editor.TQAMenu.ParentCommandBar is ICommandBarDynamicActionMenu dynamicMenu && dynamicMenu.CurrentAction.Id != Id)
+                if (_editor.TQAMenu?.ParentCommandBar is ICommandBarDynamicActionMenu dynamicMenu && dynamicMenu.CurrentAction.Id != Id)
                 {
                     dynamicMenu.AllowCurrentActionChange = true;
                     // base.Checked is used so that this action's Checked override, if any, is
@@ -109,7 +110,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
 
             // Without the shared dynamic menu there is no mode exclusivity to maintain, so nothing
             // is changed.
-            if (!(_editor.TQAMenu.ParentCommandBar is ICommandBarDynamicActionMenu contextualMenu))
+            if (!(_editor.TQAMenu?.ParentCommandBar is ICommandBarDynamicActionMenu contextualMenu))
                 return;
 
             bool updateMenu = false;
