@@ -94,8 +94,8 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TQA: adding and
-// editing a TQA (AddTQAAction, EditTQAAction and the dialog EditTQACommand opens, TQADlgN, are in no part). PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// subsegment auto-suggest (its preferences, in no part). TRANSLATION_MEMORY: translating the active segment (the translation pipeline), auto-insert tags and the copy from the navigation pane. AUTOSUGGEST: auto-suggest (Intellisense/). TQA: adding a TQA
+// (AddTQAAction and the document's AddTQAMarker over a range, in no part). PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing calls IQuickTagsRibbon.Init or ITranslationRibbonFactory.FillHomeRibbon (the editor's tabs come from plug-in attributes). OPEN_FROM_DISK: the document opener (325's ProjectManagementService). SERVER_PROJECTS: the check-out checker
 // (Editor.Server's CheckoutFilesDialog, in no part; 266's LogonStatus lacks LogonSuccessful, Offline, LogonDenied). EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it). TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
@@ -548,8 +548,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, TQAAction>();
 #if TQA
 			container.AppendCollection<IAction, AddTQAAction>();
-			container.AppendCollection<IAction, EditTQAAction>();
 #endif
+			container.AppendCollection<IAction, EditTQAAction>();
 			container.AppendCollection<IAction, DeleteAllTQAsAction>();
 			container.AppendCollection<IAction, DeleteTQAAction>();
 			container.AppendCollection<IAction, ShowActiveDocumentTQAsOnlyAction>();
@@ -591,9 +591,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllCommentsCommand, DeleteAllCommentsCommand>(Lifestyle.Singleton);
 			container.Register<ITQATracker, TQATracker>(Lifestyle.Singleton);
-#if TQA
 			container.Register<IEditTQACommand, EditTQACommand>(Lifestyle.Singleton);
-#endif
 			container.Register<IDeleteTQACommand, DeleteTQACommand>(Lifestyle.Singleton);
 			container.Register<IDeleteAllTQACommand, DeleteAllTQACommand>(Lifestyle.Singleton);
 			

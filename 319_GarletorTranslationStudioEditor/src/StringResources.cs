@@ -1077,6 +1077,18 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static string TQADlgN_OK {
+            get {
+                return ResourceManager.GetString("TQADlgN_OK", resourceCulture);
+            }
+        }
+        
+        public static string TQADlgN_Cancel {
+            get {
+                return ResourceManager.GetString("TQADlgN_Cancel", resourceCulture);
+            }
+        }
+        
         public static string TQAsViewPartToolBar_Description {
             get {
                 return ResourceManager.GetString("TQAsViewPartToolBar_Description", resourceCulture);

@@ -18,8 +18,8 @@ namespace Garletor.DesktopEditor.Tests
     /// <summary>
     /// The editor's track changes toggle and quality assessments (TQAs, 319) in the program as its bootstrapper builds
     /// it: the toggle of the editor's TQA menu switches the active document's tracking of changes; a TQA recorded on
-    /// a segment is one of the document's TQAs, listed in the TQA window and counted in its chart, and its delete
-    /// command takes it out again.
+    /// a segment is one of the document's TQAs, listed in the TQA window and counted in its chart; its edit command
+    /// changes it and its delete command takes it out again.
     /// </summary>
     public class TQATests : IDisposable
     {
@@ -55,7 +55,7 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
-        public void ATQARecordedOnASegmentIsListedChartedAndDeleted()
+        public void ATQARecordedOnASegmentIsListedChartedEditedAndDeleted()
         {
             var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}");
             _program.Run(null, (container, window) =>
@@ -103,8 +103,28 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(1, category["Major"]);
                 chart.Close();
 
-                // Deleting the TQA selected in the window takes its marker out and leaves the text.
+                // Editing the TQA selected in the window: its dialog's comment is changed and confirmed.
                 row.Selected = true;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "TQADlgN");
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        dialog.Controls.OfType<TextBox>().Single().Text = "Use the term of the glossary.";
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                window.ActionService.GetAction("ReviewAction_TQA_Edit").Execute();
+                timer.Dispose();
+                tqa = Assert.Single(translatable.TQAs);
+                Assert.Equal("Use the term of the glossary.", tqa.Comment);
+                Assert.Equal("Major", tqa.Severity);
+
+                // Deleting the TQA selected in the window takes its marker out and leaves the text.
+                grid.Rows[0].Selected = true;
                 window.ActionService.GetAction("ReviewAction_TQA_Delete").Execute();
                 Assert.Empty(translatable.TQAs);
                 Assert.Equal("Press the red button.", string.Concat(translatable.TargetSegments.ElementAt(1).Segment.Select(item => item.ToString())));

@@ -7,6 +7,7 @@ using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
 using Garletor.DesktopEditor.EditorApi.Extensions;
+using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -573,6 +574,44 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 {
                     item.RemoveFromParent();
                     parent.Insert(position++, item);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Changes the feedback properties of the TQAs (each marker given a changed copy of its properties) by writing
+        /// their segments again, as one edit.
+        /// </summary>
+        internal void UpdateTQAs(IEnumerable<IDocumentRevision> revisions, Action<FeedbackProperties> change)
+        {
+            var markers = new Dictionary<ISegmentContainerNode, List<int>>();
+            foreach (var revision in revisions)
+            {
+                var segmentNode = revision?.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+                var index = segmentNode?.Segment.AllSubItems.OfType<IRevisionMarker>().ToList().FindIndex(marker => ReferenceEquals(marker, revision.Revision)) ?? -1;
+                if (index >= 0)
+                {
+                    if (!markers.TryGetValue(segmentNode, out var indexes))
+                    {
+                        markers[segmentNode] = indexes = new List<int>();
+                    }
+                    indexes.Add(index);
+                }
+            }
+            if (markers.Count == 0 || _nativeBilingualDocument == null)
+            {
+                return;
+            }
+            CommentOperationExecuter.RewriteSegments(this, false, markers.Keys.ToList(), StringResources.EditTQAAction, (node, segment) =>
+            {
+                var all = segment.AllSubItems.OfType<IRevisionMarker>().ToList();
+                foreach (var marker in markers[node].Select(index => all[index]))
+                {
+                    if (marker.Properties.Clone() is FeedbackProperties properties)
+                    {
+                        change(properties);
+                        marker.Properties = properties;
+                    }
                 }
             });
         }
