@@ -546,9 +546,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
 			container.AppendCollection<IAction, TrackChangesAction>();
 			container.AppendCollection<IAction, TQAAction>();
-#if TQA
 			container.AppendCollection<IAction, AddTQAAction>();
-#endif
 			container.AppendCollection<IAction, EditTQAAction>();
 			container.AppendCollection<IAction, DeleteAllTQAsAction>();
 			container.AppendCollection<IAction, DeleteTQAAction>();

@@ -1209,6 +1209,13 @@ namespace Garletor.TranslationStudio.Editor {
             }
         }
         
+        public static System.Drawing.Icon message_edit_add {
+            get {
+                object obj = ResourceManager.GetObject("message_edit_add", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
         public static System.Drawing.Icon ballpen_red {
             get {
                 object obj = ResourceManager.GetObject("ballpen_red", resourceCulture);

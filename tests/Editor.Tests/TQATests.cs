@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.PluginManagement;
+using Garletor.DesktopEditor.EditorApi;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -51,6 +52,51 @@ namespace Garletor.DesktopEditor.Tests
                 toggle.Checked = false;
                 window.ActionService.ExecuteAction(toggle, ActionOrigin.Button);
                 Assert.False(view.TargetEditControl.TrackChanges);
+            });
+        }
+
+        [Fact]
+        public void TheAddActionWrapsTheRangeSelectedInATargetSegmentInATQA()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var translatable = _program.Open(container, file);
+                var view = translatable.EditingView;
+                _program.WaitFor(() => view.IsInitialized && view.TargetEditControl != null);
+                var target = translatable.NativeBilingualDocument.Target;
+                var segment = translatable.TargetSegments.Single();
+                target.MoveActiveRange(StudioPluginManager.Resolve<ISegmentContainerNodeOperations>().GetSegmentRange(segment, false, false));
+                using (var fragment = target.CreateDocumentFragment())
+                {
+                    fragment.Add(fragment.NodeFactory.CreateNode(target.ItemFactory.CreateText(target.PropertiesFactory.CreateTextProperties("Open the cover."))));
+                    target.Replace(fragment);
+                }
+
+                // "the cover" is selected and the add action's dialog confirmed with a comment.
+                var text = segment.FindAllNodes(node => node is ITextNode, true).Cast<ITextNode>().Single();
+                view.TargetEditControl.Selection.From = new Position(text, "Open ".Length);
+                view.TargetEditControl.Selection.Upto = new Position(text, "Open the cover".Length);
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "TQADlgN");
+                    if (dialog != null)
+                    {
+                        timer.Stop();
+                        dialog.Controls.OfType<TextBox>().Single().Text = "Use the glossary's term.";
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                window.ActionService.GetAction("ReviewAction_TQA_Add").Execute();
+                timer.Dispose();
+
+                var tqa = Assert.Single(translatable.TQAs);
+                Assert.Equal(RevisionType.FeedbackComment, tqa.Type);
+                Assert.Equal("Use the glossary's term.", tqa.Comment);
+                Assert.Equal("the cover", string.Concat(tqa.Revision.Select(item => item.ToString())));
+                Assert.Equal("Open the cover.", string.Concat(segment.Segment.AllSubItems.OfType<IText>().Select(item => item.Properties.Text)));
             });
         }
 

@@ -3,23 +3,30 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Services;
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.FileTypeSupport.Framework.Bilingual;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Events;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudio.Editor.TranslationEditor.Extensions;
 
 namespace Garletor.TranslationStudio.Editor.TQA
 {
     /// <summary>
     /// The dialog that edits TQAs: the category and severity (of the document's project's TQA settings) and the
     /// comment of the TQA it is set up with; in multi-edit mode what is chosen goes to every TQA selected. OK writes
-    /// the changes into the documents still open in the editor, as one edit each.
+    /// the changes into the documents still open in the editor, as one edit each. Set up with a range of a target
+    /// segment instead, it adds a TQA (a feedback comment) of what is chosen around the range.
     /// </summary>
     internal class TQADlgN : Form
     {
         private readonly IEventAggregator _eventAggregator;
         private readonly IEditorService _editorService;
         private IList<IDocumentRevision> _selection = new List<IDocumentRevision>();
+        private ITranslatableDocument _document;
+        private ContentRange _range;
 
         public TQADlgN(IEventAggregator eventAggregator, IEditorService editorService)
         {
@@ -58,6 +65,26 @@ namespace Garletor.TranslationStudio.Editor.TQA
         public void Setup(ITranslatableDocument document, ITranslatableDocumentEditingView view, IDocumentRevision revision, IEnumerable<IDocumentRevision> selection, bool multiEdit)
         {
             _selection = multiEdit ? selection.ToList() : new List<IDocumentRevision> { revision };
+            Fill(document, revision.AssessmentCategory, revision.Severity);
+            CommentBox.Text = revision.Comment;
+        }
+
+        /// <summary>
+        /// Adds a TQA around the range of the document's target: the first category and severity of the document's
+        /// project are chosen, the comment is empty.
+        /// </summary>
+        public void Setup(ITranslatableDocument document, ContentRange range)
+        {
+            _document = document;
+            _range = range;
+            Text = StringResources.AddTQAAction;
+            Fill(document, null, null);
+            CategoryBox.SelectedIndex = CategoryBox.Items.Count > 0 ? 0 : -1;
+            SeverityBox.SelectedIndex = SeverityBox.Items.Count > 0 ? 0 : -1;
+        }
+
+        private void Fill(ITranslatableDocument document, string category, string severity)
+        {
             var settings = new TranslationQualityAssessmentSettings();
             var project = (document?.Descriptor as ITranslatableDocumentDescriptor)?.Project;
             if (project != null)
@@ -72,9 +99,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
                 .ToList();
             var severities = (settings.Severities ?? Enumerable.Empty<ProjectApi.Settings.SettingTypes.AssessmentSeverityConfigurationItem>())
                 .OrderBy(severity => severity.OrderInList).Select(severity => new ComboBoxItem(severity.Name, severity.Id.ToString())).ToList();
-            Fill(CategoryBox, categories, revision.AssessmentCategory);
-            Fill(SeverityBox, severities, revision.Severity);
-            CommentBox.Text = revision.Comment;
+            Fill(CategoryBox, categories, category);
+            Fill(SeverityBox, severities, severity);
         }
 
         /// <summary>
@@ -100,6 +126,19 @@ namespace Garletor.TranslationStudio.Editor.TQA
             var category = (CategoryBox.SelectedItem as ComboBoxItem)?.Id ?? string.Empty;
             var severity = (SeverityBox.SelectedItem as ComboBoxItem)?.Id ?? string.Empty;
             var text = CommentBox.Text;
+            if (_document != null)
+            {
+                var factory = _document.NativeBilingualDocument.PropertiesFactory;
+                var properties = (FeedbackProperties)factory.CreateFeedbackProperties(RevisionType.FeedbackComment);
+                properties.Author = System.Environment.UserName;
+                properties.Date = System.DateTime.Now;
+                properties.FeedbackCategory = category;
+                properties.FeedbackSeverity = severity;
+                properties.FeedbackComment = string.IsNullOrEmpty(text) ? null : factory.CreateComment(text, properties.Author, FileTypeSupport.Framework.NativeApi.Severity.Low);
+                _document.AddTQAMarker(_range, properties, out _);
+                _eventAggregator.Publish(new TQAsUpdateViewStatusEvent());
+                return;
+            }
             var open = _editorService.Documents.OfType<TranslatableDocument>().ToList();
             foreach (var group in _selection.GroupBy(revision => revision.Document).Where(group => open.Contains(group.Key)))
             {

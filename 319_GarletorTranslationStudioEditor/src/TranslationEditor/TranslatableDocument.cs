@@ -579,6 +579,52 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Wraps the range of a target segment in a TQA: a feedback revision marker of the properties (type, category,
+        /// severity and comment) around a copy of the range's content, written as one edit. A range that is empty or
+        /// not within one target segment takes no TQA (<paramref name="revision"/> is then null).
+        /// </summary>
+        public void AddTQAMarker(ContentRange range, IRevisionProperties tqa, out IAbstractContainerNode revision)
+        {
+            revision = null;
+            var segmentNode = range?.From.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+            if (segmentNode == null || tqa == null || _nativeBilingualDocument == null || range.IsEmpty
+                || !ReferenceEquals(range.Upto.Node?.ParentFirstOrDefault<ISegmentContainerNode>(), segmentNode)
+                || !TargetSegments.Contains(segmentNode))
+            {
+                return;
+            }
+            var target = _nativeBilingualDocument.Target;
+            var marker = target.ItemFactory.CreateFeedback(tqa);
+            BeginCompositeCommand(StringResources.AddTQAAction);
+            try
+            {
+                target.MoveActiveRange(range);
+                using (var content = target.Copy())
+                {
+                    foreach (var node in content.OfType<IMarkupDataNode>().Where(node => node.Item != null))
+                    {
+                        marker.Add((IAbstractMarkupData)node.Item.Clone());
+                    }
+                }
+                using (var fragment = target.CreateDocumentFragment())
+                {
+                    fragment.Add(fragment.NodeFactory.CreateNode(marker));
+                    target.Replace(fragment);
+                }
+                IAbstractNode inserted = target.ActiveRange?.First.Node;
+                while (inserted != null && !(inserted is IRevisionMarkerContainerNode))
+                {
+                    inserted = inserted.Parent;
+                }
+                revision = inserted as IAbstractContainerNode;
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
         /// Changes the feedback properties of the TQAs (each marker given a changed copy of its properties) by writing
         /// their segments again, as one edit.
         /// </summary>

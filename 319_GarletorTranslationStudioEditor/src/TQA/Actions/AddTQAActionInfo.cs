@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.TranslationStudio.Common;
-using Garletor.TranslationStudio.Editor.TQA.UserControls;
 
 namespace Garletor.TranslationStudio.Editor.TQA.Actions
 {
