@@ -6,6 +6,8 @@ using Microsoft.Extensions.Logging;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
+using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -529,6 +531,145 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 }
                 return comments;
             }
+        }
+
+        /// <summary>
+        /// The translation quality assessments of the document: the feedback revision markers of its target, each with
+        /// the segment it stands in.
+        /// </summary>
+        public IDocumentRevisions TQAs
+        {
+            get
+            {
+                var revisions = new TrackChanges.DocumentRevisions();
+                if (_nativeBilingualDocument != null)
+                {
+                    VisitNodes(_nativeBilingualDocument.Target.RootContainer, new TrackChanges.RevisionsNodeVisitor(revisions, this));
+                }
+                var tqas = new TrackChanges.DocumentRevisions();
+                tqas.AddRange(revisions.Where(revision => IsTQA(revision.Type)));
+                return tqas;
+            }
+        }
+
+        internal static bool IsTQA(RevisionType type)
+        {
+            return type == RevisionType.FeedbackComment || type == RevisionType.FeedbackAdded || type == RevisionType.FeedbackDeleted;
+        }
+
+        /// <summary>
+        /// Takes the TQA's marker out of its segment as one edit: the text it marks stays, except the text a reviewer
+        /// added, which goes with it.
+        /// </summary>
+        public void DeleteTQA(IDocumentRevision revision)
+        {
+            var segmentNode = revision?.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+            if (segmentNode == null || _nativeBilingualDocument == null)
+            {
+                return;
+            }
+            var index = segmentNode.Segment.AllSubItems.OfType<IRevisionMarker>().ToList().FindIndex(marker => ReferenceEquals(marker, revision.Revision));
+            if (index < 0)
+            {
+                return;
+            }
+            CommentOperationExecuter.RewriteSegments(this, false, new[] { segmentNode }, StringResources.DeleteTQAAction, (node, segment) =>
+            {
+                var marker = segment.AllSubItems.OfType<IRevisionMarker>().ElementAt(index);
+                var parent = marker.Parent;
+                var position = marker.IndexInParent;
+                var content = marker.Properties.RevisionType == RevisionType.FeedbackAdded ? new List<IAbstractMarkupData>() : marker.ToList();
+                marker.RemoveFromParent();
+                foreach (var item in content)
+                {
+                    item.RemoveFromParent();
+                    parent.Insert(position++, item);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Wraps the range of a target segment in a TQA: a feedback revision marker of the properties (type, category,
+        /// severity and comment) around a copy of the range's content, written as one edit. A range that is empty or
+        /// not within one target segment takes no TQA (<paramref name="revision"/> is then null).
+        /// </summary>
+        public void AddTQAMarker(ContentRange range, IRevisionProperties tqa, out IAbstractContainerNode revision)
+        {
+            revision = null;
+            var segmentNode = range?.From.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+            if (segmentNode == null || tqa == null || _nativeBilingualDocument == null || range.IsEmpty
+                || !ReferenceEquals(range.Upto.Node?.ParentFirstOrDefault<ISegmentContainerNode>(), segmentNode)
+                || !TargetSegments.Contains(segmentNode))
+            {
+                return;
+            }
+            var target = _nativeBilingualDocument.Target;
+            var marker = target.ItemFactory.CreateFeedback(tqa);
+            BeginCompositeCommand(StringResources.AddTQAAction);
+            try
+            {
+                target.MoveActiveRange(range);
+                using (var content = target.Copy())
+                {
+                    foreach (var node in content.OfType<IMarkupDataNode>().Where(node => node.Item != null))
+                    {
+                        marker.Add((IAbstractMarkupData)node.Item.Clone());
+                    }
+                }
+                using (var fragment = target.CreateDocumentFragment())
+                {
+                    fragment.Add(fragment.NodeFactory.CreateNode(marker));
+                    target.Replace(fragment);
+                }
+                IAbstractNode inserted = target.ActiveRange?.First.Node;
+                while (inserted != null && !(inserted is IRevisionMarkerContainerNode))
+                {
+                    inserted = inserted.Parent;
+                }
+                revision = inserted as IAbstractContainerNode;
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
+        /// Changes the feedback properties of the TQAs (each marker given a changed copy of its properties) by writing
+        /// their segments again, as one edit.
+        /// </summary>
+        internal void UpdateTQAs(IEnumerable<IDocumentRevision> revisions, Action<FeedbackProperties> change)
+        {
+            var markers = new Dictionary<ISegmentContainerNode, List<int>>();
+            foreach (var revision in revisions)
+            {
+                var segmentNode = revision?.Node?.ParentFirstOrDefault<ISegmentContainerNode>();
+                var index = segmentNode?.Segment.AllSubItems.OfType<IRevisionMarker>().ToList().FindIndex(marker => ReferenceEquals(marker, revision.Revision)) ?? -1;
+                if (index >= 0)
+                {
+                    if (!markers.TryGetValue(segmentNode, out var indexes))
+                    {
+                        markers[segmentNode] = indexes = new List<int>();
+                    }
+                    indexes.Add(index);
+                }
+            }
+            if (markers.Count == 0 || _nativeBilingualDocument == null)
+            {
+                return;
+            }
+            CommentOperationExecuter.RewriteSegments(this, false, markers.Keys.ToList(), StringResources.EditTQAAction, (node, segment) =>
+            {
+                var all = segment.AllSubItems.OfType<IRevisionMarker>().ToList();
+                foreach (var marker in markers[node].Select(index => all[index]))
+                {
+                    if (marker.Properties.Clone() is FeedbackProperties properties)
+                    {
+                        change(properties);
+                        marker.Properties = properties;
+                    }
+                }
+            });
         }
 
         private static void VisitNodes(IAbstractNode root, INodeVisitor visitor)
