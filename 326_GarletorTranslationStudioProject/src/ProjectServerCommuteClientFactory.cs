@@ -194,20 +194,20 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 new DownloadAndCheckoutFilesOperation(serverSpecification),
                 new PreparePublishProjectOperation(publishableProjectSpecification, projectPathUtil,
                     this, _identityInfoCache, _userManagerClientFactory),
-#if SERVER_OPERATIONS
                 new UpdateServerProjectStatusOperation(serverSpecification, this),
-#endif
                 new ServerUserHasPermissionOperation(serverSpecification,this),
                 new ServerProjectExistsOperation(serverSpecification, this),
                 new CheckInFilesOperation(serverSpecification, this),
-#if SERVER_OPERATIONS
+                // OTHER_VERSIONS (the csproj's and README's notes): the rollback of an auto-uploaded version, which only
+                // the WCF-era clients can ask of the server, and the rename check, which nothing asks for.
+#if OTHER_VERSIONS
                 new RollBackAutoUploadedVersionOperation(serverSpecification, this),
 #endif
                 new UploadAndCheckinFilesOperation(serverSpecification),
                 new ChangeCurrentPhaseOperation(serverSpecification,this,_apiExceptionHandler),
                 new SetFileAssignmentsOperation(serverSpecification,this,_apiExceptionHandler),
                 new IsValidProjectNameOperation(serverSpecification,this, _userManagerClientFactory),
-#if SERVER_OPERATIONS
+#if OTHER_VERSIONS
                 new CanRenameToOperation(serverSpecification,this),
 #endif
                 new GetAllUsersOperation(serverSpecification,_userManagerClientFactory),

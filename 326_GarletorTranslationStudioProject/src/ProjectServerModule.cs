@@ -61,11 +61,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<IProjectServerAssignmentService, ProjectServerAssignmentService>(Lifestyle.Singleton);
             container.Register<IProjectPhasesService, ProjectPhasesService>(Lifestyle.Singleton);
 
-#if FILES_VIEW
+            // OTHER_VERSIONS (the csproj's and README's notes): the files view's grid item and the project details
+            // provider, of other versions of 317 and 318; the identity cache credential store, in no part; the multi-memory
+            // language direction, over a server memory client with searches across memories, which 266's has not.
+#if OTHER_VERSIONS
             container.Register<IFileDataGridItemFactory, ServerProjectFileDataGridItemFactory>(Lifestyle.Singleton);
 #endif
 
-#if FILES_VIEW
+#if OTHER_VERSIONS
             container.RegisterAll<IProjectDetailsProviderFactory>(assembly);
 #endif
 
@@ -104,7 +107,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.AppendCollection<ITranslationProviderFactory, ServerBasedTranslationMemoryFactory>(Lifestyle.Singleton);
 
 			container.Register<IProjectServerCommuteClientFactory, ProjectServerCommuteClientFactory>(Lifestyle.Singleton);
-#if SERVER_TRANSLATION_MEMORIES
+#if OTHER_VERSIONS
             container.AppendCollection<ICredentialStore, IdentityInfoCacheCredentialStore>(Lifestyle.Singleton);
             container.AppendCollection<IMultiTmLanguageDirectionFactory, MultiTmLanguageDirectionFactory>(Lifestyle.Singleton);
 #endif

@@ -12,6 +12,7 @@ using Garletor.ProjectApi.Implementation.Operations;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectServerPlugin.Helpers;
 using Garletor.TranslationStudio.ProjectServerPlugin.Service;
 using Moq;
@@ -136,6 +137,25 @@ namespace ProjectServer.Tests
                 Assert.True(project.ExecuteOperation("IsValidProjectNameOperation", "Fresh").IsSuccesful);
                 Assert.False(project.ExecuteOperation("IsValidProjectNameOperation", "Taken").IsSuccesful);
                 Assert.Contains(server.Requests, r => r.Path.Contains("organizationId=" + organizationId));
+            }
+        }
+
+        [Fact]
+        public void A_published_project_completed_has_its_new_status_sent_to_its_server()
+        {
+            using (var api = new ProjectApi())
+            using (var server = Server(request => request.Method == "PUT" ? (200, "") : (404, "")))
+            {
+                var (project, _) = Published(api, server);
+                var exceptions = new Mock<IExceptionHandlingService>();
+
+                // 325's complete operation, as its composer makes it; the project's server is told through 326's operation.
+                Assert.True(new CompleteProjectOperation(null, null, exceptions.Object, null, null, null, null, null, null, null, null, null)
+                    .Execute(project, "CompleteProjectOperation", null).IsSuccesful);
+
+                exceptions.Verify(e => e.HandleException(It.IsAny<Exception>()), Times.Never);
+                Assert.Equal(ProjectStatus.Completed, project.Status);
+                Assert.Single(server.Requests, r => r.Method == "PUT" && r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/changestatus/completed");
             }
         }
 

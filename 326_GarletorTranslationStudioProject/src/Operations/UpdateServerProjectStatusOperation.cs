@@ -36,8 +36,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
         {
             var commute = _commuteClientFactory.CreateCommuteClient(project.PublishProjectOperation.ServerUri);
 
-            // Any local status not matched below is sent to the server as New.
-            ProjectStatus projectStatus = ProjectStatus.New;
+            // Any local status not matched below is sent to the server as not started.
+            ProjectStatus projectStatus = ProjectStatus.NotStarted;
 
             // The local and server enums share member names but are distinct types, so each value
             // is mapped explicitly.
@@ -49,11 +49,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
                 case Garletor.ProjectApi.ProjectStatus.Completed:
                     projectStatus = ProjectStatus.Completed;
                     break;
-                case Garletor.ProjectApi.ProjectStatus.Cancelled:
+                case Garletor.ProjectApi.ProjectStatus.Archived:
                     projectStatus = ProjectStatus.Cancelled;
                     break;
-                case Garletor.ProjectApi.ProjectStatus.New:
-                    projectStatus = ProjectStatus.New;
+                case Garletor.ProjectApi.ProjectStatus.Pending:
+                    projectStatus = ProjectStatus.NotStarted;
                     break;
             }
 
