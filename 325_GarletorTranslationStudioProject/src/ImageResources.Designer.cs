@@ -134,6 +134,62 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static System.Drawing.Icon ReportsView {
+            get {
+                object obj = ResourceManager.GetObject("ReportsView", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon DeleteReportAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("DeleteReportAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon PrintReportAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("PrintReportAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon SaveReportAsAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("SaveReportAsAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon ProjectsView_AnalysisStatisticsViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectsView_AnalysisStatisticsViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon ProjectsView_ConfirmationStatisticsViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectsView_ConfirmationStatisticsViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon FilesView_AnalysisStatisticsViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("FilesView_AnalysisStatisticsViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon FilesView_ConfirmationStatisticsViewPart_Icon {
+            get {
+                object obj = ResourceManager.GetObject("FilesView_ConfirmationStatisticsViewPart_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>

@@ -27,10 +27,8 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard;
 using Garletor.TranslationStudio.ProjectManagement.PublicAPI;
-#if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.ReportsView;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.Services;
 using Garletor.TranslationStudio.ProjectManagement.Settings;
 #if SETTINGS_PAGES
@@ -90,9 +88,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // objects, while the panels they host come from the singleton parts below.
             container.AppendCollection<IView, ProjectsView.ProjectsView>(Lifestyle.Transient);
             container.AppendCollection<IView, FilesView.FilesView>(Lifestyle.Transient);
-#if VIEWS
             container.AppendCollection<IView, ReportsView.ReportsView>(Lifestyle.Transient);
-#endif
             // The settings synchronizer is a singleton, so a single instance is shared across the
             // application. The alias at the top of the file binds the name to the ProjectApi
             // interface.
@@ -120,7 +116,6 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectAttributesViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, ProjectsView.ProjectTaskHistoryViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectTaskHistoryViewPartMetadata>();
-#if VIEWS
             container.AppendDisposableCollection<IViewPart, ReportsView.ReportViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.AnalysisStatisticsViewPart>(Lifestyle.Singleton);
             container.AppendDisposableCollection<IViewPart, FilesView.ConfirmationStatisticsViewPart>(Lifestyle.Singleton);
@@ -134,14 +129,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, FilesView.ConfirmationStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.AnalysisStatisticsViewPartMetadata>();
             container.AppendCollection<IViewPartMetadata, ProjectsView.ConfirmationStatisticsViewPartMetadata>();
-#endif
             container.Register<IFileTypeCreatorBuilder, FileTypeCreatorBuilder>();
 
-#if VIEWS
             container.AppendCollection<IAction, DeleteReportAction>();
             container.AppendCollection<IAction, PrintReportAction>();
             container.AppendCollection<IAction, SaveReportAsAction>();
-#endif
 
             container.AppendCollection<IAction, CloseProjectAction>();
             // Two types named OpenContainingFolderAction exist, one per view, and both go into the

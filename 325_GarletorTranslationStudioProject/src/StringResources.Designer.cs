@@ -665,6 +665,384 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string ReportsView_Description {
+            get {
+                return ResourceManager.GetString("ReportsView_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportViewPart_Name {
+            get {
+                return ResourceManager.GetString("ReportViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportViewPart_Description {
+            get {
+                return ResourceManager.GetString("ReportViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportViewPart_NoReports {
+            get {
+                return ResourceManager.GetString("ReportViewPart_NoReports", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportList_Name {
+            get {
+                return ResourceManager.GetString("ReportList_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportList_Language {
+            get {
+                return ResourceManager.GetString("ReportList_Language", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportList_Description {
+            get {
+                return ResourceManager.GetString("ReportList_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportsExplorerBar_GroupByLanguage {
+            get {
+                return ResourceManager.GetString("ReportsExplorerBar_GroupByLanguage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportsExplorerBar_GroupByReportType {
+            get {
+                return ResourceManager.GetString("ReportsExplorerBar_GroupByReportType", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AllLanguages {
+            get {
+                return ResourceManager.GetString("AllLanguages", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string DeleteReportAction_Confirm {
+            get {
+                return ResourceManager.GetString("DeleteReportAction_Confirm", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string DeleteReportsAction_Confirm {
+            get {
+                return ResourceManager.GetString("DeleteReportsAction_Confirm", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportsView_SaveReportAsDialog_Title {
+            get {
+                return ResourceManager.GetString("ReportsView_SaveReportAsDialog_Title", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportsView_SaveReportsAsDialog_Title {
+            get {
+                return ResourceManager.GetString("ReportsView_SaveReportsAsDialog_Title", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ReportsView_ErrorSavingReport {
+            get {
+                return ResourceManager.GetString("ReportsView_ErrorSavingReport", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsJobRequest {
+            get {
+                return ResourceManager.GetString("SaveReportsJobRequest", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_Folder {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_Folder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_Browse {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_Browse", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_Format {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_Format", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_OK {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_OK", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_Cancel {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_Cancel", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportsAsDialog_PickFolderAndFormat {
+            get {
+                return ResourceManager.GetString("SaveReportsAsDialog_PickFolderAndFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string DeleteReportAction_Name {
+            get {
+                return ResourceManager.GetString("DeleteReportAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string DeleteReportAction_Description {
+            get {
+                return ResourceManager.GetString("DeleteReportAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string PrintReportAction_Name {
+            get {
+                return ResourceManager.GetString("PrintReportAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string PrintReportAction_Description {
+            get {
+                return ResourceManager.GetString("PrintReportAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportAsAction_Name {
+            get {
+                return ResourceManager.GetString("SaveReportAsAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string SaveReportAsAction_Description {
+            get {
+                return ResourceManager.GetString("SaveReportAsAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Category_Reports {
+            get {
+                return ResourceManager.GetString("Category_Reports", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AnalysisStatisticsViewPart_DisplayFormat {
+            get {
+                return ResourceManager.GetString("AnalysisStatisticsViewPart_DisplayFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AnalysisStatisticsViewPart_DisplayUnit {
+            get {
+                return ResourceManager.GetString("AnalysisStatisticsViewPart_DisplayUnit", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ConfirmationStatisticsViewPart_TableDisplay {
+            get {
+                return ResourceManager.GetString("ConfirmationStatisticsViewPart_TableDisplay", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ConfirmationStatisticsViewPart_ChartDisplay {
+            get {
+                return ResourceManager.GetString("ConfirmationStatisticsViewPart_ChartDisplay", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ConfirmationStatisticsViewPart_Scope {
+            get {
+                return ResourceManager.GetString("ConfirmationStatisticsViewPart_Scope", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_AnalysisStatisticsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_AnalysisStatisticsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_AnalysisStatisticsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_AnalysisStatisticsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ConfirmationStatisticsViewPart_Name {
+            get {
+                return ResourceManager.GetString("ProjectsView_ConfirmationStatisticsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectsView_ConfirmationStatisticsViewPart_Description {
+            get {
+                return ResourceManager.GetString("ProjectsView_ConfirmationStatisticsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_AnalysisStatisticsViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_AnalysisStatisticsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_AnalysisStatisticsViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_AnalysisStatisticsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_ConfirmationStatisticsViewPart_Name {
+            get {
+                return ResourceManager.GetString("FilesView_ConfirmationStatisticsViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_ConfirmationStatisticsViewPart_Description {
+            get {
+                return ResourceManager.GetString("FilesView_ConfirmationStatisticsViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ProjectsListViewPart_Name {
             get {
                 return ResourceManager.GetString("ProjectsListViewPart_Name", resourceCulture);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Garletor.Core.Settings;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.InternalUI;
@@ -78,7 +79,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		/// <summary>
 		/// Builds the control and toolbar once, on first call.
 		/// </summary>
-		public override Platform.IInternalUIControl GetControl()
+		public override IInternalUIControl GetControl()
 		{
 			if (_control == null)
 			{
@@ -111,7 +112,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 				// The saved values are applied after the handlers are attached, so setting
 				// SelectedIndex pushes them into the table. The enum value is used as the combo
 				// index.
-				_displayFormatCombo.SelectedIndex = (int)_settings.GetSetting<DisplayFormat>(DisplayFormatKey, DisplayFormat.Numbers).Value;
+				_displayFormatCombo.SelectedIndex = (int)_settings.GetSetting<DisplayFormat>(DisplayFormatKey, DisplayFormat.ShowNumber).Value;
 				_displayUnitCombo.SelectedIndex = (int)_settings.GetSetting<DisplayUnit>(DisplayUnitKey, DisplayUnit.Words).Value;
 			}
 

@@ -89,7 +89,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
         /// <summary>
         /// shall return the control for this view part
         /// </summary>
-        public override Platform.IInternalUIControl GetControl()
+        public override IInternalUIControl GetControl()
 		{
 			if (_control == null)
 			{

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.Desktop.Platform;
-using ImageResources = Garletor.TranslationStudio.ProjectManagement.Properties.Resources;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 {

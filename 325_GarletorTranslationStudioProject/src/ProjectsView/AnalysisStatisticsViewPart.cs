@@ -6,15 +6,12 @@ using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
-using Garletor.Desktop.Platform.GroupControl;
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Statistics;
 using Garletor.TranslationStudio.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
-
-[assembly: ViewPart(typeof(AnalysisStatisticsViewPart), typeof(AnalysisStatisticsViewPartMetadata))]
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
@@ -62,7 +59,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 		{
 		    new DockingViewPartLayoutInfo
 		    {
-		        PreferredGroupStyle = DockingGroupStyle.Standalone,
+		        PreferredGroupStyle = DockingGroupStyle.Independent,
 		        PreferredHeight = 300,
 		        PreferredLocation = DockedLocation.Bottom,
 		        MinimumWidth = 200,
@@ -158,7 +155,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
                 // The stored enum value is used as the combo index, so the combo items must stay
                 // in enum order. Setting the index raises SelectedIndexChanged, which pushes the
                 // value into the table control, so the handlers must be attached first.
-                _displayFormatCombo.SelectedIndex = (int)_settings.GetSetting(DiskplayFormatKey, DisplayFormat.Relative).Value;
+                _displayFormatCombo.SelectedIndex = (int)_settings.GetSetting(DiskplayFormatKey, DisplayFormat.ShowPercentage).Value;
                 _displayUnitCombo.SelectedIndex = (int)_settings.GetSetting(DisplayUnitKey, DisplayUnit.Words).Value;
                 UpdateDetails();
             }

@@ -4,12 +4,9 @@ using System.Drawing;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Controls;
-using Garletor.Desktop.Platform.GroupControl;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
-
-[assembly: ViewPart(typeof(ConfirmationStatisticsViewPart), typeof(ConfirmationStatisticsViewPartMetadata))]
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
@@ -56,7 +53,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 		{
 		    new DockingViewPartLayoutInfo
 		    {
-		        PreferredGroupStyle = DockingGroupStyle.Standalone,
+		        PreferredGroupStyle = DockingGroupStyle.Independent,
 		        PreferredHeight = 300,
 		        PreferredLocation = DockedLocation.Bottom,
 		        MinimumWidth = 200,

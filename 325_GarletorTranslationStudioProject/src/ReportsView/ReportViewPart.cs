@@ -135,7 +135,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
                     }
 
                     break;
-                case ReportsOperationType.Preview:
+                case ReportsOperationType.Activate:
                     _reportsExplorerBarControl.ActiveReport = operationEvent.Report;
                     _control.ShowReport(operationEvent.Report);
 
@@ -204,26 +204,25 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
         public void UpdateActiveReport()
         {
             // With no active report the view shows the list, or an empty state when there are no
-            // child reports; in both cases it publishes Many so the actions treat the selection as
-            // plural.
+            // child reports; in every case it publishes how many reports are selected.
             if (_reportsExplorerBarControl.ActiveReport == null)
             {
                 var reports = _reportsExplorerBarControl.ChildReports?.ToArray();
                 if (reports != null && reports.Length > 0)
                 {
                     _control.ShowReportList(reports, _reportsExplorerBarControl.SelectedGroupByCategory);
-                    _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReportsType.Many));
+                    _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReports().Length));
                 }
                 else
                 {
                     _control.ShowNoReports();
-                    _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReportsType.Many));
+                    _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReports().Length));
                 }
             }
             else
             {
                 _control.ShowReport(_reportsExplorerBarControl.ActiveReport);
-                _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReportsType.Single));
+                _eventAggregator.Publish(new SelectedReportsChangedEvent(SelectedReports().Length));
             }
         }
 

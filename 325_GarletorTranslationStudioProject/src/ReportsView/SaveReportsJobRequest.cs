@@ -8,7 +8,7 @@ using Garletor.ProjectApi;
 namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
 {
     /// <summary>
-    /// Foreground, cancellable job that saves each report into one folder in a single format,
+    /// Foreground job, reporting its progress, that saves each report into one folder in a single format,
     /// giving every report a unique file name.
     /// </summary>
     internal class SaveReportsJobRequest : AbstractJobRequest
@@ -32,7 +32,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
             IDirectory directory,
             IPath path,
             IFile file) 
-                : base(StringResources.SaveReportsJobRequest, canCancel: true)
+                : base(StringResources.SaveReportsJobRequest, reportsProgress: true)
         {
             _reports = reports;
             _targetLocation = targetLocation;
@@ -83,7 +83,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
         {
             var i = 0;
             string reportFilePath;
-            var fileExtension = format.DefaultFileExtension;
+            var fileExtension = format.DefaultFileExtension.TrimStart('.');
             do
             {
                 if (languageDirection != null)

@@ -24,7 +24,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions
 		{
 			// The action only announces the request; whatever listens for ReportsOperationEvent
 			// writes the files.
-			_eventAggregator.Publish(new ReportsOperationEvent(ReportsOperationType.SaveReportAs));
+			_eventAggregator.Publish(new ReportsOperationEvent(ReportsOperationType.Save));
 		}
 
 		private void OnSelectedReportsChanged(SelectedReportsChangedEvent reportsChangedEvent)
