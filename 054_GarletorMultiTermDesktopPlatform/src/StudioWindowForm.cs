@@ -32,6 +32,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             StartPosition = FormStartPosition.WindowsDefaultLocation;
 
             _toolbarsManager = new UltraToolbarsManager { DockWithinContainer = this };
+            _toolbarsManager.Ribbon.Visible = true;
+            _toolbarsManager.Ribbon.FileMenuStyle = FileMenuStyle.ApplicationMenu2010;
+            _toolbarsManager.Ribbon.FileMenuButtonCaption = StringResources.FileMenuButtonCaption;
             _toolbarsManager.Toolbars.Add(new UltraToolbar("_mainMenu"));
             var topDockArea = new UltraToolbarsDockArea(Infragistics.Win.UltraWinToolbars.DockedPosition.Top, _toolbarsManager, this) { Dock = DockStyle.Top };
             var statusBar = new UltraStatusBar { Dock = DockStyle.Bottom };

@@ -79,6 +79,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			instance._sharedProps = root._sharedProps;
 			instance._instanceProps = new InstanceProps();
 			instance.OwnerCollection = null;
+			// The root's ToolClick handlers hear the instance's clicks through the root, not twice.
+			instance.ToolClick = null;
 			instance.OnInstanceCreated(root);
 			return instance;
 		}

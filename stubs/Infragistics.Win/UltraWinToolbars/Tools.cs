@@ -1,6 +1,7 @@
 // Stand-in for the tool types of Infragistics' Infragistics.Win.UltraWinToolbars: buttons, state buttons,
 // labels, combo boxes, control containers and popups. They keep what callers set and raise their events
-// when callers drive them (dropping down, closing up, changing the value).
+// when callers drive them, or the user does on their items in the dock area's strips (ToolItems): clicking,
+// dropping down, closing up, changing the value.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -51,6 +52,29 @@ namespace Infragistics.Win.UltraWinToolbars
 		public OptionSet OptionSet { get; set; }
 
 		public event EventHandler CheckedChanged;
+
+		/// <summary>
+		/// A click on the button: checks it, or unchecks it unless it is the checked one of an option set that
+		/// doesn't allow all up; checking it unchecks the others of its option set.
+		/// </summary>
+		internal void Toggle()
+		{
+			if (Checked && OptionSet != null && !OptionSet.AllowAllUp)
+				return;
+			Checked = !Checked;
+			if (!Checked || OptionSet == null || ToolbarsManager == null)
+				return;
+			foreach (ToolBase tool in ToolbarsManager.Tools)
+			{
+				if ((tool as StateButtonTool)?.OptionSet != OptionSet)
+					continue;
+				foreach (ToolBase instance in tool.SharedProps.ToolInstances)
+				{
+					if (instance != this)
+						((StateButtonTool)instance).Checked = false;
+				}
+			}
+		}
 	}
 
 	public class LabelTool : ToolBase
@@ -123,6 +147,26 @@ namespace Infragistics.Win.UltraWinToolbars
 		public event ToolEventHandler AfterToolDeactivate;
 		public event EventHandler SelectedIndexChanged;
 		public event EventHandler TextChanged;
+
+		/// <summary>Raises ToolKeyDown for a key pressed in the box; true when a handler handled it.</summary>
+		internal bool OnToolKeyDown(Keys keyData)
+		{
+			var args = new ToolKeyEventArgs(this, keyData);
+			ToolKeyDown?.Invoke(this, args);
+			return args.Handled;
+		}
+
+		internal void OnEnterEditMode()
+		{
+			IsInEditMode = true;
+			AfterToolEnterEditMode?.Invoke(this, new AfterToolEnterEditModeEventArgs(this));
+		}
+
+		internal void OnDeactivate()
+		{
+			IsInEditMode = false;
+			AfterToolDeactivate?.Invoke(this, new ToolEventArgs(this));
+		}
 
 		protected override void OnInstanceCreated(ToolBase root)
 		{
