@@ -11,9 +11,6 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 	/// </summary>
 	internal class CreateTermbase
 	{
-		/// <summary>The engine's termbase definition wizard.</summary>
-		private static readonly Guid TermbaseDefinitionClsid = new Guid("5422596E-3D67-4ECA-B877-D050F2F08E5B");
-
 		/// <summary>
 		/// True when the termbase was created; false when the user left the wizard. Errors (the engine missing, the
 		/// server refusing) are shown.
@@ -23,7 +20,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 			if (node == null || !node.IsConnected()) return false;
 			try
 			{
-				var wizard = (IMtCommonAccess)Activator.CreateInstance(Type.GetTypeFromCLSID(TermbaseDefinitionClsid, true));
+				var wizard = (IMtCommonAccess)new MtTermBaseDefinitionClass();
 				wizard.InitConnection(null, string.Empty, et_Processing.ec_NoPerformProcess);
 				if (!wizard.ShowWizardIsOK()) return false;
 				return node.Connector.Server.CreateTermbase(wizard.GetDefinitionName(), wizard.GetDescription(), wizard.GetObject());

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Garletor.Enterprise2.MultiTerm.Client.IdentityModel;
 using Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin;
@@ -105,6 +106,26 @@ namespace Garletor.MultiTerm.Tests.Studio
             string written = WebUtility.HtmlDecode(_server.Bodies("TermbaseChangeEntryClasses").Single());
             Assert.Contains("<EntryClasses><ec><name>General</name><id>1</id></ec><ec><name>Legal</name><id>2</id></ec>"
                 + "<ec default = 'true'><name>Archive</name><id>0</id></ec></EntryClasses>", written);
+        }
+
+        [Fact]
+        public void Creating_a_termbase_without_the_engine_reports_its_wizard_not_registered_and_creates_nothing()
+        {
+            var messages = new Mock<IMessageService>();
+            IMessageService programMessages = GlobalServices.MessageService;
+            GlobalServices.Context.RegisterService(messages.Object, typeof(IMessageService));
+            try
+            {
+                Assert.False(CreateTermbase.Create(_termbase.Server));
+            }
+            finally
+            {
+                GlobalServices.Context.UnregisterService(typeof(IMessageService));
+                GlobalServices.Context.RegisterService(programMessages, typeof(IMessageService));
+            }
+
+            messages.Verify(service => service.ShowError(It.Is<COMException>(error => error.ErrorCode == unchecked((int)0x80040154))), Times.Once());
+            Assert.Empty(_server.Bodies("ServerCreate"));
         }
 
         [Fact]
