@@ -31,6 +31,11 @@ namespace Garletor.ProjectAutomation.Core
 
         public List<TranslationProviderReference> ProjectTranslationProviders { get; private set; }
 
+        /// <summary>
+        /// The project translation memories that go with the provider (the same list as ProjectTranslationProviders).
+        /// </summary>
+        public List<TranslationProviderReference> ProjectTranslationMemories => ProjectTranslationProviders;
+
         public bool PerformUpdate { get; set; }
 
         public bool PerformNormalSearch { get; set; }

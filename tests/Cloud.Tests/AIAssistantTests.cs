@@ -15,71 +15,12 @@ using lite = MideLix.BcmLite;
 namespace Garletor.Cloud.Tests
 {
     /// <summary>
-    /// The AI provider's companion (079), found by the program's AI companion manager (315) among the plug-ins in
-    /// bin/, asked for a segment with the connection pointing at the fake server.
+    /// The AI provider's companion (079): how it writes the server's answer into a segment (its search in the program,
+    /// for the editor's active document, is tested with the editor: Editor.Tests' AIAssistantTests).
     /// </summary>
     [Collection("LanguageCloud")]
     public class AIAssistantTests
     {
-        private static string Chat(string content) =>
-            new JObject { ["choices"] = new JArray(new JObject { ["message"] = new JObject { ["role"] = "assistant", ["content"] = content } }) }.ToString();
-
-        /// <summary>"Load the printer", its target empty.</summary>
-        private static core.Fragment SegmentPair()
-        {
-            var source = new core.Segment("1") { Id = "s1" };
-            source.Add(new core.TextMarkup("Load the printer"));
-            var target = new core.Segment("1") { Id = "s2" };
-            var file = new core.File("f1");
-            file.ParagraphUnits.Add(new core.ParagraphUnit("pu1", new core.Paragraph { Id = "p1", Children = { source } }, new core.Paragraph { Id = "p2", Children = { target } }));
-            return new core.Fragment
-            {
-                DocumentId = "doc", Index = 1, SourceLanguageCode = "en-US", TargetLanguageCode = "de-DE",
-                SourceContent = source, TargetContent = target, Skeleton = file.Skeleton,
-            };
-        }
-
-        [Fact]
-        public async Task The_assistant_answers_a_search_with_the_servers_translation_as_an_inserted_change()
-        {
-            using (var server = new FakeServer(Chat("{\"TransUnits\":[{\"Translation\":\"Drucker laden\",\"Comment\":\"\"}]}")))
-            {
-                FakeTermbase.StartApi();
-                var configuration = OpenAIConfigurationManagerSingletonFactory.Instance;
-                configuration.Configuration.Connections = new List<ModelConnection>
-                {
-                    new ModelConnection
-                    {
-                        Id = "c-ai", Name = "local", Provider = "OpenAI", Endpoint = server.Url + "v1/chat/completions", ApiKey = "k-1",
-                        Model = "gpt-x", ModelType = "Chat Completions", Temperature = 0,
-                    },
-                };
-                configuration.AIProviderSettings.Prompts = new List<ModelPrompt>
-                {
-                    new ModelPrompt { Id = "p-ai", Name = "Translate", SystemText = "Translate [SOURCE_LANGUAGE] into [TARGET_LANGUAGE].", Text = "Keep the tags." },
-                };
-                configuration.AIProviderSettings.UseCachedResults = false;
-                configuration.AIProviderSettings.UseTerminologyProvider = false;
-
-                var companion = new AICompanionManager().GetAICompanions().Single();
-                var result = await companion.SearchAsync(new AISearchParams
-                {
-                    Prompt = new Prompt { Id = "p-ai" }, Connection = new Connection { Id = "c-ai" },
-                    SegmentPair = SegmentPair(), TriggerSource = SearchTriggerSource.Search,
-                });
-
-                Assert.Equal("POST /v1/chat/completions", server.Last.ToString());
-                Assert.Contains("user: Source: Load the printer", JObject.Parse(server.Last.Body)["messages"].Select(m => m["role"] + ": " + m["content"]));
-                // The suggestion is the target with the answer as a tracked insertion; accepted, it is the plain text.
-                var suggested = (core.Segment)result.ResultWithRevisions.Files.Single().ParagraphUnits.Single().Target.Children.Single();
-                var inserted = Assert.IsType<core.RevisionContainer>(suggested.Children.Single());
-                Assert.Equal(core.RevisionType.Insert, inserted.RevisionType);
-                Assert.Equal("Drucker laden", ((core.TextMarkup)inserted.Children.Single()).Text);
-                var accepted = (core.Segment)result.ResultWithoutRevisions.Files.Single().ParagraphUnits.Single().Target.Children.Single();
-                Assert.Equal("Drucker laden", ((core.TextMarkup)accepted.Children.Single()).Text);
-            }
-        }
-
         [Fact]
         public void The_servers_translation_becomes_an_inserted_change_of_the_empty_target()
         {

@@ -22,7 +22,12 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.UI;
 using Garletor.TranslationStudio.UI.AccoutMenu;
+using Garletor.TranslationResourcesApi.AICompanion;
+using Garletor.TranslationResourcesApi.AICompanion.Models;
+using Newtonsoft.Json.Linq;
+using OpenAI.Provider.API.Models;
 using Xunit;
+using core = Garletor.Core.Bcm.BcmModel;
 
 namespace TranslationEnvironment.Tests
 {
@@ -400,6 +405,80 @@ namespace TranslationEnvironment.Tests
 				Assert.Equal("Batch Tasks", action.Name);
 				Assert.Empty(tellMe.SearchForSuggestion("options"));
 			}
+		}
+
+		/// <summary>
+		/// The AI provider's TellMe provider (079), found among the plug-ins, offers its settings by their words.
+		/// </summary>
+		[Fact]
+		public void TellMeFindsTheAIProvidersSettingsByTheirWords()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = StartTellMe(splash);
+
+				var tellMe = container.GetInstance<Garletor.TellMe.ProviderApi.ISearchDataProvider>();
+				Assert.Contains(tellMe.SearchForSuggestion("copilot"), action => action.Name == "Plugin name Settings");
+			}
+		}
+
+		/// <summary>
+		/// The AI provider's companion (079), found by the program's AI companion manager (315) among the plug-ins, asks
+		/// the server its connection names (a local one here) for a segment and answers with the server's translation as
+		/// the target's inserted change. The answer is kept for the editor's active document (the editor as 329's TelvoDex
+		/// application gives it): with none open, a later visit of the segment asks nothing and gets nothing.
+		/// </summary>
+		[Fact]
+		public void TheAIAssistantAnswersASearchAndKeepsTheAnswerForTheEditorsActiveDocument()
+		{
+			var chat = new JObject { ["choices"] = new JArray(new JObject { ["message"] = new JObject { ["role"] = "assistant",
+				["content"] = "{\"TransUnits\":[{\"Translation\":\"Drucker laden\",\"Comment\":\"\"}]}" } }) };
+			using (var splash = new SplashScreen())
+			using (var server = new Garletor.Cloud.Tests.FakeServer(chat.ToString()))
+			{
+				StartTellMe(splash);
+				Assert.NotNull(Garletor.TranslationStudioAutomation.IntegrationApi.TelvoDex.Application);
+				var configuration = OpenAI.Provider.Services.OpenAIConfigurationManagerSingletonFactory.Instance;
+				configuration.Configuration.Connections = new List<ModelConnection>
+				{
+					new ModelConnection { Id = "c-ai", Name = "local", Provider = "OpenAI", Endpoint = server.Url + "v1/chat/completions",
+						ApiKey = "k-1", Model = "gpt-x", ModelType = "Chat Completions", Temperature = 0 },
+				};
+				configuration.AIProviderSettings.Prompts = new List<ModelPrompt> { new ModelPrompt { Id = "p-ai", Name = "Translate", SystemText = "Translate [SOURCE_LANGUAGE] into [TARGET_LANGUAGE].", Text = "Keep the tags." } };
+				configuration.AIProviderSettings.UseCachedResults = true;
+				configuration.AIProviderSettings.UseTerminologyProvider = false;
+				configuration.AIProviderSettings.AutoTranslate = false;
+				var companion = new AICompanionManager().GetAICompanions().Single();
+
+				var asked = Search(companion, SearchTriggerSource.Search);
+				var visited = Search(companion, SearchTriggerSource.Navigation);
+
+				Assert.Contains("user: Source: Load the printer", JObject.Parse(Assert.Single(server.Requests).Body)["messages"].Select(m => m["role"] + ": " + m["content"]));
+				var suggested = (core.Segment)asked.ResultWithRevisions.Files.Single().ParagraphUnits.Single().Target.Children.Single();
+				var inserted = Assert.IsType<core.RevisionContainer>(suggested.Children.Single());
+				Assert.Equal(core.RevisionType.Insert, inserted.RevisionType);
+				Assert.Equal("Drucker laden", ((core.TextMarkup)inserted.Children.Single()).Text);
+				Assert.Empty(visited.ResultWithRevisions.Files.Single().ParagraphUnits);
+			}
+		}
+
+		/// <summary>The companion asked for "Load the printer", its target empty.</summary>
+		private static AISearchResult Search(IAICompanion companion, SearchTriggerSource trigger)
+		{
+			var source = new core.Segment("1") { Id = "s1" };
+			source.Add(new core.TextMarkup("Load the printer"));
+			var target = new core.Segment("1") { Id = "s2" };
+			var file = new core.File("f1");
+			file.ParagraphUnits.Add(new core.ParagraphUnit("pu1", new core.Paragraph { Id = "p1", Children = { source } }, new core.Paragraph { Id = "p2", Children = { target } }));
+			var fragment = new core.Fragment
+			{
+				DocumentId = "doc", Index = 1, SourceLanguageCode = "en-US", TargetLanguageCode = "de-DE",
+				SourceContent = source, TargetContent = target, Skeleton = file.Skeleton,
+			};
+			return System.Threading.Tasks.Task.Run(() => companion.SearchAsync(new AISearchParams
+			{
+				Prompt = new Prompt { Id = "p-ai" }, Connection = new Connection { Id = "c-ai" }, SegmentPair = fragment, TriggerSource = trigger,
+			})).Result;
 		}
 
 		/// <summary>

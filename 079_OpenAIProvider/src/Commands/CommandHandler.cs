@@ -29,6 +29,14 @@ namespace OpenAI.Provider.Commands
             return _canExecute == null || _canExecute(parameter);
         }
 
+        /// <summary>
+        /// Asks the bound controls to query CanExecute again (the condition's inputs changed).
+        /// </summary>
+        public void RaiseCanExecuteChanged()
+        {
+            CommandManager.InvalidateRequerySuggested();
+        }
+
         public void Execute(object parameter)
         {
             if (CanExecute(parameter))

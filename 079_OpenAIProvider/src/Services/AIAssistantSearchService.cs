@@ -291,13 +291,13 @@ namespace OpenAI.Provider.Services
                 return new List<TermEntry>();
             }
 
-#if TELVODEX_APPLICATION
+#if TERM_RECOGNITION
             var terminologyProvider = new TerminologyProvider();
             TerminologyService terminologyService = new TerminologyService(terminologyProvider);
             return await terminologyService.GetTermEntries(fragment, text);
 #else
-            // The terms come from the editor's term recognition (TerminologyService), which waits with 329's
-            // TelvoDex application and term recognition results: the segment goes without terms.
+            // The terms come from the editor's term recognition (TerminologyService), which waits with 329's term
+            // recognition results controller: the segment goes without terms.
             return await Task.FromResult(new List<TermEntry>());
 #endif
         }

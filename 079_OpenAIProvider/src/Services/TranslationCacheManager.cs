@@ -1,9 +1,7 @@
 using OpenAI.Provider.API.Interfaces;
 using OpenAI.Provider.Model;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
-#if TELVODEX_APPLICATION
 using Garletor.TranslationStudioAutomation.IntegrationApi.Internal;
-#endif
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,10 +22,8 @@ namespace OpenAI.Provider.Services
         public TranslationCacheManager()
         {
             _cacheDocuments = new List<DocumentCache>();
-#if TELVODEX_APPLICATION
             _editorController = Garletor.Desktop.IntegrationApi.ApplicationHost<TelvoDexApplication>.Application
                 .GetController<EditorController>();
-#endif
         }
 
         /// <summary>
@@ -152,7 +148,7 @@ namespace OpenAI.Provider.Services
         /// </summary>
         private string GetCurrentDocumentId()
         {
-            // Without the editor (329's TelvoDex application waits) there is no document, and nothing is cached.
+            // Until the program's window has made the editor's controller there is no document, and nothing is cached.
             var document = _editorController?.ActiveDocument;
 
             if (document != null)

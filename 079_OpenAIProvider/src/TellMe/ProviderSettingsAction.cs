@@ -7,13 +7,11 @@ using OpenAI.Provider;
 using OpenAI.Provider.API;
 using OpenAI.Provider.API.Models;
 using OpenAI.Provider.Model;
-using OpenAI.Provider.Providers.Terminology;
-using OpenAI.Provider.Providers.TranslationProvider;
-using OpenAI.Provider.Providers.TranslationProvider.View;
-using OpenAI.Provider.Providers.TranslationProvider.ViewModel;
+using OpenAI.Provider.TranslationProvider;
+using OpenAI.Provider.TranslationProvider.View;
+using OpenAI.Provider.TranslationProvider.ViewModel;
 using OpenAI.Provider.Services;
-using OpenAI.Provider.Telemetry;
-using OpenAI.Provider.View;
+using Drarovex.Terminology.API;
 
 using Garletor.ProjectAutomation.Core;
 using Garletor.TellMe.ProviderApi;
@@ -71,14 +69,11 @@ namespace OpenAI.Provider.TellMe
 
 					ModelConnection modelConnection = providerOptions?.Connection;
 
-					PathInfo pathInfo = new PathInfo();
 					AIProvider aiProvider = new AIProvider(modelConnection);
 					var terminologyProvider = new TerminologyProvider();
-					var segmentBuilder = new SegmentBuilder();
-					var segmentVisitor = new SegmentVisitor();
-					OpenAIProvider openAIProvider = new OpenAIProvider(translationProviderReference.Uri, translationProviderReference.State, aiProvider, terminologyProvider, segmentVisitor, segmentBuilder);
+					OpenAIProvider openAIProvider = new OpenAIProvider(translationProviderReference.Uri, translationProviderReference.State, aiProvider, terminologyProvider);
 					SettingsWindow settingsWindow = new SettingsWindow();
-					SettingsViewModel viewModel = new SettingsViewModel(settingsWindow, pathInfo, openAIProvider.ProviderOptions, terminologyProvider);
+					SettingsViewModel viewModel = new SettingsViewModel(settingsWindow, openAIProvider.ProviderOptions, OpenAIConfigurationManagerSingletonFactory.Instance, terminologyProvider);
 
 					settingsWindow.DataContext = viewModel;
 

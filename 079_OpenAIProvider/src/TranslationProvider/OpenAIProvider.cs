@@ -144,7 +144,6 @@ namespace OpenAI.Provider.TranslationProvider
 
         private void SynchronizeProjectDefaultTermbaseSettings()
         {
-#if TELVODEX_APPLICATION
             if (ProviderOptions != null)
                 try
                 {
@@ -159,7 +158,6 @@ namespace OpenAI.Provider.TranslationProvider
                 catch
                 {
                 }
-#endif
         }
     }
 }
