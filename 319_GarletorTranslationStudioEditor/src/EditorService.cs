@@ -207,6 +207,11 @@ namespace Garletor.TranslationStudio.Editor
 
             var editor = (IInternalEditor)_translatableDocumentEditor;
             var context = EditorView != null ? new InternalEditorContext(_studioWindow) : null;
+            if (context != null)
+            {
+                // The document is worked on in the editor's view, which comes to the front (and makes its controls).
+                _studioWindow.ActiveView = EditorView;
+            }
             var newDocument = (ITranslatableDocument)editor.OpenDocument(descriptor, context);
             _documents.Add(newDocument);
             if (context != null)

@@ -26,6 +26,7 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(null, (container, window) =>
             {
                 var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 var statistics = editorView.ViewParts["EditorView_ConfirmationStatisticsViewPart"];
                 editorView.ShowViewPart(statistics);
                 var part = (System.Windows.Forms.Control)statistics.ViewPart.GetControl();

@@ -33,6 +33,8 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(modules => modules.Add(new FragmentMatchesWindowModule()), (container, window) =>
             {
                 var editorView = (AbstractDockingView)window.Views["EditorView"];
+                // The editor's windows are shown in its view, which the program brings to the front first.
+                window.ActiveView = editorView;
                 editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
                 var fragmentWindowReference = editorView.ViewParts["EditorView.SubsegmentMatchesViewPart"];
                 editorView.InitializeViewPart(fragmentWindowReference);

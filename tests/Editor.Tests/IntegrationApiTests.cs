@@ -83,6 +83,7 @@ namespace Garletor.DesktopEditor.Tests
             {
                 var editor = ApplicationHost<PlugInApplication>.Application.GetController<EditorController>();
                 var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 var tmWindow = editorView.ViewParts["EditorView.TranslationMemoryViewPart"];
                 editorView.ShowViewPart(tmWindow);
                 var results = editor.TranslationResults;

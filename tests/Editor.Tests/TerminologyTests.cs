@@ -35,6 +35,7 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
             {
                 var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 var recognition = editorView.ViewParts["EditorView.MultiTermRecognitionViewPart"];
                 editorView.ShowViewPart(recognition);
                 var control = (System.Windows.Forms.Control)recognition.ViewPart.GetControl();
@@ -65,6 +66,7 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
             {
                 var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 var search = editorView.ViewParts["Editor.MultiTermSearchViewPart"];
                 editorView.ShowViewPart(search);
                 var control = (System.Windows.Forms.Control)search.ViewPart.GetControl();
@@ -89,6 +91,7 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
             {
                 var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 var search = editorView.ViewParts["Editor.MultiTermSearchViewPart"];
                 editorView.ShowViewPart(search);
                 var control = (System.Windows.Forms.Control)search.ViewPart.GetControl();

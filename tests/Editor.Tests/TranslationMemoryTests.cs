@@ -126,6 +126,7 @@ namespace Garletor.DesktopEditor.Tests
             {
                 // The editor's layout shows the TM window before a document opens.
                 var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
                 var document = _program.Open(container, file);
                 var segment = document.TargetSegments.First();
@@ -150,6 +151,7 @@ namespace Garletor.DesktopEditor.Tests
             _program.Run(null, (container, window) =>
             {
                 var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
                 editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
                 // The window's tool bars make their actions as it starts, before a document opens.
                 var apply = window.ActionService.GetAction("ApplyTranslationAction");
