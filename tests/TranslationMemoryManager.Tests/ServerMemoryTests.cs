@@ -145,6 +145,36 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 		}
 
+		[Fact]
+		public void TheLanguagePairsPageOfAServerMemorysPropertiesAddsThePairChosenOnTheServer()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+				{
+					Server = new Uri(server.Url),
+					OrganizationPath = "/Org",
+					Name = "Printers",
+					TranslationMemoryLanguageDirections = new[] { new LanguagePair("en-US", "de-DE") }
+				};
+				Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status);
+				var page = new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties.LanguageDirectionsSettingsPage
+				{
+					Context = new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties.TranslationMemorySetupContext(data.TranslationMemory)
+				};
+				var control = (Garletor.TranslationStudio.TranslationMemoryManager.Controls.SelectLanguageDirectionsControlBase)page.GetControl();
+				Assert.Equal(new[] { new LanguagePair("en-US", "de-DE") }, control.LanguageDirections);
+
+				Assert.True(control.AddLanguageDirection(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("fr-FR")));
+				Assert.True(page.ValidateInput());
+				page.Save();
+
+				FakeServer.Request update = server.Requests.Single(r => r.Method == "PUT" && r.Path == "/api/tm-service/v1/tms");
+				Assert.Contains("\"target\":\"fr-fr\"", update.Body.ToLowerInvariant());
+				Assert.Contains("\"target\":\"de-de\"", update.Body.ToLowerInvariant());
+			}
+		}
+
 		/// <summary>
 		/// A server that holds a container, a fields template, a language resources template and, once created, the
 		/// memory "Printers" of the organization "/Org"; the user is signed in to it.
@@ -172,6 +202,10 @@ namespace Garletor.TranslationMemoryManager.Tests
 			if (path.StartsWith("/api/field-service/v1/templates/") && path.EndsWith("/fields"))
 			{
 				return (200, "[]");
+			}
+			if (path.StartsWith("/api/field-service/v1/templates/"))
+			{
+				return (200, "{\"FieldTemplateId\":\"" + Guid.NewGuid() + "\",\"Name\":\"Fields\",\"Location\":\"/Org\",\"Fields\":[]}");
 			}
 			if (path.StartsWith("/api/field-service/v1/templates"))
 			{
@@ -206,6 +240,15 @@ namespace Garletor.TranslationMemoryManager.Tests
 			if (request.Method == "POST" && path.StartsWith("/api/tm-service/v1/tms/" + TmId + "/fuzzyindex/"))
 			{
 				return (200, "{\"Id\":\"" + Guid.NewGuid() + "\",\"TranslationMemoryId\":\"" + TmId + "\",\"Status\":\"Done\",\"Statistics\":{\"ReIndexDate\":\"2026-01-01T00:00:00\",\"ProcessedTus\":1}}");
+			}
+			if (path.StartsWith("/api/management/v2/permissions/resource"))
+			{
+				string permissions = path.Substring(path.IndexOf("&permissions=") + "&permissions=".Length);
+				return (200, "[\"" + string.Join("\",\"", permissions.Split(',')) + "\"]");
+			}
+			if (request.Method == "PUT" && path == "/api/tm-service/v1/tms")
+			{
+				return (200, "{}");
 			}
 			if (request.Method == "POST" && path == "/api/tm-service/v1/tms")
 			{

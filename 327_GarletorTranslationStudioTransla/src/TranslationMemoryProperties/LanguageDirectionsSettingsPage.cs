@@ -1,6 +1,6 @@
-using Garletor.DesktopEditor.EditorApi.Util.Setting;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager.Interface;
 using Garletor.TranslationStudio.Common.TranslationMemory;
 

@@ -55,9 +55,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
             // Language pairs are listed only for server-based memories.
             if (settingsContext.TranslationMemoryManagementObject.TranslationMemory is ServerBasedTranslationMemory)
             {
-#if TM_SERVER_WIZARDS
                 AddSettingsPage(new SettingsPageReference<LanguageDirectionsSettingsPage>("TranslationMemorySetup_LanguageDirections", StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageName, StringResources.TranslationMemorySetup_LanguageDirections_SettingsPageDescription, "Translation_Memory_Setup_Dialog_Box_Language_Pairs"));
-#endif
             }
             AddSettingsPage(new SettingsPageReference<FieldsPage>("TranslationMemorySetup_FieldsAndSettings",StringResources.TranslationMemorySetup_FieldsAndSettings,StringResources.TranslationMemorySetup_FieldsAndSettings_Description, "Translation_Memory_Setup_Dialog_Box_Fields_and_Settings"));
             AddSettingsPage(new SettingsPageReference<LanguageResourcesPage>("TranslationMemorySetup_LanguageResources", StringResources.TranslationMemorySetup_LanguageResources, StringResources.TranslationMemorySetup_LanguageResources_Description, "Translation_Memory_Setup_Dialog_Box_Language_Resources"));
