@@ -661,6 +661,30 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string FragmentAlignmentSettingsPageControl_FragmentAlignment {
+            get {
+                return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_FragmentAlignment", resourceCulture);
+            }
+        }
+        
+        internal static string FragmentAlignmentSettingsPageControl_Automatic {
+            get {
+                return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_Automatic", resourceCulture);
+            }
+        }
+        
+        internal static string FragmentAlignmentSettingsPageControl_QuickAlign {
+            get {
+                return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_QuickAlign", resourceCulture);
+            }
+        }
+        
+        internal static string FragmentAlignmentSettingsPageControl_UpgradeRequired {
+            get {
+                return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_UpgradeRequired", resourceCulture);
+            }
+        }
+        
         internal static string FragmentAlignmentSettingsPageControl_ProgressAnalysingMessage {
             get {
                 return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_ProgressAnalysingMessage", resourceCulture);

@@ -72,13 +72,19 @@ namespace Garletor.TranslationMemoryManager.Tests
 			// Its file types are read here, at the start, not inside the first job that asks for them.
 			var defaultFilterManagerProvider = new DefaultFilterManagerProvider();
 			container.Register<IDefaultFilterManagerProvider>(() => defaultFilterManagerProvider, Lifestyle.Singleton);
+			// The translation provider service, which 318's module registers in the program (the setup pages that take it
+			// come from the container).
+			var translationProviderService = new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object;
+			container.Register(() => translationProviderService, Lifestyle.Singleton);
+			// The wizard builder, which the program's Windows Forms module registers (the tests show no wizard).
+			container.Register(() => new Mock<Garletor.Platform.UI.Wizard.Framework.IWizardBuilder>().Object);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
 			// The program's message service, which its bootstrapper hands to the global services (the tests answer none).
 			GlobalServices.Context.RegisterService(new Mock<IMessageService>().Object, typeof(IMessageService));
 			// The translation provider service the memories' setup pages ask for the credentials of protected memories
 			// (the tests' memories have none).
-			GlobalServices.Context.RegisterService(new Mock<Garletor.TranslationStudio.Api.TranslationMemory.ITranslationProviderService>().Object);
+			GlobalServices.Context.RegisterService(translationProviderService);
 			module.StartServices(container);
 			// The program's main window, whose services the wizards' memory picker asks for.
 			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == Mock.Of<IStudioWindow>(window => window.ServiceContext == GlobalServices.Context));

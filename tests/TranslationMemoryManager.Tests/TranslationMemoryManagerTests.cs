@@ -578,6 +578,30 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
 		}
 
+		/// <summary>
+		/// The fragment alignment page of a file-based memory's properties, made by the program's container as the
+		/// dialog's page reference makes it (the dialog's category holds a WPF page, which Mono can't load): the setting checked there is kept in the memory's file, and the quick align choice in the user's settings.
+		/// </summary>
+		[Fact]
+		public void TheFragmentAlignmentPageOfAMemorysPropertiesKeepsItsSettingInTheFile()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject);
+			var page = (FragmentAlignmentSettingsPage)ManagerPlatform.Container.GetInstance(typeof(FragmentAlignmentSettingsPage));
+			page.Context = context;
+			var control = (Control)page.GetControl();
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = true;
+			((CheckBox)control.Controls.Find("_quickAlignCheckBox", true).Single()).Checked = false;
+
+			Assert.True(page.ValidateInput());
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.Equal(FGASupport.NonAutomatic, reopened.FGASupport);
+			Assert.False(ManagerPlatform.Container.GetInstance<Garletor.Desktop.Platform.Services.IUserSettingsService>().UserSettings
+				.GetSettingsGroup("FragmentAlignmentSettings").GetSetting<bool>("QuickAlign").Value);
+		}
+
 		[Fact]
 		public void AMaintenanceSessionKeepsAUnitsEditAndDeletionPendingUntilTheyAreCommittedToTheMemory()
 		{

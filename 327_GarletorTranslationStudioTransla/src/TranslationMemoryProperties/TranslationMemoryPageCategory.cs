@@ -70,9 +70,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
             // Fragment alignment is offered for file-based memories only.
             if (fileBasedTm != null)
             {
-#if TM_FRAGMENT_ALIGNMENT_PAGE
                 AddSettingsPage(new SettingsPageReference<FragmentAlignmentSettingsPage>("TranslationMemorySetup_FragmentAlignment", StringResources.TranslationMemorySetup_FragmentAlignment, StringResources.TranslationMemorySetup_FragmentAlignment_Description, "Translation_Memory_Settings_Dialog_Box_Fragment_Alignment"));
-#endif
             }
         }
 
