@@ -82,6 +82,9 @@ public class TransUnitToBcmConverter
             SourceContent = TransUnitBcmMapping.WriteSegment(tu.SourceSegment, skeleton),
             TargetContent = TransUnitBcmMapping.WriteTargetSegment(tu, skeleton),
         };
+        // Each segment stands in a paragraph of its own, as in a document, where readers of the fragment find it.
+        new Paragraph().Add(fragment.SourceContent);
+        new Paragraph().Add(fragment.TargetContent);
         TransUnitBcmMapping.WriteUnit(tu, fragment, _settings);
         return Task.FromResult(fragment);
     }

@@ -10,16 +10,12 @@ using Garletor.TranslationStudio.Common.TranslationMemory.Helpers;
 using Garletor.TranslationStudio.TranslationMemoryManager.Actions;
 using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
-#if TM_PUBLIC_VIEW_REGISTRY
 using Garletor.TranslationStudio.TranslationMemoryManager.Public;
-#endif
 using Garletor.TranslationStudio.TranslationMemoryManager.Repository;
 using Garletor.TranslationStudio.TranslationMemoryManager.Settings;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
-#if TM_PUBLIC_VIEW_REGISTRY
 using MideLix.API.TranslationResources.TranslationResults;
-#endif
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager.Conditions;
 using Garletor.Desktop.Platform.Wizard.Framework;
@@ -66,9 +62,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// The listener and the conditions below take the container's default lifestyle. The
 			// view registry is pinned as a singleton because it is also handed to plug-ins.
 			container.Register<IActiveMaintenanceSessionListener, ActiveMaintenanceSessionListener>();
-#if TM_PUBLIC_VIEW_REGISTRY
 			container.Register<ITranslationMemoriesViewRegistry, TranslationMemoriesViewRegistry>(Lifestyle.Singleton);
-#endif
+			// The registry's converter of units to the public content model (315's; no other module registers it).
+			container.Register<Garletor.TranslationResourcesApi.LiteBCM.Converters.ILiteBCMConverters, Garletor.TranslationResourcesApi.LiteBCM.Converters.LiteBCMConverters>(Lifestyle.Singleton);
 
 			//condition
 
@@ -193,9 +189,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			// separate registration. Both sides therefore share the one singleton registry, and
 			// views a plug-in adds through it are the same views the internal code sees.
 			// Resolution is deferred until a plug-in first asks for the registry.
-#if TM_PUBLIC_VIEW_REGISTRY
 			pluginContainer.Register<ITranslationMemoriesViewRegistry>(() => internalContainer.GetInstance<ITranslationMemoriesViewRegistry>(), MideLix.API.Lifestyle.Singleton);
-#endif
 		}
 
         /// <summary>

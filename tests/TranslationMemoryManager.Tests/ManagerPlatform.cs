@@ -78,6 +78,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			container.Register(() => translationProviderService, Lifestyle.Singleton);
 			// The wizard builder, which the program's Windows Forms module registers (the tests show no wizard).
 			container.Register(() => new Mock<Garletor.Platform.UI.Wizard.Framework.IWizardBuilder>().Object);
+			// The converter of units to the content model, which the best match service's module registers in the program.
+			container.Register<Garletor.BestMatchService.TranslationProvider.Converters.IBCMConverter, Garletor.BestMatchService.TranslationProvider.Converters.BCMConverter>(Lifestyle.Singleton);
 			StudioPluginManager.SetPluginRegistryAtAPI(container);
 			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
 			// The program's message service, which its bootstrapper hands to the global services (the tests answer none).

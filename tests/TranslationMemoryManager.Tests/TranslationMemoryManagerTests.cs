@@ -640,6 +640,32 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Null(direction.CurrentMaintenanceSession);
 		}
 
+		/// <summary>
+		/// The public view registry the module registers (and hands to plug-ins): a plug-in reads the active maintenance
+		/// session's units in the public content model and edits the active unit.
+		/// </summary>
+		[Fact]
+		public void APlugInReadsAndEditsTheActiveMaintenanceSessionThroughThePublicViewRegistry()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			IMaintenanceSession session = ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			var registry = ManagerPlatform.Container.GetInstance<MideLix.API.TranslationResources.TranslationResults.ITranslationMemoriesViewRegistry>();
+
+			Assert.True(registry.SelectRow(1));
+			MideLix.BcmLite.DocumentFragment unit = registry.GetActiveTranslationUnit().Translation;
+			string Text(MideLix.BcmLite.MarkupData item) => item is MideLix.BcmLite.TextMarkup text ? text.Text
+				: item is MideLix.BcmLite.MarkupDataContainer container ? string.Concat(container.Children.Select(Text)) : "";
+			Assert.Equal("Switch off the printer.", Text(unit.SourceContent));
+			Assert.Equal(3, registry.GetAllTranslationUnitsFromActivePage().Count());
+			registry.SetActiveTranslationUnitTarget("Schalten Sie bitte den Drucker aus.");
+
+			Assert.True(session.ActiveTranslationUnitHasPendingChange);
+			Assert.Equal("Schalten Sie bitte den Drucker aus.", session.ActiveTranslationUnit.TargetSegment.ToPlain());
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(true));
+		}
+
 		[Fact]
 		public void SelectingAMemoryInTheManagersExplorerShowsItsMaintenanceSessionInTheView()
 		{
