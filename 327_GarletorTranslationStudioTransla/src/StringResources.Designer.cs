@@ -661,6 +661,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string LanguageDirectionsSettingsPageControl_DirectionOpenForMaintenance {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsSettingsPageControl_DirectionOpenForMaintenance", resourceCulture);
+            }
+        }
+        
         internal static string FragmentAlignmentSettingsPageControl_FragmentAlignment {
             get {
                 return ResourceManager.GetString("FragmentAlignmentSettingsPageControl_FragmentAlignment", resourceCulture);

@@ -175,6 +175,34 @@ namespace Garletor.TranslationMemoryManager.Tests
 			}
 		}
 
+		[Fact]
+		public void TheLanguagePairsPageKeepsAPairOpenForMaintenance()
+		{
+			using (FakeServer server = SignedInServer())
+			{
+				var data = new ServerBasedTranslationMemoryWizardData(ManagerPlatform.Service)
+				{
+					Server = new Uri(server.Url),
+					OrganizationPath = "/Org",
+					Name = "Printers",
+					TranslationMemoryLanguageDirections = new[] { new LanguagePair("en-US", "de-DE") }
+				};
+				Assert.Equal(JobStatus.Completed, ManagerPlatform.RunPage(new CreatingWizardPage(), data).Status);
+				var page = new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties.LanguageDirectionsSettingsPage
+				{
+					Context = new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties.TranslationMemorySetupContext(data.TranslationMemory)
+				};
+				var control = (Garletor.TranslationStudio.TranslationMemoryManager.Controls.SelectLanguageDirectionsControlBase)page.GetControl();
+				data.TranslationMemory.OpenForMaintenance();
+
+				control.LanguageDirections = new[] { new LanguagePair("en-US", "fr-FR") };
+
+				Assert.False(page.ValidateInput());
+				Assert.True(data.TranslationMemory.CloseAllSessions(true));
+				Assert.True(page.ValidateInput());
+			}
+		}
+
 		/// <summary>
 		/// A server that holds a container, a fields template, a language resources template and, once created, the
 		/// memory "Printers" of the organization "/Org"; the user is signed in to it.

@@ -1,4 +1,5 @@
 using System.Linq;
+using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
@@ -32,9 +33,24 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 			}
 		}
 
+		/// <summary>
+		/// At least one direction is chosen, and none taken out is open for maintenance (its session would be left on
+		/// units the server no longer keeps).
+		/// </summary>
 		public bool ValidateInput()
 		{
-			return ReadOnly || ValidateChildren();
+			if (ReadOnly)
+			{
+				return true;
+			}
+			ITranslationMemoryLanguageDirectionManagementObject open = _translationMemoryManagementObject.LanguageDirections.FirstOrDefault(ld =>
+				ld.IsOpenForMaintenance && !LanguageDirections.Any(pair => pair.Equals(new LanguagePair(ld.LanguageDirection.SourceLanguage, ld.LanguageDirection.TargetLanguage))));
+			if (open != null)
+			{
+				GlobalServices.MessageService.ShowError(string.Format(StringResources.LanguageDirectionsSettingsPageControl_DirectionOpenForMaintenance, open.Name));
+				return false;
+			}
+			return ValidateChildren();
 		}
 
 		/// <summary>
