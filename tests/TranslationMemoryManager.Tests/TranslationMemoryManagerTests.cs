@@ -603,6 +603,27 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		[Fact]
+		public void TheFragmentAlignmentPageSwitchesAlignmentOnOnlyForAMemoryThatNeedsNoUpgrade()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FGASupport = FGASupport.Legacy;
+			memory.Save();
+			var page = (FragmentAlignmentSettingsPage)ManagerPlatform.Container.GetInstance(typeof(FragmentAlignmentSettingsPage));
+			page.Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject);
+			var control = (Control)page.GetControl();
+			Assert.True(control.Controls.Find("_upgradeButton", true).Single().Visible);
+
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = true;
+
+			Assert.False(page.ValidateInput());
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = false;
+			Assert.True(page.ValidateInput());
+			page.Save();
+			Assert.Equal(FGASupport.Legacy, new FileBasedTranslationMemory(memory.FilePath).FGASupport);
+		}
+
+		[Fact]
 		public void AMaintenanceSessionKeepsAUnitsEditAndDeletionPendingUntilTheyAreCommittedToTheMemory()
 		{
 			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
