@@ -578,6 +578,51 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(3, direction.LanguageDirection.GetTranslationUnitCount());
 		}
 
+		/// <summary>
+		/// The fragment alignment page of a file-based memory's properties, made by the program's container as the
+		/// dialog's page reference makes it (the dialog's category holds a WPF page, which Mono can't load): the setting checked there is kept in the memory's file, and the quick align choice in the user's settings.
+		/// </summary>
+		[Fact]
+		public void TheFragmentAlignmentPageOfAMemorysPropertiesKeepsItsSettingInTheFile()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject);
+			var page = (FragmentAlignmentSettingsPage)ManagerPlatform.Container.GetInstance(typeof(FragmentAlignmentSettingsPage));
+			page.Context = context;
+			var control = (Control)page.GetControl();
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = true;
+			((CheckBox)control.Controls.Find("_quickAlignCheckBox", true).Single()).Checked = false;
+
+			Assert.True(page.ValidateInput());
+			page.Save();
+
+			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			Assert.Equal(FGASupport.NonAutomatic, reopened.FGASupport);
+			Assert.False(ManagerPlatform.Container.GetInstance<Garletor.Desktop.Platform.Services.IUserSettingsService>().UserSettings
+				.GetSettingsGroup("FragmentAlignmentSettings").GetSetting<bool>("QuickAlign").Value);
+		}
+
+		[Fact]
+		public void TheFragmentAlignmentPageSwitchesAlignmentOnOnlyForAMemoryThatNeedsNoUpgrade()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FGASupport = FGASupport.Legacy;
+			memory.Save();
+			var page = (FragmentAlignmentSettingsPage)ManagerPlatform.Container.GetInstance(typeof(FragmentAlignmentSettingsPage));
+			page.Context = new TranslationMemorySetupContext(direction.TranslationMemoryManagementObject);
+			var control = (Control)page.GetControl();
+			Assert.True(control.Controls.Find("_upgradeButton", true).Single().Visible);
+
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = true;
+
+			Assert.False(page.ValidateInput());
+			((CheckBox)control.Controls.Find("_fragmentAlignmentCheckBox", true).Single()).Checked = false;
+			Assert.True(page.ValidateInput());
+			page.Save();
+			Assert.Equal(FGASupport.Legacy, new FileBasedTranslationMemory(memory.FilePath).FGASupport);
+		}
+
 		[Fact]
 		public void AMaintenanceSessionKeepsAUnitsEditAndDeletionPendingUntilTheyAreCommittedToTheMemory()
 		{
@@ -614,6 +659,32 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { "Öffnen Sie die Abdeckung.", "Schalten Sie bitte den Drucker aus." }, units.Select(tu => tu.TargetSegment.ToPlain()));
 			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 			Assert.Null(direction.CurrentMaintenanceSession);
+		}
+
+		/// <summary>
+		/// The public view registry the module registers (and hands to plug-ins): a plug-in reads the active maintenance
+		/// session's units in the public content model and edits the active unit.
+		/// </summary>
+		[Fact]
+		public void APlugInReadsAndEditsTheActiveMaintenanceSessionThroughThePublicViewRegistry()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			IMaintenanceSession session = ManagerPlatform.Service.ActiveMaintenanceSession;
+			ManagerPlatform.WaitUntil(() => session.GetActivePageTranslationUnits().Count == 3);
+			var registry = ManagerPlatform.Container.GetInstance<MideLix.API.TranslationResources.TranslationResults.ITranslationMemoriesViewRegistry>();
+
+			Assert.True(registry.SelectRow(1));
+			MideLix.BcmLite.DocumentFragment unit = registry.GetActiveTranslationUnit().Translation;
+			string Text(MideLix.BcmLite.MarkupData item) => item is MideLix.BcmLite.TextMarkup text ? text.Text
+				: item is MideLix.BcmLite.MarkupDataContainer container ? string.Concat(container.Children.Select(Text)) : "";
+			Assert.Equal("Switch off the printer.", Text(unit.SourceContent));
+			Assert.Equal(3, registry.GetAllTranslationUnitsFromActivePage().Count());
+			registry.SetActiveTranslationUnitTarget("Schalten Sie bitte den Drucker aus.");
+
+			Assert.True(session.ActiveTranslationUnitHasPendingChange);
+			Assert.Equal("Schalten Sie bitte den Drucker aus.", session.ActiveTranslationUnit.TargetSegment.ToPlain());
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(true));
 		}
 
 		[Fact]
