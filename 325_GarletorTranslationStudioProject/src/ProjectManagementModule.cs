@@ -77,9 +77,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // files view implementation and not to a type of the same name in another imported
             // namespace.
             container.Register<IVisibleFilesProvider, FilesView.VisibleFilesProvider>();
-#if VIEWS
             container.Register<IFolderTreeViewPartController, FolderTreeViewPartController>();
-#endif
             container.Register<IDefaultFilterManagerProvider, DefaultFilterManagerProvider>();
 #if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
@@ -110,6 +108,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FolderTreeViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FolderTreeViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);

@@ -755,6 +755,114 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string FolderTreeViewPart_Name {
+            get {
+                return ResourceManager.GetString("FolderTreeViewPart_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeViewPart_Description {
+            get {
+                return ResourceManager.GetString("FolderTreeViewPart_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeView_AllDescendants {
+            get {
+                return ResourceManager.GetString("FolderTreeView_AllDescendants", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_MyTasksFolder {
+            get {
+                return ResourceManager.GetString("FilesView_MyTasksFolder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_SentTasksFolder {
+            get {
+                return ResourceManager.GetString("FilesView_SentTasksFolder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string MessageConfirmRemoveFiles_PermanentDelete {
+            get {
+                return ResourceManager.GetString("MessageConfirmRemoveFiles_PermanentDelete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ConfirmRemoveFolder_NewProjectWizard {
+            get {
+                return ResourceManager.GetString("ConfirmRemoveFolder_NewProjectWizard", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeController_AddFiles {
+            get {
+                return ResourceManager.GetString("FolderTreeController_AddFiles", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeController_AddReferenceOrSourceFile {
+            get {
+                return ResourceManager.GetString("FolderTreeController_AddReferenceOrSourceFile", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_Files_NoPermission {
+            get {
+                return ResourceManager.GetString("FilesView_Files_NoPermission", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string PaneFiles_AddErr_FolderContainsTarget {
+            get {
+                return ResourceManager.GetString("PaneFiles_AddErr_FolderContainsTarget", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFiles_FailureMessage {
+            get {
+                return ResourceManager.GetString("AddFiles_FailureMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string FileList_Name {
             get {
                 return ResourceManager.GetString("FileList_Name", resourceCulture);

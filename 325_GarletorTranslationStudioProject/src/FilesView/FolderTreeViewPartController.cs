@@ -129,10 +129,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 				_projectManagementService.CurrentProjectChanged += _projectManagementServiceService_CurrentProjectChanged;
 				// The saved language is looked up among the current project's target languages;
-				// when no match exists the first target language is used, which requires a current
-				// project with at least one target language.
+				// when no match exists the first target language is used (none without a current
+				// project), which requires at least one target language.
 				var previousSelectedTargetLanguage = ReadPreviousSelectedLanguage();		
-				var targetLanguage = previousSelectedTargetLanguage ?? _projectManagementService.CurrentProject.TargetLanguages.First();
+				var targetLanguage = previousSelectedTargetLanguage ?? _projectManagementService.CurrentProject?.TargetLanguages.First();
 				
 				// Reset reads the selected folder from the control, so it has to run after the
 				// control is created; at this point no folder is selected yet and the root path ""
@@ -266,7 +266,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 				case FileDataOperation.QuickAddFiles:
 					QuickAddFiles();
 					break;
-				case FileDataOperation.AddFilesAndRunTasks:
+				case FileDataOperation.AddFilesAndRunBatchTasks:
 					AddFilesAndRunBatchTasks();
 					break;
 				case FileDataOperation.AddReferenceFiles:
@@ -275,10 +275,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 				case FileDataOperation.AddNewFolder:
 					AddNewFolder();
 					break;
-				case FileDataOperation.AddExistingfolder:
+				case FileDataOperation.AddExistingFolder:
 					AddExistingFolder();
 					break;
-				case FileDataOperation.RemoveSelectedfolder:
+				case FileDataOperation.RemoveSelectedFolder:
 					RemoveSelectedFolder();
 					break;
 			}
@@ -324,11 +324,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			}
 			else if (selectedFolder.Root == myTasksProjectFolder)
 			{
-				PublishFileListRefresh(FileListScheduledView.MyTasks);
+				PublishFileListRefresh(FileListScheduledView.Translator);
 			}
 			else if (selectedFolder.Root == sentTasksProjectFolder)
 			{
-				PublishFileListRefresh(FileListScheduledView.SentTasks);
+				PublishFileListRefresh(FileListScheduledView.Pjm);
 			}
 			else
 			{
@@ -701,7 +701,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			{
 				// Root folders and non-file folders such as task folders cannot be removed; for
 				// them the command does nothing and no question is asked.
-				if (selectedFolder.Parent != null && selectedFolder.FolderType == ProjectFolderType.Files)
+				if (selectedFolder.Parent != null && selectedFolder.FolderType == ProjectFolderType.Project)
 				{
 					var question =
 						_messageService.AskYesNoQuestion(string.Format(StringResources.ConfirmRemoveFolder_NewProjectWizard,
