@@ -177,6 +177,76 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon AddFilesAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("AddFilesAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon AddFoldersAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("AddFoldersAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon AddNewFolderAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("AddNewFolderAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon AddReferenceFile_Icon {
+            get {
+                object obj = ResourceManager.GetObject("AddReferenceFile_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon QuickAddFileAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("QuickAddFileAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon RemoveFolderAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("RemoveFolderAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon RemoveFilesAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("RemoveFilesAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon ProjectsView_ProjectAttributesViewPart_Icon {
             get {
                 object obj = ResourceManager.GetObject("ProjectsView_ProjectAttributesViewPart_Icon", resourceCulture);

@@ -152,13 +152,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
-#if VIEWS
 
             container.AppendCollection<IAction, AddFilesAction>();
             container.AppendCollection<IAction, AddFolderAction>();
             container.AppendCollection<IAction, AddNewFolderAction>();
             container.AppendCollection<IAction, AddReferenceFilesAction>();
-#endif
             container.AppendCollection<IAction, ChangeFileUsageAction>();
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
@@ -170,9 +168,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, OpenForReviewAction>();
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();
-#if VIEWS
             container.AppendCollection<IAction, QuickAddFilesAction>();
-#endif
 #if VIEWS
             container.AppendCollection<IAction, RemoveFileAction>();
             container.AppendCollection<IAction, RemoveFolderAction>();
@@ -226,11 +222,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
-#if VIEWS
             container.Register<IAddFilesCondition, AddFilesCondition>();
             container.Register<IAddFolderCondition, AddFolderCondition>();
             container.Register<IAddNewFolderCondition, AddNewFolderCondition>();
-#endif
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();

@@ -233,9 +233,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService, 
 					_wizardBuilderFactory, 
 					_wizardDataBuilder),
-#if VIEWS
 				new AddNewFolderOperation(completedStudioProjectSpecification, _exceptionHandlingService),
-#endif
 				new CompleteProjectOperation(
 					letProjectDownloaded, 
 					_messageService, 

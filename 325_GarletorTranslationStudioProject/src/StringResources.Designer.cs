@@ -755,6 +755,123 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string AddFilesAction_Name {
+            get {
+                return ResourceManager.GetString("AddFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFilesAction_Description {
+            get {
+                return ResourceManager.GetString("AddFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFoldersAction_Name {
+            get {
+                return ResourceManager.GetString("AddFoldersAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFoldersAction_Description {
+            get {
+                return ResourceManager.GetString("AddFoldersAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddNewFolderAction_Name {
+            get {
+                return ResourceManager.GetString("AddNewFolderAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddNewFolderAction_Description {
+            get {
+                return ResourceManager.GetString("AddNewFolderAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddReferenceFilesAction_Name {
+            get {
+                return ResourceManager.GetString("AddReferenceFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddReferenceFilesAction_Description {
+            get {
+                return ResourceManager.GetString("AddReferenceFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string QuickAddFilesAction_Name {
+            get {
+                return ResourceManager.GetString("QuickAddFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFolderAction_Name {
+            get {
+                return ResourceManager.GetString("RemoveFolderAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFolderAction_Description {
+            get {
+                return ResourceManager.GetString("RemoveFolderAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFilesAction_Name {
+            get {
+                return ResourceManager.GetString("RemoveFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFilesAction_Description {
+            get {
+                return ResourceManager.GetString("RemoveFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string FolderTreeViewPart_Name {
             get {
                 return ResourceManager.GetString("FolderTreeViewPart_Name", resourceCulture);

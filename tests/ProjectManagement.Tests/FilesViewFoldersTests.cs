@@ -6,6 +6,10 @@ using Garletor.Desktop.Platform.Implementation;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.Files.Events;
+using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
+using Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
+using Garletor.Desktop.Platform.Extensions;
+using Moq;
 using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Xunit;
 
@@ -45,6 +49,71 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(new[] { "guide.txt" }, listed.Select(file => file.Filename));
 			tree.SelectedNode = tree.Nodes[0];
 			Assert.Equal(new[] { "guide.txt", "intro.txt" }, listed.Select(file => file.Filename).OrderBy(name => name));
+		}
+
+		/// <summary>
+		/// The folder tree as its part makes it, over the user's answers to its questions.
+		/// </summary>
+		FolderTreeViewPartControl FolderTree(IMessageService messages)
+		{
+			T Get<T>() where T : class => _container.GetInstance<T>();
+			var controller = new FolderTreeViewPartController(Get<IStudioWindow>(), Get<IEventAggregator>(), Get<IUserSettingsService>(), messages,
+				Get<IJobService>(), Get<IExceptionHandlingService>(), Get<Garletor.TranslationStudio.Api.ProjectManagement.IVisibleFilesProvider>(),
+				Get<Garletor.TranslationStudio.Api.Common.IFileDialogOpener>(), Get<Garletor.Platform.Interfaces.SystemIO.IFile>(),
+				Get<Garletor.Platform.Interfaces.SystemIO.IDirectory>(), Get<Microsoft.Extensions.Logging.ILoggerFactory>(),
+				Get<Garletor.TranslationStudio.Api.Common.IStudioTelemetryRegistrationService>(), _projectManagement,
+				Get<Garletor.TranslationStudio.Api.ProjectManagement.IServerProjectService>(), Get<Garletor.Platform.UI.Wizard.Framework.IWizardBuilder>(),
+				Get<Garletor.TranslationStudio.Common.Interfaces.IBatchProcessingWizardDataBuilder>());
+			var control = (FolderTreeViewPartControl)controller.GetControl();
+			Assert.NotEqual(IntPtr.Zero, control.FolderTreeControl.Handle);
+			control.ProjectLanguagesComboBox.SelectedLanguage = English;
+			return control;
+		}
+
+		/// <summary>
+		/// Closes the progress dialogs of the jobs that have ended, as the user does.
+		/// </summary>
+		static IDisposable CloseEndedJobDialogs()
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (sender, e) =>
+			{
+				foreach (var dialog in System.Windows.Forms.Application.OpenForms.OfType<Garletor.Platform.UI.JobProgressDialog>().Where(d => d.Job.IsFinished).ToList())
+				{
+					dialog.Close();
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// The add files actions are enabled on a folder of the current project selected in the folder tree; files
+		/// dropped on the tree are added to the folder selected through the add files job.
+		/// </summary>
+		[Fact]
+		public void TheAddFilesActionsAreEnabledOnAFolderSelectedAndFilesDroppedOnTheTreeAreAddedToIt()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "docs\\");
+			project.Save();
+			_projectManagement.CurrentProject = project;
+			var events = _container.GetInstance<IEventAggregator>();
+			var tree = FolderTree(Mock.Of<IMessageService>()).FolderTreeControl;
+			var addFiles = new AddFilesAction(_container.GetInstance<IAddFilesCondition>(), events);
+			var addNewFolder = new AddNewFolderAction(_container.GetInstance<IAddNewFolderCondition>(), events);
+			addFiles.Init();
+			addNewFolder.Init();
+			Assert.False(addFiles.Enabled);
+
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Assert.True(addFiles.Enabled);
+			Assert.True(addNewFolder.Enabled);
+			using (CloseEndedJobDialogs())
+			{
+				events.Publish(new AddDroppedFilesEvent(new[] { WriteFile("guide.txt", "Read me") }));
+			}
+			Assert.Equal(new[] { "guide.txt", "intro.txt" }, tree.FileData.GetFiles(tree.SelectedFolder, false).Select(file => file.Filename).OrderBy(name => name));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Common.AddFilesControl;
 using Garletor.TranslationStudio.Common.Files;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
