@@ -169,9 +169,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();
             container.AppendCollection<IAction, QuickAddFilesAction>();
-#if VIEWS
             container.AppendCollection<IAction, RemoveFileAction>();
             container.AppendCollection<IAction, RemoveFolderAction>();
+#if VIEWS
             container.AppendCollection<IAction, RevertToXliffAction>();
 #endif
 #if VIEWS

@@ -194,9 +194,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			var operations = new List<IProjectOperation>
 			{
 				new BasicOperationComposite(_projectServerCommuteClientFactory, _projectPathUtil),
-#if VIEWS
 				new RemoveFilesFromProjectOperation(completedStudioProjectSpecification),
-#endif
 				new CreateProjectTemplateOperation(onlyNotDisabledProjectSpecification, _projectSettingsDialogBuilder, _serverProjectService),
 				new AddFilesOperation(onlyNotDisabledProjectSpecification, 
 					_messageService, 

@@ -115,5 +115,43 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			}
 			Assert.Equal(new[] { "guide.txt", "intro.txt" }, tree.FileData.GetFiles(tree.SelectedFolder, false).Select(file => file.Filename).OrderBy(name => name));
 		}
+
+		/// <summary>
+		/// The remove file action removes the file selected in the file list, and the remove folder action the
+		/// subfolder selected in the folder tree with its files, from the project once the user confirms.
+		/// </summary>
+		[Fact]
+		public void TheRemoveActionsRemoveTheFileAndTheFolderSelectedFromTheProjectOnceTheUserConfirms()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.AddTranslatableFile(WriteFile("guide.txt", "Read me"), "docs\\");
+			project.AddTranslatableFile(WriteFile("notes.txt", "Notes"), "docs\\");
+			project.Save();
+			_projectManagement.CurrentProject = project;
+			var events = _container.GetInstance<IEventAggregator>();
+			var messages = new Mock<IMessageService>();
+			messages.Setup(m => m.ShowOkCancelWarning(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.Ok);
+			messages.Setup(m => m.AskYesNoQuestion(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.Yes);
+			var tree = FolderTree(messages.Object).FolderTreeControl;
+			var removeFile = new RemoveFileAction(_container.GetInstance<ISelectedFilesAreRemovableCondition>(), events);
+			var removeFolder = new RemoveFolderAction(_container.GetInstance<ISelectedProjectSubFolderCondition>(), events);
+			removeFile.Init();
+			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
+			removeFolder.Init();
+			var guide = project.GetProjectFiles(English).Single(file => file.Filename == "guide.txt");
+
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new[] { guide }));
+			Assert.True(removeFile.Enabled);
+			removeFile.Execute();
+			Assert.False(File.Exists(guide.LocalFilePath));
+			Assert.Equal(new[] { "intro.txt", "notes.txt" }, project.GetProjectFiles(English).Select(file => file.Filename).OrderBy(name => name));
+			Assert.False(removeFolder.Enabled);
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			Assert.True(removeFolder.Enabled);
+			removeFolder.Execute();
+			Assert.Equal(new[] { "intro.txt" }, project.GetProjectFiles(English).Select(file => file.Filename));
+			Assert.Empty(tree.Nodes[0].Nodes);
+		}
 	}
 }
