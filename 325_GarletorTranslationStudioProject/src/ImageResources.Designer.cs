@@ -177,6 +177,36 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon UpdateFileAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("UpdateFileAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon RevertToXliffAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("RevertToXliffAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon OpenContainingFolderAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenContainingFolderAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon AddFilesAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("AddFilesAction_Icon", resourceCulture);

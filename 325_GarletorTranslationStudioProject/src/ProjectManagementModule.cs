@@ -160,8 +160,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, ChangeFileUsageAction>();
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
-#if VIEWS
             container.AppendCollection<IAction, FilesView.Actions.OpenContainingFolderAction>();
+#if VIEWS
             container.AppendCollection<IAction, OpenFileExternallyAction>();
             container.AppendCollection<IAction, OpenFileWithAction>();
 #endif
@@ -171,12 +171,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IAction, QuickAddFilesAction>();
             container.AppendCollection<IAction, RemoveFileAction>();
             container.AppendCollection<IAction, RemoveFolderAction>();
-#if VIEWS
             container.AppendCollection<IAction, RevertToXliffAction>();
-#endif
-#if VIEWS
             container.AppendCollection<IAction, UpdateFileAction>();
-#endif
 
             container.AppendCollection<IAction, CompleteProjectAction>();
             container.AppendCollection<IAction, CreateProjectTemplateAction>();

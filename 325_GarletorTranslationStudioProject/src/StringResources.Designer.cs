@@ -755,6 +755,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string OpenContainingFolder_Name {
+            get {
+                return ResourceManager.GetString("OpenContainingFolder_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenContainingFolder_Description {
+            get {
+                return ResourceManager.GetString("OpenContainingFolder_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string AddFilesAction_Name {
             get {
                 return ResourceManager.GetString("AddFilesAction_Name", resourceCulture);
@@ -866,24 +884,6 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         internal static string RemoveFilesAction_Description {
             get {
                 return ResourceManager.GetString("RemoveFilesAction_Description", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string.
-        /// </summary>
-        internal static string FolderTreeViewPart_Name {
-            get {
-                return ResourceManager.GetString("FolderTreeViewPart_Name", resourceCulture);
-            }
-        }
-
-        /// <summary>
-        ///   Looks up a localized string.
-        /// </summary>
-        internal static string FolderTreeViewPart_Description {
-            get {
-                return ResourceManager.GetString("FolderTreeViewPart_Description", resourceCulture);
             }
         }
 

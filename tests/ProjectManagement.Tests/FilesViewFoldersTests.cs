@@ -153,5 +153,36 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(new[] { "intro.txt" }, project.GetProjectFiles(English).Select(file => file.Filename));
 			Assert.Empty(tree.Nodes[0].Nodes);
 		}
+
+		/// <summary>
+		/// With one translatable file selected in the file list, the update file action asks the folder tree to update
+		/// it (with a new version the user picks) and the open containing folder action is enabled; revert to XLIFF is
+		/// for native target files only.
+		/// </summary>
+		[Fact]
+		public void TheUpdateFileActionAsksTheFolderTreeToUpdateTheFileSelected()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			_projectManagement.CurrentProject = project;
+			var events = _container.GetInstance<IEventAggregator>();
+			var update = new UpdateFileAction(_container.GetInstance<ISelectedSingleTranslatableFileCondition>(), events);
+			var revert = new RevertToXliffAction(_container.GetInstance<ISelectedNativeTargetTranslatableFileCondition>(), _container.GetInstance<FilesView.Workers.IRevertToXliffWorker>());
+			var openFolder = new OpenContainingFolderAction(_projectManagement, events);
+			foreach (var action in new Garletor.Desktop.Platform.CommandBars.AbstractAction[] { update, revert, openFolder })
+			{
+				action.Init();
+			}
+			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
+			ITranslatableFile updated = null;
+			events.GetEvent<UpdateSingleFileEvent>().Subscribe(e => updated = e.File);
+
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { file }));
+			Assert.True(update.Enabled);
+			Assert.True(openFolder.Enabled);
+			Assert.False(revert.Enabled);
+			update.Execute();
+			Assert.Same(file, updated);
+		}
 	}
 }

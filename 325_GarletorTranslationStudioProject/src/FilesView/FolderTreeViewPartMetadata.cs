@@ -13,9 +13,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		public ViewPartMetadataFlags Flags => ViewPartMetadataFlags.Singleton;
 
-		public string Title { get; set; } = StringResources.FolderTreeViewPart_Name;
+		public string Title { get; set; } = PluginResources.FolderTreeViewPart_Name;
 
-		public string Description { get; set; } = StringResources.FolderTreeViewPart_Description;
+		public string Description { get; set; } = PluginResources.FolderTreeViewPart_Description;
 
 		public System.Drawing.Icon Icon { get; set; } = ImageResources.FilesView;
 

@@ -41,6 +41,6 @@ internal class OpenContainingFolderAction: AbstractAction
 	public override void Execute()
 	{
 		// Acts on every selected file the condition reports, not just the first.
-		_condition.Files.OpenContainingFolder();
+		ProjectFileExtensions.OpenContainingFolder(_condition.Files);
 	}
 }
