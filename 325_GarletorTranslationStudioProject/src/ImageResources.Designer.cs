@@ -177,6 +177,26 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon OpenFileExternallyAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenFileExternallyAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon OpenFileWithAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("OpenFileWithAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon UpdateFileAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("UpdateFileAction_Icon", resourceCulture);

@@ -161,10 +161,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
             container.AppendCollection<IAction, FilesView.Actions.OpenContainingFolderAction>();
-#if VIEWS
             container.AppendCollection<IAction, OpenFileExternallyAction>();
             container.AppendCollection<IAction, OpenFileWithAction>();
-#endif
             container.AppendCollection<IAction, OpenForReviewAction>();
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();

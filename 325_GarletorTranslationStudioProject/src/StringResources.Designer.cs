@@ -755,6 +755,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string OpenFileExternally_Name {
+            get {
+                return ResourceManager.GetString("OpenFileExternally_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileExternally_Description {
+            get {
+                return ResourceManager.GetString("OpenFileExternally_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileWith_Name {
+            get {
+                return ResourceManager.GetString("OpenFileWith_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileWith_Description {
+            get {
+                return ResourceManager.GetString("OpenFileWith_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string OpenContainingFolder_Name {
             get {
                 return ResourceManager.GetString("OpenContainingFolder_Name", resourceCulture);

@@ -184,5 +184,35 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			update.Execute();
 			Assert.Same(file, updated);
 		}
+
+		/// <summary>
+		/// The open externally and open with actions open the local copies of the files selected through the system's
+		/// process starter (the program associated with them, or the one the user chooses).
+		/// </summary>
+		[Fact]
+		public void TheOpenExternallyAndOpenWithActionsOpenTheFilesSelected()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			_projectManagement.CurrentProject = project;
+			var events = _container.GetInstance<IEventAggregator>();
+			var processes = new Mock<IProcessStarter>();
+			var downloader = _container.GetInstance<Garletor.TranslationStudio.Common.Interfaces.ICloudReferenceFilesHandler>();
+			var openExternally = new OpenFileExternallyAction(processes.Object, _container.GetInstance<Microsoft.Extensions.Logging.ILogger<OpenFileExternallyAction>>(),
+				_container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.Interfaces.ISelectedFileCondition>(), downloader);
+			var openWith = new OpenFileWithAction(processes.Object, _container.GetInstance<Microsoft.Extensions.Logging.ILogger<OpenFileWithAction>>(),
+				_container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.Interfaces.ISelectedFileCondition>(), downloader);
+			openExternally.Init();
+			openWith.Init();
+			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
+
+			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new IProjectFile[] { file }));
+			Assert.True(openExternally.Enabled);
+			Assert.True(openWith.Enabled);
+			openExternally.Execute();
+			openWith.Execute();
+			processes.Verify(p => p.Start(file.LocalFilePath));
+			processes.Verify(p => p.OpenFile(file.LocalFilePath));
+		}
 	}
 }

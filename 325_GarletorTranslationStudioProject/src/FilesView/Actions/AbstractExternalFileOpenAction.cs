@@ -4,8 +4,6 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.ProjectApi;
-using Garletor.TranslationStudio.Api.Common.CommandCallbacksBase;
-using Garletor.TranslationStudio.Api.Common.Configuration;
 using Garletor.TranslationStudio.Common.Interfaces;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Actions
