@@ -75,9 +75,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // files view implementation and not to a type of the same name in another imported
             // namespace.
             container.Register<IVisibleFilesProvider, FilesView.VisibleFilesProvider>();
-#if VIEWS
             container.Register<IFolderTreeViewPartController, FolderTreeViewPartController>();
-#endif
             container.Register<IDefaultFilterManagerProvider, DefaultFilterManagerProvider>();
 #if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
@@ -106,6 +104,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendCollection<IViewPartMetadata, ProjectsView.ProjectsListViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileListViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileListViewPartMetadata>();
+            container.AppendDisposableCollection<IViewPart, FilesView.FolderTreeViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, FilesView.FolderTreeViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileDetailsViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, FilesView.FileDetailsViewPartMetadata>();
             container.AppendDisposableCollection<IViewPart, FilesView.FileAttributesViewPart>(Lifestyle.Singleton);
@@ -144,35 +144,25 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
-#if VIEWS
 
             container.AppendCollection<IAction, AddFilesAction>();
             container.AppendCollection<IAction, AddFolderAction>();
             container.AppendCollection<IAction, AddNewFolderAction>();
             container.AppendCollection<IAction, AddReferenceFilesAction>();
-#endif
             container.AppendCollection<IAction, ChangeFileUsageAction>();
             // This is the files view counterpart of the projects view action registered earlier,
             // distinguished only by namespace.
-#if VIEWS
             container.AppendCollection<IAction, FilesView.Actions.OpenContainingFolderAction>();
             container.AppendCollection<IAction, OpenFileExternallyAction>();
             container.AppendCollection<IAction, OpenFileWithAction>();
-#endif
             container.AppendCollection<IAction, OpenForReviewAction>();
             container.AppendCollection<IAction, OpenForSignOffAction>();
             container.AppendCollection<IAction, OpenForTranslationAction>();
-#if VIEWS
             container.AppendCollection<IAction, QuickAddFilesAction>();
-#endif
-#if VIEWS
             container.AppendCollection<IAction, RemoveFileAction>();
             container.AppendCollection<IAction, RemoveFolderAction>();
             container.AppendCollection<IAction, RevertToXliffAction>();
-#endif
-#if VIEWS
             container.AppendCollection<IAction, UpdateFileAction>();
-#endif
 
             container.AppendCollection<IAction, CompleteProjectAction>();
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
@@ -218,11 +208,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #endif
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
-#if VIEWS
             container.Register<IAddFilesCondition, AddFilesCondition>();
             container.Register<IAddFolderCondition, AddFolderCondition>();
             container.Register<IAddNewFolderCondition, AddNewFolderCondition>();
-#endif
             container.Register<ICanChangeFileTypeCondition, CanChangeFileTypeCondition>();
             container.Register<ISelectedEditableTranslatableFileCondition, SelectedEditableTranslatableFileCondition>();
             container.Register<ISelectedFilesAreRemovableCondition, SelectedFilesAreRemovableCondition>();

@@ -1133,6 +1133,267 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string OpenFileExternally_Name {
+            get {
+                return ResourceManager.GetString("OpenFileExternally_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileExternally_Description {
+            get {
+                return ResourceManager.GetString("OpenFileExternally_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileWith_Name {
+            get {
+                return ResourceManager.GetString("OpenFileWith_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenFileWith_Description {
+            get {
+                return ResourceManager.GetString("OpenFileWith_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenContainingFolder_Name {
+            get {
+                return ResourceManager.GetString("OpenContainingFolder_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string OpenContainingFolder_Description {
+            get {
+                return ResourceManager.GetString("OpenContainingFolder_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFilesAction_Name {
+            get {
+                return ResourceManager.GetString("AddFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFilesAction_Description {
+            get {
+                return ResourceManager.GetString("AddFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFoldersAction_Name {
+            get {
+                return ResourceManager.GetString("AddFoldersAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFoldersAction_Description {
+            get {
+                return ResourceManager.GetString("AddFoldersAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddNewFolderAction_Name {
+            get {
+                return ResourceManager.GetString("AddNewFolderAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddNewFolderAction_Description {
+            get {
+                return ResourceManager.GetString("AddNewFolderAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddReferenceFilesAction_Name {
+            get {
+                return ResourceManager.GetString("AddReferenceFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddReferenceFilesAction_Description {
+            get {
+                return ResourceManager.GetString("AddReferenceFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string QuickAddFilesAction_Name {
+            get {
+                return ResourceManager.GetString("QuickAddFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFolderAction_Name {
+            get {
+                return ResourceManager.GetString("RemoveFolderAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFolderAction_Description {
+            get {
+                return ResourceManager.GetString("RemoveFolderAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFilesAction_Name {
+            get {
+                return ResourceManager.GetString("RemoveFilesAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string RemoveFilesAction_Description {
+            get {
+                return ResourceManager.GetString("RemoveFilesAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeView_AllDescendants {
+            get {
+                return ResourceManager.GetString("FolderTreeView_AllDescendants", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_MyTasksFolder {
+            get {
+                return ResourceManager.GetString("FilesView_MyTasksFolder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_SentTasksFolder {
+            get {
+                return ResourceManager.GetString("FilesView_SentTasksFolder", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string MessageConfirmRemoveFiles_PermanentDelete {
+            get {
+                return ResourceManager.GetString("MessageConfirmRemoveFiles_PermanentDelete", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ConfirmRemoveFolder_NewProjectWizard {
+            get {
+                return ResourceManager.GetString("ConfirmRemoveFolder_NewProjectWizard", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeController_AddFiles {
+            get {
+                return ResourceManager.GetString("FolderTreeController_AddFiles", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FolderTreeController_AddReferenceOrSourceFile {
+            get {
+                return ResourceManager.GetString("FolderTreeController_AddReferenceOrSourceFile", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesView_Files_NoPermission {
+            get {
+                return ResourceManager.GetString("FilesView_Files_NoPermission", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string PaneFiles_AddErr_FolderContainsTarget {
+            get {
+                return ResourceManager.GetString("PaneFiles_AddErr_FolderContainsTarget", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFiles_FailureMessage {
+            get {
+                return ResourceManager.GetString("AddFiles_FailureMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string FileList_Name {
             get {
                 return ResourceManager.GetString("FileList_Name", resourceCulture);
