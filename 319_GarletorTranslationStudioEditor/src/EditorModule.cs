@@ -470,10 +470,8 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, ToggleSourceTargetAction>();
 			container.AppendCollection<IAction, ShowWhitespaceCharactersAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, UpdateFromReviewedTargetFileAction>();
 			container.AppendCollection<IAction, UpdateFromExternalReviewAction>();
-#endif
 #if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
 #endif

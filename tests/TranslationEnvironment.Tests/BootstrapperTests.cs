@@ -182,6 +182,32 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The editor's module (319) registers the update from external review and from a reviewed target file among
+		/// the container's actions; with no document open the update from external review offers nothing to update.
+		/// </summary>
+		[Fact]
+		public void TheEditorsActionsIncludeTheUpdatesFromReview()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				// Actions whose classes carry WPF types (or types over them) don't load under Mono; the others are made one by one.
+				var actions = (IList<Garletor.Desktop.Platform.CommandBars.IAction>)container.GetAllInstancesFor<Garletor.Desktop.Platform.CommandBars.IAction>();
+				var types = new List<string>();
+				for (var i = 0; i < actions.Count; i++)
+				{
+					try { types.Add(actions[i].GetType().Name); }
+					catch (Exception e) when (e.GetBaseException() is TypeLoadException || e.GetBaseException() is FileNotFoundException) { }
+				}
+				Assert.Contains("UpdateFromExternalReviewAction", types);
+				Assert.Contains("UpdateFromReviewedTargetFileAction", types);
+
+				var update = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>().GetAction("EditorView.UpdateFromExternalReviewAction");
+				Assert.False(update.Enabled);
+			}
+		}
+
+		/// <summary>
 		/// The plug-ins' new project action (329's) is the project manager's (325), bound by its id when the window starts.
 		/// </summary>
 		[Fact]
