@@ -442,8 +442,8 @@ namespace Garletor.TranslationStudio.Editor
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
 #endif
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
+#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, FileSettingsAction>();
 #endif
 			container.AppendCollection<IAction, FocusEditorAction>();
