@@ -443,9 +443,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
 #endif
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, FileSettingsAction>();
-#endif
 			container.AppendCollection<IAction, FocusEditorAction>();
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, GoToNextSourceSegmentFormattingAction>();
