@@ -445,10 +445,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
 			container.AppendCollection<IAction, FileSettingsAction>();
 			container.AppendCollection<IAction, FocusEditorAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, GoToNextSourceSegmentFormattingAction>();
 			container.AppendCollection<IAction, GoToPrevSourceSegmentFormattingAction>();
-#endif
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
 			container.AppendCollection<IAction, OpenDocumentAction>();

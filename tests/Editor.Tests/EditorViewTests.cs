@@ -96,6 +96,44 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void TheSourceFormattingActionsSelectTheActiveSourceSegmentsTagPairsInTurn()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                view.ActivateSegment(document.TargetSegments.First(), true, false);
+                // Two formatted words at the end of the source segment.
+                var source = document.NativeBilingualDocument.Source;
+                var factory = document.NativeBilingualDocument.ItemFactory;
+                foreach (var word in new[] { "rot", "blau" })
+                {
+                    var tagPair = factory.CreateTagPair(factory.PropertiesFactory.CreateStartTagProperties("<b>"), factory.PropertiesFactory.CreateEndTagProperties("</b>"));
+                    tagPair.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(word)));
+                    source.MoveActiveRange(new ContentRange(new Position(view.ActiveSourceSegment.EndNode), new Position(view.ActiveSourceSegment.EndNode)));
+                    using (var fragment = source.CreateDocumentFragment())
+                    {
+                        fragment.Add(fragment.NodeFactory.CreateNode(tagPair));
+                        source.Replace(fragment);
+                    }
+                }
+                var pairs = view.ActiveSourceSegment.OfType<ITagPairContainerNode>().ToList();
+                Assert.Equal(2, pairs.Count);
+                var next = window.ActionService.GetAction("GoToNextSourceSegmentFormattingAction");
+                var previous = window.ActionService.GetAction("GoToPreviousSegmentFormattingAction");
+                Func<IAbstractContentNode> selected = () => new ContentRange(view.SourceEditControl.Selection).From.Node;
+
+                next.Execute();
+                Assert.Same(pairs[0].StartNode, selected());
+                next.Execute();
+                Assert.Same(pairs[1].StartNode, selected());
+                previous.Execute();
+                Assert.Same(pairs[0].StartNode, selected());
+            });
+        }
+
+        [Fact]
         public void TheQualityEstimationWindowIsOneOfTheEditorViewsWindows()
         {
             // The window is WPF, which Mono lacks: the program's view parts name it, the tests' views leave it out.

@@ -675,6 +675,69 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Selects, in the active segment's source, the next formatting (tag pair, from its start tag to its end tag)
+        /// that starts after the source selection; the first one when the selection is elsewhere.
+        /// </summary>
+        public void GoToNextSourceSegmentFormatting()
+        {
+            var pairs = SourceSegmentTagPairs(out var caret);
+            SelectSourceFormatting(pairs.FirstOrDefault(pair => caret == null || new Position(pair.StartNode).IsAfter(caret)));
+        }
+
+        /// <summary>
+        /// Selects, in the active segment's source, the formatting before the one the source selection starts at;
+        /// the last one when the selection is elsewhere.
+        /// </summary>
+        public void GoToPreviousSourceSegmentFormatting()
+        {
+            var pairs = SourceSegmentTagPairs(out var caret);
+            SelectSourceFormatting(pairs.LastOrDefault(pair => caret == null || new Position(pair.StartNode).IsBefore(caret)));
+        }
+
+        /// <summary>
+        /// The tag pairs of the active source segment in document order, and where the source selection starts when it
+        /// is in that segment.
+        /// </summary>
+        private List<ITagPairContainerNode> SourceSegmentTagPairs(out Position caret)
+        {
+            caret = null;
+            var pairs = new List<ITagPairContainerNode>();
+            var segment = ActiveSourceSegment;
+            if (segment == null || SourceEditControl == null)
+            {
+                return pairs;
+            }
+            AddTagPairs(segment, pairs);
+            var selection = SourceEditControl.Selection;
+            if (selection.IsValid && selection.From.Node != null && selection.From.GetAncestors().Contains(segment))
+            {
+                var range = new ContentRange(selection);
+                caret = range.IsReversed ? range.Upto : range.From;
+            }
+            return pairs;
+        }
+
+        private static void AddTagPairs(IAbstractContainerNode container, List<ITagPairContainerNode> pairs)
+        {
+            foreach (var child in container.OfType<IAbstractContainerNode>())
+            {
+                if (child is ITagPairContainerNode pair)
+                {
+                    pairs.Add(pair);
+                }
+                AddTagPairs(child, pairs);
+            }
+        }
+
+        private void SelectSourceFormatting(ITagPairContainerNode pair)
+        {
+            if (pair != null)
+            {
+                SourceEditControl.Selection.MoveTo(new ContentRange(pair.StartNode, pair.EndNode));
+            }
+        }
+
+        /// <summary>
         /// Selects every row of the document.
         /// </summary>
         public void SelectAllSegments()
