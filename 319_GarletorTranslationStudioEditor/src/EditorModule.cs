@@ -442,15 +442,11 @@ namespace Garletor.TranslationStudio.Editor
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
 #endif
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
 			container.AppendCollection<IAction, FileSettingsAction>();
-#endif
 			container.AppendCollection<IAction, FocusEditorAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, GoToNextSourceSegmentFormattingAction>();
 			container.AppendCollection<IAction, GoToPrevSourceSegmentFormattingAction>();
-#endif
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
 			container.AppendCollection<IAction, OpenDocumentAction>();
@@ -470,10 +466,8 @@ namespace Garletor.TranslationStudio.Editor
 #endif
 			container.AppendCollection<IAction, ToggleSourceTargetAction>();
 			container.AppendCollection<IAction, ShowWhitespaceCharactersAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, UpdateFromReviewedTargetFileAction>();
 			container.AppendCollection<IAction, UpdateFromExternalReviewAction>();
-#endif
 #if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
 #endif
