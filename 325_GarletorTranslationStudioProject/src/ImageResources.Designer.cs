@@ -275,5 +275,47 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+
+        internal static System.Drawing.Icon Book_Blue {
+            get {
+                object obj = ResourceManager.GetObject("Book_Blue", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon BatchProcessing {
+            get {
+                object obj = ResourceManager.GetObject("BatchProcessing", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon FuzzyMatchRepair {
+            get {
+                object obj = ResourceManager.GetObject("FuzzyMatchRepair", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon TranslationMemory {
+            get {
+                object obj = ResourceManager.GetObject("TranslationMemory", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon Verification_Icon {
+            get {
+                object obj = ResourceManager.GetObject("Verification_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon gear_preferences_icon {
+            get {
+                object obj = ResourceManager.GetObject("gear_preferences_icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

@@ -203,9 +203,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Settings page categories are singletons added as disposable entries, so their pages
             // live until the container is disposed. Default and per-project categories are listed
             // in pairs.
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateLanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, LanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
@@ -218,12 +218,12 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PROJECT_SERVER_VIEWS
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
 #endif
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);
-            container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
 #endif
+            container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
 #if VIEWS

@@ -1838,5 +1838,190 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
-}
+        internal static string LanguageDirection_Category_All {
+            get {
+                return ResourceManager.GetString("LanguageDirection_Category_All", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirection_Category_All_Description {
+            get {
+                return ResourceManager.GetString("LanguageDirection_Category_All_Description", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_Add {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_Add", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_Remove {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_Remove", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_General {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_General", resourceCulture);
+            }
+        }
+
+        internal static string AutoSuggestDictionariesSettings_General_Description {
+            get {
+                return ResourceManager.GetString("AutoSuggestDictionariesSettings_General_Description", resourceCulture);
+            }
+        }
+
+        internal static string BatchProcessingSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("BatchProcessingSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string BatchProcessingSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("BatchProcessingSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_General {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_General", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_General_Description {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_General_Description", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_Category {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_Category", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_Category_Description {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_BatchProcessingEnabled {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_BatchProcessingEnabled", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_UseMachineTranslation {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_UseMachineTranslation", resourceCulture);
+            }
+        }
+
+        internal static string FuzzyMatchRepairSettings_UseTermbases {
+            get {
+                return ResourceManager.GetString("FuzzyMatchRepairSettings_UseTermbases", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_MaxTargetLanguages {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_MaxTargetLanguages", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_AlreadyTarget {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_AlreadyTarget", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_Add {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_Add", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_Source {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_Source", resourceCulture);
+            }
+        }
+
+        internal static string LanguageDirectionsGeneralSettingsPage_Target {
+            get {
+                return ResourceManager.GetString("LanguageDirectionsGeneralSettingsPage_Target", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_Category {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_Category", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_Category_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_AutoLocalization_Category {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_AutoLocalization_Category", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_AutoLocalization_Category_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_AutoLocalization_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralVerificationSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("GeneralVerificationSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralVerificationSettingsPage_Verifier {
+            get {
+                return ResourceManager.GetString("GeneralVerificationSettingsPage_Verifier", resourceCulture);
+            }
+        }
+
+        internal static string VerificationSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("VerificationSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string VerificationSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("VerificationSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string LanguageVerificationSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("LanguageVerificationSettingsPage_Description", resourceCulture);
+            }
+        }
+    }
 }

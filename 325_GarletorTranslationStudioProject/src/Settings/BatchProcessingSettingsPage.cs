@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.ProjectApi.Settings;
+using ProjectConfigurationMode = Garletor.Platform.Interfaces.Settings.ProjectConfigurationMode;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {

@@ -1,11 +1,6 @@
 namespace Garletor.TranslationStudio.ProjectManagement.Settings {
     
     
-    // The language directions categories wait: their general pages (ProjectTemplateLanguageDirectionsSettingsPage's
-    // control, ProjectLanguageDirectionsSettingsPage) and the categories a language pair holds (the translation
-    // memory, AutoSuggest dictionaries, fuzzy match repair and verification categories, "LanguageDirection_Category_All")
-    // are in no part.
-#if LANGUAGE_DIRECTIONS_PAGES
     internal class DefaultProjectTemplateLanguageDirectionsSettingsCategoryInfo : Garletor.Platform.Interfaces.Settings.ISettingsPageCategoryMetadata {
         
         private string name = StringResources.LanguageDirections_Category;
@@ -289,7 +284,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings {
     /// Exposes the exact-match task options for binding. Values are copied from the task settings
     /// when the model is created, and are written back only when Save is called.
     /// </summary>
-#endif
     
     public class PerfectMatchSettingsViewModel : Garletor.Desktop.Platform.MVVM.ValidationViewModelBase {
         

@@ -1,0 +1,63 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Garletor.Desktop.Platform.Settings;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Settings;
+using Garletor.TranslationStudio.ProjectManagement.Settings.MatchRepairSettings;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	public partial class ProjectManagementServiceTests
+	{
+		/// <summary>
+		/// The project settings dialog holds the language pairs: their general page, the category of all pairs and one
+		/// for each pair (with its translation memory, AutoSuggest, fuzzy match repair and verification categories).
+		/// The fuzzy match repair page of all pairs reads the project's settings and saves what the user changes into
+		/// them, kept when the project is saved.
+		/// </summary>
+		[Fact]
+		public void TheProjectSettingsDialogListsTheLanguagePairsWhosePagesSaveIntoTheProjectsSettings()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var languagePairs = dialog.GetInitializedCategory(dialog.SettingsPageCategories["LanguageDirections_Category"]);
+				Assert.NotNull(languagePairs.SettingsPages["ProjectLanguageDirectionsGeneralSettingsPage"]);
+				var pair = Initialized(dialog, languagePairs.SettingsPageCategories[project.LanguageDirections.Single().Guid.ToString()]);
+				Assert.Equal(new[] { "TranslationMemorySettings_Category", "AutoSuggestionDictionariesSettings_Category", "FuzzyMatchRepairSettingsCategory", "VerificationLanguageDirectionSettingsCategory" },
+					pair.SettingsPageCategories.Select(category => category.Id));
+
+				var allPairs = Initialized(dialog, languagePairs.SettingsPageCategories["AllLanguages_Category"]);
+				Assert.Contains(allPairs.SettingsPageCategories, category => category.Id == "BatchProcessingSettingsCategory");
+				var repair = dialog.GetInitializedCategory(allPairs.SettingsPageCategories["FuzzyMatchRepairSettingsCategory"]);
+				var page = (FuzzyMatchRepairSettingsPage)dialog.GetInitializedPage(repair.SettingsPages["FuzzyMatchRepairSettingsGeneral"]);
+				var useTermbases = ((Control)page.GetControl()).Controls.OfType<CheckBox>().Last();
+				Assert.True(useTermbases.Checked);
+				useTermbases.Checked = false;
+				page.Save();
+			}
+			project.Save();
+
+			Assert.False(OtherProviderOf(provider).GetProject(project.Guid).Settings.GetSettingsGroup<FuzzyMatchRepairSettings>().UseTermbases.Value);
+		}
+
+		/// <summary>
+		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
+		/// would add its blank general page, a WPF view, which doesn't load under Mono.
+		/// </summary>
+		static ISettingsPageCategory Initialized(ISettingsDialog dialog, ISettingsPageCategoryReference reference)
+		{
+			var site = new Mock<ISettingsPageCategorySite>();
+			site.SetupProperty(s => s.DataSource, reference.Parent.SettingsPageCategory.Site.DataSource);
+			site.Setup(s => s.Host).Returns(dialog);
+			site.Setup(s => s.Reference).Returns(reference);
+			reference.SettingsPageCategory.Init(site.Object);
+			return reference.SettingsPageCategory;
+		}
+	}
+}
