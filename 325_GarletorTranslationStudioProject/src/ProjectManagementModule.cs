@@ -35,8 +35,8 @@ using Garletor.TranslationStudio.ProjectManagement.Services;
 using Garletor.TranslationStudio.ProjectManagement.Settings;
 #if SETTINGS_PAGES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
-using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 #endif
+using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 using MideLix.API.ProjectManagement;
 using ISettingsSyncronizer = Garletor.ProjectApi.ISettingsSyncronizer;
 
@@ -219,10 +219,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
 #endif
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);
-#endif
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 

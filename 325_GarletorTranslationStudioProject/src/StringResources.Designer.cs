@@ -2023,5 +2023,11 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("LanguageVerificationSettingsPage_Description", resourceCulture);
             }
         }
+
+        internal static string GeneralVerificationSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("GeneralVerificationSettingsPage_Name", resourceCulture);
+            }
+        }
     }
 }

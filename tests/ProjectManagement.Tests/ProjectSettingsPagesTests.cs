@@ -47,6 +47,34 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The options' verification category (over the default project template's settings) holds a category for each
+		/// global verifier of the plug-ins and its general page, which lists them enabled; one turned off there is off in
+		/// the template's settings once saved.
+		/// </summary>
+		[Fact]
+		public void TheVerificationOptionsTurnAGlobalVerifierOffInTheDefaultTemplatesSettings()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			_projectManagement.DefaultProjectTemplate = template;
+			using (var dialog = _container.GetInstance<Garletor.Desktop.Platform.ISettingsDialogFactory>().CreateUserSettingsDialog())
+			{
+				var verification = dialog.GetInitializedCategory(dialog.SettingsPageCategories["VerificationSettingsCategory"]);
+				var tagVerifier = verification.SettingsPageCategories.Single(category => category.Id.Contains("TagVerifier"));
+				var page = dialog.GetInitializedPage(verification.SettingsPages["GeneralVerificationSettingsPage"]);
+				var verifier = ((Control)page.GetControl()).Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(item => item.Text == tagVerifier.Name);
+				Assert.True(verifier.Checked);
+				verifier.Checked = false;
+				page.Save();
+			}
+
+			Assert.False(template.Settings.GetSettingsGroup("SettingsTagVerifier").GetSetting<bool>("Enabled").Value);
+		}
+
+		/// <summary>
 		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
 		/// would add its blank general page, a WPF view, which doesn't load under Mono.
 		/// </summary>

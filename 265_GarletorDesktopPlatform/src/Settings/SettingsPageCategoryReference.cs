@@ -56,6 +56,15 @@ namespace Garletor.Desktop.Platform.Settings
 		}
 
 		/// <summary>
+		/// A reference to a category of the given type, made through the program's container when it is first asked for.
+		/// </summary>
+		protected SettingsPageCategoryReference(string id, string name, string description, string helpTopic, Type categoryType)
+			: this(null, id, name, description, helpTopic)
+		{
+			_categoryType = categoryType;
+		}
+
+		/// <summary>
 		/// A reference to a category the program registers with its metadata: the category is made, through the
 		/// program's container, when it is first asked for.
 		/// </summary>
