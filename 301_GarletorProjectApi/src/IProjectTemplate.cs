@@ -19,6 +19,11 @@ namespace Garletor.ProjectApi
 		string ProjectLocation { get; set; }
 
 		/// <summary>
+		/// The task sequence that projects made from the template start with.
+		/// </summary>
+		new IComplexTaskTemplate StartTaskTemplate { get; set; }
+
+		/// <summary>
 		/// Writes the template to its file.
 		/// </summary>
 		void Save();

@@ -72,6 +72,8 @@ namespace Garletor.ProjectApi
 		Unknown = None,
 		// The retrofit task runs on the bilingual files of a review and leaves only a temporary retrofit file.
 		Reviewed = Bilingual,
-		Temporary = None
+		Temporary = None,
+		// The project as a whole: a task that starts on all the files the project holds, as its start task sequence.
+		Project = 8
 	}
 }

@@ -135,6 +135,7 @@ namespace Garletor.ProjectApi.Implementation
         public IComplexTaskTemplate StartTaskTemplate
         {
             get { return Repository.GetInitialComplexTaskTemplate(WorkflowImpl); }
+            set { Repository.SetInitialComplexTaskTemplate(value); }
         }
 
         /// <summary>

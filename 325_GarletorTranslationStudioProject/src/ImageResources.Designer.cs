@@ -317,5 +317,12 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+
+        internal static System.Drawing.Icon DefaultTaskSequence {
+            get {
+                object obj = ResourceManager.GetObject("DefaultTaskSequence", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

@@ -205,9 +205,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // in pairs.
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateLanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, LanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);

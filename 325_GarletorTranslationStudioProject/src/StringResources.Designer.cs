@@ -2029,5 +2029,29 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("GeneralVerificationSettingsPage_Name", resourceCulture);
             }
         }
+
+        internal static string ProjectTemplate_StartTaskTemplate_SettingsCategory {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_StartTaskTemplate_SettingsCategory", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplate_StartTaskTemplate_SettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("ProjectTemplate_StartTaskTemplate_SettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string BatchProcessing_StartTaskTemplate {
+            get {
+                return ResourceManager.GetString("BatchProcessing_StartTaskTemplate", resourceCulture);
+            }
+        }
+
+        internal static string BatchProcessing_StartTaskTemplate_Description {
+            get {
+                return ResourceManager.GetString("BatchProcessing_StartTaskTemplate_Description", resourceCulture);
+            }
+        }
     }
 }

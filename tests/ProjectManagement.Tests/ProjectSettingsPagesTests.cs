@@ -75,6 +75,36 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The options' default task sequence page lists the workflow's task sequences with the default template's start
+		/// sequence picked; the one the user picks becomes the template's start sequence, kept when the template is saved.
+		/// </summary>
+		[Fact]
+		public void TheDefaultTaskSequenceOptionSetsTheDefaultTemplatesStartSequence()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			_projectManagement.DefaultProjectTemplate = template;
+			var sequence = provider.Workflow.CreateComplexTaskTemplate("Scan only", string.Empty,
+				new ITaskTemplate[] { provider.Workflow.AutomaticTaskTemplates.Single(t => t.Id == "Garletor.ProjectApi.AutomaticTasks.Scan") });
+			provider.Workflow.AddComplexTaskTemplate(sequence);
+			using (var dialog = _container.GetInstance<Garletor.Desktop.Platform.ISettingsDialogFactory>().CreateUserSettingsDialog())
+			{
+				var category = dialog.GetInitializedCategory(dialog.SettingsPageCategories["ProjectTemplate_StartTaskTemplate_SettingsCategory"]);
+				var page = dialog.GetInitializedPage(category.SettingsPages["ProjectTemplate_StartTaskTemplate_SettingsPage"]);
+				var sequences = ((Control)page.GetControl()).Controls.OfType<ComboBox>().Single();
+				Assert.Equal(template.StartTaskTemplate?.Id, (sequences.SelectedItem as ITaskTemplate)?.Id);
+				sequences.SelectedItem = sequences.Items.Cast<ITaskTemplate>().Single(t => t.Id == sequence.Id);
+				page.Save();
+			}
+			template.Save();
+
+			Assert.Equal(sequence.Id, OtherProviderOf(provider).GetProjectTemplate(template.Guid).StartTaskTemplate.Id);
+		}
+
+		/// <summary>
 		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
 		/// would add its blank general page, a WPF view, which doesn't load under Mono.
 		/// </summary>

@@ -1,7 +1,6 @@
 using System.Drawing;
 using Garletor.Platform.Interfaces.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement;
-using Garletor.TranslationStudio.ProjectManagement.ProjectTemplates;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
