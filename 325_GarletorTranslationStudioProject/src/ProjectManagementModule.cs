@@ -33,8 +33,8 @@ using Garletor.TranslationStudio.ProjectManagement.Services;
 using Garletor.TranslationStudio.ProjectManagement.Settings;
 #if SETTINGS_PAGES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
-using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 #endif
+using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 using MideLix.API.ProjectManagement;
 using ISettingsSyncronizer = Garletor.ProjectApi.ISettingsSyncronizer;
 
@@ -185,11 +185,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Settings page categories are singletons added as disposable entries, so their pages
             // live until the container is disposed. Default and per-project categories are listed
             // in pairs.
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateLanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, LanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
@@ -200,12 +200,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
 #if PROJECT_SERVER_VIEWS
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
 #endif
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectSettingsCategory>(Lifestyle.Singleton);
-#endif
             container.Register<IProjectsViewService, ProjectsViewService>(Lifestyle.Singleton);
 
             container.Register<IAddFilesCondition, AddFilesCondition>();
