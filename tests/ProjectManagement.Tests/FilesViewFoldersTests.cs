@@ -118,7 +118,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		/// <summary>
 		/// The remove file action removes the file selected in the file list, and the remove folder action the
-		/// subfolder selected in the folder tree with its files, from the project once the user confirms.
+		/// subfolder selected in the folder tree with its files, from the project once the user confirms; the file list
+		/// shows what stays.
 		/// </summary>
 		[Fact]
 		public void TheRemoveActionsRemoveTheFileAndTheFolderSelectedFromTheProjectOnceTheUserConfirms()
@@ -140,12 +141,16 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
 			removeFolder.Init();
 			var guide = project.GetProjectFiles(English).Single(file => file.Filename == "guide.txt");
+			var list = (FileListViewPartControl)((FileListViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "FilesView_FileListViewPart").ViewPartType)).GetControl();
+			list.Languages.SelectedItem = English;
 
 			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new[] { guide }));
 			Assert.True(removeFile.Enabled);
 			removeFile.Execute();
 			Assert.False(File.Exists(guide.LocalFilePath));
 			Assert.Equal(new[] { "intro.txt", "notes.txt" }, project.GetProjectFiles(English).Select(file => file.Filename).OrderBy(name => name));
+			Assert.Equal(new[] { "intro.txt", "notes.txt" }, list.List.Items.Cast<System.Windows.Forms.ListViewItem>().Select(item => item.Text).OrderBy(name => name));
 			Assert.False(removeFolder.Enabled);
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
 			Assert.True(removeFolder.Enabled);

@@ -28,6 +28,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private readonly ComboBox _languages;
 		private readonly ListView _list;
 		private readonly IDisposable _selectFilesSubscription;
+		private readonly IDisposable _filesCountSubscription;
 		private IProject _project;
 		private bool _updating;
 
@@ -59,6 +60,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 			_projectManagementService.CurrentProjectChanged += Service_CurrentProjectChanged;
 			_selectFilesSubscription = _eventAggregator.GetEvent<FileListSelectFilesEvent>().Subscribe(OnSelectFiles);
+			_filesCountSubscription = _eventAggregator.GetEvent<FilesCountChangedEvent>().Subscribe(OnFilesCountChanged);
 			ShowProject();
 		}
 
@@ -184,6 +186,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			PublishSelection();
 		}
 
+		/// <summary>
+		/// Files added to or removed from the project shown (through the folder tree's operations) are listed anew.
+		/// </summary>
+		private void OnFilesCountChanged(FilesCountChangedEvent e)
+		{
+			if (_project == null || e.Guid != _project.Guid)
+			{
+				return;
+			}
+			if (InvokeRequired)
+			{
+				BeginInvoke(new Action(ShowFiles));
+				return;
+			}
+			ShowFiles();
+		}
+
 		private void Service_CurrentProjectChanged(object sender, EventArgs e)
 		{
 			if (InvokeRequired)
@@ -200,6 +219,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			{
 				_projectManagementService.CurrentProjectChanged -= Service_CurrentProjectChanged;
 				_selectFilesSubscription?.Dispose();
+				_filesCountSubscription?.Dispose();
 			}
 			base.Dispose(disposing);
 		}
