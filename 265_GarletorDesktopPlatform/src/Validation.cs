@@ -92,6 +92,23 @@ namespace Garletor.Desktop.Platform
 		}
 
 		/// <summary>
+		/// Determines if a file name is valid: it has none of the platform's invalid file name characters and the file
+		/// system accepts it. Throws when it is null or empty.
+		/// </summary>
+		public static bool IsValidFileName(string name, out string errorMessage)
+		{
+			NotNullOrEmpty(name, "name");
+
+			if (name.IndexOfAny(Path.GetInvalidFileNameChars()) != -1)
+			{
+				errorMessage = String.Format(StringResources.Validation_InvalidPath_InvalidCharacters, InvalidFilenameCharacters);
+				return false;
+			}
+
+			return IsValidPath(name, out errorMessage);
+		}
+
+		/// <summary>
 		/// Determines if a path is valid for a SQLite database: a valid path of at most
 		/// <see cref="MaximumSQLitePathLength"/> characters.
 		/// </summary>

@@ -324,5 +324,12 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+
+        internal static System.Drawing.Icon ProjectTemplate {
+            get {
+                object obj = ResourceManager.GetObject("ProjectTemplate", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

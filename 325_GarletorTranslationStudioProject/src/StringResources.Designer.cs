@@ -2053,5 +2053,59 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("BatchProcessing_StartTaskTemplate_Description", resourceCulture);
             }
         }
+
+        internal static string ProjectDetailsSettingsPageControl_LocationIsRooted_Error {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPageControl_LocationIsRooted_Error", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailsSettingsPageControl_Validation_InvalidLocation {
+            get {
+                return ResourceManager.GetString("ProjectDetailsSettingsPageControl_Validation_InvalidLocation", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateDetailsSettingsPageControl_Validation_EmptyName {
+            get {
+                return ResourceManager.GetString("ProjectTemplateDetailsSettingsPageControl_Validation_EmptyName", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateDetailsSettingsPageControl_Validation_InvalidName {
+            get {
+                return ResourceManager.GetString("ProjectTemplateDetailsSettingsPageControl_Validation_InvalidName", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateDetailsSettingsPageControl_Validation_ExistingName {
+            get {
+                return ResourceManager.GetString("ProjectTemplateDetailsSettingsPageControl_Validation_ExistingName", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateDetailsSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTemplateDetailsSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateDetailsSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTemplateDetailsSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("ProjectTemplateSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTemplateSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("ProjectTemplateSettingsCategory_Description", resourceCulture);
+            }
+        }
     }
 }

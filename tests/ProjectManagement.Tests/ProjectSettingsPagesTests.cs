@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
+using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.Settings.MatchRepairSettings;
 using Moq;
 using Xunit;
@@ -102,6 +103,50 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			template.Save();
 
 			Assert.Equal(sequence.Id, OtherProviderOf(provider).GetProjectTemplate(template.Guid).StartTaskTemplate.Id);
+		}
+
+		/// <summary>
+		/// A template's settings dialog (not a project's) holds the project template category; its details page's model
+		/// renames the template and sets its description and project folder (kept when the template is saved), and takes
+		/// neither a relative folder nor the name of another template.
+		/// </summary>
+		[Fact]
+		public void TheTemplateSettingsDialogsDetailsPageRenamesTheTemplateAndSetsItsProjectFolder()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			var other = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Leaflets.sdltpl"), project);
+			var builder = _container.GetInstance<IProjectSettingsDialogBuilder>();
+			using (var dialog = builder.CreateProjectTemplateSettingsDialog(template))
+			{
+				Assert.Contains(dialog.SettingsPageCategories, category => category.Id == "ProjectTemplateSettingsCategory");
+			}
+			using (var dialog = builder.CreateProjectSettingsDialog(project))
+			{
+				Assert.DoesNotContain(dialog.SettingsPageCategories, category => category.Id == "ProjectTemplateSettingsCategory");
+			}
+
+			var details = new Settings.ProjectTemplateDetailsSettings.ProjectTemplateDetailsSettingsViewModel(new Settings.ProjectTemplateDetailsSettings.BrowseCommand(), template)
+			{
+				ProjectTemplateName = other.Name
+			};
+			Assert.False(details.Validate());
+			details.ProjectTemplateName = "Manuals";
+			details.ProjectTemplateLocation = "Manuals";
+			Assert.False(details.Validate());
+			details.ProjectTemplateLocation = Path.Combine(_folder, "Manuals");
+			details.ProjectTemplateDescription = "Printers' manuals";
+			Assert.True(details.Validate());
+			details.SaveProjectTemplate();
+			template.Save();
+			_projectManagement.SaveChanges();
+
+			Assert.Equal("Manuals", template.Name);
+			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
+			Assert.Equal("Printers' manuals", kept.Description);
+			Assert.Equal(Path.Combine(_folder, "Manuals"), kept.ProjectLocation);
 		}
 
 		/// <summary>

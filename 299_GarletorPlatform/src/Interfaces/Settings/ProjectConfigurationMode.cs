@@ -11,7 +11,7 @@ namespace Garletor.Platform.Interfaces.Settings
         Default = 0,
         ProjectConfiguration = 0x01,
         TemplateConfiguration = 0x02,
-        ProjectTemplateConfiguration = ProjectConfiguration | TemplateConfiguration,
+        ProjectTemplateConfiguration = TemplateConfiguration,
         ProjectTemplate = TemplateConfiguration,
         Both = ProjectConfiguration | TemplateConfiguration,
         Package = 0x04,

@@ -139,7 +139,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ProjectTemplateD
             // Looks up a template with this name; if one is found with a different Guid, the name
             // is already taken. The template being edited is allowed to keep its own name.
             var projectTemplateViewModel = context.ObjectInstance as ProjectTemplateDetailsSettingsViewModel;
-            var current = projectTemplateViewModel.ProjectTemplate.ProjectsProvider.CreateProjectTemplate(name);
+            var current = projectTemplateViewModel.ProjectTemplate.ProjectsProvider.ProjectTemplates.FirstOrDefault(template => template.Name == name);
             if (current != null && current.Guid != projectTemplateViewModel.ProjectTemplate.Guid)
             {
                 return new ValidationResult(StringResources.ProjectTemplateDetailsSettingsPageControl_Validation_ExistingName);
