@@ -99,9 +99,17 @@ using System.Diagnostics.CodeAnalysis;
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
-// OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
-// ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
-// project settings dialog (325).
+// OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
+// and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
+// the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
+// another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
+// ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
+// preview (no part prints or previews the editor's content), merge and split segments (the editing view's
+// OnSegmentsMerged/OnSegmentSplit, which Commands/ names, and a merge or split of segments in the framework documents,
+// which 276/277 lack), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
+// (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part). PROJECT_SETTINGS_DIALOG:
+// the project settings dialog is built (325's builder), but not its verification category (325's Settings/Verification,
+// left out: its pages' controls are in no part), the page the verification settings action opens.
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
