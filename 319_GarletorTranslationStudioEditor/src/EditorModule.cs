@@ -95,7 +95,9 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
-// PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
+// documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
+// WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
