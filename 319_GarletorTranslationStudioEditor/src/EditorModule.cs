@@ -95,13 +95,23 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
-// PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
+// documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
+// WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
-// OTHER_API_VERSION: actions of another editor API version (and the regex display filter actions, over another RegexFilterType).
-// ACTIONS_IN_NO_PART: actions whose classes are in no part (their infos stay out too). PROJECT_SETTINGS_DIALOG: the
-// project settings dialog (325).
+// OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
+// and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
+// the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
+// another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
+// ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
+// preview (no part prints or previews the editor's content), merge and split segments (the editing view's
+// OnSegmentsMerged/OnSegmentSplit, which Commands/ names, and a merge or split of segments in the framework documents,
+// which 276/277 lack), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
+// (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part). PROJECT_SETTINGS_DIALOG:
+// the project settings dialog is built (325's builder), but not its verification category (325's Settings/Verification,
+// left out: its pages' controls are in no part), the page the verification settings action opens.
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
