@@ -13,6 +13,10 @@ namespace Garletor.ProjectApi
 		/// </summary>
 		AfterMerge = Merged,
 		/// <summary>
+		/// A merge in effect: its files are included in the merged file, Merged.
+		/// </summary>
+		Included = Merged,
+		/// <summary>
 		/// A merge that is asked for and not carried out yet.
 		/// </summary>
 		Pending

@@ -457,9 +457,7 @@ namespace Garletor.TranslationStudio.Editor
 #if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, PrintPreviewAction>();
 #endif
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, ReviewOrSignOffCompleteAction>();
-#endif
 			container.AppendCollection<IAction, SaveDocumentAsAction>();
 			container.AppendCollection<IAction, SaveDocumentCopyAsAction>();
 			container.AppendCollection<IAction, SaveSourceAsAction>();

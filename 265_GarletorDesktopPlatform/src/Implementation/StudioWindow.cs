@@ -47,6 +47,11 @@ namespace Garletor.Desktop.Platform.Implementation
             _settingsDialogFactory = settingsDialogFactory;
             _logger = logger;
             ServiceContext = new ServiceContext(this, GlobalServices.Context);
+            // The window's actions are a service of its context, where its views and menus ask for them.
+            if (actionService is IService service)
+            {
+                ServiceContext.RegisterService(service, typeof(IActionService));
+            }
         }
 
         public event EventHandler ActiveViewChanged;

@@ -16,6 +16,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         IBilingualDocument NativeBilingualDocument { get; }
 
         /// <summary>
+        /// The file properties of the document's files, in their order.
+        /// </summary>
+        IFileProperties[] FileProperties { get; }
+
+        /// <summary>
         /// The provider cascade that translates the document's segments.
         /// </summary>
         IEditorTranslationProvider EditorTranslationProvider { get; }
@@ -181,5 +186,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// Forgets the matches looked up so far; the next lookups ask the memories again.
         /// </summary>
         void ClearTranslationCache();
+
+        /// <summary>
+        /// Completes the document's workflow stage (review or sign-off): the user's tasks of that stage on its files are
+        /// completed and the project saved. <paramref name="prompt"/> asks the user first.
+        /// </summary>
+        void CompleteWorkflowStage(bool prompt);
     }
 }

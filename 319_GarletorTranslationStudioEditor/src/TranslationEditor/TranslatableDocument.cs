@@ -372,6 +372,39 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
         #endregion
 
+        #region Workflow
+
+        /// <summary>
+        /// Completes the document's review or sign-off: the document is saved, the user's tasks of its workflow stage on
+        /// its files are completed (a task once all its files are) and the project is saved with them.
+        /// </summary>
+        public void CompleteWorkflowStage(bool prompt)
+        {
+            var stage = _descriptor.WorkflowStage;
+            if (prompt && StudioPluginManager.Resolve<IMessageService>().AskYesNoQuestion(stage == Garletor.ProjectApi.WorkflowStage.SignOff
+                ? StringResources.CompleteWorkflowStage_SignOff_Prompt : StringResources.CompleteWorkflowStage_Review_Prompt) != Garletor.Platform.Interfaces.UI.Buttons.Yes)
+            {
+                return;
+            }
+            if (IsDirty)
+            {
+                Save();
+            }
+            var taskFiles = _descriptor.TranslatableFiles.Select(file => file.LastTaskFileAssignedToMe)
+                .Where(taskFile => taskFile != null && !taskFile.IsComplete && (taskFile.Task as Garletor.ProjectApi.IManualTask)?.WorkflowStage == stage).ToList();
+            foreach (var taskFile in taskFiles)
+            {
+                taskFile.Complete();
+            }
+            foreach (var task in taskFiles.Select(taskFile => (Garletor.ProjectApi.IManualTask)taskFile.Task).Distinct().Where(task => task.Files.All(file => file.IsComplete)))
+            {
+                task.UpdateTaskStatus(Garletor.ProjectApi.TaskStatus.Completed);
+            }
+            _descriptor.Project?.Save();
+        }
+
+        #endregion
+
         #region Closing
 
         public bool Close(bool uploadFilesToLanguageCloud = true)

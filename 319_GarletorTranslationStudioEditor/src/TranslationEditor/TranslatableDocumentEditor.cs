@@ -4,6 +4,11 @@ using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.DispatcherWrapper;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Platform.UI.Wizard.Framework;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.Desktop.Platform.InternalUI;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.TranslationStudio.Api;
@@ -92,6 +97,56 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             TQAMenu = editorCommandBars?.Ribbon?.FindByPath(TranslationStudioConstants.TQA_Menu) as ISubCommandBar
                 ?? FillTQAMenu(editorCommandBars?.Ribbon) ?? TQAMenu;
             ImeBehaviorBarMenu = editorCommandBars?.Ribbon?.FindByPath(ImeBehaviorMenuId) as ISubCommandBar ?? ImeBehaviorBarMenu;
+            BatchProcessingMenu = FillBatchProcessingMenu(editorCommandBars?.Ribbon) ?? BatchProcessingMenu;
+        }
+
+        /// <summary>
+        /// The batch tasks menu of the editor's home tab, once the command bars are filled: the tasks of the active
+        /// document's project, run on its files.
+        /// </summary>
+        public IMenu BatchProcessingMenu { get; private set; }
+
+        private const string HomeRibbonId = "TranslationStudio.HomeRibbon";
+
+        /// <summary>
+        /// Puts the batch tasks menu (<see cref="Actions.FileBatchProcessingMenu"/>) in the file actions group of the
+        /// editor's home tab (the group made when the tab has none).
+        /// </summary>
+        private IMenu FillBatchProcessingMenu(IRibbon ribbon)
+        {
+            var window = (EditorService as EditorService)?.StudioWindow;
+            var tab = ribbon?.FindRibbonTabByPath(HomeRibbonId);
+            if (tab == null || window == null)
+            {
+                return null;
+            }
+            var factory = StudioPluginManager.Resolve<IInternalUIFactory>();
+            var group = tab.FindRibbonGroupByPath(TranslationStudioConstants.HomeRibbonTab_FileActionsRibbonGroup);
+            if (group?[TranslationStudioConstants.TranslatableDocumentBatchProcessingMenu] is IMenu existing)
+            {
+                return existing;
+            }
+            if (group == null)
+            {
+                tab.Add(factory.CreateRibbonGroup(window, TranslationStudioConstants.HomeRibbonTab_FileActionsRibbonGroup, StringResources.FileRibbonTab_FileActionsRibbonGroup));
+                group = tab.FindRibbonGroupByPath(TranslationStudioConstants.HomeRibbonTab_FileActionsRibbonGroup);
+            }
+            var menu = factory.CreateCommandBarMenu(window, new CommandBarMenuProperties
+            {
+                Id = TranslationStudioConstants.TranslatableDocumentBatchProcessingMenu,
+                Text = StringResources.TranslatableDocumentBatchProcessingMenu_Name,
+                TooTip = StringResources.TranslatableDocumentBatchProcessingMenu_Description,
+                Size = Platform.Interfaces.CommandBars.ActionSize.Large,
+                Actions = new string[0],
+                Icon = PluginResources.BatchProcessingMenu_Icon
+            });
+            var batchProcessingMenu = new Actions.FileBatchProcessingMenu(menu, EditorService, window.ActionService, window,
+                StudioPluginManager.Resolve<IMessageService>(), StudioPluginManager.Resolve<IEventAggregator>(), factory,
+                StudioPluginManager.Resolve<IProjectManagementService>(), StudioPluginManager.Resolve<IBatchProcessingWizardDataBuilder>(),
+                StudioPluginManager.Resolve<IWizardBuilderFactory>().CreateBuilder(), StudioPluginManager.Resolve<IOpenFileExecuterFactory>(),
+                StudioPluginManager.Resolve<IApplicationDispatcher>(), _loggerFactory);
+            group.Add(batchProcessingMenu.Menu);
+            return batchProcessingMenu.Menu;
         }
 
         private const string ImeBehaviorMenuId = "ImeBehaviorBarMenu";
