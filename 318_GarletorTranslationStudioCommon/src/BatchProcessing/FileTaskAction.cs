@@ -130,7 +130,10 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 			{
 				return;
 			}
-			_studioWindow.ActiveView = activeView;
+			if (activeView != null)
+			{
+				_studioWindow.ActiveView = activeView;
+			}
 
 			ShowWizard(data);
 			if (!RetrofitBatchTaskUtil.RequireAlignmentReview(data))
