@@ -22,8 +22,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	public partial class ProjectManagementServiceTests
 	{
 		/// <summary>
-		/// The folder tree shows the current project's folders in the language picked; the folder selected lists its
-		/// files for the file list.
+		/// The folder tree shows the current project's folders in the language picked; the file list part lists the
+		/// files of the folder selected, in that language.
 		/// </summary>
 		[Fact]
 		public void TheFolderTreeShowsTheCurrentProjectsFoldersAndListsTheFilesOfTheOneSelected()
@@ -36,8 +36,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "FilesView_FolderTreeViewPart");
 			Assert.Equal("FilesView", metadata.TargetViewId);
 			var control = (FolderTreeViewPartControl)((FolderTreeViewPart)_container.GetInstance(metadata.ViewPartType)).GetControl();
-			IProjectFile[] listed = null;
-			_container.GetInstance<IEventAggregator>().GetEvent<FileListContentsChangedEvent>().Subscribe(e => listed = e.Files);
+			var list = ((FileListViewPartControl)((FileListViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "FilesView_FileListViewPart").ViewPartType)).GetControl()).List.Items;
+			string[] Listed() => list.Cast<System.Windows.Forms.ListViewItem>().Select(item => item.Text).OrderBy(name => name).ToArray();
 			var tree = control.FolderTreeControl;
 			Assert.NotEqual(System.IntPtr.Zero, tree.Handle);
 			Assert.Equal(German, control.ProjectLanguagesComboBox.SelectedLanguage);
@@ -46,9 +47,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(new[] { "Book" }, tree.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(node => node.Text));
 			Assert.Equal("docs", tree.Nodes[0].Nodes[0].Text);
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
-			Assert.Equal(new[] { "guide.txt" }, listed.Select(file => file.Filename));
+			Assert.Equal(new[] { "guide.txt" }, Listed());
 			tree.SelectedNode = tree.Nodes[0];
-			Assert.Equal(new[] { "guide.txt", "intro.txt" }, listed.Select(file => file.Filename).OrderBy(name => name));
+			Assert.Equal(new[] { "guide.txt", "intro.txt" }, Listed());
+			Assert.Equal(English, ((IProjectFile)list[0].Tag).Language);
 		}
 
 		/// <summary>
@@ -140,12 +142,14 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			removeFile.Init();
 			events.Publish(new Garletor.Desktop.Platform.Events.ViewActivatedEvent("FilesView"));
 			removeFolder.Init();
-			var guide = project.GetProjectFiles(English).Single(file => file.Filename == "guide.txt");
 			var list = (FileListViewPartControl)((FileListViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
 				.Single(m => m.Id == "FilesView_FileListViewPart").ViewPartType)).GetControl();
-			list.Languages.SelectedItem = English;
+			tree.SelectedNode = tree.Nodes[0];
+			Assert.NotEqual(IntPtr.Zero, list.List.Handle);
+			var row = list.List.Items.Cast<System.Windows.Forms.ListViewItem>().Single(item => item.Text == "guide.txt");
+			var guide = (IProjectFile)row.Tag;
 
-			events.Publish(new Garletor.TranslationStudio.Api.ProjectManagement.Events.FilesListSelectedFilesChangedEvent(new[] { guide }));
+			row.Selected = true;
 			Assert.True(removeFile.Enabled);
 			removeFile.Execute();
 			Assert.False(File.Exists(guide.LocalFilePath));

@@ -54,7 +54,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
-		/// The files view's list shows the current project's files in the language picked; the rows selected are the
+		/// The files view's list shows the files of the folder picked in the folder tree; the rows selected are the
 		/// files view's selection, which the file actions' conditions and the details part take.
 		/// </summary>
 		[Fact]
@@ -76,8 +76,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			detailsPart.Init(Mock.Of<IViewPartSite>(), null);
 
 			_projectManagement.CurrentProject = project;
-			Assert.Equal(new[] { English, German }, control.Languages.Items.Cast<Garletor.Core.Globalization.Language>());
-			control.Languages.SelectedItem = English;
+			var tree = FolderTree(Mock.Of<IMessageService>()).FolderTreeControl;
+			tree.SelectedNode = tree.Nodes[0];
 			var row = control.List.Items.Cast<ListViewItem>().Single();
 			Assert.Equal("intro.txt", row.Text);
 			Assert.False(condition.Value);

@@ -2,12 +2,13 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.Files.Events;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 {
 	/// <summary>
-	/// The files view's list (<see cref="FileListViewPartControl"/>): the current project's files of the language
-	/// picked; its selection is published for the file actions and conditions, and a file opened (double-click or
+	/// The files view's list (<see cref="FileListViewPartControl"/>): the files of the folder picked in the folder
+	/// tree; its selection is published for the file actions and conditions, and a file opened (double-click or
 	/// Enter) is opened for translation.
 	/// </summary>
 	internal class FileListViewPart : AbstractViewPart
@@ -30,10 +31,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			return _control ?? (_control = new FileListViewPartControl(_projectManagementService, _eventAggregator, OpenFiles));
 		}
 
+		/// <summary>
+		/// Shown or refreshed, the list has the folder tree list the files of its folder again.
+		/// </summary>
 		public override void Refresh()
 		{
 			base.Refresh();
-			_control?.ShowFiles();
+			_eventAggregator.Publish(new FileListVisibilityChangedEvent(true));
 		}
 
 		public override void Dispose()

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
@@ -13,11 +12,10 @@ using Garletor.TranslationStudio.Common.Files.Events;
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 {
 	/// <summary>
-	/// The list of the files view: the languages of the current project (its source language, then its target languages,
-	/// the first target picked), and a row for each file of the project in the language picked, with its name, folder
-	/// in the project, usage, size and last change. The files listed, the language picked and the rows selected are
-	/// published (<see cref="FileListContentsChangedEvent"/>, <see cref="FileListSelectedLanguageChangedEvent"/>,
-	/// <see cref="FilesListSelectedFilesChangedEvent"/>), which the file actions, their conditions and the visible files
+	/// The list of the files view: a row for each file the folder tree lists for the folder picked, in the language
+	/// picked there (<see cref="FileListContentsChangedEvent"/>), with its name, folder in the project, usage, size and
+	/// last change; none without a current project. The rows selected are published
+	/// (<see cref="FilesListSelectedFilesChangedEvent"/>), which the file actions, their conditions and the visible files
 	/// provider follow; <see cref="FileListSelectFilesEvent"/> selects the rows of the files it names.
 	/// </summary>
 	internal class FileListViewPartControl : UserControl, IInternalUIControl
@@ -25,11 +23,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private readonly IProjectManagementService _projectManagementService;
 		private readonly IEventAggregator _eventAggregator;
 		private readonly Action _openFiles;
-		private readonly ComboBox _languages;
 		private readonly ListView _list;
 		private readonly IDisposable _selectFilesSubscription;
-		private readonly IDisposable _filesCountSubscription;
-		private IProject _project;
+		private readonly IDisposable _contentsSubscription;
 		private bool _updating;
 
 		public FileListViewPartControl(IProjectManagementService projectManagementService, IEventAggregator eventAggregator, Action openFiles)
@@ -37,8 +33,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			_projectManagementService = projectManagementService;
 			_eventAggregator = eventAggregator;
 			_openFiles = openFiles;
-			_languages = new ComboBox { Name = "Languages", Dock = DockStyle.Top, DropDownStyle = ComboBoxStyle.DropDownList };
-			_languages.SelectedIndexChanged += Languages_SelectedIndexChanged;
 			_list = new ListView
 			{
 				Name = "FilesList",
@@ -56,65 +50,20 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			_list.SelectedIndexChanged += List_SelectedIndexChanged;
 			_list.ItemActivate += (sender, e) => _openFiles();
 			Controls.Add(_list);
-			Controls.Add(_languages);
 
 			_projectManagementService.CurrentProjectChanged += Service_CurrentProjectChanged;
 			_selectFilesSubscription = _eventAggregator.GetEvent<FileListSelectFilesEvent>().Subscribe(OnSelectFiles);
-			_filesCountSubscription = _eventAggregator.GetEvent<FilesCountChangedEvent>().Subscribe(OnFilesCountChanged);
-			ShowProject();
+			_contentsSubscription = _eventAggregator.GetEvent<FileListContentsChangedEvent>().Subscribe(OnContentsChanged);
 		}
-
-		public ComboBox Languages => _languages;
 
 		public ListView List => _list;
 
-		public Language SelectedLanguage => _languages.SelectedItem as Language;
-
 		/// <summary>
-		/// Lists the current project's languages again (keeping the one picked where the project has it) and its files.
+		/// Lists the files given, the selection kept where the files stay.
 		/// </summary>
-		public void ShowProject()
-		{
-			var picked = SelectedLanguage;
-			_project = _projectManagementService.CurrentProject;
-			_updating = true;
-			try
-			{
-				_languages.Items.Clear();
-				if (_project != null)
-				{
-					if (_project.SourceLanguage != null)
-					{
-						_languages.Items.Add(_project.SourceLanguage);
-					}
-					foreach (var target in _project.TargetLanguages ?? new Language[0])
-					{
-						_languages.Items.Add(target);
-					}
-				}
-				var index = picked == null ? -1 : _languages.Items.IndexOf(picked);
-				if (index < 0)
-				{
-					index = _languages.Items.Count > 1 ? 1 : _languages.Items.Count - 1;
-				}
-				_languages.SelectedIndex = index;
-			}
-			finally
-			{
-				_updating = false;
-			}
-			_eventAggregator.Publish(new FileListSelectedLanguageChangedEvent(SelectedLanguage));
-			ShowFiles();
-		}
-
-		/// <summary>
-		/// Lists the files of the language picked again, the selection kept where the files stay.
-		/// </summary>
-		public void ShowFiles()
+		public void ShowFiles(IProjectFile[] files)
 		{
 			var selected = SelectedFiles().Select(file => file.Guid).ToList();
-			var language = SelectedLanguage;
-			var files = _project == null || language == null ? new IProjectFile[0] : _project.GetProjectFiles(language);
 			_updating = true;
 			try
 			{
@@ -136,7 +85,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			{
 				_updating = false;
 			}
-			_eventAggregator.Publish(new FileListContentsChangedEvent(files));
 			PublishSelection();
 		}
 
@@ -148,16 +96,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private void PublishSelection()
 		{
 			_eventAggregator.Publish(new FilesListSelectedFilesChangedEvent(SelectedFiles()));
-		}
-
-		private void Languages_SelectedIndexChanged(object sender, EventArgs e)
-		{
-			if (_updating)
-			{
-				return;
-			}
-			_eventAggregator.Publish(new FileListSelectedLanguageChangedEvent(SelectedLanguage));
-			ShowFiles();
 		}
 
 		private void List_SelectedIndexChanged(object sender, EventArgs e)
@@ -186,31 +124,25 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			PublishSelection();
 		}
 
-		/// <summary>
-		/// Files added to or removed from the project shown (through the folder tree's operations) are listed anew.
-		/// </summary>
-		private void OnFilesCountChanged(FilesCountChangedEvent e)
+		private void OnContentsChanged(FileListContentsChangedEvent e)
 		{
-			if (_project == null || e.Guid != _project.Guid)
-			{
-				return;
-			}
 			if (InvokeRequired)
 			{
-				BeginInvoke(new Action(ShowFiles));
+				BeginInvoke(new Action(() => ShowFiles(e.Files)));
 				return;
 			}
-			ShowFiles();
+			ShowFiles(e.Files);
 		}
 
+		/// <summary>
+		/// The folder tree shows no project once none is current: neither does the list.
+		/// </summary>
 		private void Service_CurrentProjectChanged(object sender, EventArgs e)
 		{
-			if (InvokeRequired)
+			if (_projectManagementService.CurrentProject == null)
 			{
-				BeginInvoke(new Action(ShowProject));
-				return;
+				OnContentsChanged(new FileListContentsChangedEvent(new IProjectFile[0]));
 			}
-			ShowProject();
 		}
 
 		protected override void Dispose(bool disposing)
@@ -219,7 +151,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			{
 				_projectManagementService.CurrentProjectChanged -= Service_CurrentProjectChanged;
 				_selectFilesSubscription?.Dispose();
-				_filesCountSubscription?.Dispose();
+				_contentsSubscription?.Dispose();
 			}
 			base.Dispose(disposing);
 		}
