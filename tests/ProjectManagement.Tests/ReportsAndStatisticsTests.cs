@@ -103,7 +103,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var table = ((AnalysisStatisticsViewPartControl)part.GetControl()).TableControl;
 			Assert.NotEqual(IntPtr.Zero, list.List.Handle);
 
-			list.Languages.SelectedItem = German;
+			var tree = (FolderTreeViewPartControl)((FolderTreeViewPart)_container.GetInstance(Metadata("FilesView_FolderTreeViewPart").ViewPartType)).GetControl();
+			Assert.NotEqual(IntPtr.Zero, tree.FolderTreeControl.Handle);
+			tree.ProjectLanguagesComboBox.SelectedLanguage = German;
+			tree.FolderTreeControl.SelectedNode = tree.FolderTreeControl.Nodes[0];
 			list.List.Items.Cast<ListViewItem>().Single().Selected = true;
 			var analysis = project.GetTranslatableFiles(German).Single().AnalysisStatistics;
 			Assert.StartsWith("intro.po", table.Columns[1].Text);
