@@ -94,7 +94,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
-// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
+// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
 // PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -381,9 +381,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
 			container.AppendCollection<IAction, ShowPreviousConcordanceResultsAction>();
 			container.AppendCollection<IAction, ToggleConcordanceSearchTypeAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, TranslateActiveSegmentAction>();
-#endif
 			container.AppendCollection<IAction, TranslationResultsToggleSourceTargetFocusAction>();
 			// The nine select-match actions are separate types, one per position. A tenth position
 			// would need its own class and its own line here.

@@ -143,6 +143,46 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// Translating the active segment (Ctrl+Shift+T) looks it up again through the translator factory's translator:
+        /// the TM window shows the new lookup, which finds the unit added since, and its apply action applies it.
+        /// </summary>
+        [Fact]
+        public void TranslateActiveSegmentLooksTheSegmentUpAgainAndTheTmWindowShowsAndAppliesTheNewMatch()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}",
+                ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+                var tmWindow = container.GetInstance<IEditorService>().TranslationMemoryWindow;
+                _program.WaitFor(() => tmWindow.HasResults);
+                Assert.InRange(tmWindow.CurrentSearchResult.ScoringResult.Match, 50, 99);
+
+                // The fuzzy match confirmed goes into the memory as the segment's own unit; the target is cleared.
+                document.ApplySegmentTranslation(segment, tmWindow.CurrentSearchResult, true);
+                document.UpdateSegmentToTranslationMemory(segment, false);
+                window.ActionService.GetAction("ClearTargetSegmentAction").Execute();
+                IEditorTranslationResults finished = null;
+                document.EditorTranslationProvider.TranslationFinished += results => finished = results;
+                var translate = window.ActionService.GetAction("TranslateActiveSegmentAction");
+                _program.WaitFor(() => translate.Enabled);
+                translate.Execute();
+
+                Assert.Same(finished, tmWindow.EditorTranslationResults);
+                Assert.Same(finished, document.EditingView.ActiveSegmentTranslationResults);
+                _program.WaitFor(() => tmWindow.CurrentSearchResult?.ScoringResult.Match == 100);
+                window.ActionService.GetAction("ApplyActiveSegmentTranslationAction").Execute();
+                Assert.Equal("Press the green button.", string.Concat(segment.Segment.Select(item => item.ToString())));
+                Assert.Equal(100, segment.Segment.Properties.TranslationOrigin.MatchPercent);
+            });
+        }
+
         [Fact]
         public void TheTmActionsApplyTheWindowsResultAddTheTranslationToTheMemoryAndCopyAllSourceFillsTheEmptyTargets()
         {

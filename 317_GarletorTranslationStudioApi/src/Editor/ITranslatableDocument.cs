@@ -162,6 +162,17 @@ namespace Garletor.TranslationStudio.Api.Editor
         event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged;
 
         /// <summary>
+        /// The results looked up ahead for the document's segments, by segment (cache key).
+        /// </summary>
+        ITranslationResultsCache TranslationsCache { get; }
+
+        /// <summary>
+        /// Looks up the target segment's matches in the document's translation provider, through a translator of the
+        /// factory; the results are the active segment's when it is the active one (TranslatingSegment).
+        /// </summary>
+        void TranslateSegment(ISegmentContainerNode targetSegment, ITranslatorFactory translatorFactory);
+
+        /// <summary>
         /// Puts the match's translation in the target segment, as one edit; <paramref name="confirm"/> makes the
         /// segment translated.
         /// </summary>

@@ -23,5 +23,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// </summary>
         ISegmentPair[] ContextDocumentSegments { get; }
 
+        /// <summary>
+        /// The settings of the lookup: the document's (its project's translation memory settings).
+        /// </summary>
+        Garletor.Core.Settings.ISettingsBundle SettingsBundle { get; }
+
     }
 }

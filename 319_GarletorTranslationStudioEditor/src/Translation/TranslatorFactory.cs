@@ -14,7 +14,11 @@ namespace Garletor.TranslationStudio.Editor.Translation
 	/// </summary>
 	internal class TranslatorFactory : ITranslatorFactory
 	{
+		// The cache-reading translator (TranslatorWithCache) is of another results design (README): it and the cache
+		// it reads stand under OTHER_API_VERSION.
+#if OTHER_API_VERSION
 		private readonly ITranslationResultsCache _translationResultsCache;
+#endif
 		private readonly ITelemetryService _telemetryService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly ILoggerFactory _loggerFactory;
@@ -30,14 +34,17 @@ namespace Garletor.TranslationStudio.Editor.Translation
 			this._loggerFactory = loggerFactory;
 		}
 
+#if OTHER_API_VERSION
 		public TranslatorFactory(ITranslationResultsCache cache, ITelemetryService telemetryService, IStudioWindow studioWindow, ILoggerFactory loggerFactory)
 			: this(telemetryService, studioWindow, loggerFactory)
 		{
 			this._translationResultsCache = cache;
 		}
+#endif
 
 		public ITranslator GetTranslator(IEditorTranslationResults editorTranslationResults)
 		{
+#if OTHER_API_VERSION
 			// A null cache is the signal for live search; the cache-reading translator is built
 			// only when one was injected.
 			if (_translationResultsCache != null)
@@ -46,6 +53,7 @@ namespace Garletor.TranslationStudio.Editor.Translation
 				return new TranslatorWithCache(editorTranslationResults, _translationResultsCache,
 					new TranslationProviderSearchTelemetryService(this._telemetryService,translatorLogger), this._telemetryService, _loggerFactory, _studioWindow);
 			}
+#endif
 			var log = _loggerFactory.CreateLogger<Translator>();
 			return new Translator(editorTranslationResults, 
 						new TranslationProviderSearchTelemetryService(this._telemetryService, log), 

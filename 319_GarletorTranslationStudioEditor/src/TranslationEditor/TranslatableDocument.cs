@@ -1154,14 +1154,44 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
-        /// The matches of the active segment are looked up again when it is next translated.
+        /// The matches of the active segment are looked up again when it is next translated; the results looked up
+        /// ahead are forgotten.
         /// </summary>
         public void ClearTranslationCache()
         {
+            _translationsCache.Clear();
             if (EditingView != null)
             {
                 EditingView.ActiveSegmentTranslationResults = null;
             }
+        }
+
+        /// <summary>
+        /// The results looked up ahead, by segment: pre-translation (PreTranslateSegmentWorker) fills it, and waits
+        /// (README), so in the program it stays empty.
+        /// </summary>
+        public ITranslationResultsCache TranslationsCache => _translationsCache;
+
+        private readonly Translation.TranslationResultsCache _translationsCache = new Translation.TranslationResultsCache();
+
+        /// <summary>
+        /// Looks up the target segment's matches in the document's translation provider through a translator of the
+        /// factory (when the provider can translate); the results become the active segment's when it is the active
+        /// one, and the translation memory window shows them (TranslatingSegment).
+        /// </summary>
+        public void TranslateSegment(ISegmentContainerNode targetSegment, ITranslatorFactory translatorFactory)
+        {
+            var segmentPair = targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
+            if (segmentPair == null || EditorTranslationProvider == null || !EditorTranslationProvider.CanTranslate)
+            {
+                return;
+            }
+            var results = EditorTranslationProvider.Translate(new TranslationMemory.SegmentTranslationRequest(this, segmentPair, new ISegmentPair[0]), translatorFactory);
+            if (EditingView != null && ReferenceEquals(targetSegment, EditingView.ActiveTargetSegment))
+            {
+                EditingView.ActiveSegmentTranslationResults = results;
+            }
+            OnTranslatingSegment(targetSegment, results);
         }
 
         private void NativeBilingualDocument_SegmentPropertiesChanged(object sender, SegmentPropertiesChangedEventArgs e)

@@ -97,6 +97,18 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				translator.EditorTranslate();
 				return results;
 			}
+			LookUp(results);
+			TranslationFinished?.Invoke(results);
+			return results;
+		}
+
+		/// <summary>
+		/// Looks up the results' source segment in the translation search cascade and puts its matches (or the
+		/// failure) in the results.
+		/// </summary>
+		internal void LookUp(EditorTranslationResults results)
+		{
+			var request = results.TranslationRequest;
 			try
 			{
 				var translationUnit = TUConverter.BuildLinguaTranslationUnit(LanguageDirection, request.DocumentSegments,
@@ -109,8 +121,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			{
 				results.Fail(exception);
 			}
-			TranslationFinished?.Invoke(results);
-			return results;
 		}
 
 		public IConcordanceSearchResults ConcordanceSearch(string searchText, ConcordanceSearchMode mode)
