@@ -107,7 +107,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		/// <summary>
 		/// A template's settings dialog (not a project's) holds the project template category; its details page's model
-		/// renames the template and sets its description and project folder (kept when the template is saved), and takes
+		/// renames the template and sets its description and project folder (all kept when the template is saved), and takes
 		/// neither a relative folder nor the name of another template.
 		/// </summary>
 		[Fact]
@@ -145,6 +145,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			Assert.Equal("Manuals", template.Name);
 			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
+			Assert.Equal("Manuals", kept.Name);
 			Assert.Equal("Printers' manuals", kept.Description);
 			Assert.Equal(Path.Combine(_folder, "Manuals"), kept.ProjectLocation);
 		}

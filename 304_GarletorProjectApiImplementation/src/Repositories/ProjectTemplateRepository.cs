@@ -61,7 +61,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             }
             SetXml(ProjectXmlFile.Load<Xml.ProjectTemplate>(projectTemplateFilePath, Serializer));
             ProjectTemplateFilePath = projectTemplateFilePath;
-            // The file keeps no name: a template is named after its file.
+            // A file that keeps no name: the template is named after its file.
             if (string.IsNullOrEmpty(_xmlTemplate.GeneralProjectTemplateInfo.Name))
             {
                 _xmlTemplate.GeneralProjectTemplateInfo.Name = PathUtil.GetProjectNameFromFilePath(projectTemplateFilePath);

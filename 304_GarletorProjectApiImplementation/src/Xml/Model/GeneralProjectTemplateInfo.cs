@@ -53,7 +53,7 @@ namespace Garletor.ProjectApi.Implementation.Xml {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        [System.Xml.Serialization.XmlAttributeAttribute()]
         public string Name {
             get {
                 return this.nameField;
