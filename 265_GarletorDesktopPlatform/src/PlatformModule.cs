@@ -377,12 +377,13 @@ namespace Garletor.Desktop.Platform
 
         /// <summary>
         /// Plugins get their own container. Only the public event aggregator, which is resolved
-        /// from the internal container on each request, and the logging types are exposed to it.
+        /// from the internal container when a plugin first asks for it, and the logging types are exposed
+        /// to it (as singletons: the plugin container's check refuses disposable transients).
         /// </summary>
         public void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer)
         {
-            ((MideLix.API.IContainer)pluginContainer).Register(() => internalContainer.GetInstance<MideLix.API.IEventAggregator>());
-            ((MideLix.API.IContainer)pluginContainer).Register(() => LogProvider.GetLoggerFactory());
+            ((MideLix.API.IContainer)pluginContainer).Register(() => internalContainer.GetInstance<MideLix.API.IEventAggregator>(), MideLix.API.Lifestyle.Singleton);
+            ((MideLix.API.IContainer)pluginContainer).Register(() => LogProvider.GetLoggerFactory(), MideLix.API.Lifestyle.Singleton);
             // Registers the Microsoft.Extensions.Logging Logger<> on the plugin side, so a
             // plugin's ILogger<T> is built on top of the logger factory registered just above.
             pluginContainer.RegisterOpenGeneric(typeof(ILogger<>), typeof(Microsoft.Extensions.Logging.Logger<>));

@@ -109,6 +109,25 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The modules hand plug-ins their public types in the plug-ins' container: the TM manager's view registry (327)
+		/// a plug-in resolves is the program's own.
+		/// </summary>
+		[Fact]
+		public void APlugInResolvesTheProgramsPublicTypesFromItsContainer()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var pluginContainer = container.GetInstance<Garletor.Platform.Interfaces.API.IPluginContainer>();
+				// As the plug-in loader checks it once the packages have registered theirs.
+				pluginContainer.Verify();
+
+				Assert.Same(container.GetInstance<MideLix.API.TranslationResources.TranslationResults.ITranslationMemoriesViewRegistry>(),
+					pluginContainer.GetInstance<MideLix.API.TranslationResources.TranslationResults.ITranslationMemoriesViewRegistry>());
+			}
+		}
+
+		/// <summary>
 		/// The account page's view model (328) shows the licences as they stand: the licence server stand-in refuses
 		/// and no subscription is kept, so no licence is named and a signed-out user is asked to sign in.
 		/// </summary>

@@ -51,6 +51,7 @@ using Garletor.TranslationStudio.Plugins.CommunityInside.Notifications;
 using Garletor.TranslationStudio.Packaging;
 using Garletor.TranslationStudio.UI;
 using Garletor.Platform.UI;
+using Garletor.Platform.Interfaces.API;
 using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
@@ -158,6 +159,14 @@ namespace Garletor.TranslationStudio.Application.DI
 			container.Register<IPluginCommandBarItemsProvider, PluginCommandBarItemProvider>(Lifestyle.Singleton);
 			// The plug-ins' command line processors, which the platform's command line parsing takes.
 			container.Register<IExternalCommandLineBuilder, ExternalCommandLineBuilder>(Lifestyle.Singleton);
+
+			// The modules hand the plug-ins' container their public types, resolved from this one, before the studio's
+			// start loads the plug-ins into it (the first resolution closes this container to registrations).
+			var pluginContainer = container.GetInstance<IPluginContainer>();
+			foreach (var module in _modules.OfType<IPublicExporterModule>())
+			{
+				module.RegisterPublicTypes(container, pluginContainer);
+			}
 
 			// Global services are registered only after every module has run, because resolving
 			// them here needs all their dependencies in place.
