@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using Garletor.Core.Globalization;
 using System.Linq;
 using System.Text;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -30,6 +31,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
         public static Segment BuildLinguaSegment(CultureInfo culture, ISegment segment, bool stripTags, bool excludeTagsInLockedContentText, bool includeTrackChanges)
         {
             return new Builder(stripTags, excludeTagsInLockedContentText, true, includeTrackChanges, new Dictionary<string, int>()).Build(culture, segment);
+        }
+
+        /// <param name="culture">The segment's language, by its code or name.</param>
+        public static Segment BuildLinguaSegment(CultureCode culture, ISegment segment, bool stripTags, bool excludeTagsInLockedContentText, bool includeTrackChanges)
+        {
+            return BuildLinguaSegment((CultureInfo)culture, segment, stripTags, excludeTagsInLockedContentText, includeTrackChanges);
         }
 
         public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, ISegmentPair segmentPair, IParagraphUnitProperties paragraphProperties,

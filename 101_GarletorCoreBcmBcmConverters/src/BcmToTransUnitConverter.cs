@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Garletor.Core.Bcm.BcmConverters.Common;
 using Garletor.Core.Bcm.BcmModel;
 using Garletor.Core.Globalization.CultureMetadataManager;
+using DocumentItemFactory = Garletor.FileTypeSupport.Framework.Bilingual.DocumentItemFactory;
 using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.Core.Bcm.BcmConverters;
@@ -19,6 +20,7 @@ public class BcmToTransUnitConverter
     private readonly TransUnitConversionSettings _settings;
     private readonly ICultureMetadataManager _cultureMetadataManager;
     private readonly bool _validate;
+    private DocumentItemFactory _itemFactory;
 
     /// <param name="validate">Whether a paragraph unit whose source and target segments do not pair up is an
     /// error; otherwise its unpaired segments are left out.</param>
@@ -63,6 +65,13 @@ public class BcmToTransUnitConverter
                 if (_validate && pairs.Any(p => p.Source == null || p.Target == null))
                 {
                     throw new InvalidOperationException("The segments of paragraph unit " + paragraphUnit.Id + " do not pair up.");
+                }
+                if (_settings.ConversionType == TransUnitConversionType.Target)
+                {
+                    // The unit's bilingual segment pair, its deleted content left out (see TransUnitConversionSettings.IncludeRevision).
+                    var bilingual = ToBilingualApi.BcmBilingualMapping.ToBilingual(paragraphUnit, file.Skeleton, _itemFactory ??= new DocumentItemFactory(), true);
+                    units.AddRange(bilingual.SegmentPairs.Select(pair => new TranslationUnit { DocumentSegmentPair = pair }));
+                    continue;
                 }
                 foreach (SegmentPair pair in pairs.Where(p => p.Source != null))
                 {

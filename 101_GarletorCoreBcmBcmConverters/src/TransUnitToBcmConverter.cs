@@ -36,20 +36,31 @@ public class TransUnitToBcmConverter
         }
 
         var file = new File(Guid.NewGuid().ToString());
+        bool bilingual = _settings.ConversionType == TransUnitConversionType.Target;
         for (int index = 0; index < translationUnits.Length; index++)
         {
             TranslationUnit tu = translationUnits[index];
             var source = new Paragraph();
-            source.Add(TransUnitBcmMapping.WriteSegment(tu.SourceSegment, file.Skeleton));
             var target = new Paragraph();
-            target.Add(TransUnitBcmMapping.WriteTargetSegment(tu, file.Skeleton));
+            if (bilingual)
+            {
+                AddIfAny(source, ToBcm(tu.DocumentSegmentPair?.Source, file.Skeleton));
+                AddIfAny(target, ToBcm(tu.DocumentSegmentPair?.Target, file.Skeleton));
+            }
+            else
+            {
+                source.Add(TransUnitBcmMapping.WriteSegment(tu.SourceSegment, file.Skeleton));
+                target.Add(TransUnitBcmMapping.WriteTargetSegment(tu, file.Skeleton));
+            }
             var paragraphUnit = new ParagraphUnit((index + 1).ToString(System.Globalization.CultureInfo.InvariantCulture), source, target);
             TransUnitBcmMapping.WriteUnit(tu, paragraphUnit, _settings);
             file.ParagraphUnits.Add(paragraphUnit);
         }
 
         TranslationUnit first = translationUnits.FirstOrDefault();
-        var document = new Document(null, first?.SourceSegment?.CultureName, first?.TargetSegment?.CultureName, new[] { file });
+        var document = bilingual
+            ? new Document(null, first?.DocumentProperties?.SourceLanguage?.IsoAbbreviation, first?.DocumentProperties?.TargetLanguage?.IsoAbbreviation, new[] { file })
+            : new Document(null, first?.SourceSegment?.CultureName, first?.TargetSegment?.CultureName, new[] { file });
         return Task.FromResult(document);
     }
 
@@ -74,6 +85,22 @@ public class TransUnitToBcmConverter
 
         TranslationUnit tu = translationUnits[0];
         var skeleton = new FileSkeleton();
+        if (_settings.ConversionType == TransUnitConversionType.Target)
+        {
+            var pairFragment = new Fragment
+            {
+                SourceLanguageCode = tu.DocumentProperties?.SourceLanguage?.IsoAbbreviation,
+                TargetLanguageCode = tu.DocumentProperties?.TargetLanguage?.IsoAbbreviation,
+                Skeleton = skeleton,
+                SourceContent = ToBcm(tu.DocumentSegmentPair?.Source, skeleton),
+                TargetContent = ToBcm(tu.DocumentSegmentPair?.Target, skeleton),
+            };
+            // Each segment stands in a paragraph of its own, as in a document, where readers of the fragment find it.
+            AddIfAny(new Paragraph(), pairFragment.SourceContent);
+            AddIfAny(new Paragraph(), pairFragment.TargetContent);
+            TransUnitBcmMapping.WriteUnit(tu, pairFragment, _settings);
+            return Task.FromResult(pairFragment);
+        }
         var fragment = new Fragment
         {
             SourceLanguageCode = tu.SourceSegment?.CultureName,
@@ -84,5 +111,22 @@ public class TransUnitToBcmConverter
         };
         TransUnitBcmMapping.WriteUnit(tu, fragment, _settings);
         return Task.FromResult(fragment);
+    }
+
+    /// <summary>
+    /// A bilingual segment of a unit's segment pair as the content model's, with its tracked changes where the settings
+    /// include revisions; null for none.
+    /// </summary>
+    private Segment ToBcm(FileTypeSupport.Framework.BilingualApi.ISegment segment, FileSkeleton skeleton)
+    {
+        return segment == null ? null : ToBilingualApi.BcmBilingualMapping.ToBcm(segment, skeleton, _settings.IncludeRevision);
+    }
+
+    private static void AddIfAny(Paragraph paragraph, Segment segment)
+    {
+        if (segment != null)
+        {
+            paragraph.Add(segment);
+        }
     }
 }

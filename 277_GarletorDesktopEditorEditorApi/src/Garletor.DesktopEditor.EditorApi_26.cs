@@ -187,7 +187,22 @@ public enum TagDisplayMode
     /// <summary>
     /// Invalid tag display mode
     /// </summary>
-    Invalid
+    Invalid,
+
+    /// <summary>
+    /// The tags' content (same as <see cref="TagContent"/>).
+    /// </summary>
+    Full = TagContent,
+
+    /// <summary>
+    /// The tags' display text (same as <see cref="DisplayText"/>).
+    /// </summary>
+    Medium = DisplayText,
+
+    /// <summary>
+    /// The tags' ids, their numbers (same as <see cref="TagId"/>).
+    /// </summary>
+    Compact = TagId
 }
 
 /// <summary>

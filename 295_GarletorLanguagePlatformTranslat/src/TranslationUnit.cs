@@ -102,8 +102,10 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		[DataMember]
 		public string[] StructureContexts { get; set; }
 
-		[DataMember]
-		public PersistentObjectToken DocumentProperties { get; set; }
+		/// <summary>
+		/// The properties of the bilingual document the unit was made from, with its segment pair (not stored).
+		/// </summary>
+		public Garletor.FileTypeSupport.Framework.BilingualApi.IDocumentProperties DocumentProperties { get; set; }
 
 		/// <summary>
 		/// The fine-grained alignment of source and target words, where one was computed.

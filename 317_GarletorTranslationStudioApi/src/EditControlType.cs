@@ -18,6 +18,9 @@ namespace Garletor.TranslationStudio.Api
 		// StandardTarget do.
 		Source,
 		Target,
+		// The AI assistant's translations; without sizes of their own they take the translation results' display
+		// settings.
+		TranslationSourceTarget,
 		// The names the translation memory manager's maintenance settings page gives the maintenance view's cells
 		// and the translation results' edit controls.
 		TranslationMemoryManagerSourceCell = TMMaintenanceSource,

@@ -11,14 +11,12 @@ using Garletor.Platform.Interfaces.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Editor.Commands;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
-#if AI_ASSISTANT
 using Garletor.TranslationStudio.Editor.AIAssistant;
 using Garletor.TranslationStudio.Editor.AIAssistant.BCM;
 using Garletor.TranslationStudio.Editor.AIAssistant.Bilingual;
 using Garletor.TranslationStudio.Editor.AIAssistant.Search;
 using Garletor.TranslationStudio.Editor.AIAssistant.Telemetry;
 using Garletor.TranslationStudio.Editor.AIAssistant.ViewModel;
-#endif
 using Garletor.TranslationStudio.Editor.FoldingFilters;
 using Garletor.TranslationStudio.Editor.FoldingFilters.Actions;
 using Garletor.TranslationStudio.Editor.FoldingFilters.Filters;
@@ -93,7 +91,7 @@ using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
-// recognition and termbase search windows are built). AI_ASSISTANT: the AI assistant's view part. SUBSEGMENT: the
+// recognition and termbase search windows are built). SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: translating the active segment (the translation pipeline: Translator, PreTranslator, in no part) and auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
 // PUBLIC_API: MideLix.API.Editor. EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
@@ -251,7 +249,6 @@ namespace Garletor.TranslationStudio.Editor
 
 			// AI Assistant
 #endif
-#if AI_ASSISTANT
 			container.Register<IBcmConverterAsync, BcmConverterAsync>();
 			container.Register<IBCMSegmentDrawer, BCMSegmentDrawer>();
 			container.Register<ITextVisitor, TextVisitor>();
@@ -265,11 +262,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAISearcher, AISearcher>();
 			container.Register<ISearchResultsDrawer, SearchResultsDrawer>();
 			container.Register<IAIAssistantTelemetry, AIAssistantTelemetry>();
-#endif
 #if TERMINOLOGY
 			container.Register<IHitListSettingsTelemetry, HitListSettingsTelemetry>();
 #endif
-#if AI_ASSISTANT
 			container.Register<IBilingualHelper, BilingualHelper>();
 
 			// The companion view model is transient and disposable, so each resolution gets its
@@ -277,7 +272,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.RegisterDisposable<IAICompanionViewModel, AICompanionViewModel>(Lifestyle.Transient);
 
 			//register the items
-#endif
 #if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
@@ -305,12 +299,10 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
 			// The AI Assistant pane and its metadata are written with full names, unlike the other
 			// panes in this list.
-#if AI_ASSISTANT
 			container.AppendDisposableCollection<IViewPart, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPart>(Lifestyle.Transient);
 
 			// This list mirrors the view parts registered above, one metadata type per pane, in
 			// the same order. A pane added or removed there needs the matching change here.
-#endif
 			container.AppendCollection<IViewPartMetadata, BookmarksViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, CommentsViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, ConcordanceSearchViewPartMetadata>();
@@ -326,11 +318,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
-#if AI_ASSISTANT
 			container.AppendCollection<IViewPartMetadata, Garletor.TranslationStudio.Editor.AIAssistant.AIAssistantViewPartMetaData>();
 			// The module instance is passed in, so the window registration works from this module
 			// rather than from the container alone.
-#endif
 			container.AutoRegisterWindows(this);
 
 			// register conditions

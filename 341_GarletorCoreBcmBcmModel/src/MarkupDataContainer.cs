@@ -64,6 +64,17 @@ namespace Garletor.Core.Bcm.BcmModel
 
         public void Add(MarkupData item) => _children.Add(item);
 
+        /// <summary>
+        /// Calls <paramref name="action"/> on each child in order.
+        /// </summary>
+        public void ForEach(Action<MarkupData> action)
+        {
+            foreach (MarkupData child in _children.ToList())
+            {
+                action(child);
+            }
+        }
+
         public void AddRange(IEnumerable<MarkupData> items)
         {
             foreach (var item in items.ToList())

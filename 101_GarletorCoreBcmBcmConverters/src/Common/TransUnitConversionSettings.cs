@@ -22,4 +22,11 @@ public class TransUnitConversionSettings
     /// carried over; their dates always are.
     /// </summary>
     public bool IncludeUserNameSystemFields { get; set; }
+
+    /// <summary>
+    /// Whether the tracked changes of the units' bilingual segments are written into the content model as revisions;
+    /// else inserted content is kept and deleted content left out (as it always is when the model is read back into
+    /// bilingual segments).
+    /// </summary>
+    public bool IncludeRevision { get; set; }
 }

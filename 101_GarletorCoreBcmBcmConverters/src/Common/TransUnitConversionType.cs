@@ -24,5 +24,11 @@ public enum TransUnitConversionType
     Real = TransUnit,
 
     /// <summary>The segments of a bilingual segment pair (same as <see cref="ForConversionProvider"/>).</summary>
-    Bilingual = ForConversionProvider
+    Bilingual = ForConversionProvider,
+
+    /// <summary>
+    /// The segments of a unit's bilingual segment pair (its <c>DocumentSegmentPair</c>), as the editor's document holds
+    /// them: a lookup's segments with their tags and, where asked, their tracked changes.
+    /// </summary>
+    Target
     }

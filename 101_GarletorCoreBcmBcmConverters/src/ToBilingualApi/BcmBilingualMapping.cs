@@ -241,9 +241,30 @@ internal static class BcmBilingualMapping
     }
 
     /// <summary>
-    /// The bilingual container's content as the content model's.
+    /// The bilingual segment as the content model's, with its number, confirmation level, lock and origin; its tracked
+    /// changes are revisions where <paramref name="includeRevisions"/>.
     /// </summary>
-    internal static void AddChildren(IAbstractMarkupDataContainer source, MarkupDataContainer target, FileSkeleton skeleton)
+    internal static BcmSegment ToBcm(ISegment segment, FileSkeleton skeleton, bool includeRevisions)
+    {
+        var result = new BcmSegment(segment.Properties?.Id.Id);
+        if (segment.Properties != null)
+        {
+            result.ConfirmationLevel = segment.Properties.ConfirmationLevel;
+            result.IsLocked = segment.Properties.IsLocked;
+            if (segment.Properties.TranslationOrigin != null)
+            {
+                result.TranslationOrigin = ToBcm(segment.Properties.TranslationOrigin);
+            }
+        }
+        AddChildren(segment, result, skeleton, includeRevisions);
+        return result;
+    }
+
+    /// <summary>
+    /// The bilingual container's content as the content model's: inserted content kept and deleted content left out,
+    /// or, where <paramref name="includeRevisions"/>, each tracked change a revision of its kind.
+    /// </summary>
+    internal static void AddChildren(IAbstractMarkupDataContainer source, MarkupDataContainer target, FileSkeleton skeleton, bool includeRevisions = false)
     {
         foreach (IAbstractMarkupData item in source)
         {
@@ -253,21 +274,8 @@ internal static class BcmBilingualMapping
                     target.Add(new TextMarkup(text.Properties?.Text ?? string.Empty));
                     break;
                 case ISegment segment:
-                {
-                    var result = new BcmSegment(segment.Properties?.Id.Id);
-                    if (segment.Properties != null)
-                    {
-                        result.ConfirmationLevel = segment.Properties.ConfirmationLevel;
-                        result.IsLocked = segment.Properties.IsLocked;
-                        if (segment.Properties.TranslationOrigin != null)
-                        {
-                            result.TranslationOrigin = ToBcm(segment.Properties.TranslationOrigin);
-                        }
-                    }
-                    AddChildren(segment, result, skeleton);
-                    target.Add(result);
+                    target.Add(ToBcm(segment, skeleton, includeRevisions));
                     break;
-                }
                 case ITagPair tagPair:
                 {
                     TagPairDefinition definition = skeleton.TagPairDefinitions.GetOrAdd(new TagPairDefinition(0,
@@ -278,7 +286,7 @@ internal static class BcmBilingualMapping
                         CanHide = tagPair.StartTagProperties?.CanHide ?? false,
                     });
                     var pair = new TagPair(tagPair.StartTagProperties?.TagId.Id, definition.Id) { TagNumber = tagPair.StartTagProperties?.TagId.Id };
-                    AddChildren(tagPair, pair, skeleton);
+                    AddChildren(tagPair, pair, skeleton, includeRevisions);
                     target.Add(pair);
                     break;
                 }
@@ -299,8 +307,15 @@ internal static class BcmBilingualMapping
                     var container = new LockedContentContainer();
                     if (locked.Content != null)
                     {
-                        AddChildren(locked.Content, container, skeleton);
+                        AddChildren(locked.Content, container, skeleton, includeRevisions);
                     }
+                    target.Add(container);
+                    break;
+                }
+                case IRevisionMarker revision when includeRevisions && revision.Properties != null:
+                {
+                    var container = new RevisionContainer(ToBcm(revision.Properties.RevisionType));
+                    AddChildren(revision, container, skeleton, includeRevisions);
                     target.Add(container);
                     break;
                 }
@@ -310,9 +325,26 @@ internal static class BcmBilingualMapping
                         || revision.Properties.RevisionType == FileTypeSupport.Framework.BilingualApi.RevisionType.Del):
                     break;
                 case IAbstractMarkupDataContainer container:
-                    AddChildren(container, target, skeleton);
+                    AddChildren(container, target, skeleton, includeRevisions);
                     break;
             }
+        }
+    }
+
+    private static BcmModel.RevisionType ToBcm(FileTypeSupport.Framework.BilingualApi.RevisionType type)
+    {
+        switch (type)
+        {
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Insert:
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Inserted:
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Ins:
+                return BcmModel.RevisionType.Inserted;
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Delete:
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Deleted:
+            case FileTypeSupport.Framework.BilingualApi.RevisionType.Del:
+                return BcmModel.RevisionType.Deleted;
+            default:
+                return BcmModel.RevisionType.None;
         }
     }
 

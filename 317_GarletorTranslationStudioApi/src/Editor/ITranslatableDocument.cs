@@ -46,6 +46,27 @@ namespace Garletor.TranslationStudio.Api.Editor
         ISegmentPair GetActiveSegmentPair();
 
         /// <summary>
+        /// A translation request for the target segment's pair, with up to <paramref name="maxContextSegments"/> of the
+        /// segment pairs before it as its context.
+        /// </summary>
+        ITranslationRequest GenerateTranslationRequest(ISegmentContainerNode targetSegment, int maxContextSegments);
+
+        /// <summary>
+        /// Replaces the active target segment's content with a copy of the segment's, as one edit that can be undone.
+        /// </summary>
+        void ReplaceActiveTargetSegmentContent(ISegment segment);
+
+        /// <summary>
+        /// Splits the document's source text into words, numbers and the like, for its language.
+        /// </summary>
+        Garletor.Core.LanguageProcessing.Tokenization.Tokenizer SourceLanguageTokenizer { get; }
+
+        /// <summary>
+        /// Splits the document's target text into words, numbers and the like, for its language.
+        /// </summary>
+        Garletor.Core.LanguageProcessing.Tokenization.Tokenizer TargetLanguageTokenizer { get; }
+
+        /// <summary>
         /// Iterates the segments in the document's order, from the start.
         /// </summary>
         ISegmentIterator GetDefaultSegmentIterator();

@@ -23,5 +23,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// </summary>
         ISegmentPair[] ContextDocumentSegments { get; }
 
+        /// <summary>
+        /// The properties of the bilingual document the segments are in.
+        /// </summary>
+        IDocumentProperties DocumentProperties { get; }
+
     }
 }

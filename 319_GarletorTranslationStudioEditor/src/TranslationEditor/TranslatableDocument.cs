@@ -486,6 +486,38 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// The target segment's pair with up to <paramref name="maxContextSegments"/> of the pairs before it as its
+        /// context, in the document's order.
+        /// </summary>
+        public ITranslationRequest GenerateTranslationRequest(ISegmentContainerNode targetSegment, int maxContextSegments)
+        {
+            var preceding = TargetSegments.TakeWhile(segment => segment != targetSegment).Select(SegmentPairOf).Where(pair => pair != null).ToList();
+            var context = preceding.Skip(Math.Max(0, preceding.Count - maxContextSegments)).ToArray();
+            return new TranslationMemory.SegmentTranslationRequest(this, SegmentPairOf(targetSegment), context);
+        }
+
+        private static ISegmentPair SegmentPairOf(ISegmentContainerNode targetSegment)
+        {
+            return targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
+        }
+
+        /// <summary>
+        /// Replaces the active target segment's content with a copy of the segment's, as one edit.
+        /// </summary>
+        public void ReplaceActiveTargetSegmentContent(ISegment segment)
+        {
+            var targetSegment = EditingView?.ActiveTargetSegment;
+            if (targetSegment == null || segment == null)
+            {
+                return;
+            }
+            // An empty segment has no content range: the content goes before its end.
+            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
+                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
+            ReplaceTargetRangeWithMarkup(range, segment, null);
+        }
+
+        /// <summary>
         /// Iterates the target segments from the first, not past the end.
         /// </summary>
         public ISegmentIterator GetDefaultSegmentIterator()

@@ -20,5 +20,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		public ISegmentPair DocumentSegments { get; }
 
 		public ISegmentPair[] ContextDocumentSegments { get; }
+
+		public IDocumentProperties DocumentProperties => Document?.NativeBilingualDocument?.DocumentProperties;
 	}
 }

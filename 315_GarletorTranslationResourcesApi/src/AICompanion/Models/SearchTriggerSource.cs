@@ -13,6 +13,16 @@ namespace Garletor.TranslationResourcesApi.AICompanion.Models
 		/// <summary>
 		/// Navigation triggered via e.g. the Next button, goto next segment etc.
 		/// </summary>
-		Navigation
+		Navigation,
+
+		/// <summary>
+		/// Search started by the user from the assistant panel (same as <see cref="Search"/>).
+		/// </summary>
+		User = Search,
+
+		/// <summary>
+		/// Search started by the assistant itself when the active segment changes (same as <see cref="Navigation"/>).
+		/// </summary>
+		Plugin = Navigation
 	}
 }
