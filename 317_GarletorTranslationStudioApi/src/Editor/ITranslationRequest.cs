@@ -28,5 +28,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         /// </summary>
         Garletor.Core.Settings.ISettingsBundle SettingsBundle { get; }
 
+        /// <summary>
+        /// The properties of the bilingual document the segments are in.
+        /// </summary>
+        IDocumentProperties DocumentProperties { get; }
+
     }
 }

@@ -22,5 +22,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		public ISegmentPair[] ContextDocumentSegments { get; }
 
 		public Garletor.Core.Settings.ISettingsBundle SettingsBundle => Document.Descriptor.Settings;
+
+		public IDocumentProperties DocumentProperties => Document?.NativeBilingualDocument?.DocumentProperties;
 	}
 }
