@@ -347,6 +347,151 @@ public class BilingualDocument : IBilingualDocument
     }
 
     /// <summary>
+    /// Merges segment pairs that follow each other in a paragraph unit into the first, as one edit: on each side what
+    /// stands between the segments and the content of the others move into the first segment, and the others go.
+    /// The segments of each side must be children of one container with no other segment between them.
+    /// </summary>
+    public virtual void MergeSegmentPairs(ParagraphUnitId paragraphUnitId, SegmentId[] segmentIds)
+    {
+        string name = ResourceManagerAccess.GetString("Commander_CommandName_InsertContent");
+        List<SegmentContainerNode>[] sides = { SegmentsToMerge(_Source, paragraphUnitId, segmentIds), SegmentsToMerge(_Target, paragraphUnitId, segmentIds) };
+        FrameworkDocument[] documents = { _Source, _Target };
+        _UndoBuffer.BeginCompositeOperation(name);
+        try
+        {
+            for (int side = 0; side < 2; side++)
+            {
+                List<SegmentContainerNode> segments = sides[side];
+                SegmentContainerNode first = segments[0];
+                documents[side].Edit(name, command =>
+                {
+                    FrameworkContainerNodeBase parent = first._ParentContainer;
+                    foreach (SegmentContainerNode next in segments.GetRange(1, segments.Count - 1))
+                    {
+                        while (parent.ChildAt(parent.ChildIndex(first) + 1) != next)
+                        {
+                            command.Move(parent.ChildAt(parent.ChildIndex(first) + 1), first, first.ContentEndIndex());
+                        }
+                        foreach (AbstractNode child in next._Children.GetRange(1, next._Children.Count - 2))
+                        {
+                            command.Move(child, first, first.ContentEndIndex());
+                        }
+                        command.Remove(next);
+                    }
+                    documents[side].RestoreActiveRange(new ContentRange(new Position(first.EndNode)));
+                });
+            }
+        }
+        finally
+        {
+            _UndoBuffer.EndCompositeOperation();
+        }
+    }
+
+    private static List<SegmentContainerNode> SegmentsToMerge(FrameworkDocument document, ParagraphUnitId paragraphUnitId, SegmentId[] segmentIds)
+    {
+        List<SegmentContainerNode> segments = new List<SegmentContainerNode>();
+        foreach (SegmentId segmentId in segmentIds)
+        {
+            SegmentContainerNode segment = (SegmentContainerNode)document.GetSegment(paragraphUnitId, segmentId);
+            if (segment == null)
+            {
+                throw new ArgumentException(ResourceManagerAccess.GetString("BilingualDocument_NoSegmentPairError"), "segmentIds");
+            }
+            if (segment.IsReadOnly)
+            {
+                throw new ArgumentException(ResourceManagerAccess.GetString("BilingualDocument_LockedSegmentError"), "segmentIds");
+            }
+            if (segments.Count > 0)
+            {
+                SegmentContainerNode previous = segments[segments.Count - 1];
+                FrameworkContainerNodeBase parent = previous._ParentContainer;
+                int from = parent.ChildIndex(previous);
+                int to = parent.ChildIndex(segment);
+                if (segment._ParentContainer != parent || to <= from || parent._Children.GetRange(from + 1, to - from - 1).Exists(node => node is SegmentContainerNode))
+                {
+                    throw new ArgumentException(ResourceManagerAccess.GetString("BilingualDocument_NoSegmentIdError"), "segmentIds");
+                }
+            }
+            segments.Add(segment);
+        }
+        if (segments.Count < 2)
+        {
+            throw new ArgumentException(ResourceManagerAccess.GetString("BilingualDocument_NoSegmentIdError"), "segmentIds");
+        }
+        return segments;
+    }
+
+    /// <summary>
+    /// Splits a segment pair in two, as one edit: the source segment at the position, which must be one in the
+    /// segment's own content (not inside a tag pair of it) with content on both sides; the target's content stays in
+    /// the first part. The first part keeps the pair's id; the second is a new pair with the given properties, after
+    /// the first on each side.
+    /// </summary>
+    public virtual void SplitSegmentPair(ParagraphUnitId paragraphUnitId, SegmentId segmentId, Position sourcePosition, ISegmentPairProperties newSegmentPairProperties)
+    {
+        FindSegmentPair(paragraphUnitId, segmentId);
+        string name = ResourceManagerAccess.GetString("Commander_CommandName_SplitContainers");
+        SegmentContainerNode source = (SegmentContainerNode)_Source.GetSegment(paragraphUnitId, segmentId);
+        SegmentContainerNode target = (SegmentContainerNode)_Target.GetSegment(paragraphUnitId, segmentId);
+        if (source.IsReadOnly)
+        {
+            throw new ArgumentException(ResourceManagerAccess.GetString("BilingualDocument_LockedSegmentError"), "segmentId");
+        }
+        if (!IsSplitPoint(source, sourcePosition) || target == null)
+        {
+            throw new ArgumentException(ResourceManagerAccess.GetString("AbstractFrameworkDocument_RangeInvalid"), "sourcePosition");
+        }
+        _UndoBuffer.BeginCompositeOperation(name);
+        try
+        {
+            Split(_Source, source, sourcePosition, newSegmentPairProperties, name);
+            Split(_Target, target, null, newSegmentPairProperties, name);
+        }
+        finally
+        {
+            _UndoBuffer.EndCompositeOperation();
+        }
+    }
+
+    private static bool IsSplitPoint(SegmentContainerNode segment, Position position)
+    {
+        if (segment == null || position == null || !position.IsValid)
+        {
+            return false;
+        }
+        FrameworkContainerNodeBase parent;
+        int index;
+        AbstractFrameworkDocument.InsertionPoint(position, out parent, out index);
+        bool inText = position.Node is ITextNode && position.TextOffset > 0;
+        return parent == segment && (inText || (index > 1 && index < segment.ContentEndIndex()));
+    }
+
+    private static void Split(FrameworkDocument document, SegmentContainerNode segment, Position position, ISegmentPairProperties properties, string name)
+    {
+        document.Edit(name, command =>
+        {
+            FrameworkContainerNodeBase parent;
+            int index;
+            if (position == null)
+            {
+                index = segment.ContentEndIndex();
+            }
+            else
+            {
+                document.SplitPoint(command, position, out parent, out index);
+            }
+            SegmentContainerNode second = new SegmentContainerNode(document.ItemFactory.CreateSegment(properties));
+            command.Insert(segment._ParentContainer, segment._ParentContainer.ChildIndex(segment) + 1, second);
+            while (index < segment.ContentEndIndex())
+            {
+                command.Move(segment.ChildAt(index), second, second.ContentEndIndex());
+            }
+            document.RestoreActiveRange(new ContentRange(new Position(ContentNodeIterator.GetNextContentNode(second.StartNode) ?? second.EndNode)));
+        });
+    }
+
+    /// <summary>
     /// Applies a segment pair: the pair with the properties' id and origin loses its origin and takes the other
     /// properties.
     /// </summary>

@@ -124,6 +124,17 @@ namespace Garletor.DesktopEditor.EditorApi
         /// </param>
         void ApplySegmentPair(ISegmentPairProperties segmentPairProperties);
 
+        /// <summary>
+        /// Merge segment pairs that follow each other in a paragraph unit into the first of them (which keeps its id).
+        /// </summary>
+        void MergeSegmentPairs(ParagraphUnitId paragraphUnitId, SegmentId[] segmentIds);
+
+        /// <summary>
+        /// Split a segment pair in two at a position of its source segment (the target stays in the first part). The
+        /// first part keeps the pair's id; the second is a new pair with the given properties.
+        /// </summary>
+        void SplitSegmentPair(ParagraphUnitId paragraphUnitId, SegmentId segmentId, Position sourcePosition, ISegmentPairProperties newSegmentPairProperties);
+
 
         #endregion
     }

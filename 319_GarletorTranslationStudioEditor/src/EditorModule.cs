@@ -104,12 +104,8 @@ using System.Diagnostics.CodeAnalysis;
 // the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
 // another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
-// preview (no part prints or previews the editor's content), merge and split segments (the editing view's
-// OnSegmentsMerged/OnSegmentSplit, which Commands/ names, and a merge or split of segments in the framework documents,
-// which 276/277 lack), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
-// (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part). PROJECT_SETTINGS_DIALOG:
-// the project settings dialog is built (325's builder), but not its verification category (325's Settings/Verification,
-// left out: its pages' controls are in no part), the page the verification settings action opens.
+// preview (no part prints or previews the editor's content), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
+// (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -464,9 +460,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ShowWhitespaceCharactersAction>();
 			container.AppendCollection<IAction, UpdateFromReviewedTargetFileAction>();
 			container.AppendCollection<IAction, UpdateFromExternalReviewAction>();
-#if PROJECT_SETTINGS_DIALOG
 			container.AppendCollection<IAction, VerificationProjectSettingsAction>();
-#endif
 			container.AppendCollection<IAction, GoToAction>();
 			container.AppendCollection<IAction, RepeatGoToAction>();
 			container.AppendCollection<IAction, ActivateDisplayFilterFoldingFiltersAction>();
@@ -490,10 +484,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ToggleSourceEditingAction>();
 			container.AppendCollection<IAction, LockSegmentAction>();
 			container.AppendCollection<IAction, LockContentAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, MergeSegmentsAction>();
 			container.AppendCollection<IAction, SplitSegmentsAction>();
-#endif
 #if AUTOSUGGEST
 			container.AppendCollection<IAction, AddAutoTextAction>();
 #endif

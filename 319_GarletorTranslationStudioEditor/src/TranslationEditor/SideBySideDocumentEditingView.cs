@@ -503,6 +503,26 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Segment pairs of a paragraph unit became one (merged, or the parts of a split put back together): the
+        /// document tells its listeners of the pairs that went, and the active segment follows the caret's row.
+        /// </summary>
+        public void OnSegmentsMerged(ParagraphUnitId paragraphUnitId, SegmentId[] oldSegmentIds, SegmentId newSegmentId)
+        {
+            _document.OnSegmentsMerged(paragraphUnitId, oldSegmentIds);
+            UpdateActiveSegment();
+        }
+
+        /// <summary>
+        /// A segment pair of a paragraph unit was split (or a merge taken back): the document tells its listeners, and
+        /// the active segment follows the caret's row.
+        /// </summary>
+        public void OnSegmentSplit(ParagraphUnitId paragraphUnitId, SegmentId oldSegmentId, SegmentId[] newSegmentIds)
+        {
+            _document.OnSegmentSplit(paragraphUnitId, oldSegmentId);
+            UpdateActiveSegment();
+        }
+
+        /// <summary>
         /// Sets the active segment pair's confirmation level as one edit (with the rest of its properties as they
         /// are) and tells the view's listeners.
         /// </summary>

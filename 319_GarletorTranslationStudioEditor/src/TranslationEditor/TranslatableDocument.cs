@@ -1127,14 +1127,24 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public event EventHandler<TranslatableDocumentContentChangedEventArgs> TranslatableDocumentContentChanged;
 
         /// <summary>
-        /// A segment was split; the editor has no splitting of its own (the split action is in no part).
+        /// A segment was split (the editing view's split segments action, or a merge undone).
         /// </summary>
         public event EventHandler<SegmentSplitEventArgs> SegmentSplit;
 
         /// <summary>
-        /// Segments were merged; the editor has no merging of its own (the merge action is in no part).
+        /// Segments were merged (the editing view's merge segments action, or a split undone).
         /// </summary>
         public event EventHandler<SegmentsMergeEventArgs> SegmentsMerged;
+
+        internal void OnSegmentSplit(ParagraphUnitId paragraphUnitId, SegmentId oldSegmentId)
+        {
+            SegmentSplit?.Invoke(this, new SegmentSplitEventArgs(paragraphUnitId, oldSegmentId));
+        }
+
+        internal void OnSegmentsMerged(ParagraphUnitId paragraphUnitId, IEnumerable<SegmentId> oldSegmentIds)
+        {
+            SegmentsMerged?.Invoke(this, new SegmentsMergeEventArgs(paragraphUnitId, oldSegmentIds));
+        }
 
         public event SegmentTranslationEventHandler TranslatingSegment;
 

@@ -46,7 +46,19 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
             }
             using (var dialog = _projectManagementService.CreateProjectSettingsDialog(project))
             {
-                dialog.ActivateSettingsPage(Path);
+                // The path names categories only (the dialog's ActivateSettingsPage takes a page last): the last one
+                // becomes the active category, which shows its first page.
+                var categories = dialog.SettingsPageCategories;
+                foreach (var id in Path)
+                {
+                    var category = categories[id];
+                    if (category == null)
+                    {
+                        break;
+                    }
+                    dialog.ActiveSettingsPageCategory = category;
+                    categories = dialog.GetInitializedCategory(category).SettingsPageCategories;
+                }
                 dialog.ShowDialog(_studioWindow.DefaultOwnerWindow);
             }
         }
