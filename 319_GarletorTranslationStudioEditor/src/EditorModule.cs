@@ -104,8 +104,7 @@ using System.Diagnostics.CodeAnalysis;
 // the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
 // another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
 // ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
-// preview (no part prints or previews the editor's content), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
-// (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part).
+// preview (no part prints or previews the editor's content), the tag formatting window (the auto-suggest window, AUTOSUGGEST).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -534,9 +533,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, TrackChangesNoMarkupAction>();
 			container.AppendCollection<IAction, MoveToNextTrackChangeAction>();
 			container.AppendCollection<IAction, MoveToPreviousTrackChangeAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
-#endif
 			container.AppendCollection<IAction, CaseSensitiveAction>();
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, AdaptFontSizesAction>();
