@@ -9,7 +9,7 @@ namespace Garletor.DesktopEditor.Tests
     /// <summary>
     /// The editor's merge and split segments actions (319, over 276's merge and split of segment pairs) in the program as
     /// its bootstrapper builds it: the two sentences of a paragraph merged into one segment pair, which is split at the
-    /// source caret into two again, the second a new pair; undoing the split gives the merged pair back.
+    /// source caret into two again, the second a new pair; undoing the split and the merge gives the pairs back.
     /// </summary>
     public class MergeSplitSegmentsTests : IDisposable
     {
@@ -51,6 +51,8 @@ namespace Garletor.DesktopEditor.Tests
 
                 document.Undo();
                 Assert.Equal("Öffnen Sie die Abdeckung. Drücken Sie die rote Taste.", Text(Assert.Single(paragraphUnit.SegmentPairs).Source));
+                document.Undo();
+                Assert.Equal(new[] { "Öffnen Sie die Abdeckung.", "Drücken Sie die rote Taste." }, paragraphUnit.SegmentPairs.Select(pair => Text(pair.Source)));
             });
         }
 
