@@ -103,8 +103,8 @@ using System.Diagnostics.CodeAnalysis;
 // and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
 // the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
 // another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
-// ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
-// preview (no part prints or previews the editor's content), the tag formatting window (the auto-suggest window, AUTOSUGGEST).
+// ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): the tag
+// formatting window (the auto-suggest window, AUTOSUGGEST).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -443,9 +443,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, MoveToNextSegmentAction>();
 			container.AppendCollection<IAction, MoveToPreviousSegmentAction>();
 			container.AppendCollection<IAction, OpenDocumentAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, PrintPreviewAction>();
-#endif
 			container.AppendCollection<IAction, ReviewOrSignOffCompleteAction>();
 			container.AppendCollection<IAction, SaveDocumentAsAction>();
 			container.AppendCollection<IAction, SaveDocumentCopyAsAction>();
