@@ -39,6 +39,12 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("Öffnen Sie die Abdeckung. Drücken Sie die rote Taste.", Text(merged.Source));
                 Assert.Equal(2, document.TargetSegments.Count());
 
+                // At the start of the segment there is nothing to split off.
+                var start = view.ActiveSourceSegment.FindAllNodes(node => node is ITextNode, true).Cast<ITextNode>().First();
+                view.SourceEditControl.Selection.MoveTo(new ContentRange(new Position(start, 0)));
+                window.ActionService.GetAction("SplitSegmentsAction").Execute();
+                Assert.Single(paragraphUnit.SegmentPairs);
+
                 var text = view.ActiveSourceSegment.FindAllNodes(node => node is ITextNode, true).Cast<ITextNode>().First(node => node.Text.Properties.Text.Contains("Drücken"));
                 view.SourceEditControl.Selection.MoveTo(new ContentRange(new Position(text, text.Text.Properties.Text.IndexOf("Drücken"))));
                 window.ActionService.GetAction("SplitSegmentsAction").Execute();

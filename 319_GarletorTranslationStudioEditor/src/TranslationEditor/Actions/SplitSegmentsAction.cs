@@ -16,7 +16,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
     /// Splits the active segment pair in two at the caret in its source, as one edit that can be undone: the first part
     /// keeps the pair's id and its target, at most draft (a confirmed pair asks first, as it is to be confirmed again);
     /// the second is a new pair, its id the old one with the first free letter after it, with an empty target, and
-    /// becomes the active segment. The caret must stand in the source segment's own content, not at its ends.
+    /// becomes the active segment. The caret must stand in the source segment's own content, not at its ends (else
+    /// nothing is split).
     /// </summary>
     internal class SplitSegmentsAction : AbstractAction
     {
@@ -43,7 +44,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
             var source = view?.ActiveSourceSegment;
             var selection = view?.SourceEditControl?.Selection;
             if (document?.NativeBilingualDocument == null || target == null || source == null || target.Segment.Properties.IsLocked
-                || selection == null || !selection.IsValid || !selection.IsEmpty || !selection.From.GetAncestors().Contains(source))
+                || selection == null || !selection.IsValid || !selection.IsEmpty || !IsSplitPoint(source, selection.From))
             {
                 return;
             }
@@ -75,6 +76,20 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
             {
                 document.EndCompositeCommand();
             }
+        }
+
+        /// <summary>
+        /// Whether the caret stands in the source segment's own content (not in a tag pair of it) with content before
+        /// and after it.
+        /// </summary>
+        private static bool IsSplitPoint(ISegmentContainerNode source, Position caret)
+        {
+            IAbstractNode child = caret.Node is IStartEndNode side && side.IsStart ? (IAbstractNode)caret.Node.Parent : caret.Node;
+            if (child == null || !ReferenceEquals(child.Parent, source))
+            {
+                return false;
+            }
+            return (caret.Node is ITextNode && caret.TextOffset > 0) || (!ReferenceEquals(child.PreviousSibling, source.StartNode) && !ReferenceEquals(child, source.EndNode));
         }
 
         /// <summary>
