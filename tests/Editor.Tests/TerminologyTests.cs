@@ -59,6 +59,27 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void TheDocumentsTermbaseProviderFindsTheTermOfTheActiveSegmentInTheProjectTermbase()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                var provider = document.TermbaseProvider;
+                Assert.True(provider.IsConnected);
+                Assert.Equal("Glossary", provider.ActiveTermbase.Name);
+                Assert.Equal("German", provider.SourceIndex);
+                var lookup = provider.GetTermLookup();
+                var hit = Assert.Single(lookup.RecognizeTerms(document.GetActiveSegmentPair().Source.ToString(), 10));
+                Assert.Equal("Drucker", hit.Text);
+                Assert.Equal(new[] { 4, 7 }, new[] { hit.Positions[0].Start, hit.Positions[0].Length });
+                Assert.Contains(hit.Entry.Languages, language => language.Name == "English" && language.Terms[0].Value == "printer");
+            });
+        }
+
+        [Fact]
         public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
         {
             _program.ConfigureProject = UseGlossary;

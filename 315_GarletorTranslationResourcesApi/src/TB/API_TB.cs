@@ -158,6 +158,10 @@ namespace Garletor.TranslationResourcesApi.TB
         /// Fulltext search.
         /// </summary>
 		FullText,
+        /// <summary>
+        /// Exact term search.
+        /// </summary>
+		ExactTerm,
 	}
 
 	/// <summary>

@@ -149,6 +149,11 @@ namespace Garletor.TranslationStudio.Api.Editor
         new ITranslatableDocumentEditingView ActiveView { get; }
 
         /// <summary>
+        /// The document's terminology: its project's termbases.
+        /// </summary>
+        Garletor.ProjectApi.Translation.Api.ITermbaseProvider TermbaseProvider { get; }
+
+        /// <summary>
         /// Replaces a range of the target with a copy of the markup, as one edit.
         /// </summary>
         void ReplaceTargetRangeWithMarkup(ContentRange range, IAbstractMarkupData markup, string operationName);

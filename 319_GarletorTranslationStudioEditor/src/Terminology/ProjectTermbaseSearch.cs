@@ -97,7 +97,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		/// The enabled termbases of the configuration, each with its index of the source and the target language; a
 		/// termbase that doesn't open or is out of date is left out (and logged).
 		/// </summary>
-		private static IEnumerable<(ITerminologyProvider Termbase, ILanguage Source, ILanguage Target)> OpenTermbases(IProjectTermbaseConfiguration configuration, Language source, Language target, ILogger logger)
+		internal static IEnumerable<(ITerminologyProvider Termbase, ILanguage Source, ILanguage Target)> OpenTermbases(IProjectTermbaseConfiguration configuration, Language source, Language target, ILogger logger)
 		{
 			foreach (var projectTermbase in configuration.Termbases.Where(t => t.Enabled))
 			{

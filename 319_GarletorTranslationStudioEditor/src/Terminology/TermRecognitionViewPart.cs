@@ -58,6 +58,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			{
 				_activeEditingView.ActiveSegmentChanged -= OnActiveSegmentChanged;
 			}
+			if (_activeDocument?.TermbaseProvider != null)
+			{
+				_activeDocument.TermbaseProvider.TermRecognitionRequested -= OnActiveSegmentChanged;
+			}
 			base.Dispose();
 		}
 
@@ -67,11 +71,19 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			{
 				_activeEditingView.ActiveSegmentChanged -= OnActiveSegmentChanged;
 			}
+			if (_activeDocument?.TermbaseProvider != null)
+			{
+				_activeDocument.TermbaseProvider.TermRecognitionRequested -= OnActiveSegmentChanged;
+			}
 			_activeDocument = document as ITranslatableDocument;
 			_activeEditingView = _activeDocument?.ActiveView;
 			if (_activeEditingView != null)
 			{
 				_activeEditingView.ActiveSegmentChanged += OnActiveSegmentChanged;
+			}
+			if (_activeDocument?.TermbaseProvider != null)
+			{
+				_activeDocument.TermbaseProvider.TermRecognitionRequested += OnActiveSegmentChanged;
 			}
 			RecognizeActiveSegment();
 		}

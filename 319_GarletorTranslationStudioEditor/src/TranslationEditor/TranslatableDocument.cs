@@ -62,6 +62,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             var editingView = new SideBySideDocumentEditingView(this, editorPreferences, loggerFactory);
             _views.Add(editingView);
             _activeView = editingView;
+            TermbaseProvider = new Terminology.EditorTermbaseProvider(this, _log);
         }
 
         #region Events
@@ -91,6 +92,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         #region Descriptor, title and state
 
         public ITranslatableDocumentDescriptor Descriptor => _descriptor;
+
+        public Garletor.ProjectApi.Translation.Api.ITermbaseProvider TermbaseProvider { get; }
 
         IDocumentDescriptor Api.Editor.IDocument.Descriptor => _descriptor;
 
@@ -437,6 +440,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public void Dispose()
         {
             StopOnTheFlySpellChecking();
+            TermbaseProvider.Dispose();
             foreach (var view in _views.Where(view => view.IsInitialized))
             {
                 view.DocumentView.Dispose();
