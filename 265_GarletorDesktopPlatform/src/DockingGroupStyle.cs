@@ -48,7 +48,11 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         Messages = Tab,
         Editor = Tab,
-        TabControl = Tab
+        TabControl = Tab,
+        /// <summary>
+        /// The name the editor's termbase viewer uses for its group (docked and minimized).
+        /// </summary>
+        Minimized = Tab
     }
 
 #pragma warning disable 1591

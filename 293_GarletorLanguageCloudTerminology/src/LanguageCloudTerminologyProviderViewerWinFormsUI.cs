@@ -31,7 +31,8 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 
 		private LanguageCloudTerminologyProvider _provider;
 		private ITermsViewModel _termsViewModel;
-		private TermsViewer _termsViewer;
+		// The WPF page, held by its platform interface so that the class loads where WPF doesn't (Mono).
+		private IInternalUIControl _termsViewer;
 		private Entry _selectedTerm;
 
 		public LanguageCloudTerminologyProviderViewerWinFormsUI(ILoggerFactory loggerFactory, ILanguageCloudService languageCloudService,
@@ -105,13 +106,13 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 
 		public void JumpToTerm(Entry entry)
 		{
-			_termsViewer.JumpToTerm(entry);
+			((TermsViewer)_termsViewer).JumpToTerm(entry);
 			SelectedTerm = entry;
 		}
 
 		public void AddTerm(string source, string target)
 		{
-			_termsViewer.AddTerm(source, target);
+			((TermsViewer)_termsViewer).AddTerm(source, target);
 		}
 
 		/// <summary>
@@ -124,7 +125,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 
 		public void AddAndEditTerm(Entry term, string source, string target)
 		{
-			_termsViewer.AddAndEditTerm(term, source, target);
+			((TermsViewer)_termsViewer).AddAndEditTerm(term, source, target);
 		}
 
 		/// <summary>

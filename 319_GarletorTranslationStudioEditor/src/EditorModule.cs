@@ -44,8 +44,8 @@ using Garletor.TranslationStudio.Editor.Terminology.Actions;
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
 #endif
 using Garletor.TranslationStudio.Editor.Terminology.HitListSettings;
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ViewModel;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Helpers;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
@@ -90,8 +90,8 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
-// recognition and termbase search windows are built). SUBSEGMENT: the
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
+// the term recognition and termbase search windows and the termbase viewer are built). SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
@@ -301,9 +301,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, Terminology.TermBaseSearchViewPart>(Lifestyle.Transient);
-#if TERMINOLOGY
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, Terminology.TermRecognitionViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
@@ -322,9 +320,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, Terminology.TermBaseSearchViewPartMetadata>();
-#if TERMINOLOGY
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
@@ -348,14 +344,12 @@ namespace Garletor.TranslationStudio.Editor
 			// This popup is registered as a singleton among the conditions, so one instance is
 			// shared.
 			container.Register<ITrackChangesSelectViewModePopup, TrackChangesSelectViewModePopup>(Lifestyle.Singleton);
-#if TERMINOLOGY
 			container.Register<ITerminologyProviderViewerInitializer, TerminologyProviderViewerInitializer>(Lifestyle.Singleton);
 			container.Register<IProviderTermbasesObserver, ProviderTermbasesObserver>(Lifestyle.Singleton);
 			container.Register<IProjectTerminologyProvidersLoader, ProjectTerminologyProvidersLoader>(Lifestyle.Singleton);
 			container.Register<ITermbasesViewModel, TermbasesViewModel>(Lifestyle.Singleton);
 
 			// register actions
-#endif
 			container.AppendCollection<IAction, VerifyActiveDocumentAction>();
 			container.AppendCollection<IAction, Messages.Actions.DeleteAllMessagesAction>();
 #if TERMINOLOGY

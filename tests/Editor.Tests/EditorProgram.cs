@@ -156,10 +156,10 @@ namespace Garletor.DesktopEditor.Tests
                     // shows its messages in one; they are WPF controls, which Mono lacks, so they are left out of the
                     // views.
                     var viewParts = (List<IViewPartMetadata>)container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata;
-                    // The editor's subsegment matches window hosts WPF controls too, and its quality estimation and AI
-                    // assistant windows are ones.
+                    // The editor's subsegment matches window hosts WPF controls too, and its quality estimation, AI
+                    // assistant and termbase viewer windows are ones.
                     viewParts.RemoveAll(metadata => metadata.Id == "NotificationsViewPart" || metadata.Id == "TipsViewPart" || metadata.Id == "EditorView.MessagesViewPart"
-                        || metadata.Id == "EditorView.TqeViewPart" || metadata.Id == "EditorView.AIAssistant"
+                        || metadata.Id == "EditorView.TqeViewPart" || metadata.Id == "EditorView.AIAssistant" || metadata.Id == "Editor.MultiTermViewPart"
                         || metadata.GetType().FullName == "Garletor.TranslationStudio.Editor.Subsegment.View.Wpf.SubsegmentMatchesViewPartMetadata");
                     // Once shown the window asks Windows to bring it to the front, which Mono's Windows Forms can't:
                     // that is its last step.

@@ -79,6 +79,39 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The termbase viewer's view model (its view part's WPF view stays out under Mono, and so does the platform's WPF
+        /// dispatcher: the window's thread stands in for it) loads the project's termbase, whose plug-in's viewer it
+        /// initialises; asked to show the term the term recognition window found for the active segment, the viewer shows
+        /// its entry and the document's termbase provider holds it as the selected term.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseViewerShowsTheEntryOfTheTermFoundForTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                var recognition = editorView.ViewParts["EditorView.MultiTermRecognitionViewPart"];
+                editorView.ShowViewPart(recognition);
+                var control = (System.Windows.Forms.Control)recognition.ViewPart.GetControl();
+                var hitList = control.Controls.OfType<Garletor.TranslationStudio.Terminology.HitList.HitList>().Single();
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                _program.WaitFor(() => hitList.Hits.Count > 0);
+                var viewer = Termbases(container);
+                _program.WaitFor(() => Glossary.Viewer.Initialized && viewer.SelectedTermbase?.IsLoading == false);
+
+                viewer.JumpToTerm(hitList.Hits.Single());
+                _program.WaitFor(() => Glossary.Viewer.Shown.Count > 0);
+                Assert.Equal(new[] { "English: printer", "German: Drucker" }, Glossary.Viewer.Shown);
+                Assert.Same(hitList.Hits.Single(), document.TermbaseProvider.SelectedTerm);
+                Assert.Same(Glossary.Viewer, container.GetInstance<TB.ITerminologyProviderViewerWrapper>().Viewer);
+            });
+        }
+
         [Fact]
         public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
         {
@@ -136,6 +169,29 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The termbase viewer's view model as the editor's module makes it, over a dispatcher of the window's thread.
+        /// </summary>
+        private static Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.TermbasesViewModel Termbases(IContainer container)
+        {
+            return new Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.TermbasesViewModel(
+                container.GetInstance<Garletor.Desktop.Platform.Services.IMessageService>(), container.GetInstance<TB.ITerminologyProviderViewerWrapper>(),
+                container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>(), new WindowDispatcher(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ITerminologyProviderViewerInitializer>(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.IProviderTermbasesObserver>(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.IProjectTerminologyProvidersLoader>());
+        }
+
+        private sealed class WindowDispatcher : Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher
+        {
+            private readonly System.Threading.SynchronizationContext _window = System.Threading.SynchronizationContext.Current;
+            public System.Threading.Tasks.Task InvokeAsync(Action a) { Invoke(a); return System.Threading.Tasks.Task.CompletedTask; }
+            public void BeginInvoke(Action a) => _window.Post(state => a(), null);
+            public void BeginInvoke(Action a, System.Windows.Threading.DispatcherPriority priority) => BeginInvoke(a);
+            public void Invoke(Action a) => _window.Send(state => a(), null);
+            public bool CheckAccess() => System.Threading.SynchronizationContext.Current == _window;
+        }
+
         private static void Enter(TextBox box, string text)
         {
             box.Text = text;
@@ -173,6 +229,8 @@ namespace Garletor.DesktopEditor.Tests
         private sealed class Glossary : TB.ITerminologyProvider
         {
             public static readonly List<string> Searches = new List<string>();
+            /// <summary>The plug-in's termbase viewer.</summary>
+            public static GlossaryViewer Viewer = new GlossaryViewer();
             /// <summary>A search of "Lampe" waits until the gate is open.</summary>
             public static readonly System.Threading.ManualResetEventSlim Gate = new System.Threading.ManualResetEventSlim(true);
             /// <summary>How often a termbase was opened (each search opens each termbase once).</summary>
@@ -229,6 +287,41 @@ namespace Garletor.DesktopEditor.Tests
             }
         }
 
+        /// <summary>
+        /// The plug-in's termbase viewer: it shows an entry's terms, language by language.
+        /// </summary>
+        private sealed class GlossaryViewer : TB.ITerminologyProviderViewerWinFormsUI
+        {
+            public readonly List<string> Shown = new List<string>();
+            public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
+            public void Initialize(TB.ITerminologyProvider terminologyProvider, CultureCode source, CultureCode target) => Initialized = true;
+            public void Release() => Initialized = false;
+            public bool Initialized { get; private set; }
+            public Garletor.Desktop.Platform.IInternalUIControl Control { get; } = new ViewerControl();
+            public TB.Entry SelectedTerm { get; set; }
+            public bool CanAddTerm => false;
+            public bool IsEditing => false;
+            public event EventHandler TermChanged { add { } remove { } }
+            public event EventHandler<TB.EntryEventArgs> SelectedTermChanged { add { } remove { } }
+
+            public void JumpToTerm(TB.Entry entry)
+            {
+                SelectedTerm = entry;
+                Shown.Clear();
+                Shown.AddRange(entry.Languages.OrderBy(language => language.Name).Select(language => language.Name + ": " + string.Join(", ", language.Terms.Select(term => term.Value))));
+            }
+
+            public void EditTerm(TB.Entry term) => JumpToTerm(term);
+            public void AddTerm(string source, string target) => throw new NotSupportedException("read-only");
+            public void AddAndEditTerm(TB.Entry term, string source, string target) => throw new NotSupportedException("read-only");
+            public void CancelTerm() { }
+            public void SaveTerm() { }
+
+            private sealed class ViewerControl : UserControl, Garletor.Desktop.Platform.IInternalUIControl
+            {
+            }
+        }
+
         private sealed class GlossaryFactory : TB.ITerminologyProviderFactory
         {
             public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
@@ -240,6 +333,7 @@ namespace Garletor.DesktopEditor.Tests
             public void Initialize(IContainer container)
             {
                 container.AppendCollection<TB.ITerminologyProviderFactory>(() => new GlossaryFactory(), Lifestyle.Singleton);
+                container.AppendCollection<TB.ITerminologyProviderViewerWinFormsUI>(() => Glossary.Viewer = new GlossaryViewer(), Lifestyle.Singleton);
             }
 
             public void MinimumAPIFunctionality(IContainer container)

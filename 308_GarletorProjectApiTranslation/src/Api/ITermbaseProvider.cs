@@ -11,6 +11,11 @@ namespace Garletor.ProjectApi.Translation.Api
     public interface ITermbaseProvider : IDisposable
     {
         /// <summary>
+        /// The termbases were opened.
+        /// </summary>
+        event EventHandler TermbasesChanged;
+
+        /// <summary>
         /// Term recognition of the active segment was asked for (<see cref="RunTermRecognition"/>).
         /// </summary>
         event EventHandler TermRecognitionRequested;

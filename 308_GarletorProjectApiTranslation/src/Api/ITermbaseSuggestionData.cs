@@ -34,5 +34,7 @@ namespace Garletor.ProjectApi.Translation.Api
         SearchingNoResults,
         RecognitionResults,
         RecognitionNoResults,
+        Good,
+        OnlyMonolingualMatches,
     }
 }

@@ -27,6 +27,8 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			_logger = logger;
 		}
 
+		public event EventHandler TermbasesChanged;
+
 		public event EventHandler TermRecognitionRequested;
 
 		public bool IsConnected => ActiveTermbase != null;
@@ -62,16 +64,19 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 
 		public void Dispose()
 		{
+			TermbasesChanged = null;
 			TermRecognitionRequested = null;
 		}
 
 		/// <summary>
-		/// The open termbases with their indexes (none without a project or its termbase configuration).
+		/// The open termbases with their indexes (none without a project or its termbase configuration); once they are
+		/// opened, <see cref="TermbasesChanged"/> is raised.
 		/// </summary>
 		private IList<TermbaseContext> Termbases
 		{
 			get
 			{
+				List<TermbaseContext> termbases;
 				lock (_lockObject)
 				{
 					if (_termbases != null)
@@ -86,8 +91,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 							.Where(termbase => termbase.Source != null && termbase.Termbase.SearchEnabled)
 							.Select(termbase => new TermbaseContext { Termbase = termbase.Termbase, SourceIndex = termbase.Source, TargetIndex = termbase.Target })
 							.ToList();
-					return _termbases;
+					termbases = _termbases;
 				}
+				TermbasesChanged?.Invoke(this, EventArgs.Empty);
+				return termbases;
 			}
 		}
 	}

@@ -13,7 +13,6 @@ using Garletor.TranslationResourcesApi.TB;
 using Garletor.TranslationResourcesApi.TB.Search;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Util;
-using Garletor.TranslationStudio.Editor.ViewModels;
 using SharpCompress;
 
 namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer

@@ -22,7 +22,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
         /// </summary>
         private readonly IEventAggregator _eventAggregator;
         private readonly ITermbasesViewModel _termbasesViewModel;
-        private View.TermbasesView _termbasesView;
+        private IInternalUIControl _termbasesView;
 
         public TermBaseViewPartX(IEventAggregator eventAggregator, ITermbasesViewModel termbasesViewModel)
         {
