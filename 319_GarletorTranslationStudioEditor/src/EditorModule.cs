@@ -39,8 +39,8 @@ using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchAct
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 #endif
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
 #endif
 using Garletor.TranslationStudio.Editor.Terminology.HitListSettings;
@@ -70,9 +70,7 @@ using Garletor.TranslationStudio.Editor.PublicAPI;
 #endif
 using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology;
-#endif
 using Garletor.TranslationStudio.Editor.TQA;
 #if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
@@ -91,7 +89,8 @@ using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
-// the term recognition and termbase search windows and the termbase viewer are built). SUBSEGMENT: the
+// the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
+// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions). SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
@@ -352,9 +351,7 @@ namespace Garletor.TranslationStudio.Editor
 			// register actions
 			container.AppendCollection<IAction, VerifyActiveDocumentAction>();
 			container.AppendCollection<IAction, Messages.Actions.DeleteAllMessagesAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermInConcordanceAction>();
-#endif
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
@@ -367,9 +364,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, QuickAddNewTermInConcordanceAction>();
-#endif
 			container.AppendCollection<IAction, RetargetableDeleteCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, RetargetableEditCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
@@ -390,11 +385,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectMatch9Action>();
 			container.AppendCollection<IAction, SelectNextMatchAction>();
 			container.AppendCollection<IAction, SelectPreviousMatchAction>();
+			container.AppendCollection<IAction, CancelTerm>();
+			container.AppendCollection<IAction, SaveTerm>();
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermAction>();
-			container.AppendCollection<IAction, CancelTerm>();
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
-			container.AppendCollection<IAction, SaveTerm>();
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
 #endif
@@ -590,8 +585,8 @@ namespace Garletor.TranslationStudio.Editor
 			// TranslationMemory namespace types, not to any other types of the same name.
 #endif
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
-#if TERMINOLOGY
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
+#if TERMINOLOGY
 
 			// WPF implementation for GUI part of Terminology
 			// wrappers

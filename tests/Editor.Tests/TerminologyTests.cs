@@ -112,6 +112,29 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// Quick add (as the concordance window's actions ask the termbase viewer): a term the project's termbase doesn't
+        /// hold is added through its viewer and saved at once; the document's termbase provider then finds it.
+        /// </summary>
+        [Fact]
+        public void QuickAddAddsANewTermToTheProjectTermbaseThroughItsViewer()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Birne ist hell.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var viewer = Termbases(container);
+                _program.WaitFor(() => Glossary.Viewer.Initialized && viewer.SelectedTermbase?.IsLoading == false);
+
+                viewer.AddTerm(document.TermbaseProvider, "Birne", "bulb", true);
+                var added = Assert.Single(Glossary.Added);
+                Assert.Equal(new[] { "bulb", "Birne" }, added.Languages.Select(language => language.Terms.Single().Value));
+                var hit = Assert.Single(document.TermbaseProvider.GetTermLookup().RecognizeTerms("Die Birne ist hell.", 10));
+                Assert.Equal(added.Id, hit.Id);
+            });
+        }
+
         [Fact]
         public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
         {
@@ -243,7 +266,7 @@ namespace Garletor.DesktopEditor.Tests
             public string Id => "glossary";
             public Uri Uri => new Uri("glossary://printers/");
             public TB.TerminologyProviderType Type => TB.TerminologyProviderType.Custom;
-            public bool IsReadOnly => true;
+            public bool IsReadOnly => false;
             public bool SearchEnabled => true;
             public TB.Definition Definition => new TB.Definition(new TB.DescriptiveField[0], new[] { English, German });
             public TB.FilterDefinition ActiveFilter { get; set; }
@@ -266,13 +289,29 @@ namespace Garletor.DesktopEditor.Tests
                 {
                     Gate.Wait(TimeSpan.FromMinutes(1));
                 }
-                return GetEntry(7).Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
+                return new[] { GetEntry(7) }.Concat(Added).SelectMany(entry => entry.Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
                     .Where(term => text.IndexOf(term.Value, StringComparison.OrdinalIgnoreCase) >= 0)
-                    .Select(term => new TB.SearchResult { Id = 7, Text = term.Value, Score = 100, Language = source }).ToList();
+                    .Select(term => new TB.SearchResult { Id = entry.Id, Text = term.Value, Score = 100, Language = source })).ToList();
+            }
+
+            /// <summary>The entries the viewer added (8 on).</summary>
+            public static readonly List<TB.Entry> Added = new List<TB.Entry>();
+
+            public static TB.Entry NewEntry(string german, string english)
+            {
+                var entry = new TB.Entry { Id = 8 + Added.Count };
+                entry.Languages.Add(Language(entry, English, english));
+                entry.Languages.Add(Language(entry, German, german));
+                return entry;
             }
 
             public TB.Entry GetEntry(int id)
             {
+                var added = Added.FirstOrDefault(e => e.Id == id);
+                if (added != null)
+                {
+                    return added;
+                }
                 var entry = new TB.Entry { Id = id };
                 entry.Languages.Add(Language(entry, English, "printer"));
                 entry.Languages.Add(Language(entry, German, "Drucker"));
@@ -299,9 +338,10 @@ namespace Garletor.DesktopEditor.Tests
             public bool Initialized { get; private set; }
             public Garletor.Desktop.Platform.IInternalUIControl Control { get; } = new ViewerControl();
             public TB.Entry SelectedTerm { get; set; }
-            public bool CanAddTerm => false;
-            public bool IsEditing => false;
-            public event EventHandler TermChanged { add { } remove { } }
+            public bool CanAddTerm => Initialized;
+            public bool IsEditing => _added != null;
+            private TB.Entry _added;
+            public event EventHandler TermChanged;
             public event EventHandler<TB.EntryEventArgs> SelectedTermChanged { add { } remove { } }
 
             public void JumpToTerm(TB.Entry entry)
@@ -312,10 +352,20 @@ namespace Garletor.DesktopEditor.Tests
             }
 
             public void EditTerm(TB.Entry term) => JumpToTerm(term);
-            public void AddTerm(string source, string target) => throw new NotSupportedException("read-only");
-            public void AddAndEditTerm(TB.Entry term, string source, string target) => throw new NotSupportedException("read-only");
-            public void CancelTerm() { }
-            public void SaveTerm() { }
+            /// <summary>A new entry of the two terms, saved by <see cref="SaveTerm"/>.</summary>
+            public void AddTerm(string source, string target) => _added = Glossary.NewEntry(source, target);
+            public void AddAndEditTerm(TB.Entry term, string source, string target) => AddTerm(source, target);
+            public void CancelTerm() => _added = null;
+
+            public void SaveTerm()
+            {
+                if (_added != null)
+                {
+                    Glossary.Added.Add(_added);
+                    _added = null;
+                    TermChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
 
             private sealed class ViewerControl : UserControl, Garletor.Desktop.Platform.IInternalUIControl
             {

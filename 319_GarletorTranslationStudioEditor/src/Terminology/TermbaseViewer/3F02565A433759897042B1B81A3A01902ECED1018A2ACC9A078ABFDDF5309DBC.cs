@@ -135,7 +135,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                 // discard it.
                 SaveTerm();
                 // Command enabled states depend on the editing state that was just changed.
-                System.Windows.Input.CommandManager.InvalidateRequerySuggested();
+                InvalidateRequerySuggested();
             }
 
             // add/update selected matching entry from search/segment matching term, otherwise create new selected entry
@@ -148,6 +148,15 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                 if (quickAdd)
                     SaveTerm();
             }
+        }
+
+        /// <summary>
+        /// WPF's commands ask again whether they can run (a method of its own, so that adding a term runs where WPF
+        /// doesn't load, as under Mono, as long as no term is being edited).
+        /// </summary>
+        private static void InvalidateRequerySuggested()
+        {
+            System.Windows.Input.CommandManager.InvalidateRequerySuggested();
         }
 
         /// <summary>
