@@ -39,13 +39,13 @@ using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchAct
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 #endif
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
 #endif
 using Garletor.TranslationStudio.Editor.Terminology.HitListSettings;
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer;
+#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ViewModel;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Helpers;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
@@ -70,9 +70,7 @@ using Garletor.TranslationStudio.Editor.PublicAPI;
 #endif
 using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
-#if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology;
-#endif
 using Garletor.TranslationStudio.Editor.TQA;
 #if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
@@ -90,8 +88,9 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
-// recognition and termbase search windows are built). SUBSEGMENT: the
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
+// the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
+// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions). SUBSEGMENT: the
 // subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
@@ -296,9 +295,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IViewPart, InternalPreviewViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TqeViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, Terminology.TermBaseSearchViewPart>(Lifestyle.Transient);
-#if TERMINOLOGY
 			container.AppendDisposableCollection<IViewPart, TermBaseViewPartX>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IViewPart, Terminology.TermRecognitionViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TranslationMemoryViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, TQAsViewPart>(Lifestyle.Transient);
@@ -317,9 +314,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IViewPartMetadata, InternalPreviewViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TqeViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, Terminology.TermBaseSearchViewPartMetadata>();
-#if TERMINOLOGY
 			container.AppendCollection<IViewPartMetadata, TermBaseViewPartXViewPartMetadata>();
-#endif
 			container.AppendCollection<IViewPartMetadata, Terminology.TermRecognitionViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TranslationMemoryViewPartMetadata>();
 			container.AppendCollection<IViewPartMetadata, TQAsViewPartMetadata>();
@@ -343,19 +338,15 @@ namespace Garletor.TranslationStudio.Editor
 			// This popup is registered as a singleton among the conditions, so one instance is
 			// shared.
 			container.Register<ITrackChangesSelectViewModePopup, TrackChangesSelectViewModePopup>(Lifestyle.Singleton);
-#if TERMINOLOGY
 			container.Register<ITerminologyProviderViewerInitializer, TerminologyProviderViewerInitializer>(Lifestyle.Singleton);
 			container.Register<IProviderTermbasesObserver, ProviderTermbasesObserver>(Lifestyle.Singleton);
 			container.Register<IProjectTerminologyProvidersLoader, ProjectTerminologyProvidersLoader>(Lifestyle.Singleton);
 			container.Register<ITermbasesViewModel, TermbasesViewModel>(Lifestyle.Singleton);
 
 			// register actions
-#endif
 			container.AppendCollection<IAction, VerifyActiveDocumentAction>();
 			container.AppendCollection<IAction, Messages.Actions.DeleteAllMessagesAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermInConcordanceAction>();
-#endif
 			container.AppendCollection<IAction, AddNewTranslationToTranslationMemoryAction>();
 			container.AppendCollection<IAction, ApplyActiveSegmentTranslationAction>();
 			container.AppendCollection<IAction, ApplyFragmentMatchAction>();
@@ -368,9 +359,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, CopyAllSourceToTargetAction>();
 			container.AppendCollection<IAction, CopySourceToTargetAction>();
 			container.AppendCollection<IAction, ProjectSettingsAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, QuickAddNewTermInConcordanceAction>();
-#endif
 			container.AppendCollection<IAction, RetargetableDeleteCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, RetargetableEditCurrentTranslationUnitAction>();
 			container.AppendCollection<IAction, ShowNextConcordanceResultsAction>();
@@ -391,11 +380,11 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectMatch9Action>();
 			container.AppendCollection<IAction, SelectNextMatchAction>();
 			container.AppendCollection<IAction, SelectPreviousMatchAction>();
+			container.AppendCollection<IAction, CancelTerm>();
+			container.AppendCollection<IAction, SaveTerm>();
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermAction>();
-			container.AppendCollection<IAction, CancelTerm>();
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
-			container.AppendCollection<IAction, SaveTerm>();
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
 #endif
@@ -583,8 +572,8 @@ namespace Garletor.TranslationStudio.Editor
 			// TranslationMemory namespace types, not to any other types of the same name.
 #endif
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
-#if TERMINOLOGY
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
+#if TERMINOLOGY
 
 			// WPF implementation for GUI part of Terminology
 			// wrappers

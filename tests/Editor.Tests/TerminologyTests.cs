@@ -59,6 +59,83 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void TheDocumentsTermbaseProviderFindsTheTermOfTheActiveSegmentInTheProjectTermbase()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                var provider = document.TermbaseProvider;
+                Assert.True(provider.IsConnected);
+                Assert.Equal("Glossary", provider.ActiveTermbase.Name);
+                Assert.Equal("German", provider.SourceIndex);
+                var lookup = provider.GetTermLookup();
+                var hit = Assert.Single(lookup.RecognizeTerms(document.GetActiveSegmentPair().Source.ToString(), 10));
+                Assert.Equal("Drucker", hit.Text);
+                Assert.Equal(new[] { 4, 7 }, new[] { hit.Positions[0].Start, hit.Positions[0].Length });
+                Assert.Contains(hit.Entry.Languages, language => language.Name == "English" && language.Terms[0].Value == "printer");
+            });
+        }
+
+        /// <summary>
+        /// The termbase viewer's view model (its view part's WPF view stays out under Mono, and so does the platform's WPF
+        /// dispatcher: the window's thread stands in for it) loads the project's termbase, whose plug-in's viewer it
+        /// initialises; asked to show the term the term recognition window found for the active segment, the viewer shows
+        /// its entry and the document's termbase provider holds it as the selected term.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseViewerShowsTheEntryOfTheTermFoundForTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                var recognition = editorView.ViewParts["EditorView.MultiTermRecognitionViewPart"];
+                editorView.ShowViewPart(recognition);
+                var control = (System.Windows.Forms.Control)recognition.ViewPart.GetControl();
+                var hitList = control.Controls.OfType<Garletor.TranslationStudio.Terminology.HitList.HitList>().Single();
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                _program.WaitFor(() => hitList.Hits.Count > 0);
+                var viewer = Termbases(container);
+                _program.WaitFor(() => Glossary.Viewer.Initialized && viewer.SelectedTermbase?.IsLoading == false);
+
+                viewer.JumpToTerm(hitList.Hits.Single());
+                _program.WaitFor(() => Glossary.Viewer.Shown.Count > 0);
+                Assert.Equal(new[] { "English: printer", "German: Drucker" }, Glossary.Viewer.Shown);
+                Assert.Same(hitList.Hits.Single(), document.TermbaseProvider.SelectedTerm);
+                Assert.Same(Glossary.Viewer, container.GetInstance<TB.ITerminologyProviderViewerWrapper>().Viewer);
+            });
+        }
+
+        /// <summary>
+        /// Quick add (as the concordance window's actions ask the termbase viewer): a term the project's termbase doesn't
+        /// hold is added through its viewer and saved at once; the document's termbase provider then finds it.
+        /// </summary>
+        [Fact]
+        public void QuickAddAddsANewTermToTheProjectTermbaseThroughItsViewer()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Birne ist hell.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var viewer = Termbases(container);
+                _program.WaitFor(() => Glossary.Viewer.Initialized && viewer.SelectedTermbase?.IsLoading == false);
+
+                viewer.AddTerm(document.TermbaseProvider, "Birne", "bulb", true);
+                var added = Assert.Single(Glossary.Added);
+                Assert.Equal(new[] { "bulb", "Birne" }, added.Languages.Select(language => language.Terms.Single().Value));
+                var hit = Assert.Single(document.TermbaseProvider.GetTermLookup().RecognizeTerms("Die Birne ist hell.", 10));
+                Assert.Equal(added.Id, hit.Id);
+            });
+        }
+
+        [Fact]
         public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
         {
             _program.ConfigureProject = UseGlossary;
@@ -115,6 +192,29 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The termbase viewer's view model as the editor's module makes it, over a dispatcher of the window's thread.
+        /// </summary>
+        private static Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.TermbasesViewModel Termbases(IContainer container)
+        {
+            return new Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.TermbasesViewModel(
+                container.GetInstance<Garletor.Desktop.Platform.Services.IMessageService>(), container.GetInstance<TB.ITerminologyProviderViewerWrapper>(),
+                container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>(), new WindowDispatcher(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ITerminologyProviderViewerInitializer>(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.IProviderTermbasesObserver>(),
+                container.GetInstance<Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.IProjectTerminologyProvidersLoader>());
+        }
+
+        private sealed class WindowDispatcher : Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher
+        {
+            private readonly System.Threading.SynchronizationContext _window = System.Threading.SynchronizationContext.Current;
+            public System.Threading.Tasks.Task InvokeAsync(Action a) { Invoke(a); return System.Threading.Tasks.Task.CompletedTask; }
+            public void BeginInvoke(Action a) => _window.Post(state => a(), null);
+            public void BeginInvoke(Action a, System.Windows.Threading.DispatcherPriority priority) => BeginInvoke(a);
+            public void Invoke(Action a) => _window.Send(state => a(), null);
+            public bool CheckAccess() => System.Threading.SynchronizationContext.Current == _window;
+        }
+
         private static void Enter(TextBox box, string text)
         {
             box.Text = text;
@@ -152,6 +252,8 @@ namespace Garletor.DesktopEditor.Tests
         private sealed class Glossary : TB.ITerminologyProvider
         {
             public static readonly List<string> Searches = new List<string>();
+            /// <summary>The plug-in's termbase viewer.</summary>
+            public static GlossaryViewer Viewer = new GlossaryViewer();
             /// <summary>A search of "Lampe" waits until the gate is open.</summary>
             public static readonly System.Threading.ManualResetEventSlim Gate = new System.Threading.ManualResetEventSlim(true);
             /// <summary>How often a termbase was opened (each search opens each termbase once).</summary>
@@ -164,7 +266,7 @@ namespace Garletor.DesktopEditor.Tests
             public string Id => "glossary";
             public Uri Uri => new Uri("glossary://printers/");
             public TB.TerminologyProviderType Type => TB.TerminologyProviderType.Custom;
-            public bool IsReadOnly => true;
+            public bool IsReadOnly => false;
             public bool SearchEnabled => true;
             public TB.Definition Definition => new TB.Definition(new TB.DescriptiveField[0], new[] { English, German });
             public TB.FilterDefinition ActiveFilter { get; set; }
@@ -187,13 +289,29 @@ namespace Garletor.DesktopEditor.Tests
                 {
                     Gate.Wait(TimeSpan.FromMinutes(1));
                 }
-                return GetEntry(7).Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
+                return new[] { GetEntry(7) }.Concat(Added).SelectMany(entry => entry.Languages.Where(language => language.Name == source.Name).SelectMany(language => language.Terms)
                     .Where(term => text.IndexOf(term.Value, StringComparison.OrdinalIgnoreCase) >= 0)
-                    .Select(term => new TB.SearchResult { Id = 7, Text = term.Value, Score = 100, Language = source }).ToList();
+                    .Select(term => new TB.SearchResult { Id = entry.Id, Text = term.Value, Score = 100, Language = source })).ToList();
+            }
+
+            /// <summary>The entries the viewer added (8 on).</summary>
+            public static readonly List<TB.Entry> Added = new List<TB.Entry>();
+
+            public static TB.Entry NewEntry(string german, string english)
+            {
+                var entry = new TB.Entry { Id = 8 + Added.Count };
+                entry.Languages.Add(Language(entry, English, english));
+                entry.Languages.Add(Language(entry, German, german));
+                return entry;
             }
 
             public TB.Entry GetEntry(int id)
             {
+                var added = Added.FirstOrDefault(e => e.Id == id);
+                if (added != null)
+                {
+                    return added;
+                }
                 var entry = new TB.Entry { Id = id };
                 entry.Languages.Add(Language(entry, English, "printer"));
                 entry.Languages.Add(Language(entry, German, "Drucker"));
@@ -208,6 +326,52 @@ namespace Garletor.DesktopEditor.Tests
             }
         }
 
+        /// <summary>
+        /// The plug-in's termbase viewer: it shows an entry's terms, language by language.
+        /// </summary>
+        private sealed class GlossaryViewer : TB.ITerminologyProviderViewerWinFormsUI
+        {
+            public readonly List<string> Shown = new List<string>();
+            public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
+            public void Initialize(TB.ITerminologyProvider terminologyProvider, CultureCode source, CultureCode target) => Initialized = true;
+            public void Release() => Initialized = false;
+            public bool Initialized { get; private set; }
+            public Garletor.Desktop.Platform.IInternalUIControl Control { get; } = new ViewerControl();
+            public TB.Entry SelectedTerm { get; set; }
+            public bool CanAddTerm => Initialized;
+            public bool IsEditing => _added != null;
+            private TB.Entry _added;
+            public event EventHandler TermChanged;
+            public event EventHandler<TB.EntryEventArgs> SelectedTermChanged { add { } remove { } }
+
+            public void JumpToTerm(TB.Entry entry)
+            {
+                SelectedTerm = entry;
+                Shown.Clear();
+                Shown.AddRange(entry.Languages.OrderBy(language => language.Name).Select(language => language.Name + ": " + string.Join(", ", language.Terms.Select(term => term.Value))));
+            }
+
+            public void EditTerm(TB.Entry term) => JumpToTerm(term);
+            /// <summary>A new entry of the two terms, saved by <see cref="SaveTerm"/>.</summary>
+            public void AddTerm(string source, string target) => _added = Glossary.NewEntry(source, target);
+            public void AddAndEditTerm(TB.Entry term, string source, string target) => AddTerm(source, target);
+            public void CancelTerm() => _added = null;
+
+            public void SaveTerm()
+            {
+                if (_added != null)
+                {
+                    Glossary.Added.Add(_added);
+                    _added = null;
+                    TermChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+
+            private sealed class ViewerControl : UserControl, Garletor.Desktop.Platform.IInternalUIControl
+            {
+            }
+        }
+
         private sealed class GlossaryFactory : TB.ITerminologyProviderFactory
         {
             public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => terminologyProviderUri.Scheme == "glossary";
@@ -219,6 +383,7 @@ namespace Garletor.DesktopEditor.Tests
             public void Initialize(IContainer container)
             {
                 container.AppendCollection<TB.ITerminologyProviderFactory>(() => new GlossaryFactory(), Lifestyle.Singleton);
+                container.AppendCollection<TB.ITerminologyProviderViewerWinFormsUI>(() => Glossary.Viewer = new GlossaryViewer(), Lifestyle.Singleton);
             }
 
             public void MinimumAPIFunctionality(IContainer container)
