@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Garletor.BestMatchService.TranslationProvider.Settings.Model;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Newtonsoft.Json;
 
 namespace Garletor.BestMatchService.TranslationProvider
 {
@@ -7,11 +10,14 @@ namespace Garletor.BestMatchService.TranslationProvider
     /// The settings of a cloud translation provider, kept in its address as the program writes it:
     /// "languagecloud.translation.http://PROFILEID?SmartLookupEnabled=BOOL&amp;ProfileName=ESCAPEDNAME".
     /// The translation profile (engine) id is the address's host, the other settings are its query parameters.
+    /// A machine translation provider's address ("bmslanguagecloud://machinetranslation?LanguagePairEngineMapping=ESCAPEDJSON")
+    /// keeps the engine chosen for each language pair.
     /// </summary>
     public class BestMatchServiceProviderSettings
     {
         private const string SmartLookupEnabledParameter = "SmartLookupEnabled";
         private const string ProfileNameParameter = "ProfileName";
+        private const string LanguagePairEngineMappingParameter = "LanguagePairEngineMapping";
 
         public BestMatchServiceProviderSettings(Uri uri)
         {
@@ -26,6 +32,18 @@ namespace Garletor.BestMatchService.TranslationProvider
             var profileName = builder[ProfileNameParameter];
             TranslationProfileName = profileName == null ? null : Uri.UnescapeDataString(profileName);
             IsSmartLookupEnabled = bool.TryParse(builder[SmartLookupEnabledParameter], out var smartLookup) && smartLookup;
+            var mapping = builder[LanguagePairEngineMappingParameter];
+            LanguagePairEngineMapping = mapping == null
+                ? new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+                : new Dictionary<string, string>(JsonConvert.DeserializeObject<Dictionary<string, string>>(Uri.UnescapeDataString(mapping)), StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The key of a language pair in <see cref="LanguagePairEngineMapping"/>: "source/target" culture names, e.g. "en-US/de-DE".
+        /// </summary>
+        public static string GetLanguagePairKey(string sourceCultureName, string targetCultureName)
+        {
+            return sourceCultureName + "/" + targetCultureName;
         }
 
         /// <summary>
@@ -43,6 +61,16 @@ namespace Garletor.BestMatchService.TranslationProvider
         public bool IsSmartLookupEnabled { get; set; }
 
         /// <summary>
+        /// The machine translation engine id for each language pair key (<see cref="GetLanguagePairKey"/>).
+        /// </summary>
+        public Dictionary<string, string> LanguagePairEngineMapping { get; set; }
+
+        /// <summary>
+        /// Which kind of resource the settings dialog opens on: a translation engine (profile) or machine translation.
+        /// </summary>
+        public TranslationResourceType SelectedResourceType { get; set; }
+
+        /// <summary>
         /// The address that holds these settings.
         /// </summary>
         public Uri Uri
@@ -54,6 +82,11 @@ namespace Garletor.BestMatchService.TranslationProvider
                 if (TranslationProfileName != null)
                 {
                     builder[ProfileNameParameter] = Uri.EscapeDataString(TranslationProfileName);
+                }
+
+                if (LanguagePairEngineMapping != null && LanguagePairEngineMapping.Count > 0)
+                {
+                    builder[LanguagePairEngineMappingParameter] = Uri.EscapeDataString(JsonConvert.SerializeObject(LanguagePairEngineMapping));
                 }
 
                 return builder.Uri;

@@ -1,9 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Garletor.BestMatchService.TranslationProvider.BatchTranslation;
 using Garletor.BestMatchService.TranslationProvider.Concordance;
-#if BESTMATCH_MT_PROVIDER // the machine translation provider and its plug-in factory are in no part (see the csproj)
 using Garletor.BestMatchService.TranslationProvider.Connect;
-#endif
 using Garletor.BestMatchService.TranslationProvider.Converters;
 using Garletor.BestMatchService.TranslationProvider.Lookup;
 using Garletor.BestMatchService.TranslationProvider.TranslationUnits;
@@ -34,9 +32,7 @@ namespace Garletor.BestMatchService.TranslationProvider
             // Both factories are appended to the same collection, so a consumer resolving all
             // ITranslationProviderFactory instances receives both rather than one replacing the
             // other.
-#if BESTMATCH_MT_PROVIDER // the machine translation provider and its plug-in factory are in no part (see the csproj)
             container.AppendCollection<ITranslationProviderFactory, BestMatchServiceTranslationProviderPluginFactory>(Lifestyle.Singleton);
-#endif
             container.AppendCollection<ITranslationProviderFactory, LanguageCloudTranslationProviderFactory>(Lifestyle.Singleton);
             container.Register<ILookupRequestBuilder, LookupRequestBuilder>(Lifestyle.Singleton);
             container.Register<ILookupResponseBuilder, LookupResponseBuilder>(Lifestyle.Singleton);

@@ -1,5 +1,4 @@
 using System;
-using Garletor.BestMatchService.Helpers.ResxStringsLibrary;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.UI;
 

@@ -1,5 +1,5 @@
 using Garletor.ApiClientSdk.StudioTranslationBFF.ResponseModels;
-using Garletor.BestMatchServiceStudioIntegration.Common.Domain;
+using Garletor.BestMatchService.Common.Domain;
 using System.Collections.Generic;
 
 namespace Garletor.BestMatchService.TranslationProvider

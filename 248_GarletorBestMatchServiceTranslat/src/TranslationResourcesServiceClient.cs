@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Garletor.ApiClientSdk.StudioTranslationBFF;
 using Garletor.ApiClientSdk.StudioTranslationBFF.ResponseModels;
 using Garletor.BestMatchServiceStudioIntegration.Common.Caches;
-using Garletor.BestMatchServiceStudioIntegration.Common.Domain;
+using Garletor.BestMatchService.Common.Domain;
 using Garletor.LanguagePlatform.Core;
 
 namespace Garletor.BestMatchService.TranslationProvider
@@ -23,7 +23,7 @@ namespace Garletor.BestMatchService.TranslationProvider
         }
 
         public List<MachineTranslationResponseModel> GetMachineTranslations(
-            List<Garletor.BestMatchServiceStudioIntegration.Common.Domain.LanguagePair> languagePairs)
+            List<Garletor.BestMatchService.Common.Domain.LanguagePair> languagePairs)
         {
             var sourceLanguage = string.Empty;
             // With no pairs given, a single empty target is sent, so the request still has one
@@ -42,7 +42,7 @@ namespace Garletor.BestMatchService.TranslationProvider
             return GetMachineTranslations(sourceLanguage, targetLanguages).Result;
         }
 
-        public IList<Garletor.BestMatchServiceStudioIntegration.Common.Domain.LanguagePair> GetSubscriptionLanguages(
+        public IList<Garletor.BestMatchService.Common.Domain.LanguagePair> GetSubscriptionLanguages(
             Garletor.LanguagePlatform.Core.LanguagePair languageDirection)
         {
             // The cache is trusted only when it is initialized and already holds subscription
@@ -55,9 +55,9 @@ namespace Garletor.BestMatchService.TranslationProvider
 
             // Called only for its side effect of refreshing the cache; the returned engine list is
             // discarded.
-            GetMachineTranslations(new List<Garletor.BestMatchServiceStudioIntegration.Common.Domain.LanguagePair>
+            GetMachineTranslations(new List<Garletor.BestMatchService.Common.Domain.LanguagePair>
             {
-                new Garletor.BestMatchServiceStudioIntegration.Common.Domain.LanguagePair(languageDirection.SourceCultureName, languageDirection.TargetCultureName)
+                new Garletor.BestMatchService.Common.Domain.LanguagePair(languageDirection)
             });
             return _translationResourcesCache.SubscriptionLanguages;
         }
@@ -65,8 +65,8 @@ namespace Garletor.BestMatchService.TranslationProvider
         private async Task<List<MachineTranslationResponseModel>> GetMachineTranslations(string sourceLanguage,
             ICollection<string> targetLanguages)
         {
-            var machineTranslations = await _translationResourcesBFFService.GetMachineTranslationsAsync(sourceLanguage,
-                targetLanguages).ConfigureAwait(false);
+            var machineTranslations = await _translationResourcesBFFService.GetMachineTranslations(sourceLanguage,
+                targetLanguages, true).ConfigureAwait(false);
             // Every fetch replaces the cached contents, whatever the requested languages were.
             _translationResourcesCache.Refresh(machineTranslations.Select(e => new MachineTranslation(e)).ToList());
             return machineTranslations;

@@ -143,6 +143,54 @@ namespace Garletor.Cloud.Tests
             });
         }
 
+        /// <summary>An unsigned token of the sign-in service: the user's connection, the expiry, the e-mail.</summary>
+        private static string Token()
+        {
+            string Part(string json) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            return Part("{\"alg\":\"none\",\"typ\":\"JWT\"}") + "." +
+                   Part("{\"https://daldavel.com/connection\":\"con-1\",\"email\":\"u@example.com\",\"exp\":" + DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds() + "}") + ".";
+        }
+
+        [Fact]
+        public void The_machine_translation_factory_signs_in_with_the_stored_credential_and_translates_a_segment_with_the_pairs_engine()
+        {
+            using (var server = new FakeServer())
+            {
+                // The account's region: its API is the same server.
+                server.Reply = r => new FakeServer.Answer
+                {
+                    Body = r.Path.StartsWith("/global/v1/regions") ? "{\"regions\":[{\"regionCode\":\"eu\",\"endpoints\":{\"apiEndpoint\":\"" + server.Url.TrimEnd('/') + "\"}}]}"
+                        : r.Path.StartsWith("/global-user/v1/users/sync-user-profile") ? "{\"user\":{\"id\":\"user-1\"}}"
+                        : r.Path.StartsWith("/global-user/v1/accounts") ? "{\"accounts\":[{\"accountId\":\"t1\",\"accountName\":\"Printers Ltd\",\"region\":\"eu\",\"connectionId\":\"con-1\",\"scopes\":[]}]}"
+                        : r.Path.StartsWith("/translations/v0/translations") ? "{\"translations\":[\"Drucker laden\"]}" : "{}"
+                };
+                var container = new SimpleInjectorContainerWrapper();
+                new PlatformModule().MinimumAPIFunctionality(container);
+                new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
+                new BestMatchServiceTranslationProviderModule().Initialize(container);
+                container.Register(() => new Mock<ISubscriptionCache>().Object, Lifestyle.Singleton);
+                container.GetInstance<IApiContext>().UrlGlobalApi = server.Url;
+                var settings = new BestMatchServiceProviderSettings(new Uri("bmslanguagecloud://machinetranslation"));
+                settings.LanguagePairEngineMapping["en-US/de-DE"] = "engine-1";
+                var uri = settings.Uri;
+                // The credential as the program's credential store keeps it for the address.
+                var credential = JsonConvert.SerializeObject(new { AccessToken = Token(), IdToken = Token(), SelectedTenantId = "t1" });
+                var store = new Mock<ITranslationProviderCredentialStore>();
+                store.Setup(s => s.GetCredential(uri)).Returns(new TranslationProviderCredential(credential, true));
+
+                var factory = container.GetAllInstancesFor<ITranslationProviderFactory>().Single(f => f.SupportsTranslationProviderUri(uri));
+                var provider = factory.CreateTranslationProvider(uri, null, store.Object);
+                var results = provider.GetLanguageDirection(new LanguagePair(En, De)).SearchSegment(new SearchSettings(), Text(En, "Load the printer"));
+
+                Assert.True(provider.StatusInfo.Available);
+                // Signed in with the stored credential: the account list was read with its token.
+                Assert.StartsWith("Bearer ey", server.Requests.Single(r => r.Path.StartsWith("/global-user/v1/accounts")).Headers["Authorization"], StringComparison.OrdinalIgnoreCase);
+                Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+                var body = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/translations/v0/translations")).Body);
+                Assert.Equal("engine-1 en-US>de-DE Load the printer", $"{body["translationEngineId"]} {body["from"]}>{body["to"]} {body["texts"][0]}");
+            }
+        }
+
         /// <summary>
         /// Runs the job with the program's plug-ins and its container as the bootstrapper starts it (the platform's module
         /// hands the container to the plug-in manager, then 249's and 248's modules), against the local translation

@@ -29,6 +29,28 @@ namespace Garletor.BestMatchService.Common.Domain
         }
 
         /// <summary>
+        /// The engine as the translation back-end (242) lists it; its model has the fields of the studio back-end's.
+        /// </summary>
+        public MachineTranslation(ApiClientSdk.StudioTranslationBFF.ResponseModels.MachineTranslationResponseModel response)
+            : this(new MachineTranslationResponseModel
+            {
+                Id = response.Id,
+                Name = response.Name,
+                MatchingSourceLanguage = response.MatchingSourceLanguage,
+                MatchingTargetLanguages = response.MatchingTargetLanguages,
+                EngineSourceLanguage = response.EngineSourceLanguage,
+                EngineTargetLanguage = response.EngineTargetLanguage,
+                Features = new ApiClientSdk.StudioBFF.ResponseModels.MachineTranslationFeatures
+                {
+                    SelfTrained = response.Features?.SelfTrained ?? false,
+                    UpdateEnabled = response.Features?.UpdateEnabled ?? false
+                },
+                Glossaries = response.Glossaries?.Select(g => new ApiClientSdk.StudioBFF.ResponseModels.MachineTranslationGlossary { Id = g.Id, Name = g.Name }).ToList()
+            })
+        {
+        }
+
+        /// <summary>
         /// The response model also supplies glossaries and the language pair; the contract
         /// constructor takes the pair from the caller.
         /// </summary>
