@@ -157,7 +157,7 @@ public class GenericTranslationProviderWinFormsUi : ITranslationProviderWinForms
     {
         switch (settings.SelectedResourceType)
         {
-            case TranslationResourceType.BestMatchingSegmentsTM:
+            case TranslationResourceType.TranslationEngine:
                 // Each created memory provider gets its own notification manager over the shared
                 // shower.
                 var notificationManager = new NotificationManager(_notificationShower);
@@ -232,7 +232,7 @@ public class GenericTranslationProviderWinFormsUi : ITranslationProviderWinForms
             provider.Settings.SelectedResourceType =
                 provider.Settings.Uri.AbsoluteUri.StartsWith("bmslanguagecloud")
                     ? TranslationResourceType.MachineTranslation
-                    : TranslationResourceType.BestMatchingSegmentsTM;
+                    : TranslationResourceType.TranslationEngine;
 
             var translationBFFService =
                 _apiClientBuilder.BuildDefault<ITranslationBFFService, TranslationBFFService>();

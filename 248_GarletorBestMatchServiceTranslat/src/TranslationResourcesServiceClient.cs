@@ -57,7 +57,7 @@ namespace Garletor.BestMatchService.TranslationProvider
             // discarded.
             GetMachineTranslations(new List<Garletor.BestMatchService.Common.Domain.LanguagePair>
             {
-                new Garletor.BestMatchService.Common.Domain.LanguagePair(languageDirection)
+                new Garletor.BestMatchService.Common.Domain.LanguagePair(languageDirection.SourceCultureName, languageDirection.TargetCultureName)
             });
             return _translationResourcesCache.SubscriptionLanguages;
         }

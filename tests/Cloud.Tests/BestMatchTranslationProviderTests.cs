@@ -4,6 +4,9 @@ using System.Linq;
 using System.Reflection;
 using Garletor.BestMatchService.TranslationProvider;
 using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.BestMatchServiceStudioIntegration.Common.Account.Credential;
+using Garletor.BestMatchServiceStudioIntegration.Common.UI;
+using Garletor.BestMatchServiceStudioIntegration.Common.Utils;
 using Garletor.Core.Bcm.BcmConverters;
 using Garletor.Core.Bcm.BcmConverters.Common;
 using Garletor.Core.Bcm.BcmModel.Serialization;
@@ -151,32 +154,53 @@ namespace Garletor.Cloud.Tests
                    Part("{\"https://daldavel.com/connection\":\"con-1\",\"email\":\"u@example.com\",\"exp\":" + DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds() + "}") + ".";
         }
 
+        /// <summary>
+        /// The fake cloud: the sign-in service's region, user and account (its API is the same server), the account's
+        /// machine translation engine for en-US to de-DE, and its translation of "Load the printer".
+        /// </summary>
+        private static FakeServer MachineTranslationService()
+        {
+            var server = new FakeServer();
+            server.Reply = r => new FakeServer.Answer
+            {
+                Body = r.Path.StartsWith("/global/v1/regions") ? "{\"regions\":[{\"regionCode\":\"eu\",\"endpoints\":{\"apiEndpoint\":\"" + server.Url.TrimEnd('/') + "\"}}]}"
+                    : r.Path.StartsWith("/global-user/v1/users/sync-user-profile") ? "{\"user\":{\"id\":\"user-1\"}}"
+                    : r.Path.StartsWith("/global-user/v1/accounts") ? "{\"accounts\":[{\"accountId\":\"t1\",\"accountName\":\"Printers Ltd\",\"region\":\"eu\",\"connectionId\":\"con-1\",\"scopes\":[]}]}"
+                    : r.Path.StartsWith("/studio-translationbff/v1/machine-translations") ? "[{\"id\":\"engine-1\",\"name\":\"Generic\",\"matchingSourceLanguage\":\"en-US\",\"matchingTargetLanguages\":[\"de-DE\"]}]"
+                    : r.Path.StartsWith("/studio-translationbff/v1/translation-engines") ? "[]"
+                    : r.Path.StartsWith("/translations/v0/translations") ? "{\"translations\":[\"Drucker laden\"]}" : "{}"
+            };
+            return server;
+        }
+
+        /// <summary>The modules in the container, the sign-in service pointed at the fake cloud's global address.</summary>
+        private static IContainer Modules(FakeServer server)
+        {
+            var container = new SimpleInjectorContainerWrapper();
+            new PlatformModule().MinimumAPIFunctionality(container);
+            new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
+            new BestMatchServiceTranslationProviderModule().Initialize(container);
+            // The subscription cache and notifier, which the language cloud module (320) registers.
+            container.Register(() => new Mock<ISubscriptionCache>().Object, Lifestyle.Singleton);
+            container.Register(() => new Mock<ISubscriptionNotifier>().Object, Lifestyle.Singleton);
+            container.GetInstance<IApiContext>().UrlGlobalApi = server.Url;
+            return container;
+        }
+
+        /// <summary>The credential as the program's credential store keeps it: the tokens and the chosen account.</summary>
+        private static string Credential() => JsonConvert.SerializeObject(new { AccessToken = Token(), IdToken = Token(), SelectedTenantId = "t1" });
+
         [Fact]
         public void The_machine_translation_factory_signs_in_with_the_stored_credential_and_translates_a_segment_with_the_pairs_engine()
         {
-            using (var server = new FakeServer())
+            using (var server = MachineTranslationService())
             {
-                // The account's region: its API is the same server.
-                server.Reply = r => new FakeServer.Answer
-                {
-                    Body = r.Path.StartsWith("/global/v1/regions") ? "{\"regions\":[{\"regionCode\":\"eu\",\"endpoints\":{\"apiEndpoint\":\"" + server.Url.TrimEnd('/') + "\"}}]}"
-                        : r.Path.StartsWith("/global-user/v1/users/sync-user-profile") ? "{\"user\":{\"id\":\"user-1\"}}"
-                        : r.Path.StartsWith("/global-user/v1/accounts") ? "{\"accounts\":[{\"accountId\":\"t1\",\"accountName\":\"Printers Ltd\",\"region\":\"eu\",\"connectionId\":\"con-1\",\"scopes\":[]}]}"
-                        : r.Path.StartsWith("/translations/v0/translations") ? "{\"translations\":[\"Drucker laden\"]}" : "{}"
-                };
-                var container = new SimpleInjectorContainerWrapper();
-                new PlatformModule().MinimumAPIFunctionality(container);
-                new BestMatchServiceStudioIntegrationCommonModule().Initialize(container);
-                new BestMatchServiceTranslationProviderModule().Initialize(container);
-                container.Register(() => new Mock<ISubscriptionCache>().Object, Lifestyle.Singleton);
-                container.GetInstance<IApiContext>().UrlGlobalApi = server.Url;
+                var container = Modules(server);
                 var settings = new BestMatchServiceProviderSettings(new Uri("bmslanguagecloud://machinetranslation"));
                 settings.LanguagePairEngineMapping["en-US/de-DE"] = "engine-1";
                 var uri = settings.Uri;
-                // The credential as the program's credential store keeps it for the address.
-                var credential = JsonConvert.SerializeObject(new { AccessToken = Token(), IdToken = Token(), SelectedTenantId = "t1" });
                 var store = new Mock<ITranslationProviderCredentialStore>();
-                store.Setup(s => s.GetCredential(uri)).Returns(new TranslationProviderCredential(credential, true));
+                store.Setup(s => s.GetCredential(uri)).Returns(new TranslationProviderCredential(Credential(), true));
 
                 var factory = container.GetAllInstancesFor<ITranslationProviderFactory>().Single(f => f.SupportsTranslationProviderUri(uri));
                 var provider = factory.CreateTranslationProvider(uri, null, store.Object);
@@ -188,6 +212,37 @@ namespace Garletor.Cloud.Tests
                 Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
                 var body = JObject.Parse(server.Requests.Single(r => r.Method == "POST" && r.Path.StartsWith("/translations/v0/translations")).Body);
                 Assert.Equal("engine-1 en-US>de-DE Load the printer", $"{body["translationEngineId"]} {body["from"]}>{body["to"]} {body["texts"][0]}");
+            }
+        }
+
+        [Fact]
+        public void The_providers_user_interface_makes_the_machine_translation_provider_of_the_engine_chosen_in_its_dialog()
+        {
+            using (var server = MachineTranslationService())
+            {
+                var container = Modules(server);
+                Assert.True(container.GetInstance<ILanguageCloudService>().EnsureLoggedIn(new LoginInformation { Credential = JsonConvert.DeserializeObject<CredentialData>(Credential()) }));
+                var ui = container.GetInstance<GenericTranslationProviderWinFormsUi>();
+                // The user chooses machine translation and the account's engine for the pair, and confirms.
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    var dialog = System.Windows.Forms.Application.OpenForms["ResourcesConfiguration"];
+                    if (dialog == null) return;
+                    timer.Stop();
+                    ((System.Windows.Forms.RadioButton)dialog.Controls.Find("machineTranslationOption", true)[0]).Checked = true;
+                    ((System.Windows.Forms.ComboBox)dialog.Controls.Find("en-US/de-DE", true)[0]).SelectedIndex = 1;
+                    ((System.Windows.Forms.Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
+                };
+                timer.Start();
+
+                var provider = ui.Browse(null, new[] { new LanguagePair(En, De) }, null).Single();
+                var results = provider.GetLanguageDirection(new LanguagePair(En, De)).SearchSegment(new SearchSettings(), Text(En, "Load the printer"));
+
+                Assert.IsType<BestMatchServiceTranslationProvider>(provider);
+                Assert.True(ui.SupportsTranslationProviderUri(provider.Uri));
+                Assert.Equal("engine-1", new BestMatchServiceProviderSettings(provider.Uri).LanguagePairEngineMapping["en-US/de-DE"]);
+                Assert.Equal("Drucker laden", results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
             }
         }
 

@@ -41,6 +41,15 @@ namespace Garletor.BestMatchService.Common.Domain
         }
         
         /// <summary>
+        /// The languages of two culture names, e.g. "en-US" and "de-DE".
+        /// </summary>
+        public LanguagePair(string sourceCultureName, string targetCultureName)
+        {
+            Source = new Language(new Core.Globalization.Language(sourceCultureName));
+            Target = new Language(new Core.Globalization.Language(targetCultureName));
+        }
+
+        /// <summary>
         /// Lookup under "Studio 2014 SP2" has no fallback and no null check before Language is
         /// built.
         /// </summary>
