@@ -230,9 +230,17 @@ namespace Garletor.Cloud.Tests
                     var dialog = System.Windows.Forms.Application.OpenForms["ResourcesConfiguration"];
                     if (dialog == null) return;
                     timer.Stop();
-                    ((System.Windows.Forms.RadioButton)dialog.Controls.Find("machineTranslationOption", true)[0]).Checked = true;
-                    ((System.Windows.Forms.ComboBox)dialog.Controls.Find("en-US/de-DE", true)[0]).SelectedIndex = 1;
-                    ((System.Windows.Forms.Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
+                    try
+                    {
+                        ((System.Windows.Forms.RadioButton)dialog.Controls.Find("machineTranslationOption", true)[0]).Checked = true;
+                        ((System.Windows.Forms.ComboBox)dialog.Controls.Find("en-US/de-DE", true)[0]).SelectedIndex = 1;
+                        ((System.Windows.Forms.Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
+                    }
+                    catch (Exception)
+                    {
+                        // Not as expected: the dialog closes unconfirmed, and the test fails below.
+                        dialog.Close();
+                    }
                 };
                 timer.Start();
 
