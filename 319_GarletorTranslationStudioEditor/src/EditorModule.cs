@@ -59,9 +59,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChanges;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.Factories;
 using Garletor.TranslationStudio.Editor.TQE;
@@ -92,7 +90,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built). SUBSEGMENT: the
-// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
+// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder, and its page reads the concordance settings control's StartConcordanceOnNoSegmentMatch, in no part) and the auto-suggest settings category (its pages' controls are in no part); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
 // WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
@@ -106,7 +104,7 @@ using System.Diagnostics.CodeAnalysis;
 // ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): print
 // preview (no part prints or previews the editor's content), merge and split segments (the editing view's
 // OnSegmentsMerged/OnSegmentSplit, which Commands/ names, and a merge or split of segments in the framework documents,
-// which 276/277 lack), the tag formatting window (the auto-suggest window, AUTOSUGGEST), the spell check dialog
+// which 276/277 lack), the spell check dialog
 // (SpellCheckerDialog, whose strings and next-error logic 319 holds; the dialog itself is in no part). PROJECT_SETTINGS_DIALOG:
 // the project settings dialog is built (325's builder), but not its verification category (325's Settings/Verification,
 // left out: its pages' controls are in no part), the page the verification settings action opens.
@@ -215,7 +213,6 @@ namespace Garletor.TranslationStudio.Editor
 			// The editor service is a singleton, so the termbase auto-suggest lambda below shares
 			// one instance on every call.
 			container.Register<IEditorService, EditorService>(Lifestyle.Singleton);
-#if AUTOSUGGEST
 			container.Register<IBilingualPhraseMapping, BilingualPhraseMapping>(Lifestyle.Singleton);
 			container.Register<IIntellisenseEditingFactory, IntellisenseEditingFactory>(Lifestyle.Singleton);
 			// The Api.Editor qualifier binds the API versions of the intellisense preferences
@@ -225,20 +222,25 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<Api.Editor.IIntellisensePreferenceAutoText, PreferencePartAutoText>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTermbase, PreferencePartTermbase>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
-#endif
 #if SUBSEGMENT
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
 #endif
 #if AUTOSUGGEST
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
+#endif
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant
 			// of the append call because the providers are disposable.
+#if SUBSEGMENT
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, SubsegmentAutoSuggestProvider>(Lifestyle.Transient);
+#endif
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AutoTextProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, TmSuggestionDataProvider>(Lifestyle.Transient);
+#if AUTOSUGGEST
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AnyAutoSuggestProvider>(Lifestyle.Transient);
+#endif
+#if TERMINOLOGY
 			// This provider is built by hand because its constructor takes a
 			// TermBaseAutoSuggestProviderMode value, which the container cannot supply. The
 			// dependencies are fetched inside the lambda at resolution time, so IEditorService and
@@ -250,6 +252,7 @@ namespace Garletor.TranslationStudio.Editor
 					TermBaseAutoSuggestProviderMode.IntellisenseTerms,
 					container.GetInstance<IIntellisensePreferenceTermbase>()),
 				Lifestyle.Transient);
+#endif
 			// SuggestionDataProviders is registered transient through the disposable variant. A
 			// new instance is produced on each resolution, matching the transient providers
 			// appended above.
@@ -258,7 +261,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAutoText, TranslationEditor.Intellisense.AutoText>(Lifestyle.Singleton);
 
 			// AI Assistant
-#endif
 			container.Register<IBcmConverterAsync, BcmConverterAsync>();
 			container.Register<IBCMSegmentDrawer, BCMSegmentDrawer>();
 			container.Register<ITextVisitor, TextVisitor>();
@@ -284,13 +286,15 @@ namespace Garletor.TranslationStudio.Editor
 			//register the items
 #if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
+#endif
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTermbase>();
+#if SUBSEGMENT
 			container.AppendCollection<IAutoSuggestItem, SubsegmentAutoSuggestItem>();
+#endif
 
 			// register views and view parts
-#endif
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
@@ -494,9 +498,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, MergeSegmentsAction>();
 			container.AppendCollection<IAction, SplitSegmentsAction>();
 #endif
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, AddAutoTextAction>();
-#endif
 			container.AppendCollection<IAction, SelectAllSegmentsAction>();
 			container.AppendCollection<IAction, GoToHomeAction>();
 			container.AppendCollection<IAction, RejectSegmentAction>();
@@ -512,11 +514,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectPreviousRowContentAction>();
 			container.AppendCollection<IAction, DeleteToEndOfRowAction>();
 			container.AppendCollection<IAction, DeleteToNextTagAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, LaunchTagFormattingWindowAction>();
-#endif
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
+#if TERMINOLOGY
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
 #endif
 #if TRANSLATION_MEMORY
@@ -552,10 +552,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, AdaptFontSizesShrinkAction>();
 #endif
 			container.AppendCollection<IAction, ToggleHideFileTagsAction>();
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, IntellisenseDefaultBehaviorAction>();
 			container.AppendCollection<IAction, IntellisenseNaturalBehaviorAction>();
-#endif
 			container.AppendCollection<IAction, BidiRightToLeftMarkAction>();
 			container.AppendCollection<IAction, BidiLeftToRightMarkAction>();
 			container.AppendCollection<IAction, ClearTagFormattingAction>();

@@ -215,6 +215,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         Alphabetically = 0,
         LongestFirst = 1,
         ShortestFirst = 2,
+        // The editor's names: in the suggestion window by frequency sorts by length, shortest first.
+        Frequency = 3,
+        Alphabetical = Alphabetically,
+        LengthDescending = LongestFirst,
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Common.RetargetableActions;
 using Garletor.TranslationStudio.Editor.SpellChecker;
+using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor
 {
@@ -47,6 +48,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private IActionService _actionService;
         private bool _isActive;
         private IDisposable _revisionMarkerSelected;
+        private IIntellisenseEditing _intellisense;
 
         public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
         {
@@ -117,6 +119,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public IFrameworkEditControl SourceEditControl => _sideBySideEditor?.Source;
 
         public IFrameworkEditControl TargetEditControl => _sideBySideEditor?.Target;
+
+        /// <summary>
+        /// Auto-suggest in the target (the suggestion, tag formatting and term windows); not editable until the document is
+        /// shown.
+        /// </summary>
+        public IIntellisenseEditing Intellisense => _intellisense ??= StudioPluginManager.Resolve<IIntellisenseEditingFactory>().CreateIntellisenseEditing(this);
 
         /// <summary>
         /// The target side of the document.
@@ -234,6 +242,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _compositionRoot.RegisterDependencies(this);
             _actionHandlersManager = _compositionRoot.GetHandlersManager();
             _actionService = StudioPluginManager.Resolve<IActionService>();
+            Intellisense.Hook(_document, _sideBySideEditor);
             // The track changes moves publish the change they find for the views that show the document's changes;
             // this view selects it when it is one of its own.
             _revisionMarkerSelected = StudioPluginManager.Resolve<IEventAggregator>()?.GetEvent<Events.RevisionMarkerSelectedEvent>().Subscribe(RevisionMarkerSelected);
@@ -286,6 +295,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 _document.SegmentSpellingChecked -= Document_SegmentSpellingChecked;
                 _revisionMarkerSelected?.Dispose();
                 _revisionMarkerSelected = null;
+                _intellisense?.Dispose();
+                _intellisense = null;
                 if (_compositionRoot != null)
                 {
                     _actionHandlersManager.UnassignHandlers(_actionService);

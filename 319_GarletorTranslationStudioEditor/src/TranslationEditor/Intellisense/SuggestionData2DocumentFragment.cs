@@ -18,7 +18,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             if (editor.Target.Selection.IsEmpty ||
                 suggestionData.SuggestionDataType == SuggestionDataType.DocumentToken ||
                 suggestionData.SuggestionDataType == SuggestionDataType.PlaceholderTag ||
-                suggestionData.SuggestionDataType == SuggestionDataType.Text ||
+                suggestionData.SuggestionDataType == SuggestionDataType.TextOnly ||
                 suggestionData.SuggestionDataType == SuggestionDataType.TagPair ||
                 suggestionData.SuggestionDataType == SuggestionDataType.LockedContent)
             {

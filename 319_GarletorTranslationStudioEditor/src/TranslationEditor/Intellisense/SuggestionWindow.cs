@@ -731,6 +731,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
                                         selection.MoveTo(editorRange);
                                     }
                                 }
+#if TERMINOLOGY
                                 else if (_mode == SuggestionMode.Term)
                                 {
                                     // If term inserted, termbase editor plugin will hold selection range
@@ -741,6 +742,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
                                         selection.MoveTo(pos);
                                     }
                                 }
+#endif
                             }
                         }
 
