@@ -26,10 +26,8 @@ using Garletor.TranslationStudio.Editor.Previews.InternalPreview;
 using Garletor.TranslationStudio.Preview.UI.Services;
 using Garletor.TranslationStudio.Editor.Shared;
 using Garletor.TranslationStudio.Editor.Shared.Actions;
-#if SUBSEGMENT
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest;
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest.Preferences;
-#endif
 using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
@@ -89,8 +87,8 @@ using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
-// recognition and termbase search windows are built). SUBSEGMENT: the
-// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder, and its page reads the concordance settings control's StartConcordanceOnNoSegmentMatch, in no part) and the auto-suggest settings category (its pages' controls are in no part); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
+// recognition and termbase search windows are built).
+// TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder, and its page reads the concordance settings control's StartConcordanceOnNoSegmentMatch, in no part) and the auto-suggest settings category (its pages' controls are in no part); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
 // WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
@@ -222,9 +220,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<Api.Editor.IIntellisensePreferenceAutoText, PreferencePartAutoText>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTermbase, PreferencePartTermbase>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
-#if SUBSEGMENT
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
-#endif
 #if AUTOSUGGEST
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
 #endif
@@ -232,9 +228,7 @@ namespace Garletor.TranslationStudio.Editor
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant
 			// of the append call because the providers are disposable.
-#if SUBSEGMENT
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, SubsegmentAutoSuggestProvider>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AutoTextProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, TmSuggestionDataProvider>(Lifestyle.Transient);
 #if AUTOSUGGEST
@@ -290,9 +284,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTermbase>();
-#if SUBSEGMENT
 			container.AppendCollection<IAutoSuggestItem, SubsegmentAutoSuggestItem>();
-#endif
 
 			// register views and view parts
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);

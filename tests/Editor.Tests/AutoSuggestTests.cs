@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Garletor.Desktop.Platform;
+using Garletor.LanguagePlatform.TranslationMemory;
 using System.Windows.Forms;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
@@ -43,6 +46,46 @@ namespace Garletor.DesktopEditor.Tests
                     .Invoke(target, new object[] { new KeyEventArgs(Keys.Return) });
                 Assert.Equal("Thank you very much", string.Concat(second.Segment.Select(item => item.ToString())));
                 Assert.False(suggestions.IsSuggestionWindowActive);
+            });
+        }
+
+        /// <summary>
+        /// The translation of a fragment match of the active segment (the subsegment results of its lookup, one put in
+        /// them as a memory's fragment search would: the memories search no fragments here) completes what is typed.
+        /// </summary>
+        [Fact]
+        public void TypingShowsAFragmentMatchsTranslation()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die rote Lampe leuchtet.\"}", ("Die rote Lampe ist aus.", "The red lamp is off."));
+            _program.Run(null, (container, window) =>
+            {
+                // The lookup's results are the TM window's, which the program shows in the editor's view.
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+                _program.WaitFor(() => container.GetInstance<IEditorService>().TranslationMemoryWindow?.EditorTranslationResults?.LookupResults != null);
+                var results = container.GetInstance<IEditorService>().TranslationMemoryWindow.EditorTranslationResults.LookupResults;
+                // "Die rote Lampe" (the segment's first five tokens) is found in the unit, whose "The red lamp" translates it.
+                results.SubsegmentSearchResultsCollectionList = new List<SubsegmentSearchResultsCollection>
+                {
+                    new SubsegmentSearchResultsCollection
+                    {
+                        ResultsPerFragment = new List<SubsegmentSearchResults>
+                        {
+                            new SubsegmentSearchResults(0, 5, 5) { new SubsegmentSearchResult(FragmentMatchTests.Unit(), 0, 5, 0, 5, 0, 5, SubsegmentMatchType.Full, null, 1f) }
+                        }
+                    }
+                };
+
+                var target = document.EditingView.TargetEditControl.Control;
+                SideBySideEditorTests.Type(target, "The r");
+                Assert.True(document.EditingView.Intellisense.IsSuggestionWindowActive);
+                typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(target, new object[] { new KeyEventArgs(Keys.Tab) });
+                Assert.Equal("The red lamp", string.Concat(segment.Segment.Select(item => item.ToString())));
             });
         }
     }

@@ -55,7 +55,7 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
-        private static TranslationUnit Unit()
+        internal static TranslationUnit Unit()
         {
             return new TranslationUnit(Tokenized("de-DE", "Die", "rote", "Lampe", "ist", "aus."), Tokenized("en-US", "The", "red", "lamp", "is", "off."));
         }

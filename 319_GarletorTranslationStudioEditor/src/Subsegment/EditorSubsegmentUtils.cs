@@ -84,7 +84,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment
         /// Example: token lengths 3, 1, 4 with index 1 and count 2 give prce 3 and rce 5, so
         /// Substring(3, 5).
         /// </summary>
-        private static string GetTargetFragmentText(Garletor.LanguagePlatform.TranslationMemory.SubsegmentSearchResult result)
+        internal static string GetTargetFragmentText(Garletor.LanguagePlatform.TranslationMemory.SubsegmentSearchResult result)
         {
             var prce = 0;
             var rce = 0;

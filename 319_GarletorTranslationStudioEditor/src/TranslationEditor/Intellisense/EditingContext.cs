@@ -20,6 +20,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         private const int MaxPrefixWords = 8;
 
         private readonly bool _caseSensitive;
+        private readonly ISideBySideEditor _editor;
         private readonly string[] _prefixes;
         private readonly string _targetText;
 
@@ -31,6 +32,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         public EditingContext(ISideBySideDocumentEditingView view, ISideBySideEditor editor, char firstChar, bool requireCaseResolving,
             bool incrementTextOffset, IIntellisensePreferenceGeneral generalPreference)
         {
+            _editor = editor;
             _caseSensitive = generalPreference != null && generalPreference.CaseSensitive && !requireCaseResolving;
             SegmentPair = (view as ITranslatableDocumentEditingView)?.Document?.GetActiveSegmentPair();
             _targetText = SegmentPair?.Target?.ToString() ?? string.Empty;
@@ -97,7 +99,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         }
 
         /// <summary>
-        /// The part of a phrase after the longest prefix it starts with: what accepting it adds to what is typed.
+        /// The part of a phrase after the longest text it starts with that is typed before the caret (from a word's
+        /// start), as the caret is now: what accepting it adds to what is typed.
         /// </summary>
         public string GetCompletion(string phrase)
         {
@@ -105,8 +108,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             {
                 return phrase;
             }
-            var prefix = _prefixes.Where(p => phrase.StartsWith(p, Comparison)).OrderByDescending(p => p.Length).FirstOrDefault();
-            return prefix == null ? phrase : phrase.Substring(prefix.Length);
+            var typed = _editor?.Target != null ? TextBeforeCaret(_editor.Target.Selection?.From) : TypedText;
+            for (var start = 0; start < typed.Length; start++)
+            {
+                var typedPart = typed.Substring(start);
+                if ((start == 0 || char.IsWhiteSpace(typed[start - 1])) && !char.IsWhiteSpace(typed[start])
+                    && phrase.Length >= typedPart.Length && phrase.StartsWith(typedPart, Comparison))
+                {
+                    return phrase.Substring(typedPart.Length);
+                }
+            }
+            return phrase;
         }
 
         /// <summary>

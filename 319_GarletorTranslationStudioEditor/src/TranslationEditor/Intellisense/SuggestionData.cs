@@ -11,10 +11,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
     /// </summary>
     public class SuggestionData
     {
+        private IAbstractMarkupDataContainer _markupDataContainer;
+        private EditingContext _context;
+
         public SuggestionData()
         {
             SuggestionDataType = SuggestionDataType.TextOnly;
-            MarkupDataContainer = new MarkupDataContainer();
             SourceMarkupNodes = new List<IAbstractContentNode>();
         }
 
@@ -68,25 +70,34 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         public IList<IAbstractContentNode> SourceMarkupNodes { get; }
 
         /// <summary>
-        /// The content accepting the suggestion inserts.
+        /// The content accepting the suggestion inserts: for a text set with <see cref="SetText"/>, the part of it after
+        /// what the user has typed of it when it is read (typing goes on while the suggestion is shown).
         /// </summary>
-        public IAbstractMarkupDataContainer MarkupDataContainer { get; set; }
+        public IAbstractMarkupDataContainer MarkupDataContainer
+        {
+            get => _markupDataContainer ?? TextContainer(_context != null ? _context.GetCompletion(Text) : Text);
+            set => _markupDataContainer = value;
+        }
 
         /// <summary>
-        /// Sets the text and the content to insert: the part of the text after what the user has typed of it, as the
-        /// context tells.
+        /// Sets the text, whose content to insert is the part of it after what is typed in the context.
         /// </summary>
         public void SetText(string text, EditingContext context)
         {
             Text = text;
-            var completion = context != null ? context.GetCompletion(text) : text;
+            _context = context;
+            _markupDataContainer = null;
+        }
+
+        private static IAbstractMarkupDataContainer TextContainer(string text)
+        {
             var container = new MarkupDataContainer();
-            if (!string.IsNullOrEmpty(completion))
+            if (!string.IsNullOrEmpty(text))
             {
                 var factory = new DocumentItemFactory();
-                container.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(completion)));
+                container.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(text)));
             }
-            MarkupDataContainer = container;
+            return container;
         }
 
         public override string ToString()
