@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform;
+using Garletor.DesktopEditor.EditorApi;
 using Garletor.LanguagePlatform.TranslationMemory;
 using System.Windows.Forms;
 using Garletor.TranslationStudio.Api.Editor;
@@ -46,6 +47,33 @@ namespace Garletor.DesktopEditor.Tests
                     .Invoke(target, new object[] { new KeyEventArgs(Keys.Return) });
                 Assert.Equal("Thank you very much", string.Concat(second.Segment.Select(item => item.ToString())));
                 Assert.False(suggestions.IsSuggestionWindowActive);
+            });
+        }
+
+        /// <summary>
+        /// The add auto-text action adds the text selected in the target to the target language's auto-text, which is
+        /// then suggested as the user types.
+        /// </summary>
+        [Fact]
+        public void TheAddAutoTextActionAddsTheSelectedTextToTheAutoText()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Mit freundlichen Grüßen\", \"b\": \"Freundliche Grüße\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var addAutoText = window.ActionService.GetAction("AddAutoTextAction");
+                var document = _program.Open(container, file);
+                var first = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(first, true, false);
+                SideBySideEditorTests.Type(document.EditingView.TargetEditControl.Control, "Best regards");
+                var text = first.OfType<ITextNode>().Single();
+                document.EditingView.TargetEditControl.Selection.MoveTo(new ContentRange(new Position(text, 0), new Position(((IAbstractContainerNode)first).EndNode)));
+
+                addAutoText.Execute();
+                Assert.Equal("\nen-US\nBest regards", container.GetInstance<IIntellisensePreferenceAutoText>().AutoTextEntries);
+                var second = document.TargetSegments.ElementAt(1);
+                document.EditingView.ActivateSegment(second, true, false);
+                SideBySideEditorTests.Type(document.EditingView.TargetEditControl.Control, "Best");
+                Assert.True(document.EditingView.Intellisense.IsSuggestionWindowActive);
             });
         }
 
