@@ -35,8 +35,8 @@ using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
 #if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
-using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 #endif
+using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 #if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
@@ -88,7 +88,7 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term base viewer and the term actions (172, 099/036; the term
 // recognition and termbase search windows are built).
-// TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder, and its page reads the concordance settings control's StartConcordanceOnNoSegmentMatch, in no part) and the auto-suggest settings category (its pages' controls are in no part); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
+// TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
 // WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
@@ -221,9 +221,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IIntellisensePreferenceTermbase, PreferencePartTermbase>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
-#if AUTOSUGGEST
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
-#endif
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant
@@ -565,9 +563,7 @@ namespace Garletor.TranslationStudio.Editor
 			
 			// register settings
 			container.AppendDisposableCollection<ISettingsPageCategory, EditorSettingsPageCategory>(Lifestyle.Transient);
-#if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<ISettingsPageCategory, ColorsSettingsPageCategory>(Lifestyle.Transient);
 			
 			// register action metadata

@@ -78,6 +78,32 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// The auto-suggest settings category is in the program's options, with its general, auto-text and memories'
+        /// pages; the auto-text page saves the entries it shows.
+        /// </summary>
+        [Fact]
+        public void TheAutoTextPageSavesTheEntries()
+        {
+            _program.Run(null, (container, window) =>
+            {
+                using (var options = container.GetInstance<ISettingsDialogFactory>().CreateUserSettingsDialog())
+                {
+                    var category = options.SettingsPageCategories["Editor_Intellisense_SettingsPage"];
+                    var pageIds = options.GetInitializedCategory(category).SettingsPages.Select(page => page.Id).ToList();
+                    Assert.Equal(new[] { "AutoSuggestion-General-ID", "AnyAutoSuggestPreferences", "IntellisenseUserPreference-AutoText" }, pageIds);
+                    Assert.NotNull(options.ActivateSettingsPage("Editor_Intellisense_SettingsPage", "AutoSuggestion-General-ID").SettingsPage.GetControl());
+                    Assert.NotNull(options.ActivateSettingsPage("Editor_Intellisense_SettingsPage", "AnyAutoSuggestPreferences").SettingsPage.GetControl());
+
+                    var page = options.ActivateSettingsPage("Editor_Intellisense_SettingsPage", "IntellisenseUserPreference-AutoText").SettingsPage;
+                    var control = (AutoSuggestAutoTextPageControl)page.GetControl();
+                    control.AutoTextEntries = "\nde-DE\nMit freundlichen Grüßen\nVielen Dank";
+                    page.Save();
+                }
+                Assert.Equal("\nde-DE\nMit freundlichen Grüßen\nVielen Dank", container.GetInstance<IIntellisensePreferenceAutoText>().AutoTextEntries);
+            });
+        }
+
+        /// <summary>
         /// The translation of a fragment match of the active segment (the subsegment results of its lookup, one put in
         /// them as a memory's fragment search would: the memories search no fragments here) completes what is typed.
         /// </summary>

@@ -41,6 +41,15 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		}
 
 		/// <summary>
+		/// Whether the concordance is searched when no match is found, as ticked.
+		/// </summary>
+		public bool StartConcordanceOnNoSegmentMatch
+		{
+			get => _startConcordanceOnNoSegmentMatchCheckBox.Checked;
+			set => _startConcordanceOnNoSegmentMatchCheckBox.Checked = value;
+		}
+
+		/// <summary>
 		/// The preferences shown; setting them fills the control.
 		/// </summary>
 		public IConcordanceSearchWindowPreferences ConcordanceSearchWindowPreferences
