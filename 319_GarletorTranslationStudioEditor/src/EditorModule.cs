@@ -26,10 +26,8 @@ using Garletor.TranslationStudio.Editor.Previews.InternalPreview;
 using Garletor.TranslationStudio.Preview.UI.Services;
 using Garletor.TranslationStudio.Editor.Shared;
 using Garletor.TranslationStudio.Editor.Shared.Actions;
-#if SUBSEGMENT
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest;
 using Garletor.TranslationStudio.Editor.Subsegment.AutoSuggest.Preferences;
-#endif
 using Garletor.TranslationStudio.Editor.Subsegment.View.Wpf;
 using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
@@ -37,8 +35,8 @@ using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
 #if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
-using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 #endif
+using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
 #if TERMINOLOGY
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
@@ -59,9 +57,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.QuickTagActions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChanges;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.Factories;
 using Garletor.TranslationStudio.Editor.TQE;
@@ -90,8 +86,8 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
-// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions). SUBSEGMENT: the
-// subsegment auto-suggest (ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences, in no part; their one reader, SubsegmentAutoSuggestProvider, is in no part either). TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: auto-suggest (Intellisense/).
+// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions).
+// TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
 // documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
 // WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
@@ -102,8 +98,6 @@ using System.Diagnostics.CodeAnalysis;
 // and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
 // the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
 // another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
-// ACTIONS_IN_NO_PART: actions whose classes are in no part, nor what they would call (their infos stay out too): the tag
-// formatting window (the auto-suggest window, AUTOSUGGEST).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -209,7 +203,6 @@ namespace Garletor.TranslationStudio.Editor
 			// The editor service is a singleton, so the termbase auto-suggest lambda below shares
 			// one instance on every call.
 			container.Register<IEditorService, EditorService>(Lifestyle.Singleton);
-#if AUTOSUGGEST
 			container.Register<IBilingualPhraseMapping, BilingualPhraseMapping>(Lifestyle.Singleton);
 			container.Register<IIntellisenseEditingFactory, IntellisenseEditingFactory>(Lifestyle.Singleton);
 			// The Api.Editor qualifier binds the API versions of the intellisense preferences
@@ -219,11 +212,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<Api.Editor.IIntellisensePreferenceAutoText, PreferencePartAutoText>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTermbase, PreferencePartTermbase>(Lifestyle.Singleton);
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
-#endif
-#if SUBSEGMENT
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
-#endif
-#if AUTOSUGGEST
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
@@ -232,7 +221,10 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, SubsegmentAutoSuggestProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AutoTextProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, TmSuggestionDataProvider>(Lifestyle.Transient);
+#if AUTOSUGGEST
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AnyAutoSuggestProvider>(Lifestyle.Transient);
+#endif
+#if TERMINOLOGY
 			// This provider is built by hand because its constructor takes a
 			// TermBaseAutoSuggestProviderMode value, which the container cannot supply. The
 			// dependencies are fetched inside the lambda at resolution time, so IEditorService and
@@ -244,6 +236,7 @@ namespace Garletor.TranslationStudio.Editor
 					TermBaseAutoSuggestProviderMode.IntellisenseTerms,
 					container.GetInstance<IIntellisensePreferenceTermbase>()),
 				Lifestyle.Transient);
+#endif
 			// SuggestionDataProviders is registered transient through the disposable variant. A
 			// new instance is produced on each resolution, matching the transient providers
 			// appended above.
@@ -252,7 +245,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAutoText, TranslationEditor.Intellisense.AutoText>(Lifestyle.Singleton);
 
 			// AI Assistant
-#endif
 			container.Register<IBcmConverterAsync, BcmConverterAsync>();
 			container.Register<IBCMSegmentDrawer, BCMSegmentDrawer>();
 			container.Register<ITextVisitor, TextVisitor>();
@@ -278,13 +270,13 @@ namespace Garletor.TranslationStudio.Editor
 			//register the items
 #if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
+#endif
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTermbase>();
 			container.AppendCollection<IAutoSuggestItem, SubsegmentAutoSuggestItem>();
 
 			// register views and view parts
-#endif
 			container.AppendCollection<IView, EditorView>(Lifestyle.Singleton);
 			container.AppendDisposableCollection<IViewPart, BookmarksViewPart>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IViewPart, CommentsViewPart>(Lifestyle.Transient);
@@ -472,9 +464,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, LockContentAction>();
 			container.AppendCollection<IAction, MergeSegmentsAction>();
 			container.AppendCollection<IAction, SplitSegmentsAction>();
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, AddAutoTextAction>();
-#endif
 			container.AppendCollection<IAction, SelectAllSegmentsAction>();
 			container.AppendCollection<IAction, GoToHomeAction>();
 			container.AppendCollection<IAction, RejectSegmentAction>();
@@ -490,11 +480,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectPreviousRowContentAction>();
 			container.AppendCollection<IAction, DeleteToEndOfRowAction>();
 			container.AppendCollection<IAction, DeleteToNextTagAction>();
-#if ACTIONS_IN_NO_PART
 			container.AppendCollection<IAction, LaunchTagFormattingWindowAction>();
-#endif
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
+#if TERMINOLOGY
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
 #endif
 #if TRANSLATION_MEMORY
@@ -528,10 +516,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, AdaptFontSizesShrinkAction>();
 #endif
 			container.AppendCollection<IAction, ToggleHideFileTagsAction>();
-#if AUTOSUGGEST
 			container.AppendCollection<IAction, IntellisenseDefaultBehaviorAction>();
 			container.AppendCollection<IAction, IntellisenseNaturalBehaviorAction>();
-#endif
 			container.AppendCollection<IAction, BidiRightToLeftMarkAction>();
 			container.AppendCollection<IAction, BidiLeftToRightMarkAction>();
 			container.AppendCollection<IAction, ClearTagFormattingAction>();
@@ -551,9 +537,7 @@ namespace Garletor.TranslationStudio.Editor
 			
 			// register settings
 			container.AppendDisposableCollection<ISettingsPageCategory, EditorSettingsPageCategory>(Lifestyle.Transient);
-#if AUTOSUGGEST
 			container.AppendDisposableCollection<ISettingsPageCategory, AutoSuggestSettingsPage>(Lifestyle.Transient);
-#endif
 			container.AppendDisposableCollection<ISettingsPageCategory, ColorsSettingsPageCategory>(Lifestyle.Transient);
 			
 			// register action metadata
