@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Xml.Linq;
@@ -10,7 +12,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
-	/// count flags and the languages of its language resource bundles. A new template has no file until it is saved
+	/// count flags and its language resource bundles (each bundle's language and its own word lists, an element a word). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -22,6 +24,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string RecognizersAttribute = "recognizers";
 		private const string WordCountFlagsAttribute = "wordCountFlags";
 		private const string LanguageAttribute = "language";
+		private const string WordElement = "Word";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -61,7 +64,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				WordCountFlags = wordCountFlags == null ? (WordCountFlags?)null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
 				foreach (XElement bundle in root.Elements(BundleElement))
 				{
-					LanguageResourceBundles.Add(new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute))));
+					LanguageResourceBundles.Add(new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute)))
+					{
+						Abbreviations = ReadWords(bundle, nameof(LanguageResourceBundle.Abbreviations)),
+						OrdinalFollowers = ReadWords(bundle, nameof(LanguageResourceBundle.OrdinalFollowers)),
+						Variables = ReadWords(bundle, nameof(LanguageResourceBundle.Variables))
+					});
 				}
 			}
 			catch (ArgumentException ex)
@@ -113,10 +121,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			}
 			foreach (LanguageResourceBundle bundle in LanguageResourceBundles)
 			{
-				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name)));
+				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name),
+					WriteWords(nameof(LanguageResourceBundle.Abbreviations), bundle.Abbreviations),
+					WriteWords(nameof(LanguageResourceBundle.OrdinalFollowers), bundle.OrdinalFollowers),
+					WriteWords(nameof(LanguageResourceBundle.Variables), bundle.Variables)));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;
+		}
+
+		private static List<string> ReadWords(XElement bundle, string list)
+		{
+			XElement element = bundle.Element(list);
+			return element?.Elements(WordElement).Select(word => word.Value).ToList();
+		}
+
+		private static XElement WriteWords(string list, List<string> words)
+		{
+			return words == null ? null : new XElement(list, words.Select(word => new XElement(WordElement, word)));
 		}
 
 		private static string NoTemplate(string filePath)

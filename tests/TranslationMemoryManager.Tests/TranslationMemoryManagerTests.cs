@@ -28,6 +28,8 @@ using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.ViewModels;
+using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 using Xunit;
@@ -202,6 +204,53 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.Equal("printer manuals", group.Description);
 			Assert.Equal("printer manuals", new FileBasedLanguageResourcesTemplate(path).Description);
+		}
+
+		/// <summary>
+		/// In a group's properties, the bundles grid's abbreviations cell opens the word list editor on the language's
+		/// bundle (its dialog is WPF; here the user's edit in the dialog's list): the words the user finishes are written
+		/// to the group's file. The cells of the resources whose editors wait open none.
+		/// </summary>
+		[Fact]
+		public void TheAbbreviationsTypedInAGroupsWordListEditorAreWrittenToItsFile()
+		{
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "manuals.sdltmc");
+			var saved = new FileBasedLanguageResourcesTemplate { Name = "manuals" };
+			saved.LanguageResourceBundles.Add(new LanguageResourceBundle(new Garletor.Core.Globalization.CultureCode(De)));
+			saved.SaveAs(path);
+			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
+			var edit = FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate;
+			var editWords = WordListLanguageResourceEditor.EditWords;
+			try
+			{
+				WordListLanguageResourceEditor.EditWords = (type, words) =>
+				{
+					var list = new WordsListViewModel { TextList = words };
+					var word = (WordListViewModel)list.PlaceholderFactory();
+					word.Text = "Abt.";
+					list.AddCommand.Execute(word);
+					return list.TextList;
+				};
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = (template, owner) =>
+				{
+					var grid = new LanguageResourceBundlesViewModel(null) { LanguageResourceBundles = template.LanguageResourceBundles };
+					LanguageResourceBundleViewModel row = grid.Bundles.Single(b => !b.IsPlaceholder);
+					Assert.False(row.EditCommand.CanExecute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.CurrencyFormats) + 1));
+					row.EditCommand.Execute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.Abbreviations) + 1);
+					return true;
+				};
+				group.ShowPropertiesDialog(null);
+			}
+			finally
+			{
+				WordListLanguageResourceEditor.EditWords = editWords;
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = edit;
+				((IRemoveableManagementObject)group).Remove();
+			}
+
+			LanguageResourceBundle bundle = new FileBasedLanguageResourcesTemplate(path).LanguageResourceBundles.Single();
+			Assert.Equal(new[] { "Abt." }, bundle.Abbreviations);
+			Assert.Null(bundle.Variables);
 		}
 
 		/// <summary>

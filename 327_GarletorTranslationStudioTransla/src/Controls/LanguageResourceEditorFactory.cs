@@ -36,6 +36,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.Abbreviations:
 				case LanguageResourceType.OrdinalFollowers:
 					return new WordListLanguageResourceEditor(languageResourceBundle);
+#if LANGUAGE_RESOURCE_EDITORS
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.Numbers:
@@ -52,6 +53,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.LongDateFormats:
 				case LanguageResourceType.ShortDateFormats:
 					return new DateFormatsResourceEditor(languageResourceBundle);
+#endif
 				default: 
 					// Any kind with no case of its own ends up here, so adding a value to
 					// LanguageResourceType without a case makes this throw ArgumentException

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Windows.Input;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Platform.UI.Command;
+using Garletor.TranslationStudio.TranslationMemoryManager.Controls;
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Services;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.ViewModels
@@ -17,13 +21,42 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 	{
 		/// <param name="languageResourceBundle">The bundle the row shows.</param>
 		/// <param name="getLanguageResourceType">The resource type of a grid column, by its display index (null for
-		/// the language column); the resource cells it serves wait with the language resource editors.</param>
+		/// the language column).</param>
 		/// <param name="languageFlagService">Gives the language's flag.</param>
 		public LanguageResourceBundleViewModel(LanguageResourceBundle languageResourceBundle,
 			Func<int, LanguageResourceType?> getLanguageResourceType, ILanguageFlagService languageFlagService)
 		{
 			LanguageResourceBundle = languageResourceBundle;
 			LanguageFlag = languageFlagService?.GetLanguageFlag(LanguageCode);
+			_getLanguageResourceType = getLanguageResourceType;
+			EditCommand = new RelayCommand<int>(Edit, CanEdit);
+		}
+
+		private readonly Func<int, LanguageResourceType?> _getLanguageResourceType;
+
+		/// <summary>
+		/// Opens the editor of the resource in the grid column of the display index given, on the row's bundle.
+		/// </summary>
+		public ICommand EditCommand { get; }
+
+		/// <summary>
+		/// The editors of the word lists are built; those of the recognizers' resources and the segmentation rules
+		/// wait (under LANGUAGE_RESOURCE_EDITORS in the editors' factory).
+		/// </summary>
+		private static readonly LanguageResourceType[] EditableTypes =
+			{ LanguageResourceType.Variables, LanguageResourceType.Abbreviations, LanguageResourceType.OrdinalFollowers };
+
+		private bool CanEdit(int displayIndex)
+		{
+			return !IsPlaceholder && !IsReadOnly && _getLanguageResourceType(displayIndex) is LanguageResourceType type
+				&& EditableTypes.Contains(type);
+		}
+
+		private void Edit(int displayIndex)
+		{
+			LanguageResourceType type = _getLanguageResourceType(displayIndex).Value;
+			new LanguageResourceEditorFactory().CreateLanguageResourceEditor(type, LanguageResourceBundle)
+				.Edit(new LanguageResourceEntry(type, LanguageResourceBundle));
 		}
 
 		public LanguageResourceBundle LanguageResourceBundle { get; }
@@ -38,8 +71,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 		public Image LanguageFlag { get; }
 
 		/// <summary>
-		/// The row's resources hold no invalid entries: the bundle keeps none of its own yet (they wait with the
-		/// language resource editors), so the row has no errors.
+		/// The row's resources hold no invalid entries: the word list editors keep only valid lists.
 		/// </summary>
 		public bool HasErrors => false;
 

@@ -68,6 +68,15 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
             set => Set(() => CanFinish, value);
         }
 
+        /// <summary>
+        /// Whether the grid shows the placeholder row where a new word is typed (set when the user asks to add one).
+        /// </summary>
+        public bool ShowPlaceholderInGrid
+        {
+            get => Get(() => ShowPlaceholderInGrid);
+            set => Set(() => ShowPlaceholderInGrid, value);
+        }
+
         public Func<object> PlaceholderFactory => () =>
         {
             _placeholder = CreateWord("");

@@ -1,5 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using System.Windows.Media;
 using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
@@ -73,6 +76,46 @@ public partial class LanguageResourceBundlesView : UserControl
 	public LanguageResourceBundlesView()
 	{
 		InitializeComponent();
+		ViewModel.PropertyChanged += (s, e) =>
+		{
+			if (e.PropertyName == nameof(LanguageResourceBundlesViewModel.Headers))
+			{
+				CreateColumns();
+			}
+		};
+		CreateColumns();
+	}
+
+	/// <summary>
+	/// The language column, then a column for each resource type the view model heads, whose cells' buttons open the
+	/// resource's editor on the row's bundle.
+	/// </summary>
+	void CreateColumns()
+	{
+		var columns = LanguageResourceBundlesGrid.Columns;
+		columns.Clear();
+		columns.Add(new DataGridTextColumn { Binding = new Binding(nameof(LanguageResourceBundleViewModel.LanguageDisplayName)), IsReadOnly = true });
+		foreach (LanguageResourceColumnViewModel header in ViewModel.Headers ?? new LanguageResourceColumnViewModel[0])
+		{
+			var button = new FrameworkElementFactory(typeof(Button));
+			button.SetValue(ContentControl.ContentProperty, "...");
+			button.AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(EditButton_Click));
+			columns.Add(new DataGridTemplateColumn { Header = header.ResourceType.ToString(), CellTemplate = new DataTemplate { VisualTree = button } });
+		}
+	}
+
+	void EditButton_Click(object sender, RoutedEventArgs e)
+	{
+		DependencyObject element = (DependencyObject)sender;
+		while (element != null && !(element is DataGridCell))
+		{
+			element = VisualTreeHelper.GetParent(element);
+		}
+		if (element is DataGridCell cell && ((Button)sender).DataContext is LanguageResourceBundleViewModel row
+			&& row.EditCommand.CanExecute(cell.Column.DisplayIndex))
+		{
+			row.EditCommand.Execute(cell.Column.DisplayIndex);
+		}
 	}
 
 	LanguageResourceBundlesViewModel ViewModel => (LanguageResourceBundlesViewModel)Resources["ViewModel"];
