@@ -105,6 +105,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			return Write(container, nameof(AssignLanguageResourceToTranslationMemory), c => c.Storage.AttachTmResourceAsync(tmId.Id, resourceId.Id));
 		}
 
+		/// <summary>
+		/// Writes a language resource's data again.
+		/// </summary>
+		public bool UpdateLanguageResource(Container container, LanguageResource resource)
+		{
+			return Write(container, nameof(UpdateLanguageResource), c => c.Storage.UpdateResourceAsync(
+				new Storage.Resource(resource.ResourceId.Id, resource.ResourceId.Guid, resource.Type, resource.CultureName, resource.Data)));
+		}
+
+		/// <summary>
+		/// Takes a language resource from the memory and out of the container.
+		/// </summary>
+		public bool DeleteLanguageResource(Container container, PersistentObjectToken resourceId, PersistentObjectToken tmId)
+		{
+			return Write(container, nameof(DeleteLanguageResource), async c =>
+				await c.Storage.DetachTmResourceAsync(tmId.Id, resourceId.Id) & await c.Storage.DeleteResourceAsync(resourceId.Id));
+		}
+
 		public Permission GetPermissions(Container container, PersistentObjectToken tmId)
 		{
 			return Read(container, nameof(GetPermissions), c => Task.FromResult(c.GetPermissions(tmId)));

@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Text;
+using Garletor.Core.Globalization;
 using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryImpl;
@@ -84,7 +89,98 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public TextContextMatchType TextContextMatchType => Setup.TextContextMatchType;
 
-		public LanguageResourceBundleCollection LanguageResourceBundles => _languageResourceBundles;
+		/// <summary>
+		/// The memory's language resource bundles, with the word lists it keeps (read when first asked for); the word
+		/// lists of its bundles are kept with the memory when it is saved.
+		/// </summary>
+		public LanguageResourceBundleCollection LanguageResourceBundles
+		{
+			get
+			{
+				if (!_bundlesRead)
+				{
+					_bundlesRead = true;
+					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => WordListTypes.Contains(r.Type) && !string.IsNullOrEmpty(r.CultureName)))
+					{
+						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
+						if (bundle == null)
+						{
+							bundle = new LanguageResourceBundle(new CultureCode(resource.CultureName));
+							_languageResourceBundles.Add(bundle);
+						}
+						SetWords(bundle, resource.Type, Encoding.UTF8.GetString(resource.Data ?? new byte[0])
+							.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList());
+					}
+				}
+				return _languageResourceBundles;
+			}
+		}
+
+		private static readonly LanguageResourceType[] WordListTypes =
+			{ LanguageResourceType.Abbreviations, LanguageResourceType.OrdinalFollowers, LanguageResourceType.Variables };
+
+		private bool _bundlesRead;
+
+		private static List<string> GetWords(LanguageResourceBundle bundle, LanguageResourceType type)
+		{
+			return type == LanguageResourceType.Abbreviations ? bundle.Abbreviations
+				: type == LanguageResourceType.OrdinalFollowers ? bundle.OrdinalFollowers : bundle.Variables;
+		}
+
+		private static void SetWords(LanguageResourceBundle bundle, LanguageResourceType type, List<string> words)
+		{
+			switch (type)
+			{
+				case LanguageResourceType.Abbreviations:
+					bundle.Abbreviations = words;
+					break;
+				case LanguageResourceType.OrdinalFollowers:
+					bundle.OrdinalFollowers = words;
+					break;
+				default:
+					bundle.Variables = words;
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Keeps the word lists of the memory's bundles with the memory (a resource of text, an entry a line, as the
+		/// segmentor reads it): a list written again, added or, where a bundle has none any more, taken away.
+		/// </summary>
+		private void SaveWordLists()
+		{
+			if (!_bundlesRead || !(InternalTranslationMemory.Service is TranslationMemoryImpl.TranslationMemoryService service))
+			{
+				return;
+			}
+			TranslationMemoryImpl.LanguageResource[] stored = GetLanguageResources();
+			foreach (LanguageResourceType type in WordListTypes)
+			{
+				foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && !string.IsNullOrEmpty(r.CultureName)))
+				{
+					List<string> words = _languageResourceBundles[new CultureCode(resource.CultureName)] is LanguageResourceBundle bundle ? GetWords(bundle, type) : null;
+					if (words == null)
+					{
+						service.DeleteLanguageResource(InternalTranslationMemory.Container, resource.ResourceId, Setup.ResourceId);
+					}
+					else
+					{
+						resource.Data = Encoding.UTF8.GetBytes(string.Join("\n", words));
+						service.UpdateLanguageResource(InternalTranslationMemory.Container, resource);
+					}
+				}
+				foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => GetWords(b, type) != null
+					&& !stored.Any(r => r.Type == type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
+				{
+					var resource = new TranslationMemoryImpl.LanguageResource
+					{
+						Type = type, CultureName = bundle.LanguageCode, Data = Encoding.UTF8.GetBytes(string.Join("\n", GetWords(bundle, type)))
+					};
+					PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
+					service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
+				}
+			}
+		}
 
 		/// <summary>
 		/// The language resources kept with the memory (abbreviations, ordinal followers, variables, segmentation
@@ -230,6 +326,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public virtual void Save()
 		{
 			InternalTranslationMemory.UpdateSetup();
+			SaveWordLists();
 		}
 
 		public void Delete()

@@ -156,7 +156,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 		{
 			string folder = ManagerPlatform.NewFolder();
 			string path = Path.Combine(folder, "dates.sdltmc");
-			new FileBasedLanguageResourcesTemplate { Name = "dates", Recognizers = BuiltinRecognizers.RecognizeDates }.SaveAs(path);
+			var dates = new FileBasedLanguageResourcesTemplate { Name = "dates", Recognizers = BuiltinRecognizers.RecognizeDates };
+			dates.LanguageResourceBundles.Add(new LanguageResourceBundle(new Garletor.Core.Globalization.CultureCode(De)) { Variables = new List<string> { "Garletor" } });
+			dates.SaveAs(path);
 			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
 			try
 			{
@@ -173,7 +175,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 				((IRemoveableManagementObject)group).Remove();
 			}
 
-			Assert.Equal(BuiltinRecognizers.RecognizeDates, new FileBasedTranslationMemory(Path.Combine(folder, "dated.sdltm")).Recognizers);
+			var dated = new FileBasedTranslationMemory(Path.Combine(folder, "dated.sdltm"));
+			Assert.Equal(BuiltinRecognizers.RecognizeDates, dated.Recognizers);
+			Assert.Equal(new[] { "Garletor" }, dated.LanguageResourceBundles.Single().Variables);
 		}
 
 		/// <summary>
@@ -544,8 +548,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
-		/// The language resources page of a memory's properties (its view is WPF): the recognizers and word count flags
-		/// edited in the memory's template are kept in its file when the page saves.
+		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
+		/// bundles' word lists edited in the memory's template are kept in its file when the page saves (the word lists
+		/// where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
 		public void TheLanguageResourcesPageOfAMemorysPropertiesSavesItsRecognizersAndWordCountFlags()
@@ -556,11 +561,21 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			page.LanguageResourcesTemplate.Recognizers = BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers;
 			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
+			var german = new Garletor.Core.Globalization.CultureCode(De);
+			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." } });
 			page.Save();
 
-			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
+			var reopened = new FileBasedTranslationMemory(path);
 			Assert.Equal(BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers, reopened.Recognizers);
 			Assert.Equal(WordCountFlags.BreakOnHyphen, reopened.WordCountFlags);
+			Assert.Equal(new[] { "Abt.", "Nr." }, reopened.LanguageResourceBundles[german].Abbreviations);
+			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
+
+			page.ResetToDefaults();
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].Abbreviations = null;
+			page.Save();
+			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}
 
 		/// <summary>

@@ -96,11 +96,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryP
 				TranslationMemory.WordCountFlags = LanguageResourcesTemplate.WordCountFlags.Value;
 			}
 			LanguageResourceBundleCollection bundles = TranslationMemory.LanguageResourceBundles;
-			foreach (LanguageResourceBundle bundle in bundles.Where(b => !LanguageResourcesTemplate.LanguageResourceBundles.Any(t => t.LanguageCode == b.LanguageCode)).ToList())
-			{
-				bundles.Remove(bundle);
-			}
-			foreach (LanguageResourceBundle bundle in LanguageResourcesTemplate.LanguageResourceBundles.Where(t => !bundles.Any(b => b.LanguageCode == t.LanguageCode)).ToList())
+			bundles.Clear();
+			foreach (LanguageResourceBundle bundle in LanguageResourcesTemplate.LanguageResourceBundles)
 			{
 				bundles.Add(bundle.Clone());
 			}

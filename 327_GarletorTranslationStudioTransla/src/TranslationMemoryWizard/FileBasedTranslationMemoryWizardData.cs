@@ -164,6 +164,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 				{
 					translationMemory.FieldDefinitions.Add((Field)field);
 				}
+				foreach (LanguageResourceBundle bundle in _data.LanguageResourcesTemplate?.LanguageResourceBundles ?? new LanguageResourceBundleCollection())
+				{
+					translationMemory.LanguageResourceBundles.Add(bundle.Clone());
+				}
 				translationMemory.Save();
 				context.ReportProgress(80, filePath);
 
