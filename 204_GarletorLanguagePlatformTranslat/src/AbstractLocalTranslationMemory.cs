@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.LanguagePlatform.Core.Tokenization;
@@ -90,8 +91,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public TextContextMatchType TextContextMatchType => Setup.TextContextMatchType;
 
 		/// <summary>
-		/// The memory's language resource bundles, with the word lists it keeps (read when first asked for); the word
-		/// lists of its bundles are kept with the memory when it is saved.
+		/// The memory's language resource bundles, with the lists it keeps (read when first asked for); the lists of its
+		/// bundles are kept with the memory when it is saved.
 		/// </summary>
 		public LanguageResourceBundleCollection LanguageResourceBundles
 		{
@@ -100,7 +101,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				if (!_bundlesRead)
 				{
 					_bundlesRead = true;
-					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => WordListTypes.Contains(r.Type) && !string.IsNullOrEmpty(r.CultureName)))
+					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => IsList(r.Type) && !string.IsNullOrEmpty(r.CultureName)))
 					{
 						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
 						if (bundle == null)
@@ -108,73 +109,73 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							bundle = new LanguageResourceBundle(new CultureCode(resource.CultureName));
 							_languageResourceBundles.Add(bundle);
 						}
-						SetWords(bundle, resource.Type, Encoding.UTF8.GetString(resource.Data ?? new byte[0])
-							.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList());
+						bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
 					}
 				}
 				return _languageResourceBundles;
 			}
 		}
 
-		private static readonly LanguageResourceType[] WordListTypes =
-			{ LanguageResourceType.Abbreviations, LanguageResourceType.OrdinalFollowers, LanguageResourceType.Variables };
-
 		private bool _bundlesRead;
 
-		private static List<string> GetWords(LanguageResourceBundle bundle, LanguageResourceType type)
+		private static bool IsList(LanguageResourceType type)
 		{
-			return type == LanguageResourceType.Abbreviations ? bundle.Abbreviations
-				: type == LanguageResourceType.OrdinalFollowers ? bundle.OrdinalFollowers : bundle.Variables;
+			return LanguageResourceBundle.Lists.Any(list => list.Type == type);
 		}
 
-		private static void SetWords(LanguageResourceBundle bundle, LanguageResourceType type, List<string> words)
+		private static bool IsWordList(LanguageResourceType type)
 		{
-			switch (type)
-			{
-				case LanguageResourceType.Abbreviations:
-					bundle.Abbreviations = words;
-					break;
-				case LanguageResourceType.OrdinalFollowers:
-					bundle.OrdinalFollowers = words;
-					break;
-				default:
-					bundle.Variables = words;
-					break;
-			}
+			return type == LanguageResourceType.Abbreviations || type == LanguageResourceType.OrdinalFollowers || type == LanguageResourceType.Variables;
 		}
 
 		/// <summary>
-		/// Keeps the word lists of the memory's bundles with the memory (a resource of text, an entry a line, as the
-		/// segmentor reads it): a list written again, added or, where a bundle has none any more, taken away.
+		/// A word list is text, an entry a line (as the segmentor reads it); date and time patterns are the date/time
+		/// recognizer's resource.
 		/// </summary>
-		private void SaveWordLists()
+		private static byte[] Encode(LanguageResourceType type, List<string> list)
+		{
+			return IsWordList(type) ? Encoding.UTF8.GetBytes(string.Join("\n", list)) : new DateTimeFSTEx { Patterns = list }.ToBinary();
+		}
+
+		private static List<string> Decode(LanguageResourceType type, byte[] data)
+		{
+			return IsWordList(type)
+				? Encoding.UTF8.GetString(data).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList()
+				: DateTimeFSTEx.FromBinary(data).Patterns;
+		}
+
+		/// <summary>
+		/// Keeps the lists of the memory's bundles with the memory: a list written again, added or, where a bundle has
+		/// none any more, taken away.
+		/// </summary>
+		private void SaveLists()
 		{
 			if (!_bundlesRead || !(InternalTranslationMemory.Service is TranslationMemoryImpl.TranslationMemoryService service))
 			{
 				return;
 			}
 			TranslationMemoryImpl.LanguageResource[] stored = GetLanguageResources();
-			foreach (LanguageResourceType type in WordListTypes)
+			foreach (var list in LanguageResourceBundle.Lists)
 			{
-				foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && !string.IsNullOrEmpty(r.CultureName)))
+				foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == list.Type && !string.IsNullOrEmpty(r.CultureName)))
 				{
-					List<string> words = _languageResourceBundles[new CultureCode(resource.CultureName)] is LanguageResourceBundle bundle ? GetWords(bundle, type) : null;
-					if (words == null)
+					List<string> entries = _languageResourceBundles[new CultureCode(resource.CultureName)]?[list.Type];
+					if (entries == null)
 					{
 						service.DeleteLanguageResource(InternalTranslationMemory.Container, resource.ResourceId, Setup.ResourceId);
 					}
 					else
 					{
-						resource.Data = Encoding.UTF8.GetBytes(string.Join("\n", words));
+						resource.Data = Encode(list.Type, entries);
 						service.UpdateLanguageResource(InternalTranslationMemory.Container, resource);
 					}
 				}
-				foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => GetWords(b, type) != null
-					&& !stored.Any(r => r.Type == type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
+				foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => b[list.Type] != null
+					&& !stored.Any(r => r.Type == list.Type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
 				{
 					var resource = new TranslationMemoryImpl.LanguageResource
 					{
-						Type = type, CultureName = bundle.LanguageCode, Data = Encoding.UTF8.GetBytes(string.Join("\n", GetWords(bundle, type)))
+						Type = list.Type, CultureName = bundle.LanguageCode, Data = Encode(list.Type, bundle[list.Type])
 					};
 					PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
 					service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
@@ -326,7 +327,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public virtual void Save()
 		{
 			InternalTranslationMemory.UpdateSetup();
-			SaveWordLists();
+			SaveLists();
 		}
 
 		public void Delete()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.IO;
@@ -12,7 +11,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
-	/// count flags and its language resource bundles (each bundle's language and its own word lists, an element a word). A new template has no file until it is saved
+	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -64,12 +63,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				WordCountFlags = wordCountFlags == null ? (WordCountFlags?)null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
 				foreach (XElement bundle in root.Elements(BundleElement))
 				{
-					LanguageResourceBundles.Add(new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute)))
+					var languageResourceBundle = new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute)));
+					foreach (var list in LanguageResourceBundle.Lists)
 					{
-						Abbreviations = ReadWords(bundle, nameof(LanguageResourceBundle.Abbreviations)),
-						OrdinalFollowers = ReadWords(bundle, nameof(LanguageResourceBundle.OrdinalFollowers)),
-						Variables = ReadWords(bundle, nameof(LanguageResourceBundle.Variables))
-					});
+						languageResourceBundle[list.Type] = bundle.Element(list.Name)?.Elements(WordElement).Select(word => word.Value).ToList();
+					}
+					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
 			catch (ArgumentException ex)
@@ -122,23 +121,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			foreach (LanguageResourceBundle bundle in LanguageResourceBundles)
 			{
 				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name),
-					WriteWords(nameof(LanguageResourceBundle.Abbreviations), bundle.Abbreviations),
-					WriteWords(nameof(LanguageResourceBundle.OrdinalFollowers), bundle.OrdinalFollowers),
-					WriteWords(nameof(LanguageResourceBundle.Variables), bundle.Variables)));
+					LanguageResourceBundle.Lists.Where(list => bundle[list.Type] != null)
+						.Select(list => new XElement(list.Name, bundle[list.Type].Select(word => new XElement(WordElement, word))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;
-		}
-
-		private static List<string> ReadWords(XElement bundle, string list)
-		{
-			XElement element = bundle.Element(list);
-			return element?.Elements(WordElement).Select(word => word.Value).ToList();
-		}
-
-		private static XElement WriteWords(string list, List<string> words)
-		{
-			return words == null ? null : new XElement(list, words.Select(word => new XElement(WordElement, word)));
 		}
 
 		private static string NoTemplate(string filePath)

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using Garletor.Core.Globalization;
+using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
@@ -28,24 +30,84 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>The variables of the bundle's own; null where it keeps none.</summary>
 		public List<string> Variables { get; set; }
 
+		/// <summary>The short date patterns of the bundle's own (.NET custom format strings); null where it keeps none
+		/// (the language's own apply).</summary>
+		public List<string> ShortDateFormats { get; set; }
+
+		/// <summary>The long date patterns of the bundle's own; null where it keeps none.</summary>
+		public List<string> LongDateFormats { get; set; }
+
+		/// <summary>The short time patterns of the bundle's own; null where it keeps none.</summary>
+		public List<string> ShortTimeFormats { get; set; }
+
+		/// <summary>The long time patterns of the bundle's own; null where it keeps none.</summary>
+		public List<string> LongTimeFormats { get; set; }
+
 		/// <summary>
-		/// Whether the bundle holds resources of its own for its language (the word lists); a settings window drops
-		/// a bundle that holds none as empty.
+		/// The resources a bundle keeps as lists: each one's type and name.
+		/// </summary>
+		internal static readonly (LanguageResourceType Type, string Name)[] Lists =
+		{
+			(LanguageResourceType.Abbreviations, nameof(Abbreviations)),
+			(LanguageResourceType.OrdinalFollowers, nameof(OrdinalFollowers)),
+			(LanguageResourceType.Variables, nameof(Variables)),
+			(LanguageResourceType.ShortDateFormats, nameof(ShortDateFormats)),
+			(LanguageResourceType.LongDateFormats, nameof(LongDateFormats)),
+			(LanguageResourceType.ShortTimeFormatsFST, nameof(ShortTimeFormats)),
+			(LanguageResourceType.LongTimeFormatsFST, nameof(LongTimeFormats))
+		};
+
+		/// <summary>
+		/// The list of the resource type given (one of <see cref="Lists"/>).
+		/// </summary>
+		internal List<string> this[LanguageResourceType type]
+		{
+			get
+			{
+				switch (type)
+				{
+					case LanguageResourceType.Abbreviations: return Abbreviations;
+					case LanguageResourceType.OrdinalFollowers: return OrdinalFollowers;
+					case LanguageResourceType.Variables: return Variables;
+					case LanguageResourceType.ShortDateFormats: return ShortDateFormats;
+					case LanguageResourceType.LongDateFormats: return LongDateFormats;
+					case LanguageResourceType.ShortTimeFormatsFST: return ShortTimeFormats;
+					default: return LongTimeFormats;
+				}
+			}
+			set
+			{
+				switch (type)
+				{
+					case LanguageResourceType.Abbreviations: Abbreviations = value; break;
+					case LanguageResourceType.OrdinalFollowers: OrdinalFollowers = value; break;
+					case LanguageResourceType.Variables: Variables = value; break;
+					case LanguageResourceType.ShortDateFormats: ShortDateFormats = value; break;
+					case LanguageResourceType.LongDateFormats: LongDateFormats = value; break;
+					case LanguageResourceType.ShortTimeFormatsFST: ShortTimeFormats = value; break;
+					default: LongTimeFormats = value; break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the bundle holds resources of its own for its language (its lists); a settings window drops a
+		/// bundle that holds none as empty.
 		/// </summary>
 		public bool IsCustomized()
 		{
-			return Abbreviations != null || OrdinalFollowers != null || Variables != null;
+			return Lists.Any(list => this[list.Type] != null);
 		}
 
 		/// <summary>A bundle of the same language and resources, for another memory to take.</summary>
 		public LanguageResourceBundle Clone()
 		{
-			return new LanguageResourceBundle(Language)
+			var clone = new LanguageResourceBundle(Language);
+			foreach (var list in Lists)
 			{
-				Abbreviations = Copy(Abbreviations),
-				OrdinalFollowers = Copy(OrdinalFollowers),
-				Variables = Copy(Variables)
-			};
+				clone[list.Type] = Copy(this[list.Type]);
+			}
+			return clone;
 		}
 
 		private static List<string> Copy(List<string> words)

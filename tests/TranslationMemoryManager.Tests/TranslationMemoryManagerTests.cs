@@ -549,8 +549,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 		/// <summary>
 		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
-		/// bundles' word lists edited in the memory's template are kept in its file when the page saves (the word lists
-		/// where the segmentor reads them); a list taken away goes from the file.
+		/// bundles' word lists and date patterns edited in the memory's template are kept in its file when the page saves
+		/// (the word lists where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
 		public void TheLanguageResourcesPageOfAMemorysPropertiesSavesItsRecognizersAndWordCountFlags()
@@ -562,7 +562,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.LanguageResourcesTemplate.Recognizers = BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers;
 			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
 			var german = new Garletor.Core.Globalization.CultureCode(De);
-			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." } });
+			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" } });
 			page.Save();
 
 			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
@@ -570,10 +570,12 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers, reopened.Recognizers);
 			Assert.Equal(WordCountFlags.BreakOnHyphen, reopened.WordCountFlags);
 			Assert.Equal(new[] { "Abt.", "Nr." }, reopened.LanguageResourceBundles[german].Abbreviations);
+			Assert.Equal(new[] { "dd.MM.yy" }, reopened.LanguageResourceBundles[german].ShortDateFormats);
 			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
 
 			page.ResetToDefaults();
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].Abbreviations = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].ShortDateFormats = null;
 			page.Save();
 			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}

@@ -31,6 +31,8 @@ namespace Garletor.LanguagePlatform.Core.Resources
 		LongDateFormats = DateTimeFstEx32,
 		ShortTimeFormatsFST = DateTimeFstEx64,
 		LongTimeFormatsFST = CurrencyFstMask,
+		ShortTimeFormats = ShortTimeFormatsFST,
+		LongTimeFormats = LongTimeFormatsFST,
 
 		// The recognizer resources under the names the translation memory server's converters give them.
 		NumberFSTEx = NumberFstEx,

@@ -36,6 +36,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.Abbreviations:
 				case LanguageResourceType.OrdinalFollowers:
 					return new WordListLanguageResourceEditor(languageResourceBundle);
+				// Long and short formats share one editor per category, so time and date each need
+				// just one editor for both lengths.
+				case LanguageResourceType.LongTimeFormats:
+				case LanguageResourceType.ShortTimeFormats:
+					return new TimeFormatsResourceEditor(languageResourceBundle);
+				case LanguageResourceType.LongDateFormats:
+				case LanguageResourceType.ShortDateFormats:
+					return new DateFormatsResourceEditor(languageResourceBundle);
 #if LANGUAGE_RESOURCE_EDITORS
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
@@ -45,14 +53,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.MeasurementUnits:
 					return new MeasurementUnitsResourceEditor(languageResourceBundle);
-				// Long and short formats share one editor per category, so time and date each need
-				// just one editor for both lengths.
-				case LanguageResourceType.LongTimeFormats:
-				case LanguageResourceType.ShortTimeFormats:
-					return new TimeFormatsResourceEditor(languageResourceBundle);
-				case LanguageResourceType.LongDateFormats:
-				case LanguageResourceType.ShortDateFormats:
-					return new DateFormatsResourceEditor(languageResourceBundle);
 #endif
 				default: 
 					// Any kind with no case of its own ends up here, so adding a value to

@@ -5,6 +5,7 @@ using System.Linq;
 using Garletor.Core.Globalization.LanguageMetadata;
 using Garletor.Core.LanguageProcessing;
 using Garletor.Core.LanguageProcessing.Tokenization;
+using Garletor.Core.LanguageProcessing.Tokenization.Transducer;
 using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls

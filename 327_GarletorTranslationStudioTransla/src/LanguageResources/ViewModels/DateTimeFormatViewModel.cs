@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Tokenization;
+using Garletor.Core.LanguageProcessing.Tokenization.Transducer;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.Model;

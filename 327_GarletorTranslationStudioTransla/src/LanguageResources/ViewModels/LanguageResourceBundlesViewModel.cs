@@ -76,10 +76,11 @@ public class LanguageResourceBundlesViewModel : ViewModelBase
             { LanguageResourceType.TimeFormats, new[] { BuiltinRecognizers.RecognizeTimes } }
         };
 
-        // Only overridable resource types get a grid column.
+        // Only overridable resource types get a grid column, one a type (the enum names some types twice).
         AvailableLanguageResourceTypes = Enum.GetValues(typeof(LanguageResourceType))
                                              .Cast<LanguageResourceType>()
                                              .Where(LanguageResourceGroupInfo.IsResourceTypeOverridable)
+                                             .Distinct()
                                              .ToList();
 
         DeleteCommand = new RelayCommand<LanguageResourceBundleViewModel>(DeleteLanguage, CanDeleteLanguage);

@@ -86,7 +86,7 @@ public partial class DateTimeFormatsView : UserControl
 
 		// Only acts when exactly one behavior is attached to the grid; otherwise the click is
 		// ignored.
-		if (behaviors is [DataGridNewItemPlaceholderBehavior placeholderBehavior])
+		if (behaviors.Count == 1 && behaviors[0] is DataGridNewItemPlaceholderBehavior placeholderBehavior)
 		{
 			placeholderBehavior.AddPlaceholder();
 		}

@@ -1,0 +1,24 @@
+using System.Globalization;
+using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing.Tokenization.Transducer;
+
+namespace Garletor.LanguagePlatform.TranslationMemoryApi
+{
+	/// <summary>
+	/// The language resources a language has when a memory keeps none of its own: its culture's date and time patterns,
+	/// classed as the date/time recognizer classes them. The program holds no word lists of its own, so a default
+	/// bundle has none.
+	/// </summary>
+	public class DefaultLanguageResourceProvider
+	{
+		public LanguageResourceBundle GetDefaultLanguageResources(CultureInfo culture)
+		{
+			var bundle = new LanguageResourceBundle(new CultureCode(culture));
+			foreach (var resource in DateTimePatternComputer.GetDateTimeLanguageResources(culture, null, null, false))
+			{
+				bundle[resource.Item3] = resource.Item4.Patterns;
+			}
+			return bundle;
+		}
+	}
+}
