@@ -101,7 +101,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				if (!_bundlesRead)
 				{
 					_bundlesRead = true;
-					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => IsList(r.Type) && !string.IsNullOrEmpty(r.CultureName)))
+					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators)
+						&& !string.IsNullOrEmpty(r.CultureName)))
 					{
 						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
 						if (bundle == null)
@@ -109,7 +110,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							bundle = new LanguageResourceBundle(new CultureCode(resource.CultureName));
 							_languageResourceBundles.Add(bundle);
 						}
-						bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
+						if (resource.Type == LanguageResourceType.NumbersSeparators)
+						{
+							bundle.NumbersSeparators = NumberFSTEx.FromBinary(resource.Data).SeparatorCombinations;
+						}
+						else
+						{
+							bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
+						}
 					}
 				}
 				return _languageResourceBundles;
@@ -145,8 +153,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Keeps the lists of the memory's bundles with the memory: a list written again, added or, where a bundle has
-		/// none any more, taken away.
+		/// Keeps the lists and number separators of the memory's bundles with the memory: written again, added or, where
+		/// a bundle has none any more, taken away.
 		/// </summary>
 		private void SaveLists()
 		{
@@ -157,29 +165,38 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			TranslationMemoryImpl.LanguageResource[] stored = GetLanguageResources();
 			foreach (var list in LanguageResourceBundle.Lists)
 			{
-				foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == list.Type && !string.IsNullOrEmpty(r.CultureName)))
+				SaveResources(service, stored, list.Type, bundle => bundle[list.Type] == null ? null : Encode(list.Type, bundle[list.Type]));
+			}
+			SaveResources(service, stored, LanguageResourceType.NumbersSeparators, bundle => bundle.NumbersSeparators == null ? null
+				: new NumberFSTEx { SeparatorCombinations = bundle.NumbersSeparators }.ToBinary());
+		}
+
+		/// <summary>
+		/// Writes again, adds or takes away the memory's resources of the type given: a bundle's data (null where it has
+		/// none).
+		/// </summary>
+		private void SaveResources(TranslationMemoryImpl.TranslationMemoryService service, TranslationMemoryImpl.LanguageResource[] stored,
+			LanguageResourceType type, Func<LanguageResourceBundle, byte[]> data)
+		{
+			foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && !string.IsNullOrEmpty(r.CultureName)))
+			{
+				LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
+				resource.Data = bundle == null ? null : data(bundle);
+				if (resource.Data == null)
 				{
-					List<string> entries = _languageResourceBundles[new CultureCode(resource.CultureName)]?[list.Type];
-					if (entries == null)
-					{
-						service.DeleteLanguageResource(InternalTranslationMemory.Container, resource.ResourceId, Setup.ResourceId);
-					}
-					else
-					{
-						resource.Data = Encode(list.Type, entries);
-						service.UpdateLanguageResource(InternalTranslationMemory.Container, resource);
-					}
+					service.DeleteLanguageResource(InternalTranslationMemory.Container, resource.ResourceId, Setup.ResourceId);
 				}
-				foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => b[list.Type] != null
-					&& !stored.Any(r => r.Type == list.Type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
+				else
 				{
-					var resource = new TranslationMemoryImpl.LanguageResource
-					{
-						Type = list.Type, CultureName = bundle.LanguageCode, Data = Encode(list.Type, bundle[list.Type])
-					};
-					PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
-					service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
+					service.UpdateLanguageResource(InternalTranslationMemory.Container, resource);
 				}
+			}
+			foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => data(b) != null
+				&& !stored.Any(r => r.Type == type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
+			{
+				var resource = new TranslationMemoryImpl.LanguageResource { Type = type, CultureName = bundle.LanguageCode, Data = data(bundle) };
+				PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
+				service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
 			}
 		}
 

@@ -1,12 +1,14 @@
+using System.Collections.Generic;
 using System.Globalization;
 using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.Core.LanguageProcessing.Tokenization.Transducer;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// The language resources a language has when a memory keeps none of its own: its culture's date and time patterns,
-	/// classed as the date/time recognizer classes them. The program holds no word lists of its own, so a default
+	/// classed as the date/time recognizer classes them, and its culture's number separators. The program holds no word lists of its own, so a default
 	/// bundle has none.
 	/// </summary>
 	public class DefaultLanguageResourceProvider
@@ -18,6 +20,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				bundle[resource.Item3] = resource.Item4.Patterns;
 			}
+			bundle.NumbersSeparators = new List<SeparatorCombination>
+			{
+				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
+			};
 			return bundle;
 		}
 	}

@@ -5,13 +5,15 @@ using System.IO;
 using System.Xml;
 using System.Xml.Linq;
 using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
-	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry). A new template has no file until it is saved
+	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry, and
+	/// number separators). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -24,6 +26,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string WordCountFlagsAttribute = "wordCountFlags";
 		private const string LanguageAttribute = "language";
 		private const string WordElement = "Word";
+		private const string SeparatorsElement = "Separators";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -68,6 +71,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 					{
 						languageResourceBundle[list.Type] = bundle.Element(list.Name)?.Elements(WordElement).Select(word => word.Value).ToList();
 					}
+					languageResourceBundle.NumbersSeparators = bundle.Element(nameof(LanguageResourceBundle.NumbersSeparators))?.Elements(SeparatorsElement)
+						.Select(separators => new SeparatorCombination((string)separators.Attribute("group"), (string)separators.Attribute("decimal"),
+							(bool)separators.Attribute("caseSensitive"))).ToList();
 					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
@@ -122,7 +128,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name),
 					LanguageResourceBundle.Lists.Where(list => bundle[list.Type] != null)
-						.Select(list => new XElement(list.Name, bundle[list.Type].Select(word => new XElement(WordElement, word))))));
+						.Select(list => new XElement(list.Name, bundle[list.Type].Select(word => new XElement(WordElement, word)))),
+					bundle.NumbersSeparators == null ? null : new XElement(nameof(LanguageResourceBundle.NumbersSeparators),
+						bundle.NumbersSeparators.Select(separators => new XElement(SeparatorsElement, new XAttribute("group", separators.GroupSeparators ?? string.Empty),
+							new XAttribute("decimal", separators.DecimalSeparators ?? string.Empty), new XAttribute("caseSensitive", separators.CaseSensitive))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;

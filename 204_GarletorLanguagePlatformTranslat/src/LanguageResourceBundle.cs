@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Resources;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
@@ -42,6 +43,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		/// <summary>The long time patterns of the bundle's own; null where it keeps none.</summary>
 		public List<string> LongTimeFormats { get; set; }
+
+		/// <summary>The number separators of the bundle's own; null where it keeps none (the language's own apply).</summary>
+		public List<SeparatorCombination> NumbersSeparators { get; set; }
 
 		/// <summary>
 		/// The resources a bundle keeps as lists: each one's type and name.
@@ -96,13 +100,16 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// </summary>
 		public bool IsCustomized()
 		{
-			return Lists.Any(list => this[list.Type] != null);
+			return NumbersSeparators != null || Lists.Any(list => this[list.Type] != null);
 		}
 
 		/// <summary>A bundle of the same language and resources, for another memory to take.</summary>
 		public LanguageResourceBundle Clone()
 		{
-			var clone = new LanguageResourceBundle(Language);
+			var clone = new LanguageResourceBundle(Language)
+			{
+				NumbersSeparators = NumbersSeparators?.Select(separators => (SeparatorCombination)separators.Clone()).ToList()
+			};
 			foreach (var list in Lists)
 			{
 				clone[list.Type] = Copy(this[list.Type]);

@@ -549,7 +549,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 		/// <summary>
 		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
-		/// bundles' word lists and date patterns edited in the memory's template are kept in its file when the page saves
+		/// bundles' word lists, date patterns and number separators edited in the memory's template are kept in its file when the page saves
 		/// (the word lists where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
@@ -562,7 +562,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.LanguageResourcesTemplate.Recognizers = BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers;
 			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
 			var german = new Garletor.Core.Globalization.CultureCode(De);
-			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" } });
+			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" },
+				NumbersSeparators = new List<Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination> { new Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination("'", ".", false) } });
 			page.Save();
 
 			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
@@ -571,11 +572,13 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(WordCountFlags.BreakOnHyphen, reopened.WordCountFlags);
 			Assert.Equal(new[] { "Abt.", "Nr." }, reopened.LanguageResourceBundles[german].Abbreviations);
 			Assert.Equal(new[] { "dd.MM.yy" }, reopened.LanguageResourceBundles[german].ShortDateFormats);
+			Assert.Equal("'", reopened.LanguageResourceBundles[german].NumbersSeparators.Single().GroupSeparators);
 			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
 
 			page.ResetToDefaults();
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].Abbreviations = null;
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].ShortDateFormats = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].NumbersSeparators = null;
 			page.Save();
 			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}

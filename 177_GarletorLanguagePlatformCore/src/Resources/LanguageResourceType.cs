@@ -46,6 +46,7 @@ namespace Garletor.LanguagePlatform.Core.Resources
 		// The recognizer resources under the names the translation memory manager's language resources views give
 		// them.
 		NumbersSeparators = NumberFstEx,
+		Numbers = NumberFstEx,
 		CurrencyFormats = CurrencyFstEx,
 		MeasurementUnits = MeasureFstEx,
 		DateFormats = ShortDateFormats,

@@ -44,11 +44,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.LongDateFormats:
 				case LanguageResourceType.ShortDateFormats:
 					return new DateFormatsResourceEditor(languageResourceBundle);
+				case LanguageResourceType.Numbers:
+					return new NumbersLanguageResourceEditor(languageResourceBundle);
 #if LANGUAGE_RESOURCE_EDITORS
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.Numbers:
-					return new NumbersLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.CurrencyFormats:
 					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.MeasurementUnits:

@@ -27,5 +27,23 @@ namespace Garletor.Core.LanguageProcessing.Tokenization
 		/// </summary>
 		[DataMember]
 		public bool CaseSensitive { get; set; }
+
+		/// <summary>A combination of the same separators, for an editor to change.</summary>
+		public object Clone()
+		{
+			return new SeparatorCombination(GroupSeparators, DecimalSeparators, CaseSensitive);
+		}
+
+		/// <summary>Two combinations are equal when they have the same separators and case sensitivity.</summary>
+		public override bool Equals(object obj)
+		{
+			return obj is SeparatorCombination other && GroupSeparators == other.GroupSeparators
+				&& DecimalSeparators == other.DecimalSeparators && CaseSensitive == other.CaseSensitive;
+		}
+
+		public override int GetHashCode()
+		{
+			return ((GroupSeparators ?? string.Empty) + "\u0001" + DecimalSeparators).GetHashCode() ^ CaseSensitive.GetHashCode();
+		}
 	}
 }
