@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Text;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing;
@@ -110,13 +111,21 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							bundle = new LanguageResourceBundle(new CultureCode(resource.CultureName));
 							_languageResourceBundles.Add(bundle);
 						}
-						if (resource.Type == LanguageResourceType.NumbersSeparators)
+						try
 						{
-							bundle.NumbersSeparators = NumberFSTEx.FromBinary(resource.Data).SeparatorCombinations;
+							if (resource.Type == LanguageResourceType.NumbersSeparators)
+							{
+								bundle.NumbersSeparators = NumberFSTEx.FromBinary(resource.Data).SeparatorCombinations;
+							}
+							else
+							{
+								bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
+							}
+							_resourcesRead.Add(resource.ResourceId.Id);
 						}
-						else
+						catch (SerializationException)
 						{
-							bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
+							// A resource in another form than this program writes is left as it is.
 						}
 					}
 				}
@@ -125,6 +134,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		private bool _bundlesRead;
+
+		private readonly HashSet<int> _resourcesRead = new HashSet<int>();
 
 		private static bool IsList(LanguageResourceType type)
 		{
@@ -172,13 +183,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Writes again, adds or takes away the memory's resources of the type given: a bundle's data (null where it has
-		/// none).
+		/// Writes again, adds or takes away the memory's resources of the type given that it read or wrote: a bundle's
+		/// data (null where it has none).
 		/// </summary>
 		private void SaveResources(TranslationMemoryImpl.TranslationMemoryService service, TranslationMemoryImpl.LanguageResource[] stored,
 			LanguageResourceType type, Func<LanguageResourceBundle, byte[]> data)
 		{
-			foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && !string.IsNullOrEmpty(r.CultureName)))
+			foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && _resourcesRead.Contains(r.ResourceId.Id)))
 			{
 				LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
 				resource.Data = bundle == null ? null : data(bundle);
@@ -197,6 +208,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				var resource = new TranslationMemoryImpl.LanguageResource { Type = type, CultureName = bundle.LanguageCode, Data = data(bundle) };
 				PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
 				service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
+				_resourcesRead.Add(resourceId.Id);
 			}
 		}
 
