@@ -102,7 +102,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				if (!_bundlesRead)
 				{
 					_bundlesRead = true;
-					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators)
+					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators
+						|| r.Type == LanguageResourceType.MeasurementUnits)
 						&& !string.IsNullOrEmpty(r.CultureName)))
 					{
 						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
@@ -116,6 +117,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							if (resource.Type == LanguageResourceType.NumbersSeparators)
 							{
 								bundle.NumbersSeparators = NumberFSTEx.FromBinary(resource.Data).SeparatorCombinations;
+							}
+							else if (resource.Type == LanguageResourceType.MeasurementUnits)
+							{
+								bundle.MeasurementUnits = MeasureFSTEx.FromBinary(resource.Data).UnitDefinitions;
 							}
 							else
 							{
@@ -164,7 +169,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Keeps the lists and number separators of the memory's bundles with the memory: written again, added or, where
+		/// Keeps the lists, number separators and measurement units of the memory's bundles with the memory: written again, added or, where
 		/// a bundle has none any more, taken away.
 		/// </summary>
 		private void SaveLists()
@@ -180,6 +185,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			}
 			SaveResources(service, stored, LanguageResourceType.NumbersSeparators, bundle => bundle.NumbersSeparators == null ? null
 				: new NumberFSTEx { SeparatorCombinations = bundle.NumbersSeparators }.ToBinary());
+			SaveResources(service, stored, LanguageResourceType.MeasurementUnits, bundle => bundle.MeasurementUnits == null ? null
+				: new MeasureFSTEx { UnitDefinitions = bundle.MeasurementUnits }.ToBinary());
 		}
 
 		/// <summary>

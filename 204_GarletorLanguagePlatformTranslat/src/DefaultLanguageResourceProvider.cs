@@ -3,13 +3,14 @@ using System.Globalization;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.Core.LanguageProcessing.Tokenization.Transducer;
+using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// The language resources a language has when a memory keeps none of its own: its culture's date and time patterns,
-	/// classed as the date/time recognizer classes them, and its culture's number separators. The program holds no word lists of its own, so a default
-	/// bundle has none.
+	/// classed as the date/time recognizer classes them, and its culture's number separators. The program holds no word
+	/// lists or measurement unit labels of its own, so a default bundle has none.
 	/// </summary>
 	public class DefaultLanguageResourceProvider
 	{
@@ -24,6 +25,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
 			};
+			bundle.MeasurementUnits = new Dictionary<string, CustomUnitDefinition>();
 			return bundle;
 		}
 	}

@@ -13,7 +13,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
 	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry, and
-	/// number separators). A new template has no file until it is saved
+	/// number separators and measurement units). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -27,6 +27,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string LanguageAttribute = "language";
 		private const string WordElement = "Word";
 		private const string SeparatorsElement = "Separators";
+		private const string UnitElement = "Unit";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -74,6 +75,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 					languageResourceBundle.NumbersSeparators = bundle.Element(nameof(LanguageResourceBundle.NumbersSeparators))?.Elements(SeparatorsElement)
 						.Select(separators => new SeparatorCombination((string)separators.Attribute("group"), (string)separators.Attribute("decimal"),
 							(bool)separators.Attribute("caseSensitive"))).ToList();
+					languageResourceBundle.MeasurementUnits = bundle.Element(nameof(LanguageResourceBundle.MeasurementUnits))?.Elements(UnitElement)
+						.ToDictionary(unit => (string)unit.Attribute("label"), unit => new CustomUnitDefinition
+						{
+							Unit = (Unit)Enum.Parse(typeof(Unit), (string)unit.Attribute("unit")), CategoryName = (string)unit.Attribute("category")
+						});
 					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
@@ -131,7 +137,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 						.Select(list => new XElement(list.Name, bundle[list.Type].Select(word => new XElement(WordElement, word)))),
 					bundle.NumbersSeparators == null ? null : new XElement(nameof(LanguageResourceBundle.NumbersSeparators),
 						bundle.NumbersSeparators.Select(separators => new XElement(SeparatorsElement, new XAttribute("group", separators.GroupSeparators ?? string.Empty),
-							new XAttribute("decimal", separators.DecimalSeparators ?? string.Empty), new XAttribute("caseSensitive", separators.CaseSensitive))))));
+							new XAttribute("decimal", separators.DecimalSeparators ?? string.Empty), new XAttribute("caseSensitive", separators.CaseSensitive)))),
+					bundle.MeasurementUnits == null ? null : new XElement(nameof(LanguageResourceBundle.MeasurementUnits),
+						bundle.MeasurementUnits.Select(unit => new XElement(UnitElement, new XAttribute("label", unit.Key),
+							new XAttribute("unit", (unit.Value?.Unit ?? Unit.Custom).ToString()),
+							unit.Value?.CategoryName == null ? null : new XAttribute("category", unit.Value.CategoryName))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;

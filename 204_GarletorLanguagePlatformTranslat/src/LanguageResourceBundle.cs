@@ -3,6 +3,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
@@ -46,6 +47,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		/// <summary>The number separators of the bundle's own; null where it keeps none (the language's own apply).</summary>
 		public List<SeparatorCombination> NumbersSeparators { get; set; }
+
+		/// <summary>The measurement unit labels of the bundle's own, each with its unit; null where it keeps none.</summary>
+		public Dictionary<string, CustomUnitDefinition> MeasurementUnits { get; set; }
 
 		/// <summary>
 		/// The resources a bundle keeps as lists: each one's type and name.
@@ -100,7 +104,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// </summary>
 		public bool IsCustomized()
 		{
-			return NumbersSeparators != null || Lists.Any(list => this[list.Type] != null);
+			return NumbersSeparators != null || MeasurementUnits != null || Lists.Any(list => this[list.Type] != null);
 		}
 
 		/// <summary>A bundle of the same language and resources, for another memory to take.</summary>
@@ -108,7 +112,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		{
 			var clone = new LanguageResourceBundle(Language)
 			{
-				NumbersSeparators = NumbersSeparators?.Select(separators => (SeparatorCombination)separators.Clone()).ToList()
+				NumbersSeparators = NumbersSeparators?.Select(separators => (SeparatorCombination)separators.Clone()).ToList(),
+				MeasurementUnits = MeasurementUnits?.ToDictionary(unit => unit.Key, unit => (CustomUnitDefinition)unit.Value?.Clone())
 			};
 			foreach (var list in Lists)
 			{

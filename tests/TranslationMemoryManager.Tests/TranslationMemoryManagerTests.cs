@@ -549,7 +549,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 		/// <summary>
 		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
-		/// bundles' word lists, date patterns and number separators edited in the memory's template are kept in its file when the page saves
+		/// bundles' word lists, date patterns, number separators and measurement units edited in the memory's template are kept in its file when the page saves
 		/// (the word lists where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
@@ -563,7 +563,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
 			var german = new Garletor.Core.Globalization.CultureCode(De);
 			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" },
-				NumbersSeparators = new List<Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination> { new Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination("'", ".", false) } });
+				NumbersSeparators = new List<Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination> { new Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination("'", ".", false) },
+				MeasurementUnits = new Dictionary<string, CustomUnitDefinition> { ["Stk."] = new CustomUnitDefinition { Unit = Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount } } });
 			page.Save();
 
 			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
@@ -573,12 +574,14 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { "Abt.", "Nr." }, reopened.LanguageResourceBundles[german].Abbreviations);
 			Assert.Equal(new[] { "dd.MM.yy" }, reopened.LanguageResourceBundles[german].ShortDateFormats);
 			Assert.Equal("'", reopened.LanguageResourceBundles[german].NumbersSeparators.Single().GroupSeparators);
+			Assert.Equal(Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount, reopened.LanguageResourceBundles[german].MeasurementUnits["Stk."].Unit);
 			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
 
 			page.ResetToDefaults();
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].Abbreviations = null;
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].ShortDateFormats = null;
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].NumbersSeparators = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].MeasurementUnits = null;
 			page.Save();
 			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}

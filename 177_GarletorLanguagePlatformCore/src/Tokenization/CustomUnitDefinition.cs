@@ -13,5 +13,11 @@ namespace Garletor.LanguagePlatform.Core.Tokenization
 
 		[DataMember]
 		public string CategoryName { get; set; }
+
+		/// <summary>A definition of the same unit and category, for an editor to change.</summary>
+		public object Clone()
+		{
+			return new CustomUnitDefinition { Unit = Unit, CategoryName = CategoryName };
+		}
 	}
 }

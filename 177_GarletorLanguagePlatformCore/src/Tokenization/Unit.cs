@@ -2,7 +2,8 @@ namespace Garletor.LanguagePlatform.Core.Tokenization
 {
 	/// <summary>
 	/// The units of measurement the recognizer knows (those of the globalization data's unit
-	/// definitions), and Custom for a unit a user defines by its label.
+	/// definitions), Custom for a unit a user defines by its label and Amount for a label that
+	/// counts things (pieces, items).
 	/// </summary>
 	public enum Unit
 	{
@@ -30,6 +31,7 @@ namespace Garletor.LanguagePlatform.Core.Tokenization
 		Second,
 		Minute,
 		Hour,
-		Custom
+		Custom,
+		Amount
 	}
 }

@@ -46,13 +46,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 					return new DateFormatsResourceEditor(languageResourceBundle);
 				case LanguageResourceType.Numbers:
 					return new NumbersLanguageResourceEditor(languageResourceBundle);
+				case LanguageResourceType.MeasurementUnits:
+					return new MeasurementUnitsResourceEditor(languageResourceBundle);
 #if LANGUAGE_RESOURCE_EDITORS
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.CurrencyFormats:
 					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.MeasurementUnits:
-					return new MeasurementUnitsResourceEditor(languageResourceBundle);
 #endif
 				default: 
 					// Any kind with no case of its own ends up here, so adding a value to
