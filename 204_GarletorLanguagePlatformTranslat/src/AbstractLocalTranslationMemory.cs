@@ -1,6 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Text;
+using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing;
 using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryImpl;
@@ -84,7 +91,133 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public TextContextMatchType TextContextMatchType => Setup.TextContextMatchType;
 
-		public LanguageResourceBundleCollection LanguageResourceBundles => _languageResourceBundles;
+		/// <summary>
+		/// The memory's language resource bundles, with the lists it keeps (read when first asked for); the lists of its
+		/// bundles are kept with the memory when it is saved.
+		/// </summary>
+		public LanguageResourceBundleCollection LanguageResourceBundles
+		{
+			get
+			{
+				if (!_bundlesRead)
+				{
+					_bundlesRead = true;
+					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators
+						|| r.Type == LanguageResourceType.MeasurementUnits)
+						&& !string.IsNullOrEmpty(r.CultureName)))
+					{
+						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
+						if (bundle == null)
+						{
+							bundle = new LanguageResourceBundle(new CultureCode(resource.CultureName));
+							_languageResourceBundles.Add(bundle);
+						}
+						try
+						{
+							if (resource.Type == LanguageResourceType.NumbersSeparators)
+							{
+								bundle.NumbersSeparators = NumberFSTEx.FromBinary(resource.Data).SeparatorCombinations;
+							}
+							else if (resource.Type == LanguageResourceType.MeasurementUnits)
+							{
+								bundle.MeasurementUnits = MeasureFSTEx.FromBinary(resource.Data).UnitDefinitions;
+							}
+							else
+							{
+								bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
+							}
+							_resourcesRead.Add(resource.ResourceId.Id);
+						}
+						catch (SerializationException)
+						{
+							// A resource in another form than this program writes is left as it is.
+						}
+					}
+				}
+				return _languageResourceBundles;
+			}
+		}
+
+		private bool _bundlesRead;
+
+		private readonly HashSet<int> _resourcesRead = new HashSet<int>();
+
+		private static bool IsList(LanguageResourceType type)
+		{
+			return LanguageResourceBundle.Lists.Any(list => list.Type == type);
+		}
+
+		private static bool IsWordList(LanguageResourceType type)
+		{
+			return type == LanguageResourceType.Abbreviations || type == LanguageResourceType.OrdinalFollowers || type == LanguageResourceType.Variables;
+		}
+
+		/// <summary>
+		/// A word list is text, an entry a line (as the segmentor reads it); date and time patterns are the date/time
+		/// recognizer's resource.
+		/// </summary>
+		private static byte[] Encode(LanguageResourceType type, List<string> list)
+		{
+			return IsWordList(type) ? Encoding.UTF8.GetBytes(string.Join("\n", list)) : new DateTimeFSTEx { Patterns = list }.ToBinary();
+		}
+
+		private static List<string> Decode(LanguageResourceType type, byte[] data)
+		{
+			return IsWordList(type)
+				? Encoding.UTF8.GetString(data).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).ToList()
+				: DateTimeFSTEx.FromBinary(data).Patterns;
+		}
+
+		/// <summary>
+		/// Keeps the lists, number separators and measurement units of the memory's bundles with the memory: written again, added or, where
+		/// a bundle has none any more, taken away.
+		/// </summary>
+		private void SaveLists()
+		{
+			if (!_bundlesRead || !(InternalTranslationMemory.Service is TranslationMemoryImpl.TranslationMemoryService service))
+			{
+				return;
+			}
+			TranslationMemoryImpl.LanguageResource[] stored = GetLanguageResources();
+			foreach (var list in LanguageResourceBundle.Lists)
+			{
+				SaveResources(service, stored, list.Type, bundle => bundle[list.Type] == null ? null : Encode(list.Type, bundle[list.Type]));
+			}
+			SaveResources(service, stored, LanguageResourceType.NumbersSeparators, bundle => bundle.NumbersSeparators == null ? null
+				: new NumberFSTEx { SeparatorCombinations = bundle.NumbersSeparators }.ToBinary());
+			SaveResources(service, stored, LanguageResourceType.MeasurementUnits, bundle => bundle.MeasurementUnits == null ? null
+				: new MeasureFSTEx { UnitDefinitions = bundle.MeasurementUnits }.ToBinary());
+		}
+
+		/// <summary>
+		/// Writes again, adds or takes away the memory's resources of the type given that it read or wrote: a bundle's
+		/// data (null where it has none).
+		/// </summary>
+		private void SaveResources(TranslationMemoryImpl.TranslationMemoryService service, TranslationMemoryImpl.LanguageResource[] stored,
+			LanguageResourceType type, Func<LanguageResourceBundle, byte[]> data)
+		{
+			foreach (TranslationMemoryImpl.LanguageResource resource in stored.Where(r => r.Type == type && _resourcesRead.Contains(r.ResourceId.Id)))
+			{
+				LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
+				resource.Data = bundle == null ? null : data(bundle);
+				if (resource.Data == null)
+				{
+					service.DeleteLanguageResource(InternalTranslationMemory.Container, resource.ResourceId, Setup.ResourceId);
+				}
+				else
+				{
+					service.UpdateLanguageResource(InternalTranslationMemory.Container, resource);
+				}
+			}
+			foreach (LanguageResourceBundle bundle in _languageResourceBundles.Where(b => data(b) != null
+				&& !stored.Any(r => r.Type == type && string.Equals(r.CultureName, b.LanguageCode, StringComparison.OrdinalIgnoreCase))))
+			{
+				var resource = new TranslationMemoryImpl.LanguageResource { Type = type, CultureName = bundle.LanguageCode, Data = data(bundle) };
+				PersistentObjectToken resourceId = service.CreateLanguageResource(InternalTranslationMemory.Container, resource);
+				service.AssignLanguageResourceToTranslationMemory(InternalTranslationMemory.Container, resourceId, Setup.ResourceId);
+				_resourcesRead.Add(resourceId.Id);
+			}
+		}
 
 		/// <summary>
 		/// The language resources kept with the memory (abbreviations, ordinal followers, variables, segmentation
@@ -230,6 +363,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		public virtual void Save()
 		{
 			InternalTranslationMemory.UpdateSetup();
+			SaveLists();
 		}
 
 		public void Delete()

@@ -1,16 +1,19 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Xml.Linq;
 using Garletor.Core.Globalization;
+using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
-	/// count flags and the languages of its language resource bundles. A new template has no file until it is saved
+	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry, and
+	/// number separators and measurement units). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -22,6 +25,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string RecognizersAttribute = "recognizers";
 		private const string WordCountFlagsAttribute = "wordCountFlags";
 		private const string LanguageAttribute = "language";
+		private const string WordElement = "Word";
+		private const string SeparatorsElement = "Separators";
+		private const string UnitElement = "Unit";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -61,7 +67,20 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				WordCountFlags = wordCountFlags == null ? (WordCountFlags?)null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
 				foreach (XElement bundle in root.Elements(BundleElement))
 				{
-					LanguageResourceBundles.Add(new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute))));
+					var languageResourceBundle = new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute)));
+					foreach (var list in LanguageResourceBundle.Lists)
+					{
+						languageResourceBundle[list.Type] = bundle.Element(list.Name)?.Elements(WordElement).Select(word => word.Value).ToList();
+					}
+					languageResourceBundle.NumbersSeparators = bundle.Element(nameof(LanguageResourceBundle.NumbersSeparators))?.Elements(SeparatorsElement)
+						.Select(separators => new SeparatorCombination((string)separators.Attribute("group"), (string)separators.Attribute("decimal"),
+							(bool)separators.Attribute("caseSensitive"))).ToList();
+					languageResourceBundle.MeasurementUnits = bundle.Element(nameof(LanguageResourceBundle.MeasurementUnits))?.Elements(UnitElement)
+						.ToDictionary(unit => (string)unit.Attribute("label"), unit => new CustomUnitDefinition
+						{
+							Unit = (Unit)Enum.Parse(typeof(Unit), (string)unit.Attribute("unit")), CategoryName = (string)unit.Attribute("category")
+						});
+					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
 			catch (ArgumentException ex)
@@ -113,7 +132,16 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			}
 			foreach (LanguageResourceBundle bundle in LanguageResourceBundles)
 			{
-				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name)));
+				root.Add(new XElement(BundleElement, new XAttribute(LanguageAttribute, bundle.Language.Name),
+					LanguageResourceBundle.Lists.Where(list => bundle[list.Type] != null)
+						.Select(list => new XElement(list.Name, bundle[list.Type].Select(word => new XElement(WordElement, word)))),
+					bundle.NumbersSeparators == null ? null : new XElement(nameof(LanguageResourceBundle.NumbersSeparators),
+						bundle.NumbersSeparators.Select(separators => new XElement(SeparatorsElement, new XAttribute("group", separators.GroupSeparators ?? string.Empty),
+							new XAttribute("decimal", separators.DecimalSeparators ?? string.Empty), new XAttribute("caseSensitive", separators.CaseSensitive)))),
+					bundle.MeasurementUnits == null ? null : new XElement(nameof(LanguageResourceBundle.MeasurementUnits),
+						bundle.MeasurementUnits.Select(unit => new XElement(UnitElement, new XAttribute("label", unit.Key),
+							new XAttribute("unit", (unit.Value?.Unit ?? Unit.Custom).ToString()),
+							unit.Value?.CategoryName == null ? null : new XAttribute("category", unit.Value.CategoryName))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;

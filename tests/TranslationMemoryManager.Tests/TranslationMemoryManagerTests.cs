@@ -28,6 +28,8 @@ using Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.ExportWizard;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryProperties;
 using Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard;
+using Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.ViewModels;
+using Garletor.LanguagePlatform.Core.Resources;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemorySearcher;
 using Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard;
 using Xunit;
@@ -154,7 +156,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 		{
 			string folder = ManagerPlatform.NewFolder();
 			string path = Path.Combine(folder, "dates.sdltmc");
-			new FileBasedLanguageResourcesTemplate { Name = "dates", Recognizers = BuiltinRecognizers.RecognizeDates }.SaveAs(path);
+			var dates = new FileBasedLanguageResourcesTemplate { Name = "dates", Recognizers = BuiltinRecognizers.RecognizeDates };
+			dates.LanguageResourceBundles.Add(new LanguageResourceBundle(new Garletor.Core.Globalization.CultureCode(De)) { Variables = new List<string> { "Garletor" } });
+			dates.SaveAs(path);
 			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
 			try
 			{
@@ -171,7 +175,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 				((IRemoveableManagementObject)group).Remove();
 			}
 
-			Assert.Equal(BuiltinRecognizers.RecognizeDates, new FileBasedTranslationMemory(Path.Combine(folder, "dated.sdltm")).Recognizers);
+			var dated = new FileBasedTranslationMemory(Path.Combine(folder, "dated.sdltm"));
+			Assert.Equal(BuiltinRecognizers.RecognizeDates, dated.Recognizers);
+			Assert.Equal(new[] { "Garletor" }, dated.LanguageResourceBundles.Single().Variables);
 		}
 
 		/// <summary>
@@ -202,6 +208,53 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			Assert.Equal("printer manuals", group.Description);
 			Assert.Equal("printer manuals", new FileBasedLanguageResourcesTemplate(path).Description);
+		}
+
+		/// <summary>
+		/// In a group's properties, the bundles grid's abbreviations cell opens the word list editor on the language's
+		/// bundle (its dialog is WPF; here the user's edit in the dialog's list): the words the user finishes are written
+		/// to the group's file. The cells of the resources whose editors wait open none.
+		/// </summary>
+		[Fact]
+		public void TheAbbreviationsTypedInAGroupsWordListEditorAreWrittenToItsFile()
+		{
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "manuals.sdltmc");
+			var saved = new FileBasedLanguageResourcesTemplate { Name = "manuals" };
+			saved.LanguageResourceBundles.Add(new LanguageResourceBundle(new Garletor.Core.Globalization.CultureCode(De)));
+			saved.SaveAs(path);
+			ILanguageResourceGroupTemplateManagementObject group = ManagerPlatform.Service.OpenLanguageResourceGroup(path);
+			var edit = FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate;
+			var editWords = WordListLanguageResourceEditor.EditWords;
+			try
+			{
+				WordListLanguageResourceEditor.EditWords = (type, words) =>
+				{
+					var list = new WordsListViewModel { TextList = words };
+					var word = (WordListViewModel)list.PlaceholderFactory();
+					word.Text = "Abt.";
+					list.AddCommand.Execute(word);
+					return list.TextList;
+				};
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = (template, owner) =>
+				{
+					var grid = new LanguageResourceBundlesViewModel(null) { LanguageResourceBundles = template.LanguageResourceBundles };
+					LanguageResourceBundleViewModel row = grid.Bundles.Single(b => !b.IsPlaceholder);
+					Assert.False(row.EditCommand.CanExecute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.CurrencyFormats) + 1));
+					row.EditCommand.Execute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.Abbreviations) + 1);
+					return true;
+				};
+				group.ShowPropertiesDialog(null);
+			}
+			finally
+			{
+				WordListLanguageResourceEditor.EditWords = editWords;
+				FileBasedLanguageResourceGroupTemplateManagementObject.EditTemplate = edit;
+				((IRemoveableManagementObject)group).Remove();
+			}
+
+			LanguageResourceBundle bundle = new FileBasedLanguageResourcesTemplate(path).LanguageResourceBundles.Single();
+			Assert.Equal(new[] { "Abt." }, bundle.Abbreviations);
+			Assert.Null(bundle.Variables);
 		}
 
 		/// <summary>
@@ -495,8 +548,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
-		/// The language resources page of a memory's properties (its view is WPF): the recognizers and word count flags
-		/// edited in the memory's template are kept in its file when the page saves.
+		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
+		/// bundles' word lists, date patterns, number separators and measurement units edited in the memory's template are kept in its file when the page saves
+		/// (the word lists where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
 		public void TheLanguageResourcesPageOfAMemorysPropertiesSavesItsRecognizersAndWordCountFlags()
@@ -507,11 +561,29 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 			page.LanguageResourcesTemplate.Recognizers = BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers;
 			page.LanguageResourcesTemplate.WordCountFlags = WordCountFlags.BreakOnHyphen;
+			var german = new Garletor.Core.Globalization.CultureCode(De);
+			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" },
+				NumbersSeparators = new List<Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination> { new Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination("'", ".", false) },
+				MeasurementUnits = new Dictionary<string, CustomUnitDefinition> { ["Stk."] = new CustomUnitDefinition { Unit = Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount } } });
 			page.Save();
 
-			var reopened = new FileBasedTranslationMemory(((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath);
+			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
+			var reopened = new FileBasedTranslationMemory(path);
 			Assert.Equal(BuiltinRecognizers.RecognizeDates | BuiltinRecognizers.RecognizeNumbers, reopened.Recognizers);
 			Assert.Equal(WordCountFlags.BreakOnHyphen, reopened.WordCountFlags);
+			Assert.Equal(new[] { "Abt.", "Nr." }, reopened.LanguageResourceBundles[german].Abbreviations);
+			Assert.Equal(new[] { "dd.MM.yy" }, reopened.LanguageResourceBundles[german].ShortDateFormats);
+			Assert.Equal("'", reopened.LanguageResourceBundles[german].NumbersSeparators.Single().GroupSeparators);
+			Assert.Equal(Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount, reopened.LanguageResourceBundles[german].MeasurementUnits["Stk."].Unit);
+			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
+
+			page.ResetToDefaults();
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].Abbreviations = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].ShortDateFormats = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].NumbersSeparators = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].MeasurementUnits = null;
+			page.Save();
+			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}
 
 		/// <summary>

@@ -36,14 +36,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.Abbreviations:
 				case LanguageResourceType.OrdinalFollowers:
 					return new WordListLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.SegmentationRules:
-					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.Numbers:
-					return new NumbersLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.CurrencyFormats:
-					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
-				case LanguageResourceType.MeasurementUnits:
-					return new MeasurementUnitsResourceEditor(languageResourceBundle);
 				// Long and short formats share one editor per category, so time and date each need
 				// just one editor for both lengths.
 				case LanguageResourceType.LongTimeFormats:
@@ -52,6 +44,16 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 				case LanguageResourceType.LongDateFormats:
 				case LanguageResourceType.ShortDateFormats:
 					return new DateFormatsResourceEditor(languageResourceBundle);
+				case LanguageResourceType.Numbers:
+					return new NumbersLanguageResourceEditor(languageResourceBundle);
+				case LanguageResourceType.MeasurementUnits:
+					return new MeasurementUnitsResourceEditor(languageResourceBundle);
+#if LANGUAGE_RESOURCE_EDITORS
+				case LanguageResourceType.SegmentationRules:
+					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
+				case LanguageResourceType.CurrencyFormats:
+					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
+#endif
 				default: 
 					// Any kind with no case of its own ends up here, so adding a value to
 					// LanguageResourceType without a case makes this throw ArgumentException
