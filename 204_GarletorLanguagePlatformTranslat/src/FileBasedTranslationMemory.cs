@@ -247,5 +247,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				throw new ArgumentException("Not a file-based translation memory URI: " + uri, nameof(uri));
 			return new Uri(uri.AbsoluteUri.Substring(SchemePrefix.Length)).LocalPath;
 		}
+
+		/// <summary>The name of the memory a file-based memory's URI names: its file's name without the extension.</summary>
+		public static string GetFileBasedTranslationMemoryName(Uri uri)
+		{
+			return Path.GetFileNameWithoutExtension(GetFileBasedTranslationMemoryFilePath(uri));
+		}
 	}
 }

@@ -39,6 +39,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				|| (!UsesBlanks(direction.TargetCulture) && (translationMemory.FuzzyIndexes & FuzzyIndexes.TargetCharacterBased) == 0));
 		}
 
+		/// <summary>
+		/// True for a memory whose Asian-language side lacks the character-based index an upgrade builds, and for a
+		/// file-based memory still on the legacy fragment alignment, which an upgrade brings to the current one.
+		/// False for any other provider (null included).
+		/// </summary>
+		public static bool TranslationMemoryRequiresUpgradeOrFGASupportRecommended(ITranslationProvider translationProvider)
+		{
+			return translationProvider is ITranslationMemory translationMemory
+				&& (TranslationMemoryWithAsianLanguageRequiresUpgrade(translationMemory)
+					|| translationMemory is IFileBasedTranslationMemory fileBased && fileBased.FGASupport == FGASupport.Legacy);
+		}
+
+		/// <summary>True for a file-based memory whose units were indexed with other tokenization settings than it has now.</summary>
+		public static bool TranslationMemoryRequiresReindex(ITranslationProvider translationProvider)
+		{
+			return translationProvider is IFileBasedTranslationMemory fileBased && fileBased.ReindexRequired == true;
+		}
+
 		private static bool UsesBlanks(CultureInfo culture)
 		{
 			return culture == null || new Language(culture).UseBlankAsWordSeparator;

@@ -2633,6 +2633,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ErrorSettingSourceLanguage {
+            get {
+                return ResourceManager.GetString("ErrorSettingSourceLanguage", resourceCulture);
+            }
+        }
+
+        internal static string ErrorSettingTargetLanguage {
+            get {
+                return ResourceManager.GetString("ErrorSettingTargetLanguage", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoriesSettings_CopyTranslationProvidersFromAllLanguagePairs {
+            get {
+                return ResourceManager.GetString("TranslationMemoriesSettings_CopyTranslationProvidersFromAllLanguagePairs", resourceCulture);
+            }
+        }
+
+        internal static string ExceptionsTranslationProviders_Warning {
+            get {
+                return ResourceManager.GetString("ExceptionsTranslationProviders_Warning", resourceCulture);
+            }
+        }
+
+        internal static string ExceptionsTranslationProviders_Information {
+            get {
+                return ResourceManager.GetString("ExceptionsTranslationProviders_Information", resourceCulture);
+            }
+        }
+
+        internal static string TMSettings_OverrideLabel {
+            get {
+                return ResourceManager.GetString("TMSettings_OverrideLabel", resourceCulture);
+            }
+        }
+
         internal static string GeneralVerificationSettingsPage_Description {
             get {
                 return ResourceManager.GetString("GeneralVerificationSettingsPage_Description", resourceCulture);

@@ -57,5 +57,12 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		{
 			return (parentResourceGroupPath ?? string.Empty).TrimEnd('/') + "/" + name;
 		}
+
+		/// <summary>The name of the memory a server-based memory's URI names: the last part of its path.</summary>
+		public static string GetServerBasedTranslationMemoryName(System.Uri uri)
+		{
+			string path = ServerBasedTranslationMemory.GetServerBasedTranslationMemoryPath(uri);
+			return path.Substring(path.LastIndexOf('/') + 1);
+		}
 	}
 }

@@ -23,7 +23,11 @@ namespace Garletor.Platform.Interfaces.UI
         Primary = Yes,
         /// <summary>The Yes answer of a Yes/No question, as some callers name it.</summary>
         YesNo_Yes = Yes,
+        /// <summary>Yes, as some callers spell it.</summary>
+        yes = Yes,
         No = 1 << 5,
+        /// <summary>The No answer of a Yes/No question (or its cancel), as some callers name it.</summary>
+        Cancel_No = No,
         YesToAll = 1 << 6,
         NoToAll = 1 << 7,
         Close = 1 << 8,

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils

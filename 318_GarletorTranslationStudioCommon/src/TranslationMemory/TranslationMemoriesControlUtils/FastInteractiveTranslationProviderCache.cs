@@ -1,7 +1,6 @@
 using Garletor.Desktop.Platform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Common.TranslationProvider;
-using Garletor.TranslationStudio.Upgrade;
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils
 {
     /// <summary>

@@ -9,16 +9,15 @@ using Infragistics.Win.UltraWinGrid;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.Platform.UI;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.TranslationResourcesApi.TM;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.Licensing;
-using Garletor.TranslationStudio.Common.Properties;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils;
 using Garletor.TranslationStudio.Common.TranslationProvider;
-using Garletor.TranslationStudio.Upgrade;
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils
 {
     /// <summary>

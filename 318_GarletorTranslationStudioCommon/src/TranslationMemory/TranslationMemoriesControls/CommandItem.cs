@@ -146,7 +146,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 					// neither, a default pair is still sent so the list is never empty.
 					if (_projectsProvidersObject.SourceLanguage != null)
 					{
-						languagePairs.Add(new LanguagePair(_projectsProvidersObject.SourceLanguage.IsoAbbreviation, new Garletor.Core.Globalization.CultureCode("")));
+						languagePairs.Add(new LanguagePair((Garletor.Core.Globalization.CultureCode)_projectsProvidersObject.SourceLanguage.IsoAbbreviation, new Garletor.Core.Globalization.CultureCode("")));
 					}
 					else
 					{

@@ -17,7 +17,6 @@ using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesCon
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Events;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Helpers;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
-using Garletor.TranslationStudio.Properties;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Garletor.Desktop.Platform.Controls;
-using Garletor.TranslationStudio.Properties;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls
 {

@@ -12,6 +12,7 @@ using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Events;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Helpers;
+using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.ProviderActions.ImportExport;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControlUtils;
 using System;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Events;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
-using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Model;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Commands
 {

@@ -8,6 +8,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
+using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.Common.Licensing;
@@ -119,7 +120,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                 // Added as the main, read-only, enabled entry at order 0, with an empty list of
                 // sub-items.
                 var item = new ProjectCascadeEntryItem(translationProviderItem, providerItems,
-                    enabled: true, isReadonly: true, isMain: true, order: 0);
+                    true, true, true, 0);
                 _projectsProvidersObject.EventAggregator.Publish(new AddProvidersEvent(
                     new List<ProjectCascadeEntryItem> { item },
                     LanguageDirection, _projectsProvidersObject.ProjectConfiguration));

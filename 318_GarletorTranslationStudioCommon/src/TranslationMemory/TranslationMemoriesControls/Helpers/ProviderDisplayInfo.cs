@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
 

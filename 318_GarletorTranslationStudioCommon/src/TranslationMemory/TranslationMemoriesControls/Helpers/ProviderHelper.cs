@@ -9,10 +9,8 @@ using Garletor.Desktop.Platform;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.ServerEvents;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Events;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
-using Garletor.TranslationStudio.Common.TranslationMemoryUtils;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Helpers
 {
@@ -289,7 +287,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 				}
 				else if (_projectProvidersObject.SourceLanguage != null)
 				{
-					configuredLanguages.Add(new LanguagePair(_projectProvidersObject.SourceLanguage.IsoAbbreviation, new Core.Globalization.CultureCode("")));
+					configuredLanguages.Add(new LanguagePair((Core.Globalization.CultureCode)_projectProvidersObject.SourceLanguage.IsoAbbreviation, new Core.Globalization.CultureCode("")));
 				}
 				else
 				{
@@ -446,8 +444,10 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
         {
             bool needsMaintenance = TranslationMemoryUpgradeUtil.TranslationMemoryRequiresUpgradeOrFGASupportRecommended(translationProvider);
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresReindex(translationProvider);
+#if TRANSLATION_MODEL
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresModelRebuild(translationProvider);
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresAlignment(translationProvider);
+#endif
             return needsMaintenance;
         }
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationMemory = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationMemory;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoriesControls.Interfaces;
 
