@@ -45,6 +45,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin
 
         public void StartServices(IContainer container)
         {
+            // Also in the global service context, where the callers without the container (the interactive
+            // translation provider cache among them) ask for it.
+            Garletor.Desktop.Platform.Services.GlobalServices.Context.RegisterService(
+                container.GetInstance<IServerConnectionService>(), typeof(IServerConnectionService));
         }
 
         private static void RegisterConnectionServices(IContainer container)

@@ -2669,6 +2669,18 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ProjectWizard_TranslationSourcesPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TranslationSourcesPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_TranslationSourcesPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TranslationSourcesPage_Description", resourceCulture);
+            }
+        }
+
         internal static string GeneralVerificationSettingsPage_Description {
             get {
                 return ResourceManager.GetString("GeneralVerificationSettingsPage_Description", resourceCulture);

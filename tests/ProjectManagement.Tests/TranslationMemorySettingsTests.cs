@@ -14,6 +14,14 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 using Garletor.TranslationResourcesApi.TM;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.Desktop.Platform.Wizard;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.TranslationMemory;
+using Garletor.TranslationStudio.Common.Jobs;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemoriesSettings;
 using Microsoft.Extensions.Logging;
 using Moq;
@@ -73,6 +81,59 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var entry = OtherProviderOf(provider).GetProject(project.Guid).CascadeItem.CascadeEntryItems.Single();
 			Assert.Equal(memory.Uri, entry.MainTranslationProviderItem.Uri);
 			Assert.False(entry.MainTranslationProviderItem.Enabled);
+		}
+
+		/// <summary>
+		/// The new project wizard's translation memories page, after the one-step page made the project from the wizard's
+		/// data: the memories the user picks go into the project's cascade, the second moved above the first with the
+		/// page's up button; the project the wizard prepares keeps them in that order.
+		/// </summary>
+		[Fact]
+		public void TheNewProjectWizardsTranslationMemoriesPageGivesTheProjectThePickedMemoriesInTheirOrder()
+		{
+			StartPluginRegistry();
+			var template = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
+			var data = _projectManagement.CreateNewProjectWizardData();
+			data.ProjectName = "Manual";
+			data.SelectedProjectTemplate = template.FilePath;
+			var window = _container.GetInstance<IStudioWindow>();
+			Assert.NotEqual(System.IntPtr.Zero, window.NativeWindow.Handle);
+			// As the program starts its modules' services (the bootstrapper stops before them under Mono): the wizard's
+			// interactive provider cache asks for the server connection service.
+			new Garletor.Desktop.Platform.ServerConnectionPlugin.ServerConnectionPluginModule().StartServices(_container);
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			var wizard = new Mock<IWizard<IProjectWizardData>>();
+			wizard.Setup(w => w.MessageService).Returns(Mock.Of<IMessageService>());
+			var site = new Mock<IWizardPageSite<IProjectWizardData>>();
+			site.Setup(s => s.Data).Returns(data);
+			site.Setup(s => s.Wizard).Returns(wizard.Object);
+			var (first, files) = new OneStepViewModelBuilder().Build(site.Object, new ProjectReferenceProvider(_projectManagement));
+			first.Load();
+			files.FileDataController.OnLoaded();
+			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData,
+				files.FileDataController.SelectedFolder, new[] { WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
+			first.Location = Path.Combine(_folder, "Manual");
+			Assert.True(first.Validate());
+			first.Save();
+
+			Directory.CreateDirectory(Path.Combine(_folder, "tm"));
+			var memories = new[] { "Manuals", "Leaflets" }.Select(name => new FileBasedTranslationMemory(Path.Combine(_folder, "tm", name + ".sdltm"), "",
+				CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"), FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll)).ToArray();
+			using (var page = new TranslationSourcesWizardPage())
+			{
+				page.Init(site.Object);
+				page.OnShow(true, false);
+				var control = (TranslationMemoriesControl)page.GetControl();
+				control.AddTranslationProviders(memories);
+				control.SelectTranslationMemoryGrid.ActiveRow = control.SelectTranslationMemoryGrid.Rows[1];
+				Assert.True(control.UpToolStripButton.Enabled);
+				control.UpToolStripButton.PerformClick();
+				Assert.True(page.OnNext());
+			}
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(data, GlobalServices.JobService));
+
+			var project = OtherProviderOf(_projectManagement.ProjectsProvider).GetProject(data.Project.Guid);
+			Assert.Equal(new[] { memories[1].Uri, memories[0].Uri }, project.CascadeItem.CascadeEntryItems.Select(entry => entry.MainTranslationProviderItem.Uri));
 		}
 	}
 }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Platform.Interfaces.UI;
@@ -31,9 +32,10 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 	/// that adds providers (through the providers' user interfaces), creates memories, edits, removes the ticked rows,
 	/// imports, exports, upgrades and moves a provider up or down. A row's enabled, lookup, concordance, update and
 	/// penalty cells are written to its cascade entry as they change; the caller begins and ends the cascade's edit.
-	/// Which buttons are enabled is the UI strategy's rule (DefaultUiStrategy unless the caller gives another).
+	/// Which buttons are enabled is the UI strategy's rule (DefaultUiStrategy unless the caller gives another). It is
+	/// also the new project wizard's translation memories page's control.
 	/// </summary>
-	public class TranslationMemoriesControl : UserControl
+	public class TranslationMemoriesControl : UserControl, IWizardControl
 	{
 		private const string IsSelectedColumn = "IsSelected";
 		private const string EnabledColumn = "Enabled";
@@ -117,6 +119,9 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		public ToolStripButton UpToolStripButton { get; }
 
 		public ToolStripButton DownToolStripButton { get; }
+
+		/// <summary>The grid of the rows; its active row is the one the toolbar acts on.</summary>
+		public UltraGridWithLabel SelectTranslationMemoryGrid => _grid;
 
 		/// <summary>A row per cascade entry (its Tag), in the cascade's order.</summary>
 		public UltraDataSource SingleLanguageDataSource { get; }

@@ -13,11 +13,13 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 #endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
-#if TRANSLATION_RESOURCES_PAGES
+#if PERFECT_MATCH_PAGE
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
-using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
-using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
 #endif
+#if PROJECT_TERMBASES_PAGE
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
+#endif
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 {
@@ -65,16 +67,17 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_ProjectGeneralPage_Name,
 					StringResources.ProjectWizard_ProjectGeneralPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Project_General"));
-#if TRANSLATION_RESOURCES_PAGES
 			builder.AddPage(new WizardPageReference<IProjectWizardData, TranslationSourcesWizardPage>("ProjectWizard_TranslationSourcesPage",
 					StringResources.ProjectWizard_TranslationSourcesPage_Name,
 					StringResources.ProjectWizard_TranslationSourcesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Translation_Memories"))
+#if PROJECT_TERMBASES_PAGE
 				.AddPage(new WizardPageReference<IProjectWizardData, ProjectTermbasesWizardPage>("ProjectWizard_TermbasesPage",
 					StringResources.ProjectWizard_TermbasesPage_Name,
 					StringResources.ProjectWizard_TermbasesPage_Description,
-					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Termbases"));
+					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Termbases"))
 #endif
+				;
 
 			// dynamiclly add pages for one step project sharing
 #if PROJECT_SERVER_VIEWS
@@ -90,7 +93,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 #endif
 
 			// dynamiclly add pages for Perfect Match plugin
-#if TRANSLATION_RESOURCES_PAGES
+#if PERFECT_MATCH_PAGE
 			if (LicenseUtils.AllowPerfectMatch)
 			{
 				// The bilingual files page is added only when the licence allows it, so with both
