@@ -2681,6 +2681,18 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ProjectWizard_ProjectBilingualFilesPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectBilingualFilesPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectBilingualFilesPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectBilingualFilesPage_Description", resourceCulture);
+            }
+        }
+
         internal static string GeneralVerificationSettingsPage_Description {
             get {
                 return ResourceManager.GetString("GeneralVerificationSettingsPage_Description", resourceCulture);

@@ -20,6 +20,7 @@ using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemoriesSettings;
@@ -92,9 +93,42 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void TheNewProjectWizardsTranslationMemoriesPageGivesTheProjectThePickedMemoriesInTheirOrder()
 		{
 			StartPluginRegistry();
-			var template = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
+			var site = ProjectMadeOnTheFirstPage("Manual", ImportedTemplate());
+			var data = site.Data;
+
+			Directory.CreateDirectory(Path.Combine(_folder, "tm"));
+			var memories = new[] { "Manuals", "Leaflets" }.Select(name => new FileBasedTranslationMemory(Path.Combine(_folder, "tm", name + ".sdltm"), "",
+				CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"), FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll)).ToArray();
+			using (var page = new TranslationSourcesWizardPage())
+			{
+				page.Init(site);
+				page.OnShow(true, false);
+				var control = (TranslationMemoriesControl)page.GetControl();
+				control.AddTranslationProviders(memories);
+				control.SelectTranslationMemoryGrid.ActiveRow = control.SelectTranslationMemoryGrid.Rows[1];
+				Assert.True(control.UpToolStripButton.Enabled);
+				control.UpToolStripButton.PerformClick();
+				Assert.True(page.OnNext());
+			}
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(data, GlobalServices.JobService));
+
+			var project = OtherProviderOf(_projectManagement.ProjectsProvider).GetProject(data.Project.Guid);
+			Assert.Equal(new[] { memories[1].Uri, memories[0].Uri }, project.CascadeItem.CascadeEntryItems.Select(entry => entry.MainTranslationProviderItem.Uri));
+		}
+
+		IProjectTemplate ImportedTemplate()
+		{
+			return _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));
+		}
+
+		/// <summary>
+		/// The new project wizard's data as the program makes it, its project made by the one-step page from the test
+		/// template with one file; the site the wizard gives its pages.
+		/// </summary>
+		IWizardPageSite<IProjectWizardData> ProjectMadeOnTheFirstPage(string name, IProjectTemplate template)
+		{
 			var data = _projectManagement.CreateNewProjectWizardData();
-			data.ProjectName = "Manual";
+			data.ProjectName = name;
 			data.SelectedProjectTemplate = template.FilePath;
 			var window = _container.GetInstance<IStudioWindow>();
 			Assert.NotEqual(System.IntPtr.Zero, window.NativeWindow.Handle);
@@ -112,28 +146,39 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			files.FileDataController.OnLoaded();
 			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData,
 				files.FileDataController.SelectedFolder, new[] { WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
-			first.Location = Path.Combine(_folder, "Manual");
+			first.Location = Path.Combine(_folder, name);
 			Assert.True(first.Validate());
 			first.Save();
+			return site.Object;
+		}
 
-			Directory.CreateDirectory(Path.Combine(_folder, "tm"));
-			var memories = new[] { "Manuals", "Leaflets" }.Select(name => new FileBasedTranslationMemory(Path.Combine(_folder, "tm", name + ".sdltm"), "",
-				CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"), FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll)).ToArray();
-			using (var page = new TranslationSourcesWizardPage())
+		/// <summary>
+		/// The new project wizard's bilingual files page: the bilingual file of an earlier translation the user adds for
+		/// German is matched to the project's source file of the same name, and the project the wizard prepares keeps it
+		/// as that file's German bilingual reference file.
+		/// </summary>
+		[Fact]
+		public void TheNewProjectWizardsBilingualFilesPageGivesTheProjectsFileItsBilingualReferenceFile()
+		{
+			StartPluginRegistry();
+			var site = ProjectMadeOnTheFirstPage("Manual", ImportedTemplate());
+			var bilingualFile = WriteFile(Path.Combine("earlier", "intro.po.sdlxliff"), "<xliff xmlns=\"urn:oasis:names:tc:xliff:document:1.2\" "
+				+ "xmlns:sdl=\"http://garletor.com/FileTypes/GarletorXliff/1.0\" version=\"1.2\"><file original=\"intro.po\" source-language=\"en-US\" "
+				+ "target-language=\"de-DE\"><body /></file></xliff>");
+
+			using (var page = new ProjectBilingualFilesWizardPage())
 			{
-				page.Init(site.Object);
+				page.Init(site);
 				page.OnShow(true, false);
-				var control = (TranslationMemoriesControl)page.GetControl();
-				control.AddTranslationProviders(memories);
-				control.SelectTranslationMemoryGrid.ActiveRow = control.SelectTranslationMemoryGrid.Rows[1];
-				Assert.True(control.UpToolStripButton.Enabled);
-				control.UpToolStripButton.PerformClick();
+				var control = (ProjectBilingualFilesControl)page.GetControl();
+				control.TargetLanguage = German;
+				control.AddBilingualFiles(new[] { bilingualFile });
 				Assert.True(page.OnNext());
 			}
-			WaitFor(PrepareProjectJobWizardPage.StartPreparation(data, GlobalServices.JobService));
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(site.Data, GlobalServices.JobService));
 
-			var project = OtherProviderOf(_projectManagement.ProjectsProvider).GetProject(data.Project.Guid);
-			Assert.Equal(new[] { memories[1].Uri, memories[0].Uri }, project.CascadeItem.CascadeEntryItems.Select(entry => entry.MainTranslationProviderItem.Uri));
+			var project = OtherProviderOf(_projectManagement.ProjectsProvider).GetProject(site.Data.Project.Guid);
+			Assert.NotNull(project.GetTranslatableFiles(project.SourceLanguage).Single().GetBilingualReferenceFile(German));
 		}
 	}
 }

@@ -13,9 +13,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 #endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
-#if PERFECT_MATCH_PAGE
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
-#endif
 #if PROJECT_TERMBASES_PAGE
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
 #endif
@@ -93,7 +91,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 #endif
 
 			// dynamiclly add pages for Perfect Match plugin
-#if PERFECT_MATCH_PAGE
 			if (LicenseUtils.AllowPerfectMatch)
 			{
 				// The bilingual files page is added only when the licence allows it, so with both
@@ -104,7 +101,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_ProjectBilingualFilesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Project_Bilingual_Files"));
 			}
-#endif
 
 			// These three pages stay last in every licence case: the batch task page, then the
 			// summary, then the final page that prepares the project.
