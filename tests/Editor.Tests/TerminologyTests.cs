@@ -135,6 +135,53 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// Text selected in the source of a concordance hit enables the concordance window's quick add term, which adds
+        /// it (with the text selected in the hit's target) to the project's termbase through the termbase viewer.
+        /// </summary>
+        [Fact]
+        public void QuickAddInTheConcordanceWindowAddsTheTextSelectedInAHit()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Birne ist hell.\"}", ("Die Birne ist aus.", "The bulb is off."));
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                Glossary.Added.Clear();
+                var document = _program.Open(container, file);
+                var viewer = Termbases(container);
+                _program.WaitFor(() => Glossary.Viewer.Initialized && viewer.SelectedTermbase?.IsLoading == false);
+                // The termbase viewer's view part hands the add term event (internal) to its view model, as here.
+                container.GetInstance<Garletor.Desktop.Platform.Services.IEventAggregator>().GetEvent<object>().Subscribe(e =>
+                {
+                    object Value(string name) => e.GetType().GetProperty(name)?.GetValue(e);
+                    if (e.GetType().Name == "TermbaseWindowAddTermEvent")
+                    {
+                        viewer.AddTerm((Garletor.ProjectApi.Translation.Api.ITermbaseProvider)Value("TermbaseProvider"), (string)Value("Source"), (string)Value("Target"), (bool)Value("QuickAdd"));
+                    }
+                });
+                var editorService = container.GetInstance<Garletor.TranslationStudio.Api.Editor.IEditorService>();
+                editorService.ShowConcordanceSearchWindow(false);
+                Assert.True(editorService.ConcordanceSearchWindow.TryPerformSearch("Birne"));
+                var control = (System.Windows.Forms.Control)((AbstractDockingView)window.Views["EditorView"]).ViewParts["EditorView.ConcordanceSearchViewPart"].ViewPart.GetControl();
+                var quickAdd = window.ActionService.GetAction("QuickAddNewTermAction");
+                Assert.False(quickAdd.Enabled);
+
+                Select((TextBox)control.Controls["hitSource"], "Birne");
+                Select((TextBox)control.Controls["hitTarget"], "bulb");
+                Assert.True(quickAdd.Enabled);
+                quickAdd.Execute();
+                var added = Assert.Single(Glossary.Added);
+                Assert.Equal(new[] { "bulb", "Birne" }, added.Languages.Select(language => language.Terms.Single().Value));
+            });
+        }
+
+        private static void Select(TextBox box, string text)
+        {
+            box.Select(box.Text.IndexOf(text), text.Length);
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+        }
+
         [Fact]
         public void TheTermbaseSearchWindowFindsTheTermTypedInItsSearchBox()
         {

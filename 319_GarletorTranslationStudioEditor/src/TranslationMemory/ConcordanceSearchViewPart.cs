@@ -1,6 +1,7 @@
 using System;
 using Garletor.Desktop.Platform;
 using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
@@ -17,6 +18,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 	internal class ConcordanceSearchViewPart : AbstractViewPart, IConcordanceSearchWindow
 	{
 		private readonly IEditorService _editorService;
+		private readonly IEventAggregator _eventAggregator;
 		private ConcordanceSearchViewPartControl _control;
 		private ITranslatableDocument _activeDocument;
 		private IConcordanceSearchResults _currentResults;
@@ -24,9 +26,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		private bool _sourceSearch = true;
 		private TranslationUnitComponent _component = TranslationUnitComponent.SourceSegment;
 
-		public ConcordanceSearchViewPart(IEditorService editorService)
+		public ConcordanceSearchViewPart(IEditorService editorService, IEventAggregator eventAggregator)
 		{
 			_editorService = editorService;
+			_eventAggregator = eventAggregator;
 		}
 
 		public event EventHandler CurrentConcordanceSearchResultsChanged;
@@ -167,7 +170,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		{
 			if (_control == null)
 			{
-				_control = new ConcordanceSearchViewPartControl();
+				_control = new ConcordanceSearchViewPartControl(_eventAggregator);
 				_control.SearchRequested += (sender, e) => TryPerformSearch(_control.SearchText);
 				_control.CurrentSearchResultChanged += (sender, e) => CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
 				_control.Results = _currentResults;

@@ -2,23 +2,28 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.TranslationMemory.Events;
 
 namespace Garletor.TranslationStudio.Editor.TranslationMemory
 {
 	/// <summary>
 	/// The concordance window's control: the search text box (Enter searches), a status line and the units found by the
-	/// shown search, one row each (score, source, target, memory), with the current one selected.
+	/// shown search, one row each (score, source, target, memory), with the current one selected, whose source and
+	/// target are shown below: the text selected in them is published (the add term actions' condition reads it).
 	/// </summary>
 	internal class ConcordanceSearchViewPartControl : UserControl, IInternalUIControl
 	{
 		private readonly TextBox _searchText;
 		private readonly Label _status;
 		private readonly ListView _list;
+		private readonly TextBox _hitSource;
+		private readonly TextBox _hitTarget;
 		private IConcordanceSearchResults _searchResults;
 
-		public ConcordanceSearchViewPartControl()
+		public ConcordanceSearchViewPartControl(IEventAggregator eventAggregator)
 		{
 			_searchText = new TextBox { Name = "searchText", Dock = DockStyle.Top };
 			_searchText.KeyDown += (sender, e) =>
@@ -43,8 +48,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			_list.Columns.Add(string.Empty, 250);
 			_list.Columns.Add(string.Empty, 250);
 			_list.Columns.Add(string.Empty, 120);
-			_list.SelectedIndexChanged += (sender, e) => CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
+			_list.SelectedIndexChanged += (sender, e) => OnCurrentSearchResultChanged();
+			_hitSource = HitTextBox("hitSource", text => eventAggregator.Publish(new ConcordanceSearchSourceSelectionChanged { SelectedText = text }));
+			_hitTarget = HitTextBox("hitTarget", text => eventAggregator.Publish(new ConcordanceSearchTargetSelectionChanged { SelectedText = text }));
 			Controls.Add(_list);
+			Controls.Add(_hitTarget);
+			Controls.Add(_hitSource);
 			Controls.Add(_status);
 			Controls.Add(_searchText);
 		}
@@ -135,6 +144,27 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			{
 				_list.Items[0].Selected = true;
 			}
+			OnCurrentSearchResultChanged();
+		}
+
+		/// <summary>
+		/// A read-only box of the current unit's source or target; its selection is published as the mouse or a key
+		/// leaves it, and when its text changes.
+		/// </summary>
+		private TextBox HitTextBox(string name, Action<string> publish)
+		{
+			var box = new TextBox { Name = name, Dock = DockStyle.Bottom, Multiline = true, ReadOnly = true, Height = 40 };
+			box.MouseUp += (sender, e) => publish(box.SelectedText);
+			box.KeyUp += (sender, e) => publish(box.SelectedText);
+			box.TextChanged += (sender, e) => publish(box.SelectedText);
+			return box;
+		}
+
+		private void OnCurrentSearchResultChanged()
+		{
+			var unit = CurrentSearchResult?.MemoryTranslationUnit;
+			_hitSource.Text = unit?.SourceSegment?.ToPlain();
+			_hitTarget.Text = unit?.TargetSegment?.ToPlain();
 			CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}
