@@ -77,6 +77,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
             if (_termbaseConfiguration != null)
             {
                 ProjectConfiguration.TermbaseConfiguration = _termbaseConfiguration;
+                if (Project != null)
+                    Garletor.Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<Garletor.Desktop.Platform.Services.IEventAggregator>().Publish(new Garletor.ProjectApi.Events.ProjectTermbaseConfigChangedEvent());
                 // Cleared so the next access to TermbaseConfiguration copies afresh from the saved
                 // configuration.
                 _termbaseConfiguration = null;
