@@ -547,6 +547,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, BidiLeftToRightMarkAction>();
 			container.AppendCollection<IAction, ClearTagFormattingAction>();
 			container.AppendCollection<IAction, ClearSelectedTagFormattingAction>();
+			container.AppendCollection<IAction, ApplyQuickTagFromListToSelection>();
 			
 			// register factories
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
