@@ -1,4 +1,4 @@
-using Garletor.Desktop.Platform.Interfaces.SystemIO;
+using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Server;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;

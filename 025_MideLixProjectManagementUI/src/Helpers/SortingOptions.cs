@@ -5,7 +5,7 @@ namespace MideLix.ProjectManagement.UI.Helpers;
 /// </summary>
 public enum SortingOptions
 {
-    SortApplied = 0,
+    None = 0,
     Alphabetically = 1,
     DueDate = 2,
     CreationDate = 3,

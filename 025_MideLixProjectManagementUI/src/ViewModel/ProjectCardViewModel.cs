@@ -226,11 +226,11 @@ namespace MideLix.ProjectManagement.UI.ViewModel
 
         private void OnDownloadCloudProject()
         {
-            // The download goes through the shared menu command whose Id matches SaveCurrentView,
+            // The download goes through the shared menu command whose Id matches DownloadCloudProject,
             // with the project Guid as its parameter. If no such command exists, nothing happens.
             var downloadProjectCommand =
                 ProjectItemsSource.FirstOrDefault(a =>
-                    a.Id != null && a.Id.Equals(ActionNames.SaveCurrentView.ToString()))?.Command;
+                    a.Id != null && a.Id.Equals(ActionNames.DownloadCloudProject.ToString()))?.Command;
             if (downloadProjectCommand != null)
             {
                 downloadProjectCommand.Execute(Project.Guid);
@@ -241,7 +241,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
         {
             var downloadProjectCommand =
                 ProjectItemsSource.FirstOrDefault(a =>
-                    a.Id != null && a.Id.Equals(ActionNames.SaveCurrentView.ToString()))?.Command;
+                    a.Id != null && a.Id.Equals(ActionNames.DownloadCloudProject.ToString()))?.Command;
             // This uses the same lookup as the execute path, so the button is enabled only when
             // that command exists and accepts this project's Guid.
             return downloadProjectCommand != null && downloadProjectCommand.CanExecute(Project.Guid);

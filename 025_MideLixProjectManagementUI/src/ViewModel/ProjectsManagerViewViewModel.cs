@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Input;
 using Infragistics.Windows.DockManager;
 using Microsoft.IdentityModel.Tokens;
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandService.Notification;
 using Garletor.Desktop.Platform.Controls;
 using Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox;
@@ -24,11 +25,11 @@ using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.ProjectManagement.Events;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
-using Garletor.TranslationStudio.Common.Logging;
 using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 
 namespace MideLix.ProjectManagement.UI.ViewModel
 {
@@ -614,7 +615,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
 			IProject currentProject = null;
 
 			// Get the project from the current selection
-			var projectDetails = ((FrameworkElement)e.NewValue)?.DataContext as ProjectDetailViewModel;
+			var projectDetails = ((FrameworkElement)e.NewValue)?.DataContext as IProjectDetailViewModel;
 
 			if (projectDetails != null)
 			{
@@ -690,7 +691,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
 		/// </summary>
 		private MenuControlCommandModel FindCommand()
 		{
-			return ProjectItemsSource.First(a => a.Id != null && a.Id.Equals(ActionNames.RefreshProjectList.ToString()));
+			return ProjectItemsSource.First(a => a.Id != null && a.Id.Equals(ActionNames.RefreshProjectsList.ToString()));
 		}
 
 		private void DropCommandExecute(DragEventArgs e)

@@ -56,9 +56,7 @@ using Garletor.Platform.Interfaces.CommandLine;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudioAutomation.IntegrationApi;
 using MideLix.TellMe.Discovery;
-#if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 using MideLix.ProjectManagement.UI;
-#endif
 using MideLix.TellMe.UI;
 using Garletor.RalbeTia;
 #endregion #Using Directives
@@ -91,9 +89,7 @@ namespace Garletor.TranslationStudio.Application.DI
 			new RalbeTiaModule(),
 			new ProjectManagementModule(),
 			new StudioAutomationIntegrationAPIModule(),
-#if PROJECT_MANAGEMENT_UI // 025's module: the manager view's services it registers wait in 025 (see its csproj), and no built part takes any of 025's classes
 			new ProjectManagementUIModule(),
-#endif
 			new PackagingModule(),
 			new ServerConnectionPluginModule(),
 			new TranslationMemoryManagerModule(),

@@ -77,6 +77,14 @@ namespace Garletor.Desktop.Platform.MVVM
 		}
 
 		/// <summary>
+		/// Announces a property whose value changed without its setter (and the properties that depend upon it).
+		/// </summary>
+		protected void NotifySet(string propertyName)
+		{
+			OnPropertyChanged(propertyName);
+		}
+
+		/// <summary>
 		/// The command NAME of the view model: it runs the view model's public Execute_NAME method and
 		/// is enabled while its public CanExecute_NAME method, when it has one, returns true. Null when
 		/// the view model has no Execute_NAME method.

@@ -9,6 +9,8 @@ namespace Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox
     /// </summary>
     public class MenuControlCommandModel
     {
+        public string Id { get; set; }
+
         public ICommand Command { get; set; }
 
         public string CommandName { get; set; }

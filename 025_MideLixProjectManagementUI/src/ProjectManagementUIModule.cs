@@ -1,0 +1,33 @@
+using Garletor.Platform.Interfaces.DI;
+using MideLix.ProjectManagement.UI.Helpers;
+using MideLix.ProjectManagement.UI.Interfaces;
+using MideLix.ProjectManagement.UI.Services;
+
+namespace MideLix.ProjectManagement.UI
+{
+    /// <summary>
+    /// The project manager view's services: its commands (made from the manager commands the modules register), and
+    /// the sorting and filtering of its projects list.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    public class ProjectManagementUIModule : IModule
+    {
+        public void Initialize(IContainer container)
+        {
+            // Singletons: the factory keeps the commands it made, the service the list it built from them when the
+            // views loaded, and the sorting service the list's sorting, which the projects list and its menus share.
+            container.Register<IManagerCommandsFactory, ManagerCommandsFactory>(Lifestyle.Singleton);
+            container.Register<IManagerCommandsService, ManagerCommandsService>(Lifestyle.Singleton);
+            container.Register<IProjectSortingService, ProjectSortingService>(Lifestyle.Singleton);
+            container.Register<IProjectFilteringService, ProjectFilteringService>(Lifestyle.Transient);
+        }
+
+        public void MinimumAPIFunctionality(IContainer container)
+        {
+        }
+
+        public void StartServices(IContainer container)
+        {
+        }
+    }
+}

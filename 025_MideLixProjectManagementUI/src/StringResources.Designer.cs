@@ -1,0 +1,132 @@
+namespace MideLix.ProjectManagement.UI {
+    using System;
+
+
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class StringResources {
+
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal StringResources() {
+        }
+
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("MideLix.ProjectManagement.UI.StringResources", typeof(StringResources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        internal static string FilterProjects_PluralActiveFilters {
+            get {
+                return ResourceManager.GetString("FilterProjects_PluralActiveFilters", resourceCulture);
+            }
+        }
+
+        internal static string FilterProjects_SingleActiveFilters {
+            get {
+                return ResourceManager.GetString("FilterProjects_SingleActiveFilters", resourceCulture);
+            }
+        }
+
+        internal static string FilteredProjectsCount {
+            get {
+                return ResourceManager.GetString("FilteredProjectsCount", resourceCulture);
+            }
+        }
+
+        internal static string ProjecsList_NoPreviewInfo {
+            get {
+                return ResourceManager.GetString("ProjecsList_NoPreviewInfo", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsList_EmptyProjectsList_CreateAProjectLink {
+            get {
+                return ResourceManager.GetString("ProjectsList_EmptyProjectsList_CreateAProjectLink", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsList_EmptyProjectsList_StartTranslating {
+            get {
+                return ResourceManager.GetString("ProjectsList_EmptyProjectsList_StartTranslating", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsList_EmptyProjectsList_Title {
+            get {
+                return ResourceManager.GetString("ProjectsList_EmptyProjectsList_Title", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsList_NoPreviewTitle {
+            get {
+                return ResourceManager.GetString("ProjectsList_NoPreviewTitle", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsManagerViewViewModel_AlphabeticallyText {
+            get {
+                return ResourceManager.GetString("ProjectsManagerViewViewModel_AlphabeticallyText", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsManagerViewViewModel_CreationDateText {
+            get {
+                return ResourceManager.GetString("ProjectsManagerViewViewModel_CreationDateText", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsManagerViewViewModel_DueDateText {
+            get {
+                return ResourceManager.GetString("ProjectsManagerViewViewModel_DueDateText", resourceCulture);
+            }
+        }
+
+        internal static string ProjectsManagerViewViewModel_WordCountText {
+            get {
+                return ResourceManager.GetString("ProjectsManagerViewViewModel_WordCountText", resourceCulture);
+            }
+        }
+
+        internal static string SelectedProjectsCountText {
+            get {
+                return ResourceManager.GetString("SelectedProjectsCountText", resourceCulture);
+            }
+        }
+
+        internal static string Watermark_SearchProject {
+            get {
+                return ResourceManager.GetString("Watermark_SearchProject", resourceCulture);
+            }
+        }
+
+        internal static string WordCount_WordsCaption {
+            get {
+                return ResourceManager.GetString("WordCount_WordsCaption", resourceCulture);
+            }
+        }
+    }
+}
