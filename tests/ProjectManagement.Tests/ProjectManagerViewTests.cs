@@ -1,13 +1,21 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Events;
+using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
 using MideLix.ProjectManagement.UI.Settings;
+using MideLix.ProjectManagement.UI.Model.ProjectTypeIcon;
 using MideLix.ProjectManagement.UI.ViewModel;
+using MideLix.ProjectManagement.UI.ViewModel.Notifications;
 using Moq;
 using Xunit;
 
@@ -71,6 +79,37 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(6, card.TotalWordCount);
 			Assert.Equal("6 words", card.WordCountLabel);
 			Assert.Equal(0, card.CompletedPercentage);
+		}
+
+		/// <summary>
+		/// A project's notification (a job's, say) flags the project's card and shows in the details' notifications of
+		/// the project selected; opening the card's notifications takes the flag off.
+		/// </summary>
+		[Fact]
+		public void AProjectsNotificationFlagsItsCardAndShowsInItsDetails()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var events = _container.GetInstance<IEventAggregator>();
+			var service = _container.GetInstance<INotificationsService>();
+			service.RegisterEvents();
+			var card = (ProjectCardViewModel)CardBuilder().GetProjectCardViewModel(project);
+			var details = new NotificationsViewModel(events, _container.GetInstance<IManagerCommandsService>(), service,
+				Mock.Of<IStudio>(s => s.ActiveWindow.InvokeRequired == false));
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+			Assert.False(details.HasNotifications);
+
+			var notification = new Mock<INotification>().SetupAllProperties().Object;
+			notification.Id = Guid.NewGuid();
+			notification.Owner = project.Guid;
+			events.Publish(new AddNotificationOrCreateGroupEvent("Jobs", notification, "Jobs"));
+
+			Assert.True(card.HasNotifications);
+			Assert.IsType<CloudNotificationIcon>(card.ProjectTypeIcon);
+			Assert.True(details.HasNotifications);
+			Assert.Same(notification, details.NotificationsBaseViewModel.GroupNotifications.Single().Notifications.Single());
+			events.Publish(new NotificationsExpanderSelectedEvent(project.Guid, true));
+			Assert.False(card.HasNotifications);
+			Assert.IsNotType<CloudNotificationIcon>(card.ProjectTypeIcon);
 		}
 	}
 }
