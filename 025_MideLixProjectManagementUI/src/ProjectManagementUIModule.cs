@@ -1,13 +1,15 @@
 using Garletor.Platform.Interfaces.DI;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers;
 using MideLix.ProjectManagement.UI.Services;
+using MideLix.ProjectManagement.UI.ViewModel.Reports;
 
 namespace MideLix.ProjectManagement.UI
 {
     /// <summary>
-    /// The project manager view's services: its commands (made from the manager commands the modules register), and
-    /// the sorting and filtering of its projects list.
+    /// The project manager view's services: its commands (made from the manager commands the modules register), the
+    /// sorting and filtering of its projects list, and its projects' reports tabs.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public class ProjectManagementUIModule : IModule
@@ -20,6 +22,9 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IManagerCommandsService, ManagerCommandsService>(Lifestyle.Singleton);
             container.Register<IProjectSortingService, ProjectSortingService>(Lifestyle.Singleton);
             container.Register<IProjectFilteringService, ProjectFilteringService>(Lifestyle.Transient);
+            // One cache of rendered reports for every project's reports tab.
+            container.Register<IReportCacheService, ReportCacheService>(Lifestyle.Singleton);
+            container.Register<IReportsViewModelBuilder, ReportsViewModelBuilder>(Lifestyle.Transient);
         }
 
         public void MinimumAPIFunctionality(IContainer container)

@@ -128,5 +128,28 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("WordCount_WordsCaption", resourceCulture);
             }
         }
+        internal static string ReportRendererNotFound {
+            get {
+                return ResourceManager.GetString("ReportRendererNotFound", resourceCulture);
+            }
+        }
+
+        internal static string ReportsViewModel_DeleteReport {
+            get {
+                return ResourceManager.GetString("ReportsViewModel_DeleteReport", resourceCulture);
+            }
+        }
+
+        internal static string ReportsViewModel_DeleteReport_Question {
+            get {
+                return ResourceManager.GetString("ReportsViewModel_DeleteReport_Question", resourceCulture);
+            }
+        }
+
+        internal static string ReportsViewModel_Removed {
+            get {
+                return ResourceManager.GetString("ReportsViewModel_Removed", resourceCulture);
+            }
+        }
     }
 }

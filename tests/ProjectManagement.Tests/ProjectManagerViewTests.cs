@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Events;
+using Garletor.Platform.Interfaces.UI;
 using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
@@ -16,6 +18,7 @@ using MideLix.ProjectManagement.UI.Settings;
 using MideLix.ProjectManagement.UI.Model.ProjectTypeIcon;
 using MideLix.ProjectManagement.UI.ViewModel;
 using MideLix.ProjectManagement.UI.ViewModel.Notifications;
+using MideLix.ProjectManagement.UI.ViewModel.Reports;
 using Moq;
 using Xunit;
 
@@ -110,6 +113,42 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			events.Publish(new NotificationsExpanderSelectedEvent(project.Guid, true));
 			Assert.False(card.HasNotifications);
 			Assert.IsNotType<CloudNotificationIcon>(card.ProjectTypeIcon);
+		}
+
+		/// <summary>
+		/// A project's reports tab lists its reports (an analysis for each target language) by language; the report
+		/// picked is rendered to the page the tab shows, and the delete command deletes it once the user confirms.
+		/// </summary>
+		[Fact]
+		public void AProjectsReportsTabShowsTheReportPickedAndDeletesIt()
+		{
+			var project = PreparedProject();
+			var events = _container.GetInstance<IEventAggregator>();
+			var shown = new ManualResetEventSlim();
+			events.GetEvent<ReportHtmlContentChanged>().Subscribe(_ => shown.Set());
+			var messages = Mock.Of<IMessageService>(m => m.AskYesNoQuestion(It.IsAny<string>(), It.IsAny<string>()) == Buttons.Yes);
+			var reports = (ReportsViewModel)new ReportsViewModelBuilder(_container.GetInstance<IExceptionHandlingService>(), messages, events,
+				_container.GetInstance<IReportCacheService>()).GetReportsViewModel(project);
+			var explorer = (ReportsExplorerBarViewModel)reports.ReportsExplorerBarViewModel;
+
+			Assert.Equal(2, explorer.AllReports.Count);
+			Assert.Null(reports.SelectedReport);
+			explorer.SelectedReport = explorer.Reports.First();
+			Assert.Same(explorer.SelectedReport, reports.SelectedReport);
+			// The page is rendered on a worker and written back on the window's thread.
+			for (var i = 0; i < 1200 && !shown.IsSet; i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.True(shown.IsSet);
+			Assert.Contains("<task name=\"analyse\"", File.ReadAllText(((ReportContentViewModel)reports.ReportContentViewModel).ReportHtmlUri));
+
+			var deleted = explorer.SelectedReport;
+			reports.DeleteReportCommand.Execute(null);
+			Assert.DoesNotContain(deleted, explorer.AllReports);
+			Assert.DoesNotContain(deleted, project.AutomaticTasks.SelectMany(task => task.Reports));
+			Assert.Same(explorer.AllReports.Single(), explorer.SelectedReport);
 		}
 	}
 }

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 using Garletor.Desktop.IntegrationApi;
 using Garletor.Desktop.Platform.Extensions;
-using Garletor.Desktop.Platform.Interfaces.SystemIO;
+using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;

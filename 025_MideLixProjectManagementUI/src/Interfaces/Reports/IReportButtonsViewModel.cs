@@ -1,0 +1,9 @@
+using Garletor.ProjectApi;
+
+namespace MideLix.ProjectManagement.UI.Interfaces.Reports
+{
+    public interface IReportButtonsViewModel
+    {
+        IReport SelectedReport { get; set; }
+    }
+}
