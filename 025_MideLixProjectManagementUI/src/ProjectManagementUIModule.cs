@@ -9,7 +9,7 @@ namespace MideLix.ProjectManagement.UI
 {
     /// <summary>
     /// The project manager view's services: its commands (made from the manager commands the modules register), the
-    /// sorting and filtering of its projects list, and its projects' reports tabs.
+    /// sorting and filtering of its projects list, its projects' reports tabs and the feedback the user gives on it.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public class ProjectManagementUIModule : IModule
@@ -25,6 +25,7 @@ namespace MideLix.ProjectManagement.UI
             // One cache of rendered reports for every project's reports tab.
             container.Register<IReportCacheService, ReportCacheService>(Lifestyle.Singleton);
             container.Register<IReportsViewModelBuilder, ReportsViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IManagerViewTelemetryService, ManagerViewTelemetryService>(Lifestyle.Singleton);
         }
 
         public void MinimumAPIFunctionality(IContainer container)

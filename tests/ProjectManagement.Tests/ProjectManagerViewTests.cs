@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Events;
+using Garletor.Platform.Interfaces.Telemetry;
 using Garletor.Platform.Interfaces.UI;
 using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Helpers;
@@ -149,6 +151,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.DoesNotContain(deleted, explorer.AllReports);
 			Assert.DoesNotContain(deleted, project.AutomaticTasks.SelectMany(task => task.Reports));
 			Assert.Same(explorer.AllReports.Single(), explorer.SelectedReport);
+		}
+
+		/// <summary>
+		/// The feedback the user gives on the manager view (a rating and words) goes to the telemetry; the view offers it
+		/// as the user's telemetry setting allows.
+		/// </summary>
+		[Fact]
+		public void TheManagerViewsFeedbackGoesToTheTelemetry()
+		{
+			Assert.IsType<ManagerViewTelemetryService>(_container.GetInstance<IManagerViewTelemetryService>());
+			var telemetry = new Mock<ITelemetryService>();
+			var feedback = new ManagerFeedbackViewModel(new ManagerViewTelemetryService(telemetry.Object, _container.GetInstance<ITelemetrySettings>()));
+
+			Assert.False(feedback.IsTelemetryEnabled);
+			feedback.SaveFeedbackCommand.Execute(new ManagerViewFeedback { Rating = 4, Feedback = "Clear" });
+			telemetry.Verify(t => t.TrackEvent(It.Is<TrackingEvent>(e => e.EventName == "Manager View Feedback"
+				&& e.Properties["Rating"] == "4" && e.Properties["User Feedback"] == "Clear")));
 		}
 	}
 }
