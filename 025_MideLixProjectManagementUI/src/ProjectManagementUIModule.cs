@@ -1,0 +1,39 @@
+using Garletor.Platform.Interfaces.DI;
+using MideLix.ProjectManagement.UI.Helpers;
+using MideLix.ProjectManagement.UI.Interfaces;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using MideLix.ProjectManagement.UI.Services;
+using MideLix.ProjectManagement.UI.ViewModel.Reports;
+
+namespace MideLix.ProjectManagement.UI
+{
+    /// <summary>
+    /// The project manager view's services: its commands (made from the manager commands the modules register), the
+    /// sorting and filtering of its projects list, its projects' reports tabs and the feedback the user gives on it.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    public class ProjectManagementUIModule : IModule
+    {
+        public void Initialize(IContainer container)
+        {
+            // Singletons: the factory keeps the commands it made, the service the list it built from them when the
+            // views loaded, and the sorting service the list's sorting, which the projects list and its menus share.
+            container.Register<IManagerCommandsFactory, ManagerCommandsFactory>(Lifestyle.Singleton);
+            container.Register<IManagerCommandsService, ManagerCommandsService>(Lifestyle.Singleton);
+            container.Register<IProjectSortingService, ProjectSortingService>(Lifestyle.Singleton);
+            container.Register<IProjectFilteringService, ProjectFilteringService>(Lifestyle.Transient);
+            // One cache of rendered reports for every project's reports tab.
+            container.Register<IReportCacheService, ReportCacheService>(Lifestyle.Singleton);
+            container.Register<IReportsViewModelBuilder, ReportsViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IManagerViewTelemetryService, ManagerViewTelemetryService>(Lifestyle.Singleton);
+        }
+
+        public void MinimumAPIFunctionality(IContainer container)
+        {
+        }
+
+        public void StartServices(IContainer container)
+        {
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Controls.Controls;
+using Garletor.Desktop.Platform.Implementation.Notifications.Events;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
+using Garletor.Desktop.Platform.Services;
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Events;
+using Garletor.Platform.Interfaces.Telemetry;
+using Garletor.Platform.Interfaces.UI;
+using MideLix.ProjectManagement.UI.Events;
+using MideLix.ProjectManagement.UI.Helpers;
+using MideLix.ProjectManagement.UI.Interfaces;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using MideLix.ProjectManagement.UI.Settings;
+using MideLix.ProjectManagement.UI.Model.ProjectTypeIcon;
+using MideLix.ProjectManagement.UI.ViewModel;
+using MideLix.ProjectManagement.UI.ViewModel.Notifications;
+using MideLix.ProjectManagement.UI.ViewModel.Reports;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	/// <summary>
+	/// The project manager view's projects list and cards over the services its module (025) registers and the program's
+	/// projects. The project details (the card's tab) are the test's: they wait in 025.
+	/// </summary>
+	public partial class ProjectManagementServiceTests
+	{
+		ProjectCardViewModelBuilder CardBuilder() => new ProjectCardViewModelBuilder(_container.GetInstance<IManagerCommandsService>(),
+			Mock.Of<IProjectDetailViewModelBuilder>(b => b.GetProjectDetailViewModel(It.IsAny<IProject>()) == Mock.Of<IProjectDetailViewModel>()),
+			_container.GetInstance<IEventAggregator>(), _container.GetInstance<INotificationsService>());
+
+		/// <summary>
+		/// The manager's list shows the program's projects' cards sorted by the option picked (picked again, the other way,
+		/// which the user's settings keep) and narrowed by the search text, keeping the selected cards still shown. (The
+		/// list's view model takes WPF's event arguments in its commands, so Mono can't load it: its services are run here
+		/// as it runs them.)
+		/// </summary>
+		[Fact]
+		public void TheManagerListsTheProgramsProjectsSortedAndSearched()
+		{
+			foreach (var name in new[] { "Book", "Manual", "Atlas" })
+			{
+				_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, name, name + ".sdlproj"), English, German, (IProjectTemplate)null).Save();
+			}
+			_projectManagement.RefreshProjects();
+			var builder = CardBuilder();
+			var cards = _projectManagement.Projects.Select(builder.GetProjectCardViewModel).ToList();
+			var sorting = _container.GetInstance<IProjectSortingService>();
+			var filtering = _container.GetInstance<IProjectFilteringService>();
+
+			sorting.GetSortingSettings();
+			cards = sorting.Sort(cards, SortingOptions.Alphabetically);
+			Assert.Equal(new[] { "Atlas", "Book", "Manual" }, cards.Select(p => p.Name));
+			Assert.Equal("• Alphabetically", sorting.GenerateSortingText(SortingOptions.Alphabetically, "Alphabetically"));
+			cards = sorting.Sort(cards, SortingOptions.Alphabetically);
+			Assert.Equal(new[] { "Manual", "Book", "Atlas" }, cards.Select(p => p.Name));
+			sorting.SaveSortingSettings();
+			var settings = _container.GetInstance<IUserSettingsService>().UserSettings.GetSettingsGroup<WonderlandSettings>();
+			Assert.Equal(SortingOptions.Alphabetically, settings.LastSelectedSortingOption);
+			Assert.False(settings.IsAscendingSorting);
+
+			var shown = filtering.PopulateFilteredProjects(filtering.FilterProjects(cards, "ma", null), cards.Take(2), out var selected);
+			Assert.Equal("Manual", shown.Single().Name);
+			Assert.Equal("Manual", selected.Single().Name);
+		}
+
+		/// <summary>
+		/// A project's card shows its words (the analysis of each language direction) and how much of it is done.
+		/// </summary>
+		[Fact]
+		public void AProjectsCardShowsItsWordCountAndProgress()
+		{
+			var project = PreparedProject();
+			var card = (ProjectCardViewModel)CardBuilder().GetProjectCardViewModel(project);
+
+			Assert.Equal("Manual", card.Name);
+			Assert.Equal(6, card.TotalWordCount);
+			Assert.Equal("6 words", card.WordCountLabel);
+			Assert.Equal(0, card.CompletedPercentage);
+		}
+
+		/// <summary>
+		/// A project's notification (a job's, say) flags the project's card and shows in the details' notifications of
+		/// the project selected; opening the card's notifications takes the flag off.
+		/// </summary>
+		[Fact]
+		public void AProjectsNotificationFlagsItsCardAndShowsInItsDetails()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var events = _container.GetInstance<IEventAggregator>();
+			var service = _container.GetInstance<INotificationsService>();
+			service.RegisterEvents();
+			var card = (ProjectCardViewModel)CardBuilder().GetProjectCardViewModel(project);
+			var details = new NotificationsViewModel(events, _container.GetInstance<IManagerCommandsService>(), service,
+				Mock.Of<IStudio>(s => s.ActiveWindow.InvokeRequired == false));
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+			Assert.False(details.HasNotifications);
+
+			var notification = new Mock<INotification>().SetupAllProperties().Object;
+			notification.Id = Guid.NewGuid();
+			notification.Owner = project.Guid;
+			events.Publish(new AddNotificationOrCreateGroupEvent("Jobs", notification, "Jobs"));
+
+			Assert.True(card.HasNotifications);
+			Assert.IsType<CloudNotificationIcon>(card.ProjectTypeIcon);
+			Assert.True(details.HasNotifications);
+			Assert.Same(notification, details.NotificationsBaseViewModel.GroupNotifications.Single().Notifications.Single());
+			events.Publish(new NotificationsExpanderSelectedEvent(project.Guid, true));
+			Assert.False(card.HasNotifications);
+			Assert.IsNotType<CloudNotificationIcon>(card.ProjectTypeIcon);
+		}
+
+		/// <summary>
+		/// A project's reports tab lists its reports (an analysis for each target language) by language; the report
+		/// picked is rendered to the page the tab shows, and the delete command deletes it once the user confirms.
+		/// </summary>
+		[Fact]
+		public void AProjectsReportsTabShowsTheReportPickedAndDeletesIt()
+		{
+			var project = PreparedProject();
+			var events = _container.GetInstance<IEventAggregator>();
+			var shown = new ManualResetEventSlim();
+			events.GetEvent<ReportHtmlContentChanged>().Subscribe(_ => shown.Set());
+			var messages = Mock.Of<IMessageService>(m => m.AskYesNoQuestion(It.IsAny<string>(), It.IsAny<string>()) == Buttons.Yes);
+			var reports = (ReportsViewModel)new ReportsViewModelBuilder(_container.GetInstance<IExceptionHandlingService>(), messages, events,
+				_container.GetInstance<IReportCacheService>()).GetReportsViewModel(project);
+			var explorer = (ReportsExplorerBarViewModel)reports.ReportsExplorerBarViewModel;
+
+			Assert.Equal(2, explorer.AllReports.Count);
+			Assert.Null(reports.SelectedReport);
+			explorer.SelectedReport = explorer.Reports.First();
+			Assert.Same(explorer.SelectedReport, reports.SelectedReport);
+			// The page is rendered on a worker and written back on the window's thread.
+			for (var i = 0; i < 1200 && !shown.IsSet; i++)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				Thread.Sleep(50);
+			}
+			Assert.True(shown.IsSet);
+			Assert.Contains("<task name=\"analyse\"", File.ReadAllText(((ReportContentViewModel)reports.ReportContentViewModel).ReportHtmlUri));
+
+			var deleted = explorer.SelectedReport;
+			reports.DeleteReportCommand.Execute(null);
+			Assert.DoesNotContain(deleted, explorer.AllReports);
+			Assert.DoesNotContain(deleted, project.AutomaticTasks.SelectMany(task => task.Reports));
+			Assert.Same(explorer.AllReports.Single(), explorer.SelectedReport);
+		}
+
+		/// <summary>
+		/// The feedback the user gives on the manager view (a rating and words) goes to the telemetry; the view offers it
+		/// as the user's telemetry setting allows.
+		/// </summary>
+		[Fact]
+		public void TheManagerViewsFeedbackGoesToTheTelemetry()
+		{
+			Assert.IsType<ManagerViewTelemetryService>(_container.GetInstance<IManagerViewTelemetryService>());
+			var telemetry = new Mock<ITelemetryService>();
+			var feedback = new ManagerFeedbackViewModel(new ManagerViewTelemetryService(telemetry.Object, _container.GetInstance<ITelemetrySettings>()));
+
+			Assert.False(feedback.IsTelemetryEnabled);
+			feedback.SaveFeedbackCommand.Execute(new ManagerViewFeedback { Rating = 4, Feedback = "Clear" });
+			telemetry.Verify(t => t.TrackEvent(It.Is<TrackingEvent>(e => e.EventName == "Manager View Feedback"
+				&& e.Properties["Rating"] == "4" && e.Properties["User Feedback"] == "Clear")));
+		}
+	}
+}
