@@ -34,7 +34,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 	/// <summary>
 	/// The projects the studio lists: those of the projects provider that the project API keeps for this
 	/// user (the first provider its settings file in the version's application data folder lists, else
-	/// one in the studio's projects folder), opened when first asked for, with the program's project
+	/// one in the studio's projects folder), opened when the service is made, with the program's project
 	/// operations (<see cref="IProjectOperationsComposer"/>) as the provider's operation factory; the
 	/// current project and the default project template among them.
 	/// It makes and shows the new project wizard, the project settings dialog, the task sequences dialog and the users
@@ -62,6 +62,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			_projectOperationsComposer = projectOperationsComposer;
 			_userSettingsService = userSettingsService;
 			_jobService = jobService;
+			// Opening the projects sets up the server project service's commute server manager, which the views' parts read.
+			_projectsProvider = OpenProjectsProvider();
 		}
 
 		public event EventHandler CurrentProjectChanged;

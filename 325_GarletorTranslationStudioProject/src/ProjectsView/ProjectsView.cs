@@ -2,7 +2,6 @@ using System.Drawing;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
-using Garletor.TranslationStudio.Api.ProjectManagement;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
@@ -14,23 +13,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 	{
 		public const string ProjectsViewId = "ProjectsView";
 
-		private readonly IProjectManagementService _projectManagement;
-
-		public ProjectsView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator,
-			IProjectManagementService projectManagement)
+		public ProjectsView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator)
 			: base(loggerFactory, studioWindow, eventAggregator)
 		{
-			_projectManagement = projectManagement;
-		}
-
-		/// <summary>
-		/// Opens the projects before the parts make their controls: opening them sets up the server project service's
-		/// commute server manager, which the details part listens to.
-		/// </summary>
-		protected override void OnInitControl()
-		{
-			_ = _projectManagement.ProjectsProvider;
-			base.OnInitControl();
 		}
 
 		public override string Id => ProjectsViewId;
