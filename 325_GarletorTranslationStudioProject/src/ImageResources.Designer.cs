@@ -459,6 +459,20 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static System.Drawing.Icon ChangePhase {
+            get {
+                object obj = ResourceManager.GetObject("ChangePhase", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon AssignFile {
+            get {
+                object obj = ResourceManager.GetObject("AssignFile", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         internal static System.Drawing.Icon BatchProcessing {
             get {
                 object obj = ResourceManager.GetObject("BatchProcessing", resourceCulture);

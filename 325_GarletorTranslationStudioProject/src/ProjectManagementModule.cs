@@ -16,9 +16,7 @@ using Garletor.TranslationStudio.ProjectManagement.Conditions;
 using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Actions;
-#if VIEWS
 using Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Workers;
 using Garletor.TranslationStudio.ProjectManagement.Helpers;
 using Garletor.TranslationStudio.ProjectManagement.Helpers.Interfaces;
@@ -77,9 +75,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.Register<IVisibleFilesProvider, FilesView.VisibleFilesProvider>();
             container.Register<IFolderTreeViewPartController, FolderTreeViewPartController>();
             container.Register<IDefaultFilterManagerProvider, DefaultFilterManagerProvider>();
-#if VIEWS
             container.Register<IFilesViewCommandBarsBuilder, FilesViewCommandBarsBuilder>();
-#endif
             container.Register<IFileActionsBuildersRepository, FileActionsBuildersRepository>();
 
             // Views are transient, so each resolve of the IView collection builds new view

@@ -2345,6 +2345,132 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string ChangePhaseMenu_Name {
+            get {
+                return ResourceManager.GetString("ChangePhaseMenu_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ChangePhaseMenu_Description {
+            get {
+                return ResourceManager.GetString("ChangePhaseMenu_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AssignFileMenu_Name {
+            get {
+                return ResourceManager.GetString("AssignFileMenu_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AssignFileMenu_Description {
+            get {
+                return ResourceManager.GetString("AssignFileMenu_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileRibbonTab_PackagesGroup {
+            get {
+                return ResourceManager.GetString("FileRibbonTab_PackagesGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string HomeRibbonTab_ViewGroup {
+            get {
+                return ResourceManager.GetString("HomeRibbonTab_ViewGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string Bookmarks_Name {
+            get {
+                return ResourceManager.GetString("Bookmarks_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string AddFilesMenu {
+            get {
+                return ResourceManager.GetString("AddFilesMenu", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FilesBatchProcessingMenu_Name {
+            get {
+                return ResourceManager.GetString("FilesBatchProcessingMenu_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string ProjectBatchProcessingMenu_Description {
+            get {
+                return ResourceManager.GetString("ProjectBatchProcessingMenu_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileRibbonTab_OpenGroup {
+            get {
+                return ResourceManager.GetString("FileRibbonTab_OpenGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileRibbonTab_FileActionsRibbonGroup {
+            get {
+                return ResourceManager.GetString("FileRibbonTab_FileActionsRibbonGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileRibbonTab_GroupShareGroup {
+            get {
+                return ResourceManager.GetString("FileRibbonTab_GroupShareGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string FileRibbonTab_LanguageCloudGroup {
+            get {
+                return ResourceManager.GetString("FileRibbonTab_LanguageCloudGroup", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string RevertToXliffAction_MustBeLoggedOn {
             get {
                 return ResourceManager.GetString("RevertToXliffAction_MustBeLoggedOn", resourceCulture);
