@@ -2471,6 +2471,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string TranslationMemorySettings_Measurements {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_Measurements", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string TranslationMemorySettings_Measurements_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_Measurements_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string RevertToXliffAction_MustBeLoggedOn {
             get {
                 return ResourceManager.GetString("RevertToXliffAction_MustBeLoggedOn", resourceCulture);

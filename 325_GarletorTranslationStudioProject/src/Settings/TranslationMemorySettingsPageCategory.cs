@@ -7,7 +7,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
 	/// <summary>
 	/// The translation memory settings of a language pair (or of all pairs) of a project or template; it holds the
-	/// auto-localization category, whose page edits the translation memory settings of the category's bundle.
+	/// auto-localization category, whose page edits the translation memory settings of the category's bundle, and the
+	/// measurements page (the space written between a number and its unit).
 	/// </summary>
 	internal class TranslationMemorySettingsPageCategory : AbstractProjectConfigurationSettingsCategory
 	{
@@ -17,6 +18,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			var registry = StudioPluginManager.Resolve<ISettingsPageCategoryRegistry>();
 			AddSettingsPageCategory(new ProjectConfigurationSettingsPageCategoryReference(
 				registry.GetSettingsPageMetadataById("TranslationMemorySettings_AutoLocalization_Category"), ProjectConfiguration, LanguageDirection));
+			AddSettingsPage(new ProjectConfigurationSettingsPageReference<TranslationMemoryMeasurements.TranslationMemoryMeasurementsSettingsPage>(
+				"TranslationMemorySettings_Measurements", StringResources.TranslationMemorySettings_Measurements,
+				StringResources.TranslationMemorySettings_Measurements_Description, "Measurements", ProjectConfiguration, LanguageDirection));
 		}
 	}
 }
