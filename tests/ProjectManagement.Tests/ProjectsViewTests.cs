@@ -85,5 +85,18 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.True(condition.Value);
 			Assert.Equal("intro.txt", details.Items[0].SubItems[1].Text);
 		}
+
+		/// <summary>
+		/// The files view's folder tree, made as the window makes its parts when it starts on the files view (the view
+		/// active when the program last closed), before anything has asked for the projects: it listens to the server
+		/// project service's commute server manager, which the project management service sets up when it is made.
+		/// </summary>
+		[Fact]
+		public void TheFolderTreeIsMadeBeforeAnythingAsksForTheProjects()
+		{
+			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "FilesView_FolderTreeViewPart");
+			var control = (FolderTreeViewPartControl)((FolderTreeViewPart)_container.GetInstance(metadata.ViewPartType)).GetControl();
+			Assert.NotEqual(System.IntPtr.Zero, control.FolderTreeControl.Handle);
+		}
 	}
 }
