@@ -17,14 +17,14 @@ namespace Garletor.FileTypeSupport.Framework.NativeApi
         public Pair<Codepage, DetectionLevel> DetectedEncoding { get; set; } = new Pair<Codepage, DetectionLevel>(new Codepage(), DetectionLevel.Unknown);
 
         /// <summary>
-        /// The file's source language, as far as the sniffer found it; an empty (not valid) language, level None, unless it says.
+        /// The file's source language, as far as the sniffer found it; no language (level None) unless it says.
         /// </summary>
-        public Pair<Language, DetectionLevel> DetectedSourceLanguage { get; set; } = new Pair<Language, DetectionLevel>(new Language(), DetectionLevel.None);
+        public Pair<Language, DetectionLevel> DetectedSourceLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.None);
 
         /// <summary>
-        /// The file's target language, as far as the sniffer found it; an empty (not valid) language, level None, unless it says.
+        /// The file's target language, as far as the sniffer found it; no language (level None) unless it says.
         /// </summary>
-        public Pair<Language, DetectionLevel> DetectedTargetLanguage { get; set; } = new Pair<Language, DetectionLevel>(new Language(), DetectionLevel.None);
+        public Pair<Language, DetectionLevel> DetectedTargetLanguage { get; set; } = new Pair<Language, DetectionLevel>(null, DetectionLevel.None);
 
         public EncodingCategory SuggestedTargetEncoding { get; set; }
 
