@@ -156,6 +156,11 @@ namespace Garletor.ProjectApi
 
         IProjectFile[] GetAllProjectFiles();
 
+        /// <summary>
+        /// The file with the language file id; null when the project has none.
+        /// </summary>
+        IProjectFile GetProjectFile(Guid languageFileGuid);
+
         IProjectFile[] GetProjectFiles(Language language);
 
         IProjectFile[] GetProjectFiles(Func<IProjectFile, bool> filter);

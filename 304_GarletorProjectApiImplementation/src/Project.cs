@@ -600,6 +600,11 @@ namespace Garletor.ProjectApi.Implementation
             return null;
         }
 
+        IProjectFile IProject.GetProjectFile(Guid languageFileGuid)
+        {
+            return GetProjectFile(languageFileGuid);
+        }
+
         internal LanguageFile CreateFileObject(Xml.ProjectFile xmlProjectFile, Xml.LanguageFile xmlLanguageFile)
         {
             switch (xmlProjectFile.Role)

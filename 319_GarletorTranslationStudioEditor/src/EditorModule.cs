@@ -61,9 +61,7 @@ using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actions;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons.Factories;
 using Garletor.TranslationStudio.Editor.TQE;
-#if PUBLIC_API
 using Garletor.TranslationStudio.Editor.PublicAPI;
-#endif
 using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
 using Garletor.TranslationStudio.Editor.Terminology;
@@ -88,9 +86,7 @@ using System.Diagnostics.CodeAnalysis;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions).
 // TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
-// PUBLIC_API: MideLix.API.Editor (IDocumentsRegistry, EditingMode: 390 has no Editor namespace), and what the public
-// documents registry calls and the built API lacks (IProject.GetProjectFile, ITranslatableDocument.SaveSourceAs,
-// WorkflowStage.Approval, another version's name for SignOff). EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
@@ -551,11 +547,9 @@ namespace Garletor.TranslationStudio.Editor
 			RegisterCommonClasses(container);
 
 			// register classes which should be public (e.g. plug-in service consumers)
-#if PUBLIC_API
 			container.Register<MideLix.API.Editor.IDocumentsRegistry, PublicDocumentsRegistry>(Lifestyle.Singleton);
 			// Both names come from aliases at the top of the file. They bind to the
 			// TranslationMemory namespace types, not to any other types of the same name.
-#endif
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
 #if TERMINOLOGY
@@ -594,9 +588,7 @@ namespace Garletor.TranslationStudio.Editor
 		/// <param name="pluginContainer">Container and container of marked classes to modify</param>
 		public void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer)
 		{
-#if PUBLIC_API
 			((MideLix.API.IContainer)pluginContainer).Register<MideLix.API.Editor.IDocumentsRegistry>(() => internalContainer.GetInstance<MideLix.API.Editor.IDocumentsRegistry>(), MideLix.API.Lifestyle.Singleton);
-#endif
 		}
 
 		#endregion

@@ -106,6 +106,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         void SaveBilingualAs(string[] filePaths, bool showDialog);
 
         /// <summary>
+        /// Saves the document's source in its native format under a name the user chooses.
+        /// </summary>
+        void SaveSourceAs();
+
+        /// <summary>
+        /// Saves the document's target in its native format under a name the user chooses.
+        /// </summary>
+        void SaveTargetAs();
+
+        /// <summary>
         /// The quick tags of the document's file types; null when its files' types offer none.
         /// </summary>
         Garletor.FileTypeSupport.Framework.IntegrationApi.IQuickTags QuickTags { get; }

@@ -178,7 +178,7 @@ namespace Garletor.TranslationStudio.Editor.PublicAPI
             var translatableDocument = document as ITranslatableDocument;
             if (translatableDocument != null)
             {
-                translatableDocument.SaveSourceAs();
+                translatableDocument.SaveTargetAs();
             }
         }
 
@@ -222,7 +222,7 @@ namespace Garletor.TranslationStudio.Editor.PublicAPI
                 case EditingMode.Review:
                     return WorkflowStage.Review;
                 case EditingMode.Approval:
-                    return WorkflowStage.Approval;
+                    return WorkflowStage.SignOff;
                 default:
                     throw new ArgumentException("editingMode");
             }

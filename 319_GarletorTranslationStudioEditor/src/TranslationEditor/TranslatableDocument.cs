@@ -312,6 +312,47 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             GlobalServices.JobService.ScheduleJob(new SaveBilingualAsJobRequest(this, filePaths, copy));
         }
 
+        public void SaveSourceAs()
+        {
+            SaveNativeFileAs(true, StringResources.SaveSourceAs_SaveDialogTitle, new Common.UI.WinFormsSaveFileDialogFactory());
+        }
+
+        public void SaveTargetAs()
+        {
+            SaveNativeFileAs(false, StringResources.SaveTargetAs_SaveDialogTitle, new Common.UI.WinFormsSaveFileDialogFactory());
+        }
+
+        /// <summary>
+        /// Saves the document's file in its native format, as its file type generates it from the editor's content (its
+        /// source or its target), under a name the user chooses; the bilingual document itself is not saved.
+        /// </summary>
+        internal void SaveNativeFileAs(bool source, string dialogTitle, Common.UI.ISaveFileDialogFactory saveFileDialogFactory)
+        {
+            var fileProperties = FileProperties.FirstOrDefault();
+            var originalPath = fileProperties?.FileConversionProperties.OriginalFilePath ?? fileProperties?.FileConversionProperties.InputFilePath;
+            string filePath;
+            using (var dialog = saveFileDialogFactory.CreateDialog())
+            {
+                dialog.Title = dialogTitle;
+                dialog.FileName = Path.GetFileName(originalPath);
+                var extension = Path.GetExtension(originalPath);
+                dialog.DefaultExt = extension;
+                dialog.Filter = string.IsNullOrEmpty(extension) ? "*.*|*.*" : "*" + extension + "|*" + extension;
+                dialog.OverwritePrompt = true;
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return;
+                }
+                filePath = dialog.FileName;
+            }
+
+            // The file type writes the file under its original name in a temporary folder, from where it is copied.
+            using (var generated = new Previews.PreviewTempFileGenerator().Generate(this, source))
+            {
+                File.Copy(generated.FilePath, filePath, true);
+            }
+        }
+
         private static bool SamePaths(string[] first, string[] second)
         {
             if (first == null || second == null || first.Length != second.Length)

@@ -1,10 +1,6 @@
-using System.IO;
-using System.Linq;
-using System.Windows.Forms;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
 using Garletor.TranslationStudio.Common.UI;
-using Garletor.TranslationStudio.Editor.Previews;
 
 namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {
@@ -16,7 +12,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
     {
         private readonly IActiveDocumentCondition _condition;
         private readonly ISaveFileDialogFactory _saveFileDialogFactory;
-        private readonly PreviewTempFileGenerator _fileGenerator = new PreviewTempFileGenerator();
 
         protected AbstractSaveNativeFileAsAction(IActiveDocumentCondition condition, ISaveFileDialogFactory saveFileDialogFactory)
         {
@@ -45,30 +40,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 
         public override void Execute()
         {
-            var document = (TranslatableDocument)_condition.ActiveDocument;
-            var fileProperties = document.FileProperties.FirstOrDefault();
-            var originalPath = fileProperties?.FileConversionProperties.OriginalFilePath ?? fileProperties?.FileConversionProperties.InputFilePath;
-            string filePath;
-            using (var dialog = _saveFileDialogFactory.CreateDialog())
-            {
-                dialog.Title = DialogTitle;
-                dialog.FileName = Path.GetFileName(originalPath);
-                var extension = Path.GetExtension(originalPath);
-                dialog.DefaultExt = extension;
-                dialog.Filter = string.IsNullOrEmpty(extension) ? "*.*|*.*" : "*" + extension + "|*" + extension;
-                dialog.OverwritePrompt = true;
-                if (dialog.ShowDialog() != DialogResult.OK)
-                {
-                    return;
-                }
-                filePath = dialog.FileName;
-            }
-
-            // The file type writes the file under its original name in a temporary folder, from where it is copied.
-            using (var generated = _fileGenerator.Generate(document, Source))
-            {
-                File.Copy(generated.FilePath, filePath, true);
-            }
+            ((TranslatableDocument)_condition.ActiveDocument).SaveNativeFileAs(Source, DialogTitle, _saveFileDialogFactory);
         }
     }
 }
