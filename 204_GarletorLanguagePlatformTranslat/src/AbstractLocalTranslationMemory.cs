@@ -103,7 +103,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				{
 					_bundlesRead = true;
 					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators
-						|| r.Type == LanguageResourceType.MeasurementUnits)
+						|| r.Type == LanguageResourceType.MeasurementUnits || r.Type == LanguageResourceType.CurrencyFormats)
 						&& !string.IsNullOrEmpty(r.CultureName)))
 					{
 						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
@@ -121,6 +121,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							else if (resource.Type == LanguageResourceType.MeasurementUnits)
 							{
 								bundle.MeasurementUnits = MeasureFSTEx.FromBinary(resource.Data).UnitDefinitions;
+							}
+							else if (resource.Type == LanguageResourceType.CurrencyFormats)
+							{
+								bundle.CurrencyFormats = CurrencyFSTEx.FromBinary(resource.Data).CurrencyFormats;
 							}
 							else
 							{
@@ -169,7 +173,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Keeps the lists, number separators and measurement units of the memory's bundles with the memory: written again, added or, where
+		/// Keeps the lists, number separators, measurement units and currency formats of the memory's bundles with the memory: written again, added or, where
 		/// a bundle has none any more, taken away.
 		/// </summary>
 		private void SaveLists()
@@ -187,6 +191,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				: new NumberFSTEx { SeparatorCombinations = bundle.NumbersSeparators }.ToBinary());
 			SaveResources(service, stored, LanguageResourceType.MeasurementUnits, bundle => bundle.MeasurementUnits == null ? null
 				: new MeasureFSTEx { UnitDefinitions = bundle.MeasurementUnits }.ToBinary());
+			SaveResources(service, stored, LanguageResourceType.CurrencyFormats, bundle => bundle.CurrencyFormats == null ? null
+				: new CurrencyFSTEx { CurrencyFormats = bundle.CurrencyFormats }.ToBinary());
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 {
 	/// <summary>
 	/// The language resources a language has when a memory keeps none of its own: its culture's date and time patterns,
-	/// classed as the date/time recognizer classes them, and its culture's number separators. The program holds no word
+	/// classed as the date/time recognizer classes them, its culture's number separators and its currency. The program holds no word
 	/// lists or measurement unit labels of its own, so a default bundle has none.
 	/// </summary>
 	public class DefaultLanguageResourceProvider
@@ -26,6 +26,20 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
 			};
 			bundle.MeasurementUnits = new Dictionary<string, CustomUnitDefinition>();
+			// The culture's currency symbol, before its amount where its positive pattern puts it first (even patterns),
+			// with a space between them where the pattern has one (patterns 2 and 3).
+			int pattern = culture.NumberFormat.CurrencyPositivePattern;
+			bundle.CurrencyFormats = new List<CurrencyFormat>
+			{
+				new CurrencyFormat
+				{
+					Symbol = culture.NumberFormat.CurrencySymbol,
+					CurrencySymbolPositions = pattern % 2 == 0
+						? new List<CurrencySymbolPosition> { CurrencySymbolPosition.PreSeparator, CurrencySymbolPosition.Start }
+						: new List<CurrencySymbolPosition> { CurrencySymbolPosition.Start, CurrencySymbolPosition.PreSeparator },
+					Separators = pattern >= 2 ? new List<char> { ' ' } : new List<char>()
+				}
+			};
 			return bundle;
 		}
 	}

@@ -13,7 +13,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
 	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry, and
-	/// number separators and measurement units). A new template has no file until it is saved
+	/// number separators, measurement units and currency formats). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -28,6 +28,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string WordElement = "Word";
 		private const string SeparatorsElement = "Separators";
 		private const string UnitElement = "Unit";
+		private const string CurrencyElement = "Currency";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -80,6 +81,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 						{
 							Unit = (Unit)Enum.Parse(typeof(Unit), (string)unit.Attribute("unit")), CategoryName = (string)unit.Attribute("category")
 						});
+					languageResourceBundle.CurrencyFormats = bundle.Element(nameof(LanguageResourceBundle.CurrencyFormats))?.Elements(CurrencyElement)
+						.Select(currency => new CurrencyFormat
+						{
+							Symbol = (string)currency.Attribute("symbol"), Category = (string)currency.Attribute("category"),
+							CurrencySymbolPositions = ((string)currency.Attribute("positions") ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+								.Select(position => (CurrencySymbolPosition)Enum.Parse(typeof(CurrencySymbolPosition), position)).ToList(),
+							Separators = ((string)currency.Attribute("separators") ?? string.Empty).ToList()
+						}).ToList();
 					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
@@ -141,7 +150,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 					bundle.MeasurementUnits == null ? null : new XElement(nameof(LanguageResourceBundle.MeasurementUnits),
 						bundle.MeasurementUnits.Select(unit => new XElement(UnitElement, new XAttribute("label", unit.Key),
 							new XAttribute("unit", (unit.Value?.Unit ?? Unit.Custom).ToString()),
-							unit.Value?.CategoryName == null ? null : new XAttribute("category", unit.Value.CategoryName))))));
+							unit.Value?.CategoryName == null ? null : new XAttribute("category", unit.Value.CategoryName)))),
+					bundle.CurrencyFormats == null ? null : new XElement(nameof(LanguageResourceBundle.CurrencyFormats),
+						bundle.CurrencyFormats.Select(currency => new XElement(CurrencyElement, new XAttribute("symbol", currency.Symbol ?? string.Empty),
+							currency.Category == null ? null : new XAttribute("category", currency.Category),
+							new XAttribute("positions", string.Join(" ", currency.CurrencySymbolPositions ?? Enumerable.Empty<CurrencySymbolPosition>())),
+							new XAttribute("separators", new string(currency.Separators?.ToArray() ?? new char[0])))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;

@@ -51,6 +51,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>The measurement unit labels of the bundle's own, each with its unit; null where it keeps none.</summary>
 		public Dictionary<string, CustomUnitDefinition> MeasurementUnits { get; set; }
 
+		/// <summary>The currency formats of the bundle's own; null where it keeps none (the language's own apply).</summary>
+		public List<CurrencyFormat> CurrencyFormats { get; set; }
+
 		/// <summary>
 		/// The resources a bundle keeps as lists: each one's type and name.
 		/// </summary>
@@ -104,7 +107,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// </summary>
 		public bool IsCustomized()
 		{
-			return NumbersSeparators != null || MeasurementUnits != null || Lists.Any(list => this[list.Type] != null);
+			return NumbersSeparators != null || MeasurementUnits != null || CurrencyFormats != null || Lists.Any(list => this[list.Type] != null);
 		}
 
 		/// <summary>A bundle of the same language and resources, for another memory to take.</summary>
@@ -113,7 +116,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			var clone = new LanguageResourceBundle(Language)
 			{
 				NumbersSeparators = NumbersSeparators?.Select(separators => (SeparatorCombination)separators.Clone()).ToList(),
-				MeasurementUnits = MeasurementUnits?.ToDictionary(unit => unit.Key, unit => (CustomUnitDefinition)unit.Value?.Clone())
+				MeasurementUnits = MeasurementUnits?.ToDictionary(unit => unit.Key, unit => (CustomUnitDefinition)unit.Value?.Clone()),
+				CurrencyFormats = CurrencyFormats?.Select(format => (CurrencyFormat)format.Clone()).ToList()
 			};
 			foreach (var list in Lists)
 			{

@@ -239,7 +239,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 				{
 					var grid = new LanguageResourceBundlesViewModel(null) { LanguageResourceBundles = template.LanguageResourceBundles };
 					LanguageResourceBundleViewModel row = grid.Bundles.Single(b => !b.IsPlaceholder);
-					Assert.False(row.EditCommand.CanExecute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.CurrencyFormats) + 1));
+					Assert.False(row.EditCommand.CanExecute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.SegmentationRules) + 1));
 					row.EditCommand.Execute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.Abbreviations) + 1);
 					return true;
 				};
@@ -549,7 +549,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 		/// <summary>
 		/// The language resources page of a memory's properties (its view is WPF): the recognizers, word count flags and
-		/// bundles' word lists, date patterns, number separators and measurement units edited in the memory's template are kept in its file when the page saves
+		/// bundles' word lists, date patterns, number separators, measurement units and currency formats (a currency added to the
+		/// language's own in the currency editor's view model) edited in the memory's template are kept in its file when the page saves
 		/// (the word lists where the segmentor reads them); a list taken away goes from the file.
 		/// </summary>
 		[Fact]
@@ -565,6 +566,13 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.LanguageResourcesTemplate.LanguageResourceBundles.Add(new LanguageResourceBundle(german) { Abbreviations = new List<string> { "Abt.", "Nr." }, ShortDateFormats = new List<string> { "dd.MM.yy" },
 				NumbersSeparators = new List<Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination> { new Garletor.Core.LanguageProcessing.Tokenization.SeparatorCombination("'", ".", false) },
 				MeasurementUnits = new Dictionary<string, CustomUnitDefinition> { ["Stk."] = new CustomUnitDefinition { Unit = Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount } } });
+			var currencies = new CurrencyFormatsViewModel { Formats = new DefaultLanguageResourceProvider().GetDefaultLanguageResources(De).CurrencyFormats };
+			var franc = (CurrencyFormatViewModel)currencies.PlaceholderFactory();
+			franc.PositionIndex = 0;
+			franc.Symbol = "CHF";
+			currencies.AddCommand.Execute(franc);
+			currencies.ApplyChanges();
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].CurrencyFormats = currencies.Formats;
 			page.Save();
 
 			string path = ((IFileBasedTranslationMemory)direction.TranslationMemory).FilePath;
@@ -575,6 +583,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { "dd.MM.yy" }, reopened.LanguageResourceBundles[german].ShortDateFormats);
 			Assert.Equal("'", reopened.LanguageResourceBundles[german].NumbersSeparators.Single().GroupSeparators);
 			Assert.Equal(Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount, reopened.LanguageResourceBundles[german].MeasurementUnits["Stk."].Unit);
+			Assert.Equal(new[] { "CHF", De.NumberFormat.CurrencySymbol }, reopened.LanguageResourceBundles[german].CurrencyFormats.Select(format => format.Symbol));
+			Assert.Equal(new List<CurrencySymbolPosition> { CurrencySymbolPosition.PreSeparator, CurrencySymbolPosition.Start }, reopened.LanguageResourceBundles[german].CurrencyFormats[0].CurrencySymbolPositions);
 			Assert.Contains("Nr.", new Garletor.Core.LanguageProcessing.Resources.LanguageResources(german, reopened.LanguageResourceBundles.ResourceDataAccessor).Abbreviations);
 
 			page.ResetToDefaults();
@@ -582,6 +592,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].ShortDateFormats = null;
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].NumbersSeparators = null;
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].MeasurementUnits = null;
+			page.LanguageResourcesTemplate.LanguageResourceBundles[german].CurrencyFormats = null;
 			page.Save();
 			Assert.Empty(new FileBasedTranslationMemory(path).LanguageResourceBundles);
 		}

@@ -48,12 +48,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 					return new NumbersLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.MeasurementUnits:
 					return new MeasurementUnitsResourceEditor(languageResourceBundle);
-#if LANGUAGE_RESOURCE_EDITORS
+#if SEGMENTATION_RULES_EDITOR
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
+#endif
 				case LanguageResourceType.CurrencyFormats:
 					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
-#endif
 				default: 
 					// Any kind with no case of its own ends up here, so adding a value to
 					// LanguageResourceType without a case makes this throw ArgumentException

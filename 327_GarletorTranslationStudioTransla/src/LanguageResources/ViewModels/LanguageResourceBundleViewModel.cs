@@ -40,15 +40,16 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 		public ICommand EditCommand { get; }
 
 		/// <summary>
-		/// The editors of the word lists, the date and time patterns, the number separators and the measurement units are
-		/// built; those of the currency formats and the segmentation rules wait (under LANGUAGE_RESOURCE_EDITORS in the
+		/// The editors of the word lists, the date and time patterns, the number separators, the measurement units and the
+		/// currency formats are built; that of the segmentation rules waits (under SEGMENTATION_RULES_EDITOR in the
 		/// editors' factory).
 		/// </summary>
 		private static readonly LanguageResourceType[] EditableTypes =
 		{
 			LanguageResourceType.Variables, LanguageResourceType.Abbreviations, LanguageResourceType.OrdinalFollowers,
 			LanguageResourceType.ShortDateFormats, LanguageResourceType.LongDateFormats, LanguageResourceType.ShortTimeFormats,
-			LanguageResourceType.LongTimeFormats, LanguageResourceType.NumbersSeparators, LanguageResourceType.MeasurementUnits
+			LanguageResourceType.LongTimeFormats, LanguageResourceType.NumbersSeparators, LanguageResourceType.MeasurementUnits,
+			LanguageResourceType.CurrencyFormats
 		};
 
 		private bool CanEdit(int displayIndex)

@@ -49,7 +49,7 @@ public partial class CurrencyFormatsView : UserControl
 
 		// Matches only when exactly one behavior is attached; with none or several, the click does
 		// nothing.
-		if (behaviors is [DataGridNewItemPlaceholderBehavior placeholderBehavior])
+		if (behaviors.Count == 1 && behaviors[0] is DataGridNewItemPlaceholderBehavior placeholderBehavior)
 		{
 			placeholderBehavior.AddPlaceholder();
 		}
