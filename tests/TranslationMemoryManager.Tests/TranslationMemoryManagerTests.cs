@@ -568,8 +568,8 @@ namespace Garletor.TranslationMemoryManager.Tests
 				MeasurementUnits = new Dictionary<string, CustomUnitDefinition> { ["Stk."] = new CustomUnitDefinition { Unit = Garletor.LanguagePlatform.Core.Tokenization.Unit.Amount } } });
 			var currencies = new CurrencyFormatsViewModel { Formats = new DefaultLanguageResourceProvider().GetDefaultLanguageResources(De).CurrencyFormats };
 			var franc = (CurrencyFormatViewModel)currencies.PlaceholderFactory();
-			franc.PositionIndex = 0;
 			franc.Symbol = "CHF";
+			franc.PositionIndex = 0;
 			currencies.AddCommand.Execute(franc);
 			currencies.ApplyChanges();
 			page.LanguageResourcesTemplate.LanguageResourceBundles[german].CurrencyFormats = currencies.Formats;

@@ -18,6 +18,21 @@ namespace Garletor.Desktop.Platform.MVVM
 
 		public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
 
+		/// <summary>
+		/// A property with validation attributes is checked each time its value is set.
+		/// </summary>
+		protected ValidationViewModelBase()
+		{
+			PropertyChanged += (sender, e) =>
+			{
+				var property = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == e.PropertyName);
+				if (property != null && property.GetIndexParameters().Length == 0 && property.IsDefined(typeof(ValidationAttribute), true))
+				{
+					ValidateProperty(property.Name, property.GetValue(this));
+				}
+			};
+		}
+
 		public bool HasErrors => _errors.Count > 0;
 
 		public IEnumerable GetErrors(string propertyName)
