@@ -21,12 +21,18 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				bundle[resource.Item3] = resource.Item4.Patterns;
 			}
-			bundle.NumbersSeparators = new List<SeparatorCombination>
+			bundle.NumbersSeparators = GetDefaultNumberSeparators(culture);
+			bundle.MeasurementUnits = new Dictionary<string, CustomUnitDefinition>();
+			return bundle;
+		}
+
+		/// <summary>The culture's own number separators (its group and decimal separators).</summary>
+		public List<SeparatorCombination> GetDefaultNumberSeparators(CultureInfo culture)
+		{
+			return new List<SeparatorCombination>
 			{
 				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
 			};
-			bundle.MeasurementUnits = new Dictionary<string, CustomUnitDefinition>();
-			return bundle;
 		}
 	}
 }

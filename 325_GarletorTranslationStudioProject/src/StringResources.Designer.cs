@@ -2468,6 +2468,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string TranslationMemorySettings_DatesAndTimes {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_DatesAndTimes", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_DatesAndTimes_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_DatesAndTimes_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_NumbersAndCurrency {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_NumbersAndCurrency", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_NumbersAndCurrency_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_NumbersAndCurrency_Description", resourceCulture);
+            }
+        }
+
+        internal static string DatesAndTimes_NotRecognized {
+            get {
+                return ResourceManager.GetString("DatesAndTimes_NotRecognized", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryNumbersAndCurrency_NotRecognized {
+            get {
+                return ResourceManager.GetString("TranslationMemoryNumbersAndCurrency_NotRecognized", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>

@@ -2,10 +2,14 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Settings;
+using Garletor.Core.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.Settings.MatchRepairSettings;
+using Garletor.TranslationStudio.ProjectManagement.Settings.NumberAndCurrency;
+using Garletor.TranslationStudio.ProjectManagement.Settings.DatesAndTimes;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Moq;
 using Xunit;
 
@@ -148,6 +152,70 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("Manuals", kept.Name);
 			Assert.Equal("Printers' manuals", kept.Description);
 			Assert.Equal(Path.Combine(_folder, "Manuals"), kept.ProjectLocation);
+		}
+
+		/// <summary>
+		/// The numbers and currency page of a language pair's translation memory category: a number separator pair stored
+		/// in the pair's settings that no language resource recognizes is offered with a warning, picked; the user
+		/// picks the target language's own pair, which is saved as no setting (the language's own), kept when the project
+		/// is saved. The page and its category hold WPF views, which don't load under Mono, so its view model is given the pair's data as the page gives it.
+		/// </summary>
+		[Fact]
+		public void TheNumbersAndCurrencyPageOfALanguagePairSavesThePickedSeparators()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var direction = project.LanguageDirections.Single();
+			var settings = direction.Settings.GetSettingsGroup<TranslationMemorySettings>();
+			settings.NumberGroupSeparator.Value = "'";
+			settings.NumberDecimalSeparator.Value = ".";
+			settings.BeginEdit();
+			var culture = direction.TargetLanguage.CultureInfo;
+			var cascade = Garletor.ProjectApi.Implementation.LanguageDirectionHelper.CreateCascade(direction, true).CascadeEntries;
+			var model = new TranslationMemoryNumbersAndCurrencySettingsPageModel();
+			model.SetData(settings, culture, new NumberRecognizersService(cascade, culture).GetNumberRecognizers(),
+				new DefaultLanguageResourceProvider().GetDefaultNumberSeparators(culture), cascade.Count > 0);
+
+			var stored = model.NumberSeparators.Single(item => item.IsSelected);
+			Assert.Equal(ValidationType.Warning, stored.ValidationType);
+			Assert.Equal("1'234'567.89", stored.ExampleValue);
+			stored.IsSelected = false;
+			model.NumberSeparators.Single(item => item.GroupSeparator == culture.NumberFormat.NumberGroupSeparator).IsSelected = true;
+			model.Save();
+			settings.EndEdit();
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid).LanguageDirections.Single().Settings.GetSettingsGroup<TranslationMemorySettings>();
+			Assert.True(string.IsNullOrEmpty(saved.NumberGroupSeparator.Value));
+			Assert.True(string.IsNullOrEmpty(saved.NumberDecimalSeparator.Value));
+		}
+
+		/// <summary>
+		/// The dates and times page of a language pair's translation memory category offers the target language's long and
+		/// short date and time patterns (the pair has no translation memory, so no other resource); the long date pattern
+		/// picked is kept in the pair's settings when the project is saved, the others left to the language.
+		/// </summary>
+		[Fact]
+		public void TheDatesAndTimesPageOfALanguagePairSavesThePickedPattern()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var direction = project.LanguageDirections.Single();
+			var settings = direction.Settings.GetSettingsGroup<TranslationMemorySettings>();
+			var culture = direction.TargetLanguage.CultureInfo;
+			var cascade = Garletor.ProjectApi.Implementation.LanguageDirectionHelper.CreateCascade(direction, true).CascadeEntries;
+			var model = new DatesAndTimesSettingsViewModel(new DateTimePatternComputerFacade());
+			model.SetData(settings, culture, new DateTimeRecognizersService(new LanguageResourceBundle(culture), culture, cascade).GetTmRecognizers(), cascade.Count > 0);
+
+			Assert.Contains(culture.DateTimeFormat.ShortDatePattern, model.ShortDatePatterns);
+			Assert.Null(model.SelectedLongDatePattern);
+			model.SelectedLongDatePattern = culture.DateTimeFormat.LongDatePattern;
+			model.Save();
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid).LanguageDirections.Single().Settings.GetSettingsGroup<TranslationMemorySettings>();
+			Assert.Equal(culture.DateTimeFormat.LongDatePattern, saved.LongDatePattern.Value);
+			Assert.True(string.IsNullOrEmpty(saved.ShortDatePattern.Value));
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 	public class ProjectTemplateLanguageDirectionsSettingsPageControl : UserControl
 	{
 		private readonly IMessageService _messageService;
-		private readonly ListView _directions = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
+		private readonly ListView _directions = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, MultiSelect = false, HideSelection = false };
 		private readonly ComboBox _targetLanguages = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 240, Sorted = true };
 		private readonly Button _add = new Button { Text = StringResources.LanguageDirectionsGeneralSettingsPage_Add, AutoSize = true };
 		private readonly FlowLayoutPanel _addPanel = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, Visible = false };

@@ -16,7 +16,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Verification
 		public GeneralVerificationSettingsPageControl()
 		{
 			label1 = new Label { Dock = DockStyle.Top, AutoSize = true, Text = StringResources.GeneralVerificationSettingsPage_Description };
-			lvwVerifiers = new ListView { Dock = DockStyle.Fill, View = View.Details, CheckBoxes = true, FullRowSelect = true };
+			lvwVerifiers = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, CheckBoxes = true, FullRowSelect = true };
 			lvwVerifiers.Columns.Add(StringResources.GeneralVerificationSettingsPage_Verifier);
 			Controls.Add(lvwVerifiers);
 			Controls.Add(label1);
