@@ -2504,6 +2504,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ProjectWizard_TermbasesPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TermbasesPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_TermbasesPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TermbasesPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbasesControl_DuplicateTermbase {
+            get {
+                return ResourceManager.GetString("ProjectTermbasesControl_DuplicateTermbase", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>

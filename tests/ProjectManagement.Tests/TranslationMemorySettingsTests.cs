@@ -23,6 +23,8 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Service
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
+using Garletor.TranslationStudio.ProjectManagement.Terminology;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemoriesSettings;
 using Microsoft.Extensions.Logging;
 using Moq;
@@ -150,6 +152,37 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.True(first.Validate());
 			first.Save();
 			return site.Object;
+		}
+
+		/// <summary>
+		/// The new project wizard's termbases page, after the one-step page made the project: the two file termbases the
+		/// user picks are listed in the order picked, the second disabled with its check box; the project the wizard
+		/// prepares keeps them so, each by its file.
+		/// </summary>
+		[Fact]
+		public void TheNewProjectWizardsTermbasesPageKeepsTheTermbasesPicked()
+		{
+			StartPluginRegistry();
+			var site = ProjectMadeOnTheFirstPage("Manual", ImportedTemplate());
+			var files = new[] { "Printers", "Scanners" }.Select(name => Path.Combine(_folder, "tb", name + ".sdltb")).ToArray();
+			var termbases = files.Select(file => Mock.Of<Garletor.TranslationResourcesApi.TB.ITerminologyProvider>(provider =>
+				provider.Name == Path.GetFileNameWithoutExtension(file) && provider.Uri == new MultiTerm.Core.Settings.TermbaseSettings { Path = file, Local = true }.GetProviderUri()));
+
+			using (var page = new ProjectTermbasesWizardPage())
+			{
+				page.Init(site);
+				page.OnShow(true, false);
+				var control = (ProjectTermbasesControl)page.GetControl();
+				control.AddTermbases(termbases);
+				control.Controls.OfType<ListView>().Single().Items[1].Checked = false;
+				Assert.True(page.OnNext());
+			}
+			WaitFor(PrepareProjectJobWizardPage.StartPreparation(site.Data, GlobalServices.JobService));
+
+			var kept = OtherProviderOf(_projectManagement.ProjectsProvider).GetProject(site.Data.Project.Guid).TermbaseConfiguration.Termbases;
+			Assert.Equal(new[] { "Printers", "Scanners" }, kept.Select(termbase => termbase.Name));
+			Assert.Equal(files, kept.Select(termbase => MultiTerm.Core.Settings.TermbaseSettings.FromXml(termbase.SettingsXml).Path));
+			Assert.Equal(new[] { true, false }, kept.Select(termbase => termbase.Enabled));
 		}
 
 		/// <summary>

@@ -14,9 +14,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 #endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
-#if PROJECT_TERMBASES_PAGE
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Termbases;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.TranslationResources;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
@@ -69,12 +67,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_TranslationSourcesPage_Name,
 					StringResources.ProjectWizard_TranslationSourcesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Translation_Memories"))
-#if PROJECT_TERMBASES_PAGE
 				.AddPage(new WizardPageReference<IProjectWizardData, ProjectTermbasesWizardPage>("ProjectWizard_TermbasesPage",
 					StringResources.ProjectWizard_TermbasesPage_Name,
 					StringResources.ProjectWizard_TermbasesPage_Description,
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Termbases"))
-#endif
 				;
 
 			// dynamiclly add pages for one step project sharing

@@ -4,6 +4,7 @@ using System.Linq;
 
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation.Xml;
+using Garletor.MultiTerm.Core.Settings;
 using Garletor.ProjectApi.TermbaseApi;
 using Garletor.TranslationResourcesApi.TB;
 
