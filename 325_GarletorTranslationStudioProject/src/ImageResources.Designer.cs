@@ -424,6 +424,13 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
     
+        internal static System.Drawing.Icon Termbase {
+            get {
+                object obj = ResourceManager.GetObject("Termbase", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+    
         internal static System.Drawing.Icon ChangeFileUsageAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("ChangeFileUsageAction_Icon", resourceCulture);

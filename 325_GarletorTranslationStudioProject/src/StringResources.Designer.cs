@@ -2522,6 +2522,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ProjectTermbaseSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseRecognitionSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseRecognitionSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseRecognitionSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseRecognitionSettingsPage_Description", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>

@@ -6,6 +6,7 @@ using Garletor.Core.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.Settings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.MatchRepairSettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.NumberAndCurrency;
 using Garletor.TranslationStudio.ProjectManagement.Settings.DatesAndTimes;
@@ -216,6 +217,41 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var saved = OtherProviderOf(provider).GetProject(project.Guid).LanguageDirections.Single().Settings.GetSettingsGroup<TranslationMemorySettings>();
 			Assert.Equal(culture.DateTimeFormat.LongDatePattern, saved.LongDatePattern.Value);
 			Assert.True(string.IsNullOrEmpty(saved.ShortDatePattern.Value));
+		}
+
+		/// <summary>
+		/// The project settings dialog's termbases category: the termbase the user adds on its termbases page and the
+		/// minimum match value set on its search settings page are saved into the project's termbase configuration when
+		/// the dialog's pages are saved, kept when the project is saved.
+		/// </summary>
+		[Fact]
+		public void TheTermbasesCategoryOfTheProjectSettingsDialogSavesTheTermbasesAndTheirSearchSettings()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = Path.Combine(_folder, "tb", "Printers.sdltb");
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var reference = dialog.SettingsPageCategories["ProjectTermbaseSettingsCategory"];
+				var site = new Mock<ISettingsPageCategorySite>();
+				site.SetupProperty(s => s.DataSource, project.Settings);
+				site.Setup(s => s.Host).Returns(dialog);
+				site.Setup(s => s.Reference).Returns(reference);
+				reference.SettingsPageCategory.Init(site.Object);
+				var termbases = dialog.GetInitializedPage(reference.SettingsPageCategory.SettingsPages["ProjectTermbaseSettingsPage"]);
+				((Terminology.ProjectTermbasesControl)termbases.GetControl()).AddTermbases(new[] { Mock.Of<Garletor.TranslationResourcesApi.TB.ITerminologyProvider>(tb =>
+					tb.Name == "Printers" && tb.Uri == new MultiTerm.Core.Settings.TermbaseSettings { Path = file, Local = true }.GetProviderUri()) });
+				var search = dialog.GetInitializedPage(reference.SettingsPageCategory.SettingsPages["ProjectTermbaseRecognitionSettingsPage"]);
+				((ProjectTermbaseRecognitionSettingsPageControl)search.GetControl()).MinimumMatchValue = 70;
+				termbases.Save();
+				search.Save();
+			}
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid).TermbaseConfiguration;
+			Assert.Equal(file, MultiTerm.Core.Settings.TermbaseSettings.FromXml(saved.Termbases.Single().SettingsXml).Path);
+			Assert.Equal(70, saved.RecognitionOptions.MinimumMatchValue);
 		}
 
 		/// <summary>

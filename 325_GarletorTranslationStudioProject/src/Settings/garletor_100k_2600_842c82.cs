@@ -1,20 +1,17 @@
 using System;
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.Core;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.Desktop.Platform.Controls;
-using Garletor.Desktop.Platform.Controls.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.TermbaseApi;
-using Garletor.ProjectApi.TermbaseApi.Implementation;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
     /// <summary>
-    /// Places the termbase category at the top level, since ParentSettingsPageCategoryId is empty
-    /// and IsRoot is false.
+    /// Places the termbase category at the top level of the project and template settings dialogs, since
+    /// ParentSettingsPageCategoryId is empty and IsRoot is false.
     /// </summary>
-    class ProjectTermbaseSettingsCategoryInfo : Garletor.Platform.Interfaces.Settings.ISettingsPageCategoryMetadata
+    class ProjectTermbaseSettingsCategoryInfo : Garletor.Platform.Interfaces.Settings.IProjectSettingsPageCategoryMetadata
     {    
         public string Id { get { return "ProjectTermbaseSettingsCategory"; } }
         public string Name { get; set; } = StringResources.ProjectTermbaseSettingsCategory_Name;
@@ -26,6 +23,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         public string InsertBefore { get { return string.Empty; } }
         public string InsertAfter { get { return string.Empty; } }
         public bool IsRoot { get { return false; } }
+        public Garletor.Platform.Interfaces.Settings.ProjectConfigurationMode Mode { get { return Garletor.Platform.Interfaces.Settings.ProjectConfigurationMode.Both; } }
     }
 
     public class ProjectTermbaseSettingsCategory : AbstractProjectConfigurationSettingsCategory
@@ -122,6 +120,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
                   this.ProjectConfiguration)
                );
 
+#if TERMBASE_FIELDS_PAGE
 			// This page is given the same "Recognition_Options" value as the recognition page.
 			AddSettingsPage(
 				new ProjectConfigurationSettingsPageReference<Terminology.ProjectTermbaseFieldsSettingsPage>(
@@ -131,6 +130,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 					"Recognition_Options",
 					this.ProjectConfiguration)
 			 );
+#endif
 		}
     }
 }
