@@ -21,10 +21,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				bundle[resource.Item3] = resource.Item4.Patterns;
 			}
-			bundle.NumbersSeparators = new List<SeparatorCombination>
-			{
-				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
-			};
+			bundle.NumbersSeparators = GetDefaultNumberSeparators(culture);
 			bundle.MeasurementUnits = new Dictionary<string, CustomUnitDefinition>();
 			// The culture's currency symbol, before its amount where its positive pattern puts it first (even patterns),
 			// with a space between them where the pattern has one (patterns 2 and 3).
@@ -41,6 +38,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				}
 			};
 			return bundle;
+		}
+
+		/// <summary>The culture's own number separators (its group and decimal separators).</summary>
+		public List<SeparatorCombination> GetDefaultNumberSeparators(CultureInfo culture)
+		{
+			return new List<SeparatorCombination>
+			{
+				new SeparatorCombination(culture.NumberFormat.NumberGroupSeparator, culture.NumberFormat.NumberDecimalSeparator, false)
+			};
 		}
 	}
 }

@@ -2468,6 +2468,96 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string TranslationMemorySettings_DatesAndTimes {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_DatesAndTimes", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_DatesAndTimes_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_DatesAndTimes_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_NumbersAndCurrency {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_NumbersAndCurrency", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemorySettings_NumbersAndCurrency_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemorySettings_NumbersAndCurrency_Description", resourceCulture);
+            }
+        }
+
+        internal static string DatesAndTimes_NotRecognized {
+            get {
+                return ResourceManager.GetString("DatesAndTimes_NotRecognized", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryNumbersAndCurrency_NotRecognized {
+            get {
+                return ResourceManager.GetString("TranslationMemoryNumbersAndCurrency_NotRecognized", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_TermbasesPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TermbasesPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_TermbasesPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_TermbasesPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbasesControl_DuplicateTermbase {
+            get {
+                return ResourceManager.GetString("ProjectTermbasesControl_DuplicateTermbase", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseRecognitionSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseRecognitionSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseRecognitionSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseRecognitionSettingsPage_Description", resourceCulture);
+            }
+        }
+
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
