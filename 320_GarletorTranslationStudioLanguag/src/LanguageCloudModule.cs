@@ -39,10 +39,8 @@ using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.Connectivity;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
-#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Resources;
-#endif
 using Garletor.TranslationStudio.LanguageCloud.Notifications;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations;
 using Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTaskFileOperationHandlers;
@@ -198,12 +196,10 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
 			container.Register<ISmartHelpIconsProvider, SmartHelpIconsProvider>(Lifestyle.Transient);
 			container.Register<ISmartHelpViewModel, SmartHelpViewModel>(Lifestyle.Transient);
-#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
 			container.Register<ITranslationResourceIconHelper, TranslationResourceIconHelper>(Lifestyle.Transient);
 			container.Register<IConnectedAiResourceIconHelper, ConnectedAiResourceIconHelper>(Lifestyle.Transient);
-#endif
 			container.Register<ILanguageCloudProjectWizardPreShowVerifier, LanguageCloudProjectWizardPreShowVerifier>(Lifestyle.Transient);
-#if CLOUD_PROJECT_WIZARD // the cloud project wizard, its data providers and resource icons
+#if CLOUD_PROJECT_WIZARD // the cloud project wizard's pages and presenter
 			container.Register<ILanguageCloudProjectWizardPresenter, LanguageCloudProjectWizardPresenter>(Lifestyle.Transient);
 #endif
 			container.Register<ISettingsNotifier, SettingsNotifier>(Lifestyle.Transient);

@@ -16,6 +16,10 @@ namespace Garletor.Platform.UI.FlagsControls
 			_language = language;
 		}
 
+		public FlagResources(string isoCode) : this(new Language(isoCode))
+		{
+		}
+
 		public Image Image => Languages.GetFlag(_language.CultureInfo.LCID);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using Garletor.Core.Globalization;
 
 namespace Garletor.Platform.UI.FlagsControls
@@ -18,6 +19,18 @@ namespace Garletor.Platform.UI.FlagsControls
 
 		public Language Language { get; }
 
-		public string FullName => Language?.DisplayName;
+		/// <summary>
+		/// The language's code, name, culture and flag, where a caller fills them in without a
+		/// language object.
+		/// </summary>
+		public string Id { get; set; }
+
+		public string Name { get; set; }
+
+		public string CultureName { get; set; }
+
+		public Image Image { get; set; }
+
+		public string FullName => Language?.DisplayName ?? Name;
 	}
 }

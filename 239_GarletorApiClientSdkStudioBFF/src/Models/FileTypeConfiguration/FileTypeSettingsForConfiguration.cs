@@ -24,9 +24,9 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.FileTypeConfiguration
         public string ComponentBuilderType { get; set; }
 
         [JsonProperty("enabled", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public bool Enabled { get; set; }
+        public bool? Enabled { get; set; }
 
         [JsonProperty("hidden", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public bool Hidden { get; set; }
+        public bool? Hidden { get; set; }
     }
 }

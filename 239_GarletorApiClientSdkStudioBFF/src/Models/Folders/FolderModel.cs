@@ -15,7 +15,7 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.Folders
         public string Name { get; set; }
 
         [JsonProperty("path", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public List<string> Path { get; set; }
+        public List<FolderPathModel> Path { get; set; }
 
         [JsonProperty("location", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public string Location { get; set; }

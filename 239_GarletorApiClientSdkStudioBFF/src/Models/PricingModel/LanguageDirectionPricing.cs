@@ -9,10 +9,10 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.PricingModel
     public class LanguageDirectionPricing
     {
         [JsonProperty("sourceLanguage", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public Languages SourceLanguage { get; set; }
+        public string SourceLanguage { get; set; }
 
         [JsonProperty("targetLanguage", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public Languages TargetLanguage { get; set; }
+        public string TargetLanguage { get; set; }
 
         [JsonProperty("price", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public decimal Price { get; set; }

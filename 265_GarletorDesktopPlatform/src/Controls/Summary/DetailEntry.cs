@@ -11,8 +11,19 @@ namespace Garletor.Desktop.Platform.Controls.Summary
 			Value = value;
 		}
 
+		/// <summary>
+		/// A line with a picture beside its value (an image source; kept as an object so that
+		/// the class loads where WPF doesn't).
+		/// </summary>
+		public DetailEntry(string name, string value, object icon) : this(name, value)
+		{
+			Icon = icon;
+		}
+
 		public string Name { get; }
 
 		public string Value { get; }
+
+		public object Icon { get; }
 	}
 }

@@ -13,7 +13,6 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Events;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Model;
-using Garletor.TranslationStudio.LanguageCloud.Common.Models;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 {

@@ -13,12 +13,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
     {
         /// <summary>
         /// Compares against the localized resource strings, so a value from another culture's text
-        /// maps to None.
+        /// maps to Unknown.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (!(value is string))
-                return FileRole.None;
+                return FileRole.Unknown;
 
             if (value.Equals(StringResources.FileType_Reference))
             {
@@ -30,12 +30,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
             }
             else
             {
-                return FileRole.None;
+                return FileRole.Unknown;
             }
         }
 
         /// <summary>
-        /// Only Translatable and Reference have text. None and non-FileRole values show as an empty
+        /// Only Translatable and Reference have text. Unknown and non-FileRole values show as an empty
         /// string.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 			}
 
 			// only language scope types should be converted into LanguageWrapper
-			if (configuration.Scope.Type.GetValueOrDefault() != ScopeType.language)
+			if (configuration.Scope.Type.GetValueOrDefault() != ScopeType.TargetLanguage)
 			{
 				return null;
 			}

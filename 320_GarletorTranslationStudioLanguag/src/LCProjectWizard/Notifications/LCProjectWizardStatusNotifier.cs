@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Implementation.Notifications;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
-using Garletor.Desktop.Platform.Implementation.Notifications.Models;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.LanguageCloud.Common;

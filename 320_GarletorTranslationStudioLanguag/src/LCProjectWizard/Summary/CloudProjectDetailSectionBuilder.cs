@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform.Controls.Summary;
-using Garletor.TranslationStudio.Api.ProjectManagement.Models.Project;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Summary;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.TranslationResources.Model;
