@@ -20,13 +20,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Model
 
         public bool IsExpanded { get; set; }
 
-        public Location Parent { get; private set; }
-
         public ObservableCollection<Location> Children { get; } = new ObservableCollection<Location>();
 
         public void AddChildrenLocaton(Location location)
         {
-            location.Parent = this;
             Children.Add(location);
         }
 
