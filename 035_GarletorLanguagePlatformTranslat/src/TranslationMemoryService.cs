@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Garletor.Core.FineGrainedAlignment;
+using Garletor.Core.FineGrainedAlignment.Core;
 using Garletor.Core.Globalization;
 using Garletor.Core.Globalization.CultureMetadataManager;
 using Garletor.Core.Globalization.LanguageRegistry;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
+using Garletor.LanguagePlatform.TranslationMemoryImpl.FGA;
 using Garletor.LanguagePlatform.TranslationMemoryImpl.Storage;
 using Segment = Garletor.LanguagePlatform.Core.Segment;
 using TranslationUnit = Garletor.LanguagePlatform.TranslationMemory.TranslationUnit;
@@ -390,6 +394,152 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				return true;
 			});
 		}
+
+		#region Translation model and fine-grained alignment
+
+		/// <summary>
+		/// The model a memory keeps of its own units, through the memory's storage; a storage that keeps none (the
+		/// server's, whose models are the server's own) is refused.
+		/// </summary>
+		private ITranslationModelManager ModelManager(ReadOnlyCallContext context)
+		{
+			ITranslationModelStorage storage = context.ReadOnlyStorage as ITranslationModelStorage
+				?? throw new TranslationMemoryException("The storage keeps no translation model: " + context.ReadOnlyStorage.GetType().Name);
+			return new TranslationModelManager(storage, _cultureMetadataManager);
+		}
+
+		private static Task<TranslationModelDetails> ModelDetailsAsync(ReadOnlyCallContext context, PersistentObjectToken tmId)
+		{
+			return ((ITranslationModelStorage)context.ReadOnlyStorage).GetTranslationModelDetailsAsync(new StorageBasedTranslationModelId(tmId));
+		}
+
+		/// <summary>The memory's model: its languages, date (null before it is built) and the number of units it was built from.</summary>
+		public TranslationModelDetails GetModelDetails(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetModelDetails), c => c.ReadOnlyStorage is ITranslationModelStorage
+				? ModelDetailsAsync(c, tmId)
+				: Task.FromResult<TranslationModelDetails>(null));
+		}
+
+		/// <summary>Whether a model can be built: the memory aligns fragments, keeps a model and has units.</summary>
+		public bool CanBuildModel(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(CanBuildModel), async c => c.ReadOnlyStorage is ITranslationModelStorage
+				&& await c.ReadOnlyAlignableStorage().GetPairCountAsync(tmId.Id) > 0);
+		}
+
+		/// <summary>
+		/// Whether the model is due: it can be built and never was, or a tenth as many units as it was built from or more
+		/// were added since.
+		/// </summary>
+		public bool ShouldBuildModel(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(ShouldBuildModel), async c =>
+			{
+				if (!(c.ReadOnlyStorage is ITranslationModelStorage) || await c.ReadOnlyAlignableStorage().GetPairCountAsync(tmId.Id) == 0)
+					return false;
+				TranslationModelDetails details = await ModelDetailsAsync(c, tmId);
+				return details?.ModelDate == null
+					|| await c.ReadOnlyAlignableStorage().GetPostdatedTranslationUnitCountAsync(tmId.Id, details.ModelDate.Value) * 10 >= Math.Max(details.SampleCount, 1);
+			});
+		}
+
+		/// <summary>
+		/// Builds the memory's model from its units in place of the one it had and makes it the memory's aligner; false
+		/// when <paramref name="progress"/> cancelled it, which leaves the memory as it was.
+		/// </summary>
+		public bool BuildModel(Container container, PersistentObjectToken tmId, Action<TranslationModelProgressEventArgs> progress)
+		{
+			return Write(container, nameof(BuildModel), async c =>
+			{
+				StorageBasedTranslationModelId modelId = new StorageBasedTranslationModelId(tmId);
+				int pairCount = await c.ReadOnlyAlignableStorage().GetPairCountAsync(tmId.Id);
+				IAlignableCorpus corpus = await c.AlignableCorpusManager.GetAlignableCorpusAsync(c.GetAlignableCorpusId(tmId));
+				if (!await ModelManager(c).BuildModelAsync(modelId, corpus, pairCount, progress))
+					return false;
+				await ((IAlignableStorageAsync)c.Storage).SetAlignerDefinitionAsync(tmId.Id, new AlignerDefinition(AlignerType.ChiSquared, modelId));
+				return true;
+			});
+		}
+
+		/// <summary>The memory's aligner; null while it aligns no fragments or has no model.</summary>
+		public AlignerDefinition GetAlignerDefinition(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetAlignerDefinition), c => c.ReadOnlyAlignableStorage().GetAlignerDefinitionAsync(tmId.Id));
+		}
+
+		/// <summary>The units not aligned with the memory's model as it is now (none while it aligns no fragments).</summary>
+		public int GetUnalignedCount(Container container, PersistentObjectToken tmId)
+		{
+			return Read(container, nameof(GetUnalignedCount), async c => await c.ReadOnlyAlignableStorage().GetUnalignedCountAsync(tmId.Id,
+				c.ReadOnlyStorage is ITranslationModelStorage ? (await ModelDetailsAsync(c, tmId))?.ModelDate : null));
+		}
+
+		/// <summary>
+		/// Aligns the units through the memory's model, giving each its alignment data and the model's date (the units
+		/// are not stored); none when the memory has no aligner.
+		/// </summary>
+		public AlignResult[] AlignTranslationUnits(Container container, PersistentObjectToken tmId, TranslationUnit[] tus)
+		{
+			return Read(container, nameof(AlignTranslationUnits), async c =>
+			{
+				AlignerDefinition aligner = await c.ReadOnlyAlignableStorage().GetAlignerDefinitionAsync(tmId.Id);
+				if (aligner == null || aligner.IsModelFree)
+					return new AlignResult[0];
+				AnnotatedTranslationMemory atm = await c.GetAnnotatedTranslationMemory(tmId);
+				DateTime? modelDate = (await ModelDetailsAsync(c, tmId))?.ModelDate;
+				List<AlignResult> results = new List<AlignResult>();
+				foreach (TranslationUnit tu in tus)
+				{
+					await atm.SourceTools.EnsureTokenizedSegmentAsync(tu.SourceSegment);
+					await atm.TargetTools.EnsureTokenizedSegmentAsync(tu.TargetSegment);
+					LiftAlignedSpanPairSet alignment = await ModelManager(c).AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
+					tu.AlignmentData = alignment.ToBytes();
+					tu.AlignModelDate = modelDate;
+					results.Add(alignment.Pairs.Count > 0 ? AlignResult.Aligned : AlignResult.NotAligned);
+				}
+				return results.ToArray();
+			});
+		}
+
+		/// <summary>
+		/// Aligns the memory's next units after the iterator's position (all, those not aligned, or those not aligned
+		/// or added again since) through its model and stores their alignment data; false when there were none left, or
+		/// the memory has no aligner.
+		/// </summary>
+		public bool AlignTranslationUnits(Container container, PersistentObjectToken tmId, bool unalignedOnly, bool unalignedOrPostdated, ref RegularIterator iter)
+		{
+			RegularIterator it = iter;
+			bool result = Write(container, nameof(AlignTranslationUnits), async c =>
+			{
+				AlignerDefinition aligner = await c.ReadOnlyAlignableStorage().GetAlignerDefinitionAsync(tmId.Id);
+				if (aligner == null || aligner.IsModelFree)
+					return false;
+				List<TranslationUnit> tus = await c.ReadOnlyResourceManager.GetTusForAlignment(tmId, it, unalignedOnly, unalignedOrPostdated);
+				if (tus.Count == 0)
+					return false;
+				DateTime? modelDate = (await ModelDetailsAsync(c, tmId))?.ModelDate;
+				List<TuAlignmentDataInternal> data = new List<TuAlignmentDataInternal>();
+				foreach (TranslationUnit tu in tus)
+				{
+					LiftAlignedSpanPairSet alignment = await ModelManager(c).AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
+					data.Add(new TuAlignmentDataInternal
+					{
+						tuId = tu.ResourceId,
+						alignmentData = alignment.ToBytes(),
+						alignModelDate = modelDate,
+						insertDate = tu.InsertDate ?? DateTime.UtcNow
+					});
+				}
+				await ((IAlignableStorageAsync)c.Storage).UpdateTuAlignmentDataAsync(data, tmId.Id);
+				it.ProcessedTranslationUnits += tus.Count;
+				return true;
+			});
+			iter = it;
+			return result;
+		}
+
+		#endregion
 
 		public FuzzyIndexTuningSettings GetFuzzyIndexTuningSettings(Container container, PersistentObjectToken tmId)
 		{

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using Garletor.Core.FineGrainedAlignment;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -187,6 +188,43 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		{
 			get => _fgaSupport ?? Service.GetFGASupport(InternalTranslationMemory.Container, Setup.ResourceId);
 			set => _fgaSupport = value;
+		}
+
+		public bool CanBuildModel => Service.CanBuildModel(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public bool ShouldBuildModel => Service.ShouldBuildModel(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public TranslationModelDetails ModelDetails => Service.GetModelDetails(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public AlignerDefinition AlignerDefinition => Service.GetAlignerDefinition(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public int UnalignedTranslationUnitCount => Service.GetUnalignedCount(InternalTranslationMemory.Container, Setup.ResourceId);
+
+		public event EventHandler<TranslationModelProgressEventArgs> TranslationModelProgress;
+
+		/// <summary>Builds the memory's translation model (with maintenance access); a cancelled build keeps the model it had.</summary>
+		public void BuildModel()
+		{
+			DemandPermission("tm.reindextu");
+			Service.BuildModel(InternalTranslationMemory.Container, Setup.ResourceId, args => TranslationModelProgress?.Invoke(this, args));
+		}
+
+		public AlignResult[] AlignTranslationUnits(TranslationUnit[] translationUnits)
+		{
+			DemandPermission("tm.readtu");
+			return Service.AlignTranslationUnits(InternalTranslationMemory.Container, Setup.ResourceId, translationUnits);
+		}
+
+		/// <summary>Aligns the memory's units in batches (with maintenance access).</summary>
+		public void AlignTranslationUnits(bool unalignedOnly, bool unalignedOrPostdated, CancellationToken cancellationToken, IProgress<int> progress)
+		{
+			DemandPermission("tm.reindextu");
+			var iterator = new RegularIterator(100);
+			while (!cancellationToken.IsCancellationRequested
+				&& Service.AlignTranslationUnits(InternalTranslationMemory.Container, Setup.ResourceId, unalignedOnly, unalignedOrPostdated, ref iterator))
+			{
+				progress?.Report(iterator.ProcessedTranslationUnits);
+			}
 		}
 
 		/// <summary>Reads the memory's settings and fields again from its file, dropping changes not saved.</summary>

@@ -57,6 +57,31 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			return translationProvider is IFileBasedTranslationMemory fileBased && fileBased.ReindexRequired == true;
 		}
 
+		/// <summary>The fewest units a translation model is built from (as the convert operation and the model job build it).</summary>
+		private const int MinimumModelTranslationUnitCount = 1000;
+
+		/// <summary>
+		/// True for a file-based memory that aligns fragments, has enough units for a translation model and whose model
+		/// is due (never built, or a tenth as many units or more added since).
+		/// </summary>
+		public static bool TranslationMemoryRequiresModelRebuild(ITranslationProvider translationProvider)
+		{
+			return translationProvider is IFileBasedTranslationMemory fileBased && AlignsFragments(fileBased)
+				&& fileBased.GetTranslationUnitCount() >= MinimumModelTranslationUnitCount && fileBased.ShouldBuildModel;
+		}
+
+		/// <summary>True for a file-based memory that aligns fragments with its translation model and has units not aligned with it.</summary>
+		public static bool TranslationMemoryRequiresAlignment(ITranslationProvider translationProvider)
+		{
+			return translationProvider is IFileBasedTranslationMemory fileBased && AlignsFragments(fileBased)
+				&& fileBased.AlignerDefinition != null && fileBased.UnalignedTranslationUnitCount > 0;
+		}
+
+		private static bool AlignsFragments(IFileBasedTranslationMemory translationMemory)
+		{
+			return translationMemory.FGASupport == FGASupport.Automatic || translationMemory.FGASupport == FGASupport.NonAutomatic;
+		}
+
 		private static bool UsesBlanks(CultureInfo culture)
 		{
 			return culture == null || new Language(culture).UseBlankAsWordSeparator;

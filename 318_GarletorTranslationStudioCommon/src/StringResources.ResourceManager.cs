@@ -45,5 +45,23 @@ namespace Garletor.TranslationStudio.Common {
                 return ResourceManager.GetString("AnalyzeFileBasedTmsJobRequest_Name", resourceCulture);
             }
         }
+
+        public static string BuildTranslationModelJobRequest_Preparing {
+            get {
+                return ResourceManager.GetString("BuildTranslationModelJobRequest_Preparing", resourceCulture);
+            }
+        }
+
+        public static string BuildTranslationModelJobRequest_TotOfTotEntries {
+            get {
+                return ResourceManager.GetString("BuildTranslationModelJobRequest_TotOfTotEntries", resourceCulture);
+            }
+        }
+
+        public static string BuildTranslationModelJobRequest_WithCount {
+            get {
+                return ResourceManager.GetString("BuildTranslationModelJobRequest_WithCount", resourceCulture);
+            }
+        }
     }
 }

@@ -79,17 +79,21 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 		}
 
 		/// <summary>
-		/// Makes the reverse copy of the memory, showing its progress; a cancelled copy is removed again, so that
-		/// the next request starts it afresh.
+		/// Makes the reverse copy of the memory, showing its progress: a memory that aligns fragments through its
+		/// translation model gets its copy's model built and the copy's units aligned. A cancelled copy is removed
+		/// again, so that the next request starts it afresh.
 		/// </summary>
 		private FileBasedTranslationMemory PrepareReverseTM()
 		{
 			var args = new ReverseTMOperationArgs();
 			using (var createReverseTm = new CreateReverseTMOperation(InnerTm, args))
+			using (var alignReverseTm = new AlignmentTranslationMemoryOperation(args))
 			using (var dialog = new ProgressDialog())
 			{
 				dialog.ProgressMessage = StringResources.PrepareTMForReverseDirection;
-				dialog.AddOperations(new IOperation[] { createReverseTm });
+				dialog.AddOperations(InnerTm.AlignerDefinition == null
+					? new IOperation[] { createReverseTm }
+					: new IOperation[] { createReverseTm, new BuildTranslationModelOperation(args), alignReverseTm });
 				if (dialog.ShowDialog() != DialogResult.OK || args.ReversedTranslationMemory == null)
 				{
 					string reversedTmPath = new ReversedTMPath(InnerTm.FilePath).ToString();

@@ -107,14 +107,15 @@ internal class CreateReverseTMOperation : IOperation, IDisposable
 
 	private void InitializeReverseTranslationMemory(string reverseFilePath)
 	{
-		// Languages are swapped here; indexes, recognizers, tokenizer and word-count flags are
-		// copied unchanged.
+		// Languages are swapped here; indexes, recognizers, tokenizer and word-count flags and the
+		// fragment alignment are copied unchanged.
 		_reversedTranslationMemory = new FileBasedTranslationMemory(reverseFilePath, string.Format(StringResources.ReverseOf, _translationMemory.Description),
 			_translationMemory.LanguageDirection.TargetLanguage, _translationMemory.LanguageDirection.SourceLanguage,
 			_translationMemory.FuzzyIndexes, _translationMemory.Recognizers)
 		{
 			TokenizerFlags = _translationMemory.TokenizerFlags,
-			WordCountFlags = _translationMemory.WordCountFlags
+			WordCountFlags = _translationMemory.WordCountFlags,
+			FGASupport = _translationMemory.FGASupport
 		};
 		CloneFieldDefinitions();
 

@@ -5,6 +5,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Garletor.Core.FineGrainedAlignment;
+using Garletor.Core.FineGrainedAlignment.Core;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -113,6 +115,39 @@ namespace Garletor.Language.Tests
 			Assert.False(upgraded.ReindexRequired);
 			Assert.Equal(FGASupport.Automatic, upgraded.FGASupport);
 			Assert.Equal(3, stages.Last());
+		}
+
+		[Fact]
+		public void AMemoryBuildsItsTranslationModelAndAlignsItsUnitsThroughIt()
+		{
+			var memory = new FileBasedTranslationMemory(TempPath(".sdltm"), "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			memory.FGASupport = FGASupport.Automatic;
+			memory.Save();
+			foreach (var (source, target) in new[] { ("The house is red.", "Das Haus ist rot."), ("The car is red.", "Das Auto ist rot."),
+				("The house is big.", "Das Haus ist groß."), ("The car is small.", "Das Auto ist klein."), ("The door is open.", "Die Tür ist offen."),
+				("The door is red.", "Die Tür ist rot.") })
+				memory.LanguageDirection.AddTranslationUnit(Unit(source, target), new ImportSettings());
+			Assert.True(memory.CanBuildModel);
+			Assert.Null(memory.ModelDetails.ModelDate);
+			Assert.Null(memory.AlignerDefinition);
+
+			var stages = new List<TranslationModelProgressStage>();
+			memory.TranslationModelProgress += (sender, args) => stages.Add(args.ProgressStage);
+			memory.BuildModel();
+			Assert.Equal(TranslationModelProgressStage.Saving, stages.Last());
+			Assert.NotNull(memory.ModelDetails.ModelDate);
+			Assert.Equal(6, memory.ModelDetails.SampleCount);
+			Assert.False(memory.ShouldBuildModel);
+			Assert.Equal(6, memory.UnalignedTranslationUnitCount);
+			Assert.True(TranslationMemoryUpgradeUtil.TranslationMemoryRequiresAlignment(memory));
+
+			memory.AlignTranslationUnits(false, false, CancellationToken.None, null);
+			Assert.Equal(0, memory.UnalignedTranslationUnitCount);
+			TranslationUnit unit = Unit("The car is red.", "Das Auto ist rot.");
+			Assert.Equal(new[] { AlignResult.Aligned }, memory.AlignTranslationUnits(new[] { unit }));
+			// car (token 2) goes with Auto (token 2), red (token 6) with rot (token 6); the, is and ist are in every unit.
+			Assert.Equal(new[] { "2=2", "6=6" }, LiftAlignedSpanPairSet.FromBytes(unit.AlignmentData).Pairs
+				.Select(p => p.SourceStartIndex + "=" + p.TargetStartIndex).OrderBy(p => p));
 		}
 
 		private sealed class SynchronousProgress : IProgress<TranslationMemoryProgress>

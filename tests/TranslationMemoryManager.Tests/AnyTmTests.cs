@@ -46,5 +46,37 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(100, best.ScoringResult.Match);
 			Assert.True(File.Exists(Path.ChangeExtension(path, ".anytmreverse.sdltm")));
 		}
+
+		[Fact]
+		public void TheReverseCopyOfAMemoryThatAlignsFragmentsGetsItsOwnTranslationModel()
+		{
+			_ = ManagerPlatform.Container;
+			string path = Path.Combine(ManagerPlatform.NewFolder(), "colours.sdltm");
+			var memory = new FileBasedTranslationMemory(path, "", En, De, FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll)
+			{
+				FGASupport = FGASupport.Automatic
+			};
+			memory.Save();
+			foreach (var (en, de) in new[] { ("The house is red.", "Das Haus ist rot."), ("The car is red.", "Das Auto ist rot."), ("The car is big.", "Das Auto ist groß.") })
+			{
+				var source = new Segment(En);
+				source.Add(en);
+				var target = new Segment(De);
+				target.Add(de);
+				memory.LanguageDirections[0].AddTranslationUnit(new TranslationUnit(source, target), new ImportSettings());
+			}
+			memory.BuildModel();
+
+			var uri = new Uri("anytm." + memory.Uri.AbsoluteUri);
+			var query = new Segment(De);
+			query.Add("Das Auto ist rot.");
+			TranslationProviderManager.GetTranslationProviderFactory(uri).CreateTranslationProvider(uri, null, null)
+				.GetLanguageDirection(new LanguagePair(De, En)).SearchSegment(new SearchSettings(), query);
+
+			var reverse = new FileBasedTranslationMemory(Path.ChangeExtension(path, ".anytmreverse.sdltm"));
+			Assert.Equal(3, reverse.ModelDetails.SampleCount);
+			Assert.NotNull(reverse.AlignerDefinition);
+			Assert.Equal(0, reverse.UnalignedTranslationUnitCount);
+		}
 	}
 }

@@ -81,5 +81,45 @@ namespace Garletor.TranslationStudio.Tests
 			Assert.Equal("Behalten Sie eine Kopie.", memory.GetLanguageDirection(enDe).SearchSegment(new SearchSettings(), query)
 				.Results.Single().MemoryTranslationUnit.TargetSegment.ToPlain());
 		}
+
+		[Fact]
+		public void TheTranslationModelOfANewMemoryIsBuiltAndItsUnitsAlignedByTheConverterJobs()
+		{
+			var container = new SimpleInjectorContainerWrapper();
+			new PlatformModule().Initialize(container);
+			GlobalServices.Context.RegisterService(container.GetInstance<IJobService>());
+			var output = new OutputTranslationMemory
+			{
+				TranslationMemoryCreator = new FileBasedTranslationMemoryCreator { TranslationMemoryDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) }
+			};
+			output.Setup.Name = "colours";
+			output.Setup.LanguageDirection = new LanguagePair("en-US", "de-DE");
+			output.Setup.FGASupport = FGASupport.Automatic;
+			output.CreateTranslationMemory();
+			var memory = (IFileBasedTranslationMemory)output.TranslationMemory;
+			string[] en = { "red", "blue", "green", "black", "white", "small", "big", "old", "new", "long" };
+			string[] de = { "rot", "blau", "grün", "schwarz", "weiß", "klein", "groß", "alt", "neu", "lang" };
+			var units = new List<TranslationUnit>();
+			for (int i = 0; i < 1000; i++)
+			{
+				var source = new Segment(output.Setup.LanguageDirection.SourceCulture);
+				source.Add($"The {en[i % 10]} {en[i / 10 % 10]} {en[i / 100]} thing.");
+				var target = new Segment(output.Setup.LanguageDirection.TargetCulture);
+				target.Add($"Das {de[i % 10]} {de[i / 10 % 10]} {de[i / 100]} Ding.");
+				units.Add(new TranslationUnit(source, target));
+			}
+			memory.LanguageDirection.AddTranslationUnits(units.ToArray(), new ImportSettings());
+
+			var job = WaitFor(GlobalServices.JobService.ScheduleCompoundJob("model", new IJobRequest[]
+			{
+				new BuildTranslationModelJobRequest(output),
+				new AlignTranslationUnitsJobRequest(output)
+			}));
+			Assert.Null(job.Exception);
+			Assert.Equal(1000, memory.ModelDetails.SampleCount);
+			Assert.NotNull(memory.AlignerDefinition);
+			Assert.Equal(0, memory.UnalignedTranslationUnitCount);
+			Assert.False(TranslationMemoryUpgradeUtil.TranslationMemoryRequiresModelRebuild(memory));
+		}
 	}
 }

@@ -66,7 +66,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 
 		/// <summary>
 		/// The storage of the container's file. A missing file is created, with its schema, when the container allows
-		/// it and the storage may write; otherwise it is <see cref="ErrorCode.StorageDataFileNotFound"/>.
+		/// it and the storage may write; otherwise it is a <see cref="StorageException"/> of
+		/// <see cref="ErrorCode.StorageDataFileNotFound"/>.
 		/// </summary>
 		public static SqliteStorage Create(FileContainer container, bool readOnly, ICultureMetadataManager cultureMetadataManager)
 		{
@@ -76,7 +77,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 				throw new LanguagePlatformException(ErrorCode.TMOrContainerMissing);
 			bool createFile = !File.Exists(container.Path);
 			if (createFile && (readOnly || !container.CreateIfNotExists))
-				throw new LanguagePlatformException(ErrorCode.StorageDataFileNotFound, container.Path);
+				throw new StorageException(ErrorCode.StorageDataFileNotFound, container.Path);
 			SqliteStorage storage = new SqliteStorage(container, readOnly, createFile, cultureMetadataManager);
 			if (createFile)
 			{

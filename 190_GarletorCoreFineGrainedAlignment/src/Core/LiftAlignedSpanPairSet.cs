@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace Garletor.Core.FineGrainedAlignment.Core
@@ -56,6 +57,51 @@ namespace Garletor.Core.FineGrainedAlignment.Core
 		{
 			IEnumerable<LiftAlignedSpanPair> all = _root == null ? _pairs : new[] { _root }.Concat(_pairs);
 			return all.Where(p => span.Covers(targetSide ? p.TargetSpan : p.SourceSpan)).ToList();
+		}
+
+		/// <summary>
+		/// The set as a unit's alignment data: the root's lengths, then each pair's spans and confidence (nothing for
+		/// an empty set).
+		/// </summary>
+		public byte[] ToBytes()
+		{
+			if (_root == null)
+				return null;
+			using (MemoryStream stream = new MemoryStream())
+			using (BinaryWriter writer = new BinaryWriter(stream))
+			{
+				writer.Write(_root.SourceLength);
+				writer.Write(_root.TargetLength);
+				writer.Write(_pairs.Count);
+				foreach (LiftAlignedSpanPair pair in _pairs)
+				{
+					writer.Write(pair.SourceStartIndex);
+					writer.Write(pair.SourceLength);
+					writer.Write(pair.TargetStartIndex);
+					writer.Write(pair.TargetLength);
+					writer.Write(pair.Confidence);
+				}
+				writer.Flush();
+				return stream.ToArray();
+			}
+		}
+
+		/// <summary>The set <see cref="ToBytes"/> wrote (an empty one for none).</summary>
+		public static LiftAlignedSpanPairSet FromBytes(byte[] data)
+		{
+			if (data == null || data.Length == 0)
+				return new LiftAlignedSpanPairSet();
+			using (BinaryReader reader = new BinaryReader(new MemoryStream(data)))
+			{
+				LiftAlignedSpanPairSet set = new LiftAlignedSpanPairSet(reader.ReadInt16(), reader.ReadInt16());
+				for (int count = reader.ReadInt32(); count > 0; count--)
+				{
+					LiftSpan source = new LiftSpan(reader.ReadInt16(), reader.ReadInt16());
+					LiftSpan target = new LiftSpan(reader.ReadInt16(), reader.ReadInt16());
+					set.Add(new LiftAlignedSpanPair(source, target, reader.ReadDouble()));
+				}
+				return set;
+			}
 		}
 	}
 }

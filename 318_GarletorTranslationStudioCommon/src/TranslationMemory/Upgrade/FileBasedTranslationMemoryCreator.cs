@@ -24,6 +24,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.Upgrade
 			{
 				TokenizerFlags = setup.TokenizerFlags,
 				WordCountFlags = setup.WordCountFlags,
+				FGASupport = setup.FGASupport,
 				Copyright = setup.Copyright
 			};
 			foreach (Field field in setup.Fields)

@@ -3,6 +3,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.TranslationStudio.Common.Settings;
+using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Helpers;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Jobs;
 using Garletor.TranslationStudio.Common.TranslationMemory.Upgrade;
 

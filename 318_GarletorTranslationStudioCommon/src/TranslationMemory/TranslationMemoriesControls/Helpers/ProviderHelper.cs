@@ -444,10 +444,8 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
         {
             bool needsMaintenance = TranslationMemoryUpgradeUtil.TranslationMemoryRequiresUpgradeOrFGASupportRecommended(translationProvider);
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresReindex(translationProvider);
-#if TRANSLATION_MODEL
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresModelRebuild(translationProvider);
             needsMaintenance |= TranslationMemoryUpgradeUtil.TranslationMemoryRequiresAlignment(translationProvider);
-#endif
             return needsMaintenance;
         }
         /// <summary>
