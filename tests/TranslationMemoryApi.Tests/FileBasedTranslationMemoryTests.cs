@@ -131,6 +131,12 @@ namespace Garletor.Language.Tests
 			Assert.Null(memory.ModelDetails.ModelDate);
 			Assert.Null(memory.AlignerDefinition);
 
+			EventHandler<TranslationModelProgressEventArgs> cancel = (sender, args) => args.Cancel = true;
+			memory.TranslationModelProgress += cancel;
+			memory.BuildModel();
+			memory.TranslationModelProgress -= cancel;
+			Assert.Null(memory.AlignerDefinition);
+
 			var stages = new List<TranslationModelProgressStage>();
 			memory.TranslationModelProgress += (sender, args) => stages.Add(args.ProgressStage);
 			memory.BuildModel();
