@@ -912,6 +912,12 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string AssignUsersToProject {
+            get {
+                return ResourceManager.GetString("AssignUsersToProject", resourceCulture);
+            }
+        }
+        
         internal static string OpenServerProjectWizard_Title {
             get {
                 return ResourceManager.GetString("OpenServerProjectWizard_Title", resourceCulture);

@@ -6,6 +6,7 @@ using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.Operations;
+using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Implementation.Specification;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
@@ -87,6 +88,69 @@ namespace ProjectServer.Tests
                 Assert.Equal("/Org", reopened.PublishProjectOperation.OrganizationPath);
                 Assert.Equal(new Uri(server.Url), reopened.PublishProjectOperation.UnqualifiedServerUri);
                 Assert.Equal("ann", reopened.PublishProjectOperation.ServerUserName);
+            }
+        }
+
+        [Fact]
+        public void A_projects_planned_assignees_are_assigned_their_files_once_it_is_published()
+        {
+            var container = ServerProjectsTests.Container();
+            bool uploaded = false;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    uploaded = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    return (200, uploaded ? "{\"Status\":\"Completed\",\"PercentComplete\":100}" : "{\"Status\":\"Uploading\"}");
+                }
+                if (request.Path == "/api/management/v2/users")
+                {
+                    return (200, "[{\"Name\":\"ann\",\"DisplayName\":\"Ann\",\"UserType\":\"CustomUser\"},{\"Name\":\"bob\",\"DisplayName\":\"Bob\",\"UserType\":\"WindowsUser\"}]");
+                }
+                if (request.Path.StartsWith("/api/projectserver/v2/phases/"))
+                {
+                    return (200, "[{\"ProjectPhaseId\":1,\"Name\":\"Translation\"},{\"ProjectPhaseId\":2,\"Name\":\"Review\"}]");
+                }
+                return request.Method == "POST" ? (200, "") : (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                // The file as the wizard's preparation leaves it: split into its German copy.
+                project.SplitIntoTargetLanguages(new IProjectFile[] { project.AddTranslatableFile(api.WriteFile("intro.txt", "Hello"), "docs") }, null);
+                var planning = project.Settings.GetSettingsGroup<ProjectPlanningSettings>();
+                planning.Assignments.Value = new System.Collections.Generic.List<ProjectAssignmentSettings>
+                {
+                    new ProjectAssignmentSettings { LanguageIsoCode = "de-DE", ProjectPhase = "Review", Assignees = { new Assignee { Id = "bob" } } }
+                };
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+                foreach (var job in jobs)
+                {
+                    job.Execute(Mock.Of<IJobExecutionContext>());
+                }
+
+                var assignment = server.Requests.Single(r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/changeassignment");
+                Assert.Contains("\"bob\"", assignment.Body);
+                Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
+                Assert.Contains(project.GetProjectFiles(ProjectApi.German).Single().Guid.ToString(), assignment.Body);
             }
         }
 

@@ -1,10 +1,12 @@
 namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 {
+	using System.Linq;
 	using Microsoft.Extensions.Logging;
 	using Garletor.Desktop.Platform.Wizard.Framework;
 	using Garletor.Desktop.Platform;
 	using Garletor.Desktop.Platform.Services;
 	using Garletor.ProjectApi;
+	using Garletor.ProjectApi.Implementation.Server;
 	using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 
 	/// <summary>
@@ -38,6 +40,12 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 				new UploadProjectJobRequest(model.Project, _loggerFactory.CreateLogger<UploadProjectJobRequest>()),
 				new PublishProjectJobRequest(model.Project, _studio, _messageService, _eventAggregator,  _loggerFactory.CreateLogger<PublishProjectJobRequest>())
 			};
+			// Then the users planned for the project's languages and phases (its planning settings, which the new
+			// project wizard's server page writes) are assigned their files.
+			if (model.Project.Settings.GetSettingsGroup<ProjectPlanningSettings>().Assignments.Value.Any(a => a.Assignees.Count > 0 || a.DueDate.HasValue))
+			{
+				jobRequests = jobRequests.Concat(new[] { new ProjectAssignmentsJobRequest(model.Project) }).ToArray();
+			}
 			var jobName = string.Format(StringResources.PublishingProject, model.Project.Name);
 			return (jobName, jobRequests);
 		}
