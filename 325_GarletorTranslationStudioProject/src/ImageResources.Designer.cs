@@ -480,6 +480,13 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static System.Drawing.Icon ProjectServerSettingsCategory_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ProjectServerSettingsCategory_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         internal static System.Drawing.Icon FuzzyMatchRepair {
             get {
                 object obj = ResourceManager.GetObject("FuzzyMatchRepair", resourceCulture);

@@ -193,9 +193,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentUserSettingsCategory>(Lifestyle.Singleton);
 #endif
-#if PROJECT_SERVER_VIEWS
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
-#endif
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioVerificationSettingsCategory>(Lifestyle.Singleton);

@@ -2825,6 +2825,48 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string ProjectServerSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("ProjectServerSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectServerSettings_Page_Name {
+            get {
+                return ResourceManager.GetString("ProjectServerSettings_Page_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectServerSettings_Page_Description {
+            get {
+                return ResourceManager.GetString("ProjectServerSettings_Page_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectAssignmentsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectAssignmentsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectAssignmentsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectAssignmentsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ConfirmCancel {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ConfirmCancel", resourceCulture);
+            }
+        }
+
+        internal static string ProjectWizard_ProjectServerLocationMissing {
+            get {
+                return ResourceManager.GetString("ProjectWizard_ProjectServerLocationMissing", resourceCulture);
+            }
+        }
+
         internal static string ProjectWizard_ProjectBilingualFilesPage_Name {
             get {
                 return ResourceManager.GetString("ProjectWizard_ProjectBilingualFilesPage_Name", resourceCulture);

@@ -3,8 +3,10 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
 using Garletor.TranslationStudio.ProjectManagement.Settings.MatchRepairSettings;
 using Moq;
 using Xunit;
@@ -151,13 +153,50 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A template's settings dialog holds the project server page: where the template's projects are published and
+		/// who works on each language and phase, kept in the template's planning settings, which its projects take.
+		/// </summary>
+		[Fact]
+		public void TheTemplatesProjectServerPageKeepsThePlanningItsProjectsTake()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			using (var dialog = _container.GetInstance<IProjectSettingsDialogBuilder>().CreateProjectTemplateSettingsDialog(template))
+			{
+				var category = Initialized(dialog, dialog.SettingsPageCategories["ProjectServerSettingsCategory"]);
+				var page = (ProjectServerSettings.ProjectServerSettingsPage)dialog.GetInitializedPage(category.SettingsPages["ProjectServerSettings_Page"]);
+				page.Model.PublishOnServer.Value = true;
+				page.Model.ServerLocation.Server = "http://127.0.0.1:9/";
+				Assert.False(page.ValidateInput());
+				page.Model.ServerLocation.Location = "/Org";
+				page.Model.Assignments.Add(new ProjectAssignment("de-DE", "Review", new[] { "bob" }));
+				page.Model.Assignments.Add(new ProjectAssignment("de-DE", "Translation"));
+				Assert.True(page.ValidateInput());
+				page.Save();
+			}
+			template.Save();
+
+			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
+			var fromTemplate = provider.CreateNewProject("Manual", English, new[] { German }, kept, Path.Combine(_folder, "Manual"));
+			var planning = new ProjectServerSettingsModel(fromTemplate.Settings.GetSettingsGroup<ProjectPlanningSettings>(), true);
+			Assert.True(planning.PublishOnServer.Value);
+			Assert.Equal("/Org", planning.ServerLocation.Location);
+			var review = Assert.Single(planning.Assignments);
+			Assert.Equal("Review", review.ProjectPhase);
+			Assert.Equal(new[] { "bob" }, review.UsersIds);
+		}
+
+		/// <summary>
 		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
 		/// would add its blank general page, a WPF view, which doesn't load under Mono.
 		/// </summary>
 		static ISettingsPageCategory Initialized(ISettingsDialog dialog, ISettingsPageCategoryReference reference)
 		{
 			var site = new Mock<ISettingsPageCategorySite>();
-			site.SetupProperty(s => s.DataSource, reference.Parent.SettingsPageCategory.Site.DataSource);
+			site.SetupProperty(s => s.DataSource, reference.Parent?.SettingsPageCategory.Site.DataSource ?? dialog.DataSource);
 			site.Setup(s => s.Host).Returns(dialog);
 			site.Setup(s => s.Reference).Returns(reference);
 			reference.SettingsPageCategory.Init(site.Object);

@@ -6,12 +6,17 @@ using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Implementation.Operations;
-using Garletor.ProjectApi.Implementation.Server;
 using Garletor.ProjectApi.Implementation.Specification;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.Desktop.Platform.Wizard.Framework;
+using Garletor.Desktop.Platform.Wizard;
+using Garletor.Platform.UI.FlagsControls;
+using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 using Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard;
 using Microsoft.Extensions.Logging;
@@ -91,8 +96,13 @@ namespace ProjectServer.Tests
             }
         }
 
+        /// <summary>
+        /// The new project wizard's project server page, its views' models as its view makes them: the user picks the
+        /// server's Review phase and German, and names bob; moving on prepares the publication, and the preparation
+        /// page's publishing jobs (the publish job factory's) assign bob the German file once the project is published.
+        /// </summary>
         [Fact]
-        public void A_projects_planned_assignees_are_assigned_their_files_once_it_is_published()
+        public void The_project_server_page_keeps_a_phases_assignees_and_the_publication_assigns_them()
         {
             var container = ServerProjectsTests.Container();
             bool uploaded = false;
@@ -134,14 +144,27 @@ namespace ProjectServer.Tests
                 var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
                 // The file as the wizard's preparation leaves it: split into its German copy.
                 project.SplitIntoTargetLanguages(new IProjectFile[] { project.AddTranslatableFile(api.WriteFile("intro.txt", "Hello"), "docs") }, null);
-                var planning = project.Settings.GetSettingsGroup<ProjectPlanningSettings>();
-                planning.Assignments.Value = new System.Collections.Generic.List<ProjectAssignmentSettings>
-                {
-                    new ProjectAssignmentSettings { LanguageIsoCode = "de-DE", ProjectPhase = "Review", Assignees = { new Assignee { Id = "bob" } } }
-                };
-                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var page = new OneStepGroupShareWizardPage();
+                page.Init(Mock.Of<IWizardPageSite<IProjectWizardData>>(site => site.Data == Mock.Of<IProjectWizardData>(data => data.Project == project)));
+                // The view models as the page's view makes them, over the messenger and facades the page wires.
+                ProjectServerSettingsModel.WireServiceLocator();
+                var phases = new ProjectPhasesHeaderViewModel();
+                var assignments = new ProjectAssignmentsViewModel { Assignments = page.Model.Assignments, Flags = new[] { new Flag(ProjectApi.German) } };
+                ProjectServerSettingsModel.UnwireServiceLocator();
 
-                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+                page.Model.PublishOnServer.Value = true;
+                page.Model.ServerLocation.Server = server.Url;
+                page.Model.ServerLocation.Location = "/Org";
+                phases.Server = server.Url;
+                phases.Refresh().Wait();
+                phases.SelectedPhase = phases.Phases.Single(phase => phase.Name == "Review");
+                assignments.SelectedFlag = (Flag)assignments.Flags.Single();
+                assignments.SelectedUsersIds.Add("bob");
+                Assert.True(page.OnNext());
+
+                Assert.Equal("/Org", project.PublishProjectOperation.OrganizationPath);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = project.PublishProjectOperation.UnqualifiedServerUri, OrganizationPath = "/Org" });
                 foreach (var job in jobs)
                 {
                     job.Execute(Mock.Of<IJobExecutionContext>());

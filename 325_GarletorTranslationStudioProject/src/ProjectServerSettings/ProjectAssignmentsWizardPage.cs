@@ -7,7 +7,6 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Views;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using Garletor.Core.Logging;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Facade;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.ProjectApi;

@@ -9,9 +9,7 @@ using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.BatchTask;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Pages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectGeneral;
-#if PROJECT_SERVER_VIEWS
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.ProjectSummary.Page;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.PerfectMatch;
 #if PROJECT_TERMBASES_PAGE
@@ -78,7 +76,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 				;
 
 			// dynamiclly add pages for one step project sharing
-#if PROJECT_SERVER_VIEWS
 			if (LicenseUtils.AllowPublishProject)
 			{
 				// The assignments page is added only when publishing projects is licensed; it
@@ -88,7 +85,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					StringResources.ProjectWizard_ProjectAssignmentsPage_Description,
 					ImageResources.NewProjectAction_Icon, "Planning_Assignments_Settings"));
 			}
-#endif
 
 			// dynamiclly add pages for Perfect Match plugin
 			if (LicenseUtils.AllowPerfectMatch)

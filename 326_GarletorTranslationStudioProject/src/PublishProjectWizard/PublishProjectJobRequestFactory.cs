@@ -7,6 +7,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 	using Garletor.Desktop.Platform.Services;
 	using Garletor.ProjectApi;
 	using Garletor.ProjectApi.Implementation.Server;
+	using Garletor.ProjectApi.Server;
 	using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 
 	/// <summary>
@@ -29,9 +30,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 		public (string, IJobRequest[]) CreateJob(IPublishProjectSharedWizardData model)
 		{
 			// The publish operation is configured with the server and organization before any job
-			// runs, so both jobs below see the chosen target.
-			model.Project.ExecuteOperation("StudioPublishProjectOperation", model.CommuteServerUri,
-				model.OrganizationPath);
+			// runs, so both jobs below see the chosen target (unless the new project wizard's project
+			// server page prepared it already).
+			var publication = model.Project.PublishProjectOperation;
+			if (publication.ServerUri == null || publication.Status != PublicationStatus.NotStarted)
+			{
+				model.Project.ExecuteOperation("StudioPublishProjectOperation", model.CommuteServerUri,
+					model.OrganizationPath);
+			}
 
 			// Upload comes first and publish second; the job service runs the requests in array
 			// order.

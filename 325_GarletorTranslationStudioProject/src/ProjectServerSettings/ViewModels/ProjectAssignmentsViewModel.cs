@@ -7,6 +7,7 @@ using Garletor.Platform.UI.FlagsControls;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Messages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Mvvm;
+using IFlag = Garletor.Desktop.Common.IFlag;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels
 {

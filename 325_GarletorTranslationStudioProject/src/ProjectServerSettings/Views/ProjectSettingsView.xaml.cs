@@ -107,7 +107,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Vie
         {
             // UseShellExecute lets the shell open the configured value with its default handler
             // instead of launching it as an executable.
-            Process.Start(new ProcessStartInfo(Settings.Default.AboutGroupShare) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(Properties.Settings.Default.AboutGroupShare) { UseShellExecute = true });
         }
 
         private void OnAssignmentsChanged(ObservableCollection<ProjectAssignment> newValue)

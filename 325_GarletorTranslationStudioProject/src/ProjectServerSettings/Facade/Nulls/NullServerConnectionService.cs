@@ -37,6 +37,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Fac
         /// </summary>
         public ReadOnlyCollection<Uri> Servers => new ReadOnlyCollection<Uri>(new List<Uri>());
 
+        public bool IsServerAvailable(string uri, string originalServerUserName, string serverUserName)
+        {
+            return false;
+        }
+
         public bool ShowManageServersDialog()
         {
             return false;
