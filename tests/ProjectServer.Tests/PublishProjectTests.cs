@@ -15,7 +15,9 @@ using Garletor.Platform.UI.FlagsControls;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Facade;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Mvvm;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 using Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard;
@@ -175,6 +177,32 @@ namespace ProjectServer.Tests
                 Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
                 Assert.Contains(project.GetProjectFiles(ProjectApi.German).Single().Guid.ToString(), assignment.Body);
             }
+        }
+
+        /// <summary>
+        /// The project server page's location, over the servers facade of the program's connection service: the servers
+        /// the user signed in to are listed, and the server picked clears the location and can be browsed.
+        /// </summary>
+        [Fact]
+        public void The_project_server_pages_location_lists_the_users_servers()
+        {
+            var container = ServerProjectsTests.Container();
+            container.GetInstance<IIdentityInfoCache>().SetCredentials("http://127.0.0.1:9/",
+                new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+            var facade = new ProjectServersFacade(container.GetInstance<Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService>(), null, null);
+            var location = new ProjectServerLocation { Location = "/Org" };
+            var model = new ProjectServerLocationViewModel(new Messenger(), facade) { ServerLocation = location };
+
+            model.LoadServers().Wait();
+
+            // The sign-ins of the process's other tests are listed too.
+            Assert.False(model.HasError);
+            Assert.Contains("http://127.0.0.1:9/", model.Servers);
+            model.SelectedServer = "http://127.0.0.1:9/";
+            Assert.Equal("http://127.0.0.1:9/", location.Server);
+            Assert.Null(location.Location);
+            Assert.True(model.BrowseLocationCommand.CanExecute(null));
+            Assert.True(facade.CanBrowseForLocation(new Uri(location.Server)));
         }
 
         [Fact]
