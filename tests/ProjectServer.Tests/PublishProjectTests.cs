@@ -10,7 +10,15 @@ using Garletor.ProjectApi.Implementation.Specification;
 using Garletor.ProjectApi.Server;
 using Garletor.ProjectApi.Tests;
 using Garletor.Desktop.Platform.Wizard.Framework;
+using Garletor.Desktop.Platform.Wizard;
+using Garletor.Platform.UI.FlagsControls;
+using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Facade;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Mvvm;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels;
 using Garletor.TranslationStudio.ProjectServerPlugin.Jobs;
 using Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard;
 using Microsoft.Extensions.Logging;
@@ -88,6 +96,113 @@ namespace ProjectServer.Tests
                 Assert.Equal(new Uri(server.Url), reopened.PublishProjectOperation.UnqualifiedServerUri);
                 Assert.Equal("ann", reopened.PublishProjectOperation.ServerUserName);
             }
+        }
+
+        /// <summary>
+        /// The new project wizard's project server page, its views' models as its view makes them: the user picks the
+        /// server's Review phase and German, and names bob; moving on prepares the publication, and the preparation
+        /// page's publishing jobs (the publish job factory's) assign bob the German file once the project is published.
+        /// </summary>
+        [Fact]
+        public void The_project_server_page_keeps_a_phases_assignees_and_the_publication_assigns_them()
+        {
+            var container = ServerProjectsTests.Container();
+            bool uploaded = false;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    uploaded = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    return (200, uploaded ? "{\"Status\":\"Completed\",\"PercentComplete\":100}" : "{\"Status\":\"Uploading\"}");
+                }
+                if (request.Path == "/api/management/v2/users")
+                {
+                    return (200, "[{\"Name\":\"ann\",\"DisplayName\":\"Ann\",\"UserType\":\"CustomUser\"},{\"Name\":\"bob\",\"DisplayName\":\"Bob\",\"UserType\":\"WindowsUser\"}]");
+                }
+                if (request.Path.StartsWith("/api/projectserver/v2/phases/"))
+                {
+                    return (200, "[{\"ProjectPhaseId\":1,\"Name\":\"Translation\"},{\"ProjectPhaseId\":2,\"Name\":\"Review\"}]");
+                }
+                return request.Method == "POST" ? (200, "") : (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                // The file as the wizard's preparation leaves it: split into its German copy.
+                project.SplitIntoTargetLanguages(new IProjectFile[] { project.AddTranslatableFile(api.WriteFile("intro.txt", "Hello"), "docs") }, null);
+                var page = new OneStepGroupShareWizardPage();
+                page.Init(Mock.Of<IWizardPageSite<IProjectWizardData>>(site => site.Data == Mock.Of<IProjectWizardData>(data => data.Project == project)));
+                // The view models as the page's view makes them, over the messenger and facades the page wires.
+                ProjectServerSettingsModel.WireServiceLocator();
+                var phases = new ProjectPhasesHeaderViewModel();
+                var assignments = new ProjectAssignmentsViewModel { Assignments = page.Model.Assignments, Flags = new[] { new Flag(ProjectApi.German) } };
+                ProjectServerSettingsModel.UnwireServiceLocator();
+
+                page.Model.PublishOnServer.Value = true;
+                page.Model.ServerLocation.Server = server.Url;
+                page.Model.ServerLocation.Location = "/Org";
+                phases.Server = server.Url;
+                phases.Refresh().Wait();
+                phases.SelectedPhase = phases.Phases.Single(phase => phase.Name == "Review");
+                assignments.SelectedFlag = (Flag)assignments.Flags.Single();
+                assignments.SelectedUsersIds.Add("bob");
+                Assert.True(page.OnNext());
+
+                Assert.Equal("/Org", project.PublishProjectOperation.OrganizationPath);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = project.PublishProjectOperation.UnqualifiedServerUri, OrganizationPath = "/Org" });
+                foreach (var job in jobs)
+                {
+                    job.Execute(Mock.Of<IJobExecutionContext>());
+                }
+
+                var assignment = server.Requests.Single(r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/changeassignment");
+                Assert.Contains("\"bob\"", assignment.Body);
+                Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
+                Assert.Contains(project.GetProjectFiles(ProjectApi.German).Single().Guid.ToString(), assignment.Body);
+            }
+        }
+
+        /// <summary>
+        /// The project server page's location, over the servers facade of the program's connection service: the servers
+        /// the user signed in to are listed, and the server picked clears the location and can be browsed.
+        /// </summary>
+        [Fact]
+        public void The_project_server_pages_location_lists_the_users_servers()
+        {
+            var container = ServerProjectsTests.Container();
+            container.GetInstance<IIdentityInfoCache>().SetCredentials("http://127.0.0.1:9/",
+                new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+            var facade = new ProjectServersFacade(container.GetInstance<Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService>(), null, null);
+            var location = new ProjectServerLocation { Location = "/Org" };
+            var model = new ProjectServerLocationViewModel(new Messenger(), facade) { ServerLocation = location };
+
+            model.LoadServers().Wait();
+
+            // The sign-ins of the process's other tests are listed too.
+            Assert.False(model.HasError);
+            Assert.Contains("http://127.0.0.1:9/", model.Servers);
+            model.SelectedServer = "http://127.0.0.1:9/";
+            Assert.Equal("http://127.0.0.1:9/", location.Server);
+            Assert.Null(location.Location);
+            Assert.True(model.BrowseLocationCommand.CanExecute(null));
+            Assert.True(facade.CanBrowseForLocation(new Uri(location.Server)));
         }
 
         [Fact]
