@@ -2,14 +2,16 @@ using Garletor.Platform.Interfaces.DI;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using MideLix.ProjectManagement.UI.Model.Statistics;
 using MideLix.ProjectManagement.UI.Services;
 using MideLix.ProjectManagement.UI.ViewModel.Reports;
+using MideLix.ProjectManagement.UI.ViewModel.Statistics;
 
 namespace MideLix.ProjectManagement.UI
 {
     /// <summary>
     /// The project manager view's services: its commands (made from the manager commands the modules register), the
-    /// sorting and filtering of its projects list, its projects' reports tabs and the feedback the user gives on it.
+    /// sorting and filtering of its projects list, its projects' reports tabs and statistics and the feedback the user gives on it.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public class ProjectManagementUIModule : IModule
@@ -26,6 +28,12 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IReportCacheService, ReportCacheService>(Lifestyle.Singleton);
             container.Register<IReportsViewModelBuilder, ReportsViewModelBuilder>(Lifestyle.Transient);
             container.Register<IManagerViewTelemetryService, ManagerViewTelemetryService>(Lifestyle.Singleton);
+            // The details' statistics expanders: one of each, following the project and the files selected.
+            container.Register<IAnalysisStatisticModelsProvider, AnalysisStatisticModelsProvider>(Lifestyle.Transient);
+            container.Register<IConfirmationStatisticModelsProvider, ConfirmationStatisticModelsProvider>(Lifestyle.Transient);
+            container.Register<IPieChartHelper, PieChartHelper>(Lifestyle.Transient);
+            container.Register<IAnalysisStatisticsViewModel, AnalysisStatisticsViewModel>(Lifestyle.Singleton);
+            container.Register<IConfirmationStatisticsViewModel, ConfirmationStatisticsViewModel>(Lifestyle.Singleton);
         }
 
         public void MinimumAPIFunctionality(IContainer container)

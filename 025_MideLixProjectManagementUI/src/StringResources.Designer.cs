@@ -151,5 +151,29 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("ReportsViewModel_Removed", resourceCulture);
             }
         }
+
+        internal static string ConfirmationStatistics_Table_Count {
+            get {
+                return ResourceManager.GetString("ConfirmationStatistics_Table_Count", resourceCulture);
+            }
+        }
+
+        internal static string ConfirmationStatistics_Table_Percentage {
+            get {
+                return ResourceManager.GetString("ConfirmationStatistics_Table_Percentage", resourceCulture);
+            }
+        }
+
+        internal static string ConfirmationStatistics_Table_CountAndPercentage {
+            get {
+                return ResourceManager.GetString("ConfirmationStatistics_Table_CountAndPercentage", resourceCulture);
+            }
+        }
+
+        internal static string FileConfirmationStatisticsViewPartViewPartControl_PartialStatisticsMessage {
+            get {
+                return ResourceManager.GetString("FileConfirmationStatisticsViewPartViewPartControl_PartialStatisticsMessage", resourceCulture);
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Controls.Controls;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
@@ -13,6 +14,7 @@ using Garletor.ProjectApi.Events;
 using Garletor.Platform.Interfaces.Telemetry;
 using Garletor.Platform.Interfaces.UI;
 using MideLix.ProjectManagement.UI.Events;
+using SelectedFilesChangedEvent = Garletor.TranslationStudio.Api.ProjectManagement.SelectedFilesChangedEvent;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
@@ -21,6 +23,8 @@ using MideLix.ProjectManagement.UI.Model.ProjectTypeIcon;
 using MideLix.ProjectManagement.UI.ViewModel;
 using MideLix.ProjectManagement.UI.ViewModel.Notifications;
 using MideLix.ProjectManagement.UI.ViewModel.Reports;
+using MideLix.ProjectManagement.UI.ViewModel.Statistics;
+using Garletor.TranslationStudio.Common.Statistics;
 using Moq;
 using Xunit;
 
@@ -168,6 +172,38 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			feedback.SaveFeedbackCommand.Execute(new ManagerViewFeedback { Rating = 4, Feedback = "Clear" });
 			telemetry.Verify(t => t.TrackEvent(It.Is<TrackingEvent>(e => e.EventName == "Manager View Feedback"
 				&& e.Properties["Rating"] == "4" && e.Properties["User Feedback"] == "Clear")));
+		}
+			/// <summary>
+		/// The project a card's details show (selected in the manager) gives its analysis statistics expander the words of
+		/// all its language directions together, of the direction picked, or of the target file selected. The manager shows
+		/// the details of the project types its commands service supports, which the program's local projects are not (see
+		/// the README): the project here is one of those over a prepared project's statistics. (The chart's colours are
+		/// WPF's, which Mono lacks: the table is shown as percentages, for which no chart is drawn.)
+		/// </summary>
+		[Fact]
+		public void AProjectsDetailsShowItsAnalysisStatistics()
+		{
+			var prepared = PreparedProject();
+			var project = Mock.Of<IProject>(p => p.ProjectType == ProjectType.Batch && p.Guid == prepared.Guid && p.SourceLanguage == prepared.SourceLanguage
+				&& p.TargetLanguages == prepared.TargetLanguages && p.LanguageDirections == prepared.LanguageDirections);
+			Mock.Get(project).Setup(p => p.GetAnalysisStatistics(It.IsAny<ILanguageDirection>())).Returns<ILanguageDirection>(prepared.GetAnalysisStatistics);
+			var statistics = (AnalysisStatisticsViewModel)_container.GetInstance<IAnalysisStatisticsViewModel>();
+			var events = _container.GetInstance<IEventAggregator>();
+			statistics.SelectedIndexDisplayFormat = (int)DisplayFormat.Percent;
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+
+			Assert.Equal(new[] { "" }.Concat(project.TargetLanguages.Select(l => l.IsoAbbreviation)), statistics.LanguagePairItems.Select(l => l.TargetIso));
+			Assert.Equal(6, statistics.Statistics.Total.Words);
+			Assert.Equal((1.0).ToString("P1"), statistics.AnalysisStatisticModels.Single(m => m.Name == Garletor.TranslationStudio.Common.StringResources.FileListControl_New).Value);
+			Assert.True(statistics.AnalysisStatisticModels.Last().IsTotal);
+			statistics.SelectedLanguagePairItem = statistics.LanguagePairItems[2];
+			Assert.Equal(3, statistics.Statistics.Total.Words);
+
+			var file = prepared.GetTranslatableFiles(prepared.TargetLanguages[0]).Single();
+			events.Publish(new SelectedFilesChangedEvent(project.Guid, new List<IProjectFile> { file }));
+			Assert.False(statistics.IsLanguageSelectionEnabled);
+			Assert.Same(statistics.LanguagePairItems[1], statistics.SelectedLanguagePairItem);
+			Assert.Equal(3, statistics.Statistics.Total.Words);
 		}
 	}
 }

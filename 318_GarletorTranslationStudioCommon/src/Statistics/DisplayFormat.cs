@@ -16,6 +16,13 @@ namespace Garletor.TranslationStudio.Common.Statistics
 		/// <summary>
 		/// Show both number and percentage.
 		/// </summary>
-		ShowNumberAndPercentage
+		ShowNumberAndPercentage,
+		/// <summary>
+		/// The names the project manager view's statistics (025) give the same formats.
+		/// </summary>
+		Numeric = ShowNumber,
+		Count = ShowNumber,
+		Percent = ShowPercentage,
+		CountAndPercent = ShowNumberAndPercentage
 	}
 }

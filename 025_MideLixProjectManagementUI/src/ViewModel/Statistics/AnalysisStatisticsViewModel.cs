@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Events;
+using SelectedFilesChangedEvent = Garletor.TranslationStudio.Api.ProjectManagement.SelectedFilesChangedEvent;
 using Garletor.TranslationStudio.Common.Statistics;
 using Garletor.TranslationStudio.ProjectManagement;
 using MideLix.ProjectManagement.UI.Events;

@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Events;
+using SelectedFilesChangedEvent = Garletor.TranslationStudio.Api.ProjectManagement.SelectedFilesChangedEvent;
 using Garletor.TranslationStudio.Common.Statistics;
 using Garletor.TranslationStudio.ProjectManagement;
 using Garletor.TranslationStudio.UI;
@@ -203,7 +204,7 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 		}
 	}
 
-	public string PartialStatisticsMessage => Garletor.TranslationStudio.ProjectManagement.StringResources.FileConfirmationStatisticsViewPartViewPartControl_PartialStatisticsMessage;
+	public string PartialStatisticsMessage => StringResources.FileConfirmationStatisticsViewPartViewPartControl_PartialStatisticsMessage;
 
 	[DependsUpon("Statistics")]
 	public bool IsPartialStatisticsMessageVisible
