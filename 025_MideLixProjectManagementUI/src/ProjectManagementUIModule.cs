@@ -4,6 +4,7 @@ using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
 using MideLix.ProjectManagement.UI.Model.Statistics;
 using MideLix.ProjectManagement.UI.Services;
+using MideLix.ProjectManagement.UI.ViewModel;
 using MideLix.ProjectManagement.UI.ViewModel.Reports;
 using MideLix.ProjectManagement.UI.ViewModel.Statistics;
 
@@ -11,7 +12,7 @@ namespace MideLix.ProjectManagement.UI
 {
     /// <summary>
     /// The project manager view's services: its commands (made from the manager commands the modules register), the
-    /// sorting and filtering of its projects list, its projects' reports tabs and statistics and the feedback the user gives on it.
+    /// sorting and filtering of its projects list, its projects' cards and the details they open (files, reports and statistics) and the feedback the user gives on it.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public class ProjectManagementUIModule : IModule
@@ -34,6 +35,13 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IPieChartHelper, PieChartHelper>(Lifestyle.Transient);
             container.Register<IAnalysisStatisticsViewModel, AnalysisStatisticsViewModel>(Lifestyle.Singleton);
             container.Register<IConfirmationStatisticsViewModel, ConfirmationStatisticsViewModel>(Lifestyle.Singleton);
+            // The details the projects' cards open: their files lists (rows of the server's factory where it is for the
+            // project, else a local project's), sorted as the user sorted last, beside the expanders they share.
+            container.Register<IExpandersViewModel, ExpandersViewModel>(Lifestyle.Singleton);
+            container.Register<ICollectionHelper, CollectionHelper>(Lifestyle.Transient);
+            container.Register<IProjectDataGridItemFactoryStrategy, ProjectDataGridItemFactoryStrategy>(Lifestyle.Transient);
+            container.Register<IProjectDetailViewModelBuilder, ProjectDetailViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IProjectCardViewModelBuilder, ProjectCardViewModelBuilder>(Lifestyle.Transient);
         }
 
         public void MinimumAPIFunctionality(IContainer container)

@@ -175,5 +175,71 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("FileConfirmationStatisticsViewPartViewPartControl_PartialStatisticsMessage", resourceCulture);
             }
         }
+
+        internal static string FilesCountText {
+            get {
+                return ResourceManager.GetString("FilesCountText", resourceCulture);
+            }
+        }
+
+        internal static string Watermark_SearchFiles {
+            get {
+                return ResourceManager.GetString("Watermark_SearchFiles", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_CannotOpenProject {
+            get {
+                return ResourceManager.GetString("GroupedFiles_CannotOpenProject", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_CannotOpenProject_Details {
+            get {
+                return ResourceManager.GetString("GroupedFiles_CannotOpenProject_Details", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_CannotOpenProject_SwitchDetails {
+            get {
+                return ResourceManager.GetString("GroupedFiles_CannotOpenProject_SwitchDetails", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_CannotOpenProject_ProjectsView {
+            get {
+                return ResourceManager.GetString("GroupedFiles_CannotOpenProject_ProjectsView", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_NotDownloadedCloudProjectTitle {
+            get {
+                return ResourceManager.GetString("GroupedFiles_NotDownloadedCloudProjectTitle", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_NotDownloadedCloudProjectDescription {
+            get {
+                return ResourceManager.GetString("GroupedFiles_NotDownloadedCloudProjectDescription", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_NotAssignedStudioTasksTitle {
+            get {
+                return ResourceManager.GetString("GroupedFiles_NotAssignedStudioTasksTitle", resourceCulture);
+            }
+        }
+
+        internal static string GroupedFiles_NotAssignedStudioTasksDescription {
+            get {
+                return ResourceManager.GetString("GroupedFiles_NotAssignedStudioTasksDescription", resourceCulture);
+            }
+        }
+
+        internal static string ProjectNotDownloadedText {
+            get {
+                return ResourceManager.GetString("ProjectNotDownloadedText", resourceCulture);
+            }
+        }
     }
 }

@@ -19,6 +19,10 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A merge that is asked for and not carried out yet.
 		/// </summary>
-		Pending
+		Pending,
+		/// <summary>
+		/// A merged file that can't be translated: the files list shows no parts under it.
+		/// </summary>
+		NotTranslatable
 	}
 }

@@ -18,6 +18,10 @@ namespace MideLix.ProjectManagement.UI.Model
             Models = models;
         }
 
+        public ContextMenuModel(string commandName, ICommand command, DrawingImage image) : this(commandName, command, image, null)
+        {
+        }
+
         public string CommandName { get; }
 
         public ICommand Command { get; }

@@ -12,6 +12,8 @@ using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.Events;
 using SharpCompress;
+using Utility = SharpCompress.Utility;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 using Garletor.Platform.UI.FlagsControls;
 using System;
 using System.Collections;

@@ -82,6 +82,8 @@
 		/// </summary>
 		CreatePackage,
 		PackageProject,
-		Create_Project_Package
+		Create_Project_Package,
+		OpenForTranslation,
+		OpenProjectFromCloud
 	}
 }

@@ -113,7 +113,7 @@ namespace Garletor.TranslationStudio.Api.Common
             if (TranslatableFile != null)
             {
                 //Check if word count is valid
-                if (TranslatableFile.AnalysisStatistics.WordCountStatus == ValueStatus.Analyzed || TranslatableFile.AnalysisStatistics.WordCountStatus == ValueStatus.Updated)
+                if (TranslatableFile.AnalysisStatistics.WordCountStatus == ValueStatus.Complete || TranslatableFile.AnalysisStatistics.WordCountStatus == ValueStatus.OutOfDate)
                 {
                     //Does the project source language use word counts or characte counts?
                     usingWordCount = !ProjectFile.Project.SourceLanguage.UsesCharacterCounts;
@@ -139,7 +139,7 @@ namespace Garletor.TranslationStudio.Api.Common
                 // -1 covers non-translatable files, source-language files and confirmation
                 // statistics that have not been analyzed.
                 if (TranslatableFile == null || TranslatableFile.IsSource ||
-                    TranslatableFile.ConfirmationStatistics.Status == ValueStatus.Unanalyzed)
+                    TranslatableFile.ConfirmationStatistics.Status == ValueStatus.None)
                 {
                     //can't be percent complete if this is the source file
                     return -1;
@@ -202,7 +202,7 @@ namespace Garletor.TranslationStudio.Api.Common
                 // All four conditions must hold: a localizable file, an assigned task file, a
                 // ForLocalization purpose and an imported project.
                 return ProjectFile is ILocalizableFile mergedFile && mergedFile.LastTaskFileAssignedToMe != null &&
-                       mergedFile.LastTaskFileAssignedToMe.Purpose == FilePurpose.ForLocalization && ProjectFile.Project.IsImported;
+                       mergedFile.LastTaskFileAssignedToMe.Purpose == FilePurpose.Localize && ProjectFile.Project.IsImported;
             }
         }
 
@@ -227,7 +227,7 @@ namespace Garletor.TranslationStudio.Api.Common
                 return StringResources.ConfirmationStatusDataFormatter_NA;
             }
 
-            if (translatableFile.ConfirmationStatistics.Status == ValueStatus.Unanalyzed)
+            if (translatableFile.ConfirmationStatistics.Status == ValueStatus.None)
             {
                 return StringResources.ConfirmationStatusDataFormatter_NA;
             }

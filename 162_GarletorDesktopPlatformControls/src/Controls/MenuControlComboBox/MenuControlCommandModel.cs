@@ -15,7 +15,7 @@ namespace Garletor.Desktop.Platform.Controls.Controls.MenuControlComboBox
 
         public string CommandName { get; set; }
 
-        public ImageSource Icon { get; set; }
+        public DrawingImage Icon { get; set; }
 
         public IsFor IsFor { get; set; }
     }

@@ -1,7 +1,9 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 
 namespace Garletor.Desktop.Platform.WPFTools.Collections
 {
@@ -9,7 +11,7 @@ namespace Garletor.Desktop.Platform.WPFTools.Collections
 	/// A list that views bind to and that threads can read while another changes it: each change replaces the
 	/// list with a changed copy (readers go on over the list they took) and tells the views.
 	/// </summary>
-	public class ObservableImmutableList<T> : IReadOnlyList<T>, IList, INotifyCollectionChanged, INotifyPropertyChanged
+	public class ObservableImmutableList<T> : IReadOnlyList<T>, ICollection<T>, IList, INotifyCollectionChanged, INotifyPropertyChanged
 	{
 		private readonly object _lock = new object();
 		private List<T> _items = new List<T>();
@@ -40,6 +42,26 @@ namespace Garletor.Desktop.Platform.WPFTools.Collections
 				_items = new List<T>(_items) { item };
 			}
 			OnChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
+		}
+
+		/// <summary>
+		/// Adds the item made from the list as it is.
+		/// </summary>
+		public void DoAdd(Func<IReadOnlyList<T>, T> valueProvider)
+		{
+			Add(valueProvider(this));
+		}
+
+		/// <summary>
+		/// Adds the items made from the list as it is, at once (the views are told to read the list again).
+		/// </summary>
+		public void DoAddRange(Func<IReadOnlyList<T>, IEnumerable<T>> valueProvider)
+		{
+			lock (_lock)
+			{
+				_items = _items.Concat(valueProvider(this).ToList()).ToList();
+			}
+			OnChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
 
 		public bool Remove(T item)
@@ -88,6 +110,13 @@ namespace Garletor.Desktop.Platform.WPFTools.Collections
 		{
 			return GetEnumerator();
 		}
+
+		public void CopyTo(T[] array, int arrayIndex)
+		{
+			_items.CopyTo(array, arrayIndex);
+		}
+
+		bool ICollection<T>.IsReadOnly => false;
 
 		bool IList.IsFixedSize => false;
 
