@@ -35,8 +35,14 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IPieChartHelper, PieChartHelper>(Lifestyle.Transient);
             container.Register<IAnalysisStatisticsViewModel, AnalysisStatisticsViewModel>(Lifestyle.Singleton);
             container.Register<IConfirmationStatisticsViewModel, ConfirmationStatisticsViewModel>(Lifestyle.Singleton);
-            // The details the projects' cards open: their files lists (rows of the server's factory where it is for the
-            // project, else a local project's), sorted as the user sorted last, beside the expanders they share.
+            // The details the projects' cards open: their files lists, sorted as the user sorted last, beside the
+            // expanders they share (the project's details, its statistics). The files list's rows and the details are a
+            // local project's; the project server's (326, OTHER_VERSIONS) are for its projects: its details provider
+            // factory joins the collection, its rows' factory takes the local one's place.
+            container.AppendCollection<Garletor.TranslationStudio.Common.Interfaces.IProjectDetailsProviderFactory, LocalProjectDetailsProviderFactory>();
+            container.Register<Garletor.TranslationStudio.Api.Common.IFileDataGridItemFactory, LocalProjectFileDataGridItemFactory>(Lifestyle.Transient);
+            container.Register<IProjectDetailsProviderFactoryStrategy, ProjectDetailsProviderFactoryStrategy>(Lifestyle.Transient);
+            container.Register<IProjectDetailsExpanderViewModel, ProjectDetailsExpanderViewModel>(Lifestyle.Singleton);
             container.Register<IExpandersViewModel, ExpandersViewModel>(Lifestyle.Singleton);
             container.Register<ICollectionHelper, CollectionHelper>(Lifestyle.Transient);
             container.Register<IProjectDataGridItemFactoryStrategy, ProjectDataGridItemFactoryStrategy>(Lifestyle.Transient);

@@ -205,5 +205,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Same(statistics.LanguagePairItems[1], statistics.SelectedLanguagePairItem);
 			Assert.Equal(3, statistics.Statistics.Total.Words);
 		}
+			/// <summary>
+		/// The details a project's card opens (the project selected in the manager) show the project's details (its name,
+		/// location, ...) and its languages in their project details expander.
+		/// </summary>
+		[Fact]
+		public void AProjectsDetailsShowTheProjectsDetailsAndLanguages()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var details = _container.GetInstance<IExpandersViewModel>().ProjectDetailsExpanderViewModel;
+			_container.GetInstance<IEventAggregator>().Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+
+			Assert.Same(project, details.Project);
+			var name = details.ProjectDetails.Single(d => d.Name == Garletor.TranslationStudio.Common.StringResources.ProjectDetail_Name);
+			Assert.Equal("Book", name.GetValue(project));
+			var languages = details.Languages.Single();
+			Assert.Equal(English, languages.SourceLanguage.Language);
+			Assert.Equal(German, languages.TargetLanguages.Single().Language);
+		}
 	}
 }

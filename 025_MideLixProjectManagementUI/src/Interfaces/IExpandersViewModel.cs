@@ -3,10 +3,13 @@ using System;
 namespace MideLix.ProjectManagement.UI.Interfaces
 {
     /// <summary>
-    /// The expanders beside the project details' files: the statistics of the project and files selected.
+    /// The expanders beside the project details' files: the details and statistics of the project and
+    /// files selected.
     /// </summary>
     public interface IExpandersViewModel : IDisposable
     {
+        IProjectDetailsExpanderViewModel ProjectDetailsExpanderViewModel { get; }
+
         IAnalysisStatisticsViewModel AnalysisStatisticsViewModel { get; }
 
         IConfirmationStatisticsViewModel ConfirmationStatisticsViewModel { get; }

@@ -9,11 +9,15 @@ namespace MideLix.ProjectManagement.UI.ViewModel
     /// </summary>
     public class ExpandersViewModel : ViewModelBase, IExpandersViewModel
     {
-        public ExpandersViewModel(IAnalysisStatisticsViewModel analysisStatisticsViewModel, IConfirmationStatisticsViewModel confirmationStatisticsViewModel)
+        public ExpandersViewModel(IProjectDetailsExpanderViewModel projectDetailsExpanderViewModel, IAnalysisStatisticsViewModel analysisStatisticsViewModel,
+            IConfirmationStatisticsViewModel confirmationStatisticsViewModel)
         {
+            ProjectDetailsExpanderViewModel = projectDetailsExpanderViewModel;
             AnalysisStatisticsViewModel = analysisStatisticsViewModel;
             ConfirmationStatisticsViewModel = confirmationStatisticsViewModel;
         }
+
+        public IProjectDetailsExpanderViewModel ProjectDetailsExpanderViewModel { get; }
 
         public IAnalysisStatisticsViewModel AnalysisStatisticsViewModel { get; }
 
@@ -21,6 +25,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
 
         public void Dispose()
         {
+            ProjectDetailsExpanderViewModel.Dispose();
             AnalysisStatisticsViewModel.Dispose();
             ConfirmationStatisticsViewModel.Dispose();
         }

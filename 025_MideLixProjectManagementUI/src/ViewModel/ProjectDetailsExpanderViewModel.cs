@@ -15,6 +15,7 @@ using Garletor.TranslationStudio.Common.ProjectLanguagesControl.SourceTargetPair
 using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using SelectedProjectChangedEvent = Garletor.ProjectApi.Events.SelectedProjectChangedEvent;
 
 namespace MideLix.ProjectManagement.UI.ViewModel
 {

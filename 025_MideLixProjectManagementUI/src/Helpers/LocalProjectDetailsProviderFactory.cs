@@ -1,0 +1,22 @@
+using Garletor.ProjectApi;
+using Garletor.TranslationStudio.Common.Interfaces;
+using Garletor.TranslationStudio.Common.Projects;
+
+namespace MideLix.ProjectManagement.UI.Helpers
+{
+    /// <summary>
+    /// The details provider of a local project: the general project and file details.
+    /// </summary>
+    public class LocalProjectDetailsProviderFactory : IProjectDetailsProviderFactory
+    {
+        public IGeneralProjectDetailsProvider CreateProjectDetailsProvider()
+        {
+            return new GeneralProjectDetailsProvider();
+        }
+
+        public bool IsProjectSupported(IProject project)
+        {
+            return project.ProjectType == ProjectType.Local || project.ProjectType == ProjectType.InPlace;
+        }
+    }
+}
