@@ -43,6 +43,7 @@ namespace MideLix.ProjectManagement.UI
             container.Register<Garletor.TranslationStudio.Api.Common.IFileDataGridItemFactory, LocalProjectFileDataGridItemFactory>(Lifestyle.Transient);
             container.Register<IProjectDetailsProviderFactoryStrategy, ProjectDetailsProviderFactoryStrategy>(Lifestyle.Transient);
             container.Register<IProjectDetailsExpanderViewModel, ProjectDetailsExpanderViewModel>(Lifestyle.Singleton);
+            container.Register<IManagerFolderStructureViewModel, ViewModel.ManagerFolderStructure.ManagerFolderStructureViewModel>(Lifestyle.Singleton);
             container.Register<IExpandersViewModel, ExpandersViewModel>(Lifestyle.Singleton);
             container.Register<ICollectionHelper, CollectionHelper>(Lifestyle.Transient);
             container.Register<IProjectDataGridItemFactoryStrategy, ProjectDataGridItemFactoryStrategy>(Lifestyle.Transient);

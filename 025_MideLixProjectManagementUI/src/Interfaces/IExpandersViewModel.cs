@@ -3,12 +3,14 @@ using System;
 namespace MideLix.ProjectManagement.UI.Interfaces
 {
     /// <summary>
-    /// The expanders beside the project details' files: the details and statistics of the project and
-    /// files selected.
+    /// The expanders beside the project details' files: the details, folders and statistics of the
+    /// project and files selected.
     /// </summary>
     public interface IExpandersViewModel : IDisposable
     {
         IProjectDetailsExpanderViewModel ProjectDetailsExpanderViewModel { get; }
+
+        IManagerFolderStructureViewModel ManagerFolderStructureViewModel { get; }
 
         IAnalysisStatisticsViewModel AnalysisStatisticsViewModel { get; }
 

@@ -9,15 +9,18 @@ namespace MideLix.ProjectManagement.UI.ViewModel
     /// </summary>
     public class ExpandersViewModel : ViewModelBase, IExpandersViewModel
     {
-        public ExpandersViewModel(IProjectDetailsExpanderViewModel projectDetailsExpanderViewModel, IAnalysisStatisticsViewModel analysisStatisticsViewModel,
-            IConfirmationStatisticsViewModel confirmationStatisticsViewModel)
+        public ExpandersViewModel(IProjectDetailsExpanderViewModel projectDetailsExpanderViewModel, IManagerFolderStructureViewModel managerFolderStructureViewModel,
+            IAnalysisStatisticsViewModel analysisStatisticsViewModel, IConfirmationStatisticsViewModel confirmationStatisticsViewModel)
         {
             ProjectDetailsExpanderViewModel = projectDetailsExpanderViewModel;
+            ManagerFolderStructureViewModel = managerFolderStructureViewModel;
             AnalysisStatisticsViewModel = analysisStatisticsViewModel;
             ConfirmationStatisticsViewModel = confirmationStatisticsViewModel;
         }
 
         public IProjectDetailsExpanderViewModel ProjectDetailsExpanderViewModel { get; }
+
+        public IManagerFolderStructureViewModel ManagerFolderStructureViewModel { get; }
 
         public IAnalysisStatisticsViewModel AnalysisStatisticsViewModel { get; }
 
@@ -26,6 +29,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
         public void Dispose()
         {
             ProjectDetailsExpanderViewModel.Dispose();
+            ManagerFolderStructureViewModel.Dispose();
             AnalysisStatisticsViewModel.Dispose();
             ConfirmationStatisticsViewModel.Dispose();
         }
