@@ -2,14 +2,17 @@ using Garletor.Platform.Interfaces.DI;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using MideLix.ProjectManagement.UI.Model.Statistics;
 using MideLix.ProjectManagement.UI.Services;
+using MideLix.ProjectManagement.UI.ViewModel;
 using MideLix.ProjectManagement.UI.ViewModel.Reports;
+using MideLix.ProjectManagement.UI.ViewModel.Statistics;
 
 namespace MideLix.ProjectManagement.UI
 {
     /// <summary>
     /// The project manager view's services: its commands (made from the manager commands the modules register), the
-    /// sorting and filtering of its projects list, its projects' reports tabs and the feedback the user gives on it.
+    /// sorting and filtering of its projects list, its projects' cards and the details they open (files, reports and statistics) and the feedback the user gives on it.
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public class ProjectManagementUIModule : IModule
@@ -26,6 +29,26 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IReportCacheService, ReportCacheService>(Lifestyle.Singleton);
             container.Register<IReportsViewModelBuilder, ReportsViewModelBuilder>(Lifestyle.Transient);
             container.Register<IManagerViewTelemetryService, ManagerViewTelemetryService>(Lifestyle.Singleton);
+            // The details' statistics expanders: one of each, following the project and the files selected.
+            container.Register<IAnalysisStatisticModelsProvider, AnalysisStatisticModelsProvider>(Lifestyle.Transient);
+            container.Register<IConfirmationStatisticModelsProvider, ConfirmationStatisticModelsProvider>(Lifestyle.Transient);
+            container.Register<IPieChartHelper, PieChartHelper>(Lifestyle.Transient);
+            container.Register<IAnalysisStatisticsViewModel, AnalysisStatisticsViewModel>(Lifestyle.Singleton);
+            container.Register<IConfirmationStatisticsViewModel, ConfirmationStatisticsViewModel>(Lifestyle.Singleton);
+            // The details the projects' cards open: their files lists, sorted as the user sorted last, beside the
+            // expanders they share (the project's details, its statistics). The files list's rows and the details are a
+            // local project's; the project server's (326, OTHER_VERSIONS) are for its projects: its details provider
+            // factory joins the collection, its rows' factory takes the local one's place.
+            container.AppendCollection<Garletor.TranslationStudio.Common.Interfaces.IProjectDetailsProviderFactory, LocalProjectDetailsProviderFactory>();
+            container.Register<Garletor.TranslationStudio.Api.Common.IFileDataGridItemFactory, LocalProjectFileDataGridItemFactory>(Lifestyle.Transient);
+            container.Register<IProjectDetailsProviderFactoryStrategy, ProjectDetailsProviderFactoryStrategy>(Lifestyle.Transient);
+            container.Register<IProjectDetailsExpanderViewModel, ProjectDetailsExpanderViewModel>(Lifestyle.Singleton);
+            container.Register<IManagerFolderStructureViewModel, ViewModel.ManagerFolderStructure.ManagerFolderStructureViewModel>(Lifestyle.Singleton);
+            container.Register<IExpandersViewModel, ExpandersViewModel>(Lifestyle.Singleton);
+            container.Register<ICollectionHelper, CollectionHelper>(Lifestyle.Transient);
+            container.Register<IProjectDataGridItemFactoryStrategy, ProjectDataGridItemFactoryStrategy>(Lifestyle.Transient);
+            container.Register<IProjectDetailViewModelBuilder, ProjectDetailViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IProjectCardViewModelBuilder, ProjectCardViewModelBuilder>(Lifestyle.Transient);
         }
 
         public void MinimumAPIFunctionality(IContainer container)
