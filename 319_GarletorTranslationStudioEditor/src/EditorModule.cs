@@ -84,7 +84,8 @@ using System.Diagnostics.CodeAnalysis;
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
-// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions).
+// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
+// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, are built).
 // TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
@@ -220,7 +221,6 @@ namespace Garletor.TranslationStudio.Editor
 #if AUTOSUGGEST
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AnyAutoSuggestProvider>(Lifestyle.Transient);
 #endif
-#if TERMINOLOGY
 			// This provider is built by hand because its constructor takes a
 			// TermBaseAutoSuggestProviderMode value, which the container cannot supply. The
 			// dependencies are fetched inside the lambda at resolution time, so IEditorService and
@@ -232,7 +232,6 @@ namespace Garletor.TranslationStudio.Editor
 					TermBaseAutoSuggestProviderMode.IntellisenseTerms,
 					container.GetInstance<IIntellisensePreferenceTermbase>()),
 				Lifestyle.Transient);
-#endif
 			// SuggestionDataProviders is registered transient through the disposable variant. A
 			// new instance is produced on each resolution, matching the transient providers
 			// appended above.
@@ -478,9 +477,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, DeleteToNextTagAction>();
 			container.AppendCollection<IAction, LaunchTagFormattingWindowAction>();
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
-#endif
 #if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
 #endif

@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudioAutomation.IntegrationApi.Editor.TermRecognitionResults;
 using Garletor.TranslationStudioAutomation.IntegrationApi.Editor.TranslationResults;
 
 namespace Garletor.TranslationStudioAutomation.IntegrationApi
@@ -21,6 +22,7 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         private readonly IEditorService _editorService;
         private readonly Dictionary<ITranslatableDocument, Document> _documents = new Dictionary<ITranslatableDocument, Document>();
         private TranslationResultsController _translationResults;
+        private TermRecognitionResultsController _termRecognitionResults;
 
         /// <param name="documentFromPathOpener">The editor's opener of files from disk (319's); no plug-in in the source opens a
         /// file by path through the controller.</param>
@@ -66,6 +68,22 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
                     _translationResults = new TranslationResultsController(_editorService);
                 }
                 return _translationResults;
+            }
+        }
+
+        /// <summary>
+        /// The terms the active document's termbase provider recognised in its active segment, as plug-ins read them
+        /// (made when first asked for).
+        /// </summary>
+        public ITermRecognitionResultsController TermRecognitionResultsController
+        {
+            get
+            {
+                if (_termRecognitionResults == null)
+                {
+                    _termRecognitionResults = new TermRecognitionResultsController(_editorService);
+                }
+                return _termRecognitionResults;
             }
         }
 

@@ -80,6 +80,40 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// The document's termbase provider recognises the terms of the active segment as the segment changes; a plug-in
+        /// reads them (with their entries) through the editor controller's term recognition results (329), which tell it
+        /// when a recognition completes.
+        /// </summary>
+        [Fact]
+        public void APlugInReadsTheTermsRecognisedInTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\", \"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var results = Garletor.Desktop.IntegrationApi.ApplicationHost<IntegrationApiTests.PlugInApplication>.Application
+                    .GetController<Garletor.TranslationStudioAutomation.IntegrationApi.EditorController>().TermRecognitionResultsController;
+                var completed = 0;
+                results.TermRecognitionCompleted += (sender, e) => completed++;
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+
+                document.EditingView.ActivateSegment(segments[1], true, false);
+                _program.WaitFor(() => results.HasTermRecognitionResults());
+                Assert.True(completed > 0);
+                var result = Assert.Single(results.GetTermRecognitionResults());
+                Assert.Equal("Drucker", result.Text);
+                Assert.Equal("Glossary", result.Termbase.Name);
+                Assert.Equal("German", result.SourceIndex.Name);
+                Assert.Contains(result.Entry.Languages, language => language.Name == "English" && language.Terms[0].Value == "printer");
+
+                document.EditingView.ActivateSegment(segments[0], true, false);
+                _program.WaitFor(() => !results.HasTermRecognitionResults());
+                Assert.Empty(results.GetTermRecognitionResults());
+            });
+        }
+
+        /// <summary>
         /// The termbase viewer's view model (its view part's WPF view stays out under Mono, and so does the platform's WPF
         /// dispatcher: the window's thread stands in for it) loads the project's termbase, whose plug-in's viewer it
         /// initialises; asked to show the term the term recognition window found for the active segment, the viewer shows

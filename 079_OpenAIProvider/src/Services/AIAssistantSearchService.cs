@@ -291,15 +291,9 @@ namespace OpenAI.Provider.Services
                 return new List<TermEntry>();
             }
 
-#if TERM_RECOGNITION
             var terminologyProvider = new TerminologyProvider();
             TerminologyService terminologyService = new TerminologyService(terminologyProvider);
             return await terminologyService.GetTermEntries(fragment, text);
-#else
-            // The terms come from the editor's term recognition (TerminologyService), which waits with 329's term
-            // recognition results controller: the segment goes without terms.
-            return await Task.FromResult(new List<TermEntry>());
-#endif
         }
 
         private bool ShouldTranslate(SegmentExtractionResult extractedSegment)

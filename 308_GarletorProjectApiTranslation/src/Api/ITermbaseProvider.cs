@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Garletor.ProjectApi.Translation.Terminology;
 using Garletor.TranslationResourcesApi.TB;
 using Garletor.TranslationResourcesApi.TB.Search;
 
@@ -19,6 +21,11 @@ namespace Garletor.ProjectApi.Translation.Api
         /// Term recognition of the active segment was asked for (<see cref="RunTermRecognition"/>).
         /// </summary>
         event EventHandler TermRecognitionRequested;
+
+        /// <summary>
+        /// A recognition of the active segment's terms finished: <see cref="TermRecognitionHits"/> holds its hits.
+        /// </summary>
+        event EventHandler TermRecognitionHitsChanged;
 
         /// <summary>
         /// True once a termbase is open, so that searches can be made.
@@ -44,6 +51,12 @@ namespace Garletor.ProjectApi.Translation.Api
         /// The term selected in the term windows or the termbase viewer.
         /// </summary>
         TermHit SelectedTerm { get; set; }
+
+        /// <summary>
+        /// The terms recognised in the active segment's source by the last recognition, in the order found, each with
+        /// its range in the segment (none before a recognition).
+        /// </summary>
+        IList<TermRecognitionHitInfo> TermRecognitionHits { get; }
 
         /// <summary>
         /// A search over the termbases (each with its source and target index).

@@ -10,7 +10,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 {
     /// <summary>
     /// Offers terms from the active document's term recognition hits as editor suggestions. An
-    /// instance works either in Autocomplete mode or in a mode that prompts only on a full match.
+    /// instance works either in AllTerms mode or in a mode that prompts only on a full match.
     /// </summary>
     internal class TermBaseAutoSuggestProvider : IBuiltInAutoSuggestProvider, ISuggestionDataProvider
     {
@@ -32,10 +32,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology
         {
             get
             {
-                // Autocomplete mode ignores the preference's Enabled flag, while the other mode
+                // AllTerms mode ignores the preference's Enabled flag, while the other mode
                 // needs it. Both modes also need a translatable document with a connected termbase
                 // and a non-null hit list.
-                if (_mode == TermBaseAutoSuggestProviderMode.Autocomplete ||
+                if (_mode == TermBaseAutoSuggestProviderMode.AllTerms ||
                     _preference.Enabled)
                 {
                     var doc = _editorService.ActiveDocument as ITranslatableDocument;
@@ -104,7 +104,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
                         }
 
                         //prompt only with full match
-                        if (_mode != TermBaseAutoSuggestProviderMode.Autocomplete &&
+                        if (_mode != TermBaseAutoSuggestProviderMode.AllTerms &&
                             !context.IsPhraseASuggestionItem(term.Value, 0))
                         {
                             continue;

@@ -885,7 +885,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             ReplaceTargetRangeWithMarkup(range, source.Segment, StringResources.CopySourceToTargetAction_Name);
         }
 
-        private static IEnumerable<ITextNode> TextNodesOf(IAbstractContainerNode container)
+        internal static IEnumerable<ITextNode> TextNodesOf(IAbstractContainerNode container)
         {
             foreach (var node in container)
             {

@@ -136,9 +136,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         /// </summary>
         public void LaunchTermRecognitionWindow()
         {
-#if TERMINOLOGY
             ShowSuggestionWindow(new Terminology.TermBaseAutoSuggestProvider(_editorService, Terminology.TermBaseAutoSuggestProviderMode.AllTerms, _termbasePreference), '\0', SuggestionMode.Term);
-#endif
         }
 
         private void EditorService_ActiveDocumentChanged(Api.Editor.IDocument document)

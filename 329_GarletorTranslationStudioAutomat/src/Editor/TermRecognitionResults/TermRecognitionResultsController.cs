@@ -8,7 +8,6 @@ using Garletor.Terminology.TerminologyProvider.Core.Adapters.InternalToPublic;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Events;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
-using Garletor.TranslationStudio.Editor.TranslationEditor.Terms;
 
 namespace Garletor.TranslationStudioAutomation.IntegrationApi.Editor.TermRecognitionResults
 {
