@@ -114,6 +114,36 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// The term recognition window action (Ctrl+Shift+L) offers the translations of the terms the document's termbase
+        /// provider recognised in the active segment; accepting one inserts it into the target.
+        /// </summary>
+        [Fact]
+        public void TheTermRecognitionWindowActionInsertsTheTranslationOfATermOfTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var launch = window.ActionService.GetAction("Intellisense.LaunchTermRecognitionWindow");
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+                _program.WaitFor(() => document.TermbaseProvider.TermRecognitionHits.Count > 0 && launch.Enabled);
+
+                launch.Execute();
+                var suggestions = document.EditingView.Intellisense;
+                Assert.True(suggestions.IsSuggestionWindowActive);
+                var suggestionWindow = (Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.SuggestionWindow)suggestions.GetType().GetProperty("SuggestionWindow").GetValue(suggestions);
+                void Press(Keys key) => typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(document.EditingView.TargetEditControl.Control, new object[] { new KeyEventArgs(key) });
+                Press(Keys.Home);
+                Assert.Equal("printer", suggestionWindow.SelectedSuggestion.Text);
+                Press(Keys.Return);
+                Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
+            });
+        }
+
+        /// <summary>
         /// The termbase viewer's view model (its view part's WPF view stays out under Mono, and so does the platform's WPF
         /// dispatcher: the window's thread stands in for it) loads the project's termbase, whose plug-in's viewer it
         /// initialises; asked to show the term the term recognition window found for the active segment, the viewer shows
