@@ -86,7 +86,7 @@ namespace Garletor.DesktopEditor.Tests
             }
         }
 
-        private static void ResetApplicationHost()
+        internal static void ResetApplicationHost()
         {
             typeof(Garletor.Desktop.IntegrationApi.AbstractApplication).Assembly.GetType("Garletor.Desktop.IntegrationApi.Internal.ApplicationHost")
                 .GetProperty("Application", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
@@ -141,6 +142,70 @@ namespace Garletor.DesktopEditor.Tests
                 Press(Keys.Return);
                 Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
             });
+        }
+
+        /// <summary>
+        /// The AI provider's assistant (079), its terminology on, gives the model the terms the editor recognised in the
+        /// active segment, with their translations (329's term recognition results, through the provider's application).
+        /// The search's steps are taken as in <see cref="AIAssistantTests"/>.
+        /// </summary>
+        [Fact]
+        public void TheAIAssistantGivesTheModelTheTermsRecognisedInTheActiveSegment()
+        {
+            _program.ConfigureProject = project =>
+            {
+                UseGlossary(project);
+                var termbases = project.GetTermbaseConfiguration();
+                termbases.LanguageIndexes.Add(new TermbaseLanguageIndex(new Language("de-DE"), new TermbaseIndex("German")));
+                termbases.LanguageIndexes.Add(new TermbaseLanguageIndex(new Language("en-US"), new TermbaseIndex("English")));
+                project.UpdateTermbaseConfiguration(termbases);
+            };
+            var chat = new Newtonsoft.Json.Linq.JObject { ["choices"] = new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["message"] = new Newtonsoft.Json.Linq.JObject { ["role"] = "assistant",
+                ["content"] = "{\"TransUnits\":[{\"Translation\":\"The printer is ready.\",\"Comment\":\"\"}]}" } }) };
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            using (var server = new Garletor.Cloud.Tests.FakeServer(chat.ToString()))
+            {
+                _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+                {
+                    var studio = container.GetInstance<IStudio>();
+                    ((EventHandler)studio.GetType().GetField("WindowCreated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+                    var document = _program.Open(container, file);
+                    document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                    _program.WaitFor(() => document.TermbaseProvider.TermRecognitionHits.Count > 0);
+                    var configuration = OpenAI.Provider.Services.OpenAIConfigurationManagerSingletonFactory.Instance;
+                    configuration.Configuration.Connections = new List<OpenAI.Provider.API.Models.ModelConnection>
+                    {
+                        new OpenAI.Provider.API.Models.ModelConnection { Id = "c-ai", Name = "local", Provider = "OpenAI", Endpoint = server.Url + "v1/chat/completions",
+                            ApiKey = "k-1", Model = "gpt-x", ModelType = "Chat Completions", Temperature = 0 },
+                    };
+                    configuration.AIProviderSettings.Prompts = new List<OpenAI.Provider.API.Models.ModelPrompt> { new OpenAI.Provider.API.Models.ModelPrompt { Id = "p-ai", Name = "Translate", SystemText = "Translate.", Text = "Keep the tags." } };
+                    configuration.AIProviderSettings.UseCachedResults = false;
+                    configuration.AIProviderSettings.UseTerminologyProvider = true;
+                    AIAssistantTests.ResetApplicationHost();
+                    try
+                    {
+                        var companion = new Garletor.TranslationResourcesApi.AICompanion.AICompanionManager().GetAICompanions().Single();
+                        var converter = container.GetInstance<Garletor.TranslationStudio.Editor.AIAssistant.BCM.IBcmConverterAsync>();
+                        var request = document.GenerateTranslationRequest(document.EditingView.ActiveTargetSegment, 5);
+                        var unit = new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit { DocumentProperties = request.DocumentProperties, DocumentSegmentPair = request.DocumentSegments };
+                        var search = Task.Run(async () => await companion.SearchAsync(new Garletor.TranslationResourcesApi.AICompanion.Models.AISearchParams
+                        {
+                            SegmentPair = await converter.ConvertToFragmentAsync(unit), ContextSegmentPairs = await converter.ConvertToDocumentAsync(new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit[0]),
+                            Prompt = new Garletor.TranslationResourcesApi.AICompanion.Models.Prompt { Id = "p-ai" }, Connection = new Garletor.TranslationResourcesApi.AICompanion.Models.Connection { Id = "c-ai" },
+                            TriggerSource = Garletor.TranslationResourcesApi.AICompanion.Models.SearchTriggerSource.User,
+                        }));
+                        _program.WaitFor(() => search.IsCompleted);
+
+                        var messages = Newtonsoft.Json.Linq.JObject.Parse(Assert.Single(server.Requests).Body)["messages"].Select(m => (string)m["content"]).ToList();
+                        Assert.Contains("Terms: \n- Drucker: printer", messages);
+                    }
+                    finally
+                    {
+                        configuration.AIProviderSettings.UseTerminologyProvider = false;
+                        AIAssistantTests.ResetApplicationHost();
+                    }
+                });
+            }
         }
 
         /// <summary>
