@@ -85,7 +85,8 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
-// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, are built).
+// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
+// the termbase settings action are built).
 // TRANSLATION_MEMORY: auto-insert tags (a unit's fine-grained alignment by a file-based memory: IFileBasedTranslationMemory.AlignTranslationUnits and AlignerDefinition, AlignResult, no aligner in any part). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
@@ -372,7 +373,9 @@ namespace Garletor.TranslationStudio.Editor
 #if TERMINOLOGY
 			container.AppendCollection<IAction, AddNewTermAction>();
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
+#endif
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
+#if TERMINOLOGY
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
 #endif
 			container.AppendCollection<IAction, InsertCharacterAction>();

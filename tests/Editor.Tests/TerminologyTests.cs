@@ -209,6 +209,26 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// The termbase settings action is enabled while there is a current project and opens that project's settings
+        /// dialog (325) at its termbase category; showing the dialog needs WindowsFormsIntegration, which Mono lacks.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseSettingsActionOpensTheCurrentProjectsSettings()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var action = window.ActionService.GetAction("MultiTermSettingsAction");
+                Assert.False(action.Enabled);
+                container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.IProjectManagementService>().CurrentProject = file.Project;
+                Assert.True(action.Enabled);
+
+                var missing = Assert.Throws<System.IO.FileNotFoundException>(() => action.Execute());
+                Assert.Contains("WindowsFormsIntegration", missing.Message);
+            });
+        }
+
+        /// <summary>
         /// The termbase viewer's view model (its view part's WPF view stays out under Mono, and so does the platform's WPF
         /// dispatcher: the window's thread stands in for it) loads the project's termbase, whose plug-in's viewer it
         /// initialises; asked to show the term the term recognition window found for the active segment, the viewer shows
