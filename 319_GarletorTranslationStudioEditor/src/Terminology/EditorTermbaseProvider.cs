@@ -29,6 +29,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		private List<TermbaseContext> _termbases;
 		private IList<TermRecognitionHitInfo> _termRecognitionHits = new List<TermRecognitionHitInfo>();
 		private string _recognizedText;
+		private object _recognizedSegment;
 
 		public EditorTermbaseProvider(ITranslatableDocument document, ILogger logger)
 		{
@@ -103,18 +104,19 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 
 		/// <summary>
 		/// Recognises the terms in the text of the active source segment (its text nodes, read here on the editor's
-		/// thread); without one, or without a project's termbases, the hits are emptied. Unless forced, a text that was
-		/// recognised last time is left as it is.
+		/// thread); without one, or without a project's termbases, the hits are emptied. Unless forced, the segment
+		/// recognised last time is left as it is while its text is the same.
 		/// </summary>
 		private void RecognizeActiveSegment(bool force)
 		{
 			var segment = _view != null && _view.HasActiveSegment ? (_view as SideBySideDocumentEditingView)?.ActiveSourceSegment : null;
 			var nodes = segment == null ? new List<ITextNode>() : TranslatableDocument.TextNodesOf(segment).ToList();
 			var text = string.Concat(nodes.Select(node => node.Text.Properties.Text));
-			if (!force && text == _recognizedText)
+			if (!force && segment == _recognizedSegment && text == _recognizedText)
 			{
 				return;
 			}
+			_recognizedSegment = segment;
 			_recognizedText = text;
 			if (string.IsNullOrWhiteSpace(text) || _document.Descriptor?.Project?.TermbaseConfiguration == null)
 			{
@@ -141,7 +143,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			foreach (var node in nodes)
 			{
 				var length = node.Text.Properties.Text.Length;
-				if (from == null && position.Start <= offset + length)
+				if (from == null && position.Start < offset + length)
 				{
 					from = new Position(node, position.Start - offset);
 				}
