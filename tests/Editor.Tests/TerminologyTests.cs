@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform;
@@ -76,6 +77,154 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("Drucker", hit.Text);
                 Assert.Equal(new[] { 4, 7 }, new[] { hit.Positions[0].Start, hit.Positions[0].Length });
                 Assert.Contains(hit.Entry.Languages, language => language.Name == "English" && language.Terms[0].Value == "printer");
+            });
+        }
+
+        /// <summary>
+        /// The document's termbase provider recognises the terms of the active segment as the segment changes; a plug-in
+        /// reads them (with their entries) through the editor controller's term recognition results (329), which tell it
+        /// when a recognition completes.
+        /// </summary>
+        [Fact]
+        public void APlugInReadsTheTermsRecognisedInTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\", \"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var results = Garletor.Desktop.IntegrationApi.ApplicationHost<IntegrationApiTests.PlugInApplication>.Application
+                    .GetController<Garletor.TranslationStudioAutomation.IntegrationApi.EditorController>().TermRecognitionResultsController;
+                var completed = 0;
+                results.TermRecognitionCompleted += (sender, e) => completed++;
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+
+                document.EditingView.ActivateSegment(segments[1], true, false);
+                _program.WaitFor(() => results.HasTermRecognitionResults());
+                Assert.True(completed > 0);
+                var result = Assert.Single(results.GetTermRecognitionResults());
+                Assert.Equal("Drucker", result.Text);
+                Assert.Equal("Glossary", result.Termbase.Name);
+                Assert.Equal("German", result.SourceIndex.Name);
+                Assert.Contains(result.Entry.Languages, language => language.Name == "English" && language.Terms[0].Value == "printer");
+
+                document.EditingView.ActivateSegment(segments[0], true, false);
+                _program.WaitFor(() => !results.HasTermRecognitionResults());
+                Assert.Empty(results.GetTermRecognitionResults());
+            });
+        }
+
+        /// <summary>
+        /// The term recognition window action (Ctrl+Shift+L) offers the translations of the terms the document's termbase
+        /// provider recognised in the active segment; accepting one inserts it into the target.
+        /// </summary>
+        [Fact]
+        public void TheTermRecognitionWindowActionInsertsTheTranslationOfATermOfTheActiveSegment()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var launch = window.ActionService.GetAction("Intellisense.LaunchTermRecognitionWindow");
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.First();
+                document.EditingView.ActivateSegment(segment, true, false);
+                _program.WaitFor(() => document.TermbaseProvider.TermRecognitionHits.Count > 0 && launch.Enabled);
+
+                launch.Execute();
+                var suggestions = document.EditingView.Intellisense;
+                Assert.True(suggestions.IsSuggestionWindowActive);
+                var suggestionWindow = (Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.SuggestionWindow)suggestions.GetType().GetProperty("SuggestionWindow").GetValue(suggestions);
+                void Press(Keys key) => typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(document.EditingView.TargetEditControl.Control, new object[] { new KeyEventArgs(key) });
+                Press(Keys.Home);
+                Assert.Equal("printer", suggestionWindow.SelectedSuggestion.Text);
+                Press(Keys.Return);
+                Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
+            });
+        }
+
+        /// <summary>
+        /// The AI provider's assistant (079), its terminology on, gives the model the terms the editor recognised in the
+        /// active segment, with their translations (329's term recognition results, through the provider's application).
+        /// The search's steps are taken as in <see cref="AIAssistantTests"/>.
+        /// </summary>
+        [Fact]
+        public void TheAIAssistantGivesTheModelTheTermsRecognisedInTheActiveSegment()
+        {
+            _program.ConfigureProject = project =>
+            {
+                UseGlossary(project);
+                var termbases = project.GetTermbaseConfiguration();
+                termbases.LanguageIndexes.Add(new TermbaseLanguageIndex(new Language("de-DE"), new TermbaseIndex("German")));
+                termbases.LanguageIndexes.Add(new TermbaseLanguageIndex(new Language("en-US"), new TermbaseIndex("English")));
+                project.UpdateTermbaseConfiguration(termbases);
+            };
+            var chat = new Newtonsoft.Json.Linq.JObject { ["choices"] = new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject { ["message"] = new Newtonsoft.Json.Linq.JObject { ["role"] = "assistant",
+                ["content"] = "{\"TransUnits\":[{\"Translation\":\"The printer is ready.\",\"Comment\":\"\"}]}" } }) };
+            var file = _program.PreparedFile("{\"b\": \"Der Drucker ist bereit.\"}");
+            using (var server = new Garletor.Cloud.Tests.FakeServer(chat.ToString()))
+            {
+                _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+                {
+                    var studio = container.GetInstance<IStudio>();
+                    ((EventHandler)studio.GetType().GetField("WindowCreated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(studio))(studio, EventArgs.Empty);
+                    var document = _program.Open(container, file);
+                    document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                    _program.WaitFor(() => document.TermbaseProvider.TermRecognitionHits.Count > 0);
+                    var configuration = OpenAI.Provider.Services.OpenAIConfigurationManagerSingletonFactory.Instance;
+                    configuration.Configuration.Connections = new List<OpenAI.Provider.API.Models.ModelConnection>
+                    {
+                        new OpenAI.Provider.API.Models.ModelConnection { Id = "c-ai", Name = "local", Provider = "OpenAI", Endpoint = server.Url + "v1/chat/completions",
+                            ApiKey = "k-1", Model = "gpt-x", ModelType = "Chat Completions", Temperature = 0 },
+                    };
+                    configuration.AIProviderSettings.Prompts = new List<OpenAI.Provider.API.Models.ModelPrompt> { new OpenAI.Provider.API.Models.ModelPrompt { Id = "p-ai", Name = "Translate", SystemText = "Translate.", Text = "Keep the tags." } };
+                    configuration.AIProviderSettings.UseCachedResults = false;
+                    configuration.AIProviderSettings.UseTerminologyProvider = true;
+                    AIAssistantTests.ResetApplicationHost();
+                    try
+                    {
+                        var companion = new Garletor.TranslationResourcesApi.AICompanion.AICompanionManager().GetAICompanions().Single();
+                        var converter = container.GetInstance<Garletor.TranslationStudio.Editor.AIAssistant.BCM.IBcmConverterAsync>();
+                        var request = document.GenerateTranslationRequest(document.EditingView.ActiveTargetSegment, 5);
+                        var unit = new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit { DocumentProperties = request.DocumentProperties, DocumentSegmentPair = request.DocumentSegments };
+                        var search = Task.Run(async () => await companion.SearchAsync(new Garletor.TranslationResourcesApi.AICompanion.Models.AISearchParams
+                        {
+                            SegmentPair = await converter.ConvertToFragmentAsync(unit), ContextSegmentPairs = await converter.ConvertToDocumentAsync(new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit[0]),
+                            Prompt = new Garletor.TranslationResourcesApi.AICompanion.Models.Prompt { Id = "p-ai" }, Connection = new Garletor.TranslationResourcesApi.AICompanion.Models.Connection { Id = "c-ai" },
+                            TriggerSource = Garletor.TranslationResourcesApi.AICompanion.Models.SearchTriggerSource.User,
+                        }));
+                        _program.WaitFor(() => search.IsCompleted);
+
+                        var messages = Newtonsoft.Json.Linq.JObject.Parse(Assert.Single(server.Requests).Body)["messages"].Select(m => (string)m["content"]).ToList();
+                        Assert.Contains("Terms: \n- Drucker: printer", messages);
+                    }
+                    finally
+                    {
+                        configuration.AIProviderSettings.UseTerminologyProvider = false;
+                        AIAssistantTests.ResetApplicationHost();
+                    }
+                });
+            }
+        }
+
+        /// <summary>
+        /// The termbase settings action is enabled while there is a current project and opens that project's settings
+        /// dialog (325) at its termbase category; showing the dialog needs WindowsFormsIntegration, which Mono lacks.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseSettingsActionOpensTheCurrentProjectsSettings()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var action = window.ActionService.GetAction("MultiTermSettingsAction");
+                Assert.False(action.Enabled);
+                container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.IProjectManagementService>().CurrentProject = file.Project;
+                Assert.True(action.Enabled);
+
+                var missing = Assert.Throws<System.IO.FileNotFoundException>(() => action.Execute());
+                Assert.Contains("WindowsFormsIntegration", missing.Message);
             });
         }
 
