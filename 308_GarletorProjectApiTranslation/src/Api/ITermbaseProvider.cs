@@ -23,7 +23,7 @@ namespace Garletor.ProjectApi.Translation.Api
         event EventHandler TermRecognitionRequested;
 
         /// <summary>
-        /// A recognition of the active segment's terms finished: <see cref="TermRecognitionHits"/> holds its hits.
+        /// A recognition of the active segment's terms finished, or its hits were emptied: <see cref="TermRecognitionHits"/> holds them.
         /// </summary>
         event EventHandler TermRecognitionHitsChanged;
 

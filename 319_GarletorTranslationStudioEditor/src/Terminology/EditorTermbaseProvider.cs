@@ -47,7 +47,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		public event EventHandler TermRecognitionRequested;
 
 		/// <summary>
-		/// Raised on the recognition job's thread.
+		/// Raised on the recognition job's thread (or on the editor's thread when the hits are emptied).
 		/// </summary>
 		public event EventHandler TermRecognitionHitsChanged;
 

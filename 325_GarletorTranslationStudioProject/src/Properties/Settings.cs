@@ -2,7 +2,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Properties
 {
 	/// <summary>
 	/// The part's application settings: how many recently assigned users the project server pages remember, and the
-	/// address of the page that tells about the project server (none is set; the settings view offers no link then).
+	/// address of the page that tells about the project server (none is set, and no view wires the link).
 	/// </summary>
 	internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
 	{

@@ -8,8 +8,8 @@ using Garletor.ProjectApi.TermbaseApi;
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
     /// <summary>
-    /// Places the termbase category at the top level of the project and template settings dialogs, since
-    /// ParentSettingsPageCategoryId is empty and IsRoot is false.
+    /// Places the termbase category at the top level, since ParentSettingsPageCategoryId is empty
+    /// and IsRoot is false.
     /// </summary>
     class ProjectTermbaseSettingsCategoryInfo : Garletor.Platform.Interfaces.Settings.IProjectSettingsPageCategoryMetadata
     {    

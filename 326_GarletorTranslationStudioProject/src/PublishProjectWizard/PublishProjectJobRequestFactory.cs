@@ -31,9 +31,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 		{
 			// The publish operation is configured with the server and organization before any job
 			// runs, so both jobs below see the chosen target (unless the new project wizard's project
-			// server page prepared it already).
+			// server page prepared it already for the same target).
 			var publication = model.Project.PublishProjectOperation;
-			if (publication.ServerUri == null || publication.Status != PublicationStatus.NotStarted)
+			if (publication.ServerUri == null || publication.Status != PublicationStatus.NotStarted ||
+				publication.ServerUri != model.CommuteServerUri || publication.OrganizationPath != model.OrganizationPath)
 			{
 				model.Project.ExecuteOperation("StudioPublishProjectOperation", model.CommuteServerUri,
 					model.OrganizationPath);
