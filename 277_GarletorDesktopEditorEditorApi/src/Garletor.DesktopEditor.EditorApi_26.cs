@@ -21,7 +21,10 @@ public enum InteractiveEventFlags
     MouseRightDown = 0x10,
     MouseRightUp = 0x20,
     MouseEnteringCell = 0x40,
-    MouseLeavingCell = 0x80
+    MouseLeavingCell = 0x80,
+    // The names the translation memory grid's columns give the mouse down and double click events.
+    AllowOnCellMouseDown = MouseDown,
+    AllowOnCellMouseDoubleClick = MouseDoubleClick
 
 }
 

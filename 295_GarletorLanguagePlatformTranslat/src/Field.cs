@@ -22,6 +22,11 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		/// </summary>
 		public const string TextContextFieldName = "TextContext";
 
+		/// <summary>
+		/// The name of the field that holds a unit's structure contexts (a multiple string field).
+		/// </summary>
+		public const string StructureContextFieldName = "StructureContext";
+
 		public Field()
 		{
 		}

@@ -26,6 +26,9 @@ namespace Garletor.TranslationStudio.Api
 		TranslationMemoryManagerSourceCell = TMMaintenanceSource,
 		TranslationMemoryManagerTargetCell = TMMaintenanceTarget,
 		TranslationResultsSource = TMResultsSource,
-		TranslationResultsTarget = TMResultsTarget
+		TranslationResultsTarget = TMResultsTarget,
+		// The maintenance grid's cells as the editor-based grid names them.
+		ProjectsTMSource = TMMaintenanceSource,
+		ProjectsTMTarget = TMMaintenanceTarget
 	}
 }

@@ -110,17 +110,17 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
-        public static System.Drawing.Bitmap DeleteTranslationUnit {
+        public static System.Drawing.Icon DeleteTranslationUnit {
             get {
                 object obj = ResourceManager.GetObject("DeleteTranslationUnit", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
-        public static System.Drawing.Bitmap EditTranslationUnit {
+        public static System.Drawing.Icon EditTranslationUnit {
             get {
                 object obj = ResourceManager.GetObject("EditTranslationUnit", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
@@ -404,17 +404,17 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
-        public static System.Drawing.Bitmap TranslationUnitValidationError {
+        public static System.Drawing.Icon TranslationUnitValidationError {
             get {
                 object obj = ResourceManager.GetObject("TranslationUnitValidationError", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Icon)(obj));
             }
         }
 
-        public static System.Drawing.Bitmap TranslationUnitValidationWarning {
+        public static System.Drawing.Icon TranslationUnitValidationWarning {
             get {
                 object obj = ResourceManager.GetObject("TranslationUnitValidationWarning", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Icon)(obj));
             }
         }
 

@@ -26,6 +26,18 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
         
+        public static string AbstractGridEditableTranslationMemoryControl_EmptySource {
+            get {
+                return ResourceManager.GetString("AbstractGridEditableTranslationMemoryControl_EmptySource", resourceCulture);
+            }
+        }
+        
+        public static string AbstractGridEditableTranslationMemoryControl_EmptyTarget {
+            get {
+                return ResourceManager.GetString("AbstractGridEditableTranslationMemoryControl_EmptyTarget", resourceCulture);
+            }
+        }
+        
         public static string AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider {
             get {
                 return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider", resourceCulture);

@@ -15,22 +15,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
 	/// <summary>
 	/// One language direction of a memory opened for maintenance: its units searched page by page (through the
-	/// direction's current filter) by a <see cref="RegularTmSearcher"/>, the page shown in a grid
-	/// (<see cref="MaintenanceSessionControl"/>). Edits and deletions are kept in a pending change list until
-	/// <see cref="CommitChanges"/> writes them to the memory through 318's change committer.
+	/// direction's current filter) by a <see cref="RegularTmSearcher"/>, the page shown in the editor-based grid
+	/// (<see cref="MaintenanceTranslationMemoryControl"/>), where units are edited in place. Edits and deletions are the
+	/// grid's pending changes until <see cref="CommitChanges"/> writes them to the memory through its change committer.
 	/// </summary>
 	internal class MaintenanceSession : IMaintenanceSession, ISearchResultsDisplayer, IDisposable
 	{
 		private readonly RegularTmSearcher _searcher;
-		private readonly ITranslationMemoryChangeCommitter _changeCommitter;
-		// The units of the page shown, in their order.
-		private readonly List<TranslationUnitItem> _page = new List<TranslationUnitItem>();
-		// Edited units (their edited copies) and units marked for deletion, by unit, until committed or discarded.
-		private readonly Dictionary<TranslationUnitUniqueIdentifier, TranslationUnit> _pendingEdits = new Dictionary<TranslationUnitUniqueIdentifier, TranslationUnit>();
-		private readonly Dictionary<TranslationUnitUniqueIdentifier, TranslationUnit> _pendingDeletions = new Dictionary<TranslationUnitUniqueIdentifier, TranslationUnit>();
-		private readonly List<int> _selectedRows = new List<int>();
-		private int _activeRow = -1;
-		private MaintenanceSessionControl _control;
+		private readonly MaintenanceTranslationMemoryControl _control;
 		private bool _closed;
 
 		public MaintenanceSession(ITranslationMemoryLanguageDirectionManagementObject tmLanguageDirectionManagementObject, int pageSize)
@@ -41,7 +33,14 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				MaxPageCount = pageSize
 			};
-			_changeCommitter = new TranslationMemoryChangeCommitter(tmLanguageDirectionManagementObject.LanguageDirection);
+			_control = new MaintenanceTranslationMemoryControl(tmLanguageDirectionManagementObject.LanguageDirection, new DocumentRowUpdater())
+			{
+				IsReadOnly = IsReadOnly
+			};
+			_control.PendingChangeListChanged += (sender, e) => PendingChangeListChanged?.Invoke(this);
+			_control.CurrentTranslationUnitChanged += (sender, e) => ActiveTranslationUnitChanged?.Invoke(this);
+			_control.SelectionChanged += (sender, e) => SelectedRowsChanged?.Invoke(this);
+			_control.OverwriteModeChanged += (sender, e) => OverwriteModeChanged?.Invoke(this);
 		}
 
 		public event MaintenanceSessionEventHandler PendingChangeListChanged;
@@ -50,14 +49,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public event MaintenanceSessionEventHandler SelectedRowsChanged;
 
-		/// <summary>
-		/// Never raised: the grid edits in insert mode only.
-		/// </summary>
-		public event MaintenanceSessionEventHandler OverwriteModeChanged
-		{
-			add { }
-			remove { }
-		}
+		public event MaintenanceSessionEventHandler OverwriteModeChanged;
 
 		/// <summary>
 		/// Raised when a page of units has been found and shown.
@@ -68,7 +60,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public bool IsReadOnly => TmLanguageDirectionManagementObject.TranslationMemory.IsReadOnly;
 
-		public bool HasPendingChanges => _pendingEdits.Count > 0 || _pendingDeletions.Count > 0;
+		public bool HasPendingChanges => _control.HasPendingChanges;
 
 		public bool HasFilterApplied => TmLanguageDirectionManagementObject.CurrentFilter?.Expression != null;
 
@@ -76,32 +68,22 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
 		public bool IsLastPage => _searcher.IsLastPage;
 
-		public bool OverwriteMode => false;
+		public bool OverwriteMode => _control.OverwriteMode;
 
 		/// <summary>
-		/// The active row's unit as edited (its pending copy when it has one).
+		/// The active row's unit as edited.
 		/// </summary>
-		public TranslationUnit ActiveTranslationUnit => _activeRow < 0 ? null : Current(_page[_activeRow]);
+		public TranslationUnit ActiveTranslationUnit => _control.CurrentTranslationUnit?.MemoryTranslationUnit;
 
-		public bool ActiveTranslationUnitHasPendingChange => _activeRow >= 0 && IsPending(_page[_activeRow].UniqueIdentifier);
+		public bool ActiveTranslationUnitHasPendingChange => _control.CurrentTranslationUnitHasPendingChange;
 
-		public bool SelectedRowsHavePendingChanges => _selectedRows.Any(row => IsPending(_page[row].UniqueIdentifier));
+		public bool SelectedRowsHavePendingChanges => _control.SelectedRowsHavePendingChanges;
 
-		public IEnumerable<TranslationUnit> TranslationUnitsMarkedForDeletion => _pendingDeletions.Values;
-
-		/// <summary>
-		/// Whether the page's row has an edit not committed yet.
-		/// </summary>
-		public bool RowHasPendingEdit(int row) => _pendingEdits.ContainsKey(_page[row].UniqueIdentifier);
-
-		/// <summary>
-		/// Whether the page's row is marked for deletion.
-		/// </summary>
-		public bool RowIsMarkedForDeletion(int row) => _pendingDeletions.ContainsKey(_page[row].UniqueIdentifier);
+		public IEnumerable<TranslationUnit> TranslationUnitsMarkedForDeletion => _control.GetTranslationUnitsMarkedForDeletion();
 
 		public bool HasSelectedRows()
 		{
-			return _selectedRows.Count > 0;
+			return _control.SelectedTranslationUnits.Count > 0;
 		}
 
 		/// <summary>
@@ -109,7 +91,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public List<TranslationUnit> GetActivePageTranslationUnits()
 		{
-			return _page.Select(Current).ToList();
+			return _control.TranslationUnits.Select(item => item.MemoryTranslationUnit).ToList();
 		}
 
 		/// <summary>
@@ -155,41 +137,32 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		}
 
 		/// <summary>
-		/// Makes the row the active one and the only one selected; -1 leaves none.
+		/// Makes the row the active one (the grid's current unit); -1 leaves none.
 		/// </summary>
 		public void SelectRow(int rowIndex)
 		{
-			if (rowIndex < -1 || rowIndex >= _page.Count)
+			if (rowIndex < -1 || rowIndex >= _control.TranslationUnits.Count)
 			{
 				throw new ArgumentOutOfRangeException(nameof(rowIndex));
 			}
-			_selectedRows.Clear();
-			if (rowIndex >= 0)
-			{
-				_selectedRows.Add(rowIndex);
-			}
-			SetActiveRow(rowIndex);
+			_control.SideBySideEditor.Target.ClearAllRowSelections();
+			_control.CurrentTranslationUnitIndex = rowIndex;
 			SelectedRowsChanged?.Invoke(this);
 		}
 
 		/// <summary>
-		/// Selects the rows (the grid's multiple selection); the active row stays.
+		/// Writes the text into the active unit's source row of the grid: the unit's pending edit.
 		/// </summary>
-		public void SelectRows(IEnumerable<int> rowIndexes)
-		{
-			_selectedRows.Clear();
-			_selectedRows.AddRange(rowIndexes.Where(row => row >= 0 && row < _page.Count).Distinct());
-			SelectedRowsChanged?.Invoke(this);
-		}
-
 		public void SetActiveTranslationUnitSource(string newText)
 		{
-			EditActiveTranslationUnit(tu => tu.SourceSegment = NewSegment(tu.SourceSegment, newText));
+			CheckCanEditActiveTranslationUnit();
+			_control.SetActiveTranslationUnitSource(newText);
 		}
 
 		public void SetActiveTranslationUnitTarget(string newText)
 		{
-			EditActiveTranslationUnit(tu => tu.TargetSegment = NewSegment(tu.TargetSegment, newText));
+			CheckCanEditActiveTranslationUnit();
+			_control.SetActiveTranslationUnitTarget(newText);
 		}
 
 		/// <summary>
@@ -197,35 +170,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public void ChangeFieldValue(TranslationUnitUniqueIdentifier translationUnitId, FieldDefinition field, FieldValue fieldValue)
 		{
-			TranslationUnitItem item = Find(translationUnitId);
-			if (item == null)
-			{
-				return;
-			}
-			Edit(item, tu =>
-			{
-				tu.FieldValues.Remove(field.Name);
-				if (fieldValue != null)
-				{
-					FieldValue value = fieldValue.Duplicate();
-					value.Name = field.Name;
-					tu.FieldValues.Add(value);
-				}
-			});
+			_control.ChangeFieldValue(translationUnitId, field, fieldValue);
 		}
 
-		/// <summary>
-		/// Drops the unit's edit when its text and field values are the memory's again.
-		/// </summary>
 		public void RemovePendingIfUnchanged(TranslationUnitUniqueIdentifier translationUnitId)
 		{
-			TranslationUnitItem item = Find(translationUnitId);
-			if (item == null || !_pendingEdits.TryGetValue(translationUnitId, out TranslationUnit edited) || !SameContent(edited, item.MemoryTranslationUnit))
-			{
-				return;
-			}
-			_pendingEdits.Remove(translationUnitId);
-			PendingChangeListChanged?.Invoke(this);
+			_control.RemovePendingIfUnchanged(translationUnitId);
 		}
 
 		/// <summary>
@@ -233,28 +183,22 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public void DeleteSelectedRows()
 		{
-			MarkForDeletion(_selectedRows.Select(row => _page[row]));
+			_control.MarkSelectedRowsForDeletion();
 		}
 
 		public void DeleteActiveTranslationUnit()
 		{
-			if (_activeRow >= 0)
-			{
-				MarkForDeletion(new[] { _page[_activeRow] });
-			}
+			_control.MarkCurrentTranslationUnitForDeletion();
 		}
 
 		public void DiscardChangesToActiveTranslationUnit()
 		{
-			if (_activeRow >= 0)
-			{
-				Discard(new[] { _page[_activeRow] });
-			}
+			_control.DiscardChangesToCurrentTranslationUnit();
 		}
 
 		public void DiscardChangesToSelectedRows()
 		{
-			Discard(_selectedRows.Select(row => _page[row]));
+			_control.DiscardChangesToSelectedRows();
 		}
 
 		/// <summary>
@@ -262,56 +206,30 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		/// </summary>
 		public void CancelPendingChanges()
 		{
-			if (!HasPendingChanges)
-			{
-				return;
-			}
-			_pendingEdits.Clear();
-			_pendingDeletions.Clear();
-			PendingChangeListChanged?.Invoke(this);
-			_control?.ShowPage();
+			_control.CancelPendingChanges();
 		}
 
 		/// <summary>
-		/// Writes the pending edits, then the deletions, to the memory and empties the pending change list; the page's
-		/// units are the memory's as written.
+		/// Writes the pending edits, then the deletions, to the memory; an edit the memory can't take (an empty
+		/// segment) is reported and nothing is written.
 		/// </summary>
 		public void CommitChanges()
 		{
-			if (!HasPendingChanges)
+			if (_control.HasPendingChanges && _control.ValidatePendingChangesOnCurrentPage() == TranslationUnitValidationStatus.HasErrors)
 			{
+				GlobalServices.MessageService.ShowError(StringResources.Maintenance_CannotCommit_InvalidChanges);
 				return;
 			}
-			TranslationUnit[] edits = _pendingEdits.Where(p => !_pendingDeletions.ContainsKey(p.Key)).Select(p => p.Value).ToArray();
-			_changeCommitter.CommitEdits(edits);
-			if (_changeCommitter.SupportsDelete)
-			{
-				_changeCommitter.CommitDeletes(_pendingDeletions.Values.ToArray());
-			}
-			foreach (TranslationUnitItem item in _page)
-			{
-				if (_pendingEdits.TryGetValue(item.UniqueIdentifier, out TranslationUnit edited))
-				{
-					item.MemoryTranslationUnit = edited;
-				}
-			}
-			_page.RemoveAll(item => _pendingDeletions.ContainsKey(item.UniqueIdentifier));
-			_pendingEdits.Clear();
-			_pendingDeletions.Clear();
-			_selectedRows.Clear();
-			SetActiveRow(_page.Count == 0 ? -1 : Math.Min(Math.Max(_activeRow, 0), _page.Count - 1));
-			PendingChangeListChanged?.Invoke(this);
-			_control?.ShowPage();
+			_control.CommitChanges();
 		}
 
 		public IInternalUIControl GetControl()
 		{
-			return _control ?? (_control = new MaintenanceSessionControl(this));
+			return _control;
 		}
 
 		/// <summary>
-		/// Shows the page the search found: the units, none selected, the first active. Units with a pending change
-		/// show as edited.
+		/// Shows the page the search found, the first unit active.
 		/// </summary>
 		public bool DisplaySearchResults(TranslationUnit[] tus, bool isInitialSearch)
 		{
@@ -321,15 +239,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				return false;
 			}
 			string uri = TmLanguageDirectionManagementObject.TranslationMemory.Uri.AbsoluteUri;
-			foreach (TranslationUnitItem item in _page)
+			List<TranslationUnitItem> previous = _control.TranslationUnits.ToList();
+			_control.SetTranslationUnits(tus.Select(tu => new TranslationUnitItem(tu, uri)).ToList(), null);
+			foreach (TranslationUnitItem item in previous)
 			{
 				item.Dispose();
 			}
-			_page.Clear();
-			_page.AddRange(tus.Select(tu => new TranslationUnitItem(tu, uri)));
-			_selectedRows.Clear();
-			SetActiveRow(_page.Count > 0 ? 0 : -1);
-			_control?.ShowPage();
 			PageChanged?.Invoke(this);
 			return true;
 		}
@@ -346,8 +261,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		public void Dispose()
 		{
 			_closed = true;
-			_control?.Dispose();
-			_control = null;
+			_control.Dispose();
 		}
 
 		private bool CanLeavePage(bool checkPendingChanges)
@@ -360,107 +274,16 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			return true;
 		}
 
-		private TranslationUnit Current(TranslationUnitItem item)
+		private void CheckCanEditActiveTranslationUnit()
 		{
-			return _pendingEdits.TryGetValue(item.UniqueIdentifier, out TranslationUnit edited) ? edited : item.MemoryTranslationUnit;
-		}
-
-		private bool IsPending(TranslationUnitUniqueIdentifier translationUnitId)
-		{
-			return _pendingEdits.ContainsKey(translationUnitId) || _pendingDeletions.ContainsKey(translationUnitId);
-		}
-
-		private TranslationUnitItem Find(TranslationUnitUniqueIdentifier translationUnitId)
-		{
-			return _page.FirstOrDefault(item => item.UniqueIdentifier.Equals(translationUnitId));
-		}
-
-		private void SetActiveRow(int row)
-		{
-			if (row == _activeRow)
+			if (IsReadOnly)
 			{
-				return;
+				throw new InvalidOperationException(StringResources.TranslationProviderReadOnly);
 			}
-			_activeRow = row;
-			ActiveTranslationUnitChanged?.Invoke(this);
-		}
-
-		private void EditActiveTranslationUnit(Action<TranslationUnit> edit)
-		{
-			if (_activeRow < 0)
+			if (_control.CurrentTranslationUnit == null)
 			{
 				throw new InvalidOperationException("No translation unit is active.");
 			}
-			Edit(_page[_activeRow], edit);
-		}
-
-		/// <summary>
-		/// Edits the unit's pending copy (made from the memory's unit on the first edit).
-		/// </summary>
-		private void Edit(TranslationUnitItem item, Action<TranslationUnit> edit)
-		{
-			if (IsReadOnly)
-			{
-				throw new InvalidOperationException(StringResources.TranslationProviderReadOnly);
-			}
-			if (!_pendingEdits.TryGetValue(item.UniqueIdentifier, out TranslationUnit edited))
-			{
-				edited = item.MemoryTranslationUnit.Duplicate();
-				_pendingEdits[item.UniqueIdentifier] = edited;
-			}
-			edit(edited);
-			PendingChangeListChanged?.Invoke(this);
-		}
-
-		private void MarkForDeletion(IEnumerable<TranslationUnitItem> items)
-		{
-			if (IsReadOnly)
-			{
-				throw new InvalidOperationException(StringResources.TranslationProviderReadOnly);
-			}
-			bool changed = false;
-			foreach (TranslationUnitItem item in items.ToList())
-			{
-				if (!_pendingDeletions.ContainsKey(item.UniqueIdentifier))
-				{
-					_pendingDeletions[item.UniqueIdentifier] = item.MemoryTranslationUnit;
-					changed = true;
-				}
-			}
-			if (changed)
-			{
-				PendingChangeListChanged?.Invoke(this);
-				_control?.ShowPage();
-			}
-		}
-
-		private void Discard(IEnumerable<TranslationUnitItem> items)
-		{
-			bool changed = false;
-			foreach (TranslationUnitItem item in items.ToList())
-			{
-				changed |= _pendingEdits.Remove(item.UniqueIdentifier);
-				changed |= _pendingDeletions.Remove(item.UniqueIdentifier);
-			}
-			if (changed)
-			{
-				PendingChangeListChanged?.Invoke(this);
-				_control?.ShowPage();
-			}
-		}
-
-		private static Garletor.LanguagePlatform.Core.Segment NewSegment(Garletor.LanguagePlatform.Core.Segment old, string text)
-		{
-			var segment = new Garletor.LanguagePlatform.Core.Segment(old.Culture);
-			segment.Add(text);
-			return segment;
-		}
-
-		private static bool SameContent(TranslationUnit a, TranslationUnit b)
-		{
-			return Equals(a.SourceSegment, b.SourceSegment) && Equals(a.TargetSegment, b.TargetSegment)
-				&& a.FieldValues.Count == b.FieldValues.Count
-				&& a.FieldValues.All(value => Equals(value, b.FieldValues[value.Name]));
 		}
 	}
 }

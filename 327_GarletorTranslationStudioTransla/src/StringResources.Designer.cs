@@ -865,6 +865,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
             }
         }
         
+        internal static string Maintenance_CannotCommit_InvalidChanges {
+            get {
+                return ResourceManager.GetString("Maintenance_CannotCommit_InvalidChanges", resourceCulture);
+            }
+        }
+        
         internal static string Maintenance_CannotPerformAction_PendingChanges {
             get {
                 return ResourceManager.GetString("Maintenance_CannotPerformAction_PendingChanges", resourceCulture);

@@ -3,8 +3,11 @@ using System.Drawing;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ActionHandlers;
+using Garletor.TranslationStudio.TranslationMemoryManager.FindAndReplace;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -12,12 +15,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// The translation memory manager's view: its explorer (<see cref="TranslationMemoryExplorerControl"/>) in the
 	/// explorer bar, and a view part in its centre for each maintenance session open in the manager's service
 	/// (<see cref="MaintenanceViewPart"/>), the active session's part the active one. Closing a session's part closes
-	/// the session, unless it has changes not committed.
+	/// the session, unless it has changes not committed. While a session's part is active, the find and replace
+	/// actions find and replace in its grid.
 	/// </summary>
 	internal class TranslationMemoryManagerView : AbstractDockingView, ITranslationMemoryManagerView
 	{
 		private readonly TranslationMemoryManagementService _service;
 		private readonly IMessageService _messageService;
+		private readonly IStudioWindow _studioWindow;
+		private readonly MaintenanceFindAndReplaceProvider _findAndReplaceProvider;
+		private FindActionHandler _findActionHandler;
+		private ReplaceActionHandler _replaceActionHandler;
 		private TranslationMemoryExplorerControl _explorer;
 		private IViewPartReference _viewPartToActivate;
 		private bool _isControlCreated;
@@ -28,6 +36,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		{
 			_service = (TranslationMemoryManagementService)service;
 			_messageService = messageService;
+			_studioWindow = studioWindow;
+			_findAndReplaceProvider = new MaintenanceFindAndReplaceProvider(service);
 			_service.TranslationMemoryManagerView = this;
 			_service.ActiveMaintenanceSessionChanged += Service_ActiveMaintenanceSessionChanged;
 			_service.MaintenanceSessionsChanged += Service_ActiveMaintenanceSessionChanged;
@@ -119,6 +129,23 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				_service.ActiveMaintenanceSession = reference.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
 			}
+			SetFindAndReplaceHandlers(viewPartReference as MaintenanceViewPartReference);
+		}
+
+		protected override void OnActivate()
+		{
+			base.OnActivate();
+			SetFindAndReplaceHandlers(ActiveViewPart as MaintenanceViewPartReference);
+		}
+
+		protected override bool OnDeactivate()
+		{
+			if (!base.OnDeactivate())
+			{
+				return false;
+			}
+			SetFindAndReplaceHandlers(null);
+			return true;
 		}
 
 		public override void Dispose()
@@ -130,6 +157,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				_service.TranslationMemoryManagerView = null;
 			}
 			_explorer?.Dispose();
+			_findActionHandler?.Dispose();
 			base.Dispose();
 		}
 
@@ -168,6 +196,37 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 					_viewPartToActivate = activeReference;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The find and replace actions (318's retargetable actions) act on the session's grid, replace only where the
+		/// session's memory can be written; with no session's part active they are taken back.
+		/// </summary>
+		private void SetFindAndReplaceHandlers(MaintenanceViewPartReference reference)
+		{
+			if (GlobalServices.Context == null || !GlobalServices.Context.TryGetService(out IActionService actionService))
+			{
+				return;
+			}
+			IRetargetableAction find = actionService.GetRetargetableAction("Find");
+			IRetargetableAction replace = actionService.GetRetargetableAction("Replace");
+			IMaintenanceSession session = reference?.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
+			if (session == null)
+			{
+				if (find.Handler != null && find.Handler == _findActionHandler)
+				{
+					find.Handler = null;
+				}
+				if (replace.Handler != null && replace.Handler == _replaceActionHandler)
+				{
+					replace.Handler = null;
+				}
+				return;
+			}
+			_findActionHandler = _findActionHandler ?? new FindActionHandler(_service, _findAndReplaceProvider, _studioWindow);
+			_replaceActionHandler = new ReplaceActionHandler(session.IsReadOnly, _findAndReplaceProvider, _service, _studioWindow);
+			find.Handler = _findActionHandler;
+			replace.Handler = _replaceActionHandler;
 		}
 
 		private MaintenanceViewPartReference FindReference(IMaintenanceSession session)

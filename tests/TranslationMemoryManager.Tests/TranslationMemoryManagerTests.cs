@@ -777,9 +777,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.Same(session, ManagerPlatform.Service.ActiveMaintenanceSession);
 				Assert.Equal(TmExplorerFolder.MemoriesFolder, explorer.SelectedFolder);
 				var part = Assert.IsType<MaintenanceViewPartReference>(view.ViewParts.Single(p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction));
-				var grid = ((MaintenanceSessionControl)part.ViewPart.GetControl()).Grid;
-				ManagerPlatform.WaitUntil(() => grid.Rows.Count == 3);
-				Assert.Equal("Switch off the printer.", grid.Rows[1].Cells["Source"].Value);
+				var grid = (MaintenanceTranslationMemoryControl)part.ViewPart.GetControl();
+				ManagerPlatform.WaitUntil(() => grid.TranslationUnits.Count == 3);
+				Assert.Equal("Switch off the printer.", grid.TranslationUnits[1].MemoryTranslationUnit.SourceSegment.ToPlain());
 				session.SelectRow(0);
 				session.SetActiveTranslationUnitSource("Open the lid.");
 				Assert.True(session.ActiveTranslationUnitHasPendingChange);
@@ -805,6 +805,46 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 				Assert.DoesNotContain(view.ViewParts, p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction);
 			}
+		}
+
+		/// <summary>
+		/// The maintenance view's grid shows the session's units in the editor, a row each; the view's replace action
+		/// replaces in its targets through the view's find and replace provider, each replacement a pending edit of its
+		/// unit until the commit action saves them to the memory.
+		/// </summary>
+		[Fact]
+		public void TheMaintenanceGridsReplaceAllEditsTheUnitsAndTheCommitSavesThemToTheMemory()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			direction.TranslationMemoryManagementObject.OpenForMaintenance();
+			IMaintenanceSession session = ManagerPlatform.Service.ActiveMaintenanceSession;
+			var grid = (MaintenanceTranslationMemoryControl)session.GetControl();
+			using (var form = new Form { ClientSize = new System.Drawing.Size(800, 300) })
+			{
+				grid.Dock = DockStyle.Fill;
+				form.Controls.Add(grid);
+				form.Show();
+				ManagerPlatform.WaitUntil(() => grid.SideBySideEditor.Target.Rows.Count == 3);
+				var window = new Moq.Mock<Garletor.Desktop.Platform.IStudioWindow>();
+				window.Setup(w => w.NativeWindow).Returns(form);
+				var provider = new Garletor.TranslationStudio.TranslationMemoryManager.FindAndReplace.MaintenanceFindAndReplaceProvider(ManagerPlatform.Service);
+				new Garletor.TranslationStudio.TranslationMemoryManager.ActionHandlers.ReplaceActionHandler(false, provider, ManagerPlatform.Service, window.Object).Execute();
+				var dialog = Garletor.TranslationStudio.TranslationMemoryManager.FindAndReplace.FindAndReplaceActionHandler.DialogForm;
+				dialog.ReplaceControl.Controls.Find("findCombo", true).Single().Text = "Abdeckung";
+				dialog.ReplaceControl.Controls.Find("replaceCombo", true).Single().Text = "Klappe";
+				((Button)dialog.ReplaceControl.Controls.Find("replaceAllButton", true).Single()).PerformClick();
+				dialog.Close();
+
+				Assert.True(session.HasPendingChanges);
+				Assert.Equal("Schließen Sie die Klappe.", session.GetActivePageTranslationUnits()[2].TargetSegment.ToPlain());
+				new Garletor.TranslationStudio.TranslationMemoryManager.Actions.CommitChangesAction(ManagerPlatform.Service,
+					new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveEditableMsHasPendingChangesCondition>().Object).Execute();
+				Assert.False(session.HasPendingChanges);
+				Assert.Equal(new[] { "Öffnen Sie die Klappe.", "Schalten Sie den Drucker aus.", "Schließen Sie die Klappe." },
+					Units(direction).Select(tu => tu.TargetSegment.ToPlain()));
+				form.Controls.Remove(grid);
+			}
+			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 		}
 
 		[Fact]

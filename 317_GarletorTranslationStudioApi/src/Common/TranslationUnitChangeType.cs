@@ -7,6 +7,9 @@ namespace Garletor.TranslationStudio.Api.Common
 		/// </summary>
 		None = 0,
 		Edit,
-		Delete
+		Delete,
+		// The names the translation memory grid's edit status column gives them.
+		Changed = Edit,
+		Deleted = Delete
 	}
 }

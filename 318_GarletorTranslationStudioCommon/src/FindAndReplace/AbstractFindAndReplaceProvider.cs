@@ -23,6 +23,14 @@ namespace Garletor.TranslationStudio.Common.FindAndReplace
 		/// </summary>
 		protected abstract SideBySideEditor GetActiveSideBySideEditor();
 
+		/// <summary>
+		/// The side-by-side editor searched, for the view's action handlers; null when the view shows none.
+		/// </summary>
+		public ISideBySideEditor GetActiveSideBySideEditorImpl()
+		{
+			return GetActiveSideBySideEditor();
+		}
+
 		public bool CanFindAgain => _args != null;
 
 		public void Find(IFindArgs args)

@@ -90,6 +90,19 @@ namespace Garletor.TranslationStudio.Common.FindAndReplace
 			ActivateTab();
 		}
 
+		/// <summary>
+		/// Enables or disables the replace tab (a read-only view only finds); disabled, the find tab is shown.
+		/// </summary>
+		public void EnableReplaceTab(bool enable)
+		{
+			replaceTab.Enabled = enable;
+			ReplaceControl.Enabled = enable;
+			if (!enable && tabControl.SelectedTab == replaceTab)
+			{
+				ShowFindControl();
+			}
+		}
+
 		private IFindAndReplaceTab ActiveTab => tabControl.SelectedTab == replaceTab ? (IFindAndReplaceTab)ReplaceControl : FindControl;
 
 		private void ActivateTab()

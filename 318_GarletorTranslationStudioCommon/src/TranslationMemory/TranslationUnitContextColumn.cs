@@ -6,7 +6,6 @@ using Garletor.DesktopEditor.EditorApi;
 using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationStudio.Api.Editor;
-using Garletor.TranslationStudio.Api.Editor.Implementation;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory
 {

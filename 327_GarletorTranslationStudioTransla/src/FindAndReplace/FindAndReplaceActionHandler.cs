@@ -1,9 +1,7 @@
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Controls;
-using Garletor.Desktop.Platform.Progress;
 using Garletor.DesktopEditor.EditorApi;
-using Garletor.DesktopEditor.EditorApi.Util;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.Common.FindAndReplace;
