@@ -282,9 +282,27 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
             layout.Row.Bounds = new Rectangle(0, top - _ScrollOffset, width, height);
             top += height;
         }
+        int previousHeight = _ContentHeight;
         _ContentHeight = top;
         UpdateScrollBar();
         Invalidate();
+        if (previousHeight != top)
+        {
+            ContentHeightChanged?.Invoke(this, new ContentHeightChangedEventArgs(previousHeight, top));
+        }
+    }
+
+    /// <summary>
+    /// Raised when the rows' content grows or shrinks in height.
+    /// </summary>
+    public event EventHandler<ContentHeightChangedEventArgs> ContentHeightChanged;
+
+    /// <summary>
+    /// The height of all rows' content, however much of it the control shows.
+    /// </summary>
+    public virtual long ContentHeight
+    {
+        get { return _ContentHeight; }
     }
 
     private int ContentWidth

@@ -6,6 +6,9 @@ namespace Garletor.DesktopEditor.EditorApi
     public enum CustomColumnLocation
     {
         LeftOfContent,
-        RightOfContent
+        RightOfContent,
+        // The names the translation memory grids give them.
+        Left = LeftOfContent,
+        Right = RightOfContent
     }
 }

@@ -22,9 +22,10 @@ public enum InteractiveEventFlags
     MouseRightUp = 0x20,
     MouseEnteringCell = 0x40,
     MouseLeavingCell = 0x80,
-    // The names the translation memory grid's columns give the mouse down and double click events.
-    AllowOnCellMouseDown = MouseDown,
-    AllowOnCellMouseDoubleClick = MouseDoubleClick
+    // Flags of the translation memory grid's columns: the grid handles a mouse down or double click on their cells
+    // itself (the edit control doesn't hand these to the column).
+    AllowOnCellMouseDown = 0x100,
+    AllowOnCellMouseDoubleClick = 0x200
 
 }
 

@@ -29,6 +29,11 @@ namespace Garletor.TranslationStudio.Api
 		TranslationResultsTarget = TMResultsTarget,
 		// The maintenance grid's cells as the editor-based grid names them.
 		ProjectsTMSource = TMMaintenanceSource,
-		ProjectsTMTarget = TMMaintenanceTarget
+		ProjectsTMTarget = TMMaintenanceTarget,
+		// The translation memory window's and the concordance search's grids.
+		TranslationMemorySource = TMResultsSource,
+		TranslationMemoryTarget = TMResultsTarget,
+		SearchResultSource = TMSearchSource,
+		SearchResultTarget = TMSearchTarget
 	}
 }

@@ -38,6 +38,18 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
         
+        public static string AbstractSpotEditableTranslationMemoryControl_Cancel {
+            get {
+                return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_Cancel", resourceCulture);
+            }
+        }
+        
+        public static string AbstractSpotEditableTranslationMemoryControl_Save {
+            get {
+                return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_Save", resourceCulture);
+            }
+        }
+        
         public static string AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider {
             get {
                 return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider", resourceCulture);

@@ -1,6 +1,7 @@
 using System;
 
 using Garletor.Core.Globalization;
+using LanguageRegistry = Garletor.Core.Globalization.LanguageRegistry;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.Common;
 

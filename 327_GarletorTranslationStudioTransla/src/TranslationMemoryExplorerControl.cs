@@ -11,7 +11,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// <summary>
 	/// The translation memory manager's explorer: a tree of its folders (the memories and the language resource
 	/// groups the service lists), each memory with its language directions. Selecting a memory or a language
-	/// direction opens it for maintenance (its session becomes the active one).
+	/// direction opens it for maintenance (its session becomes the active one). Above the tree, the active session's
+	/// source and target languages.
 	/// </summary>
 	internal class TranslationMemoryExplorerControl : UserControl, IInternalUIControl, ITranslationMemoryExplorer
 	{
@@ -26,6 +27,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			_tree = new TreeView { Dock = DockStyle.Fill, HideSelection = false, Name = "TranslationMemoryExplorer" };
 			_tree.AfterSelect += Tree_AfterSelect;
 			Controls.Add(_tree);
+			Controls.Add(new MaintenanceEditorLanguagesControl(service) { Dock = DockStyle.Top, Name = "ActiveSessionLanguages" });
 			_service.TranslationMemoriesChanged += Service_TranslationMemoriesChanged;
 			_service.LanguageResourceGroupsChanged += Service_TranslationMemoriesChanged;
 			Refresh();

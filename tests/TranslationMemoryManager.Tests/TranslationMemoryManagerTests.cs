@@ -776,6 +776,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 				Assert.NotNull(session);
 				Assert.Same(session, ManagerPlatform.Service.ActiveMaintenanceSession);
 				Assert.Equal(TmExplorerFolder.MemoriesFolder, explorer.SelectedFolder);
+				Control languages = explorer.Controls["ActiveSessionLanguages"];
+				Assert.Equal(new Garletor.Core.Globalization.Language(En).DisplayName, languages.Controls.Find("sourceLanguage", true).Single().Text);
+				Assert.Equal(new Garletor.Core.Globalization.Language(De).DisplayName, languages.Controls.Find("targetLanguage", true).Single().Text);
 				var part = Assert.IsType<MaintenanceViewPartReference>(view.ViewParts.Single(p => p is MaintenanceViewPartReference r && r.TmLanguageDirectionManagementObject == direction));
 				var grid = (MaintenanceTranslationMemoryControl)part.ViewPart.GetControl();
 				ManagerPlatform.WaitUntil(() => grid.TranslationUnits.Count == 3);

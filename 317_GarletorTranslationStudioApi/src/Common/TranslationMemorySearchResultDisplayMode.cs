@@ -6,6 +6,8 @@ namespace Garletor.TranslationStudio.Api.Common
 		/// Zero is the default, so an unset value shows the memory unit.
 		/// </summary>
 		DisplayMemoryUnit = 0,
-		DisplayTranslationProposal
+		DisplayTranslationProposal,
+		// The name the search results grid gives the memory's own unit.
+		MemoryEntry = DisplayMemoryUnit
 	}
 }

@@ -106,6 +106,11 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 
 		public IRetargetableActionHandler CopyActionHandler { get; }
 
+		/// <summary>
+		/// The editor preferences the units were last shown with.
+		/// </summary>
+		protected IEditorPreferences EditorPreferences { get; private set; }
+
 		public void SetTranslationUnits(IList<T> translationUnits, IEditorPreferences editorPreferences)
 		{
 			ShowTranslationUnits(translationUnits, editorPreferences);
@@ -172,6 +177,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		protected virtual void ShowTranslationUnits(IList<T> tus, IEditorPreferences editorPreferences)
 		{
 			ClearPreviousTUsMapping();
+			EditorPreferences = editorPreferences;
 			if (tus == null)
 			{
 				UpdateCurrentTranslationUnit(-1);
@@ -291,7 +297,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		/// The segment's text and tags as document content: a start and its end tag a tag pair around what they hold,
 		/// any other tag a placeholder.
 		/// </summary>
-		private ISegment CreateMarkupSegment(T tu, Segment segment, ISegmentPairProperties pairProperties, IDocumentItemFactory factory, bool isSource)
+		protected ISegment CreateMarkupSegment(T tu, Segment segment, ISegmentPairProperties pairProperties, IDocumentItemFactory factory, bool isSource)
 		{
 			ISegment markupSegment = factory.CreateSegment(pairProperties);
 			var containers = new Stack<IAbstractMarkupDataContainer>();

@@ -75,7 +75,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
             {
                 // Re-enters on the UI thread. The checks above run again there, so disposal in
                 // between is still caught.
-                BeginInvoke(new Action(() => ShowTranslationUnits(tus, editorPreferences)));
+                BeginInvoke(new System.Action(() => ShowTranslationUnits(tus, editorPreferences)));
                 return;
             }
 
