@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Extensions.Logging;
@@ -15,8 +16,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// The translation memory manager's view: its explorer (<see cref="TranslationMemoryExplorerControl"/>) in the
 	/// explorer bar, and a view part in its centre for each maintenance session open in the manager's service
 	/// (<see cref="MaintenanceViewPart"/>), the active session's part the active one. Closing a session's part closes
-	/// the session, unless it has changes not committed. While a session's part is active, the find and replace
-	/// actions find and replace in its grid.
+	/// the session, unless it has changes not committed. While a session's part is active, the edit actions (copy,
+	/// cut, paste, undo, redo, find and replace) act on its grid.
 	/// </summary>
 	internal class TranslationMemoryManagerView : AbstractDockingView, ITranslationMemoryManagerView
 	{
@@ -24,8 +25,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		private readonly IMessageService _messageService;
 		private readonly IStudioWindow _studioWindow;
 		private readonly MaintenanceFindAndReplaceProvider _findAndReplaceProvider;
+		private readonly Dictionary<string, IRetargetableActionHandler> _actionHandlers = new Dictionary<string, IRetargetableActionHandler>();
 		private FindActionHandler _findActionHandler;
-		private ReplaceActionHandler _replaceActionHandler;
 		private TranslationMemoryExplorerControl _explorer;
 		private IViewPartReference _viewPartToActivate;
 		private bool _isControlCreated;
@@ -129,13 +130,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				_service.ActiveMaintenanceSession = reference.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
 			}
-			SetFindAndReplaceHandlers(viewPartReference as MaintenanceViewPartReference);
+			SetActionHandlers(viewPartReference as MaintenanceViewPartReference);
 		}
 
 		protected override void OnActivate()
 		{
 			base.OnActivate();
-			SetFindAndReplaceHandlers(ActiveViewPart as MaintenanceViewPartReference);
+			SetActionHandlers(ActiveViewPart as MaintenanceViewPartReference);
 		}
 
 		protected override bool OnDeactivate()
@@ -144,7 +145,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				return false;
 			}
-			SetFindAndReplaceHandlers(null);
+			SetActionHandlers(null);
 			return true;
 		}
 
@@ -199,34 +200,42 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		}
 
 		/// <summary>
-		/// The find and replace actions (318's retargetable actions) act on the session's grid, replace only where the
-		/// session's memory can be written; with no session's part active they are taken back.
+		/// While a session's part is active, the edit actions (318's retargetable copy, cut, paste, undo, redo, find and
+		/// replace actions) act on its grid, replace only where the session's memory can be written; with no session's
+		/// part active the handlers set here are taken back.
 		/// </summary>
-		private void SetFindAndReplaceHandlers(MaintenanceViewPartReference reference)
+		private void SetActionHandlers(MaintenanceViewPartReference reference)
 		{
 			if (GlobalServices.Context == null || !GlobalServices.Context.TryGetService(out IActionService actionService))
 			{
 				return;
 			}
-			IRetargetableAction find = actionService.GetRetargetableAction("Find");
-			IRetargetableAction replace = actionService.GetRetargetableAction("Replace");
-			IMaintenanceSession session = reference?.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
-			if (session == null)
+			foreach (KeyValuePair<string, IRetargetableActionHandler> handler in _actionHandlers)
 			{
-				if (find.Handler != null && find.Handler == _findActionHandler)
+				IRetargetableAction action = actionService.GetRetargetableAction(handler.Key);
+				if (action.Handler == handler.Value)
 				{
-					find.Handler = null;
+					action.Handler = null;
 				}
-				if (replace.Handler != null && replace.Handler == _replaceActionHandler)
-				{
-					replace.Handler = null;
-				}
+			}
+			_actionHandlers.Clear();
+			IMaintenanceSession session = reference?.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
+			if (!(session?.GetControl() is MaintenanceTranslationMemoryControl grid))
+			{
 				return;
 			}
 			_findActionHandler = _findActionHandler ?? new FindActionHandler(_service, _findAndReplaceProvider, _studioWindow);
-			_replaceActionHandler = new ReplaceActionHandler(session.IsReadOnly, _findAndReplaceProvider, _service, _studioWindow);
-			find.Handler = _findActionHandler;
-			replace.Handler = _replaceActionHandler;
+			_actionHandlers["Find"] = _findActionHandler;
+			_actionHandlers["Replace"] = new ReplaceActionHandler(session.IsReadOnly, _findAndReplaceProvider, _service, _studioWindow);
+			_actionHandlers["Copy"] = grid.CopyActionHandler;
+			_actionHandlers["Cut"] = grid.CutActionHandler;
+			_actionHandlers["Paste"] = grid.PasteActionHandler;
+			_actionHandlers["Undo"] = grid.UndoActionHandler;
+			_actionHandlers["Redo"] = grid.RedoActionHandler;
+			foreach (KeyValuePair<string, IRetargetableActionHandler> handler in _actionHandlers)
+			{
+				actionService.GetRetargetableAction(handler.Key).Handler = handler.Value;
+			}
 		}
 
 		private MaintenanceViewPartReference FindReference(IMaintenanceSession session)

@@ -813,7 +813,7 @@ namespace Garletor.TranslationMemoryManager.Tests
 		/// <summary>
 		/// The maintenance view's grid shows the session's units in the editor, a row each; the view's replace action
 		/// replaces in its targets through the view's find and replace provider, each replacement a pending edit of its
-		/// unit until the commit action saves them to the memory.
+		/// unit (the grid's undo takes one back) until the commit action saves them to the memory.
 		/// </summary>
 		[Fact]
 		public void TheMaintenanceGridsReplaceAllEditsTheUnitsAndTheCommitSavesThemToTheMemory()
@@ -840,10 +840,14 @@ namespace Garletor.TranslationMemoryManager.Tests
 
 				Assert.True(session.HasPendingChanges);
 				Assert.Equal("Schließen Sie die Klappe.", session.GetActivePageTranslationUnits()[2].TargetSegment.ToPlain());
+				// The grid's undo takes the last replacement back, and with it that unit's pending edit.
+				grid.UndoActionHandler.Execute();
+				Assert.Equal("Schließen Sie die Abdeckung.", session.GetActivePageTranslationUnits()[2].TargetSegment.ToPlain());
+				Assert.Equal(1, grid.PendingChangeCount);
 				new Garletor.TranslationStudio.TranslationMemoryManager.Actions.CommitChangesAction(ManagerPlatform.Service,
 					new Moq.Mock<Garletor.TranslationStudio.Api.TranslationMemory.TranslationMemoryManager.Conditions.Interfaces.IActiveEditableMsHasPendingChangesCondition>().Object).Execute();
 				Assert.False(session.HasPendingChanges);
-				Assert.Equal(new[] { "Öffnen Sie die Klappe.", "Schalten Sie den Drucker aus.", "Schließen Sie die Klappe." },
+				Assert.Equal(new[] { "Öffnen Sie die Klappe.", "Schalten Sie den Drucker aus.", "Schließen Sie die Abdeckung." },
 					Units(direction).Select(tu => tu.TargetSegment.ToPlain()));
 				form.Controls.Remove(grid);
 			}

@@ -28,6 +28,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		private readonly Dictionary<TranslationUnitUniqueIdentifier, ChangedTranslationUnit> _changes = new Dictionary<TranslationUnitUniqueIdentifier, ChangedTranslationUnit>();
 		private readonly Dictionary<TranslationUnitUniqueIdentifier, IList<string>> _validationMessages = new Dictionary<TranslationUnitUniqueIdentifier, IList<string>>();
 		private IBilingualDocument _document;
+		private long _lastRedoCount;
 
 		protected AbstractGridEditableTranslationMemoryControl()
 		{
@@ -279,6 +280,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			}
 			base.ShowTranslationUnits(tus, editorPreferences);
 			_document = _editor.Document;
+			_lastRedoCount = 0;
 			if (_document != null)
 			{
 				_document.ContentChanged += Document_ContentChanged;
@@ -329,17 +331,55 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			{
 				return;
 			}
+			TakeTextEdits(tu);
+			PendingChangeListChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// An undo or redo changes the document without telling where: the units with a pending edit, and those whose
+		/// text in the document is no longer their memory copy's, take their paragraphs' text again.
+		/// </summary>
+		private void UndoBuffer_ContentChanged(object sender, UndoBufferContentChangedEventArgs e)
+		{
+			// Only an undo or a redo (or the first edit after one) leaves or has left operations to redo.
+			long redoCount = _document?.UndoBuffer.RedoOperationCount ?? 0;
+			bool undoOrRedo = redoCount > 0 || _lastRedoCount > 0;
+			_lastRedoCount = redoCount;
+			if (e.IsDocumentContentChanged && undoOrRedo && !IsReadOnly)
+			{
+				foreach (T tu in TranslationUnits.Where(item => GetEditStatus(item) == TranslationUnitChangeType.Edit || TextDiffers(item)).ToList())
+				{
+					TakeTextEdits(tu);
+				}
+				PendingChangeListChanged?.Invoke(this, EventArgs.Empty);
+			}
+			UndoBufferChanged?.Invoke(this);
+		}
+
+		/// <summary>
+		/// The unit's memory copy takes the text of its paragraph: a pending edit, dropped when it is the memory's again.
+		/// </summary>
+		private void TakeTextEdits(T tu)
+		{
 			ChangedTranslationUnit change = GetOrAddEdit(tu);
 			change.EditedParagraph = GetParagraphUnit(tu);
 			change.UpdateTusWithTextEdits();
 			Validate(tu);
 			RemovePendingIfUnchanged(tu.UniqueIdentifier);
-			PendingChangeListChanged?.Invoke(this, EventArgs.Empty);
 		}
 
-		private void UndoBuffer_ContentChanged(object sender, UndoBufferContentChangedEventArgs e)
+		private bool TextDiffers(T tu)
 		{
-			UndoBufferChanged?.Invoke(this);
+			FileTypeSupport.Framework.BilingualApi.IParagraphUnit paragraphUnit = GetParagraphUnit(tu);
+			TranslationUnit unit = tu.MemoryTranslationUnit;
+			var id = new FileTypeSupport.Framework.NativeApi.SegmentId(1);
+			return paragraphUnit != null && (PlainText(paragraphUnit.GetSourceSegment(id)) != unit.SourceSegment?.ToPlain()
+				|| PlainText(paragraphUnit.GetTargetSegment(id)) != unit.TargetSegment?.ToPlain());
+		}
+
+		private static string PlainText(FileTypeSupport.Framework.BilingualApi.ISegment segment)
+		{
+			return segment == null ? null : LanguagePlatform.TranslationMemoryTools.TUConverter.BuildLinguaSegment(System.Globalization.CultureInfo.InvariantCulture, segment, false).ToPlain();
 		}
 
 		private ChangedTranslationUnit GetOrAddEdit(T tu)
