@@ -155,10 +155,9 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			string text = null;
 			if (!control.Selection.IsEmpty)
 			{
-				using (IDocumentFragment fragment = control.CopySelection())
-				{
-					text = fragment?.ToString();
-				}
+				var selection = new ContentRange(control.Selection);
+				selection.Normalize();
+				text = Editing.FilterFrameworkUtilities.GetTextFromRange(selection);
 			}
 			if (string.IsNullOrEmpty(text) && CurrentTranslationUnit != null)
 			{
