@@ -21,7 +21,11 @@ public enum InteractiveEventFlags
     MouseRightDown = 0x10,
     MouseRightUp = 0x20,
     MouseEnteringCell = 0x40,
-    MouseLeavingCell = 0x80
+    MouseLeavingCell = 0x80,
+    // Flags of the translation memory grid's columns: the grid handles a mouse down or double click on their cells
+    // itself (the edit control doesn't hand these to the column).
+    AllowOnCellMouseDown = 0x100,
+    AllowOnCellMouseDoubleClick = 0x200
 
 }
 

@@ -26,6 +26,14 @@ namespace Garletor.TranslationStudio.Api
 		TranslationMemoryManagerSourceCell = TMMaintenanceSource,
 		TranslationMemoryManagerTargetCell = TMMaintenanceTarget,
 		TranslationResultsSource = TMResultsSource,
-		TranslationResultsTarget = TMResultsTarget
+		TranslationResultsTarget = TMResultsTarget,
+		// The maintenance grid's cells as the editor-based grid names them.
+		ProjectsTMSource = TMMaintenanceSource,
+		ProjectsTMTarget = TMMaintenanceTarget,
+		// The translation memory window's and the concordance search's grids.
+		TranslationMemorySource = TMResultsSource,
+		TranslationMemoryTarget = TMResultsTarget,
+		SearchResultSource = TMSearchSource,
+		SearchResultTarget = TMSearchTarget
 	}
 }

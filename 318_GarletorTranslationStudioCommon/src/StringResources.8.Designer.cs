@@ -26,6 +26,30 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
         
+        public static string AbstractGridEditableTranslationMemoryControl_EmptySource {
+            get {
+                return ResourceManager.GetString("AbstractGridEditableTranslationMemoryControl_EmptySource", resourceCulture);
+            }
+        }
+        
+        public static string AbstractGridEditableTranslationMemoryControl_EmptyTarget {
+            get {
+                return ResourceManager.GetString("AbstractGridEditableTranslationMemoryControl_EmptyTarget", resourceCulture);
+            }
+        }
+        
+        public static string AbstractSpotEditableTranslationMemoryControl_Cancel {
+            get {
+                return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_Cancel", resourceCulture);
+            }
+        }
+        
+        public static string AbstractSpotEditableTranslationMemoryControl_Save {
+            get {
+                return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_Save", resourceCulture);
+            }
+        }
+        
         public static string AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider {
             get {
                 return ResourceManager.GetString("AbstractSpotEditableTranslationMemoryControl_CouldNotDetermineCurrentProvider", resourceCulture);

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
+using Garletor.TranslationStudio.TranslationMemoryManager.ActionHandlers;
+using Garletor.TranslationStudio.TranslationMemoryManager.FindAndReplace;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -12,12 +16,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 	/// The translation memory manager's view: its explorer (<see cref="TranslationMemoryExplorerControl"/>) in the
 	/// explorer bar, and a view part in its centre for each maintenance session open in the manager's service
 	/// (<see cref="MaintenanceViewPart"/>), the active session's part the active one. Closing a session's part closes
-	/// the session, unless it has changes not committed.
+	/// the session, unless it has changes not committed. While a session's part is active, the edit actions (copy,
+	/// cut, paste, undo, redo, find and replace) act on its grid.
 	/// </summary>
 	internal class TranslationMemoryManagerView : AbstractDockingView, ITranslationMemoryManagerView
 	{
 		private readonly TranslationMemoryManagementService _service;
 		private readonly IMessageService _messageService;
+		private readonly IStudioWindow _studioWindow;
+		private readonly MaintenanceFindAndReplaceProvider _findAndReplaceProvider;
+		private readonly Dictionary<string, IRetargetableActionHandler> _actionHandlers = new Dictionary<string, IRetargetableActionHandler>();
+		private FindActionHandler _findActionHandler;
 		private TranslationMemoryExplorerControl _explorer;
 		private IViewPartReference _viewPartToActivate;
 		private bool _isControlCreated;
@@ -28,6 +37,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		{
 			_service = (TranslationMemoryManagementService)service;
 			_messageService = messageService;
+			_studioWindow = studioWindow;
+			_findAndReplaceProvider = new MaintenanceFindAndReplaceProvider(service);
 			_service.TranslationMemoryManagerView = this;
 			_service.ActiveMaintenanceSessionChanged += Service_ActiveMaintenanceSessionChanged;
 			_service.MaintenanceSessionsChanged += Service_ActiveMaintenanceSessionChanged;
@@ -119,6 +130,23 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 			{
 				_service.ActiveMaintenanceSession = reference.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
 			}
+			SetActionHandlers(viewPartReference as MaintenanceViewPartReference);
+		}
+
+		protected override void OnActivate()
+		{
+			base.OnActivate();
+			SetActionHandlers(ActiveViewPart as MaintenanceViewPartReference);
+		}
+
+		protected override bool OnDeactivate()
+		{
+			if (!base.OnDeactivate())
+			{
+				return false;
+			}
+			SetActionHandlers(null);
+			return true;
 		}
 
 		public override void Dispose()
@@ -130,6 +158,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				_service.TranslationMemoryManagerView = null;
 			}
 			_explorer?.Dispose();
+			_findActionHandler?.Dispose();
 			base.Dispose();
 		}
 
@@ -167,6 +196,45 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 				{
 					_viewPartToActivate = activeReference;
 				}
+			}
+		}
+
+		/// <summary>
+		/// While a session's part is active, the edit actions (318's retargetable copy, cut, paste, undo, redo, find and
+		/// replace actions) act on its grid, replace only where the session's memory can be written; with no session's
+		/// part active the handlers set here are taken back.
+		/// </summary>
+		private void SetActionHandlers(MaintenanceViewPartReference reference)
+		{
+			if (GlobalServices.Context == null || !GlobalServices.Context.TryGetService(out IActionService actionService))
+			{
+				return;
+			}
+			foreach (KeyValuePair<string, IRetargetableActionHandler> handler in _actionHandlers)
+			{
+				IRetargetableAction action = actionService.GetRetargetableAction(handler.Key);
+				if (action.Handler == handler.Value)
+				{
+					action.Handler = null;
+				}
+			}
+			_actionHandlers.Clear();
+			IMaintenanceSession session = reference?.TmLanguageDirectionManagementObject.CurrentMaintenanceSession;
+			if (!(session?.GetControl() is MaintenanceTranslationMemoryControl grid))
+			{
+				return;
+			}
+			_findActionHandler = _findActionHandler ?? new FindActionHandler(_service, _findAndReplaceProvider, _studioWindow);
+			_actionHandlers["Find"] = _findActionHandler;
+			_actionHandlers["Replace"] = new ReplaceActionHandler(session.IsReadOnly, _findAndReplaceProvider, _service, _studioWindow);
+			_actionHandlers["Copy"] = grid.CopyActionHandler;
+			_actionHandlers["Cut"] = grid.CutActionHandler;
+			_actionHandlers["Paste"] = grid.PasteActionHandler;
+			_actionHandlers["Undo"] = grid.UndoActionHandler;
+			_actionHandlers["Redo"] = grid.RedoActionHandler;
+			foreach (KeyValuePair<string, IRetargetableActionHandler> handler in _actionHandlers)
+			{
+				actionService.GetRetargetableAction(handler.Key).Handler = handler.Value;
 			}
 		}
 
