@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
@@ -66,6 +67,18 @@ namespace Garletor.Platform.UI
 			}
 
 			return (Image)resourceManager.GetObject(name, culture);
+		}
+
+		/// <summary>
+		/// Scales a height laid out beside an icon designed at <paramref name="iconSize"/> pixels by the size the
+		/// icon is drawn at, of the picture scales <see cref="GetImageForCurrentDpi"/> picks from: at 144 DPI a
+		/// 24-pixel icon is drawn at 36, so 8 gives 12.
+		/// </summary>
+		public static int AdjustHeightWithIconScalingFactor(int height, int iconSize)
+		{
+			var factor = GetDpiScalingFactor().Height;
+			var scale = new[] { 2.25f, 2f, 1.75f, 1.5f, 1.25f }.FirstOrDefault(step => factor >= step);
+			return (int)Math.Round(height * Math.Round(iconSize * Math.Max(scale, 1f)) / iconSize);
 		}
 
 		/// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -20,6 +21,7 @@ namespace Garletor.Platform.UI
             DrawMode = DrawMode.OwnerDrawFixed;
             DropDownStyle = ComboBoxStyle.DropDownList;
             ShouldSort = true;
+            ItemHeight = FlagsControls.FlagResources.DisplayOptions.FlagsComboBoxHeight;
         }
 
         /// <summary>
@@ -71,6 +73,22 @@ namespace Garletor.Platform.UI
             {
                 SelectedLanguage = selected;
             }
+        }
+
+        /// <summary>
+        /// Fills the list with <paramref name="languages"/> (sorted by name if <see cref="ShouldSort"/>; null empties
+        /// it) and selects the first.
+        /// </summary>
+        public void SetLanguages(IList<Language> languages)
+        {
+            var items = (languages ?? new Language[0]).Select(language => new FlagsComboBoxItem(language)).ToList();
+            if (ShouldSort)
+            {
+                items.Sort((x, y) => string.Compare(x.DisplayName, y.DisplayName, StringComparison.CurrentCulture));
+            }
+            Items.Clear();
+            Items.AddRange(items.Cast<object>().ToArray());
+            SelectedIndex = items.Count > 0 ? 0 : -1;
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)

@@ -33,6 +33,11 @@ namespace Garletor.ProjectApi
 
 		DateTime StartedAt { get; }
 
+		/// <summary>The user who created the task; null if the project does not know the user.</summary>
+		IUser CreatedBy { get; }
+
+		DateTime CreatedAt { get; }
+
 		string Comment { get; set; }
 
 		/// <summary>

@@ -82,6 +82,16 @@ namespace Garletor.ProjectApi.Implementation
             get { return _xml.StartedAtSpecified ? _xml.StartedAt.ToLocalTime() : DateTime.MinValue; }
         }
 
+        public IUser CreatedBy
+        {
+            get { return _xml.CreatedBy == null ? null : _project.GetUser(_xml.CreatedBy); }
+        }
+
+        public DateTime CreatedAt
+        {
+            get { return _xml.CreatedAt.ToLocalTime(); }
+        }
+
         public DateTime CompletedAt
         {
             get { return _xml.CompletedAtSpecified ? _xml.CompletedAt.ToLocalTime() : DateTime.MinValue; }

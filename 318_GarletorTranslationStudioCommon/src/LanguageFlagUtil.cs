@@ -2,7 +2,6 @@ using System.Drawing;
 using Garletor.Core.Globalization;
 using Garletor.Platform.UI;
 using Garletor.Platform.UI.FlagsControls;
-using Garletor.TranslationStudio.Common.Properties;
 
 namespace Garletor.TranslationStudio.Common
 {

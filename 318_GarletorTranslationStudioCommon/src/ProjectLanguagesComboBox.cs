@@ -1,7 +1,7 @@
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Implementation;
 using Garletor.Platform.UI;
-using Garletor.Platform.UI.FlagsControls.FlagResources;
+using Garletor.Platform.UI.FlagsControls;
 using Garletor.ProjectApi;
 using System;
 using System.Collections.Generic;

@@ -126,6 +126,11 @@ namespace Garletor.Tests.PlatformUI
         {
             Exceptions.Add(ex);
         }
+
+        public void HandleException(Exception ex, System.Windows.Forms.IWin32Window owner, string message)
+        {
+            Exceptions.Add(ex);
+        }
     }
 
     /// <summary>Runs an action once the modal loop has started.</summary>

@@ -54,6 +54,24 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The folder tree's language box (318's project languages combo box) lists the current project's source
+		/// language, then its target languages by name.
+		/// </summary>
+		[Fact]
+		public void TheFolderTreesLanguageBoxListsTheProjectsSourceThenItsTargetLanguages()
+		{
+			var french = new Garletor.Core.Globalization.Language("fr-FR");
+			var project = _projectManagement.ProjectsProvider.CreateNewProject("Book", English, new[] { German, french },
+				(IProjectTemplate)null, Path.Combine(_folder, "Book"));
+			project.Save();
+			_projectManagement.CurrentProject = project;
+
+			var languages = FolderTree(Mock.Of<IMessageService>()).ProjectLanguagesComboBox;
+			Assert.Equal(new[] { English, french, German },
+				languages.Items.Cast<Garletor.Platform.UI.FlagsComboBox.FlagsComboBoxItem>().Select(item => item.Language));
+		}
+
+		/// <summary>
 		/// The folder tree as its part makes it, over the user's answers to its questions.
 		/// </summary>
 		FolderTreeViewPartControl FolderTree(IMessageService messages)

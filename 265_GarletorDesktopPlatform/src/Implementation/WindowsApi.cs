@@ -51,6 +51,12 @@ namespace Garletor.Desktop.Platform.Implementation
 		}
 
 		[DllImport("user32.dll")]
+		public static extern bool GetWindowRect(IntPtr hWnd, ref RECT lpRect);
+
+		[DllImport("user32.dll")]
+		public static extern bool MoveWindow(IntPtr hWnd, int x, int y, int nWidth, int nHeight, bool bRepaint);
+
+		[DllImport("user32.dll")]
 		public static extern bool SetForegroundWindow(IntPtr hWnd);
 
 		[DllImport("user32.dll")]

@@ -12,5 +12,11 @@ namespace Garletor.Desktop.Platform.Services
 		/// </summary>
 		void HandleException(Exception ex);
 		void HandleException(Exception ex, string message);
+
+		/// <summary>
+		/// As above, with the message box owned by <paramref name="owner"/> (a dialog that is open); the exception
+		/// dialog is owned by the main window.
+		/// </summary>
+		void HandleException(Exception ex, System.Windows.Forms.IWin32Window owner, string message);
 	}
 }

@@ -24,11 +24,18 @@ namespace Garletor.Desktop.Platform.Services
 
         void ShowError(string text, string caption);
 
+        /// <summary>
+        /// Shows the error owned by <paramref name="owner"/> (a dialog that is open), or by the main window if null.
+        /// </summary>
+        void ShowError(System.Windows.Forms.IWin32Window owner, string text);
+
         void ShowInformation(string text);
 
         void ShowInformation(string text, string caption);
 
         void ShowInformation(string text, string caption, MessageBoxIcon icon);
+
+        void ShowInformation(System.Windows.Forms.IWin32Window owner, string text);
 
         Buttons ShowOkCancelError(string text);
 

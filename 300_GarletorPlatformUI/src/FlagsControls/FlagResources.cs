@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 
@@ -21,5 +24,23 @@ namespace Garletor.Platform.UI.FlagsControls
 		}
 
 		public Image Image => Languages.GetFlag(_language.CultureInfo.LCID);
+
+		/// <summary>
+		/// How languages with flags are laid out in lists.
+		/// </summary>
+		public static class DisplayOptions
+		{
+			/// <summary>
+			/// The size the flag pictures are drawn at (they are drawn unscaled, all of one size).
+			/// </summary>
+			public static Size ResolvedImageSize => Languages.GetFlag(CultureInfo.CurrentUICulture.LCID).Size;
+
+			/// <summary>
+			/// The height of a row of a flags combo box: the flag or the name, whichever is taller, with 2 pixels
+			/// above and below.
+			/// </summary>
+			public static int FlagsComboBoxHeight =>
+				Math.Max(ResolvedImageSize.Height, Control.DefaultFont.Height) + DpiAwareUtil.AdjustHeightForCurrentDpi(4);
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.TranslationStudio.Common;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 {
@@ -17,7 +18,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		public FolderTreeViewPartControl()
 		{
-			ProjectLanguagesComboBox = new ProjectLanguageSelector { Name = "Languages", Dock = DockStyle.Top };
+			ProjectLanguagesComboBox = new ProjectLanguagesComboBox { Name = "Languages", Dock = DockStyle.Top };
 			_search = new TextBox { Name = "Search", Dock = DockStyle.Top };
 			_search.TextChanged += (sender, e) => SearchTermChanged?.Invoke(_search.Text);
 			FolderTreeControl = new FolderTreeControl { Name = "Folders", Dock = DockStyle.Fill };
@@ -39,7 +40,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		public FolderTreeControl FolderTreeControl { get; }
 
-		public ProjectLanguageSelector ProjectLanguagesComboBox { get; }
+		public ProjectLanguagesComboBox ProjectLanguagesComboBox { get; }
 
 		/// <summary>
 		/// Whether the files of a folder's subfolders are listed with its own.

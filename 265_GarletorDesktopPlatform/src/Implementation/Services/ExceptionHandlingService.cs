@@ -37,7 +37,13 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
 		public void HandleException(Exception ex, string message)
 		{
+			HandleException(ex, null, message);
+		}
+
+		public void HandleException(Exception ex, System.Windows.Forms.IWin32Window owner, string message)
+		{
 			var exceptionHandlingRequest = CraftHandlingRequest(ex, message);
+			exceptionHandlingRequest.Owner = owner;
 			_exceptionHandler.Handle(exceptionHandlingRequest);
 		}
 

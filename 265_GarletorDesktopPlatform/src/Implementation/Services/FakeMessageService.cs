@@ -149,5 +149,9 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 		{
 			throw new System.NotImplementedException();
 		}
+
+		public void ShowError(System.Windows.Forms.IWin32Window owner, string text) => ShowError(text);
+
+		public void ShowInformation(System.Windows.Forms.IWin32Window owner, string text) => ShowInformation(text);
 	}
 }

@@ -28,6 +28,9 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
         public void ShowInformation(string text, string caption, MessageBoxIcon icon) => Show(text, caption, Buttons.OK, icon);
 
+        public void ShowInformation(IWin32Window owner, string text) =>
+            Show(owner, text, StringResources.MessageService_InformationTitle, Buttons.OK, MessageBoxIcon.Information);
+
         public Buttons ShowYesNoInformation(string text) => Show(text, StringResources.MessageService_InformationTitle, Buttons.YesNo, MessageBoxIcon.Information);
 
         public Buttons ShowYesNoCancelInformation(string text, string caption) => Show(text, caption, Buttons.YesNoCancel, MessageBoxIcon.Information);
@@ -35,6 +38,8 @@ namespace Garletor.Desktop.Platform.Implementation.Services
         public void ShowError(string text) => ShowError(text, StringResources.MessageService_ErrorTitle);
 
         public void ShowError(string text, string caption) => Show(text, caption, Buttons.OK, MessageBoxIcon.Error);
+
+        public void ShowError(IWin32Window owner, string text) => Show(owner, text, StringResources.MessageService_ErrorTitle, Buttons.OK, MessageBoxIcon.Error);
 
         public Buttons ShowOkCancelError(string text) => Show(text, StringResources.MessageService_ErrorTitle, Buttons.OKCancel, MessageBoxIcon.Error);
 
@@ -76,12 +81,14 @@ namespace Garletor.Desktop.Platform.Implementation.Services
             return (AskQuestion(question, caption, buttons), false);
         }
 
-        private Buttons Show(string text, string caption, Buttons buttons, MessageBoxIcon icon)
+        private Buttons Show(string text, string caption, Buttons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon);
+
+        private Buttons Show(IWin32Window owner, string text, string caption, Buttons buttons, MessageBoxIcon icon)
         {
             // Hiding must come before Show because Show blocks until the user closes the box;
             // hiding afterwards would leave the splash screen over the dialog.
             _eventAggregator.Publish(new HideSplashScreenEvent());
-            var owner = Context?.Window?.DefaultOwnerWindow;
+            owner = owner ?? Context?.Window?.DefaultOwnerWindow;
             var result = owner != null
                 ? _messageBox.Show(owner, text, caption, ToMessageBoxButtons(buttons), ToMessageBoxIcon(icon))
                 : _messageBox.Show(text, caption, ToMessageBoxButtons(buttons), ToMessageBoxIcon(icon));

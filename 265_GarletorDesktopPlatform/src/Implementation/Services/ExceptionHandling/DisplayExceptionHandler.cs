@@ -50,7 +50,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
                 }
                 else
                 {
-                    Display(handlingRequest.Exception, handlingRequest.Info, handlingRequest.DedicatedMessage);
+                    Display(handlingRequest.Exception, handlingRequest.Info, handlingRequest.DedicatedMessage, handlingRequest.Owner);
                 }
             }
             catch (Exception exception)
@@ -61,7 +61,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
             base.Handle(handlingRequest);
         }
 
-        private void Display(Exception ex, ExceptionDisplayInfo info, string exceptionDialogMessage)
+        private void Display(Exception ex, ExceptionDisplayInfo info, string exceptionDialogMessage, System.Windows.Forms.IWin32Window owner)
         {
             // Without an exception, or when details are switched off, only a plain message box is
             // shown. A missing Info falls back to an error box.
@@ -75,19 +75,19 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
                         case DisplayMessageType.None:
                             break;
                         case DisplayMessageType.Error:
-                            _messageService.ShowError(exceptionDialogMessage);
+                            ShowError(owner, exceptionDialogMessage);
                             break;
                         case DisplayMessageType.Warning:
                             _messageService.ShowWarning(exceptionDialogMessage);
                             break;
                         case DisplayMessageType.Information:
-                            _messageService.ShowInformation(exceptionDialogMessage);
+                            ShowInformation(owner, exceptionDialogMessage);
                             break;
                     }
                 }
                 else
                 {
-                    _messageService.ShowError(exceptionDialogMessage);
+                    ShowError(owner, exceptionDialogMessage);
                 }
             }
             else
@@ -113,6 +113,30 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
                     _displayService.ShowDialog<IWindow<ExceptionDialogData>, ExceptionDialogData>(data);
                 }
                 ShowSplashScreen();
+            }
+        }
+
+        private void ShowError(System.Windows.Forms.IWin32Window owner, string message)
+        {
+            if (owner != null)
+            {
+                _messageService.ShowError(owner, message);
+            }
+            else
+            {
+                _messageService.ShowError(message);
+            }
+        }
+
+        private void ShowInformation(System.Windows.Forms.IWin32Window owner, string message)
+        {
+            if (owner != null)
+            {
+                _messageService.ShowInformation(owner, message);
+            }
+            else
+            {
+                _messageService.ShowInformation(message);
             }
         }
 

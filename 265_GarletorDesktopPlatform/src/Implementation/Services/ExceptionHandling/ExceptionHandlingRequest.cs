@@ -12,5 +12,8 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
         public Exception Exception { get; set; }
         public ExceptionDisplayInfo Info { get; set; }
         public string DedicatedMessage { get; set; }
+
+        /// <summary>The window that owns the message shown, or null for the main window.</summary>
+        public System.Windows.Forms.IWin32Window Owner { get; set; }
     }
 }
