@@ -528,5 +528,12 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+
+        internal static System.Drawing.Icon FilterAdministratorSettingsCategory {
+            get {
+                object obj = ResourceManager.GetObject("FilterAdministratorSettingsCategory", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

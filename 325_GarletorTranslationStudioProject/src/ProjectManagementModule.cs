@@ -185,9 +185,10 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, LanguageDirectionsSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectTemplateStartTaskSettingsCategory>(Lifestyle.Singleton);
-#if SETTINGS_PAGES
+            container.InitCollectionRegistration<IFilterSettingsPage>();
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);

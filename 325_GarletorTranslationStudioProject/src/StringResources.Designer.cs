@@ -3040,5 +3040,65 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("ProjectTemplateSettingsCategory_Description", resourceCulture);
             }
         }
+
+        internal static string FilterAdministratorSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("FilterAdministratorSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string FilterAdministratorSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("FilterAdministratorSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("GeneralSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string GeneralSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("GeneralSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralFilterDefinitionsSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("GeneralFilterDefinitionsSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string GeneralFilterDefinitionsSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("GeneralFilterDefinitionsSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string StudioFilterAdministratorSettingsCategory_FilterInUse {
+            get {
+                return ResourceManager.GetString("StudioFilterAdministratorSettingsCategory_FilterInUse", resourceCulture);
+            }
+        }
+
+        internal static string StudioFilterAdministratorSettingsCategory_ConfirmResetFilters {
+            get {
+                return ResourceManager.GetString("StudioFilterAdministratorSettingsCategory_ConfirmResetFilters", resourceCulture);
+            }
+        }
+
+        internal static string FilterDefinitionSettingsPageControl_NameMayNotBeEmpty {
+            get {
+                return ResourceManager.GetString("FilterDefinitionSettingsPageControl_NameMayNotBeEmpty", resourceCulture);
+            }
+        }
+
+        internal static string FilterDefinitionSettingsPageControl_NameAlreadyExists {
+            get {
+                return ResourceManager.GetString("FilterDefinitionSettingsPageControl_NameAlreadyExists", resourceCulture);
+            }
+        }
     }
 }

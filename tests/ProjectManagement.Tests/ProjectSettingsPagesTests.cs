@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.Core.Settings;
@@ -252,6 +253,39 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var saved = OtherProviderOf(provider).GetProject(project.Guid).TermbaseConfiguration;
 			Assert.Equal(file, MultiTerm.Core.Settings.TermbaseSettings.FromXml(saved.Termbases.Single().SettingsXml).Path);
 			Assert.Equal(70, saved.RecognitionOptions.MinimumMatchValue);
+		}
+
+		/// <summary>
+		/// The project settings dialog's file types category lists the project's file types, each with its own category
+		/// and general page; a file type unchecked on the list is saved disabled into the project's file type
+		/// configuration when the dialog saves, and the project's next scan (its settings synchronized into a file type
+		/// manager) skips it.
+		/// </summary>
+		[Fact]
+		public void AFileTypeDisabledInTheProjectsFileTypesPageIsSavedIntoItsFileTypeConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			string disabled;
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var page = dialog.GetInitializedPage(fileTypes.SettingsPages["GeneralSettingsPage"]);
+				var item = ((Control)page.GetControl()).Controls.OfType<ListView>().Single().Items[0];
+				disabled = item.SubItems[2].Text;
+				Assert.True(item.Checked);
+				item.Checked = false;
+				var fileType = dialog.GetInitializedCategory(fileTypes.SettingsPageCategories[disabled]);
+				Assert.NotNull(fileType.SettingsPages[disabled + "GeneralPage"]);
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+			}
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid);
+			var manager = saved.FileTypeConfiguration.FilterManager;
+			new Garletor.ProjectApi.Implementation.SettingsSyncronizer().SyncFileTypeManagerSettings(manager, ((IObjectWithSettings)saved).Settings);
+			Assert.False(manager.FindFileTypeDefinition(new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId(disabled)).FileTypeInformation.Enabled);
 		}
 
 		/// <summary>

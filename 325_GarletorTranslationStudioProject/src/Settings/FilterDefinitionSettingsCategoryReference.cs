@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
-using Filters.UI.Common.Shared;
 using Garletor.Desktop.Platform.Settings;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings

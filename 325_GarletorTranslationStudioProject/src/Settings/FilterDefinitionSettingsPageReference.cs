@@ -3,17 +3,12 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Garletor.FileTypeSupport.Framework.Core.Utilities;
-using Garletor.TranslationStudio.ProjectManagement.Properties;
 using Garletor.TranslationStudio.ProjectManagement;
-using Garletor.FileTypeSupport.Framework.Implementation;
-using Garletor.TranslationStudio.ProjectManagement.ProfileManagement.ViewModel;
-using Garletor.TranslationStudio.ProjectManagement.ProfileManagement;
 
 using System.Windows.Controls;
 using System.Windows;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Core;
-using Garletor.Platform.Interfaces.ProfileManagement.ViewModels;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {

@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Framework.Integration
 
         public string DefaultFileExtension { get; set; }
 
-        public IconDescriptor Icon { get; set; }
+        public IconDescriptor Icon { get; set; } = new IconDescriptor();
 
         public bool Hidden { get; set; }
 
