@@ -289,6 +289,30 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A file type's category in the project settings dialog holds the settings pages its plug-in gives (those its
+		/// information names), over the project's settings and the file type's configuration.
+		/// </summary>
+		[Fact]
+		public void AFileTypesCategoryHoldsThePluginSettingsPagesItNamesOverTheProjectsSettings()
+		{
+			StartPluginRegistry();
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var pages = Garletor.Core.PluginFramework.PluginManager.DefaultPluginRegistry.GetExtensionPoint<Garletor.FileTypeSupport.Framework.Core.Settings.FileTypeSettingsPageAttribute>()
+				.Extensions.Select(extension => extension.ExtensionAttribute.Id).ToList();
+			var information = project.FileTypeConfiguration.FilterManager.FileTypeDefinitions.Select(definition => definition.FileTypeInformation)
+				.First(info => info.WinFormSettingsPageIds != null && info.WinFormSettingsPageIds.Any(pages.Contains));
+			string id = information.FileTypeDefinitionId.Id, pageId = information.WinFormSettingsPageIds.First(pages.Contains);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var fileType = dialog.GetInitializedCategory(fileTypes.SettingsPageCategories[id]);
+				var page = dialog.GetInitializedPage(fileType.SettingsPages[pageId]);
+				Assert.Same(project.Settings, page.DataSource);
+				Assert.Equal(id, page.GetType().GetProperty("FileTypeConfigurationId").GetValue(page));
+			}
+		}
+
+		/// <summary>
 		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
 		/// would add its blank general page, a WPF view, which doesn't load under Mono.
 		/// </summary>
