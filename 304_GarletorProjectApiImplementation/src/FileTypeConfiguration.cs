@@ -50,9 +50,13 @@ namespace Garletor.ProjectApi.Implementation
             _configuration.SaveConfigurationData(settings);
         }
 
+        /// <param name="settings">Null for a template's (which keeps the configuration itself).</param>
         public void SaveSubContentInfo(ISettingsBundle settings)
         {
-            _subContentConfiguration.SaveConfigurationData(settings);
+            if (settings != null)
+            {
+                _subContentConfiguration.SaveConfigurationData(settings);
+            }
         }
 
         public void Discard()

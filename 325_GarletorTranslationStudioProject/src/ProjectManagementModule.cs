@@ -188,9 +188,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.InitCollectionRegistration<IFilterSettingsPage>();
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
+#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentUserSettingsCategory>(Lifestyle.Singleton);
 #endif

@@ -3100,5 +3100,17 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("FilterDefinitionSettingsPageControl_NameAlreadyExists", resourceCulture);
             }
         }
+
+        internal static string SubContentFilterAdministratorSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("SubContentFilterAdministratorSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string SubContentFilterAdministratorSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("SubContentFilterAdministratorSettingsCategory_Description", resourceCulture);
+            }
+        }
     }
 }

@@ -313,6 +313,43 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The embedded content file types category lists the file types with a sub-content builder (none of the
+		/// documents' file types); one unchecked there is saved disabled into the project's sub-content file type
+		/// configuration, kept in its settings.
+		/// </summary>
+		[Fact]
+		public void AnEmbeddedContentFileTypeDisabledInTheProjectsSettingsIsSavedIntoItsSubContentConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var information = new Mock<Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeInformation>().SetupAllProperties().Object;
+			information.FileTypeDefinitionId = new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId("Embedded HTML 1.0");
+			information.Enabled = true;
+			information.Icon = new Garletor.FileTypeSupport.Framework.IntegrationApi.IconDescriptor();
+			var builder = new Mock<Garletor.FileTypeSupport.Framework.IntegrationApi.ISubContentComponentBuilder>();
+			builder.Setup(b => b.BuildFileTypeInformation(It.IsAny<string>())).Returns(information);
+			var manager = project.FileTypeConfiguration.FilterManager;
+			manager.AddFileTypeDefinition(manager.CreateFileTypeDefinition(builder.Object, null));
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var subContent = dialog.GetInitializedCategory(dialog.SettingsPageCategories["SubContentFilterAdministratorSettingsCategory"]);
+				var page = dialog.GetInitializedPage(subContent.SettingsPages["SubContentSettingsPage"]);
+				var item = ((Control)page.GetControl()).Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+				Assert.Equal("Embedded HTML 1.0", item.SubItems[1].Text);
+				item.Checked = false;
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+			}
+			project.Save();
+
+			var xml = OtherProviderOf(provider).GetProject(project.Guid).Settings.GetSettingsGroup("FileTypeManagerConfigurationSettingsGroup")
+				.GetSetting<string>("SubContentFileTypeManagerConfiguration").Value;
+			var saved = FileTypeManagerConfigurationList.GetFileTypeManagerConfigurationList(xml).Single();
+			Assert.Equal("Embedded HTML 1.0", saved.FileTypeDefinitionId);
+			Assert.False(saved.Enabled);
+		}
+
+		/// <summary>
 		/// A category without a general page, initialized as the dialog does but on a site of the test's: the dialog
 		/// would add its blank general page, a WPF view, which doesn't load under Mono.
 		/// </summary>

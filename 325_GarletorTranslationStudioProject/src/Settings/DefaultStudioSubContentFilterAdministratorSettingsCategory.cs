@@ -1,4 +1,3 @@
-using Filters.UI.Common.Shared;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi;

@@ -20,6 +20,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         private IFileTypeManager _fileTypeManager;
         private IFileTypeManager _standardFileTypeManager;
         private ISettingsBundle _settingsBundle;
+        private ISettingsPageReference _generalSettingsPage;
 
         protected FilterAdministratorSettingsCategory(ISettingsSyncronizer settingsSyncronizer, IEnumerable<IFilterSettingsPage> filterSettingsPages)
         {
@@ -53,12 +54,18 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
             _fileTypeManager = fileTypeManager;
             _standardFileTypeManager = standardFileTypeManager;
             _settingsBundle = settingsBundle;
-            if (SettingsPages["GeneralSettingsPage"] == null)
-            {
-                AddSettingsPage(new SettingsPageReference<GeneralSettingsPage>("GeneralSettingsPage", StringResources.GeneralSettingsPage_Name,
-                    StringResources.GeneralSettingsPage_Description, "File_Types"));
-            }
+            _generalSettingsPage = CreateGeneralSettingsPageReference();
+            AddSettingsPage(_generalSettingsPage);
             LoadFileTypes();
+        }
+
+        /// <summary>
+        /// The page that lists the file types.
+        /// </summary>
+        protected virtual ISettingsPageReference CreateGeneralSettingsPageReference()
+        {
+            return new SettingsPageReference<GeneralSettingsPage>("GeneralSettingsPage", StringResources.GeneralSettingsPage_Name,
+                StringResources.GeneralSettingsPage_Description, "File_Types");
         }
 
         private void LoadFileTypes()
@@ -168,10 +175,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
                 definition.FileTypeInformation.Removed = false;
             }
             LoadFileTypes();
-            var general = SettingsPages["GeneralSettingsPage"];
-            if (general.IsInitialized)
+            if (_generalSettingsPage.IsInitialized)
             {
-                ((GeneralSettingsPage)general.SettingsPage).LoadFilterConfiguration();
+                (_generalSettingsPage.SettingsPage as GeneralSettingsPage)?.LoadFilterConfiguration();
+                (_generalSettingsPage.SettingsPage as SubContentSettingsPage)?.LoadFilterConfiguration();
             }
         }
 

@@ -4,6 +4,7 @@ using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.FileTypeSupport.Framework.Core.Settings;
+using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
@@ -25,7 +26,14 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         protected override void OnInit(ISettingsPageCategorySite site)
         {
             base.OnInit(site);
-            AddSettingsPage(new FilterDefinitionSettingsPageReference(FileTypeDefinitionProfileItem));
+            if (FileTypeDefinitionProfileItem.FileTypeDefinition.ComponentBuilder is ISubContentComponentBuilder)
+            {
+                AddSettingsPage(new SubContentFilterDefinitionSettingsPageReference(FileTypeDefinitionProfileItem));
+            }
+            else
+            {
+                AddSettingsPage(new FilterDefinitionSettingsPageReference(FileTypeDefinitionProfileItem));
+            }
             var information = FileTypeDefinitionProfileItem.FileTypeDefinition.FileTypeInformation;
             var extensions = StudioPluginManager.PluginRegistry.GetExtensionPoint<FileTypeSettingsPageAttribute>().Extensions;
             foreach (var id in information.WinFormSettingsPageIds ?? new string[0])

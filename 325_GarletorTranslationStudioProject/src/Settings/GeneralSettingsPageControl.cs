@@ -75,13 +75,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 
         private FilterDefinitionListViewItem CreateListViewItem(FileTypeDefinitionProfileItem item)
         {
-            var information = item.FileTypeDefinition.FileTypeInformation;
-            var listViewItem = new FilterDefinitionListViewItem(information.FileTypeName?.Content ?? information.FileTypeDefinitionId.Id,
-                information.FileDialogWildcardExpression, information.FileTypeDefinitionId.Id) { Checked = information.Enabled };
+            var listViewItem = CreateFilterDefinitionListViewItem(item.FileTypeDefinition.FileTypeInformation);
+            listViewItem.Checked = item.FileTypeDefinition.FileTypeInformation.Enabled;
             item.FilterDefinitionListViewItem = listViewItem;
             _items[listViewItem] = item;
             return listViewItem;
         }
+
+        /// <summary>
+        /// The list's row of a file type: name, extensions and id.
+        /// </summary>
+        protected virtual FilterDefinitionListViewItem CreateFilterDefinitionListViewItem(IFileTypeInformation information)
+        {
+            return new FilterDefinitionListViewItem(information.FileTypeName?.Content ?? information.FileTypeDefinitionId.Id,
+                information.FileDialogWildcardExpression, information.FileTypeDefinitionId.Id);
+        }
+
+        protected ListView FileTypesListView => _fileTypesListView;
 
         private void LoadMissing()
         {

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using Garletor.Desktop.IntegrationApi;
 using Garletor.Desktop.Platform;
-using Garletor.TranslationStudio.Licensing;
 using Garletor.TranslationStudio.ProjectManagement.Commands;
 
 
