@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -286,6 +287,48 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var manager = saved.FileTypeConfiguration.FilterManager;
 			new Garletor.ProjectApi.Implementation.SettingsSyncronizer().SyncFileTypeManagerSettings(manager, ((IObjectWithSettings)saved).Settings);
 			Assert.False(manager.FindFileTypeDefinition(new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId(disabled)).FileTypeInformation.Enabled);
+		}
+
+		/// <summary>
+		/// The options' file types category is that of the default project template: a file type moved to the top of
+		/// its list is first in the template's file type configuration, kept in the template's settings.
+		/// </summary>
+		[Fact]
+		public void AFileTypeMovedInTheOptionsFileTypesPageIsFirstInTheDefaultTemplatesConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			_projectManagement.DefaultProjectTemplate = template;
+			string moved;
+			using (var dialog = _container.GetInstance<Garletor.Desktop.Platform.ISettingsDialogFactory>().CreateUserSettingsDialog())
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var control = (Control)dialog.GetInitializedPage(fileTypes.SettingsPages["GeneralSettingsPage"]).GetControl();
+				var list = control.Controls.OfType<ListView>().Single();
+				var item = list.Items[list.Items.Count - 1];
+				moved = item.SubItems[2].Text;
+				// Shown, as in the dialog, so that the list keeps what is selected.
+				var window = new Form();
+				window.Controls.Add(control);
+				window.Show();
+				item.Selected = true;
+				var moveUp = control.Controls.Find("moveUpButton", true).Single();
+				for (int i = 1; i < list.Items.Count; i++)
+				{
+					moveUp.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(moveUp, new object[] { EventArgs.Empty });
+				}
+				Assert.Equal(moved, fileTypes.SettingsPageCategories.First().Id);
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+				window.Close();
+			}
+			template.Save();
+
+			var xml = OtherProviderOf(provider).GetProjectTemplate(template.Guid).Settings.GetSettingsGroup("FileTypeManagerConfigurationSettingsGroup")
+				.GetSetting<string>("FileTypeManagerConfiguration").Value;
+			Assert.Equal(moved, FileTypeManagerConfigurationList.GetFileTypeManagerConfigurationList(xml).First().FileTypeDefinitionId);
 		}
 
 		/// <summary>
