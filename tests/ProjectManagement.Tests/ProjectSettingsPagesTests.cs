@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.Core.Settings;
@@ -291,6 +293,142 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var review = Assert.Single(planning.Assignments);
 			Assert.Equal("Review", review.ProjectPhase);
 			Assert.Equal(new[] { "bob" }, review.UsersIds);
+		}
+
+		/// <summary>
+		/// The project settings dialog's file types category lists the project's file types, each with its own category
+		/// and general page; a file type unchecked on the list is saved disabled into the project's file type
+		/// configuration when the dialog saves, and the project's next scan (its settings synchronized into a file type
+		/// manager) skips it.
+		/// </summary>
+		[Fact]
+		public void AFileTypeDisabledInTheProjectsFileTypesPageIsSavedIntoItsFileTypeConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			string disabled;
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var page = dialog.GetInitializedPage(fileTypes.SettingsPages["GeneralSettingsPage"]);
+				var item = ((Control)page.GetControl()).Controls.OfType<ListView>().Single().Items[0];
+				disabled = item.SubItems[2].Text;
+				Assert.True(item.Checked);
+				item.Checked = false;
+				var fileType = dialog.GetInitializedCategory(fileTypes.SettingsPageCategories[disabled]);
+				Assert.NotNull(fileType.SettingsPages[disabled + "GeneralPage"]);
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+			}
+			project.Save();
+
+			var saved = OtherProviderOf(provider).GetProject(project.Guid);
+			var manager = saved.FileTypeConfiguration.FilterManager;
+			new Garletor.ProjectApi.Implementation.SettingsSyncronizer().SyncFileTypeManagerSettings(manager, ((IObjectWithSettings)saved).Settings);
+			Assert.False(manager.FindFileTypeDefinition(new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId(disabled)).FileTypeInformation.Enabled);
+		}
+
+		/// <summary>
+		/// The options' file types category is that of the default project template: a file type moved to the top of
+		/// its list is first in the template's file type configuration, kept in the template's settings.
+		/// </summary>
+		[Fact]
+		public void AFileTypeMovedInTheOptionsFileTypesPageIsFirstInTheDefaultTemplatesConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "Templates"));
+			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Books.sdltpl"), project);
+			_projectManagement.DefaultProjectTemplate = template;
+			string moved;
+			using (var dialog = _container.GetInstance<Garletor.Desktop.Platform.ISettingsDialogFactory>().CreateUserSettingsDialog())
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var control = (Control)dialog.GetInitializedPage(fileTypes.SettingsPages["GeneralSettingsPage"]).GetControl();
+				var list = control.Controls.OfType<ListView>().Single();
+				var item = list.Items[list.Items.Count - 1];
+				moved = item.SubItems[2].Text;
+				// Shown, as in the dialog, so that the list keeps what is selected.
+				var window = new Form();
+				window.Controls.Add(control);
+				window.Show();
+				item.Selected = true;
+				var moveUp = control.Controls.Find("moveUpButton", true).Single();
+				for (int i = 1; i < list.Items.Count; i++)
+				{
+					moveUp.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(moveUp, new object[] { EventArgs.Empty });
+				}
+				Assert.Equal(moved, fileTypes.SettingsPageCategories.First().Id);
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+				window.Close();
+			}
+			template.Save();
+
+			var xml = OtherProviderOf(provider).GetProjectTemplate(template.Guid).Settings.GetSettingsGroup("FileTypeManagerConfigurationSettingsGroup")
+				.GetSetting<string>("FileTypeManagerConfiguration").Value;
+			Assert.Equal(moved, FileTypeManagerConfigurationList.GetFileTypeManagerConfigurationList(xml).First().FileTypeDefinitionId);
+		}
+
+		/// <summary>
+		/// A file type's category in the project settings dialog holds the settings pages its plug-in gives (those its
+		/// information names), over the project's settings and the file type's configuration.
+		/// </summary>
+		[Fact]
+		public void AFileTypesCategoryHoldsThePluginSettingsPagesItNamesOverTheProjectsSettings()
+		{
+			StartPluginRegistry();
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var pages = Garletor.Core.PluginFramework.PluginManager.DefaultPluginRegistry.GetExtensionPoint<Garletor.FileTypeSupport.Framework.Core.Settings.FileTypeSettingsPageAttribute>()
+				.Extensions.Select(extension => extension.ExtensionAttribute.Id).ToList();
+			var information = project.FileTypeConfiguration.FilterManager.FileTypeDefinitions.Select(definition => definition.FileTypeInformation)
+				.First(info => info.WinFormSettingsPageIds != null && info.WinFormSettingsPageIds.Any(pages.Contains));
+			string id = information.FileTypeDefinitionId.Id, pageId = information.WinFormSettingsPageIds.First(pages.Contains);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var fileTypes = dialog.GetInitializedCategory(dialog.SettingsPageCategories["FilterAdministratorSettingsCategory"]);
+				var fileType = dialog.GetInitializedCategory(fileTypes.SettingsPageCategories[id]);
+				var page = dialog.GetInitializedPage(fileType.SettingsPages[pageId]);
+				Assert.Same(project.Settings, page.DataSource);
+				Assert.Equal(id, page.GetType().GetProperty("FileTypeConfigurationId").GetValue(page));
+			}
+		}
+
+		/// <summary>
+		/// The embedded content file types category lists the file types with a sub-content builder (none of the
+		/// documents' file types); one unchecked there is saved disabled into the project's sub-content file type
+		/// configuration, kept in its settings.
+		/// </summary>
+		[Fact]
+		public void AnEmbeddedContentFileTypeDisabledInTheProjectsSettingsIsSavedIntoItsSubContentConfiguration()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var information = new Mock<Garletor.FileTypeSupport.Framework.IntegrationApi.IFileTypeInformation>().SetupAllProperties().Object;
+			information.FileTypeDefinitionId = new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId("Embedded HTML 1.0");
+			information.Enabled = true;
+			information.Icon = new Garletor.FileTypeSupport.Framework.IntegrationApi.IconDescriptor();
+			var builder = new Mock<Garletor.FileTypeSupport.Framework.IntegrationApi.ISubContentComponentBuilder>();
+			builder.Setup(b => b.BuildFileTypeInformation(It.IsAny<string>())).Returns(information);
+			var manager = project.FileTypeConfiguration.FilterManager;
+			manager.AddFileTypeDefinition(manager.CreateFileTypeDefinition(builder.Object, null));
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var subContent = dialog.GetInitializedCategory(dialog.SettingsPageCategories["SubContentFilterAdministratorSettingsCategory"]);
+				var page = dialog.GetInitializedPage(subContent.SettingsPages["SubContentSettingsPage"]);
+				var item = ((Control)page.GetControl()).Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single();
+				Assert.Equal("Embedded HTML 1.0", item.SubItems[1].Text);
+				item.Checked = false;
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+			}
+			project.Save();
+
+			var xml = OtherProviderOf(provider).GetProject(project.Guid).Settings.GetSettingsGroup("FileTypeManagerConfigurationSettingsGroup")
+				.GetSetting<string>("SubContentFileTypeManagerConfiguration").Value;
+			var saved = FileTypeManagerConfigurationList.GetFileTypeManagerConfigurationList(xml).Single();
+			Assert.Equal("Embedded HTML 1.0", saved.FileTypeDefinitionId);
+			Assert.False(saved.Enabled);
 		}
 
 		/// <summary>
