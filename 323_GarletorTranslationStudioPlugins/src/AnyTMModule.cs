@@ -2,9 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using Garletor.Desktop.Platform;
 using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.DI;
-#if MIXED_SOURCE_VIEW
 using Garletor.TranslationStudio.Plugins.AnyTM.MixedSource;
-#endif
 
 namespace Garletor.TranslationStudio.Plugins.AnyTM
 {
@@ -13,7 +11,6 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 	{
 		public void Initialize(IContainer container)
 		{
-#if MIXED_SOURCE_VIEW
 			// The view part is a disposable singleton, so the container owns one instance and
 			// disposes it.
 			container.AppendDisposableCollection<IViewPart, MixedSourceViewPart>(Lifestyle.Singleton);
@@ -23,7 +20,6 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 			// can be opened from a command.
 			container.AppendCollection<Garletor.Desktop.Platform.CommandBars.IAction, ViewMixedSourceLanguageViewPartAction>(Lifestyle.Singleton);
 			container.AppendCollection<IActionMetaData, ViewMixedSourceLanguageViewPartActionMetaData>(Lifestyle.Singleton);
-#endif
 		}
 
 		public void MinimumAPIFunctionality(IContainer container)

@@ -33,7 +33,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
                 if (editorView is IViewWithParts editorViewWithParts)
                 {
                     var mixedSourceLanguageViewPart = editorViewWithParts.ViewParts["MixedSourceViewPart"];
-                    editorViewWithParts.ShowViewPart(mixedSourceLanguageViewPart, true);
+                    editorViewWithParts.ShowViewPart(mixedSourceLanguageViewPart.ViewPart, true);
                     editorViewWithParts.ActiveViewPart = mixedSourceLanguageViewPart;
                 }
             }

@@ -29,3 +29,6 @@ using System.Runtime.CompilerServices;
 
 // The projects, files and reports views name their view parts' target view after the platform's strings for them.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.ProjectManagement")]
+
+// AnyTM's mixed source view part names its target view after the platform's string for the editor view.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.Plugins.AnyTM")]
