@@ -46,6 +46,24 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
         }
 
         /// <summary>
+        /// The translation unit of the segment pair (as below), built as the settings say.
+        /// </summary>
+        public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, ISegmentPair segmentPair, IParagraphUnitProperties paragraphProperties,
+            LinguaTuBuilderSettings settings)
+        {
+            var unit = BuildLinguaTranslationUnit(languageDirection, null, null, segmentPair, paragraphProperties, settings.StripTags,
+                settings.ExcludeTagsInLockedContentText, settings.AcceptTrackChanges, out _, settings.IncludeTrackChanges && !settings.AcceptTrackChanges);
+            if (!settings.AlignTags)
+            {
+                foreach (var tag in unit.SourceSegment.Elements.Concat(unit.TargetSegment.Elements).OfType<Tag>())
+                {
+                    tag.AlignmentAnchor = 0;
+                }
+            }
+            return unit;
+        }
+
+        /// <summary>
         /// A translation unit of the segment pair: its source and target, the origin and confirmation level of its
         /// translation and the structure contexts of its paragraph unit. The document and file properties are not
         /// kept in the unit.
@@ -75,6 +93,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
                 sourceBuilder.Build(languageDirection.SourceCulture, segmentPair.Source),
                 new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, includeTrackChanges, alignmentAnchors).Build(languageDirection.TargetCulture, segmentPair.Target));
             hasSourceTrackChanges = sourceBuilder.HasTrackChanges;
+            // An alignment anchor links a source tag to the target's tag of its id: a tag the other side lacks has none.
+            var sourceTags = unit.SourceSegment.Elements.OfType<Tag>().ToList();
+            var targetTags = unit.TargetSegment.Elements.OfType<Tag>().ToList();
+            var shared = new HashSet<int>(sourceTags.Select(tag => tag.AlignmentAnchor));
+            shared.IntersectWith(targetTags.Select(tag => tag.AlignmentAnchor));
+            foreach (var tag in sourceTags.Concat(targetTags).Where(tag => !shared.Contains(tag.AlignmentAnchor)))
+            {
+                tag.AlignmentAnchor = 0;
+            }
             ISegmentPairProperties properties = segmentPair.Properties;
             if (properties != null)
             {

@@ -343,6 +343,14 @@ namespace Garletor.Core.MatchRepair.Core
         }
 
         /// <summary>
+        /// As below, over the alignment data a translation unit stores (<see cref="LiftAlignedSpanPairSet.ToBytes"/>).
+        /// </summary>
+        public static List<TagPlacementResult> GetMissingTargetTagPlacements(Segment sourceSegment, Segment targetSegment, byte[] alignmentData)
+        {
+            return GetMissingTargetTagPlacements(sourceSegment, targetSegment, LiftAlignedSpanPairSet.FromBytes(alignmentData));
+        }
+
+        /// <summary>
         /// Returns null when either segment is invalid or the alignment root lengths do not match
         /// the token counts.
         /// </summary>

@@ -120,6 +120,24 @@ namespace Garletor.LanguagePlatform.Core
 		}
 
 		/// <summary>
+		/// Takes the tags out of the segment; its text runs are joined. The tokens go.
+		/// </summary>
+		public void DeleteTags()
+		{
+			List<SegmentElement> elements = Elements.Where(e => !(e is Tag)).ToList();
+			Clear();
+			AddRange(elements);
+		}
+
+		/// <summary>
+		/// The number of tags, a tag pair counted once (by its start tag).
+		/// </summary>
+		public int GetTagCount()
+		{
+			return Elements.OfType<Tag>().Count(t => t.Type != TagType.End);
+		}
+
+		/// <summary>
 		/// The text of the segment without its tags.
 		/// </summary>
 		public string ToPlain()

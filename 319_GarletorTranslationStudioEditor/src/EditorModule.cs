@@ -66,9 +66,7 @@ using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
 using Garletor.TranslationStudio.Editor.Terminology;
 using Garletor.TranslationStudio.Editor.TQA;
-#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
-#endif
 using Garletor.TranslationStudio.Editor.Verification.Actions;
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
@@ -85,7 +83,7 @@ using System.Diagnostics.CodeAnalysis;
 // "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions).
-// TRANSLATION_MEMORY: auto-insert tags (the document's InsertTagRepairedTarget and the tag members the 319 csproj names; the file-based memory's alignment is in 204). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
+// AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder); the termbase auto-suggest provider and the term recognition window action stand under TERMINOLOGY.
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -481,9 +479,7 @@ namespace Garletor.TranslationStudio.Editor
 #if TERMINOLOGY
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
 #endif
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
-#endif
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
 			container.AppendCollection<IAction, TrackChangesAction>();

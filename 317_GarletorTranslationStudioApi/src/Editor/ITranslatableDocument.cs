@@ -220,6 +220,12 @@ namespace Garletor.TranslationStudio.Api.Editor
         void ApplySegmentTranslation(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.SearchResult searchResult, bool confirm);
 
         /// <summary>
+        /// Puts the repaired target (a translation of the segment with its tags placed) in the target segment, as one
+        /// edit that can be undone.
+        /// </summary>
+        void InsertTagRepairedTarget(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.Core.Segment repairedTarget);
+
+        /// <summary>
         /// Adds the segment's translation to the memories of the update cascade.
         /// </summary>
         void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, bool addAsNewTranslation);

@@ -1244,6 +1244,70 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
+        /// Puts the repaired target in the target segment as one edit: its text, and for each tag the segment pair's tag
+        /// of its id (the target's own, else the source's); the target's locked content comes back in its order.
+        /// </summary>
+        public void InsertTagRepairedTarget(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.Core.Segment repairedTarget)
+        {
+            var pair = SegmentPairOf(targetSegment);
+            if (pair == null || repairedTarget == null)
+            {
+                return;
+            }
+            var factory = _nativeBilingualDocument.ItemFactory;
+            var tags = pair.Target.AllSubItems.Concat(pair.Source.AllSubItems).OfType<IAbstractTag>()
+                .Where(tag => tag.TagProperties.TagId.Id != null)
+                .GroupBy(tag => tag.TagProperties.TagId.Id)
+                .ToDictionary(group => group.Key, group => group.First());
+            var lockedContent = new Queue<ILockedContent>(pair.Target.AllSubItems.OfType<ILockedContent>());
+            var segment = factory.CreateSegment((ISegmentPairProperties)pair.Properties.Clone());
+            // The open tag pairs by their anchors; a tag the pair doesn't hold is left out, its content kept.
+            var open = new Stack<KeyValuePair<int, IAbstractMarkupDataContainer>>();
+            open.Push(new KeyValuePair<int, IAbstractMarkupDataContainer>(0, segment));
+            foreach (var element in repairedTarget.Elements)
+            {
+                var container = open.Peek().Value;
+                if (element is Garletor.LanguagePlatform.Core.Text text)
+                {
+                    container.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(text.Value)));
+                }
+                else if (element is Garletor.LanguagePlatform.Core.Tag tag)
+                {
+                    if (tag.Type == Garletor.LanguagePlatform.Core.TagType.End)
+                    {
+                        if (open.Count > 1 && open.Peek().Key == tag.Anchor)
+                        {
+                            open.Pop();
+                        }
+                    }
+                    else if (tag.Type == Garletor.LanguagePlatform.Core.TagType.LockedContent)
+                    {
+                        if (lockedContent.Count > 0)
+                        {
+                            container.Add((IAbstractMarkupData)lockedContent.Dequeue().Clone());
+                        }
+                    }
+                    else if (tag.TagID != null && tags.TryGetValue(tag.TagID, out var documentTag))
+                    {
+                        if (documentTag is ITagPair tagPair && tag.Type == Garletor.LanguagePlatform.Core.TagType.Start)
+                        {
+                            var copy = factory.CreateTagPair((IStartTagProperties)tagPair.StartTagProperties.Clone(), (IEndTagProperties)tagPair.EndTagProperties.Clone());
+                            container.Add(copy);
+                            open.Push(new KeyValuePair<int, IAbstractMarkupDataContainer>(tag.Anchor, copy));
+                        }
+                        else if (!(documentTag is ITagPair))
+                        {
+                            container.Add((IAbstractMarkupData)documentTag.Clone());
+                        }
+                    }
+                }
+            }
+            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
+                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
+            ReplaceTargetRangeWithMarkup(range, segment, StringResources.AutoTagPlacementAction_Name);
+        }
+
+        /// <summary>
         /// Adds the segment pair over the unit it was taken from: the memory's unit of the same source.
         /// </summary>
         public void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.TranslationUnit translationUnit)
