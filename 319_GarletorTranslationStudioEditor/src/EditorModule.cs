@@ -66,9 +66,7 @@ using Garletor.TranslationStudio.Editor.SpellChecker;
 using Garletor.TranslationStudio.Editor.SpellChecker.Actions;
 using Garletor.TranslationStudio.Editor.Terminology;
 using Garletor.TranslationStudio.Editor.TQA;
-#if TRANSLATION_MEMORY
 using Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsertTags;
-#endif
 using Garletor.TranslationStudio.Editor.Verification.Actions;
 using Garletor.TranslationStudio.Editor.Bookmarks.Ribbon;
 using Garletor.TranslationStudio.Editor.Bookmarks;
@@ -87,7 +85,7 @@ using System.Diagnostics.CodeAnalysis;
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
 // termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
 // the termbase settings action are built).
-// TRANSLATION_MEMORY: auto-insert tags (the document's InsertTagRepairedTarget and the tag members the 319 csproj names; the file-based memory's alignment is in 204). AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder).
+// AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder).
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -481,9 +479,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, LaunchTagFormattingWindowAction>();
 			container.AppendCollection<IAction, QuickInsertForClosingTagAction>();
 			container.AppendCollection<IAction, LaunchTermRecognitionWindowAction>();
-#if TRANSLATION_MEMORY
 			container.AppendCollection<IAction, AutoInsertTagsAction>();
-#endif
 			container.AppendCollection<IAction, GotoNextCommentAction>();
 			container.AppendCollection<IAction, GotoPreviousCommentAction>();
 			container.AppendCollection<IAction, TrackChangesAction>();
