@@ -95,6 +95,11 @@ namespace Garletor.Platform.UI
             }
         }
 
+        public IRibbonGroup CreateRibbonGroup(string id, string text)
+        {
+            return new IgRibbonGroup(Window, id, text);
+        }
+
         /// <summary>
         /// Indicates whether or not this ribbon tab is visible
         /// </summary>

@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace Garletor.TranslationStudio.Common
 {

@@ -22,5 +22,9 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// </summary>
 		IEnumerable<IRibbonGroup> Groups { get; }
 
+		/// <summary>
+		/// Creates a ribbon group for this tab; the caller adds it.
+		/// </summary>
+		IRibbonGroup CreateRibbonGroup(string id, string text);
 	}
 }

@@ -173,12 +173,13 @@ namespace Garletor.Desktop.Platform.Implementation
             _form.SizeChanged += (s, e) => SizeChanged?.Invoke(this);
             _form.Closing += Form_Closing;
 
+            // The window's ribbon tabs are made before the views, which add their groups to them.
+            _commandBarRegistry.AddWindowCommandBarExtensions(this);
             LoadViews();
 
             (ActionService as ActionService)?.AddActionInfos(_viewRegistryOperator.GetShortCutActionsForViews(this, _eventAggregator, _messageService));
             _viewRegistryOperator.InitializeIntegrationControllers();
 
-            _commandBarRegistry.AddWindowCommandBarExtensions(this);
             _commandBarRegistry.AddCommandBarExtensionsForAllViews(this);
 
             _form.LoadViews();

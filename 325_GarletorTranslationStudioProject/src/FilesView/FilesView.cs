@@ -2,9 +2,7 @@ using System.Drawing;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
-#if RIBBON_TABS
 using Garletor.Core.Settings;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView
@@ -12,7 +10,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 	/// <summary>
 	/// The files view: the parts whose metadata name it (the current project's file list, and the parts of the program
 	/// and its plug-ins over the list's selection) come from the program's view part registry. Its groups of the home
-	/// ribbon are made by the files view's command bars builder, once the platform makes the ribbon's tabs (RIBBON_TABS).
+	/// ribbon are made by the files view's command bars builder.
 	/// </summary>
 	internal class FilesView : AbstractDockingView
 	{
@@ -29,7 +27,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			_commandBarsBuilder = commandBarsBuilder;
 		}
 
-#if RIBBON_TABS
 		/// <summary>
 		/// The view's groups join the home ribbon, shown while the view is active. The file list's layouts combo box of
 		/// the view group waits (FILE_LIST_LAYOUTS: the list is no data list with layouts), so none is given.
@@ -40,7 +37,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			_commandBarsBuilder.PopulateHomeRibbon(_studioWindow, CommandBars.Ribbon, null);
 		}
 
-#endif
 		public override string Id => FilesViewId;
 
 		public override string Name => Garletor.Desktop.Platform.StringResources.FilesView_Name;

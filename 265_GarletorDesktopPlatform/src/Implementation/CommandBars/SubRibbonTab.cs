@@ -114,6 +114,11 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
         {
             get { return _parentRibbonTab.Groups; }
         }
+
+        public IRibbonGroup CreateRibbonGroup(string id, string text)
+        {
+            return _parentRibbonTab.CreateRibbonGroup(id, text);
+        }
         #endregion
     }
 }

@@ -3,6 +3,7 @@ using Garletor.Core.PluginFramework;
 using Garletor.Desktop.IntegrationApi.Extensions;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
+using Garletor.Platform.Interfaces.CommandBars;
 using AbstractCommandBarItemAttribute = Garletor.Desktop.Platform.CommandBars.AbstractCommandBarItemAttribute;
 using ActionAttribute = Garletor.Desktop.IntegrationApi.Extensions.ActionAttribute;
 
@@ -32,6 +33,10 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 		public IExtension Extension { get; }
 
 		public AbstractCommandBarItemAttribute CommandBarItemAttribute { get; }
+
+		public PluginTargetCommandBarSiteType TargetCommandBarSiteType => CommandBarItemAttribute.TargetCommandBarSiteType;
+
+		public string TargetCommandBarSiteId => CommandBarItemAttribute.TargetCommandBarSiteId;
 
 		public IEnumerable<MenuLocationAttribute> MenuLocationAttributes => Extension.GetAuxiliaryExtensionAttributes<MenuLocationAttribute>();
 

@@ -68,7 +68,8 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
         public void AddViewCommandBarExtensions(IView view, IStudioWindow studioWindow)
         {
             AddExtensions(studioWindow, view.CommandBars,
-                d => d.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.View && d.TargetCommandBarSiteId == view.Id);
+                d => (d.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.View || d.TargetCommandBarSiteType == PluginTargetCommandBarSiteType.ViewTypeSpecific)
+                    && d.TargetCommandBarSiteId == view.Id);
         }
 
         public void AddViewPartCommandBarExtensions(IStudioWindow studioWindow, IViewPart viewPart, IView dockingView = null)
@@ -105,14 +106,14 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
         }
 
         /// <summary>
-        /// Window-level items are those for the window itself and those that name no view or
+        /// Window-level items are those for the window itself and those that name no view (or a view's type) or
         /// view part.
         /// </summary>
         private static bool IsWindowSite(IPluginCommandBarItemDescriptor descriptor)
         {
             var siteType = descriptor.TargetCommandBarSiteType;
             return siteType != PluginTargetCommandBarSiteType.View && siteType != PluginTargetCommandBarSiteType.ViewPart
-                && siteType != PluginTargetCommandBarSiteType.ViewPartCommandBarProvider;
+                && siteType != PluginTargetCommandBarSiteType.ViewPartCommandBarProvider && siteType != PluginTargetCommandBarSiteType.ViewTypeSpecific;
         }
 
         private void AddExtensions(IStudioWindow window, ICommandBars commandBars, Func<IPluginCommandBarItemDescriptor, bool> isForSite)
@@ -125,9 +126,28 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
             var applicationMenuItems = new List<CommandBarItemWrapper>();
             var quickAccessToolbarItems = new List<CommandBarItemWrapper>();
             var rightSideToolbarItems = new List<CommandBarItemWrapper>();
+            var ribbonTabItems = new List<CommandBarItemWrapper>();
             var ribbonGroupItems = new List<CommandBarItemWrapper>();
 
+            // The plug-ins' ribbon tabs the plug-in registry lists, each filled by its plug-in.
+            foreach (var descriptor in PluginExtensions<PluginRibbonTabAttribute>().Select(e => new PluginRibbonTabDescriptor(e)).Where(d => isForSite(d)))
+            {
+                foreach (var location in descriptor.RibbonTabLocationAttributes)
+                {
+                    AddPluginItem(descriptor.Id, () => new PluginRibbonTab(window, descriptor, null).Tab, ribbonTabItems,
+                        item => new CommandBarItemWrapper(item, location.Path, location.InsertBefore, location.InsertAfter, true));
+                }
+            }
+
             // The groups come first, so that the actions placed in them find them.
+            foreach (var descriptor in PluginExtensions<PluginRibbonGroupAttribute>().Select(e => new PluginRibbonGroupDescriptor(e)).Where(d => isForSite(d)))
+            {
+                foreach (var location in descriptor.RibbonGroupsLocationAttributes)
+                {
+                    AddPluginItem(descriptor.Id, () => new PluginRibbonGroup(window, descriptor, null).Group, ribbonGroupItems,
+                        item => new CommandBarItemWrapper(item, location.Path, location.InsertBefore, location.InsertAfter, true));
+                }
+            }
             foreach (var descriptor in RibbonGroupDescriptors.Where(d => isForSite(d)))
             {
                 foreach (var location in descriptor.RibbonGroupLocations)
@@ -158,7 +178,27 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
             }
 
             _commandBarsUpdater.UpdateCommandBars(commandBars, applicationMenuItems, quickAccessToolbarItems, rightSideToolbarItems,
-                new List<CommandBarItemWrapper>(), ribbonGroupItems);
+                ribbonTabItems, ribbonGroupItems);
+        }
+
+        /// <summary>
+        /// A plug-in's tab or group that fails to be made (or filled) is left out; the other items are still placed.
+        /// </summary>
+        private void AddPluginItem(string id, Func<ICommandBarItem> create, List<CommandBarItemWrapper> wrappers, Func<ICommandBarItem, CommandBarItemWrapper> wrap)
+        {
+            try
+            {
+                wrappers.Add(wrap(create()));
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, "The ribbon item {Id} could not be added to the command bars.", id);
+            }
+        }
+
+        private static IEnumerable<IExtension> PluginExtensions<T>() where T : ExtensionAttribute
+        {
+            return StudioPluginManager.PluginRegistry?.GetExtensionPoint<T>().Extensions ?? Enumerable.Empty<IExtension>();
         }
 
         private void AddActionItem(IStudioWindow window, string actionId, List<CommandBarItemWrapper> wrappers, Func<ICommandBarItem, CommandBarItemWrapper> wrap)

@@ -8,7 +8,7 @@ using Garletor.Desktop.Platform.Services;
 
 namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 {
-	internal class PluginRibbonTabDescriptor : AbstractPluginCommandBarItemDescriptor
+	internal class PluginRibbonTabDescriptor : AbstractPluginCommandBarItemDescriptor, IPluginCommandBarItemDescriptor
 	{
 		private readonly string _id;
 		private readonly string _name;
