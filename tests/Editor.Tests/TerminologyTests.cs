@@ -210,7 +210,8 @@ namespace Garletor.DesktopEditor.Tests
 
         /// <summary>
         /// The termbase settings action is enabled while there is a current project and opens that project's settings
-        /// dialog (325) at its termbase category; showing the dialog needs WindowsFormsIntegration, which Mono lacks.
+        /// dialog (325) at its termbase category: activating it adds the host's blank general page, a WPF view, which
+        /// Mono can't load.
         /// </summary>
         [Fact]
         public void TheTermbaseSettingsActionOpensTheCurrentProjectsSettings()
@@ -223,8 +224,8 @@ namespace Garletor.DesktopEditor.Tests
                 container.GetInstance<Garletor.TranslationStudio.Api.ProjectManagement.IProjectManagementService>().CurrentProject = file.Project;
                 Assert.True(action.Enabled);
 
-                var missing = Assert.Throws<System.IO.FileNotFoundException>(() => action.Execute());
-                Assert.Contains("WindowsFormsIntegration", missing.Message);
+                var blank = Assert.Throws<TypeLoadException>(() => action.Execute());
+                Assert.Contains("BlankSettingsPageView", blank.Message);
             });
         }
 
