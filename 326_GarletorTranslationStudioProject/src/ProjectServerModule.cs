@@ -61,16 +61,18 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<IProjectServerAssignmentService, ProjectServerAssignmentService>(Lifestyle.Singleton);
             container.Register<IProjectPhasesService, ProjectPhasesService>(Lifestyle.Singleton);
 
-            // OTHER_VERSIONS (the csproj's and README's notes): the files view's grid item and the project details
-            // provider, of other versions of 317 and 318; the identity cache credential store, in no part; the multi-memory
-            // language direction, over a server memory client with searches across memories, which 266's has not.
+            // OTHER_VERSIONS (the csproj's and README's notes): the files view's grid item, which 025's grid item strategy
+            // (one injected factory, the local one) has no place for; the identity cache credential store, in no part;
+            // the multi-memory language direction, over a server memory client with searches across memories, which
+            // 266's has not.
 #if OTHER_VERSIONS
             container.Register<IFileDataGridItemFactory, ServerProjectFileDataGridItemFactory>(Lifestyle.Singleton);
 #endif
 
-#if OTHER_VERSIONS
-            container.RegisterAll<IProjectDetailsProviderFactory>(assembly);
-#endif
+            // The details of a server project (ProjectType.Server), beside 025's local project details: 025's strategy takes
+            // the first factory of the collection that supports the project, and the local one supports only local and
+            // in-place projects.
+            container.AppendCollection<Garletor.TranslationStudio.Common.Interfaces.IProjectDetailsProviderFactory, ServerProjectDetailsProviderFactory>();
 
             // Transient, unlike the singleton workers around it: each resolve gives a new builder,
             // so nothing kept in one instance is seen by another.

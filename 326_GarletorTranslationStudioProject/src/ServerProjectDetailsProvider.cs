@@ -3,6 +3,7 @@ using System.Linq;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.Projects;
+using UserHelper = Garletor.ProjectApi.UserHelper;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
@@ -16,9 +17,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
 			var serverSection = new List<ExpanderItemModel<IProject>>
 			{
-				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_Server, GetServerUri, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_Organization, GetServerOrganizationPath, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_PublicationStatus, GetProjectPublicationStatus, ExpanderItemModelType.Item),
+				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_Server, GetServerUri, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_Organization, GetServerOrganizationPath, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProject>(StringResources.ProjectDetail_PublicationStatus, GetProjectPublicationStatus, ExpanderItemModelType.Text),
 			};
 
 			generalSection?.AddRange(serverSection);
@@ -32,13 +33,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
 			var serverFileSection = new List<ExpanderItemModel<IProjectFile>>
 			{
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CurrentPhase, GetCurrentPhaseName, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_AssignedTo, GetUsersFromCurrentPhase, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_LocalState, GetLocalStateName, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CheckedOutTo, GetCheckedOutToName, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CheckOutAt, GetCheckedOutAtName, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_ServerFileVersion, GetServerFileVersion, ExpanderItemModelType.Item),
-				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_LocalFileVersion, GetLocalFileVersion, ExpanderItemModelType.Item)
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CurrentPhase, GetCurrentPhaseName, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_AssignedTo, GetUsersFromCurrentPhase, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_LocalState, GetLocalStateName, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CheckedOutTo, GetCheckedOutToName, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_CheckOutAt, GetCheckedOutAtName, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_ServerFileVersion, GetServerFileVersion, ExpanderItemModelType.Text),
+				new ExpanderItemModel<IProjectFile>(StringResources.FileDetail_LocalFileVersion, GetLocalFileVersion, ExpanderItemModelType.Text)
 			};
 
 			fileSection?.AddRange(serverFileSection);

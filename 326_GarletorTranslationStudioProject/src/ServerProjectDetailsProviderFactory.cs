@@ -4,7 +4,8 @@ using Garletor.ProjectApi;
 namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
 	/// <summary>
-	/// Handles only projects whose ProjectType is Server.
+	/// Handles server projects: those whose ProjectType is Server and the published ones (304's projects give only Local
+	/// or InPlace as their type, published or not).
 	/// </summary>
 	public class ServerProjectDetailsProviderFactory : IProjectDetailsProviderFactory
 	{
@@ -17,7 +18,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
 		public bool IsProjectSupported(IProject project)
 		{
-			return project.ProjectType == ProjectType.Server;
+			return project.ProjectType == ProjectType.Server || project.IsPublished;
 		}
 
 		#endregion

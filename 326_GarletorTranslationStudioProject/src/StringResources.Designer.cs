@@ -1392,5 +1392,101 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string ProjectDetail_Server {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Server", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectDetail_Organization {
+            get {
+                return ResourceManager.GetString("ProjectDetail_Organization", resourceCulture);
+            }
+        }
+        
+        internal static string ProjectDetail_PublicationStatus {
+            get {
+                return ResourceManager.GetString("ProjectDetail_PublicationStatus", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_CurrentPhase {
+            get {
+                return ResourceManager.GetString("FileDetail_CurrentPhase", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_AssignedTo {
+            get {
+                return ResourceManager.GetString("FileDetail_AssignedTo", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_LocalState {
+            get {
+                return ResourceManager.GetString("FileDetail_LocalState", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_CheckedOutTo {
+            get {
+                return ResourceManager.GetString("FileDetail_CheckedOutTo", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_CheckOutAt {
+            get {
+                return ResourceManager.GetString("FileDetail_CheckOutAt", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_ServerFileVersion {
+            get {
+                return ResourceManager.GetString("FileDetail_ServerFileVersion", resourceCulture);
+            }
+        }
+        
+        internal static string FileDetail_LocalFileVersion {
+            get {
+                return ResourceManager.GetString("FileDetail_LocalFileVersion", resourceCulture);
+            }
+        }
+        
+        internal static string Unknown {
+            get {
+                return ResourceManager.GetString("Unknown", resourceCulture);
+            }
+        }
+        
+        internal static string None {
+            get {
+                return ResourceManager.GetString("None", resourceCulture);
+            }
+        }
+        
+        internal static string ServerProjectDetailsProvider_CheckedOutOnlineUser {
+            get {
+                return ResourceManager.GetString("ServerProjectDetailsProvider_CheckedOutOnlineUser", resourceCulture);
+            }
+        }
+        
+        internal static string ServerFileVersion_NoVersionDownloaded {
+            get {
+                return ResourceManager.GetString("ServerFileVersion_NoVersionDownloaded", resourceCulture);
+            }
+        }
+        
+        internal static string FileRevision_NoComment {
+            get {
+                return ResourceManager.GetString("FileRevision_NoComment", resourceCulture);
+            }
+        }
+        
+        internal static string FileRevision_Format {
+            get {
+                return ResourceManager.GetString("FileRevision_Format", resourceCulture);
+            }
+        }
+        
     }
 }
