@@ -8,6 +8,7 @@ using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.BilingualApi;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Helpers;
+using Garletor.ProjectApi.Implementation.Statistics;
 
 namespace Garletor.Community.Studio.Project.Automation.Service.Services
 {

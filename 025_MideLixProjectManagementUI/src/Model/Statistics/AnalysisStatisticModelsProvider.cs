@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using Garletor.Platform.UI;
 using Garletor.ProjectApi;
+using Garletor.ProjectApi.Implementation.Statistics;
 using Garletor.TranslationStudio.Common.Statistics;
 using MideLix.ProjectManagement.UI.Interfaces;
 using CommonResources = Garletor.TranslationStudio.Common.StringResources;

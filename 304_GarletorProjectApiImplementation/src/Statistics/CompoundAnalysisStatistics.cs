@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Implementation.Statistics;
 
-namespace MideLix.ProjectManagement.UI.Model.Statistics
+namespace Garletor.ProjectApi.Implementation.Statistics
 {
     /// <summary>
     /// The sum of several analyses (a project's language directions, the files selected): each category and each
     /// fuzzy band of the first analysis added up over all. A status is the analyses' common one, else partial.
     /// </summary>
-    internal class CompoundAnalysisStatistics : IAnalysisStatistics
+    public class CompoundAnalysisStatistics : IAnalysisStatistics
     {
         private readonly List<IAnalysisStatistics> _statistics;
 
@@ -60,7 +59,7 @@ namespace MideLix.ProjectManagement.UI.Model.Statistics
             return sum;
         }
 
-        internal static ValueStatus CommonStatus(IEnumerable<ValueStatus> statuses)
+        public static ValueStatus CommonStatus(IEnumerable<ValueStatus> statuses)
         {
             var distinct = statuses.Distinct().ToList();
             return distinct.Count == 0 ? ValueStatus.None : distinct.Count == 1 ? distinct[0] : ValueStatus.Partial;

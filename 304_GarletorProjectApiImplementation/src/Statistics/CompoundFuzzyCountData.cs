@@ -1,12 +1,11 @@
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.Implementation.Statistics;
 
-namespace MideLix.ProjectManagement.UI.Model.Statistics
+namespace Garletor.ProjectApi.Implementation.Statistics
 {
     /// <summary>
     /// The counts of one fuzzy band added up over several analyses.
     /// </summary>
-    internal class CompoundFuzzyCountData : CountData, IFuzzyCountData
+    public class CompoundFuzzyCountData : CountData, IFuzzyCountData
     {
         public CompoundFuzzyCountData(IAnalysisBand band)
         {
