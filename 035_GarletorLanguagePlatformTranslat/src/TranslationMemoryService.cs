@@ -489,11 +489,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 				AnnotatedTranslationMemory atm = await c.GetAnnotatedTranslationMemory(tmId);
 				DateTime? modelDate = (await ModelDetailsAsync(c, tmId))?.ModelDate;
 				List<AlignResult> results = new List<AlignResult>();
+				ITranslationModelManager manager = ModelManager(c);
 				foreach (TranslationUnit tu in tus)
 				{
 					await atm.SourceTools.EnsureTokenizedSegmentAsync(tu.SourceSegment);
 					await atm.TargetTools.EnsureTokenizedSegmentAsync(tu.TargetSegment);
-					LiftAlignedSpanPairSet alignment = await ModelManager(c).AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
+					LiftAlignedSpanPairSet alignment = await manager.AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
 					tu.AlignmentData = alignment.ToBytes();
 					tu.AlignModelDate = modelDate;
 					results.Add(alignment.Pairs.Count > 0 ? AlignResult.Aligned : AlignResult.NotAligned);
@@ -520,9 +521,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 					return false;
 				DateTime? modelDate = (await ModelDetailsAsync(c, tmId))?.ModelDate;
 				List<TuAlignmentDataInternal> data = new List<TuAlignmentDataInternal>();
+				ITranslationModelManager manager = ModelManager(c);
 				foreach (TranslationUnit tu in tus)
 				{
-					LiftAlignedSpanPairSet alignment = await ModelManager(c).AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
+					LiftAlignedSpanPairSet alignment = await manager.AlignAsync(aligner.ModelId, tu.SourceSegment, tu.TargetSegment);
 					data.Add(new TuAlignmentDataInternal
 					{
 						tuId = tu.ResourceId,

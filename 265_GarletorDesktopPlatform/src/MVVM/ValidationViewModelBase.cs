@@ -25,13 +25,22 @@ namespace Garletor.Desktop.Platform.MVVM
 		{
 			PropertyChanged += (sender, e) =>
 			{
-				var property = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == e.PropertyName);
-				if (property != null && property.GetIndexParameters().Length == 0 && property.IsDefined(typeof(ValidationAttribute), true))
+				if (e.PropertyName != null && ValidatedProperties.TryGetValue(e.PropertyName, out var property))
 				{
 					ValidateProperty(property.Name, property.GetValue(this));
 				}
 			};
 		}
+
+		private Dictionary<string, PropertyInfo> _validatedProperties;
+
+		/// <summary>
+		/// The properties with validation attributes, by name (the first of a name), found once.
+		/// </summary>
+		private Dictionary<string, PropertyInfo> ValidatedProperties => _validatedProperties ?? (_validatedProperties =
+			GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+				.Where(property => property.GetIndexParameters().Length == 0 && property.IsDefined(typeof(ValidationAttribute), true))
+				.GroupBy(property => property.Name).ToDictionary(group => group.Key, group => group.First()));
 
 		public bool HasErrors => _errors.Count > 0;
 
@@ -51,13 +60,9 @@ namespace Garletor.Desktop.Platform.MVVM
 		public virtual bool Validate()
 		{
 			var valid = true;
-			foreach (var property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			foreach (var property in ValidatedProperties.Values)
 			{
-				if (property.GetIndexParameters().Length == 0 &&
-					property.GetCustomAttributes(typeof(ValidationAttribute), true).Length > 0)
-				{
-					valid &= ValidateProperty(property.Name, property.GetValue(this));
-				}
+				valid &= ValidateProperty(property.Name, property.GetValue(this));
 			}
 
 			return valid;

@@ -326,7 +326,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		private void Document_ContentChanged(object sender, FrameworkDocumentContentChangedEventArgs e)
 		{
 			IParagraphUnitContainerNode paragraph = e.AffectedRange?.From?.GetAncestors().OfType<IParagraphUnitContainerNode>().FirstOrDefault();
-			T tu = paragraph != null ? TranslationUnits.FirstOrDefault(item => GetParagraphUnit(item) == paragraph.ParagraphUnit) : CurrentTranslationUnit;
+			T tu = paragraph != null ? GetTranslationUnit(paragraph.ParagraphUnit) : CurrentTranslationUnit;
 			if (tu == null)
 			{
 				return;

@@ -136,6 +136,14 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		}
 
 		/// <summary>
+		/// The unit whose segments the paragraph unit holds in the document shown.
+		/// </summary>
+		protected T GetTranslationUnit(IParagraphUnit paragraphUnit)
+		{
+			return _map.GetCorresponding(paragraphUnit);
+		}
+
+		/// <summary>
 		/// The paragraph unit that holds the unit's segments in the document shown.
 		/// </summary>
 		protected IParagraphUnit GetParagraphUnit(T tu)

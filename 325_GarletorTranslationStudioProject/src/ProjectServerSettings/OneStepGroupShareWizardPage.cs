@@ -104,7 +104,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings
 			if (Model.PublishOnServer.Value)
 			{
 				var server = new Uri(Model.ServerLocation.Server);
-				Project.ExecuteOperation("StudioPublishProjectOperation", new Uri("ps." + server.AbsoluteUri), Model.ServerLocation.Location);
+				Project.ExecuteOperation("StudioPublishProjectOperation", server.GetProjectServerQualifiedUri(), Model.ServerLocation.Location);
 			}
 		}
 

@@ -37,8 +37,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
 			var allUsers = (_project.ExecuteOperation("GetAllUsersOperation", null).Result as IEnumerable<IUser>).ToDictionary(u => u.UserId);
 
 			// Only assignments with at least one assignee or a due date are applied.
-			planningSettings.Assignments.Value.Where(a => a.Assignees.Count > 0 || a.DueDate.HasValue).ToList()
+			planningSettings.Assignments.Value.Where(IsPlanned).ToList()
 				.ForEach(assignment => SetAssignmentOnProject(assignment, allUsers));
+		}
+
+		/// <summary>
+		/// An assignment with at least one assignee or a due date.
+		/// </summary>
+		internal static bool IsPlanned(ProjectAssignmentSettings assignment)
+		{
+			return assignment.Assignees.Count > 0 || assignment.DueDate.HasValue;
 		}
 
 		private void SetAssignmentOnProject(ProjectAssignmentSettings item, Dictionary<string, IUser> allUsers)

@@ -49,7 +49,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 			};
 			// Then the users planned for the project's languages and phases (its planning settings, which the new
 			// project wizard's server page writes) are assigned their files.
-			if (model.Project.Settings.GetSettingsGroup<ProjectPlanningSettings>().Assignments.Value.Any(a => a.Assignees.Count > 0 || a.DueDate.HasValue))
+			if (model.Project.Settings.GetSettingsGroup<ProjectPlanningSettings>().Assignments.Value.Any(ProjectAssignmentsJobRequest.IsPlanned))
 			{
 				jobRequests = jobRequests.Concat(new[] { new ProjectAssignmentsJobRequest(model.Project) }).ToArray();
 			}

@@ -105,24 +105,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         /// </summary>
         private static IEnumerable<IAbstractMarkupData> Tags(IAbstractMarkupDataContainer container)
         {
-            if (container == null)
-            {
-                yield break;
-            }
-            foreach (var item in container)
-            {
-                if (item is ITagPair || item is IPlaceholderTag)
-                {
-                    yield return item;
-                }
-                if (item is IAbstractMarkupDataContainer inner)
-                {
-                    foreach (var tag in Tags(inner))
-                    {
-                        yield return tag;
-                    }
-                }
-            }
+            return container?.AllSubItems.Where(item => item is ITagPair || item is IPlaceholderTag) ?? Enumerable.Empty<IAbstractMarkupData>();
         }
     }
 }
