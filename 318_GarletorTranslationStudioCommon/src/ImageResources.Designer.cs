@@ -33,6 +33,13 @@ namespace Garletor.TranslationStudio.Common {
             }
         }
 
+        public static System.Drawing.Icon NewProject {
+            get {
+                object obj = ResourceManager.GetObject("NewProject", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         public static System.Drawing.Icon BatchProcessing {
             get {
                 object obj = ResourceManager.GetObject("BatchProcessing", resourceCulture);

@@ -130,6 +130,27 @@ namespace Garletor.Desktop.Platform.Wizard
 			_progressHeader?.UpdateAvailablePages(_pages.Select(p => p.WizardPage.Available).ToList());
 		}
 
+		/// <summary>
+		/// Shows the current page's validity in the progress header, and the buttons it allows.
+		/// </summary>
+		internal void UpdateProgressHeader()
+		{
+			if (CurrentPage?.WizardPage is AbstractWizardPage<TWizardData> page)
+			{
+				_progressHeader?.SetCurrentPage(_current, page.IsValid);
+			}
+
+			UpdateCurrentPageState();
+		}
+
+		/// <summary>
+		/// True when every available page is valid.
+		/// </summary>
+		internal bool VerifyPageValidations()
+		{
+			return _pages.Where(p => p.WizardPage.Available).All(p => !(p.WizardPage is AbstractWizardPage<TWizardData> page) || page.IsValid);
+		}
+
 		public void ReloadCurrentPage()
 		{
 			if (CurrentPage != null)

@@ -123,6 +123,12 @@ namespace Garletor.Desktop.Platform.Wizard
         }
 
         /// <summary>
+        /// Whether the user's input on the page is valid; the wizard's progress header shows it once the page tells its
+        /// site (UpdateProgressHeader), and the wizard finishes only when every available page is valid.
+        /// </summary>
+        public bool IsValid { get; protected set; } = true;
+
+        /// <summary>
         /// Gets or sets a value indicating whether the user can try to finish prematurely.
         /// </summary>
         /// <value><c>true</c> if can finish; otherwise, <c>false</c>.</value>

@@ -25,6 +25,8 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.PricingModel
         [EnumMember(Value = "FlatFee")]
         FlatFee,
         [EnumMember(Value = "AdHocVolume")]
-        AdHocVolume
+        AdHocVolume,
+        [EnumMember(Value = "AdHoc")]
+        AdHoc
     }
 }

@@ -28,5 +28,8 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.PricingModel
 
         [JsonProperty("languageDirectionPricing", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public List<LanguageDirectionPricing> LanguageDirectionPricing { get; set; }
+
+        [JsonProperty("additionalCosts", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
+        public List<AdditionalCost> AdditionalCosts { get; set; }
     }
 }

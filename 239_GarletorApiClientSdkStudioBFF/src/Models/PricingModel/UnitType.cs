@@ -12,6 +12,8 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.PricingModel
         [EnumMember(Value ="Characters")]
         Characters,
         [EnumMember(Value = "UserInput")]
-        UserInput
+        UserInput,
+        [EnumMember(Value = "Custom")]
+        Custom
     }
 }
