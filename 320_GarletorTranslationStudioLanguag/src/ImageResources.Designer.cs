@@ -170,6 +170,16 @@ namespace Garletor.TranslationStudio.LanguageCloud {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
         /// </summary>
+        internal static System.Drawing.Icon NewProject {
+            get {
+                object obj = ResourceManager.GetObject("NewProject", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
         internal static System.Drawing.Icon ProjectLC {
             get {
                 object obj = ResourceManager.GetObject("ProjectLC", resourceCulture);

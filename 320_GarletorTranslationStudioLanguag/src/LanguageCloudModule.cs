@@ -199,9 +199,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ITranslationResourceIconHelper, TranslationResourceIconHelper>(Lifestyle.Transient);
 			container.Register<IConnectedAiResourceIconHelper, ConnectedAiResourceIconHelper>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectWizardPreShowVerifier, LanguageCloudProjectWizardPreShowVerifier>(Lifestyle.Transient);
-#if CLOUD_PROJECT_WIZARD // the cloud project wizard's pages and presenter
 			container.Register<ILanguageCloudProjectWizardPresenter, LanguageCloudProjectWizardPresenter>(Lifestyle.Transient);
-#endif
 			container.Register<ISettingsNotifier, SettingsNotifier>(Lifestyle.Transient);
 			container.Register<ITranslatableTasksHandlerNotifier, TranslatableTasksHandlerNotifier>(Lifestyle.Transient);
 			container.Register<IUploadBcmFileHandlerBuilder, UploadBcmFileHandlerBuilder>(Lifestyle.Transient);

@@ -831,6 +831,24 @@ namespace Garletor.TranslationStudio.LanguageCloud {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to DueDate_Validation.
+        /// </summary>
+        internal static string DueDate_Validation {
+            get {
+                return ResourceManager.GetString("DueDate_Validation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to GeneralPage_LocationValidation.
+        /// </summary>
+        internal static string GeneralPage_LocationValidation {
+            get {
+                return ResourceManager.GetString("GeneralPage_LocationValidation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to GeneralPage_ProjectNameValidation.
         /// </summary>
         internal static string GeneralPage_ProjectNameValidation {

@@ -30,7 +30,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard
     /// instance to the project creator, so values set by the pages at finish time are what get
     /// saved.
     /// </summary>
-    public class LanguageCloudProjectWizardData : AbstractWizardData, ILanguageCloudProjectWizardData
+    public class LanguageCloudProjectWizardData : AbstractWizardData, ILanguageCloudProjectWizardData, ISummaryData
     {
         private readonly ILanguageCloudUriHelper _uriHelper;
         private readonly ITimerWrapperFactory _timerWrapperFactory;

@@ -23,7 +23,7 @@ using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Workflow;
 using Garletor.TranslationStudio.Common;
 using Garletor.Desktop.Platform.Controls.Exceptions;
 using Garletor.Desktop.Platform.Extensions;
-using Garletor.Desktop.Platform.StudioPlatform;
+using Garletor.Desktop.Platform;
 using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard

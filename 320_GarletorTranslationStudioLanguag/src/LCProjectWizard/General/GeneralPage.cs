@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.Windows;
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.Implementation;
+using Garletor.Desktop.Platform.Services.Licensing;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.Desktop.Platform.Threading;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
@@ -29,6 +30,7 @@ using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.FilesJob;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Service;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.View;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.ViewModel;
+using Garletor.TranslationStudio.LanguageCloud.Notifications;
 using Garletor.TranslationStudio.Api.Editor;
 
 namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General

@@ -15,6 +15,7 @@ using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.PricingModels.View;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.PricingModels.ViewModel;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Resources;
+using Garletor.TranslationStudio.LanguageCloud.Notifications;
 
 namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.PricingModels
 {

@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Extensions.Logging;
+using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
