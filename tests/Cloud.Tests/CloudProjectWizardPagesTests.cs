@@ -32,6 +32,7 @@ using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Vi
 using Garletor.TranslationStudio.LanguageCloud;
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Common.DataProviders;
+using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.Common.ViewModels;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard;
@@ -82,11 +83,7 @@ namespace Garletor.Cloud.Tests
                 var messages = Mock.Of<IMessageService>();
                 var licence = Mock.Of<ISubscriptionLicense>(l => l.MaxTargetLanguages == 5);
                 var created = new TaskCompletionSource<IProject>();
-                var presenter = new LanguageCloudProjectWizardPresenter(Mock.Of<ILanguageCloudProjectWizardPreShowVerifier>(), Mock.Of<Garletor.Desktop.Platform.Interfaces.IViewSwitcher>(),
-                    Mock.Of<ILanguageCloudService>(), licence, uriHelper, container.GetInstance<IApiClientBuilder>(), messages, NullLoggerFactory.Instance,
-                    container.GetInstance<ITimerWrapperFactory>(), new Mock<IStudioWindow> { DefaultValue = DefaultValue.Mock }.Object, events,
-                    container.GetInstance<ITelemetryService>(), container.GetInstance<INotificationShower>(), Mock.Of<IExceptionHandlingService>(),
-                    container.GetInstance<ILanguageCloudProjectIntegratorBuilder>(), projects.Object);
+                var presenter = Presenter(container, licence, messages, projects.Object);
 
                 // The presenter's data takes the account's entitlements from the cloud's permissions.
                 var data = (LanguageCloudProjectWizardData)presenter.CreateNewLanguageCloudProjectWizardData(null, licence);
@@ -95,17 +92,8 @@ namespace Garletor.Cloud.Tests
 
                 // The general page, as GeneralPageViewModelBuilder joins it.
                 var providers = new LCDataProvidersBuilder().Build(data.ApiClientBuilder, new CloudExceptionParser(NullLogger.Instance), messages);
-                var recent = new RecentlyUsedLanguages(string.Empty);
-                var files = new FileManagementControlViewModel(events, new FilesLanguageService(Mock.Of<IDispatcherService>(), Mock.Of<IJobService>(),
-                    Mock.Of<IFilesScanJobRequest>(), 5), Mock.Of<IDispatcherService>(), messages);
-                var general = new GeneralPageViewModel(data,
-                    new LanguageCloudCustomLanguagesViewModel(Mock.Of<IStudioLicense>(), licence, recent, new SelectableSupportedFlagsList(recent), events, true),
-                    new SupportedFlagsList(recent), new LanguageFilterService(), null, null, providers, files, Mock.Of<IProcessStarter>(), NullLogger.Instance,
-                    events, uriHelper, new DateTimeEditorViewModel(new DateTimeNowWrapper()),
-                    new LocationViewModel(providers, data.Entitlements, uriHelper, events, NullLogger.Instance, Mock.Of<IProcessStarter>(),
-                        new List<string> { "project.add" }),
-                    new ProjectTemplateViewModel(NullLogger.Instance, providers, events, uriHelper, null, licence, messages, Mock.Of<IProcessStarter>(), null, null,
-                        data.Entitlements, null));
+                var general = General(data, providers, events, uriHelper, licence, messages);
+                var files = general.FileManagementControlViewModel;
                 general.Load();
                 general.LoadingTask.Wait();
                 general.LocationViewModel.SelectedLocation = general.LocationViewModel.Locations.Single().GetNodeAndDescendants().Single(l => l.Id == "a");
@@ -155,9 +143,67 @@ namespace Garletor.Cloud.Tests
             }
         }
 
+        [Fact]
+        public void The_general_page_needs_a_location_where_projects_may_be_created_and_a_due_date_ahead()
+        {
+            using (var server = new FakeServer(r => Answer(r, "none")))
+            {
+                var container = Cloud(server);
+                var messages = Mock.Of<IMessageService>();
+                var licence = Mock.Of<ISubscriptionLicense>(l => l.MaxTargetLanguages == 5);
+                var data = (LanguageCloudProjectWizardData)Presenter(container, licence, messages, Mock.Of<IProjectManagementService>()).CreateNewLanguageCloudProjectWizardData(null, licence);
+                var general = General(data, new LCDataProvidersBuilder().Build(data.ApiClientBuilder, new CloudExceptionParser(NullLogger.Instance), messages),
+                    container.GetInstance<IEventAggregator>(), container.GetInstance<ILanguageCloudUriHelper>(), licence, messages);
+                general.Load();
+                general.LoadingTask.Wait();
+
+                Assert.False(general.Validate());
+                Assert.Equal(new[] { "Select a location." }, general.LocationViewModel.GetErrors(null).Cast<string>());
+                Assert.Equal(new[] { "Enter a due date that lies ahead." }, general.DateTimeEditorViewModel.GetErrors(null).Cast<string>());
+
+                general.LocationViewModel.SelectedLocation = general.LocationViewModel.Locations.Single().GetNodeAndDescendants().Single(l => l.Id == "b");
+                general.DateTimeEditorViewModel.DueDateDate = DateTime.Today.AddDays(-1);
+                Assert.False(general.Validate());
+                Assert.Equal(new[] { "No projects here" }, general.LocationViewModel.GetErrors(null).Cast<string>());
+                Assert.Equal(new[] { "Enter a due date that lies ahead." }, general.DateTimeEditorViewModel.GetErrors(null).Cast<string>());
+            }
+        }
+
         /// <summary>
-        /// The fake cloud: an account with a folder "a" (in the root "r") holding a template for English to German
-        /// with its engine, workflow, pricing model and file type configuration.
+        /// The wizard's presenter over the cloud's modules (its window and view switching stood in for).
+        /// </summary>
+        private static LanguageCloudProjectWizardPresenter Presenter(SimpleInjectorContainerWrapper container, ISubscriptionLicense licence, IMessageService messages,
+            IProjectManagementService projects)
+        {
+            return new LanguageCloudProjectWizardPresenter(Mock.Of<ILanguageCloudProjectWizardPreShowVerifier>(), Mock.Of<Garletor.Desktop.Platform.Interfaces.IViewSwitcher>(),
+                Mock.Of<ILanguageCloudService>(), licence, container.GetInstance<ILanguageCloudUriHelper>(), container.GetInstance<IApiClientBuilder>(), messages,
+                NullLoggerFactory.Instance, container.GetInstance<ITimerWrapperFactory>(), new Mock<IStudioWindow> { DefaultValue = DefaultValue.Mock }.Object,
+                container.GetInstance<IEventAggregator>(), container.GetInstance<ITelemetryService>(), container.GetInstance<INotificationShower>(),
+                Mock.Of<IExceptionHandlingService>(), container.GetInstance<ILanguageCloudProjectIntegratorBuilder>(), projects);
+        }
+
+        /// <summary>
+        /// The general page's view model, as GeneralPageViewModelBuilder joins it (with no default languages).
+        /// </summary>
+        private static GeneralPageViewModel General(LanguageCloudProjectWizardData data, ILCDataProviders providers, IEventAggregator events,
+            ILanguageCloudUriHelper uriHelper, ISubscriptionLicense licence, IMessageService messages)
+        {
+            var recent = new RecentlyUsedLanguages(string.Empty);
+            var files = new FileManagementControlViewModel(events, new FilesLanguageService(Mock.Of<IDispatcherService>(), Mock.Of<IJobService>(),
+                Mock.Of<IFilesScanJobRequest>(), 5), Mock.Of<IDispatcherService>(), messages);
+            return new GeneralPageViewModel(data,
+                new LanguageCloudCustomLanguagesViewModel(Mock.Of<IStudioLicense>(), licence, recent, new SelectableSupportedFlagsList(recent), events, true),
+                new SupportedFlagsList(recent), new LanguageFilterService(), null, null, providers, files, Mock.Of<IProcessStarter>(), NullLogger.Instance,
+                events, uriHelper, new DateTimeEditorViewModel(new DateTimeNowWrapper()),
+                new LocationViewModel(providers, data.Entitlements, uriHelper, events, NullLogger.Instance, Mock.Of<IProcessStarter>(),
+                    new List<string> { "project.add" }, new Dictionary<string, string> { { "project.add", "No projects here" } }),
+                new ProjectTemplateViewModel(NullLogger.Instance, providers, events, uriHelper, null, licence, messages, Mock.Of<IProcessStarter>(), null, null,
+                    data.Entitlements, null));
+        }
+
+        /// <summary>
+        /// The fake cloud: an account with a folder "a" (in the root "r", beside a folder "b" that allows no projects)
+        /// holding a template for English to German with its engine, workflow, pricing model and file type configuration.
         /// </summary>
         private static FakeServer.Answer Answer(FakeServer.Request request, string id)
         {
@@ -170,7 +216,8 @@ namespace Garletor.Cloud.Tests
             else if (path.StartsWith("/studio-bff/v1/folders"))
             {
                 return new FakeServer.Answer { Body = "{\"items\":[{\"id\":\"r\",\"name\":\"acc-1\",\"path\":[],\"permissions\":[\"project.add\"]},"
-                    + "{\"id\":\"a\",\"name\":\"Acme\",\"path\":[{\"id\":\"r\",\"name\":\"acc-1\"}],\"location\":\"r\",\"hasParent\":true,\"permissions\":[\"project.add\"]}],\"itemsCount\":2}" };
+                    + "{\"id\":\"a\",\"name\":\"Acme\",\"path\":[{\"id\":\"r\",\"name\":\"acc-1\"}],\"location\":\"r\",\"hasParent\":true,\"permissions\":[\"project.add\"]},"
+                    + "{\"id\":\"b\",\"name\":\"Archive\",\"path\":[{\"id\":\"r\",\"name\":\"acc-1\"}],\"location\":\"r\",\"hasParent\":true,\"permissions\":[]}],\"itemsCount\":3}" };
             }
             else if (path.StartsWith("/studio-bff/v1/file-type-settings/configurations/cfg-1"))
             {

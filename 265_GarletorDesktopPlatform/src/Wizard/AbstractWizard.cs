@@ -120,9 +120,11 @@ namespace Garletor.Desktop.Platform.Wizard
 			}
 
 			bool hasNext = NextAvailable(_current) >= 0;
-			_form.NextButtonEnabled = page.CanNext && hasNext;
+			// Next and Finish are enabled only while the page is valid.
+			bool valid = !(page is AbstractWizardPage<TWizardData> wizardPage) || wizardPage.IsValid;
+			_form.NextButtonEnabled = page.CanNext && hasNext && valid;
 			_form.BackButtonEnabled = page.CanBack && _history.Count > 0;
-			_form.FinishButtonEnabled = page.CanFinish;
+			_form.FinishButtonEnabled = page.CanFinish && valid;
 			_form.CancelButtonEnabled = page.CanCancel;
 			_form.DefaultButton = page.CanNext && hasNext ? WizardAcceptButton.Next
 				: page.CanFinish ? WizardAcceptButton.Finish : WizardAcceptButton.None;

@@ -123,8 +123,9 @@ namespace Garletor.Desktop.Platform.Wizard
         }
 
         /// <summary>
-        /// Whether the user's input on the page is valid; the wizard's progress header shows it once the page tells its
-        /// site (UpdateProgressHeader), and the wizard finishes only when every available page is valid.
+        /// Whether the user's input on the page is valid: the wizard enables Next and Finish only while it is, its
+        /// progress header shows it once the page tells its site (UpdateProgressHeader), and a page may ask whether every
+        /// available page is valid (VerifyPageValidations).
         /// </summary>
         public bool IsValid { get; protected set; } = true;
 
