@@ -51,10 +51,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 
 		public DelegateCommand NewItemDelegateCommand { get; }
 
-		public string NewItemText => StringResources.PricingModel_NewItemText;
-
-		public string NewItemToolTipText => StringResources.PricingModel_NewItemToolTipText;
-
 		public ObservableCollection<PricingModel> PricingModels
 		{
 			get => Get(() => PricingModels);
@@ -96,8 +92,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 			get => Get(() => ShowTimedErrorMessage);
 			set => Set(() => ShowTimedErrorMessage, value);
 		}
-
-		public string GenericErrorMessage => StringResources.GeneralPage_DataLoadError;
 
 		public static ValidationResult ValidateSelectedPricingModel(object value, ValidationContext context)
 		{

@@ -70,8 +70,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 			set => Set(() => ShowTimedErrorMessage, value);
 		}
 
-		public string GenericErrorMessage => StringResources.GeneralPage_DataLoadError;
-
 		public void SetLastSelectedTranslationEngineId(string translationEngineId)
 		{
 			_lastSelectedTranslationEngineId = translationEngineId;
