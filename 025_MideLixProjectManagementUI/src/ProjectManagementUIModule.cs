@@ -37,10 +37,9 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IConfirmationStatisticsViewModel, ConfirmationStatisticsViewModel>(Lifestyle.Singleton);
             // The details the projects' cards open: their files lists, sorted as the user sorted last, beside the
             // expanders they share (the project's details, its statistics). The files list's rows and the details are a
-            // local project's; the project server's (326, OTHER_VERSIONS) are for its projects: its details provider
-            // factory joins the collection, its rows' factory takes the local one's place.
+            // local project's; the project server's (326) are for its projects: its details provider factory joins the
+            // collection, and its rows' factory is the one the rows' strategy takes (a local one for other projects).
             container.AppendCollection<Garletor.TranslationStudio.Common.Interfaces.IProjectDetailsProviderFactory, LocalProjectDetailsProviderFactory>();
-            container.Register<Garletor.TranslationStudio.Api.Common.IFileDataGridItemFactory, LocalProjectFileDataGridItemFactory>(Lifestyle.Transient);
             container.Register<IProjectDetailsProviderFactoryStrategy, ProjectDetailsProviderFactoryStrategy>(Lifestyle.Transient);
             container.Register<IProjectDetailsExpanderViewModel, ProjectDetailsExpanderViewModel>(Lifestyle.Singleton);
             container.Register<IManagerFolderStructureViewModel, ViewModel.ManagerFolderStructure.ManagerFolderStructureViewModel>(Lifestyle.Singleton);

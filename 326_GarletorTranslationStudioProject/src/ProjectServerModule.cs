@@ -61,13 +61,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             container.Register<IProjectServerAssignmentService, ProjectServerAssignmentService>(Lifestyle.Singleton);
             container.Register<IProjectPhasesService, ProjectPhasesService>(Lifestyle.Singleton);
 
-            // OTHER_VERSIONS (the csproj's and README's notes): the files view's grid item, which 025's grid item strategy
-            // (one injected factory, the local one) has no place for; the identity cache credential store, in no part;
-            // the multi-memory language direction, over a server memory client with searches across memories, which
-            // 266's has not.
-#if OTHER_VERSIONS
+            // The files view's rows of a server project: 025's grid item strategy takes this factory for the projects it
+            // is for and makes a local one for the others. OTHER_VERSIONS (the csproj's and README's notes, below): the
+            // identity cache credential store, in no part; the multi-memory language direction, over a server memory
+            // client with searches across memories, which 266's has not.
             container.Register<IFileDataGridItemFactory, ServerProjectFileDataGridItemFactory>(Lifestyle.Singleton);
-#endif
 
             // The details of a server project (ProjectType.Server), beside 025's local project details: 025's strategy takes
             // the first factory of the collection that supports the project, and the local one supports only local and

@@ -6,7 +6,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 {
 	/// <summary>
 	/// Creates grid rows for server projects; every row shares this factory's Language and bitmap
-	/// provider.
+	/// provider. Server projects are those whose ProjectType is Server and the published ones (304's projects give only
+	/// Local or InPlace as their type, published or not).
 	/// </summary>
 	public class ServerProjectFileDataGridItemFactory : IFileDataGridItemFactory
 	{
@@ -28,7 +29,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
 		public bool IsForProject(IProject project)
 		{
-			return project.ProjectType == ProjectType.Server;
+			return project.ProjectType == ProjectType.Server || project.IsPublished;
 		}
 	}
 }

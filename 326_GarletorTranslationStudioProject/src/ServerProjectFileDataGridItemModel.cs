@@ -6,6 +6,7 @@ using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Common;
 using System.Linq;
 using Garletor.Core.Globalization;
+using UserHelper = Garletor.ProjectApi.UserHelper;
 
 namespace Garletor.TranslationStudio.ProjectServerPlugin
 {

@@ -1488,5 +1488,47 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin {
             }
         }
         
+        internal static string GSFileIcon_Canceled {
+            get {
+                return ResourceManager.GetString("GSFileIcon_Canceled", resourceCulture);
+            }
+        }
+        
+        internal static string GSFileIcon_LocallyAdded {
+            get {
+                return ResourceManager.GetString("GSFileIcon_LocallyAdded", resourceCulture);
+            }
+        }
+        
+        internal static string GSFileIcon_Locked {
+            get {
+                return ResourceManager.GetString("GSFileIcon_Locked", resourceCulture);
+            }
+        }
+        
+        internal static string GSFileIcon_CheckedOutAndModified {
+            get {
+                return ResourceManager.GetString("GSFileIcon_CheckedOutAndModified", resourceCulture);
+            }
+        }
+        
+        internal static string GSFileIcon_CheckedOutByMe {
+            get {
+                return ResourceManager.GetString("GSFileIcon_CheckedOutByMe", resourceCulture);
+            }
+        }
+        
+        internal static string GSIconTooltip_CheckedOutOnlineUser {
+            get {
+                return ResourceManager.GetString("GSIconTooltip_CheckedOutOnlineUser", resourceCulture);
+            }
+        }
+        
+        internal static string DataGridItemModel_Null {
+            get {
+                return ResourceManager.GetString("DataGridItemModel_Null", resourceCulture);
+            }
+        }
+        
     }
 }
