@@ -12,6 +12,10 @@ namespace Garletor.SpellChecking.HunspellWrapper
 	{
 		private IntPtr _handle;
 
+		// The library keeps one table for all its engines, counted up on create and down on destroy without a lock of
+		// its own: engines made and freed on two threads at once (a finalizer among them) free it twice.
+		private static readonly object NativeLock = new object();
+
 		[DllImport("hunspell")]
 		private static extern IntPtr Hunspell_create(sbyte* affpath, sbyte* dpath);
 
@@ -42,7 +46,10 @@ namespace Garletor.SpellChecking.HunspellWrapper
 
 		public static unsafe Hunspell* NewWFromVCppCtor(Hunspell* self, sbyte* affixPath, sbyte* dictionaryPath)
 		{
-			self->_handle = Hunspell_create(affixPath, dictionaryPath);
+			lock (NativeLock)
+			{
+				self->_handle = Hunspell_create(affixPath, dictionaryPath);
+			}
 			if (self->_handle == IntPtr.Zero)
 			{
 				throw new OutOfMemoryException();
@@ -54,7 +61,10 @@ namespace Garletor.SpellChecking.HunspellWrapper
 		{
 			if (self->_handle != IntPtr.Zero)
 			{
-				Hunspell_destroy(self->_handle);
+				lock (NativeLock)
+				{
+					Hunspell_destroy(self->_handle);
+				}
 				self->_handle = IntPtr.Zero;
 			}
 		}
