@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
@@ -8,6 +9,7 @@ using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.LanguagePlatform.Core.Segmentation;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryImpl;
@@ -103,7 +105,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				{
 					_bundlesRead = true;
 					foreach (TranslationMemoryImpl.LanguageResource resource in GetLanguageResources().Where(r => (IsList(r.Type) || r.Type == LanguageResourceType.NumbersSeparators
-						|| r.Type == LanguageResourceType.MeasurementUnits || r.Type == LanguageResourceType.CurrencyFormats)
+						|| r.Type == LanguageResourceType.MeasurementUnits || r.Type == LanguageResourceType.CurrencyFormats
+						|| r.Type == LanguageResourceType.SegmentationRules)
 						&& !string.IsNullOrEmpty(r.CultureName)))
 					{
 						LanguageResourceBundle bundle = _languageResourceBundles[new CultureCode(resource.CultureName)];
@@ -126,6 +129,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 							{
 								bundle.CurrencyFormats = CurrencyFSTEx.FromBinary(resource.Data).CurrencyFormats;
 							}
+							else if (resource.Type == LanguageResourceType.SegmentationRules)
+							{
+								using (var stream = new MemoryStream(resource.Data ?? new byte[0]))
+								{
+									bundle.SegmentationRules = (SegmentationRules)SegmentationRulesSerializer.ReadObject(stream);
+								}
+							}
 							else
 							{
 								bundle[resource.Type] = Decode(resource.Type, resource.Data ?? new byte[0]);
@@ -143,6 +153,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		private bool _bundlesRead;
+
+		/// <summary>
+		/// A bundle's segmentation rules are kept as their data contract's XML.
+		/// </summary>
+		private static readonly DataContractSerializer SegmentationRulesSerializer = new DataContractSerializer(typeof(SegmentationRules));
 
 		private readonly HashSet<int> _resourcesRead = new HashSet<int>();
 
@@ -173,7 +188,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Keeps the lists, number separators, measurement units and currency formats of the memory's bundles with the memory: written again, added or, where
+		/// Keeps the lists, number separators, measurement units, currency formats and segmentation rules of the memory's bundles with the memory: written again, added or, where
 		/// a bundle has none any more, taken away.
 		/// </summary>
 		private void SaveLists()
@@ -193,6 +208,18 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				: new MeasureFSTEx { UnitDefinitions = bundle.MeasurementUnits }.ToBinary());
 			SaveResources(service, stored, LanguageResourceType.CurrencyFormats, bundle => bundle.CurrencyFormats == null ? null
 				: new CurrencyFSTEx { CurrencyFormats = bundle.CurrencyFormats }.ToBinary());
+			SaveResources(service, stored, LanguageResourceType.SegmentationRules, bundle =>
+			{
+				if (bundle.SegmentationRules == null)
+				{
+					return null;
+				}
+				using (var stream = new MemoryStream())
+				{
+					SegmentationRulesSerializer.WriteObject(stream, bundle.SegmentationRules);
+					return stream.ToArray();
+				}
+			});
 		}
 
 		/// <summary>

@@ -6,6 +6,7 @@ using System.Xml;
 using System.Xml.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Tokenization;
+using Garletor.LanguagePlatform.Core.Segmentation;
 using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
@@ -13,7 +14,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 	/// <summary>
 	/// A language resources template kept in a file of its own (an XML file): its name, description, recognizers, word
 	/// count flags and its language resource bundles (each bundle's language and its own lists, an element an entry, and
-	/// number separators, measurement units and currency formats). A new template has no file until it is saved
+	/// number separators, measurement units, currency formats and segmentation rules). A new template has no file until it is saved
 	/// with <see cref="SaveAs"/>; it recognizes everything and sets no word count flags, as a new memory does.
 	/// </summary>
 	public class FileBasedLanguageResourcesTemplate : ILanguageResourcesTemplate
@@ -29,6 +30,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		private const string SeparatorsElement = "Separators";
 		private const string UnitElement = "Unit";
 		private const string CurrencyElement = "Currency";
+		private const string RuleElement = "Rule";
 
 		public FileBasedLanguageResourcesTemplate()
 		{
@@ -89,6 +91,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 								.Select(position => (CurrencySymbolPosition)Enum.Parse(typeof(CurrencySymbolPosition), position)).ToList(),
 							Separators = ((string)currency.Attribute("separators") ?? string.Empty).ToList()
 						}).ToList();
+					XElement rules = bundle.Element(nameof(LanguageResourceBundle.SegmentationRules));
+					languageResourceBundle.SegmentationRules = rules == null ? null : new SegmentationRules
+					{
+						Rules = rules.Elements(RuleElement).Select(rule => new SegmentationRule
+						{
+							Description = (string)rule.Attribute("description"), IsEnabled = (bool?)rule.Attribute("enabled") ?? true,
+							PrecedingPattern = (string)rule.Attribute("preceding"), FollowingPattern = (string)rule.Attribute("following")
+						}).ToList()
+					};
 					LanguageResourceBundles.Add(languageResourceBundle);
 				}
 			}
@@ -155,7 +166,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 						bundle.CurrencyFormats.Select(currency => new XElement(CurrencyElement, new XAttribute("symbol", currency.Symbol ?? string.Empty),
 							currency.Category == null ? null : new XAttribute("category", currency.Category),
 							new XAttribute("positions", string.Join(" ", currency.CurrencySymbolPositions ?? Enumerable.Empty<CurrencySymbolPosition>())),
-							new XAttribute("separators", new string(currency.Separators?.ToArray() ?? new char[0])))))));
+							new XAttribute("separators", new string(currency.Separators?.ToArray() ?? new char[0]))))),
+					bundle.SegmentationRules == null ? null : new XElement(nameof(LanguageResourceBundle.SegmentationRules),
+						bundle.SegmentationRules.Rules.Select(rule => new XElement(RuleElement, new XAttribute("description", rule.Description ?? string.Empty),
+							new XAttribute("enabled", rule.IsEnabled), new XAttribute("preceding", rule.PrecedingPattern ?? string.Empty),
+							new XAttribute("following", rule.FollowingPattern ?? string.Empty))))));
 			}
 			new XDocument(root).Save(filePath);
 			FilePath = filePath;

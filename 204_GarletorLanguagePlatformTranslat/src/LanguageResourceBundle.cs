@@ -3,6 +3,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.LanguageProcessing.Tokenization;
 using Garletor.LanguagePlatform.Core.Resources;
+using Garletor.LanguagePlatform.Core.Segmentation;
 using Garletor.LanguagePlatform.Core.Tokenization;
 
 namespace Garletor.LanguagePlatform.TranslationMemoryApi
@@ -54,6 +55,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>The currency formats of the bundle's own; null where it keeps none (the language's own apply).</summary>
 		public List<CurrencyFormat> CurrencyFormats { get; set; }
 
+		/// <summary>The sentence break rules of the bundle's own; null where it keeps none.</summary>
+		public SegmentationRules SegmentationRules { get; set; }
+
 		/// <summary>
 		/// The resources a bundle keeps as lists: each one's type and name.
 		/// </summary>
@@ -102,12 +106,12 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		}
 
 		/// <summary>
-		/// Whether the bundle holds resources of its own for its language (its lists); a settings window drops a
+		/// Whether the bundle holds resources of its own for its language (its lists, formats or rules); a settings window drops a
 		/// bundle that holds none as empty.
 		/// </summary>
 		public bool IsCustomized()
 		{
-			return NumbersSeparators != null || MeasurementUnits != null || CurrencyFormats != null || Lists.Any(list => this[list.Type] != null);
+			return NumbersSeparators != null || MeasurementUnits != null || CurrencyFormats != null || SegmentationRules != null || Lists.Any(list => this[list.Type] != null);
 		}
 
 		/// <summary>A bundle of the same language and resources, for another memory to take.</summary>
@@ -117,7 +121,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			{
 				NumbersSeparators = NumbersSeparators?.Select(separators => (SeparatorCombination)separators.Clone()).ToList(),
 				MeasurementUnits = MeasurementUnits?.ToDictionary(unit => unit.Key, unit => (CustomUnitDefinition)unit.Value?.Clone()),
-				CurrencyFormats = CurrencyFormats?.Select(format => (CurrencyFormat)format.Clone()).ToList()
+				CurrencyFormats = CurrencyFormats?.Select(format => (CurrencyFormat)format.Clone()).ToList(),
+				SegmentationRules = SegmentationRules?.Clone()
 			};
 			foreach (var list in Lists)
 			{

@@ -2568,5 +2568,41 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
                 return ResourceManager.GetString("TuningSettingsPageControl_Reindex", resourceCulture);
             }
         }
+        
+        internal static string SegmentationRulesDialog_Title {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_Title", resourceCulture);
+            }
+        }
+        
+        internal static string SegmentationRulesDialog_Enabled {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_Enabled", resourceCulture);
+            }
+        }
+        
+        internal static string SegmentationRulesDialog_Description {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_Description", resourceCulture);
+            }
+        }
+        
+        internal static string SegmentationRulesDialog_PrecedingPattern {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_PrecedingPattern", resourceCulture);
+            }
+        }
+        
+        internal static string SegmentationRulesDialog_FollowingPattern {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_FollowingPattern", resourceCulture);
+            }
+        }
+        
+        internal static string SegmentationRulesDialog_InvalidPattern {
+            get {
+                return ResourceManager.GetString("SegmentationRulesDialog_InvalidPattern", resourceCulture);
+            }
+        }
     }
 }

@@ -239,7 +239,6 @@ namespace Garletor.TranslationMemoryManager.Tests
 				{
 					var grid = new LanguageResourceBundlesViewModel(null) { LanguageResourceBundles = template.LanguageResourceBundles };
 					LanguageResourceBundleViewModel row = grid.Bundles.Single(b => !b.IsPlaceholder);
-					Assert.False(row.EditCommand.CanExecute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.SegmentationRules) + 1));
 					row.EditCommand.Execute(grid.AvailableLanguageResourceTypes.IndexOf(LanguageResourceType.Abbreviations) + 1);
 					return true;
 				};

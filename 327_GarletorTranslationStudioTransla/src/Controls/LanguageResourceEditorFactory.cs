@@ -48,10 +48,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
 					return new NumbersLanguageResourceEditor(languageResourceBundle);
 				case LanguageResourceType.MeasurementUnits:
 					return new MeasurementUnitsResourceEditor(languageResourceBundle);
-#if SEGMENTATION_RULES_EDITOR
 				case LanguageResourceType.SegmentationRules:
 					return new SegmentationRulesLanguageResourceEditor(languageResourceBundle);
-#endif
 				case LanguageResourceType.CurrencyFormats:
 					return new CurrencyFormatsLanguageResourceEditor(languageResourceBundle);
 				default: 

@@ -40,16 +40,15 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 		public ICommand EditCommand { get; }
 
 		/// <summary>
-		/// The editors of the word lists, the date and time patterns, the number separators, the measurement units and the
-		/// currency formats are built; that of the segmentation rules waits (under SEGMENTATION_RULES_EDITOR in the
-		/// editors' factory).
+		/// The resources that have an editor: the word lists, the date and time patterns, the number separators, the
+		/// measurement units, the currency formats and the segmentation rules.
 		/// </summary>
 		private static readonly LanguageResourceType[] EditableTypes =
 		{
 			LanguageResourceType.Variables, LanguageResourceType.Abbreviations, LanguageResourceType.OrdinalFollowers,
 			LanguageResourceType.ShortDateFormats, LanguageResourceType.LongDateFormats, LanguageResourceType.ShortTimeFormats,
 			LanguageResourceType.LongTimeFormats, LanguageResourceType.NumbersSeparators, LanguageResourceType.MeasurementUnits,
-			LanguageResourceType.CurrencyFormats
+			LanguageResourceType.CurrencyFormats, LanguageResourceType.SegmentationRules
 		};
 
 		private bool CanEdit(int displayIndex)
