@@ -2604,5 +2604,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager {
                 return ResourceManager.GetString("SegmentationRulesDialog_InvalidPattern", resourceCulture);
             }
         }
+        
+        internal static string TranslationMemoryManagerView_PaginationGroup {
+            get {
+                return ResourceManager.GetString("TranslationMemoryManagerView_PaginationGroup", resourceCulture);
+            }
+        }
     }
 }

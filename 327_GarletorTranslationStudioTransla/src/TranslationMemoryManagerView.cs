@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Extensions.Logging;
+using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Services;
+using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.TranslationMemoryManager;
 using Garletor.TranslationStudio.TranslationMemoryManager.ActionHandlers;
 using Garletor.TranslationStudio.TranslationMemoryManager.FindAndReplace;
+using Garletor.TranslationStudio.TranslationMemoryManager.Pagination;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -88,6 +91,31 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 		{
 			base.Refresh();
 			Explorer.Refresh();
+		}
+
+		protected override void OnInit(ISettingsGroup settings)
+		{
+			base.OnInit(settings);
+			CreatePaginationGroup(ViewSite.CommandBars);
+		}
+
+		/// <summary>
+		/// The view's pagination group on the home ribbon: the page size box and the paging actions.
+		/// </summary>
+		internal void CreatePaginationGroup(ICommandBars commandBars)
+		{
+			IRibbonTab tab = commandBars?.Ribbon?.FindRibbonTabByPath("TranslationStudio.HomeRibbon");
+			if (tab == null)
+			{
+				return;
+			}
+			IRibbonGroup group = tab.CreateRibbonGroup(TranslationStudioConstants.TMPaginationGroup, StringResources.TranslationMemoryManagerView_PaginationGroup);
+			group.Add(new MaintenancePageSizeControl(_service));
+			group.Add("Maintenance_SearchFirstPageAction");
+			group.Add("Maintenance_SearchPreviousPageAction");
+			group.Add("Maintenance_SearchNextPageAction");
+			group.Add("Maintenance_SearchLastPageAction");
+			tab.Add(group);
 		}
 
 		protected override void OnInitControl()

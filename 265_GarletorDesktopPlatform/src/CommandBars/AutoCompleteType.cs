@@ -36,6 +36,11 @@ namespace Garletor.Desktop.Platform.CommandBars
 		/// <summary>
 		/// The <see cref="Default"/> mode, by the name the editor's display filter search box uses for it.
 		/// </summary>
-		Suggest = Default
+		Suggest = Default,
+
+		/// <summary>
+		/// The <see cref="Default"/> mode (suggest and append), by the name the maintenance page size box uses for it.
+		/// </summary>
+		SuggestAppend = Default
 	}
 }
