@@ -31,7 +31,10 @@ namespace Garletor.AppStoreIntegration
 			//Service
 			container.Register<IPluginPaths, PluginPaths>(Lifestyle.Transient);
 			container.Register<IServiceUtils, ServiceUtils>(Lifestyle.Transient);
-			container.Register<ISettingsService, SettingsService>(Lifestyle.Transient);
+			// One settings service and one plug-in service for the program: the store list the start-up action refreshes
+			// is the one the store window and the update notifications read, and a store saved in the window's settings
+			// refreshes it (the plug-in service listens to the settings service's event).
+			container.Register<ISettingsService, SettingsService>(Lifestyle.Singleton);
 			// Singleton, so the handler chain below is built once and shared by every consumer.
 			// Requests pass the offline check first, then the timeout handler, then the socket
 			// handler, which decompresses gzip and deflate responses.
@@ -72,7 +75,7 @@ namespace Garletor.AppStoreIntegration
 					container.GetInstance<IStudioVersionService>().GetStudioVersion(),
 					container.GetInstance<IHttpClient>(),
 					container.GetInstance<ILanguageCloudService>()), Lifestyle.Transient);
-			container.Register<IPluginService, PluginService>(Lifestyle.Transient);
+			container.Register<IPluginService, PluginService>(Lifestyle.Singleton);
 			container.Register<IPluginInstallerService, PluginInstallerService>(Lifestyle.Transient);
 
 			//Notifications

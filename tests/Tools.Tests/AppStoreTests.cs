@@ -25,8 +25,7 @@ namespace Garletor.Tools.Tests
     /// <summary>
     /// The app store client as its module joins it, against a small store on this machine: the store lists
     /// a free and a paid plug-in, serves the free one's package and, as its billing side answers unpaid,
-    /// refuses the paid one's (402 Payment Required). The listing itself is read into the store's plug-in
-    /// model, a WPF view model (menu items, brushes) that Mono can't load, so only the calls beside it run here.
+    /// refuses the paid one's (402 Payment Required).
     /// </summary>
     public class AppStoreTests : IDisposable
     {
@@ -198,6 +197,40 @@ namespace Garletor.Tools.Tests
             Assert.False(filters.Categories.Single().IsSelected);
             Assert.Equal(filters.SortOptions.First(), filters.SelectedSortOption);
             Assert.Equal("", filters.FilterQuery);
+        }
+
+        /// <summary>
+        /// When the studio window is first activated, the start-up action refreshes the store list from the store the
+        /// settings name; the store window's store tab (AppStoreViewModel, as MainViewModel makes it over the plug-in
+        /// service's official plug-ins) then lists the store's plug-ins by name, each with its price.
+        /// </summary>
+        [Fact]
+        public async Task TheStoreTabListsThePluginsOfTheStoreTheSettingsName()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", userData);
+            StartStore();
+            PointAppStoreAt(storeUrl);
+            IContainer container = Module();
+            container.Register(() => new Mock<Garletor.Platform.Interfaces.Threading.IJoinableTaskFactory>().Object);
+            container.Register(() => new Mock<Garletor.Desktop.Platform.Services.IMessageService>().Object);
+            container.Register(() => new Mock<Garletor.Desktop.Platform.Services.IEventAggregator>().Object);
+            container.Register(() => new Mock<IStudio>().Object);
+            container.Register<ILogger<Garletor.AppStoreIntegration.Notifications.NotificationService>>(() => NullLogger<Garletor.AppStoreIntegration.Notifications.NotificationService>.Instance);
+            container.Register<ILogger<Garletor.AppStoreIntegration.Integration.AppStoreIntegrationInitializer>>(() => NullLogger<Garletor.AppStoreIntegration.Integration.AppStoreIntegrationInitializer>.Instance);
+            var window = new Mock<IStudioWindow>();
+            container.Register(() => window.Object);
+
+            var integration = container.GetInstance<IAppStoreIntegration>();
+            var refreshed = new TaskCompletionSource<bool>();
+            integration.PluginService.PluginsListRefreshed += (sender, e) => refreshed.TrySetResult(true);
+            foreach (var startupAction in container.GetAllInstancesFor<Garletor.Platform.Interfaces.IStudioStartupAction>())
+                startupAction.Execute();
+            window.Raise(w => w.Activated += null, EventArgs.Empty);
+            Assert.Same(refreshed.Task, await Task.WhenAny(refreshed.Task, Task.Delay(30000)));
+
+            var storeTab = new Garletor.AppStoreIntegration.ViewModel.AppStoreViewModel(integration, integration.PluginService.OfficialPlugins);
+            Assert.Equal(new[] { "Free " + Garletor.AppStoreIntegration.StringResources.PaymentFree, "Paid " + Garletor.AppStoreIntegration.StringResources.PaymentPaid },
+                storeTab.PagedPlugins.Select(plugin => plugin.Name + " " + plugin.Pricing));
         }
 
         [Fact]

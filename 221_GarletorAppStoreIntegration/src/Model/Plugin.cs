@@ -17,7 +17,9 @@ namespace Garletor.AppStoreIntegration.Model
 	/// </summary>
 	public class Plugin : ViewModelBase
 	{
-		private ObservableCollection<MenuItem> _menuItems;
+		// The options menu's items (MenuItems, made by InitializeMenuItemsCommands), held as objects so that the model
+		// loads where WPF doesn't (the store's listing is read into it).
+		private ObservableCollection<object> _menuItems;
 		private ObservableCollection<InstalledPluginTag> _tags;
 		private bool _isDuplicate;
 		private bool _hasBeenInstalled;
@@ -33,7 +35,7 @@ namespace Garletor.AppStoreIntegration.Model
 
 			Versions ??= new List<PluginVersion>();
 
-			MenuItems ??= new ObservableCollection<MenuItem>();
+			MenuItems ??= new ObservableCollection<object>();
 			// The default state clears every flag and raises the change notifications.
 			UpdatePluginState();
 		}
@@ -71,7 +73,7 @@ namespace Garletor.AppStoreIntegration.Model
 
 			Icon = new PluginIcon();
 
-			MenuItems ??= new ObservableCollection<MenuItem>();
+			MenuItems ??= new ObservableCollection<object>();
 		}
 
 		/// <summary>
@@ -190,7 +192,7 @@ namespace Garletor.AppStoreIntegration.Model
 		public DateTime CreatedAt { get; set; }
 		public DateTime LatestUpdate { get; set; }
 
-		public ObservableCollection<MenuItem> MenuItems
+		public ObservableCollection<object> MenuItems
 		{
 			get { return _menuItems; }
 			set
@@ -269,7 +271,7 @@ namespace Garletor.AppStoreIntegration.Model
 				Command = PluginCommandManager.DeletePluginCommand,
 			});
 
-			MenuItems = menuItems;
+			MenuItems = new ObservableCollection<object>(menuItems);
 		}
 
 		public void InitializeInstalledTags()
