@@ -191,6 +191,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string LanguageCloudAction_Description {
+            get {
+                return ResourceManager.GetString("LanguageCloudAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LanguageCloudAction_Name {
+            get {
+                return ResourceManager.GetString("LanguageCloudAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ManageComplexTasksAction_Description {
             get {
                 return ResourceManager.GetString("ManageComplexTasksAction_Description", resourceCulture);

@@ -304,6 +304,29 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The plug-ins' cloud action (329's LanguageCloudAction) is the project manager's (325), which opens the cloud's
+		/// page at the address the cloud settings give, bound by its id when the window starts.
+		/// </summary>
+		[Fact]
+		public void ThePlugInsCloudActionIsTheProjectManagers()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				typeof(StudioPluginManager).GetProperty("InstallPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Garletor.Tests.Programs.Bin);
+				typeof(StudioPluginManager).GetProperty("PluginRegistry").SetValue(null, null);
+				StudioPluginManager.SetPluginRegistryAtAPI(container);
+
+				ExtensionsFactory.Create<Garletor.Desktop.IntegrationApi.Extensions.Internal.BindActionAttribute, Garletor.Desktop.Platform.CommandBars.IAction>();
+
+				var actions = container.GetInstance<Garletor.Desktop.Platform.CommandBars.IActionService>();
+				var cloud = ExtensionsRepository.Instance.LastOrDefault(item => item.DefaultInstance is Garletor.TranslationStudioAutomation.IntegrationApi.Actions.LanguageCloudAction);
+				Assert.Same(actions.GetAction("LanguageCloudAction"), cloud.Instance);
+				Assert.Equal("Garletor.TranslationStudio.ProjectManagement", cloud.Instance.GetType().Assembly.GetName().Name);
+			}
+		}
+
+		/// <summary>
 		/// Once the window is up, the start-up actions run the plug-ins' application initializers: the AI provider's
 		/// (079) sets up its log file.
 		/// </summary>

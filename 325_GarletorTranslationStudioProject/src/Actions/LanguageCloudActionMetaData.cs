@@ -7,7 +7,6 @@ using Garletor.Desktop.Platform;
 using Garletor.ProjectApi;
 using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Platform.Interfaces.CommandBars;
-using Garletor.TranslationStudio.Api.Extensions;
 using Garletor.TranslationStudio.Common;
 using LicensedFeature = Garletor.Desktop.Platform.LicensedFeatureAttribute;
 
