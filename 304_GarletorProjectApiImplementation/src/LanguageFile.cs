@@ -285,9 +285,17 @@ namespace Garletor.ProjectApi.Implementation
             get { return Settings.GetSettingsGroup<LanguageFileServerStateSettings>(); }
         }
 
+        /// <summary>
+        /// A published project's file is assigned in the phases its server state names.
+        /// </summary>
         public IFileAssignmentInfo[] FileAssignments
         {
-            get { return new IFileAssignmentInfo[0]; }
+            get
+            {
+                return _project.IsPublished
+                    ? ServerState.Assignments.Value.Select(a => (IFileAssignmentInfo)new FileAssignmentInfo(_project, a)).ToArray()
+                    : new IFileAssignmentInfo[0];
+            }
         }
 
         public bool IsLatestVersionAutoUploaded

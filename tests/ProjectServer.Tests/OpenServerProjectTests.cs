@@ -135,7 +135,7 @@ namespace ProjectServer.Tests
             Assert.Equal(Path.Combine(folder, "Book"), data.ClientLocation);
         }
 
-        private static string Package(string projectFolder)
+        internal static string Package(string projectFolder)
         {
             string packageFile = Path.GetTempFileName();
             File.Delete(packageFile);

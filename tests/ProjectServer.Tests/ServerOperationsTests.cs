@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel;
 using Garletor.Desktop.Platform.Services;
@@ -55,6 +56,61 @@ namespace ProjectServer.Tests
                 Assert.Contains(file.Guid.ToString(), assignment.Body);
                 Assert.Contains("\"bob\"", assignment.Body);
                 Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
+            }
+        }
+
+        [Fact]
+        public void A_files_phase_and_assignees_come_with_its_servers_package_and_follow_its_assignment_and_phase_change()
+        {
+            string package = null;
+            using (var api = new ProjectApi())
+            using (var server = Server(request =>
+            {
+                if (request.Path.StartsWith("/api/projectserver/v2/phases/"))
+                {
+                    return (200, "[{\"ProjectPhaseId\":1,\"Name\":\"Translation\"},{\"ProjectPhaseId\":2,\"Name\":\"Review\"}]");
+                }
+                if (request.Path.Contains("/syncPackageInfo?"))
+                {
+                    return (200, "{\"PackageManifestTimeStamp\":\"2024-01-03T00:00:00\",\"Validity\":0}");
+                }
+                if (request.Path.Contains("/syncPackage/?timestamp="))
+                {
+                    return (200, "{\"SynchronizationPackage\":\"" + package + "\",\"PackageManifestTimeStamp\":\"2024-01-03T00:00:00\",\"Validity\":0}");
+                }
+                return request.Method == "POST" ? (200, "") : (404, "");
+            }))
+            {
+                var (project, file) = Published(api, server);
+                // The project as its server keeps it: the file in the translation phase, assigned to ann.
+                var state = file.Settings.GetSettingsGroup<LanguageFileServerStateSettings>();
+                state.SetAssignment("Translation", new[] { "ann" }, null, "ann");
+                state.SetCurrentPhase("Translation");
+                project.Save();
+                package = OpenServerProjectTests.Package(project.LocalDataFolder);
+                state.Assignments.Reset();
+                Assert.Empty(file.FileAssignments);
+
+                project.ExecuteOperation("SynchronizeServerProjectDataOperation", null);
+                file = project.GetProjectFile(file.Guid);
+                var current = file.FileAssignments.Single(a => a.IsCurrentAssignment);
+                Assert.Equal("Translation", current.PhaseName);
+                Assert.Equal("ann", current.Assignees.Single().UserId);
+
+                new AssignUsersToPhaseJob(new IUser[] { new User("bob") }, new DateTime(2030, 1, 2, 0, 0, 0, DateTimeKind.Utc),
+                    new[] { file }, "Review", "Assigning").Execute(Mock.Of<IJobExecutionContext>());
+                var review = file.FileAssignments.Single(a => a.PhaseName == "Review");
+                Assert.False(review.IsCurrentAssignment);
+                Assert.Equal("bob", review.Assignees.Single().UserId);
+                Assert.Equal(new DateTime(2030, 1, 2, 0, 0, 0, DateTimeKind.Utc), review.DueDate.Value.ToUniversalTime());
+
+                // The change phase job moves only files whose current phase is another.
+                var exceptions = new Mock<IExceptionHandlingService>();
+                new ChangePhaseJob(new[] { file }, "Review", "Changing", null, exceptions.Object, Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), Mock.Of<IApplicationDispatcher>())
+                    .Execute(Mock.Of<IJobExecutionContext>());
+                Assert.Single(server.Requests, r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/changephase");
+                exceptions.Verify(e => e.HandleException(It.IsAny<Exception>()), Times.Never);
+                Assert.Equal("Review", file.FileAssignments.Single(a => a.IsCurrentAssignment).PhaseName);
             }
         }
 

@@ -57,6 +57,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 				{
 					phaseOperationInfo
 				});
+				foreach (IProjectFile projectFile in projectFiles)
+				{
+					projectFile.Settings.GetSettingsGroup<LanguageFileServerStateSettings>().SetCurrentPhase(phase);
+				}
 			}
 			catch (Exception ex)
 			{

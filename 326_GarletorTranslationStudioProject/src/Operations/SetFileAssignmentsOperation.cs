@@ -9,7 +9,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 {
 	/// <summary>
 	/// Assigns the given language files of a published project, in one workflow phase, to server users with a due
-	/// date; failures come back as an unsuccessful result holding the exception, as the assignment jobs expect.
+	/// date, which each file's server state then keeps; failures come back as an unsuccessful result holding the
+	/// exception, as the assignment jobs expect.
 	/// </summary>
 	internal class SetFileAssignmentsOperation : AbstractProjectOperation
 	{
@@ -49,6 +50,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
 					}).ToArray()
 				};
 				commuteClient.SetFileAssignments(project.Guid, assignmentInfo);
+				foreach (IProjectFile projectFile in projectFiles)
+				{
+					projectFile.Settings.GetSettingsGroup<LanguageFileServerStateSettings>()
+						.SetAssignment(phase, assignees, dueDate, project.PublishProjectOperation.ServerUserName);
+				}
 			}
 			catch (Exception ex)
 			{
