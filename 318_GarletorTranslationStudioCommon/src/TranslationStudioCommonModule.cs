@@ -77,6 +77,8 @@ namespace Garletor.TranslationStudio.Common
 			var executingAssembly = typeof(TranslationStudioCommonModule).Assembly;
 
 			container.AutoRegisterWindows(this);
+			// The licensing service opens the licensing window (Licensing/View) through it.
+			container.Register<Garletor.Desktop.Platform.Services.Licensing.ILicensingWindowService, LicensingWindowService>(Lifestyle.Singleton);
 
 			// Every implementation found in this assembly is registered, so adding a class in the
 			// assembly is enough to include it.

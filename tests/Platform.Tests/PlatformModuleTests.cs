@@ -180,7 +180,7 @@ namespace Platform.Tests
                     // Not disposed: it would dispose the logger factory the tests share.
                     var container = CreateContainer(c => c.Register<IApplicationLicensingProviderConfiguration>(() => new LicensingConfiguration(), Lifestyle.Singleton));
                     var licensing = new LicensingService(container.GetInstance<IStudioLicense>(), container.GetInstance<IPerpetualLicense>(),
-                        container.GetInstance<IEventAggregator>(), container.GetInstance<ILogger<LicensingService>>());
+                        container.GetInstance<IEventAggregator>(), container.GetInstance<ILogger<LicensingService>>(), container);
 
                     Assert.False(licensing.StartupLicenseCheck(false));
                     Assert.False(licensing.IsFeatureActive("AllowMultipleTranslationMemories"));

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows;
 using System.Windows.Input;
 
@@ -11,6 +12,8 @@ namespace Garletor.Common.Licensing.Provider.Core.UI
     public class LicensingFormConfiguration
     {
         public Window OwnerWindow { get; set; }
+
+        public Icon Icon { get; set; }
 
         public ICommand CloseCommand { get; set; }
 

@@ -4,6 +4,7 @@ using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Services.Licensing;
+using Garletor.Platform.Interfaces.DI;
 using Garletor.Platform.Interfaces.Licensing;
 
 namespace Garletor.Desktop.Platform.Licensing
@@ -20,9 +21,11 @@ namespace Garletor.Desktop.Platform.Licensing
 		private readonly IPerpetualLicense _perpetualLicense;
 		private readonly IEventAggregator _eventAggregator;
 		private readonly ILogger<LicensingService> _logger;
+		private readonly IContainer _container;
 
-		public LicensingService(IStudioLicense studioLicense, IPerpetualLicense perpetualLicense, IEventAggregator eventAggregator, ILogger<LicensingService> logger)
+		public LicensingService(IStudioLicense studioLicense, IPerpetualLicense perpetualLicense, IEventAggregator eventAggregator, ILogger<LicensingService> logger, IContainer container)
 		{
+			_container = container;
 			_studioLicense = studioLicense;
 			_perpetualLicense = perpetualLicense;
 			_eventAggregator = eventAggregator;
@@ -65,6 +68,12 @@ namespace Garletor.Desktop.Platform.Licensing
 
 		public void ShowLicenseDialog()
 		{
+			if (_container.CanResolve(typeof(ILicensingWindowService)))
+			{
+				_container.GetInstance<ILicensingWindowService>().ShowLicensingWindow();
+				return;
+			}
+
 			var dialog = _perpetualLicense.GetLicensingDialog(_perpetualLicense.GetLicensingFormConfiguration());
 			var window = new Window
 			{

@@ -14,6 +14,7 @@ using Garletor.Platform.Interfaces.UI;
 using Garletor.Platform.UI.Command;
 using Garletor.Platform.UI.Dialogs;
 using Garletor.TranslationStudio.Common.LanguageCloud;
+using Garletor.TranslationStudio.Common.Licencing.View;
 using Garletor.TranslationStudio.Common.Licensing.View.Subscription;
 using System;
 using System.ComponentModel;

@@ -20,6 +20,13 @@ namespace Garletor.Platform.Interfaces.Licensing.Subscription
         /// <summary>
         /// The subscription has lapsed, and its grace period still runs.
         /// </summary>
-        Grace
+        Grace,
+        /// <summary>
+        /// The licensing window's names for NotAvailable and ConnectToService, and for Expired, a subscription the
+        /// window drops before it offers activation again.
+        /// </summary>
+        NoSubscription = NotAvailable,
+        GracePeriodActive = ConnectToService,
+        Error = Expired
     }
 }

@@ -16,7 +16,7 @@ namespace Garletor.TranslationStudio.Common.Licensing.View.Subscription
         public string Description
         {
             get => Get<string>(nameof(Description));
-            set => Set<string>(nameof(Description), value);
+            set => Set<string>(name: nameof(Description), value);
         }
 
         public bool ShowDeactivate
@@ -28,7 +28,7 @@ namespace Garletor.TranslationStudio.Common.Licensing.View.Subscription
         public string Title
         {
             get => Get<string>(nameof(Title));
-            set => Set<string>(nameof(Title), value);
+            set => Set<string>(name: nameof(Title), value);
         }
     }
 }
