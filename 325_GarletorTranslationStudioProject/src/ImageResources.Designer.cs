@@ -47,6 +47,16 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon FileSettings_Category_Icon {
+            get {
+                object obj = ResourceManager.GetObject("FileSettings_Category_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
         internal static System.Drawing.Icon CloseProjectAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("CloseProjectAction_Icon", resourceCulture);

@@ -7,6 +7,7 @@ using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.Settings;
+using Garletor.TranslationStudio.ProjectManagement.Settings;
 
 namespace Garletor.TranslationStudio.ProjectManagement
 {
@@ -59,18 +60,29 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		}
 
 		/// <summary>
-		/// The settings of the file's project, over the file's own settings.
+		/// The settings of the file's project, over the file's own settings, after the file's own category (its languages
+		/// and file properties), where the dialog opens.
 		/// </summary>
 		public ISettingsDialog CreateTranslatableFileSettingsDialog(ITranslatableFile translatableFile)
 		{
-			return Create(translatableFile.Project, translatableFile.Settings, null, ProjectConfigurationMode.ProjectConfiguration,
-				string.Format(StringResources.TranslatableFileSettingsDialog_Title, translatableFile.Filename));
+			var info = new FileSettingsPageCategoryInfo();
+			var fileCategory = new SettingsPageCategoryReference(new FileSettingsPageCategory(translatableFile, _messageService, _defaultFilterManagerProvider),
+				info.Id, info.Name, info.Description, info.HelpTopic) { Icon = info.Icon };
+			var dialog = Create(translatableFile.Project, translatableFile.Settings, null, ProjectConfigurationMode.ProjectConfiguration,
+				string.Format(StringResources.TranslatableFileSettingsDialog_Title, translatableFile.Filename), fileCategory);
+			dialog.ActiveSettingsPageCategory = fileCategory;
+			return dialog;
 		}
 
-		private ISettingsDialog Create(IProjectConfiguration configuration, object settings, ISettingsUIFilter filter, ProjectConfigurationMode mode, string title)
+		private ISettingsDialog Create(IProjectConfiguration configuration, object settings, ISettingsUIFilter filter, ProjectConfigurationMode mode, string title,
+			ISettingsPageCategoryReference firstCategory = null)
 		{
 			var dialog = _settingsDialogFactory.CreateSettingsDialog(settings, filter, null, null);
 			dialog.Title = title;
+			if (firstCategory != null)
+			{
+				dialog.AddSettingsPageCategory(firstCategory);
+			}
 			foreach (var metadata in _settingsPageCategoryRegistry.GetAllProjectSettingsPagesMetadata()
 				.Where(m => string.IsNullOrEmpty(m.ParentSettingsPageCategoryId) && (m.Mode & mode) != 0))
 			{

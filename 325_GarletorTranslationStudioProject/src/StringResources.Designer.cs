@@ -1958,6 +1958,36 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string FileSettings_Category {
+            get {
+                return ResourceManager.GetString("FileSettings_Category", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_Category_Description {
+            get {
+                return ResourceManager.GetString("FileSettings_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_General {
+            get {
+                return ResourceManager.GetString("FileSettings_General", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_General_Description {
+            get {
+                return ResourceManager.GetString("FileSettings_General_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralFileSettingsPage_LanguageConflict {
+            get {
+                return ResourceManager.GetString("GeneralFileSettingsPage_LanguageConflict", resourceCulture);
+            }
+        }
+
         internal static string TranslatableFileSettingsDialog_Title {
             get {
                 return ResourceManager.GetString("TranslatableFileSettingsDialog_Title", resourceCulture);
