@@ -1988,6 +1988,78 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string OpenFileForTranslateCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForTranslateCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForTranslateCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForTranslateCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForReviewCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForReviewCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForReviewCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForReviewCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string UpdateFileAction_Name {
+            get {
+                return ResourceManager.GetString("UpdateFileAction_Name", resourceCulture);
+            }
+        }
+
+        internal static string UpdateFileAction_Tooltip {
+            get {
+                return ResourceManager.GetString("UpdateFileAction_Tooltip", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForSignOffCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForSignOffCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForSignOffCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForSignOffCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string RemoveFileCommand_Name {
+            get {
+                return ResourceManager.GetString("RemoveFileCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string RemoveFileCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("RemoveFileCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string RevertToXliffCommand_Name {
+            get {
+                return ResourceManager.GetString("RevertToXliffCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string RevertToXliffCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("RevertToXliffCommand_ToolTip", resourceCulture);
+            }
+        }
+
         internal static string TranslatableFileSettingsDialog_Title {
             get {
                 return ResourceManager.GetString("TranslatableFileSettingsDialog_Title", resourceCulture);

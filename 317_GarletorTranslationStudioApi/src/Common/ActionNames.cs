@@ -84,6 +84,16 @@
 		PackageProject,
 		Create_Project_Package,
 		OpenForTranslation,
-		OpenProjectFromCloud
+		OpenProjectFromCloud,
+		/// <summary>
+		/// The files view's manager commands (325's FilesView/Commands): opening files for translation, review and
+		/// sign-off, removing them, reverting them to XLIFF and updating a file in place.
+		/// </summary>
+		OpenFileForTranslateCommand,
+		OpenFileForReviewCommand,
+		OpenFileForSignOffCommand,
+		RemoveFileCommand,
+		RevertToXliffCommand,
+		InPlaceUpdate
 	}
 }

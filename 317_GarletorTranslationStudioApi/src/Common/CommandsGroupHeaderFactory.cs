@@ -38,7 +38,7 @@ namespace Garletor.TranslationStudio.Api.Common
         /// <param name="groupTitle">Manager command group title</param>
         /// <returns></returns>
         public ManagerFilesCommandGroup GetManagerFilesCommandGroup(string groupId, string insertAfter,
-            string insertBefore, string groupTitle = null)
+            string insertBefore = null, string groupTitle = null)
         {
             // A cache hit returns the first instance created for that id; any different title or
             // insert positions passed later are ignored.

@@ -7,6 +7,6 @@ namespace Garletor.TranslationStudio.Api.Common
 	/// </summary>
 	public interface ICommandsGroupHeaderFactory
 	{
-		ManagerFilesCommandGroup GetManagerFilesCommandGroup(string groupId, string insertAfter, string insertBefore, string groupTitle = null);
+		ManagerFilesCommandGroup GetManagerFilesCommandGroup(string groupId, string insertAfter, string insertBefore = null, string groupTitle = null);
 	}
 }

@@ -31,6 +31,20 @@ namespace Garletor.TranslationStudio.Common.Files
 			Refresh();
 		}
 
+		/// <summary>
+		/// The project's files in the language given, as the files view's commands make them. The separator, file system
+		/// wrappers, logger and telemetry service they pass serve the preparation of files added, which the batch
+		/// processing wizard runs (the file job executer), not this data.
+		/// </summary>
+		public ProjectFileData(IProject project, Language language, IAutomaticTasksSeparator automaticTasksSeparator,
+			Garletor.Platform.Interfaces.SystemIO.IFile fileWrapper, Garletor.Platform.Interfaces.SystemIO.IDirectory directoryWrapper,
+			Microsoft.Extensions.Logging.ILogger<ProjectFileData> logger, Api.Common.IStudioTelemetryRegistrationService studioTelemetryRegistrationService)
+		{
+			Project = project;
+			_language = language;
+			Refresh();
+		}
+
 		public event ErrorAddingFileEventHandler ErrorAddingFile;
 
 		public event EventHandler FilesChanged;

@@ -12,7 +12,6 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.ResourcesNew.i18n;
-using StringResources=Garletor.TranslationStudio.ProjectManagement.ResourcesNew.i18n.StringResources;
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
 {

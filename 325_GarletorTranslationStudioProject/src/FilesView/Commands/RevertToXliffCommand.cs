@@ -5,7 +5,6 @@ using Garletor.TranslationStudio.ProjectManagement.Conditions.Interfaces;
 using Garletor.TranslationStudio.ProjectManagement.FilesView.Workers;
 using Garletor.TranslationStudio.ProjectManagement.ResourcesNew.i18n;
 using System.Windows.Media;
-using StringResources=Garletor.TranslationStudio.ProjectManagement.ResourcesNew.i18n.StringResources;
 
 
 namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
