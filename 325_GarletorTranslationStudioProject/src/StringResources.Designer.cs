@@ -191,6 +191,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string LanguageCloudAction_Description {
+            get {
+                return ResourceManager.GetString("LanguageCloudAction_Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
+        internal static string LanguageCloudAction_Name {
+            get {
+                return ResourceManager.GetString("LanguageCloudAction_Name", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string.
+        /// </summary>
         internal static string ManageComplexTasksAction_Description {
             get {
                 return ResourceManager.GetString("ManageComplexTasksAction_Description", resourceCulture);
@@ -1955,6 +1973,108 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         internal static string ProjectTemplateSettingsDialog_Title {
             get {
                 return ResourceManager.GetString("ProjectTemplateSettingsDialog_Title", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_Category {
+            get {
+                return ResourceManager.GetString("FileSettings_Category", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_Category_Description {
+            get {
+                return ResourceManager.GetString("FileSettings_Category_Description", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_General {
+            get {
+                return ResourceManager.GetString("FileSettings_General", resourceCulture);
+            }
+        }
+
+        internal static string FileSettings_General_Description {
+            get {
+                return ResourceManager.GetString("FileSettings_General_Description", resourceCulture);
+            }
+        }
+
+        internal static string GeneralFileSettingsPage_LanguageConflict {
+            get {
+                return ResourceManager.GetString("GeneralFileSettingsPage_LanguageConflict", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForTranslateCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForTranslateCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForTranslateCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForTranslateCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForReviewCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForReviewCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForReviewCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForReviewCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string UpdateFileAction_Name {
+            get {
+                return ResourceManager.GetString("UpdateFileAction_Name", resourceCulture);
+            }
+        }
+
+        internal static string UpdateFileAction_Tooltip {
+            get {
+                return ResourceManager.GetString("UpdateFileAction_Tooltip", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForSignOffCommand_Name {
+            get {
+                return ResourceManager.GetString("OpenFileForSignOffCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string OpenFileForSignOffCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("OpenFileForSignOffCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string RemoveFileCommand_Name {
+            get {
+                return ResourceManager.GetString("RemoveFileCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string RemoveFileCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("RemoveFileCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string RevertToXliffCommand_Name {
+            get {
+                return ResourceManager.GetString("RevertToXliffCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string RevertToXliffCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("RevertToXliffCommand_ToolTip", resourceCulture);
             }
         }
 
