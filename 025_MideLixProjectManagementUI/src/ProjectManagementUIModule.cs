@@ -1,9 +1,16 @@
+using System.Collections.ObjectModel;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.CommandService.Notification;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
+using Garletor.Desktop.Platform.Implementation.Notifications.ViewModel;
 using Garletor.Platform.Interfaces.DI;
+using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 using MideLix.ProjectManagement.UI.Helpers;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
 using MideLix.ProjectManagement.UI.Model.Statistics;
 using MideLix.ProjectManagement.UI.Services;
+using MideLix.ProjectManagement.UI.View;
 using MideLix.ProjectManagement.UI.ViewModel;
 using MideLix.ProjectManagement.UI.ViewModel.Reports;
 using MideLix.ProjectManagement.UI.ViewModel.Statistics;
@@ -49,6 +56,15 @@ namespace MideLix.ProjectManagement.UI
             container.Register<IProjectDataGridItemFactoryStrategy, ProjectDataGridItemFactoryStrategy>(Lifestyle.Transient);
             container.Register<IProjectDetailViewModelBuilder, ProjectDetailViewModelBuilder>(Lifestyle.Transient);
             container.Register<IProjectCardViewModelBuilder, ProjectCardViewModelBuilder>(Lifestyle.Transient);
+            // The manager view (shown while the user has it on) and its part: the projects list, its general
+            // notifications those of the program's notifications service, files dropped on it opened as projects.
+            container.Register<IGeneralNotificationsViewModel>(() => new NotificationsViewModel(
+                new ObservableCollection<IGroupNotification>(container.GetInstance<INotificationsService>().GroupNotifications)), Lifestyle.Singleton);
+            container.Register<IDragDropFileOpeningStrategy, DragDropFileOpeningStrategy>(Lifestyle.Transient);
+            container.Register<IProjectsManagerViewViewModel, ProjectsManagerViewViewModel>(Lifestyle.Singleton);
+            container.AppendCollection<IView, ManagerView>(Lifestyle.Transient);
+            container.AppendDisposableCollection<IViewPart, ProjectsManagerViewPart>(Lifestyle.Singleton);
+            container.AppendCollection<IViewPartMetadata, ProjectsManagerViewPartMetadata>();
         }
 
         public void MinimumAPIFunctionality(IContainer container)

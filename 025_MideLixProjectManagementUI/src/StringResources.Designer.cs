@@ -128,6 +128,42 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("WordCount_WordsCaption", resourceCulture);
             }
         }
+        internal static string EnableManagerView_Question {
+            get {
+                return ResourceManager.GetString("EnableManagerView_Question", resourceCulture);
+            }
+        }
+
+        internal static string EnableManagerViewAction_Name {
+            get {
+                return ResourceManager.GetString("EnableManagerViewAction_Name", resourceCulture);
+            }
+        }
+
+        internal static string DisableManagerViewAction_Name {
+            get {
+                return ResourceManager.GetString("DisableManagerViewAction_Name", resourceCulture);
+            }
+        }
+
+        internal static string DisableManagerViewAction_Tooltip {
+            get {
+                return ResourceManager.GetString("DisableManagerViewAction_Tooltip", resourceCulture);
+            }
+        }
+
+        internal static string EnableManagerViewAction_Description1 {
+            get {
+                return ResourceManager.GetString("EnableManagerViewAction_Description1", resourceCulture);
+            }
+        }
+
+        internal static string EnableManagerViewAction_Description2 {
+            get {
+                return ResourceManager.GetString("EnableManagerViewAction_Description2", resourceCulture);
+            }
+        }
+
         internal static string ReportRendererNotFound {
             get {
                 return ResourceManager.GetString("ReportRendererNotFound", resourceCulture);

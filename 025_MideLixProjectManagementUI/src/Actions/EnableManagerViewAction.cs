@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.Platform.Interfaces.Services;
 using Garletor.Platform.Interfaces.Telemetry;
 using Garletor.Platform.Interfaces.UI;
@@ -48,7 +49,7 @@ namespace MideLix.ProjectManagement.UI.Actions
             {
                 DialogTitle = string.Empty,
                 Question = StringResources.EnableManagerView_Question,
-                Buttons = Garletor.Desktop.Platform.Buttons.YesNo,
+                Buttons = Buttons.YesNo,
                 ShouldShowDontAskAgainCheck = false
             };
             _displayService.ShowDialog<IWindow<QuestionDialogData>, QuestionDialogData>(data);

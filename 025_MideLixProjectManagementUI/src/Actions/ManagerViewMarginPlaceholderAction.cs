@@ -1,4 +1,5 @@
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 
 namespace MideLix.ProjectManagement.UI.Actions
 {

@@ -7,9 +7,9 @@ namespace MideLix.ProjectManagement.UI.Events
     {
         public OpenedProjectTabsCountChangedEvent(bool areProjectsOpened)
         {
-            AreProjectsOpened = areProjectsOpened;
+            AreTabsOpened = areProjectsOpened;
         }
 
-        public bool AreProjectsOpened { get; }
+        public bool AreTabsOpened { get; }
     }
 }

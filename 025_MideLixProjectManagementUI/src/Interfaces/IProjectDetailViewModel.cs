@@ -10,6 +10,8 @@ namespace MideLix.ProjectManagement.UI.Interfaces
     {
         IProject Project { get; }
 
+        string Name { get; }
+
         void Load();
     }
 }

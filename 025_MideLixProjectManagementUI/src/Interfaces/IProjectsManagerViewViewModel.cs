@@ -8,5 +8,7 @@ namespace MideLix.ProjectManagement.UI.Interfaces
     public interface IProjectsManagerViewViewModel
     {
         List<IProjectCardViewModel> AllProjects { get; set; }
+
+        void LoadProjects();
     }
 }

@@ -5,9 +5,9 @@ using Garletor.Desktop.Platform.MVVM;
 namespace Garletor.Desktop.Platform.Implementation.Notifications.ViewModel
 {
 	/// <summary>
-	/// The notification groups a notifications list shows.
+	/// The notification groups a notifications list shows (the manager view's general notifications too).
 	/// </summary>
-	public class NotificationsViewModel : ViewModelBase
+	public class NotificationsViewModel : ViewModelBase, CommandService.Notification.IGeneralNotificationsViewModel
 	{
 		public NotificationsViewModel(ObservableCollection<IGroupNotification> groupNotifications)
 		{
