@@ -4,13 +4,17 @@ using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using MideLix.ProjectManagement.UI.Events;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers;
+using MideLix.ProjectManagement.UI.View.ExplorerBar;
+using MideLix.ProjectManagement.UI.ViewModel;
 
 namespace MideLix.ProjectManagement.UI.View
 {
     /// <summary>
     /// The project manager view, shown while the user has it on (the enable manager view action): its part, the
     /// projects list beside the details of the projects opened (<see cref="ProjectsManagerViewPart"/>), comes from the
-    /// program's view part registry. Its state saved, the part's docking layout goes to the user's settings.
+    /// program's view part registry; its explorer bar takes the user's feedback on it. Its state saved, the part's docking
+    /// layout goes to the user's settings.
     /// </summary>
     public class ManagerView : AbstractDockingView
     {
@@ -18,12 +22,15 @@ namespace MideLix.ProjectManagement.UI.View
 
         private readonly IUserSettingsService _userSettingsService;
         private readonly IEventAggregator _eventAggregator;
+        private readonly IManagerViewTelemetryService _telemetryService;
 
-        public ManagerView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator, IUserSettingsService userSettingsService)
+        public ManagerView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator, IUserSettingsService userSettingsService,
+            IManagerViewTelemetryService telemetryService)
             : base(loggerFactory, studioWindow, eventAggregator)
         {
             _eventAggregator = eventAggregator;
             _userSettingsService = userSettingsService;
+            _telemetryService = telemetryService;
         }
 
         public override string Id => ManagerViewId;
@@ -37,6 +44,14 @@ namespace MideLix.ProjectManagement.UI.View
         public override bool Available => _userSettingsService.IsManagerViewEnabled;
 
         public override string InsertBefore => "ProjectsView";
+
+        /// <summary>
+        /// The explorer bar takes the user's feedback on the view.
+        /// </summary>
+        public override IInternalUIControl GetExplorerBarControl()
+        {
+            return new ManagerViewExplorerBarView { DataContext = new ManagerFeedbackViewModel(_telemetryService) };
+        }
 
         public override void SaveState(ISettingsGroup settings)
         {
