@@ -33,9 +33,7 @@ using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
 #if TERMINOLOGY
@@ -85,7 +83,6 @@ using System.Diagnostics.CodeAnalysis;
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
 // termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
 // the termbase settings action are built).
-// AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder).
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -210,6 +207,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
+			// The memories' provider combines server memories through the multi-memory factories (326's waits): an
+			// empty collection where no module adds one.
+			container.InitCollectionRegistration<Garletor.TranslationResourcesApi.TM.IMultiTmLanguageDirectionFactory>();
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant
@@ -217,9 +217,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, SubsegmentAutoSuggestProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AutoTextProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, TmSuggestionDataProvider>(Lifestyle.Transient);
-#if AUTOSUGGEST
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AnyAutoSuggestProvider>(Lifestyle.Transient);
-#endif
 			// This provider is built by hand because its constructor takes a
 			// TermBaseAutoSuggestProviderMode value, which the container cannot supply. The
 			// dependencies are fetched inside the lambda at resolution time, so IEditorService and
@@ -262,9 +260,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.RegisterDisposable<IAICompanionViewModel, AICompanionViewModel>(Lifestyle.Transient);
 
 			//register the items
-#if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
-#endif
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTermbase>();

@@ -383,12 +383,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             _activeTargetSegment = segment;
             _activeSegmentTranslationResults = null;
-            TryTranslateActiveSegment();
             if (_autoScrollSource && _sideBySideEditor != null)
             {
                 _sideBySideEditor.ScrollSourceToTargetSelection();
             }
+            // The segment's lookup finishes after its change is told, as the listeners (the memories' auto-suggest,
+            // which starts the segment's suggestions afresh) expect; the TM window takes the results as they come.
             ActiveSegmentChanged?.Invoke(this, EventArgs.Empty);
+            TryTranslateActiveSegment();
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		/// </summary>
 		private bool IsMainTMWithProjectTMs(ProjectCascadeEntryData entryData)
 		{
-			if (entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.MainTranslationProvider &&
+			if (entryData.ProjectCascadeEntryType == ProjectCascadeEntryType.Main &&
 				entryData.ProjectCascadeEntryItem.ProjectTranslationProviderItems.Count > 0)
 			{
 				return entryData.ProjectCascadeEntryItem.ProjectTranslationProviderItems.Any(

@@ -5,6 +5,7 @@ using System.Linq;
 using Garletor.Desktop.Platform.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;

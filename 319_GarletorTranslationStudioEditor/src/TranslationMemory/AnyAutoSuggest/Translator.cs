@@ -6,6 +6,7 @@ using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Settings;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryTools;
 using LanguagePair = Garletor.LanguagePlatform.Core.LanguagePair;
