@@ -64,6 +64,11 @@ namespace Garletor.Core.Settings
         void EndEdit();
 
         /// <summary>
+        /// Ends an edit and puts back the values the group held when it began.
+        /// </summary>
+        void CancelEdit();
+
+        /// <summary>
         /// Sets the group's own values to those of <paramref name="otherGroup"/>.
         /// </summary>
         void ImportSettings(ISettingsGroup otherGroup);

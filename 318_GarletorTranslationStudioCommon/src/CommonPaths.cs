@@ -137,6 +137,13 @@ namespace Garletor.TranslationStudio.Common
         /// <summary>The file dialogs' filter for file-based language resource groups' files.</summary>
         public static string LanguageResourceGroupFileFilter => StringResources.FileBasedLanguageResourceGroup_FileFilter;
 
+        /// <summary>
+        /// The hit list settings files: the program's and MultiTerm's (and, for opening, any file).
+        /// </summary>
+        public static string HitListSettingsFileFilter => StringResources.CommonPaths_HitListSettingsFileFilter;
+
+        public static string HitListSettingsFileFilterAndAny => StringResources.CommonPaths_HitListSettingsFileFilterAndAny;
+
         /// <summary>Where a new language resource group is saved first: the memories' folder, where groups are opened from.</summary>
         public static string DefaultLanguageResourceGroupLocation => DefaultTranslationMemoriesLocation;
 

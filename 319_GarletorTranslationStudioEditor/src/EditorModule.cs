@@ -78,11 +78,11 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
-// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
-// the termbase settings action are built).
+// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, the
+// termbase and hit list settings actions and the hit list settings page are built).
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -250,9 +250,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAISearcher, AISearcher>();
 			container.Register<ISearchResultsDrawer, SearchResultsDrawer>();
 			container.Register<IAIAssistantTelemetry, AIAssistantTelemetry>();
-#if TERMINOLOGY
 			container.Register<IHitListSettingsTelemetry, HitListSettingsTelemetry>();
-#endif
 			container.Register<IBilingualHelper, BilingualHelper>();
 
 			// The companion view model is transient and disposable, so each resolution gets its
@@ -369,9 +367,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
 #endif
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
-#endif
 			container.AppendCollection<IAction, InsertCharacterAction>();
 			// The numbered insert-character shortcut actions follow the same pattern, one class
 			// per shortcut slot from 1 to 9.

@@ -47,7 +47,7 @@ namespace Garletor.Desktop.Platform.MVVM
 		/// </summary>
 		protected bool Set<T>(Expression<Func<T>> property, T value)
 		{
-			return SetValue(GetName(property), value);
+			return Set<T>(GetName(property), value);
 		}
 
 		/// <summary>
@@ -58,7 +58,10 @@ namespace Garletor.Desktop.Platform.MVVM
 			return _values.TryGetValue(name, out var value) ? (T)value : default(T);
 		}
 
-		protected bool Set<T>(string name, T value)
+		/// <summary>
+		/// Sets the named property's value (the property expression's Set comes here too, so a view model may follow every change).
+		/// </summary>
+		protected virtual bool Set<T>(string name, T value)
 		{
 			return SetValue(name, value);
 		}

@@ -63,9 +63,7 @@ namespace Garletor.TranslationStudio.Editor.Shared
       AddSettingsPage(new SettingsPageReference<Editor.TranslationEditor.EditorFontsSettingsPage>("Editor_Fonts_SettingsPage", StringResources.EditorFontsSettingsPage_Name, StringResources.EditorFontsSettingsPage_Description, "Editor_Settings_FontAdaptation"));
       AddSettingsPage(new SettingsPageReference<Editor.TranslationMemory.AutomationSettingsPage>("Editor_Automation_SettingsPage", StringResources.Editor_Automation_SettingsPage_Name, StringResources.Editor_Automation_SettingsPage_Description, "Editor_Settings_Automation"));
       AddSettingsPage(new SettingsPageReference<Editor.Autopropagate.AutopropagateSettingsPage>("Editor_Autopropagate_SettingsPage", StringResources.AutoPropagation_SettingsPage_Name, StringResources.AutoPropagation_SettingsPage_Description, "Editor_Settings_Autopropagate"));
-#if TERMINOLOGY
       AddSettingsPage(new SettingsPageReference<Editor.Terminology.HitListSettings.HitListSettingsPage>("Editor_HitList_SettingsPage", StringResources.HitList_SettingsPage_Name, StringResources.HitList_SettingsPage_Description, "Editor_Settings_HitList"));
-#endif
       AddSettingsPage(new SettingsPageReference<Editor.TranslationEditor.LanguageSettings.LanguagesSettingsPage>("Editor_Languages_SettingsPage", StringResources.Editor_Languages_SettingsPage_Name, StringResources.Editor_Languages_SettingsPage_Description, "Editor_Settings_Languages"));
       AddSettingsPage(new SettingsPageReference<Editor.TranslationEditor.TrackChanges.TrackChangesSettingsPage>("Editor_TrackChanges_SettingsPage", StringResources.Editor_TrackChanges_SettingsPage_Name, StringResources.Editor_TrackChanges_SettingsPage_Description, "Editor_Settings_TrackChanges"));
     }

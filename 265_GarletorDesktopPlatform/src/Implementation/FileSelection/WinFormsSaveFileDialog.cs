@@ -19,7 +19,7 @@ namespace Garletor.Desktop.Platform.Implementation.FileSelection
 
 		/// <summary>
 		/// The extension of the pattern at the 1-based <paramref name="filterIndex"/> of a
-		/// "Name|*.ext|Name|*.ext" filter, without the dot; empty when the index is out of range
+		/// "Name|*.ext|Name|*.ext" filter, with its dot as Path.GetExtension gives it; empty when the index is out of range
 		/// or the pattern has no extension.
 		/// </summary>
 		public string GetFileExtensionFromFilter(string filter, int filterIndex)
@@ -38,7 +38,7 @@ namespace Garletor.Desktop.Platform.Implementation.FileSelection
 
 			var pattern = parts[patternIndex].Split(';')[0].Trim();
 			var dot = pattern.LastIndexOf('.');
-			return dot < 0 || pattern.EndsWith(".*", StringComparison.Ordinal) ? string.Empty : pattern.Substring(dot + 1);
+			return dot < 0 || pattern.EndsWith(".*", StringComparison.Ordinal) ? string.Empty : pattern.Substring(dot);
 		}
 
 		public void WriteSelectedFileToXml(XmlDocument doc)

@@ -24,7 +24,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.HitListSettings
         /// has already run.
         /// </summary>
         private HitListSettingsViewModel _viewModel;
-        private HitListSettingsPageView _view;
+        private object _view; // the WPF view, kept untyped so that the page loads where WPF does not (Mono)
         private readonly IMessageService _messageService;
         private readonly IHitListSettingsTelemetry _telemetry;
         private bool _currentSettingsChanged;

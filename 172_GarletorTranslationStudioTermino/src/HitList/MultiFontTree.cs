@@ -3,13 +3,13 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-namespace Garletor.TranslationStudio.Terminology
+namespace Garletor.TranslationStudio.Terminology.HitList
 {
 	/// <summary>
 	/// Tree view that draws each node's text followed by extra segments, each with its own font and
 	/// colour, aligned on a shared baseline.
 	/// </summary>
-	internal class MultiFontTree : TreeView
+	public class MultiFontTree : TreeView
 	{
 		private Font _largestFont;
 		private float _largestFontHeight;
