@@ -11,6 +11,10 @@ namespace Garletor.LanguagePlatform
 		TranslationMemory,
 		MachineTranslation,
 		Mixed,
-		Other
+		Other,
+		/// <summary>
+		/// Machine translation for Asian languages.
+		/// </summary>
+		AsianLanguageMachineTranslation
 	}
 }

@@ -3172,5 +3172,41 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("SubContentFilterAdministratorSettingsCategory_Description", resourceCulture);
             }
         }
+
+        internal static string ValueRequiredValidation {
+            get {
+                return ResourceManager.GetString("ValueRequiredValidation", resourceCulture);
+            }
+        }
+
+        internal static string TranslateTaskSettingsControl_Error_PreTranslateMinimumMatchScoreBelowTranslationValue {
+            get {
+                return ResourceManager.GetString("TranslateTaskSettingsControl_Error_PreTranslateMinimumMatchScoreBelowTranslationValue", resourceCulture);
+            }
+        }
+
+        internal static string TranslateTaskSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslateTaskSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslateTaskSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslateTaskSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string SegmentLockTaskSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("SegmentLockTaskSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string SegmentLockTaskSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("SegmentLockTaskSettingsPage_Description", resourceCulture);
+            }
+        }
     }
 }

@@ -1,9 +1,13 @@
 using Garletor.Desktop.Platform.Settings;
+using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
+using Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
 	/// <summary>
-	/// The batch processing category of the language pairs: its page sets how batch tasks process translation units.
+	/// The batch processing category of the language pairs: its general page sets how batch tasks process translation
+	/// units; the batch tasks' own pages follow, under the page ids the tasks require (the translate task's
+	/// "BatchProcessing_Pretranslation"), and the segment lock task's page.
 	/// </summary>
 	internal class BatchProcessingSettingsPageCategory : AbstractProjectConfigurationSettingsCategory
 	{
@@ -13,6 +17,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			AddSettingsPage(new ProjectConfigurationSettingsPageReference<BatchProcessingSettingsPage>("BatchProcessingSettingsPage",
 				StringResources.BatchProcessingSettingsCategory_Name, StringResources.BatchProcessingSettingsCategory_Description,
 				"Batch_Processing", ProjectConfiguration, LanguageDirection));
+			AddSettingsPage(new ProjectConfigurationSettingsPageReference<TranslateTaskSettingsPage>("BatchProcessing_Pretranslation",
+				StringResources.TranslateTaskSettingsPage_Name, StringResources.TranslateTaskSettingsPage_Description,
+				"BatchProcessing_Pretranslation", ProjectConfiguration, LanguageDirection));
+			AddSettingsPage(new ProjectConfigurationSettingsPageReference<SegmentLockTaskSettingsPage>("BatchProcessing_SegmentLock",
+				StringResources.SegmentLockTaskSettingsPage_Name, StringResources.SegmentLockTaskSettingsPage_Description,
+				"BatchProcessing_SegmentLock", ProjectConfiguration, LanguageDirection));
 		}
 	}
 }

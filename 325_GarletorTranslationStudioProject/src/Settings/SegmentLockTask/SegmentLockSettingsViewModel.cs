@@ -6,9 +6,7 @@ using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Platform.UI.Command;
 using Garletor.ProjectApi;
-using Garletor.ProjectApi.AutomaticTasks.Common.Controls;
 using Garletor.ProjectApi.Settings;
-using Garletor.TranslationStudio.Common.ViewModels;
 using ViewModelBase = Garletor.Desktop.Platform.MVVM.ViewModelBase;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask

@@ -1,7 +1,6 @@
 using Garletor.Core.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
-using Garletor.TranslationStudio.ProjectManagement.Settings.Terminology;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask
 {

@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform.MVVM;
 using Garletor.Desktop.Platform.Services;
+using Garletor.LanguagePlatform;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
