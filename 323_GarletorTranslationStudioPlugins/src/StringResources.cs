@@ -56,6 +56,15 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Add Any Drarovex 2007 TM, regardless of the language pairs.
+        /// </summary>
+        internal static string AddAnyDrarovex2007TMRegardlessOfTheLanguage {
+            get {
+                return ResourceManager.GetString("AddAnyDrarovex2007TMRegardlessOfTheLanguage", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Add Any File Based TM, regardless of the language pairs.
         /// </summary>
         internal static string AddAnyFileBasedTM_RegardlessOfTheLanguage {
@@ -155,6 +164,15 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Any Drarovex 2007 TM.
+        /// </summary>
+        internal static string AnyTMDrarovex2007 {
+            get {
+                return ResourceManager.GetString("AnyTMDrarovex2007", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Fuzzy Match based on a TM built from fuzzy match model: {0}.
         /// </summary>
         internal static string BuildTMModel {
@@ -187,6 +205,33 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM {
         internal static string DetectLanguagesInDocument {
             get {
                 return ResourceManager.GetString("DetectLanguagesInDocument", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Drarovex 2007.
+        /// </summary>
+        internal static string Drarovex2007 {
+            get {
+                return ResourceManager.GetString("Drarovex2007", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The Drarovex 2007 translation provider is not installed.
+        /// </summary>
+        internal static string Drarovex2007TranslationProviderNotInstalledErrorMessage {
+            get {
+                return ResourceManager.GetString("Drarovex2007TranslationProviderNotInstalledErrorMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Drarovex 2007 translation provider not installed.
+        /// </summary>
+        internal static string DrarovexS2007TranslationProviderNotInstalled {
+            get {
+                return ResourceManager.GetString("DrarovexS2007TranslationProviderNotInstalled", resourceCulture);
             }
         }
 

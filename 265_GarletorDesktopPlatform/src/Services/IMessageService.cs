@@ -29,6 +29,8 @@ namespace Garletor.Desktop.Platform.Services
         /// </summary>
         void ShowError(System.Windows.Forms.IWin32Window owner, string text);
 
+        void ShowError(System.Windows.Forms.IWin32Window owner, string text, string caption);
+
         void ShowInformation(string text);
 
         void ShowInformation(string text, string caption);

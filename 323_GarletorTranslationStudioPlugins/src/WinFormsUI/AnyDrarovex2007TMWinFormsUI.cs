@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 using Garletor.LanguagePlatform.Core;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;

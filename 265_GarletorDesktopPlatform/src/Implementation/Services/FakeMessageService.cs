@@ -152,6 +152,8 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
 		public void ShowError(System.Windows.Forms.IWin32Window owner, string text) => ShowError(text);
 
+		public void ShowError(System.Windows.Forms.IWin32Window owner, string text, string caption) => ShowError(text, caption);
+
 		public void ShowInformation(System.Windows.Forms.IWin32Window owner, string text) => ShowInformation(text);
 	}
 }

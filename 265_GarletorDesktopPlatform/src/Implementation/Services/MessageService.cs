@@ -41,6 +41,8 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
         public void ShowError(IWin32Window owner, string text) => Show(owner, text, StringResources.MessageService_ErrorTitle, Buttons.OK, MessageBoxIcon.Error);
 
+        public void ShowError(IWin32Window owner, string text, string caption) => Show(owner, text, caption, Buttons.OK, MessageBoxIcon.Error);
+
         public Buttons ShowOkCancelError(string text) => Show(text, StringResources.MessageService_ErrorTitle, Buttons.OKCancel, MessageBoxIcon.Error);
 
         public Buttons ShowYesNoError(string text) => Show(text, StringResources.MessageService_ErrorTitle, Buttons.YesNo, MessageBoxIcon.Error);
