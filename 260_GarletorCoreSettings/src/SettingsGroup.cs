@@ -8,7 +8,7 @@ namespace Garletor.Core.Settings
 {
     /// <summary>
     /// A settings group. Derived groups give typed access to their settings and their defaults (<see cref="GetDefaultValue"/>);
-    /// the values are kept by the bundle, so all instances of a group in a bundle share them.
+    /// the values are kept by the bundle, which hands out one instance of a group for its id.
     /// </summary>
     public class SettingsGroup : ISettingsGroup
     {

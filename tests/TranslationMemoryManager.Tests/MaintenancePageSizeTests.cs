@@ -58,6 +58,9 @@ namespace Garletor.TranslationMemoryManager.Tests
 					Assert.Equal(300, count.Value);
 					box.NumberOfTranslationUnitsToDisplay = 20;
 					Assert.Equal("20", box.Text);
+					// The service hands out the one maintenance settings group, so a change made through it is seen by the box.
+					ManagerPlatform.Service.MaintenanceSettings.NumberOfTranslationUnitsToDisplay.Value = 40;
+					Assert.Equal("40", box.Text);
 				}
 				finally
 				{

@@ -28,7 +28,10 @@ namespace Garletor.TranslationMemoryManager.Tests
 			page.ViewModel.TypedNumberOfFields = "5";
 			page.ViewModel.SelectedTagDisplayMode = MaintenanceTagDisplayMode.NoText;
 			Assert.True(page.ValidateInput());
+			int changes = 0;
+			ManagerPlatform.Service.MaintenanceSettings.SettingsChanged += (sender, e) => changes++;
 			page.Save();
+			Assert.Equal(1, changes);
 
 			ITranslationMemoryMaintenanceSettings settings = ManagerPlatform.Service.MaintenanceSettings;
 			Assert.Equal(200, settings.NumberOfTranslationUnitsToDisplay.Value);

@@ -11,6 +11,7 @@ namespace Garletor.Core.Settings.Implementation
     public class SettingsBundle : ISettingsBundle
     {
         private readonly Dictionary<string, Dictionary<string, object>> _groups = new Dictionary<string, Dictionary<string, object>>(StringComparer.Ordinal);
+        private readonly Dictionary<string, ISettingsGroup> _instances = new Dictionary<string, ISettingsGroup>(StringComparer.Ordinal);
 
         public SettingsBundle(ISettingsBundle parent, bool isDefault)
         {
@@ -37,13 +38,22 @@ namespace Garletor.Core.Settings.Implementation
             {
                 throw new ArgumentNullException(nameof(id));
             }
-            var group = new T();
-            if (!(group is SettingsGroup settingsGroup))
+            lock (_groups)
             {
-                throw new InvalidOperationException("Settings group types must derive from SettingsGroup: " + typeof(T).FullName);
+                // One group object per id, so a change made through any handle raises the events every listener
+                // subscribed to; a new one only when the type asked for is not the one held.
+                if (!(_instances.TryGetValue(id, out var held) && held is T group))
+                {
+                    group = new T();
+                }
+                if (!(group is SettingsGroup settingsGroup))
+                {
+                    throw new InvalidOperationException("Settings group types must derive from SettingsGroup: " + typeof(T).FullName);
+                }
+                _instances[id] = group;
+                settingsGroup.Attach(this, id, GetOrAddValues(id));
+                return group;
             }
-            settingsGroup.Attach(this, id, GetOrAddValues(id));
-            return group;
         }
 
         public bool ContainsSettingsGroup(string id)
