@@ -91,9 +91,9 @@ using System.Diagnostics.CodeAnalysis;
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
 // TranslationLicenseChecker, in no part (nothing in the source calls it).
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
-// and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
-// the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
-// another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
+// cycle and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
+// the font size actions (the EditControlType.Source/Target sizes, which the edit controls don't follow yet: a Waiting group), the alternative layout (the editor view's Configurations of
+// another IDockingViewConfiguration).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -412,6 +412,10 @@ namespace Garletor.TranslationStudio.Editor
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
 #endif
+			container.AppendCollection<IAction, FullTagDisplayModeAction>();
+			container.AppendCollection<IAction, IdTagDisplayModeAction>();
+			container.AppendCollection<IAction, MinimalTagDisplayModeAction>();
+			container.AppendCollection<IAction, NormalTagDisplayModeAction>();
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
 			container.AppendCollection<IAction, FileSettingsAction>();
 			container.AppendCollection<IAction, FocusEditorAction>();
@@ -441,10 +445,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
 			container.AppendCollection<IAction, ClearFiltersAction>();
 			container.AppendCollection<IAction, RefreshFiltersAction>();
-#if OTHER_API_VERSION
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
-#endif
 			container.AppendCollection<IAction, AddBookmarkAction>();
 			container.AppendCollection<IAction, GotoLastSegmentAnywhereAction>();
 			container.AppendCollection<IAction, GotoLastSegmentInCurrentProjectAction>();

@@ -5,8 +5,11 @@ using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.InternalUI;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Shared;
+using Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons;
 
 namespace Garletor.TranslationStudio.Editor
 {
@@ -21,9 +24,17 @@ namespace Garletor.TranslationStudio.Editor
         private readonly Dictionary<IDocumentViewPart, DocumentViewPartReference> _documentViewParts = new Dictionary<IDocumentViewPart, DocumentViewPartReference>();
         private IViewPartReference _viewPartToActivate;
 
-        public EditorView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator)
+        private readonly IFoldingFilterProvider _foldingFilterProvider;
+        private readonly IInternalUIFactory _internalUIFactory;
+        private readonly ITranslatableDocumentEditor _translatableDocumentEditor;
+
+        public EditorView(ILoggerFactory loggerFactory, IStudioWindow studioWindow, IEventAggregator eventAggregator,
+            IFoldingFilterProvider foldingFilterProvider, IInternalUIFactory internalUIFactory, ITranslatableDocumentEditor translatableDocumentEditor)
             : base(loggerFactory, studioWindow, eventAggregator)
         {
+            _foldingFilterProvider = foldingFilterProvider;
+            _internalUIFactory = internalUIFactory;
+            _translatableDocumentEditor = translatableDocumentEditor;
             eventAggregator.GetEvent<Events.EditorShowViewPartEvent>().Subscribe(e => { var reference = ViewParts[e.Id]; if (reference != null) ShowViewPart(reference); });
         }
 
@@ -34,6 +45,19 @@ namespace Garletor.TranslationStudio.Editor
         public override string Description => PluginResources.EditorService_Description;
 
         public override Icon Icon => ImageResources.EditorView_Icon;
+
+        /// <summary>
+        /// The view's status bar shows the display filter and the search box's expression; clicking one activates it.
+        /// </summary>
+        internal StatusBarDisplayFilterStatus DisplayFilterStatus { get; private set; }
+
+        protected override void OnInit(ISettingsGroup settings)
+        {
+            base.OnInit(settings);
+            DisplayFilterStatus = new StatusBarDisplayFilterStatus(_foldingFilterProvider, ViewSite.CommandBars.StatusBar, _internalUIFactory);
+            DisplayFilterStatus.ActivateDisplayFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFilters();
+            DisplayFilterStatus.ActivateSearchBoxFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFiltersSearchBox();
+        }
 
         #region Document view parts
 

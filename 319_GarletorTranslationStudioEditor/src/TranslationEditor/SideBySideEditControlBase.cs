@@ -28,8 +28,18 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             if (_editorPreferences?.TranslatableDocumentEditorSettings != null)
             {
                 TagDisplayMode = _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayMode.Value;
+                _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayModeChanged += TagDisplayMode_Changed;
             }
             _displaySettings.SettingsUpdated += DisplaySettings_SettingsUpdated;
+        }
+
+        /// <summary>
+        /// The tag display mode actions change the setting; the editor shows tags in the new mode.
+        /// </summary>
+        private void TagDisplayMode_Changed(object sender, EventArgs e)
+        {
+            TagDisplayMode = _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayMode.Value;
+            Redraw();
         }
 
         /// <summary>
@@ -57,6 +67,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             if (disposing)
             {
                 _displaySettings.SettingsUpdated -= DisplaySettings_SettingsUpdated;
+                if (_editorPreferences?.TranslatableDocumentEditorSettings != null)
+                {
+                    _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayModeChanged -= TagDisplayMode_Changed;
+                }
             }
             base.Dispose(disposing);
         }

@@ -69,7 +69,7 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters.Actions
 		{
 			if (_foldingFilterProvider.ValidateRegularExpression(_foldingFilterProvider.RegularExpression))
 			{
-				_foldingFilterProvider.RegexFilterType = RegexFilterType.SourceContent;
+				_foldingFilterProvider.RegexFilterType = RegexFilterType.Source;
 				_foldingFilterProvider.ApplyCurrentFilter();
 			}
 		}

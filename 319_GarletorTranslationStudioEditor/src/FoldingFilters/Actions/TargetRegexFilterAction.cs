@@ -68,7 +68,7 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters.Actions
 		{
 			if (_foldingFilterProvider.ValidateRegularExpression(_foldingFilterProvider.RegularExpression))
 			{
-				_foldingFilterProvider.RegexFilterType = RegexFilterType.TargetContent;
+				_foldingFilterProvider.RegexFilterType = RegexFilterType.Target;
 				_foldingFilterProvider.ApplyCurrentFilter();
 			}
 		}

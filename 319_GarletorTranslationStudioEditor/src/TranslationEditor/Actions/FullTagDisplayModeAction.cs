@@ -39,12 +39,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 	}
 
 	/// <summary>
-	/// The base class holds all the behaviour; this type only picks TagDisplayMode.FullTag and
+	/// The base class holds all the behaviour; this type only picks TagDisplayMode.TagContent and
 	/// writes it to the editor preferences, not to one view.
 	/// </summary>
 	internal class FullTagDisplayModeAction : TagDisplayModeActionBase
 	{
-		public FullTagDisplayModeAction(IEditorPreferences editorPreferences) : base(editorPreferences, TagDisplayMode.FullTag)
+		public FullTagDisplayModeAction(IEditorPreferences editorPreferences) : base(editorPreferences, TagDisplayMode.TagContent)
 		{
 		}
 	}

@@ -34,12 +34,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 
 	/// <summary>
 	/// All behaviour comes from the base class; this type only fixes the mode as
-	/// TagDisplayMode.IdTags, so other display modes need their own subclasses with a different
+	/// TagDisplayMode.TagId, so other display modes need their own subclasses with a different
 	/// mode value.
 	/// </summary>
 	internal class IdTagDisplayModeAction : TagDisplayModeActionBase
 	{
-		public IdTagDisplayModeAction(IEditorPreferences editorPreferences) : base(editorPreferences, TagDisplayMode.IdTags)
+		public IdTagDisplayModeAction(IEditorPreferences editorPreferences) : base(editorPreferences, TagDisplayMode.TagId)
 		{
 		}
 	}

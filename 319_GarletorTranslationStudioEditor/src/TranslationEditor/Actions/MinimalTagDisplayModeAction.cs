@@ -13,7 +13,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         /// chooses which mode it applies.
         /// </summary>
         public MinimalTagDisplayModeAction(IEditorPreferences editorPreferences)
-            : base(editorPreferences, TagDisplayMode.MinimalTagDisplay)
+            : base(editorPreferences, TagDisplayMode.NoText)
         {
         }
     }

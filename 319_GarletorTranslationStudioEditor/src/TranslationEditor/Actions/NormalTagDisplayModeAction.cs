@@ -13,7 +13,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         /// chooses the mode.
         /// </summary>
         public NormalTagDisplayModeAction(IEditorPreferences editorPreferences)
-            : base(editorPreferences, TagDisplayMode.NormalTagDisplay)
+            : base(editorPreferences, TagDisplayMode.DisplayText)
         {
         }
     }

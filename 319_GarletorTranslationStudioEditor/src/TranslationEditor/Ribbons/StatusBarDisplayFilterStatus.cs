@@ -76,7 +76,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Ribbons
 		{
 			if (_currentDisplayFilterStatusLabel != null)
 			{
-				_currentDisplayFilterStatusLabel.Text = _foldingFilterProvider.SelectedFilter.Name;
+				_currentDisplayFilterStatusLabel.Text = (_foldingFilterProvider.SelectedFilter as IFoldingFilterDropDownElement)?.Name;
 				_currentDisplayFilterStatusLabel.ToolTipText = StringResources.EditorView_CurrentDisplayFilterTooltip;
 				_currentDisplayFilterStatusLabel.Icon = PluginResources.FoldingFilters_Icon;
 			}
