@@ -863,12 +863,6 @@ namespace Garletor.TranslationStudio.Packaging {
             }
         }
         
-        internal static string ProjectFileSelectionDialog_Title {
-            get {
-                return ResourceManager.GetString("ProjectFileSelectionDialog_Title", resourceCulture);
-            }
-        }
-        
         internal static string Dialog_OK {
             get {
                 return ResourceManager.GetString("Dialog_OK", resourceCulture);

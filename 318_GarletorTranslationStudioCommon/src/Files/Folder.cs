@@ -16,6 +16,11 @@ namespace Garletor.TranslationStudio.Common.Files
 	{
 		private const char PathSeparator = '\\';
 
+		/// <summary>
+		/// The separators a path in the project may hold: the backslash, and the slash of the paths made under Mono.
+		/// </summary>
+		internal static readonly char[] PathSeparators = { PathSeparator, '/' };
+
 		private readonly List<Folder> _folders = new List<Folder>();
 		private readonly List<IProjectFile> _files = new List<IProjectFile>();
 
@@ -158,7 +163,7 @@ namespace Garletor.TranslationStudio.Common.Files
 		public Folder GetFolder(string path)
 		{
 			var folder = this;
-			foreach (var name in (path ?? string.Empty).Split(new[] { PathSeparator }, StringSplitOptions.RemoveEmptyEntries))
+			foreach (var name in (path ?? string.Empty).Split(PathSeparators, StringSplitOptions.RemoveEmptyEntries))
 			{
 				folder = folder?.SubFolder(name);
 			}
@@ -256,7 +261,7 @@ namespace Garletor.TranslationStudio.Common.Files
 
 		private static IEnumerable<string> GetFolderNames(IProjectFile file)
 		{
-			return (file.PathInProject ?? string.Empty).Split(new[] { PathSeparator }, StringSplitOptions.RemoveEmptyEntries);
+			return (file.PathInProject ?? string.Empty).Split(PathSeparators, StringSplitOptions.RemoveEmptyEntries);
 		}
 	}
 }
