@@ -64,6 +64,8 @@ namespace Garletor.DesktopEditor.Tests
                     Assert.Equal(Path.Combine(_folder, "notes.json.de-DE_en-US.sdlproj"), project.ProjectFilePath);
                     Assert.Equal(Path.Combine(_folder, "en-US", "notes.json"), Assert.Single(document.Descriptor.FilePaths));
                     Assert.Equal(EditorProgram.English, document.Descriptor.TargetLanguage);
+                    // Its languages are held, so the file's translation memory settings offer no other.
+                    Assert.False(document.CanChangeSourceLanguage || document.CanChangeTargetLanguage);
                     // The native file is segmented as it loads: its sentence is the document's segment.
                     _program.WaitFor(() => document.EditingView.IsInitialized && document.EditingView.TargetEditControl != null);
                     Assert.Equal("Drücken Sie die rote Taste.", document.GetActiveSegmentPair().Source.ToString());

@@ -72,6 +72,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         Garletor.Core.LanguageProcessing.Tokenization.Tokenizer TargetLanguageTokenizer { get; }
 
         /// <summary>
+        /// Whether the document's source language may still be changed: while it holds no valid one.
+        /// </summary>
+        bool CanChangeSourceLanguage { get; }
+
+        /// <summary>
+        /// Whether the document's target language may still be changed: while it holds no valid one.
+        /// </summary>
+        bool CanChangeTargetLanguage { get; }
+
+        /// <summary>
         /// Iterates the segments in the document's order, from the start.
         /// </summary>
         ISegmentIterator GetDefaultSegmentIterator();

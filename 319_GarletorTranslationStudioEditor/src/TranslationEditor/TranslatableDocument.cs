@@ -1036,6 +1036,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public Garletor.Core.LanguageProcessing.Tokenization.Tokenizer TargetLanguageTokenizer =>
             _targetLanguageTokenizer ?? (_targetLanguageTokenizer = new Garletor.Core.LanguageProcessing.Tokenization.Tokenizer(_descriptor.TargetLanguage?.CultureInfo));
 
+        public bool CanChangeSourceLanguage => LanguageBase.IsNullOrInvalid(_descriptor.SourceLanguage);
+
+        public bool CanChangeTargetLanguage => LanguageBase.IsNullOrInvalid(_descriptor.TargetLanguage);
+
         #endregion
 
         #region Undo buffer

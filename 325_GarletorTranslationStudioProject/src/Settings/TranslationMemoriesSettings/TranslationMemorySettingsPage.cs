@@ -188,13 +188,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
                 _projectsProvidersObject.ProjectConfiguration = TranslatableFile.Project;
                 ViewModel.UpdateExtensionTranslationProviderNotification();
 
-#if DOCUMENT_LANGUAGE_CHANGE
                 var activeEditorDocument = _editorService.Documents.GetDocumentByFilePath(TranslatableFile.LocalFilePath) as ITranslatableDocument;
                 // Language changes are allowed only for in-place projects, and only when the open
                 // editor document (if there is one) permits them.
                 _projectsProvidersObject.CanChangeSourceLanguage = TranslatableFile.Project.IsInPlace && (activeEditorDocument == null || activeEditorDocument.CanChangeSourceLanguage);
                 _projectsProvidersObject.CanChangeTargetLanguage = TranslatableFile.Project.IsInPlace && (activeEditorDocument == null || activeEditorDocument.CanChangeTargetLanguage);
-#endif
 
                 // if project is in-place, then multi-lang project
                 // if multi-lang project is in-place bilingual project and the project file only has a single lang info,
