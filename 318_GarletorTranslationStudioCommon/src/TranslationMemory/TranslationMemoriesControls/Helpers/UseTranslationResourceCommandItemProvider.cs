@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-#if GENERIC_PROVIDER_UI
 using Garletor.BestMatchService.TranslationProvider;
-#endif
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.TranslationMemory;
@@ -88,15 +86,12 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 			var factoriesUi = TranslationProviderService.TranslationProviderFactoriesUI;
 			var builtInProviders = new List<System.Type>
 			{
-#if GENERIC_PROVIDER_UI
 				typeof(GenericTranslationProviderWinFormsUi),
-#endif
 				typeof(FileBasedTranslationMemoryWinFormsUI),
 				typeof(ServerBasedTranslationMemoryWinFormsUI)
 			};
 			if (factoriesUi != null)
 			{
-#if GENERIC_PROVIDER_UI
 				var garletorTmcs = factoriesUi.FirstOrDefault(
 					z => z is GenericTranslationProviderWinFormsUi);
 				if (garletorTmcs != null)
@@ -106,7 +101,6 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 							projectConfiguration, garletorTmcs, _projectsProvidersObject,
 							LanguageDirection));
 				}
-#endif
 
 				foreach (var provider in factoriesUi)
 				{
