@@ -36,6 +36,10 @@ namespace Garletor.Desktop.Platform
         /// The name the files view's attributes part uses for the tabbed style.
         /// </summary>
         TabOrTile = Tab,
+        /// <summary>
+        /// The name the files view's task history part uses: the tab group of the parts docked on the right.
+        /// </summary>
+        Right = Tab,
         Normal = Tab,
         Tabbed = Tab,
         TabGroup = Tab,

@@ -14,13 +14,15 @@ using Garletor.TranslationStudio.Packaging.PackageImport;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreation;
 using Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard;
 using Garletor.TranslationStudio.Packaging.ReturnPackageCreation;
+using Garletor.TranslationStudio.Packaging.TaskHistory;
+using Garletor.Desktop.Platform;
 
 namespace Garletor.TranslationStudio.Packaging
 {
 	/// <summary>
 	/// The packaging part of the translation environment: the package convertors the plug-ins
 	/// offer and the file filters of the open package dialog, the project package actions of the
-	/// projects and files views and what they run, and the project package wizard's service.
+	/// projects and files views and what they run, and the project package wizard's service, and the files view's task history part.
 	/// </summary>
 	[ExcludeFromCodeCoverage]
 	public class PackagingModule : IModule
@@ -57,6 +59,10 @@ namespace Garletor.TranslationStudio.Packaging
 			container.Register<IReturnPackageHelper, ReturnPackageHelper>(Lifestyle.Singleton);
 			container.AppendCollection<IAction, CreateReturnPackageFromProjectAction>();
 			container.AppendCollection<IAction, CreateReturnPackageFromFilesAction>();
+
+			// The files view's task history part.
+			container.AppendDisposableCollection<IViewPart, FileTaskHistoryViewPart>(Lifestyle.Singleton);
+			container.AppendCollection<IViewPartMetadata, FileTaskHistoryViewPartMetadata>();
 
 			// The project manager's open package and create return package commands.
 			container.RegisterAll<IManagerCommand>(assembly, Lifestyle.Transient);

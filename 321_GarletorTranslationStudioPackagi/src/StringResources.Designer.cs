@@ -556,6 +556,24 @@ namespace Garletor.TranslationStudio.Packaging {
             }
         }
         
+        internal static string FileTaskHistory_CompletedAt {
+            get {
+                return ResourceManager.GetString("FileTaskHistory_CompletedAt", resourceCulture);
+            }
+        }
+        
+        internal static string FileTaskHistory_Status {
+            get {
+                return ResourceManager.GetString("FileTaskHistory_Status", resourceCulture);
+            }
+        }
+        
+        internal static string FileTaskHistory_Task {
+            get {
+                return ResourceManager.GetString("FileTaskHistory_Task", resourceCulture);
+            }
+        }
+        
         internal static string FilesView_TaskHistoryViewPart_Description {
             get {
                 return ResourceManager.GetString("FilesView_TaskHistoryViewPart_Description", resourceCulture);

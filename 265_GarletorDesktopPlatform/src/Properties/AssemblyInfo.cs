@@ -29,6 +29,8 @@ using System.Runtime.CompilerServices;
 
 // The projects, files and reports views name their view parts' target view after the platform's strings for them.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.ProjectManagement")]
+// So does packaging's task history part of the files view.
+[assembly: InternalsVisibleTo("Garletor.TranslationStudio.Packaging")]
 
 // AnyTM's mixed source view part names its target view after the platform's string for the editor view.
 [assembly: InternalsVisibleTo("Garletor.TranslationStudio.Plugins.AnyTM")]

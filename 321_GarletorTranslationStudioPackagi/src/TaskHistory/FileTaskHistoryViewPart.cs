@@ -1,0 +1,33 @@
+using System;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.TranslationStudio.Api.ProjectManagement.Events;
+
+namespace Garletor.TranslationStudio.Packaging.TaskHistory
+{
+	/// <summary>
+	/// The files view's task history part: the tasks the file selected in the file list went through.
+	/// </summary>
+	internal class FileTaskHistoryViewPart : AbstractViewPart
+	{
+		private readonly IEventAggregator _eventAggregator;
+		private FileTaskHistoryViewPartControl _control;
+
+		public FileTaskHistoryViewPart(IEventAggregator eventAggregator)
+		{
+			_eventAggregator = eventAggregator;
+		}
+
+		protected override void OnInit(ISettingsGroup settings)
+		{
+			base.OnInit(settings);
+			_eventAggregator.GetEvent<FilesListSelectedFilesChangedEvent>().Subscribe(e => ((FileTaskHistoryViewPartControl)GetControl()).Files = e.SelectedFiles);
+		}
+
+		public override IInternalUIControl GetControl()
+		{
+			return _control ?? (_control = new FileTaskHistoryViewPartControl());
+		}
+	}
+}
