@@ -1,6 +1,7 @@
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Platform.Interfaces.DI;
 using MideLix.ProjectManagement.UI.Events;
 using MideLix.ProjectManagement.UI.Interfaces;
 
@@ -9,31 +10,33 @@ namespace MideLix.ProjectManagement.UI.View
     /// <summary>
     /// The manager view's part (<see cref="ProjectsManagerView"/>): the projects list of the view model beside the
     /// details of the projects opened. Its control made, the projects are listed and the manager's views are loaded
-    /// (<see cref="ViewsLoadedEvent"/>: the manager's commands are made then).
+    /// (<see cref="ViewsLoadedEvent"/>: the manager's commands are made then). The view model (of WPF types) is
+    /// resolved only then, so that listing the program's view parts makes none.
     /// </summary>
     public class ProjectsManagerViewPart : AbstractViewPart
     {
         private readonly IEventAggregator _eventAggregator;
         private readonly IApplicationDispatcher _dispatcher;
         private readonly IUserSettingsService _userSettingsService;
-        private readonly IProjectsManagerViewViewModel _viewModel;
+        private readonly IContainer _container;
         private IInternalUIControl _control;
 
         public ProjectsManagerViewPart(IEventAggregator eventAggregator, IApplicationDispatcher dispatcher,
-            IUserSettingsService userSettingsService, IProjectsManagerViewViewModel viewModel)
+            IUserSettingsService userSettingsService, IContainer container)
         {
             _eventAggregator = eventAggregator;
             _dispatcher = dispatcher;
             _userSettingsService = userSettingsService;
-            _viewModel = viewModel;
+            _container = container;
         }
 
         public override IInternalUIControl GetControl()
         {
             if (_control == null)
             {
-                _control = new ProjectsManagerView(_eventAggregator, _dispatcher, _userSettingsService.UserSettings) { DataContext = _viewModel };
-                _viewModel.LoadProjects();
+                var viewModel = _container.GetInstance<IProjectsManagerViewViewModel>();
+                _control = new ProjectsManagerView(_eventAggregator, _dispatcher, _userSettingsService.UserSettings) { DataContext = viewModel };
+                viewModel.LoadProjects();
                 _eventAggregator.Publish(new ViewsLoadedEvent());
             }
             return _control;
