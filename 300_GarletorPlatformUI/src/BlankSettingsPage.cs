@@ -11,7 +11,7 @@ namespace Garletor.Platform.UI
     /// </summary>
     public class BlankSettingsPage : AbstractSettingsPage, IBlankSettingsPage, ISettingsPageSiteAware
     {
-        private BlankSettingsPageView _control;
+        private object _control; // a BlankSettingsPageView: kept untyped, so that the page loads where WPF does not
 
         public BlankSettingsPage()
         {
@@ -23,7 +23,7 @@ namespace Garletor.Platform.UI
 
             // Refreshed on every activation so that filter changes since the control was built are
             // picked up; this assumes GetControl has already created the control.
-            UpdateControl(Site, _control);
+            UpdateControl(Site, (BlankSettingsPageView)_control);
         }
 
         private void UpdateControl(ISettingsPageSite site, BlankSettingsPageView control)
@@ -108,9 +108,10 @@ namespace Garletor.Platform.UI
             // The view is created lazily, once, and kept until Dispose.
             if (_control == null)
             {
-                _control = new BlankSettingsPageView();
-                _control.Selected += _control_Selected;
-                UpdateControl(Site, _control);
+                var control = new BlankSettingsPageView();
+                control.Selected += _control_Selected;
+                UpdateControl(Site, control);
+                _control = control;
             }
 
             return _control;
@@ -143,7 +144,7 @@ namespace Garletor.Platform.UI
         {
             if (_control != null)
             {
-                _control.Selected -= _control_Selected;
+                ((BlankSettingsPageView)_control).Selected -= _control_Selected;
                 _control = null;
             }
         }

@@ -552,5 +552,40 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ((System.Drawing.Icon)(obj));
             }
         }
+
+        internal static System.Drawing.Icon TranslationQualityAssessment_Icon {
+            get {
+                object obj = ResourceManager.GetObject("TranslationQualityAssessment_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon check {
+            get {
+                object obj = ResourceManager.GetObject("check", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon elements_tree_edit {
+            get {
+                object obj = ResourceManager.GetObject("elements_tree_edit", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon elements_tree_plus {
+            get {
+                object obj = ResourceManager.GetObject("elements_tree_plus", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        internal static System.Drawing.Icon information {
+            get {
+                object obj = ResourceManager.GetObject("information", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
     }
 }

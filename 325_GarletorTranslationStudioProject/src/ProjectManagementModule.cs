@@ -29,9 +29,7 @@ using Garletor.TranslationStudio.ProjectManagement.ReportsView;
 using Garletor.TranslationStudio.ProjectManagement.ReportsView.Actions;
 using Garletor.TranslationStudio.ProjectManagement.Services;
 using Garletor.TranslationStudio.ProjectManagement.Settings;
-#if SETTINGS_PAGES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.Settings.Verification;
 using MideLix.API.ProjectManagement;
 using ISettingsSyncronizer = Garletor.ProjectApi.ISettingsSyncronizer;
@@ -190,10 +188,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.AppendDisposableCollection<ISettingsPageCategory, StudioFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, StudioSubContentFilterAdministratorSettingsCategory>(Lifestyle.Singleton);
-#if SETTINGS_PAGES
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentSettingsCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, TranslationQualityAssessmentUserSettingsCategory>(Lifestyle.Singleton);
-#endif
             container.AppendDisposableCollection<ISettingsPageCategory, ProjectServerSettings.ProjectServerSettingsPageCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, BatchProcessingSettingsPageCategory>(Lifestyle.Singleton);
             container.AppendDisposableCollection<ISettingsPageCategory, DefaultStudioVerificationSettingsCategory>(Lifestyle.Singleton);

@@ -83,8 +83,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 			{
 				dialog.AddSettingsPageCategory(firstCategory);
 			}
+			// A category of the default mode (naming neither projects nor templates: verification, TQA) is in both dialogs.
 			foreach (var metadata in _settingsPageCategoryRegistry.GetAllProjectSettingsPagesMetadata()
-				.Where(m => string.IsNullOrEmpty(m.ParentSettingsPageCategoryId) && (m.Mode & mode) != 0))
+				.Where(m => string.IsNullOrEmpty(m.ParentSettingsPageCategoryId) && ((m.Mode & mode) != 0 || (m.Mode & ProjectConfigurationMode.Both) == ProjectConfigurationMode.Default)))
 			{
 				dialog.AddSettingsPageCategory(new ProjectConfigurationSettingsPageCategoryReference(metadata, configuration));
 			}

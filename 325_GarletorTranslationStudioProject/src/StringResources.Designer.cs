@@ -3274,5 +3274,209 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("SubContentFilterAdministratorSettingsCategory_Description", resourceCulture);
             }
         }
+
+        internal static string AddEditCategoryDialog_NoCategopryDefinedYet {
+            get {
+                return ResourceManager.GetString("AddEditCategoryDialog_NoCategopryDefinedYet", resourceCulture);
+            }
+        }
+
+        internal static string AddEditCategoryDialog_None {
+            get {
+                return ResourceManager.GetString("AddEditCategoryDialog_None", resourceCulture);
+            }
+        }
+
+        internal static string CategoryEditForm_AddTitle {
+            get {
+                return ResourceManager.GetString("CategoryEditForm_AddTitle", resourceCulture);
+            }
+        }
+
+        internal static string CategoryEditForm_EditTitle {
+            get {
+                return ResourceManager.GetString("CategoryEditForm_EditTitle", resourceCulture);
+            }
+        }
+
+        internal static string CategorySettingsPageControl_DeleteMainCategoryQuestion {
+            get {
+                return ResourceManager.GetString("CategorySettingsPageControl_DeleteMainCategoryQuestion", resourceCulture);
+            }
+        }
+
+        internal static string CategorySettingsPageControl_DeleteSubCategoryQuestion {
+            get {
+                return ResourceManager.GetString("CategorySettingsPageControl_DeleteSubCategoryQuestion", resourceCulture);
+            }
+        }
+
+        internal static string SeveritySettingsPageControl_Delete {
+            get {
+                return ResourceManager.GetString("SeveritySettingsPageControl_Delete", resourceCulture);
+            }
+        }
+
+        internal static string SeveritySettingsPageControl_DeleteSeverityQuestion {
+            get {
+                return ResourceManager.GetString("SeveritySettingsPageControl_DeleteSeverityQuestion", resourceCulture);
+            }
+        }
+
+        internal static string SeveritySettingsPageControl_Edit {
+            get {
+                return ResourceManager.GetString("SeveritySettingsPageControl_Edit", resourceCulture);
+            }
+        }
+
+        internal static string SeveritySettingsPageControl_MoveDown {
+            get {
+                return ResourceManager.GetString("SeveritySettingsPageControl_MoveDown", resourceCulture);
+            }
+        }
+
+        internal static string SeveritySettingsPageControl_MoveUp {
+            get {
+                return ResourceManager.GetString("SeveritySettingsPageControl_MoveUp", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsCategoryHeader_Abbreviation {
+            get {
+                return ResourceManager.GetString("TQASettingsCategoryHeader_Abbreviation", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsCategoryHeader_Description {
+            get {
+                return ResourceManager.GetString("TQASettingsCategoryHeader_Description", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsCategoryHeader_Hint {
+            get {
+                return ResourceManager.GetString("TQASettingsCategoryHeader_Hint", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsCategoryHeader_Name {
+            get {
+                return ResourceManager.GetString("TQASettingsCategoryHeader_Name", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsScoreHeader_Category {
+            get {
+                return ResourceManager.GetString("TQASettingsScoreHeader_Category", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsSeverityHeader_Name {
+            get {
+                return ResourceManager.GetString("TQASettingsSeverityHeader_Name", resourceCulture);
+            }
+        }
+
+        internal static string TQASettingsSeverityHeader_Type {
+            get {
+                return ResourceManager.GetString("TQASettingsSeverityHeader_Type", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentFeedbackCategorySettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentFeedbackCategorySettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentFeedbackCategorySettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentFeedbackCategorySettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentFeedbackSeveritySettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentFeedbackSeveritySettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentFeedbackSeveritySettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentFeedbackSeveritySettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentSettingsCategory_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentSettingsCategory_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentSettingsCategory_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentSettingsCategory_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorText_CategoryNameNotFilledIn {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorText_CategoryNameNotFilledIn", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorText_ItemAlreadyExists {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorText_ItemAlreadyExists", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorText_SeverityNameNotFilledIn {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorText_SeverityNameNotFilledIn", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorTitle_CategoryNameNotFilledIn {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorTitle_CategoryNameNotFilledIn", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorTitle_ItemAlreadyExists {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorTitle_ItemAlreadyExists", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_ErrorTitle_SeverityNameNotFilledIn {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_ErrorTitle_SeverityNameNotFilledIn", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_Scoring_CovertionError {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_Scoring_CovertionError", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessment_Scoring_NoDataSource {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessment_Scoring_NoDataSource", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityFailCriteriaSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityFailCriteriaSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityFailCriteriaSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityFailCriteriaSettingsPage_Name", resourceCulture);
+            }
+        }
     }
 }

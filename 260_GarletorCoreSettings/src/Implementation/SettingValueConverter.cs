@@ -141,7 +141,8 @@ namespace Garletor.Core.Settings.Implementation
 
         private static bool IsXmlSerializable(Type type)
         {
-            return type.GetCustomAttributes(typeof(DataContractAttribute), false).Length == 0;
+            return type.GetCustomAttributes(typeof(DataContractAttribute), false).Length == 0
+                && type.GetCustomAttributes(typeof(CollectionDataContractAttribute), false).Length == 0;
         }
 
         /// <summary>

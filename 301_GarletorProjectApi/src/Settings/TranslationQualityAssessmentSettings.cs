@@ -1,3 +1,4 @@
+using System;
 using Garletor.Core.Settings;
 using Garletor.ProjectApi.Settings.SettingTypes;
 
@@ -17,6 +18,11 @@ namespace Garletor.ProjectApi.Settings
         private const string FailCriteriaScoreSetting = "FailCriteriaScore";
         private const string FailCriteriaLengthSetting = "FailCriteriaLength";
         private const string FailCriteriaUnitSetting = "FailCriteriaUnit";
+
+        /// <summary>
+        /// The type of the severity that repetitions take.
+        /// </summary>
+        public static string SeverityTypeRepetition => StringResources.SeverityTypeRepetition;
 
         private AssessmentCategoryConfigurationList _categories;
         private AssessmentSeverityConfigurationList _severities;
@@ -81,6 +87,22 @@ namespace Garletor.ProjectApi.Settings
         public void SaveFeedbackScores(ISettingsBundle settingsBundle)
         {
             Group(settingsBundle).GetSetting<AssessmentScoreItemList>(ScoresSetting).Value = Scores;
+            FeedbackScoresChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Raised when the scores are saved (a page that shows them reloads them).
+        /// </summary>
+        public event EventHandler FeedbackScoresChanged;
+
+        /// <summary>
+        /// Raised when a settings page has saved the assessment settings.
+        /// </summary>
+        public event EventHandler TranslationQualityAssessmentSettingsChanged;
+
+        public void OnTranslationQualityAssessmentSettingsChanged()
+        {
+            TranslationQualityAssessmentSettingsChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private static TranslationQualityAssessmentSettings Group(ISettingsBundle settingsBundle)

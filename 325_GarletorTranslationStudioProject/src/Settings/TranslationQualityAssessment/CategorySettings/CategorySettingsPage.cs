@@ -17,7 +17,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
         private CategorySettingsPageControl _control;
         private TranslationQualityAssessmentSettings _settings;
         private readonly ITqaSettingsPageStrategy _verificationStrategy;
-        private CategoriesView _view;
+        private object _view; // a CategoriesView: kept untyped, so that the page loads where WPF does not
         private TqaSettingsViewModel _viewModel;
         private readonly IEventAggregator _eventAggregator;
 
@@ -61,12 +61,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 
             //Init the view
             _viewModel = new TqaSettingsViewModel(_verificationStrategy, Project);
-            _view = new CategoriesView
+            var view = new CategoriesView
             {
                 DataContext = _viewModel
             };
             //Set the WinForm into the Host
-            _view.Host.Child = _control;
+            view.Host.Child = _control;
+            _view = view;
 
             // Theming is requested by event once the control exists, so it picks up the current
             // theme.

@@ -30,7 +30,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
         public string TQATextUnitValue
         {
             get => Get<string>("TQATextUnitValue");
-            set => Set("TQATextUnitValue", value);
+            set => Set(name: "TQATextUnitValue", value: value);
         }
 
         public int TQATextLengthValue

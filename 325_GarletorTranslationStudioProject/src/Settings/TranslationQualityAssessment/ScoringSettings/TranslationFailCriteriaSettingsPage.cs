@@ -17,7 +17,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
         private TranslationFailCriteriaSettingsPageControl _control;
         private TranslationQualityAssessmentSettings _settings;
         private readonly ITqaSettingsPageStrategy _settingsStrategy;
-        private ScoringView _view;
+        private object _view; // a ScoringView: kept untyped, so that the page loads where WPF does not
         private ScoringViewModel _viewModel;
         private readonly IEventAggregator _eventAggregator;
 
@@ -70,12 +70,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             // edit session as the grid.
             _viewModel = new ScoringViewModel(_settingsStrategy, Project, _settings);
 
-            _view = new ScoringView()
+            var view = new ScoringView()
             {
                 DataContext = _viewModel
             };
             // The WinForms control is hosted inside the view's Host.
-            _view.Host.Child = _control;
+            view.Host.Child = _control;
+            _view = view;
 
             // Lets the theme be applied to the WinForms control, which the view's own theming does
             // not reach.
@@ -115,9 +116,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             _control.BuildQualityScoringGrid();
             // Before GetControl has run there is no view to attach to, so only the control is
             // rebuilt.
-            if (_view?.Host != null)
+            if (_view is ScoringView view && view.Host != null)
             {
-                _view.Host.Child = _control;
+                view.Host.Child = _control;
             }
         }
 

@@ -14,6 +14,7 @@ using Garletor.TranslationStudio.Common.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi.Settings;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.ScoringSettings
 {

@@ -22,7 +22,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 		private SeveritySettingsPageControl _control;
 		private TranslationQualityAssessmentSettings _settings;
 		private readonly ITqaSettingsPageStrategy _tqaSettingsPageStrategy;
-		private SeveritySettingsView _view;
+		private object _view; // a SeveritySettingsView: kept untyped, so that the page loads where WPF does not
 		private TqaSettingsViewModel _viewModel;
 		private readonly Event _eventAggregator;
 
@@ -38,7 +38,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 			// Refresh reloads the grid from the stored settings and discards unsaved grid edits.
 			_control.Severities = LoadDataFromSettings.ConvertSettingsToSeverities(_settings.Severities);
 
-			_control.UpdateGrid();
+			_control.UpdateGrid(0);
 		}
 
 		public override void Dispose()
@@ -79,14 +79,15 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 
 				_viewModel = new TqaSettingsViewModel(_tqaSettingsPageStrategy, Project);
 
-				_view = new SeveritySettingsView
+				var view = new SeveritySettingsView
 				{
 					DataContext = _viewModel
 				};
 
 				// The WinForms control is hosted inside the WPF view, so disposing the control and
 				// dropping the view must go together.
-				_view.Host.Child = _control;
+				view.Host.Child = _control;
+				_view = view;
 
 				// Publishing the theme event after the control exists lets the theme be applied to
 				// the new WinForms control.

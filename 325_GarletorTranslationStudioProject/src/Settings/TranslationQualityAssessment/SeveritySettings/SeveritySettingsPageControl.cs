@@ -14,6 +14,7 @@ using Garletor.ProjectApi.Settings.SettingTypes;
 using Garletor.TranslationStudio.Common.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
 using ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Severity = Garletor.TranslationStudio.Common.TranslationQualityAssessment.Severity;
 using AssessmentSeverityConfigurationItem = Garletor.ProjectApi.Settings.SettingTypes.AssessmentSeverityConfigurationItem;
 using TranslationQualityAssessmentSettings = Garletor.ProjectApi.Settings.TranslationQualityAssessmentSettings;
