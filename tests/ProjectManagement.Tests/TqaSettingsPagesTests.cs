@@ -1,6 +1,6 @@
-using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
@@ -15,9 +15,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	{
 		/// <summary>
 		/// The project settings dialog's TQA category holds the categories, severities and scoring pages. A category added
-		/// through the categories page's add dialog and saved as the page saves its list is in the project's TQA settings,
-		/// where the editor's TQA dialog reads the categories it offers. (The page's grid control can't be made yet: its
-		/// image list's stream is a resource Mono can't write, and the page hosts it in a WPF view.)
+		/// on the categories page (through its add dialog) and saved is in the project's TQA settings, where the editor's
+		/// TQA dialog reads the categories it offers. The page hosts its control in a WPF view, which Mono can't make: the
+		/// test makes the control as the page's GetControl does and hands it to the page.
 		/// </summary>
 		[Fact]
 		public void ACategoryAddedOnTheTqaCategoriesPageIsInTheProjectsTqaSettingsOnceSaved()
@@ -31,10 +31,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				Assert.Equal(new[] { "General", "TranslationQualityAssessmentCategorySettingsPage", "TranslationQualityAssessmentSeveritySettingsPage", "TranslationQualityFailCriteriaSettingsPage" },
 					tqa.SettingsPages.Select(page => page.Id));
 				var page = (CategorySettingsPage)dialog.GetInitializedPage(tqa.SettingsPages["TranslationQualityAssessmentCategorySettingsPage"]);
+				// What the page's GetControl does, less the WPF view that hosts the control (Mono has no WPF).
 				var settings = TQASettings.GetSettings(null) ?? TQASettings.InitializeSettings(null, page.SettingsBundle);
-				var categories = LoadDataFromSettings.ConvertSettingsToListOfCategories(settings.Categories);
+				settings.BeginEdit();
+				var control = new CategorySettingsPageControl
+				{
+					TranslationQualityAssessmentSettings = settings,
+					SettingsPageSite = page.Site,
+					SettingsBundle = page.SettingsBundle,
+					Categories = LoadDataFromSettings.ConvertSettingsToListOfCategories(settings.Categories)
+				};
+				control.UpdateGrid();
+				control.SetUiModeForProject(project);
+				typeof(CategorySettingsPage).GetField("_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, control);
+				typeof(CategorySettingsPage).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, settings);
 
-				// The add dialog the page's grid opens: the user names the category and saves it.
+				// The grid's add row opens the add dialog (the grid stand-in raises no click on that row): the user names the
+				// category and saves it.
 				var timer = new Timer { Interval = 100 };
 				timer.Tick += (sender, e) =>
 				{
@@ -47,13 +60,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 					open.AcceptButton.PerformClick();
 				};
 				timer.Start();
-				var form = new CategoryEditForm { OpeartionType = OperationType.Add, ExistingCategories = categories, ParentCategoryId = Guid.Empty, CommentRequired = true };
-				Assert.Equal(DialogResult.OK, form.ShowDialog());
+				typeof(CategorySettingsPageControl).GetMethod("HandleAddCategory", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { null });
 				timer.Dispose();
-				categories.Add(new CategoryEntryItem(new Category { Id = Guid.NewGuid(), Name = form.CategoryName, Abbreviation = form.CategoryAbbreviation, Description = form.CategoryDescription, CommentHint = form.CommentHint, CommentRequired = form.CommentRequired, ParentId = form.ParentCategoryId }));
+				Assert.Equal("Accuracy", Assert.Single(control.Categories).MainCategory.Name);
 
-				// What the page saves: the list its control holds.
-				SaveDataToSettings.SaveCategories(settings, categories, page.SettingsBundle);
+				page.Save();
+				page.AfterSave();
 			}
 			project.Save();
 
