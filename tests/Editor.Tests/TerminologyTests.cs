@@ -210,7 +210,7 @@ namespace Garletor.DesktopEditor.Tests
 
         /// <summary>
         /// The termbase settings action is enabled while there is a current project and opens that project's settings
-        /// dialog (325) at its termbase category: activating it adds the host's blank general page, a WPF view, which
+        /// dialog (325) at its termbase category: activating it adds the host's blank general page, whose WPF view
         /// Mono can't load.
         /// </summary>
         [Fact]
@@ -225,7 +225,7 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.True(action.Enabled);
 
                 var blank = Assert.Throws<TypeLoadException>(() => action.Execute());
-                Assert.Contains("BlankSettingsPageView", blank.Message);
+                Assert.Contains("PresentationFramework", blank.Message);
             });
         }
 
