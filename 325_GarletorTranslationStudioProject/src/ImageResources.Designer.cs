@@ -97,6 +97,13 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
+        internal static System.Drawing.Icon ManageCustomersAction_Icon {
+            get {
+                object obj = ResourceManager.GetObject("ManageCustomersAction_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
         internal static System.Drawing.Icon ManageUsersAction_Icon {
             get {
                 object obj = ResourceManager.GetObject("ManageUsersAction_Icon", resourceCulture);

@@ -135,9 +135,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // Two types named OpenContainingFolderAction exist, one per view, and both go into the
             // same IAction collection. Their namespaces keep them apart, so the qualifiers must
             // stay.
-#if VIEWS
             container.AppendCollection<IAction, ProjectsView.Actions.OpenContainingFolderAction>();
-#endif
             container.AppendCollection<IAction, OpenProjectFromListAction>();
             container.AppendCollection<IAction, SetActiveProjectAction>();
 
@@ -162,13 +160,9 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
             container.AppendCollection<IAction, CompleteProjectAction>();
             container.AppendCollection<IAction, CreateProjectTemplateAction>();
-#if VIEWS
             container.AppendCollection<IAction, CustomProjectTaskAction>();
-#endif
             container.AppendCollection<IAction, ManageComplexTasksAction>();
-#if VIEWS
             container.AppendCollection<IAction, ManageCustomersAction>();
-#endif
             container.AppendCollection<IAction, ManageProjectTemplatesAction>();
             container.AppendCollection<IAction, ManageUsersAction>();
             container.AppendCollection<IAction, NewProjectAction>();

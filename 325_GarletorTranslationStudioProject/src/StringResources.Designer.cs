@@ -236,6 +236,42 @@ namespace Garletor.TranslationStudio.ProjectManagement {
         /// <summary>
         ///   Looks up a localized string.
         /// </summary>
+        internal static string CustomProjectTaskAction_Name {
+            get {
+                return ResourceManager.GetString("CustomProjectTaskAction_Name", resourceCulture);
+            }
+        }
+        
+        internal static string CustomProjectTaskAction_Description {
+            get {
+                return ResourceManager.GetString("CustomProjectTaskAction_Description", resourceCulture);
+            }
+        }
+        
+        internal static string ManageCustomersAction_Name {
+            get {
+                return ResourceManager.GetString("ManageCustomersAction_Name", resourceCulture);
+            }
+        }
+        
+        internal static string ManageCustomersAction_Description {
+            get {
+                return ResourceManager.GetString("ManageCustomersAction_Description", resourceCulture);
+            }
+        }
+        
+        internal static string Project_OpenContainingFolderAction_Name {
+            get {
+                return ResourceManager.GetString("Project_OpenContainingFolderAction_Name", resourceCulture);
+            }
+        }
+        
+        internal static string Project_OpenContainingFolderAction_Description {
+            get {
+                return ResourceManager.GetString("Project_OpenContainingFolderAction_Description", resourceCulture);
+            }
+        }
+        
         internal static string ManageUsersAction_Name {
             get {
                 return ResourceManager.GetString("ManageUsersAction_Name", resourceCulture);

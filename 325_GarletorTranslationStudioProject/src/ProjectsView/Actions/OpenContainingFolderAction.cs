@@ -11,21 +11,9 @@ using Garletor.TranslationStudio.Api.ProjectManagement.Implementation;
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions
 {
     /// <summary>
-    /// Shown in the projects view ribbon tab and in the context menu after the open group; enabled
+    /// Shown in the projects view's bar (its metadata places it); enabled
     /// only when exactly one project with a file path is selected.
     /// </summary>
-    [Action("OpenContainingFolderAction", typeof (StringResources), nameof(StringResources.OpenContainingFolderAction_Name),
-        typeof (StringResources), nameof(StringResources.OpenContainingFolderAction_Description),
-        ImageResourceType = typeof (ImageResources), ImageName = nameof(ImageResources.OpenContainingFolderAction_Icon),
-        ActionType = ActionType.General,
-        ActionSize = ActionSize.Large)]
-    [ActionLayout(typeof (ProjectsViewRibbonProjectTab),
-        25200.50,
-        DisplayType.Recommended)]
-    [ActionLayout(typeof (ProjectsViewContextMenu),
-        "ProjectsView_AfterOpen",
-        90.50,
-        DisplayType.Recommended)]
     internal class OpenContainingFolderAction : AbstractSelectedProjectAction
     {
         private readonly IProcessStarter _processStarter;
