@@ -74,5 +74,30 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			project.ForceReload();
 			Assert.EndsWith(".sdlxliff", project.GetTranslatableFiles(German).Single().LocalFilePath);
 		}
+
+		/// <summary>
+		/// The projects view's open containing folder action opens the folder of the project selected in the view; a
+		/// folder that can't be opened is told to the user and the projects are listed again.
+		/// </summary>
+		[Fact]
+		public void TheOpenContainingFolderActionOpensTheSelectedProjectsFolder()
+		{
+			var metaData = _container.GetAllInstancesFor<Garletor.Platform.Interfaces.CommandBars.IActionMetaData>().ToList();
+			Assert.Equal(typeof(ProjectsView.Actions.OpenContainingFolderAction), metaData.Single(m => m.Id == "Project_OpenContainingFolderAction").ActionType);
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			projectsView.SelectedProjects = new[] { project };
+			var starter = new Mock<IProcessStarter>();
+			var messages = new Mock<IMessageService>();
+			var action = new ProjectsView.Actions.OpenContainingFolderAction(starter.Object, messages.Object, _container.GetInstance<IStudioWindow>(),
+				_projectManagement, projectsView);
+
+			action.Execute();
+			starter.Verify(s => s.StartBrowser(Path.Combine(_folder, "Book")));
+
+			starter.Setup(s => s.StartBrowser(It.IsAny<string>())).Throws(new System.ComponentModel.Win32Exception(2));
+			action.Execute();
+			messages.Verify(m => m.ShowInformation(It.IsAny<string>()), Times.Once);
+		}
 	}
 }
