@@ -49,14 +49,14 @@ namespace Garletor.TranslationStudio.Editor
         /// <summary>
         /// The view's status bar shows the display filter and the search box's expression; clicking one activates it.
         /// </summary>
-        internal StatusBarDisplayFilterStatus DisplayFilterStatus { get; private set; }
+        private StatusBarDisplayFilterStatus _displayFilterStatus;
 
         protected override void OnInit(ISettingsGroup settings)
         {
             base.OnInit(settings);
-            DisplayFilterStatus = new StatusBarDisplayFilterStatus(_foldingFilterProvider, ViewSite.CommandBars.StatusBar, _internalUIFactory);
-            DisplayFilterStatus.ActivateDisplayFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFilters();
-            DisplayFilterStatus.ActivateSearchBoxFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFiltersSearchBox();
+            _displayFilterStatus = new StatusBarDisplayFilterStatus(_foldingFilterProvider, ViewSite.CommandBars.StatusBar, _internalUIFactory);
+            _displayFilterStatus.ActivateDisplayFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFilters();
+            _displayFilterStatus.ActivateSearchBoxFilter += (sender, e) => _translatableDocumentEditor.ActivateDisplayFiltersSearchBox();
         }
 
         #region Document view parts

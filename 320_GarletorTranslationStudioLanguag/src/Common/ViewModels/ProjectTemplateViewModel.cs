@@ -71,7 +71,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 			set
 			{
 				var maxTargetLanguages = _subscriptionLicense?.MaxTargetLanguages;
-				if (value?.TargetLanguages != null && value.TargetLanguages.Count > maxTargetLanguages)
+				if (maxTargetLanguages != -1 && value?.TargetLanguages != null && value.TargetLanguages.Count > maxTargetLanguages)
 				{
 					_messageService.ShowInformation(string.Format(StringResources.OverMaximumNumberOfTargetLanguages, value.Name, maxTargetLanguages));
 					RaisePropertyChanged(nameof(SelectedProjectTemplate));
