@@ -86,10 +86,10 @@ using System.Diagnostics.CodeAnalysis;
 // termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
 // the termbase settings action are built).
 // AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder).
-// EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
+// EDITOR_RIBBONS, EXPLORER_BAR and TRANSLATION_LICENSE_CHECKER are other versions (README): QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
-// TranslationLicenseChecker, in no part (nothing in the source calls it).
+// TranslationLicenseChecker, in no part; nothing calls ITranslationLicenseChecker: 325's IsProjectAllowedSpecification checks a project's licence as it becomes current.
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
 // and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
 // the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
@@ -140,9 +140,9 @@ namespace Garletor.TranslationStudio.Editor
 #if EDITOR_RIBBONS
 			container.Register<IQuickTagsRibbon, QuickTagsRibbon>(Lifestyle.Singleton);
 			container.Register<ITranslationRibbonFactory, TranslationRibbonFactory>(Lifestyle.Singleton);
+#endif
 			// The Settings namespace qualifier picks this EditorPreferences class for
 			// IEditorPreferences.
-#endif
 			container.Register<IEditorPreferences, Settings.EditorPreferences>(Lifestyle.Singleton);
 			// Both types are fully qualified so the termbase viewer wrapper interface and its
 			// implementation resolve to these exact classes.
