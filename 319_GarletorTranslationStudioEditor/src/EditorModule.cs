@@ -33,9 +33,7 @@ using Garletor.TranslationStudio.Editor.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchActions;
-#if AUTOSUGGEST
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
-#endif
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
 #if TERMINOLOGY
@@ -80,20 +78,18 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's settings and WPF view models (099/036;
+// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's WPF view models (099/036;
 // the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
 // built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
-// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, and
-// the termbase settings action are built).
-// AUTOSUGGEST: of auto-suggest (Intellisense/ and its settings category, built), the suggestions from the memories as the user types (TranslationMemory/AnyAutoSuggest, whose preferences and page are built: its cascade comes from TranslationProviderCascadeFactory, which waits with the TM folder).
-// EDITOR_RIBBONS, EXPLORER_BAR and TRANSLATION_LICENSE_CHECKER are other versions (README): QuickTagsRibbon and TranslationRibbonFactory, in no
+// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, the
+// termbase and hit list settings actions and the hit list settings page are built).
+// EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
-// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
-// TranslationLicenseChecker, in no part; nothing calls ITranslationLicenseChecker: 325's IsProjectAllowedSpecification checks a project's licence as it becomes current.
+// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out.
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
-// and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
-// the font size actions (EditControlType.Source/Target), the alternative layout (the editor view's Configurations of
-// another IDockingViewConfiguration) and the regex display filter actions (RegexFilterType.SourceContent/TargetContent).
+// cycle and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
+// the font size actions (the EditControlType.Source/Target sizes, which the edit controls don't follow yet: a Waiting group), the alternative layout (the editor view's Configurations of
+// another IDockingViewConfiguration).
 namespace Garletor.TranslationStudio.Editor
 {
 	/// <summary>
@@ -148,9 +144,7 @@ namespace Garletor.TranslationStudio.Editor
 			// implementation resolve to these exact classes.
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
-#if TRANSLATION_LICENSE_CHECKER
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
-#endif
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
@@ -210,6 +204,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
+			// The memories' provider combines server memories through the multi-memory factories (326's waits): an
+			// empty collection where no module adds one.
+			container.InitCollectionRegistration<Garletor.TranslationResourcesApi.TM.IMultiTmLanguageDirectionFactory>();
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant
@@ -217,9 +214,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, SubsegmentAutoSuggestProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AutoTextProvider>(Lifestyle.Transient);
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, TmSuggestionDataProvider>(Lifestyle.Transient);
-#if AUTOSUGGEST
 			container.AppendDisposableCollection<IBuiltInAutoSuggestProvider, AnyAutoSuggestProvider>(Lifestyle.Transient);
-#endif
 			// This provider is built by hand because its constructor takes a
 			// TermBaseAutoSuggestProviderMode value, which the container cannot supply. The
 			// dependencies are fetched inside the lambda at resolution time, so IEditorService and
@@ -252,9 +247,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IAISearcher, AISearcher>();
 			container.Register<ISearchResultsDrawer, SearchResultsDrawer>();
 			container.Register<IAIAssistantTelemetry, AIAssistantTelemetry>();
-#if TERMINOLOGY
 			container.Register<IHitListSettingsTelemetry, HitListSettingsTelemetry>();
-#endif
 			container.Register<IBilingualHelper, BilingualHelper>();
 
 			// The companion view model is transient and disposable, so each resolution gets its
@@ -262,9 +255,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.RegisterDisposable<IAICompanionViewModel, AICompanionViewModel>(Lifestyle.Transient);
 
 			//register the items
-#if AUTOSUGGEST
 			container.AppendCollection<IAutoSuggestItem, AnyAutoSuggestItem>();
-#endif
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTM>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemAutoText>();
 			container.AppendCollection<IAutoSuggestItem, AutoSuggestItemTermbase>();
@@ -373,9 +364,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
 #endif
 			container.AppendCollection<IAction, OpenTermbaseSettingsAction>();
-#if TERMINOLOGY
 			container.AppendCollection<IAction, OpenHitlistSettingsAction>();
-#endif
 			container.AppendCollection<IAction, InsertCharacterAction>();
 			// The numbered insert-character shortcut actions follow the same pattern, one class
 			// per shortcut slot from 1 to 9.
@@ -412,6 +401,10 @@ namespace Garletor.TranslationStudio.Editor
 #if OTHER_API_VERSION
 			container.AppendCollection<IAction, ChangeTagDisplayModeAction>();
 #endif
+			container.AppendCollection<IAction, FullTagDisplayModeAction>();
+			container.AppendCollection<IAction, IdTagDisplayModeAction>();
+			container.AppendCollection<IAction, MinimalTagDisplayModeAction>();
+			container.AppendCollection<IAction, NormalTagDisplayModeAction>();
 			container.AppendCollection<IAction, ExportForExternalReviewAction>();
 			container.AppendCollection<IAction, FileSettingsAction>();
 			container.AppendCollection<IAction, FocusEditorAction>();
@@ -441,10 +434,8 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, ActivateDisplayFilterSearchBoxAction>();
 			container.AppendCollection<IAction, ClearFiltersAction>();
 			container.AppendCollection<IAction, RefreshFiltersAction>();
-#if OTHER_API_VERSION
 			container.AppendCollection<IAction, SourceRegexFilterAction>();
 			container.AppendCollection<IAction, TargetRegexFoldingAction>();
-#endif
 			container.AppendCollection<IAction, AddBookmarkAction>();
 			container.AppendCollection<IAction, GotoLastSegmentAnywhereAction>();
 			container.AppendCollection<IAction, GotoLastSegmentInCurrentProjectAction>();
