@@ -85,8 +85,7 @@ using System.Diagnostics.CodeAnalysis;
 // termbase and hit list settings actions and the hit list settings page are built).
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
-// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
-// TranslationLicenseChecker, in no part (nothing in the source calls it).
+// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out.
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
 // cycle and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
 // the font size actions (the EditControlType.Source/Target sizes, which the edit controls don't follow yet: a Waiting group), the alternative layout (the editor view's Configurations of
@@ -137,17 +136,15 @@ namespace Garletor.TranslationStudio.Editor
 #if EDITOR_RIBBONS
 			container.Register<IQuickTagsRibbon, QuickTagsRibbon>(Lifestyle.Singleton);
 			container.Register<ITranslationRibbonFactory, TranslationRibbonFactory>(Lifestyle.Singleton);
+#endif
 			// The Settings namespace qualifier picks this EditorPreferences class for
 			// IEditorPreferences.
-#endif
 			container.Register<IEditorPreferences, Settings.EditorPreferences>(Lifestyle.Singleton);
 			// Both types are fully qualified so the termbase viewer wrapper interface and its
 			// implementation resolve to these exact classes.
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
-#if TRANSLATION_LICENSE_CHECKER
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
-#endif
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
