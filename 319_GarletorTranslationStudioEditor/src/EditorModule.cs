@@ -36,12 +36,12 @@ using Garletor.TranslationStudio.Editor.TranslationMemory.Actions.SelectMatchAct
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 using Garletor.TranslationStudio.Editor.Terminology.Actions;
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
 #endif
 using Garletor.TranslationStudio.Editor.Terminology.HitListSettings;
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer;
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 using Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer.ViewModel;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Helpers;
 using Garletor.TranslationStudio.Editor.Terminology.WPF.Interfaces;
@@ -78,11 +78,11 @@ using IInteractiveTmUpdateImportSettingsBuilder = Garletor.TranslationStudio.Edi
 using System.Diagnostics.CodeAnalysis;
 
 // The registrations of what waits stand between #if and #endif under these symbols (none is defined); the csproj's
-// "Waiting" groups say what each waits on. TERMINOLOGY: the term actions and the hit list's WPF view models (099/036;
-// the term recognition and termbase search windows, the termbase viewer and its add, save and cancel term actions are
-// built; AddNewTermAction and QuickAddNewTermAction are another version of the built concordance add term actions; the
-// termbase auto-suggest provider and the term recognition window action, over the document's term recognition hits, the
-// termbase and hit list settings actions and the hit list settings page are built).
+// "Waiting" groups say what each waits on. OTHER_TERMINOLOGY_VERSION: registrations of another terminology version,
+// kept out: AddNewTermAction and QuickAddNewTermAction (another version of the built concordance add term actions),
+// AddNewTermCondition, EditorServiceDependenciesFactory (the term access provider's factory; the built EditorService
+// takes no factory), the WPF hit list's view models, field handler and helpers (TermbaseSearchViewModel,
+// TermbaseHitListViewModel, FieldHandler: in no part; nothing resolves their interfaces; the term windows are built).
 // EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
 // part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out. TRANSLATION_LICENSE_CHECKER:
@@ -154,7 +154,7 @@ namespace Garletor.TranslationStudio.Editor
 #if EXPLORER_BAR
 			container.Register<IEditorViewExplorerBarControlFactory, EditorViewExplorerBarControlFactory>(Lifestyle.Singleton);
 #endif
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 			container.Register<IEditorServiceDependenciesFactory, EditorServiceDependenciesFactory>(Lifestyle.Singleton);
 #endif
 			container.Register<IEditorContextMenuProvider, EditorContextMenuProvider>(Lifestyle.Singleton);
@@ -306,7 +306,7 @@ namespace Garletor.TranslationStudio.Editor
 			// register conditions
 			container.Register<IActiveDocumentCondition, ActiveDocumentCondition>(Lifestyle.Singleton);
 			container.Register<IActiveDocumentViewCondition, ActiveDocumentViewCondition>(Lifestyle.Singleton);
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 			container.Register<IAddNewTermCondition, AddNewTermCondition>(Lifestyle.Singleton);
 #endif
 			container.Register<IActiveSegmentCondition, ActiveSegmentCondition>(Lifestyle.Singleton);
@@ -362,7 +362,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, SelectPreviousMatchAction>();
 			container.AppendCollection<IAction, CancelTerm>();
 			container.AppendCollection<IAction, SaveTerm>();
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 			container.AppendCollection<IAction, AddNewTermAction>();
 			container.AppendCollection<IAction, QuickAddNewTermAction>();
 #endif
@@ -540,7 +540,7 @@ namespace Garletor.TranslationStudio.Editor
 			// TranslationMemory namespace types, not to any other types of the same name.
 			container.Register<IInteractiveTmUpdateImportSettingsBuilder, InteractiveTmUpdateImportSettingsBuilder>(Lifestyle.Singleton);
 			container.Register<IAddNewTermEventPublisher, AddNewTermEventPublisher>(Lifestyle.Singleton);
-#if TERMINOLOGY
+#if OTHER_TERMINOLOGY_VERSION
 
 			// WPF implementation for GUI part of Terminology
 			// wrappers
