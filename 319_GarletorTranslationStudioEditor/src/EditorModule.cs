@@ -204,9 +204,6 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<IIntellisensePreferenceTM, PreferencePartTM>(Lifestyle.Singleton);
 			container.Register<ISubsegmentAutoSuggestPreferences, SubsegmentAutoSuggestPreferences>(Lifestyle.Singleton);
 			container.Register<IAnyAutoSuggestPreferences, AnyAutoSuggestPreferences>(Lifestyle.Singleton);
-			// The memories' provider combines server memories through the multi-memory factories (326's waits): an
-			// empty collection where no module adds one.
-			container.InitCollectionRegistration<Garletor.TranslationResourcesApi.TM.IMultiTmLanguageDirectionFactory>();
 
 			// The built-in auto-suggest providers are transient, so every resolution of the
 			// collection builds fresh provider instances. They go through the disposable variant

@@ -126,6 +126,9 @@ namespace Garletor.TranslationStudio.Application.DI
 			// to these collections.
 			container.InitCollectionRegistration<ICommandLineProcessor>();
             container.InitCollectionRegistration<ISpellCheckerExtension>();
+            // The memories' provider combines server memories through the multi-memory factories: an empty
+            // collection where no module adds one.
+            container.InitCollectionRegistration<Garletor.TranslationResourcesApi.TM.IMultiTmLanguageDirectionFactory>();
 
             // The splash screen is handed out as the same instance the caller passed in.
             container.Register<ISplashScreen>(() => spashScreen);
