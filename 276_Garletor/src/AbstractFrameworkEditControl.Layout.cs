@@ -684,12 +684,12 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
     /// The font and colours of a text node: the control's font and the document text colour, with the
     /// formatting of the tags around it and of the revisions, comments and locked content it is in applied in
     /// order from the outermost (through FormattingConverter, onto the font properties the engine draws with).
-    /// Text keeps the control's font size unless font sizes adapt; then it takes its formatting's size, kept
-    /// between the font size settings' minimum and maximum.
+    /// Text keeps the control's font size unless font sizes adapt; then it takes its formatting's size (the
+    /// control's where it has none), kept between the font size settings' minimum and maximum.
     /// </summary>
     private unsafe RowLayout.TextStyle StyleFor(ITextNode text)
     {
-        Font baseFont = Font;
+        Font baseFont = AdaptedFont(Font);
         RowLayout.TextStyle style = new RowLayout.TextStyle { Font = baseFont, ForeColor = _EditControlDisplaySettings.DocumentTextColor, BackColor = Color.Empty };
         if (_SuppressFormatting)
         {
@@ -759,6 +759,19 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
         style.ForeColor = ColorConvertor.Convert(properties.n_ForeColor);
         style.BackColor = background == uint.MaxValue ? Color.Empty : ColorConvertor.Convert(background);
         return style;
+    }
+
+    /// <summary>
+    /// The font in a size kept between the font size settings' minimum and maximum while font sizes adapt.
+    /// </summary>
+    private Font AdaptedFont(Font font)
+    {
+        if (!_EditControlFontSizeSettings.AdaptFontSizes)
+        {
+            return font;
+        }
+        float size = Math.Max(_EditControlFontSizeSettings.MinFontSize, Math.Min(_EditControlFontSizeSettings.MaxFontSize, font.Size));
+        return size == font.Size ? font : FontOf(font.FontFamily.Name, size, font.Style, font);
     }
 
     /// <summary>

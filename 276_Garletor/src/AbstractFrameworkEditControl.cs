@@ -17,7 +17,7 @@ public abstract partial class AbstractFrameworkEditControl : UserControl, IAbstr
 {
     protected IAbstractFrameworkDocument _Document;
     private readonly EditControlDisplaySettings _EditControlDisplaySettings;
-    private readonly EditControlFontSizeSettings _EditControlFontSizeSettings;
+    private EditControlFontSizeSettings _EditControlFontSizeSettings;
     private readonly FrameworkSelection _Selection;
     private IAbstractFrameworkDocument _ConnectedDocument;
     private ITagPainter _TagPainter;
@@ -284,6 +284,19 @@ public abstract partial class AbstractFrameworkEditControl : UserControl, IAbstr
     protected virtual bool IsTrackingChanges
     {
         get { return false; }
+    }
+
+    /// <summary>
+    /// The font sizes the text is shown in; setting them lays the rows out again in the new sizes.
+    /// </summary>
+    public virtual EditControlFontSizeSettings FontSizeSettings
+    {
+        get { return _EditControlFontSizeSettings; }
+        set
+        {
+            _EditControlFontSizeSettings = value ?? new EditControlFontSizeSettings();
+            LayoutRows();
+        }
     }
 
     private void DisplaySettings_SettingsUpdated(object sender, EventArgs e)

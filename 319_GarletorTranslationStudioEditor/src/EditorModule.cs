@@ -88,7 +88,7 @@ using System.Diagnostics.CodeAnalysis;
 // EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out.
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
 // cycle and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
-// the font size actions (the EditControlType.Source/Target sizes, which the edit controls don't follow yet: a Waiting group), the alternative layout (the editor view's Configurations of
+// the alternative layout (the editor view's Configurations of
 // another IDockingViewConfiguration).
 namespace Garletor.TranslationStudio.Editor
 {
@@ -490,11 +490,9 @@ namespace Garletor.TranslationStudio.Editor
 			container.AppendCollection<IAction, MoveToPreviousTrackChangeAction>();
 			container.AppendCollection<IAction, SpellCheckDocumentAction>();
 			container.AppendCollection<IAction, CaseSensitiveAction>();
-#if OTHER_API_VERSION
 			container.AppendCollection<IAction, AdaptFontSizesAction>();
 			container.AppendCollection<IAction, AdaptFontSizesGrowAction>();
 			container.AppendCollection<IAction, AdaptFontSizesShrinkAction>();
-#endif
 			container.AppendCollection<IAction, ToggleHideFileTagsAction>();
 			container.AppendCollection<IAction, IntellisenseDefaultBehaviorAction>();
 			container.AppendCollection<IAction, IntellisenseNaturalBehaviorAction>();
@@ -507,6 +505,7 @@ namespace Garletor.TranslationStudio.Editor
 			// register factories
 			container.Register<IMessageDetailsWindowFactory, MessageDetailsWindowFactory>(Lifestyle.Singleton);
 			container.Register<ICommentsRepository, CommentsRepository>(Lifestyle.Singleton);
+			container.Register<Util.IAdaptFontService, Util.AdaptFontService>(Lifestyle.Singleton);
 			container.Register<ICommentOperationExecuter, CommentOperationExecuter>(Lifestyle.Singleton);
 			container.Register<IEditCommentCommand, EditCommentCommand>(Lifestyle.Singleton);
 			container.Register<IDeleteCommentCommand, DeleteCommentCommand>(Lifestyle.Singleton);

@@ -143,9 +143,10 @@ namespace Garletor.TranslationStudio.Api.Editor
         bool IsSpellCheckerAvailable { get; }
 
         /// <summary>
-        /// Replaces the target content in the range with the text, as one edit of the name given.
+        /// Replaces the target content in the range with the text, as one edit of the name given; gives the range of
+        /// the text inserted.
         /// </summary>
-        void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName);
+        ContentRange ReplaceTargetRangeWithText(ContentRange range, string text, string operationName);
 
         /// <summary>
         /// Replaces the target content in the range with the text, as one edit, and puts the caret after the text.

@@ -25,6 +25,12 @@ namespace Garletor.TranslationStudio.Editor.Comments
 			_editorService = editorService;
 		}
 
+		/// <summary>
+		/// The font adapting service the dialog takes its font size from, resolved as a dialog opens: the service's
+		/// type names WPF's in its signatures, so it isn't loaded where WPF is missing (under Mono) until then.
+		/// </summary>
+		private static Util.IAdaptFontService AdaptFontService => Garletor.Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<Util.IAdaptFontService>();
+
 		public void AddComment(ITranslatableDocument document)
 		{
 			var translatable = document as TranslatableDocument;
@@ -34,6 +40,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
 				return;
 			}
 			var dialog = new EditCommentDlgWPF { WindowTitle = StringResources.EditCommentDlg_Title_AddComment };
+			dialog.Setup(AdaptFontService);
 			if (dialog.ShowDialog() != true || string.IsNullOrWhiteSpace(dialog.Comment))
 			{
 				return;
@@ -47,8 +54,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
 			{
 				return;
 			}
-			var dialog = new EditCommentDlgWPF { Comment = comment.Text };
-			dialog.SelectedItem = dialog.SeverityLevelItems.FirstOrDefault(item => item.Id == ToSeverityLevel(comment.Severity)) ?? dialog.SelectedItem;
+			var dialog = new EditCommentDlgWPF();
+			dialog.Setup(comment.Text, ToSeverityLevel(comment.Severity), AdaptFontService);
 			if (dialog.ShowDialog() != true || string.IsNullOrWhiteSpace(dialog.Comment))
 			{
 				return;

@@ -49,6 +49,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private bool _isActive;
         private IDisposable _revisionMarkerSelected;
         private IIntellisenseEditing _intellisense;
+        private AutoCorrect.AutoCorrectService _autoCorrect;
+        private KeyEventArgs _targetKeyDown;
 
         public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
         {
@@ -243,6 +245,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _actionHandlersManager = _compositionRoot.GetHandlersManager();
             _actionService = StudioPluginManager.Resolve<IActionService>();
             Intellisense.Hook(_document, _sideBySideEditor);
+            // Auto-correct as the user types in the target, once the suggestion window has had the key.
+            var autoCorrectProviderFactory = StudioPluginManager.Resolve<Garletor.TranslationStudio.AutoCorrect.Api.IAutoCorrectProviderFactory>();
+            if (autoCorrectProviderFactory != null)
+            {
+                _autoCorrect = new AutoCorrect.AutoCorrectService(_document, new AutoCorrect.SegmentTextExtractor(), _log, autoCorrectProviderFactory);
+                _sideBySideEditor.Target.KeyDown += Target_KeyDown;
+                _sideBySideEditor.Target.KeyPress += Target_KeyPress;
+            }
             // The track changes moves publish the change they find for the views that show the document's changes;
             // this view selects it when it is one of its own.
             _revisionMarkerSelected = StudioPluginManager.Resolve<IEventAggregator>()?.GetEvent<Events.RevisionMarkerSelectedEvent>().Subscribe(RevisionMarkerSelected);
@@ -250,6 +260,39 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 // The view was made the active one before the document was loaded.
                 _actionHandlersManager.AssignHandlers(_actionService);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the key down for the auto-correct of the character it types. Ctrl+Z undoes on the key down and types
+        /// nothing: the auto-correct is told then, so that it doesn't make the correction undone again.
+        /// </summary>
+        private void Target_KeyDown(object sender, KeyEventArgs e)
+        {
+            _targetKeyDown = e;
+            if (e.KeyCode == Keys.Z && e.Control && _activeTargetSegment != null)
+            {
+                _autoCorrect.Execute(_activeTargetSegment, _sideBySideEditor.Target.Selection, e, new KeyPressEventArgs('\u001a'));
+            }
+        }
+
+        /// <summary>
+        /// A character typed in the target: the auto-correct, asked before the character is in the text, gives the
+        /// correction the text needs with it; then the view types the character and makes the correction.
+        /// </summary>
+        private void Target_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            var segment = _activeTargetSegment;
+            if (e.Handled || char.IsControl(e.KeyChar) || segment == null)
+            {
+                return;
+            }
+            var result = _autoCorrect.Execute(segment, _sideBySideEditor.Target.Selection, _targetKeyDown ?? new KeyEventArgs(Keys.None), e);
+            if (result != null)
+            {
+                _sideBySideEditor.Target.TypeText(e.KeyChar.ToString());
+                e.Handled = true;
+                _autoCorrect.ApplyAutoCorrect(result, segment);
             }
         }
 
@@ -309,6 +352,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                     _sideBySideEditor.Target.ActiveRowChanged -= Target_ActiveRowChanged;
                     _sideBySideEditor.Target.SelectionChanged -= EditControl_SelectionChanged;
                     _sideBySideEditor.Source.SelectionChanged -= EditControl_SelectionChanged;
+                    _sideBySideEditor.Target.KeyDown -= Target_KeyDown;
+                    _sideBySideEditor.Target.KeyPress -= Target_KeyPress;
                     _sideBySideEditor.Dispose();
                     _sideBySideEditor = null;
                 }

@@ -9,18 +9,19 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 {
     /// <summary>
     /// The side-by-side editor set up from the user's editor preferences: the editor's display settings, the font
-    /// sizes of the standard source and target controls, the fonts chosen for each language and the tag display
-    /// mode. It follows later changes to the display settings.
+    /// sizes of the source and target controls, the fonts chosen for each language and the tag display
+    /// mode. It follows later changes to the display settings and to the font sizes.
     /// </summary>
     public class SideBySideEditControlBase : SideBySideEditor
     {
         private readonly IEditorPreferences _editorPreferences;
         private readonly EditControlDisplaySettings _displaySettings;
+        private readonly EditControlDisplaySettings _standardDisplaySettings;
 
         public SideBySideEditControlBase(Dictionary<string, FontName> languageFonts, IEditorPreferences editorPreferences)
             : base(DisplaySettingsOf(editorPreferences),
-                   FontSizeSettingsOf(editorPreferences, EditControlType.StandardSource),
-                   FontSizeSettingsOf(editorPreferences, EditControlType.StandardTarget),
+                   FontSizeSettingsOf(editorPreferences, EditControlType.Source),
+                   FontSizeSettingsOf(editorPreferences, EditControlType.Target),
                    languageFonts)
         {
             _editorPreferences = editorPreferences;
@@ -31,6 +32,21 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayModeChanged += TagDisplayMode_Changed;
             }
             _displaySettings.SettingsUpdated += DisplaySettings_SettingsUpdated;
+            _standardDisplaySettings = editorPreferences?.EditorDisplaySettings?.StandardEditControlDisplaySettings;
+            if (_standardDisplaySettings != null)
+            {
+                _standardDisplaySettings.SettingsUpdated += FontSizeSettings_Updated;
+            }
+        }
+
+        /// <summary>
+        /// The font size actions store the source and target sizes and tell it through the standard display
+        /// settings; the edit controls take the new sizes.
+        /// </summary>
+        private void FontSizeSettings_Updated(object sender, EventArgs e)
+        {
+            Source.FontSizeSettings = FontSizeSettingsOf(_editorPreferences, EditControlType.Source);
+            Target.FontSizeSettings = FontSizeSettingsOf(_editorPreferences, EditControlType.Target);
         }
 
         /// <summary>
@@ -67,6 +83,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             if (disposing)
             {
                 _displaySettings.SettingsUpdated -= DisplaySettings_SettingsUpdated;
+                if (_standardDisplaySettings != null)
+                {
+                    _standardDisplaySettings.SettingsUpdated -= FontSizeSettings_Updated;
+                }
                 if (_editorPreferences?.TranslatableDocumentEditorSettings != null)
                 {
                     _editorPreferences.TranslatableDocumentEditorSettings.TagDisplayModeChanged -= TagDisplayMode_Changed;

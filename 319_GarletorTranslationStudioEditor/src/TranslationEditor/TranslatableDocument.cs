@@ -913,9 +913,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
-        /// Replaces the target content in the range with the text, as one edit of the name given.
+        /// Replaces the target content in the range with the text, as one edit of the name given; gives the range of
+        /// the text inserted.
         /// </summary>
-        public void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName)
+        public ContentRange ReplaceTargetRangeWithText(ContentRange range, string text, string operationName)
         {
             var target = _nativeBilingualDocument.Target;
             BeginCompositeCommand(operationName ?? StringResources.TranslatableDocument_ReplaceText_OperationName);
@@ -935,6 +936,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 EndCompositeCommand();
             }
+            return target.ActiveRange;
         }
 
         public void ReplaceTargetRangeWithTextAndMoveSelectionAtTheEnd(ContentRange range, string text, string operationName)
