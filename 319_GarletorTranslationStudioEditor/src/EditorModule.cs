@@ -83,9 +83,12 @@ using System.Diagnostics.CodeAnalysis;
 // AddNewTermCondition, EditorServiceDependenciesFactory (the term access provider's factory; the built EditorService
 // takes no factory), the WPF hit list's view models, field handler and helpers (TermbaseSearchViewModel,
 // TermbaseHitListViewModel, FieldHandler: in no part; nothing resolves their interfaces; the term windows are built).
-// EDITOR_RIBBONS: QuickTagsRibbon and TranslationRibbonFactory, in no
-// part; nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their Init or FillHomeRibbon (the editor's tabs come from plug-in attributes), so they stay out.
-// EXPLORER_BAR: the editor view's explorer bar control (EditorViewExplorerBarControl, in no part; EditorView has no explorer bar to make it: nothing calls MakeExplorerBarControl), so it stays out.
+// OTHER_RIBBONS_VERSION: the ribbons of another version, whose code fills the home tab (QuickTagsRibbon and
+// TranslationRibbonFactory, in no part); nothing resolves IQuickTagsRibbon or ITranslationRibbonFactory, or calls their
+// Init or FillHomeRibbon: the program's ribbon tabs and groups come from plug-in attributes.
+// OTHER_EXPLORER_BAR_VERSION: the editor view's explorer bar of another version, a document explorer over the
+// documents' outlines (EditorViewExplorerBarControl, in no part): no built document has an outline
+// (IDocumentWithOutline; the editing view's ActiveOutlineNode is null), and nothing calls MakeExplorerBarControl.
 // OTHER_API_VERSION: actions of another editor API version, each naming what the built API lacks: the tag display mode
 // cycle and formatting display actions (TagDisplayMode None/Placeholders/Full/Symbolic, FormattingDisplayStyle GlobalFormatting),
 // the alternative layout (the editor view's Configurations of
@@ -133,7 +136,7 @@ namespace Garletor.TranslationStudio.Editor
 			// lifestyle. The neighbouring registrations are explicit singletons.
 			container.Register<IExportToBilingualFileCondition, ExportToBilingualFileCondition>();
 			container.Register<ITranslatableDocumentEditorActionsHelper, TranslatableDocumentEditorActionsHelper>(Lifestyle.Singleton);
-#if EDITOR_RIBBONS
+#if OTHER_RIBBONS_VERSION
 			container.Register<IQuickTagsRibbon, QuickTagsRibbon>(Lifestyle.Singleton);
 			container.Register<ITranslationRibbonFactory, TranslationRibbonFactory>(Lifestyle.Singleton);
 #endif
@@ -148,7 +151,7 @@ namespace Garletor.TranslationStudio.Editor
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);
 			container.Register<IDocumentExplorerProvider, DocumentExplorerProvider>(Lifestyle.Singleton);
-#if EXPLORER_BAR
+#if OTHER_EXPLORER_BAR_VERSION
 			container.Register<IEditorViewExplorerBarControlFactory, EditorViewExplorerBarControlFactory>(Lifestyle.Singleton);
 #endif
 #if OTHER_TERMINOLOGY_VERSION
