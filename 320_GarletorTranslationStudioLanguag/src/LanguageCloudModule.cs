@@ -172,7 +172,6 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			container.Register<ILanguageCloudTaskHelper, LanguageCloudTaskHelper>(Lifestyle.Transient);
 			container.Register<ICompleteTaskUserInput, CompleteTaskUserInput>(Lifestyle.Transient);
 
-#if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// Appended rather than registered, so the help panel joins the view parts from other
 			// modules instead of replacing them. It is a disposable singleton, so one panel lives
 			// for the whole session and is disposed with the container.
@@ -180,18 +179,15 @@ namespace Garletor.TranslationStudio.LanguageCloud
 			// Appended to the IAction collection after the RegisterAll scan above, so it is added
 			// alongside the scanned actions.
 			container.AppendCollection<IAction, SmartHelpAction>();
-#endif
 			container.Register<IGenerateTargetFileLCNotifier, GenerateTargetFileLCNotifier>(Lifestyle.Transient);
 			container.Register<ILanguageCloudProjectUserDetailsUpdater, LanguageCloudProjectUserDetailsUpdater>(Lifestyle.Transient);
 			container.Register<ISourceFileHandler, SourceFileHandler>(Lifestyle.Transient);
 			container.Register<IDownloadProjectNotifier, DownloadProjectNotifier>(Lifestyle.Transient);
 			container.Register<IDownloadTaskFileOperationNotifier, DownloadTaskFileOperationNotifier>(Lifestyle.Transient);
 
-#if SMART_HELP_VIEW // the help panel's docking: its WPF view can't be created under Mono
 			// This metadata pairs with the SmartHelpViewPart appended above. If the panel
 			// registration is removed, this line should go with it.
 			container.AppendCollection<IViewPartMetadata, SmartHelpViewPartMetaData>();
-#endif
 			container.Register<ISmartHelpService, SmartHelpService>(Lifestyle.Transient);
 			container.Register<ICloudLoginWorker, CloudLoginWorker>(Lifestyle.Transient);
 			container.Register<ISmartHelpIconsProvider, SmartHelpIconsProvider>(Lifestyle.Transient);

@@ -1,10 +1,12 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Controls;
+using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp.View;
 using Garletor.TranslationStudio.LanguageCloud.SmartHelp.ViewModel;
@@ -21,6 +23,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
         private readonly ISmartHelpViewModel _smartHelpViewModel;
         // Held as the platform's control, so the part loads where WPF does not (its view is made on first show).
         private IInternalUIControl _smartHelpView;
+        private SmartHelpViewHost _host;
 
         public SmartHelpViewPart(IEventAggregator eventAggregator, IStudioWindow studioWindow, ISmartHelpViewModel smartHelpViewModel)
         {
@@ -72,9 +75,19 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
         /// <inheritdoc/>
         public override IInternalUIControl GetControl()
         {
-            // The view is created once on first request and reused, keeping its state across show
-            // and hide.
-            return _smartHelpView ?? (_smartHelpView = new SmartHelpView() { DataContext = _smartHelpViewModel });
+            // The view is created once, the first time the panel is shown, and reused, keeping its state across show
+            // and hide; a view the panel docks in holds its host until then.
+            return _host ?? (_host = new SmartHelpViewHost(CreateView));
+        }
+
+        /// <summary>
+        /// The WPF view, in a method of its own so that the part's other code runs where WPF is missing (Mono).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Control CreateView()
+        {
+            _smartHelpView = new SmartHelpView() { DataContext = _smartHelpViewModel };
+            return _smartHelpView.GetWinformsControl();
         }
     }
 }

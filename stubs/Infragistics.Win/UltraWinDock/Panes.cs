@@ -111,10 +111,18 @@ namespace Infragistics.Win.UltraWinDock
 
 		public void Close() => Closed = true;
 
+		/// <summary>Whether an unpinned pane has slid out: its control shows only then.</summary>
+		internal bool FlownOut { get; private set; }
+
 		/// <summary>Slides an unpinned pane out; it is then in view.</summary>
 		public void Flyout(bool activate, bool animate)
 		{
+			var wasInView = IsInView;
+			FlownOut = true;
 			Show();
+			// A pane in view already raises no event: only its control shows now.
+			if (wasInView)
+				Manager?.OnPaneVisibilityChanged(this, true);
 			if (activate && this is DockableControlPane controlPane)
 				controlPane.Activate();
 		}
@@ -153,6 +161,9 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		public bool IsActive => Manager != null && Manager.ActivePane == this;
+
+		/// <summary>Whether the pane's control shows: the pane is in view and, unpinned, slid out.</summary>
+		internal bool IsControlShown => IsInView && (Pinned || FlownOut);
 
 		/// <summary>Shows the pane and makes it the manager's active pane.</summary>
 		public void Activate()

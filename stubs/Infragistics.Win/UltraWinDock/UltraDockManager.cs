@@ -1,6 +1,7 @@
 // Stand-in for Infragistics' Infragistics.Win.UltraWinDock.UltraDockManager: the component that docks
 // panes holding controls at the edges of a host control. It keeps the dock areas, groups and panes, puts
-// each docked pane's control on the host control at its area's edge, raises the pane events, and saves
+// each docked pane's control on the host control at its area's edge (an unpinned pane's shows once it has
+// slid out, as the real manager keeps it in its flyout), raises the pane events, and saves
 // and loads the layout as XML (each pane written with its Key).
 using System;
 using System.Collections;
@@ -220,7 +221,7 @@ namespace Infragistics.Win.UltraWinDock
 			{
 				var inView = controlPane.IsInView;
 				if (controlPane.Control != null)
-					controlPane.Control.Visible = inView;
+					controlPane.Control.Visible = controlPane.IsControlShown;
 				if (controlPane == pane || ControlPanesOf(pane).Count() == 1)
 				{
 					if (inView && !wasInView)
@@ -268,7 +269,7 @@ namespace Infragistics.Win.UltraWinDock
 			}
 			if (!area.Size.IsEmpty && control.Dock != DockStyle.Fill)
 				control.Size = area.Size;
-			control.Visible = pane.IsInView;
+			control.Visible = pane.IsControlShown;
 			if (!_hostControl.Controls.Contains(control))
 				_hostControl.Controls.Add(control);
 		}
