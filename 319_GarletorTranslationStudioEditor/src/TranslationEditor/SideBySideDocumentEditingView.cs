@@ -283,7 +283,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private void Target_KeyPress(object sender, KeyPressEventArgs e)
         {
             var segment = _activeTargetSegment;
-            if (e.Handled || char.IsControl(e.KeyChar) || segment == null)
+            if (e.Handled || char.IsControl(e.KeyChar) || segment == null || _sideBySideEditor.Target.IsReadOnly)
             {
                 return;
             }
