@@ -579,6 +579,23 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// A call the server refuses for want of a licence, however deep in the exceptions it lies, is shown with the
+		/// common layer's message and its details (318's filter, found by the platform's exception display filters).
+		/// </summary>
+		[Fact]
+		public void AServerLicenceFaultIsShownWithTheProgramsMessage()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var filters = RegisterTypes(splash).GetInstance<Garletor.Platform.Interfaces.ExceptionHandling.IExceptionDisplayFilterManager>();
+				var info = filters.GetExceptionDisplayInfo(new InvalidOperationException("The call failed.",
+					new Garletor.Desktop.Platform.ServerConnectionPlugin.Client.Licensing.LicensingException("No licence.")));
+				Assert.Equal(Garletor.TranslationStudio.Common.StringResources.ServerLicensingException_General, info.DisplayMessage);
+				Assert.True(info.ShowExceptionDetails);
+			}
+		}
+
+		/// <summary>
 		/// Mono stops the start at the theme manager before the later modules' services start: the TellMe discovery's
 		/// start as the bootstrapper makes it, the plug-ins loaded from the test's folder, the studio's window made.
 		/// </summary>
