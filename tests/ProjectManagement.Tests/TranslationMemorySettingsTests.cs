@@ -118,6 +118,45 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(new[] { memories[1].Uri, memories[0].Uri }, project.CascadeItem.CascadeEntryItems.Select(entry => entry.MainTranslationProviderItem.Uri));
 		}
 
+		/// <summary>
+		/// The translation memories control tells the translate task's settings (325's page, which then applies automated
+		/// translation) when the first machine translation provider joins the cascade: once, however many follow. The
+		/// providers are the language cloud's engines, which the container's factory names machine translation.
+		/// </summary>
+		[Fact]
+		public void TheTranslationMemoriesControlTellsWhenTheFirstMachineTranslationProviderIsAdded()
+		{
+			StartPluginRegistry();
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Web", "Web.sdlproj"), English, German, (IProjectTemplate)null);
+			var events = _container.GetInstance<IEventAggregator>();
+			var told = 0;
+			System.ObservableExtensions.Subscribe(events.GetEvent<Garletor.TranslationStudio.Common.TranslationMemory.Events.FirstMachineTranslationProviderAddedEvent>(), e => told++);
+			var cache = new Garletor.ProjectApi.Implementation.TranslationProviderCache();
+			var engines = new[] { "first", "second" }.Select(name =>
+			{
+				var engine = Mock.Of<ITranslationProvider>(p => p.Uri == new System.Uri("languagecloud.translation://" + name) && p.Name == name);
+				cache.AddTranslationProvider(engine);
+				return engine;
+			}).ToArray();
+			project.CascadeItem.BeginEdit();
+			using (var control = new TranslationMemoriesControl())
+			{
+				control.ProjectProvidersObject = new ProjectProvidersObject
+				{
+					ProjectConfiguration = project,
+					EventAggregator = events,
+					TranslationProviderService = _container.GetInstance<ITranslationProviderService>(),
+					TranslationProviderCache = cache,
+					MultiLanguage = true
+				};
+				control.AddTranslationProviders(new[] { engines[0] });
+				Assert.Equal(1, told);
+				control.AddTranslationProviders(new[] { engines[1] });
+				Assert.Equal(1, told);
+				Assert.Equal(2, control.GetEntries().Count(entry => entry.MainTranslationProviderItem.IsMachineTranslation()));
+			}
+		}
+
 		IProjectTemplate ImportedTemplate()
 		{
 			return _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl"));

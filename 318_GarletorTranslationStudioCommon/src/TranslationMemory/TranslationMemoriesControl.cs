@@ -50,6 +50,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		private readonly ToolStripMenuItem _createFileBasedTmToolStripMenuItem;
 		private IProjectProvidersObject _projectProvidersObject;
 		private AbstractUiStrategy _uiStrategy;
+		private AutoTranslateEnabler _autoTranslateEnabler;
 		private bool _loading;
 
 		public TranslationMemoriesControl()
@@ -128,7 +129,8 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 
 		/// <summary>
 		/// The project or template, the language pair (null for all pairs) and the services the control works with;
-		/// setting it lists the cascade's entries and offers the providers' user interfaces in the add menu.
+		/// setting it lists the cascade's entries and offers the providers' user interfaces in the add menu. The first
+		/// machine translation provider added, and the last removed, are told through its event aggregator.
 		/// </summary>
 		public IProjectProvidersObject ProjectProvidersObject
 		{
@@ -136,6 +138,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			set
 			{
 				_projectProvidersObject = value;
+				_autoTranslateEnabler = value?.EventAggregator == null ? null : new AutoTranslateEnabler(value.EventAggregator, SingleLanguageDataSource);
 				FillAddMenu();
 				LoadEntries();
 			}
@@ -247,6 +250,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 					continue;
 				}
 				var item = new TranslationProviderItem(provider.Uri, provider.SerializeState(), true);
+				_autoTranslateEnabler?.SignalIfAutoTranslateShouldBeEnabled(item);
 				entries.Add(new ProjectCascadeEntryItem(item, new List<ITranslationProviderItem>(), provider is ITranslationMemory, true, provider is ITranslationMemory, 0));
 			}
 			LoadEntries();
@@ -374,6 +378,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 				CascadeEntryItems.Remove((ProjectCascadeEntryItem)row.Tag);
 			}
 			LoadEntries();
+			_autoTranslateEnabler?.SignalIfNoMachineTranslationProviders();
 		}
 
 		private void ImportOrExport(bool import)
