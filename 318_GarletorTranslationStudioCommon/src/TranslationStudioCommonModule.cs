@@ -100,6 +100,8 @@ namespace Garletor.TranslationStudio.Common
 			container.Register<ITranslationProviderService, TranslationProviderService>(Lifestyle.Singleton);
 
 			container.Register<IViewSwitcher, ViewSwitcher>(Lifestyle.Singleton);
+			// Holds for a translatable document of a project that is not secure.
+			container.Register<Conditions.ISecureProjectActiveDocumentCondition, Conditions.SecureProjectActiveDocumentCondition>(Lifestyle.Singleton);
 			container.Register<IChangeFileTypeService, ChangeFileTypeService>(Lifestyle.Singleton);
 
 			// Registrations without a lifestyle use the container's default lifestyle rather than
