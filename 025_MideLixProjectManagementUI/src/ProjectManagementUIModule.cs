@@ -6,6 +6,8 @@ using Garletor.Desktop.Platform.Implementation.Notifications.ViewModel;
 using Garletor.Platform.Interfaces.DI;
 using Garletor.TranslationStudio.Api.ProjectManagement.Interfaces;
 using MideLix.ProjectManagement.UI.Helpers;
+using MideLix.ProjectManagement.UI.Helpers.AddFilesCommand;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers.AddFilesCommand;
 using MideLix.ProjectManagement.UI.Interfaces;
 using MideLix.ProjectManagement.UI.Interfaces.Helpers;
 using MideLix.ProjectManagement.UI.Model.Statistics;
@@ -64,6 +66,20 @@ namespace MideLix.ProjectManagement.UI
             container.AppendCollection<IView, ManagerView>(Lifestyle.Transient);
             container.AppendDisposableCollection<IViewPart, ProjectsManagerViewPart>(Lifestyle.Singleton);
             container.AppendCollection<IViewPartMetadata, ProjectsManagerViewPartMetadata>();
+            // The add files command (on the project selected) and its window: 318's add files control over the
+            // project's files, which the command service keeps while the window shows them.
+            container.Register<IAddFilesOrchestratorBuilder, AddFilesOrchestratorBuilder>(Lifestyle.Transient);
+            container.Register<IAddFilesCommandService, AddFilesCommandService>(Lifestyle.Singleton);
+            container.Register<IFilesCommandsProvider, FilesCommandsProvider>(Lifestyle.Transient);
+            container.Register<IFolderCommandsProvider, FolderCommandsProvider>(Lifestyle.Transient);
+            container.Register<IAddFilesViewModelCommandsBuilder, AddFilesViewModelCommandsBuilder>(Lifestyle.Transient);
+            container.Register<IAddFilesViewModelCommands, AddFilesViewModelCommands>(Lifestyle.Transient);
+            container.Register<IAddFilesViewModelBuilder, AddFilesViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IAddFilesWindowViewModelBuilder, AddFilesWindowViewModelBuilder>(Lifestyle.Transient);
+            container.Register<IAddFilesWindowBuilder, AddFilesWindowBuilder>(Lifestyle.Transient);
+            container.AppendCollection<Garletor.TranslationStudio.Api.Common.IManagerCommand, Commands.AddFilesCommand>(Lifestyle.Transient);
+            // The files' batch task commands, which start 318's batch processing wizard.
+            container.Register<Interfaces.Helpers.BatchCommand.IBatchTaskCommandsProviderBuilder, Helpers.BatchTaskCommand.BatchTaskCommandsProviderBuilder>(Lifestyle.Transient);
         }
 
         public void MinimumAPIFunctionality(IContainer container)

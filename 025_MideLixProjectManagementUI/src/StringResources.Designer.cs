@@ -277,5 +277,54 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("ProjectNotDownloadedText", resourceCulture);
             }
         }
+    
+
+        internal static string AddFilesCommand_Name {
+            get {
+                return ResourceManager.GetString("AddFilesCommand_Name", resourceCulture);
+            }
+        }
+
+        internal static string AddFilesCommand_ToolTip {
+            get {
+                return ResourceManager.GetString("AddFilesCommand_ToolTip", resourceCulture);
+            }
+        }
+
+        internal static string AddFilesWindow_Ok {
+            get {
+                return ResourceManager.GetString("AddFilesWindow_Ok", resourceCulture);
+            }
+        }
+
+        internal static string AddFilesWindow_Cancel {
+            get {
+                return ResourceManager.GetString("AddFilesWindow_Cancel", resourceCulture);
+            }
+        }
+
+        internal static string ManagerView_BatchTasks_GroupTitle {
+            get {
+                return ResourceManager.GetString("ManagerView_BatchTasks_GroupTitle", resourceCulture);
+            }
+        }
+
+        internal static string FileTaskAction_NoSupportedFiles {
+            get {
+                return ResourceManager.GetString("FileTaskAction_NoSupportedFiles", resourceCulture);
+            }
+        }
+
+        internal static string FileTaskAction_SomeUnsupportedFiles {
+            get {
+                return ResourceManager.GetString("FileTaskAction_SomeUnsupportedFiles", resourceCulture);
+            }
+        }
+
+        internal static string BatchTask_Custom {
+            get {
+                return ResourceManager.GetString("BatchTask_Custom", resourceCulture);
+            }
+        }
     }
 }

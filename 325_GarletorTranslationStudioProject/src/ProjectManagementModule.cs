@@ -86,9 +86,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
             // interface.
             container.Register<ISettingsSyncronizer, SettingsSyncronizer>(Lifestyle.Singleton);
             // A single composer instance serves every request for setting the current project.
-#if LANGUAGE_CLOUD
             container.Register<ISetCurrentProjectOperationComposer,SetCurrentProjectOperationComposer>(Lifestyle.Singleton);
-#endif
 
             // View parts are singletons added as disposable collection entries, so one instance
             // per part is shared by every view that asks for it and is disposed with the

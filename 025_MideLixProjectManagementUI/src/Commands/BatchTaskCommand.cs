@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Garletor.BestMatchServiceStudioIntegration.Common.ArgumentUtilities;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Extensions;
@@ -66,9 +65,9 @@ public class BatchTaskCommand : AbstractManagerCommand, IManagerFileMenuBarComma
             // command.
             if (_info == null)
             {
-                var group = _commandsGroupHeaderFactory.GetManagerFilesCommandGroup(defaultGcComGroupId: "ManagerViewBatchTasksGroupId",
-                    defaultGcGroupId: "ManagerViewOpenFileGroupId", defaultGoupId: "ManagerViewCheckInGroupId",
-                    groupNameToDisplay: StringResources.ManagerView_BatchTasks_GroupTitle);
+                var group = _commandsGroupHeaderFactory.GetManagerFilesCommandGroup(groupId: "ManagerViewBatchTasksGroupId",
+                    insertAfter: "ManagerViewOpenFileGroupId", insertBefore: "ManagerViewCheckInGroupId",
+                    groupTitle: StringResources.ManagerView_BatchTasks_GroupTitle);
                 _info = new ManagerFilesCommandInfo(ActionNames.BatchTask.ToString(), _commandName, string.Empty, group, _position);
             }
 

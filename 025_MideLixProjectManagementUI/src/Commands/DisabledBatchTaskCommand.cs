@@ -28,8 +28,8 @@ public class DisabledBatchTaskCommand : AbstractManagerCommand, IManagerFileMenu
             if (_info == null)
             {
                 // Same group ids as the enabled batch command, but without a display name.
-                ManagerFilesCommandGroup group = _commandsGroupHeaderFactory.GetManagerFilesCommandGroup(defaultGcComGroupId: "ManagerViewBatchTasksGroupId", 
-                    defaultGcGroupId: "ManagerViewOpenFileGroupId", defaultGoupId: "ManagerViewCheckInGroupId", groupNameToDisplay: null);
+                ManagerFilesCommandGroup group = _commandsGroupHeaderFactory.GetManagerFilesCommandGroup(groupId: "ManagerViewBatchTasksGroupId", 
+                    insertAfter: "ManagerViewOpenFileGroupId", insertBefore: "ManagerViewCheckInGroupId", groupTitle: null);
                 _info = new ManagerFilesCommandInfo(ActionNames.BatchTask.ToString(), this._commandName, "", group, this._position);
             }
             return _info;

@@ -6,12 +6,14 @@ using Garletor.Platform.Interfaces.DI;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Common;
 using MideLix.ProjectManagement.UI.Interfaces;
+using MideLix.ProjectManagement.UI.Interfaces.Helpers.BatchCommand;
 
 namespace MideLix.ProjectManagement.UI.Helpers
 {
     /// <summary>
     /// Makes the manager commands the modules register (the projects' commands, the files' menu bar and menu commands)
-    /// when the manager's views have loaded, as the commands take the window's services.
+    /// when the manager's views have loaded, as the commands take the window's services; the files' batch task
+    /// commands are made for the project whose files they are.
     /// </summary>
     public class ManagerCommandsFactory : IManagerCommandsFactory
     {
@@ -19,6 +21,7 @@ namespace MideLix.ProjectManagement.UI.Helpers
         private List<IManagerCommand> _commands = new List<IManagerCommand>();
         private List<IManagerFileMenuBarCommand> _filesCommands = new List<IManagerFileMenuBarCommand>();
         private List<IManagerFileMenuCommand> _filesMenuCommands = new List<IManagerFileMenuCommand>();
+        private IBatchTasksCommandsProvider _batchTasksCommandsProvider;
 
         public ManagerCommandsFactory(IContainer container)
         {
@@ -30,6 +33,7 @@ namespace MideLix.ProjectManagement.UI.Helpers
             _commands = _container.GetAllInstancesFor<IManagerCommand>().OrderBy(c => c.Info.PositionInGroup).ToList();
             _filesCommands = _container.GetAllInstancesFor<IManagerFileMenuBarCommand>().ToList();
             _filesMenuCommands = _container.GetAllInstancesFor<IManagerFileMenuCommand>().ToList();
+            _batchTasksCommandsProvider = _container.GetInstance<IBatchTaskCommandsProviderBuilder>().BuildProvider();
         }
 
         public List<IManagerCommand> GetCommands()
@@ -37,9 +41,15 @@ namespace MideLix.ProjectManagement.UI.Helpers
             return _commands;
         }
 
+        /// <summary>
+        /// The files' menu bar commands the modules register, with the batch tasks the project's files allow.
+        /// </summary>
         public List<MenuControlCommandModelList> GetFilesCommands(IProject project)
         {
-            return GroupCommands(_filesCommands);
+            var batchTaskCommands = project == null || _batchTasksCommandsProvider == null
+                ? new List<IManagerFileCommand>()
+                : _batchTasksCommandsProvider.GetBatchTaskCommands(project);
+            return GroupCommands(_filesCommands.Cast<IManagerFileCommand>().Concat(batchTaskCommands));
         }
 
         public List<MenuControlCommandModelList> GetFilesMenuCommands(IProject project)

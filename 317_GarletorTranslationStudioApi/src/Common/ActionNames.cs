@@ -94,6 +94,11 @@
 		OpenFileForSignOffCommand,
 		RemoveFileCommand,
 		RevertToXliffCommand,
-		InPlaceUpdate
+		InPlaceUpdate,
+		/// <summary>
+		/// 025's manager commands: adding files to the project selected, running a batch task on its files.
+		/// </summary>
+		AddFiles,
+		BatchTask
 	}
 }

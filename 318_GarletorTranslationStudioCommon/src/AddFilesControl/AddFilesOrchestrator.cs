@@ -171,9 +171,8 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
                             }
                             break;
                     }
-                    // Only Success returns true; Completed without bad files still returns false
-                    // here.
-                    return jobProgressDialog.Job.Status == JobStatus.Success;
+                    // The platform's jobs end Completed when they succeed.
+                    return jobProgressDialog.Job.Status == JobStatus.Completed;
                 }
             }
             catch (Exception e)

@@ -29,6 +29,14 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
 				e.Row.DetailsVisibility = Visibility.Collapsed;
 		}
 
+		/// <summary>
+		/// The folder picked in the tree is the one whose files the list shows (the folder selection command).
+		/// </summary>
+		private void TreeView_Folders_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+		{
+			(DataContext as AddFilesViewModelBase)?.ProjectFolderSelectionCommand.Execute(e);
+		}
+
 		private void FocusAddFilesButton(FocusAddFilesEvent e)
 		{
 			if (e != null)

@@ -10,8 +10,8 @@ using MideLix.ProjectManagement.UI.Interfaces.Helpers.AddFilesCommand;
 namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
 {
     /// <summary>
-    /// Supplies the orchestrator that adds files to a project, resolving the project management
-    /// service from the active view on first use.
+    /// Supplies the orchestrator that adds files to a project (a published project's through the project server's
+    /// service, which 318's orchestrator takes).
     /// </summary>
     [ExcludeFromCodeCoverage]
     public class AddFilesOrchestratorBuilder : IAddFilesOrchestratorBuilder
@@ -21,58 +21,24 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
         private readonly IJobService _jobService;
         private readonly ITelemetryService _telemetryService;
         private readonly IMessageService _messageService;
-        private IServiceContext _serviceContext;
-        private IProjectManagementService _projectManagementService;
+        private readonly IServerProjectService _serverProjectService;
 
-        public AddFilesOrchestratorBuilder(IStudio studio, IJobService jobService,  ITelemetryService telemetryService, IMessageService messageService)
+        public AddFilesOrchestratorBuilder(IStudio studio, IJobService jobService,  ITelemetryService telemetryService, IMessageService messageService,
+            IServerProjectService serverProjectService)
         {
+            _serverProjectService = serverProjectService;
             _studio = studio;
             _jobService = jobService;
             _telemetryService = telemetryService;
             _messageService = messageService;
         }
 
-        /// <summary>
-        /// Resolved lazily and cached: the first access takes the context of the view active at
-        /// that moment, and later view switches do not change it.
-        /// </summary>
-        private IServiceContext ServiceContext
-        {
-            get
-            {
-                if (_serviceContext == null)
-                {
-                    // Throws if there is no active window or view when first accessed.
-                    _serviceContext = _studio.ActiveWindow.ActiveView.ServiceContext;
-                }
-
-                return _serviceContext;
-            }
-        }
-        /// <summary>
-        /// Cached after the first lookup; a null result is looked up again on the next access.
-        /// </summary>
-        private IProjectManagementService ProjectManagementService
-        {
-            get
-            {
-                if (_projectManagementService == null)
-                {
-                    _projectManagementService =
-                        ServiceContext.GetService<IProjectManagementService>();
-                }
-
-                return _projectManagementService;
-            }
-        }
-
-
         public AddFilesOrchestrator GetAddFilesOrchestrator(DispatcherService dispatcherService)
         {
             // Wizard dialogs are owned by the application's default owner window, not by the add
             // files window.
             IShowDialogInWizard showDialogInWizard = new ShowDialogInWizardService(_studio.DefaultOwnerWindow);
-            return new AddFilesOrchestrator(dispatcherService, _messageService, showDialogInWizard, ProjectManagementService, _jobService, _telemetryService);
+            return new AddFilesOrchestrator(dispatcherService, _messageService, showDialogInWizard, _jobService, _telemetryService, _serverProjectService);
         }
     }
 }

@@ -44,13 +44,15 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
         public IBatchProcessingSharedData GetBatchProcessingWizardData(IProject project, IList<IProjectFile> selectedFiles)
         {
             var supportedFiles = GetSupportedFiles(selectedFiles);
+            if (supportedFiles == null)
+                return null;
 
             // Only the files that survived filtering and the user's answer are passed on, so an
             // empty array reaches the builder when the user declined or nothing was compatible.
             var sharedData = _batchProcessingWizardDataBuilder.TryCreateBatchProcessingWizardData(project, supportedFiles.ToArray(), _template);
 
-            // A null from the builder is passed straight back and the template fields are never
-            // set.
+            // A null from the builder (or no supported files) is passed straight back and the
+            // template fields are never set.
             if (sharedData == null)
                 return null;
 
@@ -147,16 +149,16 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
 
             var mergedTranslatableFile = translatableFile.MergedFile;
 
-            // A file whose merged file has already produced output is left out.
+            // A file included in a merged file is left out: the merged file stands for it.
             if (mergedTranslatableFile != null
-                && mergedTranslatableFile.MergeState == MergeState.OutputGenerated)
+                && mergedTranslatableFile.MergeState == MergeState.Included)
             {
                 return false; // Excluded output files (DRAROVEX-2828)
             }
 
-            // A merged file counts as compatible only once its output has been generated.
+            // A merged file counts as compatible only while its files are included in it.
             if (translatableFile is IMergedTranslatableFile imtf &&
-                imtf.MergeState != MergeState.OutputGenerated)
+                imtf.MergeState != MergeState.Included)
             {
                 return false; // Excluding source files of merged files
             }

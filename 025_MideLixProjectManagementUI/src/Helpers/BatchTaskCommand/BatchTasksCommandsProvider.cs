@@ -143,7 +143,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
             var selectedFiles = _selectedFiles;
 
             // Combined tasks are also withheld from LC projects, which simple tasks are not.
-            if (_project == null || _project.Status != ProjectStatus.Normal ||
+            if (_project == null || _project.Status is not (ProjectStatus.Pending or ProjectStatus.InProgress) ||
                  _project.IsLCProject || selectedFiles == null || selectedFiles.Count == 0)
             {
                 return new List<IComplexTaskTemplate>();
@@ -162,7 +162,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
         {
             var selectedFiles = _selectedFiles;
 
-            if (_project == null || _project.Status != ProjectStatus.Normal || 
+            if (_project == null || _project.Status is not (ProjectStatus.Pending or ProjectStatus.InProgress) || 
                 selectedFiles == null || selectedFiles.Count == 0)
             {
                 return new List<ITaskTemplate>();
@@ -191,7 +191,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
 
         protected void AddCustomTaskCommand()
         {
-            if (_project != null && _project.Status == ProjectStatus.Normal && _selectedFiles != null && _selectedFiles.Count > 0)
+            if (_project != null && _project.Status is ProjectStatus.Pending or ProjectStatus.InProgress && _selectedFiles != null && _selectedFiles.Count > 0)
             {
                 var customTask = CreateFileTaskCommand(null, StringResources.BatchTask_Custom);
                 _menuControlCommandModels.Add(customTask);
@@ -225,7 +225,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
             // availability check.
             if (templateId == "Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalysis")
             {
-                return new BatchTaskTranslateAndAnalyzeCondition(_project).IsAllowed(false)
+                return new BatchTaskTranslateAndAnalyzeCondition(_project, _messagesService).IsAllowed(false)
                        && BatchProcessingAvailabilityCondition.IsAllowed(_project, taskTemplate);
             }
                 

@@ -117,10 +117,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars
       CreateOpenGroup(fileRibbonTab, studioWindow);
       CreateFileActionsGroup(fileRibbonTab, studioWindow);
       CreateGroupShareGroup(fileRibbonTab, studioWindow);
-#if LANGUAGE_CLOUD
-      // Its download all files action is in no part (LANGUAGE_CLOUD).
       CreateLanguageCloudGroup(fileRibbonTab, studioWindow);
-#endif
       // Runs before the View group is added, yet it inserts after the group id
       // "TranslationStudio.File.View", so its place depends on how InsertAfter treats an id not
       // yet on the tab.
