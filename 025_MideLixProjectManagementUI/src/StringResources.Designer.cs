@@ -326,5 +326,11 @@ namespace MideLix.ProjectManagement.UI {
                 return ResourceManager.GetString("BatchTask_Custom", resourceCulture);
             }
         }
+
+        internal static string ProjectFilters_Dates {
+            get {
+                return ResourceManager.GetString("ProjectFilters_Dates", resourceCulture);
+            }
+        }
     }
 }

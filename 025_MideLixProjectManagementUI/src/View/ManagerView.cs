@@ -13,7 +13,7 @@ namespace MideLix.ProjectManagement.UI.View
     /// <summary>
     /// The project manager view, shown while the user has it on (the enable manager view action): its part, the
     /// projects list beside the details of the projects opened (<see cref="ProjectsManagerViewPart"/>), comes from the
-    /// program's view part registry; its explorer bar takes the user's feedback on it. Its state saved, the part's docking
+    /// program's view part registry; its explorer bar filters the projects list and takes the user's feedback on it. Its state saved, the part's docking
     /// layout goes to the user's settings.
     /// </summary>
     public class ManagerView : AbstractDockingView
@@ -46,11 +46,13 @@ namespace MideLix.ProjectManagement.UI.View
         public override string InsertBefore => "ProjectsView";
 
         /// <summary>
-        /// The explorer bar takes the user's feedback on the view.
+        /// The explorer bar filters the projects list (by due and creation dates) and takes the user's feedback on the view.
         /// </summary>
         public override IInternalUIControl GetExplorerBarControl()
         {
-            return new ManagerViewExplorerBarView { DataContext = new ManagerFeedbackViewModel(_telemetryService) };
+            var explorerBar = new ManagerViewExplorerBarView { DataContext = new ManagerFeedbackViewModel(_telemetryService) };
+            explorerBar.ProjectFilters.DataContext = new ViewModel.ExplorerBar.ProjectsFiltersViewModel(_eventAggregator);
+            return explorerBar;
         }
 
         public override void SaveState(ISettingsGroup settings)

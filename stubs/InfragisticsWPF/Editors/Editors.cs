@@ -28,6 +28,9 @@ namespace Infragistics.Windows.Editors
 
 		public bool IsInEditMode { get; private set; }
 
+		/// <summary>Raised as the editor's calendar drops down (this stand-in has no drop-down of its own).</summary>
+		public event RoutedEventHandler DropDownOpened;
+
 		public bool StartEditMode()
 		{
 			IsInEditMode = true;
