@@ -19,7 +19,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		/// <summary>
 		/// A batch task command of the manager's files menu (its command is WPF: what it runs, as the commands provider
 		/// makes it for a task) is enabled for a project whose files the task takes, and with no file selected gives the
-		/// batch processing wizard (WPF, not under Mono) the project's files with that task.
+		/// batch processing wizard (WPF, not under Mono) the project's files with that task; with files selected that the
+		/// task can't take, none.
 		/// </summary>
 		[Fact]
 		public void AManagerBatchTaskCommandStartsTheWizardOnTheProjectsFiles()
@@ -42,6 +43,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(template.Id, started.TaskTemplate.Id);
 			Assert.False(started.CustomTaskTemplate);
 			Assert.Equal(new[] { file.Guid }, started.SelectedTranslatableFiles.Select(selected => selected.Guid));
+			// Files selected that the task can't take (a file not translatable) start no wizard, rather than the whole project's.
+			Assert.Null(command.CommandDataProvider.GetBatchProcessingWizardData(project, new[] { Mock.Of<IProjectFile>(f => f.Project == project) }));
 		}
 	}
 }

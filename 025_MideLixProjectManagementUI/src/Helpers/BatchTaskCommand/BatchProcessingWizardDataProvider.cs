@@ -44,15 +44,15 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
         public IBatchProcessingSharedData GetBatchProcessingWizardData(IProject project, IList<IProjectFile> selectedFiles)
         {
             var supportedFiles = GetSupportedFiles(selectedFiles);
-            if (supportedFiles == null)
+            // Files selected of which none is taken (none supported, none compatible, or the user declined to run on
+            // the others) start no wizard; no file selected is the whole project (an empty array to the builder).
+            if (supportedFiles == null || (selectedFiles != null && selectedFiles.Any() && supportedFiles.Count == 0))
                 return null;
 
-            // Only the files that survived filtering and the user's answer are passed on, so an
-            // empty array reaches the builder when the user declined or nothing was compatible.
             var sharedData = _batchProcessingWizardDataBuilder.TryCreateBatchProcessingWizardData(project, supportedFiles.ToArray(), _template);
 
-            // A null from the builder (or no supported files) is passed straight back and the
-            // template fields are never set.
+            // A null from the builder is passed straight back and the template fields are never
+            // set.
             if (sharedData == null)
                 return null;
 
