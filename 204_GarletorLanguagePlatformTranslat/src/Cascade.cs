@@ -48,7 +48,13 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		public SearchResultsMerged SearchSegment(SearchSettings settings, Segment segment)
 		{
-			return SearchSegmentsMasked(settings, new[] { segment }, null)[0];
+			return SearchSegment(settings, segment, out _);
+		}
+
+		public SearchResultsMerged SearchSegment(SearchSettings settings, Segment segment, out IEnumerable<CascadeMessage> messages)
+		{
+			return Search(settings, 1, null,
+				(direction, pending) => direction.SearchSegmentsMasked(settings, new[] { segment }, pending), out messages)[0];
 		}
 
 		public SearchResultsMerged[] SearchSegments(SearchSettings settings, Segment[] segments)
@@ -67,12 +73,18 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// </summary>
 		public SearchResultsMerged SearchText(SearchSettings settings, string segment)
 		{
+			return SearchText(settings, segment, out _);
+		}
+
+		public SearchResultsMerged SearchText(SearchSettings settings, string segment, out IEnumerable<CascadeMessage> messages)
+		{
+			messages = new List<CascadeMessage>();
 			if (string.IsNullOrEmpty(segment))
 			{
 				return null;
 			}
 			return Search(settings, 1, null,
-				(direction, pending) => new[] { direction.SearchText(settings, segment) }, out _)[0];
+				(direction, pending) => new[] { direction.SearchText(settings, segment) }, out messages)[0];
 		}
 
 		public SearchResultsMerged SearchTranslationUnit(SearchSettings settings, TranslationUnit translationUnit)

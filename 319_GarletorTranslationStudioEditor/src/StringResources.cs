@@ -1343,5 +1343,17 @@ namespace Garletor.TranslationStudio.Editor {
                 return ResourceManager.GetString("QuickTagPopDirectionalFormattingAction_Name", resourceCulture);
             }
         }
+        
+        public static string CascadeMessageCode_TranslationProviderDoesNotSupportDocumentSearch {
+            get {
+                return ResourceManager.GetString("CascadeMessageCode_TranslationProviderDoesNotSupportDocumentSearch", resourceCulture);
+            }
+        }
+        
+        public static string CascadeMessageCode_TranslationProviderDoesNotSupportTranslation {
+            get {
+                return ResourceManager.GetString("CascadeMessageCode_TranslationProviderDoesNotSupportTranslation", resourceCulture);
+            }
+        }
     }
 }

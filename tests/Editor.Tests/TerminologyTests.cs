@@ -116,7 +116,8 @@ namespace Garletor.DesktopEditor.Tests
 
         /// <summary>
         /// The term recognition window action (Ctrl+Shift+L) offers the translations of the terms the document's termbase
-        /// provider recognised in the active segment; accepting one inserts it into the target.
+        /// provider recognised in the active segment; accepting one inserts it into the target, the caret after it (or the
+        /// term selected, put in place of a selection).
         /// </summary>
         [Fact]
         public void TheTermRecognitionWindowActionInsertsTheTranslationOfATermOfTheActiveSegment()
@@ -141,6 +142,20 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("printer", suggestionWindow.SelectedSuggestion.Text);
                 Press(Keys.Return);
                 Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
+                // The caret is after the term; a term put in place of a selection stays selected.
+                var selection = document.EditingView.TargetEditControl.Selection;
+                var end = ((Garletor.DesktopEditor.EditorApi.IAbstractContainerNode)segment).EndNode;
+                Assert.True(selection.IsEmpty);
+                Assert.Same(end, selection.From.Node);
+                var text = segment.OfType<Garletor.DesktopEditor.EditorApi.ITextNode>().Single();
+                selection.MoveTo(new Garletor.DesktopEditor.EditorApi.ContentRange(new Garletor.DesktopEditor.EditorApi.Position(text, 0), new Garletor.DesktopEditor.EditorApi.Position(end)));
+                launch.Execute();
+                Press(Keys.Return);
+                Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
+                var range = new Garletor.DesktopEditor.EditorApi.ContentRange(selection);
+                Assert.Same(segment.OfType<Garletor.DesktopEditor.EditorApi.ITextNode>().Single(), range.First.Node);
+                Assert.Equal(0, range.First.TextOffset);
+                Assert.Same(end, range.Last.Node);
             });
         }
 
@@ -316,8 +331,10 @@ namespace Garletor.DesktopEditor.Tests
                 var quickAdd = window.ActionService.GetAction("QuickAddNewTermAction");
                 Assert.False(quickAdd.Enabled);
 
-                Select((TextBox)control.Controls["hitSource"], "Birne");
-                Select((TextBox)control.Controls["hitTarget"], "bulb");
+                // The hit is a row of the window's results grid: its source beside its target.
+                var grid = (Garletor.TranslationStudio.Common.TranslationMemory.SearchResultTranslationMemoryControl)control.Controls["resultsGrid"];
+                Select(grid.SideBySideEditor.Source, "Birne");
+                Select(grid.SideBySideEditor.Target, "bulb");
                 Assert.True(quickAdd.Enabled);
                 quickAdd.Execute();
                 var added = Assert.Single(Glossary.Added);
@@ -325,11 +342,12 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
-        private static void Select(TextBox box, string text)
+        private static void Select(global::FrameworkEditControl side, string text)
         {
-            box.Select(box.Text.IndexOf(text), text.Length);
-            typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            var node = side.Rows.Where(row => row.SegmentContainer != null).SelectMany(row => row.SegmentContainer.OfType<Garletor.DesktopEditor.EditorApi.ITextNode>())
+                .First(textNode => textNode.Text.Properties.Text.Contains(text));
+            var at = node.Text.Properties.Text.IndexOf(text);
+            side.Selection.MoveTo(new Garletor.DesktopEditor.EditorApi.ContentRange(new Garletor.DesktopEditor.EditorApi.Position(node, at), new Garletor.DesktopEditor.EditorApi.Position(node, at + text.Length)));
         }
 
         [Fact]

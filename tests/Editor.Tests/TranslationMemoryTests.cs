@@ -103,6 +103,11 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.True(concordance.IsSourceSearch);
                 Assert.True(concordance.TryPerformSearch("Lampe"));
                 Assert.Equal("The lamp is off.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
+                // The hit is the row of the window's results grid, its target beside its source.
+                var control = (System.Windows.Forms.Control)((Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"]).ViewParts["EditorView.ConcordanceSearchViewPart"].ViewPart.GetControl();
+                var grid = (Garletor.TranslationStudio.Common.TranslationMemory.SearchResultTranslationMemoryControl)control.Controls["resultsGrid"];
+                var row = Assert.Single(grid.SideBySideEditor.Target.Rows, r => r.SegmentContainer != null);
+                Assert.Equal("The lamp is off.", string.Concat(row.SegmentContainer.OfType<Garletor.DesktopEditor.EditorApi.ITextNode>().Select(node => node.Text.Properties.Text)));
                 Assert.True(concordance.TryPerformSearch("Taste"));
                 Assert.Equal("Press the green button.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
 
@@ -287,6 +292,40 @@ namespace Garletor.DesktopEditor.Tests
                 var message = Assert.Single(container.GetInstance<IMessagesService>().GetMessagesForDocument(document));
                 Assert.Equal(FileTypeSupport.Framework.NativeApi.ErrorLevel.Warning, message.Level);
                 Assert.Equal(imported.ErrorCode.ToString(), message.Text);
+            });
+        }
+
+        /// <summary>
+        /// The project's memory fails the active segment's lookup (its file is no longer a memory's): the TM window puts
+        /// what the cascade reported in the messages, once, named by the memory.
+        /// </summary>
+        [Fact]
+        public void ALookupTheMemoryFailsIsReportedInTheMessages()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\"}", ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var editorView = (Garletor.Desktop.Platform.AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                editorView.ShowViewPart(editorView.ViewParts["EditorView.TranslationMemoryViewPart"]);
+                var document = _program.Open(container, file);
+                document.EditingView.ActivateSegment(document.TargetSegments.First(), true, false);
+                var memory = (LanguagePlatform.TranslationMemoryApi.FileBasedTranslationMemory)document.EditorTranslationProvider.TranslationSearchCascade
+                    .CascadeEntries.Single().TranslationProviderLanguageDirection.TranslationProvider;
+                using (var stream = new System.IO.FileStream(memory.FilePath, System.IO.FileMode.Open, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite))
+                {
+                    stream.Write(Enumerable.Repeat((byte)'x', 4096).ToArray(), 0, 4096);
+                }
+
+                // Translated again, the segment is looked up in the broken memory.
+                var translate = window.ActionService.GetAction("TranslateActiveSegmentAction");
+                _program.WaitFor(() => translate.Enabled);
+                translate.Execute();
+                translate.Execute();
+                var messages = container.GetInstance<IMessagesService>();
+                var message = Assert.Single(messages.Messages, m => m.Origin == "memory");
+                Assert.Equal(FileTypeSupport.Framework.NativeApi.ErrorLevel.Error, message.Level);
+                Assert.StartsWith("Cascade message code translation provider threw exception: memory ", message.Text);
             });
         }
 

@@ -134,6 +134,20 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		}
 
 		/// <summary>
+		/// Where the target's selection goes after a suggested term is inserted (the editor's active range covers the
+		/// term): a term put in place of a selection stays selected, else the caret goes after it; null when the range
+		/// is no longer valid.
+		/// </summary>
+		public static ContentRange GetSelectionRangeAfterInsertTerm(ContentRange editorRange, bool selectionEmpty)
+		{
+			if (editorRange == null || !editorRange.IsValid)
+			{
+				return null;
+			}
+			return selectionEmpty ? new ContentRange(editorRange.Last) : new ContentRange(editorRange.First, editorRange.Last);
+		}
+
+		/// <summary>
 		/// The range in the text nodes that a hit's first place in their text covers.
 		/// </summary>
 		private static ContentRange RangeOf(IList<ITextNode> nodes, MarkupPosition position)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Garletor.Desktop.Platform;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.Services;
@@ -19,6 +20,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 	{
 		private readonly IEditorService _editorService;
 		private readonly IEventAggregator _eventAggregator;
+		private readonly IEditorPreferences _editorPreferences;
+		private readonly IMessagesService _messagesService;
 		private ConcordanceSearchViewPartControl _control;
 		private ITranslatableDocument _activeDocument;
 		private IConcordanceSearchResults _currentResults;
@@ -26,10 +29,13 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		private bool _sourceSearch = true;
 		private TranslationUnitComponent _component = TranslationUnitComponent.SourceSegment;
 
-		public ConcordanceSearchViewPart(IEditorService editorService, IEventAggregator eventAggregator)
+		public ConcordanceSearchViewPart(IEditorService editorService, IEventAggregator eventAggregator, IEditorPreferences editorPreferences,
+			IMessagesService messagesService)
 		{
 			_editorService = editorService;
 			_eventAggregator = eventAggregator;
+			_editorPreferences = editorPreferences;
+			_messagesService = messagesService;
 		}
 
 		public event EventHandler CurrentConcordanceSearchResultsChanged;
@@ -170,7 +176,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		{
 			if (_control == null)
 			{
-				_control = new ConcordanceSearchViewPartControl(_eventAggregator);
+				_control = new ConcordanceSearchViewPartControl(_eventAggregator, _editorPreferences);
 				_control.SearchRequested += (sender, e) => TryPerformSearch(_control.SearchText);
 				_control.CurrentSearchResultChanged += (sender, e) => CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
 				_control.Results = _currentResults;
@@ -202,10 +208,15 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		}
 
 		/// <summary>
-		/// The newest search goes first in the provider's history: it is shown, and the window comes forward.
+		/// The newest search goes first in the provider's history: it is shown, and the window comes forward; what the
+		/// cascade reported on it goes into the messages (once each).
 		/// </summary>
 		private void OnConcordanceSearchFinished(IConcordanceSearchResults results)
 		{
+			if (results.CascadeMessages?.Any() == true)
+			{
+				_messagesService.AddRange(results.CascadeMessages, true);
+			}
 			ShowResults(results, 0);
 			_editorService.ShowConcordanceSearchWindow(false);
 		}

@@ -3,28 +3,35 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
+using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Implementation;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Common.Editing;
+using Garletor.TranslationStudio.Common.TranslationMemory;
 using Garletor.TranslationStudio.Editor.TranslationMemory.Events;
 
 namespace Garletor.TranslationStudio.Editor.TranslationMemory
 {
 	/// <summary>
 	/// The concordance window's control: the search text box (Enter searches), a status line and the units found by the
-	/// shown search, one row each (score, source, target, memory), with the current one selected, whose source and
-	/// target are shown below: the text selected in them is published (the add term actions' condition reads it).
+	/// shown search in the results grid (<see cref="ConcordanceSearchResultTranslationMemoryControl"/>: a row each, its
+	/// source and target side by side, with its score), the current one active: the text selected in the grid's source
+	/// and target is published (the add term actions' condition reads it).
 	/// </summary>
 	internal class ConcordanceSearchViewPartControl : UserControl, IInternalUIControl
 	{
 		private readonly TextBox _searchText;
 		private readonly Label _status;
-		private readonly ListView _list;
-		private readonly TextBox _hitSource;
-		private readonly TextBox _hitTarget;
+		private readonly ConcordanceSearchResultTranslationMemoryControl _grid;
+		private readonly IEventAggregator _eventAggregator;
+		private readonly IEditorPreferences _editorPreferences;
 		private IConcordanceSearchResults _searchResults;
 
-		public ConcordanceSearchViewPartControl(IEventAggregator eventAggregator)
+		public ConcordanceSearchViewPartControl(IEventAggregator eventAggregator, IEditorPreferences editorPreferences)
 		{
+			_eventAggregator = eventAggregator;
+			_editorPreferences = editorPreferences;
 			_searchText = new TextBox { Name = "searchText", Dock = DockStyle.Top };
 			_searchText.KeyDown += (sender, e) =>
 			{
@@ -35,25 +42,16 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				}
 			};
 			_status = new Label { Name = "status", Dock = DockStyle.Bottom, AutoSize = false, Height = 20, Text = StringResources.ConcordanceSearchViewPartControl_ShowReady };
-			_list = new ListView
+			_grid = new ConcordanceSearchResultTranslationMemoryControl { Name = "resultsGrid", Dock = DockStyle.Fill };
+			_grid.CurrentTranslationUnitChanged += (sender, e) =>
 			{
-				Name = "resultsList",
-				Dock = DockStyle.Fill,
-				View = View.Details,
-				FullRowSelect = true,
-				MultiSelect = false,
-				HideSelection = false
+				PublishSelections();
+				CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
 			};
-			_list.Columns.Add(StringResources.ConcordanceViewPart_Name, 60);
-			_list.Columns.Add(string.Empty, 250);
-			_list.Columns.Add(string.Empty, 250);
-			_list.Columns.Add(string.Empty, 120);
-			_list.SelectedIndexChanged += (sender, e) => OnCurrentSearchResultChanged();
-			_hitSource = HitTextBox("hitSource", text => eventAggregator.Publish(new ConcordanceSearchSourceSelectionChanged { SelectedText = text }));
-			_hitTarget = HitTextBox("hitTarget", text => eventAggregator.Publish(new ConcordanceSearchTargetSelectionChanged { SelectedText = text }));
-			Controls.Add(_list);
-			Controls.Add(_hitTarget);
-			Controls.Add(_hitSource);
+			_grid.SelectionChanged += (sender, e) => PublishSelections();
+			// The grid shows units once it has a window: a search shown before is shown again then.
+			_grid.HandleCreated += (sender, e) => ShowResults();
+			Controls.Add(_grid);
 			Controls.Add(_status);
 			Controls.Add(_searchText);
 		}
@@ -84,18 +82,18 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			}
 		}
 
-		public SearchResult CurrentSearchResult => _list.SelectedIndices.Count == 0 ? null : (SearchResult)_list.Items[_list.SelectedIndices[0]].Tag;
+		public SearchResult CurrentSearchResult => _grid.CurrentTranslationUnit?.SearchResult;
 
-		public int CurrentIndex => _list.SelectedIndices.Count == 0 ? -1 : _list.SelectedIndices[0];
+		public int CurrentIndex => _grid.CurrentTranslationUnitIndex;
 
-		public int Count => _list.Items.Count;
+		public int Count => _grid.TranslationUnits.Count;
 
 		/// <summary>
-		/// Selects the row at the index, counted from 0.
+		/// Makes the unit at the index, counted from 0, the current one.
 		/// </summary>
 		public void Select(int index)
 		{
-			_list.Items[index].Selected = true;
+			_grid.CurrentTranslationUnitIndex = index;
 		}
 
 		public void ShowStatus(string text)
@@ -109,26 +107,19 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			_searchText.SelectAll();
 		}
 
+		/// <summary>
+		/// The grid shows the units of the search (each with the URI of the memory that found it) over the search's
+		/// provider, whose concordance cascade they came from.
+		/// </summary>
 		private void ShowResults()
 		{
-			_list.BeginUpdate();
-			_list.Items.Clear();
-			var lookupResults = _searchResults?.LookupResults;
-			if (lookupResults != null)
-			{
-				foreach (var result in lookupResults.Results.Where(result => result.MemoryTranslationUnit != null))
-				{
-					_list.Items.Add(new ListViewItem(new[]
-					{
-						result.ScoringResult.Match + "%",
-						result.MemoryTranslationUnit.SourceSegment?.ToPlain(),
-						result.MemoryTranslationUnit.TargetSegment?.ToPlain(),
-						_searchResults.EditorTranslationProvider?.ConcordanceSearchCascade?.CascadeEntries.ElementAtOrDefault(result.CascadeEntryIndex)?
-							.TranslationProviderLanguageDirection.TranslationProvider.Name
-					}) { Tag = result });
-				}
-			}
-			_list.EndUpdate();
+			var provider = _searchResults?.EditorTranslationProvider;
+			_grid.EditorTranslationProvider = provider;
+			var units = _searchResults?.LookupResults?.Results.Where(result => result.MemoryTranslationUnit != null)
+				.Select(result => new SearchResultTranslationUnitItem(result, provider?.ConcordanceSearchCascade?.CascadeEntries.ElementAtOrDefault(result.CascadeEntryIndex)?
+					.TranslationProviderLanguageDirection.TranslationProvider.Uri))
+				.ToList();
+			_grid.SetTranslationUnits(units, _editorPreferences);
 			if (_searchResults == null)
 			{
 				_status.Text = StringResources.ConcordanceSearchViewPartControl_ShowReady;
@@ -136,36 +127,30 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			else
 			{
 				_searchText.Text = _searchResults.SearchText;
-				_status.Text = _list.Items.Count == 0
+				_status.Text = units.Count == 0
 					? StringResources.ConcordanceSearchViewPartControl_ShowNoMatchesFound
-					: string.Format(StringResources.ConcordanceSearchViewPartControl_FoundXMatches, _list.Items.Count);
+					: string.Format(StringResources.ConcordanceSearchViewPartControl_FoundXMatches, units.Count);
 			}
-			if (_list.Items.Count > 0)
-			{
-				_list.Items[0].Selected = true;
-			}
-			OnCurrentSearchResultChanged();
 		}
 
 		/// <summary>
-		/// A read-only box of the current unit's source or target; its selection is published as the mouse or a key
-		/// leaves it, and when its text changes.
+		/// Publishes the text selected in the grid's source and in its target.
 		/// </summary>
-		private TextBox HitTextBox(string name, Action<string> publish)
+		private void PublishSelections()
 		{
-			var box = new TextBox { Name = name, Dock = DockStyle.Bottom, Multiline = true, ReadOnly = true, Height = 40 };
-			box.MouseUp += (sender, e) => publish(box.SelectedText);
-			box.KeyUp += (sender, e) => publish(box.SelectedText);
-			box.TextChanged += (sender, e) => publish(box.SelectedText);
-			return box;
+			_eventAggregator.Publish(new ConcordanceSearchSourceSelectionChanged { SelectedText = SelectedText(_grid.SideBySideEditor.Source) });
+			_eventAggregator.Publish(new ConcordanceSearchTargetSelectionChanged { SelectedText = SelectedText(_grid.SideBySideEditor.Target) });
 		}
 
-		private void OnCurrentSearchResultChanged()
+		private static string SelectedText(FrameworkEditControl control)
 		{
-			var unit = CurrentSearchResult?.MemoryTranslationUnit;
-			_hitSource.Text = unit?.SourceSegment?.ToPlain();
-			_hitTarget.Text = unit?.TargetSegment?.ToPlain();
-			CurrentSearchResultChanged?.Invoke(this, EventArgs.Empty);
+			if (control.Selection == null || control.Selection.IsEmpty)
+			{
+				return string.Empty;
+			}
+			var range = new ContentRange(control.Selection);
+			range.Normalize();
+			return FilterFrameworkUtilities.GetTextFromRange(range);
 		}
 	}
 }

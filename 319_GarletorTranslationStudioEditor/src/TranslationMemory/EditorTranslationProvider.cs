@@ -146,10 +146,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				MinScore = TranslationMemorySettings.ConcordanceMinimumMatchValue.Value,
 				MaxResults = TranslationMemorySettings.ConcordanceMaximumResults.Value
 			};
+			IEnumerable<CascadeMessage> messages;
 			results.LookupResults = results.IsSegmentSearch
 				? ConcordanceSearchCascade.SearchSegment(settings, TUConverter.BuildLinguaSegment(
-					results.Mode == ConcordanceSearchMode.Target ? LanguageDirection.TargetCulture : LanguageDirection.SourceCulture, results.SearchSegment, false))
-				: ConcordanceSearchCascade.SearchText(settings, results.SearchText);
+					results.Mode == ConcordanceSearchMode.Target ? LanguageDirection.TargetCulture : LanguageDirection.SourceCulture, results.SearchSegment, false), out messages)
+				: ConcordanceSearchCascade.SearchText(settings, results.SearchText, out messages);
+			results.CascadeMessages = messages;
 			_concordanceSearchHistory.InsertConcordanceSearchResults(results);
 			ConcordanceSearchFinished?.Invoke(results);
 			return results;

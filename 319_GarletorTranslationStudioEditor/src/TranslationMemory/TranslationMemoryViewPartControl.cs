@@ -212,8 +212,15 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			}
 		}
 
+		/// <summary>
+		/// Shows the results' matches; what the cascade reported on their lookup goes into the messages (once each).
+		/// </summary>
 		private void ShowResults()
 		{
+			if (_editorTranslationResults?.CascadeMessages?.Count > 0)
+			{
+				_messagesService.AddRange(_editorTranslationResults.CascadeMessages, true);
+			}
 			_results.BeginUpdate();
 			_results.Items.Clear();
 			var lookupResults = _editorTranslationResults?.LookupResults;

@@ -731,7 +731,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
                                         selection.MoveTo(editorRange);
                                     }
                                 }
-#if TERMINOLOGY
                                 else if (_mode == SuggestionMode.Term)
                                 {
                                     // If term inserted, termbase editor plugin will hold selection range
@@ -742,7 +741,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
                                         selection.MoveTo(pos);
                                     }
                                 }
-#endif
                             }
                         }
 
