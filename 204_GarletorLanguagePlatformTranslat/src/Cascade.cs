@@ -118,6 +118,22 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 			return Update(direction => direction.AddTranslationUnit(translationUnit, settings));
 		}
 
+		/// <summary>
+		/// Adds the unit as <see cref="AddTranslationUnit(TranslationUnit, ImportSettings)"/> does; each entry passed
+		/// over (read-only, or not taking updates) is told in a message.
+		/// </summary>
+		public ImportResult AddTranslationUnit(TranslationUnit translationUnit, ImportSettings settings, out IEnumerable<CascadeMessage> messages)
+		{
+			ImportResult result = Update(direction => direction.AddTranslationUnit(translationUnit, settings));
+			messages = CascadeEntries.Where(entry => !entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsUpdate
+					|| entry.TranslationProviderLanguageDirection.TranslationProvider.IsReadOnly)
+				.Select(entry => new CascadeMessage(entry, entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsUpdate
+					? CascadeMessageCode.TranslationProviderIsReadOnly
+					: CascadeMessageCode.TranslationProviderDoesNotSupportUpdate, null))
+				.ToList();
+			return result;
+		}
+
 		public ImportResult[] AddTranslationUnits(TranslationUnit[] translationUnits, ImportSettings settings)
 		{
 			return Update(direction => direction.AddTranslationUnits(translationUnits, settings));

@@ -291,7 +291,7 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(LanguagePlatform.TranslationMemory.Action.Error, imported.Action);
                 var message = Assert.Single(container.GetInstance<IMessagesService>().GetMessagesForDocument(document));
                 Assert.Equal(FileTypeSupport.Framework.NativeApi.ErrorLevel.Warning, message.Level);
-                Assert.Equal(imported.ErrorCode.ToString(), message.Text);
+                Assert.Equal("Translation update failed " + imported.ErrorCode, message.Text);
             });
         }
 

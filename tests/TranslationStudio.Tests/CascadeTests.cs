@@ -169,6 +169,9 @@ namespace Garletor.TranslationStudio.Tests
 
 			Assert.Null(cascade.AddTranslationUnits(new[] { Unit("x") }, new ImportSettings()));
 			Assert.Empty(cascade.CascadeEntryIndexesUsed);
+			// The entry passed over is told in a message.
+			Assert.Null(cascade.AddTranslationUnit(Unit("x"), new ImportSettings(), out IEnumerable<CascadeMessage> messages));
+			Assert.Equal(CascadeMessageCode.TranslationProviderDoesNotSupportUpdate, Assert.Single(messages).Code);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 
 namespace Garletor.TranslationStudio.Api.Editor
 {
@@ -8,9 +9,10 @@ namespace Garletor.TranslationStudio.Api.Editor
     public interface ITranslationUpdate
     {
         /// <summary>
-        /// The messages of the cascade's memories, read after Start has run.
+        /// What the cascade reported on the update (the entries it could not update), read after Start has run; what
+        /// a memory refused is in the segment's messages.
         /// </summary>
-        IEnumerable<IMessage> CascadeMessages { get; }
+        IEnumerable<CascadeMessage> CascadeMessages { get; }
 
         void Start();
     }

@@ -199,7 +199,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		{
 			private readonly EditorTranslationProvider _provider;
 			private readonly ITranslationUpdateRequest _request;
-			private readonly List<IMessage> _messages = new List<IMessage>();
+			private readonly List<CascadeMessage> _messages = new List<CascadeMessage>();
 
 			public TranslationUpdate(EditorTranslationProvider provider, ITranslationUpdateRequest request)
 			{
@@ -207,7 +207,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				_request = request;
 			}
 
-			public IEnumerable<IMessage> CascadeMessages => _messages;
+			public IEnumerable<CascadeMessage> CascadeMessages => _messages;
 
 			public void Start()
 			{
@@ -219,11 +219,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				{
 					var translationUnit = TUConverter.BuildLinguaTranslationUnit(_provider.LanguageDirection, documentProperties, segment.FileProperties,
 						segment.Segment, segment.Segment.Source.ParentParagraphUnit?.Properties, false, false, true);
-					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings);
+					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings, out var messages);
+					// An entry passed over is told once for the update.
+					_messages.AddRange(messages.Where(message => !_messages.Any(told => told.Entry == message.Entry)));
 					if (segment.ImportResult?.Action == LanguagePlatform.TranslationMemory.Action.Error)
 					{
-						_messages.Add(MessageFactory.CreateMessage(ErrorLevel.Warning, _request.TranslatableDocument, MessageKey.N000_Level_Begin,
-							segment.ImportResult.ErrorCode.ToString(), segment.Segment, null, null, null));
+						segment.Messages.Add(segment.ImportResult.ErrorCode.ToString());
 					}
 				}
 			}
