@@ -146,10 +146,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				MinScore = TranslationMemorySettings.ConcordanceMinimumMatchValue.Value,
 				MaxResults = TranslationMemorySettings.ConcordanceMaximumResults.Value
 			};
+			IEnumerable<CascadeMessage> messages;
 			results.LookupResults = results.IsSegmentSearch
 				? ConcordanceSearchCascade.SearchSegment(settings, TUConverter.BuildLinguaSegment(
-					results.Mode == ConcordanceSearchMode.Target ? LanguageDirection.TargetCulture : LanguageDirection.SourceCulture, results.SearchSegment, false))
-				: ConcordanceSearchCascade.SearchText(settings, results.SearchText);
+					results.Mode == ConcordanceSearchMode.Target ? LanguageDirection.TargetCulture : LanguageDirection.SourceCulture, results.SearchSegment, false), out messages)
+				: ConcordanceSearchCascade.SearchText(settings, results.SearchText, out messages);
+			results.CascadeMessages = messages;
 			_concordanceSearchHistory.InsertConcordanceSearchResults(results);
 			ConcordanceSearchFinished?.Invoke(results);
 			return results;
@@ -197,7 +199,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		{
 			private readonly EditorTranslationProvider _provider;
 			private readonly ITranslationUpdateRequest _request;
-			private readonly List<IMessage> _messages = new List<IMessage>();
+			private readonly List<CascadeMessage> _messages = new List<CascadeMessage>();
 
 			public TranslationUpdate(EditorTranslationProvider provider, ITranslationUpdateRequest request)
 			{
@@ -205,7 +207,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				_request = request;
 			}
 
-			public IEnumerable<IMessage> CascadeMessages => _messages;
+			public IEnumerable<CascadeMessage> CascadeMessages => _messages;
 
 			public void Start()
 			{
@@ -217,11 +219,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				{
 					var translationUnit = TUConverter.BuildLinguaTranslationUnit(_provider.LanguageDirection, documentProperties, segment.FileProperties,
 						segment.Segment, segment.Segment.Source.ParentParagraphUnit?.Properties, false, false, true);
-					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings);
+					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings, out var messages);
+					// An entry passed over is told once for the update.
+					_messages.AddRange(messages.Where(message => !_messages.Any(told => told.Entry == message.Entry)));
 					if (segment.ImportResult?.Action == LanguagePlatform.TranslationMemory.Action.Error)
 					{
-						_messages.Add(MessageFactory.CreateMessage(ErrorLevel.Warning, _request.TranslatableDocument, MessageKey.N000_Level_Begin,
-							segment.ImportResult.ErrorCode.ToString(), segment.Segment, null, null, null));
+						segment.Messages.Add(segment.ImportResult.ErrorCode.ToString());
 					}
 				}
 			}
