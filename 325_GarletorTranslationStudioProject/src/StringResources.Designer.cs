@@ -3550,5 +3550,17 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("TranslationQualityFailCriteriaSettingsPage_Name", resourceCulture);
             }
         }
+
+        internal static string ScanSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ScanSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ScanSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ScanSettingsPage_Description", resourceCulture);
+            }
+        }
     }
 }

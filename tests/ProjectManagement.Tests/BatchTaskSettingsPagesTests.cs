@@ -5,6 +5,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.ProjectManagement.Settings.ScanSettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask;
 using Microsoft.Extensions.Logging.Abstractions;
@@ -77,6 +78,35 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
 			Assert.Contains(kept.StartTaskTemplate.SubTaskTemplates, task => task.Id == "Garletor.ProjectApi.AutomaticTasks.SegmentLock");
 			Assert.Equal("ApprovedSignOff", ((IObjectWithSettings)kept).Settings.GetSettingsGroup<SegmentLockTaskSettings>().TranslationStatuses.Value);
+		}
+
+		/// <summary>
+		/// The scan task's page (in the project settings dialog's batch processing category of all language pairs, under the
+		/// page id the scan task requires): what its model saves (ignore XML language attributes) is what the scan task reads
+		/// from a file of the project once the project is saved. The category's pages keep WPF views, whose types don't load
+		/// under Mono, so the category isn't initialized here and the model is given the data source the dialog gives it.
+		/// </summary>
+		[Fact]
+		public void TheScanTasksPageInTheProjectSettingsSetsWhatTheScanTaskReads()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var languagePairs = dialog.GetInitializedCategory(dialog.SettingsPageCategories["LanguageDirections_Category"]);
+				var allPairs = Initialized(dialog, languagePairs.SettingsPageCategories["AllLanguages_Category"]);
+				Assert.Contains(allPairs.SettingsPageCategories, category => category.Id == "BatchProcessingSettingsCategory");
+				var model = new ScanSettingsPageViewModel(((ISettingsBundle)allPairs.Site.DataSource).GetSettingsGroup<ScanSettings>());
+				Assert.False(model.IgnoreLangAttrChecked);
+				model.IgnoreLangAttrChecked = true;
+				model.Save();
+			}
+			project.Save();
+
+			var file = OtherProviderOf(provider).GetProject(project.Guid).GetTranslatableFiles().Single();
+			Assert.True(file.Settings.GetSettingsGroup<ScanSettings>().IgnoreLangAttr.Value);
 		}
 	}
 }

@@ -20,6 +20,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			AddSettingsPage(new ProjectConfigurationSettingsPageReference<TranslateTaskSettingsPage>("BatchProcessing_Pretranslation",
 				StringResources.TranslateTaskSettingsPage_Name, StringResources.TranslateTaskSettingsPage_Description,
 				"BatchProcessing_Pretranslation", ProjectConfiguration, LanguageDirection));
+			AddSettingsPage(new ProjectConfigurationSettingsPageReference<ScanSettings.ScanSettingsPage>("BatchProcessing_Scan", StringResources.ScanSettingsPage_Name, StringResources.ScanSettingsPage_Description, "BatchProcessing_Scan", ProjectConfiguration, LanguageDirection));
 			AddSettingsPage(new ProjectConfigurationSettingsPageReference<SegmentLockTaskSettingsPage>("BatchProcessing_SegmentLock",
 				StringResources.SegmentLockTaskSettingsPage_Name, StringResources.SegmentLockTaskSettingsPage_Description,
 				"BatchProcessing_SegmentLock", ProjectConfiguration, LanguageDirection));
