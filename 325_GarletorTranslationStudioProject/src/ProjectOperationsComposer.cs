@@ -260,6 +260,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_serverProjectService),
 				new CloudOperationComposite(_cloudProjectOperationProvider),
 				new CreateReturnPackageOperation(returnPackageSpecification, _returnPackageWizardPresenter),
+				new OpenProjectInNormalModeOperation(new EveryProjectSpecification(new List<IProjectOperationSpecification> { new NotSpecification(new SecureProjectSpecification()), notDisabledProjectSpecification })),
+				new OpenProjectInSecureModeOperation(new EveryProjectSpecification(new List<IProjectOperationSpecification> { new SecureProjectSpecification(), notDisabledProjectSpecification })),
 				new CreateProjectPackageWizardOperation(createProjectPackageSpecification, 
 					_licensingService, 
 					_projectPackageValidator,

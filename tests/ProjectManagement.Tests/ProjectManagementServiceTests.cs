@@ -1086,5 +1086,31 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				Assert.Equal(new[] { "Anna Lee", "Carl Berg" }, dialog.UserRecords.Select(record => record.FullName));
 			}
 		}
+
+		/// <summary>
+		/// The open project in normal and secure mode operations, which 050's actions run, are among the program's project
+		/// operations: a project that is not secure opens in normal mode, a secure one in secure mode; each asks the platform
+		/// to restart with the arguments that open the project in that mode.
+		/// </summary>
+		[Fact]
+		public void TheOpenInNormalAndSecureModeOperationsRestartTheProgramOnTheProject()
+		{
+			var studio = new Mock<IStudio>();
+			StudioPlatform.Studio = studio.Object;
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var open = "/openproject \"" + project.ProjectFilePath + "\"";
+			Assert.False(project.AllowsOperation("OpenProjectInSecureMode"));
+			project.ExecuteOperation("OpenProjectInNormalMode");
+			studio.Verify(s => s.Restart(It.Is<string[]>(a => a.SequenceEqual(new[] { open }))));
+
+			project.Save();
+			var xml = System.Xml.Linq.XDocument.Load(project.ProjectFilePath);
+			xml.Descendants().Single(e => e.Name.LocalName == "GeneralProjectInfo").SetAttributeValue("IsSecure", "true");
+			xml.Save(project.ProjectFilePath);
+			project.ForceReload();
+			Assert.False(project.AllowsOperation("OpenProjectInNormalMode"));
+			project.ExecuteOperation("OpenProjectInSecureMode");
+			studio.Verify(s => s.Restart(It.Is<string[]>(a => a.SequenceEqual(new[] { "/secure", open }))));
+		}
 	}
 }
