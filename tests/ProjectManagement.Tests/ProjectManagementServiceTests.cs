@@ -1112,5 +1112,20 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			project.ExecuteOperation("OpenProjectInSecureMode");
 			studio.Verify(s => s.Restart(It.Is<string[]>(a => a.SequenceEqual(new[] { "/secure", open }))));
 		}
+
+		/// <summary>
+		/// The program started on a project (the argument those operations restart it with) opens that project: the
+		/// platform's command line parsing hands the path to 318's open project processor.
+		/// </summary>
+		[Fact]
+		public void StartingWithOpenProjectOpensTheSavedProject()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Saved Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.Save();
+			var commandLine = _container.GetInstance<Garletor.Desktop.Platform.Implementation.ICommandLineParsingService>();
+			Assert.True(commandLine.ParseCommandLine(null, "Studio.exe /secure /openproject \"" + project.ProjectFilePath + "\"", out var arguments, out _));
+			Assert.True(commandLine.ProcessGeneralCommandLineProcessors(arguments));
+			Assert.Equal(project.ProjectFilePath, _projectManagement.CurrentProject.ProjectFilePath);
+		}
 	}
 }

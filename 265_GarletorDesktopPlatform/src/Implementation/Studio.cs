@@ -170,7 +170,8 @@ namespace Garletor.Desktop.Platform.Implementation
                 }
             }
 
-            var arguments = string.Join(" ", (commandLineArguments ?? new string[0]).Select(a => a.Contains(" ") ? "\"" + a + "\"" : a));
+            // An argument that quotes its own value (/openproject "path") goes as it is, so its switch stays a switch.
+            var arguments = string.Join(" ", (commandLineArguments ?? new string[0]).Select(a => a.Contains(" ") && !a.Contains("\"") ? "\"" + a + "\"" : a));
             Process.Start(Application.ExecutablePath, arguments);
             ExitThread();
             return true;
