@@ -80,5 +80,53 @@ namespace Garletor.ProjectApi.Translation
 			}
 			return (id, id);
 		}
+
+		/// <summary>
+		/// The providers of the project's cascades (its own and its language directions'), each once (by its URI), with
+		/// the translation units of a file-based memory; -1 where the count can't be had (another provider, or a memory
+		/// that doesn't open).
+		/// </summary>
+		public static Dictionary<ITranslationProviderItem, int> GetUniqueProvidersWithUnitCount(IProject project, ILogger logger)
+		{
+			var providers = new Dictionary<ITranslationProviderItem, int>();
+			var uris = new HashSet<Uri>();
+			var cascades = new[] { project.CascadeItem }.Concat(project.LanguageDirections.Select(direction => direction.CascadeItem));
+			foreach (var entry in cascades.Where(cascade => cascade != null).SelectMany(cascade => cascade.CascadeEntryItems))
+			{
+				foreach (var item in new[] { entry.MainTranslationProviderItem }.Concat(entry.ProjectTranslationProviderItems))
+				{
+					if (item?.Uri != null && uris.Add(item.Uri))
+					{
+						providers.Add(item, GetUnitCount(item.Uri, logger));
+					}
+				}
+			}
+			return providers;
+		}
+
+		/// <summary>
+		/// The id telemetry reports for a provider: its URI scheme (never its path or server); null without a URI.
+		/// </summary>
+		public static string GetProviderId(Uri uri)
+		{
+			return uri?.Scheme;
+		}
+
+		private static int GetUnitCount(Uri uri, ILogger logger)
+		{
+			if (!FileBasedTranslationMemory.IsFileBasedTranslationMemory(uri))
+			{
+				return -1;
+			}
+			try
+			{
+				return new FileBasedTranslationMemory(FileBasedTranslationMemory.GetFileBasedTranslationMemoryFilePath(uri)).GetTranslationUnitCount();
+			}
+			catch (Exception e)
+			{
+				logger?.LogWarning(e, "The units of {0} can't be counted", uri);
+				return -1;
+			}
+		}
 	}
 }

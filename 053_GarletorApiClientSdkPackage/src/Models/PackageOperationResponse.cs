@@ -39,11 +39,15 @@ namespace Garletor.ApiClientSdk.Package.Models
         [EnumMember(Value = "Done")]
         Done,
         /// <summary>
-        /// Failed is the only status here that reports an error. Queued and InProgress mean the
-        /// task is still running, and Done means it has finished.
+        /// Failed and Error report an error. Queued and InProgress mean the task is still
+        /// running, and Done and Completed mean it has finished.
         /// </summary>
         [EnumMember(Value = "Failed")]
         Failed,
+        [EnumMember(Value = "Error")]
+        Error,
+        [EnumMember(Value = "Completed")]
+        Completed,
     }
 
 }

@@ -13,5 +13,10 @@ namespace Garletor.Desktop.Platform.Services
         /// The exception the job ended with, when it failed.
         /// </summary>
         public Exception JobExceptionDetails { get; set; }
+
+        /// <summary>
+        /// What the job hands back to its listeners (its request's own result type).
+        /// </summary>
+        public object ReturnedData { get; set; }
     }
 }

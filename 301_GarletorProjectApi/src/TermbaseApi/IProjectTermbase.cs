@@ -20,5 +20,10 @@ namespace Garletor.ProjectApi.TermbaseApi
         /// True when the termbase is kept on a server rather than in a file.
         /// </summary>
         bool IsServerTermbase();
+
+        /// <summary>
+        /// True when the termbase is a file on this machine.
+        /// </summary>
+        bool IsLocalTermbase();
     }
 }

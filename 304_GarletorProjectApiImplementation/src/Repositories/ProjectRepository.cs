@@ -136,6 +136,37 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             XmlConfiguration = xml;
         }
 
+        /// <summary>
+        /// The native file is copied beside the file's first version (the bilingual file) and becomes version 1; the
+        /// versions after it are numbered on.
+        /// </summary>
+        public void AddNativeFileVersionForSourceFile(IProject project, ITranslatableFile translatableFile, string nativeFilePath)
+        {
+            Project projectImpl = (Project)project;
+            Xml.LanguageFile xmlLanguageFile = XmlProject.ProjectFiles.SelectMany(p => p.LanguageFiles).First(l => l.Guid == translatableFile.Guid);
+            string firstVersionPath = translatableFile.Revisions.First().LocalFilePath;
+            string targetPath = Path.Combine(Path.GetDirectoryName(firstVersionPath), Path.GetFileName(nativeFilePath));
+            if (!string.Equals(Path.GetFullPath(targetPath), Path.GetFullPath(nativeFilePath), StringComparison.OrdinalIgnoreCase))
+            {
+                Util.CopyFile(nativeFilePath, targetPath);
+            }
+            foreach (Xml.FileVersion version in xmlLanguageFile.FileVersions)
+            {
+                version.VersionNumber++;
+            }
+            xmlLanguageFile.FileVersions.Insert(0, new Xml.FileVersion
+            {
+                Guid = Guid.NewGuid(),
+                VersionNumber = 1,
+                FileName = Path.GetFileName(targetPath),
+                PhysicalPath = projectImpl.MakeRelativePath(targetPath),
+                Size = new FileInfo(targetPath).Length,
+                CreatedAt = DateTime.UtcNow,
+                CreatedBy = projectImpl.CurrentUserId,
+                FileTimeStamp = File.GetLastWriteTimeUtc(targetPath)
+            });
+        }
+
         internal Xml.ProjectFile GetXmlProjectFile(Guid projectFileGuid)
         {
             return XmlProject.ProjectFiles.FirstOrDefault(p => p.Guid == projectFileGuid);

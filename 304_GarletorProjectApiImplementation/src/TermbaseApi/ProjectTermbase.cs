@@ -32,6 +32,11 @@ namespace Garletor.ProjectApi.Implementation.TermbaseApi
             return string.IsNullOrEmpty(SettingsXml) || !TermbaseSettings.FromXml(SettingsXml).Local;
         }
 
+        public bool IsLocalTermbase()
+        {
+            return !IsServerTermbase();
+        }
+
         internal ProjectTermbase Copy()
         {
             return new ProjectTermbase(Name, SettingsXml, Filter, Enabled);

@@ -8,7 +8,7 @@ using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Implementation.SystemIO;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
@@ -25,9 +25,7 @@ using Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveData;
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings;
 using Garletor.TranslationStudio.LanguageCloud.ProjectSettings.SettingsMappingInfrastructure;
 using Garletor.TranslationStudio.LanguageCloud.Synchronization;
-using Garletor.TranslationStudio.Projects;
 using Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveData.SaveToCloudOperationDecorators;
-using Garletor.TranslationStudio.Projects.Synchronization;
 using System.Xml;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard

@@ -4,16 +4,12 @@ using System.Xml.XPath;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
-using Garletor.Desktop.Platform.Attributes;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.ProjectApi;
-using Garletor.TranslationStudio.GroupShareSubscriptionManagement.Service;
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
-using Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.FinalizeMigration;
 using Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.ProjectMigrationDetails;
 using Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.ProjectMigrationSummary;
-using LocalizationProvider = Garletor.TranslationStudio.LanguageCloud.Common.LocalizationProvider;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard
 {

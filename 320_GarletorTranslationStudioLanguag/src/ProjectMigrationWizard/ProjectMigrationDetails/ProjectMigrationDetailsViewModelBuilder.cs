@@ -2,13 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Garletor.ApiClientSdk.Core;
 using Garletor.ApiClientSdk.StudioBFF;
-using Garletor.ApiClientSdk.StudioSubscription.Exceptions;
 using Garletor.ApiClientSdk.StudioTranslationBFF;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Implementation;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
-using Garletor.Desktop.Platform.StudioPlatform;
+using static Garletor.Desktop.Platform.StudioPlatform;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.Platform.Interfaces.Licensing.Subscription;
@@ -18,6 +17,7 @@ using Garletor.TranslationStudio.LanguageCloud.Common.DataProviders;
 using Garletor.TranslationStudio.LanguageCloud.Common.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.Common.ViewModels;
 using Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters;
+using Garletor.TranslationStudio.LanguageCloud.Notifications;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.ProjectMigrationDetails
 {

@@ -6,6 +6,7 @@ using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Framework.Core.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi;
+using ISettingsGroup = Garletor.Core.Settings.ISettingsGroup;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveData;
 
@@ -89,7 +90,7 @@ public class FileTypeSettingsJsonSerializer
             throw new Exception($"This file type {typeFileTypeDefinitionId} can not be used in LC.");
         }
         ISettingsBundle jsonSettingsBundle = SettingsUtil.CreateJsonSettingsBundle();
-        fileTypeSettingsConverterComponentBuilder.BuildFileTypeSettingsConverter().ConvertXmlToJson(xmlSettingsBundle, jsonSettingsBundle, componentBuilderFileTypeDefinitionId);
+        fileTypeSettingsConverterComponentBuilder.BuildFileTypeSettingsConverter(null).ConvertXmlToJson(xmlSettingsBundle, jsonSettingsBundle, componentBuilderFileTypeDefinitionId);
 
         // The group is read under the resolved definition id, which may differ from the
         // configuration item's id. Both ids are stored so the pairing is not lost.

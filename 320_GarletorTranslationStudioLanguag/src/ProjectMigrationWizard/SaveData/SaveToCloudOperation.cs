@@ -1,5 +1,4 @@
 using Microsoft.Extensions.Logging;
-using Garletor.ApiClientSdk.StudioBFF.ProjectMigration;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;

@@ -22,8 +22,19 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Model
 
         public ObservableCollection<Location> Children { get; } = new ObservableCollection<Location>();
 
+        /// <summary>
+        /// The folder this one is in; null for the root.
+        /// </summary>
+        public Location Parent { get; private set; }
+
+        /// <summary>
+        /// The folder's path from the root, as the user reads it (Root/Acme/Docs).
+        /// </summary>
+        public string DisplayValuePath => Parent == null ? Name : Parent.DisplayValuePath + "/" + Name;
+
         public void AddChildrenLocaton(Location location)
         {
+            location.Parent = this;
             Children.Add(location);
         }
 

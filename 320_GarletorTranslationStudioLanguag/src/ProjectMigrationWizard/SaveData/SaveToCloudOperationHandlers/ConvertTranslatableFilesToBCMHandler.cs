@@ -124,7 +124,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
             var bilingualDocumentFactory = new TranslationStudio.Common.Files.Preview.BilingualDocumentFactory();
             var bilingualDocument = bilingualDocumentFactory.GetBilingualDocument();
             var contentExtractor = new EmbeddecContentExtractor();
-            var converterToBilingual = project.FileTypeConfiguration.FilterManager.GetConverterToBilingual(new[] { translatableFile.LocalFilePath }, bilingualDocument.ContentInput, null, translatableFile.Language.CultureInfo, null, null);
+            var converterToBilingual = project.FileTypeConfiguration.FilterManager.GetConverterToBilingual(new[] { translatableFile.LocalFilePath }, bilingualDocument.ContentInput, null, translatableFile.Language.CultureInfo);
             converterToBilingual.AddBilingualProcessor(new FileTypeSupport.Framework.Core.Utilities.BilingualApi.BilingualContentHandlerAdapter(contentExtractor));
 
             // Parse must run first; it is what hands the file properties to the extractor.

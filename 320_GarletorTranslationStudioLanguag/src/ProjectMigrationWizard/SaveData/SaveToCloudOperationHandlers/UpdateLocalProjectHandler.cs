@@ -119,6 +119,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
 
                 //Xml manipulation
                 _xmlProjectIdsReplacer.ReplaceProjectIds(projectFilePath, migrateToCloudRequestData.LCProjectId, fileIdsToReplace);
+                // Reading the files above loaded the project again: unloaded, it reads the rewritten file.
+                project.Unload();
 
                 // The user setting is repointed only if it named this project, so another current
                 // project is left as it was.
