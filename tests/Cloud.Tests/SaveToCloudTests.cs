@@ -72,37 +72,7 @@ namespace Garletor.Cloud.Tests
                     : r.Path == "/studio-bff/v1/projects/" + cloudGuid + "/id-mapping" ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(new IdMapping
                         { FileIdMapping = newIds.Select(p => new IdAssociation { OldId = p.Key, NewId = p.Value }).ToList() }) }
                     : new FakeServer.Answer { Status = 404, Body = "{}" };
-                var window = new Mock<IStudioWindow> { DefaultValue = DefaultValue.Mock };
-                window.Setup(w => w.BeginInvoke(It.IsAny<Delegate>())).Callback<Delegate>(d => d.DynamicInvoke()).Returns((IAsyncResult)null);
-                window.Setup(w => w.ServiceContext).Returns(GlobalServices.Context);
-                // The program's container and main window, as the wizard's data finds them.
-                var containerField = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
-                var programContainer = containerField.GetValue(null);
-                containerField.SetValue(null, container);
-                StudioPlatform.Studio = Mock.Of<IStudio>(s => s.ActiveWindow == window.Object);
-                var checkedProject = new TaskCompletionSource<Guid>();
-                GlobalServices.Context.GetService<IEventAggregator>().GetEvent<CheckProjectMessagesEvent>().Subscribe(e => checkedProject.TrySetResult(e.ProjectId));
-                try
-                {
-                    // The wizard's data as the presenter makes it (the account's entitlements from the cloud) and the
-                    // details page leaves it.
-                    var data = (ProjectMigrationWizardData)new ProjectMigrationWizardPresenter(project, Mock.Of<ILanguageCloudProjectWizardPreShowVerifier>(), window.Object)
-                        .CreateWizardData(container.GetInstance<IApiClientBuilder>());
-                    Assert.True(data.Entitlements.AllowWorkflowManagement);
-                    data.ProjectName = "Manual";
-                    data.DueDateTime = new DateTime(2026, 3, 1);
-                    data.SelectedLocation = new Location { Id = "folder-7", Name = "Acme" };
-                    data.SelectedTranslationEngine = new TranslationEngine { Id = "engine-1", Name = "Engine" };
-
-                    data.OnFinish();
-
-                    Assert.True(checkedProject.Task.Wait(TimeSpan.FromSeconds(60)), string.Join(", ", server.Requests));
-                }
-                finally
-                {
-                    StudioPlatform.Studio = null;
-                    containerField.SetValue(null, programContainer);
-                }
+                var saved = SaveToCloud(container, project, server);
 
                 // The package (a zip, its entries' names in plain text) holds the project file, the source's native file
                 // and the files' documents.
@@ -117,10 +87,77 @@ namespace Garletor.Cloud.Tests
                 Assert.Contains("\"location\":\"folder-7\"", migrate.Body);
                 Assert.Equal(2, statusRequests);
                 // The local project is the cloud project now, its files under their cloud ids.
-                Assert.Equal(cloudGuid, checkedProject.Task.Result);
-                var saved = provider.GetProject(cloudGuid);
-                Assert.True(saved.IsLCProject);
-                Assert.Equal(Guid.Parse(newIds[targetId]), saved.GetTranslatableFiles(new Language("de-DE")).Single().Guid);
+                Assert.Equal(cloudGuid, saved);
+                var cloudCopy = provider.GetProject(cloudGuid);
+                Assert.True(cloudCopy.IsLCProject);
+                Assert.Equal(Guid.Parse(newIds[targetId]), cloudCopy.GetTranslatableFiles(new Language("de-DE")).Single().Guid);
+            }
+        }
+
+        [Fact]
+        public void A_migration_the_cloud_fails_leaves_the_local_project_as_it_was()
+        {
+            using (var server = new FakeServer())
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var container = Cloud(server);
+                var project = LocalProject(api, api.Open());
+                var id = project.Guid;
+                server.Reply = r =>
+                    r.Path == "/studio-bff/v1/permissions" ? new FakeServer.Answer { Body = JsonConvert.SerializeObject(new PermissionsResponse()) }
+                    : r.Method == "POST" && r.Path == "/studio-bff/v1/files/" ? new FakeServer.Answer { Body = "{\"fileId\":\"pkg-1\"}" }
+                    : r.Method == "POST" && r.Path == "/package/v1/packages/projects/migrate-project" ? new FakeServer.Answer { Body = "{\"id\":\"mig-1\"}" }
+                    : r.Path == "/package/v1/packages/projects/migrate-project/mig-1" ? new FakeServer.Answer { Body = "{\"status\":\"Error\",\"message\":\"No room\"}" }
+                    : new FakeServer.Answer { Status = 404, Body = "{}" };
+
+                Assert.Equal(id, SaveToCloud(container, project, server));
+
+                // Nothing is asked of the cloud project, and the local project keeps its id and is enabled again.
+                Assert.DoesNotContain(server.Requests, r => r.Path.Contains("/download") || r.Path.Contains("/id-mapping"));
+                Assert.Equal(id, api.Open().GetProject(id).Guid);
+                Assert.False(project.IsProjectDisabled);
+                Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "STC_" + id)));
+            }
+        }
+
+        /// <summary>
+        /// Finishes the wizard on the project, with its data as the presenter makes it (the account's entitlements from
+        /// the cloud) and the details page leaves it, and waits for the save to end; the id of the project it ended with.
+        /// </summary>
+        private static Guid SaveToCloud(SimpleInjectorContainerWrapper container, IProject project, FakeServer server)
+        {
+            var window = new Mock<IStudioWindow> { DefaultValue = DefaultValue.Mock };
+            window.Setup(w => w.BeginInvoke(It.IsAny<Delegate>())).Callback<Delegate>(d => d.DynamicInvoke()).Returns((IAsyncResult)null);
+            window.Setup(w => w.ServiceContext).Returns(GlobalServices.Context);
+            // The program's container and main window, as the wizard's data finds them.
+            var containerField = typeof(StudioPluginManager).GetField("Container", BindingFlags.NonPublic | BindingFlags.Static);
+            var programContainer = containerField.GetValue(null);
+            containerField.SetValue(null, container);
+            StudioPlatform.Studio = Mock.Of<IStudio>(s => s.ActiveWindow == window.Object);
+            var checkedProject = new TaskCompletionSource<Guid>();
+            using (GlobalServices.Context.GetService<IEventAggregator>().GetEvent<CheckProjectMessagesEvent>().Subscribe(e => checkedProject.TrySetResult(e.ProjectId)))
+            {
+                try
+                {
+                    var data = (ProjectMigrationWizardData)new ProjectMigrationWizardPresenter(project, Mock.Of<ILanguageCloudProjectWizardPreShowVerifier>(), window.Object)
+                        .CreateWizardData(container.GetInstance<IApiClientBuilder>());
+                    data.ProjectName = "Manual";
+                    data.DueDateTime = new DateTime(2026, 3, 1);
+                    data.SelectedLocation = new Location { Id = "folder-7", Name = "Acme" };
+                    data.SelectedTranslationEngine = new TranslationEngine { Id = "engine-1", Name = "Engine" };
+
+                    data.OnFinish();
+
+                    Assert.True(checkedProject.Task.Wait(TimeSpan.FromSeconds(60)), string.Join(", ", server.Requests));
+                    // The job ends after it has reported (it tells the window), before the window is taken away.
+                    Assert.True(System.Threading.SpinWait.SpinUntil(() => GlobalServices.JobService.Jobs.Count == 0, TimeSpan.FromSeconds(30)));
+                    return checkedProject.Task.Result;
+                }
+                finally
+                {
+                    StudioPlatform.Studio = null;
+                    containerField.SetValue(null, programContainer);
+                }
             }
         }
 

@@ -96,6 +96,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
                 }
 
                 cancel = projectCreationResponse.Status == null
+                    || projectCreationResponse.Status == PackageOperationResponseStatus.Error
                     || projectCreationResponse.Status == PackageOperationResponseStatus.Completed
                     || projectCreationResponse.Status == PackageOperationResponseStatus.Done;
             }
