@@ -508,5 +508,12 @@ namespace Garletor.TranslationStudio.Common {
                 return ((System.Drawing.Icon)(obj));
             }
         }
-    }
+    
+        public static System.Drawing.Icon TranslationMemory {
+            get {
+                object obj = ResourceManager.GetObject("TranslationMemory", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+}
 }

@@ -3763,5 +3763,23 @@ namespace Garletor.TranslationStudio.LanguageCloud {
                 return ResourceManager.GetString("WrongNumberOfArgumentsReceived", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select a field template for the cloud translation memory.
+        /// </summary>
+        internal static string MigrateLocalTmsToCloudWizard_CloudTmConfigurationWizardPage_FieldTemplateIsRequired {
+            get {
+                return ResourceManager.GetString("MigrateLocalTmsToCloudWizard_CloudTmConfigurationWizardPage_FieldTemplateIsRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select language processing rules for the cloud translation memory.
+        /// </summary>
+        internal static string MigrateLocalTmsToCloudWizard_CloudTmConfigurationWizardPage_LanguageProcessingRuleIsRequired {
+            get {
+                return ResourceManager.GetString("MigrateLocalTmsToCloudWizard_CloudTmConfigurationWizardPage_LanguageProcessingRuleIsRequired", resourceCulture);
+            }
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace Garletor.Desktop.Platform.Services
         /// The exception the job ended with, when it failed.
         /// </summary>
         public Exception JobExceptionDetails { get; set; }
+
+        /// <summary>
+        /// What the job gives back to its listeners, when it ended without errors.
+        /// </summary>
+        public object ReturnedData { get; set; }
     }
 }

@@ -7,6 +7,7 @@ using Garletor.Desktop.Platform.Implementation;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.SystemIO;
+using Garletor.TranslationStudio.LanguageCloud.Notifications;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Telemetry;

@@ -12,6 +12,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Commands
 	public class ShowOperationFailedDetailsCommand : NotificationCommand
 	{
 		private readonly Exception _exception;
+		private readonly string _message;
 		private readonly string _groupKey;
 		private readonly Guid _notificationId;
 		private readonly IEventAggregator _eventAggregator;
@@ -28,10 +29,20 @@ namespace Garletor.TranslationStudio.LanguageCloud.Commands
 			_exceptionHandlingService = exceptionHandlingService;
 		}
 
+		/// <summary>
+		/// Shows the exception with the given message instead of its own.
+		/// </summary>
+		public ShowOperationFailedDetailsCommand(string message, Exception exception, string groupKey, Guid notificationId,
+			IEventAggregator eventAggregator, IExceptionHandlingService exceptionHandlingService)
+			: this(exception, groupKey, notificationId, eventAggregator, exceptionHandlingService)
+		{
+			_message = message;
+		}
+
 		public override void Execute(object parameter)
 		{
 			_eventAggregator.Publish(new RemoveNotificationFromNotificationGroupEvent(_groupKey, _notificationId));
-			_exceptionHandlingService.HandleException(_exception, _exception?.Message);
+			_exceptionHandlingService.HandleException(_exception, _message ?? _exception?.Message);
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 	{
 		private const string LocationPreference = "Location";
 
-		public LocationSettingsRetriever (string settingsGroupId, string defaultLocation, IPath path, IDirectory dir, IUserSettingsService userService, bool isFileSelection, bool storeParentFolder = false)
+		public LocationSettingsRetriever (string settingsGroupId, string defaultLocation, IPath path, IDirectory dir, IUserSettingsService userService, bool isFileSelection = false, bool storeParentFolder = false)
 		{
 			SettingsGroupId = settingsGroupId;
 			DefaultLocation = defaultLocation;

@@ -1,3 +1,4 @@
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.TranslationStudio.Common.TranslationMemory.Upgrade
@@ -17,5 +18,14 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.Upgrade
 		ILegacyLanguageDirectionData[] LanguageDirections { get; }
 
 		FieldDefinitions Fields { get; }
+
+		/// <summary>
+		/// The units of all its language directions.
+		/// </summary>
+		int TotalTranslationUnitCount { get; }
+
+		BuiltinRecognizers Recognizers { get; }
+
+		WordCountFlags WordCountFlags { get; }
 	}
 }

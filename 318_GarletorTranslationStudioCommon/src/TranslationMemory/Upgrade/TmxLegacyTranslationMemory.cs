@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.IO.Streams;
 using Garletor.LanguagePlatform.IO.TMX;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -89,6 +90,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.Upgrade
 			public ILegacyLanguageDirectionData[] LanguageDirections { get; set; }
 
 			public FieldDefinitions Fields { get; set; }
+
+			public int TotalTranslationUnitCount => LanguageDirections.Sum(d => d.TranslationUnitCount);
+
+			/// <summary>
+			/// A TMX file keeps no recognizer or word count settings: those of a new memory.
+			/// </summary>
+			public BuiltinRecognizers Recognizers => BuiltinRecognizers.RecognizeAll;
+
+			public WordCountFlags WordCountFlags => WordCountFlags.BreakOnTag;
 		}
 	}
 }

@@ -12,6 +12,7 @@ using Garletor.Platform.UI.FlagsControls;
 using Garletor.Platform.UI.FlagsControls.SelectAware;
 using Garletor.TranslationStudio.LanguageCloud.Common;
 using Garletor.TranslationStudio.LanguageCloud.Common.DataProviders;
+using Garletor.TranslationStudio.LanguageCloud.Notifications;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.CloudMigrationPage.Helpers;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.CloudMigrationPage.View;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.CloudMigrationPage.ViewModels;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
@@ -43,7 +44,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
         /// <summary>
         /// Returns a new list on each read, so changes to it do not reach the TM.
         /// </summary>
-        public List<FieldDefinition> Fields => new List<FieldDefinition>(_fileBasedTm.FieldDefinitions);
+        public List<FieldDefinition> Fields => _fileBasedTm.FieldDefinitions.Select(f => (FieldDefinition)f).ToList();
 
         public BuiltinRecognizers Recognizers => _fileBasedTm.Recognizers;
 

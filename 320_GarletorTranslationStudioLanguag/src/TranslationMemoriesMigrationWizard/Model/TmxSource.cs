@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
@@ -44,7 +45,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
         /// <summary>
         /// Returns a new list on each read, so changes to it do not reach the setup.
         /// </summary>
-        public List<FieldDefinition> Fields => new List<FieldDefinition>(_tmxSetup.Fields);
+        public List<FieldDefinition> Fields => _tmxSetup.Fields.Select(f => (FieldDefinition)f).ToList();
 
         public BuiltinRecognizers Recognizers => _tmxSetup.Recognizers;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.Core;
+using Garletor.Desktop.Common;
 using Garletor.Platform.UI.FlagsControls;
 using Garletor.Platform.UI.FlagsControls.SelectAware;
 using Garletor.TranslationStudio.Api.ProjectManagement;
@@ -13,6 +14,7 @@ using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Mo
 using Garletor.TranslationStudio.LanguageCloud.Common.ViewModels;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.CloudMigrationPage.ViewModels;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Interfaces;
+using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.LocalSelectionPage.ViewModel;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Model;
 
 namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.CloudMigrationPage.Helpers

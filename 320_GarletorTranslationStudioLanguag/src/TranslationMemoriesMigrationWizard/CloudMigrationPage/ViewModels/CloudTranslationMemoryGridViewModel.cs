@@ -85,7 +85,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
             var cloudTmImportSettings = new CloudTmImportSettings
             {
                 ImportTusAsPlainText = false,
-                TargetSegmentsDiffer = TuUpdateMode.DontUpdate
+                TargetSegmentsDiffer = TuUpdateMode.LeaveUnchanged
               
             };
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Immutable;
 using System.Windows.Controls;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.LocalSelectionPage.ViewModel;

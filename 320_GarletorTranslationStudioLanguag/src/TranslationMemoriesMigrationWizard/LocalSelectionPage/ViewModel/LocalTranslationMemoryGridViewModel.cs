@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
             LanguagePair = FileBasedTmSource.LanguagePairs.FirstOrDefault();
             // The check is case-sensitive, so a name ending in ".TMX" is shown with the memory
             // icon and not the TMX one.
-            TmIconType = FileName.EndsWith(".tmx") ? LocalTmType.Tmx : LocalTmType.GarletorTm;
+            TmIconType = FileName.EndsWith(".tmx") ? LocalTmType.Tmx : LocalTmType.Sdltm;
         }
 
 

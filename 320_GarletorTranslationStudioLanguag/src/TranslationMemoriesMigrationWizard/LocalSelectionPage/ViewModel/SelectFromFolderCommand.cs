@@ -46,7 +46,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
                 FolderSelector.GetFolderPath(FolderSelector.CreateDefaultDialog(StringResources.GeneralTranslationMemoryPropertiesControl_SelectLocationDialog_Description,
                     LocationSource.InitialLocation));
             // The true flag is passed to the folder lookup; the files found are what get added.
-            var paths = FolderSelector.GetPathsInFolder(path, true);
+            var paths = FolderSelector.GetPathsInFolder(path, true, null);
 
             // An empty folder or a cancelled dialog adds nothing and keeps the old start location.
             if (paths == null || paths.Length == 0)

@@ -4,6 +4,7 @@ using System.Linq;
 using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.StudioTranslationBFF;
 using Garletor.ApiClientSdk.StudioTranslationBFF.Models.RequestModels.TranslationMemory;
+using Garletor.ApiClientSdk.StudioTranslationBFF.Models.TranslationMemoryModels;
 using Garletor.Desktop.Platform.ChainOfResponsability;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Converters;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Interfaces;
@@ -71,6 +72,20 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
 			}
 
 			base.Handle(migrateToCloudRequestData);
+		}
+
+		/// <summary>
+		/// The cloud memory's import settings as the cloud page left them: units as plain text or with their tags, and
+		/// what becomes of a unit whose target differs from one the memory holds.
+		/// </summary>
+		private TmImportSettings CreateTmImportSettings()
+		{
+			var settings = _cloudTmConfiguration.ImportSettings;
+			return new TmImportSettings
+			{
+				ImportAsPlainText = settings?.ImportTusAsPlainText ?? false,
+				ExistingTUsUpdateMode = settings?.TargetSegmentsDiffer
+			};
 		}
 
 		protected virtual FileStream GetFileStream(string fileName)

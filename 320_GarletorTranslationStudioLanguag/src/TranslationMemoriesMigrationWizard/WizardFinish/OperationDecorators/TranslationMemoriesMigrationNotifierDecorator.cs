@@ -6,6 +6,7 @@ using Garletor.Desktop.Platform.Implementation.Notifications;
 using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ApiClientSdk.Core.Exceptions;
+using Garletor.TranslationStudio.LanguageCloud.Commands;
 using Garletor.TranslationStudio.LanguageCloud.Notifications;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.WizardFinish.Commands;
