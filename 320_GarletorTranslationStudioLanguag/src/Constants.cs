@@ -13,6 +13,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
         public static readonly string FileInOnlineEditorUrl = TranslationStudioConstants.LanguageCloud_FileInOnlineEditorUrl;
         public const string TasksActiveUrl = "tasks/active";
         public const string TranslationMemoriesUrl = "resources/translation-memories";
+        public const string TermbasesUrl = "resources/termbases";
 
         /// <summary>
         /// The notification group of the tasks and projects the cloud pushes.
@@ -60,6 +61,7 @@ namespace Garletor.TranslationStudio.LanguageCloud
         public const string PermissionCreateWorkflow = "workflow.add";
         public const string PermissionCreateTranslationMemory = "translation-memory.add";
         public const string PermissionCreateFieldTemplate = "field-template.add";
+        public const string PermissionCreateTermbase = "termbase.add";
         public const string PermissionCreateLanguageProcessingRule = "language-processing-rule.add";
     }
 }

@@ -3781,5 +3781,68 @@ namespace Garletor.TranslationStudio.LanguageCloud {
                 return ResourceManager.GetString("MigrateLocalTmsToCloudWizard_CloudTmConfigurationWizardPage_LanguageProcessingRuleIsRequired", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The cloud did not import the content of termbase {0}: {1}.
+        /// </summary>
+        internal static string MigrateLocalTbsToCloud_ImportFailed {
+            get {
+                return ResourceManager.GetString("MigrateLocalTbsToCloud_ImportFailed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter a name for the cloud termbase.
+        /// </summary>
+        internal static string MigrateLocalTbsToCloudWizard_CloudTermbasePage_NameIsRequired {
+            get {
+                return ResourceManager.GetString("MigrateLocalTbsToCloudWizard_CloudTermbasePage_NameIsRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The cloud termbase name has characters a name cannot have.
+        /// </summary>
+        internal static string MigrateLocalTbsToCloudWizard_CloudTermbasePage_NameHasInvalidCharacters {
+            get {
+                return ResourceManager.GetString("MigrateLocalTbsToCloudWizard_CloudTermbasePage_NameHasInvalidCharacters", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You cannot create termbases in this location.
+        /// </summary>
+        internal static string MigrateLocalTbsToCloudWizard_CloudTermbasePage_LocationPermissionValidation {
+            get {
+                return ResourceManager.GetString("MigrateLocalTbsToCloudWizard_CloudTermbasePage_LocationPermissionValidation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select at least one termbase to migrate.
+        /// </summary>
+        internal static string MigrateLocalTbsToCloudWizard_TermbaseLocationPage_NoTermbasesSelected {
+            get {
+                return ResourceManager.GetString("MigrateLocalTbsToCloudWizard_TermbaseLocationPage_NoTermbasesSelected", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to View termbases in the cloud.
+        /// </summary>
+        internal static string ViewTbsInLanguageCloudCommandTitle {
+            get {
+                return ResourceManager.GetString("ViewTbsInLanguageCloudCommandTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Opens the cloud's termbases in the browser.
+        /// </summary>
+        internal static string ViewTbsInLanguageCloudCommandTip {
+            get {
+                return ResourceManager.GetString("ViewTbsInLanguageCloudCommandTip", resourceCulture);
+            }
+        }
     }
 }

@@ -241,6 +241,23 @@ namespace Garletor.TranslationResourcesApi.TB
 
         public IEnumerable<DescriptiveField> Fields { get; protected set; }
         public IEnumerable<DefinitionLanguage> Languages { get; protected set; }
+
+        /// <summary>
+        /// The definition as the XML of a termbase definition file: its languages (name and locale) and its
+        /// descriptive fields (label, type, level, whether mandatory or multiple, and their pick list values).
+        /// </summary>
+        public override string ToString()
+        {
+            return new System.Xml.Linq.XElement("termbaseDefinition",
+                new System.Xml.Linq.XElement("languages", (Languages ?? Enumerable.Empty<DefinitionLanguage>()).Select(l =>
+                    new System.Xml.Linq.XElement("language", new System.Xml.Linq.XAttribute("name", l.Name ?? string.Empty),
+                        new System.Xml.Linq.XAttribute("locale", l.Locale?.Name ?? string.Empty)))),
+                new System.Xml.Linq.XElement("fields", (Fields ?? Enumerable.Empty<DescriptiveField>()).Select(f =>
+                    new System.Xml.Linq.XElement("field", new System.Xml.Linq.XAttribute("label", f.Label ?? string.Empty),
+                        new System.Xml.Linq.XAttribute("type", f.Type), new System.Xml.Linq.XAttribute("level", f.Level),
+                        new System.Xml.Linq.XAttribute("mandatory", f.Mandatory), new System.Xml.Linq.XAttribute("multiple", f.Multiple),
+                        (f.PickListValues ?? new List<string>()).Select(v => new System.Xml.Linq.XElement("pickListValue", v)))))).ToString();
+        }
     }
 
     public class DefinitionLanguage : ILanguage

@@ -9,6 +9,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard.Opera
 	using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 	using Garletor.Desktop.Platform.Services;
 	using Garletor.TranslationStudio.LanguageCloud.Notifications;
+	using StringResources = Garletor.TranslationStudio.LanguageCloud.StringResources;
 
 	public class TermbaseMigrationNotifierDecorator : TermbaseMigrationDecorator
 	{
