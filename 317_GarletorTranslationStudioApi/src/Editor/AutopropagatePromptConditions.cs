@@ -34,6 +34,14 @@ namespace Garletor.TranslationStudio.Api.Editor
 		Never = NoConditions,
 		TranslatedDifferently = RepetitionHasBeenTranslatedDifferently,
 		NoTranslation = RepetitionHasNoTranslation,
-		Confirmed = RepetitionIsConfirmed
+		Confirmed = RepetitionIsConfirmed,
+
+		/// <summary>
+		/// The names the editor's auto-propagation service gives the conditions it finds on a repetition.
+		/// </summary>
+		None = NoConditions,
+		PotentialOverwriteManualTranslation = RepetitionHasBeenTranslatedDifferently,
+		ReplaceEmpty = RepetitionHasNoTranslation,
+		ReplaceConfirmedSegment = RepetitionIsConfirmed
 	}
 }

@@ -8,6 +8,11 @@ namespace Garletor.TranslationStudio.Api.Editor
 		Always = 0,
 		Conditional,
 		Never,
-		ConditionsAreMet = Conditional
+		ConditionsAreMet = Conditional,
+		/// <summary>
+		/// The names the editor's auto-propagation service uses.
+		/// </summary>
+		AlwaysPromptUser = Always,
+		NeverPromptUser = Never
 	}
 }

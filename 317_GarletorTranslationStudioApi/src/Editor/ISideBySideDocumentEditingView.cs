@@ -72,6 +72,16 @@ namespace Garletor.TranslationStudio.Api.Editor
         void ScrollSourceToTargetSelection();
 
         /// <summary>
+        /// While off, the source and target sides are not redrawn (during a bulk edit).
+        /// </summary>
+        bool AutoUpdate { get; set; }
+
+        /// <summary>
+        /// Removes the tags the target doesn't display from the range; nothing without a range.
+        /// </summary>
+        void CleanHiddenTagsInTarget(ContentRange range);
+
+        /// <summary>
         /// Moves the focus between the source and target sides.
         /// </summary>
         void ToggleSourceTargetFocus();

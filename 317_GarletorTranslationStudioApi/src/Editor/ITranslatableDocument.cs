@@ -143,6 +143,13 @@ namespace Garletor.TranslationStudio.Api.Editor
         bool IsSpellCheckerAvailable { get; }
 
         /// <summary>
+        /// Holds the on-the-fly spell checking of the target during a bulk edit, until continued.
+        /// </summary>
+        void PauseOnTheFlySpellChecking();
+
+        void ContinueOnTheFlySpellChecking();
+
+        /// <summary>
         /// Replaces the target content in the range with the text, as one edit of the name given.
         /// </summary>
         void ReplaceTargetRangeWithText(ContentRange range, string text, string operationName);

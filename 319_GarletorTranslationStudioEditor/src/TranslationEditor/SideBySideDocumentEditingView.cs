@@ -37,6 +37,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private readonly TranslatableDocument _document;
         private readonly IEditorPreferences _editorPreferences;
         private readonly ILogger _log;
+        private readonly ILoggerFactory _loggerFactory;
         private readonly SpellingErrorSegmentTextMarks _spellingErrorMarks = new SpellingErrorSegmentTextMarks();
         private SideBySideEditControlBase _sideBySideEditor;
         private ISegmentContainerNode _activeTargetSegment;
@@ -49,12 +50,15 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private bool _isActive;
         private IDisposable _revisionMarkerSelected;
         private IIntellisenseEditing _intellisense;
+        private Autopropagate.ISegmentAutopropagater _autopropagater;
+        private AutopropagateService _autopropagateService;
 
         public SideBySideDocumentEditingView(TranslatableDocument document, IEditorPreferences editorPreferences, ILoggerFactory loggerFactory)
         {
             _document = document;
             _editorPreferences = editorPreferences;
             _log = loggerFactory?.CreateLogger<SideBySideDocumentEditingView>();
+            _loggerFactory = loggerFactory;
         }
 
         #region Events
@@ -297,6 +301,13 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 _revisionMarkerSelected = null;
                 _intellisense?.Dispose();
                 _intellisense = null;
+                if (_autopropagater != null && _document.NativeBilingualDocument != null)
+                {
+                    _document.NativeBilingualDocument.ContentChanged -= NativeBilingualDocument_ContentChanged;
+                }
+                _autopropagater?.Dispose();
+                _autopropagater = null;
+                _autopropagateService = null;
                 if (_compositionRoot != null)
                 {
                     _actionHandlersManager.UnassignHandlers(_actionService);
@@ -522,6 +533,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public void OnSegmentsMerged(ParagraphUnitId paragraphUnitId, SegmentId[] oldSegmentIds, SegmentId newSegmentId)
         {
             _document.OnSegmentsMerged(paragraphUnitId, oldSegmentIds);
+            _autopropagater?.OnSegmentsMerged(paragraphUnitId, oldSegmentIds, newSegmentId);
             UpdateActiveSegment();
         }
 
@@ -532,12 +544,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public void OnSegmentSplit(ParagraphUnitId paragraphUnitId, SegmentId oldSegmentId, SegmentId[] newSegmentIds)
         {
             _document.OnSegmentSplit(paragraphUnitId, oldSegmentId);
+            _autopropagater?.OnSegmentSplit(paragraphUnitId, oldSegmentId, newSegmentIds);
             UpdateActiveSegment();
         }
 
         /// <summary>
         /// Sets the active segment pair's confirmation level as one edit (with the rest of its properties as they
-        /// are) and tells the view's listeners.
+        /// are) and tells the view's listeners. A confirmed segment's translation goes on to its repetitions when
+        /// the user's auto-propagation settings say so.
         /// </summary>
         public void ChangeActiveSegmentConfirmationLevel(ConfirmationLevel confirmationLevel)
         {
@@ -551,7 +565,50 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             _document.UpdateSegmentPairProperties(segment, properties);
             if (confirmationLevel == _document.Descriptor.ConfirmedConfirmationLevel)
             {
+                Autopropagate(segment);
                 ActiveSegmentConfirmed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Puts the confirmed segment's translation in its repetitions (the service over the document's repetitions,
+        /// made at the first confirmation), when auto-propagation is on.
+        /// </summary>
+        private void Autopropagate(ISegmentContainerNode segment)
+        {
+            var settings = _editorPreferences?.AutopropagateUserSettings;
+            if (settings == null || !settings.AutopropagationEnabled || _sideBySideEditor == null)
+            {
+                return;
+            }
+            if (_autopropagateService == null)
+            {
+                _autopropagater = new Autopropagate.RepetitionsAutopropagationProvider(_document, settings);
+                _autopropagater.Initialize();
+                _document.NativeBilingualDocument.ContentChanged += NativeBilingualDocument_ContentChanged;
+                var comparer = new StringPlaceablesComparer(Garletor.LanguagePlatform.Core.Tokenization.BuiltinRecognizers.RecognizeAll,
+                    _document.Descriptor.TargetLanguage.CultureInfo);
+                _autopropagateService = new AutopropagateService(_autopropagater, StudioPluginManager.Resolve<ITelemetryService>(), _document,
+                    _document, comparer, this, _sideBySideEditor, _sideBySideEditor, _editorPreferences,
+                    _loggerFactory?.CreateLogger<AutopropagateService>() ?? Microsoft.Extensions.Logging.Abstractions.NullLogger<AutopropagateService>.Instance,
+                    StudioPluginManager.Resolve<IUserSettingsService>(), StudioPluginManager.Resolve<IHelpService>(), StudioPluginManager.Resolve<Garletor.Desktop.Platform.IStudioWindow>());
+            }
+            _autopropagateService.AutopropagateSegment(segment, FilterFrameworkUtilities.GetContainerNodeText(segment));
+        }
+
+        /// <summary>
+        /// A source segment edited is told to the repetitions' provider.
+        /// </summary>
+        private void NativeBilingualDocument_ContentChanged(object sender, FrameworkDocumentContentChangedEventArgs e)
+        {
+            if (!ReferenceEquals(e.Document, _document.NativeBilingualDocument?.Source))
+            {
+                return;
+            }
+            var segment = FilterFrameworkUtilities.FindParentSegmentContainerNode(e.AffectedRange?.From?.Node)?.Segment;
+            if (segment != null)
+            {
+                _autopropagater?.OnSegmentSourceContentChanged(segment.ParentParagraphUnit.Properties.ParagraphUnitId, segment.Properties.Id);
             }
         }
 
@@ -594,6 +651,27 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public void ScrollSourceToTargetSelection()
         {
             _sideBySideEditor?.ScrollSourceToTargetSelection();
+        }
+
+        public bool AutoUpdate
+        {
+            get => _sideBySideEditor == null || _sideBySideEditor.Target.AutoUpdate;
+            set
+            {
+                if (_sideBySideEditor != null)
+                {
+                    _sideBySideEditor.Source.AutoUpdate = value;
+                    _sideBySideEditor.Target.AutoUpdate = value;
+                }
+            }
+        }
+
+        public void CleanHiddenTagsInTarget(ContentRange range)
+        {
+            if (range != null)
+            {
+                TargetEditControl?.CleanHiddenTags(range);
+            }
         }
 
         /// <summary>

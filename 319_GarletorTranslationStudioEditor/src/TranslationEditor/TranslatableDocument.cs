@@ -32,7 +32,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
     /// the editor's bilingual document and written back to the files when saved, its views (the side-by-side
     /// editing view), its undo history and the on-the-fly spell checking of its target segments.
     /// </summary>
-    public class TranslatableDocument : ITranslatableDocument, IEditableWithUndoBuffer, IDisposable
+    public class TranslatableDocument : ITranslatableDocument, IEditableWithUndoBuffer, ITranslatableDocumentWithAutopropagation, IDisposable
     {
         private readonly ILoggerFactory _loggerFactory;
         private readonly ILogger _log;
@@ -1245,6 +1245,42 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 EndCompositeCommand();
             }
             SegmentApplied?.Invoke(this, targetSegment);
+        }
+
+        /// <summary>
+        /// Puts the confirmed segment's target content (tags included) in each repetition's target, as one edit: the
+        /// repetition's origin is auto-propagated (with the match value and the confirmed translation's own origin
+        /// before it), and it is draft, or confirmed as its source segment when the settings say so.
+        /// </summary>
+        void ITranslatableDocumentWithAutopropagation.AutopropagateSegmentToList(IList<Autopropagate.AutopropagateMatchItem> autopropagationList)
+        {
+            var confirm = _editorPreferences?.AutopropagateUserSettings.ConfirmAutopropagatedSegments == true;
+            BeginCompositeCommand(StringResources.TranslatableDocument_AutopropagateTranslationToMatch_OperationName);
+            try
+            {
+                foreach (var item in autopropagationList)
+                {
+                    var targetSegment = item.MatchingSegment;
+                    var translated = item.TranslatedSegment.Segment;
+                    var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
+                        ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
+                    ReplaceTargetRangeWithMarkup(range, translated, null);
+                    var properties = (ISegmentPairProperties)targetSegment.Segment.Properties.Clone();
+                    var origin = _nativeBilingualDocument.ItemFactory.CreateTranslationOrigin();
+                    origin.OriginType = "auto-propagated";
+                    origin.MatchPercent = (byte)item.SearchResult.ScoringResult.Match;
+                    origin.TextContextMatchLevel = item.SearchResult.ScoringResult.TextContextMatch == Garletor.LanguagePlatform.TranslationMemory.TextContextMatch.NoMatch
+                        ? TextContextMatchLevel.None : TextContextMatchLevel.Source;
+                    origin.OriginBeforeAdaptation = (ITranslationOrigin)translated.Properties.TranslationOrigin?.Clone();
+                    properties.TranslationOrigin = origin;
+                    properties.ConfirmationLevel = confirm ? translated.Properties.ConfirmationLevel : ConfirmationLevel.Draft;
+                    UpdateSegmentPairProperties(targetSegment, properties);
+                }
+            }
+            finally
+            {
+                EndCompositeCommand();
+            }
         }
 
         /// <summary>
