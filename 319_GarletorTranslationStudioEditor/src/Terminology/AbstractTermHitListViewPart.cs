@@ -14,7 +14,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 	/// <summary>
 	/// What the editor's term windows share: a control over the terminology hit list (172), laid out by the editor's hit
 	/// list settings, and the searches of the project's termbases (<see cref="ProjectTermbaseSearch"/>) run as jobs, a new
-	/// one cancelling the one before it; their hits are shown on the window's thread.
+	/// one cancelling the one before it; their hits (and those of a recognition) are shown on the window's thread.
 	/// </summary>
 	internal abstract class AbstractTermHitListViewPart<TControl> : AbstractViewPart where TControl : UserControl, IInternalUIControl
 	{
@@ -108,9 +108,9 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		}
 
 		/// <summary>
-		/// Shows the hits of a search (none: an empty list) on the window's thread.
+		/// Shows the hits of a search or a recognition (none: an empty list) on the window's thread.
 		/// </summary>
-		private void Show(ProjectTermbaseSearch.TermSearchResult result)
+		protected void Show(ProjectTermbaseSearch.TermSearchResult result)
 		{
 			void ShowResult()
 			{

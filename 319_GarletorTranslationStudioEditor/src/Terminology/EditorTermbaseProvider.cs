@@ -75,6 +75,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				MinMatch = options?.MinimumMatchValue ?? 0,
 				SearchDepth = options != null && options.SearchDepth > 0 ? options.SearchDepth : 200,
 				EnableTwoLetterTermRecognition = options?.EnableTwoLetterTermRecognition ?? false,
+				MatchCase = options?.MatchCaseTerms ?? false,
 				TargetRequired = options != null && !options.ShowWithNoAvailableTranslation
 			};
 		}

@@ -12,27 +12,26 @@ using HitList = Garletor.TranslationStudio.Terminology.HitList.HitList;
 namespace Garletor.TranslationStudio.Editor.Terminology
 {
 	/// <summary>
-	/// Searches the enabled termbases of a project for the term recognition and termbase search windows, and shows what
-	/// they find in a window's hit list. Each termbase opens through the terminology provider manager from its termbase
+	/// Opens the enabled termbases of a project (for the documents' termbase providers, the termbase viewer and the
+	/// termbase search window), searches them for the termbase search window, and shows what a search or a recognition
+	/// found in a window's hit list. Each termbase opens through the terminology provider manager from its termbase
 	/// settings and is searched in its index of the source language for the translations in its index of the target
 	/// language: the indexes the project's language indexes name, else those of the languages' cultures. The project's
-	/// recognition options give the search depth, the minimum match and the order of the hits.
+	/// recognition options give the search depth and the order of the hits.
 	/// </summary>
 	internal static class ProjectTermbaseSearch
 	{
 		private const int DefaultSearchDepth = 200;
 
 		/// <summary>
-		/// Searches the text in each termbase. A recognition keeps the hits from the minimum match on that the text holds
-		/// (two-letter terms only where the options allow them, matching case where they ask for it); a search keeps all
-		/// the termbases find. Stops between termbases once <paramref name="cancelled"/> says so.
+		/// Searches the text in each termbase and keeps all the termbases find. Stops between termbases once
+		/// <paramref name="cancelled"/> says so.
 		/// </summary>
 		public static TermSearchResult Search(IProjectTermbaseConfiguration configuration, Language source, Language target, string text, SearchMode mode,
-			bool recognition, Func<bool> cancelled, ILogger logger)
+			Func<bool> cancelled, ILogger logger)
 		{
 			var options = configuration.RecognitionOptions;
 			var result = new TermSearchResult { SearchOrder = options?.SearchOrder == TermbaseSearchOrder.Parallel ? SearchOrder.Parallel : SearchOrder.Hierarchical, TargetLocale = target?.IsoAbbreviation };
-			var minimumMatch = recognition ? options?.MinimumMatchValue ?? 0 : 0;
 			var searchDepth = options != null && options.SearchDepth > 0 ? options.SearchDepth : DefaultSearchDepth;
 			foreach (var (termbase, sourceIndex, targetIndex) in OpenTermbases(configuration, source, target, logger))
 			{
@@ -49,10 +48,6 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				result.TargetLanguage = result.TargetLanguage ?? targetIndex?.Name;
 				foreach (var found in termbase.Search(text, sourceIndex, targetIndex, searchDepth, mode, options != null && !options.ShowWithNoAvailableTranslation))
 				{
-					if (recognition && !IsRecognized(found, text, minimumMatch, options))
-					{
-						continue;
-					}
 					result.Hits.Add(new TermHit
 					{
 						Termbase = termbase,
@@ -86,13 +81,6 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			hitList.AddHits(result.Hits);
 		}
 
-		private static bool IsRecognized(SearchResult found, string text, int minimumMatch, IProjectTermbaseRecognitionOptions options)
-		{
-			return found.Score >= minimumMatch && !string.IsNullOrEmpty(found.Text)
-				&& (found.Text.Length >= 3 || options != null && options.EnableTwoLetterTermRecognition)
-				&& text.IndexOf(found.Text, options != null && options.MatchCaseTerms ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase) >= 0;
-		}
-
 		/// <summary>
 		/// The enabled termbases of the configuration, each with its index of the source and the target language; a
 		/// termbase that doesn't open or is out of date is left out (and logged).
@@ -101,15 +89,14 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		{
 			foreach (var projectTermbase in configuration.Termbases.Where(t => t.Enabled))
 			{
-				ITerminologyProvider termbase;
+				var termbase = Open(projectTermbase, logger);
+				if (termbase == null)
+				{
+					continue;
+				}
 				IList<ILanguage> languages;
 				try
 				{
-					termbase = TerminologyProviderManager.Instance.GetTerminologyProvider(TermbaseSettings.FromXml(projectTermbase.SettingsXml).GetProviderUri());
-					if (!termbase.IsInitialized)
-					{
-						termbase.Initialize();
-					}
 					if (!termbase.IsProviderUpToDate())
 					{
 						continue;
@@ -126,6 +113,28 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 					?? languages.FirstOrDefault(l => string.Equals(l.Locale?.Name, language?.IsoAbbreviation, StringComparison.OrdinalIgnoreCase))
 					?? languages.FirstOrDefault(l => string.Equals(l.Locale?.RegionNeutralName, language?.CultureInfo?.TwoLetterISOLanguageName, StringComparison.OrdinalIgnoreCase));
 				yield return (termbase, Index(source), Index(target));
+			}
+		}
+
+		/// <summary>
+		/// The termbase its settings name, opened through the terminology provider manager and initialised; null (and
+		/// logged) when it doesn't open.
+		/// </summary>
+		internal static ITerminologyProvider Open(IProjectTermbase projectTermbase, ILogger logger)
+		{
+			try
+			{
+				var termbase = TerminologyProviderManager.Instance.GetTerminologyProvider(TermbaseSettings.FromXml(projectTermbase.SettingsXml).GetProviderUri());
+				if (!termbase.IsInitialized)
+				{
+					termbase.Initialize();
+				}
+				return termbase;
+			}
+			catch (Exception exception)
+			{
+				logger?.LogWarning(exception, "The termbase {0} could not be opened.", projectTermbase.Name);
+				return null;
 			}
 		}
 

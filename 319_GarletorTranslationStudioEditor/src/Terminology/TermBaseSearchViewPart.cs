@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				MadeControl.SearchText = text;
 			}
 			AddSearch((cancelled, logger) => ProjectTermbaseSearch.Search(configuration, document.Descriptor.SourceLanguage, document.Descriptor.TargetLanguage,
-				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, false, cancelled, logger));
+				text.Trim(), FuzzySearch ? SearchMode.Fuzzy : SearchMode.Normal, cancelled, logger));
 			return true;
 		}
 

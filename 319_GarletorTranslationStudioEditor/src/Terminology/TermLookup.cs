@@ -28,7 +28,13 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		public bool EnableTwoLetterTermRecognition { get; set; }
 
 		/// <summary>
-		/// The terms of each termbase that the text holds, from the minimum match on, at most
+		/// Whether a recognised term must have the case it has in the text.
+		/// </summary>
+		public bool MatchCase { get; set; }
+
+		/// <summary>
+		/// The terms of each termbase that the text holds (matching case where <see cref="MatchCase"/> asks for it), from
+		/// the minimum match on, at most
 		/// <paramref name="termbaseMaxHits"/> a termbase; one hit a term text unless homonyms are included, and none
 		/// over another's place in the text unless overlapping terms are allowed.
 		/// </summary>
@@ -42,7 +48,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				var termbaseHits = 0;
 				foreach (var result in found)
 				{
-					var start = text.IndexOf(result.Text, StringComparison.CurrentCultureIgnoreCase);
+					var start = text.IndexOf(result.Text, MatchCase ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase);
 					if (start < 0 || termbaseMaxHits > 0 && termbaseHits >= termbaseMaxHits
 						|| !includeHomonyms && hits.Any(hit => string.Equals(hit.Text, result.Text, StringComparison.CurrentCultureIgnoreCase))
 						|| !allowOverlappingTerms && hits.Any(hit => hit.Positions.Any(p => start < p.Start + p.Length && p.Start < start + result.Text.Length)))

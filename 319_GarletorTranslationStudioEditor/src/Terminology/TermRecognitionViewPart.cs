@@ -1,9 +1,10 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
-using Garletor.TranslationResourcesApi.TB;
+using Garletor.ProjectApi.Translation.Api;
 using Garletor.TranslationStudio.Api.Editor;
 using Microsoft.Extensions.Logging;
 using HitList = Garletor.TranslationStudio.Terminology.HitList.HitList;
@@ -12,16 +13,16 @@ using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
 namespace Garletor.TranslationStudio.Editor.Terminology
 {
 	/// <summary>
-	/// The editor's term recognition window: it recognises, in the source of the active document's active segment, the
-	/// terms of the enabled termbases of the document's project (<see cref="ProjectTermbaseSearch"/>) and lists them in
-	/// the terminology hit list (172), laid out by the editor's hit list settings. A change of segment adds a
-	/// recognition job that cancels the one before it; its hits are shown on the window's thread.
+	/// The editor's term recognition window: it lists the terms that the active document's termbase provider
+	/// (<see cref="EditorTermbaseProvider"/>) recognises in the source of the active segment, from the enabled termbases
+	/// of the document's project, in the terminology hit list (172), laid out by the editor's hit list settings; the hits
+	/// of each recognition are shown on the window's thread.
 	/// </summary>
 	internal class TermRecognitionViewPart : AbstractTermHitListViewPart<TermRecognitionViewPart.TermRecognitionControl>
 	{
 		private readonly IEditorService _editorService;
 		private ITranslatableDocument _activeDocument;
-		private ITranslatableDocumentEditingView _activeEditingView;
+		private ITermbaseProvider _termbaseProvider;
 
 		public TermRecognitionViewPart(IEditorService editorService, IEditorPreferences editorPreferences, IEventAggregator eventAggregator, ILogger<TermRecognitionViewPart> logger)
 			: base(editorPreferences, eventAggregator, logger, "Term recognition failed.")
@@ -54,60 +55,52 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		public override void Dispose()
 		{
 			_editorService.ActiveDocumentChanged -= OnActiveDocumentChanged;
-			if (_activeEditingView != null)
+			if (_termbaseProvider != null)
 			{
-				_activeEditingView.ActiveSegmentChanged -= OnActiveSegmentChanged;
-			}
-			if (_activeDocument?.TermbaseProvider != null)
-			{
-				_activeDocument.TermbaseProvider.TermRecognitionRequested -= OnActiveSegmentChanged;
+				_termbaseProvider.TermRecognitionHitsChanged -= OnTermRecognitionHitsChanged;
 			}
 			base.Dispose();
 		}
 
 		private void OnActiveDocumentChanged(IDocument document)
 		{
-			if (_activeEditingView != null)
+			if (_termbaseProvider != null)
 			{
-				_activeEditingView.ActiveSegmentChanged -= OnActiveSegmentChanged;
-			}
-			if (_activeDocument?.TermbaseProvider != null)
-			{
-				_activeDocument.TermbaseProvider.TermRecognitionRequested -= OnActiveSegmentChanged;
+				_termbaseProvider.TermRecognitionHitsChanged -= OnTermRecognitionHitsChanged;
 			}
 			_activeDocument = document as ITranslatableDocument;
-			_activeEditingView = _activeDocument?.ActiveView;
-			if (_activeEditingView != null)
+			_termbaseProvider = _activeDocument?.TermbaseProvider;
+			if (_termbaseProvider != null)
 			{
-				_activeEditingView.ActiveSegmentChanged += OnActiveSegmentChanged;
+				_termbaseProvider.TermRecognitionHitsChanged += OnTermRecognitionHitsChanged;
 			}
-			if (_activeDocument?.TermbaseProvider != null)
-			{
-				_activeDocument.TermbaseProvider.TermRecognitionRequested += OnActiveSegmentChanged;
-			}
-			RecognizeActiveSegment();
-		}
-
-		private void OnActiveSegmentChanged(object sender, EventArgs e)
-		{
-			RecognizeActiveSegment();
+			OnTermRecognitionHitsChanged(_termbaseProvider, EventArgs.Empty);
 		}
 
 		/// <summary>
-		/// Starts the recognition of the active segment's terms; without one (or without a project) the list is emptied.
+		/// Shows the hits the document's termbase provider recognised, with the termbases it searched, their order and
+		/// the indexes of its first termbase; without hits (or without a document) the list is emptied.
 		/// </summary>
-		private void RecognizeActiveSegment()
+		private void OnTermRecognitionHitsChanged(object sender, EventArgs e)
 		{
-			var document = _activeDocument;
-			var text = document?.ActiveView != null && document.ActiveView.HasActiveSegment ? document.GetActiveSegmentPair()?.Source?.ToString() : null;
-			var project = document?.Descriptor?.Project;
-			if (string.IsNullOrWhiteSpace(text) || project?.TermbaseConfiguration == null)
+			var provider = _termbaseProvider;
+			var hits = provider != null && sender == provider ? provider.TermRecognitionHits : null;
+			if (hits == null || hits.Count == 0)
 			{
-				Clear();
+				Show(null);
 				return;
 			}
-			var configuration = project.TermbaseConfiguration;
-			AddSearch((cancelled, logger) => ProjectTermbaseSearch.Search(configuration, document.Descriptor.SourceLanguage, document.Descriptor.TargetLanguage, text, SearchMode.Fuzzy, true, cancelled, logger));
+			var lookup = provider.GetTermLookup();
+			var result = new ProjectTermbaseSearch.TermSearchResult
+			{
+				SearchOrder = lookup.SearchOrder,
+				SourceLanguage = provider.SourceIndex,
+				TargetLanguage = provider.TargetIndex,
+				TargetLocale = _activeDocument.Descriptor?.TargetLanguage?.IsoAbbreviation
+			};
+			result.Termbases.AddRange(lookup.TermbaseContextList.Select(context => context.Termbase));
+			result.Hits.AddRange(hits.Select(hit => hit.Hit));
+			Show(result);
 		}
 
 		/// <summary>

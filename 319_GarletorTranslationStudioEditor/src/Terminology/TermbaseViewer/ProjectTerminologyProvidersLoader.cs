@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Garletor.MultiTerm.Core.Settings;
 using Garletor.ProjectApi.TermbaseApi;
 using Garletor.TranslationResourcesApi.TB;
 using Microsoft.Extensions.Logging;
@@ -10,8 +9,8 @@ using Microsoft.Extensions.Logging;
 namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 {
 	/// <summary>
-	/// Opens the enabled termbases of a project's termbase configuration, in its order, through the terminology
-	/// provider manager (each from its termbase settings); a termbase that doesn't open is left out (and logged).
+	/// Opens the enabled termbases of a project's termbase configuration, in its order (each as
+	/// <see cref="ProjectTermbaseSearch.Open"/> does); a termbase that doesn't open is left out (and logged).
 	/// </summary>
 	public class ProjectTerminologyProvidersLoader : IProjectTerminologyProvidersLoader
 	{
@@ -30,18 +29,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 				foreach (var termbase in projectTermbaseConfiguration?.Termbases.Where(t => t.Enabled) ?? Enumerable.Empty<IProjectTermbase>())
 				{
 					cancellationToken.ThrowIfCancellationRequested();
-					try
+					var provider = ProjectTermbaseSearch.Open(termbase, _logger);
+					if (provider != null)
 					{
-						var provider = TerminologyProviderManager.Instance.GetTerminologyProvider(TermbaseSettings.FromXml(termbase.SettingsXml).GetProviderUri());
-						if (!provider.IsInitialized)
-						{
-							provider.Initialize();
-						}
 						providers.Add(provider);
-					}
-					catch (System.Exception exception)
-					{
-						_logger?.LogWarning(exception, "The termbase {0} could not be opened.", termbase.Name);
 					}
 				}
 				return (IEnumerable<ITerminologyProvider>)providers;
