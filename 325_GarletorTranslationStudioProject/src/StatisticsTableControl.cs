@@ -103,35 +103,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 				var item = new ListViewItem(row.Key);
 				for (var i = 0; i < _columns.Length; i++)
 				{
-					item.SubItems.Add(Format(Value(row.Value[i]), Value(totals[i])));
+					item.SubItems.Add(StatisticsUtil.FormatCount(row.Value[i], totals[i], _displayUnit, _displayFormat));
 				}
 				Items.Add(item);
 			}
 			EndUpdate();
-		}
-
-		private string Format(int value, int total)
-		{
-			var number = value.ToString("N0", CultureInfo.CurrentCulture);
-			var percentage = (total == 0 ? 0.0 : (double)value / total).ToString("P1", CultureInfo.CurrentCulture);
-			switch (_displayFormat)
-			{
-				case DisplayFormat.ShowNumber:
-					return number;
-				case DisplayFormat.ShowPercentage:
-					return percentage;
-				default:
-					return number + " (" + percentage + ")";
-			}
-		}
-
-		private int Value(ICountData count)
-		{
-			if (count == null)
-			{
-				return 0;
-			}
-			return _displayUnit == DisplayUnit.Characters ? count.Characters : _displayUnit == DisplayUnit.Segments ? count.Segments : count.Words;
 		}
 	}
 }

@@ -1,11 +1,13 @@
 using System;
+using System.Globalization;
 using Garletor.Core.Globalization;
+using Garletor.ProjectApi;
 
 namespace Garletor.TranslationStudio.Common.Statistics
 {
 	/// <summary>
 	/// The confirmation levels the statistics and the review update list, in the order a segment goes through them,
-	/// and the name shown for each.
+	/// and the name shown for each; and how the statistics tables write a count.
 	/// </summary>
 	public static class StatisticsUtil
 	{
@@ -41,6 +43,35 @@ namespace Garletor.TranslationStudio.Common.Statistics
 				default:
 					throw new ArgumentOutOfRangeException(nameof(level), level, null);
 			}
+		}
+
+		/// <summary>
+		/// A statistics table's count in the unit shown (none: 0), as a number, a percentage of the total or both.
+		/// </summary>
+		public static string FormatCount(ICountData count, ICountData total, DisplayUnit displayUnit, DisplayFormat displayFormat)
+		{
+			var value = CountIn(count, displayUnit);
+			var all = CountIn(total, displayUnit);
+			var number = value.ToString("N0", CultureInfo.CurrentCulture);
+			var percentage = (all == 0 ? 0.0 : (double)value / all).ToString("P1", CultureInfo.CurrentCulture);
+			switch (displayFormat)
+			{
+				case DisplayFormat.ShowNumber:
+					return number;
+				case DisplayFormat.ShowPercentage:
+					return percentage;
+				default:
+					return number + " (" + percentage + ")";
+			}
+		}
+
+		private static int CountIn(ICountData count, DisplayUnit displayUnit)
+		{
+			if (count == null)
+			{
+				return 0;
+			}
+			return displayUnit == DisplayUnit.Characters ? count.Characters : displayUnit == DisplayUnit.Segments ? count.Segments : count.Words;
 		}
 
 		/// <summary>

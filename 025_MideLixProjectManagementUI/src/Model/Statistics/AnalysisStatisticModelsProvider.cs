@@ -26,7 +26,7 @@ namespace MideLix.ProjectManagement.UI.Model.Statistics
             var total = statistic.Total;
             var mark = statistic.AnalysisStatus == ValueStatus.Partial ? "*" : string.Empty;
             AnalysisStatisticModel Row(string name, ICountData count, System.Func<string> color, bool isTotal = false) =>
-                new AnalysisStatisticModel(name, StatisticsFormatter.Format(count, total, displayUnit, displayFormat) + mark, color, isTotal);
+                new AnalysisStatisticModel(name, StatisticsUtil.FormatCount(count, total, displayUnit, displayFormat) + mark, color, isTotal);
 
             var rows = new List<AnalysisStatisticModel>
             {

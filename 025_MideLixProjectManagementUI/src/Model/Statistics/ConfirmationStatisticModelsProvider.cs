@@ -30,9 +30,9 @@ namespace MideLix.ProjectManagement.UI.Model.Statistics
         private static ConfirmationStatisticModel Row(string name, Garletor.Core.Globalization.ConfirmationLevel level, ICountData count, ICountData total,
             DisplayFormat displayFormat, bool isTotal)
         {
-            return new ConfirmationStatisticModel(name, level, StatisticsFormatter.Format(count, total, DisplayUnit.Words, displayFormat),
-                StatisticsFormatter.Format(count, total, DisplayUnit.Characters, displayFormat),
-                StatisticsFormatter.Format(count, total, DisplayUnit.Segments, displayFormat), isTotal);
+            return new ConfirmationStatisticModel(name, level, StatisticsUtil.FormatCount(count, total, DisplayUnit.Words, displayFormat),
+                StatisticsUtil.FormatCount(count, total, DisplayUnit.Characters, displayFormat),
+                StatisticsUtil.FormatCount(count, total, DisplayUnit.Segments, displayFormat), isTotal);
         }
     }
 }
