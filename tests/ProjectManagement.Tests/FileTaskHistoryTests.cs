@@ -14,7 +14,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	public partial class ProjectManagementServiceTests
 	{
 		/// <summary>
-		/// The files view's task history part (the packaging module's) lists the tasks of the file selected in the file list.
+		/// The files view's task history part (the packaging module's) lists the tasks of the file selected in the file list
+		/// (until it is disposed).
 		/// </summary>
 		[Fact]
 		public void TheFilesViewsTaskHistoryPartListsTheTasksOfTheFileSelected()
@@ -34,6 +35,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(file.TaskFileHistory.Single().Task.Name, tasks.Items.Cast<ListViewItem>().Single().Text);
 			Assert.Equal("Created", tasks.Items[0].SubItems[1].Text);
 			_container.GetInstance<IEventAggregator>().Publish(new FilesListSelectedFilesChangedEvent(new IProjectFile[0]));
+			Assert.Empty(tasks.Items);
+			// Disposed, the part no longer follows the selection.
+			part.Dispose();
+			_container.GetInstance<IEventAggregator>().Publish(new FilesListSelectedFilesChangedEvent(new IProjectFile[] { file }));
 			Assert.Empty(tasks.Items);
 		}
 	}

@@ -7,12 +7,14 @@ using Garletor.TranslationStudio.Api.ProjectManagement.Events;
 namespace Garletor.TranslationStudio.Packaging.TaskHistory
 {
 	/// <summary>
-	/// The files view's task history part: the tasks the file selected in the file list went through.
+	/// The files view's task history part: the tasks the file selected in the file list went through. Its control is
+	/// made once; it stops following the selection when disposed.
 	/// </summary>
 	internal class FileTaskHistoryViewPart : AbstractViewPart
 	{
 		private readonly IEventAggregator _eventAggregator;
 		private FileTaskHistoryViewPartControl _control;
+		private IDisposable _selectedFilesSubscription;
 
 		public FileTaskHistoryViewPart(IEventAggregator eventAggregator)
 		{
@@ -22,7 +24,13 @@ namespace Garletor.TranslationStudio.Packaging.TaskHistory
 		protected override void OnInit(ISettingsGroup settings)
 		{
 			base.OnInit(settings);
-			_eventAggregator.GetEvent<FilesListSelectedFilesChangedEvent>().Subscribe(e => ((FileTaskHistoryViewPartControl)GetControl()).Files = e.SelectedFiles);
+			_selectedFilesSubscription = _eventAggregator.GetEvent<FilesListSelectedFilesChangedEvent>().Subscribe(e => ((FileTaskHistoryViewPartControl)GetControl()).Files = e.SelectedFiles);
+		}
+
+		public override void Dispose()
+		{
+			_selectedFilesSubscription?.Dispose();
+			base.Dispose();
 		}
 
 		public override IInternalUIControl GetControl()
