@@ -50,8 +50,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		private readonly IProjectOperationsComposer _projectOperationsComposer;
 		private readonly IUserSettingsService _userSettingsService;
 		private readonly IJobService _jobService;
-		private readonly object _projectsProviderLock = new object();
-		private IProjectsProvider _projectsProvider;
+		private readonly IProjectsProvider _projectsProvider;
 		private IProject _currentProject;
 		private IProjectListSynchronizer _projectListSynchronizer;
 
@@ -92,16 +91,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		/// </summary>
 		public IProject[] Projects => ProjectsProvider.ActiveProjects.Concat(ProjectsProvider.CompletedProjects).ToArray();
 
-		public IProjectsProvider ProjectsProvider
-		{
-			get
-			{
-				lock (_projectsProviderLock)
-				{
-					return _projectsProvider ?? (_projectsProvider = OpenProjectsProvider());
-				}
-			}
-		}
+		public IProjectsProvider ProjectsProvider => _projectsProvider;
 
 		/// <summary>
 		/// The template the user made the default (kept in the user's settings), else the provider's first.
@@ -282,7 +272,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
 		protected override void OnStop()
 		{
-			_projectsProvider?.Save();
+			_projectsProvider.Save();
 		}
 
 		/// <summary>
