@@ -125,12 +125,13 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		}
 
 		/// <summary>
-		/// Writes the pending edits (when all are valid), then the deletions, to the units' memories; the changes are
-		/// no longer pending and the units deleted leave the grid.
+		/// Writes the pending edits, then the deletions, to the units' memories; the changes are no longer pending and the
+		/// units deleted leave the grid. Its caller has the edits validated first
+		/// (<see cref="ValidatePendingChangesOnCurrentPage"/>) and reports those that are not.
 		/// </summary>
 		public void CommitChanges()
 		{
-			if (!HasPendingChanges || ValidatePendingChangesOnCurrentPage() == TranslationUnitValidationStatus.HasErrors)
+			if (!HasPendingChanges)
 			{
 				return;
 			}
@@ -209,12 +210,16 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		/// </summary>
 		public void RemovePendingIfUnchanged(TranslationUnitUniqueIdentifier translationUnitId)
 		{
-			if (_changes.TryGetValue(translationUnitId, out ChangedTranslationUnit change) && change.ChangeType == TuChangeType.Edit
-				&& SameContent(change.Tu.MemoryTranslationUnit, change.OriginalMemoryTu))
+			if (DropIfUnchanged(translationUnitId))
 			{
-				_changes.Remove(translationUnitId);
 				PendingChangeListChanged?.Invoke(this, EventArgs.Empty);
 			}
+		}
+
+		private bool DropIfUnchanged(TranslationUnitUniqueIdentifier translationUnitId)
+		{
+			return _changes.TryGetValue(translationUnitId, out ChangedTranslationUnit change) && change.ChangeType == TuChangeType.Edit
+				&& SameContent(change.Tu.MemoryTranslationUnit, change.OriginalMemoryTu) && _changes.Remove(translationUnitId);
 		}
 
 		public bool CanCut => !IsReadOnly && CurrentTranslationUnit != null && !ActiveControl().Selection.IsEmpty;
@@ -357,7 +362,8 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		}
 
 		/// <summary>
-		/// The unit's memory copy takes the text of its paragraph: a pending edit, dropped when it is the memory's again.
+		/// The unit's memory copy takes the text of its paragraph: a pending edit, dropped when it is the memory's again
+		/// (its callers tell of the change).
 		/// </summary>
 		private void TakeTextEdits(T tu)
 		{
@@ -365,7 +371,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			change.EditedParagraph = GetParagraphUnit(tu);
 			change.UpdateTusWithTextEdits();
 			Validate(tu);
-			RemovePendingIfUnchanged(tu.UniqueIdentifier);
+			DropIfUnchanged(tu.UniqueIdentifier);
 		}
 
 		private bool TextDiffers(T tu)
