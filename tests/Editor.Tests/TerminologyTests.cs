@@ -81,6 +81,26 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// The document's termbase provider recognises a term written in another case, unless the project's recognition
+        /// options ask for the case to match.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseProviderMatchesTheCaseOfTermsWhereTheProjectAsksForIt()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Der drucker ist bereit.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var provider = document.TermbaseProvider;
+                Assert.Equal("Drucker", Assert.Single(provider.GetTermLookup().RecognizeTerms("Der drucker ist bereit.", 10)).Text);
+
+                document.Descriptor.Project.TermbaseConfiguration.RecognitionOptions.MatchCaseTerms = true;
+                Assert.Empty(provider.GetTermLookup().RecognizeTerms("Der drucker ist bereit.", 10));
+            });
+        }
+
+        /// <summary>
         /// The document's termbase provider recognises the terms of the active segment as the segment changes; a plug-in
         /// reads them (with their entries) through the editor controller's term recognition results (329), which tell it
         /// when a recognition completes.
