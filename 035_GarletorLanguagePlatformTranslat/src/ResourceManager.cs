@@ -272,6 +272,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 						if (tu.SystemFields.ChangeDate <= current.ChangeDate)
 							return new ImportResult(TranslationMemory.Action.Discard) { TuId = new PersistentObjectToken(current.Id, current.Guid) };
 						return await OverwriteAsync(atm, current, storageTu);
+					case ImportSettings.TUUpdateMode.OverwriteIfChangedBySameUser:
+						if (!string.Equals(current.ChangeUser, _context.UserName, StringComparison.OrdinalIgnoreCase))
+							return new ImportResult(TranslationMemory.Action.Discard) { TuId = new PersistentObjectToken(current.Id, current.Guid) };
+						return await OverwriteAsync(atm, current, storageTu);
 					case ImportSettings.TUUpdateMode.Overwrite:
 					case ImportSettings.TUUpdateMode.OverwriteCurrent:
 						return await OverwriteAsync(atm, current, storageTu);

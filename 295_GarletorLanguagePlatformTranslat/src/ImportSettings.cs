@@ -25,7 +25,9 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 			/// <summary>Keep whichever was changed last.</summary>
 			[EnumMember] KeepMostRecent,
 			/// <summary>Replace the translation of the stored unit the document's was made from.</summary>
-			[EnumMember] OverwriteCurrent
+			[EnumMember] OverwriteCurrent,
+			/// <summary>Replace the translation of the stored unit only when the memory's own user changed it last.</summary>
+			[EnumMember] OverwriteIfChangedBySameUser
 		}
 
 		/// <summary>

@@ -3550,5 +3550,23 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("TranslationQualityFailCriteriaSettingsPage_Name", resourceCulture);
             }
         }
+
+        internal static string TranslationMemoryUpdateTaskSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryUpdateTaskSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryUpdateTaskSettingsControl_NoStatusSelected {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsControl_NoStatusSelected", resourceCulture);
+            }
+        }
     }
 }

@@ -1,12 +1,23 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Garletor.Core.Settings;
+using Garletor.LanguagePlatform.Core;
+using Garletor.LanguagePlatform.Core.Tokenization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
+using Garletor.ProjectApi.Settings.SettingTypes;
+using Garletor.TranslationStudio.Common.Tasks;
+using Garletor.TranslationStudio.Common.Jobs;
+using Garletor.Desktop.Platform;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask;
+using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemoryUpdate;
 using Microsoft.Extensions.Logging.Abstractions;
 using Moq;
 using Xunit;
@@ -77,6 +88,55 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
 			Assert.Contains(kept.StartTaskTemplate.SubTaskTemplates, task => task.Id == "Garletor.ProjectApi.AutomaticTasks.SegmentLock");
 			Assert.Equal("ApprovedSignOff", ((IObjectWithSettings)kept).Settings.GetSettingsGroup<SegmentLockTaskSettings>().TranslationStatuses.Value);
+		}
+
+		/// <summary>
+		/// The translation memory update page's option to update only units the memory's own user changed last: saved by
+		/// the page's model into the project, the main memory update task overwrites the translation of the unit the
+		/// memory's user changed, and leaves that of the unit another user changed.
+		/// </summary>
+		[Fact]
+		public void TheMemoryUpdateOptionOfTheSameUserLeavesAUnitAnotherUserChanged()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			Directory.CreateDirectory(Path.Combine(_folder, "tm"));
+			var pair = new LanguagePair(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"));
+			var memory = new FileBasedTranslationMemory(Path.Combine(_folder, "tm", "Books.sdltm"), "", pair.SourceCulture, pair.TargetCulture,
+				FuzzyIndexes.SourceWordBased, BuiltinRecognizers.RecognizeAll);
+			var tmUser = _container.GetInstance<IUserSettingsService>().UserSettings.GetSettingsGroup<GeneralTranslationMemorySettings>().FileBasedTmUserName.Value;
+			foreach (var (source, target, user) in new[] { ("Open the cover.", "Deckel auf.", "anna"), ("Close the lid.", "Deckel zu.", tmUser) })
+			{
+				var unit = new TranslationUnit(new Segment(pair.SourceCulture), new Segment(pair.TargetCulture));
+				unit.SourceSegment.Add(source);
+				unit.TargetSegment.Add(target);
+				unit.SystemFields.CreationUser = unit.SystemFields.ChangeUser = user;
+				memory.LanguageDirection.AddTranslationUnit(unit, new ImportSettings());
+			}
+			project.CascadeItem.CascadeEntryItems = new List<ProjectCascadeEntryItem> { new ProjectCascadeEntryItem(new TranslationProviderItem(memory.Uri, null, true), null, true, true, true, 0) };
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Open the cover.\"\nmsgstr \"Öffnen Sie die Abdeckung.\"\n\nmsgid \"Close the lid.\"\nmsgstr \"Schließen Sie den Deckel.\"\n"), "");
+			var settings = (ISettingsBundle)project.Settings;
+			var model = new TranslationMemoryUpdateTaskSettingsViewModel(settings.GetSettingsGroup<TranslationMemoryUpdateTaskSettings>(), null, project, string.Empty, true, null);
+			model.SetProperties();
+			model.TmImportOptions = TmImportOption.UpdateOnlyIfAreadyOnlyModifiedBySameTm;
+			Assert.True(model.Validate());
+			model.Save();
+			project.Save();
+
+			var sequence = provider.Workflow.CreateComplexTaskTemplate("Prepare and update", string.Empty,
+				new[] { "Scan", "Conversion", "Split", "UpdateMasterTm" }.Select(task => provider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks." + task)).ToArray());
+			var task = project.CreateNewAutomaticTask(sequence, project.GetTranslatableFiles(English));
+			using (var request = new ExecuteTasksJobRequest(task))
+			{
+				WaitFor(GlobalServices.JobService.ScheduleCompoundJob(task.Name, new IJobRequest[] { request }));
+			}
+
+			var iterator = new RegularIterator();
+			var units = new FileBasedTranslationMemory(memory.FilePath).LanguageDirection.GetTranslationUnits(ref iterator)
+				.ToDictionary(unit => unit.SourceSegment.ToPlain(), unit => unit.TargetSegment.ToPlain());
+			Assert.Equal("Deckel auf.", units["Open the cover."]);
+			Assert.Equal("Schließen Sie den Deckel.", units["Close the lid."]);
 		}
 	}
 }

@@ -80,6 +80,14 @@ namespace Garletor.Desktop.Platform.MVVM
 		}
 
 		/// <summary>
+		/// Announces the property the expression names.
+		/// </summary>
+		protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
+		{
+			OnPropertyChanged(GetName(property));
+		}
+
+		/// <summary>
 		/// Announces a property whose value changed without its setter (and the properties that depend upon it).
 		/// </summary>
 		protected void NotifySet(string propertyName)

@@ -173,6 +173,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
                     _importSettings.ExistingTUsUpdateMode = ImportSettings.TUUpdateMode.KeepMostRecent;
                     break;
 
+                case TmImportOption.UpdateOnlyIfAreadyOnlyModifiedBySameTm:
+                    _importSettings.ExistingTUsUpdateMode = ImportSettings.TUUpdateMode.OverwriteIfChangedBySameUser;
+                    break;
+
                 // An unrecognised option falls back to adding a new translation.
                 default:
                     _importSettings.ExistingTUsUpdateMode = ImportSettings.TUUpdateMode.AddNew;

@@ -1,13 +1,14 @@
 using Garletor.Desktop.Platform.Settings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask;
+using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemoryUpdate;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
 	/// <summary>
 	/// The batch processing category of the language pairs: its general page sets how batch tasks process translation
 	/// units; the batch tasks' own pages follow, under the page ids the tasks require (the translate task's
-	/// "BatchProcessing_Pretranslation"), and the segment lock task's page.
+	/// "BatchProcessing_Pretranslation"), the segment lock task's page and the translation memory update tasks' page.
 	/// </summary>
 	internal class BatchProcessingSettingsPageCategory : AbstractProjectConfigurationSettingsCategory
 	{
@@ -23,6 +24,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			AddSettingsPage(new ProjectConfigurationSettingsPageReference<SegmentLockTaskSettingsPage>("BatchProcessing_SegmentLock",
 				StringResources.SegmentLockTaskSettingsPage_Name, StringResources.SegmentLockTaskSettingsPage_Description,
 				"BatchProcessing_SegmentLock", ProjectConfiguration, LanguageDirection));
+			AddSettingsPage(new ProjectConfigurationSettingsPageReference<TranslationMemoryUpdateTaskSettingsPage>("BatchProcessing_TranslationMemoryUpdate",
+				StringResources.TranslationMemoryUpdateTaskSettingsPage_Name, StringResources.TranslationMemoryUpdateTaskSettingsPage_Description,
+				"BatchProcessing_TranslationMemoryUpdate", ProjectConfiguration, LanguageDirection));
 		}
 	}
 }

@@ -19,6 +19,11 @@ namespace Garletor.ProjectApi.Settings.SettingTypes
         /// Only the translation the unit holds now is overwritten.
         /// </summary>
         OverwriteCurrentTranslation = 5,
-        KeepOldestTranslation = 6
+        KeepOldestTranslation = 6,
+        /// <summary>
+        /// A unit whose source is there with another translation is overwritten only when the
+        /// memory's own user changed it last; another user's unit is left as it is.
+        /// </summary>
+        UpdateOnlyIfAreadyOnlyModifiedBySameTm = 7
     }
 }

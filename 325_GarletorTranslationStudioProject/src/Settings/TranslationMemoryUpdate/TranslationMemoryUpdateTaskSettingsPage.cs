@@ -37,7 +37,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
                                                                               ProjectConfiguration,
                                                                               _settingsPageStrategy.GetDisabledMessageFor(Project),
                                                                               _settingsPageStrategy.IsPageEnabledFor(Project),
+#if TM_USER_ID_DIALOG
                                                                               new ChangeTmUserIdCommand(ProjectConfiguration, _generalTranslationMemorySettings));
+#else
+                                                                              null);
+#endif
             
                 _view = new TranslationMemoryUpdateTaskSettingsView { DataContext = _viewModel };
                 // Loads the values into the view model after the view has its DataContext.
