@@ -28,8 +28,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		}
 
 		/// <summary>
-		/// The view's groups join the home ribbon, shown while the view is active. The file list's layouts combo box of
-		/// the view group waits (FILE_LIST_LAYOUTS: the list is no data list with layouts), so none is given.
+		/// The view's groups join the home ribbon, shown while the view is active. The view group's file list layouts combo
+		/// box is another version (FILE_LIST_LAYOUTS: the list is no data list with layouts), so none is given.
 		/// </summary>
 		protected override void OnInit(ISettingsGroup settings)
 		{
