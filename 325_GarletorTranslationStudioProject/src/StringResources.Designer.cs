@@ -3568,5 +3568,41 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsControl_NoStatusSelected", resourceCulture);
             }
         }
+
+        internal static string ProjectTermbaseFieldsSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseFieldsSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseFieldsSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseFieldsSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string SelectedFields_SelectAll {
+            get {
+                return ResourceManager.GetString("SelectedFields_SelectAll", resourceCulture);
+            }
+        }
+
+        internal static string Source {
+            get {
+                return ResourceManager.GetString("Source", resourceCulture);
+            }
+        }
+
+        internal static string Target {
+            get {
+                return ResourceManager.GetString("Target", resourceCulture);
+            }
+        }
+
+        internal static string Term {
+            get {
+                return ResourceManager.GetString("Term", resourceCulture);
+            }
+        }
     }
 }

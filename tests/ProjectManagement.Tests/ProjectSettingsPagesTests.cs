@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.ProjectManagement.Settings.NumberAndCurrency;
 using Garletor.TranslationStudio.ProjectManagement.Settings.DatesAndTimes;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Moq;
+using TB = Garletor.TranslationResourcesApi.TB;
 using Xunit;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Tests
@@ -256,6 +257,57 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var saved = OtherProviderOf(provider).GetProject(project.Guid).TermbaseConfiguration;
 			Assert.Equal(file, MultiTerm.Core.Settings.TermbaseSettings.FromXml(saved.Termbases.Single().SettingsXml).Path);
 			Assert.Equal(70, saved.RecognitionOptions.MinimumMatchValue);
+		}
+
+		/// <summary>
+		/// The termbases category's fields page lists the fields of each enabled project termbase, opened by the termbase
+		/// configuration's termbases provider through the plug-ins' terminology provider factories (here a termbase's
+		/// factory, as a plug-in adds one to the program's container): its entry fields, then its language and term fields
+		/// under the source and the target. The page's view is WPF, so the test takes the model the page gives its view.
+		/// </summary>
+		[Fact]
+		public void TheTermbasesCategorysFieldsPageListsTheFieldsOfAProjectTermbase()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var address = new Uri("testtb://" + Guid.NewGuid().ToString("N") + "/");
+			var fields = new[] { ("Subject", TB.FieldLevel.EntryLevel), ("Definition", TB.FieldLevel.LanguageLevel), ("Status", TB.FieldLevel.TermLevel) }
+				.Select(field => new TB.DescriptiveField { Label = field.Item1, Level = field.Item2 }).ToArray();
+			var termbase = Mock.Of<TB.ITerminologyProvider>(tb => tb.Name == "Printers" && tb.Uri == address && tb.IsInitialized
+				&& tb.Definition == new TB.Definition(fields, new TB.DefinitionLanguage[0]));
+			var factory = Mock.Of<TB.ITerminologyProviderFactory>(f => f.SupportsTerminologyProviderUri(address) && f.CreateTerminologyProvider(address) == termbase);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var reference = dialog.SettingsPageCategories["ProjectTermbaseSettingsCategory"];
+				var site = new Mock<ISettingsPageCategorySite>();
+				site.SetupProperty(s => s.DataSource, project.Settings);
+				site.Setup(s => s.Host).Returns(dialog);
+				site.Setup(s => s.Reference).Returns(reference);
+				reference.SettingsPageCategory.Init(site.Object);
+				Assert.NotNull(reference.SettingsPageCategory.SettingsPages["ProjectTermbaseFieldsSettingsPage"]);
+				var termbases = dialog.GetInitializedPage(reference.SettingsPageCategory.SettingsPages["ProjectTermbaseSettingsPage"]);
+				((Terminology.ProjectTermbasesControl)termbases.GetControl()).AddTermbases(new[] { termbase });
+				termbases.Save();
+
+				var plugins = new Garletor.Desktop.Platform.DI.SimpleInjectorContainerWrapper();
+				new Garletor.Desktop.Platform.PlatformModule().Initialize(plugins);
+				new Garletor.Terminology.TerminologyProvider.Core.TerminologyProviderCoreModule().Initialize(plugins);
+				new TB.TerminologyProvidersModule().Initialize(plugins);
+				plugins.AppendCollection(() => factory, Garletor.Platform.Interfaces.DI.Lifestyle.Singleton);
+				var model = (Settings.Terminology.ProjectTermbaseFieldsSettingsViewModel)typeof(Settings.Terminology.ProjectTermbaseFieldsSettingsPage)
+					.GetMethod("BuildViewModel", BindingFlags.NonPublic | BindingFlags.Static)
+					.Invoke(null, new object[] { null, ((ProjectTermbaseSettingsCategory)reference.SettingsPageCategory).TermbaseConfiguration });
+
+				var listed = model.AllProviders.Single().Fields.Single();
+				Assert.Equal("Printers", listed.DisplayLabel);
+				Assert.Equal(new[] { "Subject", "Source", "Target" }, listed.Fields.Select(field => field.DisplayLabel));
+				Assert.All(listed.Fields.Skip(1), language =>
+				{
+					Assert.Equal(new[] { "Definition", "Term" }, language.Fields.Select(field => field.DisplayLabel));
+					Assert.Equal("Status", language.Fields[1].Fields.Single().DisplayLabel);
+				});
+			}
 		}
 
 		/// <summary>

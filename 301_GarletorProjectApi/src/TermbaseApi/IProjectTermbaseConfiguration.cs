@@ -23,6 +23,11 @@ namespace Garletor.ProjectApi.TermbaseApi
         IProjectTermbaseConfigurationFactory Factory { get; }
 
         /// <summary>
+        /// Opens the termbases this configuration holds.
+        /// </summary>
+        IProjectTermbasesProvider TermbasesProvider { get; }
+
+        /// <summary>
         /// Gives each project language without an index the termbase index whose name matches it.
         /// </summary>
         void GuessLanguageIndexes();

@@ -36,6 +36,8 @@ namespace Garletor.ProjectApi.Implementation.TermbaseApi
             get { return _factory; }
         }
 
+        public IProjectTermbasesProvider TermbasesProvider { get; } = new ProjectTermbasesProvider();
+
         /// <summary>
         /// Gives each language without an index the index of the first termbase whose languages
         /// name it, matched by culture name, then by the language's name.

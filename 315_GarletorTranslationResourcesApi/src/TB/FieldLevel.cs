@@ -16,6 +16,12 @@ namespace Garletor.TranslationResourcesApi.TB
 		/// <summary>
 		/// Fields applying to a single term (in an entry).
 		/// </summary>
-		TermLevel = 3
+		TermLevel = 3,
+		/// <summary>
+		/// The names callers give the levels: the entry's (general) fields, a language's and a term's.
+		/// </summary>
+		General = EntryLevel,
+		Language = LanguageLevel,
+		Term = TermLevel
 	}
 }

@@ -120,7 +120,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
                   this.ProjectConfiguration)
                );
 
-#if TERMBASE_FIELDS_PAGE
 			// This page is given the same "Recognition_Options" value as the recognition page.
 			AddSettingsPage(
 				new ProjectConfigurationSettingsPageReference<Terminology.ProjectTermbaseFieldsSettingsPage>(
@@ -130,7 +129,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 					"Recognition_Options",
 					this.ProjectConfiguration)
 			 );
-#endif
 		}
     }
 }

@@ -6,6 +6,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.MultiTerm.Core.Settings;
 using Garletor.ProjectApi.Implementation.TermbaseApi;
+using TermbaseSettings = Garletor.MultiTerm.Core.Settings.TermbaseSettings;
 using Garletor.ProjectApi.TermbaseApi;
 using Garletor.TranslationResourcesApi.TB;
 

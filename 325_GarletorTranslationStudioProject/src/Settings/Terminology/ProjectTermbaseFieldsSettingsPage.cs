@@ -15,7 +15,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology
 	[ExcludeFromCodeCoverage]
 	public class ProjectTermbaseFieldsSettingsPage : AbstractProjectConfigurationSettingsPage, ISettingsPageSiteAware
 	{
-		private ProjectTermbaseFieldsSettingsPageView _view;
+		// Not typed with the WPF view, so that the page's class loads where WPF does not (Mono).
+		private object _view;
 		private ProjectTermbaseFieldsSettingsViewModel _viewModel;
 
 		public ISettingsPageSite Site { get; set; }
@@ -38,7 +39,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology
 			// The view is built only once, but the view model is rebuilt every time. The old view
 			// model is passed in so that unsaved picks carry over.
 			_viewModel = BuildViewModel(_viewModel, Category.TermbaseConfiguration);
-			_view.DataContext = _viewModel;
+			((ProjectTermbaseFieldsSettingsPageView)_view).DataContext = _viewModel;
 			return _view;
 		}
 		
