@@ -3604,5 +3604,47 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("Term", resourceCulture);
             }
         }
+
+        internal static string TranslationQualityAssessmentDocumentTypesSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentDocumentTypesSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentDocumentTypesSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentDocumentTypesSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityProfileSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityProfileSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityProfileSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityProfileSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_FileFilter {
+            get {
+                return ResourceManager.GetString("TQAProfile_FileFilter", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_ExportFailed {
+            get {
+                return ResourceManager.GetString("TQAProfile_ExportFailed", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_ImportFailed {
+            get {
+                return ResourceManager.GetString("TQAProfile_ImportFailed", resourceCulture);
+            }
+        }
     }
 }

@@ -1,12 +1,21 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Garletor.ProjectApi;
+using Garletor.Core.Settings;
+using Garletor.Desktop.Platform.Interfaces.FileSelection;
+using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi.Settings;
+using Garletor.ProjectApi.Settings.SettingsPageStrategy;
+using Garletor.ProjectApi.Settings.SettingTypes;
 using Garletor.TranslationStudio.Common.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.CategorySettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
+using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.ProfileSettings;
+using Moq;
 using Xunit;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Tests
@@ -28,7 +37,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
 			{
 				var tqa = dialog.GetInitializedCategory(dialog.SettingsPageCategories["TranslationQualityAssessmentSettingsCategory"]);
-				Assert.Equal(new[] { "General", "TranslationQualityAssessmentCategorySettingsPage", "TranslationQualityAssessmentSeveritySettingsPage", "TranslationQualityFailCriteriaSettingsPage" },
+				Assert.Equal(new[] { "General", "TranslationQualityAssessmentCategorySettingsPage", "TranslationQualityAssessmentSeveritySettingsPage", "TranslationQualityFailCriteriaSettingsPage",
+					"TranslationQualityAssessmentDocumentTypesSettingsPage", "TranslationQualityProfileSettingsPage" },
 					tqa.SettingsPages.Select(page => page.Id));
 				var page = (CategorySettingsPage)dialog.GetInitializedPage(tqa.SettingsPages["TranslationQualityAssessmentCategorySettingsPage"]);
 				// What the page's GetControl does, less the WPF view that hosts the control (Mono has no WPF).
@@ -75,6 +85,51 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var category = Assert.Single(saved.Categories);
 			Assert.Equal("Accuracy", category.Name);
 			Assert.Equal("AC", category.Abbreviation);
+		}
+
+		/// <summary>
+		/// The TQA category's profiles page: its model exports a project's TQA settings as a profile file (the file the
+		/// platform's save file dialog names) and imports the file (the one its open file dialog names) into another
+		/// project's TQA settings, which keep the categories, severities, scores, fail criteria and document types once the
+		/// page and the project are saved. The page's view is WPF, so the test drives the model the page gives it.
+		/// </summary>
+		[Fact]
+		public void ATqaProfileExportedFromAProjectIsImportedIntoAnotherProjectsTqaSettings()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var source = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var settings = ((ISettingsBundle)source.Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var accuracy = new AssessmentCategoryConfigurationItem { Id = Guid.NewGuid(), Name = "Accuracy", Abbreviation = "AC" };
+			accuracy.SubCategories = new List<AssessmentSubCategoryConfigurationItem> { new AssessmentSubCategoryConfigurationItem { Id = Guid.NewGuid(), ParentId = accuracy.Id, Name = "Omission" } };
+			var major = new AssessmentSeverityConfigurationItem { Id = Guid.NewGuid(), Name = "Major", Score = 5 };
+			settings.Categories = new AssessmentCategoryConfigurationList { accuracy };
+			settings.Severities = new AssessmentSeverityConfigurationList { major };
+			settings.Scores = new AssessmentScoreItemList { new AssessmentScoreItem { CategoryId = accuracy.Id, SeverityId = major.Id, ScoreValue = 5 } };
+			settings.FailCriteriaScore.Value = 7;
+			settings.DocumentTypes.Value = new DocumentTypeConfigurationList { new DocumentTypeConfigurationItem { Name = "Manual" } };
+			var file = Path.Combine(_folder, "Strict.xml");
+			var strategy = Mock.Of<ITqaSettingsPageStrategy>(s => s.IsPageEnabledFor(It.IsAny<IProject>()));
+			var save = Mock.Of<ISaveFileDialog>(d => d.FileName == file && d.ShowDialog(It.IsAny<Action>(), It.IsAny<Action>()));
+			var open = Mock.Of<IOpenFileDialog>(d => d.FileName == file && d.ShowDialog(It.IsAny<Action>(), It.IsAny<Action>()));
+			ProfileSettingsViewModel Page(IProject project, TranslationQualityAssessmentSettings tqa) => new ProfileSettingsViewModel(strategy, project, tqa,
+				new ProfileSettingsImportExportService(new TQAProcessor(), Mock.Of<IMessageService>(), open, save));
+
+			Page(source, settings).ExportCommand.Execute(null);
+			var target = provider.CreateNewProject(Path.Combine(_folder, "Other", "Other.sdlproj"), English, German, (IProjectTemplate)null);
+			var bundle = (ISettingsBundle)target.Settings;
+			var page = Page(target, bundle.GetSettingsGroup<TranslationQualityAssessmentSettings>());
+			page.ImportCommand.Execute(null);
+			page.Save(bundle);
+			target.Save();
+
+			var kept = ((ISettingsBundle)OtherProviderOf(provider).GetProject(target.Guid).Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var category = kept.Categories.Single();
+			Assert.Equal(("Accuracy", "AC", accuracy.Id), (category.Name, category.Abbreviation, category.Id));
+			Assert.Equal("Omission", category.SubCategories.Single().Name);
+			Assert.Equal(("Major", 5), (kept.Severities.Single().Name, kept.Severities.Single().Score));
+			Assert.Equal((accuracy.Id, major.Id, 5), (kept.Scores.Single().CategoryId, kept.Scores.Single().SeverityId, kept.Scores.Single().ScoreValue));
+			Assert.Equal(7, kept.FailCriteriaScore.Value);
+			Assert.Equal("Manual", kept.DocumentTypes.Value.Single().Name);
 		}
 	}
 }

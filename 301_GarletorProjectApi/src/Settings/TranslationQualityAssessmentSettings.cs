@@ -18,6 +18,7 @@ namespace Garletor.ProjectApi.Settings
         private const string FailCriteriaScoreSetting = "FailCriteriaScore";
         private const string FailCriteriaLengthSetting = "FailCriteriaLength";
         private const string FailCriteriaUnitSetting = "FailCriteriaUnit";
+        private const string DocumentTypesSetting = "DocumentTypes";
 
         /// <summary>
         /// The type of the severity that repetitions take.
@@ -128,6 +129,14 @@ namespace Garletor.ProjectApi.Settings
             get { return GetSetting<string>(FailCriteriaUnitSetting); }
         }
 
+        /// <summary>
+        /// The document types the assessment applies to.
+        /// </summary>
+        public Setting<DocumentTypeConfigurationList> DocumentTypes
+        {
+            get { return GetSetting<DocumentTypeConfigurationList>(DocumentTypesSetting); }
+        }
+
         protected override object GetDefaultValue(string settingId)
         {
             switch (settingId)
@@ -138,6 +147,8 @@ namespace Garletor.ProjectApi.Settings
                     return new AssessmentSeverityConfigurationList();
                 case ScoresSetting:
                     return new AssessmentScoreItemList();
+                case DocumentTypesSetting:
+                    return new DocumentTypeConfigurationList();
                 default:
                     return base.GetDefaultValue(settingId);
             }

@@ -6,10 +6,8 @@ using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.CategorySettings;
-#if TQA_PROFILES
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.DocumentTypes;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.ProfileSettings;
-#endif
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.ScoringSettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.SeveritySettings;
@@ -99,7 +97,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                                                       StringResources.TranslationQualityFailCriteriaSettingsPage_Description,
                                                       "TQA_Scoring"));
 
-#if TQA_PROFILES
             AddSettingsPage(new SettingsPageReference(new DocumentTypesSettingsPage(settings, _tqaSettingsPageStrategy),
                                                       "TranslationQualityAssessmentDocumentTypesSettingsPage",
                                                       StringResources.TranslationQualityAssessmentDocumentTypesSettingsPage_Name,
@@ -111,7 +108,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                                                       StringResources.TranslationQualityProfileSettingsPage_Name,
                                                       StringResources.TranslationQualityProfileSettingsPage_Description,
                                                       "TQA_Profiles"));
-#endif
         }
 
         /// <summary>

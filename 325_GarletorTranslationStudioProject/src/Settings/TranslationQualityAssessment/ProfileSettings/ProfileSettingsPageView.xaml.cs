@@ -8,8 +8,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
     public partial class ProfileSettingsPageView : UserControl
     {
         /// <summary>
-        /// Builds the page from its XAML, which holds only an empty grid, so the view has no
-        /// content or logic of its own yet.
+        /// Builds the page from its XAML: the import and export buttons its view model's commands run.
         /// </summary>
         public ProfileSettingsPageView()
         {
