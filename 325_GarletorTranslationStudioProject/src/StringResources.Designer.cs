@@ -3562,5 +3562,101 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("ScanSettingsPage_Description", resourceCulture);
             }
         }
+
+        internal static string TranslationMemoryUpdateTaskSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryUpdateTaskSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationMemoryUpdateTaskSettingsControl_NoStatusSelected {
+            get {
+                return ResourceManager.GetString("TranslationMemoryUpdateTaskSettingsControl_NoStatusSelected", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseFieldsSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseFieldsSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string ProjectTermbaseFieldsSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("ProjectTermbaseFieldsSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string SelectedFields_SelectAll {
+            get {
+                return ResourceManager.GetString("SelectedFields_SelectAll", resourceCulture);
+            }
+        }
+
+        internal static string Source {
+            get {
+                return ResourceManager.GetString("Source", resourceCulture);
+            }
+        }
+
+        internal static string Target {
+            get {
+                return ResourceManager.GetString("Target", resourceCulture);
+            }
+        }
+
+        internal static string Term {
+            get {
+                return ResourceManager.GetString("Term", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentDocumentTypesSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentDocumentTypesSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityAssessmentDocumentTypesSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityAssessmentDocumentTypesSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityProfileSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("TranslationQualityProfileSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string TranslationQualityProfileSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("TranslationQualityProfileSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_FileFilter {
+            get {
+                return ResourceManager.GetString("TQAProfile_FileFilter", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_ExportFailed {
+            get {
+                return ResourceManager.GetString("TQAProfile_ExportFailed", resourceCulture);
+            }
+        }
+
+        internal static string TQAProfile_ImportFailed {
+            get {
+                return ResourceManager.GetString("TQAProfile_ImportFailed", resourceCulture);
+            }
+        }
     }
 }
