@@ -124,14 +124,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// </summary>
 		public ImportResult AddTranslationUnit(TranslationUnit translationUnit, ImportSettings settings, out IEnumerable<CascadeMessage> messages)
 		{
-			ImportResult result = Update(direction => direction.AddTranslationUnit(translationUnit, settings));
-			messages = CascadeEntries.Where(entry => !entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsUpdate
-					|| entry.TranslationProviderLanguageDirection.TranslationProvider.IsReadOnly)
-				.Select(entry => new CascadeMessage(entry, entry.TranslationProviderLanguageDirection.TranslationProvider.SupportsUpdate
-					? CascadeMessageCode.TranslationProviderIsReadOnly
-					: CascadeMessageCode.TranslationProviderDoesNotSupportUpdate, null))
-				.ToList();
-			return result;
+			var skipped = new List<CascadeMessage>();
+			messages = skipped;
+			return Update(direction => direction.AddTranslationUnit(translationUnit, settings), skipped);
 		}
 
 		public ImportResult[] AddTranslationUnits(TranslationUnit[] translationUnits, ImportSettings settings)
@@ -301,9 +296,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 
 		/// <summary>
 		/// Writes to every entry whose provider takes updates; returns what the first of them gave,
-		/// null when none does.
+		/// null when none does. An entry passed over is told in <paramref name="skipped"/> when given.
 		/// </summary>
-		private TResult Update<TResult>(Func<ITranslationProviderLanguageDirection, TResult> update) where TResult : class
+		private TResult Update<TResult>(Func<ITranslationProviderLanguageDirection, TResult> update, List<CascadeMessage> skipped = null) where TResult : class
 		{
 			CascadeEntryIndexesUsed.Clear();
 			TResult first = null;
@@ -312,6 +307,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 				ITranslationProviderLanguageDirection direction = CascadeEntries[index].TranslationProviderLanguageDirection;
 				if (!direction.TranslationProvider.SupportsUpdate || direction.TranslationProvider.IsReadOnly)
 				{
+					skipped?.Add(new CascadeMessage(CascadeEntries[index], direction.TranslationProvider.SupportsUpdate
+						? CascadeMessageCode.TranslationProviderIsReadOnly
+						: CascadeMessageCode.TranslationProviderDoesNotSupportUpdate, null));
 					continue;
 				}
 				TResult result = update(direction);

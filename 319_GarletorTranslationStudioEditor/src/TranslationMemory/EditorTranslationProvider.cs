@@ -220,8 +220,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 					var translationUnit = TUConverter.BuildLinguaTranslationUnit(_provider.LanguageDirection, documentProperties, segment.FileProperties,
 						segment.Segment, segment.Segment.Source.ParentParagraphUnit?.Properties, false, false, true);
 					segment.ImportResult = _provider.UpdateCascade.AddTranslationUnit(translationUnit, settings, out var messages);
-					// An entry passed over is told once for the update.
-					_messages.AddRange(messages.Where(message => !_messages.Any(told => told.Entry == message.Entry)));
+					// An entry passed over is told once for the update: every segment passes over the same entries.
+					if (_messages.Count == 0)
+					{
+						_messages.AddRange(messages);
+					}
 					if (segment.ImportResult?.Action == LanguagePlatform.TranslationMemory.Action.Error)
 					{
 						segment.Messages.Add(segment.ImportResult.ErrorCode.ToString());
