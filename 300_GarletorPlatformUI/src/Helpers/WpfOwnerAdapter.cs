@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Interop;
 using Garletor.Platform.UI.Dialogs;
+using Garletor.Platform.UI.Wizard.Framework;
 
 namespace Garletor.Platform.UI.Helpers
 {
@@ -8,7 +9,7 @@ namespace Garletor.Platform.UI.Helpers
     /// A WPF window as the owner of Windows Forms dialogs: its handle wrapped in a window the caller owns (no window
     /// before the WPF window has a handle).
     /// </summary>
-    public class WpfOwnerAdapter
+    public class WpfOwnerAdapter : IOwnerAdapter
     {
         private readonly Window _window;
 
