@@ -1,14 +1,10 @@
-using System;
-using System.Collections.Generic;
-using Garletor.Core.Globalization;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Extensions;
 using Garletor.Desktop.Platform.Services;
-using Garletor.ProjectApi;
-using Garletor.ProjectApi.Events;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.LanguageCloud.Actions.Conditions;
+using Garletor.TranslationStudio.LanguageCloud.Commands;
 using Microsoft.Extensions.Logging;
 
 namespace Garletor.TranslationStudio.LanguageCloud.Actions
@@ -51,20 +47,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Actions
         public override void Execute()
         {
             var project = _condition.Project;
-            var files = new List<IProjectFile>();
-            foreach (Language language in project.TargetLanguages)
-            {
-                files.AddRange(project.GetProjectFiles(language));
-            }
-
-            // A failed download is logged; the files changed event is published on the window's thread either way.
-            System.Threading.Tasks.Task.Run(async () =>
-                await _openFileExecuterFactory.GetOpenFileExecuter(project).OpenFilesAsync(files.ToArray(), true)).ContinueWith(t =>
-            {
-                if (t.IsFaulted)
-                    _logger.LogError(t.Exception, t.Exception.Message);
-                _applicationDispatcher.BeginInvoke((Action)(() => _eventAggregator.Publish(new ProjectFilesUpdatedEvent(project.Guid))));
-            });
+            DownloadAllFilesCommand.DownloadAll(project, _openFileExecuterFactory.GetOpenFileExecuter(project), _eventAggregator, _applicationDispatcher, _logger);
         }
     }
 }

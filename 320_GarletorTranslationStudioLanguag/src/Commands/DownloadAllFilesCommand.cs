@@ -77,15 +77,22 @@ namespace Garletor.TranslationStudio.LanguageCloud.Commands
         {
             // Captured before the background work so the continuation publishes for this project
             // even if the selection changes in the meantime.
-            var project = _condition.Project;
-            var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project);
+            DownloadAll(_condition.Project, _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project), _eventAggregator, _applicationDispatcher, _logger);
+        }
 
+        /// <summary>
+        /// Downloads every target-language file of the project and then publishes its files updated event
+        /// (also the language cloud group's download all files action).
+        /// </summary>
+        internal static void DownloadAll(IProject project, IOpenFileExecuter openFileExecuter, IEventAggregator eventAggregator,
+            IApplicationDispatcher applicationDispatcher, ILogger logger)
+        {
             // Files from all target languages are gathered into a single list on the calling
             // thread before the background work starts.
             var files = new List<IProjectFile>();
-            foreach (var lang in _condition.Project.TargetLanguages)
+            foreach (var lang in project.TargetLanguages)
             {
-                files.AddRange(_condition.Project.GetProjectFiles(lang));
+                files.AddRange(project.GetProjectFiles(lang));
             }
 
             // Opening runs off the UI thread; the continuation runs whether the download succeeds
@@ -96,13 +103,13 @@ namespace Garletor.TranslationStudio.LanguageCloud.Commands
                 // A failure is only logged, not rethrown, so the update event below is still
                 // published.
                 if (t.IsFaulted)
-                    _logger.LogError(t.Exception, t.Exception.Message);
+                    logger.LogError(t.Exception, t.Exception.Message);
 
                 // The event is published through the application dispatcher rather than on the
                 // thread-pool thread the continuation runs on.
-                _applicationDispatcher.BeginInvoke((Action)(() =>
+                applicationDispatcher.BeginInvoke((Action)(() =>
                 {
-                    _eventAggregator.Publish(new ProjectFilesUpdatedEvent(project.Guid));
+                    eventAggregator.Publish(new ProjectFilesUpdatedEvent(project.Guid));
                 }));
             });
         }
