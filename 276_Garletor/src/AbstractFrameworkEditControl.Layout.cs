@@ -748,7 +748,7 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
         float size = baseFont.Size;
         if (_EditControlFontSizeSettings.AdaptFontSizes && properties.n_FontSize > 0)
         {
-            size = Math.Max(_EditControlFontSizeSettings.MinFontSize, Math.Min(_EditControlFontSizeSettings.MaxFontSize, properties.n_FontSize));
+            size = AdaptedSize(properties.n_FontSize);
         }
         if (properties.b_Superscript != 0 || properties.b_Subscript != 0)
         {
@@ -770,8 +770,16 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
         {
             return font;
         }
-        float size = Math.Max(_EditControlFontSizeSettings.MinFontSize, Math.Min(_EditControlFontSizeSettings.MaxFontSize, font.Size));
+        float size = AdaptedSize(font.Size);
         return size == font.Size ? font : FontOf(font.FontFamily.Name, size, font.Style, font);
+    }
+
+    /// <summary>
+    /// The size kept between the font size settings' minimum and maximum.
+    /// </summary>
+    private float AdaptedSize(float size)
+    {
+        return Math.Max(_EditControlFontSizeSettings.MinFontSize, Math.Min(_EditControlFontSizeSettings.MaxFontSize, size));
     }
 
     /// <summary>
