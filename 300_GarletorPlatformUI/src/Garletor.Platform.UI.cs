@@ -762,6 +762,30 @@ namespace Garletor.Platform.UI.Wizard.Framework
             InitializeComponent();
         }
     }
+
+    /// <summary>
+    /// Lets a WPF window act as owner where a Win32 window is expected.
+    /// </summary>
+    internal class WpfOwnerAdapter : IOwnerAdapter
+    {
+        private readonly Window _window;
+
+        public WpfOwnerAdapter(Window window)
+        {
+            _window = window;
+        }
+
+        /// <summary>
+        /// Each call wraps the window's handle in a new object that the caller owns. Before the WPF
+        /// window has a handle, WindowInteropHelper.Handle is zero, so the wrapper holds no window.
+        /// </summary>
+        public IDisposableWin32Window Get()
+        {
+            DisposableNativeWindow owner = new DisposableNativeWindow();
+            owner.AssignHandle(new WindowInteropHelper(_window).Handle);
+            return owner;
+        }
+    }
 }
 
 namespace Garletor.Platform.UI.Dpi

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Interop;
 using Garletor.Platform.UI.Dialogs;
-using Garletor.Platform.UI.Wizard.Framework;
 
 namespace Garletor.Platform.UI.Helpers
 {
@@ -9,7 +8,7 @@ namespace Garletor.Platform.UI.Helpers
     /// A WPF window as the owner of Windows Forms dialogs: its handle wrapped in a window the caller owns (no window
     /// before the WPF window has a handle).
     /// </summary>
-    public class WpfOwnerAdapter : IOwnerAdapter
+    public class WpfOwnerAdapter
     {
         private readonly Window _window;
 
