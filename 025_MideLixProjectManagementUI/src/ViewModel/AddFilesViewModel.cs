@@ -1,6 +1,5 @@
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.Common.AddFilesControl;
-using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.AddFilesControl.Interfaces;
 using Garletor.TranslationStudio.Common.Files.ChangeFileType;
 using MideLix.ProjectManagement.UI.Helpers.AddFilesCommand;
@@ -40,27 +39,6 @@ namespace MideLix.ProjectManagement.UI.ViewModel
         public void CancelChanges()
         {
             (_dataController as AddFilesProjectFileDataController)?.CancelChanges();
-        }
-
-        public override void OnProjectFilesChanged(ProjectFilesChangedEvent projectFilesChanged)
-        {
-            _dispatcherService.Invoke(RefreshProjectFiles);
-        }
-
-        public override void OnProjectFoldersChanged(ProjectFoldersChangedEvent projectFoldersChanged)
-        {
-            if (_dataController.FileData == null)
-            {
-                return;
-            }
-            _dispatcherService.Invoke(() =>
-            {
-                if (projectFoldersChanged.Action == FoldersChangedAction.Merged)
-                {
-                    ProjectFolders = null;
-                }
-                RefreshProjectFolders(projectFoldersChanged);
-            });
         }
     }
 }

@@ -9,6 +9,7 @@ using Garletor.ProjectApi;
 using Garletor.Core.Globalization;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common.AddFilesControl.Events;
+using Garletor.TranslationStudio.Common.AddFilesControl.Interfaces;
 using Garletor.TranslationStudio.Common.Files;
 
 namespace Garletor.TranslationStudio.Common.AddFilesControl
@@ -24,7 +25,6 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
         private ProjectFileData _fileData;
 
         public abstract bool AddFiles(Folder parentFolder, List<string> paths);
-        public abstract void OnDispose(bool disposing);
         public abstract void OnLoaded();
 
         public AbstractProjectFileDataController(IEventAggregator eventAggregator, IMessageService messageService, IDirectory directoryWrapper)
@@ -44,6 +44,11 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
 
         public IMessageService MessageService { get; }
 
+        /// <summary>
+        /// Runs the add files jobs of the subclass's AddFiles and of QuickAddFiles.
+        /// </summary>
+        protected IAddFilesOrchestrator AddFilesOrchestrator { get; set; }
+
         public Folder SelectedFolder { get; set; }
 
         public IReadOnlyCollection<ProjectFile> ProjectFiles { get; set; }
@@ -58,6 +63,41 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             // Adds under whichever folder is selected at call time, so SelectedFolder must be set
             // first.
             return AddFiles(SelectedFolder, paths);
+        }
+
+        /// <summary>
+        /// Takes the files as they are, each into its folder, new folders first.
+        /// </summary>
+        public void QuickAddFiles(Dictionary<KeyValuePair<Folder, string>, List<IProjectFile>> filesToAdd, List<Folder> newFolders)
+        {
+            foreach (var folder in newFolders ?? new List<Folder>())
+            {
+                FileData.AddFolder(folder.Parent, folder.Name);
+            }
+            foreach (var entry in filesToAdd)
+            {
+                AddFilesOrchestrator.ExecuteQuickAddFiles(entry.Key.Key, entry.Value.Select(file => file.LocalFilePath).ToList(), FileData);
+            }
+        }
+
+        /// <summary>
+        /// Works on <paramref name="newProject"/> from now on: its files in its source language, the root folder selected.
+        /// </summary>
+        public void ChangeProject(IProject newProject)
+        {
+            if (FileData != null)
+            {
+                UnsubscribeFromFileDataEvents();
+            }
+            Project = newProject;
+            FileData = newProject == null ? null : new ProjectFileData(newProject);
+            SelectedFolder = FileData?.GetRootFolders()[0];
+            if (FileData != null)
+            {
+                SubscribeToFileDataEvents();
+            }
+            _eventAggregator.Publish(new ProjectFoldersChangedEvent { Action = FoldersChangedAction.Merged });
+            _eventAggregator.Publish(new ProjectFilesChangedEvent());
         }
 
         public void CreateFolder(Folder parentFolder, string folderName)
@@ -195,10 +235,17 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             FileData.FoldersChanged -= OnFileDataFoldersChanged;
         }
 
+        public virtual void OnDispose(bool disposing)
+        {
+            if (disposing && FileData != null)
+            {
+                UnsubscribeFromFileDataEvents();
+            }
+        }
+
         public void Dispose()
         {
-            // Calls the abstract OnDispose, not Dispose(bool), so unsubscribing happens only if
-            // the subclass does it.
+            // Calls OnDispose, not Dispose(bool).
             OnDispose(true);
             GC.SuppressFinalize(this);
         }

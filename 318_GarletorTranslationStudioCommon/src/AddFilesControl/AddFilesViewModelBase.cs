@@ -244,10 +244,23 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
 
         public virtual void OnProjectFilesChanged(ProjectFilesChangedEvent projectFilesChanged)
         {
+            _dispatcherService.Invoke(RefreshProjectFiles);
         }
 
         public virtual void OnProjectFoldersChanged(ProjectFoldersChangedEvent projectFoldersChanged)
         {
+            if (_dataController.FileData == null)
+            {
+                return;
+            }
+            _dispatcherService.Invoke(() =>
+            {
+                if (projectFoldersChanged.Action == FoldersChangedAction.Merged)
+                {
+                    ProjectFolders = null;
+                }
+                RefreshProjectFolders(projectFoldersChanged);
+            });
         }
 
         private void OnSelectedDirectoryChanged(SelectedProjectDirectoryEvent directoryChanged)

@@ -4,7 +4,6 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Common.AddFilesControl;
-using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.AddFilesControl.Interfaces;
 using Garletor.TranslationStudio.Common.Files;
 
@@ -17,8 +16,6 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
     /// </summary>
     public class AddFilesProjectFileDataController : AbstractProjectFileDataController, IFileDataController
     {
-        private readonly IEventAggregator _eventAggregator;
-        private readonly IAddFilesOrchestrator _addFilesOrchestrator;
         private HashSet<System.Guid> _filesWhenLoaded = new HashSet<System.Guid>();
 
         public AddFilesProjectFileDataController(IProject project, IEventAggregator eventAggregator, IMessageService messageService,
@@ -26,8 +23,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
             : base(eventAggregator, messageService, directoryWrapper)
         {
             Project = project;
-            _eventAggregator = eventAggregator;
-            _addFilesOrchestrator = addFilesOrchestrator;
+            AddFilesOrchestrator = addFilesOrchestrator;
         }
 
         /// <summary>
@@ -39,22 +35,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
             {
                 return false;
             }
-            return _addFilesOrchestrator.ExecuteAddFilesOperation(parentFolder ?? FileData.GetRootFolders()[0], paths, FileData);
-        }
-
-        /// <summary>
-        /// Takes the files as they are, each into its folder, new folders first.
-        /// </summary>
-        public void QuickAddFiles(Dictionary<KeyValuePair<Folder, string>, List<IProjectFile>> filesToAdd, List<Folder> newFolders)
-        {
-            foreach (var folder in newFolders ?? new List<Folder>())
-            {
-                FileData.AddFolder(folder.Parent, folder.Name);
-            }
-            foreach (var entry in filesToAdd)
-            {
-                _addFilesOrchestrator.ExecuteQuickAddFiles(entry.Key.Key, entry.Value.Select(file => file.LocalFilePath).ToList(), FileData);
-            }
+            return AddFilesOrchestrator.ExecuteAddFilesOperation(parentFolder ?? FileData.GetRootFolders()[0], paths, FileData);
         }
 
         /// <summary>
@@ -62,24 +43,8 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
         /// </summary>
         public override void OnLoaded()
         {
-            if (FileData != null)
-            {
-                UnsubscribeFromFileDataEvents();
-            }
-            FileData = new ProjectFileData(Project);
-            SelectedFolder = FileData.GetRootFolders()[0];
             _filesWhenLoaded = new HashSet<System.Guid>(Project.GetProjectFiles(Project.SourceLanguage).Select(file => file.Guid));
-            SubscribeToFileDataEvents();
-            _eventAggregator.Publish(new ProjectFoldersChangedEvent { Action = FoldersChangedAction.Merged });
-            _eventAggregator.Publish(new ProjectFilesChangedEvent());
-        }
-
-        /// <summary>
-        /// Keeps the files added: the project is saved.
-        /// </summary>
-        public void SaveChanges()
-        {
-            Project.Save();
+            ChangeProject(Project);
         }
 
         /// <summary>
@@ -95,14 +60,6 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
             if (added.Count > 0)
             {
                 RemoveFiles(added, true);
-            }
-        }
-
-        public override void OnDispose(bool disposing)
-        {
-            if (disposing && FileData != null)
-            {
-                UnsubscribeFromFileDataEvents();
             }
         }
     }

@@ -23,7 +23,8 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
         public AddFilesWindow GetAddFilesWindow(IFileDataController projectFileDataController, IProjectFolderService projectFolderService)
         {
             var window = new AddFilesWindow();
-            new System.Windows.Interop.WindowInteropHelper(window).Owner = _studioWindow.NativeWindow.Handle;
+            // The handle is made now, over the program's window: the panel's file dialogs are owned by it.
+            new System.Windows.Interop.WindowInteropHelper(window) { Owner = _studioWindow.NativeWindow.Handle }.EnsureHandle();
             window.DataContext = _addFilesWindowViewModelBuilder.GetAddFilesViewModel(projectFileDataController.Project, window);
             return window;
         }

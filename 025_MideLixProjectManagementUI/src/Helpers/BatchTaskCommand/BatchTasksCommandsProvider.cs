@@ -143,7 +143,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
             var selectedFiles = _selectedFiles;
 
             // Combined tasks are also withheld from LC projects, which simple tasks are not.
-            if (_project == null || _project.Status is not (ProjectStatus.Pending or ProjectStatus.InProgress) ||
+            if (!ProjectAcceptsTasks ||
                  _project.IsLCProject || selectedFiles == null || selectedFiles.Count == 0)
             {
                 return new List<IComplexTaskTemplate>();
@@ -158,11 +158,17 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
 
             return complexTaskTemplates;
         }
+
+        /// <summary>
+        /// Tasks run on a project that is pending or in progress.
+        /// </summary>
+        private bool ProjectAcceptsTasks => _project != null && _project.Status is ProjectStatus.Pending or ProjectStatus.InProgress;
+
         protected List<ITaskTemplate> GetSimpleTaskTemplates()
         {
             var selectedFiles = _selectedFiles;
 
-            if (_project == null || _project.Status is not (ProjectStatus.Pending or ProjectStatus.InProgress) || 
+            if (!ProjectAcceptsTasks || 
                 selectedFiles == null || selectedFiles.Count == 0)
             {
                 return new List<ITaskTemplate>();
@@ -191,7 +197,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
 
         protected void AddCustomTaskCommand()
         {
-            if (_project != null && _project.Status is ProjectStatus.Pending or ProjectStatus.InProgress && _selectedFiles != null && _selectedFiles.Count > 0)
+            if (ProjectAcceptsTasks && _selectedFiles != null && _selectedFiles.Count > 0)
             {
                 var customTask = CreateFileTaskCommand(null, StringResources.BatchTask_Custom);
                 _menuControlCommandModels.Add(customTask);

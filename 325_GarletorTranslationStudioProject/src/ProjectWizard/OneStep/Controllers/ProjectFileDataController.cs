@@ -10,7 +10,6 @@ using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.AddFilesControl;
-using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.AddFilesControl.Interfaces;
 using Garletor.TranslationStudio.Common.Files;
 using ProjectFile = Garletor.TranslationStudio.Common.AddFilesControl.ProjectFile;
@@ -25,9 +24,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 	public class ProjectFileDataController : AbstractProjectFileDataController, IProjectFileDataController
 	{
 		private readonly IProjectWizardData _projectWizardData;
-		private readonly IEventAggregator _eventAggregator;
 		private readonly IFile _fileWrapper;
-		private readonly IAddFilesOrchestrator _addFilesOrchestrator;
 		private readonly IDirectory _directoryWrapper;
 		private readonly ILogger _logger;
 		private readonly IStudioTelemetryRegistrationService _studioTelemetryRegistrationService;
@@ -38,10 +35,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			: base(eventAggregator, messageService, directoryWrapper)
 		{
 			_projectWizardData = projectWizardData;
-			_eventAggregator = eventAggregator;
 			DispatcherService = dispatcherService;
 			_fileWrapper = fileWrapper;
-			_addFilesOrchestrator = addFilesOrchestrator;
+			AddFilesOrchestrator = addFilesOrchestrator;
 			_directoryWrapper = directoryWrapper;
 			_logger = loggerFactory?.CreateLogger<ProjectFileDataController>();
 			_studioTelemetryRegistrationService = studioTelemetryRegistrationService;
@@ -58,27 +54,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			{
 				return false;
 			}
-			var added = _addFilesOrchestrator.ExecuteAddFilesOperation(parentFolder ?? FileData.GetRootFolders()[0], paths, FileData);
+			var added = AddFilesOrchestrator.ExecuteAddFilesOperation(parentFolder ?? FileData.GetRootFolders()[0], paths, FileData);
 			if (added)
 			{
 				_studioTelemetryRegistrationService?.RecordAddFilesToProjectTelemetry(paths.Count, Api.Common.AddFilesOption.AddAndRunBatchTasks);
 			}
 			return added;
-		}
-
-		/// <summary>
-		/// Takes the files as they are, each into its folder, new folders first.
-		/// </summary>
-		public void QuickAddFiles(Dictionary<KeyValuePair<Folder, string>, List<IProjectFile>> filesToAdd, List<Folder> newFolders)
-		{
-			foreach (var folder in newFolders ?? new List<Folder>())
-			{
-				FileData.AddFolder(folder.Parent, folder.Name);
-			}
-			foreach (var entry in filesToAdd)
-			{
-				_addFilesOrchestrator.ExecuteQuickAddFiles(entry.Key.Key, entry.Value.Select(file => file.LocalFilePath).ToList(), FileData);
-			}
 		}
 
 		/// <summary>
@@ -95,26 +76,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			{
 				AddFiles(FileData.GetRootFolders()[0], paths);
 			}
-		}
-
-		/// <summary>
-		/// Works on <paramref name="newProject"/> from now on: its files in its source language.
-		/// </summary>
-		public void ChangeProject(IProject newProject)
-		{
-			if (FileData != null)
-			{
-				UnsubscribeFromFileDataEvents();
-			}
-			Project = newProject;
-			FileData = newProject == null ? null : new ProjectFileData(newProject);
-			SelectedFolder = FileData?.GetRootFolders()[0];
-			if (FileData != null)
-			{
-				SubscribeToFileDataEvents();
-			}
-			_eventAggregator.Publish(new ProjectFoldersChangedEvent { Action = FoldersChangedAction.Merged });
-			_eventAggregator.Publish(new ProjectFilesChangedEvent());
 		}
 
 		public void MergeProjectFiles(List<ProjectFile> projectFiles)
@@ -184,14 +145,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			catch (IOException e)
 			{
 				_logger?.LogWarning(e, "The backup of the project's files could not be deleted.");
-			}
-		}
-
-		public override void OnDispose(bool disposing)
-		{
-			if (disposing && FileData != null)
-			{
-				UnsubscribeFromFileDataEvents();
 			}
 		}
 

@@ -69,22 +69,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Vie
 			});
 		}
 
-		public override void OnProjectFoldersChanged(ProjectFoldersChangedEvent projectFoldersChanged)
-		{
-			if (_projectFileDataController.FileData == null)
-			{
-				return;
-			}
-			_dispatcherService.Invoke(() =>
-			{
-				if (projectFoldersChanged.Action == FoldersChangedAction.Merged)
-				{
-					ProjectFolders = null;
-				}
-				RefreshProjectFolders(projectFoldersChanged);
-			});
-		}
-
 		public override void RaisePropertyChangedEvents()
 		{
 			base.RaisePropertyChangedEvents();
