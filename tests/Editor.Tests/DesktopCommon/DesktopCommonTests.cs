@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Garletor.Desktop.Common;
@@ -143,25 +142,21 @@ namespace Garletor.DesktopEditor.Tests.DesktopCommon
             var key = "Tests.OptionalQuestion." + Guid.NewGuid().ToString("N");
             string title = null, question = null;
             DialogResult answer = DialogResult.None;
-            // The dialog runs its message loop on a thread of its own, as on a program's main thread.
-            var ui = new Thread(() =>
+            // The dialog's modal loop runs on the test's thread, which made the timer: a second UI thread beside the
+            // harness's forms made Mono's Windows Forms lose the dialog now and then.
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
             {
-                var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                timer.Tick += (sender, e) =>
-                {
-                    var dialog = Application.OpenForms.OfType<QuestionDialog>().FirstOrDefault();
-                    if (dialog == null || !dialog.Visible) return;
-                    timer.Stop();
-                    title = dialog.Text;
-                    question = dialog.Question;
-                    dialog.ButtonPanel.GetButton(Buttons.Yes).PerformClick();
-                };
-                timer.Start();
-                answer = MessageHelper.AskOptionalQuestion(null, "Replace the existing file?", key, Buttons.YesNo);
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(30000));
+                var dialog = Application.OpenForms.OfType<QuestionDialog>().FirstOrDefault();
+                if (dialog == null || !dialog.Visible) return;
+                timer.Stop();
+                title = dialog.Text;
+                question = dialog.Question;
+                dialog.ButtonPanel.GetButton(Buttons.Yes).PerformClick();
+            };
+            timer.Start();
+            answer = MessageHelper.AskOptionalQuestion(null, "Replace the existing file?", key, Buttons.YesNo);
+            timer.Dispose();
 
             Assert.Equal(DialogResult.Yes, answer);
             Assert.Equal("Question", title);
