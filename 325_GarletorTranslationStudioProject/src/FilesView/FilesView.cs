@@ -29,7 +29,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		/// <summary>
 		/// The view's groups join the home ribbon, shown while the view is active. The view group's file list layouts combo
-		/// box is another version (FILE_LIST_LAYOUTS: the list is no data list with layouts), so none is given.
+		/// box is another version (OTHER_FILE_LIST_LAYOUTS_VERSION: the list is no data list with layouts), so none is given.
 		/// </summary>
 		protected override void OnInit(ISettingsGroup settings)
 		{

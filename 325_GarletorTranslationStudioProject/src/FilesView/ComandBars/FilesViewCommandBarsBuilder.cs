@@ -124,7 +124,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.ComandBars
       CreateBookmarkGroup(studioWindow, fileRibbonTab);
       // The packages group is added with no actions here.
       fileRibbonTab.Add(_internalUIFactory.CreateRibbonGroup(studioWindow, "FilesView_FilesRibbonTab_PackagesGroup", StringResources.FileRibbonTab_PackagesGroup));
-#if FILE_LIST_LAYOUTS
+#if OTHER_FILE_LIST_LAYOUTS_VERSION
       CreateViewGroup(fileRibbonTab, fileListControlUIStateCollectionComboBox, studioWindow);
 #endif
     }

@@ -37,7 +37,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
                                                                               ProjectConfiguration,
                                                                               _settingsPageStrategy.GetDisabledMessageFor(Project),
                                                                               _settingsPageStrategy.IsPageEnabledFor(Project),
-#if TM_USER_ID_DIALOG
+#if OTHER_USER_DIALOG_VERSION
                                                                               new ChangeTmUserIdCommand(ProjectConfiguration, _generalTranslationMemorySettings));
 #else
                                                                               null);
