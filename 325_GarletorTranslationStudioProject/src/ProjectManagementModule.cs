@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Desktop.Platform.CommandBars.Extensions;
 using Garletor.Desktop.Platform.Settings;
 using Garletor.Platform.Interfaces;
 using Garletor.Platform.Interfaces.API;
@@ -57,6 +58,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
             container.RegisterAll<IManagerCommand>(executingAssembly, Lifestyle.Transient);
             container.RegisterAll<IManagerFileMenuBarCommand>(executingAssembly, Lifestyle.Transient);
             container.RegisterAll<IManagerFileMenuCommand>(executingAssembly, Lifestyle.Transient);
+            // The language cloud actions' separator (320's cloud actions insert after its id).
+            container.RegisterAll<IPluginSeparator>(executingAssembly);
             container.RegisterAll<ISplashProjectAction>(executingAssembly);
             container.Register<IFilePathValidator, FilePathValidator>();
             container.Register<IOpenProjectServices, OpenProjectServices>();
