@@ -3551,6 +3551,24 @@ namespace Garletor.TranslationStudio.ProjectManagement {
             }
         }
 
+        internal static string PseudoTranslateSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("PseudoTranslateSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string PseudoTranslateSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("PseudoTranslateSettingsPage_Description", resourceCulture);
+            }
+        }
+
+        internal static string ExpansionLimit_RangeValidation {
+            get {
+                return ResourceManager.GetString("ExpansionLimit_RangeValidation", resourceCulture);
+            }
+        }
+
         internal static string ScanSettingsPage_Name {
             get {
                 return ResourceManager.GetString("ScanSettingsPage_Name", resourceCulture);

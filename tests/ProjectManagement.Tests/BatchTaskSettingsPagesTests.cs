@@ -15,6 +15,7 @@ using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.Desktop.Platform;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate;
 using Garletor.TranslationStudio.ProjectManagement.Settings.ScanSettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask;
@@ -27,6 +28,33 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 {
 	public partial class ProjectManagementServiceTests
 	{
+		/// <summary>
+		/// The pseudo-translate task's page (in the batch processing category, under the id the task requires): what its model
+		/// saves (deterministic, other start characters, the paragraph unit, a larger expansion limit) is what the task reads
+		/// from a file of the saved project.
+		/// </summary>
+		[Fact]
+		public void ThePseudoTranslatePageSavesWhatThePseudoTranslateTaskReads()
+		{
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			var model = new PseudoTranslateSettingsViewModel(((ISettingsBundle)project.Settings).GetSettingsGroup<PseudoTranslateSettings>());
+			Assert.True(model.RandomPseudoTranslateTypeChecked);
+			model.DeterministicPseudoTranslateTypeChecked = true;
+			model.AppendStartCharacters = "[[";
+			model.AlterOnParagraphChecked = true;
+			model.ExpansionLimit = "2.5";
+			model.Save();
+			project.Save();
+
+			var read = OtherProviderOf(provider).GetProject(project.Guid).GetTranslatableFiles().Single().Settings.GetSettingsGroup<PseudoTranslateSettings>();
+			Assert.True(read.DeterministicPseudoTranslation.Value);
+			Assert.Equal("[[", read.AppendStartString.Value);
+			Assert.Equal(AppendToUnitType.AppendToParagraphUnit, read.AppendToUnit.Value);
+			Assert.Equal(2.5, read.ExpansionLimit.Value);
+		}
+
 		/// <summary>
 		/// The translate task's page (in the batch processing category of a project's language pairs, under the page id the
 		/// task requires): what its model saves (copy the source where no translation memory matches, a lower minimum

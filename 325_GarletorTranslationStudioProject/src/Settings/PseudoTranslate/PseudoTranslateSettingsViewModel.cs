@@ -140,7 +140,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
         public string AppendStartCharacters
         {
             get { return Get<string>("AppendStartCharacters"); }
-            set { Set("AppendStartCharacters", value); }
+            set { Set(name: "AppendStartCharacters", value: value); }
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
         public string AppendEndCharacters
         {
             get { return Get<string>("AppendEndCharacters"); }
-            set { Set("AppendEndCharacters", value); }
+            set { Set(name: "AppendEndCharacters", value: value); }
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
         public string ExpansionLimit
         {
             get { return Get<string>("ExpansionLimit"); }
-            set { Set("ExpansionLimit", value); }
+            set { Set(name: "ExpansionLimit", value: value); }
         }
 
         /// <summary>

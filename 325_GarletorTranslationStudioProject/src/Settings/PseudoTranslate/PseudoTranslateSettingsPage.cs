@@ -1,0 +1,52 @@
+using Garletor.ProjectApi;
+using Garletor.ProjectApi.Settings;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
+{
+    class PseudoTranslateSettingsPage : AbstractProjectConfigurationSettingsPage
+    {
+        private PseudoTranslateSettingsViewModel _viewModel;
+        private PseudoTranslateSettingsView _control;
+
+        /// <summary>
+        /// The view and view model are built lazily on first request. Reset and Save before that
+        /// point would find a null view model.
+        /// </summary>
+        public override object GetControl()
+        {
+            if (_control == null)
+            {
+                _control = new PseudoTranslateSettingsView();
+                // The page edits the PseudoTranslateSettings group from the page's own settings bundle.
+                _viewModel = new PseudoTranslateSettingsViewModel(SettingsBundle.GetSettingsGroup<PseudoTranslateSettings>());
+                _control.DataContext = _viewModel;
+            }
+
+            return _control;
+        }
+
+        public override void ResetToDefaults()
+        {
+            _viewModel.Reset();
+        }
+
+        public override void Dispose()
+        {
+            _control = null;
+            _viewModel = null;
+        }
+
+        /// <summary>
+        /// The page always reports valid input; no checks are made here.
+        /// </summary>
+        public override bool ValidateInput()
+        {
+            return true;
+        }
+
+        public override void Save()
+        {
+            _viewModel.Save();
+        }
+    }
+}
