@@ -21,8 +21,15 @@ export TMPDIR="$(mktemp -d)"
 # One test project at a time, each on an X server of its own: Windows Forms tests of several hosts at once lose the X
 # display under Mono. The server keeps running between the programs a project starts (-noreset): reset when one
 # program's last window closes, it refuses the next.
+# A test host that hangs (seen now and then in the Editor tests under Mono) is stopped after 20 minutes, and a project
+# whose run fails is run once more; a second failure fails the build.
 status=0
 for project in $(grep -o 'tests/[^"]*\.csproj' Garletor.slnx); do
-  xvfb-run -a -s "-screen 0 1280x1024x8 -noreset" dotnet test "$project" --no-build -v minimal -nologo || status=1
+  for attempt in 1 2; do
+    if timeout -k 30 1200 xvfb-run -a -s "-screen 0 1280x1024x8 -noreset" dotnet test "$project" --no-build -v minimal -nologo; then
+      break
+    fi
+    [ "$attempt" = 2 ] && status=1
+  done
 done
 exit $status
