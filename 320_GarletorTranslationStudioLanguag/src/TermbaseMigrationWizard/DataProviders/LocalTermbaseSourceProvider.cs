@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard.Interfaces;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Helpers;
 
@@ -25,53 +23,15 @@ namespace Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard.DataP
 
 		public AddFilesResult<ILocalTermbaseSource> GetLocalTermbases(List<string> fileNames)
 		{
-			var result = new AddFilesResult<ILocalTermbaseSource>();
-			foreach (var fileName in fileNames)
-			{
-				if (_termbaseMigration.LocalSourceFiles.Any(s => IsSamePath(s.FileName, fileName)))
-				{
-					result.DuplicateFileNames = true;
-					continue;
-				}
-
-				if (!string.Equals(Path.GetExtension(fileName), TermbaseFileExtension, StringComparison.OrdinalIgnoreCase))
-				{
-					result.InvalidFileNames = true;
-					continue;
-				}
-
-				if (_localTermbaseProvider.FileExceedsMaxSize(fileName))
-				{
-					result.MaxFileSizeExceeded = true;
-					continue;
-				}
-
-				ILocalTermbaseSource source;
-				try
-				{
-					source = _localTermbaseProvider.GetLocalTbSource(fileName);
-				}
-				catch (Exception)
-				{
-					// No terminology provider opens the file.
-					result.InvalidFileNames = true;
-					continue;
-				}
-
-				_termbaseMigration.LocalSourceFiles.Add(source);
-				result.Files.Add(source);
-			}
-			return result;
+			// A file that no terminology provider opens is left out as unreadable.
+			return new AddFilesResult<ILocalTermbaseSource>().Add(_termbaseMigration.LocalSourceFiles, s => s.FileName, fileNames,
+				new Dictionary<string, Func<string, ILocalTermbaseSource>> { { TermbaseFileExtension, _localTermbaseProvider.GetLocalTbSource } },
+				_localTermbaseProvider.FileExceedsMaxSize);
 		}
 
 		public bool RemoveTermbasePath(string filePath)
 		{
-			return _termbaseMigration.LocalSourceFiles.RemoveAll(s => IsSamePath(s.FileName, filePath)) > 0;
-		}
-
-		private static bool IsSamePath(string first, string second)
-		{
-			return string.Equals(Path.GetFullPath(first), Path.GetFullPath(second), StringComparison.OrdinalIgnoreCase);
+			return _termbaseMigration.LocalSourceFiles.RemoveAll(s => AddFilesResult<ILocalTermbaseSource>.IsSamePath(s.FileName, filePath)) > 0;
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationWizard.Helpers;
@@ -37,68 +36,18 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
 		/// </summary>
 		public Task<AddFilesResult<IFileBasedTmSource>> GetFileBasedTms(List<string> fileNames)
 		{
-			return Task.Run(() => AddFiles(fileNames));
+			return Task.Run(() => new AddFilesResult<IFileBasedTmSource>().Add(_translationMemoryMigration.FileBasedTmSourceFiles, s => s.FileName, fileNames,
+				new Dictionary<string, Func<string, IFileBasedTmSource>>
+				{
+					{ TmxFileExtension, _tmxProvider.GetFileBasedTmSource },
+					{ CommonPaths.TranslationMemoryFileExtension, _fileBasedTmProvider.GetFileBasedTmSource }
+				},
+				fileName => new FileInfo(fileName).Length > MaxFileSizeInBytes));
 		}
 
 		public bool RemoveTranslationMemoryPath(string filePath)
 		{
-			return _translationMemoryMigration.FileBasedTmSourceFiles.RemoveAll(s => IsSamePath(s.FileName, filePath)) > 0;
-		}
-
-		private AddFilesResult<IFileBasedTmSource> AddFiles(List<string> fileNames)
-		{
-			var result = new AddFilesResult<IFileBasedTmSource>();
-			foreach (var fileName in fileNames)
-			{
-				if (_translationMemoryMigration.FileBasedTmSourceFiles.Any(s => IsSamePath(s.FileName, fileName)))
-				{
-					result.DuplicateFileNames = true;
-					continue;
-				}
-
-				var provider = GetProvider(fileName);
-				if (provider == null)
-				{
-					result.InvalidFileNames = true;
-					continue;
-				}
-
-				if (new FileInfo(fileName).Length > MaxFileSizeInBytes)
-				{
-					result.MaxFileSizeExceeded = true;
-					continue;
-				}
-
-				IFileBasedTmSource source;
-				try
-				{
-					source = provider.GetFileBasedTmSource(fileName);
-				}
-				catch (Exception)
-				{
-					result.InvalidFileNames = true;
-					continue;
-				}
-
-				_translationMemoryMigration.FileBasedTmSourceFiles.Add(source);
-				result.Files.Add(source);
-			}
-			return result;
-		}
-
-		private IFileBasedTmProvider GetProvider(string fileName)
-		{
-			var extension = Path.GetExtension(fileName);
-			if (string.Equals(extension, TmxFileExtension, StringComparison.OrdinalIgnoreCase))
-			{
-				return _tmxProvider;
-			}
-			return string.Equals(extension, CommonPaths.TranslationMemoryFileExtension, StringComparison.OrdinalIgnoreCase) ? _fileBasedTmProvider : null;
-		}
-
-		private static bool IsSamePath(string first, string second)
-		{
-			return string.Equals(Path.GetFullPath(first), Path.GetFullPath(second), StringComparison.OrdinalIgnoreCase);
+			return _translationMemoryMigration.FileBasedTmSourceFiles.RemoveAll(s => AddFilesResult<IFileBasedTmSource>.IsSamePath(s.FileName, filePath)) > 0;
 		}
 	}
 }
