@@ -40,8 +40,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard.Handl
 			{
 				try
 				{
-					var exportFilePath = _pathWrapper.Combine(termbaseMigrationData.TempFolder,
-						_pathWrapper.ChangeExtension(_pathWrapper.GetFileNameWithoutExtension(cloudData.LocalPath), ".xml"));
+					var exportFilePath = _pathWrapper.ChangeExtension(termbaseMigrationData.XdtFilePath, ".xml");
 					cloudData.Provider.Export(TerminologyExportType.MTF, exportFilePath);
 
 					ImportResponse response;
