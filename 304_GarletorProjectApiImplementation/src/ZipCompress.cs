@@ -15,20 +15,9 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public void ZipDirectory(string packageFilepath, string localDataFolder)
         {
-            string root = Path.GetFullPath(localDataFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(packageFilepath)));
-            if (File.Exists(packageFilepath))
-            {
-                File.Delete(packageFilepath);
-            }
-            using (ZipArchive archive = ZipFile.Open(packageFilepath, ZipArchiveMode.Create))
-            {
-                foreach (string file in Directory.GetFiles(root, "*", SearchOption.AllDirectories))
-                {
-                    string entryName = Path.GetFullPath(file).Substring(root.Length).Replace(Path.DirectorySeparatorChar, '/');
-                    archive.CreateEntryFromFile(file, entryName);
-                }
-            }
+            File.Delete(packageFilepath);
+            ZipFile.CreateFromDirectory(localDataFolder, packageFilepath);
         }
 
         /// <summary>
