@@ -3676,5 +3676,17 @@ namespace Garletor.TranslationStudio.ProjectManagement {
                 return ResourceManager.GetString("TQAProfile_ImportFailed", resourceCulture);
             }
         }
+
+        internal static string PerfectMatchSettingsPage_Name {
+            get {
+                return ResourceManager.GetString("PerfectMatchSettingsPage_Name", resourceCulture);
+            }
+        }
+
+        internal static string PerfectMatchSettingsPage_Description {
+            get {
+                return ResourceManager.GetString("PerfectMatchSettingsPage_Description", resourceCulture);
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Garletor.Core.Settings;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
@@ -15,6 +16,7 @@ using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.Desktop.Platform;
 using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.ProjectManagement.Settings.PerfectMatch;
 using Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate;
 using Garletor.TranslationStudio.ProjectManagement.Settings.ScanSettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask;
@@ -53,6 +55,39 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal("[[", read.AppendStartString.Value);
 			Assert.Equal(AppendToUnitType.AppendToParagraphUnit, read.AppendToUnit.Value);
 			Assert.Equal(2.5, read.ExpansionLimit.Value);
+		}
+
+		/// <summary>
+		/// The perfect match task's page, found in the batch processing category of all language pairs under the id the task
+		/// requires ("PerfectMatch"): what it saves (ignore formatting, strict duplicate matching) is what the task's helper
+		/// reads from a file of the saved project for its matcher. The page's view is WPF, which Mono can't make: the test
+		/// gives the page the view model its GetControl makes.
+		/// </summary>
+		[Fact]
+		public void ThePerfectMatchPageSavesWhatThePerfectMatchTaskReads()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var languagePairs = dialog.GetInitializedCategory(dialog.SettingsPageCategories["LanguageDirections_Category"]);
+				var allPairs = Initialized(dialog, languagePairs.SettingsPageCategories["AllLanguages_Category"]);
+				var batch = Initialized(dialog, allPairs.SettingsPageCategories["BatchProcessingSettingsCategory"]);
+				var page = (PerfectMatchSettingsPage)dialog.GetInitializedPage(batch.SettingsPages["PerfectMatch"]);
+				var model = new Settings.PerfectMatchSettingsViewModel(page.SettingsBundle.GetSettingsGroup<PerfectMatchTaskSettings>());
+				typeof(PerfectMatchSettingsPage).GetField("_viewModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, model);
+				Assert.False(model.IgnoreFormatting);
+				model.IgnoreFormatting = true;
+				model.StrictDuplicateMatching = true;
+				page.Save();
+			}
+			project.Save();
+
+			var read = OtherProviderOf(provider).GetProject(project.Guid).GetTranslatableFiles().Single().Settings.GetSettingsGroup<PerfectMatchTaskSettings>();
+			Assert.True(read.IgnoreFormatting.Value);
+			Assert.True(read.StrictDuplicateMatching.Value);
 		}
 
 		/// <summary>
@@ -171,8 +206,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		/// <summary>
 		/// The scan task's page (in the project settings dialog's batch processing category of all language pairs, under the
 		/// page id the scan task requires): what its model saves (ignore XML language attributes) is what the scan task reads
-		/// from a file of the project once the project is saved. The category's pages keep WPF views, whose types don't load
-		/// under Mono, so the category isn't initialized here and the model is given the data source the dialog gives it.
+		/// from a file of the project once the project is saved. The page's view is WPF, which Mono can't make, so the model
+		/// is given the data source the dialog gives it.
 		/// </summary>
 		[Fact]
 		public void TheScanTasksPageInTheProjectSettingsSetsWhatTheScanTaskReads()

@@ -9,7 +9,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 {
     public class BatchProcessingSettingsPage : AbstractProjectConfigurationSettingsPage
     {
-        private BatchProcessingGeneralView _view;
+        private object _view; // a BatchProcessingGeneralView: kept untyped, so that the page loads where WPF does not
         private BatchProcessingGeneralViewModel _viewModel;
         private BatchProcessingGeneralSettings _settings;
 
@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
                 _settings = SettingsBundle.GetSettingsGroup<BatchProcessingGeneralSettings>();
                 _view = new BatchProcessingGeneralView();
                 _viewModel = new BatchProcessingGeneralViewModel(_settings);
-                _view.DataContext = _viewModel;
+                ((BatchProcessingGeneralView)_view).DataContext = _viewModel;
             }
             return _view;
         }

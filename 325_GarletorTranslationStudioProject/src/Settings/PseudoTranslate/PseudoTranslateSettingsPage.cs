@@ -6,7 +6,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
     class PseudoTranslateSettingsPage : AbstractProjectConfigurationSettingsPage
     {
         private PseudoTranslateSettingsViewModel _viewModel;
-        private PseudoTranslateSettingsView _control;
+        private object _control; // a PseudoTranslateSettingsView: kept untyped, so that the page loads where WPF does not
 
         /// <summary>
         /// The view and view model are built lazily on first request. Reset and Save before that
@@ -19,7 +19,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
                 _control = new PseudoTranslateSettingsView();
                 // The page edits the PseudoTranslateSettings group from the page's own settings bundle.
                 _viewModel = new PseudoTranslateSettingsViewModel(SettingsBundle.GetSettingsGroup<PseudoTranslateSettings>());
-                _control.DataContext = _viewModel;
+                ((PseudoTranslateSettingsView)_control).DataContext = _viewModel;
             }
 
             return _control;

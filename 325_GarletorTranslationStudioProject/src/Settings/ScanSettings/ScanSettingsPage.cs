@@ -6,7 +6,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ScanSettings
     class ScanSettingsPage : AbstractProjectConfigurationSettingsPage
     {
         private ScanSettingsPageViewModel _viewModel;
-        private ScanSettingsPageView _control;
+        private object _control; // a ScanSettingsPageView: kept untyped, so that the page loads where WPF does not
 
         /// <summary>
         /// The view and view model are built lazily on first request. Reset and Save before that
@@ -19,7 +19,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ScanSettings
                 _control = new ScanSettingsPageView();
                 // The page edits the ScanSettings group from the page's own settings bundle.
                 _viewModel = new ScanSettingsPageViewModel(SettingsBundle.GetSettingsGroup<ProjectApi.Settings.ScanSettings>());
-                _control.DataContext = _viewModel;
+                ((ScanSettingsPageView)_control).DataContext = _viewModel;
             }
 
             return _control;

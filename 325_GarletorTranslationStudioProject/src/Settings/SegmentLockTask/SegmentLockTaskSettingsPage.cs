@@ -6,7 +6,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask
 {
     public class SegmentLockTaskSettingsPage:AbstractProjectConfigurationSettingsPage
     {
-        private SegmentLockSettingsView _view;
+        private object _view; // a SegmentLockSettingsView: kept untyped, so that the page loads where WPF does not
         private SegmentLockSettingsViewModel _viewModel;
 
         public override object GetControl()
@@ -30,7 +30,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.SegmentLockTask
                 // Dispose.
                 _viewModel = new SegmentLockSettingsViewModel(settings,
                     projectTemplate, isReadOnly, isForAllLanguagePairs);
-                _view.DataContext = _viewModel;
+                ((SegmentLockSettingsView)_view).DataContext = _viewModel;
             }
 
             return _view;

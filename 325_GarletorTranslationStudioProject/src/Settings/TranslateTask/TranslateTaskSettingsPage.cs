@@ -12,7 +12,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask
     /// </summary>
     class TranslateTaskSettingsPage : AbstractProjectConfigurationSettingsPage
     {
-        private TranslateTasksSettingsView _control;
+        private object _control; // a TranslateTasksSettingsView: kept untyped, so that the page loads where WPF does not
         private TranslateTaskSettingsViewModel _viewModel;
         private readonly IEventAggregator _eventAggregator;
         private readonly ILoggerFactory _loggerFactory;
@@ -37,7 +37,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask
                     _eventAggregator,
                     StudioPlatform.Studio.ActiveWindow.ServiceContext.GetService<ITranslationProviderService>(),
                     _loggerFactory.CreateLogger<TranslateTaskSettingsViewModel>());
-                _control.DataContext = _viewModel;
+                ((TranslateTasksSettingsView)_control).DataContext = _viewModel;
             }
             return _control;
         }

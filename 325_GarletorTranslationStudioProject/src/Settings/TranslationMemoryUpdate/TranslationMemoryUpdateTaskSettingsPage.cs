@@ -15,7 +15,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
         private readonly GeneralTranslationMemorySettings _generalTranslationMemorySettings;
 
         private readonly ITranslationMemoryUpdateTaskSettingsPageStrategy _settingsPageStrategy;
-        private TranslationMemoryUpdateTaskSettingsView _view;
+        private object _view; // a TranslationMemoryUpdateTaskSettingsView: kept untyped, so that the page loads where WPF does not
         private TranslationMemoryUpdateTaskSettingsViewModel _viewModel;
 
         public TranslationMemoryUpdateTaskSettingsPage(IUserSettingsService userSettings, ITranslationMemoryUpdateTaskSettingsPageStrategy settingsPageStrategy)
