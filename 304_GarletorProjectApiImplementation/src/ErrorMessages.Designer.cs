@@ -679,5 +679,14 @@ namespace Garletor.ProjectApi.Implementation {
                 return ResourceManager.GetString("ReturnPackageImport_FileNotInProject", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The project file '{0}' is of the older version {1}, and the conversion of older projects is not available..
+        /// </summary>
+        internal static string ProjectFileMigrator_NoConversion {
+            get {
+                return ResourceManager.GetString("ProjectFileMigrator_NoConversion", resourceCulture);
+            }
+        }
     }
 }

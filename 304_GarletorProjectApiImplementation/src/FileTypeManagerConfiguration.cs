@@ -21,6 +21,15 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
+        /// The configuration a project keeps in the settings given.
+        /// </summary>
+        public FileTypeManagerConfiguration(ISettingsBundle settings)
+            : this(FileTypeConfiguration.FileTypeManagerConfigurationSettingId)
+        {
+            _settings = settings;
+        }
+
+        /// <summary>
         /// The settings the configuration is read from by <see cref="LoadConfigurationData"/>.
         /// </summary>
         internal ISettingsBundle Settings

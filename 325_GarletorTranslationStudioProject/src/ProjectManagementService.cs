@@ -277,10 +277,11 @@ namespace Garletor.TranslationStudio.ProjectManagement
 
 		/// <summary>
 		/// Opens the provider and gives it the program's project operations and, through the server project service,
-		/// its server clients.
+		/// its server clients. The project API converts 2009 projects as it opens them through the project conversion.
 		/// </summary>
 		private IProjectsProvider OpenProjectsProvider()
 		{
+			Garletor.ProjectApi.Implementation.Migration.ProjectConverter.Conversion = new Garletor.ProjectApi.ProjectConversion.ProjectFileConversion();
 			var application = new Application(new ApplicationRepository(null, Path.Combine(VersionedPaths.UserAppDataPath, ProjectApiSettingsFileName)));
 			var providerInfo = application.AllProjectsProviders.FirstOrDefault()
 				?? new ProjectsProviderInfo { LocalDataFolder = CommonPaths.DefaultProjectsLocation, UserId = Environment.UserName };

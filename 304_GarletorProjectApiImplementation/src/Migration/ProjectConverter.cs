@@ -14,7 +14,6 @@ using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.Integration;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 using Garletor.ProjectApi.Helpers;
-using Garletor.ProjectApi.ProjectConversion;
 using Encoding = System.Text.Encoding;
 
 namespace Garletor.ProjectApi.Implementation.Migration
@@ -39,6 +38,11 @@ namespace Garletor.ProjectApi.Implementation.Migration
         // Variables
         private static List<TempFileManager> _tempFiles = new List<TempFileManager>();
         private static readonly log4net.ILog _log = log4net.LogManager.GetLogger("ProjectApi.ProjectConverter");
+
+        /// <summary>
+        /// The conversion of the 2009 settings and file types, which the program hands in at start.
+        /// </summary>
+        public static IProjectConversion Conversion { get; set; }
 
         //--------------------------------------------------
         // Public Methods
@@ -765,7 +769,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
             MigrateCustomGarletorFileTypes(settingsBundle, fileTypesFolder);
             MigrateHtmlSettings(settingsBundle, fileTypesFolder);
 
-            SettingsConverter.Convert2009Sp3To2011(settingsBundle);
+            Conversion.Convert2009Sp3To2011(settingsBundle);
         }
 
         private static void MigrateHtmlSettings(ISettingsBundle settingsBundle, string fileTypesFolder)
@@ -783,7 +787,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
                 return;
             }
 
-            SettingsConverter.ConvertHtml2009Sp3To2011(settingsBundle, htmlFileType);
+            Conversion.ConvertHtml2009Sp3To2011(settingsBundle, htmlFileType);
         }
 
         private static void MigrateCustomGarletorFileTypes(ISettingsBundle settingsBundle, string fileTypesFolder)
@@ -1026,17 +1030,17 @@ namespace Garletor.ProjectApi.Implementation.Migration
                     projectManager.AddFileTypeDefinition(definition);
                     // The installed definition is reused, but its enabled state is taken from the
                     // project's own file.
-                    definition.FileTypeInformation.Enabled = CustomGarletorFileTypeConverter.GetFileTypeEnabledState(fileTypeDocument);
+                    definition.FileTypeInformation.Enabled = Conversion.GetFileTypeEnabledState(fileTypeDocument);
                     continue;
                 }
 
-                if (!CustomGarletorFileTypeConverter.IsCustomGarletorFileType(fileTypeDocument) ||
-                    !CustomGarletorFileTypeConverter.IsCustomGarletorFileTypeConvertible(fileTypeDocument))
+                if (!Conversion.IsCustomGarletorFileType(fileTypeDocument) ||
+                    !Conversion.IsCustomGarletorFileTypeConvertible(fileTypeDocument))
                 {
                     continue;
                 }
 
-                FileTypeManagerConfigurationItem item = CustomGarletorFileTypeConverter.ConvertCustomGarletorFileType(fileTypeDocument, settingsBundle);
+                FileTypeManagerConfigurationItem item = Conversion.ConvertCustomGarletorFileType(fileTypeDocument, settingsBundle);
                 if (item == null)
                 {
                     continue;
@@ -1090,7 +1094,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
                 return new FileTypeDefinitionId();
             }
 
-            string fileTypeDefinitionId = CustomGarletorFileTypeConverter.GetFileTypeDefinitionId(projectFileTypeFilePath);
+            string fileTypeDefinitionId = Conversion.GetFileTypeDefinitionId(projectFileTypeFilePath);
 
             return new FileTypeDefinitionId(fileTypeDefinitionId);
         }

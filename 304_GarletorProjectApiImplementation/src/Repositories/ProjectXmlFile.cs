@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Garletor.ProjectApi.Implementation.Interfaces;
+using Garletor.ProjectApi.Implementation.Migration;
 
 namespace Garletor.ProjectApi.Implementation.Repositories
 {
@@ -24,16 +26,22 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             Write(stream, ProjectSerializer, project);
         }
 
+        /// <summary>
+        /// A file of an older version is brought up to the current one as it is read (see
+        /// <see cref="ProjectFileMigrator"/>); it is written in the current version when next saved.
+        /// </summary>
         internal static T Load<T>(string filePath, XmlSerializer serializer)
         {
             try
             {
-                using (FileStream stream = File.OpenRead(filePath))
+                XDocument document = XDocument.Load(filePath, LoadOptions.SetLineInfo);
+                ProjectFileMigrator.Migrate(document, filePath);
+                using (XmlReader reader = document.CreateReader())
                 {
-                    return (T)serializer.Deserialize(stream);
+                    return (T)serializer.Deserialize(reader);
                 }
             }
-            catch (InvalidOperationException exception)
+            catch (Exception exception) when (exception is InvalidOperationException || exception is XmlException)
             {
                 throw new ProjectApiException(string.Format(ErrorMessages.XmlFile_ErrorLoading, filePath, Util.GetXmlSerializationExceptionMessage(exception)), exception);
             }
