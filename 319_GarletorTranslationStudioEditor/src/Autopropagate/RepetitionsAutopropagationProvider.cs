@@ -134,8 +134,7 @@ namespace Garletor.TranslationStudio.Editor.Autopropagate
 
 		private static ISegment SourceOf(ISegmentContainerNode node)
 		{
-			var segment = node?.Segment;
-			return segment?.ParentParagraphUnit?.GetSegmentPair(segment.Properties.Id)?.Source;
+			return TranslatableDocument.SegmentPairOf(node)?.Source;
 		}
 	}
 }

@@ -251,9 +251,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
 				{
 					var copy = (ISegment)segmentNode.Segment.Clone();
 					edit(segmentNode, copy);
-					var range = FilterFrameworkUtilities.GetInternalSegmentRange(segmentNode)
-						?? new ContentRange(new Position(segmentNode.EndNode), new Position(segmentNode.EndNode));
-					framework.MoveActiveRange(range);
+					framework.MoveActiveRange(TranslatableDocument.SegmentRangeOf(segmentNode));
 					using (var fragment = framework.CreateDocumentFragment())
 					{
 						foreach (var item in copy.ToList())

@@ -554,13 +554,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public ISegmentPair GetActiveSegmentPair()
         {
-            var target = EditingView?.ActiveTargetSegment;
-            if (target == null)
-            {
-                return null;
-            }
-            var paragraphUnit = target.Segment.ParentParagraphUnit;
-            return paragraphUnit?.GetSegmentPair(target.Segment.Properties.Id);
+            return SegmentPairOf(EditingView?.ActiveTargetSegment);
         }
 
         /// <summary>
@@ -574,9 +568,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             return new TranslationMemory.SegmentTranslationRequest(this, SegmentPairOf(targetSegment), context);
         }
 
-        private static ISegmentPair SegmentPairOf(ISegmentContainerNode targetSegment)
+        internal static ISegmentPair SegmentPairOf(ISegmentContainerNode targetSegment)
         {
             return targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
+        }
+
+        /// <summary>
+        /// The segment's content; an empty segment has none: its end then.
+        /// </summary>
+        internal static ContentRange SegmentRangeOf(ISegmentContainerNode segment)
+        {
+            return FilterFrameworkUtilities.GetInternalSegmentRange(segment) ?? new ContentRange(new Position(segment.EndNode), new Position(segment.EndNode));
         }
 
         /// <summary>
@@ -589,10 +591,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 return;
             }
-            // An empty segment has no content range: the content goes before its end.
-            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
-                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
-            ReplaceTargetRangeWithMarkup(range, segment, null);
+            ReplaceTargetRangeWithMarkup(SegmentRangeOf(targetSegment), segment, null);
         }
 
         /// <summary>
@@ -880,9 +879,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 return;
             }
-            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
-                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
-            ReplaceTargetRangeWithMarkup(range, source.Segment, StringResources.CopySourceToTargetAction_Name);
+            ReplaceTargetRangeWithMarkup(SegmentRangeOf(targetSegment), source.Segment, StringResources.CopySourceToTargetAction_Name);
         }
 
         internal static IEnumerable<ITextNode> TextNodesOf(IAbstractContainerNode container)
@@ -1229,10 +1226,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             BeginCompositeCommand(StringResources.TranslatableDocument_ApplyTranslation_UndoBuffer);
             try
             {
-                // An empty segment has no content range: the text goes before its end.
-                var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
-                    ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
-                ReplaceTargetRangeWithText(range, translation.ToPlain(), null);
+                ReplaceTargetRangeWithText(SegmentRangeOf(targetSegment), translation.ToPlain(), null);
                 var properties = (ISegmentPairProperties)targetSegment.Segment.Properties.Clone();
                 properties.TranslationOrigin = _nativeBilingualDocument.ItemFactory.CreateTranslationOrigin();
                 properties.TranslationOrigin.OriginType = searchResult.MemoryTranslationUnit?.Origin == Garletor.LanguagePlatform.TranslationMemory.TranslationUnitOrigin.MachineTranslation ? "mt" : "tm";
@@ -1264,9 +1258,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 {
                     var targetSegment = item.MatchingSegment;
                     var translated = item.TranslatedSegment.Segment;
-                    var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
-                        ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
-                    ReplaceTargetRangeWithMarkup(range, translated, null);
+                    ReplaceTargetRangeWithMarkup(SegmentRangeOf(targetSegment), translated, null);
                     var properties = (ISegmentPairProperties)targetSegment.Segment.Properties.Clone();
                     var origin = _nativeBilingualDocument.ItemFactory.CreateTranslationOrigin();
                     origin.OriginType = "auto-propagated";
@@ -1344,9 +1336,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                     }
                 }
             }
-            var range = FilterFrameworkUtilities.GetInternalSegmentRange(targetSegment)
-                ?? new ContentRange(new Position(targetSegment.EndNode), new Position(targetSegment.EndNode));
-            ReplaceTargetRangeWithMarkup(range, segment, StringResources.AutoTagPlacementAction_Name);
+            ReplaceTargetRangeWithMarkup(SegmentRangeOf(targetSegment), segment, StringResources.AutoTagPlacementAction_Name);
         }
 
         /// <summary>
@@ -1364,7 +1354,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public void UpdateSegmentToTranslationMemory(ISegmentContainerNode targetSegment, bool addAsNewTranslation)
         {
-            if (targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id) == null || EditorTranslationProvider == null)
+            if (SegmentPairOf(targetSegment) == null || EditorTranslationProvider == null)
             {
                 return;
             }
@@ -1407,7 +1397,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// </summary>
         public void TranslateSegment(ISegmentContainerNode targetSegment, ITranslatorFactory translatorFactory)
         {
-            var segmentPair = targetSegment?.Segment.ParentParagraphUnit?.GetSegmentPair(targetSegment.Segment.Properties.Id);
+            var segmentPair = SegmentPairOf(targetSegment);
             if (segmentPair == null || EditorTranslationProvider == null || !EditorTranslationProvider.CanTranslate)
             {
                 return;
