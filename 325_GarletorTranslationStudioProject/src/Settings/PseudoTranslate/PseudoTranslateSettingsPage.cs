@@ -1,4 +1,3 @@
-using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
@@ -34,14 +33,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.PseudoTranslate
         {
             _control = null;
             _viewModel = null;
-        }
-
-        /// <summary>
-        /// The page always reports valid input; no checks are made here.
-        /// </summary>
-        public override bool ValidateInput()
-        {
-            return true;
         }
 
         public override void Save()
