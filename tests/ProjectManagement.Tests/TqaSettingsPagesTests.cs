@@ -4,16 +4,19 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Garletor.ProjectApi;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.Interfaces.FileSelection;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi.Settings;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
 using Garletor.ProjectApi.Settings.SettingTypes;
 using Garletor.TranslationStudio.Common.TranslationQualityAssessment;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.CategorySettings;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
+using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles.Core;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.ProfileSettings;
 using Moq;
 using Xunit;
@@ -40,21 +43,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				Assert.Equal(new[] { "General", "TranslationQualityAssessmentCategorySettingsPage", "TranslationQualityAssessmentSeveritySettingsPage", "TranslationQualityFailCriteriaSettingsPage",
 					"TranslationQualityAssessmentDocumentTypesSettingsPage", "TranslationQualityProfileSettingsPage" },
 					tqa.SettingsPages.Select(page => page.Id));
-				var page = (CategorySettingsPage)dialog.GetInitializedPage(tqa.SettingsPages["TranslationQualityAssessmentCategorySettingsPage"]);
-				// What the page's GetControl does, less the WPF view that hosts the control (Mono has no WPF).
-				var settings = TQASettings.GetSettings(null) ?? TQASettings.InitializeSettings(null, page.SettingsBundle);
-				settings.BeginEdit();
-				var control = new CategorySettingsPageControl
-				{
-					TranslationQualityAssessmentSettings = settings,
-					SettingsPageSite = page.Site,
-					SettingsBundle = page.SettingsBundle,
-					Categories = LoadDataFromSettings.ConvertSettingsToListOfCategories(settings.Categories)
-				};
-				control.UpdateGrid();
-				control.SetUiModeForProject(project);
-				typeof(CategorySettingsPage).GetField("_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, control);
-				typeof(CategorySettingsPage).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, settings);
+				var (page, control) = OpenCategoriesPage(dialog, tqa, project);
 
 				// The grid's add row opens the add dialog (the grid stand-in raises no click on that row): the user names the
 				// category and saves it.
@@ -85,6 +74,71 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var category = Assert.Single(saved.Categories);
 			Assert.Equal("Accuracy", category.Name);
 			Assert.Equal("AC", category.Abbreviation);
+		}
+
+		/// <summary>
+		/// The TQA category's categories page, opened as its GetControl does, less the WPF view that hosts the control (Mono
+		/// has no WPF): the test makes the control and hands it to the page.
+		/// </summary>
+		static (CategorySettingsPage, CategorySettingsPageControl) OpenCategoriesPage(ISettingsDialog dialog, ISettingsPageCategory tqa, IProject project)
+		{
+			var page = (CategorySettingsPage)dialog.GetInitializedPage(tqa.SettingsPages["TranslationQualityAssessmentCategorySettingsPage"]);
+			var settings = TQASettings.GetSettings(null) ?? TQASettings.InitializeSettings(null, page.SettingsBundle);
+			settings.BeginEdit();
+			var control = new CategorySettingsPageControl
+			{
+				TranslationQualityAssessmentSettings = settings,
+				SettingsPageSite = page.Site,
+				SettingsBundle = page.SettingsBundle,
+				Categories = LoadDataFromSettings.ConvertSettingsToListOfCategories(settings.Categories)
+			};
+			control.UpdateGrid();
+			control.SetUiModeForProject(project);
+			typeof(CategorySettingsPage).GetField("_control", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, control);
+			typeof(CategorySettingsPage).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, settings);
+			return (page, control);
+		}
+
+		/// <summary>
+		/// A profile imported on the profiles page after the categories page was opened in the same dialog: the categories
+		/// page shows the profile's categories, and once the dialog saves its pages (the categories page first, as it
+		/// comes first) the project's TQA settings hold the profile, not what the categories page showed before.
+		/// </summary>
+		[Fact]
+		public void ATqaProfileImportedAfterTheCategoriesPageOpenedIsWhatTheSavedSettingsHold()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = Path.Combine(_folder, "Strict.xml");
+			var profile = new TQAProfile { Threshold = { ScoreValue = 7, LengthValue = 1000, UnitKey = "words" } };
+			profile.Categories.Add(new CategoryItem { Id = Guid.NewGuid(), Name = "Accuracy", Abbreviation = "AC" });
+			profile.Severities.Add(new SeverityItem { Id = Guid.NewGuid(), Name = "Major", Score = 5 });
+			profile.Scores.Add(new ScoreItem { CategoryId = profile.Categories[0].Id, SeverityId = profile.Severities[0].Id, ScoreValue = 5 });
+			using (var stream = File.Create(file))
+				new XmlSerializer(typeof(TQAProfile)).Serialize(stream, profile);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var tqa = dialog.GetInitializedCategory(dialog.SettingsPageCategories["TranslationQualityAssessmentSettingsCategory"]);
+				var (page, control) = OpenCategoriesPage(dialog, tqa, project);
+				// The profiles page, opened as its GetControl does, less its WPF view; the open file dialog names the profile.
+				var profiles = (ProfileSettingsPage)dialog.GetInitializedPage(tqa.SettingsPages["TranslationQualityProfileSettingsPage"]);
+				var model = new ProfileSettingsViewModel(Mock.Of<ITqaSettingsPageStrategy>(s => s.IsPageEnabledFor(project)), project, TQASettings.GetSettings(null),
+					new ProfileSettingsImportExportService(new TQAProcessor(), Mock.Of<IMessageService>(),
+						Mock.Of<IOpenFileDialog>(d => d.FileName == file && d.ShowDialog(It.IsAny<Action>(), It.IsAny<Action>())), Mock.Of<ISaveFileDialog>()), profiles.Site);
+				typeof(ProfileSettingsPage).GetField("_viewModel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(profiles, model);
+
+				model.ImportCommand.Execute(null);
+				Assert.Equal("Accuracy", Assert.Single(control.Categories).MainCategory.Name);
+				// What the dialog's save does with its open pages.
+				dialog.GetType().GetMethod("OnSave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { false });
+			}
+			project.Save();
+
+			var kept = ((ISettingsBundle)OtherProviderOf(provider).GetProject(project.Guid).Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			Assert.Equal(("Accuracy", profile.Categories[0].Id), (kept.Categories.Single().Name, kept.Categories.Single().Id));
+			Assert.Equal((profile.Categories[0].Id, profile.Severities[0].Id, 5), (kept.Scores.Single().CategoryId, kept.Scores.Single().SeverityId, kept.Scores.Single().ScoreValue));
+			Assert.Equal(7, kept.FailCriteriaScore.Value);
 		}
 
 		/// <summary>

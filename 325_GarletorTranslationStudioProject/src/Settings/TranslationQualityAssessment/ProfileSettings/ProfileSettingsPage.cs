@@ -1,6 +1,7 @@
 using Garletor.Desktop.Platform.Interfaces.FileSelection;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
 using Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQualityAssessment.Profiles;
@@ -11,7 +12,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
     /// The TQA category's profiles page: imports and exports the assessment settings the category's pages share as a
     /// profile file, through the platform's file dialogs.
     /// </summary>
-    internal class ProfileSettingsPage : AbstractProjectConfigurationSettingsPage
+    internal class ProfileSettingsPage : AbstractProjectConfigurationSettingsPage, ISettingsPageSiteAware
     {
         private readonly ITqaSettingsPageStrategy _tqaSettingsPageStrategy;
         private readonly IMessageService _messageService;
@@ -25,6 +26,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             _messageService = messageService;
         }
 
+        public ISettingsPageSite Site { get; set; }
+
         public override object GetControl()
         {
             if (_view != null)
@@ -35,7 +38,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             var settings = TQASettings.GetSettings(null) ?? TQASettings.InitializeSettings(null, SettingsBundle);
             _viewModel = new ProfileSettingsViewModel(_tqaSettingsPageStrategy, Project, settings,
                 new ProfileSettingsImportExportService(new TQAProcessor(), _messageService,
-                    StudioPluginManager.Resolve<IOpenFileDialog>(), StudioPluginManager.Resolve<ISaveFileDialog>()));
+                    StudioPluginManager.Resolve<IOpenFileDialog>(), StudioPluginManager.Resolve<ISaveFileDialog>()), Site);
             _view = new ProfileSettingsPageView { DataContext = _viewModel };
             return _view;
         }

@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Windows.Input;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.MVVM;
+using Garletor.Desktop.Platform.Settings;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Settings;
 using Garletor.ProjectApi.Settings.SettingsPageStrategy;
@@ -16,13 +18,16 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
     {
         private readonly TranslationQualityAssessmentSettings _settings;
         private readonly IProfileSettingsImportExportService _importExportService;
+        private readonly ISettingsPageSite _site;
 
+        /// <param name="site">The page's site in the settings dialog, whose other open pages show an imported profile.</param>
         public ProfileSettingsViewModel(ITqaSettingsPageStrategy tqaPageStrategy, IProject project,
-            TranslationQualityAssessmentSettings settings, IProfileSettingsImportExportService importExportService)
+            TranslationQualityAssessmentSettings settings, IProfileSettingsImportExportService importExportService, ISettingsPageSite site = null)
             : base(tqaPageStrategy, project)
         {
             _settings = settings;
             _importExportService = importExportService;
+            _site = site;
             ImportCommand = new DelegateCommand(Import, () => IsEnabled);
             ExportCommand = new DelegateCommand(Export);
         }
@@ -41,6 +46,14 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             if (IsEnabled && _importExportService.Import(_settings))
             {
                 Imported = true;
+                // The category's other open pages (and the scoring page's fail criteria) reload the shared settings, as
+                // after an edit on one of them: else they would save what they showed before over the profile.
+                _settings.OnTranslationQualityAssessmentSettingsChanged();
+                foreach (var page in _site?.Category.SettingsPageCategory.SettingsPages.Where(page => page.IsInitialized && page != _site.Reference)
+                    ?? new ISettingsPageReference[0])
+                {
+                    page.SettingsPage.Refresh();
+                }
             }
         }
 

@@ -25,6 +25,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
         {
             _settings = settings;          
             InitializeThresholdValuesFromSettings();
+            // A profile imported on the profiles page changes them (after a save they are what this page saved).
+            if (settings != null)
+                settings.TranslationQualityAssessmentSettingsChanged += (sender, e) => InitializeThresholdValuesFromSettings();
         }
 
         public string TQATextUnitValue
