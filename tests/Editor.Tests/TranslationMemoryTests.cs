@@ -118,6 +118,7 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("The lamp is off.", concordance.CurrentSearchResult.MemoryTranslationUnit.TargetSegment.ToPlain());
                 window.ActionService.GetAction("ClearConcordanceWindowAction").Execute();
                 Assert.Null(concordance.CurrentConcordanceSearchResults);
+                Assert.DoesNotContain(grid.SideBySideEditor.Target.Rows, r => r.SegmentContainer != null);
                 Assert.Equal(0, document.EditorTranslationProvider.ConcordanceSearchHistory.Count);
             });
         }

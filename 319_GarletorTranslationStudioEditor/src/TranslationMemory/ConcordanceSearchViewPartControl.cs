@@ -109,7 +109,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
 		/// <summary>
 		/// The grid shows the units of the search (each with the URI of the memory that found it) over the search's
-		/// provider, whose concordance cascade they came from.
+		/// provider, whose concordance cascade they came from; none without a search (the grid keeps its rows on null).
 		/// </summary>
 		private void ShowResults()
 		{
@@ -118,7 +118,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			var units = _searchResults?.LookupResults?.Results.Where(result => result.MemoryTranslationUnit != null)
 				.Select(result => new SearchResultTranslationUnitItem(result, provider?.ConcordanceSearchCascade?.CascadeEntries.ElementAtOrDefault(result.CascadeEntryIndex)?
 					.TranslationProviderLanguageDirection.TranslationProvider.Uri))
-				.ToList();
+				.ToList() ?? new System.Collections.Generic.List<SearchResultTranslationUnitItem>();
 			_grid.SetTranslationUnits(units, _editorPreferences);
 			if (_searchResults == null)
 			{
