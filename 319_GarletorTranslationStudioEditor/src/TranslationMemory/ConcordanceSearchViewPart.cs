@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Garletor.Desktop.Platform;
 using Garletor.Core.Settings;
 using Garletor.Desktop.Platform.Services;
@@ -213,10 +212,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		/// </summary>
 		private void OnConcordanceSearchFinished(IConcordanceSearchResults results)
 		{
-			if (results.CascadeMessages?.Any() == true)
-			{
-				_messagesService.AddRange(results.CascadeMessages, true);
-			}
+			_messagesService.AddRange(results.CascadeMessages, true);
 			ShowResults(results, 0);
 			_editorService.ShowConcordanceSearchWindow(false);
 		}
