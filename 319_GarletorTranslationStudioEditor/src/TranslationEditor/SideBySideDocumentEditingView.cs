@@ -274,7 +274,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         private void Target_KeyDown(object sender, KeyEventArgs e)
         {
             _targetKeyDown = e;
-            if (e.KeyCode == Keys.Z && e.Control && _activeTargetSegment != null)
+            if (e.KeyCode == Keys.Z && e.Control && _activeTargetSegment != null && !_sideBySideEditor.Target.IsReadOnly)
             {
                 _autoCorrect.Execute(_activeTargetSegment, _sideBySideEditor.Target.Selection, e, new KeyPressEventArgs('\u001a'));
             }
