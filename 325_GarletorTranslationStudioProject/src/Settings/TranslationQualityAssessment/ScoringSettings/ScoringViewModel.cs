@@ -27,8 +27,15 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             InitializeThresholdValuesFromSettings();
             // A profile imported on the profiles page changes them (after a save they are what this page saved).
             if (settings != null)
-                settings.TranslationQualityAssessmentSettingsChanged += (sender, e) => InitializeThresholdValuesFromSettings();
+                settings.TranslationQualityAssessmentSettingsChanged += Reload;
         }
+
+        private void Reload(object sender, EventArgs e) => InitializeThresholdValuesFromSettings();
+
+        /// <summary>
+        /// Ends the reloads when the page goes (the settings group lives on in the project's bundle); assumes settings.
+        /// </summary>
+        internal void Detach() => _settings.TranslationQualityAssessmentSettingsChanged -= Reload;
 
         public string TQATextUnitValue
         {

@@ -157,6 +157,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                 return;
             _control.Dispose();
             _control = null;
+            _viewModel.Detach();
+            _settings.FeedbackScoresChanged -= _settings_FeedbackScoresChanged;
         }
     }
 }
