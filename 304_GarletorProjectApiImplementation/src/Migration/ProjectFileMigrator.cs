@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml;
 using System.Xml.Linq;
 using log4net;
 using Garletor.ProjectApi.Implementation.Repositories;
@@ -15,16 +17,27 @@ namespace Garletor.ProjectApi.Implementation.Migration
     {
         private static readonly ILog _log = LogManager.GetLogger("ProjectApi.ProjectFileMigrator");
 
-        public static void Migrate(XDocument document, string filePath)
+        /// <summary>
+        /// The file's document brought up to date when it is of an older version; else null, the stream back at
+        /// its start (only the root's version is read).
+        /// </summary>
+        public static XDocument Migrate(Stream stream, string filePath)
         {
-            XElement root = document.Root;
-            string versionText = root == null ? null : (string)root.Attribute("Version");
             Version version;
-            if (versionText == null || !Version.TryParse(versionText, out version) || version >= new Version(ProjectRepository.CurrentVersion))
+            bool current;
+            using (XmlReader reader = XmlReader.Create(stream, new XmlReaderSettings { CloseInput = false }))
             {
-                return;
+                reader.MoveToContent();
+                current = !Version.TryParse(reader.GetAttribute("Version"), out version) || version >= new Version(ProjectRepository.CurrentVersion);
+            }
+            stream.Position = 0;
+            if (current)
+            {
+                return null;
             }
 
+            XDocument document = XDocument.Load(stream, LoadOptions.SetLineInfo);
+            XElement root = document.Root;
             CascadeMigration cascadeMigration = new CascadeMigration();
             TermbaseConfigurationMigration termbaseMigration = new TermbaseConfigurationMigration();
             List<IMigration> migrations = new List<IMigration>
@@ -43,7 +56,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
             {
                 if (ProjectConverter.Conversion == null)
                 {
-                    throw new ProjectApiException(string.Format(ErrorMessages.ProjectFileMigrator_NoConversion, filePath, versionText));
+                    throw new ProjectApiException(string.Format(ErrorMessages.ProjectFileMigrator_NoConversion, filePath, version));
                 }
                 migrations.Add(new Studio2011Migration { ProjectFilePath = filePath });
             }
@@ -61,6 +74,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
                 _log.WarnFormat("Server-based termbases of [{0}] were left out.", filePath);
             }
             root.SetAttributeValue("Version", ProjectRepository.CurrentVersion);
+            return document;
         }
     }
 }

@@ -34,11 +34,10 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         {
             try
             {
-                XDocument document = XDocument.Load(filePath, LoadOptions.SetLineInfo);
-                ProjectFileMigrator.Migrate(document, filePath);
-                using (XmlReader reader = document.CreateReader())
+                using (FileStream stream = File.OpenRead(filePath))
                 {
-                    return (T)serializer.Deserialize(reader);
+                    XDocument document = ProjectFileMigrator.Migrate(stream, filePath);
+                    return (T)(document == null ? serializer.Deserialize(stream) : serializer.Deserialize(document.CreateReader()));
                 }
             }
             catch (Exception exception) when (exception is InvalidOperationException || exception is XmlException)
