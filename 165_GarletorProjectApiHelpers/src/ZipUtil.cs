@@ -14,7 +14,7 @@ namespace Garletor.ProjectApi.Helpers
         /// </summary>
         public static void ZipFolder(string zipFilePath, string folder, int zipCodepage)
         {
-            ZipFiles(zipFilePath, folder, Directory.GetFiles(folder, "*", SearchOption.AllDirectories), zipCodepage);
+            ZipFile.CreateFromDirectory(folder, zipFilePath, CompressionLevel.Optimal, false, Encoding.GetEncoding(zipCodepage));
         }
 
         /// <summary>
@@ -22,8 +22,8 @@ namespace Garletor.ProjectApi.Helpers
         /// </summary>
         public static void ZipFiles(string zipFilePath, string folder, string[] files, int zipCodepage)
         {
-            string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            using (ZipArchive archive = new ZipArchive(File.Create(zipFilePath), ZipArchiveMode.Create, false, Encoding.GetEncoding(zipCodepage)))
+            string root = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            using (ZipArchive archive = ZipFile.Open(zipFilePath, ZipArchiveMode.Create, Encoding.GetEncoding(zipCodepage)))
             {
                 foreach (string file in files)
                 {
