@@ -10,7 +10,7 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public static string GetFileBasedTranslationMemoryPrefix()
         {
-            return "sdltm.file://";
+            return Repositories.CascadeItemConverter.FileBasedTranslationMemoryScheme + "://";
         }
     }
 }

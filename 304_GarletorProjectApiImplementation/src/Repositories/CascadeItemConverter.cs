@@ -12,7 +12,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
     /// </summary>
     internal static class CascadeItemConverter
     {
-        private const string FileBasedTranslationMemoryScheme = "sdltm.file";
+        internal const string FileBasedTranslationMemoryScheme = "sdltm.file";
 
         public static ProjectCascadeItem ToObject(Xml.CascadeItem xml, Project project)
         {
