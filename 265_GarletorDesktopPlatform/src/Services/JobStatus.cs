@@ -2,7 +2,8 @@ namespace Garletor.Desktop.Platform.Services
 {
     /// <summary>
     /// Where a job stands. A new job is Queued (the first value): the job service runs queued jobs. A job ends
-    /// Completed, Cancelled or Failed; Complete and Canceled are the same values under the names some callers use.
+    /// Completed, Cancelled or Failed; Complete, Succeeded, Success and Canceled are the same values under the names some
+    /// callers use.
     /// </summary>
     public enum JobStatus
     {
@@ -21,8 +22,8 @@ namespace Garletor.Desktop.Platform.Services
         Aborted,
         Completed,
         Complete = Completed,
-        Succeeded,
-        Success,
+        Succeeded = Completed,
+        Success = Completed,
         ExecutedSuccessfully,
         Finished,
         Ended,

@@ -171,8 +171,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
                             }
                             break;
                     }
-                    // The platform's jobs end Completed when they succeed.
-                    return jobProgressDialog.Job.Status == JobStatus.Completed;
+                    return jobProgressDialog.Job.Status == JobStatus.Success;
                 }
             }
             catch (Exception e)

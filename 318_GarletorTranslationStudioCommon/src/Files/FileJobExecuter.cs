@@ -97,8 +97,6 @@ namespace Garletor.TranslationStudio.Common.Files
                         return false;
                     }
 
-                    // Completed with no bad files still returns false here; only a Succeeded
-                    // status counts as success.
                     return progressDialog.Job.Status == JobStatus.Succeeded;
                 }
             }
