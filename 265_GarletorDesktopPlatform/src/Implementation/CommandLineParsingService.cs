@@ -24,8 +24,6 @@ namespace Garletor.Desktop.Platform.Implementation
         /// </summary>
         private const string ExistingInstanceArgument = "existinginstance";
         private const string NewWindowArgument = "newwindow";
-        // Studio starts in secure mode on it (the secure mode restarts pass it ahead of what they open).
-        private const string SecureModeArgument = "secure";
 
         private readonly IDisplayService _displayService;
         private readonly List<ICommandLineProcessor> _processors;
@@ -76,7 +74,7 @@ namespace Garletor.Desktop.Platform.Implementation
             var definitions = _processors.SelectMany(p => p.SupportedArguments ?? Enumerable.Empty<CommandLineArgumentDefinition>()).ToList();
             definitions.Add(new CommandLineArgumentDefinition(ExistingInstanceArgument, "Opens the command line in a running instance.") { MaxValues = 0 });
             definitions.Add(new CommandLineArgumentDefinition(NewWindowArgument, "Opens a new window.") { MaxValues = 0 });
-            definitions.Add(new CommandLineArgumentDefinition(SecureModeArgument, "Starts in secure mode.") { MaxValues = 0 });
+            definitions.Add(new CommandLineArgumentDefinition(Studio.SecureModeArgument, "Starts in secure mode.") { MaxValues = 0 });
 
             var parser = new CommandLineParser(definitions);
             arguments = parser.ParseCommandLine(commandLine ?? string.Empty, out var showHelp, out var errors);

@@ -22,7 +22,7 @@ namespace Garletor.Desktop.Platform.Implementation
     /// </summary>
     internal class Studio : ApplicationContext, IStudio
     {
-        private const string SecureModeArgument = "secure";
+        internal const string SecureModeArgument = "secure";
 
         private readonly IContainer _container;
         private readonly IEventAggregator _eventAggregator;
