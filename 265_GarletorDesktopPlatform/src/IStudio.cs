@@ -53,7 +53,7 @@ namespace Garletor.Desktop.Platform
         /// Restarts the application with the given command line; false when the restart was
         /// cancelled (for instance by the user when asked to save).
         /// </summary>
-        bool Restart(string[] commandLineArguments);
+        bool Restart(params string[] commandLineArguments);
 
         /// <summary>
         /// The registry of the loaded plug-ins.

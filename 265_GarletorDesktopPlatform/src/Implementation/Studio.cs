@@ -159,7 +159,7 @@ namespace Garletor.Desktop.Platform.Implementation
         /// Closes the main window and starts the application again; false when closing the window
         /// was cancelled.
         /// </summary>
-        public bool Restart(string[] commandLineArguments)
+        public bool Restart(params string[] commandLineArguments)
         {
             if (_activeWindow != null)
             {

@@ -30,7 +30,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
             // The path is quoted so that a path containing spaces stays a single command-line
             // argument.
             string argsFormat = "/openproject \"" + project.ProjectFilePath + "\"";
-            StudioPlatform.Studio.Restart(new[] { argsFormat });
+            StudioPlatform.Studio.Restart(argsFormat);
             return new SimpleBooleanProjectOperationResult(true);
         }
 

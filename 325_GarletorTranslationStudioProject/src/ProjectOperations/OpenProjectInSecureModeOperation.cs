@@ -28,7 +28,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
             string argsFormat = "/openproject \"" + project.ProjectFilePath + "\"";
             // "/secure" is passed as a separate argument ahead of the open-project argument; the
             // path stays quoted so spaces do not split it.
-            StudioPlatform.Studio.Restart(new[] { "/secure", argsFormat });
+            StudioPlatform.Studio.Restart("/secure", argsFormat);
             return new SimpleBooleanProjectOperationResult(true);
         }
 
