@@ -22,7 +22,7 @@ namespace Garletor.Desktop.Platform.Implementation
     /// </summary>
     internal class Studio : ApplicationContext, IStudio
     {
-        private const string SecureModeArgument = "secure";
+        internal const string SecureModeArgument = "secure";
 
         private readonly IContainer _container;
         private readonly IEventAggregator _eventAggregator;
@@ -159,7 +159,7 @@ namespace Garletor.Desktop.Platform.Implementation
         /// Closes the main window and starts the application again; false when closing the window
         /// was cancelled.
         /// </summary>
-        public bool Restart(string[] commandLineArguments)
+        public bool Restart(params string[] commandLineArguments)
         {
             if (_activeWindow != null)
             {
