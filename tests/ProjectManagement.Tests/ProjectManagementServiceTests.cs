@@ -681,23 +681,29 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		/// <summary>A package of a project's German file, made by the project package job, as Anna receives it.</summary>
 		IProject ReceivedProject(IProject project)
 		{
-			var provider = _projectManagement.ProjectsProvider;
-			var source = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			project.SplitIntoTargetLanguage(new IProjectFile[] { project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "") }, German);
+			var import = OtherProvider("anna").ImportProjectPackage(ProjectPackage(project));
+			import.Start();
+			return import.Project;
+		}
+
+		/// <summary>The package of a project's German file for Anna, made by the project package job.</summary>
+		string ProjectPackage(IProject project)
+		{
+			var provider = project.ProjectsProvider;
 			var packageData = new ProjectPackageData("Book_de")
 			{
 				DueDate = DateTime.MaxValue,
 				AssignToUser = provider.CreateUser("anna", "Anna"),
 				ManualTaskTemplate = provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null)
 			};
-			packageData.AddProjectFile(project.SplitIntoTargetLanguage(new IProjectFile[] { source }, German).Single());
+			packageData.AddProjectFile(project.GetTranslatableFiles(German).Single());
 			packageData.TaskFiles.Single().FilePurpose = FilePurpose.WorkFile;
 			var wizardData = new Mock<ICreateProjectPackageWizardData>();
 			wizardData.Setup(d => d.Project).Returns(project);
 			wizardData.Setup(d => d.TargetFolder).Returns(_folder);
 			new CreateProjectPackageJobRequest(wizardData.Object, packageData).Execute(Mock.Of<IJobExecutionContext>());
-			var import = OtherProvider("anna").ImportProjectPackage(Path.Combine(_folder, "Book_de" + FileTypes.ProjectPackageFileExtension));
-			import.Start();
-			return import.Project;
+			return Path.Combine(_folder, "Book_de" + FileTypes.ProjectPackageFileExtension);
 		}
 
 		static IWizardPageSite<TData> PageSite<TData>(TData data, IMessageService messages) where TData : IWizardData
@@ -742,6 +748,40 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			Assert.Same(project, _projectManagement.CurrentProject);
 			Assert.Equal("Hallo", File.ReadAllText(project.GetProjectFiles(German).Single().LocalFilePath));
+		}
+
+		/// <summary>
+		/// A project package of a prepared project's German file, made by the project package job and opened by the open
+		/// package wizard. The licence stand-in lets no project package past the preview page (the test below); from
+		/// there the wizard's path is the return package's but for its job's branch, which imports a project package into
+		/// the projects provider in the folder the wizard proposes: finishing makes it a project of the program's list,
+		/// the current one, with its German bilingual file.
+		/// </summary>
+		[Fact]
+		public void TheOpenPackageWizardsJobBranchOpensAProjectPackageAsAReceivedProjectWithItsBilingualFile()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
+			var task = project.CreateNewAutomaticTask(provider.Workflow.CreateComplexTaskTemplate("Prepare", string.Empty, new[] { "Scan", "Conversion", "Split" }
+				.Select(t => provider.Workflow.GetTaskTemplateById("Garletor.ProjectApi.AutomaticTasks." + t)).ToArray()), project.GetTranslatableFiles(English));
+			using (var request = new ExecuteTasksJobRequest(task))
+			{
+				WaitFor(GlobalServices.JobService.ScheduleCompoundJob(task.Name, new IJobRequest[] { request }));
+			}
+			project.ForceReload();
+			var data = OpenPackageWizardData(ProjectPackage(project));
+			// The sender's project is on the sender's computer, not on the one the package is opened on.
+			project.Delete();
+
+			data.PackageImport = provider.ImportProjectPackage(data.PackageFilePath, data.ProposedProjectFolder);
+			data.PackageImport.Start();
+			data.OnFinish();
+
+			var received = _projectManagement.CurrentProject;
+			Assert.Contains(received, _projectManagement.Projects);
+			Assert.Equal("intro.po.sdlxliff", Path.GetFileName(received.GetTranslatableFiles(German).Single().LocalFilePath));
 		}
 
 		/// <summary>
