@@ -284,6 +284,8 @@ namespace Garletor.Desktop.Platform.Implementation
         {
             IsClosing = true;
             Closing?.Invoke(this, e);
+            // Batch tasks still running ask whether to close; a No cancels.
+            _eventAggregator.Publish(new DisplayBatchTaskConfirmationPromptWhenClosing(e));
 
             // The active view may keep the window open (for instance to save its work).
             if (!e.Cancel && _activeView != null && !_activeView.Deactivate())
