@@ -66,6 +66,9 @@ namespace Garletor.DesktopEditor.Tests
                     var context = request.ContextDocumentSegments.Select(pair => new TranslationUnit { DocumentProperties = request.DocumentProperties, DocumentSegmentPair = pair }).ToArray();
                     var answer = Task.Run(async () =>
                     {
+                        // A pool thread on which Windows Forms made a control keeps Mono's Windows Forms context, whose
+                        // posts go to a thread that no longer runs messages: the steps' continuations would never run.
+                        System.Threading.SynchronizationContext.SetSynchronizationContext(null);
                         var result = await companion.SearchAsync(new AISearchParams
                         {
                             SegmentPair = await converter.ConvertToFragmentAsync(unit), ContextSegmentPairs = await converter.ConvertToDocumentAsync(context),

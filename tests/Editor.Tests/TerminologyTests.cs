@@ -223,12 +223,13 @@ namespace Garletor.DesktopEditor.Tests
                         var converter = container.GetInstance<Garletor.TranslationStudio.Editor.AIAssistant.BCM.IBcmConverterAsync>();
                         var request = document.GenerateTranslationRequest(document.EditingView.ActiveTargetSegment, 5);
                         var unit = new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit { DocumentProperties = request.DocumentProperties, DocumentSegmentPair = request.DocumentSegments };
-                        var search = Task.Run(async () => await companion.SearchAsync(new Garletor.TranslationResourcesApi.AICompanion.Models.AISearchParams
+                        // Without the Windows Forms context a pool thread may keep (see AIAssistantTests).
+                        var search = Task.Run(async () => { System.Threading.SynchronizationContext.SetSynchronizationContext(null); return await companion.SearchAsync(new Garletor.TranslationResourcesApi.AICompanion.Models.AISearchParams
                         {
                             SegmentPair = await converter.ConvertToFragmentAsync(unit), ContextSegmentPairs = await converter.ConvertToDocumentAsync(new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit[0]),
                             Prompt = new Garletor.TranslationResourcesApi.AICompanion.Models.Prompt { Id = "p-ai" }, Connection = new Garletor.TranslationResourcesApi.AICompanion.Models.Connection { Id = "c-ai" },
                             TriggerSource = Garletor.TranslationResourcesApi.AICompanion.Models.SearchTriggerSource.User,
-                        }));
+                        }); });
                         _program.WaitFor(() => search.IsCompleted);
 
                         var messages = Newtonsoft.Json.Linq.JObject.Parse(Assert.Single(server.Requests).Body)["messages"].Select(m => (string)m["content"]).ToList();

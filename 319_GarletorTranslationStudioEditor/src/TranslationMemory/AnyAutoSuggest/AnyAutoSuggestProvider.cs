@@ -276,7 +276,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 			Action<string> errorCallback)
 		{
 			// The lookup runs off the UI thread; a missing language direction ends it quietly and
-			// adds no results.
+			// adds no results. It reads a copy of the segment pair made here, as the user may edit
+			// the segment while it runs.
+			segmentPair = document.NativeBilingualDocument.ItemFactory.CreateSegmentPair(
+				(ISegment)segmentPair.Source.Clone(), (ISegment)segmentPair.Target.Clone());
 			var task = new Task(() =>
 			  	{
 			  		var languageDirection = document.Descriptor.Project.GetLanguageDirection(targetLanguage);
