@@ -306,10 +306,6 @@ namespace Garletor.MultiTerm.Studio.Editor
     }
    }
 
-   // The raw interop object is needed because creation goes through its local repository and is
-   // not part of ITermbaseConnector.
-   TMO.Interop.Application Application = (TMO.Interop.Application)Connector.GetRawApi();
-
    // Create a new permanent termbase
    List<FileInfo> outOfTheWay = BackupExistingFiles(info.Path);
 
@@ -317,6 +313,9 @@ namespace Garletor.MultiTerm.Studio.Editor
 
    try
    {
+    // The raw interop object is needed because creation goes through its local repository and is
+    // not part of ITermbaseConnector. An engine that can't be started fails the creation.
+    TMO.Interop.Application Application = (TMO.Interop.Application)Connector.GetRawApi();
     termbase = Application.LocalRepository.Termbases.New("", "", "", info.Path);
 
     if (termbase != null)

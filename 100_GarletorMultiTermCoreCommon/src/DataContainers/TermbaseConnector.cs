@@ -10,7 +10,7 @@ namespace Garletor.MultiTerm.Core.Common.DataContainers
     /// <summary>
     /// One connection to termbases through the terminology engine: the engine's application and the repository the user
     /// is connected to (as the local user, or as the server's user once <see cref="ServerInfo"/> is set), and the
-    /// termbases taken into the connection. Init must be called before termbases are opened or searched.
+    /// termbases taken into the connection. The engine is started (Init) when first needed.
     /// </summary>
     public class TermbaseConnector : ITermbaseConnector
     {
@@ -151,10 +151,14 @@ namespace Garletor.MultiTerm.Core.Common.DataContainers
         }
 
         /// <summary>
-        /// The engine's application; null before <see cref="Init"/>.
+        /// The engine's application, started when first needed.
         /// </summary>
         public object GetRawApi()
         {
+            if (_application == null)
+            {
+                Init();
+            }
             return _application;
         }
 
@@ -228,17 +232,7 @@ namespace Garletor.MultiTerm.Core.Common.DataContainers
             return server.IsTermbaseFileUpToDateEx(Id, termbaseInfo.Path, out updateable, out newerVersion);
         }
 
-        private TermbaseRepository Repository
-        {
-            get
-            {
-                if (_application == null)
-                {
-                    Init();
-                }
-                return _application.LocalRepository;
-            }
-        }
+        private TermbaseRepository Repository => ((Application)GetRawApi()).LocalRepository;
 
         /// <summary>
         /// Opens a termbase (a file, or a termbase on the server) in the connection's repository.
