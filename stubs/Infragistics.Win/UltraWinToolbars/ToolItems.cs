@@ -114,7 +114,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			string caption = tool.InstanceProps.Caption ?? tool.SharedProps.Caption;
-			SetText(item, caption);
 			if (item.Enabled != tool.SharedProps.Enabled)
 			{
 				item.Enabled = tool.SharedProps.Enabled;
@@ -129,8 +128,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			var image = (tool.InstanceProps.AppearancesSmall.Appearance.Image ?? tool.SharedProps.AppearancesSmall.Appearance.Image) as Image;
+			// A box shows its tool's text, not its caption.
 			if (!(item is ToolStripControlHost))
 			{
+				SetText(item, caption);
 				if (item.Image != image)
 				{
 					item.Image = image;
