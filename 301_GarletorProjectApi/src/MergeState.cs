@@ -19,7 +19,7 @@ namespace Garletor.ProjectApi
 		/// <summary>
 		/// A merge that is asked for and not carried out yet.
 		/// </summary>
-		Pending,
+		Pending = 3,
 		/// <summary>
 		/// A merged file that can't be translated: the files list shows no parts under it.
 		/// </summary>

@@ -204,7 +204,7 @@ namespace Garletor.ProjectApi.Implementation
         /// <summary>
         /// The path of the latest version on this machine.
         /// </summary>
-        public string LocalFilePath
+        public virtual string LocalFilePath
         {
             get { return LatestXmlFileVersion == null ? null : _project.MakeAbsolutePath(LatestXmlFileVersion.PhysicalPath); }
         }

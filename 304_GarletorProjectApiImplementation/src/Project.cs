@@ -440,6 +440,33 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
+        /// Merges the translatable files into a new translatable file of the name, in the folder, whose child files
+        /// they are (in their order); they stay in the project.
+        /// </summary>
+        public IMergedTranslatableFile MergeFiles(ITranslatableFile[] translatableFiles, string mergedFileName, string folderInProject)
+        {
+            Xml.ProjectFile xmlProjectFile = new Xml.ProjectFile
+            {
+                Guid = Guid.NewGuid(),
+                Name = mergedFileName,
+                Path = NormalizeFolderInProject(folderInProject),
+                Role = Implementation.Xml.FileRole.Translatable
+            };
+            Xml.LanguageFile xmlLanguageFile = new Xml.LanguageFile
+            {
+                Guid = Guid.NewGuid(),
+                SettingsBundleGuid = Guid.NewGuid(),
+                LanguageCode = translatableFiles[0].Language.IsoAbbreviation,
+                MergeState = Implementation.Xml.MergeState.Merged,
+                MergeStateSpecified = true
+            };
+            xmlLanguageFile.ChildFiles.AddRange(translatableFiles.Select(f => new Xml.LanguageFileRef { LanguageFileGuid = f.Guid }));
+            xmlProjectFile.LanguageFiles.Add(xmlLanguageFile);
+            Xml.ProjectFiles.Add(xmlProjectFile);
+            return (IMergedTranslatableFile)CreateFileObject(xmlProjectFile, xmlLanguageFile);
+        }
+
+        /// <summary>
         /// Adds a bilingual file of an earlier translation as reference of a translatable file.
         /// </summary>
         public IBilingualReferenceFile AddBilingualReferenceFile(string filePath, ITranslatableFile translatableFile, Language targetLanguage, bool removeExisting)
@@ -531,7 +558,12 @@ namespace Garletor.ProjectApi.Implementation
                 Language[] languages = file.SpecificTargetLanguages.Length > 0 ? file.SpecificTargetLanguages : TargetLanguages;
                 foreach (Language language in languages)
                 {
-                    result.Add(SplitIntoLanguage(file, language));
+                    LanguageFile targetFile = SplitIntoLanguage(file, language);
+                    // A merged file's child files go on in it.
+                    if ((file as TranslatableFile)?.MergedFile == null)
+                    {
+                        result.Add(targetFile);
+                    }
                 }
                 fileNumber++;
                 if (progress != null)
@@ -557,8 +589,15 @@ namespace Garletor.ProjectApi.Implementation
             {
                 Guid = Guid.NewGuid(),
                 SettingsBundleGuid = Guid.NewGuid(),
-                LanguageCode = targetLanguage.IsoAbbreviation
+                LanguageCode = targetLanguage.IsoAbbreviation,
+                MergeState = sourceFile.XmlLanguageFile.MergeState,
+                MergeStateSpecified = sourceFile.XmlLanguageFile.MergeStateSpecified
             };
+            // A merged file in the target language merges its child files in the target language.
+            foreach (Xml.LanguageFileRef child in sourceFile.XmlLanguageFile.ChildFiles)
+            {
+                xmlLanguageFile.ChildFiles.Add(new Xml.LanguageFileRef { LanguageFileGuid = SplitIntoLanguage(GetProjectFile(child.LanguageFileGuid), targetLanguage).Guid });
+            }
             sourceFile.XmlProjectFile.LanguageFiles.Add(xmlLanguageFile);
             LanguageFile targetFile = CreateFileObject(sourceFile.XmlProjectFile, xmlLanguageFile);
             using (FileStream stream = File.OpenRead(sourceFile.LocalFilePath))
@@ -610,7 +649,9 @@ namespace Garletor.ProjectApi.Implementation
             switch (xmlProjectFile.Role)
             {
                 case Implementation.Xml.FileRole.Translatable:
-                    return new TranslatableFile(this, xmlProjectFile, xmlLanguageFile);
+                    return xmlLanguageFile.ChildFiles.Count > 0
+                        ? new MergedTranslatableFile(this, xmlProjectFile, xmlLanguageFile)
+                        : new TranslatableFile(this, xmlProjectFile, xmlLanguageFile);
                 case Implementation.Xml.FileRole.Localizable:
                     return new LocalizableFile(this, xmlProjectFile, xmlLanguageFile);
                 case Implementation.Xml.FileRole.Reference:

@@ -97,16 +97,20 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Local files that are not merged have no merged file.
+        /// The merged file this file is a child of (the latest of <see cref="MergedFileHistory"/>); null when it is
+        /// merged into none.
         /// </summary>
         public IMergedTranslatableFile MergedFile
         {
-            get { return null; }
+            get { return MergedFileHistory.LastOrDefault(); }
         }
 
+        /// <summary>
+        /// The project's merged files that hold this file among their child files, in the order they were made.
+        /// </summary>
         public IMergedTranslatableFile[] MergedFileHistory
         {
-            get { return new IMergedTranslatableFile[0]; }
+            get { return ProjectImpl.AllFiles().OfType<MergedTranslatableFile>().Where(m => m.HasChildFile(Guid)).ToArray(); }
         }
 
         public IBilingualReferenceFile GetBilingualReferenceFile(Language targetLanguage)

@@ -2,12 +2,6 @@ namespace Garletor.TranslationStudio.Common {
     // The keys of the new project wizard's files, the change file type job and the batch wizard.
     public partial class StringResources {
 
-        public static string ProjectFileData_FilesCannotBeMerged {
-            get {
-                return ResourceManager.GetString("ProjectFileData_FilesCannotBeMerged", resourceCulture);
-            }
-        }
-
         public static string ScheduledTaskDetailsDialog_Title {
             get {
                 return ResourceManager.GetString("ScheduledTaskDetailsDialog_Title", resourceCulture);

@@ -85,13 +85,17 @@ namespace Garletor.ProjectApi.AutomaticTasks.GenerateTargetTranslation
 
         /// <summary>
         /// Hands each file generated for the file being processed, with its translatable file, to the action; the
-        /// revisions of the translatable file are to be updated.
+        /// revisions of the translatable file are to be updated. Each file generated from a merged file is the child
+        /// file's of its name (the merged file's where none has it).
         /// </summary>
         protected void ProcessGeneratedFiles(Action<ITranslatableFile, GeneratedFileInfo, bool> action)
         {
+            var translatableFile = ExecutingTaskFile.TranslatableFile;
+            var childFiles = (translatableFile as IMergedTranslatableFile)?.ChildFiles ?? new ITranslatableFile[0];
             foreach (var generatedFile in _generatedFiles.Value.ToList())
             {
-                action(ExecutingTaskFile.TranslatableFile, generatedFile, true);
+                action(childFiles.FirstOrDefault(child => string.Equals(child.Filename, generatedFile.FileName, StringComparison.OrdinalIgnoreCase)) ?? translatableFile,
+                    generatedFile, true);
             }
         }
 

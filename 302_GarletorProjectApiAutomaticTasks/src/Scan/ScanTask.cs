@@ -71,9 +71,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Scan
             try
             {
                 var ScanMessages = new List<MessageEventArgs>();
+                // A merged file is scanned as its first child file, whose file type it takes.
+                var mergedFile = file as IMergedTranslatableFile;
+                var filePath = mergedFile == null ? executingTaskFile.LocalFilePath : mergedFile.ChildFiles[0].LocalFilePath;
                 // Sniff messages are collected instead of reported, so they are shown only when no
                 // file type matches.
-                Pair<IFileTypeDefinition, SniffInfo> bestResult = fileTypeManager.GetBestMatchingFileTypeDefinition(executingTaskFile.LocalFilePath, delegate(object source, MessageEventArgs e)
+                Pair<IFileTypeDefinition, SniffInfo> bestResult = fileTypeManager.GetBestMatchingFileTypeDefinition(filePath, delegate(object source, MessageEventArgs e)
                 {
                     ScanMessages.Add(e);
                 });

@@ -220,9 +220,9 @@ namespace Garletor.TranslationStudio.Common.Files
 		}
 
 		/// <summary>
-		/// Takes the file out of the folder its path names. With <paramref name="removeEmptyFolders"/>,
-		/// that folder and the parents it leaves empty go too (the root stays). Returns false when no
-		/// folder held the file; <paramref name="folder"/> is the folder that held it, or null.
+		/// Takes the file (the folder's file of its id) out of the folder its path names. With
+		/// <paramref name="removeEmptyFolders"/>, that folder and the parents it leaves empty go too (the root stays).
+		/// Returns false when no folder held the file; <paramref name="folder"/> is the folder that held it, or null.
 		/// </summary>
 		public static bool RemoveFromFileStructure(Folder rootFolder, IProjectFile file, bool removeEmptyFolders, out Folder folder)
 		{
@@ -236,7 +236,7 @@ namespace Garletor.TranslationStudio.Common.Files
 				}
 			}
 
-			if (!folder._files.Remove(file))
+			if (folder._files.RemoveAll(f => f.Guid == file.Guid) == 0)
 			{
 				folder = null;
 				return false;

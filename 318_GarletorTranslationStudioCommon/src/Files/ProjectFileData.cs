@@ -144,12 +144,15 @@ namespace Garletor.TranslationStudio.Common.Files
 		}
 
 		/// <summary>
-		/// The project's files are not merged: its projects provider keeps no merged files, so the files are
-		/// refused with the provider's message.
+		/// The project merges the files into a file of the name in the folder; the files stay in the project as its
+		/// child files.
 		/// </summary>
 		public IMergedTranslatableFile MergeFiles(ITranslatableFile[] translatableFiles, string mergedFileName, Folder mergedFileFolder)
 		{
-			throw new ProjectApiException(StringResources.ProjectFileData_FilesCannotBeMerged);
+			var mergedFile = ((Project)Project).MergeFiles(translatableFiles, mergedFileName, (mergedFileFolder ?? _root).FullPath);
+			Folder.AddToFileStructure(_root, mergedFile, out _);
+			OnFilesChanged();
+			return mergedFile;
 		}
 
 		/// <summary>
@@ -198,14 +201,26 @@ namespace Garletor.TranslationStudio.Common.Files
 		}
 
 		/// <summary>
-		/// The projects provider keeps no merged files, so no file belongs to one.
+		/// Takes the file, in every language, out of the child files of its merged file; a merged file left with one
+		/// child is removed, its child standing on its own again.
 		/// </summary>
 		public void RemoveFileFromMergedFile(ITranslatableFile file)
 		{
-			if (file.MergedFile != null)
+			var mergedFile = file.MergedFile;
+			if (mergedFile == null)
 			{
-				RemoveFiles(new IProjectFile[] { file.MergedFile }, false);
+				return;
 			}
+			foreach (var languageFile in LanguageFilesOf(mergedFile).OfType<IMergedTranslatableFile>())
+			{
+				languageFile.ChildFiles = languageFile.ChildFiles.Where(child => child.ProjectFileGuid != file.ProjectFileGuid).ToArray();
+			}
+			if (mergedFile.ChildFiles.Length < 2)
+			{
+				RemoveMergedFile(mergedFile);
+				return;
+			}
+			OnFilesChanged();
 		}
 
 		/// <summary>
