@@ -2,7 +2,11 @@ using System;
 using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.FileTypeSupport.Framework.Bilingual;
+using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.ProjectApi.Settings;
+using Garletor.ProjectApi.Settings.SettingTypes;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
 using Xunit;
@@ -49,6 +53,48 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(ConfirmationLevel.Draft, segments[2].Segment.Properties.ConfirmationLevel);
                 Assert.Equal(string.Empty, FilterFrameworkUtilities.GetContainerNodeText(segments[1]));
                 Assert.Equal("Die Abdeckung aufmachen.", FilterFrameworkUtilities.GetContainerNodeText(segments[3]));
+            });
+        }
+
+        /// <summary>
+        /// With the user's setting to assign the repetition severity on, a TQA the confirmed segment holds goes to its
+        /// repetition with the project's severity of the repetition type; the confirmed segment keeps its own.
+        /// </summary>
+        [Fact]
+        public void TheRepetitionsTQAsTakeTheProjectsRepetitionSeverity()
+        {
+            var major = Guid.NewGuid();
+            var repetition = Guid.NewGuid();
+            _program.ConfigureProject = project =>
+            {
+                var settings = project.GetSettings();
+                var assessment = settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
+                assessment.Severities = new AssessmentSeverityConfigurationList
+                {
+                    new AssessmentSeverityConfigurationItem { Id = major, Name = "Major" },
+                    new AssessmentSeverityConfigurationItem { Id = repetition, Name = "Repeated", Type = TranslationQualityAssessmentSettings.SeverityTypeRepetition }
+                };
+                assessment.SaveFeedbackSeverities(settings);
+                project.UpdateSettings(settings);
+            };
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                container.GetInstance<IEditorPreferences>().AutopropagateUserSettings.AssignSeverityRepetitionToAutoPropagatedSegments = true;
+                var document = _program.Open(container, file);
+                var segments = document.TargetSegments.ToList();
+                document.EditingView.ActivateSegment(segments[0], true, false);
+                Translate(document, segments[0], "Open the cover.");
+                var text = segments[0].FindAllNodes(node => node is ITextNode, true).Cast<ITextNode>().Single();
+                var tqa = (FeedbackProperties)document.NativeBilingualDocument.PropertiesFactory.CreateFeedbackProperties(RevisionType.FeedbackComment);
+                tqa.FeedbackSeverity = major.ToString();
+                document.AddTQAMarker(new ContentRange(new Position(text, 0), new Position(text, 4)), tqa, out _);
+
+                window.ActionService.GetAction("ConfirmAndMoveToNextSegmentAction").Execute();
+                Assert.Equal("Open the cover.", FilterFrameworkUtilities.GetContainerNodeText(segments[1]));
+                var severities = document.TQAs.ToDictionary(revision => revision.SegmentId.Id, revision => revision.Severity);
+                Assert.Equal(major.ToString(), severities[segments[0].Segment.Properties.Id.Id]);
+                Assert.Equal(repetition.ToString(), severities[segments[1].Segment.Properties.Id.Id]);
             });
         }
 

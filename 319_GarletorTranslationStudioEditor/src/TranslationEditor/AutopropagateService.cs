@@ -7,9 +7,11 @@ using Microsoft.Extensions.Logging;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.DesktopEditor.EditorApi.Extensions;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
+using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Editor.Autopropagate;
@@ -124,12 +126,33 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             try
             {
                 _autopropagatingDocument.AutopropagateSegmentToList(autopropagationList);
+                if (_editorPreferences.AutopropagateUserSettings.AssignSeverityRepetitionToAutoPropagatedSegments)
+                {
+                    AssignSeverityRepetition(autopropagationList);
+                }
             }
             finally
             {
                 _editingView.AutoUpdate = true;
                 _editorControl.ActiveRowNumber = currentRow;
                 _document.ContinueOnTheFlySpellChecking();
+            }
+        }
+
+        /// <summary>
+        /// The TQAs the repetitions took with the translation get the project's severity of the repetition type, so
+        /// that a reviewer's finding counts once; a project without such a severity leaves them as they are.
+        /// </summary>
+        private void AssignSeverityRepetition(IList<AutopropagateMatchItem> autopropagationList)
+        {
+            var settings = new TranslationQualityAssessmentSettings();
+            settings.LoadFeedbackSeverities(_document.Descriptor.Project.Settings);
+            var repetition = settings.Severities.FirstOrDefault(severity => severity.Type == TranslationQualityAssessmentSettings.SeverityTypeRepetition);
+            var repetitions = autopropagationList.Select(item => item.MatchingSegment).ToList();
+            var tqas = _document.TQAs.Where(tqa => repetitions.Contains(tqa.Node?.ParentFirstOrDefault<ISegmentContainerNode>())).ToList();
+            if (repetition != null && tqas.Count > 0)
+            {
+                ((TranslatableDocument)_document).UpdateTQAs(tqas, properties => properties.FeedbackSeverity = repetition.Id.ToString());
             }
         }
 
