@@ -1,4 +1,5 @@
 using System.Linq;
+using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
 using Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Preferences;
 using Xunit;
@@ -27,6 +28,8 @@ namespace Garletor.DesktopEditor.Tests
             {
                 // Fuzzy matches are off by default; the memories' auto-suggest page turns them on.
                 container.GetInstance<IAnyAutoSuggestPreferences>().EnableFuzzyTranslationMemoryMatch = true;
+                // The segment is typed in from empty: its match is not applied as it opens.
+                container.GetInstance<IEditorPreferences>().AutomationUserSettings.AutoTmApply = false;
                 var document = _program.Open(container, file);
                 var segment = document.TargetSegments.ElementAt(1);
                 document.EditingView.ActivateSegment(segment, true, false);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Garletor.DesktopEditor.EditorApi;
 using Garletor.TranslationStudio.Api.Editor;
 using Xunit;
 
@@ -223,6 +225,41 @@ namespace Garletor.DesktopEditor.Tests
                 _program.WaitFor(() => segments[1].Segment.Any());
                 Assert.Equal("Die rote Lampe leuchtet.", string.Concat(segments[1].Segment.Select(item => item.ToString())));
                 Assert.Equal("Press the green button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+            });
+        }
+
+        /// <summary>
+        /// The user's automation settings: with auto-apply off an opened segment's target stays empty; with it on, an
+        /// opened segment whose memory holds a 100% match takes it, confirmed as the settings confirm applied 100%
+        /// matches, and the document tells that it translated by itself.
+        /// </summary>
+        [Fact]
+        public void OpeningASegmentAppliesItsPerfectMatchAndConfirmsItAsTheAutomationSettingsSay()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die Abdeckung.\"}", ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var automation = container.GetInstance<IEditorPreferences>().AutomationUserSettings;
+                automation.AutoTmApply = false;
+                automation.AutoConfirmApplied100Match = true;
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segments = document.TargetSegments.ToList();
+                view.ActivateSegment(segments[0], true, false);
+                Assert.Empty(segments[0].Segment);
+
+                // The segment's translation goes into the memory, and the target is cleared.
+                document.ReplaceTargetRangeWithText(new ContentRange(new Position(segments[0].EndNode), new Position(segments[0].EndNode)), "Press the red button.", null);
+                document.UpdateSegmentToTranslationMemory(segments[0], false);
+                document.ClearTargetSegment(segments[0], false);
+                var autoTranslating = new List<bool>();
+                document.AutoTranslatingStateChanged += autoTranslating.Add;
+                automation.AutoTmApply = true;
+                view.ActivateSegment(segments[1], true, false);
+                view.ActivateSegment(segments[0], true, false);
+                Assert.Equal("Press the red button.", string.Concat(segments[0].Segment.Select(item => item.ToString())));
+                Assert.Equal(Garletor.Core.Globalization.ConfirmationLevel.Translated, segments[0].Segment.Properties.ConfirmationLevel);
+                Assert.Equal(new[] { true, false }, autoTranslating);
             });
         }
 

@@ -237,10 +237,27 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             ShowDocument();
         }
 
+        /// <summary>
+        /// Hides the rows of the segments a merge across paragraphs left empty (their origin's merge status says their
+        /// paragraph was merged), as the user's automation settings ask.
+        /// </summary>
+        private void HideEmptyMergedParagraphs()
+        {
+            var rows = _sideBySideEditor.Target.Rows.Where(row => row.IsSegment && !row.SegmentContainer.Segment.Any()
+                && row.SegmentContainer.Segment.Properties.TranslationOrigin?.GetMetaData(TranslationStudioConstants.MergeStatus) == TranslationStudioConstants.MergedParagraph)
+                .Select(row => row.RowNumber).ToList();
+            _sideBySideEditor.Source.HideRows(rows);
+            _sideBySideEditor.Target.HideRows(rows);
+        }
+
         private void ShowDocument()
         {
             _sideBySideEditor.SetDocument(_document.NativeBilingualDocument, false);
             _document.NativeBilingualDocument.SegmentPropertiesChanged += NativeBilingualDocument_SegmentPropertiesChanged;
+            if (_editorPreferences?.AutomationUserSettings.HideEmptyMergedParagraphs == true)
+            {
+                HideEmptyMergedParagraphs();
+            }
             UpdateActiveSegment();
             // The editor's own handlers of the retargetable actions (clipboard, undo, find and replace), which act on
             // the document shown while the view is the active one.
@@ -596,7 +613,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         /// <summary>
         /// Sets the active segment pair's confirmation level as one edit (with the rest of its properties as they
         /// are) and tells the view's listeners. A confirmed segment's translation goes on to its repetitions when
-        /// the user's auto-propagation settings say so.
+        /// the user's auto-propagation settings say so, and the document is verified when the automation settings do.
         /// </summary>
         public void ChangeActiveSegmentConfirmationLevel(ConfirmationLevel confirmationLevel)
         {
@@ -612,6 +629,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             {
                 Autopropagate(segment);
                 ActiveSegmentConfirmed?.Invoke(this, EventArgs.Empty);
+                if (_editorPreferences?.AutomationUserSettings.EnableVerificationOnSegmentConfirm == true)
+                {
+                    VerifySegment();
+                }
             }
         }
 

@@ -1203,18 +1203,59 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public event Action<ISegmentContainerNode> TargetSegmentCleared;
 
         /// <summary>
-        /// The document does not translate its segments itself (no automatic translation is built): never raised.
+        /// Raised with true while the document puts a looked-up translation in a segment itself (the user's automation
+        /// settings), and with false when it is done.
         /// </summary>
-        public event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged { add { } remove { } }
+        public event AutoTranslatingStateChangedEventHandler AutoTranslatingStateChanged;
 
         internal void OnTranslatingSegment(ISegmentContainerNode targetSegment, IEditorTranslationResults results)
         {
             TranslatingSegment?.Invoke(this, targetSegment, results);
+            AutoTranslate(targetSegment, results);
+        }
+
+        /// <summary>
+        /// As the user's automation settings say, the empty target of a segment looked up takes its best match (a
+        /// machine translation only when automated translations are applied too), confirmed when it is a 100% match
+        /// the settings confirm; with no match at all it takes a copy of its source when the settings say so.
+        /// </summary>
+        private void AutoTranslate(ISegmentContainerNode targetSegment, IEditorTranslationResults results)
+        {
+            var settings = _editorPreferences?.AutomationUserSettings;
+            var found = results?.LookupResults?.Results;
+            if (settings == null || found == null || results.Status != TranslationResultsStatus.Completed || targetSegment.Segment.Any() || targetSegment.Segment.Properties.IsLocked)
+            {
+                return;
+            }
+            var best = !settings.AutoTmApply ? null : found.FirstOrDefault(result => settings.AutoApplyAutomatedTranslation
+                || result.MemoryTranslationUnit?.Origin != Garletor.LanguagePlatform.TranslationMemory.TranslationUnitOrigin.MachineTranslation);
+            if (best == null && !(settings.CopySourceOnNoMatch && found.Count == 0))
+            {
+                return;
+            }
+            AutoTranslatingStateChanged?.Invoke(true);
+            try
+            {
+                if (best == null)
+                {
+                    CopySourceToTarget(targetSegment);
+                }
+                else
+                {
+                    ApplySegmentTranslation(targetSegment, best, settings.AutoConfirmApplied100Match && best.ScoringResult.Match >= 100);
+                }
+            }
+            finally
+            {
+                AutoTranslatingStateChanged?.Invoke(false);
+            }
         }
 
         /// <summary>
         /// Puts the match's translation (its text) in the target segment as one edit, and marks the segment as
-        /// translated from the memory: origin, score and the memory's name; draft, or translated when confirmed.
+        /// translated from the memory: origin, score and the memory's name; draft, or translated when confirmed. While
+        /// the target tracks changes the translation goes in as a tracked change, unless the user's automation settings
+        /// turn tracking off for applying matches.
         /// </summary>
         public void ApplySegmentTranslation(ISegmentContainerNode targetSegment, Garletor.LanguagePlatform.TranslationMemory.SearchResult searchResult, bool confirm)
         {
@@ -1226,7 +1267,16 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             BeginCompositeCommand(StringResources.TranslatableDocument_ApplyTranslation_UndoBuffer);
             try
             {
-                ReplaceTargetRangeWithText(SegmentRangeOf(targetSegment), translation.ToPlain(), null);
+                var target = EditingView?.SideBySideEditor?.Target;
+                if (target != null && target.TrackChanges && _editorPreferences?.AutomationUserSettings.TurnOffTrackChangeToApplyTm == false)
+                {
+                    target.Selection.MoveTo(SegmentRangeOf(targetSegment));
+                    target.TypeText(translation.ToPlain());
+                }
+                else
+                {
+                    ReplaceTargetRangeWithText(SegmentRangeOf(targetSegment), translation.ToPlain(), null);
+                }
                 var properties = (ISegmentPairProperties)targetSegment.Segment.Properties.Clone();
                 properties.TranslationOrigin = _nativeBilingualDocument.ItemFactory.CreateTranslationOrigin();
                 properties.TranslationOrigin.OriginType = searchResult.MemoryTranslationUnit?.Origin == Garletor.LanguagePlatform.TranslationMemory.TranslationUnitOrigin.MachineTranslation ? "mt" : "tm";

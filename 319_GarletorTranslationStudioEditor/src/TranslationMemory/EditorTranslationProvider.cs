@@ -12,6 +12,7 @@ using Garletor.ProjectApi.Implementation;
 using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Messages;
+using Garletor.TranslationStudio.Editor.TranslationEditor;
 
 namespace Garletor.TranslationStudio.Editor.TranslationMemory
 {
@@ -83,8 +84,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		}
 
 		/// <summary>
-		/// Looks up the request's source segment in the translation search cascade. A translator the factory gives
-		/// looks it up instead and reports when it has finished.
+		/// Looks up the request's source segment in the translation search cascade; for a confirmed segment the
+		/// machine translation providers are left out unless the user's automation settings have them looked up. A
+		/// translator the factory gives (the translate action's) looks it up instead and reports when it has finished.
 		/// </summary>
 		public IEditorTranslationResults Translate(ITranslationRequest request, ITranslatorFactory translatorFactory)
 		{
@@ -97,24 +99,33 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				translator.EditorTranslate();
 				return results;
 			}
-			LookUp(results);
+			LookUp(results, !request.DocumentSegments.Target.HasSegmentConfirmedStatus()
+				|| Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<IEditorPreferences>()?.AutomationUserSettings.AutoMtLookupOnConfirmedSegments != false);
 			TranslationFinished?.Invoke(results);
 			return results;
 		}
 
 		/// <summary>
-		/// Looks up the results' source segment in the translation search cascade and puts its matches (or the
-		/// failure) in the results.
+		/// Looks up the results' source segment in the translation search cascade (without its machine translation
+		/// providers when asked) and puts its matches (or the failure) in the results.
 		/// </summary>
-		internal void LookUp(EditorTranslationResults results)
+		internal void LookUp(EditorTranslationResults results, bool machineTranslation = true)
 		{
+			var cascade = machineTranslation ? TranslationSearchCascade : new ProjectCascade(TranslationSearchCascade.CascadeEntries
+				.Where(entry => entry.TranslationProviderLanguageDirection.TranslationProvider.TranslationMethod != Garletor.LanguagePlatform.TranslationMethod.MachineTranslation),
+				TranslationSearchCascade.StopSearchingWhenResultsFound, TranslationSearchCascade.BestMatchesOnly, TranslationSearchCascade.SourceLanguage, TranslationSearchCascade.TargetLanguage);
 			var request = results.TranslationRequest;
 			try
 			{
 				var translationUnit = TUConverter.BuildLinguaTranslationUnit(LanguageDirection, request.DocumentSegments,
 					request.DocumentSegments.Source.ParentParagraphUnit?.Properties, false, false, true);
-				var lookupResults = TranslationSearchCascade.SearchTranslationUnitsMasked(TranslationMemorySettings.CreateTranslationSearchSettings(),
+				var lookupResults = cascade.SearchTranslationUnitsMasked(TranslationMemorySettings.CreateTranslationSearchSettings(),
 					new[] { translationUnit }, null, out var messages)[0];
+				// Each match keeps the index of its entry in the whole cascade.
+				foreach (var result in lookupResults?.Results ?? new List<SearchResult>())
+				{
+					result.CascadeEntryIndex = TranslationSearchCascade.CascadeEntries.IndexOf(cascade.CascadeEntries[result.CascadeEntryIndex]);
+				}
 				results.SetLookupResults(translationUnit.SourceSegment, lookupResults, messages);
 			}
 			catch (Exception exception)

@@ -8,6 +8,7 @@ using Garletor.DesktopEditor.EditorApi;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using Garletor.Platform.Interfaces.UI;
+using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.Editor.Conditions;
 using Garletor.TranslationStudio.Common.Editing;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Commands;
@@ -16,20 +17,23 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 {
     /// <summary>
     /// Merges the selected segments (rows one after the other in one paragraph), or the active segment and the next
-    /// one, into one segment pair, as one edit that can be undone: the first pair keeps its id and takes the lowest
-    /// confirmation level of the pairs, at most draft (the merged pair is to be confirmed again, so merging confirmed
-    /// pairs asks first). Segments that are not side by side in one container (a tag pair runs round one of them) are
-    /// not merged.
+    /// one, into one segment pair, as one edit that can be undone: the first pair keeps its id and takes the status the
+    /// user's automation settings give merged segments, else the lowest confirmation level of the pairs, at most draft
+    /// (the merged pair is to be confirmed again, so merging confirmed pairs asks first). When the settings say so, the
+    /// merged segment is looked up and takes its best match if it scores higher than the translation it holds.
+    /// Segments that are not side by side in one container (a tag pair runs round one of them) are not merged.
     /// </summary>
     internal class MergeSegmentsAction : AbstractAction
     {
         private readonly IActiveSegmentCondition _condition;
         private readonly IMessageService _messageService;
+        private readonly IEditorPreferences _editorPreferences;
 
-        public MergeSegmentsAction(IActiveSegmentCondition condition, IMessageService messageService)
+        public MergeSegmentsAction(IActiveSegmentCondition condition, IMessageService messageService, IEditorPreferences editorPreferences)
         {
             _condition = condition;
             _messageService = messageService;
+            _editorPreferences = editorPreferences;
         }
 
         protected override void OnInit()
@@ -62,19 +66,43 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
             }
 
             var oldSegmentIds = segments.Select(segment => segment.Segment.Properties.Id).ToArray();
-            var properties = (ISegmentPairProperties)segments[0].Segment.Properties.Clone();
-            properties.ConfirmationLevel = (ConfirmationLevel)Math.Min((int)levels.Min(), (int)ConfirmationLevel.Draft);
+            var automation = _editorPreferences.AutomationUserSettings;
             var row = view.TargetEditControl.Rows.First(candidate => candidate.IsSegment && ReferenceEquals(candidate.SegmentContainer, segments[0]));
             document.BeginCompositeCommand(StringResources.MergeSegmentsAction_UndoOperation_Name);
             try
             {
                 document.NativeBilingualDocument.MergeSegmentPairs(paragraphUnitId, oldSegmentIds);
+                if (automation.AutoApplyBetterMatchOnSegmentsMerge)
+                {
+                    ApplyBetterMatch(document, segments[0]);
+                }
+                var properties = (ISegmentPairProperties)segments[0].Segment.Properties.Clone();
+                properties.ConfirmationLevel = Enum.TryParse(automation.MergedSegmentTranslationStatus, out ConfirmationLevel status)
+                    ? status : (ConfirmationLevel)Math.Min((int)levels.Min(), (int)ConfirmationLevel.Draft);
                 document.NativeBilingualDocument.UpdateSegmentProperties(paragraphUnitId, properties);
                 document.AddCommand(new MergeSegmentsCommand(view, paragraphUnitId, oldSegmentIds, oldSegmentIds[0], row.RowNumber));
             }
             finally
             {
                 document.EndCompositeCommand();
+            }
+        }
+
+        /// <summary>
+        /// Looks the merged segment up in the document's translation provider and applies its best match when it
+        /// scores higher than the translation the segment holds.
+        /// </summary>
+        private static void ApplyBetterMatch(TranslatableDocument document, ISegmentContainerNode merged)
+        {
+            var provider = document.EditorTranslationProvider;
+            if (provider == null || !provider.CanTranslate)
+            {
+                return;
+            }
+            var best = provider.Translate(document.GenerateTranslationRequest(merged, 0), null).LookupResults?.Results.FirstOrDefault();
+            if (best != null && best.ScoringResult.Match > (merged.Segment.Properties.TranslationOrigin?.MatchPercent ?? 0))
+            {
+                document.ApplySegmentTranslation(merged, best, false);
             }
         }
 
