@@ -315,12 +315,19 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// After target generation a file's latest version is its generated native file, which the export writes again
+        /// (a Word document in its target language).
+        /// </summary>
         [Fact]
         public void TheExportCopiesEachGeneratedFileInItsOriginalFormatIntoItsLanguagesFolder()
         {
             using (var api = new ProjectApi())
             {
                 var project = Project(api);
+                var letter = api.WriteFile("letter.docx", "");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.Create(letter, "Open the cover.", "Your order", " has shipped");
+                project.AddFiles(new[] { letter });
                 var german = Prepare(project);
                 Run(project, "Translate", german);
                 Run(project, "GenerateTargetTranslation", german);
@@ -332,6 +339,7 @@ namespace Garletor.ProjectApi.Tests
                 Run(project, "GenerateTargetTranslation.ExportFiles", german);
 
                 Assert.Contains("Öffnen Sie die Abdeckung.", File.ReadAllText(Path.Combine(location, "de-DE", "a.json")));
+                Assert.Equal("Öffnen Sie die Abdeckung.", Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.ParagraphTexts(Path.Combine(location, "de-DE", "letter.docx"))[0]);
             }
         }
 
