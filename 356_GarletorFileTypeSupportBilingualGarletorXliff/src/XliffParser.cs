@@ -66,7 +66,11 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
             {
                 CompleteFile();
                 _currentFile = element;
-                Output.SetFileProperties(_reader.ReadFile(element));
+                var fileProperties = _reader.ReadFile(element);
+                // A file that names no target language (one split into a target language) is in the document's.
+                var conversion = fileProperties.FileConversionProperties;
+                conversion.TargetLanguage = conversion.TargetLanguage ?? DocumentProperties.TargetLanguage;
+                Output.SetFileProperties(fileProperties);
                 return true;
             }
             Output.ProcessParagraphUnit(_reader.ReadTransUnit(element));

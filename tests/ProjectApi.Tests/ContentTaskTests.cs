@@ -212,7 +212,8 @@ namespace Garletor.ProjectApi.Tests
 
         /// <summary>
         /// An HTML page that declares its language ("en" in an en-US project) is prepared, pre-translated where the memory
-        /// knows a paragraph and generated: the paragraph the memory doesn't know keeps its text, tags included.
+        /// knows a paragraph and generated: the paragraph the memory doesn't know keeps its text, tags included, and the page's
+        /// lang names the target language.
         /// </summary>
         [Fact]
         public void AnHtmlPageIsGeneratedWithTheParagraphsLeftUntranslatedAsTheyWere()
@@ -228,6 +229,7 @@ namespace Garletor.ProjectApi.Tests
 
                 var page = TargetText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single());
                 Assert.Contains("<p>&Ouml;ffnen Sie die Abdeckung.</p>\n<p>Press the <b>green</b> button.</p>", page.Replace("\r\n", "\n"));
+                Assert.Contains("<html lang=\"de-DE\">", page);
             }
         }
 
