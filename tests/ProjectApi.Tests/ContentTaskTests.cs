@@ -256,6 +256,33 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// Office documents beside an XML file, whose file type registers the code pages encoding provider (the Office
+        /// file types read through a zip library that asks for the system's code page): each is prepared, analysed and
+        /// generated.
+        /// </summary>
+        [Fact]
+        public void OfficeDocumentsBesideAnXmlFileArePreparedAnalysedAndGenerated()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0], ("a.xml", "<?xml version=\"1.0\"?>\n<doc><p>Open the cover.</p></doc>"));
+                var documents = new[] { "letter.docx", "budget.xlsx", "slides.pptx" }.Select(name => api.WriteFile(name, "")).ToArray();
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.Create(documents[0], "Dear customer", "Your order", " has shipped");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WorkbookFile.Create(documents[1], "Sheet1", 42, "Quarterly report");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.PresentationFile.Create(documents[2], "Sales", "Sales", " grew");
+                project.AddFiles(documents);
+                var german = Prepare(project);
+
+                Run(project, "Analysis", german);
+                Run(project, "GenerateTargetTranslation", german);
+
+                Assert.Equal("7", (string)Report(api, "analyse")("total").Attribute("segments"));
+                Assert.Equal(new[] { ".docx", ".pptx", ".xlsx", ".xml" },
+                    new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Select(f => Path.GetExtension(f.LocalFilePath)).OrderBy(e => e));
+            }
+        }
+
         [Fact]
         public void TheWordCountCountsTheSegmentsAndWordsOfTheFiles()
         {
