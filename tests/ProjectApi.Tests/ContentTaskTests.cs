@@ -212,7 +212,8 @@ namespace Garletor.ProjectApi.Tests
 
         /// <summary>
         /// An HTML page that declares its language ("en" in an en-US project) is prepared, pre-translated where the memory
-        /// knows a paragraph and generated: the paragraph the memory doesn't know keeps its text, tags included.
+        /// knows a paragraph and generated: the paragraph the memory doesn't know keeps its text, tags included, and the page's
+        /// lang names the target language.
         /// </summary>
         [Fact]
         public void AnHtmlPageIsGeneratedWithTheParagraphsLeftUntranslatedAsTheyWere()
@@ -228,6 +229,7 @@ namespace Garletor.ProjectApi.Tests
 
                 var page = TargetText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single());
                 Assert.Contains("<p>&Ouml;ffnen Sie die Abdeckung.</p>\n<p>Press the <b>green</b> button.</p>", page.Replace("\r\n", "\n"));
+                Assert.Contains("<html lang=\"de-DE\">", page);
             }
         }
 
@@ -251,6 +253,33 @@ namespace Garletor.ProjectApi.Tests
 
                 Assert.Equal(Garletor.ProjectAutomation.Core.MessageLevel.Error, Assert.Single(sequence.SubTasks[0].Messages).Level);
                 Assert.Single(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German), file => file.Name.StartsWith("c.po"));
+            }
+        }
+
+        /// <summary>
+        /// Office documents beside an XML file, whose file type registers the code pages encoding provider (the Office
+        /// file types read through a zip library that asks for the system's code page): each is prepared, analysed and
+        /// generated.
+        /// </summary>
+        [Fact]
+        public void OfficeDocumentsBesideAnXmlFileArePreparedAnalysedAndGenerated()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0], ("a.xml", "<?xml version=\"1.0\"?>\n<doc><p>Open the cover.</p></doc>"));
+                var documents = new[] { "letter.docx", "budget.xlsx", "slides.pptx" }.Select(name => api.WriteFile(name, "")).ToArray();
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.Create(documents[0], "Dear customer", "Your order", " has shipped");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WorkbookFile.Create(documents[1], "Sheet1", 42, "Quarterly report");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.PresentationFile.Create(documents[2], "Sales", "Sales", " grew");
+                project.AddFiles(documents);
+                var german = Prepare(project);
+
+                Run(project, "Analysis", german);
+                Run(project, "GenerateTargetTranslation", german);
+
+                Assert.Equal("7", (string)Report(api, "analyse")("total").Attribute("segments"));
+                Assert.Equal(new[] { ".docx", ".pptx", ".xlsx", ".xml" },
+                    new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Select(f => Path.GetExtension(f.LocalFilePath)).OrderBy(e => e));
             }
         }
 
@@ -315,12 +344,19 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// After target generation a file's latest version is its generated native file, which the export writes again
+        /// (a Word document in its target language).
+        /// </summary>
         [Fact]
         public void TheExportCopiesEachGeneratedFileInItsOriginalFormatIntoItsLanguagesFolder()
         {
             using (var api = new ProjectApi())
             {
                 var project = Project(api);
+                var letter = api.WriteFile("letter.docx", "");
+                Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.Create(letter, "Open the cover.", "Your order", " has shipped");
+                project.AddFiles(new[] { letter });
                 var german = Prepare(project);
                 Run(project, "Translate", german);
                 Run(project, "GenerateTargetTranslation", german);
@@ -332,6 +368,7 @@ namespace Garletor.ProjectApi.Tests
                 Run(project, "GenerateTargetTranslation.ExportFiles", german);
 
                 Assert.Contains("Öffnen Sie die Abdeckung.", File.ReadAllText(Path.Combine(location, "de-DE", "a.json")));
+                Assert.Equal("Öffnen Sie die Abdeckung.", Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.ParagraphTexts(Path.Combine(location, "de-DE", "letter.docx"))[0]);
             }
         }
 
