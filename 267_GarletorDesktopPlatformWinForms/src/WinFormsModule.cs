@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Desktop.Platform.Implementation.CommandBars;
 using Garletor.Desktop.Platform.Wizard;
+using Garletor.Desktop.Platform.Wizard.Interfaces;
+using Garletor.Desktop.Platform.WinForms;
 using Garletor.Desktop.Common;
 using Garletor.Core.Settings;
 using Garletor.Platform.Interfaces.DI;
@@ -34,6 +36,9 @@ namespace Garletor.Platform.UI
             container.Register<Wizard.Framework.IWizardBuilderFactory, Wizard.Framework.WizardBuilderFactory>(Lifestyle.Singleton);
             container.Register<Wizard.Framework.IWizardBuilder, Wizard.Framework.WizardBuilder>();
             container.Register<IWizardBuilderFactory, WizardBuilderFactory>(Lifestyle.Singleton);
+            // The default control of the job wizard pages (a new one for each page) and the command line's console dialogs.
+            container.RegisterDisposable<IJobWizardPageControl, JobWizardPageControl>(Lifestyle.Transient);
+            container.Register<IConsoleDialogFactory, ConsoleDialogFactory>(Lifestyle.Singleton);
             // Passes this module so its windows are registered alongside the explicit mapping
             // above.
             container.AutoRegisterWindows(this);

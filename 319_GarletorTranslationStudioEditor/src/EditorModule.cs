@@ -147,6 +147,10 @@ namespace Garletor.TranslationStudio.Editor
 			// implementation resolve to these exact classes.
 			container.Register<Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWrapper, Terminology.TermbaseViewer.TerminologyProviderViewerWrapper>(Lifestyle.Singleton);
 			container.Register<IMessagesService, MessagesService>(Lifestyle.Singleton);
+			// The recently opened documents are kept in a settings group of the user settings.
+			container.Register<IRecentDocumentsManager>(() => new RecentDocumentsManager(
+				container.GetInstance<IUserSettingsService>().UserSettings.GetSettingsGroup(nameof(RecentDocumentsManager)),
+				container.GetInstance<ILogger<RecentDocumentsManager>>()), Lifestyle.Singleton);
 			container.Register<ITranslationLicenseChecker, TranslationLicenseChecker>(Lifestyle.Singleton);
 			container.Register<ITranslatableDocumentFromPathOpener, TranslatableDocumentFromPathOpener>(Lifestyle.Singleton);
 			container.Register<IDocumentDescriptorOutChecker, DocumentDescriptorOutChecker>(Lifestyle.Singleton);

@@ -152,6 +152,30 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The services the parts ask the plug-in manager for come out of the program's container: the editor's recent
+		/// documents (closing a project takes its documents out of them), the job wizard pages' default control (a Windows
+		/// Forms control for the wizard to host) and the command line's console dialog, which shows the text given.
+		/// </summary>
+		[Fact]
+		public void TheContainerMakesTheRecentDocumentsTheJobPagesControlAndTheConsoleDialog()
+		{
+			using (var splash = new SplashScreen())
+			{
+				RegisterTypes(splash);
+
+				Assert.Empty(StudioPluginManager.Resolve<Garletor.TranslationStudio.Editor.IRecentDocumentsManager>().Documents);
+				using (var page = StudioPluginManager.Resolve<Garletor.Desktop.Platform.Wizard.Interfaces.IJobWizardPageControl>().Control)
+				{
+					Assert.IsAssignableFrom<System.Windows.Forms.Control>(page);
+				}
+				using (var dialog = StudioPluginManager.Resolve<IConsoleDialogFactory>().CreateConsoleDialog("/help  Shows this text."))
+				{
+					Assert.Equal("/help  Shows this text.", dialog.Message);
+				}
+			}
+		}
+
+		/// <summary>
 		/// The connectivity watcher the launcher asks at start (320's, one for the program) tells the user the
 		/// machine's state: back online (a notice the user may dismiss) when a network other than the loopback is
 		/// up, else offline, with the retry action.
