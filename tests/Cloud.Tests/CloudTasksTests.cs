@@ -199,6 +199,58 @@ namespace Garletor.Cloud.Tests
         }
 
         /// <summary>
+        /// The refresh and the sync of a downloaded cloud project, as the language cloud's operations run them, tell the
+        /// files view once the project is brought up to date from the cloud (on the window's thread: the WPF dispatcher,
+        /// which Mono lacks, is the test's, running what it is given).
+        /// </summary>
+        [Fact]
+        public void Refreshing_or_syncing_a_cloud_project_tells_the_files_view_once_the_project_is_up_to_date()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var provider = (Garletor.ProjectApi.Implementation.ProjectsProvider)api.Open();
+                IProjectManagementService projects = Mock.Of<IProjectManagementService>(s => s.ProjectsProvider == provider);
+                var window = new Mock<IServiceContext>();
+                window.Setup(c => c.TryGetService(out projects)).Returns(true);
+                var dispatcher = new Mock<Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher>();
+                dispatcher.Setup(d => d.BeginInvoke(It.IsAny<Action>())).Callback<Action>(action => action());
+                var container = CloudTaskContainer(server, api, c =>
+                {
+                    var options = ((SimpleInjector.Container)c.GetType().GetField("_container", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(c)).Options;
+                    options.AllowOverridingRegistrations = true;
+                    c.Register(() => Mock.Of<IStudioWindow>(w => w.ServiceContext == window.Object));
+                    options.AllowOverridingRegistrations = false;
+                    c.Register(() => dispatcher.Object);
+                    c.Register(() => projects);
+                    c.Register(() => Mock.Of<Garletor.TranslationStudio.Api.Editor.IEditorService>());
+                    c.Register<Garletor.TranslationStudio.Common.Files.Preview.IBilingualDocumentFactory, Garletor.TranslationStudio.Common.Files.Preview.BilingualDocumentFactory>();
+                    c.Register<Garletor.TranslationStudio.Common.Interfaces.IFileVersionsHandlerBuilder, Garletor.TranslationStudio.Common.Files.FileVersionsHandlerBuilder>();
+                });
+                container.GetInstance<IApiContext>().SelectedTenantId = "acc-1";
+                provider.ProjectOperationFactory = new Garletor.ProjectApi.Implementation.Operations.ProjectOperationFactory(new CloudOperationComposite(container.GetInstance<ICloudProjectOperationProvider>()));
+                var bff = container.GetInstance<IApiClientBuilder>().BuildDefault<IStudioBFFService, StudioBFFService>();
+                Assert.True(new DownloadCloudProjectOperation(new InCloudProjectSpecification(), container.GetInstance<IEventAggregator>(), bff,
+                    container.GetInstance<ILanguageCloudProjectIntegratorBuilder>().Build(projects), new CloudExceptionParser(NullLogger.Instance), Mock.Of<IDownloadProjectNotifier>())
+                    .Execute(Mock.Of<IProject>(p => p.Guid == Guid.Parse(ids.Project) && p.Name == "Tasks"), "DownloadCloudProject", new object[0]).IsSuccesful);
+                var project = provider.GetProject(Guid.Parse(ids.Project));
+                // The cloud's sync answer: the project as downloaded, with its (no) language directions.
+                var synced = Newtonsoft.Json.Linq.JObject.Parse(server.Reply(new FakeServer.Request { Path = "/studio-bff/v1/projects/" + ids.Project + "/download" }).Body);
+                synced["languageDirections"] = new Newtonsoft.Json.Linq.JArray();
+                var cloud = server.Reply;
+                server.Reply = r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/sync") ? new FakeServer.Answer { Body = synced.ToString() } : cloud(r);
+                var refreshed = 0;
+                container.GetInstance<IEventAggregator>().GetEvent<Garletor.TranslationStudio.Api.ProjectManagement.Events.CloudProjectRefreshedEvent>().Subscribe(e => refreshed++);
+
+                Assert.True(project.ExecuteOperation("RefreshProjectOperation").IsSuccesful);
+                Assert.Equal(1, refreshed);
+                Assert.True(project.ExecuteOperation("SyncCloudProjectOperation").IsSuccesful);
+                Assert.Equal(2, refreshed);
+            }
+        }
+
+        /// <summary>
         /// A downloaded cloud project whose task is accepted and whose target was generated, with the cloud operations
         /// the project composer gives it, and the complete-task worker as the module registers it; the outcome dialog (WPF, not
         /// under Mono) gives "approved"; the cloud answers the upload with the given status.

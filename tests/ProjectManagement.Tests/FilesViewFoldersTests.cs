@@ -137,6 +137,50 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The file list shows the tasks of the user's tasks folder picked in the folder tree and publishes the tasks
+		/// selected, which the task actions' condition follows; select all selects every row; files dropped on the list
+		/// are added to the folder picked in the tree.
+		/// </summary>
+		[Fact]
+		public void TheFileListShowsATasksFoldersTasksSelectsAllRowsAndTakesFilesDroppedOnIt()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var file = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
+			var provider = ((IProjectConfiguration)project).ProjectsProvider;
+			var task = (IManualCollaborativeTask)project.CreateNewManualTask(provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null));
+			task.AddFile(file, FilePurpose.WorkFile);
+			task.Assign(provider.UserProvider.CurrentUser, string.Empty);
+			project.Save();
+			_projectManagement.CurrentProject = project;
+			var events = _container.GetInstance<IEventAggregator>();
+			var tree = FolderTree(Mock.Of<IMessageService>()).FolderTreeControl;
+			var list = ((FileListViewPartControl)((FileListViewPart)_container.GetInstance(_container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata
+				.Single(m => m.Id == "FilesView_FileListViewPart").ViewPartType)).GetControl()).List;
+			string[] Listed() => list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(item => item.Text).OrderBy(name => name).ToArray();
+			var taskSelected = new Garletor.TranslationStudio.Api.ProjectManagement.Conditions.SelectedTaskCondition(_projectManagement, events);
+			var selectAll = new FileListSelectAllAction(events);
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+
+			tree.SelectedNode = tree.Nodes[1];
+			Assert.Equal(new[] { task.Name }, Listed());
+			Assert.False(taskSelected.Value);
+			selectAll.Execute();
+			Assert.True(taskSelected.Value);
+
+			tree.SelectedNode = tree.Nodes[0];
+			Assert.False(taskSelected.Value);
+			using (CloseEndedJobDialogs())
+			{
+				var drop = new System.Windows.Forms.DataObject(System.Windows.Forms.DataFormats.FileDrop, new[] { WriteFile("guide.txt", "Read me") });
+				typeof(System.Windows.Forms.Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(list, new object[] { new System.Windows.Forms.DragEventArgs(drop, 0, 0, 0, System.Windows.Forms.DragDropEffects.Copy, System.Windows.Forms.DragDropEffects.Copy) });
+			}
+			Assert.Equal(new[] { "guide.txt", "intro.txt" }, Listed());
+			selectAll.Execute();
+			Assert.Equal(2, list.SelectedItems.Count);
+		}
+
+		/// <summary>
 		/// The remove file action removes the file selected in the file list, and the remove folder action the
 		/// subfolder selected in the folder tree with its files, from the project once the user confirms; the file list
 		/// shows what stays.

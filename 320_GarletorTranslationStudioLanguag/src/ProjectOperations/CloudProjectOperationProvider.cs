@@ -135,7 +135,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 				_loggerFactory,
 				_applicationDispatcher,
 				_languageCloudProjectIntegratorBuilder,
-				_projectDeletedService),
+				_projectDeletedService,
+				_eventAggregator),
 			new DownloadTaskFileOperation(
 				commonCloudProjectSpecification,
 				_loggerFactory.CreateLogger<DownloadTaskFileOperation>(),
@@ -181,7 +182,9 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 				cloudExceptionParser,
 				_downloadProjectNotifier,
 				_loggerFactory,
-				_languageCloudProjectIntegratorBuilder)
+				_languageCloudProjectIntegratorBuilder,
+				_applicationDispatcher,
+				_eventAggregator)
 		};
 			return operations;
 		}

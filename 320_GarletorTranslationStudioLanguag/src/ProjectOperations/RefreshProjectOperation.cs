@@ -8,6 +8,7 @@ using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Api.ProjectManagement.Events;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
@@ -28,6 +29,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
         private readonly IApplicationDispatcher _dispatcher;
         private readonly ILanguageCloudProjectIntegratorBuilder _languageCloudProjectIntegratorBuilder;
         private readonly ILanguageCloudProjectDeletedService _projectDeletedService;
+        private readonly IEventAggregator _eventAggregator;
         private readonly ILogger<RefreshProjectOperation> _log;
 
         public RefreshProjectOperation(IProjectOperationSpecification specification,
@@ -39,7 +41,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             ILoggerFactory loggerFactory,
             IApplicationDispatcher dispatcher,
             ILanguageCloudProjectIntegratorBuilder languageCloudProjectIntegratorBuilder,
-            ILanguageCloudProjectDeletedService projectDeletedService)
+            ILanguageCloudProjectDeletedService projectDeletedService,
+            IEventAggregator eventAggregator)
             : base(specification, downloadProjectNotifier)
         {
             _apiClientBuilder = apiClientBuilder;
@@ -50,6 +53,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             _dispatcher = dispatcher;
             _languageCloudProjectIntegratorBuilder = languageCloudProjectIntegratorBuilder;
             _projectDeletedService = projectDeletedService;
+            _eventAggregator = eventAggregator;
             _log = loggerFactory.CreateLogger<RefreshProjectOperation>();
         }
 
@@ -75,10 +79,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 var languageCloudProjectIntegrator = _languageCloudProjectIntegratorBuilder.Build(projectManagementService);
                 // The project update is queued on the UI dispatcher and not awaited, so the method
                 // can return success before the update has run, and errors thrown inside it are
-                // not caught here.
+                // not caught here. Once it has run, the files view shows the project anew.
                 _dispatcher.BeginInvoke(() =>
                 {
                     languageCloudProjectIntegrator.UpdateStudioProject(downloadProject);
+                    _eventAggregator.Publish(new CloudProjectRefreshedEvent());
                 });
 
                 // Runs right after queuing, so these notifications may appear before the project

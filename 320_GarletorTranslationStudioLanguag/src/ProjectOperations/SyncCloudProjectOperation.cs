@@ -5,9 +5,11 @@ using Microsoft.Extensions.Logging;
 using Garletor.ApiClientSdk.StudioBFF;
 using Garletor.ApiClientSdk.StudioBFF.Models;
 using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Api.ProjectManagement.Events;
 using Garletor.TranslationStudio.LanguageCloud.Interfaces;
 
 namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
@@ -25,11 +27,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
         private readonly ICloudExceptionParser _exceptionParser;
         private readonly ILoggerFactory _loggerFactory;
         private readonly ILanguageCloudProjectIntegratorBuilder _languageCloudProjectIntegratorBuilder;
+        private readonly IApplicationDispatcher _dispatcher;
+        private readonly IEventAggregator _eventAggregator;
         private readonly ILogger<SyncCloudProjectOperation> _logg;
 
         public SyncCloudProjectOperation(IProjectOperationSpecification specification, IApiClientBuilder apiClientBuilder,
             IServiceContext serviceContext, ICloudExceptionParser cloudExceptionParser, IDownloadProjectNotifier downloadProjectNotifier,
-            ILoggerFactory loggerFactory, ILanguageCloudProjectIntegratorBuilder languageCloudProjectIntegratorBuilder) : base(specification, downloadProjectNotifier)
+            ILoggerFactory loggerFactory, ILanguageCloudProjectIntegratorBuilder languageCloudProjectIntegratorBuilder,
+            IApplicationDispatcher dispatcher, IEventAggregator eventAggregator) : base(specification, downloadProjectNotifier)
         {
             _specification = specification;
             _apiClientBuilder = apiClientBuilder;
@@ -37,6 +42,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             _exceptionParser = cloudExceptionParser;
             _loggerFactory = loggerFactory;
             _languageCloudProjectIntegratorBuilder = languageCloudProjectIntegratorBuilder;
+            _dispatcher = dispatcher;
+            _eventAggregator = eventAggregator;
             _logg = loggerFactory.CreateLogger<SyncCloudProjectOperation>();
         }
 
@@ -96,6 +103,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 
                 var languageCloudProjectIntegrator = _languageCloudProjectIntegratorBuilder.Build(pms);
                 languageCloudProjectIntegrator.SyncStudioProject(projectModelDownload);
+                // The files view shows the project anew, on the window's thread.
+                _dispatcher.BeginInvoke(() => _eventAggregator.Publish(new CloudProjectRefreshedEvent()));
 
                 // Shown after the local sync, so it reads from the model just applied.
                 _notifier.ShowErrorTypeTasksNotifications(projectModelDownload);

@@ -16,7 +16,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 	/// picked there (<see cref="FileListContentsChangedEvent"/>), with its name, folder in the project, usage, size and
 	/// last change; none without a current project. The rows selected are published
 	/// (<see cref="FilesListSelectedFilesChangedEvent"/>), which the file actions, their conditions and the visible files
-	/// provider follow; <see cref="FileListSelectFilesEvent"/> selects the rows of the files it names.
+	/// provider follow; <see cref="FileListSelectFilesEvent"/> selects the rows of the files it names and
+	/// <see cref="FileListSelectAllFilesEvent"/> every row. A tasks folder picked in the tree lists its tasks
+	/// (<see cref="TaskListContentsChangedEvent"/>), whose rows selected are published
+	/// (<see cref="TasksListSelectedTasksChangedEvent"/>) for the task actions. Files dropped on the list are published
+	/// (<see cref="AddDroppedFilesEvent"/>) for the folder tree to add to its folder.
 	/// </summary>
 	internal class FileListViewPartControl : UserControl, IInternalUIControl
 	{
@@ -26,6 +30,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private readonly ListView _list;
 		private readonly IDisposable _selectFilesSubscription;
 		private readonly IDisposable _contentsSubscription;
+		private readonly IDisposable _tasksSubscription;
+		private readonly IDisposable _selectAllSubscription;
 		private bool _updating;
 
 		public FileListViewPartControl(IProjectManagementService projectManagementService, IEventAggregator eventAggregator, Action openFiles)
@@ -49,11 +55,16 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			_list.Columns.Add(StringResources.FileList_Modified, 120);
 			_list.SelectedIndexChanged += List_SelectedIndexChanged;
 			_list.ItemActivate += (sender, e) => _openFiles();
+			_list.AllowDrop = true;
+			_list.DragEnter += List_DragEnter;
+			_list.DragDrop += (sender, e) => _eventAggregator.Publish(new AddDroppedFilesEvent((string[])e.Data.GetData(DataFormats.FileDrop)));
 			Controls.Add(_list);
 
 			_projectManagementService.CurrentProjectChanged += Service_CurrentProjectChanged;
 			_selectFilesSubscription = _eventAggregator.GetEvent<FileListSelectFilesEvent>().Subscribe(OnSelectFiles);
 			_contentsSubscription = _eventAggregator.GetEvent<FileListContentsChangedEvent>().Subscribe(OnContentsChanged);
+			_tasksSubscription = _eventAggregator.GetEvent<TaskListContentsChangedEvent>().Subscribe(e => ShowTasks(e.Tasks));
+			_selectAllSubscription = _eventAggregator.GetEvent<FileListSelectAllFilesEvent>().Subscribe(e => SelectRows(item => true));
 		}
 
 		public ListView List => _list;
@@ -88,14 +99,37 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 			PublishSelection();
 		}
 
-		private IProjectFile[] SelectedFiles()
+		/// <summary>
+		/// Lists the tasks of the tasks folder picked, none selected.
+		/// </summary>
+		private void ShowTasks(IManualTask[] tasks)
 		{
-			return _list.SelectedItems.Cast<ListViewItem>().Select(item => (IProjectFile)item.Tag).ToArray();
+			_updating = true;
+			try
+			{
+				_list.Items.Clear();
+				_list.Items.AddRange(tasks.Select(task => new ListViewItem(task.Name) { Tag = task }).ToArray());
+			}
+			finally
+			{
+				_updating = false;
+			}
+			PublishSelection();
 		}
 
+		private IProjectFile[] SelectedFiles()
+		{
+			return _list.SelectedItems.Cast<ListViewItem>().Select(item => item.Tag).OfType<IProjectFile>().ToArray();
+		}
+
+		/// <summary>
+		/// The files selected, and the tasks selected (none while the list shows files).
+		/// </summary>
 		private void PublishSelection()
 		{
-			_eventAggregator.Publish(new FilesListSelectedFilesChangedEvent(SelectedFiles()));
+			var selected = _list.SelectedItems.Cast<ListViewItem>().Select(item => item.Tag).ToList();
+			_eventAggregator.Publish(new FilesListSelectedFilesChangedEvent(selected.OfType<IProjectFile>().ToArray()));
+			_eventAggregator.Publish(new TasksListSelectedTasksChangedEvent(selected.OfType<IScheduledTask>().ToArray()));
 		}
 
 		private void List_SelectedIndexChanged(object sender, EventArgs e)
@@ -109,12 +143,20 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private void OnSelectFiles(FileListSelectFilesEvent e)
 		{
 			var files = e.Files.ToList();
+			SelectRows(item => item.Tag is IProjectFile file && files.Contains(file.Guid));
+		}
+
+		/// <summary>
+		/// Selects the rows <paramref name="selects"/> picks, and only those.
+		/// </summary>
+		private void SelectRows(Func<ListViewItem, bool> selects)
+		{
 			_updating = true;
 			try
 			{
 				foreach (ListViewItem item in _list.Items)
 				{
-					item.Selected = files.Contains(((IProjectFile)item.Tag).Guid);
+					item.Selected = selects(item);
 				}
 			}
 			finally
@@ -135,6 +177,16 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		}
 
 		/// <summary>
+		/// Files can be dropped where the current project takes files.
+		/// </summary>
+		private void List_DragEnter(object sender, DragEventArgs e)
+		{
+			e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) && _projectManagementService.CurrentProject?.AllowsOperation("AddFilesOperation") == true
+				? DragDropEffects.Copy
+				: DragDropEffects.None;
+		}
+
+		/// <summary>
 		/// The folder tree shows no project once none is current: neither does the list.
 		/// </summary>
 		private void Service_CurrentProjectChanged(object sender, EventArgs e)
@@ -152,6 +204,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 				_projectManagementService.CurrentProjectChanged -= Service_CurrentProjectChanged;
 				_selectFilesSubscription?.Dispose();
 				_contentsSubscription?.Dispose();
+				_tasksSubscription?.Dispose();
+				_selectAllSubscription?.Dispose();
 			}
 			base.Dispose(disposing);
 		}
