@@ -414,6 +414,45 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// Closing the project settings dialog tells what it changed: the target languages added (for the target language
+		/// pickers, 318's CustomLanguagesViewModel) and the file type settings (for the editor's quick tags, 319's
+		/// ActiveQuickTagsHandler); a dialog that changed neither tells neither.
+		/// </summary>
+		[Fact]
+		public void ClosingTheProjectSettingsDialogTellsTheTargetLanguagesAddedAndTheFileTypeSettingsChanged()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var french = new Language("fr-FR");
+			Action edit = () => { };
+			var dialog = new Mock<Garletor.Desktop.Platform.Settings.ISettingsDialog>();
+			dialog.Setup(d => d.ShowDialog(It.IsAny<IWin32Window>())).Callback(() => edit()).Returns(true);
+			var events = _container.GetInstance<IEventAggregator>();
+			var added = new System.Collections.Generic.List<Language>();
+			var fileTypeChanges = 0;
+			events.GetEvent<Garletor.TranslationStudio.Common.AddFilesControl.Events.UpdatedProjectTargetLanguagesEvent>().Subscribe(e => added.AddRange(e.AddedTargetLanguages));
+			events.GetEvent<Garletor.ProjectApi.Events.ProjectFilterSettingsChangedEvent>().Subscribe(e => fileTypeChanges++);
+			var helper = new Actions.ProjectSettingsDialogHelper(Mock.Of<IJobService>(), Mock.Of<IExceptionHandlingService>(), Mock.Of<IMessageService>(),
+				Mock.Of<IProjectSettingsDialogBuilder>(b => b.CreateProjectSettingsDialog(project, null) == dialog.Object), Mock.Of<IBatchProcessingWizardDataBuilder>(),
+				Mock.Of<Garletor.Platform.UI.Wizard.Framework.IWizardBuilderFactory>(), Mock.Of<IStudio>(), events, Mock.Of<Garletor.Desktop.Platform.ServerConnectionPlugin.IServerConnectionService>());
+
+			helper.Show(project, _projectManagement, Mock.Of<IServerProjectService>(), null);
+			Assert.Empty(added);
+			Assert.Equal(0, fileTypeChanges);
+
+			edit = () =>
+			{
+				project.AddLanguageDirection(English, french);
+				// The user unticks a file type.
+				project.FileTypeConfiguration.FileTypeManagerConfiguration.Add(new FileTypeManagerConfigurationItem { FileTypeDefinitionId = "Json v 1.0.0.0", Enabled = false });
+				project.FileTypeConfiguration.Save(project.Settings);
+				dialog.Raise(d => d.Saved += null, EventArgs.Empty);
+			};
+			helper.Show(project, _projectManagement, Mock.Of<IServerProjectService>(), null);
+			Assert.Equal(new[] { french }, added);
+			Assert.Equal(1, fileTypeChanges);
+		}
+
+		/// <summary>
 		/// The create project template operation is among the program's project operations (its action's metadata the
 		/// module's scan finds); past the file the user picks, it makes the template of the project's settings and
 		/// language directions through the projects provider, named after the file, and the provider keeps it.

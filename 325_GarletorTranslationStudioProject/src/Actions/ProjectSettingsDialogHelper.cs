@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.ServerConnectionPlugin;
 using Garletor.Desktop.Platform.Services;
@@ -12,11 +14,13 @@ using Garletor.Desktop.Platform.Settings;
 using Garletor.Desktop.Platform.Wizard.Framework;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.Common;
+using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.BatchProcessing;
 using Garletor.TranslationStudio.Common.Interfaces;
 using Garletor.TranslationStudio.Common.Server;
 using Garletor.TranslationStudio.Common.Settings;
 using Garletor.TranslationStudio.ProjectManagement.Events;
+using Garletor.ProjectApi.Events;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Actions
 {
@@ -50,6 +54,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 			// Captured before the dialog opens so languages added while it is shown can be found
 			// afterwards by set difference.
 			Language[] oldTargetLanguages = project.TargetLanguages;
+			var oldFileTypeSettings = FileTypeSettings(project);
 
 			bool saved = false;
 			var hasServerPermission = false;
@@ -148,8 +153,40 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 				serverProjectService.CommuteServerManager.ResumeSynchronizationThread();
 			}
 
+			var addedTargetLanguages = project.TargetLanguages.Except(oldTargetLanguages).ToList();
+			if (addedTargetLanguages.Count > 0)
+			{
+				_eventAggregator.Publish(new UpdatedProjectTargetLanguagesEvent { AddedTargetLanguages = addedTargetLanguages });
+			}
+			if (FileTypeSettings(project) != oldFileTypeSettings)
+			{
+				_eventAggregator.Publish(new ProjectFilterSettingsChangedEvent());
+			}
+
 			// Published on every close, saved or canceled.
 			_eventAggregator.Publish(new ProjectSettingsClosedEvent(project.Guid));
+		}
+
+		/// <summary>
+		/// The project's file type settings as text: the settings groups of its list of file types and of each file
+		/// type (named by the file type's id).
+		/// </summary>
+		private static string FileTypeSettings(IProject project)
+		{
+			var ids = project.FileTypeConfiguration.FilterManager.FileTypeDefinitions
+				.Select(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id)
+				.Concat(new[] { "FileTypeManagerConfigurationSettingsGroup" });
+			var fileTypeSettings = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+			foreach (var id in project.Settings.GetSettingsGroupIds().Intersect(ids).ToList())
+			{
+				fileTypeSettings.GetSettingsGroup(id).ImportSettings(project.Settings.GetSettingsGroup(id));
+			}
+			var text = new StringWriter();
+			using (var writer = XmlWriter.Create(text))
+			{
+				Garletor.Core.Settings.SettingsUtil.SerializeSettingsBundle(writer, fileTypeSettings);
+			}
+			return text.ToString();
 		}
 
 		/// <summary>
