@@ -241,6 +241,8 @@ namespace Garletor.TranslationStudio.Editor
 
 			container.Register<IAIAssistantViewModel, AIAssistantViewModel>();
 			container.Register<IAICompanionInitializer, AICompanionInitializer>();
+			// The companions of the plug-ins (315's manager finds them once and keeps them).
+			container.Register<Garletor.TranslationResourcesApi.AICompanion.IAICompanionManager, Garletor.TranslationResourcesApi.AICompanion.AICompanionManager>(Lifestyle.Singleton);
 			// The shortcut navigation bridge is the one AI Assistant service held as a singleton,
 			// so all consumers share its state.
 			container.Register<IAIShortcutNavigationBridge, AIShortcutNavigationBridge>(Lifestyle.Singleton);

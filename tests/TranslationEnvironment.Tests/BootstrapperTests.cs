@@ -491,6 +491,25 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The editor view's AI assistant part (319) fills its view model through its initializer, which the program's
+		/// container makes with the AI companion manager (315) the editor's module registers. The initializer's drawing
+		/// services hold WPF types, which Mono lacks, so the container builds its construction and doesn't run it.
+		/// </summary>
+		[Fact]
+		public void TheAIAssistantsInitializerIsMadeWithTheProgramsCompanionManager()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = StartTellMe(splash);
+				var simpleInjector = (SimpleInjector.Container)container.GetType().GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container);
+
+				var initializer = simpleInjector.GetRegistration(typeof(Garletor.TranslationStudio.Editor.AIAssistant.ViewModel.IAICompanionInitializer)).BuildExpression();
+
+				Assert.Contains("value(" + typeof(AICompanionManager).FullName + ")", initializer.ToString());
+			}
+		}
+
+		/// <summary>
 		/// The AI provider's companion (079), found by the program's AI companion manager (315) among the plug-ins, asks
 		/// the server its connection names (a local one here) for a segment and answers with the server's translation as
 		/// the target's inserted change. The answer is kept for the editor's active document (the editor as 329's TelvoDex
@@ -504,7 +523,7 @@ namespace TranslationEnvironment.Tests
 			using (var splash = new SplashScreen())
 			using (var server = new Garletor.Cloud.Tests.FakeServer(chat.ToString()))
 			{
-				StartTellMe(splash);
+				var container = StartTellMe(splash);
 				Assert.NotNull(Garletor.TranslationStudioAutomation.IntegrationApi.TelvoDex.Application);
 				var configuration = OpenAI.Provider.Services.OpenAIConfigurationManagerSingletonFactory.Instance;
 				configuration.Configuration.Connections = new List<ModelConnection>
@@ -516,7 +535,7 @@ namespace TranslationEnvironment.Tests
 				configuration.AIProviderSettings.UseCachedResults = true;
 				configuration.AIProviderSettings.UseTerminologyProvider = false;
 				configuration.AIProviderSettings.AutoTranslate = false;
-				var companion = new AICompanionManager().GetAICompanions().Single();
+				var companion = container.GetInstance<IAICompanionManager>().GetAICompanions().Single();
 
 				var asked = Search(companion, SearchTriggerSource.Search);
 				var visited = Search(companion, SearchTriggerSource.Navigation);
