@@ -152,6 +152,46 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// Behind the licence check, the studio's start runs the start-up actions before it initialises the main window
+		/// and tells that it was made: the language cloud's mapping start-up (320) then loads the cloud's language codes
+		/// once the window's licence is activated. The window's own start needs WPF, which Mono lacks; there the test
+		/// tells that the window was made, as the start does next.
+		/// </summary>
+		[Fact]
+		public void BehindTheLicenceTheStartUpActionsActOnTheMainWindow()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var studio = container.GetInstance<IStudio>();
+				var commandLine = container.GetInstance<Garletor.Desktop.Platform.Implementation.ICommandLineParsingService>();
+				commandLine.ParseCommandLine(null, "TelvoDex.exe", out var arguments, out _);
+				// Start-up actions whose classes carry WPF types don't load under Mono; the language cloud's does.
+				var startupActions = (IList<IStudioStartupAction>)container.GetAllInstancesFor<IStudioStartupAction>();
+				var mapping = Enumerable.Range(0, startupActions.Count).Select(i =>
+				{
+					try { return startupActions[i]; }
+					catch (Exception e) when (e.GetBaseException() is TypeLoadException || e.GetBaseException() is FileNotFoundException) { return null; }
+				}).Single(action => action?.GetType().Name == "LanguageCloudMappingStartup");
+
+				try
+				{
+					studio.GetType().GetMethod("Open", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(studio, new object[] { commandLine, arguments, new[] { mapping } });
+				}
+				catch (TargetInvocationException e) when (e.GetBaseException() is FileNotFoundException missing && missing.FileName.StartsWith("Presentation"))
+				{
+					((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))?.Invoke(studio, EventArgs.Empty);
+				}
+				var window = container.GetInstance<IStudioWindow>();
+				window.GetType().GetMethod("RaiseLicenseActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+
+				var loading = (System.Threading.Tasks.Task)mapping.GetType().GetField("_runningTaskForUnitTests", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mapping);
+				Assert.NotNull(loading);
+				Assert.True(loading.Wait(TimeSpan.FromMinutes(1)));
+			}
+		}
+
+		/// <summary>
 		/// The connectivity watcher the launcher asks at start (320's, one for the program) tells the user the
 		/// machine's state: back online (a notice the user may dismiss) when a network other than the loopback is
 		/// up, else offline, with the retry action.

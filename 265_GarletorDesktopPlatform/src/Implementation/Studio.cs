@@ -17,7 +17,7 @@ namespace Garletor.Desktop.Platform.Implementation
 {
     /// <summary>
     /// The running application. Run loads the plug-ins, handles the command line, checks the
-    /// licence, opens the main window and runs the start-up actions; the message loop then runs
+    /// licence, runs the start-up actions and opens the main window; the message loop then runs
     /// with this object as its application context, which ends when the main window closes.
     /// </summary>
     internal class Studio : ApplicationContext, IStudio
@@ -102,6 +102,15 @@ namespace Garletor.Desktop.Platform.Implementation
                 return;
             }
 
+            Open(commandLineParsingService, arguments, startupActions);
+        }
+
+        /// <summary>
+        /// The start once the licence is found: the main window is made, the start-up actions run (those that work on
+        /// the window subscribe to <see cref="WindowCreated"/>), and then the window is initialised.
+        /// </summary>
+        private void Open(ICommandLineParsingService commandLineParsingService, Garletor.Platform.Interfaces.CommandLine.CommandLineArguments arguments, IEnumerable<IStudioStartupAction> startupActions)
+        {
             var window = (StudioWindow)_container.GetInstance<IStudioWindow>();
             _activeWindow = window;
             MainForm = window.Form as Form;
@@ -109,12 +118,6 @@ namespace Garletor.Desktop.Platform.Implementation
             {
                 window.Form.Icon = ApplicationIcon;
             }
-            window.Initialize();
-            WindowCreated?.Invoke(this, EventArgs.Empty);
-
-            commandLineParsingService.ProcessWindowAwareCommandLineProcessors(window, arguments);
-            _studioProxy.StartStudioInstanceService(this, commandLineParsingService);
-
             foreach (var startupAction in startupActions ?? Enumerable.Empty<IStudioStartupAction>())
             {
                 try
@@ -126,6 +129,12 @@ namespace Garletor.Desktop.Platform.Implementation
                     _logger.LogError(ex, "The start-up action {Action} failed.", startupAction.GetType().FullName);
                 }
             }
+
+            window.Initialize();
+            WindowCreated?.Invoke(this, EventArgs.Empty);
+
+            commandLineParsingService.ProcessWindowAwareCommandLineProcessors(window, arguments);
+            _studioProxy.StartStudioInstanceService(this, commandLineParsingService);
 
             // The licence was found in force above: the work that waits for it (the tips, the news) starts
             // once the main window shows.
