@@ -396,6 +396,35 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// The fuzzy search action on the termbase search window's tool bar, enabled while the active document's termbase
+        /// is connected: its button, clicked, checks it and runs it, and the window searches fuzzily; clicked again, exactly.
+        /// </summary>
+        [Fact]
+        public void TheFuzzySearchActionTurnsTheTermbaseSearchWindowsFuzzyModeOnAndOff()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"a\": \"Die Lampe ist aus.\"}");
+            _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+            {
+                var editorView = (AbstractDockingView)window.Views["EditorView"];
+                window.ActiveView = editorView;
+                var search = editorView.ViewParts["Editor.MultiTermSearchViewPart"];
+                editorView.ShowViewPart(search);
+                _program.Open(container, file);
+                var fuzzy = window.ActionService.GetAction("MultiTermFuzzySearchAction");
+                var fuzzyMode = search.ViewPart.GetType().GetProperty("FuzzySearch");
+                Assert.True(fuzzy.Enabled);
+
+                fuzzy.Checked = true;
+                window.ActionService.ExecuteAction(fuzzy);
+                Assert.True((bool)fuzzyMode.GetValue(search.ViewPart));
+                fuzzy.Checked = false;
+                window.ActionService.ExecuteAction(fuzzy);
+                Assert.False((bool)fuzzyMode.GetValue(search.ViewPart));
+            });
+        }
+
         [Fact]
         public void ANewTermbaseSearchStopsTheOneBeforeItBetweenTermbases()
         {

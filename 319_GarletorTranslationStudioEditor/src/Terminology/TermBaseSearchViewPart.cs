@@ -36,6 +36,16 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		/// </summary>
 		public bool FuzzySearch { get; set; }
 
+		/// <summary>
+		/// The window's tool bar holds the fuzzy search action, which turns <see cref="FuzzySearch"/> on and off.
+		/// </summary>
+		protected override void OnInit(Garletor.Core.Settings.ISettingsGroup settings)
+		{
+			base.OnInit(settings);
+			CommandBars.ToolBars.AddToolBar("Editor.MultiTermSearchToolBar", StringResources.MultiTermSearchViewPart_Name, StringResources.MultiTermSearchViewPart_Description)
+				.Add(new Actions.FuzzySearch(this, _editorService));
+		}
+
 		protected override TermBaseSearchControl CreateControl(HitList hitList)
 		{
 			var control = new TermBaseSearchControl(hitList);

@@ -1,5 +1,6 @@
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
+using Garletor.Platform.Interfaces.CommandBars;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions;
 
@@ -10,12 +11,12 @@ namespace Garletor.TranslationStudio.Editor.Terminology.Actions
 	/// </summary>
 	public class FuzzySearch : AbstractEditorViewAction
 	{
-		private readonly IEditorService _editorService;
+		private readonly TermBaseSearchViewPart _searchWindow;
 
-		public FuzzySearch(IEditorService editorService, IStudioWindow studioWindow)
+		internal FuzzySearch(TermBaseSearchViewPart searchWindow, IEditorService editorService)
 			: base("MultiTermFuzzySearchAction", StringResources.MultiTermFuzzySearchAction, editorService)
 		{
-			_editorService = editorService;
+			_searchWindow = searchWindow;
 
 			Style = ActionStyle.Toggle;
 			// Starts unchecked, matching fuzzy search being off until the user toggles it.
@@ -23,13 +24,13 @@ namespace Garletor.TranslationStudio.Editor.Terminology.Actions
 			Icon = ImageResources.FuzzySearch;
 			ToolTipText = StringResources.MultiTermFuzzySearchAction;
 
-			EnabledCondition = new TermbaseConnectedCondition {ServiceContext = studioWindow.ServiceContext};
+			EnabledCondition = new TermbaseConnectedCondition(editorService);
 		}
 
 		public override void Execute()
 		{
 			// Relies on the toggle style having flipped Checked before Execute runs.
-			_editorService.TermbaseSearchWindow.FuzzySearch = Checked;
+			_searchWindow.FuzzySearch = Checked;
 		}
 	}
 }
