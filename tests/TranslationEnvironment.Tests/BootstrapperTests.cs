@@ -176,6 +176,46 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// Behind the licence check, the studio's start runs the start-up actions before it initialises the main window
+		/// and tells that it was made: the language cloud's mapping start-up (320) then loads the cloud's language codes
+		/// once the window's licence is activated. The window's own start needs WPF, which Mono lacks; there the test
+		/// tells that the window was made, as the start does next.
+		/// </summary>
+		[Fact]
+		public void BehindTheLicenceTheStartUpActionsActOnTheMainWindow()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = RegisterTypes(splash);
+				var studio = container.GetInstance<IStudio>();
+				var commandLine = container.GetInstance<Garletor.Desktop.Platform.Implementation.ICommandLineParsingService>();
+				commandLine.ParseCommandLine(null, "TelvoDex.exe", out var arguments, out _);
+				// Start-up actions whose classes carry WPF types don't load under Mono; the language cloud's does.
+				var startupActions = (IList<IStudioStartupAction>)container.GetAllInstancesFor<IStudioStartupAction>();
+				var mapping = Enumerable.Range(0, startupActions.Count).Select(i =>
+				{
+					try { return startupActions[i]; }
+					catch (Exception e) when (e.GetBaseException() is TypeLoadException || e.GetBaseException() is FileNotFoundException) { return null; }
+				}).Single(action => action?.GetType().Name == "LanguageCloudMappingStartup");
+
+				try
+				{
+					studio.GetType().GetMethod("Open", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(studio, new object[] { commandLine, arguments, new[] { mapping } });
+				}
+				catch (TargetInvocationException e) when (e.GetBaseException() is FileNotFoundException missing && missing.FileName.StartsWith("Presentation"))
+				{
+					((EventHandler)studio.GetType().GetField("WindowCreated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(studio))?.Invoke(studio, EventArgs.Empty);
+				}
+				var window = container.GetInstance<IStudioWindow>();
+				window.GetType().GetMethod("RaiseLicenseActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(window, null);
+
+				var loading = (System.Threading.Tasks.Task)mapping.GetType().GetField("_runningTaskForUnitTests", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mapping);
+				Assert.NotNull(loading);
+				Assert.True(loading.Wait(TimeSpan.FromMinutes(1)));
+			}
+		}
+
+		/// <summary>
 		/// The connectivity watcher the launcher asks at start (320's, one for the program) tells the user the
 		/// machine's state: back online (a notice the user may dismiss) when a network other than the loopback is
 		/// up, else offline, with the retry action.
@@ -515,6 +555,25 @@ namespace TranslationEnvironment.Tests
 		}
 
 		/// <summary>
+		/// The editor view's AI assistant part (319) fills its view model through its initializer, which the program's
+		/// container makes with the AI companion manager (315) the editor's module registers. The initializer's drawing
+		/// services hold WPF types, which Mono lacks, so the container builds its construction and doesn't run it.
+		/// </summary>
+		[Fact]
+		public void TheAIAssistantsInitializerIsMadeWithTheProgramsCompanionManager()
+		{
+			using (var splash = new SplashScreen())
+			{
+				var container = StartTellMe(splash);
+				var simpleInjector = (SimpleInjector.Container)container.GetType().GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container);
+
+				var initializer = simpleInjector.GetRegistration(typeof(Garletor.TranslationStudio.Editor.AIAssistant.ViewModel.IAICompanionInitializer)).BuildExpression();
+
+				Assert.Contains("value(" + typeof(AICompanionManager).FullName + ")", initializer.ToString());
+			}
+		}
+
+		/// <summary>
 		/// The AI provider's companion (079), found by the program's AI companion manager (315) among the plug-ins, asks
 		/// the server its connection names (a local one here) for a segment and answers with the server's translation as
 		/// the target's inserted change. The answer is kept for the editor's active document (the editor as 329's TelvoDex
@@ -528,7 +587,7 @@ namespace TranslationEnvironment.Tests
 			using (var splash = new SplashScreen())
 			using (var server = new Garletor.Cloud.Tests.FakeServer(chat.ToString()))
 			{
-				StartTellMe(splash);
+				var container = StartTellMe(splash);
 				Assert.NotNull(Garletor.TranslationStudioAutomation.IntegrationApi.TelvoDex.Application);
 				var configuration = OpenAI.Provider.Services.OpenAIConfigurationManagerSingletonFactory.Instance;
 				configuration.Configuration.Connections = new List<ModelConnection>
@@ -540,7 +599,7 @@ namespace TranslationEnvironment.Tests
 				configuration.AIProviderSettings.UseCachedResults = true;
 				configuration.AIProviderSettings.UseTerminologyProvider = false;
 				configuration.AIProviderSettings.AutoTranslate = false;
-				var companion = new AICompanionManager().GetAICompanions().Single();
+				var companion = container.GetInstance<IAICompanionManager>().GetAICompanions().Single();
 
 				var asked = Search(companion, SearchTriggerSource.Search);
 				var visited = Search(companion, SearchTriggerSource.Navigation);
