@@ -36,6 +36,7 @@ namespace Garletor.TranslationStudio.Editor
             _internalUIFactory = internalUIFactory;
             _translatableDocumentEditor = translatableDocumentEditor;
             eventAggregator.GetEvent<Events.EditorShowViewPartEvent>().Subscribe(e => { var reference = ViewParts[e.Id]; if (reference != null) ShowViewPart(reference); });
+            eventAggregator.GetEvent<Events.EditorFocusActiveDocumentEvent>().Subscribe(OnFocusActiveDocument);
         }
 
         public override string Id => EditorViewId;
@@ -103,6 +104,20 @@ namespace Garletor.TranslationStudio.Editor
                 {
                     _viewPartToActivate = reference;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The document asked for (by its descriptor's id) becomes the active view part, and so the active document, and
+        /// its editing view takes the focus.
+        /// </summary>
+        private void OnFocusActiveDocument(Events.EditorFocusActiveDocumentEvent e)
+        {
+            var documentViewPart = _documentViewParts.Keys.FirstOrDefault(part => part.Document.Descriptor.Id == e.Id);
+            if (documentViewPart != null)
+            {
+                ((IEditorView)this).ActiveViewPart = documentViewPart;
+                (documentViewPart.Document as ITranslatableDocument)?.ActiveView?.Focus();
             }
         }
 

@@ -1,9 +1,12 @@
 using System;
 using System.Windows.Forms;
+using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationResourcesApi.TB;
+using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.Terminology.Actions;
 using Microsoft.Extensions.Logging;
 using HitList = Garletor.TranslationStudio.Terminology.HitList.HitList;
 
@@ -19,11 +22,13 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 	internal class TermBaseSearchViewPart : AbstractTermHitListViewPart<TermBaseSearchViewPart.TermBaseSearchControl>
 	{
 		private readonly IEditorService _editorService;
+		private readonly IEventAggregator _eventAggregator;
 
 		public TermBaseSearchViewPart(IEditorService editorService, IEditorPreferences editorPreferences, IEventAggregator eventAggregator, ILogger<TermBaseSearchViewPart> logger)
 			: base(editorPreferences, eventAggregator, logger, "The termbase search failed.")
 		{
 			_editorService = editorService;
+			_eventAggregator = eventAggregator;
 		}
 
 		/// <summary>
@@ -46,6 +51,16 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		protected override void OnHitsShown()
 		{
 			SearchCompleted?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Its tool bar's view term detail action shows the term selected in its hit list in the termbase viewer.
+		/// </summary>
+		protected override void OnInit(ISettingsGroup settings)
+		{
+			base.OnInit(settings);
+			CommandBars.ToolBars.AddToolBar(TranslationStudioConstants.MultiTermSearchToolBar, StringResources.MultiTermSearchViewPart_Name, StringResources.MultiTermSearchViewPart_Description)
+				.Add(new ViewTermDetailAction(TranslationStudioConstants.MultiTermSearchViewTermDetailAction, _eventAggregator, _editorService));
 		}
 
 		/// <summary>

@@ -5,7 +5,9 @@ using Garletor.Core.Settings;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi.Translation.Api;
+using Garletor.TranslationStudio.Api;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Editor.Terminology.Actions;
 using Microsoft.Extensions.Logging;
 using HitList = Garletor.TranslationStudio.Terminology.HitList.HitList;
 using IDocument = Garletor.TranslationStudio.Api.Editor.IDocument;
@@ -21,6 +23,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 	internal class TermRecognitionViewPart : AbstractTermHitListViewPart<TermRecognitionViewPart.TermRecognitionControl>
 	{
 		private readonly IEditorService _editorService;
+		private readonly IEventAggregator _eventAggregator;
 		private ITranslatableDocument _activeDocument;
 		private ITermbaseProvider _termbaseProvider;
 
@@ -28,6 +31,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 			: base(editorPreferences, eventAggregator, logger, "Term recognition failed.")
 		{
 			_editorService = editorService;
+			_eventAggregator = eventAggregator;
 		}
 
 		/// <summary>
@@ -48,6 +52,9 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		protected override void OnInit(ISettingsGroup settings)
 		{
 			base.OnInit(settings);
+			// Its tool bar's view term detail action shows the term selected in its hit list in the termbase viewer.
+			CommandBars.ToolBars.AddToolBar(TranslationStudioConstants.MultiTermRecognitionToolBar, StringResources.TermRecognitionViewPart_Name, StringResources.TermRecognitionViewPart_Description)
+				.Add(new ViewTermDetailAction(TranslationStudioConstants.MultiTermRecognitionViewTermDetailAction, _eventAggregator, _editorService));
 			_editorService.ActiveDocumentChanged += OnActiveDocumentChanged;
 			OnActiveDocumentChanged(_editorService.ActiveDocument);
 		}

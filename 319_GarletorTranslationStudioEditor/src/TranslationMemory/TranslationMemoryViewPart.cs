@@ -17,6 +17,7 @@ using Garletor.ProjectApi.Translation.Api;
 using Garletor.TranslationStudio;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.Editor;
+using Garletor.TranslationStudio.Api.Editor.Events;
 using Garletor.TranslationStudio.Api.Implementation.Editor.EventArgs;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.TQE;
@@ -200,6 +201,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
         {
             _settings = settings;
             _eventAggregator.GetEvent<EditorTranslationMemoryUpgradedEvent>().Subscribe(OnTranslationMemoryUpgraded);
+            // The memories the TM automation wizard (318) upgraded come in as the API's event.
+            _eventAggregator.GetEvent<EditorUpgradeTranslationMemoryEvent>().Subscribe(e => OnTranslationMemoryUpgraded(new EditorTranslationMemoryUpgradedEvent(e.Uri)));
             _editorService.ActiveDocumentChanged += editorService_ActiveDocumentChanged;
             _editorPreferences.TranslatableDocumentEditorSettings.FormattingDisplayStyleChanged += Settings_FormattingDisplayStyleChanged;
             _activeSegmentChangedEventHandler = OnActiveSegmentChanged;
@@ -303,9 +306,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
         /// <summary>
         /// Cascade messages of a side-by-side view are cleared for any uri. Translation memories
-        /// are reset only when a file-based memory in the cascade has a Uri equal to the given one.
+        /// are reset only when a file-based memory in the cascade has a Uri equal to the given one;
+        /// the provider's status change is then published.
         /// </summary>
-        private static void CleanupCachedResults(Uri uri, ITranslatableDocument translatableDocument)
+        private void CleanupCachedResults(Uri uri, ITranslatableDocument translatableDocument)
         {
             if (translatableDocument?.ActiveView is ISideBySideDocumentEditingView sideBySideView &&
                 sideBySideView.ActiveSegmentTranslationResults?.CascadeMessages != null)
@@ -331,6 +335,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
             if (translationMemoriesContainingUri)
             {
                 translatableDocument.EditorTranslationProvider.ResetTranslationMemories();
+                _eventAggregator.Publish(new EditorTranslationProviderStatusChangedEvent(translatableDocument.EditorTranslationProvider));
             }
         }
 

@@ -1,6 +1,8 @@
+using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Editor.AIAssistant.Events;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -20,8 +22,11 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
         private readonly IProjectManagementService _projectManagement;
         private IProject _currentProject;
 
-        public AIAssistantViewModel(IEditorService editorService, IProjectManagementService projectManagement)
+        public AIAssistantViewModel(IEditorService editorService, IProjectManagementService projectManagement, IEventAggregator eventAggregator)
         {
+            // The AI assistant's apply and copy actions act on the selected companion's selected answer.
+            eventAggregator.GetEvent<ApplySelectedAITranslationEvent>().Subscribe(e => SelectedViewModel?.ApplySelectedTranslation());
+            eventAggregator.GetEvent<CopySelectedAITranslationEvent>().Subscribe(e => SelectedViewModel?.CopyCommand.Execute(null));
             CompanionsViewModels = new ObservableCollection<IAICompanionViewModel>();
 
             _editorService = editorService;

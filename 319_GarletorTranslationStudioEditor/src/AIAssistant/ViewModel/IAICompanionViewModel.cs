@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using Garletor.TranslationResourcesApi.AICompanion;
 using Garletor.TranslationStudio.Editor.AIAssistant.Models;
 
@@ -18,6 +19,8 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
 		/// Applies SelectedSearchResult to the active segment.
 		/// </summary>
 		void ApplySelectedTranslation();
+
+		ICommand CopyCommand { get; }
 
 		void RefreshDisplaySettings();
 

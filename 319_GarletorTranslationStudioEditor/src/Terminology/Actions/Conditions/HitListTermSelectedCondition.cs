@@ -1,6 +1,7 @@
 using System;
 using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationResourcesApi.TB.Search;
+using Garletor.TranslationStudio.Terminology;
 using Garletor.TranslationStudio.Terminology.HitList;
 
 namespace Garletor.TranslationStudio.Editor.Terminology.Actions.Conditions
