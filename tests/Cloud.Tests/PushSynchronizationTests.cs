@@ -97,5 +97,36 @@ namespace Garletor.Cloud.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A cloud project the program asks to synchronise (its files downloaded, say) is refreshed through the window's
+        /// project list, as one the hub reports updated is.
+        /// </summary>
+        [Fact]
+        public void A_project_asked_to_sync_is_refreshed_through_the_windows_project_list()
+        {
+            var container = new SimpleInjectorContainerWrapper();
+            new PlatformModule().MinimumAPIFunctionality(container);
+            new TelemetryModule(true).MinimumAPIFunctionality(container);
+            container.Register(() => new Mock<IExceptionHandlingService>().Object);
+            new Garletor.ProjectApi.Implementation.ProjectImplementationModule().Initialize(container);
+            container.Register(() => Mock.Of<ILanguageCloudService>());
+            container.Register(() => Mock.Of<IApiContext>());
+            container.Register(() => Mock.Of<IApiClientBuilder>());
+            container.Register(() => Mock.Of<ICloudConfigurationProvider>());
+            var synchronizer = new Mock<Garletor.ProjectApi.Implementation.LanguageCloud.IProjectListSynchronizer>();
+            IProjectManagementService projects = Mock.Of<IProjectManagementService>(s => s.ProjectListSynchronizer == synchronizer.Object);
+            var context = new Mock<IServiceContext>();
+            context.Setup(c => c.TryGetService(out projects)).Returns(true);
+            container.Register(() => Mock.Of<IStudio>(s => s.ActiveWindow == Mock.Of<IStudioWindow>(w => w.ServiceContext == context.Object)));
+            container.Register(() => Mock.Of<IApplicationDispatcher>());
+            var module = new LanguageCloudModule();
+            module.Initialize(container);
+            module.StartServices(container);
+
+            var project = Mock.Of<IProject>();
+            container.GetInstance<IEventAggregator>().Publish(new Garletor.TranslationStudio.Api.Common.SyncCloudProjectEvent(project));
+            synchronizer.Verify(s => s.RefreshProjectAsync(project, "SyncCloudProjectOperation"));
+        }
     }
 }

@@ -134,6 +134,15 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
                 });
             _eventAggregator.GetEvent<CheckProjectMessagesEvent>().Subscribe(ProcessProject);
             _eventAggregator.GetEvent<UnsubscribeCloudProjectEvent>().Subscribe(UnsubscribeCloudProject);
+            _eventAggregator.GetEvent<SyncCloudProjectEvent>().Subscribe(
+                async syncProjectEvent =>
+                {
+                    // Synchronised as a project the hub reports updated is, through the window's project list.
+                    if (GetProjectService(out var projectManagementService))
+                    {
+                        await projectManagementService.ProjectListSynchronizer.RefreshProjectAsync(syncProjectEvent.Project, "SyncCloudProjectOperation");
+                    }
+                });
         }
 
         private async void Studio_WindowCreated(object sender, EventArgs e)
