@@ -223,5 +223,28 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Equal(English, languages.SourceLanguage.Language);
 			Assert.Equal(German, languages.TargetLanguages.Single().Language);
 		}
+
+		/// <summary>
+		/// A statistics expander's button taking the focus tells the expander's state (shown or hidden) for the project,
+		/// which the project's statistics views follow.
+		/// </summary>
+		[Fact]
+		public void AStatisticsExpandersButtonTellsTheExpandersStateForItsProject()
+		{
+			var project = Mock.Of<IProject>(p => p.ProjectType == ProjectType.Batch && p.Guid == Guid.NewGuid());
+			var events = _container.GetInstance<IEventAggregator>();
+			var analysis = (AnalysisStatisticsViewModel)_container.GetInstance<IAnalysisStatisticsViewModel>();
+			var confirmation = (ConfirmationStatisticsViewModel)_container.GetInstance<IConfirmationStatisticsViewModel>();
+			var told = new List<(Guid, bool)>();
+			events.GetEvent<AnalysisStatisticsExpanderSelectedEvent>().Subscribe(e => told.Add((e.ProjectId, e.IsVisible)));
+			events.GetEvent<ConfirmationStatisticsExpanderSelectedEvent>().Subscribe(e => told.Add((e.ProjectId, e.IsVisible)));
+			// The project the manager selected (its statistics aside).
+			analysis.Project = confirmation.Project = project;
+			analysis.IsAnalysisStatisticsExpanded = true;
+
+			analysis.GotFocusCommand.Execute(null);
+			confirmation.GotFocusCommand.Execute(null);
+			Assert.Equal(new[] { (project.Guid, true), (project.Guid, false) }, told);
+		}
 	}
 }

@@ -403,7 +403,7 @@ public class AnalysisStatisticsViewModel : ViewModelBase, IAnalysisStatisticsVie
     /// </summary>
     private void OnGotFocus()
     {
-        _eventAggregator.Publish(new AnalysisStatisticsExpanderButtonSelectedEvent(Project.Guid,
+        _eventAggregator.Publish(new AnalysisStatisticsExpanderSelectedEvent(Project.Guid,
             IsAnalysisStatisticsExpanded));
     }
 

@@ -421,7 +421,7 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 
 	private void OnGotFocus()
 	{
-		_eventAggregator.Publish(new ConfirmationStatisticsExpanderButtonSelectedEvent(Project.Guid, IsConfirmationStatisticsExpanded));
+		_eventAggregator.Publish(new ConfirmationStatisticsExpanderSelectedEvent(Project.Guid, IsConfirmationStatisticsExpanded));
 	}
 
 	public void Dispose()
