@@ -68,7 +68,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
         /// translation and the structure contexts of its paragraph unit. The document and file properties are not
         /// kept in the unit.
         /// </summary>
-        /// <param name="acceptTrackChanges">Tracked changes taken as accepted; else as rejected.</param>
+        /// <param name="acceptTrackChanges">The source's tracked changes taken as accepted; else as rejected. The target
+        /// is its translation as it reads with its tracked changes accepted.</param>
         public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, IDocumentProperties documentProperties, IFileProperties fileProperties,
             ISegmentPair segmentPair, IParagraphUnitProperties paragraphProperties, bool stripTags, bool excludeTagsInLockedContentText, bool acceptTrackChanges)
         {
@@ -80,7 +81,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
         /// The translation unit of the segment pair (as above), telling whether its source holds tracked changes (an
         /// insertion or a deletion).
         /// </summary>
-        /// <param name="acceptTrackChanges">Tracked changes taken as accepted; else as rejected.</param>
+        /// <param name="acceptTrackChanges">The source's tracked changes taken as accepted; else as rejected. The target
+        /// is its translation as it reads with its tracked changes accepted.</param>
         /// <param name="includeTrackChanges">Both the inserted and the deleted content of revisions, marked by tags, in
         /// place of accepting or rejecting them.</param>
         public static TranslationUnit BuildLinguaTranslationUnit(LanguagePair languageDirection, IDocumentProperties documentProperties, IFileProperties fileProperties,
@@ -91,7 +93,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
             var sourceBuilder = new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, includeTrackChanges, alignmentAnchors);
             var unit = new TranslationUnit(
                 sourceBuilder.Build(languageDirection.SourceCulture, segmentPair.Source),
-                new Builder(stripTags, excludeTagsInLockedContentText, acceptTrackChanges, includeTrackChanges, alignmentAnchors).Build(languageDirection.TargetCulture, segmentPair.Target));
+                new Builder(stripTags, excludeTagsInLockedContentText, true, includeTrackChanges, alignmentAnchors).Build(languageDirection.TargetCulture, segmentPair.Target));
             hasSourceTrackChanges = sourceBuilder.HasTrackChanges;
             // An alignment anchor links a source tag to the target's tag of its id: a tag the other side lacks has none.
             var sourceTags = unit.SourceSegment.Elements.OfType<Tag>().ToList();

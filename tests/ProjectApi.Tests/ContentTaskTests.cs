@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -312,6 +313,43 @@ namespace Garletor.ProjectApi.Tests
                 Run(project, "UpdateMasterTm", german);
 
                 Assert.Equal(2, new FileBasedTranslationMemory(empty.FilePath).GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnitCount());
+            }
+        }
+
+        /// <summary>
+        /// The update of the memory the translations came from adds the translated segment it lacks and the one the
+        /// reviewer's tracked insertion translated, and its report counts each of the three segments once.
+        /// </summary>
+        [Fact]
+        public void TheMemoryUpdateAddsAReviewersTrackedInsertionAndCountsEverySegmentOnce()
+        {
+            using (var api = new ProjectApi())
+            {
+                var main = Memory(api, "main", BuiltinRecognizers.RecognizeAll, ("Open the cover.", "Öffnen Sie die Abdeckung."));
+                var project = Project(api, new[] { (main, true) }, ("a.json", "{\"a\": \"Open the cover.\", \"b\": \"Close the lid.\"}"),
+                    ("b.po", Po.Replace("Close the lid.\"\nmsgstr \"", "Press the red button.\"\nmsgstr \"Drücken Sie die rote Taste.")));
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+                var json = german.Single(f => f.Name.StartsWith("a.json"));
+                var settings = project.GetSettings();
+                settings.GetSettingsGroup<ExportForReviewTaskSettings>().Location.Value = Path.Combine(api.Folder, "review");
+                project.UpdateSettings(settings);
+                Run(project, "ExportForReview", new[] { json });
+                var review = Path.Combine(api.Folder, "review", "de-DE", "a.json.docx");
+                ImportFromReviewTests.ReplaceTargetWithTrackedChanges(review, 1, "Schließen Sie den Deckel.");
+                var germanSettings = project.GetSettings(ProjectApi.German);
+                germanSettings.GetSettingsGroup<ImportFromReviewTaskSettings>().ExternalReviewMappingItems.Value = new List<ExternalReviewMappingItem>
+                    { new ExternalReviewMappingItem { Guid = json.Id, XliffFilePath = json.LocalFilePath, ReviewFileFullPath = review } };
+                project.UpdateSettings(ProjectApi.German, germanSettings);
+                project.RunAutomaticTask(new[] { json.Id }, Tasks + "ImportFromReview", null, null);
+
+                Run(project, "UpdateMasterTm", german);
+
+                Assert.Equal(3, new FileBasedTranslationMemory(main.FilePath).GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnitCount());
+                var counts = Report(api, "updateMainTm");
+                Assert.Equal("2", (string)counts("added").Attribute("segments"));
+                Assert.Equal("1", (string)counts("unchanged").Attribute("segments"));
+                Assert.Equal("3", (string)counts("total").Attribute("segments"));
             }
         }
 

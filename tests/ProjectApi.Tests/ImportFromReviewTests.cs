@@ -55,7 +55,7 @@ namespace Garletor.ProjectApi.Tests
         /// As a reviewer does in Word with track changes on: the target of the row's segment (between its hidden segment
         /// marks) is deleted and the new text inserted.
         /// </summary>
-        private static void ReplaceTargetWithTrackedChanges(string document, int segment, string text)
+        internal static void ReplaceTargetWithTrackedChanges(string document, int segment, string text)
         {
             using (var word = WordprocessingDocument.Open(document, true))
             {

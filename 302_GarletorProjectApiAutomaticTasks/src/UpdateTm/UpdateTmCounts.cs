@@ -82,9 +82,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
         }
 
         /// <summary>
-        /// Each segment's word counts go into exactly one bucket. A unit merged into one of the same
-        /// source and translation and one whose translation was overwritten count as updated, and any
-        /// action not named here counts as unchanged.
+        /// Each segment's word counts go into exactly one bucket. A unit whose translation was
+        /// overwritten counts as updated, and any action not named here (such as a unit merged into one
+        /// of the same source and translation) counts as unchanged.
         /// </summary>
         public void Increment(ImportResult importResult, WordCounts wordCounts)
         {
@@ -100,7 +100,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
                 case Action.Add:
                     Added.Increment(wordCounts);
                     break;
-                case Action.Merge:
                 case Action.Overwrite:
                     Updated.Increment(wordCounts);
                     break;
