@@ -77,7 +77,8 @@ namespace Garletor.Core.Processing.Alignment
 		}
 
 		/// <summary>
-		/// The target segments of a bilingual file, each with the id of its paragraph unit, in document order.
+		/// The target segments of a bilingual file, each with the id of its paragraph unit, in document order; an empty
+		/// target is read as its source, as the file's generated target document holds it.
 		/// </summary>
 		public List<KeyValuePair<ParagraphUnitId, ISegment>> ReadBilingualTargetSegments(string path, EventHandler<MessageEventArgs> messageHandler)
 		{
@@ -88,7 +89,7 @@ namespace Garletor.Core.Processing.Alignment
 				{
 					if (pair.Target != null)
 					{
-						segments.Add(new KeyValuePair<ParagraphUnitId, ISegment>(paragraphUnit.Properties.ParagraphUnitId, pair.Target));
+						segments.Add(new KeyValuePair<ParagraphUnitId, ISegment>(paragraphUnit.Properties.ParagraphUnitId, HasText(pair.Target) ? pair.Target : pair.Source));
 					}
 				}
 			}

@@ -32,7 +32,7 @@ namespace Garletor.ProjectApi.Tests
         static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
 
         /// <summary>A file-based memory holding the units given (source, target).</summary>
-        static IFileBasedTranslationMemory Memory(ProjectApi api, string name, BuiltinRecognizers recognizers, params (string, string)[] units)
+        internal static IFileBasedTranslationMemory Memory(ProjectApi api, string name, BuiltinRecognizers recognizers, params (string, string)[] units)
         {
             var memory = new TranslationProviderManager().CreateFileBasedTranslationMemory(Path.Combine(api.Folder, name + ".sdltm"), null, En, De,
                 FuzzyIndexes.SourceWordBased, recognizers);
@@ -51,7 +51,7 @@ namespace Garletor.ProjectApi.Tests
             ("Open the cover.", "Öffnen Sie die Abdeckung."), ("Close the lid.", "Schließen Sie den Deckel."));
 
         /// <summary>A project over the memories (searched; updated where asked) with the files given as source files.</summary>
-        static FileBasedProject Project(ProjectApi api, (IFileBasedTranslationMemory Memory, bool Update)[] memories, params (string Name, string Text)[] files)
+        internal static FileBasedProject Project(ProjectApi api, (IFileBasedTranslationMemory Memory, bool Update)[] memories, params (string Name, string Text)[] files)
         {
             var project = new FileBasedProject(new ProjectInfo
             {
@@ -72,7 +72,7 @@ namespace Garletor.ProjectApi.Tests
 
         static FileBasedProject Project(ProjectApi api) => Project(api, new[] { (MainMemory(api), false) }, ("a.json", Json), ("b.po", Po));
 
-        static AutomaticTask Run(FileBasedProject project, string task, ProjectFile[] files)
+        internal static AutomaticTask Run(FileBasedProject project, string task, ProjectFile[] files)
         {
             var run = project.RunAutomaticTask(files.Select(f => f.Id), Tasks + task, null, null);
             Assert.Empty(run.Messages);
@@ -81,7 +81,7 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>Scan, conversion to bilingual and the split into the target language, as a new project is prepared.</summary>
-        static ProjectFile[] Prepare(FileBasedProject project)
+        internal static ProjectFile[] Prepare(FileBasedProject project)
         {
             var sequence = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
                 new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.ProjectApi.Settings;
 using Garletor.ProjectAutomation.FileBased;
 using Xunit;
@@ -42,6 +43,38 @@ namespace Garletor.ProjectApi.Tests
                 var bilingual = File.ReadAllText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single().LocalFilePath);
                 Assert.Contains("Öffnen Sie die Abdeckung.", bilingual);
                 Assert.Contains("Drücken Sie die grüne Taste.", bilingual);
+            }
+        }
+
+        /// <summary>
+        /// The reviewed document is the generated target file, one translation changed by the reviewer and the untranslated
+        /// sentences left as they were generated (in English): under the settings' own minimum alignment quality the
+        /// changed translation comes into the bilingual file and the other stays.
+        /// </summary>
+        [Fact]
+        public void TheReviewedGeneratedTargetFileChangesTheTranslationTheReviewerChangedAndKeepsTheOthers()
+        {
+            using (var api = new ProjectApi())
+            {
+                var memory = ContentTaskTests.Memory(api, "main", BuiltinRecognizers.RecognizeAll,
+                    ("Open the cover.", "Öffnen Sie die Abdeckung."), ("The printer is out of paper.", "Der Drucker hat kein Papier mehr."));
+                var project = ContentTaskTests.Project(api, new[] { (memory, false) }, ("a.json",
+                    "{\"a\": \"Open the cover.\", \"b\": \"The printer is out of paper.\", \"c\": \"Press the green button.\", \"d\": \"Close the lid.\"}"));
+                var german = ContentTaskTests.Prepare(project);
+                ContentTaskTests.Run(project, "Translate", german);
+                ContentTaskTests.Run(project, "GenerateTargetTranslation", german);
+                var generated = File.ReadAllText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single().LocalFilePath);
+                var reviewed = api.WriteFile("reviewed.json", generated.Replace("Öffnen Sie die", "Öffnen Sie bitte die"));
+                var settings = project.GetSettings(ProjectApi.German);
+                settings.GetSettingsGroup<RetrofitSettings>().RetrofitFileMappingItems.Value =
+                    new List<RetrofitFileMappingItem> { new RetrofitFileMappingItem(german[0].LocalFilePath, german[0].Id, reviewed) };
+                project.UpdateSettings(ProjectApi.German, settings);
+
+                ContentTaskTests.Run(project, "Retrofit", german);
+
+                var bilingual = File.ReadAllText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single().LocalFilePath);
+                Assert.Contains(">Öffnen Sie bitte die Abdeckung.<", bilingual);
+                Assert.Contains(">Der Drucker hat kein Papier mehr.<", bilingual);
             }
         }
     }

@@ -50,6 +50,15 @@ namespace Garletor.ProjectApi.AutomaticTasks.Retrofit
 
             SetFileProgress(taskFile, 1);
 
+            // After generate target translations the file's latest version is the generated native file: the file
+            // retrofitted is a copy of its latest bilingual version beside it, which then becomes its new version.
+            var bilingual = taskFile.LanguageFile.Revisions.LastOrDefault(revision => revision.IsBilingual);
+            if (bilingual != null && !taskFile.LanguageFile.LatestRevision.IsBilingual)
+            {
+                taskFile.LocalFilePath = Path.Combine(Path.GetDirectoryName(taskFile.LocalFilePath), bilingual.Filename);
+                File.Copy(bilingual.LocalFilePath, taskFile.LocalFilePath, true);
+            }
+
             if (settings.Backup.Value)
             {
                 // The backup is taken before the retrofit, so it holds the file as it was before
