@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -31,7 +32,7 @@ namespace Garletor.ProjectApi.Tests
         static readonly CultureInfo De = CultureInfo.GetCultureInfo("de-DE");
 
         /// <summary>A file-based memory holding the units given (source, target).</summary>
-        static IFileBasedTranslationMemory Memory(ProjectApi api, string name, BuiltinRecognizers recognizers, params (string, string)[] units)
+        internal static IFileBasedTranslationMemory Memory(ProjectApi api, string name, BuiltinRecognizers recognizers, params (string, string)[] units)
         {
             var memory = new TranslationProviderManager().CreateFileBasedTranslationMemory(Path.Combine(api.Folder, name + ".sdltm"), null, En, De,
                 FuzzyIndexes.SourceWordBased, recognizers);
@@ -50,7 +51,7 @@ namespace Garletor.ProjectApi.Tests
             ("Open the cover.", "Öffnen Sie die Abdeckung."), ("Close the lid.", "Schließen Sie den Deckel."));
 
         /// <summary>A project over the memories (searched; updated where asked) with the files given as source files.</summary>
-        static FileBasedProject Project(ProjectApi api, (IFileBasedTranslationMemory Memory, bool Update)[] memories, params (string Name, string Text)[] files)
+        internal static FileBasedProject Project(ProjectApi api, (IFileBasedTranslationMemory Memory, bool Update)[] memories, params (string Name, string Text)[] files)
         {
             var project = new FileBasedProject(new ProjectInfo
             {
@@ -71,7 +72,7 @@ namespace Garletor.ProjectApi.Tests
 
         static FileBasedProject Project(ProjectApi api) => Project(api, new[] { (MainMemory(api), false) }, ("a.json", Json), ("b.po", Po));
 
-        static AutomaticTask Run(FileBasedProject project, string task, ProjectFile[] files)
+        internal static AutomaticTask Run(FileBasedProject project, string task, ProjectFile[] files)
         {
             var run = project.RunAutomaticTask(files.Select(f => f.Id), Tasks + task, null, null);
             Assert.Empty(run.Messages);
@@ -80,7 +81,7 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>Scan, conversion to bilingual and the split into the target language, as a new project is prepared.</summary>
-        static ProjectFile[] Prepare(FileBasedProject project)
+        internal static ProjectFile[] Prepare(FileBasedProject project)
         {
             var sequence = project.RunAutomaticTasks(project.GetSourceLanguageFiles().Select(f => f.Id),
                 new[] { Tasks + "Scan", Tasks + "Conversion", Tasks + "Split" }, "Prepare", null, null);
@@ -341,6 +342,43 @@ namespace Garletor.ProjectApi.Tests
                 Run(project, "UpdateMasterTm", german);
 
                 Assert.Equal(2, new FileBasedTranslationMemory(empty.FilePath).GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnitCount());
+            }
+        }
+
+        /// <summary>
+        /// The update of the memory the translations came from adds the translated segment it lacks and the one the
+        /// reviewer's tracked insertion translated, and its report counts each of the three segments once.
+        /// </summary>
+        [Fact]
+        public void TheMemoryUpdateAddsAReviewersTrackedInsertionAndCountsEverySegmentOnce()
+        {
+            using (var api = new ProjectApi())
+            {
+                var main = Memory(api, "main", BuiltinRecognizers.RecognizeAll, ("Open the cover.", "Öffnen Sie die Abdeckung."));
+                var project = Project(api, new[] { (main, true) }, ("a.json", "{\"a\": \"Open the cover.\", \"b\": \"Close the lid.\"}"),
+                    ("b.po", Po.Replace("Close the lid.\"\nmsgstr \"", "Press the red button.\"\nmsgstr \"Drücken Sie die rote Taste.")));
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+                var json = german.Single(f => f.Name.StartsWith("a.json"));
+                var settings = project.GetSettings();
+                settings.GetSettingsGroup<ExportForReviewTaskSettings>().Location.Value = Path.Combine(api.Folder, "review");
+                project.UpdateSettings(settings);
+                Run(project, "ExportForReview", new[] { json });
+                var review = Path.Combine(api.Folder, "review", "de-DE", "a.json.docx");
+                ImportFromReviewTests.ReplaceTargetWithTrackedChanges(review, 1, "Schließen Sie den Deckel.");
+                var germanSettings = project.GetSettings(ProjectApi.German);
+                germanSettings.GetSettingsGroup<ImportFromReviewTaskSettings>().ExternalReviewMappingItems.Value = new List<ExternalReviewMappingItem>
+                    { new ExternalReviewMappingItem { Guid = json.Id, XliffFilePath = json.LocalFilePath, ReviewFileFullPath = review } };
+                project.UpdateSettings(ProjectApi.German, germanSettings);
+                project.RunAutomaticTask(new[] { json.Id }, Tasks + "ImportFromReview", null, null);
+
+                Run(project, "UpdateMasterTm", german);
+
+                Assert.Equal(3, new FileBasedTranslationMemory(main.FilePath).GetLanguageDirection(new LanguagePair(En, De)).GetTranslationUnitCount());
+                var counts = Report(api, "updateMainTm");
+                Assert.Equal("2", (string)counts("added").Attribute("segments"));
+                Assert.Equal("1", (string)counts("unchanged").Attribute("segments"));
+                Assert.Equal("3", (string)counts("total").Attribute("segments"));
             }
         }
 
