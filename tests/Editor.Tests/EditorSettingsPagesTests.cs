@@ -10,8 +10,8 @@ namespace Garletor.DesktopEditor.Tests
 {
     /// <summary>
     /// The editor's settings category (319) in the program's options as its bootstrapper builds them: the category
-    /// offers its pages in the program's options, and a value changed on the TM window's page is the editor's once the
-    /// page is saved.
+    /// offers its pages in the program's options under their names, and a value changed on the TM window's page is the
+    /// editor's once the page is saved.
     /// </summary>
     public class EditorSettingsPagesTests : System.IDisposable
     {
@@ -44,6 +44,22 @@ namespace Garletor.DesktopEditor.Tests
                 }
 
                 Assert.True(container.GetInstance<IEditorPreferences>().TranslationMemoryWindowSettings.ShowDocumentSourceSegment);
+            });
+        }
+
+        [Fact]
+        public void TheEditorCategoryAndItsFontsAndTrackChangesPagesShowTheirNames()
+        {
+            _program.Run(null, (container, window) =>
+            {
+                using (ISettingsDialog options = container.GetInstance<ISettingsDialogFactory>().CreateUserSettingsDialog())
+                {
+                    var category = options.SettingsPageCategories["Editor_SettingsPageCategory"];
+                    Assert.False(string.IsNullOrEmpty(category.Name));
+                    var pages = options.GetInitializedCategory(category).SettingsPages.ToDictionary(page => page.Id);
+                    Assert.False(string.IsNullOrEmpty(pages["Editor_Fonts_SettingsPage"].Name));
+                    Assert.False(string.IsNullOrEmpty(pages["Editor_TrackChanges_SettingsPage"].Name));
+                }
             });
         }
     }

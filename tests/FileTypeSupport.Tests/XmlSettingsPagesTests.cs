@@ -80,6 +80,24 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void TheNamespacesPageOpensWithItsLaidOutChoicesAndSavesTheOneChosen()
+        {
+            var bundle = SettingsUtil.CreateSettingsBundle();
+            using (var page = new XmlParserNamespaceOptionsPage { DataSource = bundle, FileTypeConfigurationId = Configuration })
+            {
+                var choices = AllControls(page.Control).OfType<RadioButton>().ToDictionary(choice => choice.Name);
+                Assert.True(choices["_radioButton_UseDocumentDeclarations"].Checked);
+                Assert.All(choices.Values, choice => Assert.NotEqual("", choice.Text));
+                Assert.Equal(2, AllControls(page.Control).OfType<ListView>().Single().Columns.Count);
+                choices["_radioButton_UseUserDeclarations"].Checked = true;
+                page.Save();
+            }
+            var saved = new XmlParserNamespaceSettings();
+            saved.PopulateFromSettingsBundle(bundle, Configuration);
+            Assert.Equal(XmlParserSettings.NamespaceUse.UseUserDeclarations, saved.NamespaceUsage);
+        }
+
+        [Fact]
         public void TheQuickInsertsPageOffersTheElementsOfInlineRulesOnlyAndTheAttributesOfAllRules()
         {
             var bundle = SettingsUtil.CreateSettingsBundle();

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Filters.Tests;
+using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.Helpers;
+using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.PreviewParser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Xunit;
 
@@ -91,6 +94,31 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
 
                 var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 Assert.Contains("<target>PRESS {b&gt;SAVE&lt;b} NOW.</target>", File.ReadAllText(written));
+            }
+        }
+
+        [Fact]
+        public void TheMXliffPreviewPageIsWrittenWithItsScriptAndStylesAndWithoutASkeletonItIsThePageThatSaysSo()
+        {
+            var generator = new HtmlGenerator(new Dictionary<string, List<FormattingTagCorrespondence>>(),
+                "<html><head></head><body><p><span id=\"m-tgroup_0\"></span></p></body></html>");
+            var page = Written(writer => generator.SaveHtml(writer, true));
+            Assert.Contains("var navigationDictionary = {", page);
+            Assert.Contains("function onSegmentSelectedInEditor(id)", page);
+            Assert.Contains(".garletor_active", page);
+
+            Assert.Contains("<body>", Written(writer => new HtmlGenerator(null, null).SaveHtml(writer, false)));
+        }
+
+        private static string Written(System.Action<StreamWriter> write)
+        {
+            using (var stream = new MemoryStream())
+            {
+                using (var writer = new StreamWriter(stream, new UTF8Encoding(false), 1024, true))
+                {
+                    write(writer);
+                }
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
