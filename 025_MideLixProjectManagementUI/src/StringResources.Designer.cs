@@ -188,6 +188,18 @@ namespace MideLix.ProjectManagement.UI {
             }
         }
 
+        internal static string ProjectDetailView_Reports {
+            get {
+                return ResourceManager.GetString("ProjectDetailView_Reports", resourceCulture);
+            }
+        }
+
+        internal static string ProjectDetailView_PrintReport {
+            get {
+                return ResourceManager.GetString("ProjectDetailView_PrintReport", resourceCulture);
+            }
+        }
+
         internal static string ConfirmationStatistics_Table_Count {
             get {
                 return ResourceManager.GetString("ConfirmationStatistics_Table_Count", resourceCulture);
