@@ -13,7 +13,8 @@ namespace Garletor.LanguagePlatform.Lingua
 	/// <summary>
 	/// Makes translation proposals: the stored translation with the placeables (numbers, dates,
 	/// measurements...) the stored source and the document's source differ in replaced by the
-	/// document's, written in the target language's format.
+	/// document's, written in the target language's format (except the kinds the settings' auto-localization switches
+	/// off, kept as the memory has them).
 	/// </summary>
 	public class Translator
 	{
@@ -74,6 +75,9 @@ namespace Garletor.LanguagePlatform.Lingua
 			List<(Token memory, Token document)> changed = new List<(Token, Token)>();
 			foreach (TokenType type in memoryTu.SourceSegment.Tokens.Where(t => t.IsSubstitutable && !(t is TagToken)).Select(t => t.Type).Distinct())
 			{
+				BuiltinRecognizers recognizer;
+				if (Recognizers.TryGetValue(type, out recognizer) && ((_settings.AutoLocalizationSettings?.DisableAutoSubstitution ?? BuiltinRecognizers.RecognizeNone) & recognizer) != 0)
+					continue;
 				List<Token> mem = memoryTu.SourceSegment.Tokens.Where(t => t.Type == type).ToList();
 				List<Token> doc = docSource.Tokens.Where(t => t.Type == type).ToList();
 				for (int i = 0; i < mem.Count && i < doc.Count; i++)
@@ -116,7 +120,7 @@ namespace Garletor.LanguagePlatform.Lingua
 					if (t.Text == null || !replacements.TryGetValue(t, out replacement))
 						continue;
 					rebuilt.Add(s.Substring(pos, t.Span.From.Position - pos));
-					rebuilt.Add(Localize(replacement, target));
+					rebuilt.Add(Localize(replacement, t, target));
 					pos = t.Span.From.Position + t.Text.Length;
 					resolved++;
 				}
@@ -124,8 +128,36 @@ namespace Garletor.LanguagePlatform.Lingua
 			}
 			proposal.TargetSegment = rebuilt;
 			if (scoring != null)
+			{
 				scoring.ResolvedPlaceables = resolved;
+				Penalty penalty = _settings.FindPenalty(PenaltyType.AutoLocalization);
+				if (penalty != null && resolved > 0)
+					scoring.ApplyPenalty(new AppliedPenalty(PenaltyType.AutoLocalization, penalty.Malus));
+			}
 			return proposal;
+		}
+
+		/// <summary>
+		/// The recognizer whose placeables auto-localization can leave as the memory has them, of each kind.
+		/// </summary>
+		private static readonly Dictionary<TokenType, BuiltinRecognizers> Recognizers = new Dictionary<TokenType, BuiltinRecognizers>
+		{
+			{ TokenType.Date, BuiltinRecognizers.RecognizeDates },
+			{ TokenType.Time, BuiltinRecognizers.RecognizeTimes },
+			{ TokenType.Number, BuiltinRecognizers.RecognizeNumbers },
+			{ TokenType.Measurement, BuiltinRecognizers.RecognizeMeasurements },
+			{ TokenType.Acronym, BuiltinRecognizers.RecognizeAcronyms },
+			{ TokenType.Variable, BuiltinRecognizers.RecognizeVariables },
+			{ TokenType.AlphaNumeric, BuiltinRecognizers.RecognizeAlphaNumeric }
+		};
+
+		/// <summary>
+		/// The white space a measurement is written with between its number and its unit.
+		/// </summary>
+		private static string UnitSeparator(MeasureToken measure)
+		{
+			string number = measure.Text.Substring(0, measure.Text.Length - measure.UnitString.Length);
+			return number.Substring(number.TrimEnd().Length);
 		}
 
 		private static bool SameValue(Token a, Token b)
@@ -137,8 +169,21 @@ namespace Garletor.LanguagePlatform.Lingua
 			return string.Equals(a.Text, b.Text, StringComparison.Ordinal);
 		}
 
-		private static string Localize(Token token, CultureInfo culture)
+		/// <summary>
+		/// The document's placeable written for the target language in place of the memory's; a measurement's unit is
+		/// separated from its number as the settings' auto-localization says.
+		/// </summary>
+		private string Localize(Token token, Token memory, CultureInfo culture)
 		{
+			AutoLocalizationSettings localization = _settings.AutoLocalizationSettings;
+			if (token is MeasureToken measure && localization != null)
+			{
+				string separator = localization.UnitSeparationMode == UnitSeparationMode.UseNoSeparator ? string.Empty
+					: localization.UnitSeparationMode == UnitSeparationMode.UseSpace ? " "
+					: localization.UnitSeparationMode == UnitSeparationMode.UseSetSeparator ? localization.UnitSeparator?.ToString() ?? " "
+					: UnitSeparator(localization.LocalizationParametersSource == LocalizationParametersSource.Manual ? (MeasureToken)memory : measure);
+				return new NumberToken(measure.Text, measure.Value).Localize(culture) + separator + measure.UnitString;
+			}
 			NumberToken number = token as NumberToken;
 			if (number != null)
 				return number.Localize(culture);

@@ -63,8 +63,9 @@ namespace Garletor.ProjectApi.Tests
             public override Uri Uri => new Uri("test.db:///" + Name);
         }
 
-        /// <summary>A lookup over a new memory holding "Open the cover." as the translate task makes it.</summary>
-        TranslationMemoryLookupContentProcessor Lookup(TranslationUnitOrigin origin = TranslationUnitOrigin.TM)
+        /// <summary>A lookup over a new memory holding "Open the cover." (or the unit given) as the translate task makes it.</summary>
+        TranslationMemoryLookupContentProcessor Lookup(TranslationUnitOrigin origin = TranslationUnitOrigin.TM, TranslationMemorySettings settings = null,
+            string sourceText = "Open the cover.", string targetText = "Öffnen Sie die Abdeckung.")
         {
             string name = "lookup-" + Guid.NewGuid().ToString("N");
             var tm = new TM(_db.Service, _db.Container, name);
@@ -72,9 +73,9 @@ namespace Garletor.ProjectApi.Tests
             var memory = new DatabaseTranslationMemory(tm);
             var direction = memory.GetLanguageDirection(new LanguagePair(En, De));
             var source = new LinguaSegment(En);
-            source.Add("Open the cover.");
+            source.Add(sourceText);
             var target = new LinguaSegment(De);
-            target.Add("Öffnen Sie die Abdeckung.");
+            target.Add(targetText);
             direction.AddTranslationUnit(new TranslationUnit(source, target) { Origin = origin }, new ImportSettings());
 
             var item = new TranslationProviderItem(memory.Uri, null, true);
@@ -82,7 +83,7 @@ namespace Garletor.ProjectApi.Tests
             var cascadeItem = new ProjectCascadeItem(new System.Collections.Generic.List<ProjectCascadeEntryItem> { entryItem }, false, false);
             var cascade = new ProjectCascade(new[] { new ProjectCascadeEntry(direction, 0,
                 new ProjectCascadeEntryData(cascadeItem, entryItem, 0, ProjectCascadeEntryType.Main, null, item)) }, false, false, En, De);
-            return new TranslationMemoryLookupContentProcessor(null, cascade, new TranslationMemorySettings().CreateTranslationSearchSettings())
+            return new TranslationMemoryLookupContentProcessor(null, cascade, (settings ?? new TranslationMemorySettings()).CreateTranslationSearchSettings())
             {
                 ItemFactory = _factory
             };
@@ -142,6 +143,34 @@ namespace Garletor.ProjectApi.Tests
             lookup.ProcessParagraphUnit(unit);
             int score = Results(lookup, unit, 1)[0].ScoringResult.Match;
             Assert.InRange(score, 70, 99);
+        }
+
+        /// <summary>
+        /// The project's auto-substitution settings reach the lookup: the document's numbers and measurements take the
+        /// memory's place in the proposal (which takes the auto-localization penalty), a unit written after its number as
+        /// the measurements setting says; a kind switched off keeps the memory's.
+        /// </summary>
+        [Fact]
+        public void AutoSubstitutionPutsTheDocumentsNumbersIntoTheProposalUnlessTheProjectSwitchesThemOff()
+        {
+            var settings = new TranslationMemorySettings();
+            settings.AutoLocalizationPenalty.Value = 2;
+            settings.MeasurementsFormattingMode.Value = MeasurementsFormattingMode.DeleteWhitespace;
+            Assert.Equal(("Heben Sie 15kg in 7 Kisten.", 98), Proposal(settings));
+
+            settings.NumbersAutoLocalizationEnabled.Value = false;
+            settings.MeasurementsAutoLocalizationEnabled.Value = false;
+            Assert.Equal(("Heben Sie 12 kg in 5 Kisten.", 100), Proposal(settings));
+        }
+
+        (string, int) Proposal(TranslationMemorySettings settings)
+        {
+            var lookup = Lookup(TranslationUnitOrigin.TM, settings, "Lift 12 kg into 5 boxes.", "Heben Sie 12 kg in 5 Kisten.");
+            var unit = Unit("Lift 15 kg into 7 boxes.");
+            lookup.Initialize(_factory.CreateDocumentProperties());
+            lookup.ProcessParagraphUnit(unit);
+            var best = Results(lookup, unit, 1)[0];
+            return (best.TranslationProposal.TargetSegment.ToString(), best.ScoringResult.Match);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using Garletor.Core.Settings;
+using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 
 namespace Garletor.ProjectApi.Settings
@@ -585,7 +586,8 @@ namespace Garletor.ProjectApi.Settings
                 Mode = TranslationFullSearch.Value ? SearchMode.FullSearch : SearchMode.NormalSearch,
                 MinScore = TranslationMinimumMatchValue.Value,
                 MaxResults = TranslationMaximumResults.Value,
-                CheckMatchingSublanguages = culture != null
+                CheckMatchingSublanguages = culture != null,
+                AutoLocalizationSettings = CreateAutoLocalizationSettings()
             };
             AddPenalty(settings, PenaltyType.MemoryTagsDeleted, MissingFormattingPenalty.Value);
             AddPenalty(settings, PenaltyType.TagMismatch, DifferentFormattingPenalty.Value);
@@ -598,6 +600,34 @@ namespace Garletor.ProjectApi.Settings
                 AddPenalty(settings, PenaltyType.CharacterWidthDifference, CharacterWidthDifferencePenalty.Value);
             }
             return settings;
+        }
+
+        /// <summary>
+        /// The kinds of placeables switched off here are left as the memory has them; a measurement's
+        /// unit is written after its number as <see cref="MeasurementsFormattingMode"/> says (taken from
+        /// the document's or, with <see cref="LocalizationParametersSource.Manual"/>, the memory's).
+        /// </summary>
+        private AutoLocalizationSettings CreateAutoLocalizationSettings()
+        {
+            Settings.MeasurementsFormattingMode mode = MeasurementsFormattingMode.Value;
+            return new AutoLocalizationSettings
+            {
+                DisableAutoSubstitution = (DatesAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeDates)
+                    | (TimesAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeTimes)
+                    | (NumbersAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeNumbers)
+                    | (MeasurementsAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeMeasurements)
+                    | (AcronymsAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeAcronyms)
+                    | (VariablesAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeVariables)
+                    | (AlphaNumericAutoLocalizationEnabled.Value ? 0 : BuiltinRecognizers.RecognizeAlphaNumeric),
+                UnitSeparationMode = mode == Settings.MeasurementsFormattingMode.DeleteWhitespace ? UnitSeparationMode.UseNoSeparator
+                    : mode == Settings.MeasurementsFormattingMode.InsertSpace ? UnitSeparationMode.UseSpace
+                    : mode >= Settings.MeasurementsFormattingMode.InsertNonbreakingSpace ? UnitSeparationMode.UseSetSeparator
+                    : UnitSeparationMode.UseDefaultSettings,
+                UnitSeparator = mode == Settings.MeasurementsFormattingMode.InsertNonbreakingSpace ? '\u00A0'
+                    : mode == Settings.MeasurementsFormattingMode.InsertSpecifiedSeparator ? MeasurementsFormattingCustomSpace.Value : (char?)null,
+                LocalizationParametersSource = mode == Settings.MeasurementsFormattingMode.AutoFromMemory
+                    ? LocalizationParametersSource.Manual : LocalizationParametersSource.ApplicationSettings
+            };
         }
 
         /// <summary>
