@@ -101,6 +101,37 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// Two terms of one entry in the text are one hit of the document's termbase provider, unless the project's
+        /// recognition options ask for synonyms to be shown.
+        /// </summary>
+        [Fact]
+        public void TheTermbaseProviderShowsSynonymsWhereTheProjectAsksForThem()
+        {
+            _program.ConfigureProject = UseGlossary;
+            var file = _program.PreparedFile("{\"b\": \"Das Papier ist ein Blatt.\"}");
+            var entry = Glossary.NewEntry("Papier", "paper");
+            var german = entry.Languages.Single(language => language.Name == "German");
+            german.Terms.Add(new TB.EntryTerm { Value = "Blatt", ParentLanguage = german });
+            Glossary.Added.Add(entry);
+            try
+            {
+                _program.Run(modules => modules.Add(new GlossaryModule()), (container, window) =>
+                {
+                    var document = _program.Open(container, file);
+                    var provider = document.TermbaseProvider;
+                    Assert.Equal("Papier", Assert.Single(provider.GetTermLookup().RecognizeTerms("Das Papier ist ein Blatt.", 10)).Text);
+
+                    document.Descriptor.Project.TermbaseConfiguration.RecognitionOptions.ShowSynonyms = true;
+                    Assert.Equal(new[] { "Papier", "Blatt" }, provider.GetTermLookup().RecognizeTerms("Das Papier ist ein Blatt.", 10).Select(hit => hit.Text));
+                });
+            }
+            finally
+            {
+                Glossary.Added.Remove(entry);
+            }
+        }
+
+        /// <summary>
         /// The document's termbase provider recognises the terms of the active segment as the segment changes; a plug-in
         /// reads them (with their entries) through the editor controller's term recognition results (329), which tell it
         /// when a recognition completes.

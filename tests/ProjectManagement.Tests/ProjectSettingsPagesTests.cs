@@ -226,8 +226,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		/// <summary>
 		/// The project settings dialog's termbases category: the termbase the user adds on its termbases page and the
-		/// minimum match value set on its search settings page are saved into the project's termbase configuration when
-		/// the dialog's pages are saved, kept when the project is saved.
+		/// minimum match value set on its search settings page are saved into the project's termbase configuration (the
+		/// repetition threshold into its term recognition settings) when the dialog's pages are saved, kept when the
+		/// project is saved.
 		/// </summary>
 		[Fact]
 		public void TheTermbasesCategoryOfTheProjectSettingsDialogSavesTheTermbasesAndTheirSearchSettings()
@@ -248,15 +249,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				((Terminology.ProjectTermbasesControl)termbases.GetControl()).AddTermbases(new[] { Mock.Of<Garletor.TranslationResourcesApi.TB.ITerminologyProvider>(tb =>
 					tb.Name == "Printers" && tb.Uri == new MultiTerm.Core.Settings.TermbaseSettings { Path = file, Local = true }.GetProviderUri()) });
 				var search = dialog.GetInitializedPage(reference.SettingsPageCategory.SettingsPages["ProjectTermbaseRecognitionSettingsPage"]);
-				((ProjectTermbaseRecognitionSettingsPageControl)search.GetControl()).MinimumMatchValue = 70;
+				var recognition = (ProjectTermbaseRecognitionSettingsPageControl)search.GetControl();
+				recognition.MinimumMatchValue = 70;
+				recognition.RepetitionThreshold = 5;
 				termbases.Save();
 				search.Save();
 			}
 			project.Save();
 
-			var saved = OtherProviderOf(provider).GetProject(project.Guid).TermbaseConfiguration;
+			var reopened = OtherProviderOf(provider).GetProject(project.Guid);
+			var saved = reopened.TermbaseConfiguration;
 			Assert.Equal(file, MultiTerm.Core.Settings.TermbaseSettings.FromXml(saved.Termbases.Single().SettingsXml).Path);
 			Assert.Equal(70, saved.RecognitionOptions.MinimumMatchValue);
+			Assert.Equal(5, reopened.Settings.GetSettingsGroup<TermRecognitionSettings>().RepetitionThreshold.Value);
 		}
 
 		/// <summary>

@@ -76,6 +76,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				SearchDepth = options != null && options.SearchDepth > 0 ? options.SearchDepth : 200,
 				EnableTwoLetterTermRecognition = options?.EnableTwoLetterTermRecognition ?? false,
 				MatchCase = options?.MatchCaseTerms ?? false,
+				ShowSynonyms = options?.ShowSynonyms ?? true,
 				TargetRequired = options != null && !options.ShowWithNoAvailableTranslation
 			};
 		}

@@ -33,10 +33,15 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 		public bool MatchCase { get; set; }
 
 		/// <summary>
+		/// Whether a term of an entry that another term of the text already found (its synonym) is a hit of its own.
+		/// </summary>
+		public bool ShowSynonyms { get; set; } = true;
+
+		/// <summary>
 		/// The terms of each termbase that the text holds (matching case where <see cref="MatchCase"/> asks for it), from
 		/// the minimum match on, at most
-		/// <paramref name="termbaseMaxHits"/> a termbase; one hit a term text unless homonyms are included, and none
-		/// over another's place in the text unless overlapping terms are allowed.
+		/// <paramref name="termbaseMaxHits"/> a termbase; one hit a term text unless homonyms are included, one an entry
+		/// unless <see cref="ShowSynonyms"/>, and none over another's place in the text unless overlapping terms are allowed.
 		/// </summary>
 		public List<TermRecognitionHit> RecognizeTerms(string text, short termbaseMaxHits, bool includeHomonyms = true, bool allowOverlappingTerms = false)
 		{
@@ -51,6 +56,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 					var start = text.IndexOf(result.Text, MatchCase ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase);
 					if (start < 0 || termbaseMaxHits > 0 && termbaseHits >= termbaseMaxHits
 						|| !includeHomonyms && hits.Any(hit => string.Equals(hit.Text, result.Text, StringComparison.CurrentCultureIgnoreCase))
+						|| !ShowSynonyms && hits.Any(hit => hit.Id == result.Id && hit.Termbase == context.Termbase)
 						|| !allowOverlappingTerms && hits.Any(hit => hit.Positions.Any(p => start < p.Start + p.Length && p.Start < start + result.Text.Length)))
 					{
 						continue;

@@ -121,7 +121,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
             get { return _repetitionThreshold; }
             set
             {
-                // The value is held only in this field and the controls, which accept 2..20.
+                // The value is held in this field and the controls, which accept 2..20; the page saves it.
                 _repetitionThreshold = value;
                 _repetitionThresholdNumericUpDown.Value = value;
                 _repetitionThresholdTrackBar.Value = value;
