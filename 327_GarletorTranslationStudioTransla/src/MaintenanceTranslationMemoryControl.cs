@@ -18,6 +18,8 @@ using IGridEditableTranslationMemoryControl = Garletor.TranslationStudio.Common.
 using EditControlFontSizeSettings = Garletor.DesktopEditor.EditorApi.Implementation.EditControlFontSizeSettings;
 using IFrameworkEditControl = Garletor.DesktopEditor.EditorApi.IFrameworkEditControl;
 using ISegmentContainerNode = Garletor.DesktopEditor.EditorApi.ISegmentContainerNode;
+using CustomColumnLocation = Garletor.DesktopEditor.EditorApi.CustomColumnLocation;
+using IEditorPreferences = Garletor.TranslationStudio.Api.Editor.IEditorPreferences;
 
 namespace Garletor.TranslationStudio.TranslationMemoryManager
 {
@@ -67,6 +69,20 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
 
         protected override void DoMarkupSegmentContainerNode(TranslationUnitItem tu, Segment linguaSegment, ISegmentContainerNode segmentContainerNode, IFrameworkEditControl segmentControl, bool isSource)
         {
+        }
+
+        /// <summary>
+        /// The grid's info columns, with the field values column right of the targets where the maintenance settings
+        /// show it (read when the grid first shows units).
+        /// </summary>
+        protected override void AddTranslationUnitInfoColumns(IEditorPreferences editorPreferences)
+        {
+            base.AddTranslationUnitInfoColumns(editorPreferences);
+            var settings = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup<Settings.TranslationMemoryMaintenanceSettings>();
+            if (settings.ShowFieldValuesColumn.Value)
+            {
+                _editor.Target.AddColumn(new TranslationUnitFieldValuesColumn(this, settings.NumberOfFieldValuesToDisplay.Value), CustomColumnLocation.RightOfContent);
+            }
         }
 
         protected override EditControlFontSizeSettings GetSourceFontSizeSettings()

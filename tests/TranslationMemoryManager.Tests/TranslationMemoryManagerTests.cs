@@ -864,6 +864,37 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
 		}
 
+		/// <summary>
+		/// The maintenance grid shows each unit's field values right of its target, as many as the maintenance settings
+		/// say, unless the settings switch the column off.
+		/// </summary>
+		[Fact]
+		public void TheMaintenanceGridShowsTheFieldValuesColumnTheMaintenanceSettingsAskFor()
+		{
+			ITranslationMemoryLanguageDirectionManagementObject direction = ImportedMemory();
+			var memory = (FileBasedTranslationMemory)direction.TranslationMemory;
+			memory.FieldDefinitions.Add(new Field("Client", FieldValueType.SingleString));
+			memory.FieldDefinitions.Add(new Field("Product", FieldValueType.SingleString));
+			memory.Save();
+			TranslationUnit unit = Units(direction)[0];
+			unit.FieldValues.Add(new SingleStringFieldValue("Client", "ACME"));
+			unit.FieldValues.Add(new SingleStringFieldValue("Product", "Printer"));
+			direction.LanguageDirection.UpdateTranslationUnit(unit);
+			ITranslationMemoryMaintenanceSettings settings = ManagerPlatform.Service.MaintenanceSettings;
+			settings.NumberOfFieldValuesToDisplay.Value = 1;
+			foreach (bool show in new[] { true, false })
+			{
+				settings.ShowFieldValuesColumn.Value = show;
+				direction.TranslationMemoryManagementObject.OpenForMaintenance();
+				var grid = (MaintenanceTranslationMemoryControl)ManagerPlatform.Service.ActiveMaintenanceSession.GetControl();
+				ManagerPlatform.WaitUntil(() => grid.SideBySideEditor.Target.Rows.Count == 3);
+				Assert.Equal(show ? new[] { "Client: ACME", "" } : new string[0], grid.SideBySideEditor.Target.ColumnsRight.Cast<TranslationUnitFieldValuesColumn>()
+					.SelectMany(column => grid.SideBySideEditor.Target.Rows.Take(2).Select(row => column.GetCellText(row))));
+				Assert.True(direction.TranslationMemoryManagementObject.CloseAllSessions(false));
+			}
+			settings.ShowFieldValuesColumn.Reset();
+		}
+
 		[Fact]
 		public void RecomputingTheStatisticsOfAMemoryInTheManagerBringsThemUpToDate()
 		{
