@@ -25,32 +25,17 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             XmlNode root = doc.AppendChild(doc.CreateElement("Fields"));
             foreach (ITerminologyProvider termbase in termbases)
             {
-                XmlNode termbaseNode = root.AppendChild(MakeNode(doc, "Termbase", termbase.Name, false));
                 List<DescriptiveField> fields = termbase.Definition.Fields.ToList();
-                foreach (DescriptiveField field in fields.Where(f => f.Level == FieldLevel.EntryLevel))
-                {
-                    termbaseNode.AppendChild(MakeNode(doc, "TermbaseField", field.Label, false));
-                }
-                foreach (string index in new[] { ResourceLibrary.GetString("Source"), ResourceLibrary.GetString("Target") })
-                {
-                    XmlNode indexNode = termbaseNode.AppendChild(MakeNode(doc, "Index", index, false));
-                    foreach (DescriptiveField field in fields.Where(f => f.Level == FieldLevel.LanguageLevel))
-                    {
-                        indexNode.AppendChild(MakeNode(doc, "IndexField", field.Label, field.ShowInUI));
-                    }
-                    XmlNode termNode = indexNode.AppendChild(MakeNode(doc, "Term", "Term", false));
-                    foreach (DescriptiveField field in fields.Where(f => f.Level == FieldLevel.TermLevel))
-                    {
-                        termNode.AppendChild(MakeNode(doc, "TermField", field.Label, field.ShowInUI));
-                    }
-                }
+                AddTermbase(root, termbase.Name, fields.Where(f => f.Level == FieldLevel.EntryLevel).Select(f => (f.Label, false)),
+                    fields.Where(f => f.Level == FieldLevel.LanguageLevel).Select(f => (f.Label, f.ShowInUI)),
+                    fields.Where(f => f.Level == FieldLevel.TermLevel).Select(f => (f.Label, f.ShowInUI)));
             }
             return doc;
         }
 
         /// <summary>
-        /// The open termbases of a connector with their indexes; their fields are read by the engine when it shows a
-        /// hit, so none is listed.
+        /// The open termbases of a connector with the fields their definitions give the entries, their indexes (any of
+        /// them, as source or target) and their terms; none is selected.
         /// </summary>
         public static XmlDocument CollectAllFields(ITermbaseConnector connector)
         {
@@ -63,18 +48,67 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
 
             foreach (Core.Common.Interfaces.ITermbaseInfo termbase in connector.Termbases)
             {
-                XmlNode termbaseNode = root.AppendChild(MakeNode(doc, "Termbase", termbase.Name, false));
-                if (termbase.Termbase == null)
-                {
-                    continue;
-                }
-                foreach (TMO.Interop.IIndex index in termbase.Termbase.Definition.Indexes)
-                {
-                    XmlNode indexNode = termbaseNode.AppendChild(MakeNode(doc, "Index", index.Label, false));
-                    indexNode.AppendChild(MakeNode(doc, "Term", "Term", false));
-                }
+                ITermbaseDefinition definition = termbase.Termbase?.Definition;
+                List<TMO.Interop.IIndex> indexes = definition?.Indexes.Cast<TMO.Interop.IIndex>().ToList() ?? new List<TMO.Interop.IIndex>();
+                AddTermbase(root, termbase.Name, Labels(definition?.Fields), indexes.SelectMany(index => Labels(index.Fields)).Distinct(),
+                    indexes.SelectMany(index => Labels(index.TermFields)).Distinct());
             }
             return doc;
+        }
+
+        private static IEnumerable<(string, bool)> Labels(DescriptiveFields fields)
+        {
+            return fields?.Cast<TMO.Interop.DescriptiveField>().Select(field => (field.Label, false)) ?? Enumerable.Empty<(string, bool)>();
+        }
+
+        /// <summary>
+        /// A termbase's node with its entry fields, and its source and target indexes with their fields and their terms'.
+        /// </summary>
+        private static void AddTermbase(XmlNode root, string name, IEnumerable<(string, bool)> entryFields,
+            IEnumerable<(string, bool)> indexFields, IEnumerable<(string, bool)> termFields)
+        {
+            XmlDocument doc = root.OwnerDocument;
+            XmlNode termbaseNode = root.AppendChild(MakeNode(doc, "Termbase", name, false));
+            foreach ((string label, bool selected) in entryFields)
+            {
+                termbaseNode.AppendChild(MakeNode(doc, "TermbaseField", label, selected));
+            }
+            foreach (string index in new[] { ResourceLibrary.GetString("Source"), ResourceLibrary.GetString("Target") })
+            {
+                XmlNode indexNode = termbaseNode.AppendChild(MakeNode(doc, "Index", index, false));
+                foreach ((string label, bool selected) in indexFields)
+                {
+                    indexNode.AppendChild(MakeNode(doc, "IndexField", label, selected));
+                }
+                XmlNode termNode = indexNode.AppendChild(MakeNode(doc, "Term", "Term", false));
+                foreach ((string label, bool selected) in termFields)
+                {
+                    termNode.AppendChild(MakeNode(doc, "TermField", label, selected));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The fields of an entry (its XML) selected for the termbase, as the hit list shows them ("name: value", or
+        /// the value alone when compact): with <paramref name="entryFields"/> the entry's own, then those of its
+        /// language of the index (<paramref name="index"/>, "Source" or "Target") and of the term there.
+        /// </summary>
+        public static List<string> SelectedFields(XmlDocument permissions, string termbaseName, XmlDocument entry, string index,
+            string language, string term, bool entryFields, bool compact)
+        {
+            string indexPath = "/Index[@name=\"" + SecurityElement.Escape(ResourceLibrary.GetString(index)) + "\"]";
+            XmlNode languageGroup = entry.SelectNodes("//languageGrp").Cast<XmlNode>().FirstOrDefault(node => node.SelectSingleNode("language/@type")?.Value == language);
+            XmlNode termGroup = languageGroup?.SelectNodes("termGrp").Cast<XmlNode>().FirstOrDefault(node => node.SelectSingleNode("term")?.InnerText == term);
+            var levels = new List<(string path, XmlNode node)> { (indexPath + "/IndexField", languageGroup), (indexPath + "/Term/TermField", termGroup) };
+            if (entryFields)
+            {
+                levels.Insert(0, ("/TermbaseField", entry.DocumentElement));
+            }
+            return levels.Where(level => level.node != null)
+                .SelectMany(level => level.node.SelectNodes("descripGrp/descrip").Cast<XmlElement>()
+                    .Where(field => Selected(permissions, termbaseName, level.path, field.GetAttribute("type")))
+                    .Select(field => compact ? field.InnerText : field.GetAttribute("type") + ": " + field.InnerText))
+                .ToList();
         }
 
         /// <summary>

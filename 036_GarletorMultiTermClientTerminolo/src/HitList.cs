@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Client.UI.HitList;
 using Garletor.MultiTerm.Core.Common.Interfaces;
@@ -12,9 +13,10 @@ using Garletor.MultiTerm.TMO.Interop;
 namespace Garletor.MultiTerm.Client.Terminology.UI
 {
     /// <summary>
-    /// The hits of a search: each term in the term font and colour, with its termbase and its translation in the
-    /// target index when the settings ask for them. Choosing a hit asks for its entry's window; a right click
-    /// asks for the shortcut menu of the hit under the pointer.
+    /// The hits of a search: each term in the term font and colour, with its termbase, its translation in the target
+    /// index and the fields of each that the settings choose (after it, or a node each under it) when they ask for
+    /// them. Choosing a hit asks for its entry's window; a right click asks for the shortcut menu of the hit under the
+    /// pointer.
     /// </summary>
     public class HitList : UserControl
     {
@@ -146,18 +148,28 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
                 {
                     _Tree.AddAdditionalText(node, " (" + hit.Index + ")", _Settings.FieldFont, _Settings.FieldColor);
                 }
+                IEntry entry = Entry(hit);
+                if (_Settings.ShowTermFields)
+                {
+                    AttachFields(node, Fields(hit, entry, "Source", SourceLanguage ?? hit.Index, hit.Text));
+                }
                 if (_Settings.ShowTranslation)
                 {
-                    string translation = Translation(hit);
+                    string translation = string.IsNullOrEmpty(TargetLanguage) ? null : TermUtilities.TermForIndex(TargetLanguage, entry);
                     if (!string.IsNullOrEmpty(translation))
                     {
-                        node.Nodes.Add(new HitListNode(translation, HitListNodeType.Target)
+                        var target = new HitListNode(translation, HitListNodeType.Target)
                         {
                             Tag = hit,
                             IsRightToLeft = IsTargetRightToLeft,
                             NodeFont = _Settings.TranslationFont,
                             ForeColor = _Settings.TranslationColor
-                        });
+                        };
+                        node.Nodes.Add(target);
+                        if (_Settings.ShowTranslationFields)
+                        {
+                            AttachFields(target, Fields(hit, entry, "Target", TargetLanguage, translation));
+                        }
                     }
                 }
             }
@@ -178,20 +190,50 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
         }
 
         /// <summary>
-        /// The hit's entry's term in the target index; none when its termbase or entry can't be read.
+        /// The hit's entry; none when its termbase or entry can't be read.
         /// </summary>
-        private string Translation(ITermHit hit)
+        private IEntry Entry(ITermHit hit)
         {
             ITermbaseInfo termbase = Connector?.GetTermbase(hit.Termbase);
             int id;
-            if (termbase == null || termbase.Termbase == null || string.IsNullOrEmpty(TargetLanguage)
-                || !int.TryParse(hit.Id, NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
+            if (termbase == null || termbase.Termbase == null || !int.TryParse(hit.Id, NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
             {
                 return null;
             }
 
-            IEntry entry = termbase.Termbase.Entries.Item(id);
-            return TermUtilities.TermForIndex(TargetLanguage, entry);
+            return termbase.Termbase.Entries.Item(id);
+        }
+
+        /// <summary>
+        /// The fields of the entry the display fields select for the term in the language of the index (with the
+        /// entry's own for the source).
+        /// </summary>
+        private List<string> Fields(ITermHit hit, IEntry entry, string index, string language, string term)
+        {
+            if (entry?.Content?.Content == null || _Settings.DisplayFields == null)
+            {
+                return new List<string>();
+            }
+            var content = new XmlDocument();
+            content.LoadXml(entry.Content.Content);
+            return FieldHandler.SelectedFields(_Settings.DisplayFields, TermbaseName(hit), content, index, language, term, index == "Source", _Settings.CompactFields);
+        }
+
+        /// <summary>
+        /// The fields after the node's text, comma-separated, when compact; else a field node each under it.
+        /// </summary>
+        private void AttachFields(HitListNode node, List<string> fields)
+        {
+            if (fields.Count > 0 && _Settings.CompactFields)
+            {
+                _Tree.AddSeparator(node, ", ", _Settings.FieldFont, _Settings.FieldColor);
+                _Tree.AddAdditionalText(node, string.Join(", ", fields), _Settings.FieldFont, _Settings.FieldColor);
+                return;
+            }
+            foreach (string field in fields)
+            {
+                node.Nodes.Add(new HitListNode(field, HitListNodeType.Field) { NodeFont = _Settings.FieldFont, ForeColor = _Settings.FieldColor });
+            }
         }
 
         private void Tree_AfterSelect(object sender, TreeViewEventArgs e)
