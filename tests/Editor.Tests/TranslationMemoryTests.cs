@@ -263,6 +263,36 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        /// <summary>
+        /// With the automation settings' prefetching on, the segment after the active one is looked up once the window
+        /// is idle, and opening it takes those results: a translation the memory took meanwhile is not among them. With
+        /// it off, the segment is looked up as it opens and finds that translation.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void WithPrefetchingTheNextSegmentOpensWithTheResultsLookedUpAhead(bool prefetch)
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Drücken Sie die rote Taste.\"}", ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var automation = container.GetInstance<IEditorPreferences>().AutomationUserSettings;
+                automation.AutoTmApply = false;
+                automation.PrefetchTranslations = prefetch;
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segments = document.TargetSegments.ToList();
+                view.ActivateSegment(segments[0], true, false);
+                var passes = 0;
+                _program.WaitFor(() => passes++ > 0);
+
+                document.ReplaceTargetRangeWithText(new ContentRange(new Position(segments[0].EndNode), new Position(segments[0].EndNode)), "Press the red button.", null);
+                document.UpdateSegmentToTranslationMemory(segments[0], false);
+                view.ActivateSegment(segments[1], true, false);
+                Assert.Equal(prefetch ? "Press the green button." : "Press the red button.", view.ActiveSegmentTranslationResults.LookupResults.Results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
+            });
+        }
+
         [Fact]
         public void ClearUnconfirmedEmptiesTheDraftTargetsOnlyAndClearTargetTheActiveOne()
         {

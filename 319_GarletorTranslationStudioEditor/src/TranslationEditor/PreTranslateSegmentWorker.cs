@@ -70,7 +70,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 					TranslationMemorySettings settings = _document.Descriptor.Settings.GetSettingsGroup<TranslationMemorySettings>();
 					ITranslationRequest request = _document.GenerateTranslationRequest(prefetchUnit.Segment, settings.MaximumContextSegments);
 
-					var results = new Garletor.TranslationStudio.Editor.Translation.TranslationResults(_document.EditorTranslationProvider, request);
+					var results = new TranslationMemory.EditorTranslationResults((TranslationMemory.EditorTranslationProvider)_document.EditorTranslationProvider, request);
 					var unit = new PrefetchResultsUnit(request.DocumentSegments.Source.ToString());
 
 					var translator = _translatorFactory.GetTranslator(results, prefetchUnit.SourceTextMapper, unit);

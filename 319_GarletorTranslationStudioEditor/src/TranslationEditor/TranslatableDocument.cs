@@ -1212,6 +1212,42 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         {
             TranslatingSegment?.Invoke(this, targetSegment, results);
             AutoTranslate(targetSegment, results);
+            PrefetchNextSegments(targetSegment);
+        }
+
+        /// <summary>
+        /// How many of the segments after the active one are looked up ahead.
+        /// </summary>
+        private const int PrefetchedSegments = 5;
+
+        /// <summary>
+        /// When the user's automation settings prefetch translations, the segments after the one looked up are looked up
+        /// once the window's thread is free again, if it is still the active one (<see cref="PreTranslateSegmentWorker"/>,
+        /// on that thread, where the segments are edited and the memories searched); their results go in the document's
+        /// cache, which their lookup takes as they are opened.
+        /// </summary>
+        private void PrefetchNextSegments(ISegmentContainerNode targetSegment)
+        {
+            if (_editorPreferences?.AutomationUserSettings.PrefetchTranslations != true)
+            {
+                return;
+            }
+            var window = StudioPluginManager.Resolve<Garletor.Desktop.Platform.IStudioWindow>();
+            window?.BeginInvoke(new Action(() =>
+            {
+                if (IsClosed || !ReferenceEquals(targetSegment, EditingView?.ActiveTargetSegment))
+                {
+                    return;
+                }
+                var units = TargetSegments.SkipWhile(segment => segment != targetSegment).Skip(1).Take(PrefetchedSegments).Select(segment =>
+                {
+                    var sourceTextMapper = new Garletor.DesktopEditor.EditorApi.Implementation.PlainTextMapper();
+                    sourceTextMapper.BuildMappings(DocumentStructureHelper.GetSourceSegmentNode(_nativeBilingualDocument.Source, segment));
+                    return (IPrefetchUnit)new Prefetch.PrefetchUnit(segment, sourceTextMapper);
+                }).ToList();
+                new PreTranslateSegmentWorker(this, units, _translationsCache, new Translation.TranslatorFactory(StudioPluginManager.Resolve<ITelemetryService>(),
+                    window, _loggerFactory)).Translate();
+            }));
         }
 
         /// <summary>
@@ -1433,8 +1469,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
-        /// The results looked up ahead, by segment: pre-translation (PreTranslateSegmentWorker) fills it, and waits
-        /// (README), so in the program it stays empty.
+        /// The results looked up ahead, by segment: prefetching (<see cref="PrefetchNextSegments"/>) fills it.
         /// </summary>
         public ITranslationResultsCache TranslationsCache => _translationsCache;
 

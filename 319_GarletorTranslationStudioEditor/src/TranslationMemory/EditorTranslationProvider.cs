@@ -13,6 +13,7 @@ using Garletor.ProjectApi.Settings;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.Messages;
 using Garletor.TranslationStudio.Editor.TranslationEditor;
+using Garletor.TranslationStudio.Editor.Util;
 
 namespace Garletor.TranslationStudio.Editor.TranslationMemory
 {
@@ -85,8 +86,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
 		/// <summary>
 		/// Looks up the request's source segment in the translation search cascade; for a confirmed segment the
-		/// machine translation providers are left out unless the user's automation settings have them looked up. A
-		/// translator the factory gives (the translate action's) looks it up instead and reports when it has finished.
+		/// machine translation providers are left out unless the user's automation settings have them looked up. Where
+		/// they are looked up, the results looked up ahead for the segment (the document's cache, whole cascade) are
+		/// taken instead while its source is the same. A translator the factory gives (the translate action's) looks it
+		/// up instead and reports when it has finished.
 		/// </summary>
 		public IEditorTranslationResults Translate(ITranslationRequest request, ITranslatorFactory translatorFactory)
 		{
@@ -99,8 +102,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				translator.EditorTranslate();
 				return results;
 			}
-			LookUp(results, !request.DocumentSegments.Target.HasSegmentConfirmedStatus()
-				|| Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<IEditorPreferences>()?.AutomationUserSettings.AutoMtLookupOnConfirmedSegments != false);
+			var machineTranslation = !request.DocumentSegments.Target.HasSegmentConfirmedStatus()
+				|| Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<IEditorPreferences>()?.AutomationUserSettings.AutoMtLookupOnConfirmedSegments != false;
+			var prefetched = machineTranslation ? _document.TranslationsCache?.Get(request.DocumentSegments.Source.GenerateCacheKey()) : null;
+			if (prefetched?.SourceSegmentValue == request.DocumentSegments.Source.ToString())
+			{
+				results.SetLookupResults(prefetched.LookupResults.SourceSegment, prefetched.LookupResults, prefetched.CascadeMessages);
+			}
+			else
+			{
+				LookUp(results, machineTranslation);
+			}
 			TranslationFinished?.Invoke(results);
 			return results;
 		}
