@@ -1448,10 +1448,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         }
 
         /// <summary>
-        /// Tells that a segment was added to the provider's memories, with its import result.
+        /// Tells that a segment was added to the provider's memories, with its import result; the results looked up
+        /// ahead, which lack it, are forgotten.
         /// </summary>
         internal void OnSegmentUpdated(ISegmentContainerNode segment, IEditorTranslationProvider provider, Garletor.LanguagePlatform.TranslationMemory.ImportResult importResult, int translationHash)
         {
+            _translationsCache.Clear();
             SegmentUpdated?.Invoke(this, new SegmentUpdateEventArgs(segment, importResult));
         }
 
