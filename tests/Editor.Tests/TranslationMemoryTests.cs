@@ -249,8 +249,14 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Empty(segments[0].Segment);
 
                 // The segment's translation goes into the memory, and the target is cleared.
-                document.ReplaceTargetRangeWithText(new ContentRange(new Position(segments[0].EndNode), new Position(segments[0].EndNode)), "Press the red button.", null);
-                document.UpdateSegmentToTranslationMemory(segments[0], false);
+                // The memory takes a translation of the same source from elsewhere (the document's own updates forget
+                // what was looked up ahead).
+                var source = new Garletor.LanguagePlatform.Core.Segment(new System.Globalization.CultureInfo("de-DE"));
+                source.Add("Drücken Sie die rote Taste.");
+                var target = new Garletor.LanguagePlatform.Core.Segment(EditorProgram.English.CultureInfo);
+                target.Add("Press the red button.");
+                document.EditorTranslationProvider.TranslationSearchCascade.CascadeEntries.Single().TranslationProviderLanguageDirection.AddTranslationUnits(
+                    new[] { new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit(source, target) }, new Garletor.LanguagePlatform.TranslationMemory.ImportSettings());
                 document.ClearTargetSegment(segments[0], false);
                 var autoTranslating = new List<bool>();
                 document.AutoTranslatingStateChanged += autoTranslating.Add;
@@ -265,7 +271,7 @@ namespace Garletor.DesktopEditor.Tests
 
         /// <summary>
         /// With the automation settings' prefetching on, the segment after the active one is looked up once the window
-        /// is idle, and opening it takes those results: a translation the memory took meanwhile is not among them. With
+        /// is idle, and opening it takes those results: a translation the memory took meanwhile from elsewhere is not among them. With
         /// it off, the segment is looked up as it opens and finds that translation.
         /// </summary>
         [Theory]
@@ -286,8 +292,14 @@ namespace Garletor.DesktopEditor.Tests
                 var passes = 0;
                 _program.WaitFor(() => passes++ > 0);
 
-                document.ReplaceTargetRangeWithText(new ContentRange(new Position(segments[0].EndNode), new Position(segments[0].EndNode)), "Press the red button.", null);
-                document.UpdateSegmentToTranslationMemory(segments[0], false);
+                // The memory takes a translation of the same source from elsewhere (the document's own updates forget
+                // what was looked up ahead).
+                var source = new Garletor.LanguagePlatform.Core.Segment(new System.Globalization.CultureInfo("de-DE"));
+                source.Add("Drücken Sie die rote Taste.");
+                var target = new Garletor.LanguagePlatform.Core.Segment(EditorProgram.English.CultureInfo);
+                target.Add("Press the red button.");
+                document.EditorTranslationProvider.TranslationSearchCascade.CascadeEntries.Single().TranslationProviderLanguageDirection.AddTranslationUnits(
+                    new[] { new Garletor.LanguagePlatform.TranslationMemory.TranslationUnit(source, target) }, new Garletor.LanguagePlatform.TranslationMemory.ImportSettings());
                 view.ActivateSegment(segments[1], true, false);
                 Assert.Equal(prefetch ? "Press the green button." : "Press the red button.", view.ActiveSegmentTranslationResults.LookupResults.Results[0].MemoryTranslationUnit.TargetSegment.ToPlain());
             });
