@@ -384,7 +384,7 @@ namespace Garletor.ProjectApi.Tests
 
         /// <summary>
         /// After target generation a file's latest version is its generated native file, which the export writes again
-        /// (a Word document in its target language).
+        /// (a Word document in its target language); the source files export in their own language.
         /// </summary>
         [Fact]
         public void TheExportCopiesEachGeneratedFileInItsOriginalFormatIntoItsLanguagesFolder()
@@ -404,9 +404,12 @@ namespace Garletor.ProjectApi.Tests
                 project.UpdateSettings(settings);
 
                 Run(project, "GenerateTargetTranslation.ExportFiles", german);
+                Run(project, "GenerateTargetTranslation.ExportFiles", project.GetSourceLanguageFiles());
 
                 Assert.Contains("Öffnen Sie die Abdeckung.", File.ReadAllText(Path.Combine(location, "de-DE", "a.json")));
                 Assert.Equal("Öffnen Sie die Abdeckung.", Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.ParagraphTexts(Path.Combine(location, "de-DE", "letter.docx"))[0]);
+                Assert.Contains("Open the cover.", File.ReadAllText(Path.Combine(location, "en-US", "a.json")));
+                Assert.Equal("Open the cover.", Garletor.FileTypeSupport.Filters.OfficeFilters.Tests.WordDocumentFile.ParagraphTexts(Path.Combine(location, "en-US", "letter.docx"))[0]);
             }
         }
 

@@ -65,10 +65,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.GenerateTargetTranslation
             }
             var converter = manager.GetConverterToNative(executingTaskFile.LocalFilePath, outputFolder,
                 (sender, e) => executingTaskFile.ReportMessage(e.Origin, e.Message, ToMessageLevel(e.Level), e.FromLocation, e.UptoLocation));
-            // The file's language direction where the file names none, as a generated native file (its latest version
-            // after target generation) does: the writers take the target language from it.
-            var direction = executingTaskFile.TranslatableFile.LanguageDirection;
-            FileTypeSupportUtil.ResolveLanguages(converter, direction.SourceLanguage, direction.TargetLanguage);
+            // The project's source language and the file's own (the target language of a target file) where the file
+            // names none, as a generated native file (its latest version after target generation) does: the writers
+            // take the target language from it.
+            FileTypeSupportUtil.ResolveLanguages(converter, project.SourceLanguage, executingTaskFile.TranslatableFile.Language);
             var originals = new OriginalFiles();
             converter.AddBilingualProcessor(originals);
             converter.Progress += (sender, e) => CheckCancel();
