@@ -238,7 +238,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             }
             var document = new TranslatableDocument(translatableDescriptor, this, EditorService, _editorPreferences, _spellCheckerProvider, _loggerFactory);
             // The document's translation provider: the project's cascade for its language direction.
-            document.EditorTranslationProvider = new TranslationMemory.EditorTranslationProvider(document, _importSettingsBuilder);
+            document.EditorTranslationProvider = new TranslationMemory.EditorTranslationProvider(document, _importSettingsBuilder, _editorPreferences);
             var viewPart = new TranslatableDocumentViewPart(document, context);
             document.ViewPart = viewPart;
             context?.AddDocumentViewPart(viewPart);

@@ -28,15 +28,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		private readonly ITranslatableDocument _document;
 		private readonly ConcordanceSearchHistory _concordanceSearchHistory;
 		private readonly IInteractiveTmUpdateImportSettingsBuilder _importSettingsBuilder;
+		private readonly IEditorPreferences _editorPreferences;
 		private ProjectCascade _translationSearchCascade;
 		private ProjectCascade _concordanceSearchCascade;
 		private ProjectCascade _updateCascade;
 		private ProjectCascade _unfilteredUnsortedCascade;
 
-		public EditorTranslationProvider(ITranslatableDocument document, IInteractiveTmUpdateImportSettingsBuilder importSettingsBuilder)
+		public EditorTranslationProvider(ITranslatableDocument document, IInteractiveTmUpdateImportSettingsBuilder importSettingsBuilder, IEditorPreferences editorPreferences)
 		{
 			_document = document;
 			_importSettingsBuilder = importSettingsBuilder;
+			_editorPreferences = editorPreferences;
 			_concordanceSearchHistory = new ConcordanceSearchHistory(this);
 		}
 
@@ -103,7 +105,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 				return results;
 			}
 			var machineTranslation = !request.DocumentSegments.Target.HasSegmentConfirmedStatus()
-				|| Desktop.Platform.PluginManagement.StudioPluginManager.Resolve<IEditorPreferences>()?.AutomationUserSettings.AutoMtLookupOnConfirmedSegments != false;
+				|| _editorPreferences?.AutomationUserSettings.AutoMtLookupOnConfirmedSegments != false;
 			var prefetched = machineTranslation ? _document.TranslationsCache?.Get(request.DocumentSegments.Source.GenerateCacheKey()) : null;
 			if (prefetched?.SourceSegmentValue == request.DocumentSegments.Source.ToString())
 			{
