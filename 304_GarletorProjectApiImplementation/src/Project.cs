@@ -556,11 +556,12 @@ namespace Garletor.ProjectApi.Implementation
             foreach (LanguageFile file in projectFiles.Cast<LanguageFile>())
             {
                 Language[] languages = file.SpecificTargetLanguages.Length > 0 ? file.SpecificTargetLanguages : TargetLanguages;
+                // A merged file's child files go on in it.
+                bool inMergedFile = (file as TranslatableFile)?.MergedFile != null;
                 foreach (Language language in languages)
                 {
                     LanguageFile targetFile = SplitIntoLanguage(file, language);
-                    // A merged file's child files go on in it.
-                    if ((file as TranslatableFile)?.MergedFile == null)
+                    if (!inMergedFile)
                     {
                         result.Add(targetFile);
                     }
