@@ -148,7 +148,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
                 {
                     _Tree.AddAdditionalText(node, " (" + hit.Index + ")", _Settings.FieldFont, _Settings.FieldColor);
                 }
-                IEntry entry = Entry(hit);
+                IEntry entry = _Settings.ShowTermFields || _Settings.ShowTranslation ? Entry(hit) : null;
                 if (_Settings.ShowTermFields)
                 {
                     AttachFields(node, Fields(hit, entry, "Source", SourceLanguage ?? hit.Index, hit.Text));
