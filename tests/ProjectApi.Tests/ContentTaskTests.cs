@@ -190,6 +190,30 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>
+        /// A plain text file with a sentence a line is a segment a line: the first takes the memory's translation and the
+        /// generated file keeps the lines.
+        /// </summary>
+        [Fact]
+        public void ATextFileWithASentenceALineIsPreTranslatedLineByLine()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new[] { (MainMemory(api), false) },
+                    ("manual.txt", "Open the cover.\nPress the green button.\nThe text file has its own sentence.\n"));
+                var german = Prepare(project);
+                Run(project, "Analysis", german);
+                Run(project, "Translate", german);
+                Run(project, "GenerateTargetTranslation", german);
+
+                var counts = Report(api, "analyse");
+                Assert.Equal("3", (string)counts("total").Attribute("segments"));
+                Assert.Equal("1", (string)counts("exact").Attribute("segments"));
+                Assert.Equal("Öffnen Sie die Abdeckung.\nPress the green button.\nThe text file has its own sentence.\n",
+                    TargetText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single()));
+            }
+        }
+
+        /// <summary>
         /// After target generation a target file's latest version is the generated workbook: the reopened project's word
         /// count reads it in the project's source language (its sheet's name and its two texts).
         /// </summary>

@@ -166,14 +166,21 @@ namespace Garletor.Core.LanguageProcessing.Segmentation
 		}
 
 		/// <summary>
-		/// The text of the container's items, each non-text item standing as one character.
+		/// The text of the container's items, each non-text item standing as one character: a placeholder
+		/// that stands for white space (a line break) as a blank.
 		/// </summary>
 		private static string TextOf(IAbstractMarkupDataContainer container)
 		{
 			StringBuilder text = new StringBuilder();
 			foreach (IAbstractMarkupData item in container)
-				text.Append(item is IText t ? t.Properties?.Text ?? string.Empty : HasText(item) ? ContentItem.ToString() : MarkupItem.ToString());
+				text.Append(item is IText t ? t.Properties?.Text ?? string.Empty : HasText(item) ? ContentItem.ToString() : IsBlank(item) ? " " : MarkupItem.ToString());
 			return text.ToString();
+		}
+
+		private static bool IsBlank(IAbstractMarkupData item)
+		{
+			string equivalent = (item as IPlaceholderTag)?.Properties?.TextEquivalent;
+			return !string.IsNullOrEmpty(equivalent) && string.IsNullOrWhiteSpace(equivalent);
 		}
 
 		private static bool HasText(IAbstractMarkupData item)
