@@ -339,6 +339,15 @@ namespace Garletor.ProjectApi.Implementation {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to A merged file, or a file merged into one, cannot be merged again..
+        /// </summary>
+        internal static string Project_MergedFileNotMergedAgain {
+            get {
+                return ResourceManager.GetString("Project_MergedFileNotMergedAgain", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The project has no target language '{0}'..
         /// </summary>
         internal static string Project_NoSuchTargetLanguage {

@@ -441,10 +441,14 @@ namespace Garletor.ProjectApi.Implementation
 
         /// <summary>
         /// Merges the translatable files into a new translatable file of the name, in the folder, whose child files
-        /// they are (in their order); they stay in the project.
+        /// they are (in their order); they stay in the project. A merged file, or a child of one, is not merged again.
         /// </summary>
         public IMergedTranslatableFile MergeFiles(ITranslatableFile[] translatableFiles, string mergedFileName, string folderInProject)
         {
+            if (translatableFiles.Any(f => f is IMergedTranslatableFile || f.MergedFile != null))
+            {
+                throw new ProjectApiException(ErrorMessages.Project_MergedFileNotMergedAgain);
+            }
             Xml.ProjectFile xmlProjectFile = new Xml.ProjectFile
             {
                 Guid = Guid.NewGuid(),

@@ -17,6 +17,7 @@ using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.ViewModel;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation;
 using Moq;
 using Xunit;
@@ -27,10 +28,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	{
 		/// <summary>
 		/// A JSON and a PO file added on the new project wizard's files part, both selected and merged by its merge command;
-		/// the wizard then prepares the project (its template's scan, conversion, split and analysis) and makes it the
-		/// studio's current project.
+		/// the wizard's messages go to <paramref name="messages"/>.
 		/// </summary>
-		IProject ProjectWithTwoFilesMergedInTheNewProjectWizard()
+		(IProjectWizardData, OneStepViewModel, FilesViewModel) NewProjectWizardWithTwoFilesMerged(IMessageService messages)
 		{
 			StartPluginRegistry();
 			var data = _projectManagement.CreateNewProjectWizardData();
@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
 			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
 			var wizard = new Mock<IWizard<IProjectWizardData>>();
-			wizard.Setup(w => w.MessageService).Returns(Mock.Of<IMessageService>());
+			wizard.Setup(w => w.MessageService).Returns(messages);
 			var site = new Mock<IWizardPageSite<IProjectWizardData>>();
 			site.Setup(s => s.Data).Returns(data);
 			site.Setup(s => s.Wizard).Returns(wizard.Object);
@@ -51,6 +51,16 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				new[] { WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
 			files.IsSelectedAllChecked = true;
 			files.MergeFilesCommand.Execute(null);
+			return (data, page, files);
+		}
+
+		/// <summary>
+		/// The files merged in the wizard (<see cref="NewProjectWizardWithTwoFilesMerged"/>); the wizard then prepares the
+		/// project (its template's scan, conversion, split and analysis) and makes it the studio's current project.
+		/// </summary>
+		IProject ProjectWithTwoFilesMergedInTheNewProjectWizard()
+		{
+			var (data, page, _) = NewProjectWizardWithTwoFilesMerged(Mock.Of<IMessageService>());
 			page.Location = Path.Combine(_folder, "Manual");
 			Assert.True(page.Validate());
 			page.Save();
@@ -102,6 +112,28 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			Assert.Empty(reopened.GetTranslatableFiles().OfType<IMergedTranslatableFile>());
 			Assert.All(reopened.GetTranslatableFiles(), file => Assert.Null(file.MergedFile));
 			Assert.Equal(new[] { "a.json", "b.po" }, fileData.GetRootFolders()[0].GetFiles().Select(file => file.Filename));
+		}
+
+		/// <summary>
+		/// The wizard's files page lists the merged file alone, its children under it; merged again with another file, it
+		/// is refused with the project's message and the project stays as it was.
+		/// </summary>
+		[Fact]
+		public void AFileMergedInTheNewProjectWizardIsListedAloneAndNotMergedAgain()
+		{
+			var messages = new Mock<IMessageService>();
+			var (data, _, files) = NewProjectWizardWithTwoFilesMerged(messages.Object);
+			Assert.Equal(new[] { "a" }, files.ProjectFiles.Select(file => file.FileName));
+			Assert.Equal(new[] { "a.json", "b.po" }, files.ProjectFiles.Single().ChildFiles.Select(file => file.FileName));
+			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder,
+				new[] { WriteFile("c.json", "{\"hint\": \"Open the cover.\"}") })));
+
+			files.IsSelectedAllChecked = true;
+			files.MergeFilesCommand.Execute(null);
+
+			messages.Verify(m => m.ShowError("A merged file, or a file merged into one, cannot be merged again."));
+			Assert.Equal(new[] { "a", "c.json" }, files.ProjectFiles.Select(file => file.FileName));
+			Assert.Equal(new[] { "a.json", "b.po", "a", "c.json" }, data.Project.GetProjectFiles(English).Select(file => file.Filename));
 		}
 
 		/// <summary>

@@ -181,11 +181,13 @@ namespace Garletor.TranslationStudio.Common.Files
 		/// <summary>
 		/// Builds the tree of the given files under a root of the given name: each file goes into the
 		/// folder its path in the project names, and the folders on that path are made as they are met.
+		/// A merged file's children are shown under it, not in their folders.
 		/// </summary>
 		public static Folder CreateFileStructure(IProjectFile[] files, string rootFolderName, FileStructureMode mode)
 		{
 			var root = new Folder(rootFolderName, null);
-			foreach (var file in files)
+			var children = new HashSet<Guid>(files.OfType<IMergedTranslatableFile>().SelectMany(file => file.ChildFiles).Select(file => file.Guid));
+			foreach (var file in files.Where(file => !children.Contains(file.Guid)))
 			{
 				AddToFileStructure(root, file, out _);
 			}

@@ -145,11 +145,15 @@ namespace Garletor.TranslationStudio.Common.Files
 
 		/// <summary>
 		/// The project merges the files into a file of the name in the folder; the files stay in the project as its
-		/// child files.
+		/// child files, which the tree shows under it and not in their folders.
 		/// </summary>
 		public IMergedTranslatableFile MergeFiles(ITranslatableFile[] translatableFiles, string mergedFileName, Folder mergedFileFolder)
 		{
 			var mergedFile = ((Project)Project).MergeFiles(translatableFiles, mergedFileName, (mergedFileFolder ?? _root).FullPath);
+			foreach (var file in translatableFiles)
+			{
+				Folder.RemoveFromFileStructure(_root, file, false, out _);
+			}
 			Folder.AddToFileStructure(_root, mergedFile, out _);
 			OnFilesChanged();
 			return mergedFile;
@@ -201,8 +205,8 @@ namespace Garletor.TranslationStudio.Common.Files
 		}
 
 		/// <summary>
-		/// Takes the file, in every language, out of the child files of its merged file; a merged file left with one
-		/// child is removed, its child standing on its own again.
+		/// Takes the file, in every language, out of the child files of its merged file, back into its folder; a merged
+		/// file that would be left with one child is removed, its children standing on their own again.
 		/// </summary>
 		public void RemoveFileFromMergedFile(ITranslatableFile file)
 		{
@@ -211,26 +215,32 @@ namespace Garletor.TranslationStudio.Common.Files
 			{
 				return;
 			}
-			foreach (var languageFile in LanguageFilesOf(mergedFile).OfType<IMergedTranslatableFile>())
-			{
-				languageFile.ChildFiles = languageFile.ChildFiles.Where(child => child.ProjectFileGuid != file.ProjectFileGuid).ToArray();
-			}
-			if (mergedFile.ChildFiles.Length < 2)
+			if (mergedFile.ChildFiles.Length < 3)
 			{
 				RemoveMergedFile(mergedFile);
 				return;
 			}
+			foreach (var languageFile in LanguageFilesOf(mergedFile).OfType<IMergedTranslatableFile>())
+			{
+				languageFile.ChildFiles = languageFile.ChildFiles.Where(child => child.ProjectFileGuid != file.ProjectFileGuid).ToArray();
+			}
+			Folder.AddToFileStructure(_root, file, out _);
 			OnFilesChanged();
 		}
 
 		/// <summary>
-		/// Removes the files (with their files in the other languages) from the project and deletes them; with
-		/// <paramref name="removeEmptySubFolders"/>, the folders they leave empty go too.
+		/// Removes the files (with their files in the other languages) from the project and deletes them, a merged file's
+		/// children going back into their folders; with <paramref name="removeEmptySubFolders"/>, the folders they leave
+		/// empty go too.
 		/// </summary>
 		public void RemoveFiles(ICollection<IProjectFile> files, bool removeEmptySubFolders)
 		{
 			foreach (var file in files.ToList())
 			{
+				foreach (var child in (file as IMergedTranslatableFile)?.ChildFiles ?? new ITranslatableFile[0])
+				{
+					Folder.AddToFileStructure(_root, child, out _);
+				}
 				foreach (var languageFile in LanguageFilesOf(file))
 				{
 					languageFile.RemoveFromProject(true);

@@ -94,7 +94,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep
             var projectSettingsDialogBuilder = new ProjectSettingsDialogBuilder(_messageService, defaultFilterManagerProvider, settingsDialogFactory, projectSettingsPageCategory);
         
 
-            var openFileTypeSettingsCommand = new OpenFileTypeSettingsCommand(_site.Wizard.NativeWindow, this._site.Data, projectSettingsDialogBuilder);
+            var openFileTypeSettingsCommand = new OpenFileTypeSettingsCommand(_site.Wizard.NativeWindow, this._site.Data, projectSettingsDialogBuilder, eventAggregator);
             var dragAndDropFileCommand = new DragAndDropCommand(projectFileDataController, false);
             var projectFolderSelectionCommand = new ProjectFolderSelectionCommand(projectFolderService);
             var windowLoadedCommand = new WindowLoadedCommand(projectFileDataController);
