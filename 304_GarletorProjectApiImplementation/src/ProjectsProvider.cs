@@ -57,7 +57,13 @@ namespace Garletor.ProjectApi.Implementation
             _workflow = new Workflow(_xml.Workflow);
             foreach (Xml.ProjectListItem item in _xml.Projects)
             {
-                _projects.Add(new Project(this, new ProjectRepository(_pathUtil.MakeAbsolutePath(item.ProjectFilePath, _localDataFolder), _pathUtil)));
+                ProjectRepository repository = new ProjectRepository(_pathUtil.MakeAbsolutePath(item.ProjectFilePath, _localDataFolder), _pathUtil);
+                if (!File.Exists(repository.ProjectFilePath))
+                {
+                    // A project whose file is gone stays listed with what the list holds of it.
+                    repository.SetXml(new Xml.Project { Guid = item.Guid, GeneralProjectInfo = item.ProjectInfo });
+                }
+                _projects.Add(new Project(this, repository));
             }
             foreach (Xml.ProjectTemplateListItem item in _xml.ProjectTemplates)
             {

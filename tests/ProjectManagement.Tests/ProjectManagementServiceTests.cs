@@ -76,16 +76,22 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			repository.AddProjectsProvider(new ProjectsProviderInfo { LocalDataFolder = Path.Combine(_folder, "Projects"), UserId = "translator" });
 			repository.Save();
 
+			_container = StartProgram(_splash);
+			_projectManagement = _container.GetInstance<IProjectManagementService>();
+		}
+
+		/// <summary>The program's container, as its bootstrapper builds it when the program starts.</summary>
+		static IContainer StartProgram(SplashScreen splash)
+		{
 			// Mono has no WPF: the modules' services stop at the platform's theme manager, when the container is built.
 			try
 			{
-				_container = new Bootstrapper().RegisterTypes(_splash);
+				return new Bootstrapper().RegisterTypes(splash);
 			}
 			catch (Exception e) when (e.GetBaseException() is FileNotFoundException missing && missing.FileName.StartsWith("PresentationFramework"))
 			{
-				_container = StudioPluginManager.Resolve<IContainer>();
+				return StudioPluginManager.Resolve<IContainer>();
 			}
-			_projectManagement = _container.GetInstance<IProjectManagementService>();
 		}
 
 		public void Dispose()

@@ -54,6 +54,24 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A project whose folder was deleted stays in the program's list of projects when it starts again, beside the
+		/// others, with what the projects list holds of it.
+		/// </summary>
+		[Fact]
+		public void AProjectWhoseFolderIsGoneStaysListedBesideTheOthers()
+		{
+			foreach (var name in new[] { "Book", "Manual" })
+			{
+				_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, name, name + ".sdlproj"), English, German, (IProjectTemplate)null).Save();
+			}
+			Directory.Delete(Path.Combine(_folder, "Book"), true);
+
+			var projects = StartProgram(_splash).GetInstance<IProjectManagementService>().Projects;
+
+			Assert.Equal(new[] { "Book", "Manual" }, projects.Select(project => project.Name).OrderBy(name => name));
+		}
+
+		/// <summary>
 		/// The files view's list shows the files of the folder picked in the folder tree; the rows selected are the
 		/// files view's selection, which the file actions' conditions and the details part take.
 		/// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Garletor.DesktopEditor.EditorApi;
+using Garletor.ProjectApi.Settings;
 using Garletor.ProjectApi.Translation.Api;
 using Garletor.ProjectApi.Translation.Terminology;
 using Garletor.TranslationResourcesApi.TB;
@@ -77,6 +78,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology
 				EnableTwoLetterTermRecognition = options?.EnableTwoLetterTermRecognition ?? false,
 				MatchCase = options?.MatchCaseTerms ?? false,
 				ShowSynonyms = options?.ShowSynonyms ?? true,
+				RepetitionThreshold = _document.Descriptor?.Settings?.GetSettingsGroup<TermRecognitionSettings>().RepetitionThreshold.Value ?? 0,
 				TargetRequired = options != null && !options.ShowWithNoAvailableTranslation
 			};
 		}
