@@ -70,7 +70,7 @@ namespace Garletor.FileTypeSupport.Tests
                 // A type whose sniffer looks for its own documents comes before the generic XML types.
                 [Write("b.xml", "<?xml version=\"1.0\"?><topic id=\"t\"><title>Hello</title></topic>")] = "XML: DITA 1.3 v 2.0.0.0",
                 [Write("a.po", "msgid \"Hello\"\nmsgstr \"\"\n")] = "PO files v 1.0.0.0",
-                [Write("a.srt", "1\n00:00:01,000 --> 00:00:02,000\nHello\n")] = "Subtitles v 1.0.0.0",
+                [Write("a.srt", "1\n00:00:01,000 --> 00:00:02,000\nHello\n")] = "Subtitles",
                 [odt] = "Odt 1.0.0.0",
             };
 

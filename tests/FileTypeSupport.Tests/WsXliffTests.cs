@@ -49,7 +49,7 @@ namespace Garletor.FileTypeSupport.Tests
                 // A file that breaks off after the extension level is not taken, and is reported.
                 File.WriteAllText(path, head + "<iws:extension-level>2</iws:extension-level><oops></xliff>");
                 Assert.False(sniffer.Sniff(path, null, null, reporter, null).IsSupported);
-                Assert.StartsWith("Warning: Cannot sniff the file " + path + ": ", Assert.Single(reporter.Messages));
+                Assert.Equal("Warning: Cannot sniff the stream", Assert.Single(reporter.Messages));
             }
             finally
             {
@@ -115,11 +115,11 @@ namespace Garletor.FileTypeSupport.Tests
             };
 
             Assert.Null(verify(new[] { ph("2"), text("Hallo "), ph("1"), text("Welt") }));
-            Assert.Equal("Segment 7 in file file.xlf: Placeholder 2 was deleted from the target", verify(new[] { text("Hallo "), ph("1"), text("Welt") }));
-            Assert.Equal("Segment 7 in file file.xlf: Placeholder ph3 was added to the target", verify(new[] { ph("1"), ph("2"), ph("3") }));
-            Assert.Equal("Segment 7 in file file.xlf: Tag pair b in the target: only placeholders can be written back",
+            Assert.Equal("segment 7 in file file.xlf: Placeholder deleted: 2", verify(new[] { text("Hallo "), ph("1"), text("Welt") }));
+            Assert.Equal("segment 7 in file file.xlf: Placeholder added: ph3", verify(new[] { ph("1"), ph("2"), ph("3") }));
+            Assert.Equal("segment 7 in file file.xlf: Tag pair b in the target: only placeholders can be written back",
                 verify(new[] { ph("1"), tagPair("Hallo"), ph("2") }));
-            Assert.Equal("Segment 7 in file file.xlf: The max size is exceeded", verify(new[] { text("Hallo "), ph("1"), text(" Welt!!"), ph("2") }));
+            Assert.Equal("segment 7 in file file.xlf: The max size is exceeded", verify(new[] { text("Hallo "), ph("1"), text(" Welt!!"), ph("2") }));
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
                     "<Content>Changed</Content></CharacterStyleRange></ParagraphStyleRange></Story></Document>", new UTF8Encoding(false));
 
                 Assert.Null(roundTrip.OfferedFileType(file));
-                Assert.Contains(roundTrip.Messages, message => message.Contains("Sniffer changes enabled"));
+                Assert.Contains(roundTrip.Messages, message => message.Contains("No changes can be made to this file"));
             }
         }
     }

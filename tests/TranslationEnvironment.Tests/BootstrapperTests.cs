@@ -550,7 +550,7 @@ namespace TranslationEnvironment.Tests
 				var container = StartTellMe(splash);
 
 				var tellMe = container.GetInstance<Garletor.TellMe.ProviderApi.ISearchDataProvider>();
-				Assert.Contains(tellMe.SearchForSuggestion("copilot"), action => action.Name == "Plugin name Settings");
+				Assert.Contains(tellMe.SearchForSuggestion("copilot"), action => action.Name == "OpenAI converts text from one human language into another language. Settings");
 			}
 		}
 

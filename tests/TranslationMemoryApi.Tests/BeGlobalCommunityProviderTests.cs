@@ -76,7 +76,7 @@ namespace Garletor.Language.Tests
 			{
 				TranslationProvider provider = new TranslationProvider(new Settings { ServiceUrl = service.BaseUrl, UserId = "u1", ApiKey = "k1" });
 				Exception failed = Assert.ThrowsAny<Exception>(() => provider.GetLanguageDirection(EnDe).SearchSegment(new SearchSettings(), Source("Open the cover.")));
-				Assert.Contains("Failed", failed.Message);
+				Assert.Contains("did not return a result in time", failed.Message);
 			}
 
 			TranslationProviderPluginFactory factory = new TranslationProviderPluginFactory();

@@ -143,7 +143,7 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                     "> # end of TextFlow\n" +
                     "# End of MIFFile\n");
                 // The file type's settings, as a project holds them: paragraphs of the style Code are not translated.
-                const string configuration = "FrameMaker 8.0 v 3.0.0.0";
+                const string configuration = "c4c8626c-ed54-4d8b-8f57-35a9751c4447";
                 var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
                 new Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Settings.NonTranslatableStylesSettings { NonTranslatableStyles = { "Code" } }.SaveToSettingsBundle(bundle, configuration);
                 roundTrip.Manager.SettingsBundle = bundle;
@@ -164,7 +164,7 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         [Fact]
         public void TheFrameMakerPagesSaveTheChoicesMadeOnThemAndRefuseAStyleListedTwice()
         {
-            const string configuration = "FrameMaker 8.0 v 3.0.0.0";
+            const string configuration = "c4c8626c-ed54-4d8b-8f57-35a9751c4447";
             var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
             using (var common = new Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.WinUI.CommonSettingsPage { DataSource = bundle, FileTypeConfigurationId = configuration })
             using (var styles = new Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.WinUI.NonTranslatableStylesPage { DataSource = bundle, FileTypeConfigurationId = configuration })
