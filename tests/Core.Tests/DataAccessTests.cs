@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Garletor.Core.Api.DataAccess;
 using Garletor.Core.DataAccess;
-using Garletor.Tests;
 using Npgsql;
 using Xunit;
 
@@ -41,30 +38,13 @@ namespace Garletor.Core.Tests
 
         static readonly Lazy<string> ConnectionString = new Lazy<string>(() =>
         {
-            var configured = Environment.GetEnvironmentVariable("GARLETOR_TEST_PGSQL");
-            if (!string.IsNullOrEmpty(configured))
-            {
-                var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-                var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
-                var settings = config.ConnectionStrings.ConnectionStrings[ConnectionName];
-                var original = settings.ConnectionString;
-                // The section is read again with the server's connection string and kept in memory;
-                // the file gets its own back.
-                settings.ConnectionString = configured;
-                config.Save();
-                ConfigurationManager.RefreshSection("connectionStrings");
-                Assert.Equal(configured, ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString);
-                settings.ConnectionString = original;
-                config.Save();
-                return configured;
-            }
-            var script = Path.Combine(Programs.Root, "tests", "Core.Tests", "start-postgres.sh");
-            using (var start = Process.Start(new ProcessStartInfo("bash", "\"" + script + "\"") { UseShellExecute = false }))
-            {
-                start.WaitForExit();
-                Assert.True(start.ExitCode == 0, "start-postgres.sh failed: PostgreSQL is needed for this test");
-            }
-            return ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString;
+            var configured = Environment.GetEnvironmentVariable("GARLETOR_TEST_PG");
+            if (string.IsNullOrEmpty(configured))
+                throw new InvalidOperationException("GARLETOR_TEST_PG is not set: start a database with tests/Language.Tests/postgres.sh");
+            // Mono reads the configuration file once (RefreshSection does nothing) and keeps its sections writable:
+            // the data access gets the server's connection string through the section in memory.
+            ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString = configured;
+            return configured;
         });
 
         public DataAccessTests()

@@ -1,8 +1,5 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using Garletor.Core.TM.Upgrade;
-using Garletor.Tests;
 using Npgsql;
 using Xunit;
 
@@ -11,20 +8,15 @@ namespace Garletor.Core.Tests
     public class TmUpgradeTests
     {
         /// <summary>
-        /// The server GARLETOR_TEST_PGSQL names, else the one start-postgres.sh starts on this machine.
+        /// The server GARLETOR_TEST_PG names (tests/Language.Tests/postgres.sh starts one), in a schema of its own: the
+        /// translation memory tests' schema in that database has a parameters table too.
         /// </summary>
         static readonly Lazy<string> ConnectionString = new Lazy<string>(() =>
         {
-            var configured = Environment.GetEnvironmentVariable("GARLETOR_TEST_PGSQL");
-            if (!string.IsNullOrEmpty(configured))
-                return configured;
-            var script = Path.Combine(Programs.Root, "tests", "Core.Tests", "start-postgres.sh");
-            using (var start = Process.Start(new ProcessStartInfo("bash", "\"" + script + "\"") { UseShellExecute = false }))
-            {
-                start.WaitForExit();
-                Assert.True(start.ExitCode == 0, "start-postgres.sh failed: PostgreSQL is needed for this test");
-            }
-            return "Host=localhost;Port=54329;Username=garletor;Database=garletor_tm";
+            var configured = Environment.GetEnvironmentVariable("GARLETOR_TEST_PG");
+            if (string.IsNullOrEmpty(configured))
+                throw new InvalidOperationException("GARLETOR_TEST_PG is not set: start a database with tests/Language.Tests/postgres.sh");
+            return new NpgsqlConnectionStringBuilder(configured) { SearchPath = "tm_upgrade" }.ConnectionString;
         });
 
         static void SetVersion(string version)
@@ -32,7 +24,7 @@ namespace Garletor.Core.Tests
             using (var connection = new NpgsqlConnection(ConnectionString.Value))
             {
                 connection.Open();
-                new NpgsqlCommand("CREATE TABLE IF NOT EXISTS parameters (name text PRIMARY KEY, value text); DELETE FROM parameters", connection).ExecuteNonQuery();
+                new NpgsqlCommand("CREATE SCHEMA IF NOT EXISTS tm_upgrade; CREATE TABLE IF NOT EXISTS parameters (name text PRIMARY KEY, value text); DELETE FROM parameters", connection).ExecuteNonQuery();
                 if (version == null)
                     return;
                 var insert = new NpgsqlCommand("INSERT INTO parameters (name, value) VALUES ('Version', @version)", connection);

@@ -15,15 +15,12 @@ namespace Garletor.Services.Tests
 
         static readonly Lazy<DalConfiguration> Configuration = new Lazy<DalConfiguration>(() =>
         {
-            // The data access reads its connection string from the configuration file (App.config): the server that
-            // tests/Core.Tests/start-postgres.sh starts on this machine.
-            var script = System.IO.Path.Combine(Garletor.Tests.Programs.Root, "tests", "Core.Tests", "start-postgres.sh");
-            using (var start = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("bash", "\"" + script + "\"") { UseShellExecute = false }))
-            {
-                start.WaitForExit();
-                Assert.True(start.ExitCode == 0, "start-postgres.sh failed: PostgreSQL is needed for this test");
-            }
-            var server = ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString;
+            // The data access reads its connection string from the configuration (App.config): Mono reads the file once
+            // and keeps its sections writable, so the section in memory gets the server's that GARLETOR_TEST_PG names.
+            var server = Environment.GetEnvironmentVariable("GARLETOR_TEST_PG");
+            if (string.IsNullOrEmpty(server))
+                throw new InvalidOperationException("GARLETOR_TEST_PG is not set: start a database with tests/Language.Tests/postgres.sh");
+            ConfigurationManager.ConnectionStrings[ConnectionName].ConnectionString = server;
 
             using (var connection = new NpgsqlConnection(server))
             {

@@ -63,9 +63,16 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.OnHandleDestroyed(e);
 		}
 
-		/// <summary>Once the window's messages are handled, the strips show the tools as callers left them.</summary>
+		/// <summary>
+		/// Once the window's messages are handled, the strips show the tools as callers left them. Mono raises Idle on
+		/// every thread's message loop (a dialog's on a second thread among them): only this area's thread updates them.
+		/// </summary>
 		private void ApplicationIdle(object sender, EventArgs e)
 		{
+			if (InvokeRequired)
+			{
+				return;
+			}
 			var rows = new List<List<object>>();
 			_shownTab = null;
 			UltraToolbarsManager manager = ToolbarsManager;

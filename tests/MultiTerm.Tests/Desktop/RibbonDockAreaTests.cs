@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
@@ -39,6 +40,26 @@ namespace Garletor.MultiTerm.Tests.Desktop
 
                 Assert.Equal("100", box.Text);
                 Assert.Equal(0, changes);
+            }
+        }
+
+        [Fact]
+        public void An_idle_pass_on_another_thread_changes_no_strip()
+        {
+            var manager = new UltraToolbarsManager();
+            manager.Ribbon.Visible = true;
+            manager.Ribbon.Tabs.Add(new RibbonTab("Home"));
+
+            using (var form = new Form())
+            {
+                var area = new UltraToolbarsDockArea(DockedPosition.Top, manager, form);
+                form.Controls.Add(area);
+                form.Show();
+                var thread = new Thread(() => Application.RaiseIdle(EventArgs.Empty));
+                thread.Start();
+                thread.Join();
+
+                Assert.Empty(area.Controls);
             }
         }
     }
