@@ -95,6 +95,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions
                     ITermbaseInfo[] termbasesOpened = termbaseService.Connector.Termbases.ToArray();
 
                     dialog.Connector = termbaseService.Connector;
+                    dialog.Shown += (sender, e) => ActivityBar.HideActivityBar();
 
                     // The main window is disabled while the selector is shown. The finally block
                     // turns it back on, even when the dialog or the activation throws.
