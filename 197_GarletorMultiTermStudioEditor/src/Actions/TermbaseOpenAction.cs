@@ -95,7 +95,10 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions
                     ITermbaseInfo[] termbasesOpened = termbaseService.Connector.Termbases.ToArray();
 
                     dialog.Connector = termbaseService.Connector;
-                    dialog.Shown += (sender, e) => ActivityBar.HideActivityBar();
+                    // Mono's ShowDialog disables every open form, the activity bar on its own thread too, and a disabled
+                    // form ignores its Close: the bar is enabled again so that it can close once faded.
+                    ActivityBar bar = ActivityBar.ActivityBarForm;
+                    dialog.Shown += (sender, e) => { ActivityBar.HideActivityBar(); if (bar != null) bar.Enabled = true; };
 
                     // The main window is disabled while the selector is shown. The finally block
                     // turns it back on, even when the dialog or the activation throws.
