@@ -149,9 +149,10 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
                     _Tree.AddAdditionalText(node, " (" + hit.Index + ")", _Settings.FieldFont, _Settings.FieldColor);
                 }
                 IEntry entry = _Settings.ShowTermFields || _Settings.ShowTranslation ? Entry(hit) : null;
+                XmlDocument content = _Settings.ShowTermFields || _Settings.ShowTranslationFields ? Content(entry) : null;
                 if (_Settings.ShowTermFields)
                 {
-                    AttachFields(node, Fields(hit, entry, "Source", SourceLanguage ?? hit.Index, hit.Text));
+                    AttachFields(node, Fields(hit, content, "Source", SourceLanguage ?? hit.Index, hit.Text));
                 }
                 if (_Settings.ShowTranslation)
                 {
@@ -168,7 +169,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
                         node.Nodes.Add(target);
                         if (_Settings.ShowTranslationFields)
                         {
-                            AttachFields(target, Fields(hit, entry, "Target", TargetLanguage, translation));
+                            AttachFields(target, Fields(hit, content, "Target", TargetLanguage, translation));
                         }
                     }
                 }
@@ -205,18 +206,28 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
         }
 
         /// <summary>
-        /// The fields of the entry the display fields select for the term in the language of the index (with the
-        /// entry's own for the source).
+        /// The entry's content (its XML), read once for the fields of its term and its translation; none when the entry
+        /// has none or no display fields are set.
         /// </summary>
-        private List<string> Fields(ITermHit hit, IEntry entry, string index, string language, string term)
+        private XmlDocument Content(IEntry entry)
         {
             if (entry?.Content?.Content == null || _Settings.DisplayFields == null)
             {
-                return new List<string>();
+                return null;
             }
             var content = new XmlDocument();
             content.LoadXml(entry.Content.Content);
-            return FieldHandler.SelectedFields(_Settings.DisplayFields, TermbaseName(hit), content, index, language, term, index == "Source", _Settings.CompactFields);
+            return content;
+        }
+
+        /// <summary>
+        /// The fields of the entry's content the display fields select for the term in the language of the index (with
+        /// the entry's own for the source).
+        /// </summary>
+        private List<string> Fields(ITermHit hit, XmlDocument content, string index, string language, string term)
+        {
+            return content == null ? new List<string>()
+                : FieldHandler.SelectedFields(_Settings.DisplayFields, TermbaseName(hit), content, index, language, term, index == "Source", _Settings.CompactFields);
         }
 
         /// <summary>
