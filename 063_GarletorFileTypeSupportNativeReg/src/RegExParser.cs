@@ -27,6 +27,7 @@ namespace Garletor.FileTypeSupport.Native.RegEx
         private readonly CommonSettings _commonSettings = new CommonSettings();
         private readonly InlineTagsSettings _inlineTagsSettings = new InlineTagsSettings();
         private IPersistentFileConversionProperties _fileConversionProperties;
+        private Encoding _encoding;
         private InlineRuleMatcher _matcher;
         private string _content;
         private int _position;
@@ -42,6 +43,11 @@ namespace Garletor.FileTypeSupport.Native.RegEx
         public void SetFileProperties(IFileProperties properties)
         {
             _fileConversionProperties = properties.FileConversionProperties;
+            // Noted as the file is given, before the output's writers read them: a writer of a native file read straight
+            // through (export files) takes them from the same properties.
+            _encoding = FileEncoding.Detect(_fileConversionProperties.InputFilePath, _fileConversionProperties.OriginalEncoding?.Encoding, out var lineBreakType, out var hasUtf8Bom).First.Encoding;
+            _fileConversionProperties.SetMetaData(RegExHelper.LineBreakTypeMetadataKey, lineBreakType);
+            _fileConversionProperties.SetMetaData(RegExHelper.HasUtf8BomMetadataKey, hasUtf8Bom.ToString());
         }
 
         public void StartOfInput()
@@ -54,14 +60,10 @@ namespace Garletor.FileTypeSupport.Native.RegEx
 
         protected override void BeforeParsing()
         {
-            var filePath = _fileConversionProperties.InputFilePath;
-            var encoding = FileEncoding.Detect(filePath, _fileConversionProperties.OriginalEncoding?.Encoding, out var lineBreakType, out var hasUtf8Bom).First.Encoding;
-            using (var reader = new StreamReader(filePath, encoding ?? Encoding.UTF8, true))
+            using (var reader = new StreamReader(_fileConversionProperties.InputFilePath, _encoding ?? Encoding.UTF8, true))
             {
                 _content = reader.ReadToEnd();
             }
-            _fileConversionProperties.SetMetaData(RegExHelper.LineBreakTypeMetadataKey, lineBreakType);
-            _fileConversionProperties.SetMetaData(RegExHelper.HasUtf8BomMetadataKey, hasUtf8Bom.ToString());
             _matcher = new InlineRuleMatcher(_inlineTagsSettings.InlineRules);
             _position = 0;
         }

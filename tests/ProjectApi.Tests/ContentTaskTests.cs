@@ -214,6 +214,28 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>
+        /// After target generation the export writes a text file with LF line breaks with its LF line breaks.
+        /// </summary>
+        [Fact]
+        public void TheExportWritesATextFileWithItsLfLineBreaks()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new[] { (MainMemory(api), false) }, ("manual.txt", "Open the cover.\nPress the green button.\n"));
+                var german = Prepare(project);
+                Run(project, "Translate", german);
+                Run(project, "GenerateTargetTranslation", german);
+                var settings = project.GetSettings();
+                settings.GetSettingsGroup<ExportFilesSettings>().ExportLocation.Value = Path.Combine(api.Folder, "export");
+                project.UpdateSettings(settings);
+
+                Run(project, "GenerateTargetTranslation.ExportFiles", german);
+
+                Assert.Equal("Öffnen Sie die Abdeckung.\nPress the green button.\n", File.ReadAllText(Path.Combine(api.Folder, "export", "de-DE", "manual.txt")));
+            }
+        }
+
+        /// <summary>
         /// After target generation a target file's latest version is the generated workbook: the reopened project's word
         /// count reads it in the project's source language (its sheet's name and its two texts).
         /// </summary>

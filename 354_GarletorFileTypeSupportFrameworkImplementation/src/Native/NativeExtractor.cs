@@ -80,11 +80,12 @@ namespace Garletor.FileTypeSupport.Framework.Native
             }
 
             Output.Initialize(DocumentProperties);
-            Output.SetFileProperties(properties);
             foreach (var component in Components)
             {
                 (component as INativeContentCycleAware)?.SetFileProperties(properties);
             }
+            // After the parser and processors, so that what they note of the file (its line break) reaches the writers.
+            Output.SetFileProperties(properties);
         }
 
         public void StartOfInput()
