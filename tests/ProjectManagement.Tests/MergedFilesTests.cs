@@ -27,10 +27,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 	public partial class ProjectManagementServiceTests
 	{
 		/// <summary>
-		/// A JSON and a PO file added on the new project wizard's files part, both selected and merged by its merge command;
-		/// the wizard's messages go to <paramref name="messages"/>.
+		/// A JSON and a PO file (and <paramref name="moreFiles"/>) added on the new project wizard's files part, all selected
+		/// and merged by its merge command; the wizard's messages go to <paramref name="messages"/>.
 		/// </summary>
-		(IProjectWizardData, OneStepViewModel, FilesViewModel) NewProjectWizardWithTwoFilesMerged(IMessageService messages)
+		(IProjectWizardData, OneStepViewModel, FilesViewModel) NewProjectWizardWithFilesMerged(IMessageService messages, params string[] moreFiles)
 		{
 			StartPluginRegistry();
 			var data = _projectManagement.CreateNewProjectWizardData();
@@ -48,19 +48,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			page.Load();
 			files.FileDataController.OnLoaded();
 			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder,
-				new[] { WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") })));
+				new[] { WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") }.Concat(moreFiles).ToArray())));
 			files.IsSelectedAllChecked = true;
 			files.MergeFilesCommand.Execute(null);
 			return (data, page, files);
 		}
 
 		/// <summary>
-		/// The files merged in the wizard (<see cref="NewProjectWizardWithTwoFilesMerged"/>); the wizard then prepares the
+		/// The files merged in the wizard (<see cref="NewProjectWizardWithFilesMerged"/>); the wizard then prepares the
 		/// project (its template's scan, conversion, split and analysis) and makes it the studio's current project.
 		/// </summary>
 		IProject ProjectWithTwoFilesMergedInTheNewProjectWizard()
 		{
-			var (data, page, _) = NewProjectWizardWithTwoFilesMerged(Mock.Of<IMessageService>());
+			var (data, page, _) = NewProjectWizardWithFilesMerged(Mock.Of<IMessageService>());
 			page.Location = Path.Combine(_folder, "Manual");
 			Assert.True(page.Validate());
 			page.Save();
@@ -122,7 +122,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void AFileMergedInTheNewProjectWizardIsListedAloneAndNotMergedAgain()
 		{
 			var messages = new Mock<IMessageService>();
-			var (data, _, files) = NewProjectWizardWithTwoFilesMerged(messages.Object);
+			var (data, _, files) = NewProjectWizardWithFilesMerged(messages.Object);
 			Assert.Equal(new[] { "a" }, files.ProjectFiles.Select(file => file.FileName));
 			Assert.Equal(new[] { "a.json", "b.po" }, files.ProjectFiles.Single().ChildFiles.Select(file => file.FileName));
 			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder,
@@ -134,6 +134,23 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			messages.Verify(m => m.ShowError("A merged file, or a file merged into one, cannot be merged again."));
 			Assert.Equal(new[] { "a", "c.json" }, files.ProjectFiles.Select(file => file.FileName));
 			Assert.Equal(new[] { "a.json", "b.po", "a", "c.json" }, data.Project.GetProjectFiles(English).Select(file => file.Filename));
+		}
+
+		/// <summary>
+		/// The remove button of the merged file's row takes the child selected under it out of the merged file, back into
+		/// the list.
+		/// </summary>
+		[Fact]
+		public void AFileRemovedFromItsMergedFilesRowInTheNewProjectWizardIsListedAgain()
+		{
+			var (_, _, files) = NewProjectWizardWithFilesMerged(Mock.Of<IMessageService>(), WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
+			var row = files.ProjectFiles.Single();
+			row.SelectedMergedFile = row.ChildFiles[1];
+
+			row.RemoveMergedFileCommand.Execute(null);
+
+			Assert.Equal(new[] { "a", "b.po" }, files.ProjectFiles.Select(file => file.FileName));
+			Assert.Equal(new[] { "a.json", "c.json" }, files.ProjectFiles[0].ChildFiles.Select(file => file.FileName));
 		}
 
 		/// <summary>

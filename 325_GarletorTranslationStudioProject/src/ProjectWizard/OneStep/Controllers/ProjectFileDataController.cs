@@ -10,6 +10,7 @@ using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Common;
 using Garletor.TranslationStudio.Common.AddFilesControl;
+using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.AddFilesControl.Interfaces;
 using Garletor.TranslationStudio.Common.Files;
 using ProjectFile = Garletor.TranslationStudio.Common.AddFilesControl.ProjectFile;
@@ -28,6 +29,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 		private readonly IDirectory _directoryWrapper;
 		private readonly ILogger _logger;
 		private readonly IStudioTelemetryRegistrationService _studioTelemetryRegistrationService;
+		private readonly IDisposable _removeFileFromMergedFileEvent;
 
 		public ProjectFileDataController(IProjectWizardData projectWizardData, IEventAggregator eventAggregator, IMessageService messageService,
 			IDispatcherService dispatcherService, IFile fileWrapper, IAddFilesOrchestrator addFilesOrchestrator, IDirectory directoryWrapper,
@@ -41,6 +43,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			_directoryWrapper = directoryWrapper;
 			_logger = loggerFactory?.CreateLogger<ProjectFileDataController>();
 			_studioTelemetryRegistrationService = studioTelemetryRegistrationService;
+			// A merged file's row asks for the child selected under it to be taken out.
+			_removeFileFromMergedFileEvent = eventAggregator.GetEvent<RemoveFileFromMergedFileEvent>()
+				.Subscribe(e => RemoveFileFromMergedFile(e.ProjectFile?.File));
 		}
 
 		public IDispatcherService DispatcherService { get; }
@@ -101,6 +106,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			{
 				FileData.RemoveFileFromMergedFile(translatableFile);
 			}
+		}
+
+		public override void OnDispose(bool disposing)
+		{
+			_removeFileFromMergedFileEvent.Dispose();
+			base.OnDispose(disposing);
 		}
 
 		/// <summary>
