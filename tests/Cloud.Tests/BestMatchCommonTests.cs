@@ -98,5 +98,17 @@ namespace Garletor.Cloud.Tests
                 Assert.Equal(ConnectivityStatus.Online, connectivity.Status);
             }
         }
+
+        [Theory]
+        [InlineData("ErrorCodeNotFound", "Project 'Main' was not found.")]
+        [InlineData("ErrorCodeForbidden", "Access to 'project''Main' is forbidden")]
+        [InlineData("ErrorCodeUnauthorized", "Access to 'project''Main' is unauthorized")]
+        [InlineData("ErrorCodeValidation", "project 'Main' validation failed")]
+        public void The_message_formatter_gives_a_title_for_each_error_code(string code, string title)
+        {
+            var message = LanguageCloudExceptionMessageFormatter.GetMessage(new CloudError { Code = code, Message = "m" }, "project", "Main");
+            Assert.Equal(title, message.Title);
+            Assert.Equal("m", message.Message);
+        }
     }
 }

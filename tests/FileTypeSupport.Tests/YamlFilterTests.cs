@@ -91,6 +91,35 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void AFileWithAStrayClosingBracketIsReportedWithTheParsersMessage()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "]\ntitle: Hello\n");
+                var factory = new DocumentItemFactory();
+                var file = factory.CreateFileProperties();
+                file.FileConversionProperties.InputFilePath = input;
+                file.FileConversionProperties.OriginalFilePath = input;
+                var parser = Create<IBilingualParser>("YamlParser");
+                parser.ItemFactory = factory;
+                parser.Output = new Units();
+                parser.DocumentProperties = factory.CreateDocumentProperties();
+                ((ISettingsAware)parser).InitializeSettings(SettingsUtil.CreateSettingsBundle(), "Yaml");
+                var cycle = (INativeContentCycleAware)parser;
+                cycle.SetFileProperties(file);
+                cycle.StartOfInput();
+
+                var error = Assert.Throws<Framework.FileTypeSupportException>(() => parser.ParseNext());
+                Assert.Contains("Unexpected token at Line: 1, Col: 1", error.Message);
+            }
+            finally
+            {
+                File.Delete(input);
+            }
+        }
+
+        [Fact]
         public void ThePreviewShowsTheFileAsHtmlWithKeysAndCommentsMarkedAndTextEscaped()
         {
             var input = Path.GetTempFileName();
