@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
-using Garletor.TranslationStudio.Common.TranslationMemory.FileBasedTmConverter.Helpers;
 using Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemoryAutomation.Jobs;
 using Garletor.TranslationStudio.Common.TranslationMemory.Upgrade;
 
@@ -19,8 +18,7 @@ public class AlignTranslationUnitsJobRequest : AbstractAutomationJobRequest, IPr
     private int _totalTranslationUnits;
 
     public AlignTranslationUnitsJobRequest(IOutputTranslationMemory outputTranslationMemory)
-        : base(outputTranslationMemory, string.Format(StringResources.WizardControl_AlignTranslationUnitsWithCount,
-            outputTranslationMemory.GetOutputTranslationMemoryShortDisplayName()), true)
+        : base(outputTranslationMemory, StringResources.WizardControl_AlignTranslationUnits, true)
     {
     }
 
@@ -49,6 +47,6 @@ public class AlignTranslationUnitsJobRequest : AbstractAutomationJobRequest, IPr
         }
 
         _context.ReportProgress(_totalTranslationUnits > 0 ? Math.Min(100, value * 100 / _totalTranslationUnits) : 100,
-            StringResources.WizardControl_AlignTranslationUnits);
+            string.Format(StringResources.WizardControl_AlignTranslationUnitsWithCount, value, _totalTranslationUnits));
     }
 }
