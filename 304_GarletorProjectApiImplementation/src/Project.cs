@@ -900,11 +900,12 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// The imports of project packages that made or updated the project.
+        /// The imports of project packages that made or updated the project, which its file holds: a listed project
+        /// whose file is gone with its folder can't tell them.
         /// </summary>
         public IProjectPackageImport[] ProjectPackageImportOperations
         {
-            get { return Xml.PackageOperations.ProjectPackageImportOperations.Select(x => (IProjectPackageImport)new ProjectPackageImport(this, x)).ToArray(); }
+            get { return (_repository.IsFileGone ? throw new DirectoryNotFoundException(string.Format(ErrorMessages.Project_FileNotFound, ProjectFilePath)) : Xml.PackageOperations).ProjectPackageImportOperations.Select(x => (IProjectPackageImport)new ProjectPackageImport(this, x)).ToArray(); }
         }
 
         public IPublishProjectOperation PublishProjectOperation

@@ -62,6 +62,7 @@ namespace Garletor.ProjectApi.Implementation
                 {
                     // A project whose file is gone stays listed with what the list holds of it.
                     repository.SetXml(new Xml.Project { Guid = item.Guid, GeneralProjectInfo = item.ProjectInfo });
+                    repository.IsFileGone = true;
                 }
                 _projects.Add(new Project(this, repository));
             }

@@ -70,14 +70,15 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		public event EventHandler ProjectsChanged;
 
 		/// <summary>
-		/// Setting another project (or none) raises <see cref="CurrentProjectChanged"/>.
+		/// Setting another project (or none) raises <see cref="CurrentProjectChanged"/>; a listed project whose file is
+		/// gone, which can't be worked on, is not made current.
 		/// </summary>
 		public IProject CurrentProject
 		{
 			get { return _currentProject; }
 			set
 			{
-				if (_currentProject == value)
+				if (_currentProject == value || value is Project { ProjectRepository: Garletor.ProjectApi.Implementation.Repositories.ProjectRepository { IsFileGone: true } })
 				{
 					return;
 				}

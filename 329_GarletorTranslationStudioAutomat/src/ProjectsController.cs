@@ -74,7 +74,7 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
 
         private FileBasedProject ToPublic(Garletor.ProjectApi.IProject project)
         {
-            if (project == null || string.IsNullOrEmpty(project.ProjectFilePath))
+            if (project == null || string.IsNullOrEmpty(project.ProjectFilePath) || !System.IO.File.Exists(project.ProjectFilePath))
             {
                 return null;
             }

@@ -700,7 +700,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		{
 			var project = OtherProvider("colleague").CreateNewProject(Path.Combine(_folder, "Local", "Local.sdlproj"), English, German, (IProjectTemplate)null);
 			var messages = new Mock<IMessageService>();
-			var projectsView = new ProjectsViewService(_projectManagement, _container.GetInstance<ITranslationProviderService>(), messages.Object);
+			var projectsView = ProjectsViewService(_container, messages.Object);
 
 			OpenProjectServices(project.ProjectFilePath, projectsView, Mock.Of<IViewSwitcher>()).OpenProject();
 
@@ -1200,17 +1200,17 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 		/// <summary>
 		/// The program started on a project (the argument those operations restart it with) opens that project: the
-		/// platform's command line parsing hands the path to 318's open project processor.
+		/// platform's command line parsing hands the path to 318's open project processor (a received project, which the
+		/// licence lets be opened).
 		/// </summary>
 		[Fact]
 		public void StartingWithOpenProjectOpensTheSavedProject()
 		{
-			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Saved Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
-			project.Save();
+			var projectFile = ReceivedProjectFile("Saved Book");
 			var commandLine = _container.GetInstance<Garletor.Desktop.Platform.Implementation.ICommandLineParsingService>();
-			Assert.True(commandLine.ParseCommandLine(null, "Studio.exe /secure /openproject \"" + project.ProjectFilePath + "\"", out var arguments, out _));
+			Assert.True(commandLine.ParseCommandLine(null, "Studio.exe /secure /openproject \"" + projectFile + "\"", out var arguments, out _));
 			Assert.True(commandLine.ProcessGeneralCommandLineProcessors(arguments));
-			Assert.Equal(project.ProjectFilePath, _projectManagement.CurrentProject.ProjectFilePath);
+			Assert.Equal(projectFile, _projectManagement.CurrentProject.ProjectFilePath);
 		}
 	}
 }

@@ -1,17 +1,24 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.DispatcherWrapper;
 using Garletor.Desktop.Platform.Events;
 using Garletor.Desktop.Platform.Implementation;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Api.TranslationMemory;
+using Garletor.TranslationStudio.LanguageCloud.Interfaces;
+using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.FilesView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView;
 using Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions;
+using Microsoft.Extensions.Logging;
 using Moq;
 using Xunit;
+using IContainer = Garletor.Platform.Interfaces.DI.IContainer;
 
 namespace Garletor.TranslationStudio.ProjectManagement.Tests
 {
@@ -28,11 +35,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void TheProjectsViewListsTheProgramsProjectsAndOpensTheOneSelected()
 		{
 			Assert.Contains(_container.GetAllInstancesFor<IView>(), view => view.Id == "ProjectsView");
-			foreach (var name in new[] { "Book", "Manual" })
-			{
-				_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, name, name + ".sdlproj"), English, German, (IProjectTemplate)null).Save();
-			}
-			_projectManagement.RefreshProjects();
+			_projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null).Save();
+			// A received project, which the licence lets be opened.
+			var projectsView = _container.GetInstance<IProjectsViewService>();
+			projectsView.AddProjects(new[] { ReceivedProjectFile("Manual") });
 			// As the view part registry makes the view's parts (the tips part it adds to every view is WPF, so not under Mono).
 			var metadata = _container.GetInstance<IViewPartRegistryOperator>().ViewPartMetadata.Single(m => m.Id == "ProjectsView_ProjectsListViewPart");
 			Assert.Equal("ProjectsView", metadata.TargetViewId);
@@ -46,7 +52,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			Assert.Equal(new[] { "Book", "Manual" }, list.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(name => name));
 			list.Items.Cast<ListViewItem>().Single(item => item.Text == "Manual").Selected = true;
-			var projectsView = _container.GetInstance<IProjectsViewService>();
 			Assert.Equal("Manual", projectsView.SelectedProjects.Single().Name);
 			Assert.Equal("Manual", details.Items[0].SubItems[1].Text);
 			new OpenProjectFromListAction(_container.GetInstance<IStudioWindow>(), _projectManagement, projectsView).Execute();
@@ -69,6 +74,55 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var projects = StartProgram(_splash).GetInstance<IProjectManagementService>().Projects;
 
 			Assert.Equal(new[] { "Book", "Manual" }, projects.Select(project => project.Name).OrderBy(name => name));
+		}
+
+		/// <summary>
+		/// Opening a listed project whose folder is gone (one received, which the licence lets be opened) tells the user
+		/// that its folder is not found, and leaves the current project as it was.
+		/// </summary>
+		[Fact]
+		public void OpeningAListedProjectWhoseFolderIsGoneTellsTheUserAndLeavesTheCurrentProject()
+		{
+			var projectFile = ReceivedProjectFile("Book");
+			_container.GetInstance<IProjectsViewService>().AddProjects(new[] { projectFile });
+			Directory.Delete(Path.GetDirectoryName(projectFile), true);
+			var container = StartProgram(_splash);
+			var projects = container.GetInstance<IProjectManagementService>();
+			var messages = new Mock<IMessageService>();
+
+			ProjectsViewService(container, messages.Object).OpenProject(projects.Projects.Single(), true);
+
+			messages.Verify(m => m.ShowInformation(StringResources.Project_DirectoryNotFound));
+			Assert.Null(projects.CurrentProject);
+		}
+
+		/// <summary>
+		/// The projects view service as the program makes it, over the program's operations, whose messages the test reads.
+		/// </summary>
+		static ProjectsViewService ProjectsViewService(IContainer container, IMessageService messages)
+		{
+			var projects = container.GetInstance<IProjectManagementService>();
+			var translationProviders = container.GetInstance<ITranslationProviderService>();
+			return new ProjectsViewService(projects, translationProviders, messages,
+				new SetCurrentProjectOperationComposer(projects, container.GetInstance<IEventAggregator>(), messages, translationProviders,
+					container.GetInstance<ILanguageCloudService>(), container.GetInstance<IDownloadProjectNotifier>(),
+					container.GetInstance<ILoggerFactory>(), container.GetInstance<IApplicationDispatcher>()),
+				container.GetInstance<IApiClientBuilder>(), container.GetInstance<ILanguageCloudProjectIntegratorBuilder>());
+		}
+
+		/// <summary>
+		/// The file of a project another translator sent in a project package, received by a third.
+		/// </summary>
+		string ReceivedProjectFile(string name)
+		{
+			var packageProject = ((ILocalProjectServer)OtherProvider("sender")).CreatePackageProject(name, PackageType.ProjectPackage, English,
+				Path.Combine(_folder, "package"), System.Guid.NewGuid());
+			packageProject.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "", English, System.Guid.NewGuid(), null, null, null);
+			var package = Path.Combine(_folder, name + FileTypes.ProjectPackageFileExtension);
+			packageProject.CreatePackage(package);
+			var received = OtherProvider("receiver").ImportProjectPackage(package);
+			received.Start();
+			return received.Project.ProjectFilePath;
 		}
 
 		/// <summary>

@@ -61,6 +61,11 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         }
 
         /// <summary>
+        /// A listed project whose file is gone, which holds only what the projects list holds of it.
+        /// </summary>
+        internal bool IsFileGone { get; set; }
+
+        /// <summary>
         /// Starts a new project file in memory.
         /// </summary>
         internal virtual void Create(string name, Language sourceLanguage, string createdBy)
@@ -96,11 +101,12 @@ namespace Garletor.ProjectApi.Implementation.Repositories
         }
 
         /// <summary>
-        /// Forgets what was read, so the file is read again when next needed.
+        /// Forgets what was read, so the file is read again when next needed; a project whose file is gone keeps what
+        /// the list held of it.
         /// </summary>
         internal void Unload()
         {
-            _xmlProject = null;
+            _xmlProject = IsFileGone ? _xmlProject : null;
             DiscardData();
         }
 

@@ -46,7 +46,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 				Add(StringResources.ProjectDetails_Description, _project.Description);
 				Add(StringResources.ProjectDetails_Status, _project.Status.ToString());
 				Add(StringResources.ProjectDetail_Customer, _project.Customer?.Name);
-				Add(StringResources.ProjectDetails_SourceLanguage, _project.SourceLanguage?.DisplayName);
+				Add(StringResources.ProjectDetails_SourceLanguage, _project.SourceLanguage is { IsValid: true } sourceLanguage ? sourceLanguage.DisplayName : null);
 				Add(StringResources.ProjectDetail_TargetLanguages, string.Join(", ", (_project.TargetLanguages ?? new Garletor.Core.Globalization.Language[0]).Select(language => language.DisplayName)));
 				Add(StringResources.ProjectDetails_CreatedAt, FormatDate(_project.CreatedAt));
 				Add(StringResources.ProjectDetail_DueBy, FormatDate(_project.DueDate));

@@ -2,11 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Garletor.ApiClientSdk.StudioBFF;
+using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectApi;
 using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common.Licensing;
+using Garletor.TranslationStudio.LanguageCloud.Interfaces;
+using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 
 namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
@@ -20,14 +24,21 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 		private readonly IProjectManagementService _projectManagementService;
 		private readonly ITranslationProviderService _translationProviderService;
 		private readonly IMessageService _messageService;
+		private readonly ISetCurrentProjectOperationComposer _setCurrentProjectOperationComposer;
+		private readonly IApiClientBuilder _apiClientBuilder;
+		private readonly ILanguageCloudProjectIntegratorBuilder _languageCloudProjectIntegratorBuilder;
 		private IProject[] _selectedProjects = new IProject[0];
 
 		public ProjectsViewService(IProjectManagementService projectManagementService, ITranslationProviderService translationProviderService,
-			IMessageService messageService)
+			IMessageService messageService, ISetCurrentProjectOperationComposer setCurrentProjectOperationComposer, IApiClientBuilder apiClientBuilder,
+			ILanguageCloudProjectIntegratorBuilder languageCloudProjectIntegratorBuilder)
 		{
 			_projectManagementService = projectManagementService;
 			_translationProviderService = translationProviderService;
 			_messageService = messageService;
+			_setCurrentProjectOperationComposer = setCurrentProjectOperationComposer;
+			_apiClientBuilder = apiClientBuilder;
+			_languageCloudProjectIntegratorBuilder = languageCloudProjectIntegratorBuilder;
 			_projectManagementService.ProjectsChanged += ProjectManagementService_ProjectsChanged;
 		}
 
@@ -48,11 +59,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 
 		public IProjectFilter ProjectFilter { get; set; }
 
+		/// <summary>
+		/// Runs the operations the program runs on a project selected in the projects list (the licence check, a cloud
+		/// project's sign-in and download, then making it the current project), which tell the user why a project is not
+		/// made current; the files view is shown once the project is current.
+		/// </summary>
 		public void OpenProject(IProject project, bool switchToFilesView)
 		{
 			SelectedProjects = new[] { project };
-			_projectManagementService.CurrentProject = project;
-			if (switchToFilesView)
+			_setCurrentProjectOperationComposer.Build(EventArgs.Empty,
+					_apiClientBuilder.BuildWithMultiTenant<IStudioBFFService, StudioBFFService>(project.AccountId),
+					_languageCloudProjectIntegratorBuilder.Build(_projectManagementService))
+				.Execute(project, "ProjectOperation_SetCurrentProject", null);
+			if (switchToFilesView && ReferenceEquals(_projectManagementService.CurrentProject, project))
 			{
 				_projectManagementService.SwitchToFileView();
 			}

@@ -12,19 +12,21 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView.Actions
 	internal class SetActiveProjectAction : AbstractSelectedProjectAction
 	{
 		private readonly IProjectManagementService _projectManagementService;
+		private readonly IProjectsViewService _projectsViewService;
 
 		public SetActiveProjectAction(IStudioWindow studioWindow, IProjectManagementService projectManagementService,
 			IProjectsViewService projectsViewService)
 			: base(studioWindow, projectManagementService, projectsViewService)
 		{
 			_projectManagementService = projectManagementService;
+			_projectsViewService = projectsViewService;
 		}
 
 		public override void Execute()
 		{
 			if (Projects.Length == 1)
 			{
-				_projectManagementService.CurrentProject = Projects[0];
+				_projectsViewService.OpenProject(Projects[0], false);
 				UpdateAction();
 			}
 		}
