@@ -905,7 +905,14 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public IProjectPackageImport[] ProjectPackageImportOperations
         {
-            get { return (_repository.IsFileGone ? throw new DirectoryNotFoundException(string.Format(ErrorMessages.Project_FileNotFound, ProjectFilePath)) : Xml.PackageOperations).ProjectPackageImportOperations.Select(x => (IProjectPackageImport)new ProjectPackageImport(this, x)).ToArray(); }
+            get
+            {
+                if (_repository.IsFileGone)
+                {
+                    throw new DirectoryNotFoundException(string.Format(ErrorMessages.Project_FileNotFound, ProjectFilePath));
+                }
+                return Xml.PackageOperations.ProjectPackageImportOperations.Select(x => (IProjectPackageImport)new ProjectPackageImport(this, x)).ToArray();
+            }
         }
 
         public IPublishProjectOperation PublishProjectOperation
