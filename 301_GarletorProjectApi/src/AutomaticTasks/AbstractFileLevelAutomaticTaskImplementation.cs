@@ -10,7 +10,8 @@ namespace Garletor.ProjectApi.AutomaticTasks
 {
     /// <summary>
     /// Base of the automatic tasks that work on each file of the task as a whole (scan, conversion,
-    /// retrofit…) rather than on its content. The files are processed in parallel; each file that
+    /// retrofit…) rather than on its content. The files are processed one after another, as the tasks share
+    /// the state of their file types; each file that
     /// <see cref="ProcessFile"/> leaves unfinished is completed after it.
     /// </summary>
     public abstract class AbstractFileLevelAutomaticTaskImplementation : ISimpleTaskImplementation
@@ -59,7 +60,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
             }
             try
             {
-                Parallel.ForEach(files, file =>
+                Parallel.ForEach(files, new ParallelOptions { MaxDegreeOfParallelism = 1 }, file =>
                 {
                     if (_cancelRequested)
                     {

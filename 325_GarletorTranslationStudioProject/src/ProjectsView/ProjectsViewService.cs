@@ -16,8 +16,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
 {
 	/// <summary>
 	/// The projects view's selection and filter, and opening or adding project files, which go into the
-	/// project management service's list when the licence allows the project. The projects list that shows
-	/// them (its view part's control) is in no part, so nothing is drawn here.
+	/// project management service's list when the licence allows the project; the projects list view part
+	/// shows them.
 	/// </summary>
 	public class ProjectsViewService : AbstractService, IProjectsViewService
 	{
