@@ -1,10 +1,16 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
+using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.Common.UserProfile;
+using Garletor.MultiTerm.Desktop.Platform.Common.UserProfile.Actions;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Desktop.Platform.WinForms;
 using Garletor.MultiTerm.Desktop.Platform.Wizard;
+using Moq;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Desktop
@@ -73,6 +79,48 @@ namespace Garletor.MultiTerm.Tests.Desktop
                 Assert.Equal(choicePage, form.PageTitle);
                 wizard.Close(WizardDialogResult.Cancel);
             }
+        }
+
+        [Fact]
+        public void The_wizard_the_action_shows_has_the_export_pages_name_field_inside_the_form()
+        {
+            // File > Manage user profiles: the action shows the wizard over the window's form; Export is its default
+            // choice, so Next shows the export page.
+            var window = new Mock<IStudioWindow>();
+            var action = new ManageUserProfilesAction();
+            action.Init(window.Object);
+            Rectangle client = Rectangle.Empty, field = Rectangle.Empty, shown = Rectangle.Empty;
+            var timer = new Timer { Interval = 200 };
+            int ticks = 0;
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<WizardWinForm<IUserProfileWizardData>>().FirstOrDefault(open => open.Visible);
+                if (form == null && ++ticks < 100)
+                {
+                    return;
+                }
+                timer.Stop();
+                timer.Dispose();
+                ((Button)form.Controls.Find("_nextButton", true).Single()).PerformClick();
+                Application.DoEvents();
+                // The field's bounds in the form's coordinates, and the part of them that each control it lies in shows.
+                Control nameTextBox = form.Controls.Find("_nameTextBox", true).Single();
+                field = shown = nameTextBox.Bounds;
+                for (Control parent = nameTextBox.Parent; parent != form; parent = parent.Parent)
+                {
+                    shown.Intersect(parent.ClientRectangle);
+                    field.Offset(parent.Location);
+                    shown.Offset(parent.Location);
+                }
+                client = form.ClientRectangle;
+                form.Close();
+            };
+            timer.Start();
+
+            action.Execute();
+
+            Assert.Equal(field, shown);
+            Assert.True(client.Contains(field), "the Name field at " + field + " lies outside the form's " + client);
         }
     }
 }
