@@ -28,6 +28,7 @@ namespace Garletor.Desktop.Platform.Wizard
 		private readonly Stack<int> _history = new Stack<int>();
 		private IShowMessageInWizard _showMessageService;
 		private bool _initialized;
+		private bool _disposed;
 		private int _current = -1;
 
 		/// <param name="id">The wizard's id, which is also the help topic of pages whose reference gives none.</param>
@@ -216,6 +217,13 @@ namespace Garletor.Desktop.Platform.Wizard
 
 		public void Dispose()
 		{
+			// The wizard disposes itself (its pages, its window) when its window closes; a caller's Dispose after that does nothing more.
+			if (_disposed)
+			{
+				return;
+			}
+
+			_disposed = true;
 			foreach (var page in _pages)
 			{
 				page.Dispose();
@@ -362,6 +370,7 @@ namespace Garletor.Desktop.Platform.Wizard
 
 			_data.OnClose();
 			_telemetryTracker?.PushTelemetryPoints();
+			Dispose();
 		}
 	}
 }

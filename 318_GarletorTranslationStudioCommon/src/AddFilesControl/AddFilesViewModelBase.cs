@@ -49,7 +49,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             _dataController = dataController;
             _changeFileTypeService = changeFileTypeService;
 
-            // These subscriptions are kept as disposables but OnDispose does not dispose them.
+            // OnDispose disposes these subscriptions, so a closed wizard's files part hears no more events.
             _projectFoldersChangedEvent = eventAggregator.GetEvent<ProjectFoldersChangedEvent>()
                 .Subscribe(OnProjectFoldersChanged);
             _selectedProjectDirectoryEvent = eventAggregator.GetEvent<SelectedProjectDirectoryEvent>()
@@ -171,6 +171,10 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             if (disposing)
             {
                 UpdateProjectFilesPropertyChangedEvent(false);
+                _projectFoldersChangedEvent.Dispose();
+                _selectedProjectDirectoryEvent.Dispose();
+                _projectFilesChangedEvent.Dispose();
+                _fileUsageChangedEvent.Dispose();
                 // Disposing the view model also disposes the controller it was given.
                 _dataController?.Dispose();
             }

@@ -1,0 +1,176 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using Garletor.Desktop.Platform;
+using Garletor.Desktop.Platform.Services;
+using Garletor.Desktop.Platform.Wizard;
+using Garletor.Desktop.Platform.Wizard.Interfaces;
+using Garletor.Platform.Interfaces.UI;
+using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.Jobs;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
+using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.ViewModel;
+using Moq;
+using Xunit;
+
+namespace Garletor.TranslationStudio.ProjectManagement.Tests
+{
+	public partial class ProjectManagementServiceTests
+	{
+		/// <summary>
+		/// The new project wizard's one-step page (<c>OneStepWizardPage</c>) without its view, which is WPF: its view models
+		/// are built as the page builds them, and loaded as the page loads them when its view first shows.
+		/// </summary>
+		public class OneStepPage : AbstractWPFWizardPage<IProjectWizardData>
+		{
+			public OneStepPage()
+			{
+				SetControl(Mock.Of<IWizardControl>());
+			}
+
+			public FilesViewModel Files { get; private set; }
+
+			public override void OnShow(bool first, bool back)
+			{
+				CanFinish = false;
+			}
+
+			protected override IWizardPageViewModel BuildViewModel(IWizardPageSite<IProjectWizardData> site)
+			{
+				var (oneStepViewModel, files) = new OneStepViewModelBuilder().Build(site, new ProjectReferenceProvider(site.Data.ProjectManagementService));
+				Files = files;
+				return oneStepViewModel;
+			}
+
+			/// <summary>
+			/// The page's view shows: the page's model makes the project, and the files part takes it (what its loaded
+			/// command does with the view's WPF event).
+			/// </summary>
+			public void Loaded()
+			{
+				ViewLoaded();
+				Files.FileDataController.OnLoaded();
+			}
+		}
+
+		/// <summary>The new project wizard with its one-step page, in its window (WPF, so the test's).</summary>
+		class NewProjectWizard : AbstractWizard<IProjectWizardData>
+		{
+			readonly IWizardPageReference<IProjectWizardData> _page = new WizardPageReference<IProjectWizardData, OneStepPage>("ProjectWizard_OneStep", "Project", null, null);
+
+			public NewProjectWizard(IProjectWizardData data, IWizardForm<IProjectWizardData> form) : base("ProjectWizard", data, form)
+			{
+			}
+
+			public OneStepPage Page => (OneStepPage)_page.WizardPage;
+
+			protected override void AddWizardPages()
+			{
+				AddWizardPage(_page);
+			}
+		}
+
+		/// <summary>
+		/// The new project wizard as the program shows it, over the data the program makes (naming the template), its
+		/// window closing as the WPF window closes: when the wizard closes it.
+		/// </summary>
+		(NewProjectWizard, Mock<IWizardForm<IProjectWizardData>>) ShowNewProjectWizard(string template)
+		{
+			var data = _projectManagement.CreateNewProjectWizardData();
+			data.ProjectName = "Manual";
+			data.SelectedProjectTemplate = template;
+			var form = new Mock<IWizardForm<IProjectWizardData>>();
+			form.Setup(f => f.Close(It.IsAny<WizardDialogResult>())).Raises(f => f.Closed += null, EventArgs.Empty);
+			var wizard = new NewProjectWizard(data, form.Object);
+			wizard.Show(null);
+			return (wizard, form);
+		}
+
+		void AddFiles(FilesViewModel files, params string[] paths)
+		{
+			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder, paths)));
+		}
+
+		/// <summary>The program's window, active, and a template to make the wizards' projects from.</summary>
+		string StartNewProjectWizards()
+		{
+			StartPluginRegistry();
+			var window = _container.GetInstance<IStudioWindow>();
+			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			// The user answers yes when the wizard asks whether to cancel.
+			GlobalServices.Context.RegisterService(Mock.Of<IMessageService>(m => m.AskYesNoQuestion(It.IsAny<string>()) == Buttons.YES), typeof(IMessageService));
+			return _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl")).FilePath;
+		}
+
+		/// <summary>
+		/// Three files added on the wizard's files part, merged, and the second taken out of the merged file's row by its
+		/// remove button: it is listed again.
+		/// </summary>
+		void MergeThreeFilesAndTakeTheSecondOut(FilesViewModel files)
+		{
+			AddFiles(files, WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"),
+				WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
+			files.IsSelectedAllChecked = true;
+			files.MergeFilesCommand.Execute(null);
+			var row = files.ProjectFiles.Single();
+			row.SelectedMergedFile = row.ChildFiles[1];
+			row.RemoveMergedFileCommand.Execute(null);
+
+			Assert.Equal(new[] { "a", "b.po" }, files.ProjectFiles.Select(file => file.FileName));
+			Assert.Equal(new[] { "a.json", "c.json" }, files.ProjectFiles[0].ChildFiles.Select(file => file.FileName));
+		}
+
+		/// <summary>
+		/// A new project wizard cancelled after files were added to its project (which the cancel deletes): a new wizard's
+		/// files part takes its own project, and the remove button of its merged file's row lists the child taken out
+		/// again, each at the first try.
+		/// </summary>
+		[Fact]
+		public void ANewProjectWizardAfterOneCancelledWithFilesLoadsItsFilesAndListsAChildTakenOutOfItsMergedRow()
+		{
+			var template = StartNewProjectWizards();
+			var (cancelled, cancelledForm) = ShowNewProjectWizard(template);
+			cancelled.Page.Loaded();
+			AddFiles(cancelled.Page.Files, WriteFile("x.json", "{\"hint\": \"Lift the lid.\"}"));
+			// Cancel, as the wizard's window cancels: the wizard is asked, then the window closes.
+			var cancel = new CancelEventArgs();
+			cancelledForm.Raise(f => f.Cancel += null, cancel);
+			Assert.False(cancel.Cancel);
+			cancelledForm.Object.Close(WizardDialogResult.Cancel);
+			Assert.Null(cancelled.Data.Project);
+
+			var (wizard, _) = ShowNewProjectWizard(template);
+			wizard.Page.Loaded();
+			MergeThreeFilesAndTakeTheSecondOut(wizard.Page.Files);
+		}
+
+		/// <summary>
+		/// A new project wizard finished (its project made the studio's current one), which disposes it as its window
+		/// closes, and disposed again by its caller (nothing more is disposed): a later wizard's merged row has a child
+		/// taken out, and the finished project keeps its files.
+		/// </summary>
+		[Fact]
+		public void ANewProjectWizardFinishedAndDisposedByItsCallerKeepsItsFilesWhenALaterWizardTakesAChildOutOfItsMergedRow()
+		{
+			var template = StartNewProjectWizards();
+			var (finished, finishedForm) = ShowNewProjectWizard(template);
+			finished.Page.Loaded();
+			AddFiles(finished.Page.Files, WriteFile("x.json", "{\"hint\": \"Lift the lid.\"}"));
+			((OneStepViewModel)finished.Page.ViewModel).Location = Path.Combine(_folder, "Manual");
+			var finish = new CancelEventArgs();
+			finishedForm.Raise(f => f.Finish += null, finish);
+			Assert.False(finish.Cancel);
+			finished.Dispose();
+			var project = finished.Data.Project;
+			Assert.Same(project, _projectManagement.CurrentProject);
+
+			var (wizard, _) = ShowNewProjectWizard(template);
+			wizard.Page.Loaded();
+			MergeThreeFilesAndTakeTheSecondOut(wizard.Page.Files);
+			Assert.Equal(new[] { "x.json" }, project.GetProjectFiles(English).Select(file => file.Filename));
+		}
+	}
+}
