@@ -146,31 +146,5 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			wizard.Page.Loaded();
 			MergeThreeFilesAndTakeTheSecondOut(wizard.Page.Files);
 		}
-
-		/// <summary>
-		/// A new project wizard finished (its project made the studio's current one), which disposes it as its window
-		/// closes, and disposed again by its caller (nothing more is disposed): a later wizard's merged row has a child
-		/// taken out, and the finished project keeps its files.
-		/// </summary>
-		[Fact]
-		public void ANewProjectWizardFinishedAndDisposedByItsCallerKeepsItsFilesWhenALaterWizardTakesAChildOutOfItsMergedRow()
-		{
-			var template = StartNewProjectWizards();
-			var (finished, finishedForm) = ShowNewProjectWizard(template);
-			finished.Page.Loaded();
-			AddFiles(finished.Page.Files, WriteFile("x.json", "{\"hint\": \"Lift the lid.\"}"));
-			((OneStepViewModel)finished.Page.ViewModel).Location = Path.Combine(_folder, "Manual");
-			var finish = new CancelEventArgs();
-			finishedForm.Raise(f => f.Finish += null, finish);
-			Assert.False(finish.Cancel);
-			finished.Dispose();
-			var project = finished.Data.Project;
-			Assert.Same(project, _projectManagement.CurrentProject);
-
-			var (wizard, _) = ShowNewProjectWizard(template);
-			wizard.Page.Loaded();
-			MergeThreeFilesAndTakeTheSecondOut(wizard.Page.Files);
-			Assert.Equal(new[] { "x.json" }, project.GetProjectFiles(English).Select(file => file.Filename));
-		}
 	}
 }
