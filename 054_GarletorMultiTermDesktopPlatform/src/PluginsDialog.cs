@@ -31,7 +31,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		{
 			var image = _pictureBox.Image;
 			_pictureBox.Image = null;
-			image.Dispose();
+			image?.Dispose();
 			pluginBitmap.Dispose();
 		}
 
