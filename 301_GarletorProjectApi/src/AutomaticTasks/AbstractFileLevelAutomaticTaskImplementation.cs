@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
-using System.Threading.Tasks;
 using Garletor.ProjectApi.TaskImplementation;
 
 namespace Garletor.ProjectApi.AutomaticTasks
@@ -58,42 +56,35 @@ namespace Garletor.ProjectApi.AutomaticTasks
                     _filePercentages[file] = 0;
                 }
             }
-            try
+            foreach (IExecutingTaskFile file in files)
             {
-                Parallel.ForEach(files, new ParallelOptions { MaxDegreeOfParallelism = 1 }, file =>
+                if (_cancelRequested)
                 {
-                    if (_cancelRequested)
+                    throw new CancelException();
+                }
+                try
+                {
+                    ProcessFile(file);
+                    if (_uploadFiles)
                     {
-                        throw new CancelException();
+                        UploadFile(file);
                     }
-                    try
-                    {
-                        ProcessFile(file);
-                        if (_uploadFiles)
-                        {
-                            UploadFile(file);
-                        }
-                    }
-                    catch (CancelException)
-                    {
-                        throw;
-                    }
-                    catch (Exception exception)
-                    {
-                        // The file fails and the others go on; the runner tells the task failed
-                        // from the file's error.
-                        file.ReportMessage(ExecutingAutomaticTask.Name, exception.Message, MessageLevel.Error, exception);
-                    }
-                    if (!file.IsComplete)
-                    {
-                        file.Complete();
-                    }
-                    OnFileProgress(file, new TaskProgressEventArgs(100));
-                });
-            }
-            catch (AggregateException exception)
-            {
-                ExceptionDispatchInfo.Capture(exception.InnerExceptions.OfType<CancelException>().FirstOrDefault() ?? exception.InnerException).Throw();
+                }
+                catch (CancelException)
+                {
+                    throw;
+                }
+                catch (Exception exception)
+                {
+                    // The file fails and the others go on; the runner tells the task failed
+                    // from the file's error.
+                    file.ReportMessage(ExecutingAutomaticTask.Name, exception.Message, MessageLevel.Error, exception);
+                }
+                if (!file.IsComplete)
+                {
+                    file.Complete();
+                }
+                OnFileProgress(file, new TaskProgressEventArgs(100));
             }
         }
 
