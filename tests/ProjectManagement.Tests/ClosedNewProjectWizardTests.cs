@@ -78,9 +78,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		/// </summary>
 		(NewProjectWizard, Mock<IWizardForm<IProjectWizardData>>) ShowNewProjectWizard(string template)
 		{
-			var data = _projectManagement.CreateNewProjectWizardData();
-			data.ProjectName = "Manual";
-			data.SelectedProjectTemplate = template;
+			var data = NewProjectWizardData(template);
 			var form = new Mock<IWizardForm<IProjectWizardData>>();
 			form.Setup(f => f.Close(It.IsAny<WizardDialogResult>())).Raises(f => f.Closed += null, EventArgs.Empty);
 			var wizard = new NewProjectWizard(data, form.Object);
@@ -93,6 +91,15 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder, paths)));
 		}
 
+		/// <summary>The data the program makes for a new project wizard, named, from the template.</summary>
+		IProjectWizardData NewProjectWizardData(string template)
+		{
+			var data = _projectManagement.CreateNewProjectWizardData();
+			data.ProjectName = "Manual";
+			data.SelectedProjectTemplate = template;
+			return data;
+		}
+
 		/// <summary>The program's window, active, and a template to make the wizards' projects from.</summary>
 		string StartNewProjectWizards()
 		{
@@ -100,27 +107,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var window = _container.GetInstance<IStudioWindow>();
 			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
 			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
-			// The user answers yes when the wizard asks whether to cancel.
-			GlobalServices.Context.RegisterService(Mock.Of<IMessageService>(m => m.AskYesNoQuestion(It.IsAny<string>()) == Buttons.YES), typeof(IMessageService));
 			return _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl")).FilePath;
-		}
-
-		/// <summary>
-		/// Three files added on the wizard's files part, merged, and the second taken out of the merged file's row by its
-		/// remove button: it is listed again.
-		/// </summary>
-		void MergeThreeFilesAndTakeTheSecondOut(FilesViewModel files)
-		{
-			AddFiles(files, WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"),
-				WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
-			files.IsSelectedAllChecked = true;
-			files.MergeFilesCommand.Execute(null);
-			var row = files.ProjectFiles.Single();
-			row.SelectedMergedFile = row.ChildFiles[1];
-			row.RemoveMergedFileCommand.Execute(null);
-
-			Assert.Equal(new[] { "a", "b.po" }, files.ProjectFiles.Select(file => file.FileName));
-			Assert.Equal(new[] { "a.json", "c.json" }, files.ProjectFiles[0].ChildFiles.Select(file => file.FileName));
 		}
 
 		/// <summary>
@@ -132,6 +119,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void ANewProjectWizardAfterOneCancelledWithFilesLoadsItsFilesAndListsAChildTakenOutOfItsMergedRow()
 		{
 			var template = StartNewProjectWizards();
+			// The user answers yes when the wizard asks whether to cancel.
+			GlobalServices.Context.RegisterService(Mock.Of<IMessageService>(m => m.AskYesNoQuestion(It.IsAny<string>()) == Buttons.YES), typeof(IMessageService));
 			var (cancelled, cancelledForm) = ShowNewProjectWizard(template);
 			cancelled.Page.Loaded();
 			AddFiles(cancelled.Page.Files, WriteFile("x.json", "{\"hint\": \"Lift the lid.\"}"));
@@ -144,7 +133,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			var (wizard, _) = ShowNewProjectWizard(template);
 			wizard.Page.Loaded();
-			MergeThreeFilesAndTakeTheSecondOut(wizard.Page.Files);
+			MergeFiles(wizard.Page.Files, WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
+			TakeTheSecondChildOutOfTheMergedRow(wizard.Page.Files);
 		}
 	}
 }

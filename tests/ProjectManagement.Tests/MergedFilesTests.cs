@@ -32,13 +32,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		/// </summary>
 		(IProjectWizardData, OneStepViewModel, FilesViewModel) NewProjectWizardWithFilesMerged(IMessageService messages, params string[] moreFiles)
 		{
-			StartPluginRegistry();
-			var data = _projectManagement.CreateNewProjectWizardData();
-			data.ProjectName = "Manual";
-			data.SelectedProjectTemplate = _projectManagement.ProjectsProvider.ImportProjectTemplate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prepare.sdltpl")).FilePath;
-			var window = _container.GetInstance<IStudioWindow>();
-			Assert.NotEqual(IntPtr.Zero, window.NativeWindow.Handle);
-			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			var data = NewProjectWizardData(StartNewProjectWizards());
 			var wizard = new Mock<IWizard<IProjectWizardData>>();
 			wizard.Setup(w => w.MessageService).Returns(messages);
 			var site = new Mock<IWizardPageSite<IProjectWizardData>>();
@@ -47,11 +41,34 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var (page, files) = new OneStepViewModelBuilder().Build(site.Object, new ProjectReferenceProvider(_projectManagement));
 			page.Load();
 			files.FileDataController.OnLoaded();
-			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder,
-				new[] { WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") }.Concat(moreFiles).ToArray())));
+			MergeFiles(files, moreFiles);
+			return (data, page, files);
+		}
+
+		/// <summary>
+		/// A JSON and a PO file (and <paramref name="moreFiles"/>) added on the new project wizard's files part, all selected
+		/// and merged by its merge command.
+		/// </summary>
+		void MergeFiles(FilesViewModel files, params string[] moreFiles)
+		{
+			AddFiles(files, new[] { WriteFile("a.json", "{\"hint\": \"Press the red button.\"}"), WriteFile("b.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n") }.Concat(moreFiles).ToArray());
 			files.IsSelectedAllChecked = true;
 			files.MergeFilesCommand.Execute(null);
-			return (data, page, files);
+		}
+
+		/// <summary>
+		/// The remove button of the row of three merged files (<see cref="MergeFiles"/> with c.json) takes the child selected
+		/// under it, the second, out of the merged file, back into the list.
+		/// </summary>
+		void TakeTheSecondChildOutOfTheMergedRow(FilesViewModel files)
+		{
+			var row = files.ProjectFiles.Single();
+			row.SelectedMergedFile = row.ChildFiles[1];
+
+			row.RemoveMergedFileCommand.Execute(null);
+
+			Assert.Equal(new[] { "a", "b.po" }, files.ProjectFiles.Select(file => file.FileName));
+			Assert.Equal(new[] { "a.json", "c.json" }, files.ProjectFiles[0].ChildFiles.Select(file => file.FileName));
 		}
 
 		/// <summary>
@@ -125,8 +142,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var (data, _, files) = NewProjectWizardWithFilesMerged(messages.Object);
 			Assert.Equal(new[] { "a" }, files.ProjectFiles.Select(file => file.FileName));
 			Assert.Equal(new[] { "a.json", "b.po" }, files.ProjectFiles.Single().ChildFiles.Select(file => file.FileName));
-			WaitFor(GlobalServices.JobService.ScheduleJob(new AddFileJobRequest(files.FileDataController.FileData, files.FileDataController.SelectedFolder,
-				new[] { WriteFile("c.json", "{\"hint\": \"Open the cover.\"}") })));
+			AddFiles(files, WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
 
 			files.IsSelectedAllChecked = true;
 			files.MergeFilesCommand.Execute(null);
@@ -144,13 +160,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		public void AFileRemovedFromItsMergedFilesRowInTheNewProjectWizardIsListedAgain()
 		{
 			var (_, _, files) = NewProjectWizardWithFilesMerged(Mock.Of<IMessageService>(), WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
-			var row = files.ProjectFiles.Single();
-			row.SelectedMergedFile = row.ChildFiles[1];
 
-			row.RemoveMergedFileCommand.Execute(null);
-
-			Assert.Equal(new[] { "a", "b.po" }, files.ProjectFiles.Select(file => file.FileName));
-			Assert.Equal(new[] { "a.json", "c.json" }, files.ProjectFiles[0].ChildFiles.Select(file => file.FileName));
+			TakeTheSecondChildOutOfTheMergedRow(files);
 		}
 
 		/// <summary>
