@@ -136,5 +136,25 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			MergeFiles(wizard.Page.Files, WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
 			TakeTheSecondChildOutOfTheMergedRow(wizard.Page.Files);
 		}
+
+		/// <summary>
+		/// Two new project wizards open (the wizard is shown modeless): a child taken out of a merged row in one is not
+		/// added to the other's file list.
+		/// </summary>
+		[Fact]
+		public void AChildTakenOutOfAMergedRowInOneNewProjectWizardLeavesAnotherOpenWizardsFileListAsItWas()
+		{
+			var template = StartNewProjectWizards();
+			var (other, _) = ShowNewProjectWizard(template);
+			other.Page.Loaded();
+			AddFiles(other.Page.Files, WriteFile("x.json", "{\"hint\": \"Lift the lid.\"}"));
+			var (wizard, _) = ShowNewProjectWizard(template);
+			wizard.Page.Loaded();
+			MergeFiles(wizard.Page.Files, WriteFile("c.json", "{\"hint\": \"Open the cover.\"}"));
+
+			TakeTheSecondChildOutOfTheMergedRow(wizard.Page.Files);
+
+			Assert.Equal(new[] { "x.json" }, other.Page.Files.ProjectFiles.Select(file => file.FileName));
+		}
 	}
 }

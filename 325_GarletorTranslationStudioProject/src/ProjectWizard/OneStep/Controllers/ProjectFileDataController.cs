@@ -43,7 +43,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 			_directoryWrapper = directoryWrapper;
 			_logger = loggerFactory?.CreateLogger<ProjectFileDataController>();
 			_studioTelemetryRegistrationService = studioTelemetryRegistrationService;
-			// A merged file's row asks for the child selected under it to be taken out.
+			// A merged file's row of any open wizard asks for the child selected under it to be taken out; this wizard takes out its own project's only.
 			_removeFileFromMergedFileEvent = eventAggregator.GetEvent<RemoveFileFromMergedFileEvent>()
 				.Subscribe(e => RemoveFileFromMergedFile(e.ProjectFile?.File));
 		}
@@ -102,7 +102,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Con
 
 		public void RemoveFileFromMergedFile(IProjectFile projectFile)
 		{
-			if (projectFile is ITranslatableFile translatableFile)
+			if (projectFile is ITranslatableFile translatableFile && translatableFile.Project == Project)
 			{
 				FileData.RemoveFileFromMergedFile(translatableFile);
 			}
