@@ -135,6 +135,30 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// The scan notes the last file's encoding on the file type, which the conversion suggests to every file of it: a
+        /// UTF-8 file without a byte order mark is still read as UTF-8 when a UTF-16 file with its mark comes after it.
+        /// </summary>
+        [Fact]
+        public void EachTextFileIsConvertedInItsOwnEncoding()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0], ("a.txt", "Close the café’s lid.\n"));
+                var utf16 = Path.Combine(api.Folder, "in", "b.txt");
+                File.WriteAllText(utf16, "Open the naïve cover.\n", Encoding.Unicode);
+                project.AddFiles(new[] { utf16 });
+                var source = project.GetSourceLanguageFiles();
+                Run(project, "Scan", source);
+
+                Run(project, "Conversion", source);
+
+                var converted = new FileBasedProject(project.FilePath).GetSourceLanguageFiles();
+                Assert.Contains("Close the café’s lid.", File.ReadAllText(converted.Single(f => f.Name.StartsWith("a.txt")).LocalFilePath));
+                Assert.Contains("Open the naïve cover.", File.ReadAllText(converted.Single(f => f.Name.StartsWith("b.txt")).LocalFilePath));
+            }
+        }
+
         [Fact]
         public void TheAnalysisCountsTheTwoSentencesOfTheMemoryAsExactMatchesAndTheThirdAsNew()
         {

@@ -15,7 +15,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Conversion
     /// <remarks>
     /// <para>
     /// <see cref="ConversionTask"/> extends the <see cref="AbstractFileLevelAutomaticTaskImplementation"/>
-    /// abstract class that is a base for all file level tasks which are executed in parallel.
+    /// abstract class that is a base for all file level tasks, whose files are processed one after another.
     /// </para>
     /// </remarks>
     internal class ConversionTask : AbstractFileLevelAutomaticTaskImplementation

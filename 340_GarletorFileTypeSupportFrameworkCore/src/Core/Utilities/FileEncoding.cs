@@ -68,13 +68,13 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
             {
                 return new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.BigEndianUnicode), DetectionLevel.Certain);
             }
-            if (suggestedCodepage != null && suggestedCodepage.IsValid && suggestedCodepage.IsSupported)
-            {
-                return new Pair<Codepage, DetectionLevel>(suggestedCodepage, DetectionLevel.Likely);
-            }
             if (IsValidUtf8(bytes))
             {
                 return new Pair<Codepage, DetectionLevel>(new Codepage(new UTF8Encoding(false)), DetectionLevel.Likely);
+            }
+            if (suggestedCodepage != null && suggestedCodepage.IsValid && suggestedCodepage.IsSupported)
+            {
+                return new Pair<Codepage, DetectionLevel>(suggestedCodepage, DetectionLevel.Guess);
             }
             var ansi = Encoding.GetEncoding(GetDefaultAnsiCodepage(CultureInfo.CurrentCulture));
             return new Pair<Codepage, DetectionLevel>(new Codepage(ansi), DetectionLevel.Guess);
