@@ -161,8 +161,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Wizard
 		public bool Next()
 		{
 			var page = CurrentPage?.WizardPage;
-			int next = NextAvailable(_current);
-			if (page == null || next < 0 || !page.OnNext())
+			int next;
+			if (page == null || !page.OnNext() || (next = NextAvailable(_current)) < 0)
 			{
 				return false;
 			}

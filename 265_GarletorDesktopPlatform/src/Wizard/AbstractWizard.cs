@@ -174,8 +174,8 @@ namespace Garletor.Desktop.Platform.Wizard
 		public bool Next()
 		{
 			var page = CurrentPage?.WizardPage;
-			int next = NextAvailable(_current);
-			if (page == null || next < 0 || !page.OnNext())
+			int next;
+			if (page == null || !page.OnNext() || (next = NextAvailable(_current)) < 0)
 			{
 				return false;
 			}

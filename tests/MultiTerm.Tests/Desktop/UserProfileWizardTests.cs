@@ -84,23 +84,10 @@ namespace Garletor.MultiTerm.Tests.Desktop
         [Fact]
         public void The_wizard_the_action_shows_has_the_export_pages_name_field_inside_the_form()
         {
-            // File > Manage user profiles: the action shows the wizard over the window's form; Export is its default
-            // choice, so Next shows the export page.
-            var window = new Mock<IStudioWindow>();
-            var action = new ManageUserProfilesAction();
-            action.Init(window.Object);
+            // Export is the wizard's default choice, so Next shows the export page.
             Rectangle client = Rectangle.Empty, field = Rectangle.Empty, shown = Rectangle.Empty;
-            var timer = new Timer { Interval = 200 };
-            int ticks = 0;
-            timer.Tick += (sender, e) =>
+            ManageUserProfiles(form =>
             {
-                var form = Application.OpenForms.OfType<WizardWinForm<IUserProfileWizardData>>().FirstOrDefault(open => open.Visible);
-                if (form == null && ++ticks < 100)
-                {
-                    return;
-                }
-                timer.Stop();
-                timer.Dispose();
                 ((Button)form.Controls.Find("_nextButton", true).Single()).PerformClick();
                 Application.DoEvents();
                 // The field's bounds in the form's coordinates, and the part of them that each control it lies in shows.
@@ -113,14 +100,53 @@ namespace Garletor.MultiTerm.Tests.Desktop
                     shown.Offset(parent.Location);
                 }
                 client = form.ClientRectangle;
+            });
+
+            Assert.Equal(field, shown);
+            Assert.True(client.Contains(field), "the Name field at " + field + " lies outside the form's " + client);
+        }
+
+        [Fact]
+        public void Change_chosen_Next_shows_the_backup_page()
+        {
+            bool backupPage = false;
+            ManageUserProfiles(form =>
+            {
+                ((RadioButton)form.Controls.Find("_changeProfileRadioButton", true).Single()).Checked = true;
+                ((Button)form.Controls.Find("_nextButton", true).Single()).PerformClick();
+                Application.DoEvents();
+                backupPage = form.Controls.Find("_backupFilePathTextBox", true).Any();
+            });
+
+            Assert.True(backupPage, "Next after Change shows another page than the backup page");
+        }
+
+        /// <summary>
+        /// File > Manage user profiles: the action shows the wizard over the window's form; once it shows, the user
+        /// works in the wizard's form, which is then closed.
+        /// </summary>
+        private static void ManageUserProfiles(Action<WizardWinForm<IUserProfileWizardData>> user)
+        {
+            var window = new Mock<IStudioWindow>();
+            var action = new ManageUserProfilesAction();
+            action.Init(window.Object);
+            var timer = new Timer { Interval = 200 };
+            int ticks = 0;
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<WizardWinForm<IUserProfileWizardData>>().FirstOrDefault(open => open.Visible);
+                if (form == null && ++ticks < 100)
+                {
+                    return;
+                }
+                timer.Stop();
+                timer.Dispose();
+                user(form);
                 form.Close();
             };
             timer.Start();
 
             action.Execute();
-
-            Assert.Equal(field, shown);
-            Assert.True(client.Contains(field), "the Name field at " + field + " lies outside the form's " + client);
         }
     }
 }
