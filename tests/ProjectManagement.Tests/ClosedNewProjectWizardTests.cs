@@ -8,6 +8,8 @@ using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
 using Garletor.Platform.Interfaces.UI;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using Garletor.TranslationStudio.Common.AddFilesControl;
+using Garletor.TranslationStudio.Common.AddFilesControl.Events;
 using Garletor.TranslationStudio.Common.Jobs;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep;
 using Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Services;
@@ -155,6 +157,35 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			TakeTheSecondChildOutOfTheMergedRow(wizard.Page.Files);
 
 			Assert.Equal(new[] { "x.json" }, other.Page.Files.ProjectFiles.Select(file => file.FileName));
+		}
+
+		/// <summary>
+		/// New Folder on a new project wizard's files part, the root selected (what its command does after its dialog's OK):
+		/// the folder is made and added to the project without an error, the root's node has it, and the files part is told
+		/// of it and selects it.
+		/// </summary>
+		[Fact]
+		public void NewFolderOnANewProjectWizardsFilesPartAddsTheFolderUnderTheRoot()
+		{
+			var template = StartNewProjectWizards();
+			var messages = new Mock<IMessageService>();
+			GlobalServices.Context.RegisterService(messages.Object, typeof(IMessageService));
+			var (wizard, _) = ShowNewProjectWizard(template);
+			wizard.Page.Loaded();
+			var files = wizard.Page.Files;
+			var root = files.FileDataController.SelectedFolder;
+			object added = null;
+
+			using (_container.GetInstance<IEventAggregator>().GetEvent<ProjectFoldersChangedEvent>().Subscribe(e => added = e.Action == FoldersChangedAction.Added ? e.Value : added))
+			using (CloseEndedJobDialogs())
+			{
+				files.FileDataController.CreateFolder(root, "docs");
+			}
+
+			messages.Verify(m => m.ShowError(It.IsAny<string>()), Times.Never);
+			Assert.Same(root.SubFolder("docs"), added);
+			Assert.Equal(new[] { "docs" }, ((ProjectDirectory)files.ProjectFolders.Single()).Items.Select(folder => folder.Name));
+			Assert.Same(added, files.SelectedProjectDirectory.Folder);
 		}
 	}
 }

@@ -102,7 +102,10 @@ namespace Garletor.TranslationStudio.Common.Files
 		/// </summary>
 		public ICollection<IProjectFile> AddFilesFromFolder(string sourceFolder, Folder targetFolder, bool recursive, ICollection<string> badFiles)
 		{
-			var added = AddFolderFiles(sourceFolder, targetFolder ?? _root, recursive, badFiles);
+			// A path that is not rooted names a folder New Folder made: in the source language's folder of the project's local
+			// data folder, at the target folder's path.
+			var path = Path.IsPathRooted(sourceFolder) ? sourceFolder : Path.Combine(Project.LocalDataFolder, Project.SourceLanguage.IsoAbbreviation, (targetFolder ?? _root).FullPath, sourceFolder);
+			var added = AddFolderFiles(path, targetFolder ?? _root, recursive, badFiles);
 			OnFoldersChanged();
 			OnFilesChanged();
 			return added;
