@@ -159,6 +159,30 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        /// <summary>
+        /// A Windows-1252 file whose accented letter lies in its last bytes is no UTF-8, neither by itself nor when the
+        /// conversion suggests it the UTF-8 the scan found for a BOM-less UTF-8 file after it.
+        /// </summary>
+        [Fact]
+        public void AWindows1252TextFileIsNotReadAsUtf8BeforeAUtf8File()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api, new (IFileBasedTranslationMemory, bool)[0]);
+                var windows1252 = Path.Combine(api.Folder, "a.txt");
+                File.WriteAllText(windows1252, "Hola, señor", Encoding.GetEncoding(1252));
+                project.AddFiles(new[] { windows1252, api.WriteFile("b.txt", "Close the café’s lid.\n") });
+                var source = project.GetSourceLanguageFiles();
+                Run(project, "Scan", source);
+
+                Run(project, "Conversion", source);
+
+                var converted = new FileBasedProject(project.FilePath).GetSourceLanguageFiles();
+                Assert.Contains("Hola, señor", File.ReadAllText(converted.Single(f => f.Name.StartsWith("a.txt")).LocalFilePath));
+                Assert.Contains("Close the café’s lid.", File.ReadAllText(converted.Single(f => f.Name.StartsWith("b.txt")).LocalFilePath));
+            }
+        }
+
         [Fact]
         public void TheAnalysisCountsTheTwoSentencesOfTheMemoryAsExactMatchesAndTheThirdAsNew()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -16,7 +17,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
 
         /// <summary>
         /// The encoding of the file: certain from a byte order mark, likely when the content is valid UTF-8 (or pure ASCII),
-        /// else <paramref name="suggestedEncoding"/> (or the system's ANSI codepage) as a guess.
+        /// else <paramref name="suggestedEncoding"/> unless it is UTF-8 (or the system's ANSI codepage) as a guess.
         /// </summary>
         public static Pair<Codepage, DetectionLevel> Detect(string filePath, Encoding suggestedEncoding, out string lineBreakType, out bool hasUtf8Bom)
         {
@@ -36,7 +37,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
                 }
             }
             hasUtf8Bom = sample.Length >= 3 && sample[0] == 0xEF && sample[1] == 0xBB && sample[2] == 0xBF;
-            var result = DetectFromBytes(sample, suggestedEncoding == null ? null : new Codepage(suggestedEncoding), hasUtf8Bom);
+            var result = DetectFromBytes(sample, suggestedEncoding == null ? null : new Codepage(suggestedEncoding), hasUtf8Bom, new FileInfo(filePath).Length > sample.Length);
             lineBreakType = DetectLineBreak(result.First.Encoding ?? Encoding.UTF8, sample);
             return result;
         }
@@ -54,7 +55,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
             return (culture ?? CultureInfo.InvariantCulture).TextInfo.ANSICodePage;
         }
 
-        private static Pair<Codepage, DetectionLevel> DetectFromBytes(byte[] bytes, Codepage suggestedCodepage, bool hasUtf8Bom)
+        private static Pair<Codepage, DetectionLevel> DetectFromBytes(byte[] bytes, Codepage suggestedCodepage, bool hasUtf8Bom, bool cutShort)
         {
             if (hasUtf8Bom)
             {
@@ -68,11 +69,11 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
             {
                 return new Pair<Codepage, DetectionLevel>(new Codepage(Encoding.BigEndianUnicode), DetectionLevel.Certain);
             }
-            if (IsValidUtf8(bytes))
+            if (IsValidUtf8(bytes, cutShort))
             {
                 return new Pair<Codepage, DetectionLevel>(new Codepage(new UTF8Encoding(false)), DetectionLevel.Likely);
             }
-            if (suggestedCodepage != null && suggestedCodepage.IsValid && suggestedCodepage.IsSupported)
+            if (suggestedCodepage != null && suggestedCodepage.IsValid && suggestedCodepage.IsSupported && suggestedCodepage.Encoding.CodePage != Encoding.UTF8.CodePage)
             {
                 return new Pair<Codepage, DetectionLevel>(suggestedCodepage, DetectionLevel.Guess);
             }
@@ -80,7 +81,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
             return new Pair<Codepage, DetectionLevel>(new Codepage(ansi), DetectionLevel.Guess);
         }
 
-        private static bool IsValidUtf8(byte[] bytes)
+        private static bool IsValidUtf8(byte[] bytes, bool cutShort)
         {
             var i = 0;
             while (i < bytes.Length)
@@ -109,8 +110,9 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
                 }
                 if (i + following >= bytes.Length)
                 {
-                    // A character cut off by the end of the sample does not count against UTF-8.
-                    return true;
+                    // A character cut off by the end of a sample that was cut short does not count against UTF-8 when its bytes
+                    // there are continuation bytes; the end of the whole file cuts off none.
+                    return cutShort && bytes.Skip(i + 1).All(c => (c & 0xC0) == 0x80);
                 }
                 for (var k = 1; k <= following; k++)
                 {
