@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -22,6 +21,7 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
         public static Pair<Codepage, DetectionLevel> Detect(string filePath, Encoding suggestedEncoding, out string lineBreakType, out bool hasUtf8Bom)
         {
             byte[] sample;
+            bool cutShort;
             using (var stream = File.OpenRead(filePath))
             {
                 sample = new byte[(int)Math.Min(SampleSize, stream.Length)];
@@ -35,9 +35,10 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
                     }
                     read += n;
                 }
+                cutShort = stream.Length > sample.Length;
             }
             hasUtf8Bom = sample.Length >= 3 && sample[0] == 0xEF && sample[1] == 0xBB && sample[2] == 0xBF;
-            var result = DetectFromBytes(sample, suggestedEncoding == null ? null : new Codepage(suggestedEncoding), hasUtf8Bom, new FileInfo(filePath).Length > sample.Length);
+            var result = DetectFromBytes(sample, suggestedEncoding == null ? null : new Codepage(suggestedEncoding), hasUtf8Bom, cutShort);
             lineBreakType = DetectLineBreak(result.First.Encoding ?? Encoding.UTF8, sample);
             return result;
         }
@@ -108,18 +109,18 @@ namespace Garletor.FileTypeSupport.Framework.Core.Utilities
                 {
                     return false;
                 }
-                if (i + following >= bytes.Length)
-                {
-                    // A character cut off by the end of a sample that was cut short does not count against UTF-8 when its bytes
-                    // there are continuation bytes; the end of the whole file cuts off none.
-                    return cutShort && bytes.Skip(i + 1).All(c => (c & 0xC0) == 0x80);
-                }
-                for (var k = 1; k <= following; k++)
+                for (var k = 1; k <= following && i + k < bytes.Length; k++)
                 {
                     if ((bytes[i + k] & 0xC0) != 0x80)
                     {
                         return false;
                     }
+                }
+                if (i + following >= bytes.Length)
+                {
+                    // A character cut off by the end of a sample that was cut short, its bytes there continuation bytes, does not
+                    // count against UTF-8; the end of the whole file cuts off none.
+                    return cutShort;
                 }
                 i += following + 1;
             }
