@@ -15,6 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 	{
 		internal const string Id = "SingleXsltBasedFileTypePreviewComponent";
 		private readonly SingleXsltBasedPreviewSettings _previewSettings;
+		private string _fileTypeId;
 		public override string FileTypePreviewComponentId => Id;
 		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
 
@@ -32,6 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 		/// </summary>
 		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
 		{
+			_fileTypeId = fileTypeId;
 			var previewTypesGroup = bundle.GetSettingsGroup(fileTypeId + "_PreviewTypes");
 			if (previewTypeId == null || !previewTypesGroup.ContainsSetting(previewTypeId))
 			{
@@ -42,8 +44,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 		}
 
 		/// <summary>
-		/// Writes to a group named after the preview type itself, not the "_PreviewTypes" group
-		/// used for reading, so saved values are not where InitializeSettings looks.
+		/// Writes to the same "_PreviewTypes" group that InitializeSettings reads from, using the
+		/// file type given there.
 		/// </summary>
 		public override void SaveSettingsToBundle(JsonSettingsBundle bundle, string previewTypeId)
 		{
@@ -51,7 +53,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 			{
 				return;
 			}
-			var previewTypeSetting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			var groupName = _fileTypeId != null ? _fileTypeId + "_PreviewTypes" : previewTypeId;
+			var previewTypeSetting = bundle.GetSettingsGroup(groupName).GetSetting<JObject>(previewTypeId);
 			// A preview type with no stored object gets an empty one, so SaveTo always has a
 			// target.
 			if (previewTypeSetting.Value == null)
