@@ -105,6 +105,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
 
 		private readonly XsltPackageBasedPreviewSettings _previewSettings;
+		private string _fileTypeId;
 
 		public XsltPackageBasedFileTypePreviewComponent()
 		{
@@ -117,6 +118,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 		/// </summary>
 		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
 		{
+			_fileTypeId = fileTypeId;
 			var previewTypes = bundle.GetSettingsGroup($@"{fileTypeId}_PreviewTypes");
 			if (previewTypeId is object && previewTypes.ContainsSetting(previewTypeId))
 			{
@@ -126,15 +128,14 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 		}
 
 		/// <summary>
-		/// Saving uses a group named after the preview type itself, not the "_PreviewTypes" group
-		/// read in InitializeSettings.
+		/// Saving uses the "_PreviewTypes" group read in InitializeSettings.
 		/// </summary>
 		public override void SaveSettingsToBundle(JsonSettingsBundle bundle, string previewTypeId)
 		{
 			if (previewTypeId is null)
 				return;
 
-			var setting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			var setting = bundle.GetSettingsGroup(_fileTypeId != null ? $@"{_fileTypeId}_PreviewTypes" : previewTypeId).GetSetting<JObject>(previewTypeId);
 			// SaveTo writes into the existing object, so one must exist before it is called.
 			if (setting.Value is null)
 				setting.Value = new JObject();
@@ -230,6 +231,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 				throw new FileTypeSupportException("Cannot create preview. Xslt not found.");
 			}
 
+			Directory.CreateDirectory(Path.GetDirectoryName(outputFileInTemp));
 			ExecuteTransformationAndCleanup(inputPath, tempDirectory, transformFile, outputFileInTemp, outputPath);
 		}
 
@@ -245,12 +247,12 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 					.Replace("&#8205;", "\u200D").Replace("&zwj;", "\u200D");
 				Filters.Xml.Preview.LanguageCloud.Common.PreviewXsltTransformation.Transform(tempDirectory, content, transformFile, outputFileInTemp, null, DtdProcessing.Ignore);
 
-				// Counts every file left in the temp folder, which at least includes the
-				// stylesheet and the generated HTML.
+				// Lists every file left in the temp folder, which at least includes the generated
+				// HTML and, for packages, the stylesheet.
 				var filesCreated = DirectoryHelpers.GetAllFilesRecursively(tempDirectory);
-				// More than two files means the transform left extra output, so the whole folder
-				// is zipped; otherwise only the single HTML is written.
-				if (filesCreated.Count > 2)
+				// More than one file besides the stylesheet means the transform left extra output,
+				// so the whole folder is zipped; otherwise only the single HTML is written.
+				if (filesCreated.Count(f => !string.Equals(Path.GetFullPath(f), Path.GetFullPath(transformFile), StringComparison.OrdinalIgnoreCase)) > 1)
 				{
 					// The HTML is rewritten in place so the zipped copy holds the processed
 					// version.
@@ -336,6 +338,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
 
 		private readonly Settings.SingleXsltBasedPreviewSettings _previewSettings;
+		private string _fileTypeId;
 
 		public SingleXsltBasedFileTypePreviewComponent()
 		{
@@ -344,6 +347,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 
 		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
 		{
+			_fileTypeId = fileTypeId;
 			var previewTypes = bundle.GetSettingsGroup($@"{fileTypeId}_PreviewTypes");
 			if (previewTypeId is object && previewTypes.ContainsSetting(previewTypeId))
 			{
@@ -355,7 +359,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.XsltPreview
 		public override void SaveSettingsToBundle(JsonSettingsBundle bundle, string previewTypeId)
 		{
 			if (previewTypeId is null) return;
-			var setting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			var setting = bundle.GetSettingsGroup(_fileTypeId != null ? $@"{_fileTypeId}_PreviewTypes" : previewTypeId).GetSetting<JObject>(previewTypeId);
 			if (setting.Value is null)
 				setting.Value = new JObject();
 			_previewSettings.SaveTo(setting.Value);
