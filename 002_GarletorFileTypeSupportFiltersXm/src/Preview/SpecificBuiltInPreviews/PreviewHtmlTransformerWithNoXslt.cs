@@ -26,6 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.SpecificBuiltInPreviews
 			{
 				new FastZip{CreateEmptyDirectories = true}.ExtractZip(settings.FilePath, tempDirectory, null);
 			}
+			Directory.CreateDirectory(outputDirectoryInTemp);
 
 			// The temporary folder is deleted only inside this call; an exception during
 			// extraction leaves it behind.
