@@ -510,7 +510,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
             {
                 if (maximumTextLength != -1)
                 {
-                    int allowedLen = ApplyExpansionLimit(match.Index - lastLocation, expansionLimit, maximumTextLength - (pseudoTranslation.Length + match.Length));
+                    int allowedLen = ApplyExpansionLimit(match.Index - lastLocation, expansionLimit, Math.Max(0, maximumTextLength - (pseudoTranslation.Length + match.Length)));
                     // Each gap becomes exactly allowedLen '$' characters.
                     pseudoTranslation += GenerageDummyDolarString(allowedLen);
                 }
