@@ -22,6 +22,15 @@ namespace Garletor.MultiTerm.COM
         private Garletor.MultiTerm.Core.Common.DataContainers.ServerInfo _ServerInfo = new Garletor.MultiTerm.Core.Common.DataContainers.ServerInfo();
 
         /// <summary>
+        /// A public parameterless constructor is needed so COM clients can create the object. It
+        /// keeps the core object made by the field initializer.
+        /// </summary>
+        public ServerInfo()
+        {
+
+        }
+
+        /// <summary>
         /// Constructor for internal use.
         /// </summary>
         /// <param name="coreServerInfo"></param>
