@@ -340,10 +340,12 @@ namespace Garletor.MultiTerm.Desktop.Platform
 				_control.SaveState();
 
 			// The field is assigned before the event, so handlers see the new configuration.
+			IDockingViewConfigurationReference previousConfiguration = _activeConfiguration;
 			_activeConfiguration = configuration;
 			// When a handler cancels, updates resume and the layout below is not rebuilt.
 			if (!ActiveConfigurationUpdating.RaiseCancelable(this))
 			{
+				_activeConfiguration = previousConfiguration;
 				ResumeControlUpdates();
 				return;
 			}
