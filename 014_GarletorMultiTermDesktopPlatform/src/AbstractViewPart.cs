@@ -24,6 +24,7 @@ namespace Garletor.MultiTerm.Desktop.Platform
         /// </summary>
         private IViewPartSite _site;
         private bool _lazyRefresh;
+        private bool _inLazyRefresh;
         #endregion
 
         #region IViewPart implementation
@@ -189,9 +190,20 @@ namespace Garletor.MultiTerm.Desktop.Platform
             // read.
             if (ViewPartSite.IsInView)
             {
-                // This calls the virtual Refresh, so an override of Refresh that itself calls
-                // RefreshLazily keeps calling itself while the part is in view.
-                Refresh();
+                // This calls the virtual Refresh once; a nested call from an override of Refresh
+                // does not call it again.
+                if (!_inLazyRefresh)
+                {
+                    _inLazyRefresh = true;
+                    try
+                    {
+                        Refresh();
+                    }
+                    finally
+                    {
+                        _inLazyRefresh = false;
+                    }
+                }
             }
             else
             {
