@@ -359,17 +359,17 @@ namespace Garletor.MultiTerm.Desktop.Platform
 
         /// <summary>
         /// Picks the successor for a part being removed: first a visible, initialized
-        /// AbstractViewPart in the order parts were added, otherwise any other part, and null when
-        /// none is left.
+        /// AbstractViewPart in the order parts were added, otherwise any other available part, and
+        /// null when none is left.
         /// </summary>
         private IViewPartReference GetViewPartToActivate(IViewPartReference viewPartBeingRemoved)
         {
             // first find the first instantiated viewpart, in order the view part was added to the view
             foreach (IViewPartReference vp in _viewPartsList)
             {
-                // An unavailable part can be returned, and the ActiveViewPart setter then throws
-                // InvalidOperationException.
-                if (vp != viewPartBeingRemoved && vp.IsInitialized && vp.ViewPart != null && vp.ViewPart is AbstractViewPart AVP && AVP.IsVisible)
+                // Only available parts are returned, since the ActiveViewPart setter rejects
+                // unavailable ones.
+                if (vp != viewPartBeingRemoved && vp.Available && vp.IsInitialized && vp.ViewPart != null && vp.ViewPart is AbstractViewPart AVP && AVP.IsVisible)
                     return vp;
             }
 
@@ -377,7 +377,7 @@ namespace Garletor.MultiTerm.Desktop.Platform
 
             foreach (IViewPartReference vp in _viewPartsList)
             {
-                if (vp != viewPartBeingRemoved)
+                if (vp != viewPartBeingRemoved && vp.Available)
                     return vp;
             }
 
