@@ -79,7 +79,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Extensions
             if (urlNode != null)
             {
                 // Find specific culture url.
-                var cultureXpath = _culturePath + string.Format(_id, urlCulture);
+                var cultureXpath = "." + _culturePath + string.Format(_id, urlCulture);
                 var cultureNode = urlNode.SelectSingleNode(cultureXpath);
 
                 // Get current culture url.
