@@ -328,7 +328,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 			{
 				// When itemId is not found, this index places the new item before the current last
 				// item.
-				index = _items.Count - 1;
+				index = Math.Max(_items.Count - 1, 0);
 			}
 			
 			if(OnBeforeItemAdded(item, index))
@@ -515,9 +515,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
         {
             // Items are removed from the end so each index stays valid, and handlers see indices
             // counting down.
-            while(_items.Count > 0)
+            for(int index = _items.Count - 1; index >= 0; index--)
             {
-                int index = _items.Count - 1;
                 ICommandBarItem itemToRemove = _items[index];
 
                 if(OnBeforeItemRemoved(itemToRemove, index))
