@@ -151,8 +151,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 		/// <param name="id">Dynamic Action ID</param>
 		public void UnregisterDynamicAction(string id)
 		{
-			// Unknown IDs are ignored. Shortcut mappings for the removed info are not cleared
-			// here.
+			// Unknown IDs are ignored. Shortcut mappings for the removed info are cleared along
+			// with it.
 			if (_actionInfoList.Contains(id))
 			{
 				IActionInfo actionInfo = _actionInfoList[id];
@@ -607,6 +607,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 		private void RemoveActionInfo(IActionInfo actionInfo)
 		{
 			_actionInfoList.Remove(actionInfo);
+			foreach (var actionList in _shortcutMappings.Values)
+			{
+				actionList.Remove(actionInfo);
+			}
 		}
 
 		/// <summary>
