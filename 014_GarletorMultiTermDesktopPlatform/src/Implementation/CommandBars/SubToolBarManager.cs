@@ -191,10 +191,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
         public void Remove(IToolBar toolBar)
         {
             SubToolBar subToolBar;
-            if (_wrappers.TryGetValue(toolBar, out subToolBar))
+            IToolBar key = Unwrap(toolBar);
+            if (_wrappers.TryGetValue(key, out subToolBar))
             {
                 _parentToolBarManager.RemoveSubToolBar(subToolBar);
-                _wrappers.Remove(toolBar);
+                _wrappers.Remove(key);
             }
             else
             {
@@ -204,12 +205,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
 
         public void Remove(string toolBarId)
         {
-            // Looked up before removal because the parent no longer returns it afterwards; the
-            // cast yields null unless the parent returned a wrapper.
-            SubToolBar subToolBar= _parentToolBarManager[toolBarId] as SubToolBar;
+            // Looked up before removal because the parent no longer returns it afterwards; a
+            // wrapper is unwrapped to the parent toolbar used as the cache key.
+            IToolBar toolBar = Unwrap(_parentToolBarManager[toolBarId]);
             _parentToolBarManager.Remove(toolBarId);
-            if (subToolBar != null)
-                _wrappers.Remove(subToolBar.ParentCommandBar);
+            if (toolBar != null)
+                _wrappers.Remove(toolBar);
         }
 
 		public void Update(bool force)
