@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace Garletor.MultiTerm.Desktop.Platform.Implementation
@@ -74,11 +75,15 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         {
             if (_isAltKeyCode == true)
             {
-                if (AltKeyCodes != null)
+                EventHandler handlers = AltKeyCodes;
+                if (handlers != null)
                 {
                     // Raised asynchronously on a thread-pool thread with a null sender, so
                     // handlers must marshal to the UI thread themselves.
-                    AltKeyCodes.BeginInvoke(null, EventArgs.Empty, ar => { }, null);
+                    foreach (EventHandler handler in handlers.GetInvocationList())
+                    {
+                        ThreadPool.QueueUserWorkItem(state => handler(null, EventArgs.Empty));
+                    }
                 }
             }
         }
