@@ -46,11 +46,17 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Notifications
             graphics.Dispose();
             brush.Dispose();
 
-            // Icon.FromHandle does not take ownership of the HICON, so the handle remains
-            // allocated after the icon is disposed.
+            // Icon.FromHandle does not take ownership of the HICON, so a copy is returned and
+            // the original handle is destroyed here.
             var iconHandle = bitmap.GetHicon();
-            var iconResult = Icon.FromHandle(iconHandle);
+            var handleIcon = Icon.FromHandle(iconHandle);
+            var iconResult = (Icon)handleIcon.Clone();
+            handleIcon.Dispose();
+            DestroyIcon(iconHandle);
             return iconResult;
         }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(System.IntPtr handle);
     }
 }
