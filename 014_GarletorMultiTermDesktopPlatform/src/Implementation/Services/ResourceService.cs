@@ -7,6 +7,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
     using System.Drawing;
     using System.Resources;
     using System.Collections;
+    using System.Runtime.InteropServices;
 
     using Microsoft.Win32;
 
@@ -28,6 +29,23 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         /// ".ImageResources" and so never collides with a string key.
         /// </summary>
         private Hashtable _imageResourceManagers = new Hashtable();
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
+        private static Icon ToIcon(Bitmap bmp)
+        {
+            // GetHicon creates a native icon handle that Icon.FromHandle does not take
+            // ownership of, so a clone that owns its own copy is returned and, as per docs,
+            // the handle is freed explicitly.
+            IntPtr bitmapHandle = bmp.GetHicon();
+            using (Icon wrapper = Icon.FromHandle(bitmapHandle))
+            {
+                Icon result = (Icon)wrapper.Clone();
+                DestroyIcon(bitmapHandle);
+                return result;
+            }
+        }
 
         /// <summary>
         /// Gets and sets the language for UI elements.
@@ -303,18 +321,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
             if (icon != null)
             {
                 Bitmap bmp = (Bitmap)icon;
-                // GetHicon creates a native icon handle that Icon.FromHandle does not take
-                // ownership of.
-                IntPtr bitmapHandle = bmp.GetHicon();
-
-                // This Icon wraps the handle without copying it, and the handle is released on the
-                // next step.
-                result = Icon.FromHandle(bitmapHandle);
-
-                // As per docs, when using GetHicon(), we need to explicitly free it.
-                NativeMethods.DeleteObject(bitmapHandle);
-
-                return result;
+                return ToIcon(bmp);
             }
             else
                 return null;
@@ -348,8 +355,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
             if (icon != null)
             {
                 Bitmap bmp = (Bitmap)icon;
-                // Unlike the Type overload, this handle from GetHicon is never released here.
-                return Icon.FromHandle(bmp.GetHicon());
+                return ToIcon(bmp);
             }
 
             return null;
@@ -382,7 +388,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
             if (icon != null)
             {
                 Bitmap bmp = (Bitmap)icon;
-                return Icon.FromHandle(bmp.GetHicon());
+                return ToIcon(bmp);
             }
 
             return null;
