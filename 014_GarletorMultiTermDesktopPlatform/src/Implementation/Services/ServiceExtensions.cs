@@ -97,12 +97,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
             // first check for exact match
             ServiceScopeRecord record = new ServiceScopeRecord(scope, viewId);
             List<ServiceDescriptor> descriptors;
+            List<Type> exactTypes = new List<Type>();
             if (ServiceDescriptors.TryGetValue(record, out descriptors))
             {
                 foreach (ServiceDescriptor descriptor in descriptors)
                 {
                     // Each factory call replaces any factory already registered for the interface.
                     context.RegisterServiceFactory(descriptor.ServiceInterfaceType, new PluginServiceFactory(descriptor)); 
+                    exactTypes.Add(descriptor.ServiceInterfaceType);
                 }
             }
 
@@ -114,6 +116,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                 {
                     foreach (ServiceDescriptor descriptor in descriptors)
                     {
+                        if (exactTypes.Contains(descriptor.ServiceInterfaceType))
+                            continue;
                         context.RegisterServiceFactory(descriptor.ServiceInterfaceType, new PluginServiceFactory(descriptor)); 
                     }
                 }
