@@ -123,17 +123,33 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         {
 			if (File.Exists(_filePath))
 			{
-				using (XmlReader reader = XmlReader.Create(_filePath))
+				bool headerRead = false;
+				try
 				{
-					// Find the profile root element.
-					reader.ReadToFollowing("UserProfile");
+					using (XmlReader reader = XmlReader.Create(_filePath))
+					{
+						// Find the profile root element.
+						if (reader.ReadToFollowing("UserProfile"))
+						{
+							// Localized strings...
+							_name = new LocalizableString(reader.GetAttribute("Name")).Content;
+							_description = new LocalizableString(reader.GetAttribute("Description")).Content;
 
-					// Localized strings...
-					_name = new LocalizableString(reader.GetAttribute("Name")).Content;
-					_description = new LocalizableString(reader.GetAttribute("Description")).Content;
+							// Get the well-known Id. This is in the root element.
+							_wellKnownId = reader.GetAttribute("WellKnownId");
+							headerRead = true;
+						}
+					}
+				}
+				catch (Exception ex)
+				{
+					GlobalServices.LoggingService.GetLogger(typeof(Platform.Services.IUserSettingsService).Name).Error("Error reading user profile header: " + _filePath, ex);
+				}
 
-					// Get the well-known Id. This is in the root element.
-					_wellKnownId = reader.GetAttribute("WellKnownId");
+				if (!headerRead)
+				{
+					_name = StringResources.UserProfile_Default_Name;
+					_description = StringResources.UserProfile_Default_Description;
 				}
 			}
 			else
