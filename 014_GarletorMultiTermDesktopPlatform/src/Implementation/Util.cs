@@ -134,20 +134,20 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         {
             public int cbSize;
             public int fMask;
-            public int hwnd;
+            public IntPtr hwnd;
             public string lpVerb;
             public string lpFile;
             public string lpParameters;
             public string lpDirectory;
             public int nShow;
-            public int hInstApp;
+            public IntPtr hInstApp;
             // Optional fields
-            public int lpIDList;
+            public IntPtr lpIDList;
             public string lpClass;
-            public int hkeyClass;
+            public IntPtr hkeyClass;
             public int dwHotKey;
-            public int hIcon;
-            public int hProcess;
+            public IntPtr hIcon;
+            public IntPtr hProcess;
         }
 
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential,
