@@ -212,8 +212,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Wizard
         }
 
         /// <summary>
-        /// Reuses the existing items by position, so the dictionary must have at least as many
-        /// entries as there are items.
+        /// Reuses the existing items by position, adding or removing items so the count matches
+        /// the dictionary.
         /// </summary>
         private void UpdateProgressHeaderItems(System.Collections.Specialized.IOrderedDictionary pages)
         {
@@ -224,7 +224,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Wizard
   
             foreach (System.Collections.DictionaryEntry page in pages)
             {
+                if (i >= _progressHeaderItems.Count)
+                    _progressHeaderItems.Add(new ProgressHeaderItem());
                 var item = _progressHeaderItems[i];
+                item.ItemName = (string)page.Key;
                 // Available pages are renumbered from 1 in order; unavailable ones become -1 and
                 // therefore are never first or last.
                 item.PageIndex = (bool)page.Value ? index++ : -1;
@@ -232,6 +235,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Wizard
                 item.TotalPages = totalPages;
                 i++;
             }
+            while (_progressHeaderItems.Count > i)
+                _progressHeaderItems.RemoveAt(i);
             RaisePropertyChanged(nameof(ProgressHeaderItems));
             CalculateProgressHeaderItemsSize(_actualWidth);
         }
