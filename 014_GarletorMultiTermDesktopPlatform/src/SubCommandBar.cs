@@ -277,7 +277,8 @@ namespace Garletor.MultiTerm.Desktop.Platform
 				// is 3 before the add, and Count - 1 = 3 after it.
 				if (OnBeforeItemAdded(commandBarAction, Items.Count))
 				{
-					Add (commandBarAction);
+					_parentCommandBar.Add(WrapItem(commandBarAction));
+					commandBarAction.Parent = this;
 					OnItemAdded (commandBarAction, Items.Count - 1);
 					// The result is read back by id through the indexer, so callers get the
 					// unwrapped item or the menu, tab or group wrapper, never the
@@ -467,7 +468,7 @@ namespace Garletor.MultiTerm.Desktop.Platform
 				if (OnBeforeItemRemoved(item, index))
 				{
 					_parentCommandBar.RemoveAt(index);
-					_itemWrappers.Remove (item);
+					_itemWrappers.Remove (item is SubCommandBarItem ? ((SubCommandBarItem)item).InnerItem : item);
 					OnItemRemoved (item, index);
 				}
 			}
@@ -534,9 +535,13 @@ namespace Garletor.MultiTerm.Desktop.Platform
 				// The index is taken from the parent's items, which match this bar's Items
 				// position for position.
 				var index = _parentCommandBar.Items.IndexOf (itemId);
-				_parentCommandBar.RemoveAt(index);
-				if (itemWrapper != null && OnBeforeItemRemoved(itemWrapper.InnerItem, index))
+				if (itemWrapper == null)
 				{
+					_parentCommandBar.RemoveAt(index);
+				}
+				else if (OnBeforeItemRemoved(itemWrapper.InnerItem, index))
+				{
+					_parentCommandBar.RemoveAt(index);
 					_itemWrappers.Remove (itemWrapper.InnerItem);
 					OnItemRemoved (itemWrapper.InnerItem, index);
 				}
@@ -569,12 +574,9 @@ namespace Garletor.MultiTerm.Desktop.Platform
 			public void Clear()
 			{
 				// Removes from the end so that the indices of the remaining items never shift
-				// between reads.
-				while (Items.Count > 0)
+				// between reads; an item whose removal a listener cancels stays.
+				for (var index = Items.Count - 1; index >= 0; index--)
 				{
-					// Items is rebuilt on each pass, so the count always reflects the removal just
-					// made.
-					var index = Items.Count - 1;
 					RemoveAt(index);
 				}
 			}
