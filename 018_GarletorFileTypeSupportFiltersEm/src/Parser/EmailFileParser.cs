@@ -61,7 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Parser
             {
                 // Uses the original encoding, which EmailParser fixes to UTF-8 before this parser
                 // is created.
-                var messageBytes = _fileProperties.FileConversionProperties.OriginalEncoding.Encoding.GetBytes(_emailMessage.Body);
+                var messageBytes = _fileProperties.FileConversionProperties.OriginalEncoding.Encoding.GetBytes(_emailMessage.Body ?? string.Empty);
 
                 ms.Write(messageBytes, 0, messageBytes.Length);
                 // HTML bodies go to the HTML sub-processor, and every other body type goes to
