@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Parser
         /// </summary>
         public IContextInfo CreateStandardContextInfo(EmailContextInfoType type, string code, string name)
         {
-            var info = _propertiesFactory.CreateContextInfo("Subject");
+            var info = _propertiesFactory.CreateContextInfo(type.ToString());
             info.Purpose = ContextPurpose.Information;
             info.DisplayColor = Color.LightGray;
             info.DisplayCode = code;
