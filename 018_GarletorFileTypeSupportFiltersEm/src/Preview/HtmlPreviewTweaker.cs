@@ -93,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 			var headerNode = HtmlDocument.DocumentNode.SelectSingleNode("html").SelectSingleNode("head");
 			// This selection is taken before the new meta nodes are appended, so only the old tags
 			// are matched and removed.
-			var metaNodes = headerNode.SelectNodes("meta");
+			var metaNodes = headerNode.SelectNodes("meta") ?? Enumerable.Empty<HtmlNode>();
 			metaNodes.FirstOrDefault(x => x.GetAttributeValue("http-equiv", "") == "X-UA-Compatible")?.Remove();
 			headerNode.ChildNodes.Append(compatibilityMetaNode);
 			// The generator name is matched case-insensitively, while http-equiv above is compared
