@@ -276,6 +276,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Logical.Component
                     }
                     else
                     {
+                        CellStyleFormattingWrapper nextCellFormat = ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle.Clone();
                         checked
                         {
                             // check for font color
@@ -307,7 +308,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Logical.Component
                         ReplaceRepeatedInfo(currentCellFormat, ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle);
 
                         // set the current format
-                        currentCellFormat = ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle.Clone();
+                        currentCellFormat = nextCellFormat;
                     }
                 }
             }
@@ -516,6 +517,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Logical.Component
                     }
                     else
                     {
+                        CellStyleFormattingWrapper nextCellStyle = ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle.Clone();
                         checked
                         {
                             if (bShowDefault && ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle.FontSize != 0)
@@ -543,6 +545,8 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Logical.Component
                                 ((CharPropertyWrapper)targetParagraphRun[index]).CellStyle.FontSize = 0;
                             }
                         }
+
+                        prevCellStyle = nextCellStyle;
                     }
                 }
             }
