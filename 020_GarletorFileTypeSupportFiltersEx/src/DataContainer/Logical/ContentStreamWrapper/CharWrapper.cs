@@ -469,19 +469,15 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Logical.ContentSt
                 FigureStyle.EndParagraphFormatWrap.EndParagraphSize = attrVal;
             }
 
-            // endfont is taken only once a complex-script or east-asian end font has already been
-            // read, so it depends on attribute order. It also replaces the whole end-paragraph
-            // wrapper, dropping the lang, size and fonts gathered so far and keeping only the
-            // Latin font.
-            if (FigureStyle.EndParagraphFormatWrap != null && (
-                FigureStyle.EndParagraphFormatWrap.EndParagraphComplexScriptTypeFace != null
-                || FigureStyle.EndParagraphFormatWrap.EndParagraphEastAsianTypeFace != null))
+            // endfont sets the Latin end-paragraph font, keeping the lang, size and fonts
+            // gathered so far.
+            if (attrName.Equals(RemoveAttrStartChars(" endfont=\"")))
             {
-                if (attrName.Equals(RemoveAttrStartChars(" endfont=\"")))
+                if (FigureStyle.EndParagraphFormatWrap == null)
                 {
                     FigureStyle.EndParagraphFormatWrap = new EndParagraphFormattingWrapper();
-                    FigureStyle.EndParagraphFormatWrap.EndParagraphLatinTypeFace = attrVal;
                 }
+                FigureStyle.EndParagraphFormatWrap.EndParagraphLatinTypeFace = attrVal;
             }
             if (attrName.Equals(RemoveAttrStartChars("paratype=\"")))
             {
