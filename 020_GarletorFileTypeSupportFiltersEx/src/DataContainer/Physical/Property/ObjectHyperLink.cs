@@ -55,10 +55,10 @@ namespace Garletor.FileTypeSupport.Filters.Excel.DataContainer.Physical.Property
 			.Append("xmlns:a").Append("=").Append("\"").Append("http://schemas.openxmlformats.org/drawingml/2006/main").Append("\"").Append(" ")
 			.Append("r:id").Append("=").Append("\"").Append(RId).Append("\"").Append(" ");
 
-			// The tooltip is appended only when non-empty and is written as stored, with no entity
-			// conversion here.
+			// The tooltip is appended only when non-empty and is written with XML entity
+			// conversion applied.
 			if (!string.IsNullOrEmpty(ScreenTip))
-				builder.Append("tooltip").Append("=").Append("\"").Append(ScreenTip).Append("\"").Append(" ");
+				builder.Append("tooltip").Append("=").Append("\"").Append(System.Security.SecurityElement.Escape(ScreenTip)).Append("\"").Append(" ");
 
 			builder.Append("/>");
 			// Returns the StringBuilder itself, not a string; callers get text via ToString.
