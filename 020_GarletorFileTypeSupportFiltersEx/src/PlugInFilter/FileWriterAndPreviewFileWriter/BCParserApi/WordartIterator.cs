@@ -22,9 +22,9 @@ namespace Garletor.FileTypeSupport.Filters.Excel.PlugInFilter.FileWriterAndPrevi
             // Holds the list returned by the content builder, which then replaces the word art's
             // paragraph list.
             ArrayList paragraphCollection = null;
-            // Parents are matched by type name. If the parent is none of these three kinds, this
+            // Parents are matched by type name. If the parent is none of these four kinds, this
             // method returns without building or attaching anything and raises no exception.
-            if (parent.GetType().Name.Equals("WorksheetWrapper") || parent.GetType().Name.Equals("ShapeGroupWrapper") || parent.GetType().Name.Equals("MacroSheetWrapper"))
+            if (parent.GetType().Name.Equals("WorksheetWrapper") || parent.GetType().Name.Equals("ShapeGroupWrapper") || parent.GetType().Name.Equals("MacroSheetWrapper") || parent.GetType().Name.Equals("ChartWrapper"))
             {
 
                 // A fresh word art wrapper is taken from the factory for each word art node.
