@@ -26,6 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel
             // The converter reads from a temporary copy whose name appends the modern extension to
             // the output path.
             var tempFile = outputFileProperties.OutputFilePath + ".xlsx";
+            var originalDeleted = false;
 
             try
             {
@@ -33,7 +34,18 @@ namespace Garletor.FileTypeSupport.Filters.Excel
                 // The original file is removed so the converter writes the legacy file at that
                 // path.
                 File.Delete(outputFileProperties.OutputFilePath);
+                originalDeleted = true;
                 ExcelHelper.ConvertXLSXToXLS(tempFile, outputFileProperties.OutputFilePath);
+            }
+            catch
+            {
+                // Puts the original output back from the copy when the conversion fails.
+                if (originalDeleted && File.Exists(tempFile))
+                {
+                    File.Copy(tempFile, outputFileProperties.OutputFilePath, true);
+                }
+
+                throw;
             }
             finally
             {
