@@ -173,9 +173,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
             SetAltTextMetadata(paragraphUnit, illustration);
             paragraphUnit.SetDefaultContextMetadata("AltTextType", "Description");
 
-            // Only a null description counts here; an empty string is not treated as form-control
-            // text, so no SheetName is added for it.
-            var isFormControl = illustration.AlternativeTextDescription == null;
+            // A null or empty description means the text came from the form-control context, so
+            // SheetName is added for it.
+            var isFormControl = string.IsNullOrEmpty(illustration.AlternativeTextDescription);
 
             if (isFormControl)
             {
