@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Formatti
         public Font FirstFormattingFont => _firstFormattingFont ?? (_firstFormattingFont = GetFirstFormattingFont());
 
         /// <summary>
-        /// When the cell format does not apply its font, the default font stands in rather than the
+        /// When the cell format does not apply its font, the first formatting font stands in rather than the
         /// format's own font.
         /// </summary>
         public Font GetCurrentCellFormattingFont()
@@ -30,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Formatti
             var formatIndex = _cellContext.Cell.FormatIndex;
             var cellFormat = _stylesContext.GetCellFormat(formatIndex);
 
-            return (cellFormat.ApplyFont == false) ? Font.Default : cellFormat.Font;
+            return (cellFormat.ApplyFont == false) ? FirstFormattingFont : cellFormat.Font;
         }
 
         /// <summary>
