@@ -13,9 +13,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Piv
         public bool IsHidden { get; set; }
 
         /// <summary>
-        /// The reference comes from the range's EndCell, despite the property's name.
+        /// The reference comes from the range's StartCell, the top-left cell.
         /// </summary>
-        public CellReference TopLeftCellReference => Location.EndCell;
+        public CellReference TopLeftCellReference => Location.StartCell;
 
         public string Name { get; set; }
 
