@@ -31,15 +31,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
         }
 
         /// <summary>
-        /// Unlike the cache route, this route also matches end tags. A timelineRef written with
-        /// separate start and end tags would have its timeline parsed twice.
+        /// As in the cache route, end tags are not matched, so a timelineRef written with separate
+        /// start and end tags has its timeline parsed once.
         /// </summary>
         public bool CanHandle(Entity entity)
         {
             if (!entity.LocalNameIs("timelineRef"))
                 return false;
 
-            return true;
+            return !entity.IsEndTag();
         }
 
         /// <summary>
