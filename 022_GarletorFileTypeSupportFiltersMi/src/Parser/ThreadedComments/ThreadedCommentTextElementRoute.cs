@@ -18,6 +18,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Threaded
         private readonly ThreadedCommentParagraphUnitOutputService _paragraphUnitOutputService;
         private readonly ExcelParserContext _excelParserContext;
         private readonly TextToAbstractMarkupDataConverter _textToAbstractMarkupDataConverter;
+        private int _storedTextCount;
 
         public ThreadedCommentTextElementRoute(ThreadedCommentTextContext threadedCommentTextContext, GarletorFrameworkService garletorFrameworkService, ThreadedCommentParagraphUnitOutputService paragraphUnitOutputService, ExcelParserContext excelParserContext, TextToAbstractMarkupDataConverter textToAbstractMarkupDataConverter)
         {
@@ -41,13 +42,18 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Threaded
         {
             // Only the end tag acts, since the text must already be stored by then; nothing is
             // output when comment extraction is turned off.
+            // Text counts only when something was stored since the previous text tag.
+            var storedTextCount = _threadedCommentTextContext.CurrentCommentsTextByAuthor.Count();
+            var hasNewText = storedTextCount > 0 && storedTextCount != _storedTextCount;
+            _storedTextCount = storedTextCount;
+
             if (entity.IsEndTag() && _excelParserContext.Settings.CommonSettings.ExtractCommentsForTranslation)
             {
                 var abstractMarkup = _garletorFrameworkService.CreateContainer();
 
-                // Last() throws if no text has been stored, for example when a text element is
-                // empty and ThreadedCommentTextRoute never ran.
-                var commentText = _threadedCommentTextContext.CurrentCommentsTextByAuthor.Last().CommentText;
+                // The last stored text is the one this text element held. An empty element stored
+                // none: its comment goes out empty, so the comments keep their places when written.
+                var commentText = hasNewText ? _threadedCommentTextContext.CurrentCommentsTextByAuthor.Last().CommentText : string.Empty;
 
                 // The converted pieces are added in order into one container, so a single comment
                 // becomes one paragraph unit.
