@@ -34,7 +34,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Validati
 			// textLength rule starts. End tags seen before that fall through to the branch below.
 			if (_dataValidationParserInfo.ValidationCriterias != null && entity.IsEndTag())
 			{
-				_dataValidationParserInfo.ValidationCriterias.Add(_dataValidationParserInfo.CurrentDataValidationEntity);
+				if (_dataValidationParserInfo.CurrentDataValidationEntity != null)
+				{
+					_dataValidationParserInfo.ValidationCriterias.Add(_dataValidationParserInfo.CurrentDataValidationEntity);
+				}
+				_dataValidationParserInfo.CurrentDataValidationEntity = null;
 			}
 			else
 			{
