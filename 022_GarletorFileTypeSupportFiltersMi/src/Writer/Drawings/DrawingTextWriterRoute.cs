@@ -80,6 +80,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
                     return;
                 }
                 ReplaceWithParagraphUnitContent();
+                if (ParagraphUnitEndsAtEntity(paragraphUnitEndsAt, entityPosition))
+                {
+                    _drawingWriterContext.MoveToNextDrawingTextParagraphUnit();
+                }
                 return;
             }
 
@@ -87,7 +91,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             {
                 // Advancing only at the end entity keeps the block current while its inner
                 // entities are consumed. When start and end are the same position, the start
-                // branch returns first, so a non-legend block does not advance here.
+                // branch advances the block itself before returning.
                 _drawingWriterContext.MoveToNextDrawingTextParagraphUnit();
             }
         }
