@@ -29,9 +29,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Formulas
 
 		public bool TryUpdateReferenceWithSheetNameFormula(string formula, out string updatedFormula)
 		{
-			// Doubled quotes are collapsed first so an escaped name like 'It''s' matches the plain
-			// original name; the replacement re-doubles them.
-			updatedFormula = UnescapeReferenceWithSheetNameFormula(formula);
+			// Quotes in the original name are doubled before matching so an escaped name like 'It''s'
+			// is found; the replacement doubles them in the translated name too.
+			updatedFormula = formula;
 			var isUpdated = false;
 			foreach (var nameSubstitute in _sheetNamesWriterContext.GetOriginalToTranslatedNames())
 			{
@@ -39,7 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Formulas
 				var translatedName = nameSubstitute.Value;
 				foreach (var regexPatternGenerator in RegexPatternGenerators())
 				{
-					var regexPattern = regexPatternGenerator(Regex.Escape(originalName));
+					var regexPattern = regexPatternGenerator(Regex.Escape(originalName.Replace(Quote, Quote + Quote)));
 					if (Regex.IsMatch(updatedFormula, regexPattern))
 					{
 						var translatedSheetNameForFormula = BuildSheetNameForFormula(translatedName);
@@ -102,10 +102,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Formulas
 				var regexPattern = string.Format(SheetNameFormulaMatchPatternFormat, regexEscapedOriginalName);
 				if (Regex.IsMatch(updatedFormula, regexPattern))
 				{
-					var replacePattern = EscapeReplacePattern(translatedName);
+					var replacePattern = EscapeReplacePattern("_xlfn.SHEET(\"" + translatedName + "\")");
 					updatedFormula = Regex.Replace(
 						updatedFormula,
-						regexEscapedOriginalName,
+						regexPattern,
 						replacePattern);
 
 					isUpdated = true;
