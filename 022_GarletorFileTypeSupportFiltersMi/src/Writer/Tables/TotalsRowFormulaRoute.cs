@@ -28,9 +28,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
 
         private bool ShouldHandle(Entity entity)
         {
-            // Only the start tag is acted on; in that case the formula comes from its Value and is
+            // Only the text inside the element is acted on; the formula comes from its Value and is
             // written in a single call.
-            if (entity.EntityType != EntityType.StartTag)
+            if (entity.EntityType != EntityType.Text)
             {
                 return false;
             }
