@@ -46,10 +46,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Threaded
         public string BuildCommentTextContent(IParagraph paragraph)
         {
             var stringWriter = new StringWriter();
-            // This writer and namespace are replaced by Prepare just below; only the shared
-            // strings namespace map is then used for output.
+            // This writer and namespace are replaced by Prepare just below; the text elements go
+            // in the threaded comments namespace, as the part's other elements do.
             _markupWriter = new MarkupWriter(stringWriter, _threadedCommentWriterContext.XmlNamespaceMap);
-            _spreadSheetMLNamespace = _markupWriter.GetSpreadsheetMLNamespace();
+            _spreadSheetMLNamespace = _markupWriter.GetSpreadsheetThreadedCommentsNamespace();
 
             Prepare(stringWriter);
             var text = ExtractText(paragraph);
@@ -62,8 +62,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Threaded
         private void Prepare(StringWriter stringWriter)
         {
             _markupWriter =
-                new MarkupWriter(stringWriter, _markupWriterContext.SharedStringsXmlNamespaceMap);
-            _spreadsheetMLNamespace = _markupWriter.GetSpreadsheetMLNamespace();
+                new MarkupWriter(stringWriter, _threadedCommentWriterContext.XmlNamespaceMap);
+            _spreadsheetMLNamespace = _markupWriter.GetSpreadsheetThreadedCommentsNamespace();
         }
 
         public override void VisitPlaceholderTag(IPlaceholderTag tag)
