@@ -46,7 +46,7 @@ namespace Garletor.Core.Bcm.BcmValidation.ValidationRules
                 duplicateErrors.Add(new ValidationError(
                     ValidationMemberHelper.GetMemberNameOf(() => ValidationErrorCodes.UniqueParagraphUnitSegmentNumber),
                     ValidationErrorCodes.UniqueParagraphUnitSegmentNumber,
-                    new object[] { paragraphUnitId, isSource ? "source" : "target", duplicateSegmentNumber },
+                    new object[] { paragraphUnitId, duplicateSegmentNumber, isSource ? "source" : "target" },
                     ValidationSeverity.Error,
                     validationContext.ValidationStack.GetStackItems()));
             }
