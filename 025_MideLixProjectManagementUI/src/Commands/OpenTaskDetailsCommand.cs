@@ -78,8 +78,8 @@ public class OpenTaskDetailsCommand : IOpenTaskDetailsCommand
     #region Private Methods
     private void OnSelectedProjectChanged(SelectedProjectChangedEvent obj)
     {
-        // Keeps only the first selected project; an empty selection throws here.
-        _project = obj.SelectedProjects.First();
+        // Keeps only the first selected project; an empty selection clears it.
+        _project = obj.SelectedProjects.FirstOrDefault();
     }
 
     #endregion
