@@ -205,7 +205,7 @@ namespace MideLix.ProjectManagement.UI.Commands
                     
                     var asMerged = translatableFile as IMergedTranslatableFile;
 
-                    return asMerged == null || asMerged.MergeState == MergeState.Conflicted;
+                    return asMerged == null || asMerged.MergeState != MergeState.Conflicted;
                 }))
 				{
 					return SelectedFiles.Cast<ITranslatableFile>().ToList();
