@@ -20,8 +20,22 @@ namespace MideLix.ProjectManagement.UI.Helpers
             var returnedFolders = new List<Folder>();
             // The returned list holds the underlying folders, not the ProjectDirectory wrappers
             // built on the way.
-            GetAllFolders(folders.Folder, returnedFolders);
+            GetAllDirectoryFolders(folders as ProjectDirectory, returnedFolders);
             return returnedFolders;
+        }
+
+        private void GetAllDirectoryFolders(ProjectDirectory directory, List<Folder> allFolders)
+        {
+            if (directory?.Folder == null)
+            {
+                return;
+            }
+
+            allFolders.Add(directory.Folder);
+            foreach (var item in directory.Items)
+            {
+                GetAllDirectoryFolders(item as ProjectDirectory, allFolders);
+            }
         }
 
         private void GetAllFolders(Folder folder, List<Folder> allFolders)
