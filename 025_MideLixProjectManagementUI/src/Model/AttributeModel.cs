@@ -91,7 +91,7 @@ namespace MideLix.ProjectManagement.UI.Model
                     var splitValue = value.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries).ToList();
                     var dictValue = new Dictionary<string, string>();
 
-                    for (int i = 0; i < splitValue.Count; i += 2)
+                    for (int i = 0; i + 1 < splitValue.Count; i += 2)
                     {
                         // Links act as dictionary keys, so each link must be unique within one
                         // value.
