@@ -34,6 +34,7 @@ namespace MideLix.ProjectManagement.UI.View.ExplorerBar
             XamMonthCalendar fromCalendar = Utilities.GetTemplateChild<XamMonthCalendar>(dueDateFrom);
 
             _viewModel = (ProjectsFiltersViewModel)DataContext;
+            fromCalendar.DisabledDates.Clear();
             if (_viewModel.SelectedDueDateTo != null)
             {
                 // With "to" set to March 10, days from March 11 through DateTime.MaxValue become
@@ -51,6 +52,7 @@ namespace MideLix.ProjectManagement.UI.View.ExplorerBar
             XamMonthCalendar toCalendar = Utilities.GetTemplateChild<XamMonthCalendar>(dueDateTo);
 
             _viewModel = (ProjectsFiltersViewModel)DataContext;
+            toCalendar.DisabledDates.Clear();
             if (_viewModel.SelectedDueDateFrom != null)
             {
                 // With "from" set to March 10, days from DateTime.MinValue through March 9 become
@@ -68,6 +70,7 @@ namespace MideLix.ProjectManagement.UI.View.ExplorerBar
             XamMonthCalendar fromCalendar = Utilities.GetTemplateChild<XamMonthCalendar>(createdFrom);
 
             _viewModel = (ProjectsFiltersViewModel)DataContext;
+            fromCalendar.DisabledDates.Clear();
             if (_viewModel.SelectedCreatedTo != null)
             {
                 var fromRange = new CalendarDateRange(_viewModel.SelectedCreatedTo.Value.AddDays(1), DateTime.MaxValue);
@@ -82,6 +85,7 @@ namespace MideLix.ProjectManagement.UI.View.ExplorerBar
             XamMonthCalendar toCalendar = Utilities.GetTemplateChild<XamMonthCalendar>(createdTo);
 
             _viewModel = (ProjectsFiltersViewModel)DataContext;
+            toCalendar.DisabledDates.Clear();
             if (_viewModel.SelectedCreatedFrom != null)
             {
                 var toRange = new CalendarDateRange(DateTime.MinValue, _viewModel.SelectedCreatedFrom.Value.AddDays(-1));
