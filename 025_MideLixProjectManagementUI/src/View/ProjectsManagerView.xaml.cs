@@ -78,7 +78,7 @@ namespace MideLix.ProjectManagement.UI.View
         {
             // check for opened project tabs that are no longer in the filtered project list
             var dockedProjectTabs = DockManager.GetPanes(PaneNavigationOrder.ActivationOrder)
-                                               .Where(cp => cp.Name.Contains("ProjectDetailsContentPane"))
+                                               .Where(cp => cp.Name.Contains("ProjectDetailsContentPane") && cp.DataContext is IProjectDetailViewModel)
                                                .ToList();
 
             var openedProjects = dockedProjectTabs.Select(cp => cp.DataContext)
@@ -110,7 +110,7 @@ namespace MideLix.ProjectManagement.UI.View
                 // Panes are read again after the closes above, so the update loop only indexes
                 // tabs that are still docked.
                 dockedProjectTabs = DockManager.GetPanes(PaneNavigationOrder.ActivationOrder)
-                                               .Where(cp => cp.Name.Contains("ProjectDetailsContentPane"))
+                                               .Where(cp => cp.Name.Contains("ProjectDetailsContentPane") && cp.DataContext is IProjectDetailViewModel)
                                                .ToList();
 
                 if (openedProjects.Any())
@@ -397,6 +397,8 @@ namespace MideLix.ProjectManagement.UI.View
 
             foreach (var tab in tabs)
             {
+                tab.Closed -= ContentPane_Closed;
+                tab.Closed += ContentPane_Closed;
                 ProjectDetailsTabPane.Items.Add(tab);
             }
 
