@@ -196,8 +196,8 @@ namespace MideLix.ProjectManagement.UI.ViewModel.Notifications
 			Show(notificationsModel);
 
 			// Every kept notification already has this owner, so this is true exactly when at
-			// least one group was added.
-			var hasNotifications = notificationsModel.SelectMany(g => g.Notifications).Any(n => n.Owner == _project.Guid);
+			// least one kept notification is still unread.
+			var hasNotifications = notificationsModel.SelectMany(g => g.Notifications).Any(n => n.Owner == _project.Guid && !n.IsRead);
 			_projectHasNotifications[_project.Guid] = hasNotifications;
 		}
 
