@@ -206,13 +206,13 @@ namespace MideLix.ProjectManagement.UI.ViewModel
             var numerator = Project.GetTranslatableFiles(Project.SourceLanguage).Count();
 
             // If there are source files but no target languages, the product is zero and the
-            // double division gives NaN or infinity, so the decimal cast would throw.
+            // result is 100, as when the source has no translatable files.
             var denominator = Project.TargetLanguages.Count();
 
             // Worked example: 2 source files, 2 target languages with per-file completion 100, 50,
             // 80, 20 give 250 / (2 * 2) = 62.5, which rounds to 63. When the source has no
             // translatable files the result is 100 rather than a division by zero.
-            var progress = (decimal)(numerator == 0 ? 100 : progressPercentageSum / (numerator * denominator));
+            var progress = (decimal)(numerator * denominator == 0 ? 100 : progressPercentageSum / (numerator * denominator));
 
             // AwayFromZero makes exact halves such as 62.5 round up to 63, not to the even 62 that
             // banker's rounding would give.
