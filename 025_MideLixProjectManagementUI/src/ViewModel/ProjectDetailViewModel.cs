@@ -480,10 +480,11 @@ namespace MideLix.ProjectManagement.UI.ViewModel
                 foreach (var commandList in FilesCommands)
                 {
                     var openCommand = commandList.FirstOrDefault(a => a.Id != null && a.Id.Equals(ActionNames.OpenForTranslation.ToString()));
-                    // First() throws on an empty selection. The null check in CanExecute does not
-                    // guard against an empty list.
-                    var selectedFile = SelectedTargetFiles?.OfType<IProjectFileDataGridItemModel>().First();
-                    openCommand?.Command.Execute(selectedFile);
+                    // An empty selection yields no file, and then nothing is opened. The null check
+                    // in CanExecute does not guard against an empty list.
+                    var selectedFile = SelectedTargetFiles?.OfType<IProjectFileDataGridItemModel>().FirstOrDefault();
+                    if (selectedFile != null)
+                        openCommand?.Command.Execute(selectedFile);
                 }
             }, () => SelectedTargetFiles != null);
             SortingCommand = new DelegateCommand<object>(SaveSortOption);
@@ -945,11 +946,12 @@ namespace MideLix.ProjectManagement.UI.ViewModel
 
         private void AddFileListItemsForLanguage(IEnumerable<IProjectFile> newFiles, Language language, bool isSource)
         {
-            // Items added here get no context menu entries, unlike items created during loading.
+            // Items added here get a copy of the current context menu entries, like items created during loading.
             _fileDataGridItemFactory.Language = language;
             foreach (var projectFile in newFiles)
             {
                 var item = _fileDataGridItemFactory.CreateFileListItem(projectFile);
+                Utility.ForEach(ContextMenuItemsSource, c => { item.ContextMenuItemsSource.Add(c); });
                 if (isSource)
                 {
                     ProjectSourceFiles.DoAdd(_ => item);
