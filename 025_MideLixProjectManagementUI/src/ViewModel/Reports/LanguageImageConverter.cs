@@ -28,8 +28,12 @@ public class LanguageImageConverter : IMultiValueConverter
 		}
 		Language targetLangauge = (values[0] as LanguageDirection)?.TargetLanguage;
 		// Items are matched by culture name, ignoring case. Find returns null when nothing
-		// matches, so an unlisted language fails when Image is read.
-		Image image = ((targetLangauge == null) ? IconUtil.IconToBitmap(ImageResources.LanguageDirections_Category, 24, 24) : (values[1] as List<LanguageItem>).Find((LanguageItem t) => t.IsoCode.Equals(targetLangauge?.CultureInfo.Name, StringComparison.OrdinalIgnoreCase)).Image);
+		// matches, so an unlisted language gives no image.
+		Image image = ((targetLangauge == null) ? IconUtil.IconToBitmap(ImageResources.LanguageDirections_Category, 24, 24) : (values[1] as List<LanguageItem>).Find((LanguageItem t) => t.IsoCode.Equals(targetLangauge?.CultureInfo.Name, StringComparison.OrdinalIgnoreCase))?.Image);
+		if (image == null)
+		{
+			return null;
+		}
 		MemoryStream memoryStream = new MemoryStream();
 		System.Windows.Media.Imaging.BitmapImage bitmapImage = new System.Windows.Media.Imaging.BitmapImage();
 		bitmapImage.BeginInit();
