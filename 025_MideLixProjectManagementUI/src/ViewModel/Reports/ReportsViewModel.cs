@@ -83,6 +83,8 @@ namespace MideLix.ProjectManagement.UI.ViewModel.Reports
 		#region Delete Report Command
 		private void DeleteReportCommand_Execute()
 		{
+			if (SelectedReport == null)
+				return;
 			var result = _messageService.AskYesNoQuestion(StringResources.ReportsViewModel_DeleteReport_Question,
 				StringResources.ReportsViewModel_DeleteReport);
 
