@@ -135,6 +135,7 @@ public class AnalysisStatisticsViewModel : ViewModelBase, IAnalysisStatisticsVie
             if (Set(() => SelectedIndexDisplayFormat, value))
             {
                 UpdateStatisticsTable();
+                UpdateChart();
             }
         }
     }
@@ -156,8 +157,8 @@ public class AnalysisStatisticsViewModel : ViewModelBase, IAnalysisStatisticsVie
             if (Set(() => SelectedIndexChartDisplayUnit, value))
             {
                 // The table is rebuilt because its values depend on the unit as well as on the
-                // format. A format change alone leaves the chart unchanged, since the chart only
-                // uses numeric values.
+                // format. A format change rebuilds the chart as well, once the format is numeric
+                // again.
                 UpdateStatisticsTable();
                 UpdateChart();
             }
