@@ -133,6 +133,7 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 			if (Set(() => SelectedIndexDisplayFormat, value))
 			{
 				UpdateStatisticsTable();
+				UpdateChart();
 			}
 		}
 	}
