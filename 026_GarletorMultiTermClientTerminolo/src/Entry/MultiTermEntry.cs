@@ -39,10 +39,10 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Entry
         public bool ApplyFilter(IFilterDefinition filter, ILanguage source, ILanguage target)
         {
             bool flag = false;
-            // A language counts as the source only when both the locale reference and the name
+            // A language counts as the source only when both the locale value and the name
             // match; an entry with no such language returns false. Languages must not be null
             // here.
-            foreach (MultiTermEntryTerm multiTermEntryTerm in this.Languages.Where<EntryLanguage>((EntryLanguage l) => (object)l.Locale == (object)source.Locale && l.Name == source.Name).SelectMany<EntryLanguage, EntryTerm>((EntryLanguage l) => l.Terms))
+            foreach (MultiTermEntryTerm multiTermEntryTerm in this.Languages.Where<EntryLanguage>((EntryLanguage l) => object.Equals(l.Locale, source.Locale) && l.Name == source.Name).SelectMany<EntryLanguage, EntryTerm>((EntryLanguage l) => l.Terms))
             {
                 flag |= multiTermEntryTerm.ApplyFilter(filter, source, target);
             }
