@@ -112,6 +112,10 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             xpath.Append(ToXPathLiteral(source.Name));
             xpath.Append("]");
             sourceTermGroups = xdoc.SelectSingleNode(xpath.ToString());
+            if (sourceTermGroups == null)
+            {
+                return entry.XmlContent;
+            }
 
             /// Move the source term whose value is equal to this term value to the front of the source language group
             sourceTermNode = sourceTermGroups.RemoveChild(sourceTermNode);
