@@ -62,8 +62,8 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 
         public bool ReadOnly
         {
-            // Passes ReadWritePermission through as it is.
-            get { return this._catalogObject.ReadWritePermission; }
+            // Read-only when the catalog object grants no read-write permission.
+            get { return !this._catalogObject.ReadWritePermission; }
         }
 
         public bool IsDefault
