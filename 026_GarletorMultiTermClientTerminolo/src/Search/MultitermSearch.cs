@@ -264,6 +264,15 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
                 _searchingThreads.Clear();
             }
 
+            foreach (var sp in searchParams)
+            {
+                if (sp != null && sp.SearchInfo != null)
+                {
+                    sp.TermbaseSearchParams.StartingPosPrev = sp.SearchInfo.StartPosSearchPrev;
+                    sp.TermbaseSearchParams.StartingPosNext = sp.SearchInfo.StartPosSearchNext;
+                }
+            }
+
             return result;
         }
 
