@@ -127,14 +127,22 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 			List<ITermRecognitionHit> scoredTermHits = new List<ITermRecognitionHit>();
 
 			var scoreThread = new Thread(() => {
-				Dictionary<string, List<TreMatch>> homonymDictionary;
-				var treMatches = ConvertToTreMatches(text, includeHomonyms, searchHits, out homonymDictionary);
+				try
+				{
+					Dictionary<string, List<TreMatch>> homonymDictionary;
+					var treMatches = ConvertToTreMatches(text, includeHomonyms, searchHits, out homonymDictionary);
 
-				var tre = CreateScoringObject();
-				tre.Locale = this.SourceIndex.Locale.RegionNeutralName.GetCultureInfoFromIsoCode().LCID;
-				var scoredMatches = tre.FindTermsEx(text, treMatches, allowOverlappingTerms);
+					var tre = CreateScoringObject();
+					tre.Locale = this.SourceIndex.Locale.RegionNeutralName.GetCultureInfoFromIsoCode().LCID;
+					var scoredMatches = tre.FindTermsEx(text, treMatches, allowOverlappingTerms);
 
-				scoredTermHits = CreateRecognitionHits(text, includeHomonyms, homonymDictionary, scoredMatches);
+					scoredTermHits = CreateRecognitionHits(text, includeHomonyms, homonymDictionary, scoredMatches);
+				}
+				catch (Exception e)
+				{
+					Log.DebugFormat("Segment scorring exception: {0}", e);
+					scoredTermHits = null;
+				}
 			});
 			
 			// The scoring object is created and used only inside this thread, which runs in a
@@ -156,7 +164,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 				Log.DebugFormat("Segment text: {0}", text);
 			}
 
-			if (finished)
+			if (finished && scoredTermHits != null)
 			{
 				termRecognitionHits.AddRange(scoredTermHits);
 			}
