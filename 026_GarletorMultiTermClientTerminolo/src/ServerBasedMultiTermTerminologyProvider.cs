@@ -32,11 +32,17 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 return true;
             }
 
-            // This flag is read outside the lock, so a call made during another connect returns
-            // true before that connect has finished.
+            // This flag is read outside the lock, so a call made during another connect waits for
+            // that connect to finish and reuses it only when it succeeded with the same credentials.
             if (_connecting)
             {
-                return true;
+                lock (this)
+                {
+                    if (IsConnected && credential.Equals(TerminologyCredential))
+                    {
+                        return true;
+                    }
+                }
             }
 
             string cookie = null;
