@@ -205,8 +205,8 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
                 if (nIndextG < nIndexSlEndTag)
                 {
                     nIndexClose = co_filterXML.IndexOf("/cG", nIndexWithParam + WithParamTagLength);
-                    co_filterXML.Insert(nIndexClose, "(");
-                    co_filterXML.Insert(nIndextG + CGEndTagLength, ")");
+                    co_filterXML = co_filterXML.Insert(nIndexClose, "(");
+                    co_filterXML = co_filterXML.Insert(nIndextG + CGEndTagLength, ")");
                 }
             }
             return co_filterXML;
