@@ -74,11 +74,17 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders
                 IsInitialized = InitializeTermbase();
                 return IsInitialized;
             }
-		    // While another call is connecting, this returns true at once without waiting for that
-		    // login to finish.
+		    // While another call is connecting, this waits for that login to finish and returns
+		    // true only if it succeeded with an equal credential.
 		    if (_connecting)
 		    {
-		        return true;
+		        lock (this)
+		        {
+		            if (IsInitialized && credential.Equals(TerminologyCredential))
+		            {
+		                return IsInitialized;
+		            }
+		        }
 		    }
 		    lock (this)
 		    {
