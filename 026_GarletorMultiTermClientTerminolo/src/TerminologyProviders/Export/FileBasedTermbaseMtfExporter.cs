@@ -47,7 +47,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Exp
                     using (StreamReader sr = new StreamReader(xdxFile))
                     {
                         String data = sr.ReadToEnd();
-                        data = data.Replace(XmlExportFilePlaceHolder, path);
+                        data = data.Replace(XmlExportFilePlaceHolder, System.Security.SecurityElement.Escape(path));
                         sw.Write(data);
                         sw.Flush();
                     }
@@ -59,7 +59,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Exp
                     XmlDocument doc = new XmlDocument();
                     doc.Load(exportDefinitionXml);
                     XmlNode node = doc.SelectSingleNode(XmlOutputFileNode);
-                    node.InnerXml = path;
+                    node.InnerText = path;
                     doc.Save(exportDefinitionXml);
                 }
                 // The definition is added under a temporary name, run as a script, and deleted
