@@ -76,8 +76,8 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Imp
                 ImportDefinition importDefinition;
 
                 // When an xdi template is supplied, the source language must be supplied with it,
-                // because the indexer throws if the key is missing. The template's placeholders
-                // are replaced with plain text, not XML escaping.
+                // because the indexer throws if the key is missing. The source language goes into
+                // the template as given; the file path is XML-escaped.
                 if(importProperties?.ContainsKey(XdiFilePath) == true)
                 {
                     string xdiFilePath = importProperties[XdiFilePath];
@@ -88,7 +88,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Imp
                     {
                         String data = sr.ReadToEnd();
                         data = data.Replace(XmlSourceLanguagePlaceHolder, sourceLanguage);
-                        data = data.Replace(XmlImportFilePlaceHolder, importFile);
+                        data = data.Replace(XmlImportFilePlaceHolder, System.Security.SecurityElement.Escape(importFile));
                         sw.Write(data);
                         sw.Flush();
                     }
@@ -103,9 +103,9 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProviders.Imp
                     XmlDocument doc = new XmlDocument();
                     doc.Load(importDefinitionXml);
                     XmlNode node = doc.SelectSingleNode(XmlFileNode);
-                    node.InnerXml = importFile;
+                    node.InnerText = importFile;
                     node = doc.SelectSingleNode(XmlErrorFileNode);
-                    node.InnerXml = importFile + ImportErrorLogExtension;
+                    node.InnerText = importFile + ImportErrorLogExtension;
                     doc.Save(importDefinitionXml);
                 }
                 // The definition is registered under a temporary name, run as a script, and then
