@@ -57,9 +57,10 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
             get 
             {
                 // The getter has side effects. It builds the editor on first access and reloads
-                // its items when the same termbase is active with other locales. With a null
-                // _termbaseInfo the editor reference is dropped and null is returned.
-                if (_miniEditor == null || DifferentLanguageDirection(_termbaseInfo))
+                // its items when another termbase, or the same termbase with other locales, is
+                // active. With a null _termbaseInfo the editor reference is dropped and null is returned.
+                if (_miniEditor == null || DifferentLanguageDirection(_termbaseInfo)
+                    || (_termbaseInfo != null && _miniEditor.ActiveTermbase.Id != _termbaseInfo.Id))
                 {
                     SetMiniEditorItems(_termbaseInfo);
                 }
