@@ -107,8 +107,8 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 
             // when the user clicks on the link, run the default browser with the link as the first command-line argument
             webLink.Click += webLink_Click;
-            // Login is only enabled when at least one server is registered.
-            cmdLogin.Enabled = ServerLogin.GetServerCount() > 0;
+            // Login is only enabled when remote connections are allowed and at least one server is registered.
+            cmdLogin.Enabled = !_DisableRemoteConnections && ServerLogin.GetServerCount() > 0;
         }
 
         private void webLink_Click(object sender, EventArgs e)
