@@ -63,6 +63,11 @@ namespace Garletor.ApiClientSdk.FileTypeSettings
 			// Path params
 			string urlPath = $"/api/fts-service/configurations/{configurationId}/settings";
 			// Query params
+			var queryParams = new Dictionary<string, object>
+			{
+				{"formatType", formatType},
+			};
+			urlPath = UrlBuilder.BuildWithParameters(urlPath, queryParams);
 			// Body param
 
 			using (var response = await RestClient.SendRequestAsync(urlPath, HttpMethod.Post, body, cancellationToken).ConfigureAwait(false))
