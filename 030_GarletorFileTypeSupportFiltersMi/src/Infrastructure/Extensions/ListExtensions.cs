@@ -12,10 +12,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.E
         /// </summary>
         public static void RemoveAfter<T>(this ICollection<T> collection, T value)
         {
-            var itemsToRemove = collection.SkipWhile(x => !x.Equals(value));
-            // Items are copied to a list first because removing while the lazy query enumerates
+            var itemsToKeep = collection.TakeWhile(x => !x.Equals(value));
+            // Items are copied to a list first because clearing while the lazy query enumerates
             // the collection would invalidate the enumeration.
-            itemsToRemove.ToList().ForEach(x => collection.Remove(x));
+            var keptList = itemsToKeep.ToList();
+            if (keptList.Count == collection.Count) return;
+            collection.Clear();
+            keptList.ForEach(x => collection.Add(x));
         }
 
         public static void RemoveAll<T>(this IList<T> collection, Predicate<T> condition)
