@@ -285,8 +285,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
         }
 
         /// <summary>
-        /// The value token is matched by text, but IndexOf only searches from the attribute token
-        /// onward. An identical value earlier in the tag therefore gives -1 and nothing is removed.
+        /// The value token is matched by text, and only tokens from the attribute token onward are
+        /// searched, so an identical value earlier in the tag is not picked.
         /// </summary>
         public void RemoveAttribute(string name)
         {
@@ -300,7 +300,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
             if (attributeIndex >= 0 && attributeIndex < Tokens.Count)
             {
                 //Look for the first attribute value token (only the first!!!) after the clean attr token 
-                Token attributeValueToken = Tokens.FirstOrDefault(t => t.Type == TokenType.AttributeValueToken && t.Text.Equals(attr.Value, StringComparison.Ordinal));
+                Token attributeValueToken = Tokens.Skip(attributeIndex).FirstOrDefault(t => t.Type == TokenType.AttributeValueToken && t.Text.Equals(attr.Value, StringComparison.Ordinal));
                 int attributeValueIndex = Tokens.IndexOf(attributeValueToken, attributeIndex);
 
                 if(attributeValueIndex >= 0 && attributeValueIndex < Tokens.Count)
