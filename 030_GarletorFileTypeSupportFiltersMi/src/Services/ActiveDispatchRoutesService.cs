@@ -78,9 +78,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
         /// <returns></returns>
         public virtual bool IsCurrentDispatchTypeOf(Type type)
         {
-            // Unlike Configuration, this reads only the stack and ignores the default, so Peek
-            // throws when the stack is empty.
-            var currentConfig = _configurations.Peek();
+            // Like Configuration, this falls back to the default when the stack is empty.
+            var currentConfig = Configuration;
             return type == currentConfig.GetType();
         }
     }
