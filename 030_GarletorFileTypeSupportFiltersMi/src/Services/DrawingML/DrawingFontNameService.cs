@@ -58,9 +58,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services.Drawing
             // The run's own font wins; the context's symbol font is used only when the run
             // resolves to null.
             fontName = GetApplicableFontName(runProperties) ?? GetApplicableFontName(symbolDrawingFont);
-            // Here the order is reversed: the context's symbol font type face comes first and the
-            // run's is the fallback.
-            symbolFontName = GetFontNameFromTypeFace(symbolDrawingFont.SymbolFontTypeFace) ?? GetFontNameFromTypeFace(runProperties.DrawingFont.SymbolFontTypeFace);
+            // The same order applies here: the run's symbol font type face comes first and the
+            // context's is the fallback.
+            symbolFontName = GetFontNameFromTypeFace(runProperties.DrawingFont.SymbolFontTypeFace) ?? GetFontNameFromTypeFace(symbolDrawingFont.SymbolFontTypeFace);
         }
     }
 }
