@@ -28,6 +28,7 @@ namespace MideLix.PushNotificationProvider
         private HubConnection _connection;
         private readonly ITelemetryService _telemetryService;
         private List<string> _subscriptions;
+        private string _accessToken;
         // Messages about projects not known here yet, kept by project until ProcessMessage.
         private readonly Dictionary<Guid, List<KeyValuePair<IMessage, string>>> _pendingMessages = new Dictionary<Guid, List<KeyValuePair<IMessage, string>>>();
 
@@ -195,8 +196,9 @@ namespace MideLix.PushNotificationProvider
         {
             _logger.LogInformation("Updating access token");
 
-            // Only the server is told about the new token; the AccessTokenProvider still returns
-            // the token captured in SetupHubConnection.
+            // The server is told about the new token, and the AccessTokenProvider returns it on
+            // later connects and reconnects.
+            _accessToken = newAccessToken;
             await _connection.SendAsync("UpdateAccessToken", newAccessToken);
         }
 
@@ -218,6 +220,7 @@ namespace MideLix.PushNotificationProvider
             try
             {
                 var traceId = Guid.NewGuid();
+                _accessToken = accessToken;
 
                 _logger.LogInformation("Configuring websocket connection");
                 _logger.LogInformation("TraceId for signalR connection: " + traceId);
@@ -234,7 +237,7 @@ namespace MideLix.PushNotificationProvider
                          options.Headers.Add("AccountId", accountId);
 
                          //Token used to connect to websocket
-                         options.AccessTokenProvider = () => Task.FromResult(accessToken);
+                         options.AccessTokenProvider = () => Task.FromResult(_accessToken);
                          // SkipNegotiation only works when the transport is restricted to
                          // WebSockets, so these two settings must stay together.
                          options.Transports = HttpTransportType.WebSockets;
