@@ -373,11 +373,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			// Stops at the first null element, so values after a null are not copied, and an empty
 			// sequence gives an empty list.
 			valEnum.Reset();
-			valEnum.MoveNext();
-			while (valEnum.Current != null)
+			while (valEnum.MoveNext() && valEnum.Current != null)
 			{
 				result.Add((string)valEnum.Current);
-				valEnum.MoveNext();
 			}
 			return result;
 		}
