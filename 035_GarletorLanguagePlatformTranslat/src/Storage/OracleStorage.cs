@@ -753,7 +753,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
                 using( OracleCommand picklistCmd = CreateCommand( "SDLTM8.get_attribute_picklist" ) )
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
-                    cmd.Parameters.Add( "p_tms_id", OracleType.Int32 ).Value = tmId;
+                    cmd.Parameters.Add( "p_tm_id", OracleType.Int32 ).Value = tmId;
                     cmd.Parameters.Add( "p_name", OracleType.NVarChar ).Value = name;
                     AddOutCursor( cmd );
 
@@ -1051,6 +1051,10 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
         {
             // The features are joined into a comma-separated string for a single procedure call.
             // For example, [3, 17, 42] becomes "3,17,42".
+            if( features.Count == 0 )
+            {
+                return;
+            }
             StringBuilder sb = new StringBuilder();
             foreach( int val in features )
             {
