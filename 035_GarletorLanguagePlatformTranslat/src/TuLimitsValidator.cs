@@ -87,20 +87,26 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
                 return false;
             }
 
-            // The first multiple-picklist field alone decides the result. Any further fields and
-            // the single-picklist count are then skipped.
+            // Every multiple-picklist field is checked. When any is present, the single-picklist
+            // count is skipped.
+            var hasMultiplePicklist = false;
             foreach (FieldValue fieldValue in fieldValues.Values)
             {
                 if (fieldValue.ValueType == FieldValueType.MultiplePicklist)
                 {
-                    return fieldValue is MultiplePicklistFieldValue multiplePicklistFieldValue &&
-                            multiplePicklistFieldValue.Values.Count > limit;
+                    hasMultiplePicklist = true;
+                    if (fieldValue is MultiplePicklistFieldValue multiplePicklistFieldValue &&
+                            multiplePicklistFieldValue.Values.Count > limit)
+                    {
+                        return true;
+                    }
                 }
             }
 
             // With no multiple-picklist field, the single-picklist fields are counted. For
             // example, 4 such fields against a limit of 3 is over the limit.
-            return fieldValues.Values.Count(f => f.ValueType == FieldValueType.SinglePicklist) > limit;
+            return !hasMultiplePicklist &&
+                   fieldValues.Values.Count(f => f.ValueType == FieldValueType.SinglePicklist) > limit;
         }
 
         private static Func<Segment, ErrorCode, ErrorCode?> GetIsLimitExceeded(int? limit, Func<Segment, int, bool> isOverLimit)
