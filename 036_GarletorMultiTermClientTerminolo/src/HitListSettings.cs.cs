@@ -141,7 +141,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             if (other.DisplayFields?.FirstChild != null)
             {
                 var dispFields = other as HitListSettings;
-                if (dispFields != null) LoadDisplayFieldSettings(other.DisplayFields?.FirstChild.ChildNodes, dispFields.Preferences);
+                if (dispFields != null) LoadDisplayFieldSettings(DisplayFields.FirstChild?.ChildNodes, dispFields.Preferences);
             }
 
         }
@@ -403,7 +403,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             // A missing element keeps the colour passed in.
             if (null == node)
             {
-                return (fallback, null);
+                return (fallback, CurrentFont(name));
             }
 
             int colourValue = Convert.ToInt32(node.Attributes["colour"].Value);
@@ -411,6 +411,17 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             Font font = DeserializeFont(node);
 
             return (color, font);
+        }
+
+        private Font CurrentFont(string name)
+        {
+            switch (name)
+            {
+                case "Translation": return TranslationFont;
+                case "Term": return TermFont;
+                case "Termbase": return TermbaseFont;
+                default: return FieldFont;
+            }
         }
 
         private static Font DeserializeFont(XmlNode node)
