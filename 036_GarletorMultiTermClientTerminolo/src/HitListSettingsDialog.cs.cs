@@ -130,25 +130,37 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
 			openFileDialog.Filter = ResourceLibrary.GetString("Filter_SettingsFile");
 			if (DialogResult.OK == openFileDialog.ShowDialog())
 			{
-				var xmlDoc = new XmlDocument();
-				xmlDoc.Load(openFileDialog.FileName);
-				// Loads into the current settings object. Field selections apply only to termbases
-				// it already lists.
-				hitListConfigurator1.Settings.DeSerialise(xmlDoc.OuterXml);
+				try
+				{
+					var xmlDoc = new XmlDocument();
+					xmlDoc.Load(openFileDialog.FileName);
+					// Loads into the current settings object. Field selections apply only to termbases
+					// it already lists.
+					hitListConfigurator1.Settings.DeSerialise(xmlDoc.OuterXml);
 
-				GuiSettings.SaveFileDialog(openFileDialog, "HitListSettingsLoad");
+					GuiSettings.SaveFileDialog(openFileDialog, "HitListSettingsLoad");
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
 		private void cmdReset_Click(object sender, EventArgs e)
 		{
 			XmlDocument prevFields = null;
-			if (hitListConfigurator1.Settings != null)
-				prevFields = hitListConfigurator1.Settings.DisplayFields;
+			if (hitListConfigurator1.Settings != null && hitListConfigurator1.Settings.DisplayFields != null)
+				prevFields = (XmlDocument)hitListConfigurator1.Settings.DisplayFields.CloneNode(true);
 
-			// Assigned to the configurator directly, so the Cancel snapshot stays the first one.
+			// Reset in place and assigned to the configurator directly, so the Cancel snapshot stays the first one.
 			// The termbase field tree is kept, but every selection in it is cleared.
-			hitListConfigurator1.Settings = new HitListSettings();
+			IHitListSettings current = hitListConfigurator1.Settings;
+			if (current != null)
+				current.Set(new HitListSettings());
+			else
+				current = new HitListSettings();
+			hitListConfigurator1.Settings = current;
 			if (prevFields != null)
 			{
 				XmlNodeList nl = prevFields.SelectNodes("//*[@Selected='true']");
