@@ -134,7 +134,7 @@ namespace Garletor.FileTypeSupport.Filters.Verifiers.GenericTagVerifier.WinUI
 					selectedIndex = 2;
 					break;
 				case ErrorLevel.Undefined:
-					selectedIndex = 3;
+					selectedIndex = 1;
 					break;
 				case ErrorLevel.Warning:
 				default:
