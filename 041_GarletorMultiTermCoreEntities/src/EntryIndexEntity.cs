@@ -17,6 +17,7 @@ namespace Garletor.MultiTerm.Core.Entities {
             // Bidirectionality here comes only from the argument, defaulting to false, and is not
             // derived from the locale.
             IsBidirectional = bidirectional;
+            base.IsBidirectional = bidirectional;
         }
 
         public List<EntryTermEntity> Terms {
