@@ -39,10 +39,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
 		public const string Accent5ColorAttributeName = WordPrefix + Accent5;
 		public const string Accent6ColorAttributeName = WordPrefix + Accent6;
 		/// <summary>
-		/// These two have no "w:" prefix, unlike the color attributes above.
+		/// These two carry the "w:" prefix, like the color attributes above.
 		/// </summary>
-		public const string HyperlinkColorAttributeName = Hyperlink;
-		public const string FollowedHyperlinkColorAttributeName = FollowedHyperlink;
+		public const string HyperlinkColorAttributeName = WordPrefix + Hyperlink;
+		public const string FollowedHyperlinkColorAttributeName = WordPrefix + FollowedHyperlink;
 
 		// settings.xml
 		public const string SettingsNamespace = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
