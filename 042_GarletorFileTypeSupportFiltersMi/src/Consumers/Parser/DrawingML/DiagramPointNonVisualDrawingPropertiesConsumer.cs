@@ -39,7 +39,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         private void ExtractAlternativeTextInfo(Entity entity)
         {
             var diagramPoint = _diagramParserContext.LastAddedDiagramPoint;
-            diagramPoint.Name = entity.GetAttributeValue("name");
+            if (entity.EntityType != EntityType.EndTag)
+            {
+                diagramPoint.Name = entity.GetAttributeValue("name");
+            }
 
             // The first alternative text found is kept; later ones for the same point are ignored
             // once it has data.
