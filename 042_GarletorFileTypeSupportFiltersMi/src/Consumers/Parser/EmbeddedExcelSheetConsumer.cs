@@ -61,7 +61,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             // them.
             _relationshipFilesProcessorService.ProcessRelationshipsForCurrentParsedFile();
             var embeddedObjectRelationship = _relationshipParserContext.GetRelationship(relId);
-            if (embeddedObjectRelationship.TargetMode == "External" ||
+            if (embeddedObjectRelationship == null ||
+                embeddedObjectRelationship.TargetMode == "External" ||
                 !HasValidExtension(embeddedObjectRelationship.Target))
             {
                 return null;
