@@ -80,12 +80,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             if (!hasTextInsideTableCell && paragraphUnit.TryGetStartLocation(out startLocation) && paragraphUnit.TryGetEndLocation(out endLocation))
             {
                 // The IsBetween bounds are decided by that extension; the end-location entity is
-                // looked up right after, so this step assumes it survives the removal.
+                // looked up right after, and where it is gone the unit is not put back.
                 tableDefinition.RemoveAll(x => x.IsBetween(startLocation, endLocation));
 
                 var insertEntity = tableDefinition.FirstOrDefault(x => x.Position == endLocation);
                 var endOfTableIndex = tableDefinition.IndexOf(insertEntity);
-                if (paragraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey"))
+                if (endOfTableIndex >= 0 && paragraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey"))
                 {
                     tableDefinition.RemoveAt(endOfTableIndex);
                 }
