@@ -138,6 +138,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 			_commentReferenceParagraphStart = previousState._commentReferenceParagraphStart;
 			_commentReferenceParagraphEnd = previousState._commentReferenceParagraphEnd;
 			CurrentCommentReferenceId = previousState.CurrentCommentReferenceId;
+			Author = previousState.Author;
 			Date = previousState.Date;
 		}
 
