@@ -23,12 +23,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchC
         /// </summary>
         private readonly string[] _endnoteContent =
         {
-            "w: altChunk",
-            "w: bookmarkEnd",
+            "w:altChunk",
+            "w:bookmarkEnd",
             "w:bookmarkStart",
-            "w: commentRangeEnd",
-            "w: commentRangeStart",
-            "w: customXml",
+            "w:commentRangeEnd",
+            "w:commentRangeStart",
+            "w:customXml",
             "w:p",
             "w:permStart",
             "w:permEnd",
@@ -42,12 +42,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchC
         /// </summary>
         private readonly string[] _footnoteContent =
         {
-            "w: altChunk",
-            "w: bookmarkEnd",
+            "w:altChunk",
+            "w:bookmarkEnd",
             "w:bookmarkStart",
-            "w: commentRangeEnd",
-            "w: commentRangeStart",
-            "w: customXml",
+            "w:commentRangeEnd",
+            "w:commentRangeStart",
+            "w:customXml",
             "w:p",
             "w:permStart",
             "w:permEnd",
