@@ -28,9 +28,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
 
         public void Handle(Entity entity)
         {
-            // The latest paragraph end is held back and only queued if a content control boundary
-            // follows, keeping the paragraph closed before that boundary.
-            if (entity.Name == "w:p" && entity.IsEndTag())
+            // Before collection starts, the latest paragraph end is held back and only queued if a
+            // content control boundary follows, keeping the paragraph closed before that boundary.
+            if (entity.Name == "w:p" && entity.IsEndTag() && !_context.IsFieldCollectionInProgress)
             {
                 _context.ParagraphEnd = entity;
             }
