@@ -88,9 +88,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
             // The unit is registered only after the placeholder exists, so its metadata already
             // carries the placeholder id.
             _contentControlParserContext.AddParagraphUnit(paragraphUnit);
-            // Runs last, once the unit has its final id, so the selected list item can point to
+            // Runs once the unit has its final id, so the selected list item can point to
             // it.
             _listItemDuplicateRemovingService.UpdateSelectedItemParagraphUnitId(paragraphUnit);
+            SetSdtContentXmlMetadata(placeholder.TagProperties);
         }
 
         private IPlaceholderTag CreatePlaceholder()
