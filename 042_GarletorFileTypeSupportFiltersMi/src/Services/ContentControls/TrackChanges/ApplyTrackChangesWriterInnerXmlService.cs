@@ -76,9 +76,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
 		{
 			var crtTagIndex = entities.FindIndex(e => e.IsStartTag() && e.Name == referenceTagName);
 
-			// A start tag at index 0 counts as not found, the same as -1, so content that opens
-			// with the reference tag gets no markers.
-			if (crtTagIndex > 0)
+			// Only -1 counts as not found, so content that opens with the reference tag still gets
+			// markers.
+			if (crtTagIndex >= 0)
 			{
 				var endTagIndex = entities.FindIndex(e => e.IsEndTag() && e.Name == referenceTagName);
 				var revisionMarkerTag = _revisionTagCreator.GetRevisionMarkerTag(false);
