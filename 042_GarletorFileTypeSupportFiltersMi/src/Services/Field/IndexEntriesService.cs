@@ -63,8 +63,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 				return "\"" + mainEntryFieldText + "\" \\y \":" + secondHeadingText + "\" ";
 			}
 
-			// When a sub-entry and a second heading exist without a first heading, none of the
-			// branches above match and this one is skipped, so the result is empty.
+			if (!string.IsNullOrEmpty(subEntryFieldText) && string.IsNullOrEmpty(firstHeadingText) && !string.IsNullOrEmpty(secondHeadingText))
+			{
+				return "\"" + mainEntryFieldText + ":" + subEntryFieldText + "\" \\y \":" + secondHeadingText + "\" ";
+			}
+
+			// The remaining combination, no sub-entry with both headings, is handled here.
 			if (string.IsNullOrEmpty(subEntryFieldText) || (!string.IsNullOrEmpty(firstHeadingText) && !string.IsNullOrWhiteSpace(secondHeadingText)))
 			{
 				return "\"" + mainEntryFieldText + "\" \\y \"" + firstHeadingText + ":" + secondHeadingText + "\" ";
@@ -108,15 +112,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 
 		/// <summary>
 		/// Text inside tag pairs, such as sort-order tags, is left out here because it is read
-		/// separately as heading text. Aggregate without a seed throws when the target has no such
-		/// text.
+		/// separately as heading text. The empty seed yields "" when the target has no such text.
 		/// </summary>
 		private static string GetEntryFieldText(IParagraphUnit entryField)
 		{
 			return ((IAbstractMarkupDataContainer) entryField.Target).AllSubItems
 				.Where(x => x.GetType() == typeof(Text) && x.Parent.GetType() != typeof(TagPair))
 				.Select(x => ((Text)x).Properties.Text)
-				.Aggregate((firstString, secondString) => firstString + secondString);
+				.Aggregate(string.Empty, (firstString, secondString) => firstString + secondString);
 		}
 
 		private static string GetFirstHeadingText(IEnumerable<IParagraphUnit> headingFields, IReadOnlyList<IParagraphUnit> entryFields)
