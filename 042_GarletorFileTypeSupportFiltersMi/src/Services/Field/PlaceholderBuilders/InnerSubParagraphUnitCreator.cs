@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field.P
 
             CurrentSubParagraphUnit = _subParagraphUnitService.CreateSubParagraphUnitForContextType(markupData, "garletor:field", null);
             CurrentSubParagraphUnit.SetDefaultContextMetadata("FieldParagraph", true.ToString());
-            CanSetInstructionTextGuidMetadata(markupData is IPlaceholderTag);
+            CanSetInstructionTextGuidMetadata(markupData.Count == 1 && markupData[0] is IPlaceholderTag);
             _docxParserContext.AddSubparagraphUnit(CurrentSubParagraphUnit);
         }
 
