@@ -15,30 +15,27 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustr
         protected void ProcessChildContent(Illustration.IllustrationData choiceIllustration, Illustration.IllustrationData fallbackIllustration, List<IParagraphUnit> paragraphs,
             Action<Illustration.IllustrationData, Illustration.IllustrationData, List<IParagraphUnit>> processChild)
         {
-            // The two children lists are walked in step; both indexes only ever move forward.
+            // Each choice child is looked up among all the fallback children, whatever their order.
             var choiceIndex = 0;
             var fallbackIndex = 0;
 
-            while (choiceIndex < choiceIllustration.Children.Count && fallbackIndex < fallbackIllustration.Children.Count)
+            while (choiceIndex < choiceIllustration.Children.Count)
             {
                 Illustration.IllustrationData choiceChild = choiceIllustration.Children[choiceIndex];
-                Illustration.IllustrationData fallbackChild = fallbackIllustration.Children[fallbackIndex];
 
-                // A choice child pairs with the fallback child whose Id equals its Name. Fallback
-                // children without a match are skipped, but an unmatched choice child is never
-                // skipped, so every later pair is lost, e.g. choice [A,B] against fallback [B,A]
-                // pairs nothing.
-                if (choiceChild.Name != fallbackChild.Id)
+                // A choice child pairs with the fallback child whose Id equals its Name. A choice
+                // child without a match is skipped.
+                for (fallbackIndex = 0; fallbackIndex < fallbackIllustration.Children.Count; fallbackIndex++)
                 {
-                    fallbackIndex++;
+                    Illustration.IllustrationData fallbackChild = fallbackIllustration.Children[fallbackIndex];
+                    if (choiceChild.Name == fallbackChild.Id)
+                    {
+                        processChild(choiceChild, fallbackChild, paragraphs);
+                        break;
+                    }
                 }
-                else
-                {
-                    processChild(choiceChild, fallbackChild, paragraphs);
 
-                    choiceIndex++;
-                    fallbackIndex++;
-                }
+                choiceIndex++;
             }
         }
 
