@@ -29,11 +29,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustr
 
             _choiceBookmarkCollection = GetBookmarks(choiceParagraphUnit);
 
-            for (var index = 0; index < fallbackBookmarkCollection.Count; index++)
+            for (var index = 0; index < fallbackBookmarkCollection.Count && index < _choiceBookmarkCollection.Count; index++)
             {
                 // Pairing is by position only: the n-th fallback bookmark goes with the n-th
-                // choice bookmark, so both units need bookmarks in the same order and the choice
-                // unit needs at least as many.
+                // choice bookmark, so both units need bookmarks in the same order; fallback
+                // bookmarks beyond the choice count are left unmatched.
                 SetMetadataOnTag(fallbackBookmarkCollection[index] as IAbstractTag, index);
             }            
         }
