@@ -108,7 +108,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObject
                 {
                     // A missing font starts from the declared font, not an empty one, before
                     // missing fields are filled.
-                    PgfFont = declarationModel?.PgfFont ?? new Font.Font();
+                    PgfFont = declarationModel?.PgfFont?.Clone() ?? new Font.Font();
                 }
 
                 PgfFont.ApplyMissingPropertiesOnly(lastSeen.PgfFont, fontCatalog);
