@@ -85,6 +85,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
         {
             // A paragraph unit needs at least one context; a fallback paragraph context is pushed
             // only when the stack is empty.
+            var contextCreatedHere = !_filterProcessingContext.ContextInformations.Any();
             CreateContext();
 
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(_filterProcessingContext.ContextInformations, null);
@@ -94,9 +95,11 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             _paragraphOutputHandler.ProcessParagraphUnit(paragraphUnit);
 
-            // This pops whenever the top context is a paragraph context, including one pushed by
-            // an earlier step rather than by CreateContext above.
-            PopContextInfo();
+            // This pops only the fallback context pushed by CreateContext above.
+            if (contextCreatedHere)
+            {
+                PopContextInfo();
+            }
         }
 
         /// <summary>
