@@ -378,8 +378,13 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             string key = null;
             string conditionals = null;
 
-            // Indexing throws KeyNotFoundException if no paragraph was grouped under this
-            // rectangle id, so GroupTextFlowParasByTextRectangleId must run first.
+            // A rectangle with no paragraph grouped under its id has nothing to collect.
+            // GroupTextFlowParasByTextRectangleId must run first.
+            if (!_mifObjectModelProcessingContext.TextFlowParasByRectangleId.ContainsKey(textRectangleId))
+            {
+                return;
+            }
+
             foreach (MifObjectModelProcessingContext.TextFlowPara paraFlow in _mifObjectModelProcessingContext.TextFlowParasByRectangleId[textRectangleId])
             {
                 List<MifObjectModel.ParaLine> lines = paraFlow.Para.Contents.OfType<MifObjectModel.ParaLine>().ToList();
