@@ -95,8 +95,14 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 }
             }
 
-            // Flushes the last entry; an unclosed '[' leaves content in the tag pair, which is
-            // what is output here.
+            // Flushes the last entry; an unclosed '[' is closed at the end of the text so the
+            // content before it is output together with the tag pair.
+            if (splitWithinBracket)
+            {
+                _variableFormatProcessor.CreatePlaceholderForVariablePatternOnly(currentBuilder.ToString(), containerForTags);
+                currentBuilder.Clear();
+                containerForTags = ((ITagPair)containerForTags).Parent;
+            }
             OutputParagraphUnit(message, currentBuilder, containerForTags);
         }
         
