@@ -48,13 +48,13 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
         {
             var crossReferenceValue = BuildValue(message);
 
-            // The value is embedded without escaping, so a value that holds a double quote yields
-            // a tag string whose attribute ends early.
+            // The value is escaped for XML, so quotes, angle brackets and ampersands stay inside
+            // the attribute.
             var placeholder = string.Format(
                 System.Globalization.CultureInfo.InvariantCulture,
                 "<xr name=\"{0}\" value=\"{1}\"/>",
                 message.Name,
-                crossReferenceValue);
+                System.Security.SecurityElement.Escape(crossReferenceValue));
 
             var placeholderTag =  _garletorFrameworkService.CreatePlaceholder(placeholder); 
             // Translators see the resolved reference text, not the markup, so they can read the
