@@ -241,10 +241,10 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 
 			foreach (KeyValuePair<string, string> keyValuePair in metadata)
 			{
-				// Keys are added with the Nfa_ prefix still on, unlike the bare keys read from the
+				// Keys are added with the Nfa_ prefix removed, matching the bare keys read from the
 				// font when storing.
 				if (keyValuePair.Key.StartsWith("Nfa_", StringComparison.Ordinal))
-					retval.OtherEntities.Add(keyValuePair.Key, keyValuePair.Value);
+					retval.OtherEntities.Add(keyValuePair.Key.Substring("Nfa_".Length), keyValuePair.Value);
 			}
 
 			return retval;
