@@ -33,10 +33,10 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 			while (pieceStart < length)
 			{
 				int pieceEnd = Math.Min(pieceStart + pieceLength - 1, length - 1);
-				// Never ends a piece on a high surrogate, so a surrogate pair is not split. That
+				// Never ends a piece on the high surrogate of a pair, so a surrogate pair is not split. That
 				// piece is one character shorter. A pieceLength of 1 on a high surrogate would
 				// stop progressing.
-				if (Char.IsHighSurrogate(input[pieceEnd]))
+				if (Char.IsSurrogatePair(input, pieceEnd))
 				{
 					pieceEnd--;
 				}
