@@ -85,14 +85,13 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes
                         _paragraphUnitContext.CurrentParagraphUnit.ParagraphUnit.DefaultContext().DisplayName), null);
             }
 
-            // Escaped before splitting, so an escape sequence can be divided across two Value
-            // chunks.
-            paragraphContent = paragraphContent.EscapeForMif(false);
-            // Example: 150 escaped characters give chunks of 69, 69 and 12.
+            // Split before escaping, so each escape sequence stays within a single Value
+            // chunk.
+            // Example: 150 characters give chunks of 69, 69 and 12.
             var chunks = SplitIntoChunks(paragraphContent, 69);
             foreach (var chunk in chunks)
             {
-                _entityWriter.WriteQuotedLeafTagFollowedByNewLine("Value", chunk);
+                _entityWriter.WriteQuotedLeafTagFollowedByNewLine("Value", chunk.EscapeForMif(false));
             }
         }
 
