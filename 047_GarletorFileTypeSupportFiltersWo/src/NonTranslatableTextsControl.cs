@@ -135,7 +135,7 @@ namespace Garletor.FileTypeSupport.Filters.Word2003.WinUI
                 listDocNonXlatableTextsStart.Items.Remove(listDocNonXlatableTextsStart.Items[index]);
                 if (listDocNonXlatableTextsEnd.Items.Count > index)
                 {
-                    listDocNonXlatableTextsEnd.Items.Remove(listDocNonXlatableTextsEnd.Items[index]);
+                    listDocNonXlatableTextsEnd.Items.RemoveAt(index);
                 }
 
                 // Clearing the text raises TextChanged, which also clears any error marks.
