@@ -7,7 +7,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Common
 		public string GetTimestamp()
 		{
 			// Uses a 24-hour clock with whole seconds and no fractional part.
-			return DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ssZ");
+			return DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ");
 		}
 	}
 }
