@@ -60,9 +60,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Writer
                 return false;
             }
 
-            // Matched on LocalName, so any prefix with local name "lang" matches, not only
-            // xml:lang.
-            return "xml:lang".Equals(attribute.LocalName, StringComparison.Ordinal);
+            // Matched on the qualified name, so only xml:lang is replaced.
+            return "xml:lang".Equals(attribute.Name, StringComparison.Ordinal);
         }
 
         public bool CanConsume(XmlNodeParsed message)
