@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Datacontainers
         {
             // Ordinary metadata entries are copied from the source through
             // CopyMetadataToContainer.
-            this.CopyMetadataToContainer(source);
+            source.CopyMetadataToContainer(this);
         }
 
         public bool HasMetadata
