@@ -128,7 +128,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser.FeatureHandlers
                     }
                     RemoveFormattingAround(startFootnoteIndex);
                     shiftedOccured = true;
-                    writingPosition = startFootnoteIndex - 2;
+                    writingPosition = startFootnoteIndex - 1;
                 }
                 else
                 {
