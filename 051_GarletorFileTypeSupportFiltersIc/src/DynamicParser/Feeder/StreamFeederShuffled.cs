@@ -86,21 +86,19 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser.Feeder
             if (eof) return string.Empty;
             if (!reader.EndOfStream)
             {
-                // Clears the buffer so a short final read leaves trailing '\0' chars instead of
-                // leftovers from the previous chunk.
+                // Clears the buffer; only the chars actually read are returned below.
                 for (int i = 0; i < bytesToRead; i++)
                 {
                     buffer[i] = '\0';
                 }
-                reader.Read(buffer, 0, bytesToRead);
+                int charsRead = reader.Read(buffer, 0, bytesToRead);
                 ReadCount += bytesToRead;
                 if (OnProgress != null)
                 {
                     OnProgress(Progress());
                 }
-                // Always returns a string of exactly bytesToRead chars, including any '\0'
-                // padding.
-                return new string(buffer);
+                // Returns only the chars actually read in this chunk.
+                return new string(buffer, 0, charsRead);
             }
             // EOF is reported only on the call after the reader is exhausted; that call returns an
             // empty string.
