@@ -96,7 +96,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 
 		public IEnumerable<string> AttributesToRemove
 		{
-			get { yield return "attribPosition"; }
+			get { yield return "Position"; }
 		}
 
 		public IEnumerable<string> FormattingToRemove
