@@ -188,7 +188,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Writer.FeatureHandlers
 
 			// After the loop this holds the id of the last checked footnote tag, or -1 when none
 			// were checked.
-			if(footnoteReferenceId > 0)
+			if(footnoteReferenceId >= 0)
 			{
 				bool hasDefaultFootnoteSeparator = false;
 				for(int i = 0; i < list.Count; i++)
