@@ -104,7 +104,8 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Writer.FeatureHandlers
 					string startTag = "<note" + noteReferenceId.ToString(CultureInfo.InvariantCulture);
 					for (int i = noteReferenceIndex; i < list.Count; i++)
 					{
-						if (list[i].TagContent.StartsWith(startTag, StringComparison.Ordinal))
+						if (list[i].TagContent.StartsWith(startTag, StringComparison.Ordinal)
+							&& StringHelper.ExtractInt(list[i].TagContent, "<note".Length) == noteReferenceId)
 						{
 							startingIndex = i;
 							break;
