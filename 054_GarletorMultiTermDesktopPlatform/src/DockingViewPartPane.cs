@@ -115,6 +115,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				StudioPlatform.Studio.ApplicationLookAndFeel.ColorSchemeChanged -= new EventHandler(Instance_ColorSchemeChanged);
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
