@@ -224,7 +224,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
                 if (icon || showIcon)
                 {
-                    Icon icon2 = Icon;
+                    Icon icon2 = ShowIcon ? Icon : null;
 
                     if (icon2 != null)
                     {
