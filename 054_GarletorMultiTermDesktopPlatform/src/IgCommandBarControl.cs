@@ -111,9 +111,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				_lazyControlContainer.InstanceProps.MinimumSizeOnRibbon = RibbonToolSize.Normal;
 				_lazyControlContainer.InstanceProps.PreferredSizeOnRibbon = RibbonToolSize.Normal;
 				// Zero means no width was given, and the container keeps its default width.
-				if (Width != 0)
+				if (_width != 0)
 				{
-					_lazyControlContainer.InstanceProps.Width = Width;
+					_lazyControlContainer.InstanceProps.Width = _width;
 				}
 				_lazyControlContainer.SharedProps.Spring = _spring;
 			}
