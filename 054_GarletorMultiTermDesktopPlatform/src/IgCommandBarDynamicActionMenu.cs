@@ -67,7 +67,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			// when the list is empty.
 			if (commandBarAction != null && ReferenceEquals(_currentCommandBarAction, commandBarAction))
 			{
-                _currentCommandBarAction = _commandBarActions.Count > 0 ? _commandBarActions[0] : null;
+                if (_commandBarActions.Count == 0)
+                {
+                    // No action is left to show, so the button is not updated.
+                    _currentCommandBarAction = null;
+                    return;
+                }
+                CurrentAction = _commandBarActions[0];
+                UpdateEnabled();
 			}
 		}
 
