@@ -69,6 +69,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     // A null icon clears both images rather than keeping the previous ones.
                     _popupControlContainer.SharedProps.AppearancesLarge.Appearance.Image = _icon == null ? null : IconUtil.IconToBitmap(_icon, 32, 32);
                     _popupControlContainer.SharedProps.AppearancesSmall.Appearance.Image = _icon == null ? null : IconUtil.IconToBitmap(_icon, 16, 16);
+                    _popupControlContainer.SharedProps.DisplayStyle = _icon != null ? ToolDisplayStyle.ImageAndText : ToolDisplayStyle.TextOnlyAlways;
                 }
             }
         }
