@@ -152,7 +152,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
         /// <summary>
         /// Groups are only stored here and are built into the gallery during Create, so groups
-        /// added after Create do not appear until the tool is created again.
+        /// added after Create do not appear until a new tool is made (after Dispose).
         /// </summary>
         public void AddGroup(string id, string text, string[] items)
         {
@@ -266,8 +266,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             if (Visible)
             {
                 var commandBar = (UltraToolbarsManager)nativeCommandBarItemCollection.NativeCommandBar;
+                bool isNewTool = false;
                 if (_gallery == null || _gallery.Disposed)
                 {
+                    isNewTool = true;
                     _gallery = new PopupGalleryTool(Id);
                     _gallery.SharedProps.Caption = _text;
                     if (_icon != null)
@@ -286,6 +288,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     _gallery.MaxDropDownColumns = 1;
                     _gallery.SharedProps.KeyTip = _keyTip;
                     _gallery.SharedProps.Shortcut = _shortcut;
+                    _gallery.SharedProps.Enabled = Enabled;
                     _gallery.GalleryToolItemClick += PopupGalleryToolOnGalleryToolItemClick;
                     _gallery.AfterToolCloseup += GalleryOnAfterToolCloseup;
 
@@ -302,10 +305,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     nativeCommandBarItemCollection.Add(_gallery);
                 }
                 
-                // Items and groups are built on every Create, so calling Create again on a live
-                // tool adds them again.
-                CreateItems();
-                CreateGroups();
+                // Items and groups are built only when a new tool is made; a reused tool keeps
+                // the ones it already has.
+                if (isNewTool)
+                {
+                    CreateItems();
+                    CreateGroups();
+                }
             }
         }
 
