@@ -94,7 +94,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
         /// <summary>
         /// An empty box outside edit mode gets the hint again. Real text arriving while the hint is
-        /// shown removes the hint styling, and that change is not passed on to the base class.
+        /// shown removes the hint styling, and that change is still passed on to the base class.
         /// </summary>
         protected override void OnToolValueChanged(object sender, ToolEventArgs e)
         {
@@ -107,8 +107,9 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                 }
                 if (inactiveTextSet && !String.IsNullOrEmpty(_comboBox.Text))
                 {
-                    RemoveInactiveText();
-                    return;
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.FontData.Italic = DefaultableBoolean.False;
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.ForeColor = previousForeColor;
+                    inactiveTextSet = false;
                 }
                 base.OnToolValueChanged(sender, e);
             }
