@@ -246,6 +246,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     {
                         index++;
                         actualRibbonItemIndex++;
+                        while (index < groups.Length && ReferenceEquals(groups[index].Tag, item))
+                        {
+                            index++;
+                            actualRibbonItemIndex++;
+                        }
                         var innerItem = item;
                         var subCommandBarItem = item as SubCommandBarItem;
                         if(subCommandBarItem != null)
