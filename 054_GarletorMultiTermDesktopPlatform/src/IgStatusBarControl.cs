@@ -134,13 +134,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             // constructed.
             Panel.Control = _control;
             Panel.Text = Name;
+            Panel.SizingMode = _spring ? PanelSizingMode.Spring : PanelSizingMode.Fixed;
             _control.Visible = Visible;
             UpdatePanelSize();
         }
 
         private void _control_SizeChanged(object sender, EventArgs e)
         {
-            if (AutoSize)
+            if (AutoSize && Panel != null)
             {
                 UpdatePanelSize();
             }
