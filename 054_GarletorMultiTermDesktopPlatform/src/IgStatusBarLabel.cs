@@ -138,7 +138,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			Panel.Appearance.TextHAlign = Infragistics.Win.HAlign.Left;
 			Panel.Appearance.TextVAlign = Infragistics.Win.VAlign.Middle;
 
-			Panel.Width = Width;
+			Panel.Width = _width;
 
 			Panel.ToolTipText = ToolTipText;
 		}
