@@ -162,9 +162,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			if(buttonType == Buttons.OK)
 			{
 				_requiresRestart = false;
-				// In the grouped view, index 0 is the custom group because LoadPlugins adds it
-				// first. Only that group's children are applied here.
-				var nodes = _showSystemPluginsCheckBox.Checked ? _tree.Nodes[0].Nodes : _tree.Nodes;
+				// In the grouped view, LoadPlugins adds the custom group and then the system group.
+				// The children of both groups are applied here.
+				var groups = _showSystemPluginsCheckBox.Checked ? new[] { _tree.Nodes[0].Nodes, _tree.Nodes[1].Nodes } : new[] { _tree.Nodes };
+				foreach(var nodes in groups)
 				foreach(var node in nodes)
 				{
 					var plugin = (IPlugin)node.Tag;
