@@ -99,7 +99,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             int nextSelectedIndex = selectedIndex + 1;
             if (nextSelectedIndex >= Items.Count)
             {
-                nextSelectedIndex = 0;
+                nextSelectedIndex = Items.Count > 0 ? 0 : -1;
             }
 
             return nextSelectedIndex;
