@@ -315,10 +315,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                         DialogResult = DialogResult.None;
                         return;
                     }
-                    else if (Confirmed != null)
-                    {
-                        Confirmed(this, EventArgs.Empty);
-                    }
+                }
+
+                if (Confirmed != null)
+                {
+                    Confirmed(this, EventArgs.Empty);
                 }
             }
             else if (buttonType == Buttons.Cancel)
