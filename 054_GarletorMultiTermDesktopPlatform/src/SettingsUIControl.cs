@@ -202,6 +202,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		/// </summary>
 		public void UpdateActiveSettingsPage()
 		{
+			if (_host.ActiveSettingsPage == null)
+			{
+				// No active settings page node - see if we can find a page to display.
+				AdjustActiveSettingsPage();
+				return;
+			}
+
 			// Force child nodes to be loaded.
 			EnsureSettingsPageNodeVisible(_host.ActiveSettingsPage);
 			UltraTreeNode activePageNode = _tree.GetNodeByKey(MakeGlobalId(_host.ActiveSettingsPageCategory));
@@ -585,6 +592,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			// Decide which setting page (if any) is relevant for
 			// the activated node and update the UI accordingly.
 			ISettingsPageReference newActiveSettingsPage = GetActiveSettingsPage(e.TreeNode);
+			if (newActiveSettingsPage == null)
+			{
+				return;
+			}
 			EnsureSettingsPageNodeVisible(e.TreeNode, newActiveSettingsPage);
 			if (_activeSettingsPage != newActiveSettingsPage)
 			{
