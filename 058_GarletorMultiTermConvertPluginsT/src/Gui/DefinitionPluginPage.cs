@@ -536,7 +536,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 		}
 		private void treeDefinition_BeforeLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
-			treeDefinition.LabelEdit = (e.Node.ForeColor == fieldColor || (1 == e.Node.Level));
+			e.CancelEdit = !(e.Node.ForeColor == fieldColor || (1 == e.Node.Level));
 			treeDefinition.LabelEdit = true;
 		}
 
