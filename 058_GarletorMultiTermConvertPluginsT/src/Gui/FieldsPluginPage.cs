@@ -239,8 +239,8 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 					optNumber.Checked = true;
 					break;
 			}
-			// Setting the text raises TextChanged. Because an empty string is not stored, a field
-			// with no rename leaves its entry unchanged.
+			// Setting the text raises TextChanged, which stores the text back; an empty string stores
+			// the field's own label.
 			txtTargetName.Text = (string)fieldRenames[lstFields.SelectedItem.ToString()];
 		}
 		private void RenameFromMenu(Object sender, System.EventArgs args)
@@ -303,12 +303,16 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 		{
 			if (lstFields.SelectedItem == null)
 				return;
-			// An empty box is never written back, so clearing the text cannot remove a rename that
-			// is already stored.
+			// An empty box stores the field's own label, so clearing the text removes a rename that
+			// is already stored and the field keeps its own name.
 			if ("" != txtTargetName.Text)
 			{
 				// Rename the field in the hash
 				fieldRenames[lstFields.SelectedItem.ToString()] = txtTargetName.Text;
+			}
+			else
+			{
+				fieldRenames[lstFields.SelectedItem.ToString()] = lstFields.SelectedItem.ToString();
 			}
 		}
 
