@@ -16,6 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.Html
   public class HtmlFileTypePreviewComponent : AbstractFileTypePreviewComponentForSerializedBcm
   {
     private readonly DependencyFilesOnlyPreviewSettings _previewSettings;
+    private string _fileTypeId;
 
     internal const string Id = "HtmlFileTypePreviewComponent";
 
@@ -36,6 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.Html
 
     public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
     {
+      _fileTypeId = fileTypeId;
       var previewSettingsGroup = bundle.GetSettingsGroup(fileTypeId + "_PreviewTypes");
       // Without a preview type, or when the bundle holds no entry for it, the settings keep their
       // defaults (empty output path, no archive).
@@ -53,9 +55,8 @@ namespace Garletor.FileTypeSupport.Filters.Html
       {
         return;
       }
-      // Reads from the group named by the preview type itself, unlike InitializeSettings, which
-      // reads from the group named fileTypeId + "_PreviewTypes".
-      var allPreviewSettings = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+      // Writes to the same group that InitializeSettings reads from, named fileTypeId + "_PreviewTypes".
+      var allPreviewSettings = bundle.GetSettingsGroup(_fileTypeId != null ? _fileTypeId + "_PreviewTypes" : previewTypeId).GetSetting<JObject>(previewTypeId);
       // An empty setting gets a fresh object so that SaveTo has something to write into.
       if (allPreviewSettings.Value == null)
       {
