@@ -89,16 +89,16 @@ namespace Garletor.FileTypeSupport.Filters.Html.Settings.EmbeddedContent
             return defaultValue;
         }
         /// <summary>
-        /// An empty value writes the default only when no setting exists yet, so an existing stored
-        /// value is left as it is.
+        /// An empty value writes the default when no setting exists yet or the stored value differs
+        /// from it.
         /// </summary>
         protected void UpdateSettingInSettingsGroup(ISettingsGroup settingsGroup, string settingName, string settingValue, string defaultValue)
         {
             if (string.Equals(settingValue, defaultValue))
             {
-                if (!settingsGroup.ContainsSetting(settingName))
+                if (!settingsGroup.ContainsSetting(settingName) || !string.Equals(settingsGroup.GetSetting<string>(settingName).Value, defaultValue))
                 {
-                    // Reaching this branch means the setting is absent, so it is created here
+                    // Reaching this branch means the setting is absent or differs, so it is set here
                     // holding the default.
                     settingsGroup.GetSetting<string>(settingName).Value = defaultValue;
                 }
