@@ -123,8 +123,10 @@ namespace Garletor.MultiTerm.Client.UI.WPF.Controls
 			TextBox tb = (TextBox)sender;
 			try
 			{
-				// Text with a leading zero and more characters, such as "05", is reset to Minimum.
-				if (tb.Text.StartsWith("0") && tb.Text.Length > 1)
+				// Text with a leading zero and more characters, such as "05", is reset to Minimum,
+				// unless the zero is followed by the decimal separator, such as "0.5".
+				if (tb.Text.StartsWith("0") && tb.Text.Length > 1
+					&& !tb.Text.StartsWith("0" + System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))
 				{
 					forceText(tb, Minimum);
 				}
