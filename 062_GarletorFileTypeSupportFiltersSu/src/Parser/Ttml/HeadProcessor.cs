@@ -25,12 +25,15 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
         /// </summary>
         public void StoreStylesFromStyling()
         {
+            if (_xmlReader.IsEmptyElement)
+            {
+                return;
+            }
             do
             {
                 _xmlReader.Read();
-                // Matches on the qualified name, so a prefixed style element is not collected
-                // here.
-                if (_xmlReader.Name == "style")
+                // Matches on the local name, so a prefixed style element is collected too.
+                if (_xmlReader.NodeType == XmlNodeType.Element && _xmlReader.LocalName == "style")
                 {
                     var styleAttributes = new AttributesModel();
                     
@@ -58,7 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
                     _ttmlParserContext.StyleAttributesByStyleId.Add(styleId, styleAttributes);
                 }
 
-            } while (_xmlReader.Name != "styling");
+            } while (!_xmlReader.EOF && _xmlReader.LocalName != "styling");
         }
 
         /// <summary>
@@ -66,11 +69,15 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
         /// </summary>
         public void StoreStylesFromLayout()
         {
+            if (_xmlReader.IsEmptyElement)
+            {
+                return;
+            }
             do
             {
                 _xmlReader.Read();
                 
-                if (_xmlReader.Name == "region")
+                if (_xmlReader.LocalName == "region")
                 {
                     var regionAttributes = new AttributesModel();
                     
@@ -99,7 +106,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
                     _ttmlParserContext.RegionAttributesByRegionId.Add(regionId, regionAttributes);
                 }
 
-            } while (_xmlReader.Name != "layout");
+            } while (!_xmlReader.EOF && _xmlReader.LocalName != "layout");
         }
 
         /// <summary>
@@ -132,7 +139,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             {
                 _xmlReader.Read();
 
-                if (_xmlReader.Name != "style")
+                if (_xmlReader.LocalName != "style")
                 {
                     continue;
                 }
@@ -142,7 +149,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
                     _ttmlParserContext.AddStyleAttributeTo(regionAttributes);
                 }
 
-            } while (_xmlReader.Name != "region");
+            } while (_xmlReader.LocalName != "region");
         }
     }
 }
