@@ -330,9 +330,11 @@ namespace Garletor.Desktop.Platform
 				_control?.SaveState();
 			}
 
+			var previousConfiguration = _activeConfiguration;
 			_activeConfiguration = configuration;
 			if (!ActiveConfigurationUpdating.RaiseCancelable(this))
 			{
+				_activeConfiguration = previousConfiguration;
 				ResumeControlUpdates();
 				return;
 			}
