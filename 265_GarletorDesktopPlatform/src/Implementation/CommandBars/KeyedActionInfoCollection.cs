@@ -16,7 +16,12 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
         public bool TryGetActionInfo(string id, out IActionInfo actionInfo)
         {
             // KeyedCollection creates its lookup dictionary only once it has items, so while the
-            // collection is empty Dictionary is null and this call throws NullReferenceException.
+            // collection is empty Dictionary is null and no action info can be found.
+            if (Dictionary == null)
+            {
+                actionInfo = null;
+                return false;
+            }
             return Dictionary.TryGetValue(id, out actionInfo);
         }
 
@@ -27,8 +32,8 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
 
         public ICollection<IActionInfo> Actions
         {
-            // This call throws NullReferenceException on an empty collection for the same reason.
-            get { return Dictionary.Values; }
+            // Dictionary is null on an empty collection for the same reason, so an empty set is returned.
+            get { return Dictionary == null ? (ICollection<IActionInfo>)new IActionInfo[0] : Dictionary.Values; }
         }
     }
 }
