@@ -88,17 +88,29 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 		{
 			if (fileWrapper.Exists(filePath))
 			{
-				using (XmlReader reader = XmlReader.Create(filePath))
+				try
 				{
-					// If no UserProfile element exists, the reader ends up past the document,
-					// GetAttribute returns null, and that null is handed to LocalizableString.
-					reader.ReadToFollowing("UserProfile");
-					Name = new LocalizableString(reader.GetAttribute("Name")).Content;
-					Description = new LocalizableString(reader.GetAttribute("Description")).Content;
-					// This stays null when the element has no WellKnownId attribute. Only a
-					// missing file gives "__default".
-					WellKnownId = reader.GetAttribute("WellKnownId");
+					using (XmlReader reader = XmlReader.Create(filePath))
+					{
+						if (reader.ReadToFollowing("UserProfile"))
+						{
+							Name = new LocalizableString(reader.GetAttribute("Name")).Content;
+							Description = new LocalizableString(reader.GetAttribute("Description")).Content;
+							// This stays null when the element has no WellKnownId attribute. Only a
+							// missing file gives "__default".
+							WellKnownId = reader.GetAttribute("WellKnownId");
+							return;
+						}
+					}
 				}
+				catch (XmlException)
+				{
+				}
+
+				// A malformed file, or one without a UserProfile element, gets the default name; its
+				// settings loader falls back the same way.
+				Name = StringResources.UserProfile_Default_Name;
+				Description = StringResources.UserProfile_Default_Description;
 			}
 			else
 			{
