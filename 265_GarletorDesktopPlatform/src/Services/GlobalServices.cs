@@ -16,6 +16,7 @@ namespace Garletor.Desktop.Platform.Services
 		/// </summary>
 		private static GlobalServiceContext _context = new GlobalServiceContext();
 		private static bool _registeringStandardServices;
+		private static volatile bool _standardServicesRegistered;
 
 		/// <summary>
 		/// Gets the global Studio service context.
@@ -27,7 +28,7 @@ namespace Garletor.Desktop.Platform.Services
 				// The flag is set before registration, so a nested read of Context during
 				// RegisterStandardServices on the same thread returns the context instead of
 				// registering again.
-				if ( !_registeringStandardServices )
+				if ( !_standardServicesRegistered )
 				{
 					lock ( _context )
 					{
@@ -35,6 +36,7 @@ namespace Garletor.Desktop.Platform.Services
 						{
 							_registeringStandardServices = true;
 							_context.RegisterStandardServices();
+							_standardServicesRegistered = true;
 						}
 					}
 				}
