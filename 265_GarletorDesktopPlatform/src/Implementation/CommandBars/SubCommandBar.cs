@@ -214,7 +214,6 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
             var item = CreateCommandBarAction(actionId);
             RemoveIfUnderQAT(actionId);
             Add(item);
-            OnItemAdded(item, Items.Count - 1);
             // The result is looked up again so the caller gets the form this bar hands out, not
             // the raw item.
             return (ICommandBarAction)this[item.Id];
@@ -269,7 +268,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
             // The item is read before removal because the index no longer points at it afterwards.
             var oldItem = ParentCommandBar.Items[index];
             ParentCommandBar.RemoveAt(index);
-            _itemWrappers.Remove(oldItem);
+            _itemWrappers.Remove(oldItem is SubCommandBarItem wrapper ? wrapper.InnerItem : oldItem);
             OnItemRemoved(oldItem, index);
         }
 
