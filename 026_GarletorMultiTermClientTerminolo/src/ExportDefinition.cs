@@ -63,7 +63,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 
         public bool ReadOnly
         {
-            get { return this._catalogObject.ReadWritePermission; }
+            get { return !this._catalogObject.ReadWritePermission; }
         }
 
         public ObjectUsability Usability
