@@ -45,7 +45,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
 
         public string Owner => _catalogObject.OwnerName;
 
-        public bool ReadOnly => _catalogObject.ReadWritePermission;
+        public bool ReadOnly => !_catalogObject.ReadWritePermission;
 
         public ObjectUsability Usability
         {
