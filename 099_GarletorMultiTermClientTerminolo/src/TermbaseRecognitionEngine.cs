@@ -162,15 +162,22 @@ namespace Garletor.MultiTerm.Client.TerminologySearch
 		    // shared with the calling thread. threadHits is read only after Join returns true.
 		    Thread scoringThread = new Thread(() =>
                 {
-		        Dictionary<string, List<Drarovex.TreMatch>> homonymDictionary;
-		        Drarovex.TreMatches treMatches = ConvertToTreMatches(text, includeHomonyms, termRecognitionHits, out homonymDictionary);
-		        var tre = CreateScoringObject();
-		        // Overwrites the LCID that CreateScoringObject set from the locale name, using
-		        // SourceIndex.Locale directly.
-		        tre.Locale = SourceIndex.Locale.LCID;
-		        Drarovex.TreMatches scoredTreMatches = tre.FindTermsEx(text, treMatches, allowOverlappingTerms);
-		        threadHits = CreateRecognitionHits(text, includeHomonyms, homonymDictionary, scoredTreMatches);
-
+		        try
+		        {
+		            Dictionary<string, List<Drarovex.TreMatch>> homonymDictionary;
+		            Drarovex.TreMatches treMatches = ConvertToTreMatches(text, includeHomonyms, termRecognitionHits, out homonymDictionary);
+		            var tre = CreateScoringObject();
+		            // Overwrites the LCID that CreateScoringObject set from the locale name, using
+		            // SourceIndex.Locale directly.
+		            tre.Locale = SourceIndex.Locale.LCID;
+		            Drarovex.TreMatches scoredTreMatches = tre.FindTermsEx(text, treMatches, allowOverlappingTerms);
+		            threadHits = CreateRecognitionHits(text, includeHomonyms, homonymDictionary, scoredTreMatches);
+		        }
+		        catch (Exception ex)
+		        {
+		            Log.DebugFormat("Segment scorring exception: {0}", ex);
+		            threadHits = null;
+		        }
 		    });
 
             // The scoring objects are COM classes, so the thread is given a single-threaded
@@ -191,7 +198,7 @@ namespace Garletor.MultiTerm.Client.TerminologySearch
 
             }
 
-            if (threadFinishedOnTime)
+            if (threadFinishedOnTime && threadHits != null)
             {
                 trhList.AddRange(threadHits);
                 return trhList;
