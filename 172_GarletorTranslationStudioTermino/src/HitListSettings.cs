@@ -384,13 +384,13 @@ namespace Garletor.TranslationStudio.Terminology
             _serial.LoadXml(xml);
 
             (TranslationColor, TranslationFont) =
-                DeserializeColorAndFont("Translation", TranslationColor);
+                DeserializeColorAndFont("Translation", TranslationColor, TranslationFont);
             (TermColor, TermFont) = 
-                DeserializeColorAndFont("Term", TermColor);
+                DeserializeColorAndFont("Term", TermColor, TermFont);
             (TermbaseColor, TermbaseFont) = 
-                DeserializeColorAndFont("Termbase", TermbaseColor);
+                DeserializeColorAndFont("Termbase", TermbaseColor, TermbaseFont);
             (FieldColor, FieldFont) = 
-                DeserializeColorAndFont("Field", FieldColor);
+                DeserializeColorAndFont("Field", FieldColor, FieldFont);
 
             ExpandFields = DeSerialiseFlag("ExpandFields");
             ShowPlusMinus = DeSerialiseFlag("ShowPlusMinus");
@@ -405,15 +405,15 @@ namespace Garletor.TranslationStudio.Terminology
         }
 
         /// <summary>
-        /// Keeps the current colour when no Font element has this name.
+        /// Keeps the current colour and font when no Font element has this name.
         /// </summary>
-        private (Color colour, Font font) DeserializeColorAndFont(string name, Color fallback)
+        private (Color colour, Font font) DeserializeColorAndFont(string name, Color fallback, Font fallbackFont)
         {
             XmlNode node = _serial.SelectSingleNode("//Font[@name=\"" + 
                 System.Security.SecurityElement.Escape(name) + "\"]");
             if (node == null)
             {
-                return (fallback, null);
+                return (fallback, fallbackFont);
             }
 
             string colourValue = node.Attributes["colour"].Value;
