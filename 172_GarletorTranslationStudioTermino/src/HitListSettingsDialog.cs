@@ -113,15 +113,22 @@ namespace Garletor.TranslationStudio.Terminology
 									};
 			if (DialogResult.OK == openFileDialog1.ShowDialog())
 			{
-				// No resolver, so DTDs and external entities in the chosen file are not fetched.
-				var settingsXml = new XmlDocument { XmlResolver = null };
-				settingsXml.Load(openFileDialog1.FileName);
-                var settings = new HitListSettings();
-				// The new instance has no DisplayFields, so TermbaseFields in the file are not
-				// applied here.
-				settings.DeSerialise(settingsXml.OuterXml);
-                Settings = settings;
-				_persistenceWrapper.SaveInitialDirectory(HitListSettingsLoadLocation, openFileDialog1.FileNames[0]);
+				try
+				{
+					// No resolver, so DTDs and external entities in the chosen file are not fetched.
+					var settingsXml = new XmlDocument { XmlResolver = null };
+					settingsXml.Load(openFileDialog1.FileName);
+					var settings = new HitListSettings();
+					// The new instance has no DisplayFields, so TermbaseFields in the file are not
+					// applied here.
+					settings.DeSerialise(settingsXml.OuterXml);
+					Settings = settings;
+					_persistenceWrapper.SaveInitialDirectory(HitListSettingsLoadLocation, openFileDialog1.FileNames[0]);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
