@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Garletor.Core.PluginFramework;
+using Garletor.MultiTerm.Client.TerminologyProvider.Search;
+using Garletor.MultiTerm.Client.TerminologyProvider.TerminologyPrioviders;
 using Garletor.Terminology.TerminologyProvider.Core;
 using Garletor.Tests;
+using Moq;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Client
@@ -32,6 +36,26 @@ namespace Garletor.MultiTerm.Tests.Client
             Assert.False(factory.SupportsTerminologyProviderUri(new Uri("file://" + path)));
             var error = Assert.Throws<COMException>(() => factory.CreateTerminologyProvider(uri));
             Assert.Equal(unchecked((int)0x80040154), error.ErrorCode);
+        }
+
+        /// <summary>
+        /// A lookup in the default (sequential) order keeps where its hits end, so looking up the next hits goes on
+        /// from the last term found.
+        /// </summary>
+        [Fact]
+        public void LookingUpTheNextHitsGoesOnFromTheLastTermFound()
+        {
+            var english = Mock.Of<ILanguage>(language => language.Name == "English");
+            var termbase = new Mock<IMultiTermTerminologyProvider>();
+            termbase.Setup(t => t.Name).Returns("Printers");
+            termbase.Setup(t => t.Search("print", english, null, 10, 0, SearchMode.Normal, true, false))
+                .Returns(new List<SearchResult> { new SearchResult { Id = 3, Text = "printer", Score = 100 } });
+            termbase.Setup(t => t.SearchNext("print", english, null, 10, "printer", 3, SearchMode.Normal, true, false))
+                .Returns(new List<SearchResult> { new SearchResult { Id = 4, Text = "printers", Score = 100 } });
+            var lookup = new TermLookup { SearchDepth = 10, TermbaseContextList = new List<TermbaseContext> { new TermbaseContext { Termbase = termbase.Object, SourceIndex = english } } };
+
+            Assert.Equal("printer", Assert.Single(lookup.Lookup("print")).Text);
+            Assert.Equal("printers", Assert.Single(lookup.LookupNext()).Text);
         }
     }
 }
