@@ -62,6 +62,22 @@ namespace Garletor.MultiTerm.Tests.Client
             Assert.Equal(new[] { "printer", "Drucker m" }, Texts(tree.Nodes));
         }
 
+        /// <summary>
+        /// Settings stored without one of their fonts (here the translation's) keep the font they had for it.
+        /// </summary>
+        [Fact]
+        public void StoredHitListSettingsWithoutAFontKeepTheCurrentOne()
+        {
+            var settings = new HitListSettings();
+            settings.DeSerialise("<HitListSettings><Font name=\"Term\" colour=\"-16744448\" font=\"Arial\" size=\"12\" style=\"1\"/>"
+                + "<Font name=\"Termbase\" colour=\"-8355712\" font=\"Arial\" size=\"8\" style=\"0\"/>"
+                + "<Font name=\"Field\" colour=\"-4144960\" font=\"Arial\" size=\"7\" style=\"0\"/>"
+                + "<Flag name=\"ShowTranslation\" value=\"True\"/></HitListSettings>");
+
+            Assert.Equal(8, settings.TranslationFont.Size);
+            Assert.Equal(12, settings.LargestFont.Size);
+        }
+
         private static DescriptiveFields Fields(params string[] labels)
         {
             var fields = new Mock<DescriptiveFields>();
