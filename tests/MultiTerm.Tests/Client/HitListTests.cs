@@ -78,6 +78,24 @@ namespace Garletor.MultiTerm.Tests.Client
             Assert.Equal(12, settings.LargestFont.Size);
         }
 
+        /// <summary>
+        /// Cancelling the hit list settings dialog after Reset leaves the settings it was given as they were.
+        /// </summary>
+        [Fact]
+        public void CancellingTheHitListSettingsDialogAfterResetKeepsTheFieldsChosen()
+        {
+            var settings = new HitListSettings { DisplayFields = new XmlDocument() };
+            settings.DisplayFields.LoadXml("<Fields><Termbase name=\"Printers\"><TermbaseField name=\"Subject\" Selected=\"true\"/></Termbase></Fields>");
+            using (var dialog = new HitListSettingsDialog { Settings = settings })
+            {
+                dialog.Show();
+                ((Button)dialog.Controls.Find("cmdReset", true).Single()).PerformClick();
+                ((Button)dialog.Controls.Find("cmdCancel", true).Single()).PerformClick();
+            }
+
+            Assert.Equal("true", settings.DisplayFields.SelectSingleNode("//TermbaseField/@Selected").Value);
+        }
+
         private static DescriptiveFields Fields(params string[] labels)
         {
             var fields = new Mock<DescriptiveFields>();
