@@ -573,7 +573,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif.Gui
 		#region treeDefinition_BeforeLabelEdit
 		private void treeDefinition_BeforeLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
-			this.treeDefinition.LabelEdit = (e.Node.ForeColor == this._FieldColor || 1 == e.Node.Level);
+			e.CancelEdit = !(e.Node.ForeColor == this._FieldColor || 1 == e.Node.Level);
 			this.treeDefinition.LabelEdit = true;
 		}
 		#endregion treeDefinition_BeforeLabelEdit
