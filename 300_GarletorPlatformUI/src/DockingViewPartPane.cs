@@ -116,6 +116,10 @@ namespace Garletor.Platform.UI
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				StudioPlatform.Studio.ApplicationLookAndFeel.ColorSchemeChanged -= new EventHandler(Instance_ColorSchemeChanged);
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
