@@ -254,7 +254,7 @@ namespace Garletor.Platform.UI
                 }
                 if (updateIcon || updateShowText)
                 {
-                    Icon icon = Icon;
+                    Icon icon = ShowIcon ? Icon : null;
                     if (icon != null)
                     {
                         // Both sizes are set so the icon fits small and large ribbon layouts, for
