@@ -125,8 +125,13 @@ namespace Garletor.Platform.UI
                     if (nativeItem != null &&
                         item == nativeItem)
                     {
-                        ++itemIndex;
-                        ++toolIndex;
+                        int firstToolIndex = toolIndex;
+                        do
+                        {
+                            ++itemIndex;
+                            ++toolIndex;
+                        }
+                        while (itemIndex < nativeTools.Length && nativeTools[itemIndex].Tag == item);
 
                         ICommandBarItem actualItem = item;
 
@@ -147,13 +152,12 @@ namespace Garletor.Platform.UI
                             // it isn't the first native item
                             // set the flag on this item so the separator is shown
                             if (j > 0 &&
-                                toolIndex - 1 > 0 &&
+                                firstToolIndex > 0 &&
                                 AbstractCommandBar.IsCommandBarSeparator(actualItems[j - 1]))
                             {
-                                // toolIndex was just advanced, so toolIndex - 1 is this item's own
-                                // tool; requiring it above zero keeps the very first tool from
-                                // starting a group.
-                                _tools[toolIndex - 1].InstanceProps.IsFirstInGroup = true;
+                                // firstToolIndex is this item's first tool; requiring it above
+                                // zero keeps the very first tool from starting a group.
+                                _tools[firstToolIndex].InstanceProps.IsFirstInGroup = true;
                             }
                         }
                     }
