@@ -97,9 +97,9 @@ namespace Garletor.Platform.UI
 				_lazyControlContainer.InstanceProps.PreferredSizeOnRibbon = RibbonToolSize.Normal;
 
 				// A width of zero or less leaves the tool's own width unchanged.
-				if (Width > 0)
+				if (_width > 0)
 				{
-					_lazyControlContainer.InstanceProps.Width = Width;
+					_lazyControlContainer.InstanceProps.Width = _width;
 				}
 
 				_lazyControlContainer.SharedProps.Spring = _spring;
