@@ -62,6 +62,7 @@ namespace Garletor.Platform.UI
                 {
                     _popupControlContainer.SharedProps.AppearancesLarge.Appearance.Image = _icon != null ? IconUtil.IconToBitmap(_icon, 32, 32) : null;
                     _popupControlContainer.SharedProps.AppearancesSmall.Appearance.Image = _icon != null ? IconUtil.IconToBitmap(_icon, 16, 16) : null;
+                    _popupControlContainer.SharedProps.DisplayStyle = _icon != null ? Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText : Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.TextOnlyAlways;
                 }
             }
         }
