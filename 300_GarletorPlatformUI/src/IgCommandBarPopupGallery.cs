@@ -82,7 +82,7 @@ namespace Garletor.Platform.UI
 
         /// <summary>
         /// Groups are only read in Create, so a group added afterwards shows up only if the gallery
-        /// is created again.
+        /// is disposed and created again.
         /// </summary>
         public void AddGroup(string id, string text, IEnumerable<string> items)
 		{
@@ -188,11 +188,13 @@ namespace Garletor.Platform.UI
 			if (Visible)
 			{
 				UltraToolbarsManager manager = (UltraToolbarsManager)nativeCommandBarItemCollection.NativeCommandBar;
+				bool isNewTool = false;
 
 				// A disposed tool is replaced, but a live one is reused so the manager never gets
 				// the same key twice.
 				if (_gallery == null || _gallery.Disposed)
 				{
+					isNewTool = true;
 					_gallery = new PopupGalleryTool(Id);
 					_gallery.SharedProps.Caption = _text;
 					if (_icon != null)
@@ -207,6 +209,7 @@ namespace Garletor.Platform.UI
 					_gallery.MinPreviewColumns = 1;
 					_gallery.MaxPreviewColumns = 1;
 					_gallery.MaxDropDownColumns = 1;
+					_gallery.SharedProps.Enabled = Enabled;
 					_gallery.GalleryToolItemClick += PopupGalleryToolOnGalleryToolItemClick;
 					_gallery.AfterToolCloseup += GalleryOnAfterToolCloseup;
 					manager.Tools.Add(_gallery);
@@ -221,12 +224,15 @@ namespace Garletor.Platform.UI
 				}
 
 				// Items go into the gallery before the groups, because groups only refer to items
-				// by key.
-				foreach (IAction item in _items)
+				// by key. A reused tool keeps the ones it already has.
+				if (isNewTool)
 				{
-					CreateItem(item);
+					foreach (IAction item in _items)
+					{
+						CreateItem(item);
+					}
+					CreateGroups();
 				}
-				CreateGroups();
 			}
 		}
 
