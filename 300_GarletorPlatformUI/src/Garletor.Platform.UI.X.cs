@@ -112,16 +112,19 @@ namespace Garletor.Platform.UI
             // so the hint itself is never treated as user input or forwarded to the base handler.
             if (ReferenceEquals(e.Tool, _comboBox) && !_settingInactiveText)
             {
-                // Text cleared outside edit mode puts the grey hint back; real text typed over a
-                // showing hint removes the hint styling; any other change goes to the base
-                // handler.
+                // Text cleared outside edit mode puts the grey hint back; real text arriving over
+                // a showing hint removes the hint styling and, like any other change, goes to the
+                // base handler.
                 if (string.IsNullOrEmpty(_comboBox.Text) && !_comboBox.IsInEditMode)
                 {
                     SetInactiveText();
                 }
                 else if (_inactiveTextSet && !string.IsNullOrEmpty(_comboBox.Text))
                 {
-                    RemoveInactiveText();
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.FontData.Italic = DefaultableBoolean.False;
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.ForeColor = _previousForeColor;
+                    _inactiveTextSet = false;
+                    base.OnToolValueChanged(sender, e);
                 }
                 else
                 {
