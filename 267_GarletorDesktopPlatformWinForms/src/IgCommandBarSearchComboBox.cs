@@ -108,7 +108,10 @@ namespace Garletor.Desktop.Platform.WinForms
                 }
                 else if (inactiveTextSet && !string.IsNullOrEmpty(_comboBox.Text))
                 {
-                    RemoveInactiveText();
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.FontData.Italic = DefaultableBoolean.False;
+                    _comboBox.SharedProps.AppearancesSmall.Appearance.ForeColor = previousForeColor;
+                    inactiveTextSet = false;
+                    base.OnToolValueChanged(sender, e);
                 }
                 else
                 {
