@@ -239,6 +239,11 @@ namespace Garletor.Platform.UI
                     {
                         i2++;
                         i3++;
+                        while (i2 < groups.Length && ReferenceEquals(groups[i2].Tag, item))
+                        {
+                            i2++;
+                            i3++;
+                        }
                         var abstractItem = item;
                         var subCommandBarItem = abstractItem as SubCommandBarItem;
                         if (subCommandBarItem != null)
