@@ -134,6 +134,7 @@ namespace Garletor.Platform.UI
             Panel.Style = PanelStyle.ControlContainer;
             Panel.Control = Control;
             Panel.Text = Name;
+            Panel.SizingMode = _spring ? PanelSizingMode.Spring : PanelSizingMode.Fixed;
             Control.Visible = Visible;
 
             UpdatePanelSize();
