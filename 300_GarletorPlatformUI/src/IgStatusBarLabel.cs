@@ -101,7 +101,7 @@ namespace Garletor.Platform.UI
 			Panel.SizingMode = GetPanelSizingMode(SizingMode);
 			Panel.Appearance.TextHAlign = HAlign.Left;
 			Panel.Appearance.TextVAlign = VAlign.Middle;
-			Panel.Width = Width;
+			Panel.Width = _width;
 			Panel.ToolTipText = ToolTipText;
 		}
 
