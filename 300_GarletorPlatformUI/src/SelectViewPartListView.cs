@@ -59,7 +59,7 @@ namespace Garletor.Platform.UI
             // This wraps past the end back to 0. For example, with 3 items, index 2 moves to 0.
             if (nextIndex >= Items.Count)
             {
-                nextIndex = 0;
+                nextIndex = Items.Count > 0 ? 0 : -1;
             }
             return nextIndex;
         }
