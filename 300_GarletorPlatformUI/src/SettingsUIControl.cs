@@ -186,6 +186,12 @@ namespace Garletor.Platform.UI
         /// </summary>
         public void UpdateActiveSettingsPage()
         {
+            if (_host.ActiveSettingsPage == null)
+            {
+                AdjustActiveSettingsPageCore(_tree.Nodes);
+                return;
+            }
+
             EnsureSettingsPageNodeVisible(_host.ActiveSettingsPage);
             UltraTreeNode node = _tree.GetNodeByKey(MakeGlobalId(_host.ActiveSettingsPageCategory));
             object control = Host.GetInitializedPage(_host.ActiveSettingsPage).GetControl();
@@ -485,6 +491,10 @@ namespace Garletor.Platform.UI
                 AutoExpand(e.TreeNode, true);
             }
             ISettingsPageReference activeSettingsPage = GetActiveSettingsPage(e.TreeNode);
+            if (activeSettingsPage == null)
+            {
+                return;
+            }
             EnsureSettingsPageNodeVisible(e.TreeNode, activeSettingsPage);
             if (_activeSettingsPage != activeSettingsPage)
             {
