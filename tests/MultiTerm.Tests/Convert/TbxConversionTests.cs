@@ -1,8 +1,11 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml;
 using Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
 using Garletor.MultiTerm.Convert.Plugins.Tbx;
+using Garletor.MultiTerm.Convert.Plugins.Tbx.Gui;
+using Garletor.MultiTerm.Convert.Wizard;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Convert
@@ -98,6 +101,27 @@ namespace Garletor.MultiTerm.Tests.Convert
             var log = definition.LogMessages.Cast<string>().ToList();
             Assert.Contains(log, m => m.StartsWith("Validation error at line"));
             Assert.Contains("The element <hi> is not converted.", log);
+        }
+
+        [Fact]
+        public void ATargetNameTypedAndClearedOnTheFieldsPageLeavesTheFieldItsOwnName()
+        {
+            var definition = ConvertHost.Definition(ConvertHost.Plugin<TbxToMtiX>(), "renamed.tbx", Tbx);
+            var tbx = (TbxToMtiX)definition.ConversionPlugin;
+            tbx.Init();
+            tbx.Definition.AllFields = new DescriptiveFields(tbx.DefinitionBuilder.DescriptiveFields);
+            var page = tbx.Pages.OfType<FieldsPluginPage>().Single();
+            using var wizard = new WizardController();
+            page.WizardController = wizard;
+            page.OnShow();
+            var field = (string)page.Controls.OfType<ListBox>().Single().SelectedItem;
+            var targetName = page.Controls.OfType<TextBox>().Single();
+
+            targetName.Text = "Topic";
+            targetName.Text = "";
+            page.OnNext();
+
+            Assert.Equal(field, tbx.Definition.AllFields[field].RenamedLabel);
         }
 
         [Fact]
