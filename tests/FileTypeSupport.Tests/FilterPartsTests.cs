@@ -43,6 +43,21 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void TheTagVerifierPageShowsAnUndefinedLevelAsAWarning()
+        {
+            var bundle = SettingsUtil.CreateSettingsBundle();
+            new GenericVerifierSettings { GhostTagErrorLevel = ErrorLevel.Undefined }.SaveToSettingsBundle(bundle, "Cfg");
+            var page = new SettingsPage { DataSource = bundle, FileTypeConfigurationId = "Cfg" };
+            using (page.Control)
+            {
+                page.Save();
+                var read = new GenericVerifierSettings();
+                read.PopulateFromSettingsBundle(bundle, "Cfg");
+                Assert.Equal(ErrorLevel.Warning, read.GhostTagErrorLevel);
+            }
+        }
+
+        [Fact]
         public void TheFileSnifferTellsTypesByExtensionAndContent()
         {
             var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
