@@ -30,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             // below.
             var dataModelFileRelativePath = entity.GetAttributeValue("r:dm");
 
-            var dataModelFilePath = _relationshipParserContext.GetRelationship(dataModelFileRelativePath).Target;
+            var dataModelFilePath = _relationshipParserContext.GetRelationship(dataModelFileRelativePath)?.Target;
 
             var currentIllustration = _illustrationParserContext.CurrentIllustration;
             var containerId = currentIllustration.Id;
