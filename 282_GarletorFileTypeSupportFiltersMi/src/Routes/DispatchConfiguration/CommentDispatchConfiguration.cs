@@ -18,16 +18,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfig
 		#region Route content
 		/// <summary>
 		/// Element names handed to one MarkEntityAsHandledRoute instance. The entries are compared
-		/// as written, spaces included.
+		/// as written.
 		/// </summary>
 		private readonly string[] _endnoteContent = 
 		{ 
-			"w: altChunk", 
-			"w: bookmarkEnd", 
+			"w:altChunk", 
+			"w:bookmarkEnd", 
 			"w:bookmarkStart", 
-			"w: commentRangeEnd", 
-			"w: commentRangeStart", 
-			"w: customXml", 
+			"w:commentRangeEnd", 
+			"w:commentRangeStart", 
+			"w:customXml", 
 			"w:p", 
 			"w:permStart", 
 			"w:permEnd", 
@@ -42,12 +42,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfig
 		/// </summary>
 		private readonly string[] _footnoteContent = 
 		{ 
-			"w: altChunk", 
-			"w: bookmarkEnd", 
+			"w:altChunk", 
+			"w:bookmarkEnd", 
 			"w:bookmarkStart", 
-			"w: commentRangeEnd", 
-			"w: commentRangeStart", 
-			"w: customXml", 
+			"w:commentRangeEnd", 
+			"w:commentRangeStart", 
+			"w:customXml", 
 			"w:p", 
 			"w:permStart", 
 			"w:permEnd", 
