@@ -108,10 +108,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants
         public const string Accent5ColorAttributeName = WordPrefix + Accent5;
         public const string Accent6ColorAttributeName = WordPrefix + Accent6;
         /// <summary>
-        /// Unlike the others, the hyperlink attribute names carry no prefix, so they equal the
-        /// plain index values.
+        /// Like the others, the hyperlink attribute names carry the prefix.
         /// </summary>
-        public const string HyperlinkColorAttributeName = Hyperlink;
-        public const string FollowedHyperlinkColorAttributeName = FollowedHyperlink;
+        public const string HyperlinkColorAttributeName = WordPrefix + Hyperlink;
+        public const string FollowedHyperlinkColorAttributeName = WordPrefix + FollowedHyperlink;
     }
 }
