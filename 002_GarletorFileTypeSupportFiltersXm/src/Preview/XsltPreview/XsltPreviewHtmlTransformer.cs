@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 using Garletor.FileTypeSupport.Filters.Xml.Preview.Common;
@@ -63,8 +64,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.XsltPreview
 				PreviewXsltTransformation.Transform(tempDirectory, content, transformFile, outputFileInTemp, null, DtdProcessing.Ignore);
 
 				var filesCreated = DirectoryHelpers.GetAllFilesRecursively(tempDirectory);
-				// The style sheet and the page are always there; anything more goes with the page.
-				if (filesCreated.Count > 2)
+				// The page is always there, and the style sheet too when a package brought it;
+				// anything more goes with the page.
+				if (filesCreated.Count(f => !string.Equals(Path.GetFullPath(f), Path.GetFullPath(transformFile), StringComparison.OrdinalIgnoreCase)) > 1)
 				{
 					CommonPreviewTransformationParts.ModifyPreviewHtml(outputFileInTemp, outputFileInTemp);
 					CommonPreviewTransformationParts.WritePreviewZipManifestFile(tempDirectory, outputFileInTemp);
