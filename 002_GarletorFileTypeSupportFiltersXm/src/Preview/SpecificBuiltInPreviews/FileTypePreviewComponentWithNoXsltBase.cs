@@ -15,6 +15,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.SpecificBuiltInPreviews
 	internal abstract class FileTypePreviewComponentWithNoXsltBase : AbstractFileTypePreviewComponentForSerializedBcm
 	{
 		private readonly DependencyFilesOnlyPreviewSettings _previewSettings = new DependencyFilesOnlyPreviewSettings();
+		private string _fileTypeId;
 
 		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
 
@@ -24,6 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.SpecificBuiltInPreviews
 		/// </summary>
 		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
 		{
+			_fileTypeId = fileTypeId;
 			var previewTypesGroup = bundle.GetSettingsGroup(fileTypeId + "_PreviewTypes");
 			if (previewTypeId == null || !previewTypesGroup.ContainsSetting(previewTypeId))
 			{
@@ -38,7 +40,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.SpecificBuiltInPreviews
 			{
 				return;
 			}
-			var previewTypeSetting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			var groupName = _fileTypeId != null ? _fileTypeId + "_PreviewTypes" : previewTypeId;
+			var previewTypeSetting = bundle.GetSettingsGroup(groupName).GetSetting<JObject>(previewTypeId);
 			if (previewTypeSetting.Value == null)
 			{
 				previewTypeSetting.Value = new JObject();
