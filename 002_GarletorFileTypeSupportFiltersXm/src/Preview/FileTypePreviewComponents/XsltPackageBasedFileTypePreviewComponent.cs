@@ -13,6 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 	{
 		internal const string Id = "XsltPackageBasedFileTypePreviewComponent";
 		private readonly XsltPackageBasedPreviewSettings _previewSettings;
+		private string _fileTypeId;
 		public override string FileTypePreviewComponentId => Id;
 		public override GeneratorId TargetGeneratorId => new GeneratorId("BcmPreview");
 
@@ -27,6 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 		/// </summary>
 		public override void InitializeSettings(JsonSettingsBundle bundle, string fileTypeId, string previewTypeId)
 		{
+			_fileTypeId = fileTypeId;
 			var previewTypesGroup = bundle.GetSettingsGroup(fileTypeId + "_PreviewTypes");
 			if (previewTypeId == null || !previewTypesGroup.ContainsSetting(previewTypeId))
 			{
@@ -42,9 +44,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.FileTypePreviewComponents
 			{
 				return;
 			}
-			// The save uses the group keyed by the preview type ID, which differs from the group
-			// that InitializeSettings reads.
-			var previewTypeSetting = bundle.GetSettingsGroup(previewTypeId).GetSetting<JObject>(previewTypeId);
+			// The save uses the same "_PreviewTypes" group that InitializeSettings reads.
+			var groupName = _fileTypeId != null ? _fileTypeId + "_PreviewTypes" : previewTypeId;
+			var previewTypeSetting = bundle.GetSettingsGroup(groupName).GetSetting<JObject>(previewTypeId);
 			if (previewTypeSetting.Value == null)
 			{
 				previewTypeSetting.Value = new JObject();
