@@ -418,7 +418,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                 // calculate new string length                      
                 if (maximumTextLength != -1)
                 {
-                    int pseudoMaximumTextLength = ApplyExpansionLimit(match.Index - startIndex, expansionLimit, maximumTextLength - (output.Length + match.Length));
+                    int pseudoMaximumTextLength = ApplyExpansionLimit(match.Index - startIndex, expansionLimit, Math.Max(0, maximumTextLength - (output.Length + match.Length)));
                     output.Append(GenerageDummyDolarString(pseudoMaximumTextLength));
                 }
                 else
@@ -449,7 +449,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
 
         private string GenerageDummyDolarString(int stringLength)
         {
-            // A negative length from an exhausted budget makes this constructor throw.
             return new string('$', stringLength);
         }
 
