@@ -117,7 +117,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
         /// </summary>
         private void ReplaceInvisibleEscapedCharacters()
         {
-            EmailMessage.Body = EmailMessage.Body
+            EmailMessage.Body = EmailMessage.Body?
                 .Replace("&#8203;", "\u200b")
                 .Replace("&#8204;", "\u200c")
                 .Replace("&zwnj;", "\u200c")
