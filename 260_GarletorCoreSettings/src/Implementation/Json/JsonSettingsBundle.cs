@@ -61,6 +61,11 @@ namespace Garletor.Core.Settings.Implementation.Json
         {
             if (raw is JToken token)
             {
+                // A JSON value asked for as such is the stored one, so changes made to it are kept.
+                if (token is T stored)
+                {
+                    return stored;
+                }
                 return token.Type == JTokenType.Null ? default(T) : token.ToObject<T>();
             }
             return base.ConvertValue<T>(raw);
