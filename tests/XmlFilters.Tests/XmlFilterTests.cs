@@ -200,6 +200,26 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             }
         }
 
+        [Fact]
+        public void AStyleSheetPreviewSavesItsSettingsWhereItReadsThem()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                const string fileType = "XML: Any v 2.0.0.0";
+                var builder = (Garletor.FileTypeSupport.Filters.PreviewCommon.IFileTypePreviewComponentsAware)roundTrip.Manager.FindFileTypeDefinition(new FileTypeDefinitionId(fileType)).ComponentBuilder;
+                var stored = (Garletor.Core.Settings.Implementation.Json.JsonSettingsBundle)SettingsUtil.CreateJsonSettingsBundle();
+                stored.GetSettingsGroup(fileType + "_PreviewTypes").GetSetting<Newtonsoft.Json.Linq.JObject>("Styled").Value =
+                    Newtonsoft.Json.Linq.JObject.Parse("{ \"files\": { \"xsltFile\": \"preview.xsl\" } }");
+                var preview = builder.BuildFileTypePreviewComponent("SingleXsltBasedFileTypePreviewComponent");
+                preview.InitializeSettings(stored, fileType, "Styled");
+
+                var saved = (Garletor.Core.Settings.Implementation.Json.JsonSettingsBundle)SettingsUtil.CreateJsonSettingsBundle();
+                preview.SaveSettingsToBundle(saved, "Styled");
+                var read = saved.GetSettingsGroup(fileType + "_PreviewTypes").GetSetting<Newtonsoft.Json.Linq.JObject>("Styled").Value;
+                Assert.Equal("preview.xsl", (string)read?["files"]?["xsltFile"]);
+            }
+        }
+
         static readonly DocumentItemFactory Factory = new DocumentItemFactory();
 
         /// <summary>The source of each translatable paragraph unit of the bilingual document.</summary>
