@@ -79,6 +79,27 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void AMessageWhosePageHeadHasNoMetaElementsIsPreviewedWithTheGeneratorAndCharset()
+        {
+            var input = Path.GetTempFileName();
+            var output = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "<html><head><title>Mail</title></head><body><p>Hallo</p></body></html>");
+                new EmailPreviewTransformationComponent().Transform(input, output);
+                var page = File.ReadAllText(output);
+
+                Assert.Contains("charset=\"UTF-8\"", page);
+                Assert.Contains("<meta name=\"generator\" content=\"Garletor.FileTypeSupport.Filters.Email ", page);
+            }
+            finally
+            {
+                File.Delete(input);
+                File.Delete(output);
+            }
+        }
+
+        [Fact]
         public void TheSubjectTextLeavesOutTagsAndDeletedRevisions()
         {
             var factory = new DocumentItemFactory();
