@@ -83,5 +83,47 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Equal("Schließen.", unit.GetSegmentPair(new SegmentId(2)).Target.ToString());
             }
         }
+
+        [Fact]
+        public void APlaceholderPseudoTranslationOfATextLongerThanItsMaximumLengthIsCut()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("PseudoDollar"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var source = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
+                var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { source }, null).Single();
+                var settings = german.Settings.GetSettingsGroup<PseudoTranslateSettings>();
+                settings.UseDictionary.Value = false;
+                settings.ExpansionLimit.Value = 1;
+                settings.AppendStart.Value = false;
+                settings.AppendEnd.Value = false;
+
+                var factory = new DocumentItemFactory();
+                var converter = new Converter { ItemFactory = factory };
+                new Garletor.ProjectApi.AutomaticTasks.PseudoTranslate.PseudoTranslateTask(null, Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance)
+                    .ConfigureConverter(TaskFile.Of(german), converter);
+
+                // The paragraph may hold 5 characters; its source has 15.
+                var unit = factory.CreateParagraphUnit(LockTypeFlags.Unlocked);
+                unit.Properties.Contexts = factory.PropertiesFactory.CreateContextProperties();
+                var length = factory.PropertiesFactory.CreateContextInfo("x-tm-length-info");
+                length.SetMetaData("length_type", "chars");
+                length.SetMetaData("length_max_value", "5");
+                unit.Properties.Contexts.Contexts.Add(length);
+                var properties = factory.CreateSegmentPairProperties();
+                properties.Id = new SegmentId(1);
+                var segment = factory.CreateSegment(properties);
+                segment.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties("Open the cover.")));
+                unit.Source.Add(segment);
+                unit.Target.Add(factory.CreateSegment(properties));
+                converter.First.Initialize(factory.CreateDocumentProperties());
+                converter.First.SetFileProperties(factory.CreateFileProperties());
+                converter.First.ProcessParagraphUnit(unit);
+
+                string pseudo = unit.GetSegmentPair(new SegmentId(1)).Target.ToString();
+                Assert.StartsWith("$$$$", pseudo);
+                Assert.True(pseudo.Count(c => c == '$') <= 5, pseudo);
+            }
+        }
     }
 }
