@@ -48,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Relationships
         /// </summary>
         public virtual string LoadTargetFromRelationship(string filePath, string relationshipType)
         {
-            return ExtractRelationshipsForFile(filePath).GetRelationship(relationshipType)?.Target;
+            return ExtractRelationshipsForFile(filePath).GetRelationship(new[] { relationshipType })?.Target;
         }
 
         private Relationships Extract(string relationshipsFilePath, string targetBaseFolder)
