@@ -77,6 +77,21 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void ATableTotalsRowFormulaFollowsTheTranslatedColumnName()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("totals.xlsx");
+                WorkbookFile.Create(file, "Sales", 42, "Amount");
+                WorkbookFile.AddTableWithTotalsRow(file, "Amount", 2);
+
+                roundTrip.ToBilingual(file, roundTrip.Path("totals.xlsx.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("totals.xlsx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal("SUBTOTAL(109,[AMOUNT])", WorkbookFile.TotalsRowFormula(written));
+            }
+        }
+
         private sealed class MessageCollector : IBilingualContentMessageReporter
         {
             public readonly List<ErrorLevel> Levels = new List<ErrorLevel>();

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -8,7 +10,8 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
     /// <summary>
     /// Makes a small workbook as Excel writes one (a styles part, a shared string table and one
     /// sheet whose text cells refer to it, beside a number cell, or one whose text is an inline
-    /// string and whose pages have a header), and reads back the texts of its cells in order.
+    /// string and whose pages have a header), gives its sheet a table, and
+    /// reads back the texts of its cells in order.
     /// </summary>
     internal static class WorkbookFile
     {
@@ -93,6 +96,61 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                         : cell.DataType?.Value == CellValues.InlineString ? cell.InlineString.InnerText
                         : cell.CellValue?.Text)
                     .ToList();
+            }
+        }
+
+        /// <summary>
+        /// Makes the first column of the sheet a table whose header is its first cell, with a
+        /// totals row under the given number of rows whose formula names the column.
+        /// </summary>
+        public static void AddTableWithTotalsRow(string path, string column, int rows)
+        {
+            using (var document = SpreadsheetDocument.Open(path, true))
+            {
+                var worksheetPart = document.WorkbookPart.WorksheetParts.Single();
+                worksheetPart.AddNewPart<TableDefinitionPart>("rId9").Table = new Table(
+                    new AutoFilter { Reference = "A1:A" + rows },
+                    new TableColumns(new TableColumn(new TotalsRowFormula("SUBTOTAL(109,[" + column + "])")) { Id = 1U, Name = column, TotalsRowFunction = TotalsRowFunctionValues.Custom }) { Count = 1U },
+                    new TableStyleInfo { Name = "TableStyleMedium2", ShowRowStripes = true })
+                {
+                    Id = 1U, Name = "Table1", DisplayName = "Table1", Reference = "A1:A" + (rows + 1), TotalsRowCount = 1U
+                };
+                worksheetPart.Worksheet.Append(new TableParts(new TablePart { Id = "rId9" }) { Count = 1U });
+            }
+
+            RelativeTargets(path);
+        }
+
+        public static string TotalsRowFormula(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            {
+                return document.WorkbookPart.WorksheetParts.Single().TableDefinitionParts.Single().Table.Descendants<TotalsRowFormula>().Single().Text;
+            }
+        }
+
+        /// <summary>
+        /// Excel names a sheet's parts relative to the sheet ("../tables/table1.xml"), where the
+        /// Open XML SDK writes them from the package root.
+        /// </summary>
+        private static void RelativeTargets(string path)
+        {
+            using (var zip = ZipFile.Open(path, ZipArchiveMode.Update))
+            {
+                foreach (var rels in zip.Entries.Where(entry => entry.FullName.StartsWith("xl/worksheets/_rels/")).ToList())
+                {
+                    string xml;
+                    using (var reader = new StreamReader(rels.Open()))
+                    {
+                        xml = reader.ReadToEnd();
+                    }
+
+                    rels.Delete();
+                    using (var writer = new StreamWriter(zip.CreateEntry(rels.FullName).Open()))
+                    {
+                        writer.Write(xml.Replace("Target=\"/xl/", "Target=\"../"));
+                    }
+                }
             }
         }
 
