@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.Core.Settings;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Settings;
 using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -89,6 +91,26 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 roundTrip.ToBilingual(file, roundTrip.Path("totals.xlsx.sdlxliff"));
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("totals.xlsx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 Assert.Equal("SUBTOTAL(109,[AMOUNT])", WorkbookFile.TotalsRowFormula(written));
+            }
+        }
+
+        [Theory]
+        [InlineData("Please check", "Looks good")]
+        [InlineData("", "Looks good")]
+        public void ThreadedCommentsExtractedForTranslationComeBackTranslatedInTheirPlaces(string comment, string reply)
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new CommonSettings { ExtractCommentsForTranslation = true }.SaveToSettingsBundle(bundle, "SpreadsheetML v. 1");
+                roundTrip.Manager.SettingsBundle = bundle;
+                var file = roundTrip.Path("thread.xlsx");
+                WorkbookFile.Create(file, "Sales", 42);
+                WorkbookFile.AddThreadedComments(file, comment, reply);
+
+                roundTrip.ToBilingual(file, roundTrip.Path("thread.xlsx.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("thread.xlsx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { comment.ToUpperInvariant(), reply.ToUpperInvariant() }, WorkbookFile.ThreadedCommentTexts(written));
             }
         }
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Text;
+using System.Xml.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 
@@ -10,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
     /// <summary>
     /// Makes a small workbook as Excel writes one (a styles part, a shared string table and one
     /// sheet whose text cells refer to it, beside a number cell, or one whose text is an inline
-    /// string and whose pages have a header), gives its sheet a table, and
+    /// string and whose pages have a header), gives its sheet a table or a comment thread, and
     /// reads back the texts of its cells in order.
     /// </summary>
     internal static class WorkbookFile
@@ -99,6 +101,8 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        private const string ThreadedCommentsNamespace = "http://schemas.microsoft.com/office/spreadsheetml/2018/threadedcomments";
+
         /// <summary>
         /// Makes the first column of the sheet a table whose header is its first cell, with a
         /// totals row under the given number of rows whose formula names the column.
@@ -121,11 +125,48 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             RelativeTargets(path);
         }
 
+        /// <summary>
+        /// Gives the sheet's first cell a thread of comments by one person, in the parts and
+        /// namespaces Excel writes for them.
+        /// </summary>
+        public static void AddThreadedComments(string path, params string[] texts)
+        {
+            const string person = "{6A1F2C3D-0000-4000-8000-000000000001}";
+            using (var document = SpreadsheetDocument.Open(path, true))
+            {
+                Feed(document.WorkbookPart.AddNewPart<WorkbookPersonPart>(), "<personList xmlns=\"" + ThreadedCommentsNamespace + "\"><person displayName=\"Ann\" id=\"" + person + "\" userId=\"Ann\" providerId=\"None\"/></personList>");
+                Feed(document.WorkbookPart.WorksheetParts.Single().AddNewPart<WorksheetThreadedCommentsPart>(),
+                    "<ThreadedComments xmlns=\"" + ThreadedCommentsNamespace + "\" xmlns:x=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\">"
+                    + string.Concat(texts.Select((text, index) => "<threadedComment ref=\"A1\" dT=\"2024-01-01T10:00:0" + index + ".00\" personId=\"" + person
+                        + "\" id=\"{6A1F2C3D-0000-4000-8000-00000000010" + index + "}\"" + (index == 0 ? "" : " parentId=\"{6A1F2C3D-0000-4000-8000-000000000100}\"") + "><text>" + text + "</text></threadedComment>"))
+                    + "</ThreadedComments>");
+            }
+
+            RelativeTargets(path);
+        }
+
         public static string TotalsRowFormula(string path)
         {
             using (var document = SpreadsheetDocument.Open(path, false))
             {
                 return document.WorkbookPart.WorksheetParts.Single().TableDefinitionParts.Single().Table.Descendants<TotalsRowFormula>().Single().Text;
+            }
+        }
+
+        public static List<string> ThreadedCommentTexts(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            using (var stream = document.WorkbookPart.WorksheetParts.Single().WorksheetThreadedCommentsParts.Single().GetStream())
+            {
+                return XDocument.Load(stream).Descendants(XName.Get("text", ThreadedCommentsNamespace)).Select(text => text.Value).ToList();
+            }
+        }
+
+        private static void Feed(OpenXmlPart part, string xml)
+        {
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xml)))
+            {
+                part.FeedData(stream);
             }
         }
 
