@@ -91,6 +91,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A project with a file to translate and no target language yet has nothing left to do, as one with no files.
+		/// </summary>
+		[Fact]
+		public void AProjectsCardWithNoTargetLanguageShowsItDone()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Notes", "Notes.sdlproj"), English, (IProjectTemplate)null);
+			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), string.Empty);
+			var card = (ProjectCardViewModel)CardBuilder().GetProjectCardViewModel(project);
+
+			Assert.Equal(100, card.CompletedPercentage);
+		}
+
+		/// <summary>
 		/// A project's notification (a job's, say) flags the project's card and shows in the details' notifications of
 		/// the project selected; opening the card's notifications takes the flag off.
 		/// </summary>
