@@ -29,6 +29,8 @@ namespace Garletor.Cloud.Tests
 
             yield return Row("GET /api/fts-service/configurations/c1/settings/json?%24IncludeSubLocations=False&%24AccessQuery=q", "[]",
                 async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileTypeSettingsService>(s).GetAllJsonSettingsFromConfigurationAsync("c1", new Garletor.ApiClientSdk.FileTypeSettings.QueryParameters.ConfigurationQueryParameters { AccessQuery = "q" }));
+            yield return Row("POST /api/fts-service/configurations/c1/settings?formatType=simple", "\"s1\"",
+                async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileTypeSettingsService>(s).CreateSettingInConfigurationAsync(new Garletor.ApiClientSdk.FileTypeSettings.Models.FileTypeSettingsInput(), "c1", "simple"));
             yield return Row("GET /api/fts-service/v2/configurations?%24IncludeSubLocations=False&%24Top=5", "{\"itemCount\":0,\"items\":[]}",
                 async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileProcessingConfigurationService>(s).GetAllConfigurationsAsync(new Garletor.ApiClientSdk.FileTypeSettings.QueryParameters.ConfigurationQueryParameters { Top = 5 }));
             yield return Row("GET /api/fts-service/templates/settings/json", "{}",
