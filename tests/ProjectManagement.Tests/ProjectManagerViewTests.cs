@@ -135,6 +135,36 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A project's notifications read in its details stay read when the user picks another project and comes back.
+		/// </summary>
+		[Fact]
+		public void AProjectsReadNotificationsStayReadWhenItIsSelectedAgain()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var other = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Atlas", "Atlas.sdlproj"), English, German, (IProjectTemplate)null);
+			var events = _container.GetInstance<IEventAggregator>();
+			var service = _container.GetInstance<INotificationsService>();
+			service.RegisterEvents();
+			// The project's card hands its notifications on to the details.
+			var card = CardBuilder().GetProjectCardViewModel(project);
+			// A project whose notifications the details show (a cloud project's).
+			var details = new NotificationsViewModel(events, Mock.Of<IManagerCommandsService>(s => s.IsProjectSupported(project)), service,
+				Mock.Of<IStudio>(s => s.ActiveWindow.InvokeRequired == false));
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+			var notification = new Mock<INotification>().SetupAllProperties().Object;
+			notification.Id = Guid.NewGuid();
+			notification.Owner = project.Guid;
+			events.Publish(new AddNotificationOrCreateGroupEvent("Jobs", notification, "Jobs"));
+			// The user opens the notifications, closes them, picks the other project and then this one again.
+			events.Publish(new NotificationsExpanderSelectedEvent(project.Guid, true));
+			events.Publish(new NotificationsExpanderSelectedEvent(project.Guid, false));
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { other }));
+			events.Publish(new SelectedProjectChangedEvent(new List<IProject> { project }));
+
+			Assert.False(details.HasNotifications);
+		}
+
+		/// <summary>
 		/// A project's reports tab lists its reports (an analysis for each target language) by language; the report
 		/// picked is rendered to the page the tab shows, and the delete command deletes it once the user confirms.
 		/// </summary>
