@@ -39,6 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Writer
             {
                 WriteMatchRate();
             }
+            _consumed = false;
         }
 
         private void WriteMatchRate()
