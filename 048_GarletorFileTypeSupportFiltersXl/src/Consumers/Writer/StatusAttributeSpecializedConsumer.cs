@@ -41,6 +41,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Writer
         {
             if (_consumed)
             {
+                _consumed = false;
                 return;
             }
 
