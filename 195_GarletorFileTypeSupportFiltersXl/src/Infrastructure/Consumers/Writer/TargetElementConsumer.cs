@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Writer
 			if(_context == null || !_context.OverwriteTargetLanguage) return false;
 			if(!_context.IsProcessingTransUnit) return false;
 			// The comparison is ordinal, so case differences in the name make it fail.
-			return "xml:lang".Equals(attribute.LocalName, StringComparison.Ordinal);
+			return "xml:lang".Equals(attribute.Name, StringComparison.Ordinal);
 		}
 
 		public bool CanConsume(XmlNodeParsed message)
