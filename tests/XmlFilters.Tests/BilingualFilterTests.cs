@@ -162,6 +162,26 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void AMifDocumentWhoseHiddenPageHoldsAnEmptyTextRectIsStillTranslated()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("hidden.mif");
+                File.WriteAllText(file,
+                    "<MIFFile 2015> # Generated\n" +
+                    "<Page\n <PageType BodyPage>\n <TextRect\n  <ID 10>\n  <ShapeRect  1.0\" 1.0\" 6.5\" 9.0\">\n > # end of TextRect\n> # end of Page\n" +
+                    "<Page\n <PageType HiddenPage>\n <TextRect\n  <ID 20>\n  <ShapeRect  1.0\" 1.0\" 6.5\" 9.0\">\n > # end of TextRect\n> # end of Page\n" +
+                    "<TextFlow\n <Para\n  <ParaLine\n   <TextRectID 10>\n   <String `Hello world.'>\n  > # end of ParaLine\n > # end of Para\n> # end of TextFlow\n" +
+                    "# End of MIFFile\n");
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "Hello world." }, units.Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()));
+                var mif = File.ReadAllText(Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de"))));
+                Assert.Contains("<String `HELLO WORLD.'>", mif);
+            }
+        }
+
+        [Fact]
         public void TheFrameMakerPagesSaveTheChoicesMadeOnThemAndRefuseAStyleListedTwice()
         {
             const string configuration = "c4c8626c-ed54-4d8b-8f57-35a9751c4447";
