@@ -147,5 +147,23 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                 Assert.Matches("<trans-unit id=\"2\" mq:status=\"NotStarted\"[^>]*><source>Goodbye</source><target>GOODBYE</target>", xliff);
             }
         }
+
+        [Fact]
+        public void EveryMemoQUnitWrittenBackGetsALastChangedTimestampThoughOnlyTheFirstHadOne()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("b.docx.mqxliff");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\" xmlns:mq=\"MQXliff\"><file original=\"b.docx\" source-language=\"en-US\" target-language=\"de-DE\"><body>\n" +
+                    "<trans-unit id=\"1\" mq:status=\"NotStarted\" mq:lastchangedtimestamp=\"2020-01-01T00:00:00Z\"><source>Hello</source><target></target></trans-unit>\n" +
+                    "<trans-unit id=\"2\" mq:status=\"NotStarted\"><source>Goodbye</source><target></target></trans-unit>\n" +
+                    "</body></file></xliff>", new UTF8Encoding(false));
+
+                roundTrip.ToBilingual(file, file + ".sdlxliff");
+                var xliff = File.ReadAllText(Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de"))));
+                Assert.Matches("<trans-unit id=\"2\"[^>]* mq:lastchangedtimestamp=\"[^\"]+\"", xliff);
+            }
+        }
     }
 }
