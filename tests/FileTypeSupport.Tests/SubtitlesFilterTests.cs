@@ -181,6 +181,19 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void ATimedTextStyleWrittenWithAnEndTagStillApplies()
+        {
+            var ttml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<tt xmlns=\"http://www.w3.org/ns/ttml\" xmlns:tts=\"http://www.w3.org/ns/ttml#styling\" xml:lang=\"en\">\n" +
+                "<head><styling><style xml:id=\"s1\" tts:fontWeight=\"bold\"></style></styling></head>\n" +
+                "<body><div>\n<p begin=\"00:00:01.000\" end=\"00:00:02.000\" style=\"s1\">Hello</p>\n</div></body></tt>\n";
+            var result = RoundTrip(".ttml", ttml);
+
+            var context = result.Item1.Single().Properties.Contexts.Contexts[0];
+            Assert.True(((Bold)context.DefaultFormatting[Bold.Name]).Value);
+            Assert.Contains("style=\"s1\">HELLO</p>", result.Item2);
+        }
+
+        [Fact]
         public void TheSnifferTakesSubtitleFilesByTheirContentAndRecordsTheByteOrderMark()
         {
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
