@@ -106,8 +106,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
         {
             // This stops at both the start and end tag of a p. It relies on Write having already
             // consumed the closing tag, so that the next stop is a start tag. A document with no
-            // further p would read to the end, where Name is empty, and never exit.
-            while (_xmlReader.Name != "p")
+            // further p would read to the end, where LocalName is empty, and never exit.
+            while (_xmlReader.LocalName != "p")
             {
                 _xmlWriterService.WriteNodeByType();
                 _xmlReader.Read();
@@ -195,7 +195,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
 
         private bool IsEndParagraphElement()
         {
-            return _xmlReader.Name == "p" && _xmlReader.NodeType == XmlNodeType.EndElement;
+            return _xmlReader.LocalName == "p" && _xmlReader.NodeType == XmlNodeType.EndElement;
         }
         
         public void CopyElementsAfterParagraphs()
