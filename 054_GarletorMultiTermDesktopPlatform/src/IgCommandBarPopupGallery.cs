@@ -71,6 +71,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     // ribbon tool sizes; a null icon clears both.
                     _gallery.SharedProps.AppearancesLarge.Appearance.Image = _icon != null ? _icon.IconToBitmap(32, 32) : null;
                     _gallery.SharedProps.AppearancesSmall.Appearance.Image = _icon != null ? _icon.IconToBitmap(16, 16) : null;
+                    _gallery.SharedProps.DisplayStyle = _icon != null ? ToolDisplayStyle.ImageAndText : ToolDisplayStyle.TextOnlyAlways;
                 }
             }
         }

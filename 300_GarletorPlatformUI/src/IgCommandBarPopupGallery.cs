@@ -56,6 +56,7 @@ namespace Garletor.Platform.UI
 				{
 					_gallery.SharedProps.AppearancesLarge.Appearance.Image = _icon == null ? null : IconUtil.IconToBitmap(_icon, 32, 32);
 					_gallery.SharedProps.AppearancesSmall.Appearance.Image = _icon == null ? null : IconUtil.IconToBitmap(_icon, 16, 16);
+					_gallery.SharedProps.DisplayStyle = _icon == null ? ToolDisplayStyle.TextOnlyAlways : ToolDisplayStyle.ImageAndText;
 				}
 			}
 		}
