@@ -653,8 +653,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 								if (pluginMenuDescriptor != null)
 								{
 									GetCommandBarItemWrappersFromMenuDescriptor(window, target, conditionInitializer, contextMenuLocations, menuItemWrappers, applicationMenuItemWrappers, quickAccessToolbarItemWrappers,
-										rightSideTabItemsToolbarWrappers, toolBarItemWrappers, pluginMenuDescriptor);
-									GetRibbonCommandBarItemWrappersFromMenuDescriptor(window, conditionInitializer, contextMenuLocations, ribbonTabItemWrappers, ribbonGroupItemWrappers, pluginMenuDescriptor);
+										rightSideTabItemsToolbarWrappers, ribbonTabItemWrappers, ribbonGroupItemWrappers, toolBarItemWrappers, pluginMenuDescriptor);
 								}
 								else
 								{
@@ -870,25 +869,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 			}
 		}
 
-		private static void GetRibbonCommandBarItemWrappersFromMenuDescriptor(IStudioWindow window, Garletor.MultiTerm.Desktop.Platform.Extensions.IConditionInitializer conditionInitializer, bool contextMenuLocations, List<CommandBarItemWrapper> ribbonTabItemWrappers, List<CommandBarItemWrapper> ribbonGroupItemWrappers, PluginMenuDescriptor pluginMenuDescriptor)
-		{
-			if (!contextMenuLocations)
-			{
-				foreach (RibbonTabLocationAttribute tabLocationAttribute in pluginMenuDescriptor.RibbonTabLocationAttributes)
-				{
-					PluginMenu pluginMenu = new PluginMenu(window, pluginMenuDescriptor, conditionInitializer);
-					ribbonTabItemWrappers.Add(new CommandBarItemWrapper(pluginMenu.Menu, tabLocationAttribute, true));
-				}
-
-				foreach (RibbonGroupLocationAttribute groupsLocationAttribute in pluginMenuDescriptor.RibbonGroupsLocationAttributes)
-				{
-					PluginMenu pluginMenu = new PluginMenu(window, pluginMenuDescriptor, conditionInitializer);
-					ribbonGroupItemWrappers.Add(new CommandBarItemWrapper(pluginMenu.Menu, groupsLocationAttribute, true));
-				}
-			}
-		}
-
-		private static void GetCommandBarItemWrappersFromMenuDescriptor(IStudioWindow window, PluginCommandBarItemTarget target, Garletor.MultiTerm.Desktop.Platform.Extensions.IConditionInitializer conditionInitializer, bool contextMenuLocations, List<CommandBarItemWrapper> menuItemWrappers, List<CommandBarItemWrapper> applicationMenuItemWrappers, List<CommandBarItemWrapper> quickAccessToolbarItemWrappers, List<CommandBarItemWrapper> rightSideTabItemsToolbarItemWrappers, List<CommandBarItemWrapper> toolBarItemWrappers, PluginMenuDescriptor pluginMenuDescriptor)
+		private static void GetCommandBarItemWrappersFromMenuDescriptor(IStudioWindow window, PluginCommandBarItemTarget target, Garletor.MultiTerm.Desktop.Platform.Extensions.IConditionInitializer conditionInitializer, bool contextMenuLocations, List<CommandBarItemWrapper> menuItemWrappers, List<CommandBarItemWrapper> applicationMenuItemWrappers, List<CommandBarItemWrapper> quickAccessToolbarItemWrappers, List<CommandBarItemWrapper> rightSideTabItemsToolbarItemWrappers, List<CommandBarItemWrapper> ribbonTabItemWrappers, List<CommandBarItemWrapper> ribbonGroupItemWrappers, List<CommandBarItemWrapper> toolBarItemWrappers, PluginMenuDescriptor pluginMenuDescriptor)
 		{
 			if (!contextMenuLocations)
 			{
@@ -916,6 +897,18 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 				{
 					PluginMenu pluginMenu = new PluginMenu(window, pluginMenuDescriptor, conditionInitializer);
 					rightSideTabItemsToolbarItemWrappers.Add(new CommandBarItemWrapper(pluginMenu.Menu, ribbonRightSideTabItemsToolbarAttribute, true));
+				}
+
+				foreach (RibbonTabLocationAttribute tabLocationAttribute in pluginMenuDescriptor.RibbonTabLocationAttributes)
+				{
+					PluginMenu pluginMenu = new PluginMenu(window, pluginMenuDescriptor, conditionInitializer);
+					ribbonTabItemWrappers.Add(new CommandBarItemWrapper(pluginMenu.Menu, tabLocationAttribute, true));
+				}
+
+				foreach (RibbonGroupLocationAttribute groupsLocationAttribute in pluginMenuDescriptor.RibbonGroupsLocationAttributes)
+				{
+					PluginMenu pluginMenu = new PluginMenu(window, pluginMenuDescriptor, conditionInitializer);
+					ribbonGroupItemWrappers.Add(new CommandBarItemWrapper(pluginMenu.Menu, groupsLocationAttribute, true));
 				}
 
 				foreach (ToolBarLocationAttribute toolbarLocationAttribute in pluginMenuDescriptor.ToolbarLocationAttributes)
