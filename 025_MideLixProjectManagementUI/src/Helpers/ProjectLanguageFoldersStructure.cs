@@ -38,21 +38,6 @@ namespace MideLix.ProjectManagement.UI.Helpers
             }
         }
 
-        private void GetAllFolders(Folder folder, List<Folder> allFolders)
-        {
-            if (folder == null)
-            {
-                return;
-            }
-
-            allFolders.Add(folder);
-            var folders = folder.GetFolders();
-            foreach (var subfolder in folders)
-            {
-                GetAllFolders(subfolder, allFolders);
-            }
-        }
-
         private ProjectFolder CreateProjectFolders(ProjectFolder projectDirectory)
         {
             // A root with no folder or no subfolders is returned unchanged.

@@ -74,11 +74,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Formulas
 			return Quote + translatedSheetName + Quote;
 		}
 
-		private static string UnescapeReferenceWithSheetNameFormula(string formula)
-		{
-			return formula.Replace("''", "'");
-		}
-
 		private static string BuildSheetNameForFormula(string sheetName)
 		{
 			// Apostrophes in a sheet name are doubled inside quoted references, as in 'It''s'!A1.
