@@ -109,7 +109,12 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
          ITagPair spanNode = null;
          
          // The loop ends at the first node named "p", normally this paragraph's end tag; an empty
-         // p would need to be detected before this loop.
+         // p has no end tag, so it is returned before this loop.
+         if (_xmlReader.IsEmptyElement)
+         {
+            return result;
+         }
+
          do
          {
             _xmlReader.Read();
@@ -123,6 +128,10 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
                   if (_xmlReader.LocalName == "span")
                   {
                      spanNode = ProcessStartSpanElement();
+                     if (_xmlReader.IsEmptyElement)
+                     {
+                        spanNode = ProcessEndSpanElement(result, spanNode);
+                     }
                   }
                   else if (_xmlReader.LocalName == "br")
                   {
