@@ -118,7 +118,12 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             var styleId = _xmlReader.GetAttribute("style");
             // Throws KeyNotFoundException if the style or region id was never registered, so
             // styles and regions must be read before content that refers to them.
-            if (styleId != null) styleAttributes = StyleAttributesByStyleId[styleId];
+            if (styleId != null)
+            {
+                // A style attribute may list several ids; later ids take precedence over earlier ones.
+                foreach (var id in styleId.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    styleAttributes = new AttributesModel().Union(StyleAttributesByStyleId[id]).Union(styleAttributes);
+            }
             var regionId = _xmlReader.GetAttribute("region");
             if (regionId != null) regionAttributes = RegionAttributesByRegionId[regionId];
 
