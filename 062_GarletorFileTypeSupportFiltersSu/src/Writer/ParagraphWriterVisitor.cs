@@ -39,6 +39,10 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 		    {
 		        _lineWrapper = new LineWrapper(lineWrappingLength);
 		    }
+		    else
+		    {
+		        _lineWrapper = null;
+		    }
 
 			_lineSeparator = lineSeparator;
 		    _skipQuickInserts = skipQuickInserts;
