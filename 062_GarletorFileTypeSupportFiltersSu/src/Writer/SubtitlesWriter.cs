@@ -313,7 +313,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
                     encoding = Encoding.GetEncoding(settings.TargetLanguage.CultureInfo.TextInfo.ANSICodePage);
                 }
             }
-            else
+            else if (encoding == null)
 			{
 				encoding = Encoding.UTF8;
 			}
