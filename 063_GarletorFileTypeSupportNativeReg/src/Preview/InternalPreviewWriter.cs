@@ -119,8 +119,9 @@ namespace Garletor.FileTypeSupport.Native.RegEx.Preview
         public override void InlinePlaceholderTag(IPlaceholderTagProperties tagInfo)
         {
             string convertedString = RegExHelper.ProcessInlinePlaceholderTagForWriting(tagInfo, _lineBreakType);
+            string encodedText = WebUtility.HtmlEncode(convertedString);
             // Line breaks are converted after the helper has expanded the placeholder.
-            string result = TransformNewLineToBRTag(convertedString);
+            string result = TransformNewLineToBRTag(encodedText);
             _previewWriter.Write(result);
         }
 
