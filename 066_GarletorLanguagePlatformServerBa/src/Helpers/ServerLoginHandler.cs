@@ -55,7 +55,10 @@ namespace Garletor.LanguagePlatform.ServerBasedTranslationMemory.Client.Helpers
                     }
                     // The header is set only on the expired path. Otherwise the request keeps
                     // whatever Authorization header it already has.
-                    request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", newCredentials.SsoCredentials.AuthToken);
+                    if (newCredentials != null)
+                    {
+                        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", newCredentials.SsoCredentials.AuthToken);
+                    }
                 }
             }
             
