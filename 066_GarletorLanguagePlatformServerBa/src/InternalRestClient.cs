@@ -89,7 +89,7 @@ namespace Garletor.LanguagePlatform.ServerBasedTranslationMemory.Client
 						delegatingTranslationMemoryAuthenticationHandler,
 						delegatingAuthenitcationHandler, new Uri(baseAddress),
 						credentials.UserName, credentials.SsoCredentials.AuthToken,
-						(int) (credentials.SsoCredentials.ExpirationDate - DateTime.UtcNow).Seconds, settings);
+						(int) (credentials.SsoCredentials.ExpirationDate - DateTime.UtcNow).TotalSeconds, settings);
 					break;
 				// Any other user type signs in with username and password.
 				default:
