@@ -57,11 +57,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
         public void PublishContent(ParsedNode currentNode, string fileTypeId)
         {
             // The stream is disposed after the handler returns, so the handler must consume it
-            // synchronously. Its position is left at the end after writing.
+            // synchronously. Its position is reset to the start after writing.
             using (var utf8Stream = new MemoryStream())
             {
                 byte[] contentBytes = Encoding.UTF8.GetBytes(currentNode.Value);
                 utf8Stream.Write(contentBytes, 0, contentBytes.Length);
+                utf8Stream.Position = 0;
                 _processSubContent(new ProcessSubContentEventArgs(fileTypeId, utf8Stream));
             }
         }
