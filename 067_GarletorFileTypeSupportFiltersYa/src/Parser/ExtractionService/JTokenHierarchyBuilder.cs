@@ -130,9 +130,9 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
                             }
                             else
                             {
-                                // Nothing here sets current or returns, so the loop goes on to the
-                                // next path entry from the same array.
+                                // The rest of the path is built here, so the walk stops.
                                 this.InsertIntoArray(arrayToken, mappedIndex, this.GetFakeObjectHierarchyRepresentingNode(tokenForNode, path, pathIndex + 1));
+                                return;
                             }
                         }
 
