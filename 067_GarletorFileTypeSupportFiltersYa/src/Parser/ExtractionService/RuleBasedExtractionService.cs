@@ -76,14 +76,20 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
                         }
                         break;
                     case Common.NodeType.MappingStart:
-                        // The buffer is flushed at every mapping boundary, so each batch holds the
-                        // values between two boundaries and indexes are rebuilt for each batch.
-                        ProcessCollectedNodes();
+                        // The buffer is flushed only outside any mapping, so each batch holds a whole
+                        // top-level block and indexes are rebuilt for each batch.
+                        if (_numberOfNestedOpenCollections == 0)
+                        {
+                            ProcessCollectedNodes();
+                        }
                         _numberOfNestedOpenCollections++;
                         break;
                     case Common.NodeType.MappingEnd:
-                        ProcessCollectedNodes();
                         _numberOfNestedOpenCollections--;
+                        if (_numberOfNestedOpenCollections <= 0)
+                        {
+                            ProcessCollectedNodes();
+                        }
                         break;
                     case Common.NodeType.FileLevelComments:
                         foreach (var comment in parsedNode.AttachedComments)
