@@ -130,11 +130,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
                         }
                         else
                         {
-                            // If we get here then it likely means that there are extra blank lines, which are
-                            // interpreted as '-' : [blank, null]
+                            // A BlockEntry with no sequence open starts an indentless sequence (hyphens at
+                            // the parent key's indentation), which has no start or end token of its own.
                             _states.Add(new ParsingSequence
                             {
-                                CurrentIndex = 0
+                                CurrentIndex = 0,
+                                IsIndentless = true
                             });
                         }
                         
@@ -160,6 +161,17 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
                             ThrowExceptionForInvalidYaml(
                                 string.Format(
                                     StringResources.UnexpectedTokenAt, _currentToken.Start));
+                        }
+                        // An indentless sequence has no end token of its own; the enclosing
+                        // mapping's block end closes it as well.
+                        if (_currentToken is BlockEnd)
+                        {
+                            while (_states.Count > 1 &&
+                                   _states[_states.Count - 1] is ParsingSequence indentlessSequence &&
+                                   indentlessSequence.IsIndentless)
+                            {
+                                PopState();
+                            }
                         }
                         // Read before popping because only mappings produce a MappingEnd node.
                         // Sequence ends close silently.
@@ -407,6 +419,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
     internal class ParsingSequence : IParserState
     {
         public int CurrentIndex { get; set; }
+
+        /// <summary>
+        /// True for a sequence whose entries sit at the parent key's indentation and so have no
+        /// start or end token of their own.
+        /// </summary>
+        public bool IsIndentless { get; set; }
         
         public IPathEntry GetPathEntry()
         {
