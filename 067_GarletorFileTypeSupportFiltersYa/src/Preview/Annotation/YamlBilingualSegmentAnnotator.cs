@@ -28,7 +28,8 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Preview.Annotation
             foreach (IAbstractMarkupData abstractMarkupData in paragraphUnit.Source.AllSubItems
                 .Concat(paragraphUnit.Target.AllSubItems))
             {
-                if (abstractMarkupData is ISegment segment)
+                // Empty segments are skipped, as there is no text to mark.
+                if (abstractMarkupData is ISegment segment && segment.Count > 0)
                 {
                     string paragraphReference = paragraphUnit.Properties.ParagraphUnitId.Id;
                     string combinedSegmentReference = $"{paragraphReference}DELIMITER{segment.Properties.Id.Id}";
@@ -43,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Preview.Annotation
         private void AddSegmentStartAnnotation(ISegment segment, string segmentReference)
         {
             var annotationString = _annotationTranscoder.Encode($"GARLETOR/{segmentReference}/GARLETOR");
-            // First and Last assume a non-empty segment.
+            // First and Last are safe, as empty segments are skipped above.
             IAbstractMarkupData firstChild = segment.First();
             if (firstChild is IText text)
             {
