@@ -118,7 +118,9 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Settings.EmbeddedContent
                    otherTyped.UseParserRules == UseParserRules &&
                    otherTyped.UseRegexEmbeddedProcessor == UseRegexEmbeddedProcessor &&
                    otherTyped.FileTypeIdForLiteralAndFoldedScalars == FileTypeIdForLiteralAndFoldedScalars &&
-                   otherTyped.EmbeddedProcessorRules.SequenceEqual(EmbeddedProcessorRules);
+                   otherTyped.EmbeddedProcessorRules.Count == EmbeddedProcessorRules.Count &&
+                   otherTyped.EmbeddedProcessorRules.Zip(EmbeddedProcessorRules,
+                       (x, y) => x.Equals((ISettingsClass) y)).All(e => e);
         }
 
         protected override bool HasEmbeddedContentProcessorIds => true;
