@@ -67,7 +67,9 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Writer
                 text.Contains(": ") ||
                 text.Contains("- ") ||
                 text.Contains("? ") ||
-                text.Contains(" #"))
+                text.Contains(" #") ||
+                text.EndsWith(":") ||
+                "#&*!|>'\"%@`".IndexOf(text[0]) >= 0)
             {
                 // fall back to double quoted scalar
                 return GetTargetForDoubleQuotedScalar(text);
