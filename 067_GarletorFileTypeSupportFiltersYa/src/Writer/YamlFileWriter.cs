@@ -216,7 +216,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Writer
 
         /// <summary>
         /// Returns the first line including its '\n', for example "|+\n" from "|+\n  a\n". If there
-        /// is no '\n', it asks for one character past the end.
+        /// is no '\n', it returns the whole text.
         /// </summary>
         private string GetBlockHeaderLine(StringBuilder blockScalarContent)
         {
@@ -231,7 +231,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Writer
                 }
             }
 
-            return blockScalarContent.ToString(0, length + 1);
+            return blockScalarContent.ToString(0, Math.Min(length + 1, totalLength));
         }
 
         /// <summary>
