@@ -47,6 +47,22 @@ namespace Drarovex.Interop.STaggerIAPI
 
         public void Dispose()
         {
+            lock (this)
+            {
+                if (this.m_ConnectionPoint != null)
+                {
+                    if (this.m_aEventSinkHelpers != null)
+                    {
+                        foreach (_DSTaggerIAPIEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+                        {
+                            this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                        }
+                        this.m_aEventSinkHelpers.Clear();
+                    }
+                    Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                }
+            }
             GC.SuppressFinalize(this);
         }
     }
