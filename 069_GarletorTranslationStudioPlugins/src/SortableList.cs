@@ -33,6 +33,7 @@ namespace Garletor.TranslationStudio.Plugins.Bookmarks
             // left as it is.
             var items = Items as List<T>;
             if (items != null) items.Sort(Comparer);
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         /// <summary>
