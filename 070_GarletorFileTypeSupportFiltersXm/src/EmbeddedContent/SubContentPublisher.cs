@@ -27,8 +27,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.EmbeddedContent
                 // GetBytes writes no preamble.
                 byte[] encodedText = _xmlParserContext.SourceFileEncoding.GetBytes(content);
                 subContentStream.Write(encodedText, 0, encodedText.Length);
+                subContentStream.Position = 0;
 
-                // The stream is left at its end after writing and is disposed once publishing
+                // The stream is rewound to its start after writing and is disposed once publishing
                 // returns, so the handler must read it before returning.
                 PublishSubContent(subContentStream, processorId);
             }
