@@ -121,7 +121,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings
         private static string GetSymbolFromValue(string value)
         {
             var text = string.Empty;
-            if (IsNumber(value))
+            if (value.Length > 0 && IsNumber(value))
             {
                 text = Convert.ToChar(int.Parse(value)).ToString();
             }
@@ -134,8 +134,8 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings
 
         private static bool IsNumber(string value)
         {
-            // This is also true for an empty string, and int.Parse would then throw. A digit
-            // string that is too long throws OverflowException.
+            // This is also true for an empty string, so the caller checks the length first. A
+            // digit string that is too long throws OverflowException.
             return value.All(char.IsDigit);
         }
 
