@@ -11,6 +11,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings.Helpers
 	{
 		private readonly NamespacePrefixGenerator _nsPrefixGenerator;
 		private readonly XPathRuleBuilder _xPathRuleBuilder;
+		private readonly List<XmlParserRule> _updatedRules = new List<XmlParserRule>();
 
 		public NamespaceMappingDuplicatesManager( NamespacePrefixGenerator nsPrefixGenerator )
 		{
@@ -30,6 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings.Helpers
 			{
 				return;
 			}
+			_updatedRules.Clear();
 			var namespaceMappings = settings.NamespaceMappings.Namespaces;
 			var parserRules = settings.XmlParserRulesSettings;
 			foreach ( var xmlNamespace in namespaceMappings )
@@ -119,6 +121,10 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings.Helpers
 
 		private void UpdatePrefixOnRule( string oldPrefix, string newPrefix, XmlParserRule parserRule )
 		{
+			if ( _updatedRules.Any( r => ReferenceEquals( r, parserRule ) ) )
+			{
+				return;
+			}
 			var elementName = GetElementName( parserRule.XPathSelector );
 			// Only selectors of the form //prefix:name are changed; unprefixed ones stay as they
 			// are.
@@ -126,6 +132,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.ImportingSettings.Helpers
 			{
 				var updatedElementName = UpdatePrefix( elementName, newPrefix );
 				parserRule.XPathSelector = _xPathRuleBuilder.BuildXPathSelector( updatedElementName );
+				_updatedRules.Add( parserRule );
 			}
 		}
 
