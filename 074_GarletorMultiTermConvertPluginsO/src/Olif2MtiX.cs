@@ -222,6 +222,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
             }
             _UID2MainID.Clear();
             _MainID2Pos.Clear();
+            _ConceptID2Concept.Clear();
             _Reader.Reset();
             _MainID2Concept.Clear();
             _Concept2Entries.Clear();
@@ -435,6 +436,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
         {
             string term = "[none]";
             XmlDocument document = null;
+            int concept = 0;
             try
             {
                 if (_ConceptBuilder == null)
@@ -453,7 +455,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
                 // check returns null.
                 IEnumerator iEnm = _Concept2Entries.Keys.GetEnumerator();
                 iEnm.MoveNext();
-                int concept = (int)iEnm.Current;
+                concept = (int)iEnm.Current;
                 ArrayList entryIds = (ArrayList)_Concept2Entries[concept];
                 OlifEntry oEntry = new OlifEntry();
 
@@ -485,6 +487,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
             {
                 _ConversionDefinition.LogMessages.Add(Localization.GetString("ErrorConvertingEntry") + " " + _Count.ToString() + ", " + term + "\r\n" + ex.Message);
                 _ErrorCount++;
+                _Concept2Entries.Remove(concept);
                 return new XmlDocument();
             }
             return document;
@@ -624,50 +627,49 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
                     field.Value = val;
                     term.Fields.Add(field);
                 }
-                // The history fields are added once for every field label, so a term with several
-                // fields gets repeated history entries.
-                string changeUser = oEntry.ChangeUser;
-                string creationUser = oEntry.CreationUser;
-                string changeDate = oEntry.ChangeDate;
+            }
+            // The history fields are added once per term, after all field labels.
+            string changeUser = oEntry.ChangeUser;
+            string creationUser = oEntry.CreationUser;
+            string changeDate = oEntry.ChangeDate;
 
-                // Defaults are filled in only when at least one history value is present. An entry
-                // with none of them gets no history at all.
-                if ("" != changeDate + changeUser + creationUser)
+            // Defaults are filled in only when at least one history value is present. An entry
+            // with none of them gets no history at all.
+            if ("" != changeDate + changeUser + creationUser)
+            {
+                // fill with default
+                if ("" == changeUser)
                 {
-                    // fill with default
-                    if ("" == changeUser)
-                    {
-                        changeUser = _OlifOptions.DefaultUser;
-                    }
-                    if ("" == creationUser)
-                    {
-                        creationUser = _OlifOptions.DefaultUser;
-                    }
-                    if ("" == changeDate)
-                    {
-                        // The "s" format produces a sortable local timestamp such as
-                        // 2000-01-02T03:04:05.
-                        changeDate = DateTime.Now.ToString("s");
-                    }
+                    changeUser = _OlifOptions.DefaultUser;
                 }
-                if ("" != changeDate)
+                if ("" == creationUser)
                 {
-                    HistoryField h = new HistoryField("ModificationDate", HistoryFieldTypes.ModificationDate);
-                    h.Content = changeDate;
-                    term.History.Add(h);
+                    creationUser = _OlifOptions.DefaultUser;
                 }
-                if ("" != changeUser)
+                if ("" == changeDate)
                 {
-                    HistoryField h = new HistoryField("ModificationUser", HistoryFieldTypes.ModificationUser);
-                    h.Content = changeUser;
-                    term.History.Add(h);
+                    // The "s" format produces a sortable local timestamp such as
+                    // 2000-01-02T03:04:05.
+                    changeDate = DateTime.Now.ToString("s");
                 }
-                if ("" != creationUser)
-                {
-                    HistoryField h = new HistoryField("CreationUser", HistoryFieldTypes.CreationUser);
-                    h.Content = creationUser;
-                    term.History.Add(h);
-                }
+            }
+            if ("" != changeDate)
+            {
+                HistoryField h = new HistoryField("ModificationDate", HistoryFieldTypes.ModificationDate);
+                h.Content = changeDate;
+                term.History.Add(h);
+            }
+            if ("" != changeUser)
+            {
+                HistoryField h = new HistoryField("ModificationUser", HistoryFieldTypes.ModificationUser);
+                h.Content = changeUser;
+                term.History.Add(h);
+            }
+            if ("" != creationUser)
+            {
+                HistoryField h = new HistoryField("CreationUser", HistoryFieldTypes.CreationUser);
+                h.Content = creationUser;
+                term.History.Add(h);
             }
 
         }
