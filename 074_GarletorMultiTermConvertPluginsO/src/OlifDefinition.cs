@@ -82,16 +82,25 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif {
             DataHelper _fieldsDataHelper = new DataHelper();
             foreach(DescriptiveField _field in fields) {
                 DataHelper _fieldDataHelper = new DataHelper();
-                // Without picklist values, the lists are cleared on the live field objects
-                // themselves, so the entry builder's fields lose their picklist values after
-                // saving, not just the stored copy.
+                // Without picklist values, the lists are cleared on the live field objects only
+                // while the field is saved, and their values are put back afterwards.
+                ArrayList _picklistValues = null;
                 if (!savePicklistValues) {
                     if (_field.PicklistValues != null) {
+                        _picklistValues = new ArrayList();
+                        foreach (object _value in _field.PicklistValues) {
+                            _picklistValues.Add(_value);
+                        }
                         _field.PicklistValues.Clear();
                     }
                 }
 
                 _field.Save(_fieldDataHelper);
+                if (_picklistValues != null) {
+                    foreach (object _value in _picklistValues) {
+                        _field.PicklistValues.Add(_value);
+                    }
+                }
                 // Recurses into child fields with the same picklist setting, so nested fields are
                 // stored under their parent's "fields" property and mirror the tree shape.
                 SaveFields(_fieldDataHelper, _field.Fields, savePicklistValues);
