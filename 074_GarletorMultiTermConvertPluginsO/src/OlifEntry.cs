@@ -527,11 +527,11 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
 		/// <summary>
 		/// Each child adds ":" followed by its inner XML, but the inner XML is added only when the
 		/// child has exactly one child node. Children &lt;a&gt;x&lt;/a&gt;&lt;b/&gt; give ":x:".
-		/// With no children, the result is null.
+		/// With no children, the result is an empty string.
 		/// </summary>
 		private string GenerateGMuid(XmlNode keyDC)
 		{
-			string GMuid = null;
+			string GMuid = "";
 			foreach (XmlNode child in keyDC.ChildNodes)
 			{
 				GMuid += ":";
