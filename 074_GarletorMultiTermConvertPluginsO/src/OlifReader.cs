@@ -110,6 +110,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
 				_Reader.Close();
 			}
 
+			_Stream.Position = 0;
 			_Reader = XmlReader.Create(_Stream, Settings);
 		}
 
