@@ -285,9 +285,9 @@ namespace Garletor.MultiTerm.Client.UI.Browser
                             break;
                         }
                     }
-                    // With no match in the batch, the next fetch starts from its last term.
+                    // With no match in the batch, the next fetch starts from its earliest term.
                     if (terms.Count > 0 && newTerm == null) 
-                        anchorTerm = terms[terms.Count - 1];
+                        anchorTerm = terms[0];
                 }
                 _Calculator.ShowTerm(newTerm, false);
             }
