@@ -8,7 +8,7 @@ namespace Garletor.MultiTerm.Client.UI {
     {
         /// <summary>
         /// Created up front so SetTitle and the option properties have a form before anything is
-        /// shown. _WindowOpen stays false, so ShowHtml and EnsureWindow replace this form.
+        /// shown. _WindowOpen stays false, so ShowHtml shows this form and EnsureWindow replaces it.
         /// </summary>
         private HtmlWindowForm _Window = new HtmlWindowForm();
         private bool	_WindowOpen;
@@ -22,13 +22,15 @@ namespace Garletor.MultiTerm.Client.UI {
         }
 
         /// <summary>
-        /// Reuses an open window. Otherwise it creates and shows a new modeless one with the stored
-        /// title.
+        /// Reuses an open window. Otherwise it shows the pending form, or a new modeless one, with the
+        /// stored title.
         /// </summary>
         public void ShowHtml(string html)
         {
             if ( !IsWindowOpen ) {
-                this._Window = new HtmlWindowForm();
+                if ( this._Window == null || this._Window.IsDisposed ) {
+                    this._Window = new HtmlWindowForm();
+                }
                 this._Window.SetTitle(this._Title);
                 this._Window.Show();
                 this._WindowOpen = true;
