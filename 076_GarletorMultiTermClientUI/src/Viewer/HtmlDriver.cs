@@ -26,6 +26,7 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
         private string _PreviousHtml;
         private const string DEFAULT_MARGIN = "0.750000";
         private bool _BusyDisplaying;
+        private bool _HeadDisplayed;
         private ScriptingHost _scriptingHost;
         private Timer _appletLoadingTimer;
         private int _Zoom = 100;
@@ -189,6 +190,7 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
                 if (File.Exists(content))
                 {
                     _BusyDisplaying = true;
+                    _HeadDisplayed = true;
                     _preserveFocusUtility.PreserveFocus(_Browser);
                     // Focus is restored either when the applet reports it has loaded or when the
                     // timer fires, whichever comes first.
@@ -205,7 +207,17 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
                     if (!string.IsNullOrEmpty(content))
                     {
                         _BusyDisplaying = true;
+                        _HeadDisplayed = true;
                         _Browser.DocumentText = content;
+                    }
+                    else
+                    {
+                        _ContentList.RemoveAt(0);
+                        _ColorList.RemoveAt(0);
+                        if (_ContentList.Count > 0)
+                        {
+                            ShowHtml();
+                        }
                     }
                 }
             }
@@ -371,10 +383,18 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
             _Browser.Document.AttachEventHandler("onselectionchange", OnSelectionChangedEvent);
             _Browser.Document.AttachEventHandler("onmouseup", _Browser_MouseUp);
             _Browser.Document.AttachEventHandler("onmousedown", _Browser_MouseDown);
+            _Browser.GotFocus -= _Browser_GotFocus;
             _Browser.GotFocus += _Browser_GotFocus;
+            _Browser.LostFocus -= _Browser_LostFocus;
             _Browser.LostFocus += _Browser_LostFocus;
             if (_ContentList == null || _ContentList.Count == 0)
             {
+                return;
+            }
+            // Queued content that was waiting for another page is displayed now.
+            if (!_HeadDisplayed)
+            {
+                ShowHtml();
                 return;
             }
             // A displayed temporary file is deleted once loaded. Inline HTML is dequeued only if
@@ -389,6 +409,7 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
                 return;
             }
             _ContentList.RemoveAt(0);
+            _HeadDisplayed = false;
             SetBackground();
             SetZoom(_Zoom);
             // Intermediate pages are discarded together with their colours so that only the latest
