@@ -68,7 +68,7 @@ namespace OpenAI.Provider
             var configuration = GetConfiguration();
             // If no connection is marked Selected, connection is null. The log call below
             // substitutes "[empty]", and AIProvider receives null.
-            var connection = configuration.Connections.FirstOrDefault(a => a.Selected);
+            var connection = configuration?.Connections?.FirstOrDefault(a => a.Selected);
             // Only whether the API key is empty is logged, so the key itself never reaches the log
             // file.
             _logger.Info("Method: {methodName}, Load Connection: {{Name: {Name}, Provider: {Provider}, Endpoint: {Endpoint}, Model: {Model}, ApiKeyIsNullOrEmpty: {ApiKeyIsNullOrEmpty}}}", methodName,
