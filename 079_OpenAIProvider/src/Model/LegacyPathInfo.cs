@@ -121,7 +121,7 @@ namespace OpenAI.Provider.Model
 
         public object Clone()
         {
-            return new PathInfo();
+            return new LegacyPathInfo();
         }
 
         #endregion
