@@ -120,7 +120,7 @@ namespace OpenAI.Provider.Model
 
         public object Clone()
         {
-            return new PathInfo();
+            return new RemovablesPathInfo();
         }
 
         #endregion
