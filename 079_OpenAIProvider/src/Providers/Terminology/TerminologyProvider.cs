@@ -247,11 +247,11 @@ namespace OpenAI.Provider.Providers.Terminology
             var terms = new List<TermEntry>();
 
             // The third clause lets any regional variant match. A mapping of "de-DE" can pick an
-            // entry for "de-AT" because both share "de". The first matching entry in list order is
-            // used.
-            var languageEntry = entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.Name, languageMapping.Name, StringComparison.InvariantCultureIgnoreCase) == 0 ||
-                                                                        string.Compare(a.Locale.Name, languageMapping.RegionNeutralName, StringComparison.InvariantCultureIgnoreCase) == 0 ||
-                                                                        string.Compare(a.Locale.RegionNeutralName, languageMapping.RegionNeutralName, StringComparison.InvariantCultureIgnoreCase) == 0);
+            // entry for "de-AT" because both share "de". An exact match is preferred, then the
+            // region-neutral entry, then the first other variant in list order.
+            var languageEntry = entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.Name, languageMapping.Name, StringComparison.InvariantCultureIgnoreCase) == 0) ??
+                                entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.Name, languageMapping.RegionNeutralName, StringComparison.InvariantCultureIgnoreCase) == 0) ??
+                                entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.RegionNeutralName, languageMapping.RegionNeutralName, StringComparison.InvariantCultureIgnoreCase) == 0);
 
             if (languageEntry != null)
             {
