@@ -171,6 +171,11 @@ namespace OpenAI.Provider.Services
 
                 Segment comparedSegment = BuildComparedSegment(segmentStateBuilder, segmentComparer, segmentProcessor, sourceExtracted.Segment.SegmentNumber, termEntries);
 
+                if (comparedSegment is null)
+                {
+                    continue;
+                }
+
                 string comment = AddComment(comparedSegment, metaData.Comment, file.Skeleton);
                 translatedItem.Comment = comment;
 
@@ -203,6 +208,9 @@ namespace OpenAI.Provider.Services
                     // previous cached item left behind.
                     segmentStateBuilder.BuildSegmentState(targetExtracted.Segment, item.Segment);
                     Segment comparedSegment = BuildComparedSegment(segmentStateBuilder, segmentComparer, segmentProcessor, sourceExtracted.Segment.SegmentNumber, translationContext.TermEntries);
+
+                    if (comparedSegment is null)
+                        continue;
 
                     // Cached comments are attached again only when the context asks for comments.
                     if (translationContext.IncludeComment)
