@@ -15,6 +15,7 @@ namespace OpenAI.Provider.Services
     public class LiteSegmentProcessorService
     {
         private int termbaseIndex;
+        private Segment currentSegment;
         public Segment ProcessSegment(ComparisonResult comparisonResult, string segmentNumber, List<TermEntry> termEntries, List<LiteTagMapping> tagMappings)
         {
             // Term markup numbering restarts at 1 for each processed segment.
@@ -25,6 +26,7 @@ namespace OpenAI.Provider.Services
         private Segment CreateSegment(IEnumerable<ComparisonUnit> comparisonUnits, string segmentNumber, List<TermEntry> termEntries, List<LiteTagMapping> tagMappings)
         {
             Segment result = new Segment(segmentNumber);
+            currentSegment = result;
             // The stack holds the open containers (revisions, tag pairs, locked content); the
             // segment itself is the base when it is empty.
             Stack<MarkupDataContainer> containers = new Stack<MarkupDataContainer>();
@@ -121,9 +123,8 @@ namespace OpenAI.Provider.Services
                             if (current is TagPair)
                             {
                                 containers.Pop();
-                                // Popping the last container falls back to the current container
-                                // instead of the segment.
-                                current = containers.Count > 0 ? containers.Peek() : current;
+                                // Popping the last container falls back to the segment.
+                                current = containers.Count > 0 ? containers.Peek() : currentSegment;
                             }
                         }
                     }
@@ -145,7 +146,7 @@ namespace OpenAI.Provider.Services
                             if (current is LockedContentContainer)
                             {
                                 containers.Pop();
-                                current = containers.Count > 0 ? containers.Peek() : current;
+                                current = containers.Count > 0 ? containers.Peek() : currentSegment;
                             }
                         }
                     }
