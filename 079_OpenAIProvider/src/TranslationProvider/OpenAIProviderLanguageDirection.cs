@@ -33,12 +33,12 @@ namespace OpenAI.Provider.TranslationProvider
 		private readonly ITelemetryService telemetryService;
 		/// <summary>
 		/// This cache is static, so it is shared by every language direction and provider instance
-		/// in the process. Each instance locks its own _cacheLock, so two instances can still touch
-		/// the list at once. Entries are never removed.
+		/// in the process. Every instance locks the same static _cacheLock, so access to the list
+		/// is serialized across instances. Entries are never removed.
 		/// </summary>
 		public static List<CachedResult> CachedResults = new List<CachedResult>();
 		private readonly Logger _logger = LogManager.GetCurrentClassLogger();
-		private readonly object _cacheLock = new object();
+		private static readonly object _cacheLock = new object();
 
 		public OpenAIProviderLanguageDirection(ITranslationProvider translationProvider, LanguagePair langaugePair)
 		{
