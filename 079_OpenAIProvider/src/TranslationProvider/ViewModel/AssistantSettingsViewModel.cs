@@ -508,7 +508,7 @@ namespace OpenAI.Provider.TranslationProvider.ViewModel
          if (dataGrid.Items.Count > 0)
          {
             // Pulls the old index back inside the shrunken list. For example, index 4 with 3 rows
-            // left becomes 2. Index 0 stays 0, and so does -1 when nothing was selected.
+            // left becomes 2. Index 0 stays 0, and -1 becomes 0 when nothing was selected.
             if (currentIndex > 0)
             {
                while (currentIndex > -1 && currentIndex > dataGrid.Items.Count - 1)
@@ -516,6 +516,7 @@ namespace OpenAI.Provider.TranslationProvider.ViewModel
                   currentIndex--;
                }
             }
+            currentIndex = Math.Max(currentIndex, 0);
             dataGrid.SelectedIndex = currentIndex;
             dataGrid.ScrollIntoView(dataGrid.Items[currentIndex]);
             if (dataGrid.ItemContainerGenerator.ContainerFromIndex(currentIndex) is DataGridRow row)
@@ -653,9 +654,9 @@ namespace OpenAI.Provider.TranslationProvider.ViewModel
                );
             }
             UpdatePromptOrder(_promptItems);
-            // Replaces the collection so the view re-reads it. The getter is filtered, so when a
-            // search is active only the visible prompts are kept in the new list.
-            PromptItems = new ObservableCollection<ModelPrompt>(PromptItems);
+            // Replaces the collection so the view re-reads it. The stored list is copied, so
+            // prompts hidden by an active search are kept in the new list.
+            PromptItems = new ObservableCollection<ModelPrompt>(_promptItems);
             OnPropertyChanged("SelectedPrompt");
             OnPropertyChanged("PromptsCount");
          }
