@@ -659,8 +659,8 @@ namespace OpenAI.Provider.ViewModel
         {
             var prompt = SelectedPrompt;
             var index = PromptItems.IndexOf(SelectedPrompt);
-            // The last item cannot move down.
-            if (index >= PromptItems.Count - 1) return;
+            // The last item, or a prompt not found (-1), cannot move down.
+            if (index < 0 || index >= PromptItems.Count - 1) return;
 
             var promptSecond = PromptItems[index+1];
             // The Order values swap to match the Move below, keeping Order equal to the list
@@ -723,6 +723,7 @@ namespace OpenAI.Provider.ViewModel
                 {
                     _promptItems.Add(new Prompt
                     {
+                        Order = _promptItems.Count,
                         Name = appendPromptViewModel.Name,
                         Text = appendPromptViewModel.Text,
                         IncludeComment = appendPromptViewModel.IncludeComment,
