@@ -1598,7 +1598,7 @@ namespace OpenAI.Provider.ViewModel
             var settingsWindow = new SettingsWindow();
             var connectionsJson = File.ReadAllText(_pathInfo.ConnectionsFilePath);
             var configuration = JsonConvert.DeserializeObject<AIConfiguration>(connectionsJson);
-            var settingsViewModel = new SettingsViewModel(settingsWindow, _activeDocument.Project, configuration, _settings, _customerExperienceSettings, _visualTagTypesProvider, _pathInfo);
+            var settingsViewModel = new SettingsViewModel(settingsWindow, _activeDocument?.Project, configuration, _settings, _customerExperienceSettings, _visualTagTypesProvider, _pathInfo);
             settingsWindow.DataContext = settingsViewModel;
 
             var result = settingsWindow.ShowDialog();
@@ -1988,8 +1988,7 @@ namespace OpenAI.Provider.ViewModel
                 return;
             }
 
-            // Marks the segment as in flight until the continuation removes it by the response's
-            // ProcessId.
+            // Marks the segment as in flight until the continuation removes it.
             _segmentsInProcess.Add(processId);
             UpdateTranslationMessage(true, "Searching...");
 
@@ -2008,6 +2007,8 @@ namespace OpenAI.Provider.ViewModel
                 {
                     _segmentsInProcess.Remove(task.Result.Item2.ProcessId);
                 }
+
+                _segmentsInProcess.Remove(processId);
 
                 // The message state is updated only when no other request is still running, so a
                 // finished request does not hide the "Searching..." message of another one.
@@ -2058,7 +2059,7 @@ namespace OpenAI.Provider.ViewModel
                 {
                     // Blocks until the editor reports term recognition for this segment. If that
                     // event never fires, the translation waits here.
-                    await _termRecognitionCompletedTcs.Task;
+                    await (_termRecognitionCompletedTcs?.Task ?? Task.FromResult(true));
 
                     var config = _activeDocument?.Project?.GetTermbaseConfiguration(false);
                     if (config != null)
@@ -2158,13 +2159,13 @@ namespace OpenAI.Provider.ViewModel
         }
 
         /// <summary>
-        /// Adds or refreshes the cache entry. Note that it looks the entry up by the currently
-        /// active segment and the current prompt and model, while a new entry takes its keys from
-        /// the context.
+        /// Adds or refreshes the cache entry. It looks the entry up by the segment, prompt and
+        /// model of the context, and a new entry takes its keys from the context.
         /// </summary>
         private TranslationItem AddTranslationCacheItem(TranslationContext context, List<TranslationItemResult> translationItemResults)
         {
-            var translationItem = GetTranslationCacheItem();
+            var translationItem = _activeDocumentCache.TranslationItems.FirstOrDefault(a =>
+                a.ProcessId == context.ProcessId && a.PromptName == context.PromptName && a.ModelName == context.PromptModel);
             if (translationItem == null)
             {
                 translationItem = new TranslationItem
