@@ -115,7 +115,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
             // Reads every row into a list before returning, so the whole result is held in memory.
             return await ExecuteCommandAsync(commandText, connection, commandType, parameterProvider, async command =>
             {
-                var reader = await command.ExecuteReaderAsync();
+                using var reader = await command.ExecuteReaderAsync();
 
                 var resultList = new List<T>();
                 // The converter gets the live reader and must copy values out; the record is not
