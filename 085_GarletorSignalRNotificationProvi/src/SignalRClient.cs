@@ -23,8 +23,8 @@ namespace Garletor.SignalR.NotificationProvider
             _logger         = logger;
             _messageService = messageService;
 
-            // Without a sync section, _config and _connection stay null and every later call that
-            // uses them will throw.
+            // Without a sync section, _config and _connection stay null and later calls skip the
+            // hub work.
             if (configLocator.SyncSection == null)
             {
                 _logger.Error("Failed to initialize push - notifications: Sync service configuration missing", null);
@@ -39,18 +39,19 @@ namespace Garletor.SignalR.NotificationProvider
 
         public async Task Dispose()
         {
-            await _connection.DisposeAsync();
+            if (_connection != null) await _connection.DisposeAsync();
         }
 
         public void Register(IMessage message)
         {
             // A handler is added per call; registering the same message twice makes it process
             // each event twice.
-            _connection.On<string>(message.Key, payload => { message.Process(payload); });
+            _connection?.On<string>(message.Key, payload => { message.Process(payload); });
         }
 
         public async Task TryConnectToHub()
         {
+            if (_config == null) return;
             await TryStartConnection(_config.HubConnectionTimeout);
         }
 
@@ -58,7 +59,7 @@ namespace Garletor.SignalR.NotificationProvider
         {
             // Removes every handler bound to this key, including ones added by other messages
             // sharing it.
-            _connection.Remove(message.Key);
+            _connection?.Remove(message.Key);
         }
 
         private void AddDefaultRegistrations()
@@ -113,14 +114,21 @@ namespace Garletor.SignalR.NotificationProvider
             try
             {
                 Constants.WriteLine(" # Connecting... ");
-                // The continuation disposes the token source whether the start succeeded, failed
-                // or was cancelled; awaiting it swallows the start's failure, so the catch sees
-                // only synchronous errors.
-                await _connection.StartAsync(token).ContinueWith(_ => { cts.Dispose(); });
+                // The token source is disposed whether the start succeeded, failed or was
+                // cancelled; a failed start reaches the catch below.
+                try
+                {
+                    await _connection.StartAsync(token);
+                }
+                finally
+                {
+                    cts.Dispose();
+                }
             }
             catch (Exception exc)
             {
                 Constants.LogExceptionInDebugOutput(exc);
+                _logger.Error("Error when connecting to SignalR server ", exc);
             }
         }
     }
