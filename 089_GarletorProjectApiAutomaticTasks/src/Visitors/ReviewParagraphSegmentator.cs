@@ -47,7 +47,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
             string filePath)
         {
             // All per-paragraph state is reset, so one instance can process many paragraphs.
-            // _currentSegmentStartMarker is not reset here.
+            _currentSegmentStartMarker = null;
             _segmentWithLastError = null;
             _filePath = filePath;
             _errors = errors;
@@ -97,7 +97,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
             {
                 // An unclosed start is reported against the previous Id, and the new start
                 // replaces it.
-                ReportError(segmentReviewMarker, string.Format(StringResources.ImportError_StartWithoutEnd, _currentSegmentStartMarker.Id));
+                ReportError(_currentSegmentStartMarker, string.Format(StringResources.ImportError_StartWithoutEnd, _currentSegmentStartMarker.Id));
                 _currentSegmentStartMarker = segmentReviewMarker;
             }
         }
@@ -139,7 +139,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
             {
                 // Markers at different depths have different parents, so their range cannot be
                 // moved as one block.
-                if(startReviewMarker.Level != endReviewMarker.Level)
+                if(startReviewMarker.Level != endReviewMarker.Level ||
+                    startReviewMarker.PlaceholderTag.Parent != endReviewMarker.PlaceholderTag.Parent)
                 {
                     ReportError(startReviewMarker, string.Format(StringResources.ImportError_StartEndLevelDifferent, startReviewMarker.Id));
                     return null;
