@@ -133,9 +133,9 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Parser.Formatting
           FontCaps == style.FontCaps &&
           (TextPortionFontInfo == null && style.TextPortionFontInfo == null ||
            TextPortionFontInfo == null && style.TextPortionFontInfo.IsEmpty ||
-           TextPortionFontInfo.IsEmpty && style.TextPortionFontInfo == null ||
+           TextPortionFontInfo != null && (TextPortionFontInfo.IsEmpty && style.TextPortionFontInfo == null ||
            TextPortionFontInfo.IsEmpty && style.TextPortionFontInfo.IsEmpty ||
-           TextPortionFontInfo.PortionFontsAreEqual(style.TextPortionFontInfo));
+           style.TextPortionFontInfo != null && TextPortionFontInfo.PortionFontsAreEqual(style.TextPortionFontInfo)));
 
         /// <summary>
         /// Keeps the attributes of this style that differ from other, leaving the rest null. Both
@@ -153,6 +153,10 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Parser.Formatting
             // difference: with 12 against null, 12 is kept.
             if (!(fontSize1.GetValueOrDefault() == fontSize2.GetValueOrDefault() & fontSize1.HasValue == fontSize2.HasValue))
                 textPortionStyle.FontSize = FontSize;
+            int? fontIndex1 = FontIndex;
+            int? fontIndex2 = other.FontIndex;
+            if (!(fontIndex1.GetValueOrDefault() == fontIndex2.GetValueOrDefault() & fontIndex1.HasValue == fontIndex2.HasValue))
+                textPortionStyle.FontIndex = FontIndex;
             Color? fillColor1 = FillColor;
             Color? fillColor2 = other.FillColor;
             if (fillColor1.HasValue != fillColor2.HasValue || fillColor1.HasValue && fillColor1.GetValueOrDefault() != fillColor2.GetValueOrDefault())
