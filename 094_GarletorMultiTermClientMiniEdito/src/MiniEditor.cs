@@ -300,13 +300,13 @@ namespace Garletor.MultiTerm.Client.MiniEditor
 	    }
 
 	    /// <summary>
-	    /// Creates the form only once and reuses it, but the handler, control and saved placement
+	    /// Creates the form when none is usable and reuses it, but the handler, control and saved placement
 	    /// are attached again on every Show or ShowDialog. UninitializeForm undoes the handler and
 	    /// the control on close, so each show must be paired with a close.
 	    /// </summary>
 	    private void InitializeForm(FormBorderStyle borderStyle)
 	    {
-			if(_miniEditorForm == null)
+			if(_miniEditorForm == null || _miniEditorForm.IsDisposed)
 				_miniEditorForm = new Form();
 
 			_miniEditorForm.Closing += _miniEditorForm_Closing;
