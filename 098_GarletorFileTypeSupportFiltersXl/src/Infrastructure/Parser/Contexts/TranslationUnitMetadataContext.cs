@@ -13,6 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Parser.Co
         {
             TagIdsWithContents = new Dictionary<string, string>();
             CurrentContent = new StringBuilder();
+            CurrentId = string.Empty;
         }
               
         public bool IsProcessingMetadata { get; set; }    
