@@ -57,10 +57,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.H
             _segmentsDictionary = new Dictionary<string, HtmlNode>();
             AddGeneratorNode();
             _currentHtmlNode = _document.DocumentNode.ChildNodes.FindFirst("body");
-            // This replaces the empty dictionary created above. SelectNodes returns null when no
-            // span matches, and ToDictionary throws on duplicate ids, so every 'm-tgroup_' id must
-            // be unique.
-            _segmentsDictionary = _currentHtmlNode.SelectNodes("//span[contains(@id,'m-tgroup_')]").ToDictionary(n => n.Id);
+            // This replaces the empty dictionary created above; with no matching span it stays
+            // empty. ToDictionary throws on duplicate ids, so every 'm-tgroup_' id must be unique.
+            _segmentsDictionary = _currentHtmlNode.SelectNodes("//span[contains(@id,'m-tgroup_')]")?.ToDictionary(n => n.Id) ?? new Dictionary<string, HtmlNode>();
             InitializeDictionaries();
             _annotationTranscoder = new AnnotationTranscoder();
             // The encoded markers frame each segment annotation; their lengths are used to cut the
@@ -402,9 +401,10 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.H
                 return;
             }
             var outputTagContent = correspondingContent.Content;
-            // Returns without pushing a node, yet the caller still pops one level after the walk.
+            // Pushes a plain span, since the caller still pops one level after the walk.
             if (string.IsNullOrEmpty(outputTagContent))
             {
+                AddAndSetAsCurrent(_document.CreateElement("span"));
                 return;
             }
             BuildHtmlNode(outputTagContent, originalTagContent);
