@@ -243,9 +243,14 @@ namespace Garletor.MultiTerm.Core.Common.DataContainers
         /// <returns>Hashcode of Object</returns>
         public override int GetHashCode()
         {
-            // Uses reference identity, so two instances that are equal by User and Server can
-            // still hash differently.
-            return base.GetHashCode();
+            // Combines User and Server, the same members that Equals compares.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 23 + (User != null ? User.GetHashCode() : 0);
+                hash = hash * 23 + (Server != null ? Server.GetHashCode() : 0);
+                return hash;
+            }
         }
 
         #endregion
