@@ -188,10 +188,10 @@ public string Term { get; set; }
         {
             // Sort hits on Score in decsending order
             var comp = (HitTerm)obj;
-            // When either hit has no score, hits sort by the invariant-culture sort key of Term;
+            // When both hits have no score, hits sort by the invariant-culture sort key of Term;
             // otherwise by higher Score first, e.g. scores 90 and 70 give 70 - 90 = -20, placing
             // 90 first.
-            if (Score == 0 || comp.Score == 0)
+            if (Score == 0 && comp.Score == 0)
             {
                 System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.InvariantCulture;
                 var keypair = cultureInfo.CompareInfo.GetSortKey(Term);
