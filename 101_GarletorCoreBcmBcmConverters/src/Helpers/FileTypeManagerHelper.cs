@@ -90,7 +90,7 @@ public static class FileTypeManagerHelper
         var profileDataSetting = settingsGroup.GetSetting<string>(_settingFileTypeConfigurationProfileData);
         // try to extract the file type profile data from a file configuration file
         // this takes precedence over the copy from the .settings file which can be found above
-        var profileData = ExtractXmlSnippet(xmlAsString);
+        var profileData = ExtractXmlSnippet(xmlAsString, settingsGroup.Id);
 
         string resultProfileData = !string.IsNullOrEmpty(profileData) ? profileData : profileDataSetting;
 
@@ -102,7 +102,7 @@ public static class FileTypeManagerHelper
         return FileTypeProfile.GetFileTypeProfile(resultProfileData);
     }
 
-    private static string ExtractXmlSnippet(string xmlAsString)
+    private static string ExtractXmlSnippet(string xmlAsString, string groupId)
     {
         if (string.IsNullOrEmpty(xmlAsString))
         {
@@ -118,7 +118,10 @@ public static class FileTypeManagerHelper
 
             var nsmgr = CreateNamespaceManager(xmlDoc);
 
-            return xmlDoc.SelectSingleNode($"//Setting[@Id='{_settingFileTypeConfigurationProfileData}']")
+            var groupNode = xmlDoc.SelectNodes("//SettingsGroup").Cast<XmlNode>().OfType<XmlElement>()
+                .FirstOrDefault(g => g.GetAttribute("Id") == groupId);
+
+            return groupNode?.SelectSingleNode($"Setting[@Id='{_settingFileTypeConfigurationProfileData}']")
                 ?.SelectSingleNode($"garletor:FileTypeInformation", nsmgr)?.OuterXml;
         }
         catch (XmlException)
