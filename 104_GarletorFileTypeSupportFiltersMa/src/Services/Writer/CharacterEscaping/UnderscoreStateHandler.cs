@@ -73,6 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Writer.CharacterEsc
             {
                 _state = new CharacterEscapingState(index);
                 _context.States.Enqueue(_state);
+                _isWhitespaceBefore = _context.CharacterSpecific.PreviousChar.IsWhitespace();
             }
 
             // Three or more underscores could form a break. "__" alone is left unescaped.
