@@ -49,13 +49,18 @@ namespace Garletor.FileTypeSupport.Filters.Word.FileFormat.Datacontainers.Specia
         {
             XPathNavigator nav = GetNavigator(node);
             string innerXml = nav.OuterXml;
-            // This is a plain text search on the outer XML, so the attribute anywhere in the node,
-            // whatever its value, triggers mark capture.
+            // This is a plain text search on the outer XML; the mark is captured only when the
+            // attribute value is true.
             if (innerXml.Contains("w:customMarkFollows"))
             {
+                XPathNavigator followsNav = nav.SelectSingleNode(".//@w:customMarkFollows", GetNamespaceManager(nav));
+                string followsValue = followsNav == null ? string.Empty : followsNav.Value;
+                CustomMarkFollowsAttributeValueIsTrue = followsValue == "1" ||
+                    followsValue.Equals("true", StringComparison.OrdinalIgnoreCase) ||
+                    followsValue.Equals("on", StringComparison.OrdinalIgnoreCase);
                 XPathNodeIterator refIterator =
                      nav.Select("w:t", GetNamespaceManager(nav));
-                if (refIterator.MoveNext())
+                if (CustomMarkFollowsAttributeValueIsTrue && refIterator.MoveNext())
                 {
                     CustomMarkText = refIterator.Current.InnerXml;
                     // The text node is emptied here, so the mark lives only in CustomMarkText
