@@ -318,18 +318,19 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator
         public IVisitable SourceDocument { get; set; }
 
         /// <summary>
-        /// Written by Initialize. Factory below is a different property and is not updated with it.
+        /// Written by Initialize. Factory below is a different property and is set there as well.
         /// </summary>
         public IFilterFactory _Factory { get; set; }
         /// <summary>
-        /// Assigns _Factory, not Factory. The two are separate auto-properties, so Factory stays as
-        /// it was unless a caller sets it directly. TargetDocument is not set here either.
+        /// Assigns both _Factory and Factory. The two are separate auto-properties that receive the
+        /// same factory. TargetDocument is not set here.
         /// Subclasses that override this should call the base so Settings and SourceDocument are
         /// filled before any visit.
         /// </summary>
         public virtual void Initialize(IFilterFactory factory, IVisitable sourceDocument,Settings settings)
         {
             _Factory = factory;
+            Factory = factory;
             // Settings is stored as given, with no copy and no null check.
             Settings = settings;
             SourceDocument = sourceDocument;
