@@ -56,6 +56,8 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator.Speciali
 				// Advance first, then reread Current. Reading Current before MoveNext would test
 				// the same empty item again.
 				_ReachedEndOfList = _CurrentContentList.MoveNext();
+				if(!_ReachedEndOfList)
+					return;
 				res = (AbstractResource)_CurrentContentList.Current;
 			} 
 		
@@ -165,7 +167,7 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator.Speciali
 				if(refItemEnum.Current is Garletor.FileTypeSupport.Filters.Word.FileFormat.Datacontainers.Specialized.PageItem)
 				{
 					_PageItemVisitor.CurrentTargetPageItem = (Garletor.FileTypeSupport.Filters.Word.FileFormat.Datacontainers.Specialized.PageItem)transContentEnum.Current;
-					if(_PageItemVisitor.CurrentTargetPageItem.GetItems() != null)
+					if(_PageItemVisitor.CurrentTargetPageItem.GetItems() != null && _PageItemVisitor.CurrentTargetPageItem.GetItems().Count > 0)
 					{
 						// Only the first child of the translated page item is used as the current
 						// target.
