@@ -53,7 +53,10 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator.Speciali
 			((AbstractResource)this.TargetDocument).Parent.AddActiveContainerToStack(paragraph);
 
 			if(tgtPara == null)
+			{
+				((AbstractResource)this.TargetDocument).Parent.RemoveActiveContainerFromStack();
 				return;
+			}
 
 			// The paragraph XML is built against the target document. The item moves on only after
 			// its XML has been produced.
@@ -108,11 +111,13 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator.Speciali
 			//Currently the target doc is the source doc.
 			_CurrentItem = TargetDocument.GetItems().GetEnumerator();
 
-			// Moves onto the first user shape. On an empty list, Current is then invalid.
-			_CurrentItem.MoveNext();
-			AbstractResource curItem = _CurrentItem.Current as AbstractResource;
-			if(curItem != null)
-				curItem.Preprocess(SourceDocument, this);
+			// Moves onto the first user shape, if the list has one.
+			if(_CurrentItem.MoveNext())
+			{
+				AbstractResource curItem = _CurrentItem.Current as AbstractResource;
+				if(curItem != null)
+					curItem.Preprocess(SourceDocument, this);
+			}
 
 			ResetContent();
 		}
@@ -121,7 +126,8 @@ namespace Garletor.FileTypeSupport.Filters.Word.FrameworkImpl.Generator.Speciali
 		public override void VisitEndOfUserShapes(IVisitable userShapes)
 		{
 			// Drops any enumerators left over from groups.
-			_PreviousItem.Clear();
+			if(_PreviousItem != null)
+				_PreviousItem.Clear();
 			this.ResetContent();
 		}
 				
