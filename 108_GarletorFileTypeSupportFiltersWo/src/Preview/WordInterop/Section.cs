@@ -53,12 +53,13 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
     }
 
     /// <summary>
-    /// Each read of Current builds a new Section, so two reads of the same position give two
-    /// wrappers whose finalizers both release the same object.
+    /// Current builds one Section per position and returns it on every read, so all reads of
+    /// the same position share a single wrapper.
     /// </summary>
     public class SectionsEnumerator : System.Collections.Generic.IEnumerator<Section>
     {
         System.Collections.IEnumerator _enumerator;
+        Section _current;
 
         public SectionsEnumerator(System.Collections.IEnumerator enumerator)
         {
@@ -68,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
 
         public Section Current
         {
-            get { return new Section(_enumerator.Current); }
+            get { if (_current == null) { _current = new Section(_enumerator.Current); } return _current; }
         }
 
         public void Dispose()
@@ -80,16 +81,18 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
 
         object System.Collections.IEnumerator.Current
         {
-            get { return new Section(_enumerator.Current); }
+            get { return Current; }
         }
 
         public bool MoveNext()
         {
+            _current = null;
             return _enumerator.MoveNext();
         }
 
         public void Reset()
         {
+            _current = null;
             _enumerator.Reset();
         }
     }
