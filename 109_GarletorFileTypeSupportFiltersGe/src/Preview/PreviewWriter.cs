@@ -29,6 +29,11 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 		/// Widest line seen, so shorter rows can be padded to a full table.
 		/// </summary>
 		private int _noOfRequiredColumns; 
+		/// <summary>
+		/// True when the last cell of the current row holds a field not yet closed by a delimiter
+		/// or line end.
+		/// </summary>
+		private bool _lastValueOpen;
 
 		public PreviewWriter(IFileService fileService) : base(fileService)
 		{
@@ -46,8 +51,15 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 		{
 			var tokens = lineTokens.ToList();
 
+			var currentRow = _valuesMatrix.ElementAt(_rowIndex);
 			var value = string.Empty;
-			var numberOfTokenInLine = 0;
+			if (_lastValueOpen)
+			{
+				value = currentRow[currentRow.Count - 1];
+				currentRow.RemoveAt(currentRow.Count - 1);
+				_lastValueOpen = false;
+			}
+			var numberOfTokenInLine = currentRow.Count;
 			int i;
 		    bool wasNewLine = false; 
 			for (i = 0; i < tokens.Count; i++)
@@ -114,6 +126,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 			if (!string.IsNullOrEmpty(value))
 			{
                 _valuesMatrix.ElementAt(_rowIndex).Add(value);
+				_lastValueOpen = true;
 			}
 		}
 
