@@ -213,7 +213,7 @@ namespace Garletor.MultiTerm.Convert.Api
             IPlugin oPlugin = conversionPlugins[conversionPluginId];
             // The plugin reads its own settings from the same data after the shared file names.
             oPlugin.Load(dataHelper);
-            conversionPlugin = (IConversionPlugin)oPlugin;
+            ConversionPlugin = (IConversionPlugin)oPlugin;
         }
     }
 
