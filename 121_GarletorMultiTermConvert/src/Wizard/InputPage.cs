@@ -265,15 +265,15 @@ namespace Garletor.MultiTerm.Convert.Wizard
         // terms.mtf.xml, terms.xdt and terms.log in the same folder.
         if (outputText.Text.Trim() == "") 
         {
-          outputText.Text = info.FullName.Replace(info.Extension, ".mtf.xml");
+          outputText.Text = Path.ChangeExtension(info.FullName, ".mtf.xml");
         }
         if (definitionText.Text.Trim() == "") 
         {
-          definitionText.Text = info.FullName.Replace(info.Extension, ".xdt");
+          definitionText.Text = Path.ChangeExtension(info.FullName, ".xdt");
         }
         if (logText.Text.Trim() == "") 
         {
-          logText.Text = info.FullName.Replace(info.Extension, ".log");
+          logText.Text = Path.ChangeExtension(info.FullName, ".log");
         }
       }
     }
