@@ -70,9 +70,13 @@ namespace Garletor.MultiTerm.Convert.Wizard
 		{
 			//get the session for processes
 			wizard.ProcessHost.ProcessStyle = ProcessStyles.PerformProcess;
-			// Both fields are reset each time, so a choice made on an earlier pass through this
-			// page does not carry over.
-			wizard.Definition.SessionFileName = null;
+			// The save flag is reset each time, and a new session also clears the file name and
+			// load flag, so a choice made on an earlier pass through this page does not carry over.
+			if (newRadio.Checked)
+			{
+				wizard.Definition.SessionFileName = null;
+				wizard.Definition.LoadFromSession = false;
+			}
 			wizard.Definition.SaveSession = false;
 			// A new session records a file name only when saving is ticked. It never loads from a
 			// session.
@@ -93,6 +97,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 					// the session is not loaded.
 					if ( (wizard.Definition.SessionFileName == null) || (!System.IO.File.Exists (wizard.Definition.SessionFileName) ))
 					{
+						wizard.Definition.SessionFileName = null;
 						MessageBox.Show(Localization.GetString("sessionNotExists"), wizard.Title);
 						return false;
 					}
