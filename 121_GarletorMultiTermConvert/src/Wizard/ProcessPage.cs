@@ -127,6 +127,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 		{
 			// Frees the ten frame bitmaps loaded in the constructor.
 			DisposeAnimationFrames();
+			base.Dispose( disposing );
 		}
 		#endregion
 			
@@ -195,7 +196,6 @@ namespace Garletor.MultiTerm.Convert.Wizard
                     break;
                 case ProcessStages.PostProcess:
                     SetText(processLabel, Localization.GetString("stagePostProcess"));
-                    processLabel.Text = Localization.GetString("stagePostProcess");
                     break;
                 case ProcessStages.Analyse:
                     SetText(processLabel, Localization.GetString("stageAnalyse"));
