@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -29,9 +30,9 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 
             string selection = richTextBox.Selection.Text;
             selection = selection.Replace("\u00B7", " "); // ·  to Space. Middle dot
-            // Only an arrow with a space on each side becomes a tab; a bare arrow is copied
-            // unchanged.
-            selection = selection.Replace(" \u2192 ", "\t"); // → to Tab Space. Single right arrow
+            // A tab shows as an arrow with a space on each side; at the start or end of the
+            // selection one of those spaces may be cut off.
+            selection = Regex.Replace(selection.Replace(" \u2192 ", "\t"), "^\u2192 ?| ?\u2192$", "\t"); // → to Tab Space. Single right arrow
             selection = selection.Replace("\u00B0", "\u00A0"); // °  to Non Breaking Space. Degree sign
 
 
