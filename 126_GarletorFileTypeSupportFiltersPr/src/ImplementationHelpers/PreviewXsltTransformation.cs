@@ -30,8 +30,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.X
                 using (var xsltReader = XmlReader.Create(transformationPath, settings))
                 {
                     var transform = new XslCompiledTransform();
-                    // Enables document() and embedded script in the stylesheet.
-                    var xsltSettings = new XsltSettings(true, true);
+                    // Disables document() and embedded script in the stylesheet.
+                    var xsltSettings = new XsltSettings(false, false);
                     transform.Load(xsltReader, xsltSettings, xmlResolver);
                     var writerSettings = transform.OutputSettings.Clone();
                     // Off so characters that are not valid XML, such as zero-width markers, do not
