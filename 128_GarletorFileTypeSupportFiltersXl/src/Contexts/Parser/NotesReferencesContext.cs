@@ -37,8 +37,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Parser
 			{
 				return false;
 			}
-			// Matches by substring, so "n1" also counts as referenced when the list holds "n10".
-			return _notesReferences.Any(noteReferenced => noteReferenced.Contains(noteId));
+			// Matches whole ids only, so "n1" does not count as referenced when the list holds only "n10".
+			return _notesReferences.Any(noteReferenced => noteReferenced == noteId);
 		}
 
 		/// <summary>
