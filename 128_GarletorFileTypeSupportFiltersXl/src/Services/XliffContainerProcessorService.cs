@@ -33,8 +33,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Services
 
         public void ProcessLockedContainer(IAbstractMarkupDataContainer tagPair, IResourceStringContentContainer resourceStringContentContainer)
         {
-            // Set for the whole traversal and cleared only after both restores; nested locked
-            // calls also clear it on exit.
+            // Set for the whole traversal and put back to its previous value only after both
+            // restores, so nested locked calls leave the outer flag set.
+            bool wasInLockedContent = _paragraphUnitBuilderContext.IsInLockedContent;
             _paragraphUnitBuilderContext.IsInLockedContent = true;
             ILockedContent lockedContent = _garletorFrameworkService.CreateLockedContent();
             _paragraphUnitBuilderContext.AddAndSwitchToLockedContentContainer(lockedContent);
@@ -42,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Services
             // first, then locked content.
             ProcessContentContainer(tagPair, resourceStringContentContainer);
             _paragraphUnitBuilderContext.RestorePreviousContainer();
-            _paragraphUnitBuilderContext.IsInLockedContent = false;
+            _paragraphUnitBuilderContext.IsInLockedContent = wasInLockedContent;
         }
     }
 }
