@@ -22,9 +22,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Dita.WinUI.Preview
 		public void UpdateUI()
 		{
 			// Only a file name ending in ".bat" counts as a custom build; a null transform or file
-			// name shows the built-in option. The match is case-sensitive, so "run.BAT" also shows
-			// built-in.
-			if (_settings.BaseTransform?.Filename?.EndsWith(".bat") == true)
+			// name shows the built-in option. The match ignores case, so "run.BAT" also counts as a
+			// custom build.
+			if (_settings.BaseTransform?.Filename?.EndsWith(".bat", System.StringComparison.OrdinalIgnoreCase) == true)
 			{
 				_ditaToolkitRadioButton.Checked = true;
 				_baseTransformTextBox.Text = _settings.BaseTransform.Filename;
