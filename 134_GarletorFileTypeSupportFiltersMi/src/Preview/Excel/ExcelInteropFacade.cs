@@ -75,11 +75,17 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Excel
 				if (sheetToSelect.Visible == VisibleSheet)
 				{
 					// Activating a sheet from code raises SheetActivate; the flag keeps that echo
-					// from being reported as a user sheet change. It is only cleared if Activate
-					// returns normally.
+					// from being reported as a user sheet change. It is cleared whether or not
+					// Activate returns normally.
 					_ignoreSheetActivatedEvent = true;
-					sheetToSelect.Activate();
-					_ignoreSheetActivatedEvent = false;
+					try
+					{
+						sheetToSelect.Activate();
+					}
+					finally
+					{
+						_ignoreSheetActivatedEvent = false;
+					}
 				}
 
 				ReleaseComObject(sheetToSelect);
