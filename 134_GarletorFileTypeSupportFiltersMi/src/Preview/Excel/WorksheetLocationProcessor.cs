@@ -19,6 +19,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Excel
       _worksheetParagraphUnits = new List<WorksheetParagraphUnit>();
     }
 
+    public override void Initialize(IDocumentProperties documentInfo)
+    {
+      _worksheetParagraphUnits.Clear();
+      base.Initialize(documentInfo);
+    }
+
     public override void ProcessParagraphUnit(IParagraphUnit paragraphUnit)
     {
       RecordParagraphUnitIfInsideWorksheetStructureInfo(paragraphUnit);
