@@ -23,8 +23,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.PowerPoint
             _powerPointInteropFacade = pptxInteropFacade;
             _pptxPreviewNotificationControl = pptxPreviewNotificationControl;
 
-            // Handlers are attached once per instance. Because the instance is reused,
-            // PresentationClosed removes them, and they are not re-added when this state is
+            // Handlers are attached here. Because the instance is reused, PresentationClosed
+            // removes them, and UpdatePreviewNotificationControl re-adds them when this state is
             // entered again.
             AssignEventHanlders();
         }
@@ -123,8 +123,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.PowerPoint
             _powerPointInteropFacade.PresentationClosed -= PresentationClosed;
         }
 
+        /// <summary>
+        /// Runs each time the controller switches to this state, so the handlers that
+        /// PresentationClosed removed are attached again.
+        /// </summary>
         public void UpdatePreviewNotificationControl()
         {
+            RemoveEventHandlers();
+            AssignEventHanlders();
             _pptxPreviewNotificationControl.ShowExternalPptxNotificationControl();
         }
     }
