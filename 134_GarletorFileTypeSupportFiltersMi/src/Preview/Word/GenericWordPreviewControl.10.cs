@@ -99,6 +99,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 
 			WordControl.WindowSelectionChanged += _Control_WindowSelectionChanged;
             _controllerException = null;
+            IgnoreSelectionChanges = false;
+            _ignoreNavigation = false;
 
             _isFileOpen = true;
         }
@@ -110,7 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
                 return;
             }
 
-            // Blocks re-entrant navigation while listeners react to the selection; it stays set if
+            // Blocks re-entrant navigation while listeners react to the selection; it is cleared if
             // no segment is under the cursor.
             _ignoreNavigation = true;
 
@@ -118,6 +120,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 
 			if (info == null)
             {
+                _ignoreNavigation = false;
                 return;
             }
 
