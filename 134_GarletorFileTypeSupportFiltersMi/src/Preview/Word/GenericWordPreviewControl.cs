@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 {
-	public abstract class GenericWordPreviewControl : UserControl
+	public abstract partial class GenericWordPreviewControl : UserControl
 	{
 		private bool RangeStoryTypeIsHeaderOrFooter(dynamic range)
 		{
