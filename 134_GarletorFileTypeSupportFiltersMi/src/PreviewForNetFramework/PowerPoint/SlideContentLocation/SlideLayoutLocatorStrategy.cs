@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PreviewForNetFramewor
             // Convert back to zero-based indexes for the lookup, so Design.Index 1 becomes master
             // 0.
             int slideMasterIndex = design.Index - 1;
-            int slideLayoutIndex = slide.SlideIndex - 1;
+            int slideLayoutIndex = customLayout.Index - 1;
 
             ReleaseComObject(design);
             ReleaseComObject(customLayout);
