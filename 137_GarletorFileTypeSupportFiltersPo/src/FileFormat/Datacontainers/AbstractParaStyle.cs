@@ -46,12 +46,14 @@ namespace Garletor.FileTypeSupport.Filters.PowerPoint.FileFormat.Datacontainers
                 return;
             }
 
-            // Base attributes are merged before the character style; CharStyle must be set on this
-            // style or the next call throws.
+            // Base attributes are merged before the character style; the character style is merged
+            // only when this style has one.
             base.Merge(resource);
 
-            // always merge the character style
-            CharStyle.Merge(style.CharStyle);
+            if (null != CharStyle)
+            {
+                CharStyle.Merge(style.CharStyle);
+            }
         }
 
         /// <param name="parentStyle"></param>
