@@ -43,14 +43,18 @@ namespace Garletor.FileTypeSupport.Filters.PowerPoint.FileFormat.Datacontainers.
 		}
 
 		/// <summary>
-		/// SourceOrder is stored here and also passed on to the base setter; DestinationId and
-		/// SourceId are left to the base.
+		/// SourceOrder and DestinationId are stored here and also passed on to the base setter;
+		/// SourceId is left to the base.
 		/// </summary>
 		public override void SetAttributeValueByName(string attrName, string value)
 		{
 			if(attrName.Equals("SourceOrder"))
 			{
 				SourceOrder = value;
+			}
+			if(attrName.Equals("DestinationId"))
+			{
+				DestinationId = value;
 			}
 			base.SetAttributeValueByName(attrName, value);
 		}
