@@ -101,7 +101,14 @@ namespace Drarovex.Interop.STaggerFAPI {
         public void Dispose() {
             // Cleanup runs first, and finalization is suppressed only afterwards, so the garbage
             // collector does not repeat the same cleanup.
-            this.Finalize();
+            if (this.m_ConnectionPoint != null) {
+                foreach (_DCT_STaggerFAPIEvents_SinkHelper sink in this.m_aEventSinkHelpers) {
+                    this.m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+                }
+                Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                this.m_ConnectionPoint = null;
+                this.m_aEventSinkHelpers = null;
+            }
             System.GC.SuppressFinalize(this);
         }
     }
