@@ -65,12 +65,6 @@ namespace Garletor.MultiTerm.Studio.Common.Conditions
 
         private void _TermService_EditorActivated(bool activated)
         {
-            // Deactivation is ignored, so this event alone never turns the condition off.
-            if (!activated)
-            {
-                return;
-            }
-
             UpdateValue();
         }
 
