@@ -10,8 +10,8 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
     public class UniqueNameGenerator
     {
         /// <summary>
-        /// Generated names are cut to this many characters after the uniqueness test, so a cut name
-        /// can still clash with an existing one.
+        /// Generated names are cut to this many characters before the uniqueness test, so a cut name
+        /// is tested as it is returned.
         /// </summary>
         private const int nameLengthLimit = 50;
 
@@ -38,8 +38,9 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
             // Comparison is case-insensitive on each object's ToString, and a null list accepts
             // the base name itself. A null element in the list throws.
             return GenerateNames(nameBase)
+                .Select(name => new string(name.Take(nameLengthLimit).ToArray()))
                 .Where(candidate => objectNames == null || !objectNames.Any(n => string.Equals(n.ToString(), candidate, System.StringComparison.OrdinalIgnoreCase)))
-                .Select(name => new string(name.Take(nameLengthLimit).ToArray())).Take(count);
+                .Take(count);
         }
 
         /// <summary>
@@ -57,7 +58,7 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
             var nameFormat = ResourceLibrary.GetString("Unique_Name_Prefix");
             // The first fallback uses the "Copy" format with the base name only, for example
             // "default (Copy)".
-            yield return string.Format(nameFormat, nameBase);
+            yield return FitName(nameBase, b => string.Format(nameFormat, b));
 
             //default2 (Copy 2)
             nameFormat = ResourceLibrary.GetString("Unique_Name_Count_Prefix");
@@ -66,8 +67,20 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
             for (int i = beginNameId; i < endNameId; i++)
             {
                 // The count format takes the number as {0} and the base name as {1}.
-                yield return string.Format(nameFormat, i, nameBase);
+                yield return FitName(nameBase, b => string.Format(nameFormat, i, b));
             }
+        }
+
+        /// <summary>
+        /// Formats a name, shortening the base so the formatted name fits the length limit
+        /// </summary>
+        private static string FitName(string nameBase, System.Func<string, string> format)
+        {
+            var name = format(nameBase);
+            var excess = name.Length - nameLengthLimit;
+            return excess > 0 && excess < nameBase.Length
+                ? format(nameBase.Substring(0, nameBase.Length - excess))
+                : name;
         }
     }
 }
