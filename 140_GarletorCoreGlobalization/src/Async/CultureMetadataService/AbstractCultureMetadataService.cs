@@ -286,7 +286,7 @@ namespace Garletor.Core.Globalization.Async.CultureMetadataService
             foreach (var l in languageCodes)
             {
                 if (_unitMetadataSets.TryGetValue(l, out var foundValue))
-                    res.Add(l, foundValue.UnitMetadataList.ToArray());
+                    res[l] = foundValue.UnitMetadataList.ToArray();
                 //Silently ignore unknown languages
             }
             return Task.FromResult(res);
