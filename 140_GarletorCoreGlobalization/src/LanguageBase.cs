@@ -379,14 +379,14 @@ namespace Garletor.Core.Globalization
         }
 
         /// <summary>
-        /// Resource keys use underscores, so "en-US" is looked up as "en_US"; a missing key gives
-        /// null, which StripCountry cannot handle.
+        /// Resource keys use underscores, so "en-US" is looked up as "en_US"; a missing key or a
+        /// null code gives null.
         /// </summary>
         private static string FormatLanguageUsingStringResources(LanguageBase language, bool includeCountry)
         {
             var rm = new ResourceManager(typeof(Async.LanguagesResource));
-            var resourceString = rm.GetString(language.IsoAbbreviation.Replace("-", "_"));
-            if (!includeCountry)
+            var resourceString = language.IsoAbbreviation == null ? null : rm.GetString(language.IsoAbbreviation.Replace("-", "_"));
+            if (!includeCountry && resourceString != null)
             {
                 return StripCountry(resourceString);
             }
