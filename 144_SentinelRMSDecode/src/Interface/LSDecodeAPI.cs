@@ -1,6 +1,8 @@
 #region
 
+using System;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using SentinelRMSDecode.Structs;
@@ -91,13 +93,24 @@ namespace SentinelRMSDecode.Interface
         #region Helper_Functions
 
         /// <summary>
-        /// Resolves the file name relative to the current working directory unless given a full
-        /// path, so this can fail where the DllImport load would succeed through the normal DLL
-        /// search.
+        /// Uses the path of the library already loaded in this process, or otherwise the copy in
+        /// the application directory, rather than the current working directory.
         /// </summary>
         public static FileVersionInfo GetLibVersion()
         {
-            var versionInfo = FileVersionInfo.GetVersionInfo(LibraryName);
+            var libraryPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LibraryName);
+            using (var process = Process.GetCurrentProcess())
+            {
+                foreach (ProcessModule module in process.Modules)
+                {
+                    if (string.Equals(module.ModuleName, LibraryName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        libraryPath = module.FileName;
+                        break;
+                    }
+                }
+            }
+            var versionInfo = FileVersionInfo.GetVersionInfo(libraryPath);
             return versionInfo;
         }
 
