@@ -236,9 +236,12 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Parser.Wpf
                     var studentKey = attributeIsXStaticResource[0];
                     var captionKey = attributeIsXStaticResource[1];
 
-                    // The indexer throws KeyNotFoundException if the prefix is not a clr-namespace
-                    // mapping declared on the root element.
-                    var nameSpace = xamlNamespaces[studentKey];
+                    // Prefixes that are not a clr-namespace mapping declared on the root element
+                    // are skipped.
+                    if (!xamlNamespaces.TryGetValue(studentKey, out var nameSpace))
+                    {
+                        continue;
+                    }
                     var localizableFileKey = nameSpace + '.' + captionKey;
 
                     if (localizableStringsFromResxFiles.TryGetValue(localizableFileKey, out var localizableStringFromResxFile))
@@ -272,12 +275,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Parser.Wpf
                 var nameSpace = xmlns.Value.Split(';');
                 var xaml = nameSpace[0].Substring("clr-namespace:".Length);
 
-                if (nameSpace.Length > 1)
-                {
-                    xaml += '.' + nameSpace[1].Substring("assembly=".Length);
-                }
-
-                var key = nameSpace.Length > 1 ? xaml + '.' + nameSpace[1].Substring("assembly=".Length) : xaml;
+                var key = xaml;
                 
                 namespaceMappings.Add(xmlns.Name.LocalName, key);
             }
