@@ -424,6 +424,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 					// otherwise it is replaced.
 					if (mState != State.Created && connstr == mDbConn.ConnectionString)
 					{
+						mState = State.Initted;
 						return;
 					}
 					mDbConn.Dispose();
@@ -560,6 +561,11 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 			{
 				throw new System.InvalidOperationException();
 			}
+			if (mConceptIdx >= mConceptIDs.Count)
+			{
+				mState = State.Executed;
+				return null;
+			}
 			
 			string cidAsString = "[none]";
 			XmlDocument ret = null;
@@ -583,86 +589,92 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 				mSelectConcept.Parameters[0].Value = convertedEntryID;
 				OleDbDataReader rdr = mSelectConcept.ExecuteReader(
 					CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
-				while ( rdr.Read() )
+				try
 				{
-					// Columns used are 0 for the language ID, 2 for the term, 3/4 for the
-					// origination user and date, and 5/6 for the modification user and date.
-					locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
+					while ( rdr.Read() )
+					{
+						// Columns used are 0 for the language ID, 2 for the term, 3/4 for the
+						// origination user and date, and 5/6 for the modification user and date.
+						locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
 					
-					string termVal = tryDecode( rdr.GetValue(2).ToString() );
+						string termVal = tryDecode( rdr.GetValue(2).ToString() );
 					
-					GarletorHist cdeHist = new GarletorHist();
-					cdeHist.locale = loc.code;
-					cdeHist.term = termVal;
-					cdeHist.origUser = rdr.GetValue(3).ToString();
-					try
-					{
-						cdeHist.origDate = DateTime.ParseExact(rdr.GetValue(4).ToString(), "s", null);
-					}
-					catch
-					{
-						// An unparseable date blanks its user, which keeps this row out of the
-						// concept-level history.
-						cdeHist.origUser = "";
-						cdeHist.origDate = DateTime.MaxValue;
-					}
-					cdeHist.modUser = rdr.GetValue(5).ToString();
-					try
-					{
-						cdeHist.modDate = DateTime.ParseExact(rdr.GetValue(6).ToString(), "s", null);
-					}
-					catch
-					{
-						cdeHist.modUser = "";
-						cdeHist.modDate = DateTime.MinValue;
-					}
+						GarletorHist cdeHist = new GarletorHist();
+						cdeHist.locale = loc.code;
+						cdeHist.term = termVal;
+						cdeHist.origUser = rdr.GetValue(3).ToString();
+						try
+						{
+							cdeHist.origDate = DateTime.ParseExact(rdr.GetValue(4).ToString(), "s", null);
+						}
+						catch
+						{
+							// An unparseable date blanks its user, which keeps this row out of the
+							// concept-level history.
+							cdeHist.origUser = "";
+							cdeHist.origDate = DateTime.MaxValue;
+						}
+						cdeHist.modUser = rdr.GetValue(5).ToString();
+						try
+						{
+							cdeHist.modDate = DateTime.ParseExact(rdr.GetValue(6).ToString(), "s", null);
+						}
+						catch
+						{
+							cdeHist.modUser = "";
+							cdeHist.modDate = DateTime.MinValue;
+						}
 
-					// Checked on the decoded text before XmlToPlain, so the reported index points
-					// into that value.
-					int termValInvalidIdx = indexOfInvalidXml(termVal);
-					if (termValInvalidIdx >= 0)
-					{
-						throw new Exception(string.Format(
-							Localization.GetString("tbtomtix.termbadchar"),
-							convertedEntryID, loc.desc, termVal, termValInvalidIdx, (int)(termVal[termValInvalidIdx])));
-					}
+						// Checked on the decoded text before XmlToPlain, so the reported index points
+						// into that value.
+						int termValInvalidIdx = indexOfInvalidXml(termVal);
+						if (termValInvalidIdx >= 0)
+						{
+							throw new Exception(string.Format(
+								Localization.GetString("tbtomtix.termbadchar"),
+								convertedEntryID, loc.desc, termVal, termValInvalidIdx, (int)(termVal[termValInvalidIdx])));
+						}
 					
-					if (cdeHist.origUser != "" && cdeHist.origDate < oDate)
-					{
-						oWho = cdeHist.origUser;
-						oDate = cdeHist.origDate;
-					}
-					if (cdeHist.modUser != "" && cdeHist.modDate > mDate)
-					{
-						mWho = cdeHist.modUser;
-						mDate = cdeHist.modDate;
-					}
+						if (cdeHist.origUser != "" && cdeHist.origDate < oDate)
+						{
+							oWho = cdeHist.origUser;
+							oDate = cdeHist.origDate;
+						}
+						if (cdeHist.modUser != "" && cdeHist.modDate > mDate)
+						{
+							mWho = cdeHist.modUser;
+							mDate = cdeHist.modDate;
+						}
 					
-					Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
-					if ( lang == null )
-					{
-						lang = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index(loc.desc, loc.code);
-						lang.Terms = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Terms();
-						lang.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
-						entry.Indexes.Add(lang);
-					}
-					// The term is parsed as an XML fragment and reduced to its text, so "a &amp;
-					// b" becomes "a & b". Malformed markup throws, and the whole entry is logged
-					// as failed.
-					termVal = XmlToPlain(termVal);
-					Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
-					// A term repeated in one language is added once, and only its first row's
-					// history is kept for the term. Every row still counts toward the concept
-					// history.
-					if ( term == null )
-					{
-						term = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term(termVal);
-						term.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
-						hist.Add(cdeHist);
-						lang.Terms.Add(term);
+						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
+						if ( lang == null )
+						{
+							lang = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index(loc.desc, loc.code);
+							lang.Terms = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Terms();
+							lang.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+							entry.Indexes.Add(lang);
+						}
+						// The term is parsed as an XML fragment and reduced to its text, so "a &amp;
+						// b" becomes "a & b". Malformed markup throws, and the whole entry is logged
+						// as failed.
+						termVal = XmlToPlain(termVal);
+						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
+						// A term repeated in one language is added once, and only its first row's
+						// history is kept for the term. Every row still counts toward the concept
+						// history.
+						if ( term == null )
+						{
+							term = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term(termVal);
+							term.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+							hist.Add(cdeHist);
+							lang.Terms.Add(term);
+						}
 					}
 				}
-				rdr.Close();
+				finally
+				{
+					rdr.Close();
+				}
 				
 				foreach (OleDbCommand c in mSelectFields)
 				{
