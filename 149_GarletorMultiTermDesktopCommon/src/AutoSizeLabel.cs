@@ -68,7 +68,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 
             set
             {
-                if (_maxWidth <= 0)
+                if (value <= 0)
                 {
                     throw new System.ArgumentException("MaxWidth should be a positive value.", "MaxWidth");
                 }
