@@ -13,10 +13,10 @@ namespace Garletor.MultiTerm.Desktop.Common
         /// Sequential layout sends fields in declaration order, so reordering or retyping a field
         /// shifts every later offset.
         /// </summary>
-        public long bmType;
-        public long bmWidth;
-        public long bmHeight;
-        public long bmWidthBytes;
+        public int bmType;
+        public int bmWidth;
+        public int bmHeight;
+        public int bmWidthBytes;
         public short bmPlanes;
         public short bmBitsPixel;
         /// <summary>
