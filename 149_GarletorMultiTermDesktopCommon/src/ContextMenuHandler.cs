@@ -44,7 +44,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 				{
 					// Opens at the pointer when it lies over the control; otherwise at the
 					// control's centre in screen coordinates.
-					System.Drawing.Point position = _control.Bounds.Contains(_control.PointToClient(Control.MousePosition)) ? Control.MousePosition : _control.PointToScreen(new System.Drawing.Point(_control.Width / 2, _control.Height / 2));
+					System.Drawing.Point position = _control.ClientRectangle.Contains(_control.PointToClient(Control.MousePosition)) ? Control.MousePosition : _control.PointToScreen(new System.Drawing.Point(_control.Width / 2, _control.Height / 2));
 
 					ShowContextMenu(this, new Platform.CommandBars.ContextMenuShowingEventArgs(position, true));
 				}
