@@ -40,6 +40,7 @@ namespace Garletor.MultiTerm.Desktop.Common
             [MarshalAs(UnmanagedType.FunctionPtr)]
             public BrowseCallBackProc callback;
             public System.IntPtr lparam;
+            public int image;
         }
 
         /// <summary>
