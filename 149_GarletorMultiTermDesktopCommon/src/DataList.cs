@@ -192,8 +192,8 @@ namespace Garletor.MultiTerm.Desktop.Common
         protected override void ScaleCore(float dx, float dy)
         {
             Size s = this.ClientSize;
-            s.Height = (int)(s.Height * dx);
-            s.Width = (int)(s.Width * dy);
+            s.Height = (int)(s.Height * dy);
+            s.Width = (int)(s.Width * dx);
             this.ClientSize = s;
             UpdateLayout();
         }
