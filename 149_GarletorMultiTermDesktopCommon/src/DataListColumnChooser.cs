@@ -74,7 +74,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 			col2.Name = "Name";
 			col2.DataMember = "Name";
 
-			_selectedColumnsList.Columns.Add(col);
+			_selectedColumnsList.Columns.Add(col2);
 
 			_selectedColumnsList.SelectedRowsChanged += new Garletor.MultiTerm.Desktop.Common.DataListEventHandler(this._selectedColumnsList_SelectedRowsChanged);
 
