@@ -208,13 +208,13 @@ namespace Garletor.MultiTerm.Desktop.Common
         }
         
         /// <summary>
-        /// Message and StackTrace are shown separately, so they are excluded here. Only primitive,
+        /// StackTrace is shown separately, so it is excluded here. Only primitive,
         /// string and enum properties are kept, which skips object-valued ones such as
         /// InnerException.
         /// </summary>
         private bool ShouldIncludeProperty(PropertyInfo property)
         {
-            if (property.Name == "Message" || property.Name == "StackTrace")
+            if (property.Name == "StackTrace")
             {
                 return false;
             }
