@@ -234,7 +234,7 @@ namespace Garletor.MultiTerm.Desktop.Common
         }
         /// <summary>
         /// For IList items, DisplayMember is read by reflection, with ToString when no such
-        /// property exists. A property value that is not a string fails the cast. For IListSource,
+        /// property exists. A property value that is not a string is converted to text. For IListSource,
         /// only DataRowView and DataRow are read, by column name, and anything else throws.
         /// </summary>
         private string GetItemText(int index)
@@ -250,7 +250,7 @@ namespace Garletor.MultiTerm.Desktop.Common
                     if (propInfo == null)
                         return item.ToString();
                     else
-                        return (string)propInfo.GetValue(item, null);
+                        return Convert.ToString(propInfo.GetValue(item, null));
                 }
                 else if (DataSource is IListSource)
                 {
