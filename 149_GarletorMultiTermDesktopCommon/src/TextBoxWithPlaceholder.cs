@@ -35,6 +35,10 @@ namespace Garletor.MultiTerm.Desktop.Common
 
         private void TextBoxWithPlaceholder_ForeColorChanged(object sender, EventArgs e)
         {
+            if (Text != _placeholder || ForeColor != Color.Gray)
+            {
+                _foreColor = ForeColor;
+            }
             SetPlaceholder();
         }
 
