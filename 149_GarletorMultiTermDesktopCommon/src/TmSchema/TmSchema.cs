@@ -99,9 +99,9 @@ namespace Garletor.MultiTerm.Desktop.Common.TmSchema
 
     internal enum TABITEMSTATES {
         TABITEMStateFiller0,
-        TIS_SELECTED,
-        TIS_HOT,
-        TIS_FOCUSED,
+        TIS_SELECTED = 3,
+        TIS_HOT = 2,
+        TIS_FOCUSED = 5,
     }
 
     internal enum MENUBANDPARTS {
