@@ -73,7 +73,7 @@ namespace Garletor.MultiTerm.Desktop.Common
                 Infragistics.Win.UIElement eUI = _grid.DisplayLayout.UIElement.ElementFromPoint(e.Location);
                 // GetContext searches the element and its ancestors for a header. It is null when
                 // the click was not on a column header.
-                Infragistics.Win.UltraWinGrid.ColumnHeader columnHeader = (Infragistics.Win.UltraWinGrid.ColumnHeader)eUI.GetContext(typeof(Infragistics.Win.UltraWinGrid.ColumnHeader));
+                Infragistics.Win.UltraWinGrid.ColumnHeader columnHeader = eUI == null ? null : (Infragistics.Win.UltraWinGrid.ColumnHeader)eUI.GetContext(typeof(Infragistics.Win.UltraWinGrid.ColumnHeader));
                 if (columnHeader != null)
                 {
                     // ShowPopup expects screen coordinates, so the grid-relative mouse point is
