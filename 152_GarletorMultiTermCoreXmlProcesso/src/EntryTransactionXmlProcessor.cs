@@ -106,7 +106,7 @@ namespace Garletor.MultiTerm.Core.XmlProcessor
                 DateTime.UtcNow.ToLocalTime() : transaction.Date;
 
             // Written without offset or fractional seconds, e.g. 2020-03-05T14:07:09.
-            writer.WriteString(transactionDate.ToString("yyyy-MM-ddTHH:mm:ss"));
+            writer.WriteString(transactionDate.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         internal static EntryTransactionEntity AddTransactionEntity(List<EntryTransactionEntity> transactions)
