@@ -93,10 +93,20 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Common
             // the original name. If the .bak already exists, Move throws.
             System.IO.File.Move(filePath, newOne);
 
-            // If no writer matches or the writer throws, the method leaves before the delete, so
-            // the .bak stays and the original path may not exist.
-            if (!TransformWithoutXsl(ruleName, ruleType, dataProcessor, newOne, filePath))
-                throw new NotImplementedException(string.Format(CultureInfo.InvariantCulture, "Cannot start writer for {0} {1}", ruleName, ruleType));
+            // If no writer matches or the writer throws, any partial output is removed and the
+            // .bak is moved back to the original path before the exception leaves the method.
+            try
+            {
+                if (!TransformWithoutXsl(ruleName, ruleType, dataProcessor, newOne, filePath))
+                    throw new NotImplementedException(string.Format(CultureInfo.InvariantCulture, "Cannot start writer for {0} {1}", ruleName, ruleType));
+            }
+            catch
+            {
+                if (System.IO.File.Exists(filePath))
+                    System.IO.File.Delete(filePath);
+                System.IO.File.Move(newOne, filePath);
+                throw;
+            }
 
             System.IO.File.Delete(newOne);
             // Applied last, after the writer has closed the file, so later writes do not overwrite
