@@ -60,7 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Datacontainers
                 return;
             }
             var story = GetStory((AResource)resource);
-            if (story.NodePartTable == null || !story.NodePartTable.ContainsKey(UniqueId))
+            if (story == null || story.NodePartTable == null || !story.NodePartTable.ContainsKey(UniqueId))
             {
                 return;
             }
