@@ -374,10 +374,9 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common
         }
         
         /// <summary>
-        /// Not virtual, so a derived class can only hide it with new, and a call through an
-        /// AbstractVisitor or IVisitor reference still reaches this throwing body.
+        /// Default throws; a visitor that walks emoji elements must override it.
         /// </summary>
-        public void VisitEmoji(Emoji emojiElement)
+        public virtual void VisitEmoji(Emoji emojiElement)
         {
             throw new System.NotImplementedException();
         }
