@@ -45,8 +45,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common {
 
             ArchiveFilePath = fileName;
             // Placeholder until ExtractPackage replaces it with the folder the package service
-            // actually extracted to; DeleteTempArchive deletes this path recursively, so it must
-            // be the extraction folder by then.
+            // actually extracted to; DeleteTempArchive deletes only that folder, never this one.
             ExtractArchivePath = Path.GetTempPath();
             FireOnProgress(1);
         }
@@ -76,7 +75,8 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common {
             // Cleanup is best effort: any failure, including no service yet, is swallowed so it
             // cannot hide the caller's result.
             try {
-                if (Directory.Exists(ExtractArchivePath)) {
+                if (Directory.Exists(ExtractArchivePath)
+                    && !string.Equals(ExtractArchivePath, Path.GetTempPath(), StringComparison.OrdinalIgnoreCase)) {
                     Directory.Delete(ExtractArchivePath, true);
                 }
 
