@@ -28,9 +28,9 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common.SpecialSymb
 
 		private CharacterEvaluationResult TreatSurrogatesChar(char currentChar)
 		{
-			if (_startSurrogateChar == 0)
+			if (!Char.IsSurrogatePair(_startSurrogateChar, currentChar))
 			{
-				_startSurrogateChar = currentChar;
+				_startSurrogateChar = Char.IsHighSurrogate(currentChar) ? currentChar : '\0';
 				// The first half of a pair yields no tag yet but is still reported unsupported, so
 				// the caller drops it instead of emitting a lone surrogate.
 				return new CharacterEvaluationResult(null, true);
