@@ -204,12 +204,13 @@ namespace Garletor.MultiTerm.Client.TermAccess.Lookup
 			//Set the search mode
 			switch (_SearchMode)
 			{
-				// Only the selected flag is set here, so a flag left true by an earlier mode stays
-				// set until a normal search clears both.
+				// The selected flag is set and the other is cleared; a normal search clears both.
 				case tSearchMode.FuzzySearch:
+					_MultiSearch.FullTextSearch = false;
 					_MultiSearch.FuzzySearch = true;
 					break;
 				case tSearchMode.FullTextSearch:
+					_MultiSearch.FuzzySearch = false;
 					_MultiSearch.FullTextSearch = true;
 					break;
 				default:
