@@ -45,7 +45,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
         public void Execute(object parameter)
         {
             // On the window's own thread the outcome depends on the parameter and the current
-            // DialogResult; from any other thread it always closes with true.
+            // DialogResult; calls from any other thread are run on the window's thread.
             if (_window.Dispatcher.CheckAccess())
             {
                 // Outcomes: unset result with parameter true closes with true; unset with any
@@ -81,8 +81,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
                 new Action(
                     delegate
                     {
-                        _window.DialogResult = true;
-                        _window.Close();
+                        Execute(parameter);
                     }));
         }
 
