@@ -107,6 +107,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
             // load succeeds or fails.
             Task.Factory.StartNew(LoadIdentityProviders).ContinueWith((task) =>
             {
+                if (task.IsFaulted)
+                {
+                    _site.Data.IdentityProviders = null;
+                }
                 _serverConnectionViewModel.IsInProgress = false;
             });
             
