@@ -15,7 +15,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.Converters
         {
             var parameterString = parameter as string;
 
-            if (parameterString == null)
+            if (parameterString == null || value == null)
             {
                 return DependencyProperty.UnsetValue;
             }
