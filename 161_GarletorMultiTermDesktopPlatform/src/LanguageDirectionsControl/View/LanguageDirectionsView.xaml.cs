@@ -33,10 +33,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
                DependencyProperty.Register("ShouldDisplaySourceLanguageControl", typeof(bool), typeof(LanguageDirectionsView));
 
         /// <summary>
-        /// This is set once, from the first available flag, and stays null when the available list
-        /// is empty. A vetoed source change puts the combo box back to this value.
+        /// This starts from the first available flag, stays null when the available list is empty,
+        /// and follows each accepted source change. A vetoed source change puts the combo box back
+        /// to this value.
         /// </summary>
-        private readonly Language _currentSourceLanguage;
+        private Language _currentSourceLanguage;
         private bool _allowAddTargetLanguage = true;
         private bool _allowRemoveTargetLanguage = true;
         private FlagsSelection _flagsSelection;
@@ -240,7 +241,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
 				return;
 			}
 
-			// On a veto the combo box goes back to the language captured at construction.
+			// On a veto the combo box goes back to the previously accepted language.
 			// Execution then continues, recording that flag as the source and raising
 			// SelectedSourceLanguageChanged.
 			if (!OnSelectedSourceLanguageChanging(SelectedSourceLanguage))
@@ -249,6 +250,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
 				SelectedSourceLanguage = _currentSourceLanguage;
 				_isResettingSourceLanguage = false;
 			}
+			_currentSourceLanguage = SelectedSourceLanguage;
 
 			_flagsSelection.Source = _flagsComboBoxSource.SelectedFlag;
 			OnSelectedSourceLanguageChanged();
