@@ -12,9 +12,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
    public class SourceLanguageLabelViewModel : INotifyPropertyChanged
     {
         private Flag _languageFlag;
+        private Image _flagImage;
+        private string _flagName;
 
         /// <summary>
-        /// The flag is built once here. The FlagImage and FlagName getters read from it.
+        /// The flag is built once here. The FlagImage and FlagName getters read from it until a value is assigned.
         /// </summary>
         public SourceLanguageLabelViewModel(Language selectedLanguage)
         {
@@ -23,20 +25,20 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
 
         public Image FlagImage
         {
-            get { return _languageFlag.Image; }
+            get { return _flagImage ?? _languageFlag.Image; }
             set
             {
-                FlagImage = value;
+                _flagImage = value;
                 OnPropertyChanged("FlagImage");
             }
         }
 
         public string FlagName
         {
-            get { return _languageFlag.Name; }
+            get { return _flagName ?? _languageFlag.Name; }
             set
             {
-                FlagName = value;
+                _flagName = value;
                 OnPropertyChanged("FlagName");
             }
         }
