@@ -67,8 +67,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.ViewModel
         private readonly WPFWizardWindow _window;
         private readonly IProgressHeader _progressHeader;
         /// <summary>
-        /// Set only when Finish completes without being cancelled; ShowDialog maps it to OK,
-        /// otherwise Cancel.
+        /// Set by a Finish that is not cancelled or by Close(OK), and reset when Closing vetoes the
+        /// close; ShowDialog maps it to OK, otherwise Cancel.
         /// </summary>
         private bool _result;
         #endregion
@@ -344,8 +344,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.ViewModel
         /// </summary>
         public void Close(WizardDialogResult result)
         {
-            // The result argument is not used; the dialog result comes only from _result, so
-            // closing this way reports Cancel unless Finish already succeeded.
+            // The result is kept in _result so that ShowDialog reports it; a vetoed close resets it.
+            _result = result == WizardDialogResult.OK;
             _window.Close();
         }
 
@@ -476,11 +476,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.ViewModel
             // Subscribers veto finishing by setting Cancel to true.
             if (e.Cancel.Equals(false))
             {
-                // Close raises Closing and Closed synchronously before _result is set, so handlers
-                // of those events still see false; if Closing vetoes the close, _result is still
-                // set to true.
-                _window.Close();
+                // _result is set before Close raises Closing and Closed; if Closing vetoes the
+                // close, it is reset to false.
                 _result = true;
+                _window.Close();
             }
         }
 
@@ -553,6 +552,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.ViewModel
             }
             else
             {
+                _result = false;
                 e.Cancel = true;
             }
         }
