@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 using Garletor.MultiTerm.Desktop.Platform.MVVM;
 
 namespace Garletor.MultiTerm.Desktop.Platform.WPF.Wizard
@@ -44,16 +45,22 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.Wizard
 			set { SetValue(SubtitleProperty, value); }
 		}
 
+		private Icon _titleIcon;
+
 		/// <summary>
 		/// Returns the value for the wizard page <see cref="WPFWizardPageTitleControl"/> icon.
 		/// </summary>
 		public Icon TitleIcon
 		{
-			// The dependency property is registered as ImageSource, so assigning a
-			// System.Drawing.Icon here fails the type check in SetValue; the XAML binding reads
+			// The dependency property is registered as ImageSource, so the
+			// System.Drawing.Icon is converted to a bitmap source before SetValue; the XAML binding reads
 			// the registered property directly.
-			get { return (Icon) GetValue(TitleIconProperty); }
-			set { SetValue(TitleIconProperty, value); }
+			get { return _titleIcon; }
+			set
+			{
+				_titleIcon = value;
+				SetValue(TitleIconProperty, value == null ? null : System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(value.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()));
+			}
 		}
 		#endregion
 
