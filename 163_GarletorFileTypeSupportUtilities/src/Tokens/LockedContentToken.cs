@@ -50,7 +50,7 @@ namespace Garletor.FileTypeSupport.Utilities.GarletorXliffConvertor.Tokens
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Content == null ? 0 : TrimLockedContent(Content).GetHashCode();
 		}
 	}
 }
