@@ -127,8 +127,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 
             //Load the XML Schema
             XmlSchemaSet schemaSet = new XmlSchemaSet();
-            // Schema read problems go through the same callback, which finishes the step with an
-            // error.
+            // Schema read problems go through the same callback, which throws, so Run ends the step
+            // with an error.
             XmlSchema schema = XmlSchema.Read(Assembly.GetExecutingAssembly().GetManifestResourceStream("Garletor.Tools.Chainer.CommonDialogs.Resources.rules.xsd"), ValidationCallBack);
             schemaSet.Add(schema);
 
@@ -139,9 +139,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             settings.IgnoreWhitespace = true;
             settings.ValidationType = ValidationType.Schema;
             settings.Schemas.Add(schemaSet);
-            // A schema error does not throw here. The callback raises OnFinished, and reading
-            // continues, so the rest of CheckRules may still run after the step has reported
-            // failure.
+            // A schema error makes the callback throw, which stops reading and ends the step once
+            // through the handler in Run.
             settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
 
             //Create the XmlReader object.
@@ -488,7 +487,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // Warnings are ignored. Only errors end the step.
             if (invalidEvent.Severity == XmlSeverityType.Error)
             {
-                OnFinished(new FinishedEventArgs(new TaskResult(new Error(invalidEvent.Exception))));
+                throw invalidEvent.Exception;
             }
         }
 
