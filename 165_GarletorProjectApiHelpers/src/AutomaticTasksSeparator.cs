@@ -22,13 +22,16 @@ namespace Garletor.ProjectApi.Helpers
                 var i = 0;
                 // Everything ahead of the split task keeps its template order and goes into the
                 // first combined task.
-                for (; startTaskTemplate.SubTaskTemplates[i].Id != "Garletor.ProjectApi.AutomaticTasks.Split"; i++)
+                for (; i < startTaskTemplate.SubTaskTemplates.Length && startTaskTemplate.SubTaskTemplates[i].Id != "Garletor.ProjectApi.AutomaticTasks.Split"; i++)
                 {
                     beforeTaskTemplates.Add(startTaskTemplate.SubTaskTemplates[i]);
                 }
 
                 // add also the split task itself (which is "Garletor.ProjectApi.AutomaticTasks.Split")
-                beforeTaskTemplates.Add(startTaskTemplate.SubTaskTemplates[i]);
+                if (i < startTaskTemplate.SubTaskTemplates.Length)
+                {
+                    beforeTaskTemplates.Add(startTaskTemplate.SubTaskTemplates[i]);
+                }
                 // Step past the split task so it lands only in the first list.
                 i++;
 
