@@ -27,9 +27,9 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 		#region Private Fields
 		/// <summary>
 		/// {0} becomes the delimiter expression. Group 1 captures an opening quote; when present
-		/// the value runs to the next quote, otherwise to the next separator or quote.
+		/// the value runs to the closing quote, doubled quotes included, otherwise to the next separator or quote.
 		/// </summary>
-		string pattern = "(?:^|{0})(?=[^\"]|(\")?)\"?((?(1)[^\"]*|[^{0}\"]*))\"?(?={0}|$)";
+		string pattern = "(?:^|{0})(?=[^\"]|(\")?)\"?((?(1)(?:[^\"]|\"\")*|(?:(?!{0})[^\"])*))\"?(?={0}|$)";
 		Regex csvParser;
 		StreamReader reader;
 		string fileName;
@@ -229,7 +229,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			get { return separator; }
 			set 
 			{ 
-				// Several separators become an escaped alternation, e.g. ',' and ';' give "(,|;)".
+				// Several separators become an escaped alternation, e.g. ',' and ';' give "(?:,|;)".
 				// Null or empty falls back to "\n", which ReadLine never returns, so each line is
 				// then one field.
 				csvParser = null; 
@@ -240,7 +240,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 				{
 					if (separator.Length > 1)
 					{
-						delimiter = "(";
+						delimiter = "(?:";
 
 						foreach (char c in separator)
 						{
