@@ -208,6 +208,9 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			}
 			catch (Exception e)
 			{
+				excelApp.Quit();
+				Marshal.ReleaseComObject(excelApp);
+				excelApp = null;
 				throw new Exception("The file cannot be opened in Microsoft Excel.");
 			}
 		}

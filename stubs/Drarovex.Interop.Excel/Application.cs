@@ -7,5 +7,7 @@ namespace Drarovex.Interop.Excel
 		Workbooks Workbooks { get; }
 
 		string Version { get; }
+
+		void Quit();
 	}
 }

@@ -21,5 +21,7 @@ namespace Drarovex.Interop.Excel
 		public virtual Workbooks Workbooks => throw NotAvailable();
 
 		public virtual string Version => throw NotAvailable();
+
+		public virtual void Quit() => throw NotAvailable();
 	}
 }
