@@ -43,6 +43,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
             // reader is assigned above first, because setting the column count and the checkbox
             // fires handlers that call Preview.
             SetSeparators(d.Separators);
+            if (d.ColumnCount > columnCount.Maximum) columnCount.Maximum = d.ColumnCount;
             columnCount.Value = d.ColumnCount;
             concesutiveCheck.Checked = d.ConsecutiveAsOne;
 
@@ -57,6 +58,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
         private void reader_ColumCountChanged(int columns)
         {
             _SkipColumnCountPreview = true;
+            if ((decimal)columns > columnCount.Maximum) columnCount.Maximum = (decimal)columns;
             columnCount.Value = (decimal)columns;
             _SkipColumnCountPreview = false;
         }
