@@ -205,12 +205,14 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 		public bool FixField(ListBox.ObjectCollection listItems, ref string fieldName)
 		{
 			string temp = fieldName.Trim();
+			bool mapTried = false;
 
             while (XmlUtility.MakeStringXmlSafe(ref temp))
 			{
 				// Keyed by the untrimmed original name, the same key the rename is stored under.
-				if (_HeaderMap.ContainsKey(fieldName))
+				if (!mapTried && _HeaderMap.ContainsKey(fieldName))
 				{
+					mapTried = true;
 					temp = _HeaderMap[fieldName];
 				}
 				else
