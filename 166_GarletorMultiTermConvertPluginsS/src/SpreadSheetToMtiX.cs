@@ -240,9 +240,9 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 						// header matches the index label.
 						Term term = index.Terms[0];
 						int headerIndex = this.headerFields.IndexOf(index.Label);
-						// A shorter row leaves the term empty; a label missing from the header
-						// gives -1, which this check does not catch.
-						term.Value = ((headerIndex >= fields.Length) ? "" : fields[headerIndex]);
+						// A shorter row or a label missing from the header leaves the term
+						// empty.
+						term.Value = ((headerIndex < 0 || headerIndex >= fields.Length) ? "" : fields[headerIndex]);
 						temp = term.Value;
 
 						this.setFieldValues(index.Fields, unimplodedFields);
@@ -416,7 +416,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			foreach(DescriptiveField fld in entryFields)
 			{
 				int headerIndex = this.headerFields.IndexOf(fld.Label);
-				fld.Value = (headerIndex >= fields.Length)? "" : fields[headerIndex];
+				fld.Value = (headerIndex < 0 || headerIndex >= fields.Length)? "" : fields[headerIndex];
 				// if the field type is Picklist, add the new value to the Picklist, otherwise .mpr will get invalid
 				if (fld.Type == FieldTypes.Picklist)
 				{
