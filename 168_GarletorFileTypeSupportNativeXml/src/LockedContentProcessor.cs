@@ -20,8 +20,9 @@ namespace Garletor.FileTypeSupport.Native.Xml {
             if (_isLocked ||  _Stack.Count > 0)
             {
                 // Assumes end tags arrive in matching order; an end tag with an empty stack is
-                // never reached here because of the check above.
-                _Stack.RemoveAt(_Stack.Count - 1);
+                // skipped, as its start tag was not tracked.
+                if (_Stack.Count > 0)
+                    _Stack.RemoveAt(_Stack.Count - 1);
             }
         }
         public override void LockedContentStart(ILockedContentProperties lockedContentInfo)
