@@ -71,7 +71,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
         private void InitializeStartPosition()
         {
             // The first call lands on the first "<" in the buffer. If there is none, the index is
-            // -1 and SetTagType is then reached with an invalid position.
+            // -1 and the walker reports end of file.
             _currentDocumentIndex = StringHelper.IndexOf(_buffer, "<");
             _initialized = true;
         }
@@ -98,8 +98,14 @@ namespace Garletor.FileTypeSupport.Native.Xml
             if (!_initialized)
             {
                 InitializeStartPosition();
+                if (_currentDocumentIndex == -1)
+                {
+                    // No tag in the buffer
+                    CurrentTagType = TagType.EndOfFile;
+                    return false;
+                }
                 SetTagType();
-                // The first call always returns true, even for a buffer without tags.
+                // The first call returns true when the buffer holds a tag.
                 return true;
             }
             else
@@ -324,7 +330,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 else if (TagContent.EndsWith("/>"))
                 {
                     // This is an Empty Element
-                    int attributeBeginning = StringHelper.IndexOf(TagContent, " ");
+                    int attributeBeginning = TagContent.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' });
                     if (attributeBeginning > -1)
                     {
                         element = TagContent.Substring(1, attributeBeginning - 1);
@@ -338,7 +344,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 else
                 {
                     // This is a Start Element
-                    int attributeBeginning = StringHelper.IndexOf(TagContent, " ");
+                    int attributeBeginning = TagContent.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' });
                     if (attributeBeginning > -1)
                     {
                         element = TagContent.Substring(1, attributeBeginning - 1);
