@@ -315,7 +315,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         returnFilepath = Path.Combine(directoryPath, Path.GetFileName(filePath));
                         try
                         {
-                            File.Copy(filePath, returnFilepath);
+                            File.Copy(filePath, returnFilepath, true);
                         }
                         catch
                         {
