@@ -249,31 +249,38 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
                 foreach (string sch in validations)
                 {
-                    if (sch.StartsWith("http:") || sch.StartsWith("https:"))
+                    try
                     {
-                        _XmlSchemaSet.Add(null, sch);
+                        if (sch.StartsWith("http:") || sch.StartsWith("https:"))
+                        {
+                            _XmlSchemaSet.Add(null, sch);
 
+                        }
+                        else if (File.Exists(sch))
+                        {
+                            _XmlSchemaSet.Add(null, sch);
+                        }
+                        else
+                        {
+                            string path = "";
+                            //Some Relative path is given
+                            try
+                            {
+                                path = Path.GetFullPath(Path.Combine(new FileInfo(originalFilePath).Directory.FullName, sch));
+                            }
+                            catch
+                            {
+                                //Do nothing
+                            }
+                            if (File.Exists(path))
+                            {
+                                _XmlSchemaSet.Add(null, path);
+                            }
+                        }
                     }
-                    else if (File.Exists(sch))
+                    catch
                     {
-                        _XmlSchemaSet.Add(null, sch);
-                    }
-                    else
-                    {
-                        string path = "";
-                        //Some Relative path is given
-                        try
-                        {
-                            path = Path.GetFullPath(Path.Combine(new FileInfo(originalFilePath).Directory.FullName, sch));
-                        }
-                        catch
-                        {
-                            //Do nothing
-                        }
-                        if (File.Exists(path))
-                        {
-                            _XmlSchemaSet.Add(null, path);
-                        }
+                        //Ignore any exceptions. The actual verification will fail later and report any errors.
                     }
                 }
             }
