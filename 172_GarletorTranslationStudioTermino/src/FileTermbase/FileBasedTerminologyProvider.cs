@@ -305,7 +305,7 @@ namespace Garletor.TranslationStudio.Terminology.FileTermbase
                 Multiple = f.Multiple,
                 PickListValues = f.PickListValues,
                 Type = f.Type,
-                ShowInUI = string.Equals(f.Label, "TD Name", StringComparison.InvariantCultureIgnoreCase)
+                ShowInUI = !string.Equals(f.Label, "TD Name", StringComparison.InvariantCultureIgnoreCase)
             });
             IEnumerable<DefinitionLanguage> defLanguages = termbaseDefinitionEntity.Indices.Select(idx => new DefinitionLanguage
             {
