@@ -95,7 +95,7 @@ internal static class FieldHandler
         }
         catch { }
 
-        if (termField == null)
+        if (termField == null || termField.Terms == null)
         {
             return list;
         }
