@@ -1,5 +1,6 @@
 using Garletor.TranslationResourcesApi.TB;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -58,6 +59,8 @@ namespace Garletor.TranslationStudio.Terminology.ServerTermbase.ServerbasedUtili
 
   public static class XMLConverterUtil
   {
+    private static readonly ConcurrentDictionary<Tuple<Type, string>, XmlSerializer> Serializers =
+      new ConcurrentDictionary<Tuple<Type, string>, XmlSerializer>();
     public static T DeserializeXmlNodeToObject<T>(XmlNode node)
     {
       if (node == null)
@@ -65,7 +68,8 @@ namespace Garletor.TranslationStudio.Terminology.ServerTermbase.ServerbasedUtili
 
       // Root name comes from the node itself, so any element name maps onto T regardless of its
       // XmlRoot.
-      XmlSerializer ser = new XmlSerializer(typeof(T), new XmlRootAttribute(node.Name));
+      XmlSerializer ser = Serializers.GetOrAdd(Tuple.Create(typeof(T), node.Name),
+        k => new XmlSerializer(k.Item1, new XmlRootAttribute(k.Item2)));
       using (StringReader stringReader = new StringReader(node.OuterXml))
       {
         return (T)ser.Deserialize(stringReader);
