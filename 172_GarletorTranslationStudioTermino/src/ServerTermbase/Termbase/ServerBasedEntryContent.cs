@@ -67,8 +67,8 @@ namespace Garletor.TranslationStudio.Terminology.ServerTermbase.Termbase
             }
 
             //add term grp
-            xPath = "//languageGrp/termGrp[term=" + ToXPathLiteral(term) + "]";
-            var termGrp = xmlDoc.SelectSingleNode(xPath);
+            xPath = "termGrp[term=" + ToXPathLiteral(term) + "]";
+            var termGrp = langGrp.SelectSingleNode(xPath);
             if (termGrp == null)
             {
                 termGrp = xmlDoc.CreateElement("termGrp");
