@@ -100,13 +100,14 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
 		{
 			var browser = (WebBrowser)sender;
 			var htmlDoc = browser.Document;
-			var elem = htmlDoc.ActiveElement;
+			var elem = htmlDoc?.ActiveElement;
 
-			var url = new Uri(elem.GetAttribute("href"));
+			var href = elem?.GetAttribute("href");
 
 			// Only http and https links open in the system browser; every other new-window request
 			// is cancelled.
-			if (url.Scheme != Uri.UriSchemeHttp && url.Scheme != Uri.UriSchemeHttps)
+			if (!Uri.TryCreate(href, UriKind.Absolute, out var url)
+				|| (url.Scheme != Uri.UriSchemeHttp && url.Scheme != Uri.UriSchemeHttps))
 			{
 				e.Cancel = true;
 				return;
