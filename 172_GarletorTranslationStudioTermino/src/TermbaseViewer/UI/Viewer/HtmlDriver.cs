@@ -214,7 +214,11 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
                         _Browser.Document.Write(string.Empty);
                         // Empty content clears the page and leaves _BusyDisplaying false.
                         if (string.IsNullOrEmpty(html))
+                        {
+                            _ContentList.RemoveAt(0);
+                            _ColorList.RemoveAt(0);
                             return;
+                        }
 
                         _BusyDisplaying = true;
                         _Browser.DocumentText = html;
@@ -335,7 +339,9 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
             _Browser.Document.AttachEventHandler("onmouseup", _Browser_MouseUp);
             _Browser.Document.AttachEventHandler("onmousedown", _Browser_MouseDown);
 
+            _Browser.GotFocus -= _Browser_GotFocus;
             _Browser.GotFocus += _Browser_GotFocus;
+            _Browser.LostFocus -= _Browser_LostFocus;
             _Browser.LostFocus += _Browser_LostFocus;
 
             //If there are more documents queued up to display, show them
