@@ -218,8 +218,18 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition
 
 		public virtual void  insertLevel(int index, DefinitionLevel definitionLevel)
 		{
+			if (definitionLevel.ParentLevel != null)
+			{
+			   throw new AlreadyAssignedException();
+			}
+			if (ReadOnly == true) {
+				throw new ReadOnlyException();
+			}
+
 			insertLevelInternal(index, definitionLevel);
+			definitionLevel.OwnerDefinition = _ownerDefinition;
 			_modifiedStructure = true;
+			invokeEventHandlers(ON_SUB_LEVEL_ADDED, definitionLevel);
 		}
 
 		public virtual bool Deleted
