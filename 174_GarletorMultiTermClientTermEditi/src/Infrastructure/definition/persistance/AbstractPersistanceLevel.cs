@@ -544,7 +544,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persis
 		/// </summary>
 		protected internal void  insertLevelInternal(int index, PersistanceLevel persistanceLevel)
 		{
-			var refLevel = (PersistanceLevel) getLevel(index);
+			var refLevel = (PersistanceLevel) getLevel(index + 1);
 			_persistanceTag.insertChild(persistanceLevel.PersistanceTag, refLevel.PersistanceTag);
 		}
 		
