@@ -307,10 +307,16 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.persis
 		
 		public virtual void  removeChildrenEditAttributes()
 		{
-			System.Collections.IEnumerator iChildren = Children.GetEnumerator();
+			System.Collections.IEnumerator iChildren = XmlChildren.GetEnumerator();
 			while (iChildren.MoveNext())
 			{
-				var child = (DefaultPersistanceTag) iChildren.Current;
+				var childElement = (XmlElement) iChildren.Current;
+				var child = (DefaultPersistanceTag) XmlSchemaTag.createChildPersistanceTag(childElement, null);
+				if (child == null)
+				{
+					XmlNode.RemoveChild(childElement);
+					continue;
+				}
 				child.removeEditAttributes();
 			}
 		}
