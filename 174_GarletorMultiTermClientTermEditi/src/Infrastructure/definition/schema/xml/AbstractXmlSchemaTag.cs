@@ -62,9 +62,12 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.definition.schema
 		/// </returns>
 		public override bool Equals(System.Object otherSchemaTag)
 		{
-			// The cast throws InvalidCastException when the argument is not a SchemaTag, and a
-			// null argument fails on the Name access below, so callers must pass a schema tag.
-			SchemaTag schemaTag = (SchemaTag) otherSchemaTag;
+			// An argument that is not a SchemaTag, including null, is never equal.
+			SchemaTag schemaTag = otherSchemaTag as SchemaTag;
+			if (schemaTag == null)
+			{
+				return false;
+			}
 			
 			// Names are compared first so that tags with different names are unequal before the
 			// subclass check runs.
