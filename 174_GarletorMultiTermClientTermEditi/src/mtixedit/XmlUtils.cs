@@ -59,9 +59,9 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 				StringWriter writer = new StringWriter();
 				try
 				{
-					// Only the document's first child is serialized, which assumes no declaration
-					// or other node comes before the root element.
-					XmlSerializer.serializeWithDom((XmlElement)document.FirstChild, writer);
+					// Only the document's root element is serialized; any declaration or other
+					// node before it is not written.
+					XmlSerializer.serializeWithDom(document.DocumentElement, writer);
 					writer.Close();
 				}
 				catch(IOException e)
