@@ -38,6 +38,8 @@ namespace Garletor.TellMe.Search.Implementation
         {
             IEnumerable<AbstractTellMeAction> results = null;
             var terms = text.SplitByWhiteSpace();
+            if (terms.Count == 0)
+                return Enumerable.Empty<AbstractTellMeAction>();
 
             // Every word except the last must match a keyword exactly; results shrink by
             // intersection with each one.
@@ -49,7 +51,7 @@ namespace Garletor.TellMe.Search.Implementation
                 results = results?.Intersect(searchResult) ?? searchResult;
             }
 
-            // The last word is treated as a prefix. For an empty query LastOrDefault gives null.
+            // The last word is treated as a prefix.
             var suggestions = _searchCollection.SearchWithSuggestions(terms.LastOrDefault());
             results = results?.Intersect(suggestions) ?? suggestions;
             
