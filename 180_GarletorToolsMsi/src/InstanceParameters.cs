@@ -46,11 +46,17 @@ namespace Garletor.Tools.Msi
             // name.
             var userName = this.User.Value;
             // This checks only that NTAccount is a valid target type, not that the SID maps to an
-            // account; Translate can still throw for an unmapped SID, and ToString then throws
-            // too.
+            // account; Translate can still throw for an unmapped SID, and the raw SID string is
+            // then kept.
             if (this.User.IsValidTargetType(typeof(NTAccount)))
             {
-                userName = ((NTAccount)this.User.Translate(typeof(NTAccount))).ToString();
+                try
+                {
+                    userName = ((NTAccount)this.User.Translate(typeof(NTAccount))).ToString();
+                }
+                catch (IdentityNotMappedException)
+                {
+                }
             }
 
             return $"{this.GetType().FullName}: product = {this.Product}, user = {userName}, context = {this.Context}";
