@@ -63,7 +63,10 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 			CreateTree();
 
 			definitionTree.SelectedNode = definitionTree.Nodes[0];
-			fieldList.SelectedIndex = 0;
+			if ( fieldList.Items.Count > 0 )
+			{
+				fieldList.SelectedIndex = 0;
+			}
 
 			definitionTree.ExpandAll();
 		}
