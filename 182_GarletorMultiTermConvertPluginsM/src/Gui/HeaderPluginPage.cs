@@ -79,7 +79,10 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 				}
 
 				indexList.SelectedIndex = 0;
-				fieldList.SelectedIndex = 0;
+				if ( fieldList.Items.Count > 0 )
+				{
+					fieldList.SelectedIndex = 0;
+				}
 			}
 			
 			if ( localeCombo.SelectedIndex == -1 )
@@ -329,6 +332,10 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 
 		private void SetSelectedFieldsLocale()
 		{						 
+			if ( locale1Combo.SelectedIndex == -1 )
+			{
+				return;
+			}
 			string selLocale = (string)locale1Combo.Items[
 				locale1Combo.SelectedIndex];
 			foreach ( string label in fieldList.SelectedItems )
@@ -388,10 +395,14 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 			// An empty locale gets a default: the first combo item whose text starts with the
 			// field or index label, or else item 0. That default is a combo item whether reverse
 			// is true or false.
-			if ( locale != "" )
+			if ( locale != null && locale != "" )
 			{
-				locale = reverse ? (string)revLocales[locale] : 
+				string mapped = reverse ? (string)revLocales[locale] : 
 					(string)locales[locale];
+				if ( mapped != null )
+				{
+					locale = mapped;
+				}
 			}
 			else
 			{
