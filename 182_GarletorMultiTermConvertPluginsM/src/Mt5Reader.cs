@@ -178,7 +178,10 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			#endregion
 			// ReadTransacGrps expects a fixed sequence of lines straight after the conceptEntry
 			// line.
-			GoToElement("<conceptEntry>");
+			if (GoToElement("<conceptEntry>") == null)
+			{
+				return null;
+			}
 			xmlEntry.LoadXml("<conceptGrp/>");
 			XmlElement xmlRoot = (xmlEntry.DocumentElement);
 			lastReadIndex = null;
@@ -754,7 +757,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 						// xmlParent when no field precedes it.
 						if (parent.Definition.KeepHistory)
 						{
-							AppendHistoryInfo(xmlDescripParent, line, h_def);
+							AppendHistoryInfo(xmlDescripParent != null ? xmlDescripParent : xmlParent, line, h_def);
 						}
 					}
 				}
@@ -914,7 +917,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 				string tagValue;
 				string tagType;
 
-				ReadTag(line, out tagName, out tagType, out tagValue);
+				ReadTag(reader, line, out tagName, out tagType, out tagValue);
 				XmlElement xmlNewElem = tags.CreateElement("item");
 				xmlNewElem.SetAttribute("name", tagName);
 				xmlNewElem.SetAttribute("type", tagType);
@@ -946,6 +949,11 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 		}
 
 		private void  ReadTag(string line, out string name, out string type, out string tagValue)
+		{
+			ReadTag(entryReader, line, out name, out type, out tagValue);
+		}
+
+		private void  ReadTag(StreamReader reader, string line, out string name, out string type, out string tagValue)
 		{			
 			int pos = GetCloseBracket(line);
 			ReadTag(line, out name, out type);
@@ -953,11 +961,11 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			line = line.Remove(0, pos + 1);
 			tagValue = "";
 			// A value spanning several lines is joined with CRLF until the closing tag appears.
-			// The extra lines come from entryReader.
+			// The extra lines come from the given reader.
 			while (line.LastIndexOf("</" + name + ">") == -1)
 			{							
 				tagValue += line + "\r\n";
-				line = entryReader.ReadLine();
+				line = reader.ReadLine();
 			}
 			tagValue += line;
 
@@ -1008,13 +1016,18 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			string[] date = null;
 			try
 			{
-				// A value without '/' is reversed, so "21.12.09 12:00" gives "09-12-21T". With
+				// A value without '/' is reversed and a short year gains a century, so
+				// "21.12.09 12:00" gives "2009-12-21T". With
 				// '/', a short first part gains a century: "98/10/21" gives "1998-10-21T", and
 				// "05/..." gives "2005". A null value or an unparsable first part gives
 				// "00-00-00T00:00:00".
 				date = dateTime.Split('.', ' ', '/');
 				if (dateTime.IndexOf("/") == -1)
 				{
+					if (date[2].Length < 4)
+					{
+						date[2] = (int.Parse(date[2]) < 70 ? "20" : "19") + date[2];
+					}
 					value += date[2] + "-" + date[1] + "-" + date[0] + "T";
 				}
 				else 
@@ -1035,10 +1048,16 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 			
 			try 
 			{
-				// The time comes only from a fifth part with three colon-separated fields.
-				// Otherwise it is 00:00:00, so "21.12.09 12:00" ends as "T00:00:00".
-				date = date[4].Split(':');
-				value += date[0] + ":" + date[1] + ":" + date[2];
+				// The time comes from the fourth part and a fifth "PM" adds 12 hours; missing
+				// seconds become 00, so "21.12.09 12:00" ends as "T12:00:00" and "4:49 PM" as
+				// "T16:49:00". Without a time part it is 00:00:00.
+				string[] time = date[3].Split(':');
+				int hour = int.Parse(time[0]);
+				if (date.Length > 4)
+				{
+					hour = hour % 12 + (date[4].ToUpper() == "PM" ? 12 : 0);
+				}
+				value += hour.ToString("00") + ":" + time[1] + ":" + (time.Length > 2 ? time[2] : "00");
 			}		
 			catch(Exception)
 			{
