@@ -193,8 +193,8 @@ namespace Garletor.Platform.UI.DataListControl
         protected override void ScaleCore(float dx, float dy)
         {
             Size s = this.ClientSize;
-            s.Height = (int)(s.Height * dx);
-            s.Width = (int)(s.Width * dy);
+            s.Height = (int)(s.Height * dy);
+            s.Width = (int)(s.Width * dx);
             this.ClientSize = s;
             UpdateLayout();
         }
