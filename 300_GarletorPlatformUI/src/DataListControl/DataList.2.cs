@@ -1069,7 +1069,7 @@ namespace Garletor.Platform.UI.DataListControl
 			if (SortColumn != null && GroupColumn != null)
 			{
 				// Rows is rebuilt group by group, so each group's rows stay contiguous and in
-				// group order. ReverseGroups depends on this layout.
+				// group order.
 				Rows.Clear();
 
 				foreach (DataListGroup group in Groups)
@@ -1105,16 +1105,27 @@ namespace Garletor.Platform.UI.DataListControl
 		{
 			if (SortColumn != null && GroupColumn != null)
 			{
-				int start = 0;
+				var rowsBefore = Rows.ToArray();
+				HashSet<DataListRow> groupedRows = new HashSet<DataListRow>();
+				Rows.Clear();
 				
 				foreach (DataListGroup group in Groups)
 				{
-					// The block in Rows starting at start must be exactly this group's rows, as
-					// SortGroups and Group lay them out. Reversing both lists keeps them matching.
-					Rows.Reverse(start, group.Rows.Count);
+					// Rows is rebuilt group by group from the reversed group lists, so each group's
+					// rows stay contiguous and in group order. Rows in no group follow at the end.
 					group.Rows.Reverse();
 					
-					start += group.Rows.Count;
+					foreach (DataListRow row in group.Rows)
+					{
+						Rows.Add(row);
+						groupedRows.Add(row);
+					}
+				}
+
+				foreach (DataListRow row in rowsBefore)
+				{
+					if (!groupedRows.Contains(row))
+						Rows.Add(row);
 				}
 
 				Invalidate(true);
