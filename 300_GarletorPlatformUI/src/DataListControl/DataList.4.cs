@@ -281,10 +281,10 @@ namespace Garletor.Platform.UI.DataListControl
 			{
 				_possibleValues = possibleValues;
 				_possibleValueStrings = possibleValueStrings;
-				// Rebuilds the items after the leading empty entry; this assumes the current
-				// editor is _comboBox. Index 0 is selected first so no removed item stays
+				// Rebuilds the items after the leading empty entry when the current editor is
+				// _comboBox. Index 0 is selected first so no removed item stays
 				// selected.
-				if (_currentFilterValueEditorControl != null)
+				if (_currentFilterValueEditorControl != null && _currentFilterValueEditorControl == _comboBox)
 				{
 					_comboBox.SelectedIndex = 0;
 					while (_comboBox.Items.Count > 1)
@@ -422,7 +422,7 @@ namespace Garletor.Platform.UI.DataListControl
 				}
 				else if (_column.DataType.IsEnum)
 				{
-					filterValue = filterValueString;
+					filterValue = Enum.Parse(_column.DataType, filterValueString);
 				}
 				else if (_column.DataType == typeof(bool))
 				{
@@ -697,9 +697,8 @@ namespace Garletor.Platform.UI.DataListControl
 				int i = 0;
 				foreach (DataListColumn col in _list.Columns)
 				{
-					// Columns with a CustomFilterControl still get a slot in _opCombos, but they
-					// are skipped here without advancing i, so their slot is not consulted by this
-					// loop.
+					// Columns with a CustomFilterControl still get a slot in _opCombos; they are
+					// not evaluated here, but i is advanced past their slot.
 					if (col.Visible && col.Filterable && col.CustomFilterControl == null)
 					{
 						// _opCombos holds one slot per visible filterable column, in the order
@@ -715,6 +714,10 @@ namespace Garletor.Platform.UI.DataListControl
 						{
 							return false;
 						}
+						i++;
+					}
+					else if (col.Visible && col.Filterable && col.CustomFilterControl != null)
+					{
 						i++;
 					}
 				}
