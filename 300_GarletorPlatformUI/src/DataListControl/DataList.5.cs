@@ -725,23 +725,23 @@ namespace Garletor.Platform.UI.DataListControl
 			}
 
 			/// <summary>
-			/// Assumes every visible editable column still has an editor in the same order as when
-			/// editing began; it indexes _editorControls by that order without checking the count.
+			/// Moves each editor to its column, matching visible editable columns against the
+			/// columns that received an editor when editing began.
 			/// </summary>
 			internal void RepositionEditors()
 			{
 				if (IsEditing)
 				{
 					DataListColumn lastVisibleColumn = GetLastVisibleColumn();
-					int viewIndex = List.Rows.IndexOf(_editingRow);
+					int viewIndex = _editingRow.ViewIndex;
 					Rectangle rowBounds = GetRowBounds(viewIndex);
 					int right = 0;
-					int editorNo = 0;
 					foreach (DataListColumn col in List.Columns)
 					{
+						int editorNo = _editingColumns.IndexOf(col);
 						if (col.Visible)
 						{
-							if (col.Editable)
+							if (col.Editable && editorNo != -1)
 							{
 								Control c = (Control)_editorControls[editorNo];
 								int height;
@@ -769,8 +769,6 @@ namespace Garletor.Platform.UI.DataListControl
 								{
 									c.Top = c.Top + (height - c.Height) / 2;
 								}
-
-								editorNo++;
 							}
 							right += col.Width;
 						}
@@ -785,20 +783,18 @@ namespace Garletor.Platform.UI.DataListControl
 				if (IsEditing)
 				{
 					int right = 0;
-					int index = 0;
 					foreach (DataListColumn col in List.Columns)
 					{
 						if (col.Visible)
 						{
 							if (col.Editable)
 							{
-								// The index guard skips columns that became visible or editable
-								// after editing began, since those have no editor.
-								if (index < _editors.Count)
+								// Columns that got no editor when editing began are skipped.
+								int index = _editingColumns.IndexOf(col);
+								if (index != -1)
 								{
 									IDataListCellEditor editor = (IDataListCellEditor)_editors[index];
 									editor.SetValue(_editingRow.DataObject[col.DataMember]);
-									index++;
 								}
 							}
 							right += col.Width;
@@ -1015,11 +1011,11 @@ namespace Garletor.Platform.UI.DataListControl
 				{
 					// Setting AutoScrollPosition takes a positive offset even though reading it
 					// gives a negative one, so r.Y is used as it is.
-					AutoScrollPosition = new Point(AutoScrollPosition.X, r.Y);
+					AutoScrollPosition = new Point(-AutoScrollPosition.X, r.Y);
 				}
 				else if (r.Y + AutoScrollPosition.Y + List.RowHeight + scrollbarWidth > Height)
 				{
-					AutoScrollPosition = new Point(AutoScrollPosition.X, r.Y - Height + List.RowHeight + scrollbarWidth);
+					AutoScrollPosition = new Point(-AutoScrollPosition.X, r.Y - Height + List.RowHeight + scrollbarWidth);
 				}
 			}
 			
