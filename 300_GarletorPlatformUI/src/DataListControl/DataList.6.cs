@@ -1315,6 +1315,11 @@ namespace Garletor.Platform.UI.DataListControl
 											doomedRows.Add(r);
 										}
 									}
+
+									foreach (DataListRow r in doomedRows)
+									{
+										r.Selected = false;
+									}
 								}
 							}
 							else
