@@ -440,6 +440,10 @@ public class DataListRow : IDataListRow
             _childRows = null;
             _childRowData = null;
             _childRowDataList = null;
+            if (_childRowDataBindingList != null)
+            {
+                _childRowDataBindingList.ListChanged -= _listChangedEventHandler;
+            }
             _childRowDataBindingList = null;
         }
     }
@@ -746,10 +750,10 @@ public class DataListRow : IDataListRow
         private PropertyInfo GetPropertyInfo(string propertyName)
         {
             PropertyInfo prop;
-            // The cache sits on the list and is keyed only by name, so it assumes every bound item
-            // of the list has the same type; another type with that property name reuses the first
-            // type's PropertyInfo.
-            if (_row._list._propertyCache.TryGetValue(propertyName, out prop))
+            // The cache sits on the list and is keyed only by name; an entry cached for another
+            // type is looked up again for this item's type and replaced.
+            if (_row._list._propertyCache.TryGetValue(propertyName, out prop) &&
+                prop.ReflectedType == Obj.GetType())
             {
                 return prop;
             }
