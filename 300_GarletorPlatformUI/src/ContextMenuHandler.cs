@@ -49,7 +49,7 @@ namespace Garletor.Platform.UI
 				{
 					// The fallback is the control's centre in screen coordinates; a 200x100
 					// control anchors at client point (100, 50).
-					var at = _control.Bounds.Contains(_control.PointToClient(Control.MousePosition))
+					var at = _control.ClientRectangle.Contains(_control.PointToClient(Control.MousePosition))
 						? Control.MousePosition
 						: _control.PointToScreen(new System.Drawing.Point(_control.Width / 2, _control.Height / 2));
 
