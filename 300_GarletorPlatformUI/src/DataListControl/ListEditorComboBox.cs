@@ -271,11 +271,11 @@ namespace Garletor.Platform.UI.DataListControl
                     IList list = (IList)DataSource;
                     object data = list[index];
                     Type dataType = data.GetType();
-                    // The item's DisplayMember property must be a string, or the cast throws;
-                    // without such a property the item's own ToString is used.
+                    // The item's DisplayMember property value is converted to text; without such
+                    // a property the item's own ToString is used.
                     PropertyInfo pi = dataType.GetProperty(DisplayMember);
                     if (pi != null)
-                        return (string)pi.GetValue(data, null);
+                        return Convert.ToString(pi.GetValue(data, null));
                     else
                         return data.ToString();
                 }
