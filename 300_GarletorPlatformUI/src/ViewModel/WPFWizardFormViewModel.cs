@@ -336,6 +336,7 @@ namespace Garletor.Platform.UI.ViewModel
 
         public void Close(WizardDialogResult result)
         {
+            _result = result == WizardDialogResult.Ok;
             _window.Close();
         }
 
@@ -357,8 +358,8 @@ namespace Garletor.Platform.UI.ViewModel
 
             _window.ShowDialog();
 
-            // Only a Finish that no handler cancelled sets _result. Closing by Cancel, the title
-            // bar or Close(...) returns Cancel.
+            // Only a Finish or Close(Ok) that no handler vetoed leaves _result set. Closing by
+            // Cancel or the title bar returns Cancel.
             if (_result)
                 return WizardDialogResult.Ok;
             else
@@ -431,12 +432,12 @@ namespace Garletor.Platform.UI.ViewModel
                 var cancelEventArgs = new CancelEventArgs(false);
                 Finish(this, cancelEventArgs);
 
-                // _result is read by ShowDialog only after the modal loop returns, so it is set
-                // here before control gets back there.
+                // _result is read by ShowDialog only after the modal loop returns; it is set before
+                // Close, and a vetoed close resets it.
                 if (cancelEventArgs.Cancel.Equals(false))
                 {
-                    _window.Close();
                     _result = true;
+                    _window.Close();
                 }
             }
         }
@@ -520,6 +521,7 @@ namespace Garletor.Platform.UI.ViewModel
                 }
                 else
                 {
+                    _result = false;
                     e.Cancel = true;
                 }
             }
