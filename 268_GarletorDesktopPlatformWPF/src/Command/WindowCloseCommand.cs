@@ -38,9 +38,8 @@ namespace Garletor.Desktop.Platform.WPF.Command
 			}
 			else
 			{
-				// From another thread the window is always given DialogResult true, whatever the
-				// parameter is.
-				_window.Dispatcher.Invoke( () => { _window.DialogResult = true; });
+				// From another thread the call is run on the window's thread, with the same outcomes.
+				_window.Dispatcher.Invoke( () => { Execute(parameter); });
 			}
 		}
 
