@@ -82,5 +82,32 @@ namespace Garletor.Tests.PlatformUI
                 Assert.Equal(1, groups["Draft"]);
             }
         }
+
+        private class TranslatedOnly : IDataListRowFilter
+        {
+            public bool Check(DataListRow row) => ((Document)row.Item).Status == "Translated";
+        }
+
+        [Fact]
+        public void Turning_the_sort_order_of_a_filtered_grouped_list_keeps_each_group_in_order()
+        {
+            using (var form = new Form())
+            {
+                var list = CreateList();
+                form.Controls.Add(list);
+                form.Show();
+
+                list.SortColumn = list.Columns[1];
+                list.SortOrder = SortOrder.Ascending;
+                list.GroupColumn = list.Columns[2];
+                list.Filter = new TranslatedOnly();
+                list.SortOrder = SortOrder.Descending;
+                Application.DoEvents();
+
+                var group = list.Groups.Cast<DataListGroup>().Single();
+                Assert.Equal(new[] { "Manual.docx", "Help.htm" }, group.Rows.Cast<DataListRow>().Select(r => ((Document)r.Item).Name));
+                Assert.Equal(new[] { "Manual.docx", "Help.htm" }, Shown(list).Where(n => n != "Brochure.pdf"));
+            }
+        }
     }
 }
