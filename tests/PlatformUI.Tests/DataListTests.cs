@@ -109,5 +109,37 @@ namespace Garletor.Tests.PlatformUI
                 Assert.Equal(new[] { "Manual.docx", "Help.htm" }, Shown(list).Where(n => n != "Brochure.pdf"));
             }
         }
+
+        public class Part
+        {
+            public string Name { get; set; }
+        }
+
+        private class PartsOfDocuments : IDataListChildRowDataProvider
+        {
+            public bool ShouldCheckChildRowData(DataListRow row) => row.Item is Document;
+
+            public object GetChildRowData(DataListRow row) => new List<Part> { new Part { Name = "Cover" }, new Part { Name = "Index" } };
+        }
+
+        [Fact]
+        public void Child_rows_of_another_type_show_their_own_values()
+        {
+            using (var form = new Form())
+            {
+                var list = CreateList();
+                list.ChildRowDataProvider = new PartsOfDocuments();
+                form.Controls.Add(list);
+                form.Show();
+
+                list.SortColumn = list.Columns[0];
+                list.Rows[0].Expanded = true;
+                Application.DoEvents();
+
+                var name = list.Columns[0];
+                Assert.Equal(new[] { "Brochure.pdf", "Cover", "Index", "Help.htm", "Manual.docx" },
+                    list.Rows.Cast<DataListRow>().Select(r => name.CellRenderer.GetText(r, name)));
+            }
+        }
     }
 }
