@@ -319,14 +319,15 @@ namespace Drarovex.Terminology.API
         public List<TermEntry> GetTerms(IList<EntryLanguage> entryLanguages, CultureCode languageMapping)
         {
             var termEntries = new List<TermEntry>();
-            // The first entry language matching by exact name, region-neutral name, or shared
-            // region-neutral name is taken. If none matches, the two-letter fallback below runs.
+            // The entry language matching by exact name is taken first, then by region-neutral
+            // name, then by shared region-neutral name. If none matches, the two-letter fallback
+            // below runs.
             var entryLanguage = entryLanguages?.FirstOrDefault(a =>
                                     string.Compare(a.Locale.Name, languageMapping.Name, true,
-                                        CultureInfo.InvariantCulture) == 0
-                                    || string.Compare(a.Locale.Name,
-                                        languageMapping.RegionNeutralName, true, CultureInfo.InvariantCulture) == 0
-                                    || string.Compare(a.Locale.RegionNeutralName, languageMapping.RegionNeutralName,
+                                        CultureInfo.InvariantCulture) == 0)
+                                ?? entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.Name,
+                                        languageMapping.RegionNeutralName, true, CultureInfo.InvariantCulture) == 0)
+                                ?? entryLanguages?.FirstOrDefault(a => string.Compare(a.Locale.RegionNeutralName, languageMapping.RegionNeutralName,
                                         true, CultureInfo.InvariantCulture) ==
                                     0);
 
