@@ -27,15 +27,17 @@ namespace Garletor.TranslationStudio.Common.Files
                 var autoTemplate = project.ProjectTemplate.StartTaskTemplate;
                 int i;
 
-                // No bound check: the sub-task list must contain the Split task, or the index runs
-                // past the end and throws.
-                for (i = 0; autoTemplate.SubTaskTemplates[i].Id != "Garletor.ProjectApi.AutomaticTasks.Split"; i++)
+                // Without a Split task, every sub-task goes into the before-split list.
+                for (i = 0; i < autoTemplate.SubTaskTemplates.Length && autoTemplate.SubTaskTemplates[i].Id != "Garletor.ProjectApi.AutomaticTasks.Split"; i++)
                 {
                     taskTemplatesBeforeSplit.Add(autoTemplate.SubTaskTemplates[i]);
                 }
                 // The Split task closes the before-split list, so splitting runs as the last step
                 // of the first half.
-                taskTemplatesBeforeSplit.Add(autoTemplate.SubTaskTemplates[i]);
+                if (i < autoTemplate.SubTaskTemplates.Length)
+                {
+                    taskTemplatesBeforeSplit.Add(autoTemplate.SubTaskTemplates[i]);
+                }
 
                 i++;
                 for (; i < autoTemplate.SubTaskTemplates.Length; i++)
