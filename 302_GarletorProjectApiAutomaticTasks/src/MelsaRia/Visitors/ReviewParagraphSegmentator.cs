@@ -39,6 +39,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
 		/// </summary>
 		public void ProcessParagraph(IParagraph paragraph, IDocumentItemFactory itemFactory, List<string> errors, string filePath)
 		{
+			_currentSegmentStartMarker = null;
 			_segmentWithLastError = null;
 			_filePath = filePath;
 			_errors = errors;
@@ -94,7 +95,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
 			{
 				// A second start before an end reports the unclosed one and keeps the newer start,
 				// so parsing goes on.
-				ReportError(segmentReviewMarker, string.Format(StringResources.ImportError_StartWithoutEnd, _currentSegmentStartMarker.Id));
+				ReportError(_currentSegmentStartMarker, string.Format(StringResources.ImportError_StartWithoutEnd, _currentSegmentStartMarker.Id));
 				_currentSegmentStartMarker = segmentReviewMarker;
 			}
 		}
@@ -140,7 +141,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
 			{
 				ReportError(startReviewMarker, string.Format(StringResources.ImportError_StartEndIdNotMatch, startReviewMarker.Id, endReviewMarker.Id));
 			}
-			else if (startReviewMarker.Level != endReviewMarker.Level)
+			else if (startReviewMarker.Level != endReviewMarker.Level || startReviewMarker.PlaceholderTag.Parent != endReviewMarker.PlaceholderTag.Parent)
 			{
 				ReportError(startReviewMarker, string.Format(StringResources.ImportError_StartEndLevelDifferent, startReviewMarker.Id));
 			}
