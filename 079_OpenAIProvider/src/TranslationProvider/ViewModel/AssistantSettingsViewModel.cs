@@ -644,6 +644,7 @@ namespace OpenAI.Provider.TranslationProvider.ViewModel
             {
                _promptItems.Add(new ModelPrompt
                   {
+                     Order = _promptItems.Count,
                      Id = Guid.NewGuid().ToString(),
                      SystemText = viewModel.SystemText,
                      Name = viewModel.Name,
