@@ -516,6 +516,7 @@ namespace OpenAI.Provider.TranslationProvider.ViewModel
                     // A new Id is made here. The Id created in AddPromptItem is not used.
                     var lastItem = new ModelPrompt
                     {
+                        Order = _promptItems.Count,
                         Id = Guid.NewGuid().ToString(),
                         SystemText = viewModel.SystemText,
                         Name = viewModel.Name,
