@@ -43,6 +43,31 @@ namespace Garletor.Cloud.Tests
             Assert.Equal("Drucker laden", ((lite.TextMarkup)inserted.Children.Single()).Text);
         }
 
+        [Fact]
+        public void Text_after_locked_content_the_translation_keeps_stays_outside_it()
+        {
+            lite.Segment Segment(string before, string after)
+            {
+                var segment = new lite.Segment("1");
+                segment.Add(new lite.TextMarkup(before));
+                var locked = new lite.LockedContentContainer("l1");
+                locked.Add(new lite.TextMarkup("Ctrl+S"));
+                segment.Add(locked);
+                segment.Add(new lite.TextMarkup(after));
+                return segment;
+            }
+
+            var builder = new LiteSegmentStateBuilder(new LiteSegmentVisitor());
+            builder.UpdateSegment(Segment("Press ", " to save"), Segment("Drücken Sie ", " zum Sichern"), "Drücken Sie <Locked1>Ctrl+S</Locked1> zum Speichern");
+            var compared = new LiteSegmentProcessorService().ProcessSegment(
+                new LiteSegmentComparerService().GetComparisonResult(builder.OriginalElements, builder.UpdatedElements, true),
+                "1", new List<TermEntry>(), builder.TagMappings);
+
+            var locked = Assert.IsType<lite.LockedContentContainer>(compared.Children.ElementAt(1));
+            Assert.Equal("Ctrl+S", ((lite.TextMarkup)locked.Children.Single()).Text);
+            Assert.Equal(" zum ", Assert.IsType<lite.TextMarkup>(compared.Children.ElementAt(2)).Text);
+        }
+
         /// <summary>
         /// The assistant's settings window adds or edits a prompt through its view model: a prompt needs a name and a
         /// text, and no other prompt of its name; an edited prompt may keep its own.
