@@ -51,6 +51,45 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        [Fact]
+        public void ASegmentTheReviewerChangedComesInAlthoughTheSegmentBeforeLostItsEndMark()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = new FileBasedProject(new ProjectAutomation.Core.ProjectInfo
+                {
+                    Name = "Review",
+                    LocalProjectFolder = Path.Combine(api.Folder, "Review"),
+                    SourceLanguage = ProjectApi.English,
+                    TargetLanguages = new[] { ProjectApi.German }
+                });
+                var location = Path.Combine(api.Folder, "exported");
+                var settings = project.GetSettings();
+                settings.GetSettingsGroup<ExportForReviewTaskSettings>().Location.Value = location;
+                project.UpdateSettings(settings);
+                var source = project.AddFiles(new[] { api.WriteFile("a.json", "{\"a\": \"Open the cover.\", \"b\": \"Close the lid.\"}") });
+                project.RunAutomaticTask(source.Select(f => f.Id), "Garletor.ProjectApi.AutomaticTasks.Split", null, null);
+                var german = project.GetTargetLanguageFiles(ProjectApi.German).Single();
+                project.RunAutomaticTask(new[] { german.Id }, "Garletor.ProjectApi.AutomaticTasks.PseudoTranslate", null, null);
+                project.RunAutomaticTask(new[] { german.Id }, "Garletor.ProjectApi.AutomaticTasks.ExportForReview", null, null);
+                var document = Path.Combine(location, ProjectApi.German.IsoAbbreviation, "a.json.docx");
+                ReplaceTargetWithTrackedChanges(document, 1, "Schließen Sie den Deckel.");
+                using (var word = WordprocessingDocument.Open(document, true))
+                {
+                    word.MainDocumentPart.Document.Body.Descendants<Run>().First(run => run.InnerText.StartsWith("SEGE[")).Remove();
+                }
+
+                var germanSettings = project.GetSettings(ProjectApi.German);
+                germanSettings.GetSettingsGroup<ImportFromReviewTaskSettings>().ExternalReviewMappingItems.Value =
+                    new List<ExternalReviewMappingItem> { new ExternalReviewMappingItem { Guid = german.Id, XliffFilePath = german.LocalFilePath, ReviewFileFullPath = document } };
+                project.UpdateSettings(ProjectApi.German, germanSettings);
+                project.RunAutomaticTask(new[] { german.Id }, "Garletor.ProjectApi.AutomaticTasks.ImportFromReview", null, null);
+
+                var bilingual = File.ReadAllText(new FileBasedProject(project.FilePath).GetTargetLanguageFiles(ProjectApi.German).Single().LocalFilePath);
+                Assert.Contains("Schließen Sie den Deckel.", bilingual);
+            }
+        }
+
         /// <summary>
         /// As a reviewer does in Word with track changes on: the target of the row's segment (between its hidden segment
         /// marks) is deleted and the new text inserted.
