@@ -301,6 +301,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif.Gui
 			foreach (Index index in indexes)
 			{
 				TreeNode treeNode = new TreeNode(index.RenamedLabel);
+				treeNode.Name = index.RenamedLabel;
 				parentNode.Nodes.Add(treeNode);
 
 				index.Fields = CreateFields(treeNode, index.Fields);
