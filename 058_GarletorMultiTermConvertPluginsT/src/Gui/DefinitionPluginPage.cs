@@ -282,6 +282,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx.Gui
 			foreach (TermbaseDefinition.Index i in indexes)
 			{
 				TreeNode index = new TreeNode(i.RenamedLabel);
+				index.Name = i.RenamedLabel;
 				parentNode.Nodes.Add(index);
 				i.Fields = CreateFields(index, i.Fields);
 				index.Tag = i.Fields;
