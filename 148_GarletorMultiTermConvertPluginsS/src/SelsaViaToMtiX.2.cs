@@ -681,42 +681,48 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 					c.Parameters[0].Value = convertedEntryID;
 					rdr = c.ExecuteReader(
 						CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
-					while ( rdr.Read() )
+					try
 					{
-						// Columns are 0 for the language ID, 2 for the term, 3 for the field name
-						// and 4 for the field value. The term goes through XmlToPlain, as in the
-						// term query, so it matches the stored term.
-						locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
-						string termVal = tryDecode( rdr.GetValue(2).ToString() );
-						string fldName = tryDecode( rdr.GetValue(3).ToString() );
-						string fldValue = tryDecode( rdr.GetValue(4).ToString() );
-						
+						while ( rdr.Read() )
 						{
-							int fldValueInvalidIdx = indexOfInvalidXml(fldValue);
-							if (fldValueInvalidIdx >= 0)
+							// Columns are 0 for the language ID, 2 for the term, 3 for the field name
+							// and 4 for the field value. The term goes through XmlToPlain, as in the
+							// term query, so it matches the stored term.
+							locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
+							string termVal = tryDecode( rdr.GetValue(2).ToString() );
+							string fldName = tryDecode( rdr.GetValue(3).ToString() );
+							string fldValue = tryDecode( rdr.GetValue(4).ToString() );
+						
 							{
-								throw new Exception(string.Format(
-									Localization.GetString("tbtomtix.fieldbadchar"),
-									convertedEntryID, loc.desc, termVal, fldName, fldValue, fldValueInvalidIdx,
-									(int)(fldValue[fldValueInvalidIdx])));
+								int fldValueInvalidIdx = indexOfInvalidXml(fldValue);
+								if (fldValueInvalidIdx >= 0)
+								{
+									throw new Exception(string.Format(
+										Localization.GetString("tbtomtix.fieldbadchar"),
+										convertedEntryID, loc.desc, termVal, fldName, fldValue, fldValueInvalidIdx,
+										(int)(fldValue[fldValueInvalidIdx])));
+								}
 							}
-						}
 						
-						// A field row whose language or term did not come from the term query
-						// fails the whole entry. langFindTerm throws on a missing language, and an
-						// unknown term throws below.
-						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
-						termVal = XmlToPlain(termVal);
-						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
-						if ( term == null )
-						{
-							throw new System.InvalidOperationException();
+							// A field row whose language or term did not come from the term query
+							// fails the whole entry. langFindTerm throws on a missing language, and an
+							// unknown term throws below.
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
+							termVal = XmlToPlain(termVal);
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
+							if ( term == null )
+							{
+								throw new System.InvalidOperationException();
+							}
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField field = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField(fldName);
+							field.Value = fldValue;
+							term.Fields.Add(field);
 						}
-						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField field = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField(fldName);
-						field.Value = fldValue;
-						term.Fields.Add(field);
 					}
-					rdr.Close();
+					finally
+					{
+						rdr.Close();
+					}
 				}
 				
 				ret = entry.Content;
