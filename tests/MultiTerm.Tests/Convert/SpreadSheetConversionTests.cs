@@ -22,6 +22,18 @@ namespace Garletor.MultiTerm.Tests.Convert
         }
 
         [Fact]
+        public void QuotedQuotesAndBracketsStayInTheirField()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "terms-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllText(file, "English;German\tNote\r\nwater (liquid);\"das \"\"nasse\"\" Wasser\"\twet\r\n", new System.Text.UTF8Encoding(true));
+            var reader = new CsvReader(file) { Separator = new[] { ';', '\t' } };
+
+            Assert.Equal(new[] { "English", "German", "Note" }, reader.GetHeaderFields());
+            Assert.Equal(new[] { "water (liquid)", "das \"nasse\" Wasser", "wet" }, reader.GetNextLine());
+            reader.Close();
+        }
+
+        [Fact]
         public void ExcelWorkbookNeedsExcel()
         {
             var definition = ConvertHost.Definition(ConvertHost.Plugin<ExcelToMtiX>(), "terms.xlsx", "");
