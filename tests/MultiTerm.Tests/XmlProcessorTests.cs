@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using Garletor.MultiTerm.Core.Entities;
@@ -65,6 +67,22 @@ namespace Garletor.MultiTerm.Tests
             Assert.Equal(new[] { "cat", "kitty", "Katze" }, again.Indexes.SelectMany(i => i.Terms).Select(t => t.Value));
             Assert.Equal("DE-DE", again.Indexes[1].Locale);
             Assert.Contains("<termGrp delete=\"true\"><term>kitty</term>", xml);
+        }
+
+        [Fact]
+        public void WrittenHistoryDateDoesNotFollowTheUserCulture()
+        {
+            var entry = EntryXmlProcessor.GetEntryEntity(Entry);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("fi-FI");
+                Assert.Contains("<date>2020-03-05T14:07:09</date>", EntryXmlProcessor.ToXml(entry));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
