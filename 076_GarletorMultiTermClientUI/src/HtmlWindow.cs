@@ -8,7 +8,7 @@ namespace Garletor.MultiTerm.Client.UI {
     {
         /// <summary>
         /// Created up front so SetTitle and the option properties have a form before anything is
-        /// shown. _WindowOpen stays false, so ShowHtml shows this form and EnsureWindow replaces it.
+        /// shown. _WindowOpen stays false, so ShowHtml and EnsureWindow use this form.
         /// </summary>
         private HtmlWindowForm _Window = new HtmlWindowForm();
         private bool	_WindowOpen;
@@ -130,12 +130,14 @@ namespace Garletor.MultiTerm.Client.UI {
         }
 
         /// <summary>
-        /// Marks the new form as open without showing it; Show or ShowDialog does that.
+        /// Marks the pending (or a new) form as open without showing it; Show or ShowDialog does that.
         /// </summary>
         public void EnsureWindow()
         {
             if( IsWindowOpen == false ) {
-                this._Window = new HtmlWindowForm(); 
+                if ( this._Window == null || this._Window.IsDisposed ) {
+                    this._Window = new HtmlWindowForm(); 
+                }
                 this._Window.SetTitle(this._Title); 
                 this._WindowOpen = true;
             }
