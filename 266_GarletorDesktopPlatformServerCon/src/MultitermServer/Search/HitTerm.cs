@@ -16,9 +16,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.MultitermServer.Searc
             // Throws if the argument is not a HitTerm or is null.
             var ht = (HitTerm)a;
 
-            // If either score is 0, use the culture comparison (which is 0 because of the server not behaving correctly,
+            // If both scores are 0, use the culture comparison (which is 0 because of the server not behaving correctly,
             // in which case we shouldn't sort on the term itself since that would break subsequent calls to the server)
-            if(Score == 0 || ht.Score == 0)
+            if(Score == 0 && ht.Score == 0)
             {
                 var ci = CultureInfo.InvariantCulture;
                 var sk1 = ci.CompareInfo.GetSortKey(Term);
