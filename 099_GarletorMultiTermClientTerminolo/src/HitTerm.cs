@@ -23,9 +23,9 @@ namespace Garletor.MultiTerm.Client.TerminologySearch
 
         public int CompareTo(IHitTerm other)
         {
-            // A missing (zero) score on either hit switches the pair to text order, so scored and
-            // unscored hits compare by term.
-            if (this.Score == 0 || other.Score == 0)
+            // A missing (zero) score on both hits switches the pair to text order; a scored hit
+            // sorts before an unscored one.
+            if (this.Score == 0 && other.Score == 0)
             {
                 //Revert to basic strcmp-like comparison in culture-sensitive way:
                 var cultureInfo = CultureInfo.InvariantCulture;
