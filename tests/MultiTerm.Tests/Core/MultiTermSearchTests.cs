@@ -93,6 +93,17 @@ namespace Garletor.MultiTerm.Tests.Core
         }
 
         [Fact]
+        public void ParallelSearchPutsUnscoredHitsAfterTheScoredOnes()
+        {
+            var a = new Access { Hits = new[] { ("watery", 1, 0) } };
+            var b = new Access { Hits = new[] { ("wattle", 9, 90), ("water", 8, 50) } };
+
+            var hits = Search().Multisearch(new ITermbaseSearchParams[] { Termbase("A", a), Termbase("B", b) }, Params(MultiSearchType.Parallel, 2), out _);
+
+            Assert.Equal(new[] { "wattle", "water" }, hits.Select(h => h.Term));
+        }
+
+        [Fact]
         public void SequentialAndHierarchicalSearchesKeepTheTermbasesOrder()
         {
             var a = new Access();
