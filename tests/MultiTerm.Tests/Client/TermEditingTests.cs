@@ -70,5 +70,19 @@ namespace Garletor.MultiTerm.Tests.Client
             Assert.False(term.HasAttribute("mn"));
             Assert.True(page.Calls.ContainsKey("closeEntry"));
         }
+
+        [Fact]
+        public void NewEntryThatBeginsWithADeclarationIsShown()
+        {
+            var page = new Page();
+            page.Answers["getEntry"] = "<?xml version='1.0'?>" + page.Answers["getEntry"];
+            page.Answers["getDefaultEntryClassId"] = 3;
+            var controller = new EditController(page);
+
+            controller.init();
+
+            Assert.True(controller.Active);
+            Assert.True(page.Calls.ContainsKey("applyLayout"));
+        }
     }
 }
