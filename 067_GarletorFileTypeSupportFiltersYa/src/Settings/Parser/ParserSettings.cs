@@ -98,7 +98,8 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Settings.Parser
             // different order are not equal.
             return otherTyped != null &&
                    otherTyped.ExtractionMode == ExtractionMode &&
-                   otherTyped.Rules.SequenceEqual(Rules) &&
+                   otherTyped.Rules.Count == Rules.Count &&
+                   otherTyped.Rules.Zip(Rules, (x, y) => x.Equals((ISettingsClass) y)).All(e => e) &&
                    otherTyped.ExtractBooleanValues == ExtractBooleanValues &&
                    otherTyped.ExtractNumericValues == ExtractNumericValues &&
                    otherTyped.ExtractNullValues == ExtractNullValues;
