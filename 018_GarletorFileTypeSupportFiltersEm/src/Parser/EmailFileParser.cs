@@ -64,6 +64,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Parser
                 var messageBytes = _fileProperties.FileConversionProperties.OriginalEncoding.Encoding.GetBytes(_emailMessage.Body ?? string.Empty);
 
                 ms.Write(messageBytes, 0, messageBytes.Length);
+                ms.Position = 0;
                 // HTML bodies go to the HTML sub-processor, and every other body type goes to
                 // plain text.
                 var source = _emailMessage.BodyType == BodyContentType.Html
