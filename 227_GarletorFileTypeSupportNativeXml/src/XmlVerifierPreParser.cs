@@ -213,33 +213,40 @@ namespace Garletor.FileTypeSupport.Native.Xml
             {
                 foreach (string schemaname in schemanamelist)
                 {
-                    if (schemaname.StartsWith("http:") || schemaname.StartsWith("https:"))
+                    try
                     {
-                        _XmlSchemaSet.Add(null, schemaname);
-                    }
-                    else
-                    {
-                        if (File.Exists(schemaname))
+                        if (schemaname.StartsWith("http:") || schemaname.StartsWith("https:"))
                         {
                             _XmlSchemaSet.Add(null, schemaname);
                         }
                         else
                         {
-                            //try relative path
-                            string relativefile = "";
-                            try
+                            if (File.Exists(schemaname))
                             {
-                                relativefile = Path.GetFullPath(Path.Combine(new FileInfo(originalFilePath).Directory.FullName, schemaname));
+                                _XmlSchemaSet.Add(null, schemaname);
                             }
-                            catch
+                            else
                             {
+                                //try relative path
+                                string relativefile = "";
+                                try
+                                {
+                                    relativefile = Path.GetFullPath(Path.Combine(new FileInfo(originalFilePath).Directory.FullName, schemaname));
+                                }
+                                catch
+                                {
 
-                            }
-                            if (File.Exists(relativefile))
-                            {
-                                _XmlSchemaSet.Add(null, relativefile);
+                                }
+                                if (File.Exists(relativefile))
+                                {
+                                    _XmlSchemaSet.Add(null, relativefile);
+                                }
                             }
                         }
+                    }
+                    catch
+                    {
+                        //Ignore any exceptions. The actual verification will fail later and report any errors.
                     }
                 }
             }
