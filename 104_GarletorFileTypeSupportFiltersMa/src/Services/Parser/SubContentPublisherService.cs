@@ -25,6 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Parser
 				var encoding = _parserContext.OriginalEncoding;
 				byte[] bytes = encoding.GetBytes(content);
 				ms.Write(bytes, 0, bytes.Length);
+				ms.Position = 0;
 
 				PublishSubContent(ms, processorId);
 			}
