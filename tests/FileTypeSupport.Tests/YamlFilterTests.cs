@@ -163,5 +163,63 @@ namespace Garletor.FileTypeSupport.Tests
                 File.Delete(path);
             }
         }
+
+        static IFileProperties NewFile(DocumentItemFactory factory, string input)
+        {
+            var file = factory.CreateFileProperties();
+            file.FileConversionProperties.InputFilePath = input;
+            file.FileConversionProperties.OriginalFilePath = input;
+            return file;
+        }
+
+        static List<IParagraphUnit> Parse(DocumentItemFactory factory, IFileProperties file, ISettingsBundle bundle, Action<IBilingualParser> hook = null)
+        {
+            var units = new Units();
+            var parser = Create<IBilingualParser>("YamlParser");
+            parser.ItemFactory = factory;
+            parser.Output = units;
+            parser.DocumentProperties = factory.CreateDocumentProperties();
+            hook?.Invoke(parser);
+            ((ISettingsAware)parser).InitializeSettings(bundle, "Yaml");
+            var cycle = (INativeContentCycleAware)parser;
+            cycle.SetFileProperties(file);
+            cycle.StartOfInput();
+            parser.ParseNext();
+            cycle.EndOfInput();
+            return units.All;
+        }
+
+        [Fact]
+        public void ATranslationEndingInAColonOrStartingWithAHashIsWrittenQuotedSoTheFileStaysYaml()
+        {
+            var input = Path.GetTempFileName();
+            var output = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "label: Name\ntitle: First choice\n");
+                var factory = new DocumentItemFactory();
+                var file = NewFile(factory, input);
+                var units = Parse(factory, file, SettingsUtil.CreateSettingsBundle());
+
+                var writer = Create<IBilingualWriter>("YamlWriter");
+                writer.SetOutputProperties(new OutputProps { OutputFilePath = output });
+                writer.Initialize(factory.CreateDocumentProperties());
+                writer.SetFileProperties(file);
+                var translations = new[] { "Nom :", "#1 choix" };
+                for (var i = 0; i < units.Count; i++)
+                {
+                    units[i].Target.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(translations[i])));
+                    writer.ProcessParagraphUnit(units[i]);
+                }
+                writer.FileComplete();
+
+                Assert.Equal("label: \"Nom :\"\ntitle: \"#1 choix\"\n", File.ReadAllText(output).Replace("\r\n", "\n"));
+            }
+            finally
+            {
+                File.Delete(input);
+                File.Delete(output);
+            }
+        }
     }
 }
