@@ -5,6 +5,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Yaml.Preview;
+using Garletor.FileTypeSupport.Filters.Yaml.Settings.EmbeddedContent;
 using Garletor.FileTypeSupport.Filters.Yaml.Settings.Parser;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -219,6 +220,29 @@ namespace Garletor.FileTypeSupport.Tests
             {
                 File.Delete(input);
                 File.Delete(output);
+            }
+        }
+
+        [Fact]
+        public void ALiteralBlockForAnEmbeddedProcessorReachesItWithItsText()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "body: |\n  <p>Hi</p>\n");
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new EmbeddedContentSettings { EnableEmbeddedContentProcessing = true, FileTypeIdForLiteralAndFoldedScalars = "Html 5" }
+                    .SaveToSettingsBundle(bundle, "Yaml");
+                var published = new List<string>();
+                var factory = new DocumentItemFactory();
+                Parse(factory, NewFile(factory, input), bundle, parser => parser.GetType().GetEvent("ProcessSubContent").AddEventHandler(parser,
+                    new EventHandler<ProcessSubContentEventArgs>((sender, e) => published.Add(e.FileTypeDefinitionId + ": " + new StreamReader(e.SubContentStream).ReadToEnd()))));
+
+                Assert.Equal(new[] { "Html 5: <p>Hi</p>\n" }, published);
+            }
+            finally
+            {
+                File.Delete(input);
             }
         }
     }
