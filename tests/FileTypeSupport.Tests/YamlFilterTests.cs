@@ -245,5 +245,24 @@ namespace Garletor.FileTypeSupport.Tests
                 File.Delete(input);
             }
         }
+
+        [Fact]
+        public void AKeyAfterAnIndentlessListThatEndsItsMappingGetsItsOwnPath()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "menu:\n  items:\n  - Open\n  - Save\ntitle: Editor\n");
+                var factory = new DocumentItemFactory();
+                var units = Parse(factory, NewFile(factory, input), SettingsUtil.CreateSettingsBundle());
+
+                Assert.Equal(new[] { "Path: $.menu.items[0]", "Path: $.menu.items[1]", "Path: $.title" },
+                    units.Select(unit => unit.Properties.Contexts.Contexts.Single().Description));
+            }
+            finally
+            {
+                File.Delete(input);
+            }
+        }
     }
 }
