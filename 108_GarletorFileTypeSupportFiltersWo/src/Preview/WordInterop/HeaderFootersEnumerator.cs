@@ -13,6 +13,7 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
         IEnumerator<HeaderFooter>
 	{        
 		private IEnumerator _enumerator;
+		private HeaderFooter _current;
 
 		public HeaderFootersEnumerator(IEnumerator enumerator)
 		{
@@ -25,13 +26,17 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
 
 		#region IEnumerator Members
 		/// <summary>
-		/// Each read of Current builds a new wrapper around the same item.
+		/// Current builds one wrapper per item and returns it on every read.
 		/// </summary>
 		public HeaderFooter Current
 		{
 			get
 			{
-				return new HeaderFooter(_enumerator.Current);
+				if (_current == null)
+				{
+					_current = new HeaderFooter(_enumerator.Current);
+				}
+				return _current;
 			}
 		}
 
@@ -39,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
         {
             get
             {
-                return new HeaderFooter(_enumerator.Current);
+                return Current;
             }
         }
 
@@ -54,11 +59,13 @@ namespace Garletor.FileTypeSupport.Filters.Word.Preview.WordInterop
 
 		public bool MoveNext()
 		{
+			_current = null;
 			return _enumerator.MoveNext();
 		}
 
 		public void Reset()
 		{
+			_current = null;
 			_enumerator.Reset();
 		}
 		#endregion
