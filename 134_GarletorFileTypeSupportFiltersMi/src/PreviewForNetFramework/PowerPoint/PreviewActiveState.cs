@@ -107,8 +107,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PreviewForNetFramewor
 			_powerPointInteropFacade.PresentationClosed -= PresentationClosed;
 		}
 
+		/// <summary>
+		/// Runs each time the controller switches to this state, so the handlers that
+		/// PresentationClosed removed are attached again.
+		/// </summary>
 		public void UpdatePreviewNotificationControl()
 		{
+			RemoveEventHandlers();
+			_powerPointInteropFacade.SlideActivated += SlideActivated;
+			_powerPointInteropFacade.PresentationClosed += PresentationClosed;
 			_pptxPreviewNotificationControl.ShowExternalPptxNotificationControl();
 		}
 	}
