@@ -7,8 +7,8 @@ using WorksheetLocationProcessor = Garletor.FileTypeSupport.Filters.MicrosoftOff
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PreviewForNetFramework.Excel
 {
     /// <summary>
-    /// Keeps the external workbook and the editor in step. The facade events are subscribed once,
-    /// when this state is first created. The last segment the editor navigated to is remembered so
+    /// Keeps the external workbook and the editor in step. The facade events are subscribed on
+    /// each entry into this state. The last segment the editor navigated to is remembered so
     /// that it can be restored after a file refresh. It also supplies the FileId when the user
     /// switches sheets.
     /// </summary>
@@ -134,6 +134,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PreviewForNetFramewor
 
         public void UpdatePreviewNotificationControl()
         {
+            // Runs each time the controller switches to this state, so the handlers that
+            // ExcelWorkbookClosed removed are attached again.
+            RemoveEventHandlers();
+            _excelInteropFacade.SheetActivated += ExcelSheetActivated;
+            _excelInteropFacade.WorkbookClosed += ExcelWorkbookClosed;
             _excelPreviewNotificationControl.ShowExternalExcelNotificationControl();
         }
     }
