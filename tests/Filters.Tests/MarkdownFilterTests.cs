@@ -29,5 +29,21 @@ namespace Garletor.FileTypeSupport.Filters.Tests
                 Assert.Contains("- SECOND ITEM", markdown);
             }
         }
+
+        [Fact]
+        public void LiteralUnderscoresAfterACodeSpanStayLiteralInTheTranslation()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("names.md");
+                File.WriteAllText(file, "`x` \\_name\\_.\n");
+
+                roundTrip.ToBilingual(file, roundTrip.Path("names.md.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("names.md.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+
+                // Unescaped, the two underscores would turn the name into emphasis.
+                Assert.Contains("`x` \\_NAME", File.ReadAllText(written));
+            }
+        }
     }
 }
