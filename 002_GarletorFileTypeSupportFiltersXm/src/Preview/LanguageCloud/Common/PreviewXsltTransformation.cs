@@ -50,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Preview.LanguageCloud.Common
                             Directory.SetCurrentDirectory(directoryPath);
 
                             XslCompiledTransform xslCompiledTransform = new XslCompiledTransform();
-                            XsltSettings settings = new XsltSettings(true, true);
+                            XsltSettings settings = new XsltSettings(true, false);
 
                             xslCompiledTransform.Load(xsl, settings, xmlUrlResolver);
                             // The target XML may have entities that contain e.g. & so
