@@ -37,11 +37,15 @@ namespace Garletor.FileTypeSupport.Filters.Word.FileFormat.Datacontainers.Specia
         /// <param name="value">The value of the attribute to set</param>
         public override void SetAttributeValueByName(string attributeName, string value)
         {
-            // SourceOrder is stored here, and the same name and value are still passed to the base
-            // class.
+            // SourceOrder and DestinationId are stored here, and the same name and value are still
+            // passed to the base class.
             if (attributeName.Equals("SourceOrder"))
             {
                 SourceOrder = value;
+            }
+            if (attributeName.Equals("DestinationId"))
+            {
+                DestinationId = value;
             }
             base.SetAttributeValueByName(attributeName, value);
         }
