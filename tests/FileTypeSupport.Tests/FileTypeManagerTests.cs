@@ -155,6 +155,33 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.Equal(new[] { "one\tEins", "two\tZwei" }, units.All.SelectMany(u => u.SegmentPairs).Select(pair => pair.ToString()));
         }
 
+        /// <summary>
+        /// Two file types in one settings file, each profile kept as a FileTypeInformation element: each type is
+        /// registered with its own profile, not with the first one in the file.
+        /// </summary>
+        [Fact]
+        public void EachFileTypeInASettingsFileGetsItsOwnProfile()
+        {
+            var ids = new[] { "Semicolon Text v 1.0.0.0", "Pipe Text v 1.0.0.0" };
+            var bundle = SettingsUtil.CreateSettingsBundle();
+            foreach (var id in ids)
+            {
+                var group = bundle.GetSettingsGroup(id);
+                group.GetSetting<string>("FileTypeConfiguration_ComponentBuilderId").Value = "Delimited Text v 2.0.0.0";
+                group.GetSetting<FileTypeProfile>("FileTypeConfiguration_ProfileData").Value = new FileTypeProfile { FileTypeDefinitionId = id, FileTypeName = id };
+            }
+            var settingsFile = Path.Combine(_folder, "types.settings");
+            using (var writer = XmlWriter.Create(settingsFile))
+            {
+                SettingsUtil.SerializeSettingsBundle(writer, bundle);
+            }
+            var manager = new PocoFilterManager(false);
+
+            FileTypeManagerHelper.AddFileTypeBasedOnSettingsAndProfiles(manager, settingsFile);
+
+            Assert.Equal(ids, manager.FileTypeDefinitions.Select(d => d.FileTypeInformation.FileTypeDefinitionId.Id));
+        }
+
         [Fact]
         public void ABilingualDocumentWrittenAndReadBackHoldsTheSameContent()
         {
