@@ -50,5 +50,19 @@ namespace Garletor.Language.Tests
 			Assert.Contains("[Name: id, Value: 1]", failed.Message);
 			await _helper.ExecuteNonQueryAsync("DROP TABLE " + table, _connection);
 		}
+
+		/// <summary>
+		/// A read inside a transaction leaves the transaction's connection free for its next command.
+		/// </summary>
+		[Fact]
+		public async Task AReadLeavesTheConnectionFreeForTheNextCommand()
+		{
+			await _helper.ExecuteTransactionAsync(_connection, async c =>
+			{
+				var words = await _helper.ExecuteReaderAsync("SELECT 'Haus'", c, r => r.GetString(0));
+				Assert.Equal(new[] { "Haus" }, words.ToArray());
+				Assert.Equal(2, await _helper.ExecuteScalarAsync<int>("SELECT 2", c));
+			});
+		}
 	}
 }
