@@ -144,9 +144,12 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
             }
 
             // Returns from the attribute axis before Read, so that the reader moves to the first
-            // child of p and not past it.
+            // child of p and not past it. An empty p has neither, and the reader stays on it.
             _xmlReader.MoveToElement();
-            _xmlReader.Read();
+            if (!_xmlReader.IsEmptyElement)
+            {
+                _xmlReader.Read();
+            }
         }
 
         private void StoreCurrentParagraphTags()
@@ -195,7 +198,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
 
         private bool IsEndParagraphElement()
         {
-            return _xmlReader.LocalName == "p" && _xmlReader.NodeType == XmlNodeType.EndElement;
+            // An empty p is its own end.
+            return _xmlReader.LocalName == "p" && (_xmlReader.NodeType == XmlNodeType.EndElement || _xmlReader.IsEmptyElement);
         }
         
         public void CopyElementsAfterParagraphs()
@@ -252,13 +256,13 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
             {
                 var metric = offsetMatch.Groups["metric"].Value;
                 // For example, 00:01:02.500 gives 62.5 seconds. With the "ms" metric and an
-                // operand of 0.001 this would give "62500 ms".
+                // operand of 0.001 this would give "62500ms".
                 var seconds = int.Parse(times[0], CultureInfo.InvariantCulture) * 3600 + int.Parse(times[1], CultureInfo.InvariantCulture) * 60 + int.Parse(times[2], CultureInfo.InvariantCulture) +
                                   int.Parse(times[3], CultureInfo.InvariantCulture) / 1000.0;
 
                 // A metric that is not in the table, such as frames, falls back to a
                 // frames.subframes string and drops the metric suffix.
-                return !_ttmlTimeStamps.MultiplyOperand.ContainsKey(metric) ? SecondsToFramesAndSubFrames(seconds) : $"{Math.Round(seconds / _ttmlTimeStamps.MultiplyOperand[metric], 2)} {metric}";
+                return !_ttmlTimeStamps.MultiplyOperand.ContainsKey(metric) ? SecondsToFramesAndSubFrames(seconds) : $"{Math.Round(seconds / _ttmlTimeStamps.MultiplyOperand[metric], 2).ToString(CultureInfo.InvariantCulture)}{metric}";
             }
             return oldTimeStamp;
         }
