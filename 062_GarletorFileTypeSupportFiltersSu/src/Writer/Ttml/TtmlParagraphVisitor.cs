@@ -34,11 +34,15 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Ttml
 
         public void VisitParagraph(IParagraph paragraph, int lineWrappingLength)
         {
-            // A value of -1 means no wrapping. Otherwise a wrapper is created, and it stays set
-            // for later paragraphs too.
+            // A value of -1 means no wrapping. Otherwise a new wrapper per paragraph starts from a
+            // line length of zero.
             if (lineWrappingLength != -1)
             {
                 _lineWrapper = new LineWrapper(lineWrappingLength);
+            }
+            else
+            {
+                _lineWrapper = null;
             }
 
             foreach (IAbstractMarkupData item in paragraph)
