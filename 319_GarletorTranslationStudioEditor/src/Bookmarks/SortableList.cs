@@ -35,6 +35,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
             Comparer.SortDirection = direction;
             var items = Items as List<T>;
             items.Sort(Comparer);
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
     }
 }
