@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -23,7 +24,8 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 			var richTextBox = sender as RichTextBox;
 			var text = richTextBox.Selection.Text;
 			text = text.Replace("·", " ");
-			text = text.Replace(" → ", "\t");
+			// At the start or end of the selection the space beside a tab's arrow may be cut off.
+			text = Regex.Replace(text.Replace(" → ", "\t"), "^→ ?| ?→$", "\t");
 			text = text.Replace("°", "\u00A0"); 
 			System.Windows.Clipboard.SetText(text);
 		}
