@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Garletor.TranslationStudio.Editor.Subsegment.Utils;
@@ -101,7 +102,8 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 			var richTextBox = sender as RichTextBox;
 			var text = richTextBox.Selection.Text;
 			text = text.Replace("·", " ");
-			text = text.Replace(" → ", "\t");
+			// At the start or end of the selection the space beside a tab's arrow may be cut off.
+			text = Regex.Replace(text.Replace(" → ", "\t"), "^→ ?| ?→$", "\t");
 			text = text.Replace("°", "\u00A0"); 
 			System.Windows.Clipboard.SetText(text);
 		}
