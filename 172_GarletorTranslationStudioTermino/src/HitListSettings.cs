@@ -148,7 +148,7 @@ namespace Garletor.TranslationStudio.Terminology
             // selections are reloaded only in that case.
             if (other.DisplayFields?.FirstChild != null && other is HitListSettings otherHitListSettings)
             {
-                LoadDisplayFieldSettings(other.DisplayFields.FirstChild.ChildNodes, otherHitListSettings.Preferences);
+                LoadDisplayFieldSettings(DisplayFields.FirstChild?.ChildNodes, otherHitListSettings.Preferences);
             }
         }
 
@@ -216,8 +216,8 @@ namespace Garletor.TranslationStudio.Terminology
             if (DisplayFields == null)
                 return;
 
-            // When DisplayFields is non-null it must have a root element, or this throws.
-            XmlNodeList nodeList = DisplayFields.FirstChild.ChildNodes;
+            // A DisplayFields document without a root element has nothing to load.
+            XmlNodeList nodeList = DisplayFields.FirstChild?.ChildNodes;
             LoadDisplayFieldSettings(nodeList, Preferences);
         }
 
@@ -470,11 +470,11 @@ namespace Garletor.TranslationStudio.Terminology
 
         /// <summary>
         /// Applies only to termbases already in DisplayFields. Stored TermbaseFields for other
-        /// termbases are ignored, and nothing happens while DisplayFields is null.
+        /// termbases are ignored, and nothing happens while DisplayFields is null or has no root.
         /// </summary>
         public void DeSerialiseDisplayFieldSettings()
         {
-            if (DisplayFields == null)
+            if (DisplayFields?.FirstChild == null)
                 return;
 
             foreach (XmlNode termbaseNode in DisplayFields.FirstChild.ChildNodes)
