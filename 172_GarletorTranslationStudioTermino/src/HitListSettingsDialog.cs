@@ -119,8 +119,9 @@ namespace Garletor.TranslationStudio.Terminology
 					var settingsXml = new XmlDocument { XmlResolver = null };
 					settingsXml.Load(openFileDialog1.FileName);
 					var settings = new HitListSettings();
-					// The new instance has no DisplayFields, so TermbaseFields in the file are not
-					// applied here.
+					// The new instance takes a copy of the current DisplayFields, so TermbaseFields in
+					// the file are applied to it.
+					settings.DisplayFields = (XmlDocument)Settings?.DisplayFields?.CloneNode(true);
 					settings.DeSerialise(settingsXml.OuterXml);
 					Settings = settings;
 					_persistenceWrapper.SaveInitialDirectory(HitListSettingsLoadLocation, openFileDialog1.FileNames[0]);
