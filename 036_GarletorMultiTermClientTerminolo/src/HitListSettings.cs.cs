@@ -207,7 +207,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
                 return;
             }
 
-            var termbaseNodes = DisplayFields.FirstChild.ChildNodes;
+            var termbaseNodes = DisplayFields.FirstChild?.ChildNodes;
             LoadDisplayFieldSettings(termbaseNodes, Preferences);
         }
 
@@ -471,7 +471,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
         /// </summary>
         public void DeSerialiseDisplayFieldSettings()
         {
-            if (DisplayFields == null)
+            if (DisplayFields?.FirstChild == null)
             {
                 return;
             }
