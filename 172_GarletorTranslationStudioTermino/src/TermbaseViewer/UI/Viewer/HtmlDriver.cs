@@ -185,6 +185,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
         }
 
         bool _BusyDisplaying = false;
+        bool _HeadDisplayed = false;
         readonly object _syncRoot = new object();
 
         private void ShowHtml()
@@ -198,6 +199,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
                 if (File.Exists(html))
                 {
                     _BusyDisplaying = true;
+                    _HeadDisplayed = true;
 
 					// Navigating can take focus; focus returns when the applet reports loading or
 					// when the timer fires, whichever comes first.
@@ -217,10 +219,15 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
                         {
                             _ContentList.RemoveAt(0);
                             _ColorList.RemoveAt(0);
+                            if (_ContentList.Count > 0)
+                            {
+                                ShowHtml();
+                            }
                             return;
                         }
 
                         _BusyDisplaying = true;
+                        _HeadDisplayed = true;
                         _Browser.DocumentText = html;
                     }
                 }
@@ -348,6 +355,13 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
             if (_ContentList == null || _ContentList.Count == 0)
                 return;
 
+            // Queued content that was waiting for another page is displayed now.
+            if (!_HeadDisplayed)
+            {
+                ShowHtml();
+                return;
+            }
+
             // Temporary files are deleted once shown.
             if (File.Exists(_ContentList[0]))
             {
@@ -364,6 +378,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
             }
 
             _ContentList.RemoveAt(0);
+            _HeadDisplayed = false;
 
             // Must run with each content removal to keep the color list aligned.
             SetBackground();    // Set the background (if supplied) on new documents
