@@ -42,9 +42,10 @@ namespace Garletor.FileTypeSupport.Tests
 
         /// <summary>
         /// Parses the file into paragraph units, then writes each unit back with the source text
-        /// upper-cased as its translation; returns the units and the written file.
+        /// upper-cased as its translation; returns the units and the written file (in the output
+        /// encoding, if one is chosen).
         /// </summary>
-        static Tuple<List<IParagraphUnit>, string> RoundTrip(string extension, string content, FileTypeSettingsBase settings = null)
+        static Tuple<List<IParagraphUnit>, string> RoundTrip(string extension, string content, FileTypeSettingsBase settings = null, Codepage outputEncoding = null)
         {
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(directory);
@@ -81,7 +82,7 @@ namespace Garletor.FileTypeSupport.Tests
                 var writerService = Create<object>("Writer.WriterService");
                 var writer = Create<IBilingualWriter>("Writer.SubtitlesWriter", writerService, Create<object>("Writer.ParagraphWriterVisitor", writerService));
                 ((ISettingsAware)writer).InitializeSettings(bundle, "Subtitles");
-                writer.SetOutputProperties(new OutputProps { OutputFilePath = output, ContentRestriction = ContentRestriction.Target });
+                writer.SetOutputProperties(new OutputProps { OutputFilePath = output, ContentRestriction = ContentRestriction.Target, Encoding = outputEncoding });
                 writer.Initialize(factory.CreateDocumentProperties());
                 writer.SetFileProperties(file);
                 foreach (var unit in units.All)
@@ -95,7 +96,7 @@ namespace Garletor.FileTypeSupport.Tests
                     writer.ProcessParagraphUnit(unit);
                 }
                 writer.FileComplete();
-                return Tuple.Create(units.All, File.ReadAllText(output));
+                return Tuple.Create(units.All, outputEncoding == null ? File.ReadAllText(output) : File.ReadAllText(output, outputEncoding.Encoding));
             }
             finally
             {
@@ -132,6 +133,14 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.IsAssignableFrom<ITagPair>(result.Item1[0].Source[1]);
             Assert.Equal("00:00:01.000", result.Item1[0].Properties.Contexts.Contexts[0].GetMetaData("timeStampStart"));
             Assert.Equal("1\n00:00:01,000 --> 00:00:02,500\nHELLO <i>WORLD</i>\n\n2\n00:00:03,000 --> 00:00:04,000\nBYE\n", result.Item2.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
+        public void TheTranslationIsWrittenInTheOutputEncodingThatIsChosen()
+        {
+            var result = RoundTrip(".srt", "1\n00:00:01,000 --> 00:00:02,000\nGr\u00fcn\n", outputEncoding: new Codepage(Encoding.GetEncoding(1252)));
+
+            Assert.Equal("1\n00:00:01,000 --> 00:00:02,000\nGR\u00dcN\n", result.Item2.Replace("\r\n", "\n"));
         }
 
         [Fact]
