@@ -203,6 +203,20 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void ATimedTextStyleAttributeThatNamesSeveralStylesAppliesThemAllAndTheLastWins()
+        {
+            var ttml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<tt xmlns=\"http://www.w3.org/ns/ttml\" xmlns:tts=\"http://www.w3.org/ns/ttml#styling\" xml:lang=\"en\">\n" +
+                "<head><styling><style xml:id=\"s1\" tts:fontWeight=\"bold\" tts:fontStyle=\"normal\"/><style xml:id=\"s2\" tts:fontStyle=\"italic\"/></styling></head>\n" +
+                "<body><div>\n<p begin=\"00:00:01.000\" end=\"00:00:02.000\" style=\"s1 s2\">Hello</p>\n<p begin=\"00:00:03.000\" end=\"00:00:04.000\" style=\"s2\">Bye</p>\n</div></body></tt>\n";
+            var result = RoundTrip(".ttml", ttml);
+
+            var formatting = result.Item1.Select(unit => unit.Properties.Contexts.Contexts[0].DefaultFormatting).ToList();
+            Assert.Equal(new bool?[] { true, null }, formatting.Select(f => f != null && f.TryGetValue(Bold.Name, out var bold) ? ((Bold)bold).Value : (bool?)null));
+            Assert.Equal(new bool?[] { true, true }, formatting.Select(f => f != null && f.TryGetValue(Italic.Name, out var italic) ? ((Italic)italic).Value : (bool?)null));
+            Assert.Contains("style=\"s1 s2\">HELLO</p>", result.Item2);
+        }
+
+        [Fact]
         public void TheSnifferTakesSubtitleFilesByTheirContentAndRecordsTheByteOrderMark()
         {
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
