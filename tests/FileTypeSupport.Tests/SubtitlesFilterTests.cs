@@ -217,6 +217,17 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void AnEmptyTimedTextParagraphIsACueOfItsOwn()
+        {
+            var ttml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<tt xmlns=\"http://www.w3.org/ns/ttml\" xml:lang=\"en\">\n" +
+                "<body><div>\n<p begin=\"00:00:01.000\" end=\"00:00:02.000\"/>\n<p begin=\"00:00:03.000\" end=\"00:00:04.000\">Hello</p>\n</div></body></tt>\n";
+            var result = RoundTrip(".ttml", ttml);
+
+            Assert.Equal(new[] { "", "Hello" }, result.Item1.Select(unit => Text(unit.Source)));
+            Assert.Contains("end=\"00:00:02.000\" />\n<p begin=\"00:00:03.000\" end=\"00:00:04.000\">HELLO</p>\n</div>", result.Item2.Replace("\r\n", "\n"));
+        }
+
+        [Fact]
         public void TheSnifferTakesSubtitleFilesByTheirContentAndRecordsTheByteOrderMark()
         {
             var directory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
