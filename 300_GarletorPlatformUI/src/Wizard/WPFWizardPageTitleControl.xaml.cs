@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace Garletor.Platform.UI.Wizard
 {
@@ -47,10 +48,16 @@ namespace Garletor.Platform.UI.Wizard
 			set { SetValue(SubtitleProperty, value); }
 		}
 
+		private Icon _titleIcon;
+
 		public Icon TitleIcon
 		{
-			get { return (Icon)GetValue(TitleIconProperty); }
-			set { SetValue(TitleIconProperty, value); }
+			get { return _titleIcon; }
+			set
+			{
+				_titleIcon = value;
+				SetValue(TitleIconProperty, value == null ? null : System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(value.Handle, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions()));
+			}
 		}
 	}
 }
