@@ -5,6 +5,7 @@ using System.Linq;
 using Garletor.Core.Globalization;
 using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Yaml.Preview;
+using Garletor.FileTypeSupport.Filters.Yaml.Settings.EmbeddedContent;
 using Garletor.FileTypeSupport.Filters.Yaml.Settings.Parser;
 using Garletor.FileTypeSupport.Framework.Bilingual;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -161,6 +162,106 @@ namespace Garletor.FileTypeSupport.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        static IFileProperties NewFile(DocumentItemFactory factory, string input)
+        {
+            var file = factory.CreateFileProperties();
+            file.FileConversionProperties.InputFilePath = input;
+            file.FileConversionProperties.OriginalFilePath = input;
+            return file;
+        }
+
+        static List<IParagraphUnit> Parse(DocumentItemFactory factory, IFileProperties file, ISettingsBundle bundle, Action<IBilingualParser> hook = null)
+        {
+            var units = new Units();
+            var parser = Create<IBilingualParser>("YamlParser");
+            parser.ItemFactory = factory;
+            parser.Output = units;
+            parser.DocumentProperties = factory.CreateDocumentProperties();
+            hook?.Invoke(parser);
+            ((ISettingsAware)parser).InitializeSettings(bundle, "Yaml");
+            var cycle = (INativeContentCycleAware)parser;
+            cycle.SetFileProperties(file);
+            cycle.StartOfInput();
+            parser.ParseNext();
+            cycle.EndOfInput();
+            return units.All;
+        }
+
+        [Fact]
+        public void ATranslationEndingInAColonOrStartingWithAHashIsWrittenQuotedSoTheFileStaysYaml()
+        {
+            var input = Path.GetTempFileName();
+            var output = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "label: Name\ntitle: First choice\n");
+                var factory = new DocumentItemFactory();
+                var file = NewFile(factory, input);
+                var units = Parse(factory, file, SettingsUtil.CreateSettingsBundle());
+
+                var writer = Create<IBilingualWriter>("YamlWriter");
+                writer.SetOutputProperties(new OutputProps { OutputFilePath = output });
+                writer.Initialize(factory.CreateDocumentProperties());
+                writer.SetFileProperties(file);
+                var translations = new[] { "Nom :", "#1 choix" };
+                for (var i = 0; i < units.Count; i++)
+                {
+                    units[i].Target.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(translations[i])));
+                    writer.ProcessParagraphUnit(units[i]);
+                }
+                writer.FileComplete();
+
+                Assert.Equal("label: \"Nom :\"\ntitle: \"#1 choix\"\n", File.ReadAllText(output).Replace("\r\n", "\n"));
+            }
+            finally
+            {
+                File.Delete(input);
+                File.Delete(output);
+            }
+        }
+
+        [Fact]
+        public void ALiteralBlockForAnEmbeddedProcessorReachesItWithItsText()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "body: |\n  <p>Hi</p>\n");
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new EmbeddedContentSettings { EnableEmbeddedContentProcessing = true, FileTypeIdForLiteralAndFoldedScalars = "Html 5" }
+                    .SaveToSettingsBundle(bundle, "Yaml");
+                var published = new List<string>();
+                var factory = new DocumentItemFactory();
+                Parse(factory, NewFile(factory, input), bundle, parser => parser.GetType().GetEvent("ProcessSubContent").AddEventHandler(parser,
+                    new EventHandler<ProcessSubContentEventArgs>((sender, e) => published.Add(e.FileTypeDefinitionId + ": " + new StreamReader(e.SubContentStream).ReadToEnd()))));
+
+                Assert.Equal(new[] { "Html 5: <p>Hi</p>\n" }, published);
+            }
+            finally
+            {
+                File.Delete(input);
+            }
+        }
+
+        [Fact]
+        public void AKeyAfterAnIndentlessListThatEndsItsMappingGetsItsOwnPath()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "menu:\n  items:\n  - Open\n  - Save\ntitle: Editor\n");
+                var factory = new DocumentItemFactory();
+                var units = Parse(factory, NewFile(factory, input), SettingsUtil.CreateSettingsBundle());
+
+                Assert.Equal(new[] { "Path: $.menu.items[0]", "Path: $.menu.items[1]", "Path: $.title" },
+                    units.Select(unit => unit.Properties.Contexts.Contexts.Single().Description));
+            }
+            finally
+            {
+                File.Delete(input);
             }
         }
     }

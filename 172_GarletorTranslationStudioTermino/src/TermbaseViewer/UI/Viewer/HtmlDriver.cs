@@ -185,6 +185,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
         }
 
         bool _BusyDisplaying = false;
+        bool _HeadDisplayed = false;
         readonly object _syncRoot = new object();
 
         private void ShowHtml()
@@ -198,6 +199,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
                 if (File.Exists(html))
                 {
                     _BusyDisplaying = true;
+                    _HeadDisplayed = true;
 
 					// Navigating can take focus; focus returns when the applet reports loading or
 					// when the timer fires, whichever comes first.
@@ -214,9 +216,18 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
                         _Browser.Document.Write(string.Empty);
                         // Empty content clears the page and leaves _BusyDisplaying false.
                         if (string.IsNullOrEmpty(html))
+                        {
+                            _ContentList.RemoveAt(0);
+                            _ColorList.RemoveAt(0);
+                            if (_ContentList.Count > 0)
+                            {
+                                ShowHtml();
+                            }
                             return;
+                        }
 
                         _BusyDisplaying = true;
+                        _HeadDisplayed = true;
                         _Browser.DocumentText = html;
                     }
                 }
@@ -335,12 +346,21 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
             _Browser.Document.AttachEventHandler("onmouseup", _Browser_MouseUp);
             _Browser.Document.AttachEventHandler("onmousedown", _Browser_MouseDown);
 
+            _Browser.GotFocus -= _Browser_GotFocus;
             _Browser.GotFocus += _Browser_GotFocus;
+            _Browser.LostFocus -= _Browser_LostFocus;
             _Browser.LostFocus += _Browser_LostFocus;
 
             //If there are more documents queued up to display, show them
             if (_ContentList == null || _ContentList.Count == 0)
                 return;
+
+            // Queued content that was waiting for another page is displayed now.
+            if (!_HeadDisplayed)
+            {
+                ShowHtml();
+                return;
+            }
 
             // Temporary files are deleted once shown.
             if (File.Exists(_ContentList[0]))
@@ -358,6 +378,7 @@ namespace Garletor.TranslationStudio.Terminology.TermbaseViewer.UI.Viewer
             }
 
             _ContentList.RemoveAt(0);
+            _HeadDisplayed = false;
 
             // Must run with each content removal to keep the color list aligned.
             SetBackground();    // Set the background (if supplied) on new documents
