@@ -26,31 +26,19 @@ namespace Garletor.MultiTerm.Core.Connectors
             {
                 // A new list is built on every tick, so keys found on one pass never carry over to
                 // the next.
-                bool collected = false;
-                while (!collected)
+                cookieList = new ArrayList();
+                currentTime = DateTime.Now;
+                enumerator = ConceptList.Instance.getConceptEnumerator();
+                while (enumerator.MoveNext())
                 {
-                    cookieList = new ArrayList();
-                    currentTime = DateTime.Now;
-                    try
+                    currentConcept = (InlineConnectorUtilities)enumerator.Value;
+                    // An entry counts as idle only once the time since its last access passes 30
+                    // minutes. For example, an entry last accessed at 10:00 is still kept at 10:30
+                    // and is removed on the first tick after that.
+                    int Result = DateTime.Compare(currentTime, currentConcept.getAccessTime().AddMinutes(30));
+                    if (Result > 0)
                     {
-                        enumerator = ConceptList.Instance.getConceptEnumerator();
-                        while (enumerator.MoveNext())
-                        {
-                            currentConcept = (InlineConnectorUtilities)enumerator.Value;
-                            // An entry counts as idle only once the time since its last access passes 30
-                            // minutes. For example, an entry last accessed at 10:00 is still kept at 10:30
-                            // and is removed on the first tick after that.
-                            int Result = DateTime.Compare(currentTime, currentConcept.getAccessTime().AddMinutes(30));
-                            if (Result > 0)
-                            {
-                                cookieList.Add(enumerator.Key);
-                            }
-                        }
-                        collected = true;
-                    }
-                    catch (InvalidOperationException)
-                    {
-                        // The table changed during the pass; gather the keys again.
+                        cookieList.Add(enumerator.Key);
                     }
                 }
                 // Keys are gathered first and removed afterwards, because removing entries from

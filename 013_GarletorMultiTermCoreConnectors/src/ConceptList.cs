@@ -136,14 +136,14 @@ namespace Garletor.MultiTerm.Core.Connectors
         }
 
         /// <summary>
-        /// The lock only covers creating the enumerator. The caller moves through it later, after
-        /// the lock is released.
+        /// The enumerator walks a copy taken under the lock, so the caller can move through it
+        /// after the lock is released while other threads add or remove entries.
         /// </summary>
         internal IDictionaryEnumerator getConceptEnumerator()
         {
             lock (syncObject)
             {
-                return Instance.GetEnumerator();
+                return new Hashtable(Instance).GetEnumerator();
             }
         }
     }
