@@ -14,7 +14,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
 {
     class ServerBasedMultiTermTerminologyProvider : AbstractMultiTermTerminologyProvider, IServerBasedTerminologyProvider
     {
-        private bool _connecting;
         public ServerBasedMultiTermTerminologyProvider(Uri terminologyProviderUri, TerminologyProviderCredential credentials) : base(terminologyProviderUri, credentials)
         {
         }
@@ -32,19 +31,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 return true;
             }
 
-            // This flag is read outside the lock, so a call made during another connect waits for
-            // that connect to finish and reuses it only when it succeeded with the same credentials.
-            if (_connecting)
-            {
-                lock (this)
-                {
-                    if (IsConnected && credential.Equals(TerminologyCredential))
-                    {
-                        return true;
-                    }
-                }
-            }
-
             string cookie = null;
             int userId = 0;
             int savedPrivs;
@@ -58,7 +44,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                     return true;
                 }
 
-                _connecting = true;
                 // Any earlier session is logged out and its state dropped before the new login, so
                 // a change of credentials never mixes two sessions.
                 Disconnect();
@@ -125,14 +110,12 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
                 finally
                 {
                     // These run even when login throws, so the connector, lazy termbase list and
-                    // credential always belong to the latest attempt, and _connecting is always
-                    // cleared.
+                    // credential always belong to the latest attempt.
                     _terminologyConnector = connector;
                     // PublicationOnly lets concurrent first reads each run LoadTermbases, keeping
                     // one result; an exception is not cached, so a later read retries.
                     _termbases = new Lazy<List<Termbase>>(LoadTermbases, LazyThreadSafetyMode.PublicationOnly);
                     TerminologyCredential = credential;
-                    _connecting = false;
                 } 
 
                 UserCookie = cookie;
