@@ -80,18 +80,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
                     return;
                 }
                 ReplaceWithParagraphUnitContent();
-                if (ParagraphUnitEndsAtEntity(paragraphUnitEndsAt, entityPosition))
-                {
-                    _drawingWriterContext.MoveToNextDrawingTextParagraphUnit();
-                }
-                return;
             }
 
             if (ParagraphUnitEndsAtEntity(paragraphUnitEndsAt, entityPosition))
             {
                 // Advancing only at the end entity keeps the block current while its inner
-                // entities are consumed. When start and end are the same position, the start
-                // branch advances the block itself before returning.
+                // entities are consumed. When start and end are the same position, the block
+                // advances here right after its content is written.
                 _drawingWriterContext.MoveToNextDrawingTextParagraphUnit();
             }
         }
