@@ -46,17 +46,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Notifications
             graphics.Dispose();
             brush.Dispose();
 
-            // Icon.FromHandle does not take ownership of the HICON, so a copy is returned and
-            // the original handle is destroyed here.
-            var iconHandle = bitmap.GetHicon();
-            var handleIcon = Icon.FromHandle(iconHandle);
-            var iconResult = (Icon)handleIcon.Clone();
-            handleIcon.Dispose();
-            DestroyIcon(iconHandle);
-            return iconResult;
+            return Services.ResourceService.ToIcon(bitmap);
         }
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(System.IntPtr handle);
     }
 }

@@ -33,7 +33,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
         [DllImport("user32.dll", SetLastError = true)]
         private static extern bool DestroyIcon(IntPtr hIcon);
 
-        private static Icon ToIcon(Bitmap bmp)
+        internal static Icon ToIcon(Bitmap bmp)
         {
             // GetHicon creates a native icon handle that Icon.FromHandle does not take
             // ownership of, so a clone that owns its own copy is returned and, as per docs,
