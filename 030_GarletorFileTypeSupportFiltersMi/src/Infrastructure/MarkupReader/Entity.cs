@@ -300,8 +300,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
             if (attributeIndex >= 0 && attributeIndex < Tokens.Count)
             {
                 //Look for the first attribute value token (only the first!!!) after the clean attr token 
-                Token attributeValueToken = Tokens.Skip(attributeIndex).FirstOrDefault(t => t.Type == TokenType.AttributeValueToken && t.Text.Equals(attr.Value, StringComparison.Ordinal));
-                int attributeValueIndex = Tokens.IndexOf(attributeValueToken, attributeIndex);
+                int attributeValueIndex = Tokens.FindIndex(attributeIndex, t => t.Type == TokenType.AttributeValueToken && t.Text.Equals(attr.Value, StringComparison.Ordinal));
 
                 if(attributeValueIndex >= 0 && attributeValueIndex < Tokens.Count)
                 {
