@@ -85,13 +85,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 
                 var insertEntity = tableDefinition.FirstOrDefault(x => x.Position == endLocation);
                 var endOfTableIndex = tableDefinition.IndexOf(insertEntity);
-                if (endOfTableIndex >= 0 && paragraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey"))
-                {
-                    tableDefinition.RemoveAt(endOfTableIndex);
-                }
                 if (endOfTableIndex < 0)
                 {
                     return;
+                }
+                if (paragraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey"))
+                {
+                    tableDefinition.RemoveAt(endOfTableIndex);
                 }
                 // Inserting at the found index puts the inner entity just before the end-location
                 // entity, or in its place when that entity was removed above.
