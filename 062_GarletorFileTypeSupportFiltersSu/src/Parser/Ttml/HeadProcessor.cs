@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using System.Xml;
 
 namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
@@ -128,9 +126,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             {
                 // The referenced style has to be stored before the layout is read, or the indexer
                 // throws KeyNotFoundException.
-                // Later ids take precedence, so they are merged first.
-                foreach (var styleId in Enumerable.Reverse(resultOfStyle.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)))
-                    regionAttributes.Union(_ttmlParserContext.StyleAttributesByStyleId[styleId]);
+                _ttmlParserContext.UnionStyles(regionAttributes, resultOfStyle);
             }
         }
         /// <summary>

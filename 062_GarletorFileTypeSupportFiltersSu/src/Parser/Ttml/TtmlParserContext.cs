@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using Garletor.FileTypeSupport.Framework.Formatting;
@@ -111,6 +112,16 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             }
         }
 
+        /// <summary>
+        /// Merges the styles that a style attribute lists into target. The attribute may list
+        /// several ids; later ids take precedence, so they are merged first.
+        /// </summary>
+        public void UnionStyles(AttributesModel target, string styleIds)
+        {
+            foreach (var id in Enumerable.Reverse(styleIds.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)))
+                target.Union(StyleAttributesByStyleId[id]);
+        }
+
         private void SetCurrentAttributesModel(AttributesModel inlineNodeAttributes, bool isSpan)
         {
             var styleAttributes = new AttributesModel();
@@ -118,12 +129,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             var styleId = _xmlReader.GetAttribute("style");
             // Throws KeyNotFoundException if the style or region id was never registered, so
             // styles and regions must be read before content that refers to them.
-            if (styleId != null)
-            {
-                // A style attribute may list several ids; later ids take precedence over earlier ones.
-                foreach (var id in styleId.Split(new[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
-                    styleAttributes = new AttributesModel().Union(StyleAttributesByStyleId[id]).Union(styleAttributes);
-            }
+            if (styleId != null) UnionStyles(styleAttributes, styleId);
             var regionId = _xmlReader.GetAttribute("region");
             if (regionId != null) regionAttributes = RegionAttributesByRegionId[regionId];
 
