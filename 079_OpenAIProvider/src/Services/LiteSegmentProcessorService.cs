@@ -15,7 +15,6 @@ namespace OpenAI.Provider.Services
     public class LiteSegmentProcessorService
     {
         private int termbaseIndex;
-        private Segment currentSegment;
         public Segment ProcessSegment(ComparisonResult comparisonResult, string segmentNumber, List<TermEntry> termEntries, List<LiteTagMapping> tagMappings)
         {
             // Term markup numbering restarts at 1 for each processed segment.
@@ -26,7 +25,6 @@ namespace OpenAI.Provider.Services
         private Segment CreateSegment(IEnumerable<ComparisonUnit> comparisonUnits, string segmentNumber, List<TermEntry> termEntries, List<LiteTagMapping> tagMappings)
         {
             Segment result = new Segment(segmentNumber);
-            currentSegment = result;
             // The stack holds the open containers (revisions, tag pairs, locked content); the
             // segment itself is the base when it is empty.
             Stack<MarkupDataContainer> containers = new Stack<MarkupDataContainer>();
@@ -44,17 +42,17 @@ namespace OpenAI.Provider.Services
                             containers.Pop();
                             current = containers.Count > 0 ? containers.Peek() : result;
                         }
-                        IterateSections(unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
+                        IterateSections(result, unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
                         break;
 
                     case ComparisonUnit.ComparisonType.OnlyInFirst:
                         current = EnsureRevisionContainer(result, containers, current, RevisionType.Delete);
-                        IterateSections(unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
+                        IterateSections(result, unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
                         break;
 
                     case ComparisonUnit.ComparisonType.OnlyInSecond:
                         current = EnsureRevisionContainer(result, containers, current, RevisionType.Insert);
-                        IterateSections(unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
+                        IterateSections(result, unit.Sections, containers, ref current, termEntries, ref index, tagMappings);
                         break;
                 }
             }
@@ -84,7 +82,7 @@ namespace OpenAI.Provider.Services
             return current;
         }
 
-        private void IterateSections(List<Section> sections, Stack<MarkupDataContainer> containers, ref MarkupDataContainer current, List<TermEntry> termEntries, ref int index, List<LiteTagMapping> tagMappings)
+        private void IterateSections(Segment result, List<Section> sections, Stack<MarkupDataContainer> containers, ref MarkupDataContainer current, List<TermEntry> termEntries, ref int index, List<LiteTagMapping> tagMappings)
         {
             // Adjacent text sections are merged so term markup sees whole runs, and is flushed
             // before each tag and at the end.
@@ -124,7 +122,7 @@ namespace OpenAI.Provider.Services
                             {
                                 containers.Pop();
                                 // Popping the last container falls back to the segment.
-                                current = containers.Count > 0 ? containers.Peek() : currentSegment;
+                                current = containers.Count > 0 ? containers.Peek() : result;
                             }
                         }
                     }
@@ -146,7 +144,7 @@ namespace OpenAI.Provider.Services
                             if (current is LockedContentContainer)
                             {
                                 containers.Pop();
-                                current = containers.Count > 0 ? containers.Peek() : currentSegment;
+                                current = containers.Count > 0 ? containers.Peek() : result;
                             }
                         }
                     }
