@@ -68,13 +68,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 				return "\"" + mainEntryFieldText + ":" + subEntryFieldText + "\" \\y \":" + secondHeadingText + "\" ";
 			}
 
-			// The remaining combination, no sub-entry with both headings, is handled here.
-			if (string.IsNullOrEmpty(subEntryFieldText) || (!string.IsNullOrEmpty(firstHeadingText) && !string.IsNullOrWhiteSpace(secondHeadingText)))
-			{
-				return "\"" + mainEntryFieldText + "\" \\y \"" + firstHeadingText + ":" + secondHeadingText + "\" ";
-			}
-
-			return string.Empty;
+			// The remaining combination, no sub-entry with both headings.
+			return "\"" + mainEntryFieldText + "\" \\y \"" + firstHeadingText + ":" + secondHeadingText + "\" ";
 		}
 
 		public List<IParagraphUnit> GetEntryFields(IEnumerable<IParagraphUnit> paragraphUnits)
