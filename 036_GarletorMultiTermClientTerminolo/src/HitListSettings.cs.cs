@@ -380,10 +380,10 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             _serial = new XmlDocument();
             _serial.LoadXml(xml);
 
-            (TranslationColor, TranslationFont) = DeserializeColorAndFont("Translation", TranslationColor);
-            (TermColor, TermFont) = DeserializeColorAndFont("Term", TermColor);
-            (TermbaseColor, TermbaseFont) = DeserializeColorAndFont("Termbase", TermbaseColor);
-            (FieldColor, FieldFont) = DeserializeColorAndFont("Field", FieldColor);
+            (TranslationColor, TranslationFont) = DeserializeColorAndFont("Translation", TranslationColor, TranslationFont);
+            (TermColor, TermFont) = DeserializeColorAndFont("Term", TermColor, TermFont);
+            (TermbaseColor, TermbaseFont) = DeserializeColorAndFont("Termbase", TermbaseColor, TermbaseFont);
+            (FieldColor, FieldFont) = DeserializeColorAndFont("Field", FieldColor, FieldFont);
 
             ExpandFields = DeSerialiseFlag("ExpandFields");
             ShowPlusMinus = DeSerialiseFlag("ShowPlusMinus");
@@ -397,13 +397,13 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             DeSerialiseDisplayFieldSettings();
         }
 
-        private (Color color, Font font) DeserializeColorAndFont(string name, Color fallback)
+        private (Color color, Font font) DeserializeColorAndFont(string name, Color fallback, Font fallbackFont)
         {
             XmlElement node = (XmlElement)_serial.SelectSingleNode("//Font[@name=\"" + SecurityElement.Escape(name) + "\"]");
-            // A missing element keeps the colour passed in.
+            // A missing element keeps the colour and font passed in.
             if (null == node)
             {
-                return (fallback, CurrentFont(name));
+                return (fallback, fallbackFont);
             }
 
             int colourValue = Convert.ToInt32(node.Attributes["colour"].Value);
@@ -411,17 +411,6 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             Font font = DeserializeFont(node);
 
             return (color, font);
-        }
-
-        private Font CurrentFont(string name)
-        {
-            switch (name)
-            {
-                case "Translation": return TranslationFont;
-                case "Term": return TermFont;
-                case "Termbase": return TermbaseFont;
-                default: return FieldFont;
-            }
         }
 
         private static Font DeserializeFont(XmlNode node)
