@@ -307,7 +307,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 		void IPlugin.Rollback()
 		{
 			if (Directory.Exists(mediaFolder))
-				Directory.Delete(mediaFolder);
+				Directory.Delete(mediaFolder, true);
 			if (ConversionDefinition != null
 				&& ConversionDefinition.InputFileName != null)
 			{
