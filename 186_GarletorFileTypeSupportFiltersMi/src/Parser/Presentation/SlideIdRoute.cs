@@ -26,7 +26,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Pre
     public bool CanHandle(MarkupReader.Entity entity)
     {
       // A sldId element outside presentation/sldIdLst is ignored.
-      if (!entity.LocalNameIs("sldId") || !_scopeContext.IsInScope("presentation", "sldIdLst"))
+      // End tags are skipped as well, so that each slide is recorded only once.
+      if (!entity.LocalNameIs("sldId") || !_scopeContext.IsInScope("presentation", "sldIdLst")
+          || entity.IsEndTag())
       {
         return false;
       }
