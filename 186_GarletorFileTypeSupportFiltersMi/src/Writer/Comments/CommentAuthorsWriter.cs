@@ -170,7 +170,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				"</p:ext>" +
 				"</p:extLst>" +
 				"</p:cmAuthor>", 
-				author.Id, author.Name, author.Initials, author.NewLastIndex, author.ColourIndex);
+				author.Id, author.Name.Replace("\"", "&quot;"), author.Initials.Replace("\"", "&quot;"), author.NewLastIndex, author.ColourIndex);
 			
 			return entity;
 		}
