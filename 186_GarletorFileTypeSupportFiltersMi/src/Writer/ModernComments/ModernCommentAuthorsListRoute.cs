@@ -51,8 +51,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Mod
             // Registering the author here means the same list cannot get the entry twice.
             _commentsWriterContext.AddCommentAuthor(studioAuthor);
             // The name fills both the name and userId attributes, and providerId is always "None".
-            // The values are inserted without XML escaping.
-            string authorEntity = string.Format("<p188:author id=\"{0}\" name=\"{1}\" initials=\"{2}\" userId=\"{1}\" providerId=\"None\"/>", studioAuthor.Id, studioAuthor.Name, studioAuthor.Initials);
+            // The processor has already escaped '&', '<' and '>' in the name and initials; their
+            // quotes are escaped here, as the values go into attributes.
+            string authorEntity = string.Format("<p188:author id=\"{0}\" name=\"{1}\" initials=\"{2}\" userId=\"{1}\" providerId=\"None\"/>", studioAuthor.Id, studioAuthor.Name.Replace("\"", "&quot;"), studioAuthor.Initials.Replace("\"", "&quot;"));
             _commentsWriterContext.MarkupWriter.Write(authorEntity);
         }
     }
