@@ -40,6 +40,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Tab
         /// <returns></returns>
         public bool CanHandle(Entity entity)
         {
+            // A paragraph start tag in a table cell is taken too, so each paragraph's first run is
+            // checked again.
+            if (IsParagraphStartTag(entity) && _scopeContext.HasSequenceInParents("txBody", "tc"))
+            {
+                return true;
+            }
+
             // Applies only to a run start tag whose parents include the p, txBody, tc sequence,
             // that is a run inside a paragraph of a table cell.
             if (!(IsInTableCellScope() && IsTextRunStartTag(entity)))
@@ -62,6 +69,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Tab
         /// <param name="entity"></param>
         public void Handle(Entity entity)
         {
+            if (IsParagraphStartTag(entity))
+            {
+                _tableWriterContext.TableParagraphPropertiesWasUpdated = false;
+                return;
+            }
+
             // For hidden tables an empty pPr is written before the run: right-aligned with rtl set
             // when the source language is bidirectional, otherwise left-aligned with rtl cleared.
             if (_tableWriterContext.IsHiddenTable)
@@ -76,13 +89,18 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Tab
                 }
             }
 
-            // Reset after every handled run, so the next paragraph's first run is checked again.
-            _tableWriterContext.TableParagraphPropertiesWasUpdated = false;
+            // Marked after the handled run, so later runs of the same paragraph get no second pPr.
+            _tableWriterContext.TableParagraphPropertiesWasUpdated = true;
         }
 
         private static bool IsTextRunStartTag(Entity entity)
         {
             return entity.LocalNameIs("r") && entity.IsStartTag();
+        }
+
+        private static bool IsParagraphStartTag(Entity entity)
+        {
+            return entity.LocalNameIs("p") && entity.IsStartTag();
         }
 
         private void BuildAndWriteParagraphPprEmptyTagEntity(string alignmentType, bool rtlValue)
