@@ -88,12 +88,12 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
                 // The indexer expects the id to exist in the old skeleton. GetOrAdd may return an
                 // existing equal definition, so the target id can differ from the source id.
                 var sourceDef = _sourceSkeleton.TagPairDefinitions[SkeletonCollectionKey.From(sourceTagDefinitionId)].Clone();
+                // The cloned definition still holds the old skeleton's formatting group id and
+                // must be remapped before it is matched against or added to the new skeleton.
+                CopyFormattingGroupIds(sourceDef);
                 var targetDef = _targetSkeleton.TagPairDefinitions.GetOrAdd(sourceDef);
                 targetTagPair.TagPairDefinitionId = targetDef.Id;
                 _copiedTagDefininionIDs.Add(sourceTagDefinitionId, targetDef.Id);
-                // The cloned definition still holds the old skeleton's formatting group id and
-                // must be remapped before other code reads it.
-                CopyFormattingGroupIds(targetDef);
             }
         }
 
