@@ -145,6 +145,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 
             public override void VisitCommentContainer(CommentContainer commentContainer)
             {
+                VisitCommentMarker(commentContainer);
             }
 
             public override void VisitLockedContentContainer(LockedContentContainer lockedContentContainer)
@@ -152,11 +153,11 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
             }
 
             /// <summary>
-            /// Empty override, so revision content is left out of the string when reached by normal
-            /// visiting.
+            /// Writes revision content with its revision markers when reached by normal visiting.
             /// </summary>
             public override void VisitRevisionContainer(RevisionContainer revisionContainer)
             {
+                VisitRevisionMarker(revisionContainer);
             }
 
             public override void VisitFeedbackContainer(FeedbackContainer feedbackContainer)
