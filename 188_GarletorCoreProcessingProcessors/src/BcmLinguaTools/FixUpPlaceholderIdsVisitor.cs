@@ -46,9 +46,10 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmLinguaTools
             PlaceholderTag sourceTag = null;
             var correspondingTagPair = _correspondingTagPairsStack.Peek();
             // The search resumes after the previous hit and the advanced position is pushed back.
-            // Source placeholders are therefore used in order, and once a search fails the
-            // position stays at the end, so later placeholders in the same pair are not found.
+            // Source placeholders are therefore used in order, and a failed search leaves the
+            // position where it was.
             var start = _currentSourceIndexStack.Pop();
+            var initialStart = start;
             while (start < correspondingTagPair.Count)
             {
                 sourceTag = correspondingTagPair[start++] as PlaceholderTag;
@@ -59,7 +60,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmLinguaTools
                 }
             }
 
-            _currentSourceIndexStack.Push(start);
+            _currentSourceIndexStack.Push(found ? start : initialStart);
 
             if (found)
             {
