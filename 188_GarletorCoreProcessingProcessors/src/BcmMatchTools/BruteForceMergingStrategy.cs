@@ -178,11 +178,11 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmMatchTools
                     refMatchablesEndIdx = _newData.Matchables[newMatchablesEndIdx].Match;
                 }
 
-                // An empty range on either side ends the whole enumeration, not just this range.
+                // An empty range on either side skips only this range.
                 if (newMatchablesEndIdx - newMatchablesStartIdx < 1 || refMatchablesEndIdx - refMatchablesStartIdx < 1)
                 {
                     // no reference range - leave this range for context matching
-                    yield break;
+                    continue;
                 }
 
                 yield return new UnmatchedRange(new Pair<int, int>(newMatchablesStartIdx, newMatchablesEndIdx), new Pair<int, int>(refMatchablesStartIdx, refMatchablesEndIdx));
