@@ -187,10 +187,11 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
 				            _tagPairIdMap[AsTagPair(x).StartTagProperties.TagId] == tagPair.StartTagProperties.TagId) as
 		            ITagPair;
 
-				// The clone replaces only the local reference, so children are then visited from
-				// the new source copy.
+				// The matching source formatting is copied onto this tag pair, whose own children
+				// are then visited.
 				if (matchingSource != null && matchingSource.StartTagProperties.Formatting != null) {
-					tagPair = matchingSource.Clone() as TagPair;
+					tagPair.StartTagProperties.Formatting = matchingSource.StartTagProperties.Formatting.Clone() as
+						Garletor.FileTypeSupport.Framework.Formatting.IFormattingGroup;
 				}
 
                 // search for locked contents that may have formatting information applied to it in the new source
