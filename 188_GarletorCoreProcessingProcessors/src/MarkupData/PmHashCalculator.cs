@@ -186,7 +186,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
                     _hashText.Append(" StartComntMrkr ");
                     _hashText.Append("SGC");
                     _hashText.Append(':');
-                    AppendComments(marker.Comments.Comments);
+                    AppendComments(marker.Comments?.Comments);
                     count++;
                 }
                 // The loop stops at the first parent that is not IAbstractMarkupData.
