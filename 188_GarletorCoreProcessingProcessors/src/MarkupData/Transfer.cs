@@ -263,13 +263,6 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
 					continue;
 				}
 
-				// The overwrite handler may have accepted a target that has content, so it is
-				// emptied before the old target is copied in.
-				if (!IsTargetEmpty(newSp))
-				{
-					ClearTarget(newSp);
-				}
-
 				i = TransferPuInternal(newPu, i, newSp, oldSp, alreadyFoundTags);
 				i++;
 			}
@@ -329,10 +322,10 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
 					var indexInParent = mergedWith.IndexInParent;
 					mergesInParagraphs += SegmentTransferHelper.MergeSegmentsInParagraphUnit(mergedWith, numberOfMerges);
 					// The merge changed the new segment, so the checks run again, and the target
-					// is copied only when the whole old and new pairs print the same.
+					// is copied only when the old and new sources compare equal under the settings.
 					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings))
 					{
-						if (oldSp.ToString() == newSp.ToString())
+						if (Comparer.Compare(oldSp.Source, newSp.Source, Settings))
 						{
 							TransferSegmentPair(oldSp, newSp);
 						}
@@ -473,6 +466,13 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
 
 		private void TransferSegmentPair(ISegmentPair oldSp, ISegmentPair newSp)
 		{
+			// The overwrite handler may have accepted a target that has content, so it is
+			// emptied before the old target is copied in.
+			if (!IsTargetEmpty(newSp))
+			{
+				ClearTarget(newSp);
+			}
+
 			var transfererMD = new MarkupDataTransferer(ItemFactory, Settings);
 			transfererMD.TransferSegment(oldSp, newSp);
 			TransferredSegments++;
