@@ -197,9 +197,9 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
                     refMatchablesEndIdx = _newData.Matchables[newMatchablesEndIdx].Match;
                 }
 
-                // An empty range on either side ends the whole enumeration, not just this gap.
+                // An empty range on either side skips this gap only; later gaps are still searched.
                 if (newMatchablesEndIdx - newMatchablesStartIdx < 1 || refMatchablesEndIdx - refMatchablesStartIdx < 1)
-                    break;
+                    continue;
 
                 yield return new UnmatchedRange(
                     new Pair<int, int>(newMatchablesStartIdx, newMatchablesEndIdx),
