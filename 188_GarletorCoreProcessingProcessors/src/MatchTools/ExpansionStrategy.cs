@@ -69,6 +69,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
             for (i = 1; newIndex - i >= 0 
                          && oldIndex - i >= 0
                          && _newData.Matchables[newIndex - i].Match == -1
+                         && (!StrictDuplicateMatching || !_oldData.Matchables[oldIndex - i].IsMatched())
                          && _newData.Matchables[newIndex - i].Hash == _oldData.Matchables[oldIndex - i].Hash
                          && (ExpandAcrossOldSegmentContent || !ExpandAcrossOldSegmentContent && !_oldData.Matchables[oldIndex - i].IsSegment()); i++)
             {
@@ -85,6 +86,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
             for (i = 1; i + newIndex < _newData.Matchables.Count
                         && i + oldIndex < _oldData.Matchables.Count
                         && _newData.Matchables[i + newIndex].Match == -1
+                        && (!StrictDuplicateMatching || !_oldData.Matchables[i + oldIndex].IsMatched())
                         && _newData.Matchables[i + newIndex].Hash == _oldData.Matchables[i + oldIndex].Hash
                         && (ExpandAcrossOldSegmentContent || !ExpandAcrossOldSegmentContent && !_oldData.Matchables[oldIndex + i].IsSegment()) ; i++)
             {
