@@ -89,7 +89,8 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
                     _oldData.UseItem(oldEquivalentIndex, _oldData.Matchables[oldEquivalentIndex].Hash);
                     break;
                 }
-            } while (oldText.EndsWith(sb.ToString()) && mergeSegments < MergingDepth + 1 && newUnmatchedIndex - mergeSize >= 0);
+            } while (oldText.EndsWith(sb.ToString()) && mergeSegments < MergingDepth + 1 && newUnmatchedIndex - mergeSize >= 0 &&
+                     !_newData.Matchables[newUnmatchedIndex - mergeSize].IsMatched());
         }
 
 		internal int TryForward()
@@ -157,7 +158,8 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
                     break;
                 }
             } while (oldText.StartsWith(sb.ToString()) && mergeSegments < MergingDepth + 1 &&
-                     newUnmatchedIndex + mergeSize < _newData.Matchables.Count);
+                     newUnmatchedIndex + mergeSize < _newData.Matchables.Count &&
+                     !_newData.Matchables[newUnmatchedIndex + mergeSize].IsMatched());
         }
 
         /// <summary>
