@@ -32,6 +32,8 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch
         /// continues numbering where the previous one stopped.
         /// </summary>
         private long _segmentIdToStartFrom = 1;
+
+        private bool _matchablesInitialized;
         
         public PerfectMatcherBcm(IPartialBcmSerializer partialBcmSerializerOriginal, IPartialBcmSerializer partialBcmSerializerNew, PerfectMatchSettings settings)
         {
@@ -134,8 +136,12 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch
         {
             // Both sides are fully loaded before any strategy runs, because strategies read and
             // mark both lists.
-            InitializeMatchablesOld(OriginalContent, partialFileSerializerOriginal);
-            InitializeMatchablesNew(newContent, partialFileSerializerNew);
+            if (!_matchablesInitialized)
+            {
+                InitializeMatchablesOld(OriginalContent, partialFileSerializerOriginal);
+                InitializeMatchablesNew(newContent, partialFileSerializerNew);
+                _matchablesInitialized = true;
+            }
 
             var matchedTotal = 0;
             var matchedAtCurrentIteration = 0;
