@@ -26,10 +26,10 @@ namespace Garletor.BestMatchService.Common.Account.Icon
 
                 var stringSize = image1.MeasureString(initial, stringFormat);
 
-                // Centring offset is multiplied by the DPI factor, so at factors other than 1 the
-                // text is not centred exactly; Floor truncates toward the top-left.
-                var offsetVertical = (int)Math.Floor(((image.Height - stringSize.Height) / 2d) * dpi.Height);
-                var offsetHorizontal = (int)Math.Floor(((image.Width - stringSize.Width) / 2d) * dpi.Width);
+                // Centring offset is in bitmap pixels, like the measured string size;
+                // Floor truncates toward the top-left.
+                var offsetVertical = (int)Math.Floor((image.Height - stringSize.Height) / 2d);
+                var offsetHorizontal = (int)Math.Floor((image.Width - stringSize.Width) / 2d);
 
                 using (var solidBrush = new SolidBrush(Color.White))
                     image1.DrawString(initial, stringFormat, solidBrush, offsetHorizontal, offsetVertical);
