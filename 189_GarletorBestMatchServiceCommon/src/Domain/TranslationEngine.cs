@@ -62,9 +62,8 @@ namespace Garletor.BestMatchService.Common.Domain
         {
             // if no matching source language the original one should be used
             var matchingSourceLanguage = engineContract.MatchingSourceLanguage ?? engineContract.EngineSourceLanguage;
-            // When MatchingTargetLanguages is null the target stays empty and the engine target is
-            // not used.
-            var matchingTargetLanguage = string.Empty;
+            // When MatchingTargetLanguages is null the engine target is used.
+            var matchingTargetLanguage = engineContract.EngineTargetLanguage;
 
             // if no matching target language the original one should be used
             if (engineContract.MatchingTargetLanguages != null)
