@@ -9,18 +9,19 @@ namespace Garletor.FileTypeSupport.Filters.Visio.QuickInsert
         protected const string FiltersResourceAssemblyName = "Garletor.FileTypeSupport.Filters.Resources";
 
         /// <summary>
-        /// BuildQuickTags enumerates this twice, once in the loop and once for the returned list,
-        /// so it must yield the same tags each time it is read.
+        /// BuildQuickTags enumerates this once and adds each tag to the default bidi quick tags
+        /// that it returns.
         /// </summary>
         protected abstract System.Collections.Generic.IEnumerable<IQuickTag> CustomQuickTags { get; }
 
         public System.Collections.Generic.IList<IQuickTag> BuildQuickTags()
         {
+            var defaultQuickTags = CreateDefaultBidiQuickTags();
             foreach (var quickTag in CustomQuickTags)
             {
-                CreateDefaultBidiQuickTags().Add(quickTag);
+                defaultQuickTags.Add(quickTag);
             }
-            return CustomQuickTags.ToList();
+            return defaultQuickTags.ToList();
         }
     }
 }
