@@ -50,12 +50,12 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser
                 return;
             }
 
-            // FirstOrDefault yields null when no reviewer matches the annotation's ReviewerID, and
-            // the Name access below reads from that result.
+            // FirstOrDefault yields null when no reviewer matches the annotation's ReviewerID; the
+            // comment then has no author name.
             var reviewer = _commentsParserContext.Reviewers.FirstOrDefault(r => r.ReviewerID.Value == annotation.ReviewerID.Value);
             var studioComment = new Comment
             {
-                AuthorName = reviewer.Name.Value,
+                AuthorName = reviewer?.Name.Value,
                 Content = commentContent,
                 CorrespondingPageId = Convert.ToInt32(_parserContext.CurrentPageId, System.Globalization.CultureInfo.InvariantCulture),
                 Date = annotation.EditDate.Value != DateTime.MinValue ? annotation.EditDate.Value : annotation.Date.Value
