@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser
 
         public void VisitTagPair(ITagPair tagPair)
         {
-            
+            VisitChildren(tagPair);
         }
 
         public void VisitPlaceholderTag(IPlaceholderTag tag)
