@@ -178,12 +178,13 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Common
 
 
         /// <summary>
-        /// Only the read position is reset; _fallbackAssigned stays set, so Remaining then reports
-        /// the whole replacement again.
+        /// The read position is reset and _fallbackAssigned is cleared, so Remaining then reports
+        /// zero.
         /// </summary>
         public override void Reset()
         {
             _current = 0;
+            _fallbackAssigned = false;
         }
     }
 
