@@ -251,7 +251,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Common
 
 			if (fontSize.EndsWith("px", System.StringComparison.Ordinal))
 			{
-				return float.TryParse(fontSize.Substring(0, fontSize.Length - 2), out parsedFontSize);
+				var parsedPixels = float.TryParse(fontSize.Substring(0, fontSize.Length - 2), out parsedFontSize);
+				parsedFontSize = parsedFontSize*0.75f;
+				return parsedPixels;
 			}
 
 			if (fontSize.EndsWith("pt", System.StringComparison.Ordinal))
@@ -259,8 +261,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Common
 				float fontSizeInPoints;
 				if (float.TryParse(fontSize.Substring(0, fontSize.Length - 2), out fontSizeInPoints))
 				{
-					// For example, "16pt" becomes 12.
-					parsedFontSize = fontSizeInPoints*0.75f;
+					// For example, "16pt" stays 16.
+					parsedFontSize = fontSizeInPoints;
 					return true;
 				}
 
