@@ -87,6 +87,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure
 		//the most recently defined value must be used and be inherited by subsequent nodes.
 		public bool XmlSpacePreserveExistsInGroupElement { get; set; }
 
+		// The group start and group end consumers are separate objects, so the values of the enclosing groups are kept here.
+		public Stack<bool> XmlSpacePreserveInEnclosingGroups { get; } = new Stack<bool>();
+
 		public bool XmlSpacePreserveExistsInFileElement { get; set; }
 
 		public bool XmlSpacePreserveExistsInTransUnitElement { get; set; }

@@ -23,9 +23,11 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Parser
 		{
 			if (message.NodeType == XmlNodeType.Element)
 			{
-				// Each group start overwrites the flag and each group end clears it, so after a
-				// nested group closes, the outer group's xml:space setting is no longer reflected.
-				Context.XmlSpacePreserveExistsInGroupElement = new XmlSpacePreserveAttributeFinder().FindIn(message);
+				// Each group start records the enclosing value and each group end restores it, so
+				// the outer group's xml:space setting still applies after a nested group closes.
+				var enclosingXmlSpacePreserve = Context.XmlSpacePreserveExistsInGroupElement;
+				Context.XmlSpacePreserveInEnclosingGroups.Push(enclosingXmlSpacePreserve);
+				Context.XmlSpacePreserveExistsInGroupElement = enclosingXmlSpacePreserve || new XmlSpacePreserveAttributeFinder().FindIn(message);
 				
 				var cssStyleValue = new AttributeFinder(message).Value("css-style");
 				// A group without css-style still pushes an empty list, so every start element has
@@ -38,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Parser
 			}
 			else if (message.NodeType == XmlNodeType.EndElement)
 			{
-				Context.XmlSpacePreserveExistsInGroupElement = false;
+				Context.XmlSpacePreserveExistsInGroupElement = Context.XmlSpacePreserveInEnclosingGroups.Count > 0 && Context.XmlSpacePreserveInEnclosingGroups.Pop();
 				Builder.ContainersContext.XliffInheritedFormatting.Pop();
 			}
 		}
