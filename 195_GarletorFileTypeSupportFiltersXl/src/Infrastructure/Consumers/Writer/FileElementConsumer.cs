@@ -74,7 +74,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.Consumers.Writer
         private void WriteTargetAttributeLanguage(XmlNodeParsed message)
         {
             var attributeValue = GetTargetLanguage();
-            _writer.WriteAttributeString(message.Prefix, "target-language", message.NamespaceURI, attributeValue);
+            _writer.WriteAttributeString("target-language", attributeValue);
         }
 
         private string GetTargetLanguage()
