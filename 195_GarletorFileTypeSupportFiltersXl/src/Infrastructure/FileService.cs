@@ -99,7 +99,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure
 
 		public Stream WritePreview(string outputFilePath)
 		{
-			return File.OpenWrite(outputFilePath);
+			return File.Create(outputFilePath);
 		}
 	}
 }
