@@ -33,10 +33,10 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 
 					if (item.TargetSegment != null)
 					{
+						var targetIndex = item.TargetSegment.IndexInParent;
 						item.TargetSegment.RemoveFromParent();
-						// Target content is appended at the end, not at the segment's former
-						// position.
-						item.TargetSegment.MoveAllItemsTo(paragraphUnit.Target);
+						// Target content is placed at the segment's former position.
+						item.TargetSegment.MoveAllItemsTo(paragraphUnit.Target, targetIndex);
 					}
 				});
 		}
@@ -57,9 +57,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 		internal bool IsTargetEmpty(IParagraph target)
 		{
 			int emptyItems = 0;
-			// Counts all nested items but only loops over top-level ones, so any nesting usually
-			// makes this return false.
-			int count = target.AllSubItems.Count();
+			// Counts and loops over top-level items only.
+			int count = target.Count;
 
 			foreach (var item in target)
 			{
