@@ -82,7 +82,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 			var initialIndex = previousSegmentPosition + 1;
 			// When the end item is itself a segment it is excluded from the range; any other item
 			// at that index is counted as content between.
-			var endingIndex = paragraph[currentSegmentIndex] is ISegment ? currentSegmentIndex : currentSegmentIndex + 1;
+			// A negative end index means there is no end item, so nothing lies between.
+			var endingIndex = currentSegmentIndex < 0 ? 0 : (paragraph[currentSegmentIndex] is ISegment ? currentSegmentIndex : currentSegmentIndex + 1);
 
 			if (previousSegmentPosition != -1)
 				previousSegment = paragraph[previousSegmentPosition] as ISegment;
