@@ -151,7 +151,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 				return new SegmentMarkerId
 				{
 					Value = id.Substring(index + 1),
-					Type = id.Substring(0, index)
+					Type = index >= 0 ? id.Substring(0, index) : string.Empty
 				};
 			}
 
