@@ -52,6 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.ParserMessages
 			Name = reader.Name;
 			LocalName = reader.LocalName;
 			Prefix = reader.Prefix;
+			NamespaceURI = reader.NamespaceURI;
 			Value = reader.Value;
 			Depth = reader.Depth;
 			AttributeCount = reader.AttributeCount;
