@@ -430,7 +430,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Preview.Parsing
 				XmlNodeAttributeParsed attributeParsed = new XmlNodeAttributeParsed(reader);
 				if (attributeParsed.Name == "mid")
 				{
-					index = Int32.Parse(attributeParsed.Value);
+					Int32.TryParse(attributeParsed.Value, out index);
 				}
 				if (attributeParsed.Name == "mtype")
 				{
