@@ -48,12 +48,17 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.SettingsTemplate
                 ExportTermbases(bundle, termbaseSettingsManager.Settings.Where(s => s.IsOpen));
                 ExportActiveTermbase(bundle, termbaseSettingsManager.ActiveTermbase);
 
-                SaveSettings(bundle, outputPath);
-
-                ActivityBar.HideActivityBar();
-                // The main window is re-enabled through Win32 after the activity bar hides.
-                EnableWindow(this.Window.NativeWindow.Handle, true);
-                Notify.Message("");
+                try
+                {
+                    SaveSettings(bundle, outputPath);
+                }
+                finally
+                {
+                    ActivityBar.HideActivityBar();
+                    // The main window is re-enabled through Win32 after the activity bar hides.
+                    EnableWindow(this.Window.NativeWindow.Handle, true);
+                    Notify.Message("");
+                }
             }
         }
 
