@@ -76,6 +76,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard
                         // mid-edit.
                         if (ContextCancelRequest())
                         {
+                            isFinish = true;
                             return;
                         }
                         editedEntries[item.entryId.ToString()] = 0;
