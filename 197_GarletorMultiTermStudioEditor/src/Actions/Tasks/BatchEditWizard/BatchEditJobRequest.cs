@@ -76,6 +76,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard
                     {
                         if (ContextCancelRequest())
                         {
+                            isFinish = true;
                             return;
                         }
                         editedEntries[item.Id] = 0;
