@@ -7,6 +7,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
     {
         public ChangeFieldValueEditActionForm()
         {
+            InitializeComponent();
         }
 
         /// <summary>
