@@ -98,6 +98,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
                 }
                     node = newNode;
                     node.ImageIndex = node.SelectedImageIndex = SelectImageField(text);
+                    node.Tag = fieldLevel;
 
                     // Without entry-level write the Entry node is still added, but gets no field
                     // leaves.
@@ -115,7 +116,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
                             }
                             break;
                         case MtFieldLevel.mtTermLevel:
-                            if ((indexes.Count != 0) && (indexes[0].TermFields.Count != 0))
+                            if (indexes.Count != 0)
                             {
                                 fields = indexes[0].TermFields;
                             }
@@ -273,7 +274,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
 
             // While the fields tree is MenuBar, every leaf counts as chosen whatever its check
             // state.
-            if ((this._fieldsTreeView.BackColor == SystemColors.MenuBar || node.Checked) && node.Nodes.Count == 0)
+            if ((this._fieldsTreeView.BackColor == SystemColors.MenuBar || node.Checked) && node.Nodes.Count == 0 && node.Tag == null)
             {
                 existing.Add(node.Text);
             }
