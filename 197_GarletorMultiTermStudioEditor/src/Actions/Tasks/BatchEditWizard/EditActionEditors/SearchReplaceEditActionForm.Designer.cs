@@ -40,7 +40,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
             // 
             resources.ApplyResources(this.tableLayoutPanel, "tableLayoutPanel");
             this.tableLayoutPanel.Controls.Add(this._titleControl, 0, 0);
-            this.tableLayoutPanel.Controls.Add(this._editActionControl, 1, 0);
+            this.tableLayoutPanel.Controls.Add(this._editActionControl, 0, 1);
             this.tableLayoutPanel.Controls.Add(this._buttonPanel, 0, 2);
             this.tableLayoutPanel.Name = "tableLayoutPanel";
             // 
