@@ -302,8 +302,12 @@ namespace Garletor.MultiTerm.Studio.Editor
 			if (pass == 1)
 				return;
 
-			// Unlike the cancel handler, this one indexes _TermWindows without a range check, so a
-			// tab must be active when the save event arrives.
+			// As in the cancel handler, the active index is checked before _TermWindows is indexed.
+			if (_ActiveTermWindow >= _TermWindows.Count || _ActiveTermWindow < 0 || _TermWindows.Count == 0)
+			{
+				return;
+			}
+
 			TermViewPart viewPart = (TermViewPart)_TermWindows[_ActiveTermWindow].ViewPart;
 			if (viewPart.Term != null)
 			{
