@@ -458,7 +458,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Ribbons
             // one; changes to other termbases are ignored.
             if ((termbase == null) || ((_TermbaseService.ActiveTermbase != null) && (termbase.Id == _TermbaseService.ActiveTermbase.Id)))
             {
-                InitFilters(termbase);
+                InitFilters(termbase ?? _TermbaseService.ActiveTermbase);
             }
         }
 
