@@ -299,6 +299,8 @@ namespace Garletor.MultiTerm.Studio.Editor
             // the check and clears the active term.
             if (term != null)
             {
+                InitTermbaseService();
+
                 // Check whether deleted or pending for delete
                 if (!IsTermValid(term, true))
                     return;
