@@ -287,13 +287,13 @@ namespace Garletor.MultiTerm.Studio.Editor
    string doneText = ResourceLibrary.GetString("Create_Termbase_Done");
    Notify.Message(waitingText);
 
-   // Only local termbases are compared, and the path match is exact and case-sensitive. A matching
+   // Only local termbases are compared, and the path match ignores letter case. A matching
    // path stops creation before any file is moved.
    foreach (ITermbaseInfo ti in TermbaseInfos)
    {
     if (ti.Local)
     {
-     if (info.Path == ti.Path)
+     if (string.Equals(info.Path, ti.Path, StringComparison.OrdinalIgnoreCase))
      {
       // Termbase with same file name already exists
       string message = ResourceLibrary.GetString("Create_Termbase_Fail_Path_In_Use");
@@ -386,10 +386,13 @@ namespace Garletor.MultiTerm.Studio.Editor
    _Connector.RemoveTermbase(termbase.Information);
 
    // If we're closing the active one, clear it
-   _ActiveTermbase = null;
+   if (termbase.Equals(_ActiveTermbase))
+   {
+    _ActiveTermbase = null;
+   }
 
-   // This flag is set just before the activation check and is never cleared in this method. As a
-   // result the else branch always runs and no other termbase is activated here.
+   // This flag is set while listeners are notified of the close and is cleared before the
+   // activation check.
    _ClosingTermbases = true;
 
    // Notify the termbase closing.
@@ -405,12 +408,14 @@ namespace Garletor.MultiTerm.Studio.Editor
     TermbaseListChanged(_Termbases);
    }
 
+   _ClosingTermbases = false;
+
    // Activate another termbase
-   if (!_ClosingTermbases && _Termbases.Count > 0)
+   if (!_ClosingTermbases && _Termbases.Count > 0 && _ActiveTermbase == null)
    {
     ActivateTermbase(_Termbases[0]);
    }
-   else
+   else if (_ActiveTermbase == null)
    {
     _ActiveTermbase = null;
     _SearchResults = null;
