@@ -240,10 +240,11 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
                     {
                         // newSourceIndex stays null if no index label matches the term's index,
                         // and the Source.Label reads below would then throw.
+                        var oldSourceIndex = ActiveTermbase.Source;
                         ActiveTermbase.Source = newSourceIndex;
                         if (ActiveTerm.Index == ActiveTermbase.Target.Label)
                         {
-                            ActiveTermbase.Target = ActiveTermbase.Source;
+                            ActiveTermbase.Target = oldSourceIndex;
                         }
                     }
                 }
@@ -711,6 +712,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
 
             if (!VerifyEntries(ActiveEntry, entryList))
             {
+                TermUtilities.UnlockEntry(ActiveEntry, ActiveTermbase);
                 return false;
             }
 
