@@ -270,11 +270,12 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
                     }
                     else
                     {
+                        var oldSource = ActiveTermbase.Source;
                         ActiveTermbase.Source = sourceIndex;
 
                         if (ActiveTerm.Index == ActiveTermbase.Target.Label)
                         {
-                            ActiveTermbase.Target = ActiveTermbase.Source;
+                            ActiveTermbase.Target = oldSource;
                         }
                     }
                 }
@@ -569,7 +570,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
                 bool foundExportInTermbase = false;
                 foreach (IExportDefinition exportDefinition in activeTermbase.Termbase.ExportDefinitions)
                 {
-                    if (exportDefinition.Name == activeTermbase.ExportDefinition.Name)
+                    if (activeTermbase.ExportDefinition == null || exportDefinition.Name == activeTermbase.ExportDefinition.Name)
                     {
                         foundExportInTermbase = true;
                         break;
@@ -831,6 +832,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
             // merged into it.
             if (!VerifyEntries(ActiveEntry, entries))
             {
+                TermUtilities.UnlockEntry(ActiveEntry, ActiveTermbase);
                 return false;
             }
 
