@@ -182,7 +182,10 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 		public override void Refresh()
 		{
 			if (null == MultiTermServices.TermbaseService.ActiveTermbase)
+			{
+				_List.Clear();
 				return;
+			}
 
 			_List.Connector = MultiTermServices.TermbaseService.Connector;
 			// The list's settings are pushed back to the service on every refresh, keeping the
