@@ -86,7 +86,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 			bool layoutFound = false;
 			foreach (ILayoutDefinition l in activeTb.Termbase.LayoutDefinitions)
 			{
-				if (l.Name == activeTb.Layout.Name)
+				if (activeTb.Layout == null || l.Name == activeTb.Layout.Name)
 				{
 					layoutFound = true;
 					break;
