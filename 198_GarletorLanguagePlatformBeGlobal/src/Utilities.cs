@@ -289,6 +289,10 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity
                     return languageWithNeutralCultureMap[ci.Name];
                 }
             }
+            else
+            {
+                return neutralCI;
+            }
 
             // Null means no downgrade is known. Callers keep the original culture, as
             // CreateNeutralLanguagePair does with ??.
