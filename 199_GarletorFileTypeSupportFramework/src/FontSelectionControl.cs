@@ -48,10 +48,10 @@ namespace Garletor.FileTypeSupport.Framework.AdministrationUI
 		public void SetFontSizeProperty(string fontSize)
 		{
 			int fontSizeValue;
-			// Text that is not an integer keeps the previous size. Parsed values must lie within
-			// the designer range of 1 to 80, or NumericUpDown throws.
+			// Text that is not an integer, or an integer outside the control's range, keeps the
+			// previous size, since NumericUpDown throws for values outside its range.
 			var success = Int32.TryParse(fontSize, out fontSizeValue);
-			if (success)
+			if (success && fontSizeValue >= _fontSizeControl.Minimum && fontSizeValue <= _fontSizeControl.Maximum)
 			{
 				_fontSizeControl.Value = fontSizeValue;
 			}
