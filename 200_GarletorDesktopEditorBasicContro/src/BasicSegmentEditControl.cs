@@ -90,6 +90,10 @@ namespace Garletor.DesktopEditor.BasicControls
             // equal content therefore resolve to the same node.
             var idFinder = new ClonedMarkupDataNodeFinder(data);
             var node = _editControl.Document.RootContainer.Find(idFinder.IsItem, true);
+            if (node == null)
+            {
+                return null; // No matching node in the editor tree
+            }
             var contentNode = node as IAbstractContentNode;
             // A container node has no position of its own, so one of its boundary nodes is used.
             if (node != null && contentNode == null)
