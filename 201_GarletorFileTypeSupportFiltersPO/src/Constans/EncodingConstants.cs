@@ -13,8 +13,8 @@ namespace Garletor.FileTypeSupport.Filters.PO.Constans
         
         public const int Utf16CodePage = 1200;
         public const int Utf16BigEndianCodePage = 1201;
-        public const int Utf32BigEndianCodePage = 12000;
-        public const int Utf32CodePage = 12001;
+        public const int Utf32BigEndianCodePage = 12001;
+        public const int Utf32CodePage = 12000;
         public const int Utf7CodePage = 65000;
         public const int Utf8CodePage = 65001;
     }
