@@ -108,7 +108,7 @@ namespace Garletor.FileTypeSupport.Filters.PO.Preview
             // AllSubItems would change the sequence being iterated.
             foreach (var marker in revisionsMarkers.Where(marker => marker.Properties.RevisionType == RevisionType.Delete).ToList())
             {
-                segment.Remove(marker);
+                marker.RemoveFromParent();
             }
         }
 
