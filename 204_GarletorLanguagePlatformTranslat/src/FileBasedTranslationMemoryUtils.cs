@@ -13,16 +13,15 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <returns>The file access modes.</returns>
 		public static IList<TranslationMemoryFileAccessMode> GetAllAccessModes()
 		{
-			// A new list is built on each call, so callers may change it freely. Administrator is
-			// left out here, though GetDisplayName still names it.
+			// A new list is built on each call, so callers may change it freely.
 			List<TranslationMemoryFileAccessMode> accessModes = new List<TranslationMemoryFileAccessMode>(
 				new TranslationMemoryFileAccessMode[] {
 					TranslationMemoryFileAccessMode.ReadOnly,
 					TranslationMemoryFileAccessMode.ReadWrite,
 					TranslationMemoryFileAccessMode.Maintenance,
-					default(TranslationMemoryFileAccessMode)
+					TranslationMemoryFileAccessMode.Administrator
 				});
-			// Order is ReadOnly, ReadWrite, Maintenance, then the enum's default value.
+			// Order is ReadOnly, ReadWrite, Maintenance, then Administrator.
 			return accessModes;
 		}
 
