@@ -12,8 +12,8 @@ namespace Garletor.ProjectAutomation.FileBased.Internal.Adaptors
     {
         private readonly AbstractContentTask _task;
         /// <summary>
-        /// Set by any ContentChanged event and never reset, so it reports whether content changed
-        /// in this adapter's lifetime.
+        /// Set by any ContentChanged event and reset when each file completes, so it reports whether
+        /// the current file's content changed.
         /// </summary>
         private bool _isFileContentChanged;
 
@@ -48,7 +48,9 @@ namespace Garletor.ProjectAutomation.FileBased.Internal.Adaptors
 
         public override FileContentProcessingResult FileComplete(IExecutingTaskFile executingTaskFile, IMultiFileConverter multiFileConverter)
         {
-            return new FileContentProcessingResult(_isFileContentChanged);
+            var isFileContentChanged = _isFileContentChanged;
+            _isFileContentChanged = false;
+            return new FileContentProcessingResult(isFileContentChanged);
         }
 
         /// <summary>
