@@ -23,13 +23,19 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
         {
             // Unlocked stays false until the update and the refresh have both finished.
             _CatalogueService.Unlocked = false;
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            // Only the termbase service is attached.
-            catalogueObject.TermbaseService = _TermbaseService;
-            catalogueObject.Update(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
-            // Refresh so that updated objects show in the view.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+            try
+            {
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                // Only the termbase service is attached.
+                catalogueObject.TermbaseService = _TermbaseService;
+                catalogueObject.Update(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+                // Refresh so that updated objects show in the view.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
