@@ -40,11 +40,12 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Conditions
 
         private void SetState(tCatalogueObjectType type, TermbaseStatus termbase, List<ICatalogObject> items)
         {
-            // Without a termbase or a working connection the action is disabled and returns
-            // without calling UpdateValue.
+            // Without a termbase or a working connection the action is disabled and the value
+            // is refreshed before returning.
             if(termbase == null || !TermbaseUtilities.CheckTermbaseConnection(termbase, false))
             {
                 _CatalogueService.SetActionEnabled(GetType().ToString(), false);
+                UpdateValue();
                 return;
             }
             switch (type)
