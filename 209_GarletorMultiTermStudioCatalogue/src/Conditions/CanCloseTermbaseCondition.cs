@@ -51,6 +51,7 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Conditions
             if (termbase == null || !TermbaseUtilities.CheckTermbaseConnection(termbase, false))
             {
                 _CatalogueService.SetActionEnabled(GetType().ToString(), false);
+                UpdateValue();
                 return;
             }
 		    // This ignores the type and the items; only whether any termbase is open counts.
