@@ -39,11 +39,12 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Conditions
         {
           
             // A null items list leaves the previous flag untouched. A selection containing any
-            // default layout disables loading, whatever the termbase state, so it can re-enable a
-            // command that a read-only check turned off.
+            // default layout disables loading, and a read-only or disconnected termbase keeps it
+            // disabled.
             if (items != null)
             {
-                _CatalogueService.SetActionEnabled(GetType().ToString(), !IsDefaultLayout(items));
+                bool writable = termbase != null && TermbaseUtilities.CheckTermbaseConnection(termbase, false) && !termbase.IsReadOnly;
+                _CatalogueService.SetActionEnabled(GetType().ToString(), writable && !IsDefaultLayout(items));
                 UpdateValue();
             }
         }
