@@ -34,11 +34,11 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Conditions
 
         private void SetState(tCatalogueObjectType type, TermbaseStatus termbase, List<ICatalogObject> items)
         {
-            // This exit skips UpdateValue, so the visible state lags until another event refreshes
-            // it.
+            // This exit refreshes the value before returning, so the visible state stays current.
             if (termbase == null || !TermbaseUtilities.CheckTermbaseConnection(termbase, false))
             {
                 _CatalogueService.SetActionEnabled(GetType().ToString(), false);
+                UpdateValue();
                 return;
             }
             switch (type)
