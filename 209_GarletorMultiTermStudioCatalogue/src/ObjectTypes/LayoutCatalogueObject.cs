@@ -32,8 +32,8 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
             // Only the first selected item is used, so the list must hold at least one entry.
             LayoutDefinition layout = termbase.Termbase.LayoutDefinitions[items[0].Name];
 
-            // Whatever the usability, the layout becomes the active one after the switch,
-            // including when it is unusable or was opened for editing.
+            // Unless it is unusable, the layout becomes the active one after the switch,
+            // including when it was opened for editing.
             switch (layout.Usability)
             {
                 case mtObjectUsability.mtObjectUsabilityUnuseable:
@@ -46,7 +46,8 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
                     termbase.Layout = layout;
                     break;
             }
-            termbase.Layout = layout;
+            if (layout.Usability != mtObjectUsability.mtObjectUsabilityUnuseable)
+                termbase.Layout = layout;
         }
 
         public override void Add(TermbaseStatus termbase)
