@@ -90,7 +90,7 @@ internal static class StringExtensions
         var wordsList = new List<string>();
 
         char[] strChar = text.ToCharArray();
-        char[] wordChar = new char[1024];
+        char[] wordChar = new char[text.Length];
 
         var wordLength = 0;
         var textLength = 0;
