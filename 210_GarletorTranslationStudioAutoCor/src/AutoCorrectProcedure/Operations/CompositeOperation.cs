@@ -113,6 +113,10 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 			// The corrected leading words are joined back to the words of the replacement that the
 			// second pass did not cover.
 			string finalText = GetFinalText(result, otherResult);
+			if (finalText == null)
+			{
+				return null;
+			}
 
 			AutoCorrectOperationResult finalResult = new AutoCorrectOperationResult(finalText, result.StartOffset, result.EndOffset, result.KeepCursorPosition, result.KeepCursorDistance);
 
