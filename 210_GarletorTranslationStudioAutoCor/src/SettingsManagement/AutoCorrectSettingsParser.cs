@@ -21,8 +21,18 @@ namespace Garletor.TranslationStudio.AutoCorrect.SettingsManagement
         }
 
         var list = s.Split('\x02');
+        if (list.Length < 2)
+        {
+          continue;
+        }
+
         // The name must match a property of the model exactly after trimming.
         PropertyInfo p = settingsModel.GetType().GetProperty(list[0].Trim());
+        if (p == null)
+        {
+          continue;
+        }
+
         if (p.PropertyType == typeof(Dictionary<string, string>))
         {
           var dict = new Dictionary<string, string>();
@@ -40,8 +50,8 @@ namespace Garletor.TranslationStudio.AutoCorrect.SettingsManagement
             int idx = foo.IndexOf('\x0009');
             if (idx != -1) //there is a case when the tab character is missing and exception is thrown;
             {
-              // A repeated key throws and stops the whole parse.
-              dict.Add(foo.Substring(0, idx), foo.Substring(idx + 1, foo.Length - idx - 1));
+              // A repeated key keeps the value from its last line.
+              dict[foo.Substring(0, idx)] = foo.Substring(idx + 1, foo.Length - idx - 1);
             }
           }
 
