@@ -46,7 +46,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.ContentExtrac
             switch (colorElement.LocalName)
             {
                 case "sysClr":
-                    colorHexa = colorElement.GetAttribute("lastClr", string.Empty);
+                    colorHexa = colorElement.GetAttributes().FirstOrDefault(a => a.LocalName == "lastClr" && string.IsNullOrEmpty(a.NamespaceUri));
                     break;
                 case "srgbClr":
                     colorHexa = colorElement.GetAttribute("val", string.Empty);
