@@ -96,12 +96,11 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.ContentExtrac
         }
 
         /// <summary>
-        /// A missing value means on. Otherwise only a value that parses to true counts, so "1"
-        /// gives false.
+        /// A missing value means on. Otherwise "1" or a value that parses to true counts as on.
         /// </summary>
         private bool ParseStringToBool(string value)
         {
-            return value == null || (bool.TryParse(value, out var result) && result);
+            return value == null || value == "1" || (bool.TryParse(value, out var result) && result);
         }
 
         private void SetColor(OpenXmlElement element, Font font)
