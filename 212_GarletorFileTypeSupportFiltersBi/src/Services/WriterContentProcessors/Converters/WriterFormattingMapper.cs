@@ -126,8 +126,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.WriterContent
 
         private void AddProperty(UnderlineStyle? property, string entityName)
         {
-            // Any underline value, including None, produces a bare u element.
-            if (!property.HasValue) return;
+            // Any underline value other than None produces a bare u element.
+            if (!property.HasValue || property.Value == UnderlineStyle.None) return;
 
             FormattingDictionaryWithAttribute.Add(entityName, null);
         }
