@@ -255,7 +255,8 @@ namespace Garletor.FileTypeSupport.Native.Xml.WinUI
 		{
 			// Case-insensitive prefix test. It expects BaseDirectory to be set, which choosing a
 			// transform does.
-			if (location.StartsWith(_settings.BaseDirectory, true, CultureInfo.CurrentCulture))
+			string basePath = _settings.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+			if (location.StartsWith(basePath, true, CultureInfo.CurrentCulture))
 			{
 				return true;
 			}
@@ -448,12 +449,14 @@ namespace Garletor.FileTypeSupport.Native.Xml.WinUI
             resources.ApplyResources(this.FileName, "FileName");
             this.FileName.Name = "FileName";
             this.FileName.ReadOnly = true;
+            this.FileName.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // RelativePath
             // 
             this.RelativePath.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
             resources.ApplyResources(this.RelativePath, "RelativePath");
             this.RelativePath.Name = "RelativePath";
+            this.RelativePath.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // groupBox1
             // 
