@@ -21,9 +21,13 @@ namespace Garletor.TranslationStudio.Start.Splash
 
             Items = new List<TabItemDescriptor>();
 
-            // Every child node of items, including comments and whitespace nodes, becomes an item.
+            // Every element child of items becomes an item; comments and other nodes are skipped.
             foreach (XmlNode itemXml in section.SelectSingleNode("items").ChildNodes)
             {
+                if (itemXml.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
                 Items.Add(new TabItemDescriptor(itemXml));
             }
         }
