@@ -37,7 +37,7 @@ namespace Garletor.AppStoreIntegration.Controls
 
             var count = InternalChildren.Count;
             if (count == 0)
-                return availableSize;
+                return new Size(double.IsInfinity(availableSize.Width) ? 0 : availableSize.Width, availableSize.Height);
 
             var maxChildWidth = 0.0;
             foreach (UIElement child in InternalChildren)
@@ -49,6 +49,10 @@ namespace Garletor.AppStoreIntegration.Controls
             }
 
             maxChildWidth = Math.Min(Math.Max(maxChildWidth, MinChildWidth), MaxChildWidth);
+
+            // An unbounded width places every child in a single row.
+            if (double.IsInfinity(availableSize.Width))
+                availableSize.Width = maxChildWidth * count;
 
             // For example, width 1000 with a widest child of 300 gives 3 columns of 333.3. Seven
             // children then need 3 rows.
