@@ -137,6 +137,7 @@ namespace EnhancedComboBox
 
         private void OutsideBoundsTimerTick(object sender, EventArgs e)
         {
+            _outsideBoundsTimer.Stop();
             _popup.IsOpen = false;
         }
 
@@ -262,9 +263,9 @@ namespace EnhancedComboBox
         {
             if (SelectionMode == SelectionMode.Single)
             {
-                // In single mode only the first added item counts; an empty AddedItems throws
-                // here.
-                var item = e.AddedItems[0];
+                // In single mode only the first added item counts; an empty AddedItems yields no
+                // item.
+                var item = e.AddedItems.Count > 0 ? e.AddedItems[0] : null;
 
                 if (item != null)
                 {
@@ -389,8 +390,8 @@ namespace EnhancedComboBox
         {
             var ecb = d as EnhancedComboBox;
 
-            // Only MultiSelectModel items are counted; a null ItemsSource throws here.
-            var total = (ecb.ItemsSource.OfType<MultiSelectModel>()).Count().ToString();
+            // Only MultiSelectModel items are counted; a null ItemsSource counts as zero.
+            var total = (ecb.ItemsSource?.OfType<MultiSelectModel>())?.Count().ToString() ?? "0";
 
             ecb.ItemsCount = total;
         }
@@ -398,6 +399,8 @@ namespace EnhancedComboBox
         private static void SelectionUpdated(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var ecb = d as EnhancedComboBox;
+
+            if (ecb?._listView == null) return;
 
             ecb.ResetSelectedItems();
         }
