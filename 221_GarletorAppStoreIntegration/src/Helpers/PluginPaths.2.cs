@@ -11,6 +11,7 @@ namespace Garletor.AppStoreIntegration.Helpers
 
             SettingsFolder = Path.Combine(AppFolderPath, "Settings");
             DownloadFolder = Path.Combine(AppFolderPath, "Downloads");
+            ImageCacheFolder = Path.Combine(AppFolderPath, "ImageCache");
 
             EnsurePluginPathsExist();
         }
@@ -25,6 +26,7 @@ namespace Garletor.AppStoreIntegration.Helpers
             Directory.CreateDirectory(AppFolderPath);
             Directory.CreateDirectory(SettingsFolder);
             Directory.CreateDirectory(DownloadFolder);
+            Directory.CreateDirectory(ImageCacheFolder);
         }
     }
 }
