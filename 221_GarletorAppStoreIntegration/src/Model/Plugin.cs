@@ -348,7 +348,7 @@ namespace Garletor.AppStoreIntegration.Model
 			if (Versions.Count() > 1)
 			{
 				var versionsCopy = new List<PluginVersion>();
-				versionsCopy.AddRange(Versions.OrderByDescending(version => version.VersionNumber));
+				versionsCopy.AddRange(Versions.OrderByDescending(version => version.Version));
 				Versions = new OrderedCollection<PluginVersion>(versionsCopy);
 			}
 
@@ -364,25 +364,24 @@ namespace Garletor.AppStoreIntegration.Model
 		}
 
 		/// <summary>
-		/// Takes the last entry of the descending order, which is the lowest VersionNumber, and
-		/// copies its PublishedAt into LatestUpdate.
+		/// Takes the last entry of the descending order, which is the lowest Version, and
+		/// copies its PublishedAt into CreatedAt.
 		/// </summary>
 		private void GetFirstVersionInfo()
 		{
-			var version = Versions.OrderByDescending(version => version.VersionNumber).LastOrDefault();
+			var version = Versions.OrderByDescending(version => version.Version).LastOrDefault();
 
 			if (version == null)
 			{
 				return;
 			}
 
-			LatestUpdate = version.PublishedAt;
+			CreatedAt = version.PublishedAt;
 		}
 
 		private PluginVersion GetLatestVersion()
 		{
-			// Versions must be non-null. This sorts by Version, while Configure sorts by
-			// VersionNumber.
+			// Versions must be non-null.
 			PluginVersion latestPluginVersion = Versions.OrderByDescending(v => v.Version).FirstOrDefault();
 			if (latestPluginVersion == null)
 			{
