@@ -565,7 +565,7 @@ namespace Garletor.AppStoreIntegration.Model
         /// </summary>
         private async void UpdatePlugin(object obj)
         {
-            await UpdateCommandRaised?.Invoke(this);
+            await (UpdateCommandRaised?.Invoke(this) ?? Task.CompletedTask);
         }
     }
 }
