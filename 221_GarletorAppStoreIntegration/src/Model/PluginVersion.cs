@@ -54,7 +54,7 @@ namespace Garletor.AppStoreIntegration.Model
             }
         }
 
-        public Version Version => new Version(VersionNumber);
+        public Version Version => System.Version.TryParse(VersionNumber, out var version) ? version : int.TryParse(VersionNumber, out var major) ? new Version(major, 0) : new Version();
 
         private string EnsurePluginVersionConvention(string oosPluginVersion)
         {
