@@ -38,10 +38,36 @@ namespace Garletor.AppStoreIntegration.Service
         public async Task UpdatePluginAsync(Plugin plugin)
         {
             // The existing package file is removed before downloading so the new version replaces
-            // it; if the download then fails, the old file is already gone and the state stays
+            // it; if the download then fails, the old file is put back and the state stays
             // unchanged.
-            File.Delete(plugin.PluginManifest.PluginFilePath);
-            await HandlePluginOperationAsync(plugin, PluginState.Updated);
+            var pluginFilePath = plugin.PluginManifest?.PluginFilePath;
+            string backupPath = null;
+            try
+            {
+                if (plugin.LatestVersion != null && File.Exists(pluginFilePath))
+                {
+                    backupPath = Path.GetTempFileName();
+                    File.Copy(pluginFilePath, backupPath, true);
+                    File.Delete(pluginFilePath);
+                }
+                await DownloadAppAsync(plugin);
+                plugin.UpdatePluginState(PluginState.Updated);
+            }
+            catch (Exception ex)
+            {
+                if (backupPath != null && File.Exists(backupPath) && !File.Exists(pluginFilePath))
+                {
+                    File.Copy(backupPath, pluginFilePath);
+                }
+                LogAndShowError(ex, plugin);
+            }
+            finally
+            {
+                if (backupPath != null)
+                {
+                    File.Delete(backupPath);
+                }
+            }
         }
 
         public async Task DownloadPluginAsync(Plugin plugin)
