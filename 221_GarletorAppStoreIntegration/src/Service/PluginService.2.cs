@@ -158,14 +158,9 @@ namespace Garletor.AppStoreIntegration.Service
         {
             InstalledPlugins ??= [];
 
-            // A null package list is treated as empty, and with no packages InstalledPlugins keeps
-            // its previous contents.
+            // A null package list is treated as empty, and with no packages the list is rebuilt
+            // from the catalogue entries alone.
             var installedPluginsPackageInfo = _pluginManagementService.InstalledPluginsPackageInfo ?? [];
-
-            if (!installedPluginsPackageInfo.Any())
-            {
-                return;
-            }
 
             // Get available compatible plugins dictionary, where the dictionary key represents the plugin name and a list of plugins as the dictionary value.
             // The idea is to store all the plugins with the same name from different locations (official, private) so that the most appropriate one whether installed/deleted or a matching version, etc. can be shown as an installed plugin.
@@ -308,17 +303,16 @@ namespace Garletor.AppStoreIntegration.Service
 
         public Dictionary<string, List<Plugin>> GetAvailableCompatiblePlugins()
         {
-            var installedPluginsInfoPackages = _pluginManagementService.InstalledPluginsPackageInfo;
+            var installedPluginsInfoPackages = _pluginManagementService.InstalledPluginsPackageInfo ?? [];
 
             // A name group is kept if any installed package shares its name, or if any entry in
-            // the group is installed; the second condition does not depend on the package, so it
-            // applies whenever at least one package exists.
+            // the group is installed; the second condition does not depend on the packages, so it
+            // applies even when no package exists.
             return PluginsFromAllEnabledLocations.GroupBy(plugin => plugin.Name)
                                                  .Where(pluginGroup =>
                                                         installedPluginsInfoPackages.Any(installedPlugin =>
-                                                            string.Equals(installedPlugin.PluginName, pluginGroup.Key)
-                                                            || pluginGroup.Any(plugin => plugin.HasBeenInstalled)
-                                                        )
+                                                            string.Equals(installedPlugin.PluginName, pluginGroup.Key))
+                                                        || pluginGroup.Any(plugin => plugin.HasBeenInstalled)
                                                  )
                                                  .ToDictionary(pluginGroup => pluginGroup.Key,
                                                                pluginGroup => pluginGroup.OrderBy(plugin => !plugin.Repository.IsOfficialRepository).ToList()
