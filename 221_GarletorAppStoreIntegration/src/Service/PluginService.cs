@@ -32,6 +32,7 @@ namespace Garletor.AppStoreIntegration.Service
 		private bool _isPrivateAppStoreLoaded;
 		private bool _shouldShowLoadError;
 		private bool _initialLoading = true;
+		private Task _refreshTask = Task.CompletedTask;
 
 		public ObservableCollection<Plugin> PluginsFromAllEnabledLocations { get; private set; } = new ObservableCollection<Plugin>();
 		public List<CategoryDetails> Categories { get; private set; } = new List<CategoryDetails>();
@@ -146,7 +147,13 @@ namespace Garletor.AppStoreIntegration.Service
 			// The flag is set before loading starts so the next ValidateLoadStatus reports this
 			// load's outcome.
 			_shouldShowLoadError = true;
-			LoadPluginsAsync();
+			_refreshTask = RefreshAfterAsync(_refreshTask);
+		}
+
+		private async Task RefreshAfterAsync(Task previous)
+		{
+			await previous;
+			await LoadPluginsAsync();
 		}
 
 		/// <summary>
@@ -157,17 +164,26 @@ namespace Garletor.AppStoreIntegration.Service
 		{
 			IsRefreshing = true;
 
-			var settings = _settingsService.LoadSettings();
+			try
+			{
+				var settings = _settingsService.LoadSettings();
 
-			await GetPluginsFromEnabledLocationsAsync(settings);
-			_pluginManagementService.RefreshService();
+				await GetPluginsFromEnabledLocationsAsync(settings);
+				_pluginManagementService.RefreshService();
 
-			InitializeInstalledPlugins();
-			await LoadCategoriesAsync();
-			PluginsListRefreshed?.Invoke(this, EventArgs.Empty);
-			UpdatesRefreshed?.Invoke(this, EventArgs.Empty);
-
-			IsRefreshing = false;
+				InitializeInstalledPlugins();
+				await LoadCategoriesAsync();
+				PluginsListRefreshed?.Invoke(this, EventArgs.Empty);
+				UpdatesRefreshed?.Invoke(this, EventArgs.Empty);
+			}
+			catch (Exception ex)
+			{
+				_log.LogError(ex, "Error refreshing plugins");
+			}
+			finally
+			{
+				IsRefreshing = false;
+			}
 		}
 
 		public bool IsRefreshing { get; set; }
@@ -176,14 +192,8 @@ namespace Garletor.AppStoreIntegration.Service
 		{
 			InstalledPlugins ??= new ObservableCollection<Plugin>();
 			var installedPluginsPackageInfo = _pluginManagementService.InstalledPluginsPackageInfo ?? new List<PluginPackageInfo>();
-			// An empty package list keeps the previous InstalledPlugins. It also guards
-			// GetAvailableCompatiblePlugins, which dereferences the package list without a null
-			// check.
-			if (!installedPluginsPackageInfo.Any())
-			{
-				return;
-			}
-
+			// With no packages the list is rebuilt from the store entries installed in this
+			// session alone.
 			var pluginFromOtherRepositoriesGroup = GetAvailableCompatiblePlugins();
 
 			var validInstalledPlugins = new List<Plugin>();
@@ -293,13 +303,13 @@ namespace Garletor.AppStoreIntegration.Service
 
 		public Dictionary<string, List<Plugin>> GetAvailableCompatiblePlugins()
 		{
-			var installedPluginsInfoPackages = _pluginManagementService.InstalledPluginsPackageInfo;
+			var installedPluginsInfoPackages = _pluginManagementService.InstalledPluginsPackageInfo ?? new List<PluginPackageInfo>();
 			// Names are compared case-sensitively. Every plugin here needs a non-null Repository
 			// for the ordering below; both loaders set one.
 			var groupedPluginsThatAreInstalled = PluginsFromAllEnabledLocations
 				.GroupBy(plugin => plugin.Name)
 				.Where(pluginGroup =>
-					installedPluginsInfoPackages.Any(installedPlugin => string.Equals(installedPlugin.PluginName, pluginGroup.Key) || pluginGroup.Any(plugin => plugin.HasBeenInstalled)));
+					installedPluginsInfoPackages.Any(installedPlugin => string.Equals(installedPlugin.PluginName, pluginGroup.Key)) || pluginGroup.Any(plugin => plugin.HasBeenInstalled));
 
 			//Ordering by official first, since it seems that sometimes we can find two plugins with the same version, one from the official repo and another 
 			//one from a duplicated repository
@@ -313,7 +323,7 @@ namespace Garletor.AppStoreIntegration.Service
 		private async Task GetPluginsFromEnabledLocationsAsync(Settings settings)
 		{
 			OfficialPlugins = [];
-			PrivatePlugins = [];
+			PrivatePlugins = settings.IsPrivateRepositoryChecked ? PrivatePlugins ?? [] : [];
 
 			await LoadOfficialPluginsAsync(settings);
 			await LoadPrivatePluginsAsync(settings);
@@ -403,7 +413,7 @@ namespace Garletor.AppStoreIntegration.Service
 			var plugins = new List<Plugin>();
 			foreach (var plugin in PrivatePlugins)
 			{
-				if (!repositories.Any(repo => repo.RequiresLoad && repo == plugin.Repository.RepositorySource))
+				if (repositories.Any(repo => !repo.RequiresLoad && repo.Status != RepositoryStatus.Disabled && repo == plugin.Repository.RepositorySource))
 				{
 					plugins.Add(plugin);
 				}
