@@ -188,15 +188,15 @@ namespace Garletor.AppStoreIntegration.Service
         {
             try
             {
-                // This sets the header on the shared client's default headers, so every later
-                // request through that client also carries this bearer token.
-                _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", _languageCloudService.ApiContext.AccessToken);
-
                 var httpRequestMessage = new HttpRequestMessage()
                 {
                     Method = HttpMethod.Post,
                     RequestUri = new Uri(string.Format(_serviceUtils.GetIncrementalUrl(), pluginName))
                 };
+
+                // This sets the header on this request only, so other requests through the
+                // shared client do not carry this bearer token.
+                httpRequestMessage.Headers.Authorization = new AuthenticationHeaderValue("Bearer", _languageCloudService.ApiContext.AccessToken);
 
                 // string.Format fills the {0} placeholder from GetIncrementalUrl with the plugin
                 // name exactly as given.
