@@ -203,11 +203,20 @@ namespace Garletor.AppStoreIntegration.View
 		private static void MoveFocusWithIndex(ItemsControl itemsControl, int targetIndex, KeyEventArgs e)
 		{
 			// ContainerFromIndex gives null for items whose container has not been generated, so
-			// this relies on the target container existing.
+			// nothing is focused when the target container does not exist.
 			var targetDependency = itemsControl.ItemContainerGenerator
 				.ContainerFromIndex(targetIndex);
+			if (targetDependency == null)
+			{
+				return;
+			}
 
 			var border = MahApps.Metro.Controls.TreeHelper.FindChild<AccessibleBorder>(targetDependency);
+			if (border == null)
+			{
+				return;
+			}
+
 			border.Focus();
 			e.Handled = true;
 		}
