@@ -147,6 +147,12 @@ namespace Garletor.AppStoreIntegration.View
 				return;
 			}
 
+			if (e.LeftButton != MouseButtonState.Pressed)
+			{
+				_draggedItem = null;
+				return;
+			}
+
 			if (!CanMoveEntry(sender))
 			{
 				return;
@@ -162,6 +168,7 @@ namespace Garletor.AppStoreIntegration.View
 			{
 				var dragData = new DataObject("RepositoryFormat", _draggedItem);
 				DragDrop.DoDragDrop((DependencyObject)sender, dragData, DragDropEffects.Move);
+				_draggedItem = null;
 			}
 		}
 
