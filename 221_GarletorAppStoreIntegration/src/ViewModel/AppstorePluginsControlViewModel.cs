@@ -212,6 +212,7 @@ namespace Garletor.AppStoreIntegration.ViewModel
 				}
 				_sortOrder = value;
 				OnPropertyChanged(nameof(SortOrder));
+				RefreshPluginsList(_pluginFilter);
 			}
 		}
 
