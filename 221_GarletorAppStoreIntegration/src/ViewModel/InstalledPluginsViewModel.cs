@@ -309,8 +309,11 @@ namespace Garletor.AppStoreIntegration.ViewModel
         /// </summary>
         public void Dispose()
         {
-            _appStoreIntegration.NotificationService.FinishedUpdateFromNotification -= FinishedUpdateFromNotification;
-            _appStoreIntegration.NotificationService.StartedUpdateFromNotification -= StartedUpdateFromNotification;
+            if (_appStoreIntegration.NotificationService != null)
+            {
+                _appStoreIntegration.NotificationService.FinishedUpdateFromNotification -= FinishedUpdateFromNotification;
+                _appStoreIntegration.NotificationService.StartedUpdateFromNotification -= StartedUpdateFromNotification;
+            }
 
             if (_pluginManagementService.InstalledPluginsPackageInfo != null)
             {
@@ -479,7 +482,11 @@ namespace Garletor.AppStoreIntegration.ViewModel
         /// </summary>
         private void GetInstalledPlugins()
         {
-            var installedPluginsPackageInfo = _pluginManagementService.InstalledPluginsPackageInfo.ToList();
+            var installedPluginsPackageInfo = _pluginManagementService.InstalledPluginsPackageInfo?.ToList();
+            if (installedPluginsPackageInfo == null)
+            {
+                return;
+            }
             var pluginsDetails = new List<PluginDetails>();
 
             foreach (var pluginPackageInfo in installedPluginsPackageInfo)
@@ -628,11 +635,14 @@ namespace Garletor.AppStoreIntegration.ViewModel
         /// <summary>
         /// Only add-ons that have an update and are marked compatible are included.
         /// </summary>
-        private void UpdatePlugins(object obj)
+        private async void UpdatePlugins(object obj)
         {
-            var plugins = InstalledPluginsList.Where(p => p.HasUpdates && p.IsPluginCompatible);
+            var plugins = InstalledPluginsList.Where(p => p.HasUpdates && p.IsPluginCompatible).ToList();
 
-            Parallel.ForEach(plugins, async plugin => await UpdatePlugin(plugin));
+            foreach (var plugin in plugins)
+            {
+                await UpdatePlugin(plugin);
+            }
         }
 
         /// <summary>
