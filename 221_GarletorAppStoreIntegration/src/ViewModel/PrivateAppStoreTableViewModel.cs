@@ -100,7 +100,21 @@ namespace Garletor.AppStoreIntegration.ViewModel
 
             // Expects a JSON array of entries with Name and Url, the shape ExportRepositories
             // writes. Each entry goes through AddNewRepository so it gets menu items and handlers.
-            var entries = JsonConvert.DeserializeObject<List<RepositoryEntry>>(jsonData);
+            List<RepositoryEntry> entries;
+            try
+            {
+                entries = JsonConvert.DeserializeObject<List<RepositoryEntry>>(jsonData);
+            }
+            catch (JsonException ex)
+            {
+                _logger.LogError(ex, nameof(ImportRepositories));
+                return;
+            }
+
+            if (entries == null)
+            {
+                return;
+            }
 
             foreach (var entry in entries)
             {
@@ -129,7 +143,7 @@ namespace Garletor.AppStoreIntegration.ViewModel
             Clipboard.SetText(url);
         }
 
-        private void LoadRepositoryAsync(RepositoryViewModel repository)
+        private async void LoadRepositoryAsync(RepositoryViewModel repository)
         {
             RepositoriesSelectionChanging?.Invoke();
 
@@ -137,9 +151,8 @@ namespace Garletor.AppStoreIntegration.ViewModel
             repository.RequiresLoad = true;
             var repositories = Repositories.Select(repo => repo.GetModel());
             _appStoreIntegration.SettingsService.SavePrivateRepositories(repositories);
-            // SaveChangesAsync is async void. Execute returns at its first incomplete await, so
-            // the lines below can run before that save finishes.
-            SaveChangesCommand.Execute(new object());
+            // The save is awaited, so the lines below run only after it finishes.
+            await SaveChangesAndWaitAsync();
 
             repository.RequiresLoad = false;
 
@@ -148,9 +161,18 @@ namespace Garletor.AppStoreIntegration.ViewModel
 
         private async void SaveChangesAsync()
         {
+            await SaveChangesAndWaitAsync();
+        }
+
+        private async Task SaveChangesAndWaitAsync()
+        {
             try
             {
-                await RepositoriesSelectionChanging?.Invoke();
+                var selectionChanging = RepositoriesSelectionChanging;
+                if (selectionChanging != null)
+                {
+                    await selectionChanging();
+                }
 
                 _appStoreIntegration.SettingsService.SavePrivateRepositories(Repositories.Select(r => r.GetModel().Clone()));
                 _appStoreIntegration.PluginService.RefreshService();
