@@ -63,6 +63,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Parser.FeatureHandlers
                 if (part.Tag.TagID == Tags.StyleMasterPageStart && !StringHelper.IsClosedTag(part.Tag.Text))
                 {
                     IsNeedDelay = true;
+                    wasText = false;
                     startMaster = part;
                 }
             }
