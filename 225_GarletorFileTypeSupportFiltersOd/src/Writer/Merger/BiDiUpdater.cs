@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer.Merger
         /// Membership is an exact match, so a code with a region suffix is not treated as
         /// right-to-left.
         /// </summary>
-        private static readonly List<string> BiDiLanguagesList = new List<string> { "ar", "fa", "he", "th", "ur" };
+        private static readonly List<string> BiDiLanguagesList = new List<string> { "ar", "fa", "he", "ur" };
 
         private bool isSourceLangRL = false;
         private bool isTargetLangRL = false;
