@@ -75,7 +75,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
                 }
                 else
                 {
-                    styleIndex++;
+                    styleIndex = Math.Max(styleIndex + 1, styleManager.GetNextStyleNumber(stylePrefix));
                 }
                 styleName = stylePrefix + styleIndex.ToString();
                 customStyles.Add(formattingType, styleName);
@@ -124,16 +124,17 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
                     while (parser.Next())
                     {
                         // Only the single token that directly follows a notice start tag is
-                        // replaced by the notice text, and that token is dropped. The flag is then
-                        // cleared, so any later tokens are copied unchanged.
+                        // replaced by the notice text, and that token is dropped; with no notice set
+                        // the token is copied unchanged. The flag is then cleared, so any later tokens
+                        // are copied unchanged.
                         if (isInBackward)
                         {
-                            writer.Write(backwardNotice);
+                            writer.Write(backwardNotice ?? parser.ParsedText);
                             isInBackward = false;
                         }
                         else if (isInForward)
                         {
-                            writer.Write(forwardNotice);
+                            writer.Write(forwardNotice ?? parser.ParsedText);
                             isInForward = false;
                         }
                         else
