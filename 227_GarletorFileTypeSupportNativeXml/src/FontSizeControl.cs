@@ -55,9 +55,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
             {
                 if (fontSizeBox.Text != null && fontSizeBox.Text != "")
                 {                    
-                    // Throws FormatException when the typed text is not a number in the current UI
-                    // culture.
-                    return float.Parse(fontSizeBox.Text, System.Globalization.CultureInfo.CurrentUICulture);
+                    // Typed text that is not a number in the current UI culture reads as size 10,
+                    // like an empty box.
+                    float size;
+                    return float.TryParse(fontSizeBox.Text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.CurrentUICulture, out size) ? size : 10;
                 }
                 else
                 {
