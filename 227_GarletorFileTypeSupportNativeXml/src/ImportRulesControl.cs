@@ -73,6 +73,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 			if (radioButtonImport.Checked)
 			{
 				_hasImportError = false;
+				this.openFileDialogImportSettings.FileName = this._importTextBox.Text;
 				// import rules selected
 				XmlParserSettings parserSettings = new XmlParserSettings();
 				parserSettings.FilterDefinitionAdministrator = _FilterDefinitionAdministrator;                       
