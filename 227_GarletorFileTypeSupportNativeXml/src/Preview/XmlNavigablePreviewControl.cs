@@ -146,7 +146,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
                 ScrollToElement(jmpId);
             }
 
-            _webBrowser.Document.InvokeScript("garletor_setActiveHighlight", new[] { spanId });
+            if (_webBrowser.Document != null)
+            {
+                _webBrowser.Document.InvokeScript("garletor_setActiveHighlight", new[] { spanId });
+            }
 
             _activeSegId = spanId;
             _activeJumpId = jmpId;
