@@ -12,6 +12,7 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
             // The paragraph unit id is remembered because segment ids are only unique within their
             // paragraph unit.
             this._paragraphUnitId = properties.ParagraphUnitId.Id;
+            base.ParagraphUnitStart(properties);
         }
 
         public override void ParagraphUnitEnd()
