@@ -187,6 +187,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 				MessageBoxIcon.Question);
 			if (dialogResult == DialogResult.Yes)
 			{
+				this.DependencyFileManager.ClearDependencyFilesOnly();
 				this._ultraDataSourceAdditionalFiles.Rows.Clear(); 
 			}
 			UpdateButtons();
