@@ -100,6 +100,11 @@ namespace Garletor.FileTypeSupport.Native.Xml
             }
 
             int replacementEnd = GetXmlLangEndReplacementIndex(replacementStart, tagContent);
+            if (replacementEnd < replacementStart - 1)
+            {
+                // no closing quote found
+                return;
+            }
             // The length is end - start + 1. For example, with <p xml:lang="en-US">, start is 13,
             // the closing quote is at 18, end is 17, and the value is "en-US" with 5 characters.
             // An empty value gives length 0.
