@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
         if (_DefaultXmlEntitySettings.NumericEntitiesToPlaceholders)
         {
           // "$2" preserves all digits in entities starting with a "0"
-          rel.Add(new Pair<string, string>("(&#)(\\S+)(;)", "[[SDLENTITYREF[#$2]]]"));
+          rel.Add(new Pair<string, string>("(&#)(\\S+?)(;)", "[[SDLENTITYREF[#$2]]]"));
         }
 
         // Only the set keyed "DefaultXMLEntitySet" is consulted; mappings in any other set add
