@@ -95,8 +95,8 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
         /// <summary>
         /// Takes the name from raw tag text: "&lt;/b&gt;" gives "b", "&lt;b x='1'&gt;" gives "b",
-        /// "&lt;br/&gt;" gives "br". A name followed by a tab or newline instead of a space is cut
-        /// at "&gt;" and may include more text.
+        /// "&lt;br/&gt;" gives "br". In a self-closing tag, a name followed by a tab or newline
+        /// instead of a space may include more text.
         /// </summary>
         protected string GetElementName(string tagContent)
         {
@@ -120,14 +120,14 @@ namespace Garletor.FileTypeSupport.Native.Xml
             }
             else
             {
-                int closeTagIndex = tagContent.IndexOf(" ");
+                int closeTagIndex = tagContent.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' });
                 if (closeTagIndex > -1)
                     return tagContent.Substring(1, closeTagIndex - 1);
                 closeTagIndex = tagContent.IndexOf(">");
                 if (closeTagIndex > -1)
                     return tagContent.Substring(1, closeTagIndex - 1);
 
-                // Text that is neither an end tag nor contains a space or ">" gives an empty name.
+                // Text that is neither an end tag nor contains whitespace or ">" gives an empty name.
                 return "";
             }
 
