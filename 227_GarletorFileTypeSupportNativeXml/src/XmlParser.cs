@@ -728,10 +728,13 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         tagContent = this.RemoveTemporaryNsDeclaration(tagContent);
                         this.RemoveNamespaces(ref tagContent);
 
-                        // The uncleaned start tag is stored. FindParentNamespace searches these
-                        // strings for namespace declarations, so they must keep their xmlns
-                        // attributes.
-                        _TagContentList.Add(this.GetTagContent(node));
+                        // The uncleaned start tag of a non-empty element is stored.
+                        // FindParentNamespace searches these strings for namespace declarations,
+                        // so they must keep their xmlns attributes.
+                        if (elem.IsEmpty == false)
+                        {
+                            _TagContentList.Add(this.GetTagContent(node));
+                        }
 
                         structureTagProps.TagContent = tagContent;
                         
@@ -1285,9 +1288,8 @@ namespace Garletor.FileTypeSupport.Native.Xml
             {
                 foreach (XmlAttribute attribute in attributes)
                 {
-                    // Only attributes that a rule resolving to "yes" selected become translatable
-                    // sub-segments. The loop does not break after a match, so one attribute
-                    // matched by several "yes" rules is added once for each of them.
+                    // Only attributes whose highest-precedence matching rule resolves to "yes"
+                    // become translatable sub-segments. The loop stops at the first match.
                     for (int i = ParserSettings.ParserRules.TranslateRules.Count - 1; i >= 0; i--)
                     {
                         if (((XmlParserRule)ParserSettings.ParserRules.TranslateRules[i]).MatchingNodes.ContainsKey(attribute))
@@ -1310,6 +1312,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     }
                                 }
                             }
+                            break;
                         }
                     }
                 }
@@ -1346,11 +1349,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
             int startQuoteIndex = 0;
             int length2 = 0;
             bool hasAPostrophe = false;
-            int startAttribute = tagContent.IndexOf(attributeName);
-            // Both searches begin where the attribute name is first found. If the name also
-            // appears earlier in the tag, for example inside the element name or another
-            // attribute, the offsets point at the wrong value. If the name is not found,
-            // startAttribute is -1 and IndexOf throws.
+            int startAttribute = FindAttributeNameIndex(tagContent, attributeName);
+            // Both searches begin where the attribute name stands as a whole attribute, preceded
+            // by whitespace and followed by '='. If the name is not found, startAttribute is -1
+            // and IndexOf throws.
             int tickAfterStartAttribute = tagContent.IndexOf("'", startAttribute);
             int quoteAfterStartAttribute = tagContent.IndexOf("\"", startAttribute);
             int endIndex = 0;
@@ -1413,6 +1415,25 @@ namespace Garletor.FileTypeSupport.Native.Xml
             openingQuote = tagContent.IndexOfAny(new[] { '"', '\'' }, attributeIndex);
             closingQuote = openingQuote < 0 ? -1 : tagContent.IndexOf(tagContent[openingQuote], openingQuote + 1);
             return closingQuote >= 0;
+        }
+
+        private static int FindAttributeNameIndex(string tagContent, string attributeName)
+        {
+            int index = tagContent.IndexOf(attributeName);
+            while (index > 0)
+            {
+                int after = index + attributeName.Length;
+                while (after < tagContent.Length && char.IsWhiteSpace(tagContent[after]))
+                {
+                    after++;
+                }
+                if (char.IsWhiteSpace(tagContent[index - 1]) && after < tagContent.Length && tagContent[after] == '=')
+                {
+                    return index;
+                }
+                index = tagContent.IndexOf(attributeName, index + 1);
+            }
+            return tagContent.IndexOf(attributeName);
         }
 
         protected bool GetNextTextPart(out bool isCDATA, out string textPart, ref string nodeText)
@@ -1592,14 +1613,25 @@ namespace Garletor.FileTypeSupport.Native.Xml
         }
         protected string GetTextEquivalent(string entityRefName)
         {
-            // A numeric reference such as "#65" gives "A". The code strips every '#' and parses as
-            // decimal, so a hexadecimal form like "#x41" throws a FormatException.
+            // A numeric reference such as "#65" or "#x41" gives "A". An unparseable or
+            // out-of-range number falls back to the bare reference text.
             if (entityRefName.StartsWith("#"))
             {
                 entityRefName = entityRefName.Replace("#", "");
-                int i = Int32.Parse(entityRefName);
-                char c = Convert.ToChar(i);
-                return c.ToString();
+                int i;
+                bool parsed = (entityRefName.StartsWith("x") || entityRefName.StartsWith("X"))
+                    ? Int32.TryParse(entityRefName.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out i)
+                    : Int32.TryParse(entityRefName, NumberStyles.Integer, CultureInfo.InvariantCulture, out i);
+                if (parsed && i >= 0 && i <= 0xFFFF)
+                {
+                    char c = Convert.ToChar(i);
+                    return c.ToString();
+                }
+                if (parsed && i > 0xFFFF && i <= 0x10FFFF)
+                {
+                    return char.ConvertFromUtf32(i);
+                }
+                return entityRefName;
             }
 
             foreach (EntitySet entitySet in _ActiveEntitySettings.ActiveEntitySets)
@@ -1685,7 +1717,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             while (input.Contains("["))
             {
                 int startConditions = input.IndexOf('[');
-                int endConditions = input.IndexOf(']');
+                int endConditions = input.IndexOf(']', startConditions);
 
                 // An unclosed '[' stops the stripping and returns what is left as it stands.
                 if (endConditions == -1)
@@ -1693,12 +1725,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     return input;
                 }
 
-                // Cuts one predicate out per pass, using the first '[' and the first ']'. For
-                // "a[@x='1']/b" this yields "a]/b"; the ']' stays because the second Substring
-                // starts at endConditions. Only the ':' test in PrepareXPathStatement consumes the
-                // result, so that leftover does not matter. If a ']' comes before the first '[',
-                // the cut grows the string again and the loop may not end.
-                input = input.Substring(0, startConditions) + input.Substring(endConditions, input.Length - (endConditions + 1));
+                // Cuts one predicate out per pass, using the first '[' and the first ']' after it.
+                // For "a[@x='1']/b" this yields "a/b". Only the ':' test in PrepareXPathStatement
+                // consumes the result.
+                input = input.Substring(0, startConditions) + input.Substring(endConditions + 1);
             }
             return input;
         }
