@@ -717,6 +717,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         _IsDirty = true;
                     }
                 }
+                else if (lvi.AdvancedTagProperties != xmlRuleForm.AdvancedTagProperties)
+                {
+                    _IsDirty = true;
+                }
 
                 lvi.AdvancedTagProperties = xmlRuleForm.AdvancedTagProperties;
             }
@@ -804,6 +808,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             // add an XML Element rule
             // 
             AddXmlParserRuleForm xmlRuleForm = new AddXmlParserRuleForm();
+            xmlRuleForm.XmlMetadata = _XmlMetadata;
             xmlRuleForm.Text = XmlFilterResources.XPathRuleDialogAddCaption;
             
             DialogResult result = xmlRuleForm.ShowDialog();
@@ -826,6 +831,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                                                                               GetFormattingDescriptionString(xmlRuleForm.TagPairFormatting));
             newlvi.XmlContextProperties = xmlRuleForm.XmlContextProperties;
             newlvi.TagPairFormatting    = xmlRuleForm.TagPairFormatting;
+            newlvi.AdvancedTagProperties = xmlRuleForm.AdvancedTagProperties;
             listViewRules.Items.Insert(0, newlvi);
             _IsDirty = true;
         }
@@ -1025,7 +1031,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
             // When mustMove is false the search starts at the selected row itself, so typing keeps
             // the current row if it still matches.
-            if (mustMove)
+            if (mustMove || currentIndex < 0)
             {
                 currentIndex++;
             }
