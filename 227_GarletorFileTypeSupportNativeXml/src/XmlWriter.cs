@@ -690,9 +690,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     else // add if missing
                     {
                         // The declaration goes in before the first '>', for example "<a>" becomes
-                        // "<a xmlns:p=\"u\">". With a self-closing "<a/>" it lands after the
+                        // "<a xmlns:p=\"u\">". With a self-closing "<a/>" it goes before the
                         // slash.
                         int gtpos = tagContent.IndexOf(">");
+                        if (gtpos > 0 && tagContent[gtpos - 1] == '/') gtpos--;
                         tagContent = tagContent.Substring(0, gtpos) + " " + attrName + "=\"" + _Reader.Value + "\"" + tagContent.Substring(gtpos);
                     }
                 }
@@ -707,6 +708,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     else // add attribute
                     {
                         int gtpos = tagContent.IndexOf(">");
+                        if (gtpos > 0 && tagContent[gtpos - 1] == '/') gtpos--;
                         tagContent = tagContent.Substring(0, gtpos) + " xmlns=\"" + _Reader.Value + "\"" + tagContent.Substring(gtpos);
                     }
                 }
