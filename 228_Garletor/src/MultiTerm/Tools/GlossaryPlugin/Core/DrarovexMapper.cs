@@ -985,9 +985,10 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.Core
         {
             Init();
             // Upper-casing in IsoToDrarovexCode does not affect this lookup, because the
-            // English-name map is case-insensitive. The result is null when the code maps to
-            // nothing in the table.
-            return DrarovexCodeToEnglishName(IsoToDrarovexCode(code));
+            // English-name map is case-insensitive. When the mapped code is not in the table, the
+            // ISO code itself is tried, and the result is null when neither is found.
+            string name = DrarovexCodeToEnglishName(IsoToDrarovexCode(code));
+            return name ?? DrarovexCodeToEnglishName(code);
         }
 
         /// <summary>
