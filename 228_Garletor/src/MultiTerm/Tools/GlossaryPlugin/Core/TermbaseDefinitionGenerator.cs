@@ -169,7 +169,7 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.Core
         }
 
         /// <summary>
-        /// Ignore is not checked here, so ignored fields are also added to the object tree.
+        /// Ignored fields are skipped, as they are for the schema, entries and terminology fields.
         /// </summary>
         private void InjectFieldsIntoObject(List<FieldDefinition> fields)
         {
@@ -178,6 +178,11 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.Core
 
             foreach (FieldDefinition field in fields)
             {
+                if (field.Ignore)
+                {
+                    continue;
+                }
+
                 switch (field.FieldType)
                 {
                     case FieldDefinition.tFieldType.EntryField:
