@@ -128,7 +128,9 @@ namespace Garletor.ApiClientSdk.AccountUsers.QueryParameters
         /// <summary>
         ///  Thye type of user
         /// </summary>
-        public UserType UserType { get; set; }
+        public UserType UserType { get { return userType; } set { userType = value; userTypeSet = true; } }
+        private UserType userType;
+        private bool userTypeSet;
 
         /// <summary>
         /// Dictionary to subsitute paramters in url query string
@@ -142,11 +144,10 @@ namespace Garletor.ApiClientSdk.AccountUsers.QueryParameters
                 // List filters use the same "&Key=" join as the group query, so the caller's
                 // "Key=" prefix yields one pair per item. For example, ServiceTypes { "x", "y" }
                 // gives "x&ServiceTypes=y". A null list gives an empty string, and values are not
-                // encoded. UserType and SortOrder here are not nullable, so they are always
-                // present: UserType falls back to its default member when unset, and SortOrder is
-                // null when unset. Top and Skip are ints in this class but doubles in the
-                // non-admin one, so a value such as 10 is formatted differently depending on which
-                // class built it.
+                // encoded. UserType and SortOrder are always present as keys: UserType is null
+                // unless it was set, and SortOrder is null when unset. Top and Skip are ints in
+                // this class but doubles in the non-admin one, so a value such as 10 is formatted
+                // differently depending on which class built it.
                 return new Dictionary<string, object>
                 {
                     { nameof(AccountId), AccountId },
@@ -178,7 +179,7 @@ namespace Garletor.ApiClientSdk.AccountUsers.QueryParameters
                     { nameof(Location), Location },
                     { nameof(Ancestor), Ancestor },
                     {nameof(VisibleFromLocation), VisibleFromLocation },
-                    {nameof(UserType), UserType },
+                    {nameof(UserType), userTypeSet ? (object)UserType : null },
                 };
             }
         }
