@@ -57,7 +57,7 @@ namespace Garletor.ApiClientSdk.Core
                 // this exception.
                 throw new ModelDeserializationException(
                     typeof(T).Name,
-                    $"Stream Length: {stream.Length} bytes",
+                    stream.CanSeek ? $"Stream Length: {stream.Length} bytes" : "Stream Length: unknown",
                     ex);
             }
             finally
