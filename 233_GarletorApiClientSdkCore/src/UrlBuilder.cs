@@ -58,7 +58,9 @@ namespace Garletor.ApiClientSdk.Core
                         value = parameterValue.ToString();
                     }
 
-                    processedUrl = AppendParamToUrl(processedUrl, resourcePathKey, value, true);
+                    processedUrl = processedUrl.Contains(replacementParameterKey)
+                    ? processedUrl.Replace(replacementParameterKey, value)
+                    : AppendParamToUrl(processedUrl, resourcePathKey, value, true);
                     continue;
                 }
 
