@@ -228,7 +228,7 @@ namespace GARLETOR.ApiClientSDK.GS
         {
             const string uri = BaseUrl + "/samltokenfrombearer";
             using (HttpResponseMessage response =
-                await RestClient.SendRequestAsync(uri, HttpMethod.Post, null, CancellationToken.None))
+                await RestClient.SendRequestAsync(uri, HttpMethod.Post, null, CancellationToken.None).ConfigureAwait(false))
             {
                 // A failed request yields an empty string rather than an exception, so callers
                 // must treat empty as no SAML token.
