@@ -105,9 +105,9 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
 
             if (_options.FirstHandler != null)
             {
-                // The first handler in the chain is given a new HttpClientHandler as its inner
+                // The last handler in the chain is given a new HttpClientHandler as its inner
                 // handler on every build.
-                _options.FirstHandler.InnerHandler = new System.Net.Http.HttpClientHandler();
+                _options.LastHandler.InnerHandler = new System.Net.Http.HttpClientHandler();
             }
 
             restClient.Client = _options.FirstHandler != null ? new System.Net.Http.HttpClient(_options.FirstHandler) : new System.Net.Http.HttpClient();
