@@ -79,7 +79,7 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
 
             // The last handler in the chain must end at a real HttpClientHandler; the configured
             // one is used if set, otherwise a new one.
-            if (_options.LastHandler != null)
+            if (_options.LastHandler != null && _options.LastHandler.InnerHandler == null)
             {
                 _options.LastHandler.InnerHandler = _options.ClientHandler ?? new HttpClientHandler();
             }
