@@ -208,18 +208,14 @@ namespace GARLETOR.ApiClientSDK.GS
             var stringContent = new StringContent(JsonConvert.SerializeObject(content), Encoding.UTF8,
                                 "application/json");
 
-            // The Accept header is set on the shared HttpClient's defaults, so it affects every
-            // request sent on that client until it is cleared. Concurrent calls on the same client
-            // can see or wipe each other's header.
-            RestClient.Client.DefaultRequestHeaders.Accept.Clear();
-            RestClient.Client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
-
+            // The Accept header goes on this request alone, not on the shared HttpClient's
+            // defaults, so calls running at the same time on the client do not see or wipe it.
             try
             {
                 // This await has no ConfigureAwait(false), so it resumes on the caller's context,
                 // unlike the rest of the class.
-                using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, stringContent))
+                using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, stringContent,
+                           accept: "application/json"))
                 {
                     var responseContent = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
                     return JsonConvertHelper.TryDeserializeObject<TermsListModel>(responseContent);
@@ -232,13 +228,6 @@ namespace GARLETOR.ApiClientSDK.GS
                 // names the endpoint and termbase. The original error stays in InnerException.
                 throw new InvalidOperationException($"Error calling /browseEx for termbase {termbaseId}: {e.Message}",
                         e);
-            }
-            finally
-            {
-                // The clear runs on success and on failure, so later requests do not inherit the
-                // JSON-only Accept header. It clears every Accept value, including any set before
-                // this call.
-                RestClient.Client.DefaultRequestHeaders.Accept.Clear();
             }
         }
 
@@ -281,14 +270,11 @@ namespace GARLETOR.ApiClientSDK.GS
             var stringContent = new StringContent(JsonConvert.SerializeObject(content), Encoding.UTF8,
                                 "application/json");
 
-            RestClient.Client.DefaultRequestHeaders.Accept.Clear();
-            RestClient.Client.DefaultRequestHeaders.Accept.Add(
-                    new MediaTypeWithQualityHeaderValue("application/json"));
-
             try
             {
                 // The raw JSON string is returned undeserialized; parsing is left to the caller.
-                using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, stringContent))
+                using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Post, stringContent,
+                           accept: "application/json"))
                     return await response.Content.ReadAsStringAsync().ConfigureAwait(false);
             }
 
@@ -298,11 +284,6 @@ namespace GARLETOR.ApiClientSDK.GS
                 // both with one catch.
                 throw new InvalidOperationException($"Error calling /searchTerms for termbase {termbaseId}: {e.Message}",
                         e);
-            }
-            finally
-            {
-                // Cleared in finally for the same reason as in BrowseTermsAsync.
-                RestClient.Client.DefaultRequestHeaders.Accept.Clear();
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -43,7 +44,8 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
             string url,
             HttpMethod method,
             object requestContent = null,
-            CancellationToken cancellationToken = default)
+            CancellationToken cancellationToken = default,
+            string accept = null)
         {
             if (!string.IsNullOrEmpty(BaseUrl))
             {
@@ -60,6 +62,11 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
             // HttpContent passed in, so callers cannot reuse it.
             using (var requestMessage = new HttpRequestMessage(method, uriBuilder.Uri))
             {
+                if (accept != null)
+                {
+                    requestMessage.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue(accept));
+                }
+
                 if (requestContent != null)
                 {
                     switch (requestContent)
