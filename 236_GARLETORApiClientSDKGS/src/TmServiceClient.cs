@@ -327,8 +327,8 @@ namespace GARLETOR.ApiClientSDK.GS
         {
             string filterStart = "&$filter=";
             // A TM counts as a non-project TM when it has no metadata, has IsProjectTm set to
-            // 'false', or has any metadata entry whose key is not IsProjectTm.
-            string projectTmFilter = "(not Metadata/any() or Metadata/any(m: m/Key eq 'IsProjectTm' and m/Value eq 'false') or Metadata/any(m: m/Key ne 'IsProjectTm'))";
+            // 'false', or has no metadata entry whose key is IsProjectTm.
+            string projectTmFilter = "(not Metadata/any() or Metadata/any(m: m/Key eq 'IsProjectTm' and m/Value eq 'false') or not Metadata/any(m: m/Key eq 'IsProjectTm'))";
 
             StringBuilder path = new StringBuilder();
             path.Append(GetServiceLocationTmPath());
@@ -391,8 +391,7 @@ namespace GARLETOR.ApiClientSDK.GS
         {
             string start = "(LanguageDirections/any(ld: ";
 
-            // Codes are compared against the lower-cased server value, so only lower-case codes
-            // can match.
+            // Codes are lower-cased before being compared against the lower-cased server value.
             string sourceFilter = "tolower(ld/Source) eq '{0}'";
             string targetFilter = "tolower(ld/Target) eq '{0}'";
 
@@ -405,7 +404,7 @@ namespace GARLETOR.ApiClientSDK.GS
                 foreach (var lc in translationMemoryQuery.SourceLanguageCodes)
                 {
                     srcPart.Append(srcPart.Length == 0 ? "(" : " or ");
-                    srcPart.Append(string.Format(sourceFilter, lc));
+                    srcPart.Append(string.Format(sourceFilter, lc?.ToLowerInvariant()));
                 }
                 srcPart.Append(")");
                 languageDirectionFilter += srcPart;
@@ -422,7 +421,7 @@ namespace GARLETOR.ApiClientSDK.GS
                 foreach (var lc in translationMemoryQuery.TargetLanguageCodes)
                 {
                     trgPart.Append(trgPart.Length == 0 ? "(" : " or ");
-                    trgPart.Append(string.Format(targetFilter, lc));
+                    trgPart.Append(string.Format(targetFilter, lc?.ToLowerInvariant()));
                 }
                 trgPart.Append(")");
                 languageDirectionFilter += trgPart;
