@@ -42,7 +42,7 @@ namespace Garletor.ApiClientSdk.Projects.QueryParameters
             {nameof(skip), skip},
             {nameof(includeSourceFiles), includeSourceFiles},
             {nameof(includeTargetFiles), includeTargetFiles},
-            {nameof(languageCodes), languageCodes == null ? string.Empty : string.Join("&languageDirectionId=", languageCodes)},
+            {nameof(languageCodes), languageCodes == null ? string.Empty : string.Join("&" + nameof(languageCodes) + "=", languageCodes)},
             {nameof(status), status},
             {nameof(showPermissions), showPermissions},
             {nameof(name), name},
