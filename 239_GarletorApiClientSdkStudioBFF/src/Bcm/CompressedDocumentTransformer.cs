@@ -49,8 +49,11 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
 
         public Document TransformGetResponse(Stream stream)
         {
-            // The stream is left open, and nothing here decompresses it.
-            return StreamJsonSerializer.DeserializeStream<Document>(stream, leaveStreamOpen: true);
+            // The stream is left open; only the decompressing wrapper is disposed.
+            using (var dzipStream = new GZipStream(stream, CompressionMode.Decompress, leaveOpen: true))
+            {
+                return StreamJsonSerializer.DeserializeStream<Document>(dzipStream, leaveStreamOpen: true);
+            }
         }
 
         public Document TransformGetResponse(string document)
