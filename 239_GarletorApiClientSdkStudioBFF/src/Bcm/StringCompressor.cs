@@ -81,7 +81,13 @@ namespace Garletor.ApiClientSdk.StudioBFF.Bcm
                 memoryStream.Position = 0;
                 using (var gZipStream = new GZipStream(memoryStream, CompressionMode.Decompress))
                 {
-                    gZipStream.Read(bufferWithData, 0, bufferWithData.Length);
+                    var offset = 0;
+                    int read;
+                    while (offset < bufferWithData.Length &&
+                           (read = gZipStream.Read(bufferWithData, offset, bufferWithData.Length - offset)) > 0)
+                    {
+                        offset += read;
+                    }
                 }
 
                 // Decoding uses UTF-8, which matches the encoding used in Compress.
