@@ -57,10 +57,12 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
             List<SearchResults> searchResultsList = new List<SearchResults>();
             for (int i = 0; i < _maskList.Count; i++)
             {
-                // A null translated unit yields null without advancing tusCounter, so later
-                // entries reuse the same index.
+                // A null translated unit yields null and still advances tusCounter, so later
+                // entries use the next index.
                 if (!_maskList[i] || tus[tusCounter] == null)
                 {
+                    if (_maskList[i])
+                        tusCounter++;
                     searchResultsList.Add(null);
                     continue;
                 }
