@@ -127,13 +127,10 @@ namespace Garletor.BestMatchService.TranslationProvider
         /// </summary>
         private FeedbackLanguagePair GetLanguagePair(string resourceId)
         {
-            var languagePair = _apiContext.TranslationResourcesCache.TranslationEngines
-                .FirstOrDefault(e => e.Id == resourceId
-                                     && string.Equals(e.LanguagePair.Source.CultureName, _languageDirection.SourceCultureName, StringComparison.OrdinalIgnoreCase)
-                                     && string.Equals(e.LanguagePair.Target.CultureName, _languageDirection.TargetCultureName, StringComparison.OrdinalIgnoreCase)
-                );
-            if (languagePair is null || string.Equals(languagePair.LanguagePair.Source.CultureName, _languageDirection.SourceCultureName, StringComparison.OrdinalIgnoreCase)
-                && string.Equals(languagePair.LanguagePair.Target.CultureName, _languageDirection.TargetCultureName, StringComparison.OrdinalIgnoreCase))
+            var engines = _apiContext.TranslationResourcesCache.TranslationEngines
+                .Where(e => e.Id == resourceId).ToList();
+            if (engines.Count == 0 || engines.Any(e => string.Equals(e.LanguagePair.Source.CultureName, _languageDirection.SourceCultureName, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(e.LanguagePair.Target.CultureName, _languageDirection.TargetCultureName, StringComparison.OrdinalIgnoreCase)))
             {
                 return new FeedbackLanguagePair()
                 {
