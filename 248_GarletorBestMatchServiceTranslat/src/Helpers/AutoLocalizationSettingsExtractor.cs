@@ -24,7 +24,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Helpers
                 UnitSeparationMode = Enum.GetName(coreAutoLocalizationSettings.UnitSeparationMode.GetType(), coreAutoLocalizationSettings.UnitSeparationMode),
                 UnitSeparator = coreAutoLocalizationSettings.UnitSeparator.ToString(),
                 LocalizationParametersSource = Enum.GetName(coreAutoLocalizationSettings.LocalizationParametersSource.GetType(), coreAutoLocalizationSettings.LocalizationParametersSource),
-                DisabledRecognizers = Enum.GetName(coreAutoLocalizationSettings.DisableAutoSubstitution.GetType(), coreAutoLocalizationSettings.DisableAutoSubstitution),
+                DisabledRecognizers = coreAutoLocalizationSettings.DisableAutoSubstitution.ToString(),
             };
         }
     }
