@@ -203,6 +203,10 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 
                 return null;
             }
+            finally
+            {
+                client.Dispose();
+            }
 
             return response;
         }
