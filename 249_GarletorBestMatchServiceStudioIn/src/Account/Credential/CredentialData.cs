@@ -61,6 +61,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.Credential
             ClearSelectedAccountId();
             _accessToken = string.Empty;
             _idToken = string.Empty;
+            _refreshToken = string.Empty;
             _userName = string.Empty;
             _accountName = string.Empty;
         }
