@@ -135,8 +135,8 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views
     public void InitializeAccounts()
     {
       HasNoAccounts = false;
-      // A logged account with an empty list would pass this check and then fail on Accounts[0].
-      if (LoggedAccount == null && (Accounts == null || Accounts.Count == 0))
+      // With no accounts in the list there is nothing to select, whether or not an account is logged.
+      if (Accounts == null || Accounts.Count == 0)
       {
         HasNoAccounts = true;
         return;
