@@ -396,8 +396,9 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views
             }
             catch (AuthenticationException ex)
             {
+                _log.LogError(ex, "Login error");
                 // Only the two known not-linked messages close the dialog; any other
-                // authentication error is swallowed and the current page stays.
+                // authentication error is logged, shown, and returns to the web sign-in page.
                 if (ex.Message == Constants.Error_LC_Auth_User_Not_Linked_To_OOS)
                 {
                     _messageService.ShowInformation(
@@ -409,6 +410,12 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views
                     _messageService.ShowInformation(
                         StringResources.LC_Authentication_User_Not_Linked_To_Multiple_OOS);
                     CloseCommand.Execute(true);
+                }
+                else
+                {
+                    _messageService.ShowInformation(StringResources.LC_UnsuccesfulLogin_ErrorMessage);
+                    GoBackToLogin();
+                    return;
                 }
             }
 
