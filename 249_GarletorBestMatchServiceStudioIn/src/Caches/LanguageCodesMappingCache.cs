@@ -18,6 +18,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Caches
         public LanguageCodesMappingCache(List<string> codes)
         {
             _codes = codes;
+            GetMappings();
         }
 
         public LanguageCodesMappingCache()
