@@ -29,7 +29,11 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 
         private string DetailsList()
         {
-            // Details must not be null here, or ToString throws; two entries join as "A | B".
+            // A null Details yields an empty list; two entries join as "A | B".
+            if (Details == null)
+            {
+                return string.Empty;
+            }
             return string.Join(" | ", Details.Select(x => x.ToString()).ToArray());
         }
 
