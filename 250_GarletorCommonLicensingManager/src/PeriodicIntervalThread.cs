@@ -116,9 +116,9 @@ namespace Garletor.Common.Licensing.Manager
                 }                
             }
 
-            // Reads _intervalThread, which Shutdown may already have set to null when the thread
-            // reaches this line.
-            Console.WriteLine(_intervalThread.Name + " Thread Terminated");
+            // Reads the current thread's name, since Shutdown may already have set _intervalThread
+            // to null when the thread reaches this line.
+            Console.WriteLine(Thread.CurrentThread.Name + " Thread Terminated");
         }
         #endregion
 
