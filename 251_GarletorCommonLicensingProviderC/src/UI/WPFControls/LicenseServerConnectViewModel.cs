@@ -321,9 +321,12 @@ namespace Garletor.Common.Licensing.Provider.Core.UI.WPFControls
 		{
 			if (IsSelectingEdition)
 			{
-				ConnectCommand.Execute(null);
+				if (IsConnectEnabled)
+				{
+					ConnectCommand.Execute(null);
+				}
 			}
-			else
+			else if (IsActivateEnabled)
 			{
 				ActivateCommand.Execute(null);
 			}
