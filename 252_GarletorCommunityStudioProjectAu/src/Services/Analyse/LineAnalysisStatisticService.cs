@@ -29,11 +29,11 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 			// The line count is the divisor below, so zero is rejected before dividing.
 			if (lineCount == 0) throw new ZeroLineCountException();
 
-			// Both operands are integers, so the division truncates before the cast, e.g. (1000 +
-			// 200) / 55 gives 21.
-			var division = (decimal)((analysisStatistics.Total.Characters + totalWhitespaces) / lineCount);
-			var round = Math.Round(division);
-			division = division > round ? division + 1 : division;
+			// The sum is cast to decimal before dividing, so a partial line is rounded up, e.g.
+			// (1000 + 200) / 55 gives 22.
+			var division = (decimal)(analysisStatistics.Total.Characters + totalWhitespaces) / lineCount;
+			var round = Math.Truncate(division);
+			division = division > round ? round + 1 : division;
 			var currentCulture = Thread.CurrentThread.CurrentUICulture;
 			// An asterisk marks values from cross-file analysis, the same marker the word and
 			// segment services use.
