@@ -93,11 +93,15 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 			// stay out of the total.
 			var cumulativeAnalysisStatistics = new CompoundAnalysisStatistics(analysisStatisticsList);
 
-			// This loop does not skip template directions, yet the dictionaries hold only valid
-			// targets, so a direction with an invalid target language throws KeyNotFoundException
-			// here.
+			// The dictionaries hold only valid targets, so template directions are skipped here
+			// as well.
 			foreach (var langDir in project.LanguageDirections)
 			{
+				if (!langDirStatistic.ContainsKey(langDir))
+				{
+					continue;
+				}
+
 				analysisStatisticService.AddAnalysisStatistic(analysisResult, langDirStatistic[langDir], langDir.GetLanguagePair(), lineCount, langDirToLinesNumberCount[langDir]);
 			}
 
