@@ -43,8 +43,8 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 			}
 			catch (LiteException ex)
 			{
-				// For these two LiteDB error codes the file is deleted, and _database stays null
-				// until the next construction.
+				// For these two LiteDB error codes the file is deleted, so the next construction
+				// starts with a new file.
 				if (ex.ErrorCode == 104
 				    || ex.ErrorCode == 123)
 				{
@@ -53,6 +53,8 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services
 						File.Delete(filename);
 					}
 				}
+				_logger.Error($"{System.Reflection.MethodBase.GetCurrentMethod().Name} \n {ex}");
+				throw;
 			}
 			catch (Exception e)
 			{
