@@ -132,7 +132,7 @@ namespace Garletor.Core.Configuration
             throw new FileNotFoundException("File containing object to Deserialize does not exist", PathToFile);
          }
          // The caller owns the returned stream and must dispose it.
-         return new FileStream(PathToFile, FileMode.Open);
+         return new FileStream(PathToFile, FileMode.Open, FileAccess.Read);
       }
 
       protected override void DeserializeElement(XmlReader reader, bool serializeCollectionKey)
