@@ -324,7 +324,8 @@ namespace Garletor.Core.PluginFramework.Build
                 throw new ArgumentNullException("customAttribute");
             }
 
-            return TypeHelper.Type1DerivesFromType2(GetResolvedType(customAttribute.Type), _extensionAttributeType);
+            ITypeDefinition resolvedType = GetResolvedType(customAttribute.Type);
+            return resolvedType != null && TypeHelper.Type1DerivesFromType2(resolvedType, _extensionAttributeType);
         }
 
         private bool IsAuxiliaryExtensionAttribute(ICustomAttribute customAttribute)
@@ -334,7 +335,8 @@ namespace Garletor.Core.PluginFramework.Build
                 throw new ArgumentNullException("customAttribute");
             }
 
-            return TypeHelper.Type1DerivesFromType2(GetResolvedType(customAttribute.Type), _auxiliaryExtensionAttributeType);
+            ITypeDefinition resolvedType = GetResolvedType(customAttribute.Type);
+            return resolvedType != null && TypeHelper.Type1DerivesFromType2(resolvedType, _auxiliaryExtensionAttributeType);
         }
 
         private bool IsExtensionPointInfoAttribute(ICustomAttribute customAttribute)
