@@ -168,13 +168,16 @@ namespace Garletor.Core.PluginFramework.Build
             resGenProcess.StartInfo.CreateNoWindow = true;
             resGenProcess.StartInfo.RedirectStandardOutput = true;
             resGenProcess.StartInfo.RedirectStandardError = true;
+            System.Text.StringBuilder resGenErrorBuilder = new System.Text.StringBuilder();
+            resGenProcess.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e) { if (e.Data != null) resGenErrorBuilder.AppendLine(e.Data); };
             resGenProcess.Start();
-            // Both output streams are read only after the process exits. If ResGen writes more
-            // than the pipe buffer holds, it can block before exiting.
+            // Error output is read asynchronously and standard output is drained before waiting,
+            // so neither pipe can fill up and block ResGen.
+            resGenProcess.BeginErrorReadLine();
+            string resGenOutput = resGenProcess.StandardOutput.ReadToEnd();
             resGenProcess.WaitForExit();
 
-            string resGenOutput = resGenProcess.StandardOutput.ReadToEnd();
-            string resGenError = resGenProcess.StandardError.ReadToEnd();
+            string resGenError = resGenErrorBuilder.ToString();
 
             if (resGenProcess.ExitCode != 0) // non-zero indicated failure
             {
