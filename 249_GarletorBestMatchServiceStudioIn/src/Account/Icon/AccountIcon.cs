@@ -29,8 +29,8 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.Icon
                 var textSizeScaled = (6.5f * image.Width) / 16 / dpiScalingFactor.Width;
                 Drawing.Font font = new Drawing.Font("sans-serif", textSizeScaled, Drawing.FontStyle.Regular);
                 Drawing.SizeF initialsSize = graphics.MeasureString(initials, font);
-                var yAxis = (int)Math.Floor((image.Height - initialsSize.Height) / 2d * dpiScalingFactor.Height);
-                var xAxis = (int)Math.Floor((image.Width - initialsSize.Width) / 2d * dpiScalingFactor.Width);
+                var yAxis = (int)Math.Floor((image.Height - initialsSize.Height) / 2d);
+                var xAxis = (int)Math.Floor((image.Width - initialsSize.Width) / 2d);
                 using (var brush = new Drawing.SolidBrush(Drawing.Color.White))
                 {
                     graphics.DrawString(initials, font, brush, xAxis, yAxis);
