@@ -103,10 +103,10 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
 
             var groupShareClient = new T();
 
-            if (_options.FirstHandler != null)
+            if (_options.FirstHandler != null && _options.LastHandler.InnerHandler == null)
             {
                 // The last handler in the chain is given a new HttpClientHandler as its inner
-                // handler on every build.
+                // handler, once: a handler that has sent a request cannot take another.
                 _options.LastHandler.InnerHandler = new System.Net.Http.HttpClientHandler();
             }
 
