@@ -131,7 +131,7 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
 
             // The pipeline is closed with the consumer's handler or with a default one; without an
             // inner handler, HttpClient throws on the first send.
-            if (_options.LastHandler != null) // Defaults to not configured if the consumer didnt specify, if they only specified a clienthandler without any a message handler it will just be null
+            if (_options.LastHandler != null && _options.LastHandler.InnerHandler == null) // Defaults to not configured if the consumer didnt specify, if they only specified a clienthandler without any a message handler it will just be null
             {
                 _options.LastHandler.InnerHandler = _options.ClientHandler ?? CreateDefaultHttpClientHandler();
             }
