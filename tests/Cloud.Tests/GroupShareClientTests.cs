@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using GARLETOR.ApiClientSDK.GS;
 using GARLETOR.ApiClientSDK.GS.Exceptions;
@@ -118,6 +120,102 @@ namespace Garletor.Cloud.Tests
                 client.ClientSettings = new TmServiceClientSettings();
                 await client.GetTranslationMemoryAsync(tmId);
                 Assert.Equal("GET /translation-memories/" + tmId, server.Last.ToString());
+            }
+        }
+
+        private sealed class CountingHandler : DelegatingHandler
+        {
+            public int Calls;
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                Interlocked.Increment(ref Calls);
+                return base.SendAsync(request, cancellationToken);
+            }
+        }
+
+        /// <summary>Posts go to a queue nobody runs, as on a UI thread blocked in a synchronous call.</summary>
+        private sealed class BlockedThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state)
+            {
+            }
+        }
+
+        [Fact]
+        public async Task Every_handler_added_to_the_factory_sees_the_request()
+        {
+            using (var server = new FakeServer("42"))
+            {
+                var first = new CountingHandler();
+                var second = new CountingHandler();
+                var client = new GroupShareClientFactory<TerminologyManagementV2Client>(server.Url)
+                    .AddHandler(first)
+                    .AddHandler(second)
+                    .Build();
+
+                Assert.Equal(42, await client.AddConceptXmlAsync("tb1", "<conceptGrp/>"));
+                Assert.Equal(1, first.Calls);
+                Assert.Equal(1, second.Calls);
+            }
+        }
+
+        [Fact]
+        public async Task The_factory_builds_again_after_a_built_client_has_sent_a_request()
+        {
+            using (var server = new FakeServer("42"))
+            {
+                var handler = new CountingHandler();
+                var factory = new GroupShareClientProvider()
+                    .GetFactory<ITerminologyManagementV2Client, TerminologyManagementV2Client>(server.Url)
+                    .AddHandler(handler);
+
+                Assert.Equal(42, await factory.Build().AddConceptXmlAsync("tb1", "<conceptGrp/>"));
+                Assert.Equal(42, await factory.Build().AddConceptXmlAsync("tb1", "<conceptGrp/>"));
+                Assert.Equal(2, handler.Calls);
+            }
+        }
+
+        [Fact]
+        public void The_synchronous_saml_token_call_returns_on_a_thread_whose_context_is_blocked()
+        {
+            using (var server = new FakeServer(r => new FakeServer.Answer { Body = "saml", ContentType = "text/plain" }))
+            {
+                var client = new GroupShareClientProvider().GetBuilder<IAuthClient, AuthClient>(server.Url).Build();
+                string token = null;
+                var thread = new Thread(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new BlockedThreadContext());
+                    token = client.SamlTokenFromBearer();
+                }) { IsBackground = true };
+
+                thread.Start();
+
+                Assert.True(thread.Join(TimeSpan.FromSeconds(20)));
+                Assert.Equal("saml", token);
+                Assert.Equal("POST /authentication/api/samltokenfrombearer", server.Last.ToString());
+            }
+        }
+
+        [Fact]
+        public async Task Tms_are_filtered_by_language_codes_in_their_usual_case()
+        {
+            using (var server = new FakeServer("{\"items\":[]}"))
+            {
+                var client = new GroupShareClientProvider()
+                    .GetFactory<TmServiceClient, TmServiceClient>(server.Url)
+                    .Build();
+                client.ClientSettings = new TmServiceClientSettings();
+
+                await client.GetTranslationMemoriesAsync(new TranslationMemoryQuery
+                {
+                    SourceLanguageCodes = new[] { "en-US" },
+                    TargetLanguageCodes = new[] { "de-DE" },
+                });
+
+                var path = Uri.UnescapeDataString(server.Last.Path);
+                Assert.Contains("tolower(ld/Source) eq 'en-us'", path);
+                Assert.Contains("tolower(ld/Target) eq 'de-de'", path);
             }
         }
     }
