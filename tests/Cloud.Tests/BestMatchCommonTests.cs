@@ -110,5 +110,22 @@ namespace Garletor.Cloud.Tests
             Assert.Equal(title, message.Title);
             Assert.Equal("m", message.Message);
         }
+
+        [Fact]
+        public void A_v3_engine_without_matching_target_languages_translates_into_its_own_target()
+        {
+            var engine = new Garletor.BestMatchService.Common.Domain.TranslationEngine(new Garletor.ApiClientSdk.TranslationEngine.Models.TranslationEngineResponseV3
+            {
+                Id = "e1",
+                Type = "Neural",
+                Name = "Engine",
+                EngineSourceLanguage = "en-US",
+                EngineTargetLanguage = "de-DE",
+                Features = new Garletor.ApiClientSdk.TranslationEngine.Models.Translationenginefeatures(),
+            });
+
+            Assert.Equal("en-US", engine.LanguagePair.Source.CultureName);
+            Assert.Equal("de-DE", engine.LanguagePair.Target.CultureName);
+        }
     }
 }
