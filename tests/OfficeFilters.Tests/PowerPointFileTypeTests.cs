@@ -35,6 +35,23 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void A_slide_id_with_content_of_its_own_records_its_slide_once()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("report.pptx");
+                PresentationFile.Create(file, "Quarterly report", "Sales grew", " in the north", slideIdWithExtensions: true);
+
+                var units = roundTrip.ToBilingual(file, roundTrip.Path("report.pptx.sdlxliff"));
+                var texts = units.Where(unit => !unit.IsStructure).Select(unit => Text(unit.Source)).ToList();
+                Assert.Equal(1, texts.Count(text => text == "Quarterly report"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("report.pptx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Contains("QUARTERLY REPORT", PresentationFile.SlideParagraphTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));
