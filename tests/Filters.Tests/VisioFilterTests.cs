@@ -4,7 +4,9 @@ using System.IO.Compression;
 using System.Linq;
 using System.Xml.Linq;
 using Garletor.Core.Globalization;
+using Garletor.Core.Settings;
 using Garletor.FileTypeSupport.Filters.Visio;
+using Garletor.FileTypeSupport.Filters.Visio.Settings;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Xunit;
@@ -25,7 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
 
         /// <summary>A drawing of one page ("Overview", with a comment) whose shape has a screen tip and two paragraphs of text: the
         /// first with a word in another row of character properties and a number field.</summary>
-        static void WriteDrawing(string file)
+        static void WriteDrawing(string file, string commentAuthorId = "0")
         {
             var parts = new[]
             {
@@ -40,7 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.Tests
                     "<Section N=\"Character\"><Row IX=\"0\"><Cell N=\"Font\" V=\"Calibri\"/><Cell N=\"LangID\" V=\"1033\"/></Row><Row IX=\"1\"><Cell N=\"LangID\" V=\"1033\"/></Row></Section>" +
                     "<Section N=\"Field\"><Row IX=\"0\"><Cell N=\"Value\" V=\"3\" U=\"NUM\" F=\"Prop.Count\"/><Cell N=\"Type\" V=\"2\"/><Cell N=\"Format\" V=\"0\"/></Row></Section>" +
                     "<Text><cp IX=\"0\"/>Hello <cp IX=\"1\"/>world<cp IX=\"0\"/> of <fld IX=\"0\">3</fld> boxes\nSee you</Text></Shape></Shapes></PageContents>"),
-                ("visio/comments.xml", $"<Comments xmlns=\"{Visio}\"><AuthorList><AuthorEntry Name=\"Ann\" ID=\"0\"/></AuthorList><CommentList><CommentEntry AuthorID=\"0\" PageID=\"0\" CommentID=\"0\">Check the numbers</CommentEntry></CommentList></Comments>")
+                ("visio/comments.xml", $"<Comments xmlns=\"{Visio}\"><AuthorList><AuthorEntry Name=\"Ann\" ID=\"0\"/></AuthorList><CommentList><CommentEntry AuthorID=\"{commentAuthorId}\" PageID=\"0\" CommentID=\"0\">Check the numbers</CommentEntry></CommentList></Comments>")
             };
             using (var zip = ZipFile.Open(file, ZipArchiveMode.Create))
             {
@@ -100,6 +102,34 @@ namespace Garletor.FileTypeSupport.Filters.Tests
                 Assert.All(shape.Descendants(XName.Get("Cell", Visio)).Where(c => (string)c.Attribute("N") == "LangID"), c => Assert.Equal("1031", (string)c.Attribute("V")));
                 Assert.Equal("OVERVIEW", (string)Part(written, "visio/pages/pages.xml").Elements().Single().Attribute("Name"));
                 Assert.Equal("CHECK THE NUMBERS", Part(written, "visio/comments.xml").Descendants(XName.Get("CommentEntry", Visio)).Single().Value);
+            }
+        }
+
+        [Fact]
+        public void A_comment_whose_author_is_not_in_the_author_list_is_kept_without_an_author()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("boxes.vsdx");
+                WriteDrawing(file, commentAuthorId: "7");
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new VisioSettings { ExtractComments = false }.SaveToSettingsBundle(bundle, "Visio v 1.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+
+                var definition = roundTrip.Manager.FileTypeDefinitions.Single(d => d.FileTypeInformation.FileTypeDefinitionId.Id == "Visio v 1.0.0.0");
+                var converter = roundTrip.Manager.GetConverterToDefaultBilingual(definition.BuildExtractor().BilingualParser, roundTrip.Path("boxes.vsdx.sdlxliff"));
+                var properties = converter.Extractors.Single().FileConversionProperties;
+                properties.FileTypeDefinitionId = new FileTypeDefinitionId("Visio v 1.0.0.0");
+                properties.InputFilePath = properties.OriginalFilePath = file;
+                properties.SourceLanguage = new Language("en-US");
+                properties.TargetLanguage = new Language("de-DE");
+                var units = new Units();
+                converter.AddBilingualProcessor(units);
+                converter.Parse();
+
+                var comment = units.All.Where(u => u.Properties.Comments != null).SelectMany(u => u.Properties.Comments.Comments).Single();
+                Assert.Equal("Check the numbers", comment.Text);
+                Assert.DoesNotContain("Check the numbers", units.All.Where(u => !u.IsStructure).Select(u => Content(u.Source)));
             }
         }
 
