@@ -52,6 +52,24 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void Each_paragraph_of_a_hidden_table_gets_one_paragraph_properties_element_before_its_runs()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("report.pptx");
+                PresentationFile.Create(file, "Quarterly report", "Sales grew", " in the north");
+                PresentationFile.AddHiddenTable(file, new[] { "North", " region" }, new[] { "South", " region" });
+
+                roundTrip.ToBilingual(file, roundTrip.Path("report.pptx.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("report.pptx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+
+                var paragraphs = PresentationFile.TableParagraphChildren(written);
+                Assert.Equal(2, paragraphs.Count);
+                Assert.All(paragraphs, children => Assert.Equal(new[] { "pPr", "r", "r" }, children));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));
