@@ -46,8 +46,9 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmLinguaTools
 			// matched twice.
 			var currentSourceIndex = _currentSourceIndexStack.Pop();
 
-			// Matching is by tag content only and in order; if nothing matches, the index ends at
-			// the pair's count and later placeholders in this pair find nothing.
+			// Matching is by tag content only and in order; if nothing matches, the index stays
+			// where it was for later placeholders in this pair.
+			var initialSourceIndex = currentSourceIndex;
 			while (currentSourceIndex < correspondingTag.Count)
 			{
 				phTag = correspondingTag[currentSourceIndex++] as PlaceholderTag;
@@ -59,7 +60,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmLinguaTools
 				}
 			}
 
-			_currentSourceIndexStack.Push(currentSourceIndex);
+			_currentSourceIndexStack.Push(foundTag ? currentSourceIndex : initialSourceIndex);
 
 			if (foundTag)
 			{
