@@ -245,12 +245,6 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 					continue;
                 }
 				
-				// Any existing target content is removed first so the copied translation is not
-				// appended to it.
-				if (!IsTargetEmpty(newSp))
-				{
-					ClearTarget(newSp);
-				}
 				// The returned index already points past any merged group.
 				matchablesIndex = TransferPuInternal(newPu, matchablesIndex, newSp, oldSp, alreadyFoundTags);
 			}
@@ -327,8 +321,8 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 					numberOfSegmentsWantToJoin += SegmentTransferHelper.MergeSegmentsInParagraphUnit(mergedSegment, mergeabelSegments);
 					
 					// After merging, the first old translation is copied only if the old and new
-					// segment pairs still have equal text.
-					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings) && Equals(oldSp.ToString(), newSp.ToString()))
+					// sources compare equal under the settings.
+					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings) && Comparer.Compare(oldSp.Source, newSp.Source, Settings))
 					{
 						// Transfer the first segment if its a valid candidate
 						TransferSegmentPair(oldSp, newSp);
@@ -502,6 +496,13 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 
 		private void TransferSegmentPair(SegmentPair oldSp, SegmentPair newSp)
 		{
+			// Any existing target content is removed first so the copied translation is not
+			// appended to it.
+			if (!IsTargetEmpty(newSp))
+			{
+				ClearTarget(newSp);
+			}
+
 			// note here that the count is in SegmentPairs, not tag pairs...
 			var tdt = new MarkupDataTransferer(Settings, CopiedTagDefininionIDs, CopiedFormattingGroupIds);
 			tdt.TransferSegment(oldSp, newSp);			
