@@ -344,8 +344,6 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
                     continue;
                 }
 
-                // A not-translated target that is not empty is cleared before being written over.
-                if (!IsTargetEmpty(newSp)) { ClearTarget(newSp); } //if updating please clear the old translation
                 currentMatchableIndex = TransferPuInternal(newPu, currentMatchableIndex, newSp, oldSp, alreadyFoundTags);
                 currentMatchableIndex++;
             }
@@ -418,11 +416,10 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
                         SegmentTransferHelperV2.MergeSegmentsInParagraphUnit(sbs, merges);
 
                     // Checked again after the merge; the translation is copied only if the merged
-                    // pair reads the same as the old one.
-                    if (CanTransfer(oldSp, newSp, newPu, matchablesIndex)
-                        && oldSp.ToString() == newSp.ToString())
+                    // source compares equal to the old one.
+                    if (CanTransfer(oldSp, newSp, newPu, matchablesIndex))
                     {
-                        TransferSegmentPair(oldSp, newSp);
+                        TryTransfer(oldSp, newSp);
                     }
 
                     matchablesIndex += merges;
@@ -588,6 +585,8 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
         /// <param name="newSp"></param>
         private void TransferSegmentPair(SegmentPair oldSp, SegmentPair newSp)
         {
+            // A not-translated target that is not empty is cleared before being written over.
+            if (!IsTargetEmpty(newSp)) { ClearTarget(newSp); } //if updating please clear the old translation
             var transferer = new MarkupDataTransfererV2(Settings, TransferedDefinitions);
             transferer.TransferSegment(oldSp, newSp);
             // Counts only the pairs that were actually transferred.
