@@ -85,7 +85,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers
 
 				foreach (var revision in revisions)
 				{
-					segment.Remove(revision);
+					revision.RemoveFromParent();
 				}
 			}
 
