@@ -102,7 +102,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Preview.Annotation
                 .Where(revisionContainer => revisionContainer.RevisionType == RevisionType.Delete).ToList();
             foreach (RevisionContainer revision in revisions)
             {
-                segment.Remove(revision);
+                revision.RemoveFromParent();
             }
         }
 
