@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Preview.Annotation
                 .Where(marker => marker.Properties.RevisionType == RevisionType.Delete).ToList();
             foreach (IRevisionMarker revision in revisions)
             {
-                segment.Remove(revision);
+                revision.RemoveFromParent();
             }
         }
 
