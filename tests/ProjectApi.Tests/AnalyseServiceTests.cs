@@ -203,6 +203,26 @@ namespace Garletor.ProjectApi.Tests
         }
 
         /// <summary>
+        /// The line count of an analysed project rounds a part line up: the sentence's characters fill part of one
+        /// line of the default 55 characters, so they take one line.
+        /// </summary>
+        [Fact]
+        public void ThePartOfALineTheCharactersFillCountsAsALine()
+        {
+            var repository = new ApplicationRepository(null, Path.Combine(VersionedPaths.UserAppDataPath, "ProjectApi.xml"));
+            var application = (IApplication)Activator.CreateInstance(typeof(Application), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { repository }, null);
+            var project = application.GetProjectsProvider(application.AllProjectsProviders.First()).ImportProject(AnalysedProject("Lined").FilePath);
+            var german = project.LanguageDirections.Single(direction => !Garletor.Core.Globalization.Language.IsNullOrInvalid(direction.TargetLanguage));
+            var result = new Garletor.Community.Studio.Project.Automation.Service.Models.Analyse.AnalysisResult();
+
+            new Garletor.Community.Studio.Project.Automation.Service.Services.Analyse.LineAnalysisStatisticService().AddAnalysisStatistic(result,
+                project.GetAnalysisStatistics(german), new Garletor.Community.Studio.Project.Automation.Service.Models.LanguagePair { DisplayName = "German" }, 55, 0);
+
+            Assert.Equal("1", Assert.Single(result.Line.Number).Total);
+        }
+
+        /// <summary>
         /// An analysed project's HTML report, one a language pair asked for, is the analysis report through the analysis task's
         /// stylesheet: the project, the language, a table for the file and one for the total.
         /// </summary>
