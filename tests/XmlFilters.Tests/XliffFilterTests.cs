@@ -7,6 +7,7 @@ using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.Helpers;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.PreviewParser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Filters.Xliff.Settings;
 using Xunit;
 
 namespace Garletor.FileTypeSupport.XmlFilters.Tests
@@ -38,6 +39,33 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                 var xliff = File.ReadAllText(written);
                 Assert.Contains("<source>Hello <g id=\"b\">world</g>!</source><target state=\"translated\">HELLO <g id=\"b\">WORLD</g>!</target>", xliff);
                 Assert.Contains("<target><mrk mtype=\"seg\" mid=\"1\">SAVE THE FILE</mrk></target>", xliff);
+            }
+        }
+
+        /// <summary>
+        /// A unit that follows a nested group inside a group that preserves whitespace keeps its spaces, when the
+        /// file type normalizes whitespace wherever the file does not preserve it.
+        /// </summary>
+        [Fact]
+        public void AUnitAfterANestedGroupKeepsTheWhitespaceOfItsEnclosingGroup()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+                new WhitespaceSettings { WhitespaceHandling = WhitespaceHandling.Normalize }.SaveToSettingsBundle(bundle, "XLIFF 1.1-1.2 v 2.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+                var file = roundTrip.Path("spaced.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <group id=\"outer\" xml:space=\"preserve\"><group id=\"inner\"><trans-unit id=\"1\"><source>Open  the  file</source></trans-unit></group>\n" +
+                    "    <trans-unit id=\"2\"><source>Save  the  file</source></trans-unit></group>\n" +
+                    "    <trans-unit id=\"3\"><source>Close  the  file</source></trans-unit>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var sources = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToList();
+
+                Assert.Equal(new[] { "Open  the  file", "Save  the  file", "Close the file" }, sources);
             }
         }
 
