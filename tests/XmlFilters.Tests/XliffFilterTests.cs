@@ -7,6 +7,7 @@ using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.Helpers;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.PreviewParser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Filters.Xliff.Settings;
 using Xunit;
 
@@ -66,6 +67,30 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                 var sources = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToList();
 
                 Assert.Equal(new[] { "Open  the  file", "Save  the  file", "Close the file" }, sources);
+            }
+        }
+
+        /// <summary>
+        /// A group's css-style font size comes in as points: a size in points as it stands, one in pixels at three
+        /// quarters.
+        /// </summary>
+        [Fact]
+        public void AGroupsFontSizeComesInAsPoints()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("styled.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <group id=\"a\" css-style=\"font-size:16pt\"><trans-unit id=\"1\"><source>Open the file</source></trans-unit></group>\n" +
+                    "    <group id=\"b\" css-style=\"font-size:16px\"><trans-unit id=\"2\"><source>Save the file</source></trans-unit></group>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var sizes = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure)
+                    .Select(unit => ((FontSize)unit.Properties.Contexts.Contexts[0].DefaultFormatting[FontSize.Name]).Value).ToList();
+
+                Assert.Equal(new[] { 16f, 12f }, sizes);
             }
         }
 
