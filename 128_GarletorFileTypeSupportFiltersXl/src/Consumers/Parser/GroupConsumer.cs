@@ -26,9 +26,11 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Consumers.Parser
             var group = message.XliffElement;
             var displayName = DetermineContextInformationDisplayName(group);
             _contextInformationService.EnterGroupContext(displayName);
-            // Any other value, or none, sets the flag to false, so an outer group's preserve
-            // setting does not carry over.
-            _normalizationContext.XmlSpacePreserveExistsInGroupElement = group.Space == Preservation.Preserve;
+            // The enclosing value is kept for the group's end, and an outer group's preserve
+            // setting carries over into this one.
+            var enclosingXmlSpacePreserve = _normalizationContext.XmlSpacePreserveExistsInGroupElement;
+            _normalizationContext.XmlSpacePreserveInEnclosingGroups.Push(enclosingXmlSpacePreserve);
+            _normalizationContext.XmlSpacePreserveExistsInGroupElement = enclosingXmlSpacePreserve || group.Space == Preservation.Preserve;
         }
 
         private static string DetermineContextInformationDisplayName(Group group)

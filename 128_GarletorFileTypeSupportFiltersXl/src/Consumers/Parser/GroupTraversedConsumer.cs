@@ -23,9 +23,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Consumers.Parser
         {
             _contextInfoContext.LeaveCurrentContext();
             _structureInfoContext.RevertToParent();
-            // Resets to false instead of restoring an outer group's value, so after a nested group
-            // ends the flag stays false.
-            _normalizationContext.XmlSpacePreserveExistsInGroupElement = false;
+            // Restores the enclosing group's value, so after a nested group ends the outer
+            // group's setting applies again.
+            _normalizationContext.XmlSpacePreserveExistsInGroupElement = _normalizationContext.XmlSpacePreserveInEnclosingGroups.Count > 0 && _normalizationContext.XmlSpacePreserveInEnclosingGroups.Pop();
         }
     }
 }

@@ -11,6 +11,11 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Parser
 		bool XmlSpacePreserveExistsInGroupElement { get; set; }
 
 		/// <summary>
+		/// The group flag of each enclosing group, restored when a nested group ends
+		/// </summary>
+		System.Collections.Generic.Stack<bool> XmlSpacePreserveInEnclosingGroups { get; }
+
+		/// <summary>
 		/// Determines if xml:space="preserve" exists in file element
 		/// </summary>
 		bool XmlSpacePreserveExistsInFileElement { get; set; }

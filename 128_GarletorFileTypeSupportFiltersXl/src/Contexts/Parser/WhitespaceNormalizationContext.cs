@@ -6,6 +6,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Parser
 	internal class WhitespaceNormalizationContext : IWhitespaceNormalizationContext
 	{
 		public bool XmlSpacePreserveExistsInGroupElement { get; set; }
+		public System.Collections.Generic.Stack<bool> XmlSpacePreserveInEnclosingGroups { get; } = new System.Collections.Generic.Stack<bool>();
 		public bool XmlSpacePreserveExistsInFileElement { get; set; }
 		public bool XmlSpacePreserveExistsInTransUnitElement { get; set; }
 
