@@ -71,6 +71,32 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         /// <summary>
+        /// The same in XLIFF 2.0: a unit after a nested group keeps the whitespace its enclosing group preserves.
+        /// </summary>
+        [Fact]
+        public void AnXliff2UnitAfterANestedGroupKeepsTheWhitespaceOfItsEnclosingGroup()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+                new Garletor.FileTypeSupport.Filters.Xliff2.Settings.WhitespaceSettings { Whitespace = Garletor.FileTypeSupport.Filters.Xliff2.Settings.WhitespaceHandling.Normalize }
+                    .SaveToSettingsBundle(bundle, "XLIFF 2.0 v 1.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+                var file = roundTrip.Path("spaced.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff xmlns=\"urn:oasis:names:tc:xliff:document:2.0\" version=\"2.0\" srcLang=\"en-US\" trgLang=\"de-DE\"><file id=\"f1\">\n" +
+                    "<group id=\"outer\" xml:space=\"preserve\"><group id=\"inner\"><unit id=\"u1\"><segment><source>Open  the  file</source></segment></unit></group>\n" +
+                    "<unit id=\"u2\"><segment><source>Save  the  file</source></segment></unit></group>\n" +
+                    "<unit id=\"u3\"><segment><source>Close  the  file</source></segment></unit>\n" +
+                    "</file></xliff>", new UTF8Encoding(false));
+
+                var sources = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToList();
+
+                Assert.Equal(new[] { "Open  the  file", "Save  the  file", "Close the file" }, sources);
+            }
+        }
+
+        /// <summary>
         /// A group's css-style font size comes in as points: a size in points as it stands, one in pixels at three
         /// quarters.
         /// </summary>
