@@ -44,6 +44,29 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         /// <summary>
+        /// A target of nothing but a space comes in as an empty target does: no translation, no segment pair made of it.
+        /// </summary>
+        [Fact]
+        public void ATargetOfOnlyASpaceComesInAsAnEmptyTarget()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("blank.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <trans-unit id=\"1\"><source>Save the file</source><target> </target></trans-unit>\n" +
+                    "    <trans-unit id=\"2\"><source>Open the file</source><target></target></trans-unit>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+
+                Assert.Equal(new[] { "", "" }, units.Select(unit => FilterRoundTrip.Content(unit.Target)));
+                Assert.All(units, unit => Assert.Empty(unit.SegmentPairs));
+            }
+        }
+
+        /// <summary>
         /// A unit that follows a nested group inside a group that preserves whitespace keeps its spaces, when the
         /// file type normalizes whitespace wherever the file does not preserve it.
         /// </summary>
