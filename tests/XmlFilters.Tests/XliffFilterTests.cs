@@ -44,6 +44,25 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         /// <summary>
+        /// The preview of a unit's alternative translation lines up its segments by their mid, which need not be a number.
+        /// </summary>
+        [Fact]
+        public void TheAlternativeTranslationsPreviewTakesSegmentIdsThatAreNoNumbers()
+        {
+            var parser = new Garletor.FileTypeSupport.Filters.Xliff.Preview.Parsing.PreviewXmlParser();
+            using (var reader = new System.Xml.XmlTextReader(new StringReader("<trans-unit id=\"1\"><source>Save the file</source>" +
+                "<alt-trans match-quality=\"80\"><source>Save the file</source><seg-source><mrk mtype=\"seg\" mid=\"s1\">Save the file</mrk></seg-source>" +
+                "<target><mrk mtype=\"seg\" mid=\"s1\">Datei speichern</mrk></target></alt-trans></trans-unit>")) { Namespaces = false })
+            {
+                parser.ReadUntilNextTransUnit(reader);
+
+                var alternative = Assert.Single(parser.Parse(reader));
+
+                Assert.Contains("<td class=\"contentCell\">Datei speichern</td>", alternative.Content);
+            }
+        }
+
+        /// <summary>
         /// A target of nothing but a space comes in as an empty target does: no translation, no segment pair made of it.
         /// </summary>
         [Fact]
