@@ -484,7 +484,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
                 bool foundExport = false;
                 foreach (IExportDefinition exportDefinition in activeTermbase.Termbase.ExportDefinitions)
                 {
-                    if (exportDefinition.Name == activeTermbase.ExportDefinition.Name)
+                    if (activeTermbase.ExportDefinition == null || exportDefinition.Name == activeTermbase.ExportDefinition.Name)
                     {
                         foundExport = true;
                         break;
