@@ -26,9 +26,13 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
             Intro = XmlHelper.CleanXml(section.SelectSingleNode("intro").InnerXml);
             Extra = XmlHelper.CleanXml(section.SelectSingleNode("extra").InnerXml);
             Items = new List<TabItemDescriptor>();
-            // Every child node becomes an item, including comments and whitespace nodes.
+            // Every element child becomes an item; comments and other nodes are skipped.
             foreach (XmlNode node in section.SelectSingleNode("items").ChildNodes)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                {
+                    continue;
+                }
                 Items.Add(new TabItemDescriptor(node));
             }
         }
