@@ -84,6 +84,55 @@ namespace Garletor.MultiTerm.Tests.Studio
             Assert.Equal(JobStatus.Completed, job.Status);
         }
 
+        /// <summary>
+        /// The fields the batch edit may search, by level, for a termbase whose English index has a text field of its own
+        /// (Note) and its terms none: all are chosen while the list is inactive.
+        /// </summary>
+        [Fact]
+        public void A_batch_edit_offers_an_index_field_at_the_index_level_and_not_again_at_the_term_level()
+        {
+            var note = new Mock<DescriptiveField>();
+            note.Setup(field => field.Label).Returns("Note");
+            note.Setup(field => field.Type).Returns(MtFieldType.mtString);
+            var indexFields = new Mock<DescriptiveFields>();
+            indexFields.Setup(fields => fields.Count).Returns(1);
+            indexFields.Setup(fields => fields.GetEnumerator()).Returns(() => new[] { note.Object }.GetEnumerator());
+            TermbaseStatus termbase = Termbase(id => true, indexFields: indexFields.Object);
+            var termbaseService = new Mock<ITermbaseService>();
+            termbaseService.Setup(service => service.ActiveTermbase).Returns(termbase);
+            _serviceContext.Setup(context => context.GetService<ITermbaseService>()).Returns(termbaseService.Object);
+
+            using (var tree = new FieldsTreeView())
+            {
+                tree.PopulateFields(MtFieldType.mtString);
+                Dictionary<string, List<string>> fields = tree.Fields();
+
+                Assert.Equal(new[] { "Note" }, fields[PluginResources.Level_Index]);
+                Assert.Equal(new[] { PluginResources.Term_Content_Name }, fields[PluginResources.Level_Term]);
+            }
+        }
+
+        [Fact]
+        public void A_batch_edit_preview_cancelled_by_the_user_stops_reporting_its_progress()
+        {
+            TermbaseStatus termbase = Termbase(id => true);
+            var data = new BatchEditWizardData(termbase) { EditScript = new EditScript() };
+
+            AssertReportsNothingAfterCancel(new BatchEditJobRequest(data, new BatchEditJobPreviewProgress(data)));
+        }
+
+        [Fact]
+        public void A_batch_edit_replace_cancelled_by_the_user_stops_reporting_its_progress()
+        {
+            var data = new BatchEditWizardData(Termbase(id => true)) { EditScript = new EditScript() };
+            data.SetCustomData("LIST_RESULTS", new List<EditActionSearchReplace.PreviewEntriesInformation>
+            {
+                new EditActionSearchReplace.PreviewEntriesInformation { entryId = 1, oldValue = "colour chart", newValue = "color chart" },
+            });
+
+            AssertReportsNothingAfterCancel(new BatchEditJobReplaceRequest(data));
+        }
+
         [Fact]
         public void A_batch_delete_deletes_the_entries_its_filter_matches_that_the_user_may_write()
         {
@@ -100,6 +149,23 @@ namespace Garletor.MultiTerm.Tests.Studio
             Assert.True(data.DidDelete);
             Assert.Equal(JobStatus.Completed, job.Status);
             Assert.Equal(string.Format(PluginResources.BatchDeleteJobRequest_UnableDeleteNItems, 1, 1), job.StatusMessage);
+        }
+
+        /// <summary>
+        /// Runs the job with the user's cancel already asked for: once it has returned, its progress reports (every two
+        /// seconds while it runs) stop.
+        /// </summary>
+        private static void AssertReportsNothingAfterCancel(AbstractJobRequest request)
+        {
+            var context = new Mock<IJobExecutionContext>();
+            context.Setup(c => c.CancelRequested).Returns(true);
+            Func<int> reports = () => context.Invocations.Count(call => call.Method.Name == nameof(IJobExecutionContext.ReportProgress));
+
+            request.Execute(context.Object);
+            int reported = reports();
+            Thread.Sleep(3000);
+
+            Assert.Equal(reported, reports());
         }
 
         private static IJob Run(IJobRequest request)
@@ -120,7 +186,7 @@ namespace Garletor.MultiTerm.Tests.Studio
         /// term matching the filter when the given test says so) and the user's rights (no writing to the Restricted
         /// entry class).
         /// </summary>
-        private TermbaseStatus Termbase(Func<int, bool> matchesFilter, FilterDefinition filter = null)
+        private TermbaseStatus Termbase(Func<int, bool> matchesFilter, FilterDefinition filter = null, DescriptiveFields indexFields = null)
         {
             var noFields = new Mock<DescriptiveFields>();
             noFields.Setup(fields => fields.GetEnumerator()).Returns(() => new object[0].GetEnumerator());
@@ -128,7 +194,7 @@ namespace Garletor.MultiTerm.Tests.Studio
             english.Setup(index => index.Label).Returns("English");
             english.Setup(index => index.Language).Returns("English");
             english.Setup(index => index.Locale).Returns("EN");
-            english.Setup(index => index.Fields).Returns(noFields.Object);
+            english.Setup(index => index.Fields).Returns(indexFields ?? noFields.Object);
             english.Setup(index => index.TermFields).Returns(noFields.Object);
             var indexes = new Mock<Indexes>();
             indexes.Setup(list => list.Count).Returns(1);
