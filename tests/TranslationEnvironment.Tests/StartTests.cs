@@ -10,6 +10,7 @@ using Garletor.Desktop.Platform.Services;
 using Garletor.TranslationStudio.UI;
 using Garletor.TranslationStudio.UI.Start.RSS;
 using Garletor.TranslationStudio.UI.Start.Settings;
+using Garletor.TranslationStudio.UI.Start.Splash;
 using Xunit;
 
 namespace TranslationEnvironment.Tests
@@ -64,6 +65,28 @@ namespace TranslationEnvironment.Tests
 				Assert.Equal("Mon, 01 Jun 2026", feed.Items[0].PublishedDate);
 				Assert.Null(feed.Items[0].Description);
 				Assert.Equal("More", feed.Items[1].Description);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void StartPageTabConfigurationReadsTheItemsOfASectionAndPassesOverAComment()
+		{
+			var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+			File.WriteAllText(path, "<?xml version=\"1.0\"?><tabs><tab name=\"Learn\"><section id=\"videos\">" +
+				"<name>Videos</name><thumb>videos.png</thumb><uri>https://learn.example/</uri><intro>Watch</intro><extra/>" +
+				"<items><!-- the first steps --><item><uri>https://learn.example/1</uri><thumb>1.png</thumb><description>Start</description></item></items>" +
+				"</section></tab></tabs>");
+			try
+			{
+				var configuration = new TabConfiguration(path);
+
+				TabSectionDescriptor section = configuration.Tabs["Learn"].Sections.Single();
+				Assert.Equal("https://learn.example/1", section.Items.Single().Uri);
+				Assert.Equal("Start", section.Items[0].Description);
 			}
 			finally
 			{
