@@ -84,6 +84,27 @@ namespace Garletor.MultiTerm.Tests.Studio
             Assert.Equal(JobStatus.Completed, job.Status);
         }
 
+        [Fact]
+        public void The_search_and_replace_form_shows_its_title_its_editor_and_its_buttons_one_below_the_other_in_its_window()
+        {
+            TermbaseStatus termbase = Termbase(id => true);
+            var termbaseService = new Mock<ITermbaseService>();
+            termbaseService.Setup(service => service.ActiveTermbase).Returns(termbase);
+            _serviceContext.Setup(context => context.GetService<ITermbaseService>()).Returns(termbaseService.Object);
+
+            using (var form = new SearchReplaceEditActionForm())
+            {
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Drawing.Rectangle[] parts = new[] { "_titleControl", "_editActionControl", "_buttonPanel" }
+                    .Select(name => form.Controls.Find(name, true).Single().Bounds).ToArray();
+                form.Close();
+
+                Assert.All(parts, part => Assert.True(form.ClientRectangle.Contains(part), part + " lies outside " + form.ClientRectangle));
+                Assert.True(parts[0].Bottom <= parts[1].Top && parts[1].Bottom <= parts[2].Top, string.Join(", ", parts));
+            }
+        }
+
         /// <summary>
         /// The fields the batch edit may search, by level, for a termbase whose English index has a text field of its own
         /// (Note) and its terms none: all are chosen while the list is inactive.
