@@ -40,11 +40,11 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Conditions
 
         private void SetState(tCatalogueObjectType type, TermbaseStatus termbase, List<ICatalogObject> items)
         {
-            // A null or disconnected termbase disables the action; no UpdateValue call follows
-            // here, so the shown value is refreshed only by a later event such as a lock change.
+            // A null or disconnected termbase disables the action and refreshes the value.
             if (termbase == null || !TermbaseUtilities.CheckTermbaseConnection(termbase, false))
             {
                 _CatalogueService.SetActionEnabled(GetType().ToString(), false);
+                UpdateValue();
                 return;
             }
 
