@@ -29,21 +29,26 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
     {
         /// <summary>
         /// Unlocked is cleared first, so conditions that check it disable their commands during
-        /// activation. An exception from Activate would leave the catalogue locked, because
-        /// Unlocked is reset only on success.
+        /// activation. It is set again even when Activate throws.
         /// </summary>
         public override void Execute()
         {
             _CatalogueService.Unlocked = false;
-            // The factory picks the handler from the current type, so the type and objects must
-            // both reflect the same selection.
-            ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            catalogueObject.Activate(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+            try
+            {
+                // The factory picks the handler from the current type, so the type and objects must
+                // both reflect the same selection.
+                ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                catalogueObject.Activate(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
 
-            // Notify before unlocking so the listeners see the new objects while commands are
-            // still disabled.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+                // Notify before unlocking so the listeners see the new objects while commands are
+                // still disabled.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
 
     }
