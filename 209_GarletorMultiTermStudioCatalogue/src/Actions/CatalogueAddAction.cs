@@ -29,23 +29,27 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
     {
         /// <summary>
         /// Locks the catalogue, adds a new object of the current type, then notifies and unlocks.
-        /// If Add throws, the lock stays on, since there is no finally block.
+        /// Unlocked is set again even when Add throws.
         /// </summary>
         public override void Execute()
         {
             // block all updates while we do this
             _CatalogueService.Unlocked = false;
+            try
+            {
+                ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                // Add may need the termbase service, so it is set before the call.
+                catalogueObject.TermbaseService = this._TermbaseService;
 
-            ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            // Add may need the termbase service, so it is set before the call.
-            catalogueObject.TermbaseService = this._TermbaseService;
+                catalogueObject.Add(_CatalogueService.CurrentTermbase);
 
-            catalogueObject.Add(_CatalogueService.CurrentTermbase);
-
-            // Listeners refresh the object area before the commands become usable again.
-            _CatalogueService.NotifyObjectChange();
-
-            _CatalogueService.Unlocked = true;
+                // Listeners refresh the object area before the commands become usable again.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
