@@ -29,20 +29,26 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
     {
         /// <summary>
         /// Copies the currently selected objects within the current termbase while the catalogue is
-        /// locked. An exception from Copy leaves Unlocked false.
+        /// locked. Unlocked is set again even when Copy throws.
         /// </summary>
         public override void Execute()
         {
             // block all updates while we do this
             _CatalogueService.Unlocked = false;
-            // The handler follows the current type, so the selected objects must match that type.
-            ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            catalogueObject.Copy(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+            try
+            {
+                // The handler follows the current type, so the selected objects must match that type.
+                ICatalogueObject catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                catalogueObject.Copy(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
 
-            //update the object area
-            _CatalogueService.NotifyObjectChange();
-            // Unlocking fires the condition refresh that re-enables commands after the copy.
-            _CatalogueService.Unlocked = true;
+                //update the object area
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                // Unlocking fires the condition refresh that re-enables commands after the copy.
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
