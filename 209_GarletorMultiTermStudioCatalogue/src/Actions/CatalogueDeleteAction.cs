@@ -25,15 +25,21 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
             // Unlocked stays false for the whole delete and is set back only after the view has
             // been notified.
             _CatalogueService.Unlocked = false;
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            catalogueObject.TermbaseService = _TermbaseService;
-            // Delete gets both services attached. Load gets neither, and Edit gets only the
-            // termbase service.
-            catalogueObject.CatalogueService = _CatalogueService;
-            catalogueObject.Delete(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
-            // Refresh after deleting so the list no longer shows the removed objects.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+            try
+            {
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                catalogueObject.TermbaseService = _TermbaseService;
+                // Delete gets both services attached. Load gets neither, and Edit gets only the
+                // termbase service.
+                catalogueObject.CatalogueService = _CatalogueService;
+                catalogueObject.Delete(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+                // Refresh after deleting so the list no longer shows the removed objects.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
