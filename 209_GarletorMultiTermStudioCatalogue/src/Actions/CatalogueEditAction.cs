@@ -24,14 +24,20 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
         {
             // Unlocked stays false from here until after NotifyObjectChange has run.
             _CatalogueService.Unlocked = false;
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            // Only the termbase service is attached. The CatalogueService property is left as the
-            // factory returned it.
-            catalogueObject.TermbaseService = _TermbaseService;
-            catalogueObject.Edit(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
-            // Refresh so that changes made through the editor show in the view.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+            try
+            {
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                // Only the termbase service is attached. The CatalogueService property is left as the
+                // factory returned it.
+                catalogueObject.TermbaseService = _TermbaseService;
+                catalogueObject.Edit(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+                // Refresh so that changes made through the editor show in the view.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
