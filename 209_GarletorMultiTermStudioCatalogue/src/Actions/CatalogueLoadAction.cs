@@ -22,13 +22,19 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
         public override void Execute()
         {
             _CatalogueService.Unlocked = false;
-            // No services are attached before Load. It is given only the current termbase, not the
-            // selected objects.
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            catalogueObject.Load(_CatalogueService.CurrentTermbase);
-            // Refresh so that the loaded object appears in the catalogue list.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+            try
+            {
+                // No services are attached before Load. It is given only the current termbase, not the
+                // selected objects.
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                catalogueObject.Load(_CatalogueService.CurrentTermbase);
+                // Refresh so that the loaded object appears in the catalogue list.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
