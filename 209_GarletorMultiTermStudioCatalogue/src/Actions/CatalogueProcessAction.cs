@@ -24,13 +24,19 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
         {
             // Unlocked stays false until processing and the refresh have both finished.
             _CatalogueService.Unlocked = false;
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            // Only the termbase service is attached, as in Edit and Update.
-            catalogueObject.TermbaseService = _TermbaseService;
-            catalogueObject.Process(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
-            // Refresh so that results of processing the selected objects reach the view.
-            _CatalogueService.NotifyObjectChange();
-            _CatalogueService.Unlocked = true;
+            try
+            {
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                // Only the termbase service is attached, as in Edit and Update.
+                catalogueObject.TermbaseService = _TermbaseService;
+                catalogueObject.Process(_CatalogueService.CurrentTermbase, _CatalogueService.CurrentObjects);
+                // Refresh so that results of processing the selected objects reach the view.
+                _CatalogueService.NotifyObjectChange();
+            }
+            finally
+            {
+                _CatalogueService.Unlocked = true;
+            }
         }
     }
 }
