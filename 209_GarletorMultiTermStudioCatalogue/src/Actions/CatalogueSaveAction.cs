@@ -24,28 +24,34 @@ namespace Garletor.MultiTerm.Studio.Catalogue.Actions
         public override void Execute()
         {
             _CatalogueService.Unlocked = false;
-            var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
-            // The suggested save name depends on the type. A language definition gets the
-            // localised "DefinitionFor" text, a space, then the termbase name. A termbase gets its
-            // own name. Anything else gets the first selected object's name.
-            switch (_CatalogueService.CurrentType)
+            try
             {
-                case tCatalogueObjectType.tcotLanguageDefinition:
-                    var name = ResourceLibrary.GetString("DefinitionFor") + " " +
-                               _CatalogueService.CurrentTermbase.Information.Name;
-                    Save(catalogueObject, name);
-                    break;
-                case tCatalogueObjectType.tcotTermbase:
-                    Save(catalogueObject, _CatalogueService.CurrentTermbase.Information.Name);
-                    break;                    
-                default:
-                    // Only the first selected object names the save. CurrentObjects must hold at
-                    // least one item here, or indexing throws.
-                    Save(catalogueObject, _CatalogueService.CurrentObjects[0].Name);
-                    break;
+                var catalogueObject = CatalogueObjectFactory.FromId(_CatalogueService.CurrentType);
+                // The suggested save name depends on the type. A language definition gets the
+                // localised "DefinitionFor" text, a space, then the termbase name. A termbase gets its
+                // own name. Anything else gets the first selected object's name.
+                switch (_CatalogueService.CurrentType)
+                {
+                    case tCatalogueObjectType.tcotLanguageDefinition:
+                        var name = ResourceLibrary.GetString("DefinitionFor") + " " +
+                                   _CatalogueService.CurrentTermbase.Information.Name;
+                        Save(catalogueObject, name);
+                        break;
+                    case tCatalogueObjectType.tcotTermbase:
+                        Save(catalogueObject, _CatalogueService.CurrentTermbase.Information.Name);
+                        break;                    
+                    default:
+                        // Only the first selected object names the save. CurrentObjects must hold at
+                        // least one item here, or indexing throws.
+                        Save(catalogueObject, _CatalogueService.CurrentObjects[0].Name);
+                        break;
+                }
             }
-            // Unlike the other object actions, no view refresh follows the save.
-            _CatalogueService.Unlocked = true;
+            finally
+            {
+                // Unlike the other object actions, no view refresh follows the save.
+                _CatalogueService.Unlocked = true;
+            }
         }
 
         /// <summary>
