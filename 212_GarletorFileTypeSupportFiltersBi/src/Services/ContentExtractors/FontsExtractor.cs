@@ -112,8 +112,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.ContentExtrac
                 switch (elementAttribute.LocalName)
                 {
                     case "auto":
-                        // bool.Parse throws on "1" or "0". Only "true" and "false" are accepted.
-                        fontColor.Auto = bool.Parse(elementAttribute.Value);
+                        // "1" and "0" are accepted as well as "true" and "false".
+                        fontColor.Auto = ParseStringToBool(elementAttribute.Value);
 
                         break;
                     case "rgb":
