@@ -61,6 +61,42 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void RunPropertiesWrittenWithOneAsTheirOnValueAreRead()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("ones.xlsx");
+                using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+                {
+                    var workbookPart = document.AddWorkbookPart();
+                    workbookPart.Workbook = new Workbook();
+                    var bold = new Bold();
+                    bold.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("val", string.Empty, "1"));
+                    var color = new Color();
+                    color.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("auto", string.Empty, "1"));
+                    workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(
+                        new SharedStringItem(new Run(new RunProperties(bold), new Text("Save")), new Run(new Text(" the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })),
+                        new SharedStringItem(new Run(new RunProperties(color), new Text("Open the file"))));
+                    var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                    worksheetPart.Worksheet = new Worksheet(new SheetData(
+                        new Row(SharedString("A1", 0)) { RowIndex = 1 },
+                        new Row(SharedString("A2", 1)) { RowIndex = 2 }));
+                    workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
+                }
+                var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
+                roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
+                roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                var sources = units.SelectMany(unit => unit.SegmentPairs).Select(pair => pair.Source.ToString()).ToList();
+                // b val="1" is bold, and color auto="1" is read rather than stopping the file.
+                Assert.Equal("<cf bold=\"True\">Save</cf> the file", sources[0]);
+                Assert.Equal(2, sources.Count);
+                Assert.Contains("Open the file", sources[1]);
+            }
+        }
+
+        [Fact]
         public void TheBilingualExcelPageSavesTheColumnsItWasGivenAndRefusesAColumnUsedTwice()
         {
             var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
