@@ -135,6 +135,35 @@ namespace Garletor.FileTypeSupport.Tests
         }
 
         [Fact]
+        public void AStyleAddedToTheStylesFileLeavesItsFootnoteContinuationNoticesInPlace()
+        {
+            var path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>" +
+                    "<office:document-styles xmlns:office=\"urn:oasis:names:tc:opendocument:xmlns:office:1.0\" xmlns:style=\"urn:oasis:names:tc:opendocument:xmlns:style:1.0\" xmlns:text=\"urn:oasis:names:tc:opendocument:xmlns:text:1.0\">" +
+                    "<office:styles><text:notes-configuration text:note-class=\"footnote\">" +
+                    "<text:footnote-continuation-notice-forward>Continued on the next page</text:footnote-continuation-notice-forward>" +
+                    "<text:footnote-continuation-notice-backward>Continued from the last page</text:footnote-continuation-notice-backward>" +
+                    "</text:notes-configuration></office:styles><office:automatic-styles></office:automatic-styles></office:document-styles>");
+                var updater = new Garletor.FileTypeSupport.Filters.Odf.Writer.StylesUpdater(path,
+                    new Garletor.FileTypeSupport.Filters.Odf.Common.OdfSubFileInfo(Garletor.FileTypeSupport.Filters.Odf.Common.OdfSubFiles.Styles, path));
+                var styleName = updater.AddNewStyle(UserFormattingType.Bold,
+                    new Garletor.FileTypeSupport.Filters.Odf.Parser.StyleManager.StylesManager(Garletor.FileTypeSupport.Filters.Odf.Common.OdfType.Odt), "T");
+                updater.UpdateStyles();
+
+                var written = File.ReadAllText(path);
+                Assert.Contains("style:name=\"" + styleName + "\"", written);
+                Assert.Contains(">Continued on the next page</text:footnote-continuation-notice-forward>", written);
+                Assert.Contains(">Continued from the last page</text:footnote-continuation-notice-backward>", written);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void TheWriterPutsTheTranslationsIntoTheBodyWithANewStyleForAppliedFormattingAndTheTargetLanguageOnTheStyles()
         {
             var input = MakePackage("application/vnd.oasis.opendocument.text");
