@@ -165,20 +165,19 @@ namespace Garletor.AppStoreIntegration.Service
 		}
 
 		/// <summary>
-		/// Sets the bearer token on the shared client's default headers, so it also applies to
-		/// later requests through that client.
+		/// Sets the bearer token on this request only, so later requests through the shared
+		/// client do not carry it.
 		/// </summary>
 		private async Task SendIncrementalPostRequestAsync(string pluginName)
 		{
 			try
 			{
-				_httpClient.DefaultRequestHeaders.Authorization =
-					new AuthenticationHeaderValue("Bearer", _languageCloudService.ApiContext.AccessToken);
-
 				// Send incremental to get the download counter increased.
 				var postRequestUri = string.Format(_serviceUtils.GetIncrementalUrl(), pluginName);
 				var httpRequestMessage =
 					new HttpRequestMessage(HttpMethod.Post, postRequestUri);
+				httpRequestMessage.Headers.Authorization =
+					new AuthenticationHeaderValue("Bearer", _languageCloudService.ApiContext.AccessToken);
 				var httpResponseMessage = await _httpClient.SendAsync(httpRequestMessage);
 				httpResponseMessage.EnsureSuccessStatusCode();
 			}
