@@ -285,7 +285,7 @@ namespace Garletor.AppStoreIntegration.Model
             if (Versions.Count() > 1)
             {
                 var versions = new List<PluginVersion>();
-                versions.AddRange(Versions.OrderByDescending(version => version.VersionNumber));
+                versions.AddRange(Versions.OrderByDescending(version => version.Version));
 
                 Versions = new BatchObservableCollection<PluginVersion>(versions);
             }
@@ -293,8 +293,8 @@ namespace Garletor.AppStoreIntegration.Model
             // Called for its side effects: it sets LatestUpdate and IsCompatible.
             GetLatestVersion();
 
-            // A creation year of 2000 or earlier is treated as unset. LatestUpdate then comes from
-            // the oldest version, overwriting the value set just above.
+            // A creation year of 2000 or earlier is treated as unset. CreatedAt then comes from
+            // the oldest version.
             if (CreatedAt.Year <= 2000)
             {
                 GetFirstVersionInfo();
@@ -304,14 +304,14 @@ namespace Garletor.AppStoreIntegration.Model
         private void GetFirstVersionInfo()
         {
             var firstVersion =
-                Versions.OrderByDescending(version => version.VersionNumber).LastOrDefault();
+                Versions.OrderByDescending(version => version.Version).LastOrDefault();
 
             if (firstVersion == null)
             {
                 return;
             }
 
-            LatestUpdate = firstVersion.PublishedAt;
+            CreatedAt = firstVersion.PublishedAt;
         }
 
         /// <summary>
