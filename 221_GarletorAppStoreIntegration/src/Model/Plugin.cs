@@ -421,7 +421,7 @@ namespace Garletor.AppStoreIntegration.Model
 				return false;
 			}
 
-			var latestVersion = new Version(LatestVersion?.VersionNumber ?? "0.0.0.0");
+			var latestVersion = LatestVersion?.Version ?? new Version("0.0.0.0");
 			return PluginManifest.Version < latestVersion;
 		}
 	}
