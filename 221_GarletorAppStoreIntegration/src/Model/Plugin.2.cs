@@ -363,7 +363,7 @@ namespace Garletor.AppStoreIntegration.Model
             }
 
             var latestVersionNumber =
-                new Version(LatestVersion?.VersionNumber ?? "0.0.0.0");
+                LatestVersion?.Version ?? new Version("0.0.0.0");
 
             var version = PluginManifest.Version;
 
