@@ -24,7 +24,7 @@ namespace Garletor.AppStoreIntegration.Model
             PluginName = plugin.Name;
             Author = plugin.Developer.Name;
             IsPrivate = !plugin.Repository.IsOfficialRepository;
-            Version = new Version(plugin.LatestVersion.VersionNumber);
+            Version = plugin.LatestVersion.Version;
             IsSigned = true;
         }
 
