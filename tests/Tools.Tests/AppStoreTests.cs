@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Net;
@@ -18,6 +19,7 @@ using Garletor.Versioning;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using Moq;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Garletor.Tools.Tests
@@ -256,6 +258,104 @@ namespace Garletor.Tools.Tests
             Assert.Equal(freePackage, File.ReadAllBytes(Path.Combine(packages, "Free.sdlplugin")));
 
             Assert.Null(await connecter.DownloadPluginFromAppStoreAsync("Paid", storeUrl + "/download/Paid"));
+        }
+
+        static Plugin StorePlugin(string name, params string[] versionsAndDates) =>
+            JsonConvert.DeserializeObject<Plugin>("{\"Id\":\"1\",\"Name\":\"" + name + "\",\"categories\":[1],\"Versions\":[" +
+                string.Join(",", Enumerable.Range(0, versionsAndDates.Length / 2).Select(i =>
+                    "{\"VersionNumber\":\"" + versionsAndDates[2 * i] + "\",\"PublishedAt\":\"" + versionsAndDates[2 * i + 1] + "\",\"AppHasStudioPluginInstaller\":true}")) + "]}");
+
+        /// <summary>
+        /// A store plug-in's versions are listed newest first by number (10.0.0 above 9.0.0), and a plug-in the store
+        /// gives no creation date is dated from its first version, while its last update stays the newest version's.
+        /// </summary>
+        [Fact]
+        public void AStorePluginListsItsVersionsNewestFirstAndIsDatedFromItsFirstVersion()
+        {
+            var plugin = StorePlugin("Glossary", "9.0.0", "2020-01-01T00:00:00", "10.0.0", "2021-01-01T00:00:00");
+            plugin.Configure(new List<CategoryDetails>());
+
+            Assert.Equal(new[] { "10.0.0", "9.0.0" }, plugin.Versions.Select(version => version.VersionNumber));
+            Assert.Equal(new DateTime(2020, 1, 1), plugin.CreatedAt);
+            Assert.Equal(new DateTime(2021, 1, 1), plugin.LatestUpdate);
+        }
+
+        /// <summary>An installed plug-in whose store version is one number ("2") is offered the update.</summary>
+        [Fact]
+        public void AnInstalledPluginIsOfferedAStoreVersionOfOneNumber()
+        {
+            var plugin = StorePlugin("Glossary", "2", "2021-01-01T00:00:00");
+            plugin.Configure(new List<CategoryDetails>());
+            plugin.PluginManifest = new PluginPackageInfo { PluginName = "Glossary", Version = new Version(1, 0, 0) };
+
+            Assert.True(plugin.CanBeUpdated);
+        }
+
+        static Garletor.AppStoreIntegration.Service.PluginService PluginService(Mock<ISettingsService> settings, Mock<IPluginManagementService> management,
+            Mock<IRepositoryConnecter> connecter, Mock<IPluginInstallerService> installer) =>
+            new Garletor.AppStoreIntegration.Service.PluginService(settings.Object, new Mock<Garletor.Desktop.Platform.Services.IMessageService>().Object,
+                NullLoggerFactory.Instance, management.Object, connecter.Object, new Mock<IServiceUtils>().Object,
+                new Mock<Garletor.Platform.Interfaces.Threading.IJoinableTaskFactory>().Object, installer.Object);
+
+        /// <summary>Deleting the last installed plug-in takes it off the installed list.</summary>
+        [Fact]
+        public void DeletingTheLastInstalledPluginEmptiesTheInstalledList()
+        {
+            var packages = new List<PluginPackageInfo> { new PluginPackageInfo { PluginName = "Glossary", Version = new Version(1, 0, 0) } };
+            var management = new Mock<IPluginManagementService>();
+            management.Setup(service => service.InstalledPluginsPackageInfo).Returns(packages);
+            var installer = new Mock<IPluginInstallerService>();
+            installer.Setup(service => service.DeletePlugin(It.IsAny<Plugin>())).Callback<Plugin>(plugin =>
+            {
+                packages.Clear();
+                plugin.UpdatePluginState(PluginState.Deleted);
+            });
+            var pluginService = PluginService(new Mock<ISettingsService>(), management, new Mock<IRepositoryConnecter>(), installer);
+
+            pluginService.RefreshInstalledPlugins();
+            var installed = Assert.Single(pluginService.InstalledPlugins);
+            pluginService.DeletePlugin(this, new Garletor.AppStoreIntegration.Helpers.PluginEventArgs(installed));
+
+            Assert.Empty(pluginService.InstalledPlugins);
+        }
+
+        /// <summary>
+        /// When the private stores' settings change, a store that needs no new load keeps its plug-ins in the list beside
+        /// those of the store that is loaded again.
+        /// </summary>
+        [Fact]
+        public async Task APrivateStoreThatNeedsNoLoadKeepsItsPluginsWhenTheSettingsChange()
+        {
+            var team = new Repository { Name = "Team", Url = "http://127.0.0.1:1/team" };
+            var lab = new Repository { Name = "Lab", Url = "http://127.0.0.1:1/lab" };
+            team.Configure();
+            lab.Configure();
+            var settings = new Mock<ISettingsService>();
+            settings.Setup(service => service.LoadSettings()).Returns(new Settings { IsPrivateRepositoryChecked = true });
+            settings.Setup(service => service.GetPrivateRepositories()).Returns(() => new List<Repository> { team.Clone(), lab.Clone() });
+            var connecter = new Mock<IRepositoryConnecter>();
+            connecter.Setup(store => store.GetPluginsFromRepositoryAsync(team.Url)).ReturnsAsync(() => new[] { StorePlugin("TeamGlossary") });
+            connecter.Setup(store => store.GetPluginsFromRepositoryAsync(lab.Url)).ReturnsAsync(() => new[] { StorePlugin("LabGlossary") });
+            var management = new Mock<IPluginManagementService>();
+            management.Setup(service => service.InstalledPluginsPackageInfo).Returns(new List<PluginPackageInfo>());
+            var pluginService = PluginService(settings, management, connecter, new Mock<IPluginInstallerService>());
+
+            async Task Refresh()
+            {
+                var refreshed = new TaskCompletionSource<bool>();
+                EventHandler done = (sender, e) => refreshed.TrySetResult(true);
+                pluginService.PluginsListRefreshed += done;
+                settings.Raise(service => service.RepositorySettingsOptionsRaised += null);
+                Assert.Same(refreshed.Task, await Task.WhenAny(refreshed.Task, Task.Delay(30000)));
+                pluginService.PluginsListRefreshed -= done;
+            }
+
+            await Refresh();
+            lab.RequiresLoad = true;
+            await Refresh();
+
+            Assert.Equal(new[] { "LabGlossary", "TeamGlossary" }, pluginService.PrivatePlugins.Select(plugin => plugin.Name).OrderBy(name => name));
+            connecter.Verify(store => store.GetPluginsFromRepositoryAsync(team.Url), Times.Once());
         }
     }
 }
