@@ -94,6 +94,14 @@ namespace Garletor.Cloud.Tests
             Assert.Equal("/items/a1?mode=quick-mode&other=Slow&tags=x%20y&tags=z&q=a%20b", url);
         }
 
+        [Fact]
+        public void Url_builder_fills_a_placeholder_with_an_enum_value()
+        {
+            var url = UrlBuilder.BuildWithParameters("/items/{mode}/runs", new Dictionary<string, object> { { "mode", Mode.Quick } });
+
+            Assert.Equal("/items/quick-mode/runs", url);
+        }
+
         private enum Colour
         {
             Red,
