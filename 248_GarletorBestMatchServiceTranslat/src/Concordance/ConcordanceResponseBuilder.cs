@@ -11,8 +11,8 @@ using System.Collections.Generic;
 namespace Garletor.BestMatchService.TranslationProvider.Concordance
 {
 	/// <summary>
-	/// Turns concordance answers into search results, keeping only plain-origin results or those
-	/// with no origin at all.
+	/// Turns concordance answers into search results, keeping only plain-origin results; results
+	/// without an origin are skipped.
 	/// </summary>
 	internal class ConcordanceResponseBuilder : IConcordanceResponseBuilder
 	{
@@ -34,8 +34,8 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 			SearchResults searchResults = new SearchResults();
 			foreach (Garletor.ApiClientSdk.StudioTranslationBFF.Models.DotnetTranslationModels.Translation result in response.Results)
 			{
-				// A missing origin gives null, which is not "plain", so such results are kept as
-				// well.
+				// A missing origin gives null, which is not "plain", so such results are skipped
+				// as well.
 				if (!(result.Origin?.Type != "plain"))
 				{
 					TranslationUnit lingua = _bcmConverter.ConvertToLingua(result.TranslationProposal);
