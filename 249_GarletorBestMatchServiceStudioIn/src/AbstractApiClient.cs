@@ -223,7 +223,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
             // selected tenant is added.
             additionalTenantsToRelease = additionalTenantsToRelease ?? new List<string>();
             var connectivityHandler = new ConnectivityHandler(_logFactory.CreateLogger<ConnectivityHandler>(), _networkConnectivity, _eventAggregator, _networkConnectionChecker, new ExceptionDecoder()) { InnerHandler = new HttpClientHandler() };
-            var client = new HttpClient(connectivityHandler);
+            using var client = new HttpClient(connectivityHandler);
 
             if (!string.IsNullOrEmpty(Context.SelectedTenantId) && !additionalTenantsToRelease.Contains(Context.SelectedTenantId))
             {
