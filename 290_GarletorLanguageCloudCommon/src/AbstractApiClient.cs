@@ -117,7 +117,7 @@ namespace Garletor.LanguageCloud.Common
                 apiUrl = apiUrl.Substring(0, apiUrl.Length - 1);
             }
 
-            var client = new HttpClient();
+            using var client = new HttpClient();
             string requestUri = apiUrl + path;
             var request = CreateRequestMessage(requestUri, method, content, headers, requiresAuth);
             HttpResponseMessage response = client.SendAsync(request).Result;
