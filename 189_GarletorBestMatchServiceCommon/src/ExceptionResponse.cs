@@ -24,10 +24,14 @@ namespace Garletor.BestMatchService.Common
         public string CodeForError => string.IsNullOrEmpty(ErrorCode) ? Code : ErrorCode;
 
         /// <summary>
-        /// Joins details with " | "; throws if Details is null, which also makes ToString throw.
+        /// Joins details with " | "; a null Details gives an empty list.
         /// </summary>
         private string DetailsList()
         {
+            if (Details == null)
+            {
+                return string.Empty;
+            }
             return string.Join(" | ", Details.Select(x => x.ToString()).ToArray());
         }
 
