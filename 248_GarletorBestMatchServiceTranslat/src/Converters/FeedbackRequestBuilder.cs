@@ -212,7 +212,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
                     {
                         ExistingTUsUpdateMode = ImportSettings.TUUpdateMode.OverwriteCurrent.ToString(),
                         ExistingFieldsUpdateMode = ImportSettings.FieldUpdateMode.Overwrite.ToString(),
-                        TuProcessingMode = ImportSettings.TUUpdateMode.OverwriteCurrent.ToString(),
+                        TuProcessingMode = new ImportSettings().TUProcessingMode.ToString(),
                         Mask = new[]
                         {
                             true
