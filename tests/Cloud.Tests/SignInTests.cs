@@ -1,5 +1,6 @@
 using System;
 using Garletor.BestMatchServiceStudioIntegration.Common;
+using Garletor.BestMatchServiceStudioIntegration.Common.Account;
 using Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Views;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
@@ -39,6 +40,22 @@ namespace Garletor.Cloud.Tests
             Assert.Contains("client_id=test-client", request);
             Assert.Contains("code_challenge_method=S256", request);
             Assert.False(container.GetInstance<ILanguageCloudService>().IsLoggedIn());
+        }
+
+        [Fact]
+        public void The_account_page_with_an_account_still_signed_in_but_no_accounts_listed_shows_that_there_is_none()
+        {
+            var accounts = new LoginAccountViewModel(null, default(Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Infrastructure.AccountsLoginCommandAggregator),
+                null, null, null, null, null, null)
+            {
+                LoggedAccount = new Mock<IAccount>().Object,
+                Accounts = new System.Collections.Generic.List<IAccount>()
+            };
+
+            accounts.InitializeAccounts();
+
+            Assert.True(accounts.HasNoAccounts);
+            Assert.Null(accounts.SelectedAccount);
         }
     }
 }
