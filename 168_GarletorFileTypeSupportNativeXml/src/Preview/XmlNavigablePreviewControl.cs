@@ -180,7 +180,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
 			}
 
 			//Set the segment highlight
-			_webBrowser.Document.InvokeScript("garletor_setActiveHighlight", new string[] { spanId });
+			if (_webBrowser.Document != null)
+			{
+				_webBrowser.Document.InvokeScript("garletor_setActiveHighlight", new string[] { spanId });
+			}
 			_activeSegId = spanId;
 			_activeJumpId = senId;
 			
