@@ -91,7 +91,7 @@ namespace Garletor.FileTypeSupport.Native.Xml {
             }
             else
             {
-                int n = StringHelper.IndexOf(tagContent, @" ");
+                int n = tagContent.IndexOfAny(new char[] { ' ', '\t', '\r', '\n' });
                 if (n > -1)
                 {
                     return tagContent.Substring(1, n - 1);
@@ -101,7 +101,7 @@ namespace Garletor.FileTypeSupport.Native.Xml {
                 {
                     return tagContent.Substring(1, n2 - 1);
                 }
-                // A tag with neither a space nor a ">" yields an empty name.
+                // A tag with neither whitespace nor a ">" yields an empty name.
                 return "";
             }
         }
