@@ -46,10 +46,10 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.MultiTerm
         public Dictionary<string, string> ReadTermbaseLanguages(string termbasePath)
         {
             var ret = new Dictionary<string, string>();
-            // Reads index 0 after adding, so this assumes the new termbase is the first one open
-            // in the repository. Duplicate locales after upper-casing would make Add throw.
+            // Reads the termbase by its path after adding, so other open termbases do not matter.
+            // Duplicate locales after upper-casing would make Add throw.
             _mt.LocalRepository.Termbases.Add(termbasePath, null, null);
-            var indexes = _mt.LocalRepository.Termbases[0].Definition.Indexes;
+            var indexes = _mt.LocalRepository.Termbases[termbasePath].Definition.Indexes;
             for (var i = 0; i < indexes.Count; i++)
                 ret.Add(indexes[i].Locale.ToUpper(), indexes[i].Label);
             return ret;
