@@ -48,10 +48,9 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.MultiTerm
 		public Dictionary<string, string> ReadTermbaseLanguages(string termbasePath)
 		{
 			Dictionary<string, string> languages = new Dictionary<string,string>();
-			// Reads the termbase at index 0 after adding, so the result is for the right termbase
-			// only when the repository had none open.
+			// Reads the termbase by its path after adding, so other open termbases do not matter.
 			_mt.LocalRepository.Termbases.Add(termbasePath, null, null);
-			var tb = _mt.LocalRepository.Termbases[0];
+			var tb = _mt.LocalRepository.Termbases[termbasePath];
 			var indexes = tb.Definition.Indexes;
 			for (int i = 0; i < indexes.Count; i++)
 				languages.Add(indexes[i].Locale.ToUpper(), indexes[i].Label);
