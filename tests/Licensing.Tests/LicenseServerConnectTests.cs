@@ -101,6 +101,21 @@ namespace Garletor.Licensing.Tests
         }
 
         [Fact]
+        public void EnterStartsNoActivationWhileNoServerIsNamed()
+        {
+            var view = new View();
+            var model = Create(new Configuration { CanUpdate = false }, new Manager(), view);
+            model.RefreshDisplay();
+            Assert.False(model.IsActivateEnabled);
+
+            model.EnterCommand.Execute(null);
+
+            Assert.False(model.IsActivating);
+            Assert.False(view.IsProcessInProgress);
+            Assert.Equal(new[] { "info" }, view.Shown);
+        }
+
+        [Fact]
         public void UnknownServerIsReportedAndLeavesTheServerUnused()
         {
             var configuration = new Configuration();
