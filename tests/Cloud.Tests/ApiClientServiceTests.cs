@@ -59,6 +59,8 @@ namespace Garletor.Cloud.Tests
                 async s => await Client<Garletor.ApiClientSdk.Projects.ProjectsService>(s).GetProjectAsync("p1", null, true, null, null));
             yield return Row("GET /projects/v3/projects/p1/source-files", "{}",
                 async s => await Client<Garletor.ApiClientSdk.Projects.FilesService>(s).ListSourceFilesAsync("p1", null));
+            yield return Row("GET /projects/v3/projects/p1/files?languageCodes=de-DE&languageCodes=fr-FR", "{}",
+                async s => await Client<Garletor.ApiClientSdk.Projects.FilesService>(s).RetrieveProjectFilesAsync("p1", new Garletor.ApiClientSdk.Projects.QueryParameters.ProjectFilesParameters { languageCodes = new[] { "de-DE", "fr-FR" } }));
             yield return Row("GET /projects/v3/projects/p1/settings?group=files%2Canalysis&scopeType=localSettings", "{}",
                 async s => await Client<Garletor.ApiClientSdk.Projects.ProjectSettingsService>(s).GetProjectSettings("p1", new[] { "files", "analysis" }, "localSettings"));
             yield return Row("GET /projects/v3/project-templates?top=5", "{}",
