@@ -157,6 +157,39 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.Equal(new[] { "Hello" }, Translatable(events));
         }
 
+        [Fact]
+        public void ARuleWithPredicatesOnTwoStepsMatchesInADocumentWithADefaultNamespace()
+        {
+            var bundle = SettingsUtil.CreateSettingsBundle();
+            var settings = new XmlParserSettings();
+            settings.ParserRules.TranslateRules.Add(new XmlParserTranslateRule("//doc[@type='manual']/section[@status='internal-draft-not-for-translation']", "no", "yes"));
+            settings.SaveToSettingsBundle(bundle, Configuration);
+            var parser = new XmlParser();
+            parser.InitializeSettings(bundle, Configuration);
+            var path = File("<doc xmlns=\"urn:x\" type=\"manual\"><section status=\"internal-draft-not-for-translation\">No</section><p>Yes</p></doc>");
+
+            var parse = System.Threading.Tasks.Task.Run(() => Parse(parser, path));
+            Assert.True(parse.Wait(60000), "the parser did not finish");
+            Assert.Equal(new[] { "Yes" }, Translatable(parse.Result.events));
+        }
+
+        [Fact]
+        public void AnEmptyElementsNamespaceDeclarationStaysOnTheSiblingThatDeclaresItToo()
+        {
+            var (events, _) = Parse(new XmlParser(), File("<doc><a:e xmlns:a=\"urn:a\"/><a:f xmlns:a=\"urn:a\">x</a:f></doc>"));
+
+            Assert.Contains("|<a:f xmlns:a=\"urn:a\">|", events.ToString());
+        }
+
+        [Fact]
+        public void HexadecimalAndAstralCharacterReferencesBecomePlaceholders()
+        {
+            // The text as the pre-tweaker leaves it when numeric references become placeholders: "Caf&#xE9; &#128512;".
+            var (events, _) = Parse(new XmlParser(), File("<doc><p>Caf[[SDLENTITYREF[#xE9]]] [[SDLENTITYREF[#128512]]]</p></doc>"));
+
+            Assert.Contains("\"Caf\"{&#xE9;}\" \"{&#128512;}", events.ToString());
+        }
+
         const string Resx = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root><resheader name=\"resmimetype\"><value>text/microsoft-resx</value></resheader>" +
             "<data name=\"Greeting\" xml:space=\"preserve\"><value>Hello</value><comment>Shown first</comment></data>" +
             "<data name=\"Icon\" type=\"System.Drawing.Icon, System.Drawing\" mimetype=\"application/x-microsoft.net.object.bytearray.base64\"><value>AAAB</value></data></root>";
