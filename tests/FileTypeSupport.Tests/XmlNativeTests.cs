@@ -190,6 +190,22 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.Contains("\"Caf\"{&#xE9;}\" \"{&#128512;}", events.ToString());
         }
 
+        [Fact]
+        public void AnInlineTagOpenWhereALockEndsIsClosedByItsNameWhenANewlineFollowsTheName()
+        {
+            var factory = new PropertiesFactory();
+            var events = new Events();
+            var processor = new LockedContentProcessor { PropertiesFactory = factory, Output = events };
+            var bold = factory.CreateStartTagProperties("b");
+            bold.TagContent = "<b\n   class=\"x\">";
+
+            processor.LockedContentStart(factory.CreateLockedContentProperties(LockTypeFlags.Manual));
+            processor.InlineStartTag(bold);
+            processor.LockedContentEnd();
+
+            Assert.Equal("«[<b\n   class=\"x\"></b>]»[<b\n   class=\"x\">", events.ToString());
+        }
+
         const string Resx = "<?xml version=\"1.0\" encoding=\"utf-8\"?><root><resheader name=\"resmimetype\"><value>text/microsoft-resx</value></resheader>" +
             "<data name=\"Greeting\" xml:space=\"preserve\"><value>Hello</value><comment>Shown first</comment></data>" +
             "<data name=\"Icon\" type=\"System.Drawing.Icon, System.Drawing\" mimetype=\"application/x-microsoft.net.object.bytearray.base64\"><value>AAAB</value></data></root>";
