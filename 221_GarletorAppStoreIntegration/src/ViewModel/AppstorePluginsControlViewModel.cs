@@ -471,12 +471,11 @@ namespace Garletor.AppStoreIntegration.ViewModel
 			return item != null;
 		}
 		/// <summary>
-		/// Versions are ordered by VersionNumber using that type's own comparison. If VersionNumber
-		/// is a string, the ordering is textual, so "10" sorts before "9".
+		/// Versions are ordered by their parsed Version, so "10" comes after "9".
 		/// </summary>
 		private static PluginVersion GetLatestVersion(IPluginDetails selectedPlugin)
 		{
-			return selectedPlugin?.Versions?.OrderBy(v => v.VersionNumber)?.LastOrDefault();
+			return selectedPlugin?.Versions?.OrderBy(v => v.Version)?.LastOrDefault();
 		}
 
 		private void GetPluginsFromEnabledLocations()
