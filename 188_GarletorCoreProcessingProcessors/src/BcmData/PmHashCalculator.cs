@@ -170,6 +170,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 
         public override void VisitTerminologyContainer(TerminologyAnnotationContainer terminologyAnnotation)
         {
+            VisitChildren(terminologyAnnotation);
         }
     }
 }
