@@ -247,6 +247,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 
 		public override void VisitTerminologyContainer(TerminologyAnnotationContainer terminologyAnnotation)
 		{
+			VisitChildren(terminologyAnnotation);
 		}
 
 		#endregion
