@@ -134,6 +134,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 
         public override void VisitTerminologyContainer(TerminologyAnnotationContainer terminologyAnnotation)
         {
+            VisitChildren(terminologyAnnotation);
         }
     }
 }
