@@ -7,6 +7,8 @@ using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.Helpers;
 using Garletor.FileTypeSupport.Filters.Xliff.MXliff.Infrastructure.Preview.PreviewParser;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.Formatting;
+using Garletor.FileTypeSupport.Filters.Xliff.Settings;
 using Xunit;
 
 namespace Garletor.FileTypeSupport.XmlFilters.Tests
@@ -38,6 +40,125 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
                 var xliff = File.ReadAllText(written);
                 Assert.Contains("<source>Hello <g id=\"b\">world</g>!</source><target state=\"translated\">HELLO <g id=\"b\">WORLD</g>!</target>", xliff);
                 Assert.Contains("<target><mrk mtype=\"seg\" mid=\"1\">SAVE THE FILE</mrk></target>", xliff);
+            }
+        }
+
+        /// <summary>
+        /// The preview of a unit's alternative translation lines up its segments by their mid, which need not be a number.
+        /// </summary>
+        [Fact]
+        public void TheAlternativeTranslationsPreviewTakesSegmentIdsThatAreNoNumbers()
+        {
+            var parser = new Garletor.FileTypeSupport.Filters.Xliff.Preview.Parsing.PreviewXmlParser();
+            using (var reader = new System.Xml.XmlTextReader(new StringReader("<trans-unit id=\"1\"><source>Save the file</source>" +
+                "<alt-trans match-quality=\"80\"><source>Save the file</source><seg-source><mrk mtype=\"seg\" mid=\"s1\">Save the file</mrk></seg-source>" +
+                "<target><mrk mtype=\"seg\" mid=\"s1\">Datei speichern</mrk></target></alt-trans></trans-unit>")) { Namespaces = false })
+            {
+                parser.ReadUntilNextTransUnit(reader);
+
+                var alternative = Assert.Single(parser.Parse(reader));
+
+                Assert.Contains("<td class=\"contentCell\">Datei speichern</td>", alternative.Content);
+            }
+        }
+
+        /// <summary>
+        /// A target of nothing but a space comes in as an empty target does: no translation, no segment pair made of it.
+        /// </summary>
+        [Fact]
+        public void ATargetOfOnlyASpaceComesInAsAnEmptyTarget()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("blank.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <trans-unit id=\"1\"><source>Save the file</source><target> </target></trans-unit>\n" +
+                    "    <trans-unit id=\"2\"><source>Open the file</source><target></target></trans-unit>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+
+                Assert.Equal(new[] { "", "" }, units.Select(unit => FilterRoundTrip.Content(unit.Target)));
+                Assert.All(units, unit => Assert.Empty(unit.SegmentPairs));
+            }
+        }
+
+        /// <summary>
+        /// A unit that follows a nested group inside a group that preserves whitespace keeps its spaces, when the
+        /// file type normalizes whitespace wherever the file does not preserve it.
+        /// </summary>
+        [Fact]
+        public void AUnitAfterANestedGroupKeepsTheWhitespaceOfItsEnclosingGroup()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+                new WhitespaceSettings { WhitespaceHandling = WhitespaceHandling.Normalize }.SaveToSettingsBundle(bundle, "XLIFF 1.1-1.2 v 2.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+                var file = roundTrip.Path("spaced.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <group id=\"outer\" xml:space=\"preserve\"><group id=\"inner\"><trans-unit id=\"1\"><source>Open  the  file</source></trans-unit></group>\n" +
+                    "    <trans-unit id=\"2\"><source>Save  the  file</source></trans-unit></group>\n" +
+                    "    <trans-unit id=\"3\"><source>Close  the  file</source></trans-unit>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var sources = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToList();
+
+                Assert.Equal(new[] { "Open  the  file", "Save  the  file", "Close the file" }, sources);
+            }
+        }
+
+        /// <summary>
+        /// The same in XLIFF 2.0: a unit after a nested group keeps the whitespace its enclosing group preserves.
+        /// </summary>
+        [Fact]
+        public void AnXliff2UnitAfterANestedGroupKeepsTheWhitespaceOfItsEnclosingGroup()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+                new Garletor.FileTypeSupport.Filters.Xliff2.Settings.WhitespaceSettings { Whitespace = Garletor.FileTypeSupport.Filters.Xliff2.Settings.WhitespaceHandling.Normalize }
+                    .SaveToSettingsBundle(bundle, "XLIFF 2.0 v 1.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+                var file = roundTrip.Path("spaced.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff xmlns=\"urn:oasis:names:tc:xliff:document:2.0\" version=\"2.0\" srcLang=\"en-US\" trgLang=\"de-DE\"><file id=\"f1\">\n" +
+                    "<group id=\"outer\" xml:space=\"preserve\"><group id=\"inner\"><unit id=\"u1\"><segment><source>Open  the  file</source></segment></unit></group>\n" +
+                    "<unit id=\"u2\"><segment><source>Save  the  file</source></segment></unit></group>\n" +
+                    "<unit id=\"u3\"><segment><source>Close  the  file</source></segment></unit>\n" +
+                    "</file></xliff>", new UTF8Encoding(false));
+
+                var sources = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure).Select(unit => unit.Source.ToString()).ToList();
+
+                Assert.Equal(new[] { "Open  the  file", "Save  the  file", "Close the file" }, sources);
+            }
+        }
+
+        /// <summary>
+        /// A group's css-style font size comes in as points: a size in points as it stands, one in pixels at three
+        /// quarters.
+        /// </summary>
+        [Fact]
+        public void AGroupsFontSizeComesInAsPoints()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("styled.xlf");
+                File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                    "<xliff version=\"1.2\" xmlns=\"urn:oasis:names:tc:xliff:document:1.2\">\n" +
+                    "  <file original=\"app.txt\" source-language=\"en-US\" target-language=\"de-DE\" datatype=\"plaintext\"><body>\n" +
+                    "    <group id=\"a\" css-style=\"font-size:16pt\"><trans-unit id=\"1\"><source>Open the file</source></trans-unit></group>\n" +
+                    "    <group id=\"b\" css-style=\"font-size:16px\"><trans-unit id=\"2\"><source>Save the file</source></trans-unit></group>\n" +
+                    "  </body></file>\n</xliff>", new UTF8Encoding(false));
+
+                var sizes = roundTrip.ToBilingual(file, file + ".sdlxliff").Where(unit => !unit.IsStructure)
+                    .Select(unit => ((FontSize)unit.Properties.Contexts.Contexts[0].DefaultFormatting[FontSize.Name]).Value).ToList();
+
+                Assert.Equal(new[] { 16f, 12f }, sizes);
             }
         }
 

@@ -103,11 +103,11 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
 
             var groupShareClient = new T();
 
-            if (_options.FirstHandler != null)
+            if (_options.FirstHandler != null && _options.LastHandler.InnerHandler == null)
             {
-                // The first handler in the chain is given a new HttpClientHandler as its inner
-                // handler on every build.
-                _options.FirstHandler.InnerHandler = new System.Net.Http.HttpClientHandler();
+                // The last handler in the chain is given a new HttpClientHandler as its inner
+                // handler, once: a handler that has sent a request cannot take another.
+                _options.LastHandler.InnerHandler = new System.Net.Http.HttpClientHandler();
             }
 
             restClient.Client = _options.FirstHandler != null ? new System.Net.Http.HttpClient(_options.FirstHandler) : new System.Net.Http.HttpClient();
