@@ -410,19 +410,21 @@ namespace Garletor.MultiTerm.Studio.Editor
 
    _ClosingTermbases = false;
 
-   // Activate another termbase
-   if (!_ClosingTermbases && _Termbases.Count > 0 && _ActiveTermbase == null)
+   // Activate another termbase, unless the closed one was not the active one
+   if (_ActiveTermbase == null)
    {
-    ActivateTermbase(_Termbases[0]);
-   }
-   else if (_ActiveTermbase == null)
-   {
-    _ActiveTermbase = null;
-    _SearchResults = null;
-
-    if (TermbaseActivated != null)
+    if (_Termbases.Count > 0)
     {
-     TermbaseActivated(null);
+     ActivateTermbase(_Termbases[0]);
+    }
+    else
+    {
+     _SearchResults = null;
+
+     if (TermbaseActivated != null)
+     {
+      TermbaseActivated(null);
+     }
     }
    }
 
