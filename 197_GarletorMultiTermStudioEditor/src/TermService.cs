@@ -297,10 +297,12 @@ namespace Garletor.MultiTerm.Studio.Editor
             // An invalid term, meaning deleted or pending delete, aborts activation completely.
             // The active term, the history and the events all stay unchanged. A null term skips
             // the check and clears the active term.
+            // The service must be resolved before the check and before handlers fire, because it may
+            // not have been resolved yet during startup.
+            InitTermbaseService();
+
             if (term != null)
             {
-                InitTermbaseService();
-
                 // Check whether deleted or pending for delete
                 if (!IsTermValid(term, true))
                     return;
@@ -313,10 +315,6 @@ namespace Garletor.MultiTerm.Studio.Editor
                
                 AddToTermHistory(term);
             }
-            
-            // Must run before handlers fire, because the service may not have been resolved yet
-            // during startup.
-            InitTermbaseService();
 
             ActiveTerm = term;
             if (TermActivated != null)
