@@ -96,7 +96,7 @@ namespace Garletor.DesktopEditor.BasicControls
             }
             var contentNode = node as IAbstractContentNode;
             // A container node has no position of its own, so one of its boundary nodes is used.
-            if (node != null && contentNode == null)
+            if (contentNode == null)
             {
                 var containerNode = node as IAbstractContainerNode;
                 if (containerNode != null)
