@@ -63,7 +63,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
                 return false;
             }
             
-            if (lastWord == null || (!String.IsNullOrEmpty(lastWord.SymbolsTrimmed) && Char.IsUpper(lastWord.SymbolsTrimmed[0])))
+            if (lastWord == null)
             {
                 return false;
             }
@@ -74,7 +74,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
                 return false;
             }
             
-            if (!Char.IsLower(text.LastWord.SymbolsTrimmed.ToCharArray()[0]))
+            if (!Char.IsLower(lastWord.SymbolsTrimmed[0]))
             {
                 return false;
             }
