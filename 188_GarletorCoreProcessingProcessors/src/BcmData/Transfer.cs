@@ -322,10 +322,10 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.BcmData
 					
 					// After merging, the first old translation is copied only if the old and new
 					// sources compare equal under the settings.
-					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings) && Comparer.Compare(oldSp.Source, newSp.Source, Settings))
+					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings))
 					{
 						// Transfer the first segment if its a valid candidate
-						TransferSegmentPair(oldSp, newSp);
+						TryTransfer(oldSp, newSp);
 					}
 
 					// This is necessary to commit the improvements from the merging to the source segment pair's target

@@ -325,10 +325,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
 					// is copied only when the old and new sources compare equal under the settings.
 					if (CanTransfer(oldSp, newSp, newPu, matchablesIndex, Settings))
 					{
-						if (Comparer.Compare(oldSp.Source, newSp.Source, Settings))
-						{
-							TransferSegmentPair(oldSp, newSp);
-						}
+						TryTransfer(oldSp, newSp);
 					}
 
 					matchablesIndex += numberOfMerges;
