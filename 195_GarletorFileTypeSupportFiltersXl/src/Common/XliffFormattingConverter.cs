@@ -258,15 +258,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Common
 
 			if (fontSize.EndsWith("pt", System.StringComparison.Ordinal))
 			{
-				float fontSizeInPoints;
-				if (float.TryParse(fontSize.Substring(0, fontSize.Length - 2), out fontSizeInPoints))
-				{
-					// For example, "16pt" stays 16.
-					parsedFontSize = fontSizeInPoints;
-					return true;
-				}
-
-				return false;
+				// For example, "16pt" stays 16.
+				return float.TryParse(fontSize.Substring(0, fontSize.Length - 2), out parsedFontSize);
 			}
 
 			return false;
