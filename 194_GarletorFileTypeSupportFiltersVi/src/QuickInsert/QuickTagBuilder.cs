@@ -1,4 +1,3 @@
-using System.Linq;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
@@ -21,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.QuickInsert
             {
                 defaultQuickTags.Add(quickTag);
             }
-            return defaultQuickTags.ToList();
+            return defaultQuickTags;
         }
     }
 }
