@@ -67,16 +67,9 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Writer
             customStyles.TryGetValue(formattingType, out styleName);
             if (String.IsNullOrEmpty(styleName))
             {
-                // no style found for specified formattting
-                if (styleIndex == -1)
-                {
-                    // first time we call this method
-                    styleIndex = styleManager.GetNextStyleNumber(stylePrefix);
-                }
-                else
-                {
-                    styleIndex = Math.Max(styleIndex + 1, styleManager.GetNextStyleNumber(stylePrefix));
-                }
+                // no style found for specified formattting; the next number is at least 1, so the
+                // first call (styleIndex -1) takes it as it is
+                styleIndex = Math.Max(styleIndex + 1, styleManager.GetNextStyleNumber(stylePrefix));
                 styleName = stylePrefix + styleIndex.ToString();
                 customStyles.Add(formattingType, styleName);
             }
