@@ -168,11 +168,7 @@ namespace Garletor.AppStoreIntegration.ViewModel
         {
             try
             {
-                var selectionChanging = RepositoriesSelectionChanging;
-                if (selectionChanging != null)
-                {
-                    await selectionChanging();
-                }
+                await (RepositoriesSelectionChanging?.Invoke() ?? Task.CompletedTask);
 
                 _appStoreIntegration.SettingsService.SavePrivateRepositories(Repositories.Select(r => r.GetModel().Clone()));
                 _appStoreIntegration.PluginService.RefreshService();
