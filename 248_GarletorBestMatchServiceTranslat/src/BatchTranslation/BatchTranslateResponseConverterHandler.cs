@@ -57,17 +57,16 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
             List<SearchResults> searchResultsList = new List<SearchResults>();
             for (int i = 0; i < _maskList.Count; i++)
             {
-                // A null translated unit yields null and still advances tusCounter, so later
-                // entries use the next index.
-                if (!_maskList[i] || tus[tusCounter] == null)
+                if (!_maskList[i])
                 {
-                    if (_maskList[i])
-                        tusCounter++;
                     searchResultsList.Add(null);
                     continue;
                 }
 
-                var hasTarget = tus[tusCounter].TargetSegment != null
+                // A null translated unit has no target: it yields null and still advances
+                // tusCounter, so later entries use the next index.
+                var hasTarget = tus[tusCounter] != null
+                    && tus[tusCounter].TargetSegment != null
                     && tus[tusCounter].TargetSegment.Elements != null
                     && tus[tusCounter].TargetSegment.Elements.Count > 0;
                 // Assumes paragraph units are indexed the same as the translated units; a unit
