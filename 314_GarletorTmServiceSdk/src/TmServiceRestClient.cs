@@ -280,13 +280,13 @@ namespace Garletor.TmService.Sdk
             if (!string.IsNullOrEmpty(query.OwnerId))
                 filters.Add($"(tolower(OwnerId) eq '{query.OwnerId}')");
             if (!query.IncludeProjectTms)
-                filters.Add("(not Metadata/any() or Metadata/any(m: m/Key eq 'IsProjectTm' and m/Value eq 'false') or Metadata/any(m: m/Key ne 'IsProjectTm'))");
+                filters.Add("(not Metadata/any() or Metadata/any(m: m/Key eq 'IsProjectTm' and m/Value eq 'false') or not Metadata/any(m: m/Key eq 'IsProjectTm'))");
 
             var directions = new List<string>();
             if (query.SourceLanguageCodes != null && query.SourceLanguageCodes.Any())
-                directions.Add("(" + string.Join(" or ", query.SourceLanguageCodes.Select(c => $"tolower(ld/Source) eq '{c}'")) + ")");
+                directions.Add("(" + string.Join(" or ", query.SourceLanguageCodes.Select(c => $"tolower(ld/Source) eq '{c?.ToLowerInvariant()}'")) + ")");
             if (query.TargetLanguageCodes != null && query.TargetLanguageCodes.Any())
-                directions.Add("(" + string.Join(" or ", query.TargetLanguageCodes.Select(c => $"tolower(ld/Target) eq '{c}'")) + ")");
+                directions.Add("(" + string.Join(" or ", query.TargetLanguageCodes.Select(c => $"tolower(ld/Target) eq '{c?.ToLowerInvariant()}'")) + ")");
             if (directions.Count > 0)
                 filters.Add("(LanguageDirections/any(ld: " + string.Join(" and ", directions) + "))");
 
