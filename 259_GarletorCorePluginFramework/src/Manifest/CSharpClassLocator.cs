@@ -51,10 +51,10 @@ namespace Garletor.Core.PluginFramework.Manifest
             // it line by line.
             string sourceCode = ReadCode(sourceFile);
 
-            // The class name goes into the pattern unescaped and unanchored, so "class  Foo" also
-            // matches in comments, strings and longer names such as "FooBar". The first match per
+            // The class name goes into the pattern unescaped and must end at a word boundary, so
+            // "class  Foo" also matches in comments and strings. The first match per
             // file is returned.
-            const string classDeclPattern = @"class +({0})";
+            const string classDeclPattern = @"class +({0})\b";
             var classDeclRegex = new Regex(string.Format(classDeclPattern, className));
 
             using (StreamReader reader = File.OpenText(sourceFile))
