@@ -82,7 +82,8 @@ namespace Garletor.Core.Utilities.IO
 
         private long _reads;             // count of async read operations
         private long _writes;            // count of async write operations
-        private bool _readFinished;      // whether or not read operations have ended
+        private volatile bool _readFinished;      // whether or not read operations have ended
+        private int _finishRaised;       // set once the completion event has been raised for this transfer
         private long _bytesRead;         // bytes read from input
         private object _userState;		  // user state object sent to callback method (this object is immutable, threadsafe)
         /// <summary>
@@ -185,6 +186,7 @@ namespace Garletor.Core.Utilities.IO
             _writes = 0;
             _bytesRead = 0;
             _readFinished = false;
+            _finishRaised = 0;
 
             // create buffer using the last size read in, or using the default size (ctor initializes _maxBuffer)
             var buffer = new byte[_maxBuffer];
@@ -251,6 +253,7 @@ namespace Garletor.Core.Utilities.IO
                 {
                     // no read done in begin/endread cycle signals we've no more bytes to read
                     _readFinished = true;
+                    Thread.MemoryBarrier();
 
                     // if we've finished with our last write operation
                     if (Interlocked.Read(ref _writes) == Interlocked.Read(ref _reads))
@@ -320,6 +323,12 @@ namespace Garletor.Core.Utilities.IO
         /// </summary>
         private void _onFinish(AsyncStreamState state)
         {
+            // Only the first caller for this transfer raises the completion event.
+            if (Interlocked.Exchange(ref _finishRaised, 1) != 0)
+            {
+                return;
+            }
+
             // These totals cover only the current transfer, because ReadToEnd resets them.
             _logger.Info("Finished AsyncStream operation.");
             _logger.InfoFormat("Read {0} bytes in {1} reads.", _bytesRead, _reads);
