@@ -74,8 +74,11 @@ namespace Garletor.Core.Utilities
         /// <returns></returns>
         public bool ContainsKey(TKey key)
         {
-            // this is thread-safe and doesn't require locking
-            return _dictionary.ContainsKey(key);
+            // read under the lock so it cannot overlap a write
+            lock (_lock)
+            {
+                return _dictionary.ContainsKey(key);
+            }
         }
 
         /// <summary>
@@ -230,8 +233,11 @@ namespace Garletor.Core.Utilities
         /// <returns></returns>
         public bool Contains(KeyValuePair<TKey, TValue> item)
         {
-            // this is thread-safe and doesn't require locking
-            return _dictionary.Contains(item);
+            // read under the lock so it cannot overlap a write
+            lock (_lock)
+            {
+                return _dictionary.Contains(item);
+            }
         }
 
         /// <summary>
