@@ -131,6 +131,7 @@ namespace Garletor.Core.Utilities
             if (message != null)
             {
                 // A body that is not a string throws InvalidCastException here.
+                message.Formatter = new XmlMessageFormatter(new Type[] { typeof(string) });
                 using (var reader = XmlReader.Create(new StringReader((string)message.Body)))
                 {
                     // new() constraint on object sufficient for struct or class
@@ -200,7 +201,17 @@ namespace Garletor.Core.Utilities
                 // Purge runs only when it was requested and at least one message was read.
                 if (purge && size > 0)
                 {
-                    _queue.Purge();
+                    foreach (Message m in msgs)
+                    {
+                        try
+                        {
+                            _queue.ReceiveById(m.Id);
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // already removed from the queue by another reader
+                        }
+                    }
                 }
 
                 arr = new T[size];
