@@ -212,12 +212,25 @@ namespace Garletor.Core.Utilities
             {
                 throw new InvalidOperationException("Collection item element name cannot be null.");
             }
-            // The loop runs to the end of the reader, not just to the root's end tag. Any matching
-            // item element anywhere in the remaining input is added.
+            // An empty root element has no content and no end tag, so only the element is consumed.
+            if (reader.NodeType == XmlNodeType.Element && reader.IsEmptyElement && reader.Name == _rootElementName)
+            {
+                reader.Read();
+                return;
+            }
+            // The loop runs up to and including the root's end tag, so content that follows
+            // the collection is left for the caller.
             while (reader.Read())
             {
+                reader.MoveToContent();
+                if (reader.NodeType == XmlNodeType.EndElement && reader.Name == _rootElementName)
+                {
+                    reader.Read();
+                    break;
+                }
                 if (reader.IsStartElement(_rootElementName))
                 {
+                    bool emptyRoot = reader.IsEmptyElement;
                     string s = reader.GetAttribute(AttributeCount);
                     if (s != null)
                     {
@@ -239,6 +252,11 @@ namespace Garletor.Core.Utilities
                     if (_items == null)
                     {
                         _items = new List<T>(1);
+                    }
+                    if (emptyRoot)
+                    {
+                        reader.Read();
+                        break;
                     }
                 }
                 else if (reader.IsStartElement(_itemElementName))
