@@ -26,6 +26,7 @@ namespace Garletor.Desktop.Common
 		bool _showWaitCursor;
 		bool _waitUntilStart;
 		bool _endInvokeCalled;
+		readonly object _endLock = new object();
 		IAsyncResult _canceledAsyncResult;
 		
 		bool _sta;
@@ -180,9 +181,14 @@ namespace Garletor.Desktop.Common
 			{
 				// This keeps the completion work to once per Start, whether the callback or
 				// InvokeWhenCompleted reaches it first.
-				if (!_endInvokeCalled)
+				bool firstEnd;
+				lock (_endLock)
 				{
+					firstEnd = !_endInvokeCalled;
 					_endInvokeCalled = true;
+				}
+				if (firstEnd)
+				{
 					lock (this)
 					{
 						Thread.CurrentThread.CurrentUICulture = ResourceHelper.UILanguage;
