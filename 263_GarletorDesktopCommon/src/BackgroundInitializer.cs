@@ -60,14 +60,15 @@ namespace Garletor.Desktop.Common
 		/// </summary>
 		public static void EnsureInitialized(BackgroundInitializable o)
 		{
-			if (o == _current)
+			int i;
+			lock (_currentMonitor)
 			{
-				lock (_currentMonitor)
-					Monitor.Wait(_currentMonitor);
-			}
-			else
-			{
-				int i;
+				if (o == _current)
+				{
+					while (o == _current)
+						Monitor.Wait(_currentMonitor);
+					return;
+				}
 				lock (_queue)
 				{
 					i = _queue.IndexOf(o);
@@ -75,8 +76,8 @@ namespace Garletor.Desktop.Common
 						return;
 					_queue.Remove(o);
 				}
-				o.BackgroundInit();
 			}
+			o.BackgroundInit();
 		}
 
 		private static void Start()
@@ -99,12 +100,13 @@ namespace Garletor.Desktop.Common
 
 				// Waits only when the queue looks empty; the re-check under lock handles a wake-up
 				// with nothing left.
-				if (_queue.Count == 0)
+				lock (_monitor)
 				{
-					lock (_monitor)
+					if (_queue.Count == 0)
 						Monitor.Wait(_monitor);
 				}
 
+				lock (_currentMonitor)
 				lock (_queue)
 				{
 					if (_queue.Count > 0)
@@ -116,11 +118,20 @@ namespace Garletor.Desktop.Common
 
 				if (_current != null)
 				{
-					// An exception thrown here is not caught and ends the worker thread.
-					_current.BackgroundInit();
-					_current = null;
+					// An exception thrown here is written to the trace log so the worker keeps running.
+					try
+					{
+						_current.BackgroundInit();
+					}
+					catch (Exception ex)
+					{
+						System.Diagnostics.Trace.WriteLine(ex);
+					}
 					lock (_currentMonitor)
-						Monitor.Pulse(_currentMonitor);
+					{
+						_current = null;
+						Monitor.PulseAll(_currentMonitor);
+					}
 				}	
 			}			
 		}
