@@ -461,6 +461,7 @@ namespace Garletor.Desktop.Common
 				(index < Groups.Count 
 				&& offset > ButtonPadding 
 				&& y + ButtonSize.Height - offset <= ClientRectangle.Height
+				&& IsGroupVisible(index)
 				? Groups[index] : null);
 			// Only groups with more than one item have a drop-down part. It is the rightmost
 			// _dropDownWidth pixels of the button.
@@ -1060,9 +1061,11 @@ namespace Garletor.Desktop.Common
 			{
 				if (_pressedItem != null)
 				{
+					ButtonBarItem temp = _pressedItem;
+					_pressedItem = null;
 					Visible = false;
-					// Selects the _pressedItem
-					_group.ActiveItem = _pressedItem;
+					// Selects the pressed item
+					_group.ActiveItem = temp;
 					_bar.ActiveGroup = _group;
 				}
 			}
