@@ -9,7 +9,7 @@ namespace Garletor.Desktop.Common {
     /// </summary>
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
     public struct COPYDATASTRUCT {
-        public int dwData;
+        public IntPtr dwData;
         public int cbData;
         [MarshalAs(UnmanagedType.SysUInt)]
         public IntPtr lpData;

@@ -183,7 +183,7 @@ namespace Garletor.Desktop.Common
             //sending the data. Employ the unmanaged resources.
             stCopyData.cbData = (sScript.Length + 1) * 2;
             stCopyData.lpData = Marshal.StringToHGlobalUni(sScript);
-            stCopyData.dwData = 1;
+            stCopyData.dwData = (IntPtr)1;
 
             // Allocate memory for the structure and copy
             IntPtr ptrCopyData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(COPYDATASTRUCT)));
