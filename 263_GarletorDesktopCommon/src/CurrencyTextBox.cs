@@ -58,8 +58,8 @@ namespace Garletor.Desktop.Common
 		
         static CurrencyTextBox()
 		{
-            // Every code must be a name RegionInfo accepts. A code that throws makes the type
-            // initializer fail, and then every use of the class fails.
+            // A code that the runtime may not know (CB, MV, SP) is skipped; any other code that
+            // throws makes the type initializer fail, and then every use of the class fails.
             _regionInfos = new ArrayList();
 
             _regionInfos.Add(new RegionInfo("AE"));// Arabic Emirates
@@ -78,7 +78,7 @@ namespace Garletor.Desktop.Common
             _regionInfos.Add(new RegionInfo("BY"));// Belarusian
             _regionInfos.Add(new RegionInfo("BZ"));// Belize
             _regionInfos.Add(new RegionInfo("CA"));// Canadian
-            _regionInfos.Add(new RegionInfo("CB"));// Canada, Revised British Columbia
+            try { _regionInfos.Add(new RegionInfo("CB")); } catch (ArgumentException) { }// Canada, Revised British Columbia
             _regionInfos.Add(new RegionInfo("CH"));// Swiss-German
             _regionInfos.Add(new RegionInfo("CL"));// Chilean
             _regionInfos.Add(new RegionInfo("CN"));// Chinese
@@ -131,7 +131,7 @@ namespace Garletor.Desktop.Common
             _regionInfos.Add(new RegionInfo("MK"));// Macedonian (FYROM)
             _regionInfos.Add(new RegionInfo("MN"));// Mongolian (Cyrillic)
             _regionInfos.Add(new RegionInfo("MO"));// Macao SAR
-            _regionInfos.Add(new RegionInfo("MV"));// Maldivian
+            try { _regionInfos.Add(new RegionInfo("MV")); } catch (ArgumentException) { }// Maldivian
             _regionInfos.Add(new RegionInfo("MX"));// Mexican
             _regionInfos.Add(new RegionInfo("MY"));// Malaysian
             _regionInfos.Add(new RegionInfo("NI"));// Nicaraguan
@@ -155,7 +155,7 @@ namespace Garletor.Desktop.Common
             _regionInfos.Add(new RegionInfo("SG"));// Singaporean
             _regionInfos.Add(new RegionInfo("SI"));// Slovenian
             _regionInfos.Add(new RegionInfo("SK"));// Slovakian
-            _regionInfos.Add(new RegionInfo("SP"));// Serbian (Cyrillic)
+            try { _regionInfos.Add(new RegionInfo("SP")); } catch (ArgumentException) { }// Serbian (Cyrillic)
             _regionInfos.Add(new RegionInfo("SV"));// Salvadoran
             _regionInfos.Add(new RegionInfo("SY"));// Syrian - (not supported?)
             _regionInfos.Add(new RegionInfo("TH"));// Thai
