@@ -79,13 +79,15 @@ namespace Garletor.Desktop.Common
 
             // Add trimming properties
             format.Trimming = _trimming;
+            if (_trimming != StringTrimming.None)
+                format.FormatFlags |= StringFormatFlags.NoWrap;
 
             using (Brush b = new SolidBrush(ForeColor))
             {
                 // base.OnPaint is not called, so this replaces the Label's own text drawing. The
-                // background still comes from OnPaintBackground. No NoWrap flag is set, so long
-                // text wraps at word breaks inside the rectangle, and trimming applies to the last
-                // line that fits.
+                // background still comes from OnPaintBackground. When trimming is set, NoWrap keeps
+                // long text on one line and trimming applies at its end; otherwise long text wraps
+                // at word breaks inside the rectangle.
                 g.DrawString(Text, Font, b, ClientRectangle, format);
             }
         }
