@@ -133,12 +133,12 @@ namespace Garletor.Desktop.Common
 		{
 			Graphics g = e.Graphics;
 
-			// Value is treated as a percentage of the pixel width, so Value 50 on the default
-			// 272-pixel control fills 136 pixels.
-			int iWidth = (Value * Width) / 100;
+			// Value is scaled over the MinValue..MaxValue range to the pixel width, so Value 50 on
+			// the default 0..100 range and 272-pixel control fills 136 pixels.
+			int iWidth = (int)((((long)Value - MinValue) * Width) / ((long)MaxValue - MinValue));
 			// Small values can round down to nothing: Value 1 on a 50-pixel control gives 0, which
 			// is then raised to 1.
-			if (Value > 0)
+			if (Value > MinValue)
 			{
 				// Above 0% show some of the bar
 				iWidth = Math.Max(1, iWidth);
@@ -159,7 +159,7 @@ namespace Garletor.Desktop.Common
 			if (ShowText)
 			{
 				// Display the percentage value as text
-				string sText = Value.ToString() + "%";
+				string sText = (((long)Value - MinValue) * 100 / ((long)MaxValue - MinValue)).ToString() + "%";
 				SizeF sizeText = g.MeasureString(sText, Font);
 				// Centres the label vertically; the StringFormat below centres it horizontally
 				// across the full width.
