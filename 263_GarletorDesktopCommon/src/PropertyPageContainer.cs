@@ -237,6 +237,10 @@ namespace Garletor.Desktop.Common
 
             newTab.Controls.Add(p);
 
+            // pass on the data already set on the container
+            if (_data != null)
+                p.Data = _data;
+
             // The list already holds the new page, so the old tab count is compared here. An index
             // equal to it means append.
             if (index >= _tabs.TabPages.Count)
