@@ -25,7 +25,7 @@ namespace Garletor.Desktop.Common
 		/// <summary>
 		/// With visual styles on, the page draws the tab body texture itself so it matches the tab
 		/// control. A partial clip repaints only behind the innermost child that holds the whole
-		/// clip.
+		/// clip, or the clip itself when no child holds it.
 		/// </summary>
 		protected override void OnPaintBackground(PaintEventArgs e)
 		{
@@ -37,7 +37,8 @@ namespace Garletor.Desktop.Common
 				int dy = (int)e.Graphics.VisibleClipBounds.Height;
 				if (ox != 0 || oy != 0 || dx != Width || dy != Height)
 				{
-					PaintChildrenBackground(e.Graphics, this, new Rectangle(ox, oy, dx, dy), 0, 0);
+					if (!PaintChildrenBackground(e.Graphics, this, new Rectangle(ox, oy, dx, dy), 0, 0))
+						ThemedPaintBackground(e.Graphics, ox, oy, dx, dy, 0, 0);
 				}
 				else
 				{
