@@ -47,6 +47,9 @@ namespace  Garletor.Desktop.Common
 
 		[DllImport("gdi32")]
 		public static extern int GetBitmapBits(IntPtr hbmp, int cbBuffer, byte [] lpvBits);
+
+		[DllImport("gdi32")]
+		private static extern bool DeleteObject(IntPtr hObject);
 		
 		#endregion
 		
@@ -65,9 +68,9 @@ namespace  Garletor.Desktop.Common
 			public IntPtr hIcon;
 			public int iIcon;
 			public uint dwAttributes;
-			[MarshalAs(UnmanagedType.LPStr)] 
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)] 
 			public string szDisplayName;
-			[MarshalAs(UnmanagedType.LPStr)] 
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)] 
 			public string szTypeName;
 			
 		};
@@ -226,7 +229,7 @@ namespace  Garletor.Desktop.Common
 		{
 			OperatingSystem currentOs = Environment.OSVersion;
 			return (currentOs.Platform == PlatformID.Win32NT)
-				&& (currentOs.Version.Major >= 5) && (currentOs.Version.Minor >= 1);
+				&& ((currentOs.Version.Major > 5) || ((currentOs.Version.Major == 5) && (currentOs.Version.Minor >= 1)));
 		}
 
 		/// <summary>
@@ -259,6 +262,8 @@ namespace  Garletor.Desktop.Common
 			if (bitmap.bmBitsPixel < 32)
 			{
 				// The icon does not have alpha => not the result we want.
+				DeleteObject(iconInfo.hbmColor);
+				DeleteObject(iconInfo.hbmMask);
 				return icon.ToBitmap();
 			}
 
@@ -269,6 +274,8 @@ namespace  Garletor.Desktop.Common
 
 			byte [] mask = new byte [bmp.Width * bmp.Height / 8];
 			GetBitmapBits (iconInfo.hbmMask, bmp.Height * bmp.Width / 8, mask);
+			DeleteObject(iconInfo.hbmColor);
+			DeleteObject(iconInfo.hbmMask);
 
 			System.Drawing.Imaging.BitmapData bmd = bmp.LockBits(
 				new Rectangle (0, 0, bmp.Width, bmp.Height),
@@ -517,9 +524,9 @@ namespace  Garletor.Desktop.Common
 			
 			public void SelChanged(object sender, FolderSelChangedEventArgs e)
 			{
+				_selectedFolder = e.CurSelFolderPath;
 				if (_textBoxHandle != IntPtr.Zero)
 				{
-					_selectedFolder = e.CurSelFolderPath;
 					WindowsAPI.SendMessage(_textBoxHandle, Msg.WM_SETTEXT,
 						0, e.CurSelFolderPath);
 				}
