@@ -190,6 +190,7 @@ namespace Garletor.Desktop.Common {
 
             // Drawn unscaled so the bitmap keeps its pixel size inside the clipped tab.
             graphics.DrawImageUnscaled(bitmap, bounds.X, bounds.Y);
+            bitmap.Dispose();
 
             if (image != null) {
                 // The image is centered across the tab width and placed at the bottom end of the
@@ -290,6 +291,7 @@ namespace Garletor.Desktop.Common {
             }
 
             graphics.DrawImageUnscaled(bitmap, bounds.X, bounds.Y);
+            bitmap.Dispose();
 
             if (image != null) {
                 graphics.DrawImageUnscaled(image,
