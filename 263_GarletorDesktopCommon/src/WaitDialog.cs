@@ -222,8 +222,10 @@ namespace Garletor.Desktop.Common
                 }
                 catch (Exception exc)
                 {
-                    Close();
+                    Invoke(new ThreadStart(CloseDialog));
                     MessageHelper.ShowError(exc);
+                    // The dialog is closed already; closing it again would throw.
+                    return;
                 }
                 // Not reached after an abort: ThreadAbortException is raised again at the end of
                 // the inner catch. A cancelled dialog closes through the Cancel button's
@@ -251,9 +253,9 @@ namespace Garletor.Desktop.Common
                 {
                     Thread.Sleep(100);
                 }
-                // Close must run on the UI thread.
-                Invoke(new ThreadStart(CloseDialog));
             }
+            // Close must run on the UI thread.
+            Invoke(new ThreadStart(CloseDialog));
         }
 
         public void Stop()
@@ -291,7 +293,7 @@ namespace Garletor.Desktop.Common
                     Waiting = true;
                 }
                 // Each timer ticks once.
-                _timer.Stop();
+                ((Timer)sender).Stop();
             }
         }
 
