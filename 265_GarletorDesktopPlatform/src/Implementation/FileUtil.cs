@@ -46,7 +46,7 @@ namespace Garletor.Desktop.Platform.Implementation
 			string fileNameLower = fileName.ToLowerInvariant();
 			return Array.Exists(GetFilterExtensions(defaultFileExtension, fileFilterExpression), delegate(string s)
 			{
-				return fileNameLower.EndsWith(s, StringComparison.OrdinalIgnoreCase);
+				return fileNameLower.EndsWith("." + s.TrimStart('.'), StringComparison.OrdinalIgnoreCase);
 			});
 		}
 
