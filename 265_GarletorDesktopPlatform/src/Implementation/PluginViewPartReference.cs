@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Extensions;
@@ -32,9 +33,17 @@ namespace Garletor.Desktop.Platform.Implementation
             // The descriptor caches its condition, so every reference built from the same
             // descriptor shares one condition, initialized with the first view passed in.
             _availableCondition = _descriptor.GetAvailableCondition(new ViewConditionInitializer(view));
-            // The subscription is never removed, so the condition keeps this reference alive as
-            // long as the condition lives.
-            _availableCondition.ValueChanged += _availableCondition_ValueChanged;
+            // The subscription holds this reference only weakly, so the shared condition does not
+            // keep it alive.
+            WeakReference weakSelf = new WeakReference(this);
+            _availableCondition.ValueChanged += condition =>
+            {
+                PluginViewPartReference self = weakSelf.Target as PluginViewPartReference;
+                if (self != null)
+                {
+                    self._availableCondition_ValueChanged(condition);
+                }
+            };
         }
 
         void _availableCondition_ValueChanged(ICondition condition)
