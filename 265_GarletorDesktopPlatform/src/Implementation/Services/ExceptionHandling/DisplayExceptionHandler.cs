@@ -102,17 +102,18 @@ namespace Garletor.Desktop.Platform.Implementation.Services.ExceptionHandling
                 if (!_applicationDispatcher.CheckAccess())
                 {
                     // When dispatched, the dialog opens asynchronously, so the splash screen is
-                    // published again before the dialog has actually appeared.
+                    // published again on the UI thread once the dialog has closed.
                     _applicationDispatcher.BeginInvoke(() =>
                     {
                         _displayService.ShowDialog<IWindow<ExceptionDialogData>, ExceptionDialogData>(data);
+                        ShowSplashScreen();
                     });
                 }
                 else
                 {
                     _displayService.ShowDialog<IWindow<ExceptionDialogData>, ExceptionDialogData>(data);
+                    ShowSplashScreen();
                 }
-                ShowSplashScreen();
             }
         }
 
