@@ -55,7 +55,7 @@ namespace Garletor.Desktop.Platform.Implementation
                 {
                     var json = _file.ReadAllText(_versionManagerFilePath);
                     _versionInfo = JsonConvert.DeserializeObject<Dictionary<string, string>>(json);
-                    return;
+                    if (_versionInfo != null) return;
                 }
                 catch (Exception ex)
                 {
