@@ -68,11 +68,12 @@ namespace Garletor.Desktop.Platform.Implementation
         #region Implementation of IViewPartRegistryOperator
 
         /// <summary>
-        /// _viewPartMetadata is not loaded here, so ViewPartMetadata must have been read first.
+        /// _viewPartMetadata is loaded here if ViewPartMetadata has not been read yet.
         /// </summary>
         public IEnumerable<IViewPart> GetViewPartsFor(string viewId)
         {
             var instances = new List<IViewPart>();
+            LoadMetadata();
 
             var foundViewPartMetadata = new List<IViewPartMetadata>();
             // "*" as the target view id puts a part in every view.
