@@ -46,12 +46,12 @@ namespace Garletor.Desktop.Platform.Services
 		}
 
 		/// <summary>
-		/// Returns InvokeRequired directly, so true means the caller is off the window's thread,
-		/// the reverse of the usual CheckAccess meaning.
+		/// Returns the negation of InvokeRequired, so true means the caller is on the window's thread,
+		/// matching the usual CheckAccess meaning.
 		/// </summary>
 		public bool CheckAccess()
 		{
-			return _studioWindow.InvokeRequired;
+			return !_studioWindow.InvokeRequired;
 		}
 
 		public enum Priority
