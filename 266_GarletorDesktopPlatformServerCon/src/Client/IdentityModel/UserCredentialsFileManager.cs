@@ -74,7 +74,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel
 
             // Without the ordinary folder nothing is returned, even when an SSO file exists for
             // this host.
-            if (!_directory.Exists(cachePath))
+            if (!_directory.Exists(cachePath) || !_file.Exists(path))
             {
                 return null;
             }
