@@ -127,7 +127,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.
 			try
 			{
 				proxy = GetProxy();
-				return !proxy.IsResourceNameUnique(resourceGroupId, name);
+				return proxy.IsResourceNameUnique(resourceGroupId, name);
 			}
 			catch (System.ServiceModel.FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> se)
 			{
