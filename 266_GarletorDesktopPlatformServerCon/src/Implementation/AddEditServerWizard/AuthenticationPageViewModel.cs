@@ -89,6 +89,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.AddEdi
 
 			// _loginCompleted is set only through the logged-in command, so a login that fails
 			// leaves the page unsubmitted.
+			_loginCompleted = false;
 			await AuthenticationViewModel.DoLoginAsync();
 
 			if (_loginCompleted)
