@@ -182,6 +182,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation.WPF.Vi
 			if (string.IsNullOrEmpty(access_token) || (string.IsNullOrEmpty(ssoProviderToken) && string.IsNullOrEmpty(samlOneToken)))
 			{
 				_messageService.ShowWarning(StringResources.ServersDialog_InvalidCredentials);
+				IsInProgress = false;
+				ShowBrowser = true;
 				SetUrl(Uri);
 				return;
 			}
