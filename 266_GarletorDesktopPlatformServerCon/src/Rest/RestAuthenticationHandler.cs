@@ -89,8 +89,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Rest
                 }
             }
 
-            // CanDoSilentLogin reads _credentials without a null check, so null credentials that
-            // get this far throw here.
+            // CanDoSilentLogin returns false for null credentials, so they fall through to the
+            // dialog.
             if (CanDoSilentLogin())
             {
                 try
@@ -189,7 +189,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Rest
         /// </summary>
         private bool CanDoSilentLogin()
         {
-            return _credentials.UserType != UserManagerTokenType.Saml2User;
+            return _credentials != null && _credentials.UserType != UserManagerTokenType.Saml2User;
         }
     }
 }
