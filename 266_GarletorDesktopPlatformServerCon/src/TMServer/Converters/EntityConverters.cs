@@ -657,7 +657,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                             FieldName = value.Name,
                             Values = new List<string>()
                                  {
-                                     ((DateTimeFieldValue)value).Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ")
+                                     ((DateTimeFieldValue)value).Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture)
                                  }
                         };
                     }
@@ -779,16 +779,15 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         }
 
         /// <summary>
-        /// The value is formatted without converting to UTC, yet it still gets a "Z" suffix, so the
-        /// wall-clock time of a local DateTime is sent as UTC. The format also uses the current
-        /// culture's calendar and digits.
+        /// The value is converted to UTC before it gets its "Z" suffix, and it is formatted with the
+        /// invariant culture's calendar and digits.
         /// </summary>
         private static RestFieldValue ConvertToRestFieldValue(DateTimeFieldValue fieldValue)
         {
             return new RestFieldValue
             {
                 FieldName = fieldValue.Name,
-                Values = new List<string> { fieldValue.Value.ToString("yyyy-MM-ddTHH:mm:ssZ") }
+                Values = new List<string> { fieldValue.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) }
             };
         }
 
@@ -1158,11 +1157,14 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             if (restSearchResult.TranslationProposal != null)
             {
                 // The proposal is decoded with the extra flag set to true. If nothing decodes,
-                // FirstOrDefault returns null and the next two lines throw NullReferenceException.
+                // FirstOrDefault returns null and the proposal is left null.
                 coreSearchResult.TranslationProposal = bcmToTransUnitConverter.BcmToTranslationUnits(restSearchResult.TranslationProposal,true).FirstOrDefault();
 
-                EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
-                coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                if (coreSearchResult.TranslationProposal != null)
+                {
+                    EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
+                    coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                }
             }
             ToCoreSearchResult(coreSearchResult, restSearchResult);
         }
