@@ -112,12 +112,15 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 
             if (restSearchResult.TranslationProposal != null)
             {
-                // The proposal takes the first converted unit. If none is produced, the two lines
-                // that follow dereference null.
+                // The proposal takes the first converted unit. If none is produced, the proposal
+                // stays null.
                 coreSearchResult.TranslationProposal = bcmToTransUnitConverter
                     .BcmToTranslationUnits(restSearchResult.TranslationProposal, true).FirstOrDefault();
-                EntityConverters.EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
-                coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                if (coreSearchResult.TranslationProposal != null)
+                {
+                    EntityConverters.EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
+                    coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                }
             }
 
             EntityConverters.ToCoreSearchResult(coreSearchResult, restSearchResult);
@@ -198,8 +201,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             if (restSearchResult.TranslationProposal != null)
             {
                 coreSearchResult.TranslationProposal = bcmToTransUnitConverter.BcmToTranslationUnits(restSearchResult.TranslationProposal, true).FirstOrDefault();
-                EntityConverters.EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
-                coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                if (coreSearchResult.TranslationProposal != null)
+                {
+                    EntityConverters.EnsureValidTranslationOrigin(coreSearchResult.TranslationProposal);
+                    coreSearchResult.TranslationProposal.InsertDate = DateTime.Now;
+                }
             }
 
             EntityConverters.ToCoreSearchResult(coreSearchResult, restSearchResult);
