@@ -182,11 +182,17 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer
         public ContainerEntity[] GetContainersByDatabaseServerId(ItemIdentity databaseServerId)
         {
             var containers = new List<ContainerEntity>();
-            var restContainers = _client.GetContainers(25, 0);
+            var restContainers = new List<RestContainer>();
+            List<RestContainer> page;
+            do
+            {
+                page = _client.GetContainers(25, restContainers.Count).ToList();
+                restContainers.AddRange(page);
+            } while (page.Count == 25);
             foreach (var restContainer in restContainers)
             {
-                // Filtering by database server happens on the client, over the containers returned
-                // by the single request above.
+                // Filtering by database server happens on the client, over all the containers
+                // returned by the paged requests above.
                 if (databaseServerId.Equals(new ItemIdentity(restContainer.DatabaseServerId)))
                 {
                     containers.Add(EntityConverters.BuildContainerEntity(restContainer));
