@@ -341,8 +341,9 @@ namespace Garletor.Desktop.Platform.WinForms
                 catch (IOException)
                 {
                     // Only IOException is caught; other exceptions from handlers propagate. After
-                    // the warning, the result stays as the button set it.
+                    // the warning, the dialog is kept open.
                     GlobalServices.MessageService.ShowWarning(this, StringResources.Studio_ErrorAccessingFiles);
+                    DialogResult = DialogResult.None;
                 }
             }
         }
