@@ -158,7 +158,8 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors
 					var addedItem = args.NewItems.Cast<object>().Single();
 					if (addedItem != _placeholder)
 					{
-						_itemsSource.Insert(args.NewStartingIndex, addedItem);
+						var offset = HasPlaceholder && _itemsSource.Count > 0 && _itemsSource[0] == _placeholder ? 1 : 0;
+						_itemsSource.Insert(args.NewStartingIndex + offset, addedItem);
 					}
 					break;
 				case NotifyCollectionChangedAction.Remove:
@@ -172,7 +173,16 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors
 					_itemsSource.Move(args.OldStartingIndex + 1, args.NewStartingIndex + 1);
 					break;
 				case NotifyCollectionChangedAction.Reset:
-					throw new NotSupportedException();
+					ResetItemsSource(ItemsSource);
+					if (HasPlaceholder)
+					{
+						_itemsSource.Insert(0, _placeholder);
+					}
+					else
+					{
+						CreateNewPlaceholder();
+					}
+					break;
 				default:
 					throw new NotSupportedException();
 			}
@@ -182,7 +192,7 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors
 		{
 			_itemsSource.Clear();
 			// Copies in source order; the caller adds the placeholder afterwards.
-			foreach (var newItem in newValue)
+			foreach (var newItem in newValue ?? Array.Empty<object>())
 			{
 				_itemsSource.Add(newItem);
 			}
