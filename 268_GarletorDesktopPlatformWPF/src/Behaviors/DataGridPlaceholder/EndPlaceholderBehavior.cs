@@ -192,7 +192,7 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors.DataGridPlaceholder
 				case NotifyCollectionChangedAction.Replace:
 					throw new NotSupportedException();
 				case NotifyCollectionChangedAction.Move:
-					_itemsSource.Move(args.OldStartingIndex + 1, args.NewStartingIndex + 1);
+					_itemsSource.Move(args.OldStartingIndex, args.NewStartingIndex);
 					break;
 				case NotifyCollectionChangedAction.Reset:
 					// Only the placeholder comes back; source items are not copied again. Reusing
