@@ -20,7 +20,11 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors.DataGridPlaceholder
 			if (dependencyObject is TextBox textBox)
 			{
 				// Shows the hint for the box's current state before handlers are rewired.
-				OnLostFocus(textBox, null);
+				RemoveAdorner(textBox);
+				if (args.NewValue != null)
+				{
+					OnLostFocus(textBox, null);
+				}
 				// Removing before adding keeps one subscription per handler however often the
 				// value changes.
 				textBox.TextChanged -= OnTextChanged;
