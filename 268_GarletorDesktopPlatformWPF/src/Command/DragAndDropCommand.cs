@@ -47,12 +47,12 @@ namespace Garletor.Desktop.Platform.WPF.Command
 							{
 								Trace.WriteLine(string.Format("{0} is a directory", file));
 								// With subfolder collection on, a dropped folder is replaced by
-								// every file beneath it, recursively; an empty folder adds
+								// every readable file beneath it, recursively; an empty folder adds
 								// nothing. With it off, the folder path itself is passed on.
 								if (_collectFilesFromSubFolders)
 								{
 									DirectoryInfo directoryInfo = new DirectoryInfo(file);
-									FileInfo[] directoryFiles = directoryInfo.GetFiles("*", SearchOption.AllDirectories);
+									FileInfo[] directoryFiles = GetAllFiles(directoryInfo);
 									foreach (FileInfo directoryFile in directoryFiles)
 									{
 										pathsToAdd.Add(directoryFile.FullName);
@@ -89,6 +89,24 @@ namespace Garletor.Desktop.Platform.WPF.Command
 		public void RaiseCanExecuteChanged()
 		{
 			CanExecuteChanged?.Raise(this);
+		}
+
+		private static FileInfo[] GetAllFiles(DirectoryInfo directory)
+		{
+			var result = new List<FileInfo>();
+			try
+			{
+				result.AddRange(directory.GetFiles());
+				foreach (DirectoryInfo subDirectory in directory.GetDirectories())
+				{
+					result.AddRange(GetAllFiles(subDirectory));
+				}
+			}
+			catch (UnauthorizedAccessException)
+			{
+				Trace.WriteLine(string.Format("{0} could not be read", directory.FullName));
+			}
+			return result.ToArray();
 		}
 	}
 }
