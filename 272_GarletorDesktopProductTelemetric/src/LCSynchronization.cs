@@ -20,6 +20,7 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
         private readonly string ApiUrl;
         private readonly int TimerPeriod;
         private System.Threading.Timer timer;
+        private readonly object sendLock = new object();
         private const string appType = "studio";
        
         Lazy<List<long>> itemsToDelete = new Lazy<List<long>>(() => new List<long>());
@@ -66,7 +67,7 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
                     UsageCategory = tmData.UsageCategoryName,
                     SegmentCount = tmData.SegmentCount.ToString(System.Globalization.CultureInfo.InvariantCulture),
                     WordCount = tmData.WordCount.ToString(System.Globalization.CultureInfo.InvariantCulture),
-                    CreationDate = tmData.CreationDate.ToString("yyyy-MM-dd HH:mm:ss"),
+                    CreationDate = tmData.CreationDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                     UserId = tmData.UserId,
                     InstanceId = tmData.InstanceId,
                     UserUILanguage = tmData.UserUILanguage
@@ -102,6 +103,11 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
 
         private void SendData(object obj)
         {                     
+            // A run that starts while the previous one is still sending is skipped.
+            if (!System.Threading.Monitor.TryEnter(sendLock))
+                return;
+            try
+            {
             if(ItemsToDelete.Any())
                 ItemsToDelete.RemoveAll(DeleteTmData);
 
@@ -118,6 +124,11 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
                     // seconds.
                     System.Threading.Thread.Sleep(1000);
                 }
+            }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(sendLock);
             }
         }
 
