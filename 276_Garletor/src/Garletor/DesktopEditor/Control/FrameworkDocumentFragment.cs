@@ -139,7 +139,8 @@ namespace Garletor.DesktopEditor.Control
 			}
 			set
 			{
-				base[index + 1] = value;
+				// The base setter goes through the overridden RemoveAt and Insert, which apply the shift.
+				base[index] = value;
 			}
 		}
 
@@ -147,7 +148,8 @@ namespace Garletor.DesktopEditor.Control
 		public override int IndexOf(IChangeableNode node)
 		{
 			// This is the inverse of the indexer shift: base slot 1 is reported as 0.
-			return base.IndexOf(node) - 1;
+			int index = base.IndexOf(node);
+			return index < 0 ? -1 : index - 1;
 		}
 
 		///The overriden FrameworkContenerNodeBase.Insert method.
