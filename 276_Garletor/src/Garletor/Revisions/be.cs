@@ -127,11 +127,12 @@ public class MemoryInfo
     public static void TrimProcessWorkingSet()
     {
         uint processId = GetCurrentProcessId();
-        // 0x410 combines PROCESS_QUERY_INFORMATION (0x400) and PROCESS_VM_READ (0x10).
-        IntPtr process = OpenProcess(0x410, 0, processId);
+        // 0x510 combines PROCESS_QUERY_INFORMATION (0x400), PROCESS_SET_QUOTA (0x100) and PROCESS_VM_READ (0x10).
+        IntPtr process = OpenProcess(0x510, 0, processId);
         if (process != IntPtr.Zero)
         {
-            SetProcessWorkingSetSize(process, new UIntPtr(uint.MaxValue), new UIntPtr(uint.MaxValue));
+            UIntPtr trimValue = UIntPtr.Size == 8 ? new UIntPtr(ulong.MaxValue) : new UIntPtr(uint.MaxValue);
+            SetProcessWorkingSetSize(process, trimValue, trimValue);
             // The handle is closed only after a successful open, and the result of the trim is
             // ignored.
             CloseHandle(process);
