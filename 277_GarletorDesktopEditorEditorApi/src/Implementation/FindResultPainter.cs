@@ -157,8 +157,8 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 		{
 			List<GraphicsPath> paths = GetOutlinePaths(mark, contentRectangle, isFirstLine, isLastLine);
 
-			// Starting from an empty rectangle at the origin means the combined bounds always
-			// include point 0,0.
+			// The first path's bounds replace the empty starting rectangle, so point 0,0 is not
+			// included unless a path reaches it.
 			Rectangle bounds = new Rectangle();
 			using (Pen pen = GetPen())
 			{
@@ -167,7 +167,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 					// Bounds are widened by the pen so the invalidated area covers the whole
 					// stroke.
 					Rectangle r = ConvertToRectangle(path.GetBounds(new Matrix(), pen));
-					bounds = Combine(bounds, r);
+					bounds = bounds.IsEmpty ? r : Combine(bounds, r);
 				}
 			}
 			return bounds;
