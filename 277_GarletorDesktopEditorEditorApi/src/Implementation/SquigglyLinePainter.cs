@@ -60,8 +60,8 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
             }
             set
             {
-                // A width of 1 still passes this check, but the step used in DrawMarkPart is width
-                // minus 1.
+                // A width of 1 still passes this check; the step used in DrawMarkPart is width
+                // minus 1, but never less than 1.
                 if (value < 1)
                 {
                     throw new ArgumentOutOfRangeException("SquiggleWidth", "must be at least 1");
@@ -88,7 +88,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
                 g.Clip = new Region(boundingRectangle);
                 // Neighbouring squiggles share an end point, so the step is one less than the
                 // width. For example, width 3 gives a step of 2.
-                Size squiggle_size = new Size(SquiggleWidth - 1 /* the end points overlap */, SquiggleHeight - 1);
+                Size squiggle_size = new Size(Math.Max(1, SquiggleWidth - 1) /* the end points overlap */, SquiggleHeight - 1);
                 // The extra squiggle covers the remainder. For example, a width of 10 with step 2
                 // gives 10/2+1 = 6 squiggles.
                 int n_squiggles_per_line = boundingRectangle.Width / squiggle_size.Width + 1;
