@@ -31,9 +31,9 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 
         public override void VisitRevisionMarkerContainerNode(IRevisionMarkerContainerNode node)
         {
-            // Write the deletions, skipping over the opening and closing revision markers.
+            // Write the insertions and skip the deletions, skipping over the opening and closing revision markers.
 
-            if (node.RevisionMarker.Properties.RevisionType != RevisionType.Insert)
+            if (node.RevisionMarker.Properties.RevisionType != RevisionType.Delete)
             {
                 VisitChildren(node);
             }
