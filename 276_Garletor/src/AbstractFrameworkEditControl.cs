@@ -414,7 +414,7 @@ public abstract partial class AbstractFrameworkEditControl : UserControl, IAbstr
     public virtual bool IsWordStart(Position position)
     {
         ITextNode text = position == null ? null : position.Node as ITextNode;
-        if (text == null || !position.IsValid)
+        if (text == null || !position.IsValid || position.TextOffset >= text.Text.Properties.Text.Length)
         {
             return false;
         }

@@ -87,9 +87,9 @@ namespace Garletor.DesktopEditor.EditorApi
                     var textNode = _Node as ITextNode;
                     if (textNode != null)
                     {
-                        // The offset must be below the text length, so a position just past the
-                        // last character counts as invalid.
-                        return _TextOffset < textNode.Text.Properties.Text.Length;
+                        // The offset must not exceed the text length, so a position just past the
+                        // last character counts as valid.
+                        return _TextOffset <= textNode.Text.Properties.Text.Length;
                     }
                     else
                     {

@@ -40,8 +40,8 @@ namespace Garletor.DesktopEditor.Tests
             var (root, a, tag, b, c) = Tree();
             var detached = new Text("loose");
 
-            Assert.False(new Position(a, 5).IsValid);
-            Assert.True(new Position(a, 4).IsValid);
+            Assert.False(new Position(a, 6).IsValid);
+            Assert.True(new Position(a, 5).IsValid);
             Assert.False(new Position(detached).IsValid);
             // Nodes of two trees cannot be ordered: neither is before the other.
             var (other, x, _, _, _) = Tree();
