@@ -27,6 +27,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Common
             // Matches the name followed directly by =", so a space around the equals sign or
             // single quotes will not be found.
             int i = tagContent.IndexOf(attributeName + "=\"");
+            while (i > 0 && !char.IsWhiteSpace(tagContent[i - 1]))
+                i = tagContent.IndexOf(attributeName + "=\"", i + 1);
 
             if (i != -1)
             {
