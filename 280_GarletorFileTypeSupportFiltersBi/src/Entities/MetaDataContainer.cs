@@ -129,9 +129,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
         {
             Helper.CheckArgumentNotNull(metadataContainer, nameof(metadataContainer));
 
-            // Relies on the source's MetaData being non-null; a source that never had metadata set
-            // throws here.
-            foreach (KeyValuePair<string, string> pair in metadataContainer.MetaData)
+            // A source that never had metadata set yields null MetaData, which copies nothing.
+            foreach (KeyValuePair<string, string> pair in metadataContainer.MetaData ?? new Dictionary<string, string>())
             {
                 SetMetaData(pair.Key, pair.Value);
             }
