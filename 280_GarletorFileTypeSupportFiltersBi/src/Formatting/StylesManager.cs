@@ -38,6 +38,10 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Formatting
             {
                 // Matching is on the display name, not the id, because style ids can differ
                 // between documents.
+                if (s.StyleName == null)
+                {
+                    continue;
+                }
                 if (s.StyleName.Val == "Normal")
                 {
                     NormalStyleId = s.StyleId;
