@@ -16,10 +16,27 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Formatting
         /// <returns>Returns the created <see cref="IFormattingGroup"/> instance based on the specified <see cref="UserFormattingType"/> instance.</returns>
         public static IFormattingGroup CreateFormatting(this UserFormattingType formattingType)
         {
-            // Only the types that switch formatting off or restore a default build a group here;
-            // the remaining types return null, so callers must handle null.
+            // Every enumeration value builds a group here; a value outside the enumeration returns null.
             switch (formattingType)
             {
+                case UserFormattingType.Bold:
+                    return CreateFormatting(new Bold(true));
+
+                case UserFormattingType.Italic:
+                    return CreateFormatting(new Italic(true));
+
+                case UserFormattingType.Underline:
+                    return CreateFormatting(new Underline(true));
+
+                case UserFormattingType.Subscript:
+                    return CreateFormatting(new TextPosition(TextPosition.SuperSub.Subscript));
+
+                case UserFormattingType.Superscript:
+                    return CreateFormatting(new TextPosition(TextPosition.SuperSub.Superscript));
+
+                case UserFormattingType.SmallCaps:
+                    return CreateFormatting(new UnknownFormatting("Capitalization", "SmallCaps"));
+
                 case UserFormattingType.NoBold:
                     return CreateFormatting(new Bold(false));
 
