@@ -42,9 +42,11 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Common
                 return null;
             }
 
-            // Ordinal match on the raw text, so a longer name ending with attributeName (for
-            // example "xfont" when looking for "font") also matches.
+            // Ordinal match on the raw text; a longer name ending with attributeName (for example
+            // "xfont" when looking for "font") is skipped, as in GetStartIndexOfAttribute.
             var pos = tagContent.IndexOf(attributeName + "=\"", StringComparison.Ordinal);
+            while (pos > 0 && char.IsLetter(tagContent[pos - 1]))
+                pos = tagContent.IndexOf(attributeName + "=\"", pos + 1, StringComparison.Ordinal);
             if (pos != -1)
             {
                 // Skips the name plus the two characters = and the opening quote.
@@ -533,14 +535,14 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Common
         /// </summary>
         internal static string ReplaceAttribute(this string text, string attribute, string newValueOfAttribute)
         {
-            var attributeValue = text.AttributeValue(attribute);
+            var attributeValue = text.AttributeValue(attribute, false);
             if (attributeValue != null)
             {
                 int startOfAttributePos = GetStartIndexOfAttribute(text, attribute);
 
-                // The old value is matched together with the character before it, so a longer name
-                // ending with the same text is not replaced as well.
-                var separatorPrefix = text[startOfAttributePos - 1];
+                // The old value is matched together with the character before it, if any, so a longer
+                // name ending with the same text is not replaced as well.
+                var separatorPrefix = startOfAttributePos > 0 ? text[startOfAttributePos - 1].ToString() : string.Empty;
                 var oldValues = string.Format(CultureInfo.InvariantCulture, "{0}{1}=\"{2}\"", separatorPrefix, attribute, attributeValue);
                 var newValues = string.Format(CultureInfo.InvariantCulture, "{0}{1}=\"{2}\"", separatorPrefix, attribute, newValueOfAttribute);
                 // Replace changes every identical occurrence, not only the first one.
