@@ -322,7 +322,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Directories
 		/// <summary>
 		/// Button End Tag - we do not support this tag
 		/// </summary>
-		[Tag("</Push>", TagsEnum.ButtonStateStart)]
+		[Tag("</Push>", TagsEnum.ButtonStart)]
 		ButtonEnd,
  
 		/// <summary>
