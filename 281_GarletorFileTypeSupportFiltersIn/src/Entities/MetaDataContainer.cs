@@ -99,10 +99,11 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Entities
 
         public void CopyMetaDataFrom(IMetaDataContainer metadataContainer)
         {
-            // Enumerates the source's MetaData directly, so a source that returns null here cannot
-            // be copied from.
-            foreach (KeyValuePair<string, string> item in metadataContainer.MetaData)
-                SetMetaData(item.Key, item.Value);
+            // Enumerates the source's MetaData directly; a source that returns null here copies
+            // nothing.
+            if (metadataContainer.MetaData != null)
+                foreach (KeyValuePair<string, string> item in metadataContainer.MetaData)
+                    SetMetaData(item.Key, item.Value);
         }
 
         #endregion
