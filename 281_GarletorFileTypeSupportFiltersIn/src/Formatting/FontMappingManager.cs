@@ -120,9 +120,13 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
                 // or from par style
                 else
                 {
-                    // This path assumes the paragraph style exists and defines a language. A null
-                    // group or a null value from LanguageValue would throw here.
-                    language = paraStyles.LanguageValue().Value;
+                    // The paragraph style may be missing or define no language. The language then
+                    // stays empty.
+                    var paraLanguage = paraStyles.LanguageValue();
+                    if (paraLanguage != null)
+                    {
+                        language = paraLanguage.Value;
+                    }
                 }
             }
             // language is valid, check, whether font mapping is configured for this language
@@ -140,9 +144,13 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
                     // or from par style
                     else
                     {
-                        // This has the same precondition as the language fallback: the paragraph
-                        // style must resolve and define a font name.
-                        font = paraStyles.FontNameValue().Value;
+                        // As with the language fallback, the paragraph style may be missing or
+                        // define no font name. The font then stays empty.
+                        var paraFontName = paraStyles.FontNameValue();
+                        if (paraFontName != null)
+                        {
+                            font = paraFontName.Value;
+                        }
                     }
                 }
                 // The font may still be empty here. In that case only an "<AllFonts>" rule can
