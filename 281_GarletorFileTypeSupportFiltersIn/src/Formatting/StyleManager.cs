@@ -265,29 +265,37 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
         /// </summary>
         internal void ProcessStyleHierarchy()
         {
+            var mergedCharacterStyles = new HashSet<StyleContainer>();
             foreach (var style in characterStyleList)
             {
-                MergeWithParentFormatting(style, characterStyleList);
+                MergeWithParentFormatting(style, characterStyleList, mergedCharacterStyles);
             }
 
+            var mergedParagraphStyles = new HashSet<StyleContainer>();
             foreach (var style in paragraphStyleList)
             {
-                MergeWithParentFormatting(style, paragraphStyleList);
+                MergeWithParentFormatting(style, paragraphStyleList, mergedParagraphStyles);
             }
         }
 
-        private static void MergeWithParentFormatting(StyleContainer style, List<StyleContainer> styleList)
+        private static void MergeWithParentFormatting(StyleContainer style, List<StyleContainer> styleList, HashSet<StyleContainer> merged)
         {
+            // Each style is merged only once, so chains are not merged repeatedly and cycles end.
+            if (!merged.Add(style))
+            {
+                return;
+            }
+
             // Capture the style's own bold and italic values before UnderrideWith fills gaps from
             // the parent, because ConsiderBoldItalic needs to know what the style set itself.
             var nativeBold = style.Formatting.BoldValue();
             var nativeItalic = style.Formatting.ItalicValue();
-            var formattingOfParentStyle = GetFormattingOfParentStyle(styleList, style.BaseStyle);
+            var formattingOfParentStyle = GetFormattingOfParentStyle(styleList, style.BaseStyle, merged);
             style.Formatting.UnderrideWith(formattingOfParentStyle);
             ConsiderBoldItalic(nativeBold, nativeItalic, style.Formatting, formattingOfParentStyle);
         }
 
-        private static IFormattingGroup GetFormattingOfParentStyle(List<StyleContainer> styleList, string parentStyleName)
+        private static IFormattingGroup GetFormattingOfParentStyle(List<StyleContainer> styleList, string parentStyleName, HashSet<StyleContainer> merged)
         {
             var comparerForStyle = GetFormattingComparerForStyle(parentStyleName);
             var style = styleList.FirstOrDefault(comparerForStyle);
@@ -295,7 +303,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             {
                 // The parent is merged with its own ancestors first, so the formatting returned
                 // already carries the whole inheritance chain, not just the direct parent.
-                MergeWithParentFormatting(style, styleList);
+                MergeWithParentFormatting(style, styleList, merged);
                 return style.Formatting;
             }
 
