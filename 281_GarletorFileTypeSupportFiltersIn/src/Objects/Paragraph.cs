@@ -206,6 +206,12 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Objects
                 IContextInfo chainContext = current.GetContextInfo(parser.PropertiesFactory);
                 if (chainContext != null)
                 {
+                    if (parContext.Contexts.Count == 0)
+                    {
+                        // The first entry receives this paragraph's default formatting, so a shared
+                        // context from an ancestor is copied rather than changed.
+                        chainContext = (IContextInfo)chainContext.Clone();
+                    }
                     parContext.Contexts.Add(chainContext);
                 }
             }
