@@ -259,6 +259,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
             // Removing the entry means each story is output at most once. Stories left in the
             // dictionary are cleaned up in Dispose.
             storyFiles.Remove(storyId);
+            file.Dispose();
         }
 
         /// <summary>
