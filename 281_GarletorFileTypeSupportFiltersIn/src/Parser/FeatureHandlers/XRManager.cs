@@ -131,7 +131,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
                             }
                         }
                     }
-                    else if (id == currentXr.SourceEndId)
+                    else if (currentXr != null && id == currentXr.SourceEndId)
                     {
                         currentXr.AddContent(current);
                         XmlPart currentTxsrEnd = new XmlPart(TagsEnum.TextStyleRangeEnd, "</pcnt></txsr>",
