@@ -432,8 +432,9 @@ namespace Garletor.FileTypeSupport.Filters.Inx.TagParser
         private void FeedString(string searchUntil)
         {
             string fedString = this.feeder.FeedString();
+            string tail = this.text.Substring(Math.Max(0, this.text.Length - (searchUntil.Length - 1)));
 
-            if (!this.feeder.EOF() && fedString.IndexOf(searchUntil, StringComparison.Ordinal) == -1)
+            if (!this.feeder.EOF() && (tail + fedString).IndexOf(searchUntil, StringComparison.Ordinal) == -1)
             {
                 var feedString = new StringBuilder(fedString);
 
@@ -445,10 +446,12 @@ namespace Garletor.FileTypeSupport.Filters.Inx.TagParser
                         throw new InvalidOperationException(StringResources.FileIsCorrupted);
                     }
 
+                    tail = tail + fedString;
+                    tail = tail.Substring(Math.Max(0, tail.Length - (searchUntil.Length - 1)));
                     fedString = this.feeder.FeedString();
                     feedString.Append(fedString);
                 }
-                while (fedString.IndexOf(searchUntil, StringComparison.Ordinal) == -1);
+                while ((tail + fedString).IndexOf(searchUntil, StringComparison.Ordinal) == -1);
 
                 fedString = feedString.ToString();
             }
