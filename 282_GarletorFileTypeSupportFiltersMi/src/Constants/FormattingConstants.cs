@@ -337,7 +337,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Constants
         /// Regular expression that matches any hint attribute, so the hint can be stripped whatever
         /// its value.
         /// </summary>
-        public const string RemoveHint = " w:hint=\".*\"";
+        public const string RemoveHint = " w:hint=\"[^\"]*\"";
 
         public const string Hint = "w:hint";
         #endregion
