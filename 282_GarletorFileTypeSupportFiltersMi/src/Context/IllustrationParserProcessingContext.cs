@@ -269,13 +269,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context
             tagBuilder.AddAttribute("name", nameValue);
 
             // e.g.<a:hlinkClick xmlns:a="http://schemas.openxmlformats.org/drawingml/2006/main" r:id="rId1" tooltip="" />
-            string hyperlinkUri = GetIllustrationHyperlinkUri();
+            string hyperlinkUri = GetIllustrationHyperlinkUri(illustrationProperty);
             //hyperlink
             if (!string.IsNullOrEmpty(hyperlinkUri))
                 tagBuilder.AddAttribute("hyperlink", hyperlinkUri);
 
             //tooltip
-            string hyperlinkTooltip = GetIllustrationHyperlinkTooltip();
+            string hyperlinkTooltip = GetIllustrationHyperlinkTooltip(illustrationProperty);
             if (!string.IsNullOrEmpty(hyperlinkTooltip))
                 tagBuilder.AddAttribute("tooltip", _trimStringService.ProcessString(hyperlinkTooltip, 15));
 
@@ -296,13 +296,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context
         }
 
         /// <summary>
-        /// This requires at least one choice property. Metadata "Target" wins, and
+        /// Metadata "Target" wins, and
         /// FallbackHyperlinkProperty.Href is used only when the metadata is missing or lacks the
         /// key.
         /// </summary>
-        private string GetIllustrationHyperlinkUri()
+        private string GetIllustrationHyperlinkUri(IllustrationProperty illustrationProperty)
         {
-            var illustrationProperty = _choiceIllustrationProperties[0];
             string uri;
             if (illustrationProperty.HyperlinkMetadata == null || !illustrationProperty.HyperlinkMetadata.TryGetValue("Target", out uri))
                 uri = illustrationProperty.FallbackHyperlinkProperty.Href;
@@ -313,9 +312,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Context
         /// <summary>
         /// The same rule as the URI, using the "tooltip" key and FallbackHyperlinkProperty.Title.
         /// </summary>
-        private string GetIllustrationHyperlinkTooltip()
+        private string GetIllustrationHyperlinkTooltip(IllustrationProperty illustrationProperty)
         {
-            var illustrationProperty = _choiceIllustrationProperties[0];
             string uri;
             if (illustrationProperty.HyperlinkMetadata == null || !illustrationProperty.HyperlinkMetadata.TryGetValue("tooltip", out uri))
                 uri = illustrationProperty.FallbackHyperlinkProperty.Title;
