@@ -272,6 +272,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Markup
 				case '\n':
 				case '\r':
 				case '\t':
+					_entity.EntityType = EntityType.Whitespace;
 					_currentEntityState = EntityState.WhitespaceOrText;
 					break;
 				case '<':
