@@ -24,10 +24,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Markup
 		public static readonly Token EqualsToken = EntityToken(T('='), TokenType.EqualSymbolToken);
 
 		/// <summary>
-		/// QuoteToken carries EqualSymbolToken as its type, so it compares unequal to tokens the
+		/// QuoteToken carries QuoteToken as its type, so it compares equal to tokens the
 		/// tokenizer emits with TokenType.QuoteToken.
 		/// </summary>
-		public static readonly Token QuoteToken = EntityToken(T('"'), TokenType.EqualSymbolToken);
+		public static readonly Token QuoteToken = EntityToken(T('"'), TokenType.QuoteToken);
 
 		public static readonly Token EndEmptyToken = EntityToken(T('/', '>'), TokenType.EndOfEmptyTagToken);
 
@@ -83,11 +83,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Infrastructure.Markup
 		}
 
 		/// <summary>
-		/// This throws NullReferenceException for a default Token, whose _text is null. Equals
-		/// handles that case, but hashing does not.
+		/// A null or empty text hashes to one value whatever the type, matching Equals.
 		/// </summary>
 		public override int GetHashCode()
 		{
+			if (IsEmpty()) return 0;
+
 			var hash = 19;
 
 			hash = hash * 29 + _text.GetHashCode();
