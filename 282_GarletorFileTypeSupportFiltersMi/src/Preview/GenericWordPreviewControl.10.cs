@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
 {
-    public abstract class GenericWordPreviewControl : UserControl
+    public abstract partial class GenericWordPreviewControl : UserControl
     {
         private System.Collections.Generic.List<int> _currentHightlightedRangeIndexes;
 
