@@ -8,7 +8,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Helpers;
 
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
 {
-	public abstract class GenericWordPreviewControl : UserControl
+	public abstract partial class GenericWordPreviewControl : UserControl
 	{
 		/// <summary>
 		/// Returns true if either marker was found and hidden, and false only if neither was.
