@@ -67,7 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
             }
         }
 
-        private object _currentHightlightedRange;
+        private dynamic _currentHightlightedRange;
         private readonly List<int> _currentHightlightedRangeIndexes;
 
         /// <summary>
