@@ -27,8 +27,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
             }
             var translatedSegmentFile = new TempFileManager(tempPath);
             
-            File.Delete(translatedSegmentFile.FilePath);
-            File.Move(tempPath, translatedSegmentFile.FilePath);
+            if (!string.Equals(Path.GetFullPath(tempPath), Path.GetFullPath(translatedSegmentFile.FilePath), System.StringComparison.OrdinalIgnoreCase))
+            {
+                File.Delete(translatedSegmentFile.FilePath);
+                File.Move(tempPath, translatedSegmentFile.FilePath);
+            }
             return translatedSegmentFile;
         }
 
