@@ -48,6 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
       Application.Visible = true;
       // Quitting Word then calls _ApplicationQuit, which shows the reopen control.
       AddApplicationEventHandler("ApplicationEvents4_Event_Quit", "_ApplicationQuit");
+      Controls.Clear();
       Controls.Add(new ExternalWordNotificationControl { Dock = DockStyle.Fill });
       return Application.Documents.Open(filePath, Visible: true);
     }
@@ -74,6 +75,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
       catch
       {
       }
+      Application = null;
     }
   }
 }
