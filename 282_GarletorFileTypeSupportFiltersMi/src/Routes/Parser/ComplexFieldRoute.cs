@@ -235,7 +235,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Parser
         }
 
         /// <summary>
-        /// A field type can match both placeholder lists; each matching branch runs. Hyperlinks
+        /// A field type can match both placeholder lists; only the first matching branch runs. Hyperlinks
         /// additionally receive the end run text before their end handling.
         /// </summary>
         private void OutputParsedField()
@@ -246,7 +246,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Parser
                 _fieldProcessorService.ExitContainersUntilDummyTagPair();
                 _createPlaceholderForComplexFieldConsumer.Consume(WordmlConstants.Attributes.ComplexFields.End);
             }
-            if (FieldConstants.PlaceholderAndExtractTextFieldTypes.ContainsKey(fieldType))
+            else if (FieldConstants.PlaceholderAndExtractTextFieldTypes.ContainsKey(fieldType))
             {
                 _fieldProcessorService.ExitContainersUntilDummyTagPair();
                 if (NeedToProcessField())
