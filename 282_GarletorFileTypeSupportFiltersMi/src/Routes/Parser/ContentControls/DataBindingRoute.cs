@@ -13,12 +13,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.Parser.Content
 		}
 
 		/// <summary>
-		/// Records the data binding of the current content control; each "w:dataBinding" replaces
-		/// any binding set before.
+		/// Records the data binding of the current content control; each "w:dataBinding" start or
+		/// empty tag replaces any binding set before, and its end tag leaves it.
 		/// </summary>
 		public void Handle(Entity entity)
 		{
-			if (entity.Name != "w:dataBinding") return;
+			if (entity.Name != "w:dataBinding" || entity.EntityType == EntityType.EndTag) return;
 			SetContextDataBinding(entity);
 		}
 
