@@ -185,6 +185,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
 
             if (!tagPairHasFormatting(tagPair))
             {
+                var insertIndex = startTagPlaceholderIndex;
+                foreach (var item in tagPair.ToList())
+                {
+                    item.RemoveFromParent();
+                    _docxParserContext.CurrentContainer.Insert(insertIndex++, item);
+                }
                 _formattingContext.LastFormattingPlaceholder = null;
                 return null;
             }
