@@ -38,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.DateTim
                 if (!System.DateTime.TryParse(date, cultureInfo, DateTimeStyles.None, out dateValue))
                     continue;
 
-                return dateValue.ToString(targetCultureInfo.DateTimeFormat.ShortDatePattern);
+                return dateValue.ToString(targetCultureInfo.DateTimeFormat.ShortDatePattern, targetCultureInfo);
             }
 
             // When no calendar parses the text, it is returned unchanged.
