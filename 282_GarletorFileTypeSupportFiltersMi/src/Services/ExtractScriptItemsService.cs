@@ -71,7 +71,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 				     (!IsRightToLeft(items, itemTemp) || HasEnglishQuote(nextText))))
 				{
 					i = AdvanceWithLeftToRightTextSelection(text, currentText, ref currentPositionIndexCache, items, itemsCount, i);
-					MigrateTrailingSpaceToNextSelection(currentText);
+					if (i < itemsCount)
+					{
+						MigrateTrailingSpaceToNextSelection(currentText);
+					}
 				}
 				else
 				{
