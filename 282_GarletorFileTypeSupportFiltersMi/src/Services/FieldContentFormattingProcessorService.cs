@@ -161,8 +161,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
             if (result && entity.EntityType == EntityType.StartTag)
             {
                 // Allows spaces inside the closing tag, e.g. "< / w:ins >". The start tag text is
-                // used unescaped, so regex characters in it take effect as regex syntax.
-                string entityContentPattern = string.Format("{0}.*<( )*/( )*{1}( )*>", entity.ToTagContent(), entity.Name);
+                // escaped, so regex characters in it are matched literally.
+                string entityContentPattern = string.Format("{0}.*<( )*/( )*{1}( )*>", Regex.Escape(entity.ToTagContent()), Regex.Escape(entity.Name));
                 result = Regex.IsMatch(value, entityContentPattern);
             }
 
