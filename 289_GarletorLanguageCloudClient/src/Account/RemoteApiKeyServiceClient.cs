@@ -130,6 +130,7 @@ namespace Garletor.LanguageCloud.Client.Account
             Dictionary<string, object> _urlParameters = new Dictionary<string, object>();
             _urlParameters.Add("keyId", keyId);
             resource = ReplaceUrlParameters(resource, _urlParameters);
+            resource = AppendParamToUrl(resource, "sendEmail", sendEmail.ToString().ToLower());
             // A POST with no body to the key path is what asks for regeneration. GET on the same
             // path reads the key and PUT updates it.
             HttpResponseMessage response =  SendRequest(resource,HttpMethod.Post,null,null,true);
