@@ -163,9 +163,12 @@ namespace Garletor.LanguageCloud.Client.Job.V2 {
 		/// </summary>
 		public virtual ViewJobsResponseManagerV2 ManagerGetJobs(string quality, string fromLanguage, string toLanguage) {
 			var path = "gw-job-management-web/manager/jobs";
+			path = AppendParamToUrl(path, "quality", quality);
+			path = AppendParamToUrl(path, "fromLanguage", fromLanguage);
+			path = AppendParamToUrl(path, "toLanguage", toLanguage);
 			HttpResponseMessage responseMessage = SendRequest(
 				path,
-				HttpMethod.Get, quality
+				HttpMethod.Get, null
 			);
 			if (!responseMessage.IsSuccessStatusCode) {
 				HandleError(responseMessage);
