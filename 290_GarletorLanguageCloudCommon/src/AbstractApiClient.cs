@@ -178,6 +178,14 @@ namespace Garletor.LanguageCloud.Common
                     StringResources.LanguageCloudError_ConnectionFailed);
             }
 
+            if (exception == null && response.StatusCode != HttpStatusCode.Unauthorized)
+            {
+                throw new LanguageCloudException(
+                    response.StatusCode.ToString(),
+                    response.ReasonPhrase,
+                    StringResources.LanguageCloudError_ConnectionFailed);
+            }
+
             switch (response.StatusCode)
             {
                 // Clearing the shared session id forces the next authenticated call without an API
@@ -185,7 +193,7 @@ namespace Garletor.LanguageCloud.Common
                 // uses its own context.
                 case HttpStatusCode.Unauthorized:                    
                     ApiContext.Current.SessionID = String.Empty;
-                    throw new AuthenticationException(exception.Message);
+                    throw new AuthenticationException(exception?.Message ?? response.ReasonPhrase);
                 case HttpStatusCode.Forbidden:
                     HandleForbiddenStatus(exception);
                     break;
