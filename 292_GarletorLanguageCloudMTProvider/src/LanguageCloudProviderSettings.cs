@@ -105,10 +105,14 @@ namespace Garletor.LanguageCloud.MTProvider
                 strBuilder.Append(keyValueMapping.Key + ':' + keyValueMapping.Value);
             }
 
-            // An empty dictionary leaves the stored parameter unchanged.
+            // An empty dictionary removes the stored parameter.
             if (strBuilder.Length > 0)
             {
                 uriBuilder[name] = HttpUtility.UrlEncode(strBuilder.ToString());
+            }
+            else
+            {
+                uriBuilder[name] = (string)null;
             }
         }
     }
