@@ -85,7 +85,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Configs
                 // Termbases added before the "tenant" property was introduced are by default the personal termbases of the currently logged in user.
                 if (tenants.Any(t => t == null))
                 {
-                    tenants.Remove(null);
+                    tenants.RemoveAll(t => t == null);
                     tenants.Add(LoggedInTenant);
                 }
                 // Distinct merges termbases of the same tenant, e.g. three termbases of tenant A
@@ -201,11 +201,9 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Configs
             UpdateProjectTermbasesFromModel(termbases);
             UpdateRevokedTermbases();
 
-            // Provider settings end up with a single entry, the first used termbase; First throws
-            // when no termbase is used.
+            // Provider settings end up with one entry per used termbase.
             _providerSettings.Termbases.Clear();
-            var entry = CreateTermbaseEntry(termbases.First(t => t.IsUsed));
-            _providerSettings.Termbases.Add(entry);
+            _providerSettings.Termbases.AddRange(termbases.Where(t => t.IsUsed).Select(CreateTermbaseEntry));
             // The address is rewritten before the provider settings are persisted.
             SaveTermbases();
 

@@ -173,7 +173,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Ui.Settings.ViewModel
 			_providerSettings.ShowWithNoAvailableTranslation = ShowWithNoAvailableTranslation;
 			_providerSettings.User = _loginService.UserName;
 
-			// The used termbases go first, the default one before the others: the project settings keep the first.
+			// The used termbases go first, the default one before the others.
 			_projectSettings.SyncTermbases(Termbases.OrderByDescending(t => t.IsUsed).ThenByDescending(t => t.IsDefault).ToList());
 			ProviderSettings = _providerSettings;
 			_eventAggregator.Publish(new LcTermbasesListModifiedEvent());
