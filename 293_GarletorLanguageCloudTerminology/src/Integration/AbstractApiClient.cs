@@ -198,10 +198,15 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
 						Resources.LanguageCloudError_ConnectionFailed);
 				}
 				
+				if(exceptionResponse == null && response.StatusCode != System.Net.HttpStatusCode.Unauthorized)
+				{
+					throw new LanguageCloudException(response.StatusCode.ToString(), response.ReasonPhrase,
+						Resources.LanguageCloudError_ConnectionFailed);
+				}
 				switch(response.StatusCode)
 				{
 					case System.Net.HttpStatusCode.Unauthorized:
-						throw new AuthenticationException(exceptionResponse.Message);
+						throw new AuthenticationException(exceptionResponse?.Message ?? response.ReasonPhrase);
 					case System.Net.HttpStatusCode.Forbidden:
 						HandleForbiddenStatus(exceptionResponse);
 						break;
