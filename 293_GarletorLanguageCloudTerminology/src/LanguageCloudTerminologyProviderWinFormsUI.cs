@@ -208,9 +208,9 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 				}
 
 				var newSettings = settingsViewModel.ProviderSettings;
-				// The user is set on the loaded settings object, while newSettings is the object
-				// that gets saved; these are not necessarily the same instance.
-				providerSettings.User = _languageCloudService.UserName;
+				// The user is set on newSettings, the object that gets saved; it is not
+				// necessarily the same instance as the loaded settings object.
+				newSettings.User = _languageCloudService.UserName;
 				_persistenceService.AddSettings( newSettings, false );
 				// Caches are cleared before listeners are notified, so that listeners reloading
 				// data see the new settings.
