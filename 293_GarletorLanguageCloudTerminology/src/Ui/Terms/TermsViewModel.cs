@@ -122,6 +122,11 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Ui.Terms
             // Opens whichever termbase the browser shows, or the default termbase before any
             // navigation.
             var termbase = _loadedTermbase ?? _termbaseNavigationService.DefaultTermbase;
+            if (termbase == null && !_termbaseNavigationService.IsValidDefaultTermbase())
+            {
+                return;
+            }
+
             _termbaseNavigationService.OpenTranslationToolkit(termbase);
         }
 
