@@ -114,7 +114,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Ui.Terms
                     var url = _termsViewModel.GetAuthorizationUrl();
                     // Cookies are cleared before showing the authorization page so the previous
                     // session is not reused.
-                    webView.CoreWebView2.CookieManager.DeleteAllCookies();
+                    webView.CoreWebView2?.CookieManager.DeleteAllCookies();
                     webView.NavigateTo(url);
                 }
             });
