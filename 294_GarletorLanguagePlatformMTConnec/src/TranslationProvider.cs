@@ -56,6 +56,7 @@ namespace Garletor.LanguagePlatform.MTConnectors.BeGlobalCommunity
         public void UpdateSettings(Settings settings)
         {
             Initialize(settings);
+            _User = null;
         }
 
         /// <summary>
