@@ -158,7 +158,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 		protected bool _SupportsWordCounts;
 
 		/// <summary>
-		/// Set whenever entries are added, removed or cleared; every capability getter checks it
+		/// Set whenever entries are added, removed, cleared or changed; every capability getter checks it
 		/// and recomputes lazily, so flags reflect the cascade as of the first read after a change.
 		/// </summary>
 		private bool _RecomputeFlagsRequired;
@@ -509,8 +509,8 @@ namespace Garletor.LanguagePlatform.TranslationMemory
                 tp = tmce.TranslationProvider;
 					
 				// Entries rejected by ShouldUse contribute nothing, neither name, method nor
-				// capabilities. Toggling Enabled raises CascadeChanged but does not set the
-				// recompute flag here.
+				// capabilities. Toggling Enabled raises CascadeChanged and sets the recompute
+				// flag.
 				if (!ShouldUse(_Cascade[i]))
 				{
 					continue;
@@ -1506,6 +1506,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
 
 		void entry_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
+			_RecomputeFlagsRequired = true;
 			OnCascadeChanged();
 		}
 
