@@ -22,8 +22,9 @@ namespace Garletor.MultiTerm.Convert.Utility
 			if (parent == null)
 				return null;
 			object content = null;
-			if (read)
-				content = GetControlContent (parent, itemName);
+			// A key not saved yet leaves the control as it is.
+			if (read && (content = GetControlContent (parent, itemName)) == null)
+				return null;
 			if (control.GetType().ToString() == "System.Windows.Forms.TextBox")
 				SerializeTextBox (control, ref content, read);
 
@@ -82,6 +83,8 @@ namespace Garletor.MultiTerm.Convert.Utility
 			// breaks the query.
 			XmlElement control = (XmlElement) parent.SelectSingleNode ("control[@key = \"" + itemName + "\"]");
 			object content = null;
+			if (control == null)
+				return content;
 			// Leaf elements give their text; elements with children give their "value" children,
 			// the shape written for list boxes.
 			if (control.SelectNodes("*").Count == 0)
@@ -115,6 +118,8 @@ namespace Garletor.MultiTerm.Convert.Utility
 		{
 			XmlElement control = (XmlElement) parent.SelectSingleNode ("control[@key = \"" + itemName + "\"]");
 			object content = null;
+			if (control == null)
+				return content;
 			if (control.SelectNodes("value").Count != 0)
 				content = control.SelectNodes ("value");
 			else
@@ -216,10 +221,10 @@ namespace Garletor.MultiTerm.Convert.Utility
 			if (read)
 			{
 
-				XmlNodeList nodes =  (XmlNodeList) content;
+				XmlNodeList nodes =  content as XmlNodeList;
 				listBox.Items.Clear();
 				int index;
-				for (index = 0; index < nodes.Count; index++)
+				for (index = 0; nodes != null && index < nodes.Count; index++)
 				{
 					((ListBox) control).Items.Add(nodes[index].InnerText);
 				}
@@ -247,7 +252,7 @@ namespace Garletor.MultiTerm.Convert.Utility
 		{
 			if (content.GetType().ToString() == "System.String")
 				item.InnerText = (string) content;
-			if (content.GetType().ToString() == "System.Xml.XPath.XPathNodeList")
+			if (content is XmlNodeList)
 			{
 				// Old values are removed first so a shorter list does not keep trailing entries.
 				XmlUtility.RemoveChildren (item);
