@@ -157,7 +157,7 @@ namespace Garletor.Platform.UI.Behaviors.DataGridPlaceholder
 						break; // if an update is triggered when PlaceholderFactory is being set, behavior would insert the NULL placeholder
 
 					if (AddPlaceholderOnTop)
-						_itemsSource.Insert(e.NewStartingIndex, newItem);
+						_itemsSource.Insert(e.NewStartingIndex + (_placeholder != null && _itemsSource.Count > 0 && _itemsSource[0] == _placeholder ? 1 : 0), newItem);
 					else
 					{
 						// With the placeholder at the bottom, new items go just above it so it
@@ -194,6 +194,8 @@ namespace Garletor.Platform.UI.Behaviors.DataGridPlaceholder
 		private void ResetItemsSource(IList newValue)
 		{
 			_itemsSource.Clear();
+			if (newValue == null)
+				return;
 			foreach (var item in newValue)
 			{
 				_itemsSource.Add(item);
