@@ -193,7 +193,7 @@ namespace Garletor.Platform.UI
 			}
 		}
 
-		[Category("Appearance"), Description("Indicates whether the buttons are centered."), DefaultValue(false), DesignOnlyAttribute(true)]
+		[Category("Appearance"), Description("Indicates whether the buttons are centered."), DefaultValue(false)]
 		public bool CenterButtons
 		{
 			get { return _centerButtons; }
