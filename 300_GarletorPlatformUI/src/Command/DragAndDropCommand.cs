@@ -56,10 +56,8 @@ namespace Garletor.Platform.UI.Command
                                 {
                                     var directory = new DirectoryInfo(parameterValue);
                                     // Enumerating all levels may throw on unreadable or removed
-                                    // folders, which is not caught here.
-                                    var filesInDirectory = directory.GetFiles("*", SearchOption.AllDirectories);
-
-                                    foreach (var file in filesInDirectory)
+                                    // folders; such a folder is skipped.
+                                    foreach (var file in GetAllFiles(directory))
                                     {
                                         fileList.Add(file.FullName);
                                     }
@@ -95,6 +93,24 @@ namespace Garletor.Platform.UI.Command
         public void RaiseCanExecuteChanged()
         {
             CanExecuteChanged.Raise(this);
+        }
+
+        private static List<FileInfo> GetAllFiles(DirectoryInfo directory)
+        {
+            var files = new List<FileInfo>();
+            try
+            {
+                files.AddRange(directory.GetFiles());
+                foreach (var subDirectory in directory.GetDirectories())
+                {
+                    files.AddRange(GetAllFiles(subDirectory));
+                }
+            }
+            catch (System.Exception ex) when (ex is System.UnauthorizedAccessException || ex is IOException || ex is System.Security.SecurityException)
+            {
+                System.Diagnostics.Trace.WriteLine(string.Format("{0} could not be read: {1}", directory.FullName, ex.Message));
+            }
+            return files;
         }
     }
 }
