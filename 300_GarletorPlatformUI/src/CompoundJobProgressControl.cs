@@ -361,9 +361,10 @@ namespace Garletor.Platform.UI
 			// FireInitializeRow makes _grid_InitializeRow run again so the status icon follows the
 			// new status. The auto-size is needed because name and status are multi-line cells
 			// under AutoFree row sizing.
-			_grid.Rows[index].Refresh(RefreshRow.FireInitializeRow);
-			_grid.Rows[index].PerformAutoSize();
-			_grid.ActiveRowScrollRegion.ScrollRowIntoView(_grid.Rows[index]);
+			UltraGridRow gridRow = _grid.Rows.GetRowWithListIndex(index);
+			gridRow.Refresh(RefreshRow.FireInitializeRow);
+			gridRow.PerformAutoSize();
+			_grid.ActiveRowScrollRegion.ScrollRowIntoView(gridRow);
 			OnCanShowResultsChanged();
 		}
 
@@ -422,6 +423,10 @@ namespace Garletor.Platform.UI
 
 		private void CompoundJobProgressControl_Disposed(object sender, EventArgs e)
 		{
+			if (_compoundJob != null)
+			{
+				_compoundJob.StatusChanged -= _compoundJob_StatusChanged;
+			}
 			Job_Cancelled_Image.Dispose();
 			Job_Cancelling_Image.Dispose();
 			Job_Completed_Image.Dispose();
