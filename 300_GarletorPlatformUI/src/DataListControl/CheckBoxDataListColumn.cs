@@ -103,9 +103,9 @@ namespace Garletor.Platform.UI.DataListControl {
             }
 
             public void DrawCell(DataList list, DataListRow row, DataListColumn column, System.Drawing.Graphics g, System.Drawing.Rectangle region, object data) {
-                // Equals is called on the data, so null data throws. The stored value must match
+                // Null data draws as unchecked. The stored value must match
                 // CheckedValue in type as well as value, so a boxed 1 does not equal true.
-                bool isChecked = data.Equals(_column.CheckedValue);
+                bool isChecked = object.Equals(data, _column.CheckedValue);
 
                 System.Drawing.Color backColor = row.Selected ? DefaultColorTable.Highlight : list.RowFormatter.GetBackColor(row);
                 // Without EnabledDataMember every row is enabled. Otherwise that member must hold
@@ -173,7 +173,7 @@ namespace Garletor.Platform.UI.DataListControl {
                 // While this flag is set, CheckedChanged from the check box is not forwarded as
                 // SaveData.
                 _isSettingValue = true;
-                _checkBox.Checked = data.Equals(_column.CheckedValue);
+                _checkBox.Checked = object.Equals(data, _column.CheckedValue);
                 _checkBox.Enabled = _column.EnabledDataMember == null || (bool)_row.DataObject[_column.EnabledDataMember];
                 _isSettingValue = false;
             }
