@@ -106,8 +106,8 @@ namespace Garletor.Platform.UI.DataListControl
 			else
 			{
 				// A toIndex equal to fromIndex inserts one slot earlier, so the column moves back
-				// one place.
-				InnerList.Insert(toIndex - 1, column);
+				// one place; the first column stays where it is.
+				InnerList.Insert(Math.Max(0, toIndex - 1), column);
 			}
 			OnChanged();
 		}
