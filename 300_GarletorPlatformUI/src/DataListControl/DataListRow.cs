@@ -201,6 +201,8 @@ namespace Garletor.Platform.UI.DataListControl
 				ChildRows = null;
 				_childRowData = null;
 				_childRowDataList = null;
+				if (_childRowDataBindingList != null)
+					_childRowDataBindingList.ListChanged -= _listChangedEventHandler;
 				_childRowDataBindingList= null;
 			}
 		}
@@ -444,14 +446,14 @@ namespace Garletor.Platform.UI.DataListControl
 			private PropertyInfo GetPropertyInfo(string propertyName)
 			{
 				PropertyInfo info;
-				// This cache lives on the list and is keyed by name only, so all rows share
-				// entries regardless of their item type.
-				if (_row._list._propertyCache.TryGetValue(propertyName, out info))
+				Type type = this.Obj.GetType();
+				// This cache lives on the list and is keyed by name only; an entry is used only
+				// when it was taken from this item's type.
+				if (_row._list._propertyCache.TryGetValue(propertyName, out info) && info.ReflectedType == type)
 				{
 					return info;
 				}
 
-				Type type = this.Obj.GetType();
 				info = type.GetProperty(propertyName);
 
 				if (info == null)
