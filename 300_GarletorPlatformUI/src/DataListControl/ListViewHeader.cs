@@ -215,7 +215,8 @@ namespace Garletor.Platform.UI.DataListControl
             SizeF textSize = g.MeasureString(text, font, r.Width, format);
             RectangleF textRect = new RectangleF(r.X + x, r.Y + (r.Height - textSize.Height)/2,
                 r.Width - 18 - ((sort == HeaderSort.None) ? 0 : 9), textSize.Height);
-            g.DrawString(text, font, SystemBrushes.ControlText, textRect, format);
+            if (showText)
+                g.DrawString(text, font, SystemBrushes.ControlText, textRect, format);
             if (sort != HeaderSort.None)
             {
                 int sortMarkerX;
