@@ -82,9 +82,9 @@ namespace Garletor.Platform.UI.Dialogs
 
 		/// <summary>
 		/// Adapts a WPF window to IWin32Window so WinForms can use it as an owner. Only Handle is
-		/// used; the inherited WPF Window is never shown.
+		/// used; no WPF window is created.
 		/// </summary>
-		private class Win32Window : Window, WinForms.IWin32Window
+		private class Win32Window : WinForms.IWin32Window
 		{
 			public IntPtr Handle { get; private set; }
 
