@@ -149,7 +149,7 @@ namespace Garletor.Platform.UI
 
 		protected override void OnVisibleChanged()
 		{
-			base.OnEnabledChanged();
+			base.OnVisibleChanged();
 			if (_comboBox != null)
 			{
 				_comboBox.SharedProps.Visible = Visible;
@@ -209,7 +209,7 @@ namespace Garletor.Platform.UI
 		/// </summary>
 		private void CustomAutoComplete()
 		{
-			if (string.IsNullOrWhiteSpace(_text) && _comboBox.ValueList.ValueListItems.Count == 0)
+			if (string.IsNullOrWhiteSpace(_text) || _comboBox.ValueList.ValueListItems.Count == 0)
 			{
 				return;
 			}
