@@ -53,6 +53,10 @@ namespace Garletor.Platform.UI
             set
             {
                 _text = value;
+                if (_tab != null)
+                {
+                    _tab.Caption = _text;
+                }
                 MarkUpdateRequired();
             }
         }
