@@ -79,8 +79,12 @@ namespace Garletor.Platform.UI
                     var itemPanel = i2 < panels.Length ? (ICommandBarItem)panels[i2].Tag : null;
                     if (itemPanel != null && item == itemPanel)
                     {
-                        i2++;
-                        i3++;
+                        do
+                        {
+                            i2++;
+                            i3++;
+                        }
+                        while (i2 < panels.Length && (ICommandBarItem)panels[i2].Tag == item);
                     }
                     else
                     {
