@@ -66,6 +66,7 @@ namespace Garletor.Platform.UI
 
 		public void SaveState()
 		{
+			if (_ultraToolBar.ToolbarsManager == null) return;
 			if (_settings.DockedRow.Value != _ultraToolBar.DockedRow)
 			{
 				_settings.DockedRow.Value = _ultraToolBar.DockedRow;
