@@ -51,8 +51,11 @@ namespace Garletor.Platform.UI
 						}
 					}
 
-					_activeControl.Dock = DockStyle.Fill;
-					_activeControl.Visible = true;
+					if (_activeControl != null)
+					{
+						_activeControl.Dock = DockStyle.Fill;
+						_activeControl.Visible = true;
+					}
 				}
 			}
 		}
