@@ -213,7 +213,7 @@ namespace Garletor.Platform.UI
         {
             // Removal goes ahead only if OnRemovingViewPart returns true. Clearing removes every
             // child control, not only the one belonging to this part.
-            if (OnRemovingViewPart(viewPart))
+            if (_singleCenterViewPart != null && _singleCenterViewPart.Metadata.Id == viewPart.Metadata.Id && OnRemovingViewPart(viewPart))
             {
                 Controls.Clear();
                 _singleCenterViewPart = null;
