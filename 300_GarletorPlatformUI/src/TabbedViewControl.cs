@@ -25,6 +25,7 @@ namespace Garletor.Platform.UI
 		private UltraTabControl _tabControl;
 		private TabControlCreationFilter _tabControlCreationFilter;
 		private Icon _lastUsedIcon;
+		private Image _lastUsedIconImage;
 		/// <summary>
 		/// One activation tracker per tab page, keyed by view part id. Entries are added in
 		/// AddViewPartTab and removed and disposed in RemoveViewPartTab.
@@ -122,16 +123,18 @@ namespace Garletor.Platform.UI
 
                 // Update icon
                 Icon icon = viewPart.Icon;
-                // Skips converting the icon to a bitmap again when its handle matches the last
+                // Reuses the last converted bitmap when the icon's handle matches the last
                 // icon converted. That last icon is shared by all panes of this control, not kept
                 // per pane.
                 if (icon != null && _lastUsedIcon != null && icon.Handle == _lastUsedIcon.Handle)
                 {
+                    controlPane.Settings.TabAppearance.Image = _lastUsedIconImage;
                     return;
                 }
                 if (icon != null)
 				{
-					controlPane.Settings.TabAppearance.Image = IconUtil.IconToBitmap(icon);
+					_lastUsedIconImage = IconUtil.IconToBitmap(icon);
+					controlPane.Settings.TabAppearance.Image = _lastUsedIconImage;
                     _lastUsedIcon = icon;
                 }
 				else if (controlPane.HasSettings && controlPane.Settings.HasTabAppearance)
@@ -308,6 +311,7 @@ namespace Garletor.Platform.UI
 			if (OnRemovingViewPart(viewPart))
 			{
 				OnViewPartRemove(viewPart);
+				viewPart.TitleChanged -= TabbedViewPartSite_TitleChanged;
 				_tabControl.Tabs.Remove(tab);
 
                 // The dictionary indexer throws if no tracker was registered for this id.
