@@ -165,8 +165,8 @@ namespace Garletor.Platform.UI
 			_manager.PaneHidden -= _manager_PaneHidden;
 
 			// SuspendUpdates throws if updates are already suspended, so a reload must never start
-			// while another is in progress. An exception from PopulateViewParts leaves updates
-			// suspended and the control hidden.
+			// while another is in progress. Updates are resumed and handlers attached again even
+			// if PopulateViewParts throws.
 			SuspendUpdates();
 			try
 			{
@@ -195,12 +195,18 @@ namespace Garletor.Platform.UI
 				}
 			}
 
-			PopulateViewParts();
-			ResumeUpdates();
+			try
+			{
+				PopulateViewParts();
+			}
+			finally
+			{
+				ResumeUpdates();
 
-			_manager.PaneActivate += _manager_PaneActivate;
-			_manager.PaneDisplayed += _manager_PaneDisplayed;
-			_manager.PaneHidden += _manager_PaneHidden;
+				_manager.PaneActivate += _manager_PaneActivate;
+				_manager.PaneDisplayed += _manager_PaneDisplayed;
+				_manager.PaneHidden += _manager_PaneHidden;
+			}
 		}
 
 		/// <summary>
@@ -382,7 +388,7 @@ namespace Garletor.Platform.UI
 				}
 				// An unpinned pane is only visible when flown out, so it is flown out after
 				// showing.
-				if (viewPartPane.DockedState == DockedState.Floating && viewPartPane.Pinned == false)
+				if (viewPartPane.DockedState != DockedState.Floating && viewPartPane.Pinned == false)
 				{
 					Invoke(new Action(() => viewPartPane.Flyout(true, false)));
 				}
