@@ -104,10 +104,16 @@ namespace Garletor.Platform.UI.Wizard.Framework
 		/// </value>
 		public virtual bool IsAvailable
 		{
-			// Changing this raises no event. The progress header reads the value only when it is
-			// built.
+			// Changing this raises StateChanged; the wizard then refreshes its buttons and the
+			// page's progress header item.
 			get { return _isAvailable; }
-            set { _isAvailable = value; }
+            set
+            {
+                if (_isAvailable == value)
+                    return;
+                _isAvailable = value;
+                OnStateChanged();
+            }
 		}
 
 		/// <summary>

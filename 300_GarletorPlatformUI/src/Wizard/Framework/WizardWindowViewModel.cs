@@ -163,6 +163,13 @@ namespace Garletor.Platform.UI.Wizard.Framework
         /// </summary>
         public void InitializeNavigation()
         {
+            // Every page is heard, so a page that changes its availability while another is shown
+            // refreshes the buttons and its progress header item.
+            foreach (IWizardPageVM page in Pages)
+            {
+                page.StateChanged += Page_StateChanged;
+            }
+
             // The predicate accepts every page, so the first available page is shown even if it is
             // a job page. If no page is available, only the buttons are refreshed.
             int requestedIndex = GetNextAvailablePageIndexWhere(p => true);
@@ -207,6 +214,7 @@ namespace Garletor.Platform.UI.Wizard.Framework
             // Each page drops its WPF owner and is cleaned up. Pages must be assigned by then.
             foreach (IWizardPageVM wizardPageVm in Pages)
             {
+                wizardPageVm.StateChanged -= Page_StateChanged;
                 (wizardPageVm as IWpfOwnerAware)?.SetWpfOwner(null);
                 wizardPageVm.Cleanup();
             }
@@ -518,13 +526,6 @@ namespace Garletor.Platform.UI.Wizard.Framework
             // take care of that we don't need to worry about it here.
             if (newIndex != -1)
             {
-                if (_currentPageIndex > -1)
-                {
-                    // This unsubscribes from the old page, so only the shown page's state changes
-                    // refresh the buttons.
-                    CurrentPage.StateChanged -= CurrentPage_StateChanged;
-                }
-
                 // The direction must be taken before the index is overwritten; OnShow receives it.
                 bool newPageBelowCurrentPage = (newIndex > _currentPageIndex);
 
@@ -539,8 +540,6 @@ namespace Garletor.Platform.UI.Wizard.Framework
                 UpdateNavigationButtons();
 
                 _wizardTelemetryTracker.AddToVisitedPages(CurrentPage.PageTitle);
-
-                CurrentPage.StateChanged += CurrentPage_StateChanged;
 
                 (CurrentPage as IWizardPageJobViewModel)?.StartJob();
             }
@@ -585,8 +584,13 @@ namespace Garletor.Platform.UI.Wizard.Framework
             return -1;
         }
 
-        private void CurrentPage_StateChanged(object sender, EventArgs e)
+        private void Page_StateChanged(object sender, EventArgs e)
         {
+            int index = Pages.IndexOf((IWizardPageVM)sender);
+            if (ProgressHeaderViewModel != null && index >= 0)
+            {
+                ProgressHeaderViewModel.ProgressHeaderItems[index].IsAvailable = Pages[index].IsAvailable;
+            }
             UpdateNavigationButtons();
         }
     }
