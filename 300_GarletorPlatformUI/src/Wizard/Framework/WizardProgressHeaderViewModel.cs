@@ -103,7 +103,7 @@ namespace Garletor.Platform.UI.Wizard.Framework
             // The space left after the icons is split across the gaps between items. For example,
             // width 500, icon 20 and 5 items give 400 / 4 = 100. Lines get 50, middle texts get
             // 120, and the first and last texts get 70.
-            var correctItemWidth = icorrectWidth / (numberOfItems - 1);
+            var correctItemWidth = icorrectWidth / Math.Max(numberOfItems - 1, 1);
 
             foreach (var headerItem in ProgressHeaderItems)
             {
