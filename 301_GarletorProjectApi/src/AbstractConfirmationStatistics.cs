@@ -169,8 +169,8 @@ namespace Garletor.ProjectApi
             {
                 combinedLevel = CombinedConfirmationLevel.InSignOff;
                 // Example: total 10, ApprovedTranslation 6, ApprovedSignOff 4 gives InSignOff at
-                // 60.
-                percentCompleteResult = Percent(total - (levels[ConfirmationLevel.RejectedSignOff] + levels[ConfirmationLevel.ApprovedSignOff]), total);
+                // 40.
+                percentCompleteResult = Percent(total - levels[ConfirmationLevel.ApprovedTranslation], total);
             }
             else if (levels[ConfirmationLevel.RejectedSignOff] > 0)
             {
