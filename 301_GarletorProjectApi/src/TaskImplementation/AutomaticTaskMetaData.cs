@@ -19,7 +19,7 @@ namespace Garletor.ProjectApi.TaskImplementation
 
         public TaskFileType[] SupportedFileTypes { get; set; }
 
-        public string[] SupportedFileExtension { get; }
+        public string[] SupportedFileExtension { get; set; }
         public string[] RequiresSettingsPage { get; set; }
         public Type RequiredSettingsType { get; set; }
         public Type HeavyTaskType { get; set; }
