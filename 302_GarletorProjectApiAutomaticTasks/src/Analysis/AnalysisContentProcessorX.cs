@@ -153,9 +153,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Analysis
                 bool isCrossFileRepetition;
                 var results = _translationMemoryLookup.GetSearchResults(paragraphUnit.Properties.ParagraphUnitId, segment.Properties.Id, out isCrossFileRepetition);
 
-                // An empty result set is treated as a lookup error; Complete uses this flag to
-                // decide whether to report the collected messages.
-                if (results.Results.Count == 0)
+                // A missing or empty result set is treated as a lookup error; Complete uses this
+                // flag to decide whether to report the collected messages.
+                if (results == null || results.Results.Count == 0)
                     _searchResultsHasErrors = true;
 
                 var tud = _countDataHelper.ProcessSegmentFromParagraph(paragraphUnit, segment, results, onlyOneSegment, reportLockedSegmentsSeparately);
