@@ -57,7 +57,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Analysis
                 // SearchSegment hit resolves to the same pair. It is only set when a new entry is
                 // added.
                 result.TuId = new PersistentObjectToken(tud.FileIndex, tud.Guid);
-                result.Action = LanguagePlatform.TranslationMemory.Action.Merge;
+                result.Action = LanguagePlatform.TranslationMemory.Action.Add;
             }
 
             return result;
