@@ -35,6 +35,10 @@ namespace Garletor.ProjectApi.AutomaticTasks
                 // The lock makes the lookup, reuse or creation, and the converter registration one
                 // step, so two tasks sharing a converter cannot both add a processor.
                 var processor = GetConfirmationLevelStatisticsProcessor(executingTaskFile.TranslatableFile, multiFileConverter, tokenizer);
+                if (processorCreatedByAnotherTask)
+                    _filesWithReusedProcessor.Add(executingTaskFile);
+                else
+                    _filesWithReusedProcessor.Remove(executingTaskFile);
                 multiFileConverter.AddBilingualProcessor(new BilingualContentHandlerAdapter(processor));
             }
         }
@@ -47,9 +51,9 @@ namespace Garletor.ProjectApi.AutomaticTasks
                 // expects ConfigureConverter to have run on the same converter first.
                 var processor = GetConfirmationLevelStatisticsProcessorFromConverter(multiFileConverter);
 
-                // The flag reflects the last GetConfirmationLevelStatisticsProcessor call on this
-                // helper, not the file given here.
-                if (!processorCreatedByAnotherTask)
+                // Whether the processor was reused is recorded per file when its converter was
+                // configured.
+                if (!_filesWithReusedProcessor.Contains(executingTaskFile))
                 {
                     // Do not modify the values if the stats are created by another task instance to avoid double counting the potential incremental updates
                     executingTaskFile.TranslatableFile.ConfirmationStatistics.Assign(processor.TotalConfirmationStatistics);
@@ -175,6 +179,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
         private readonly Dictionary<ILanguageDirection, ConfirmationStatistics> _languageTotalConfirmationStats;
 
         private readonly object _languageLock = new object();
+        private readonly HashSet<IExecutingTaskFile> _filesWithReusedProcessor = new HashSet<IExecutingTaskFile>();
         /// <summary>
         /// Shared by all calls on this helper and guarded by _languageLock, not stored per file.
         /// </summary>
