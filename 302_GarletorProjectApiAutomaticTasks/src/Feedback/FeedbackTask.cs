@@ -415,7 +415,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
         private XAttribute[] CreateSegmentFeedbackGroupElementAttributes(SegmentFeedbackGroupSection segmentFeedbackGroupSection)
         {
-            if (segmentFeedbackGroupSection.feedbackMaker != null)
+            if (segmentFeedbackGroupSection?.feedbackMaker != null)
             {
                 var properties = segmentFeedbackGroupSection.feedbackMaker.Properties as FeedbackProperties;
                 return new[]
