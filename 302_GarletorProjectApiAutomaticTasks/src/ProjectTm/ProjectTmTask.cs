@@ -419,7 +419,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 			});
 			if (projectServerTm.LanguageResourcesTemplate == null)
 			{
-				LanguageResourceBundle languageResourceBundle = mainTm.LanguageResourceBundles[currentLanguagePair.SourceCulture.Name];
+				LanguageResourceBundle languageResourceBundle = projectServerTm.LanguageResourceBundles[currentLanguagePair.SourceCulture.Name];
 				if (languageResourceBundle == null)
 				{
 					CopyTmLanguageResources(mainTm, projectServerTm, currentLanguagePair.SourceCulture);
