@@ -125,8 +125,15 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
             // paragraph and shrinks as segments are filled.
             var maxAllowedParagraphLength = GetMaxAllowedParagraphLength(paragraphUnit);
 
+            int pairIndex = -1;
+            bool firstPairProcessed = false;
+            bool lastPairProcessed = false;
+
             foreach (ISegmentPair segmentPair in paragraphUnit.SegmentPairs)
             {
+                pairIndex++;
+                lastPairProcessed = false;
+
                 #region CustomValidation
 
                 // reset this for each segment
@@ -153,6 +160,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
 
                 #endregion
 
+                firstPairProcessed |= pairIndex == 0;
+                lastPairProcessed = true;
+
                 // The target is emptied because the cloned source is moved in below; leftover tags
                 // would otherwise be duplicated.
                 if (((ISegment)segmentPair.Target).AllSubItems.Count() > 0)
@@ -163,6 +173,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
 
                 // Check last char validation for each segment            
                 _isFirstWord = true;
+
+                int targetLengthBefore = maxAllowedParagraphLength != -1 ? GetTargetParagraphUnitLength(paragraphUnit) : 0;
 
                 //create a copy of the segment
                 _processedSegment = null;
@@ -215,12 +227,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                     }
                 }
 
-                // The remaining budget is recomputed from the whole target paragraph after each
-                // segment, e.g. limit 100 and 30 characters already written leaves 70 for the next
+                // The remaining budget is reduced by what each segment added to the target
+                // paragraph, e.g. limit 100 and 30 characters already written leaves 70 for the next
                 // segment.
                 if (_maximumSegmentLength != -1)
                 {
-                    maxAllowedParagraphLength = maxAllowedParagraphLength - GetTargetParagraphUnitLength(paragraphUnit);
+                    maxAllowedParagraphLength -= GetTargetParagraphUnitLength(paragraphUnit) - targetLengthBefore;
                 }
             }
 
@@ -231,12 +243,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
             {
                 if (paragraphUnit.SegmentPairs.Count() > 0)
                 {
-                    if (PseudoTranslateSettings.AppendStart)
+                    if (PseudoTranslateSettings.AppendStart && firstPairProcessed)
                     {
                         var firstSegment = paragraphUnit.SegmentPairs.First();
                         firstSegment.Target.Insert(0, ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(PseudoTranslateSettings.AppendStartString)));
                     }
-                    if (PseudoTranslateSettings.AppendEnd)
+                    if (PseudoTranslateSettings.AppendEnd && lastPairProcessed)
                     {
                         var lastSegment = paragraphUnit.SegmentPairs.Last();
                         lastSegment.Target.Insert(lastSegment.Target.Count, ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(PseudoTranslateSettings.AppendEndString)));
