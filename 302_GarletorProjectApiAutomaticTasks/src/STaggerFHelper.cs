@@ -969,7 +969,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
 			message.Append("<errors>");
 
 			//regular expression for pulling lines out
-			Regex regularExpression = new Regex("\r\nConversion Error.*\r\n");
+			Regex regularExpression = new Regex("(?<=^|\r\n)Conversion Error.*(?=\r\n)");
 			Match match = regularExpression.Match(fileContents);
 
 			// These values carry over between matches. A matched line without a period reuses the
@@ -1016,7 +1016,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
 			message.Append("<warnings>");
 
 			//get the warnings from the file
-			regularExpression = new Regex("\r\nConversion Warning.*\r\n");
+			regularExpression = new Regex("(?<=^|\r\n)Conversion Warning.*(?=\r\n)");
 			// Warnings never change fileSuccessful. They can only cause a report to be written.
 			match = regularExpression.Match(fileContents);
 
