@@ -86,9 +86,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
                     ExportUnknownSegments(dataCollector);
                 }
 
-                // CreateTaskReport dereferences the report, so at least one processor per language
-                // must have CreateReport set.
-                CreateTaskReport(report, batchTotalWordCounts);
+                // CreateTaskReport dereferences the report, so it is called only when a processor
+                // with CreateReport set supplied one.
+                if (report != null)
+                {
+                    CreateTaskReport(report, batchTotalWordCounts);
+                }
                 // Collectors are disposed after their counts and exports are used, and the
                 // dictionary is cleared so a rerun starts empty.
                 dataCollector.Dispose();
