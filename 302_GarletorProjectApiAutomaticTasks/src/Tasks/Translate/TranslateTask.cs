@@ -29,6 +29,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Translate
         /// configured on multiple threads and Cancel can run alongside them.
         /// </summary>
         private readonly object _translateProcessorCacheLock = new object();
+        private readonly object _cascadeSortLock = new object();
 
         public TranslateTask(IMetadataRepository metadataRepository, ILoggerFactory loggerFactory) : base(metadataRepository, loggerFactory)
         {
@@ -41,9 +42,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Translate
         {
             // The comparer is set only while the base class builds the lookup cascade and is
             // cleared right after, so it does not leak into any later configuration.
-            CascadeSort = new ProjectCascadeEntryDataComparer();
-            base.ConfigureConverter(executingTaskFile, multiFileConverter);
-            CascadeSort = null;
+            lock (_cascadeSortLock)
+            {
+                CascadeSort = new ProjectCascadeEntryDataComparer();
+                base.ConfigureConverter(executingTaskFile, multiFileConverter);
+                CascadeSort = null;
+            }
 
             TranslateTaskSettings taskSettings = executingTaskFile.TranslatableFile.Settings.GetSettingsGroup<TranslateTaskSettings>();
             TranslationMemoryLookupContentProcessor tmLookupProcessor = GetTmLookupContentProcessor(multiFileConverter);
