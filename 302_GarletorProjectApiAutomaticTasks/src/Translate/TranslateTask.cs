@@ -22,6 +22,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
         private readonly List<ILanguageDirection> _targetLanguages = new List<ILanguageDirection>();
         private readonly Dictionary<string, TranslationMemoryLookupContentProcessor> _tmLookupContentProcessors = new Dictionary<string, TranslationMemoryLookupContentProcessor>();
         private readonly object _translateProcessorCacheLock = new object();
+        private readonly object _cascadeSortLock = new object();
 
         public TranslateTask(IMetadataRepository metadataRepository) : base(metadataRepository) => _confirmationLevelStatistics = new ConfirmationLevelStatisticsContentProcessorHelper();
 
@@ -31,9 +32,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
         {
             // The project cascade comparer is set only while the base class builds the lookup,
             // then cleared so later converters do not inherit this ordering.
-            CascadeSort = new ProjectCascadeEntryDataComparer();
-            base.ConfigureConverter(executingTaskFile, multiFileConverter);
-            CascadeSort = null;
+            lock (_cascadeSortLock)
+            {
+                CascadeSort = new ProjectCascadeEntryDataComparer();
+                base.ConfigureConverter(executingTaskFile, multiFileConverter);
+                CascadeSort = null;
+            }
 
             TranslateTaskSettings translateSettings = executingTaskFile.TranslatableFile.Settings.GetSettingsGroup<TranslateTaskSettings>();
             TranslationMemoryLookupContentProcessor tmLookupContentProcessor = GetTmLookupContentProcessor(multiFileConverter);
