@@ -60,9 +60,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze
             var messageContent = new MultipartFormDataContent($"---{Guid.NewGuid()}---");
             messageContent.Add(new StreamContent(translatableFileContent), "file", fileName);
             messageContent.Add(new JsonContent<TranslatableDocumentInfo>(translatableDocumentInfo), "info");
-            // This relative path has no leading slash, so it is resolved against the full
-            // BaseAddress path, while the other calls resolve against the host root.
-            using (var result = await _client.PostAsync($"{ApiPath}/translation/{jobId}", messageContent, _cancellationToken))
+            // Like the other calls, this path has a leading slash, so it is resolved against
+            // the host root of BaseAddress.
+            using (var result = await _client.PostAsync($"/{ApiPath}/translation/{jobId}", messageContent, _cancellationToken))
             {
                 result.EnsureSuccessStatusCode();
                 // The server answers with the document id that the status and download calls
