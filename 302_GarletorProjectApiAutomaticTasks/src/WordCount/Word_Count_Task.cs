@@ -107,7 +107,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
             WordCountProcessor processor = GetWordCountProcessor(executingTaskFile);
 
             // Add the file's word count to the batch total
-            _batchCount.Increment(processor.TotalCountData);
+            lock (_lockObj)
+            {
+                _batchCount.Increment(processor.TotalCountData);
+            }
 
             // Assign the file's word count to the Statistics
             executingTaskFile.TranslatableFile.AnalysisStatistics.Total.Assign(processor.TotalCountData);
