@@ -23,9 +23,8 @@ namespace Garletor.ProjectApi.Implementation {
             // there is a .all. wildcard in the definition we must hash the two
             Dictionary<string,FileTypeInformation> hashedFilterDefinitionNames = new Dictionary<string,FileTypeInformation>();
             
-            // This list keeps every entry ever created, including ones later replaced in the
-            // dictionary. With definitions "b" then "c" for the same file type, both end up in the
-            // returned array.
+            // This list keeps the entries currently held in the dictionary. With definitions "b"
+            // then "c" for the same file type, only "c" ends up in the returned array.
             List<FileTypeInformation> filterDefinitionNames = 
                 new List<FileTypeInformation>();
             for (int i = 0; 
@@ -46,6 +45,9 @@ namespace Garletor.ProjectApi.Implementation {
                 
                 if (updateHasEntry) {
                     FileTypeInformation fileTypeInformation = server.Factory.CreateFileTypeInformation(server, currentFilterDefinition);
+                    if (hashedFilterDefinition != null) {
+                        filterDefinitionNames.Remove(hashedFilterDefinition);
+                    }
                     filterDefinitionNames.Add(fileTypeInformation);
                     // The Remove call is redundant with the indexer assignment that follows, which
                     // replaces any existing entry on its own.
