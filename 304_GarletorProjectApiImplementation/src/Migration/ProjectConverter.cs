@@ -228,15 +228,21 @@ namespace Garletor.ProjectApi.Implementation.Migration
                     }
                 }
 
-                // Files are deleted before folders, because the non-recursive Directory.Delete
-                // throws on a folder that is not empty.
+                // Folders are deleted recursively, because a parent may be listed before its
+                // subfolders. The .ProjectFiles folder is removed last, since a folder that holds
+                // only subfolders is not in the list.
                 foreach (string folder in foldersToCopy)
                 {
                     string newFolder = folder.Replace(sp3ProjectFolder, newProjectLocation);
                     if (Directory.Exists(newFolder))
                     {
-                        Directory.Delete(newFolder);
+                        Directory.Delete(newFolder, true);
                     }
+                }
+
+                if (Directory.Exists(newProjectFilesFolder))
+                {
+                    Directory.Delete(newProjectFilesFolder, true);
                 }
 
                 throw;
