@@ -274,7 +274,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
 
             // Recurses through every descendant of the root, so CascadeItem elements are stripped
             // at any depth, not only directly under the root.
-            foreach (XElement childElement in element.Elements())
+            foreach (XElement childElement in element.Elements().ToList())
             {
                 RemoveCascadeItems(childElement);
             }
