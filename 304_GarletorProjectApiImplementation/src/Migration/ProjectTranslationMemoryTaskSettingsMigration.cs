@@ -30,15 +30,14 @@ namespace Garletor.ProjectApi.Implementation.Migration
                         if (settingsBundles != null)
                         {
                             // Settings bundles are nested: an outer SettingsBundle element wraps
-                            // the inner one that holds the SettingsGroup. Only the first
+                            // the inner one that holds the SettingsGroup. Every
                             // SettingsGroup of each bundle is examined.
                             foreach (XElement settingsBundleWrapper in settingsBundles.Elements("SettingsBundle"))
                             {
                                 XElement settingsBundle = settingsBundleWrapper.Element("SettingsBundle");
                                 if (settingsBundle != null)
                                 {
-                                    XElement settingsGroup = settingsBundle.Element("SettingsGroup");
-                                    if (settingsGroup != null)
+                                    foreach (XElement settingsGroup in settingsBundle.Elements("SettingsGroup"))
                                     {
                                         string id = settingsGroup.GetStringValue("Id", null);
                                         if (object.Equals(id, "ProjectTranslationMemoryTaskSettings"))
