@@ -218,7 +218,7 @@ namespace Garletor.ProjectApi.Implementation {
 					// last modification.
 					IFileStatus fileStatus = project.WorkflowImpl.GetFileStatusByInternalName(xmlDocument.status.name);
 					if (fileStatus == null)
-						break;
+						continue;
 					DateTime lastModified = ParseProjectTrackingDateTime(xmlDocument.lastmodified.datetime);
 					FileVersion fileVersion = xmlLanguageFile.FileVersions[xmlLanguageFile.FileVersions.Count - 1];
 					if (fileVersion.LatestStatus.Date < lastModified) {
