@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml;
 using System.Xml.Schema;
@@ -22,6 +23,19 @@ namespace Garletor.Core.Tests
             Assert.Equal(2, read.Count);
             Assert.Equal("home", read[1].Text);
             Assert.Null(read[2]);
+        }
+
+        [Fact]
+        public void ACollectionInsideADocumentLeavesWhatFollowsIt()
+        {
+            using (var reader = XmlReader.Create(new StringReader("<doc><terms><term>house</term></terms><term>other</term></doc>")))
+            {
+                reader.ReadStartElement("doc");
+                var terms = new Terms();
+                terms.ReadXml(reader);
+                Assert.Equal("house", terms.Single().Text);
+                Assert.Equal("other", reader.ReadElementContentAsString("term", ""));
+            }
         }
 
         [Fact]
