@@ -89,6 +89,18 @@ namespace Garletor.DesktopEditor.Tests.DesktopCommon
         }
 
         [Fact]
+        public void CurrencyBoxTakesAChosenCurrencyAndAmount()
+        {
+            using (var box = new CurrencyTextBox())
+            {
+                box.Currency = "EUR";
+                box.Value = 12.5m;
+                Assert.Equal("EUR", box.Currency);
+                Assert.Equal(12.5m, box.Value);
+            }
+        }
+
+        [Fact]
         public void AccountInitialsComeFromTheFirstAndLastWords()
         {
             Assert.Equal("JS", Initials.ExtractInitialsFromName("john smith"));
