@@ -267,8 +267,9 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
         public void RemoveAt(int index) {
             // The item is read before removal because the index no longer points at it afterwards.
             var oldItem = ParentCommandBar.Items[index];
+            oldItem = (oldItem as SubCommandBarItem)?.InnerItem ?? oldItem;
             ParentCommandBar.RemoveAt(index);
-            _itemWrappers.Remove(oldItem is SubCommandBarItem wrapper ? wrapper.InnerItem : oldItem);
+            _itemWrappers.Remove(oldItem);
             OnItemRemoved(oldItem, index);
         }
 
