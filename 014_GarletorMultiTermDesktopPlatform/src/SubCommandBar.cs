@@ -462,13 +462,14 @@ namespace Garletor.MultiTerm.Desktop.Platform
 			/// <param name="index">The index at which the command bar item will be removed.</param>
 			public void RemoveAt(int index)
 			{
-				// Read from the parent, so for items added through this bar the listeners get the
-				// SubCommandBarItem wrapper, not the inner item.
+				// Read from the parent and unwrapped, so for items added through this bar the
+				// listeners get the inner item, as the other removals give them.
 				var item = _parentCommandBar.Items [index];
+				item = item is SubCommandBarItem ? ((SubCommandBarItem)item).InnerItem : item;
 				if (OnBeforeItemRemoved(item, index))
 				{
 					_parentCommandBar.RemoveAt(index);
-					_itemWrappers.Remove (item is SubCommandBarItem ? ((SubCommandBarItem)item).InnerItem : item);
+					_itemWrappers.Remove (item);
 					OnItemRemoved (item, index);
 				}
 			}
