@@ -11,8 +11,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
                                                       string fileFilterExpression)
         {
             var endsWithDot = fileName[fileName.Length - 1] == '.';
-            // Matching is a plain suffix test, so with "doc" both "a.doc" and "reportdoc" come
-            // back unchanged.
+            // The extension must follow a dot, so with "doc" "a.doc" comes back unchanged and
+            // "reportdoc" gets its extension.
             if (MatchesFilter(fileName, defaultFileExtension, fileFilterExpression))
                 return fileName;
 
@@ -37,7 +37,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         {
             var fileNameLower = fileName.ToLowerInvariant();
             return System.Array.Exists(GetFilterExtensions(defaultFileExtension, fileFilterExpression),
-                                       s => fileNameLower.EndsWith(s, System.StringComparison.OrdinalIgnoreCase));
+                                       s => fileNameLower.EndsWith("." + s.TrimStart('.'), System.StringComparison.OrdinalIgnoreCase));
         }
 
         private static string[] GetFilterExtensions(string defaultFileExtension, string fileFilterExpression)
