@@ -62,10 +62,10 @@ namespace Garletor.Desktop.Platform.WinForms
             {
                 if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
                 {
-                    // Put the placeholder back before raising Search so the box reads as idle
+                    // Put the placeholder back after raising Search so the box reads as idle
                     // afterwards.
-                    SetInactiveText();
                     OnSearch();
+                    SetInactiveText();
                 }
 
                 if (AutoComplete == AutoCompleteType.CustomAll)
