@@ -74,12 +74,12 @@ namespace Garletor.Platform.UI
         {
             if (ReferenceEquals(e.Tool, _comboBox))
             {
-                // Enter first puts the hint back, which also restores the ribbon, and then raises
-                // Search.
+                // Enter first raises Search, so handlers read the box without the hint, and then
+                // puts the hint back, which also restores the ribbon.
                 if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Enter)
                 {
-                    SetInactiveText();
                     OnSearch();
+                    SetInactiveText();
                 }
 
                 // With a custom autocomplete source, Back and Delete turn completion off so a
