@@ -62,12 +62,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
         {
             if (e.Tool == _comboBox)
             {
-                // Enter resets the hint before raising Search, which also restores the ribbon
+                // Enter resets the hint after raising Search, which also restores the ribbon
                 // state saved by SetFocus.
                 if (e.KeyCode == Keys.Enter || e.KeyValue == (int)Keys.Return)
                 {
-                    SetInactiveText();
                     OnSearch();
+                    SetInactiveText();
                 }
                 if (AutoComplete == AutoCompleteType.Search)
                 {
