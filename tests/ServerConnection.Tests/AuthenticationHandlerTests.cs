@@ -50,5 +50,14 @@ namespace ServerConnection.Tests
                 Assert.Equal(new[] { "refresh_token", "password" }, server.Requests.ConvertAll(r => r.Form["grant_type"]));
             }
         }
+
+        [Fact]
+        public async Task Without_stored_credentials_or_a_window_no_token_is_given()
+        {
+            var handler = _factory.CreateHandler(null, "http://127.0.0.1:1/");
+
+            Assert.False(await handler.LoginUserAsync());
+            Assert.Null(handler.BearerToken);
+        }
     }
 }
