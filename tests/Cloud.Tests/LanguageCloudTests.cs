@@ -119,6 +119,21 @@ namespace Garletor.Cloud.Tests
             }
         }
 
+        [Fact]
+        public void Error_replies_with_an_empty_body_still_map_to_cloud_exceptions()
+        {
+            using (var server = Serve())
+            {
+                server.Reply = r => new FakeServer.Answer { Status = 401, Body = "" };
+                ApiContext.Current.SessionID = "old";
+                Assert.Throws<AuthenticationException>(() => new HelperApiClient().GetSubscriptionObj("s"));
+                Assert.Equal(string.Empty, ApiContext.Current.SessionID);
+
+                server.Reply = r => new FakeServer.Answer { Status = 500, Body = "" };
+                Assert.Throws<LanguageCloudException>(() => new HelperApiClient().GetSubscriptionObj("s"));
+            }
+        }
+
         public static IEnumerable<object[]> ClientCalls()
         {
             object[] Row(string expected, Func<object> call) => new object[] { expected, call };
