@@ -216,7 +216,7 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors.DataGridPlaceholder
 		private void ResetItemsSource(IList newValue)
 		{
 			_itemsSource.Clear();
-			foreach (var newItem in newValue)
+			foreach (var newItem in newValue ?? Array.Empty<object>())
 			{
 				_itemsSource.Add(newItem);
 			}
