@@ -171,7 +171,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Behaviors
 					// here.
 					_itemsSource.Remove(e.OldItems.Cast<object>().Single());
 					break;
-				// Replace and Reset are not mirrored, and either one throws.
+				// Replace is not mirrored and throws.
 				case NotifyCollectionChangedAction.Replace:
 					throw new NotSupportedException();
 				case NotifyCollectionChangedAction.Move:
@@ -179,7 +179,16 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Behaviors
 					_itemsSource.Move(e.OldStartingIndex + 1, e.NewStartingIndex + 1);
 					break;
 				case NotifyCollectionChangedAction.Reset:
-					throw new NotSupportedException();
+					ResetItemsSource(ItemsSource);
+					if (HasPlaceholder)
+					{
+						_itemsSource.Insert(0, _placeholder);
+					}
+					else
+					{
+						CreateNewPlaceholder();
+					}
+					break;
 				default:
 					throw new NotSupportedException();
 			}
@@ -188,7 +197,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Behaviors
 		private void ResetItemsSource(IList newValue)
 		{
 			_itemsSource.Clear();
-			foreach (var value in newValue)
+			foreach (var value in newValue ?? Array.Empty<object>())
 			{
 				_itemsSource.Add(value);
 			}
