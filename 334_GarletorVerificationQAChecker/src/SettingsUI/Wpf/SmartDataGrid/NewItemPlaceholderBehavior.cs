@@ -189,7 +189,7 @@ namespace Garletor.Verification.QAChecker.SettingsUI.Wpf.SmartDataGrid
 				case NotifyCollectionChangedAction.Replace:
 					throw new NotSupportedException();
 				case NotifyCollectionChangedAction.Move:
-					_itemsSource.Move(e.OldStartingIndex + 1, e.NewStartingIndex + 1);
+					_itemsSource.Move(e.OldStartingIndex, e.NewStartingIndex);
 					break;
 				case NotifyCollectionChangedAction.Reset:
 					// Afterwards only the placeholder row remains; an existing placeholder is
@@ -208,7 +208,7 @@ namespace Garletor.Verification.QAChecker.SettingsUI.Wpf.SmartDataGrid
 		private void ResetItemsSource(IList newValue)
 		{
 			_itemsSource.Clear();
-			foreach (var item in newValue)
+			foreach (var item in newValue ?? Array.Empty<object>())
 			{
 				_itemsSource.Add(item);
 			}
