@@ -17,7 +17,9 @@ namespace Garletor.Verification.QAChecker.SettingsUI.Wpf.SmartDataGrid
             if (!(dependencyObject is TextBox textBox))
                 return;
             // Shows the hint at once if the box is already empty and unfocused.
-            OnLostFocus(textBox, null);
+            RemoveAdorner(textBox);
+            if (args.NewValue != null)
+                OnLostFocus(textBox, null);
             // Detaching first means repeated changes never attach handlers twice; a null value
             // leaves them detached.
             textBox.TextChanged -= OnTextChanged;
