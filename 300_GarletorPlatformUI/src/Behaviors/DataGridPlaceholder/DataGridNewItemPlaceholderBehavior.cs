@@ -176,7 +176,7 @@ namespace Garletor.Platform.UI.Behaviors.DataGridPlaceholder
 					// mirrored.
 					throw new NotSupportedException();
 				case NotifyCollectionChangedAction.Move:
-					_itemsSource.Move(e.OldStartingIndex + 1, e.NewStartingIndex + 1);
+					_itemsSource.Move(e.OldStartingIndex + (AddPlaceholderOnTop ? 1 : 0), e.NewStartingIndex + (AddPlaceholderOnTop ? 1 : 0));
 					break;
 				case NotifyCollectionChangedAction.Reset:
 					_itemsSource.Clear();
