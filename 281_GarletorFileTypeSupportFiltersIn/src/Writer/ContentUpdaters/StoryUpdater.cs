@@ -112,6 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Writer.ContentUpdaters
                 // The entry is removed after use, so a second story with the same key is written
                 // unchanged.
                 this.updatedStories.Remove(key);
+                tempFile.Dispose();
                 // The original body is read without being written, so only the replacement reaches
                 // the output.
                 this.SkipNotUpdatedStoryContent(tagParser, false);
