@@ -113,5 +113,16 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Equal(3, processor.FileConfirmationStatistics[0].Total.Segments);
             }
         }
+
+        [Fact]
+        public void SignOffProgressIsTheShareOfSegmentsPastApprovedTranslation()
+        {
+            var statistics = new ConfirmationStatistics();
+            statistics[ConfirmationLevel.ApprovedTranslation].Segments = 6;
+            statistics[ConfirmationLevel.ApprovedSignOff].Segments = 4;
+
+            Assert.Equal(CombinedConfirmationLevel.InSignOff, statistics.CombinedConfirmationLevel);
+            Assert.Equal(40, statistics.PercentCompleteBySegments);
+        }
     }
 }
