@@ -68,7 +68,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
         }
 
         private dynamic _currentHightlightedRange;
-        private readonly List<int> _currentHightlightedRangeIndexes;
 
         /// <summary>
         /// Parses a marker of the form prefix:paragraphUnitId:rest. Returns null when there are

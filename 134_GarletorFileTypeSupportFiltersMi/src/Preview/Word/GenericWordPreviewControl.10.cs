@@ -182,11 +182,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 			if (RefreshPreview || targetFileName == null) return null;
 
 			var segmentFile = new TempFileManager(targetFileName);
-			// The scratch file is moved onto the temp manager's path, so any file already there is
-			// removed first to let Move succeed.
-			System.IO.File.Delete(segmentFile.FilePath);
+			// The manager keeps a rooted scratch path as it is; only a different path gets the
+			// scratch file moved onto it, any file already there removed first.
+			if (!string.Equals(segmentFile.FilePath, targetFileName, StringComparison.OrdinalIgnoreCase))
+			{
+				System.IO.File.Delete(segmentFile.FilePath);
 
-			System.IO.File.Move(targetFileName, segmentFile.FilePath);
+				System.IO.File.Move(targetFileName, segmentFile.FilePath);
+			}
 			return segmentFile;
 		}
         
