@@ -44,6 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 			AddApplicationEventHandler("ApplicationEvents4_Event_Quit", "_ApplicationQuit");
 
 			// Add a warning that Word is controlled externally
+			Controls.Clear();
 			Controls.Add(new ExternalWordNotificationControl() { Dock = DockStyle.Fill });
 
 			// Open up the preview file
@@ -65,6 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Word
 			{
 				// The Word Application has been closed by the user.
 			}
+			Application = null;
 		}
 	}
 }
