@@ -19,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
 
         public bool CanHandle(Entity entity)
         {
-            return entity.Name == "w:dataBinding";
+            return entity.Name == "w:dataBinding" && entity.EntityType != EntityType.EndTag;
         }
 
         public void Handle(Entity entity)
@@ -30,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
         private void SetContextDataBinding(Entity entity)
         {
             // Missing attributes are passed through as GetAttributeValue returns them; a later
-            // w:dataBinding replaces the whole binding rather than merging.
+            // w:dataBinding start or empty tag replaces the whole binding rather than merging.
             var extractedDataBinding = new ContentControlDataBinding
             {
                 XPath = entity.GetAttributeValue("w:xpath"),
