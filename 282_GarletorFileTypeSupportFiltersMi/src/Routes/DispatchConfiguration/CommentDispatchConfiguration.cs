@@ -32,8 +32,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfig
 			"w:permStart", 
 			"w:permEnd", 
 			"w:proofErr", 
-			"sdt",
-			"tbl"
+			"w:sdt",
+			"w:tbl"
 		};
 
 		/// <summary>
@@ -52,8 +52,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Routes.DispatchConfig
 			"w:permStart", 
 			"w:permEnd", 
 			"w:proofErr", 
-			"sdt",
-			"tbl"
+			"w:sdt",
+			"w:tbl"
 		};
 
 		#endregion
