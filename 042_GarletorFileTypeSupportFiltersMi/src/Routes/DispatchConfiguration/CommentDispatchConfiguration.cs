@@ -19,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchC
 
         /// <summary>
         /// Element names that the first MarkEntityAsHandledRoute receives. It is the same as the
-        /// footnote list plus "tbl".
+        /// footnote list plus "w:tbl".
         /// </summary>
         private readonly string[] _endnoteContent =
         {
@@ -33,8 +33,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchC
             "w:permStart",
             "w:permEnd",
             "w:proofErr",
-            "sdt",
-            "tbl"
+            "w:sdt",
+            "w:tbl"
         };
         /// <summary>
         /// Element names that the second MarkEntityAsHandledRoute receives. They must be kept in
@@ -52,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.DispatchC
             "w:permStart",
             "w:permEnd",
             "w:proofErr",
-            "sdt"
+            "w:sdt"
         };
 
         public CommentDispatchConfiguration(Container container)
