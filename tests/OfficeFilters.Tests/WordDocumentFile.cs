@@ -27,6 +27,31 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        /// <summary>A document of one paragraph: text, then a date picker showing the date as typed (US English).</summary>
+        public static void CreateWithDatePicker(string path, string text, string date)
+        {
+            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var mainPart = document.AddMainDocumentPart();
+                mainPart.Document = new Document(new Body(new Paragraph(
+                    new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
+                    new SdtRun(
+                        new SdtProperties(new SdtId { Val = 1 }, new SdtContentDate(new DateFormat { Val = "M/d/yyyy" }, new LanguageId { Val = "en-US" })),
+                        new SdtContentRun(new Run(new Text(date)))))));
+                mainPart.Document.Save();
+            }
+        }
+
+        /// <summary>The main part's markup as written.</summary>
+        public static string DocumentXml(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            using (var reader = new System.IO.StreamReader(document.MainDocumentPart.GetStream()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
         public static List<string> ParagraphTexts(string path)
         {
             using (var document = WordprocessingDocument.Open(path, false))

@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using Garletor.FileTypeSupport.Filters.Tests;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Xunit;
@@ -27,6 +29,30 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
 
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("letter.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 Assert.Equal(new[] { "DEAR CUSTOMER", "YOUR ORDER HAS SHIPPED" }, WordDocumentFile.ParagraphTexts(written));
+            }
+        }
+
+        [Fact]
+        public void ADatePickersDateIsWrittenInTheTargetLanguageWhateverTheUsersCalendar()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("due.docx");
+                WordDocumentFile.CreateWithDatePicker(file, "Due on ", "3/15/2024");
+                roundTrip.ToBilingual(file, roundTrip.Path("due.docx.sdlxliff"));
+
+                // A user whose regional settings use the Thai Buddhist calendar.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+                try
+                {
+                    var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("due.docx.sdlxliff"), text => text, roundTrip.Path("de")));
+                    Assert.Contains("<w:t>15.03.2024</w:t>", WordDocumentFile.DocumentXml(written));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
 
