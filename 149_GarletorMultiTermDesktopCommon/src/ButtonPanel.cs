@@ -198,7 +198,6 @@ namespace Garletor.MultiTerm.Desktop.Common
 		[Category("Appearance")]
 		[Description("Indicates whether the buttons are centered.")]
 		[DefaultValue(false)]
-		[DesignOnly(true)]
 		public bool CenterButtons
 		{
 			get
