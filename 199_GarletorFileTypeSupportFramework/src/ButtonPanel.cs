@@ -240,7 +240,6 @@ namespace Garletor.FileTypeSupport.Framework.AdministrationUI
 		[Category("Appearance")]
 		[Description("Indicates whether the buttons are centered.")]
 		[DefaultValue((false))]
-		[DesignOnly(true)]
 		public bool CenterButtons
 		{
 			// Unlike the other Appearance setters, this one has no change check, so in design mode
