@@ -194,7 +194,6 @@ namespace Garletor.Desktop.Common
 		[Category("Appearance")]
 		[Description("Indicates whether the buttons are centered.")]
 		[DefaultValue(false)]
-		[DesignOnly(true)]
 		public bool CenterButtons
 		{
 			get
