@@ -94,8 +94,8 @@ public class DataListColumnCollection : CollectionBase
         {
             // Removing the column first shifts every later index down by one, so a forward move
             // targets toIndex - 1; e.g. moving index 1 to 4 lands the column at index 3, just
-            // before the column that was at 4.
-            InnerList.Insert(toIndex - 1, col);
+            // before the column that was at 4. The first column stays where it is.
+            InnerList.Insert(Math.Max(0, toIndex - 1), col);
         }
         OnChanged();
     }
