@@ -82,9 +82,8 @@ namespace Garletor.MultiTerm.Desktop.Common
 
             public void DrawCell(DataList list, DataListRow row, DataListColumn column, Graphics g, Rectangle region, object data)
             {
-                // data must not be null, otherwise Equals throws; a DBNull value is drawn
-                // unchecked.
-                bool isChecked = data.Equals(_column.CheckedValue);
+                // Null data, like a DBNull value, is drawn unchecked.
+                bool isChecked = object.Equals(data, _column.CheckedValue);
                 Color backColor = row.Selected ? DefaultColorTable.Highlight : list.RowFormatter.GetBackColor(row);
                 // When EnabledDataMember is set, the row must hold a bool under that name, or the
                 // cast throws.
@@ -168,7 +167,7 @@ namespace Garletor.MultiTerm.Desktop.Common
                 // The flag keeps a programmatic change from raising SaveData. The flag is not
                 // reset if the Enabled lookup throws.
                 _isSettingValue = true;
-                _checkBox.Checked = data.Equals(_column.CheckedValue);
+                _checkBox.Checked = object.Equals(data, _column.CheckedValue);
                 _checkBox.Enabled = _column.EnabledDataMember == null || (bool)_row.DataObject[_column.EnabledDataMember];
                 _isSettingValue = false;
             }
