@@ -109,7 +109,8 @@ namespace Garletor.MultiTerm.Desktop.Common
             // The text width keeps 18 px free, plus 9 more when an arrow is drawn.
             RectangleF r3 = new RectangleF(r.X + layoutStart, r.Y + (r.Height - s.Height) / 2, r.Width - 18 - ((sort == HeaderSort.None) ? 0 : 9), s.Height);
 
-            g.DrawString(text, font, SystemBrushes.ControlText, r3, stFormat);
+            if (showText)
+                g.DrawString(text, font, SystemBrushes.ControlText, r3, stFormat);
             if (sort != HeaderSort.None)
             {
                 int x;
