@@ -315,18 +315,21 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
 			LoadState();
 
-			// On the first load of EditorView, parts listed in the saved layout whose panes the
-			// loaded XML did not produce are added from their layout info.
+			// On the first load of EditorView, docked parts of this area listed in the saved layout
+			// whose panes the loaded XML did not produce are added from their layout info.
 			if (_view.ViewSite.ViewReference.Id == "EditorView" && !reload)
 			{
 				foreach (var viewPartReference in existingViewParts)
 				{
-					if (_manager.ControlPanes.Cast<DockableControlPane>().Any(controlPane => controlPane.Key == viewPartReference.Id))
+					var layoutInfo = _view.GetLayoutInfo(viewPartReference);
+					if (layoutInfo.DockedArea != _dockedArea
+						|| layoutInfo.PreferredLocation == Desktop.Platform.DockedLocation.Center
+						|| _manager.ControlPanes.Cast<DockableControlPane>().Any(controlPane => controlPane.Key == viewPartReference.Id))
 					{
 						continue;
 					}
 
-					AddViewPartPane(viewPartReference, _view.GetLayoutInfo(viewPartReference));
+					AddViewPartPane(viewPartReference, layoutInfo);
 				}
 			}
 
@@ -774,7 +777,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			{
 				if (_view.CenterMode != DockingViewCenterMode.TabbedViewParts)
 				{
-					return _singleCenterViewPart.Id == viewPartReference.Id;
+					return _singleCenterViewPart?.Id == viewPartReference.Id;
 				}
 				else
 				{
@@ -1382,13 +1385,15 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		private void RemoveViewPartPane(IViewPartReference viewPartReference)
 		{
 			var pane = _manager.PaneFromKey(viewPartReference.Id) as DockableControlPane;
-			// Removes the pane from the manager entirely, unlike HideViewPart.
-			_manager.ControlPanes.Remove(pane);
+			if (OnRemovingViewPart(viewPartReference))
+			{
+				// Removes the pane from the manager entirely, unlike HideViewPart.
+				_manager.ControlPanes.Remove(pane);
 
-			viewPartReference.IconChanged -= DockedViewPartReference_IconChanged;
+				viewPartReference.IconChanged -= DockedViewPartReference_IconChanged;
 
-			OnRemovingViewPart(viewPartReference);
-			OnViewPartRemoved(viewPartReference);
+				OnViewPartRemoved(viewPartReference);
+			}
 		}
 
 		private void _manager_PaneDisplayed(object sender, PaneDisplayedEventArgs e)
