@@ -384,8 +384,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 					var icon = Action.Icon;
 
 					// The old bitmaps are disposed before they are replaced. When the icon becomes
-					// null, only the small image is cleared and the large one keeps its disposed
-					// bitmap reference.
+					// null, both the small and the large image are cleared.
 					var oldSmallBitmap = buttonTool.SharedProps.AppearancesSmall.Appearance.Image as Bitmap;
 					oldSmallBitmap?.Dispose();
 					var oldLargeBitmap = buttonTool.SharedProps.AppearancesLarge.Appearance.Image as Bitmap;
@@ -397,10 +396,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 						buttonTool.SharedProps.AppearancesSmall.Appearance.Image = IconUtil.IconToBitmap(icon, 16, 16);
 						buttonTool.SharedProps.AppearancesLarge.Appearance.Image = IconUtil.IconToBitmap(icon, 32, 32);
 					}
-					else if (buttonTool.SharedProps.AppearancesSmall.Appearance.Image != null)
+					else
 					{
-						// Reset image property as it should be null when no icon is specified
+						// Reset image properties as they should be null when no icon is specified
 						buttonTool.SharedProps.AppearancesSmall.Appearance.Image = null;
+						buttonTool.SharedProps.AppearancesLarge.Appearance.Image = null;
 					}
 
 					if (commandBarAction != null)
