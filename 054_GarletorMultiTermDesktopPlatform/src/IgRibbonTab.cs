@@ -41,6 +41,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             set
             {
                 _text = value;
+                if (_tab != null)
+                {
+                    _tab.Caption = _text;
+                }
                 MarkUpdateRequired();
             }
         }
