@@ -119,10 +119,10 @@ namespace Garletor.Platform.UI
 		private void ExpandRibbonItems()
 		{
 			//Expand the group
-			if (_gallery != null && _gallery.ToolbarsManager != null && _gallery.ToolbarsManager.Ribbon != null && _gallery.ToolbarsManager.Ribbon.DisplayMode != RibbonDisplayMode.MinimizedWithTabs)
+			if (_gallery != null && _gallery.ToolbarsManager != null && _gallery.ToolbarsManager.Ribbon != null && _gallery.ToolbarsManager.Ribbon.DisplayMode != RibbonDisplayMode.Expanded)
 			{
 				_ribbonMinimizedState = _gallery.ToolbarsManager.Ribbon.DisplayMode;
-				_gallery.ToolbarsManager.Ribbon.DisplayMode = RibbonDisplayMode.MinimizedWithTabs;
+				_gallery.ToolbarsManager.Ribbon.DisplayMode = RibbonDisplayMode.Expanded;
 			}
 			IgRibbonGroup ribbonGroup = Parent as IgRibbonGroup;
 			if (ribbonGroup != null && ribbonGroup.ControlCreated)
