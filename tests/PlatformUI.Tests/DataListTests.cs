@@ -141,5 +141,35 @@ namespace Garletor.Tests.PlatformUI
                     list.Rows.Cast<DataListRow>().Select(r => name.CellRenderer.GetText(r, name)));
             }
         }
+
+        public class Step
+        {
+            public bool? Done { get; set; }
+        }
+
+        private static int[] Drawn(DataList list, DataListColumn column, object data)
+        {
+            using (var bitmap = new Bitmap(20, 20))
+            {
+                using (var g = Graphics.FromImage(bitmap))
+                {
+                    column.CellRenderer.DrawCell(list, list.Rows[0], column, g, new Rectangle(0, 0, 20, 20), data);
+                }
+                return Enumerable.Range(0, 400).Select(i => bitmap.GetPixel(i % 20, i / 20).ToArgb()).ToArray();
+            }
+        }
+
+        [Fact]
+        public void A_check_box_cell_without_a_value_is_drawn_unchecked()
+        {
+            using (var list = new DataList())
+            {
+                var done = new CheckBoxDataListColumn { DataMember = "Done" };
+                list.Columns.Add(done);
+                list.DataSource = new List<Step> { new Step() };
+
+                Assert.Equal(Drawn(list, done, false), Drawn(list, done, null));
+            }
+        }
     }
 }
