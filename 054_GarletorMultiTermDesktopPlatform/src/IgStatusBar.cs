@@ -87,6 +87,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                     {
                         index++;
                         actualIndex++;
+                        while (index < panels.Length && ReferenceEquals(panels[index].Tag, item))
+                        {
+                            index++;
+                            actualIndex++;
+                        }
                         var innerItem = item;
                         var subCommandBarItem = item as SubCommandBarItem;
                         if(subCommandBarItem != null)
