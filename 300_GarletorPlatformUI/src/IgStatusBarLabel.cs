@@ -95,7 +95,7 @@ namespace Garletor.Platform.UI
 		/// </summary>
 		protected internal override void OnPanelCreated()
 		{
-			Panel.Style = PanelStyle.MarqueeProgress;
+			Panel.Style = PanelStyle.Text;
 			Panel.Text = Text;
 			UpdateIcon();
 			Panel.SizingMode = GetPanelSizingMode(SizingMode);
@@ -107,7 +107,7 @@ namespace Garletor.Platform.UI
 
 		protected override void OnVisibleChanged()
 		{
-			base.OnEnabledChanged();
+			base.OnVisibleChanged();
 			if (Panel != null) Panel.Visible = Visible;
 		}
 
