@@ -114,7 +114,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			_toolBars.Remove(toolBar);
 			// The toolbar is looked up in the native manager by id, so the wrapper id and the
 			// native key must match.
-			_nativeManager.Toolbars.Remove(_nativeManager.Toolbars[toolBar.Id]);
+			if (_nativeManager.Toolbars.Exists(toolBar.Id))
+			{
+				_nativeManager.Toolbars.Remove(_nativeManager.Toolbars[toolBar.Id]);
+			}
 			OnToolBarRemoved(toolBar);
 		}
 
