@@ -87,6 +87,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
 		public void SaveState()
 		{
+			if (_ultraToolBar.ToolbarsManager == null)
+			{
+				return;
+			}
+
 			if (_settings.DockedRow.Value != _ultraToolBar.DockedRow)
 			{
 				_settings.DockedRow.Value = _ultraToolBar.DockedRow;
