@@ -432,7 +432,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
                 // A loaded action shows as checked only if its group is checked and the item is
                 // visible.
                 treeNode.Checked = item != null ? groupTreeNode.Checked && item.Visible : action.Available;
-                var actionState = new Tuple<bool, string>(custom && treeNode.Checked, groupTreeNode.Text);
+                var actionState = new Tuple<bool, string>(treeNode.Checked, groupTreeNode.Text);
                 // Actions added in this panel get no state at load, so they are always reported as
                 // changed.
                 if (!custom)
