@@ -744,6 +744,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		private void OnSettingsPageAdded(object sender, SettingsPageEventArgs e)
 		{
 			ISettingsPageCategory category = (ISettingsPageCategory)sender;
+			if (!ShouldDisplay(e.SettingsPageReference))
+			{
+				return;
+			}
 			int index = IndexOf(e.SettingsPageReference, category);
 			UltraTreeNode parentNode = _tree.GetNodeByKey(MakeGlobalId(e.SettingsPageReference.Category));
 			if (parentNode != null)
