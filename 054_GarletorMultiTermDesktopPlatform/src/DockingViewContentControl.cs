@@ -618,7 +618,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				{
 					_paneFlashUtility.StartFlasing(pane);
 				}
-				if (pane.DockedState == DockedState.Floating && !pane.Pinned)
+				if (pane.DockedState != DockedState.Floating && !pane.Pinned)
 				{
 					pane.Flyout(true, false);
 				}
