@@ -1054,6 +1054,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
 			if (OnRemovingViewPart(viewPartReference))
 			{
+				if (tab.TabPage.Controls.Count > 0)
+				{
+					viewPartReference.ViewPart.ViewPartSite.TitleChanged -= TabbedViewPartSite_TitleChanged;
+				}
 				_tabControl.Tabs.Remove(tab);
 
 				var tracker = _tabPageTrackers[viewPartReference.Id];
