@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.CommandBars;
 using Garletor.Platform.UI;
 using Infragistics.Win.UltraWinToolbars;
+using Moq;
 using Xunit;
 
 namespace Garletor.Tests.PlatformUI
@@ -68,6 +70,27 @@ namespace Garletor.Tests.PlatformUI
             Assert.Null(bar.FindByPath("edit/recent"));
             Assert.Throws<ArgumentException>(() => bar.FindByPath("file//recent"));
             Assert.Throws<ArgumentException>(() => bar.Add(recent));
+        }
+
+        [Fact]
+        public void A_tool_bar_never_shown_keeps_its_saved_place_and_can_be_removed()
+        {
+            var settings = UiPlatform.UserSettings.UserSettings.GetSettingsGroup<ToolBarSettingsGroup>("review");
+            settings.DockedRow.Value = 2;
+            settings.DockedPosition.Value = ToolBarDockedPosition.Bottom;
+            var window = Mock.Of<IStudioWindow>(w => w.UserSettingsService == UiPlatform.UserSettings);
+            var manager = new IgToolBarManager(window, new UltraToolbarsManager());
+            var toolBar = manager.AddToolBar("review", "Review", null);
+            IToolBar removed = null;
+            manager.ToolBarRemoved += (s, e) => removed = e.ToolBar;
+
+            toolBar.Visible = false;
+            manager.SaveState();
+            manager.Remove(toolBar);
+
+            Assert.Equal(2, settings.DockedRow.Value);
+            Assert.Equal(ToolBarDockedPosition.Bottom, settings.DockedPosition.Value);
+            Assert.Same(toolBar, removed);
         }
     }
 }
