@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.Wizard;
 using Garletor.Desktop.Platform.Wizard.Interfaces;
+using Garletor.Platform.UI.Wizard.Framework;
 using Xunit;
 
 namespace Garletor.Tests.PlatformUI
@@ -195,6 +196,18 @@ namespace Garletor.Tests.PlatformUI
             files.Cancels = true;
             Assert.True(form.Press(f => f.CancelButton));
             Assert.True(data.Cancelled);
+        }
+
+        [Fact]
+        public void The_progress_header_of_a_wizard_with_one_page_gets_finite_widths()
+        {
+            var header = new WizardProgressHeaderViewModel();
+            header.ProgressHeaderItems.Add(new ProgressHeaderItem { PageIndex = 1, TotalPages = 1, IsAvailable = true });
+
+            header.ResizeItems(300, 20);
+
+            Assert.Equal(140, header.ProgressHeaderItems[0].ItemLineWidth);
+            Assert.Equal(160, header.ProgressHeaderItems[0].ItemTextWidth);
         }
     }
 }
