@@ -627,9 +627,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 				foreach (var group in feedback.RevisedTranslation)
 				{
 					// Only the first section is scored, so a group of several markers counts once.
-					// Groups are always created with one section, so FirstOrDefault is not null
-					// here.
-					if (group.sections.FirstOrDefault().feedbackMaker != null)
+					// A group with no sections is skipped.
+					if (group.sections.FirstOrDefault()?.feedbackMaker != null)
 					{
 						var feedbackProperties = group.sections.FirstOrDefault().feedbackMaker.Properties as FeedbackProperties;
 
