@@ -741,9 +741,9 @@ namespace Garletor.ProjectApi.AutomaticTasks
            //http://msdn.microsoft.com/en-us/library/ms950078.aspx
 
             message.Append("<errors>");
-            // A line is matched only when it has CRLF on both sides, so an entry on the very first
-            // or last line of the file is not matched.
-            var errorLine = new Regex(@"\r\nConversion Error.*\r\n");
+            // A line is matched only when CRLF (or the file's start) is before it and CRLF after it,
+            // so an entry on a last line with no line break is not matched.
+            var errorLine = new Regex(@"(?<=^|\r\n)Conversion Error.*(?=\r\n)");
             Match errorMatch = errorLine.Match(fileContents);
             string errorCode = "";
 	        string errorMsg = "";
@@ -775,7 +775,7 @@ namespace Garletor.ProjectApi.AutomaticTasks
 
             message.Append("</errors>");
 	        message.Append("<warnings>");
-            var warningLine = new Regex(@"\r\nConversion Warning.*\r\n");
+            var warningLine = new Regex(@"(?<=^|\r\n)Conversion Warning.*(?=\r\n)");
             Match warningMatch = warningLine.Match(fileContents);
             while (warningMatch.Success)
             {
