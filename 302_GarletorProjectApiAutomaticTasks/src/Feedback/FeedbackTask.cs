@@ -120,7 +120,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
             var fileFeedback = GetFeedbackProcessor(executingTaskFile);
             // Batch totals accumulate across every completed file and feed the batchTotal element.
-            _batchCount.Increment(fileFeedback.TotalCountData);
+            lock (_lockObj)
+            {
+                _batchCount.Increment(fileFeedback.TotalCountData);
+            }
 
             executingTaskFile.TranslatableFile.AnalysisStatistics.Total.Assign(fileFeedback.TotalCountData);
 
