@@ -201,6 +201,20 @@ namespace Garletor.ProjectApi.Tests
             }
         }
 
+        [Fact]
+        public void TheAnalysisCompletesWithoutAReportWhereItsSettingsAskForNone()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = Project(api);
+                var settings = project.GetSettings();
+                settings.GetSettingsGroup<AnalysisTaskSettings>().CreateReport.Value = false;
+                project.UpdateSettings(settings);
+
+                Assert.Empty(Run(project, "Analysis", Prepare(project)).Reports);
+            }
+        }
+
         /// <summary>
         /// Analysis over a file-based memory keeps each row of a CSV file it has seen, with the row's file in a field, and
         /// reads the field back when a row repeats: the repeated row is counted as a repetition.
