@@ -125,5 +125,47 @@ namespace Garletor.ProjectApi.Tests
                 Assert.True(pseudo.Count(c => c == '$') <= 5, pseudo);
             }
         }
+
+        [Fact]
+        public void EachSegmentOfAParagraphWithAMaximumLengthGetsWhatTheSegmentsBeforeItLeft()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("PseudoBudget"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var german = (ITranslatableFile)project.SplitIntoTargetLanguages(new IProjectFile[] { project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "") }, null).Single();
+                var settings = german.Settings.GetSettingsGroup<PseudoTranslateSettings>();
+                settings.UseDictionary.Value = false;
+                settings.ExpansionLimit.Value = 1;
+                settings.AppendStart.Value = false;
+                settings.AppendEnd.Value = false;
+
+                var factory = new DocumentItemFactory();
+                var converter = new Converter { ItemFactory = factory };
+                new Garletor.ProjectApi.AutomaticTasks.PseudoTranslate.PseudoTranslateTask(null, Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance)
+                    .ConfigureConverter(TaskFile.Of(german), converter);
+
+                // The paragraph may hold 30 characters; its three sentences have 25.
+                var unit = factory.CreateParagraphUnit(LockTypeFlags.Unlocked);
+                unit.Properties.Contexts = factory.PropertiesFactory.CreateContextProperties();
+                var length = factory.PropertiesFactory.CreateContextInfo("x-tm-length-info");
+                length.SetMetaData("length_type", "chars");
+                length.SetMetaData("length_max_value", "30");
+                unit.Properties.Contexts.Contexts.Add(length);
+                foreach (var (id, text) in new[] { (1, "Open it."), (2, "Close it."), (3, "Push it.") })
+                {
+                    var properties = factory.CreateSegmentPairProperties();
+                    properties.Id = new SegmentId(id);
+                    var segment = factory.CreateSegment(properties);
+                    segment.Add(factory.CreateText(factory.PropertiesFactory.CreateTextProperties(text)));
+                    unit.Source.Add(segment);
+                    unit.Target.Add(factory.CreateSegment(properties));
+                }
+                converter.First.Initialize(factory.CreateDocumentProperties());
+                converter.First.SetFileProperties(factory.CreateFileProperties());
+                converter.First.ProcessParagraphUnit(unit);
+
+                Assert.Equal("$$$$ $$.", unit.GetSegmentPair(new SegmentId(3)).Target.ToString());
+            }
+        }
     }
 }
