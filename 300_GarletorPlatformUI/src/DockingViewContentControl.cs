@@ -614,7 +614,7 @@ namespace Garletor.Platform.UI
 				{
 					_paneFlashUtility.StartFlasing(pane);
 				}
-				if (pane.DockedState == DockedState.Floating && !pane.Pinned)
+				if (pane.DockedState != DockedState.Floating && !pane.Pinned)
 				{
 					pane.Flyout(true, false);
 				}
@@ -1050,6 +1050,10 @@ namespace Garletor.Platform.UI
 
 			if (OnRemovingViewPart(viewPartReference))
 			{
+				if (tab.TabPage.Controls.Count > 0)
+				{
+					viewPartReference.ViewPart.ViewPartSite.TitleChanged -= TabbedViewPartSite_TitleChanged;
+				}
 				_tabControl.Tabs.Remove(tab);
 
 				var tracker = _tabPageTrackers[viewPartReference.Id];
