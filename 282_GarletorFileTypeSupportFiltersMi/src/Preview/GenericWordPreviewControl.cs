@@ -67,8 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview
             }
         }
 
-        private object _currentHightlightedRange;
-        private readonly List<int> _currentHightlightedRangeIndexes;
+        private dynamic _currentHightlightedRange;
 
         /// <summary>
         /// Parses a marker of the form prefix:paragraphUnitId:rest. Returns null when there are

@@ -120,7 +120,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
             var fileFeedback = GetFeedbackProcessor(executingTaskFile);
             // Batch totals accumulate across every completed file and feed the batchTotal element.
-            _batchCount.Increment(fileFeedback.TotalCountData);
+            lock (_lockObj)
+            {
+                _batchCount.Increment(fileFeedback.TotalCountData);
+            }
 
             executingTaskFile.TranslatableFile.AnalysisStatistics.Total.Assign(fileFeedback.TotalCountData);
 
@@ -415,7 +418,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
         private XAttribute[] CreateSegmentFeedbackGroupElementAttributes(SegmentFeedbackGroupSection segmentFeedbackGroupSection)
         {
-            if (segmentFeedbackGroupSection.feedbackMaker != null)
+            if (segmentFeedbackGroupSection?.feedbackMaker != null)
             {
                 var properties = segmentFeedbackGroupSection.feedbackMaker.Properties as FeedbackProperties;
                 return new[]
