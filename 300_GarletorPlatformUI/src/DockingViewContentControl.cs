@@ -52,13 +52,8 @@ namespace Garletor.Platform.UI
 		private Panel _centerPanel;
 		private PaneSplitterUIElementBase _currentSplitter;
 
-		public DockingViewContentControl()
+		public DockingViewContentControl() : this(default(DockedArea))
 		{
-			InitializeComponent();
-			var loggerFactory = LogProvider.GetLoggerFactory();
-			_log = loggerFactory.CreateLogger<DockingViewContentControl>();
-			_dockedArea = default(DockedArea);
-			Init();
 		}
 
 		public DockingViewContentControl(DockedArea dockedArea)
