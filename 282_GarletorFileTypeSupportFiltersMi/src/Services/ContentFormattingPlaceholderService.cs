@@ -185,12 +185,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
 
             if (!tagPairHasFormatting(tagPair))
             {
-                var insertIndex = startTagPlaceholderIndex;
-                foreach (var item in tagPair.ToList())
-                {
-                    item.RemoveFromParent();
-                    _docxParserContext.CurrentContainer.Insert(insertIndex++, item);
-                }
+                tagPair.MoveAllItemsTo(_docxParserContext.CurrentContainer, startTagPlaceholderIndex);
                 _formattingContext.LastFormattingPlaceholder = null;
                 return null;
             }
