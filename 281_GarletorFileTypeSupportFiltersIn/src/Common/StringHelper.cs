@@ -43,10 +43,8 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Common
             }
 
             // Ordinal match on the raw text; a longer name ending with attributeName (for example
-            // "xfont" when looking for "font") is skipped, as in GetStartIndexOfAttribute.
-            var pos = tagContent.IndexOf(attributeName + "=\"", StringComparison.Ordinal);
-            while (pos > 0 && char.IsLetter(tagContent[pos - 1]))
-                pos = tagContent.IndexOf(attributeName + "=\"", pos + 1, StringComparison.Ordinal);
+            // "xfont" when looking for "font") is skipped.
+            var pos = GetStartIndexOfAttribute(tagContent, attributeName);
             if (pos != -1)
             {
                 // Skips the name plus the two characters = and the opening quote.
