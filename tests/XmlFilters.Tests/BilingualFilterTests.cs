@@ -97,6 +97,41 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void ARunWhoseUnderlineIsNoneIsNeitherTaggedNorWrittenUnderlined()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("underline.xlsx");
+                using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+                {
+                    var workbookPart = document.AddWorkbookPart();
+                    workbookPart.Workbook = new Workbook();
+                    workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(
+                        new SharedStringItem(new Run(new RunProperties(new Underline { Val = UnderlineValues.None }), new Text("not underlined")), new Run(new Text(" in the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })));
+                    var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                    worksheetPart.Worksheet = new Worksheet(new SheetData(new Row(SharedString("A1", 0)) { RowIndex = 1 }));
+                    workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
+                }
+                var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
+                roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
+                roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal("<cf underline=\"None\">not underlined</cf> in the file", units.SelectMany(unit => unit.SegmentPairs).Single().Source.ToString());
+
+                var written = Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                using (var document = SpreadsheetDocument.Open(written, false))
+                {
+                    var sharedStrings = document.WorkbookPart.SharedStringTablePart.SharedStringTable.Elements<SharedStringItem>().ToList();
+                    var cell = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>().Single(c => c.CellReference.Value == "B1");
+                    var translated = sharedStrings[int.Parse(cell.CellValue.Text)].Elements<Run>().First();
+                    Assert.Equal("NOT UNDERLINED", translated.Text.Text);
+                    Assert.Null(translated.RunProperties?.GetFirstChild<Underline>());
+                }
+            }
+        }
+
+        [Fact]
         public void TheBilingualExcelPageSavesTheColumnsItWasGivenAndRefusesAColumnUsedTwice()
         {
             var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();

@@ -44,8 +44,9 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.ContentExtrac
 
                         break;
                     case "u":
-                        // Any u element is treated as single underline, whatever its val.
-                        font.Underline = UnderlineStyle.single;
+                        // A u element with no val means single underline; otherwise its val names the style.
+                        var underline = GetValueAttribute(element).Value;
+                        font.Underline = underline == null ? UnderlineStyle.single : EnumUtils.ParseEnum<UnderlineStyle>(underline);
 
                         break;
                     case "strike":
