@@ -42,6 +42,45 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        /// <summary>A document of one paragraph: the text, where there is one, then a drop-down list of the items showing one of them.</summary>
+        public static void CreateWithDropDownList(string path, string text, string shown, params string[] items)
+        {
+            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var mainPart = document.AddMainDocumentPart();
+                var paragraph = new Paragraph();
+                if (text.Length > 0)
+                {
+                    paragraph.Append(new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }));
+                }
+                paragraph.Append(new SdtRun(
+                    new SdtProperties(new SdtId { Val = 1 }, new SdtContentDropDownList(items.Select(item => new ListItem { DisplayText = item, Value = item }))),
+                    new SdtContentRun(new Run(new Text(shown)))));
+                mainPart.Document = new Document(new Body(paragraph));
+                mainPart.Document.Save();
+            }
+        }
+
+        /// <summary>The text each inline content control of the body shows.</summary>
+        public static List<string> ContentControlTexts(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            {
+                return document.MainDocumentPart.Document.Body.Descendants<SdtContentRun>()
+                    .Select(content => string.Concat(content.Descendants<Text>().Select(text => text.Text)))
+                    .ToList();
+            }
+        }
+
+        /// <summary>The display texts of the list items of the body's drop-down lists.</summary>
+        public static List<string> ListItemTexts(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            {
+                return document.MainDocumentPart.Document.Body.Descendants<ListItem>().Select(item => item.DisplayText.Value).ToList();
+            }
+        }
+
         /// <summary>The main part's markup as written.</summary>
         public static string DocumentXml(string path)
         {

@@ -56,6 +56,21 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void AParagraphHoldingOnlyADropDownListShowingOneOfItsItemsComesBackTranslated()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("choice.docx");
+                WordDocumentFile.CreateWithDropDownList(file, "", "Choose", "Choose", "Red");
+                roundTrip.ToBilingual(file, roundTrip.Path("choice.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("choice.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "CHOOSE" }, WordDocumentFile.ContentControlTexts(written));
+                Assert.Equal(new[] { "CHOOSE", "RED" }, WordDocumentFile.ListItemTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

@@ -2,7 +2,6 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Exten
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
-using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.ContentControls;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.NativeApi;
@@ -17,13 +16,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
     /// </summary>
     internal class ListItemRoute : IRoute<Entity>
     {
-        private readonly DocxParserContext _docxParserContext;
         private readonly ContentControlParserContext _contentControlParserContext;
         private readonly SubParagraphUnitService _subParagraphUnitService;
 
-        public ListItemRoute(DocxParserContext docxParserContext, ContentControlParserContext contentControlParserContext, SubParagraphUnitService subParagraphUnitService)
+        public ListItemRoute(ContentControlParserContext contentControlParserContext, SubParagraphUnitService subParagraphUnitService)
         {
-            _docxParserContext = docxParserContext;
             _contentControlParserContext = contentControlParserContext;
             _subParagraphUnitService = subParagraphUnitService;
         }
@@ -54,7 +51,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Co
 
             var paragraphUnit = _subParagraphUnitService.CreateTextSubParagraphUnit(value, contextData);
             paragraphUnit.SetDefaultContextMetadata(ContentControlConstants.ListItemTypeKey, attributeName);
-            _docxParserContext.AddSubparagraphUnit(paragraphUnit);
+            _contentControlParserContext.AddParagraphUnit(paragraphUnit);
 
             entity.AddAttribute(attributeName + ContentControlConstants.ListItemId, paragraphUnit.Properties.ParagraphUnitId.Id);
         }
