@@ -71,6 +71,21 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void TextBeforeADropDownListInItsParagraphStaysOutsideTheControl()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("colour.docx");
+                WordDocumentFile.CreateWithDropDownList(file, "Colour: ", "Red", "Red", "Blue");
+                roundTrip.ToBilingual(file, roundTrip.Path("colour.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("colour.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "COLOUR: RED" }, WordDocumentFile.ParagraphTexts(written));
+                Assert.Equal(new[] { "RED" }, WordDocumentFile.ContentControlTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

@@ -203,7 +203,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // directly. The consumer picks them per content control instead of holding one fixed
             // instance.
             container.Register(c =>
-                new StructuredDocumentTagContentConsumer(c.Resolve<ContentControlParserContext>(), c.Resolve<ContentControlPlaceholderService>(), c.Resolve<ContentControlProcessingServiceFactory>(), c.Resolve<SwitchCurrentInstanceService>()));
+                new StructuredDocumentTagContentConsumer(c.Resolve<ContentControlParserContext>(), c.Resolve<ContentControlPlaceholderService>(), c.Resolve<ContentControlProcessingServiceFactory>(), c.Resolve<SwitchCurrentInstanceService>(), c.Resolve<StructureDocumentTagTypeService>(), c.Resolve<DummyContainerService>()));
             // Runs before a paragraph is output. It resolves the hidden-text, NTS-text and
             // illustration-ordering dependencies that decide what goes into the paragraph unit.
             container.Register(c => new PreOutputParagraphConsumer(c.Resolve<DocxParserContext>(), c.Resolve<CommentParserContext>(), c.Resolve<StyleContext>(), c.Resolve<HiddenTextService>(), c.Resolve<NtsTextService>(), c.Resolve<StructureParagraphUnitService>(), c.Resolve<IllustrationParagraphsOrderingContext>()));

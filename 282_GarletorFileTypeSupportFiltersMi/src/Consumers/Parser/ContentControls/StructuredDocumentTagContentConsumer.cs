@@ -6,6 +6,7 @@ using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Marku
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -26,15 +27,19 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         private readonly ContentControlPlaceholderService _contentControlPlaceholderService;
         private readonly ContentControlProcessingServiceFactory _contentControlProcessingServiceFactory;
         private readonly SwitchCurrentInstanceService _switchCurrentInstanceService;
+        private readonly StructureDocumentTagTypeService _structureDocumentTagTypeService;
+        private readonly DummyContainerService _dummyContainerService;
 
         private readonly ContentControlBilingualContentHandler _contentControlBilingualContentHandler;
 
-        public StructuredDocumentTagContentConsumer(ContentControlParserContext contentControlParserContext, ContentControlPlaceholderService contentControlPlaceholderService, ContentControlProcessingServiceFactory contentControlProcessingServiceFactory, SwitchCurrentInstanceService switchCurrentInstanceService)
+        public StructuredDocumentTagContentConsumer(ContentControlParserContext contentControlParserContext, ContentControlPlaceholderService contentControlPlaceholderService, ContentControlProcessingServiceFactory contentControlProcessingServiceFactory, SwitchCurrentInstanceService switchCurrentInstanceService, StructureDocumentTagTypeService structureDocumentTagTypeService, DummyContainerService dummyContainerService)
         {
             _contentControlParserContext = contentControlParserContext;
             _contentControlPlaceholderService = contentControlPlaceholderService;
             _contentControlProcessingServiceFactory = contentControlProcessingServiceFactory;
             _switchCurrentInstanceService = switchCurrentInstanceService;
+            _structureDocumentTagTypeService = structureDocumentTagTypeService;
+            _dummyContainerService = dummyContainerService;
 
             // One handler is kept per consumer and becomes the current bilingual handler while a
             // translatable control is open.
@@ -94,10 +99,22 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             SwitchContentHandlerToContentControl(entity.EntityType);
 
+            // An inline control's content is read into a container of its own, apart from what its
+            // paragraph already holds, so that processing it takes the control's content only.
+            bool isInline = !_structureDocumentTagTypeService.IsBlockContentControl();
+            if (isInline && entity.EntityType != EntityType.EndTag)
+            {
+                _dummyContainerService.SetDummyTagPairAsCurrentContainer();
+            }
+
             if (IsEmptyOrEndTag(entity))
             {
                 IContentControlProcessingService service = _contentControlProcessingServiceFactory.GetProcessingService();
                 service.Process();
+                if (isInline)
+                {
+                    _dummyContainerService.ExitDummyTagPairContainerAndMoveAllContentsToParent();
+                }
             }
 
             SwitchBackContentHandler(entity.EntityType);
