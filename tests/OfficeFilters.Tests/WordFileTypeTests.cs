@@ -48,6 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 {
                     var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("due.docx.sdlxliff"), text => text, roundTrip.Path("de")));
                     Assert.Contains("<w:t>15.03.2024</w:t>", WordDocumentFile.DocumentXml(written));
+                    Assert.Equal(new[] { "Due on 15.03.2024" }, WordDocumentFile.ParagraphTexts(written));
                 }
                 finally
                 {

@@ -29,9 +29,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
         }
 
         /// <summary>
-        /// The saved entities begin with the w:sdtContent start tag (end tags of the control are not
-        /// saved), so the markup is completed with the w:sdt start, the control's properties and
-        /// both end tags. A locked control is marked so its markup is written back untouched.
+        /// The saved entities run from the w:sdtContent start tag to its end tag, so the markup is
+        /// completed with the w:sdt start, the control's properties and the w:sdt end tag. A locked
+        /// control is marked so its markup is written back untouched.
         /// </summary>
         public virtual void CreateContentControlPlaceholder()
         {
@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
             var fullSdtContentInnerXml = "<w:sdt>"
                                          + _contentControlParserContext.ContentControlInnerXml
                                          + _contentControlParserContext.GetSdtContentPreservedEntities()
-                                         + "</w:sdtContent></w:sdt>";
+                                         + "</w:sdt>";
             placeholder.TagProperties.SetMetaData("FullSdtContentInnerXml", fullSdtContentInnerXml);
 
             if (_contentControlParserContext.IsLockedContentControl)
