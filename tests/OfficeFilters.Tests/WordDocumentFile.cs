@@ -42,6 +42,31 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        /// <summary>A document whose body holds one rich-text content control around one paragraph of the text.</summary>
+        public static void CreateWithBlockControl(string path, string text)
+        {
+            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var mainPart = document.AddMainDocumentPart();
+                mainPart.Document = new Document(new Body(new SdtBlock(
+                    new SdtProperties(new SdtId { Val = 3 }),
+                    new SdtContentBlock(new Paragraph(new Run(new Text(text)))))));
+                mainPart.Document.Save();
+            }
+        }
+
+        /// <summary>The texts of the paragraphs inside the body's block content controls.</summary>
+        public static List<string> BlockControlParagraphTexts(string path)
+        {
+            using (var document = WordprocessingDocument.Open(path, false))
+            {
+                return document.MainDocumentPart.Document.Body.Elements<SdtBlock>()
+                    .SelectMany(control => control.Descendants<Paragraph>())
+                    .Select(paragraph => string.Concat(paragraph.Descendants<Text>().Select(text => text.Text)))
+                    .ToList();
+            }
+        }
+
         /// <summary>The main part's markup as written.</summary>
         public static string DocumentXml(string path)
         {

@@ -57,6 +57,20 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void ABlockContentControlsParagraphIsWrittenBackInsideTheControl()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("colour.docx");
+                WordDocumentFile.CreateWithBlockControl(file, "Blue");
+                roundTrip.ToBilingual(file, roundTrip.Path("colour.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("colour.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "BLUE" }, WordDocumentFile.BlockControlParagraphTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

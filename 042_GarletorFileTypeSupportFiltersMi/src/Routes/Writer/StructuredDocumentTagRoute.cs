@@ -2,6 +2,7 @@ using System;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.ContentControls;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
@@ -15,11 +16,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
     {
         private readonly ContentControlParagraphWriterService _contentControlParagraphWriterService;
         private readonly Func<IParagraphUnit> _currentParagraphUnit;
+        private readonly DocxWriterContext _docxWriterContext;
 
-        public StructuredDocumentTagRoute(ContentControlParagraphWriterService contentControlParagraphWriterService, Func<IParagraphUnit> currentParagraphUnit)
+        public StructuredDocumentTagRoute(ContentControlParagraphWriterService contentControlParagraphWriterService, Func<IParagraphUnit> currentParagraphUnit, DocxWriterContext docxWriterContext)
         {
             _contentControlParagraphWriterService = contentControlParagraphWriterService;
             _currentParagraphUnit = currentParagraphUnit;
+            _docxWriterContext = docxWriterContext;
         }
 
         public bool CanHandle(Entity entity)
@@ -40,6 +43,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
             // content control paragraph is written here.
             if (entity.Position == paragraphStartTagAtPosition)
             {
+                _contentControlParagraphWriterService.WriteContentControlStartTag(currentParagraphUnit);
+                _docxWriterContext.EntityWasAlreadyHandled = true;
                 _contentControlParagraphWriterService.WriteContentControlParagraph();
                 return;
             }
