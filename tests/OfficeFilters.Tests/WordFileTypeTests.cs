@@ -48,6 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 {
                     var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("due.docx.sdlxliff"), text => text, roundTrip.Path("de")));
                     Assert.Contains("<w:t>15.03.2024</w:t>", WordDocumentFile.DocumentXml(written));
+                    Assert.Equal(new[] { "Due on 15.03.2024" }, WordDocumentFile.ParagraphTexts(written));
                 }
                 finally
                 {
@@ -83,6 +84,20 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("colour.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 Assert.Equal(new[] { "COLOUR: RED" }, WordDocumentFile.ParagraphTexts(written));
                 Assert.Equal(new[] { "RED" }, WordDocumentFile.ContentControlTexts(written));
+            }
+        }
+
+        [Fact]
+        public void ABlockContentControlsParagraphIsWrittenBackInsideTheControl()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("colour.docx");
+                WordDocumentFile.CreateWithBlockControl(file, "Blue");
+                roundTrip.ToBilingual(file, roundTrip.Path("colour.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("colour.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "BLUE" }, WordDocumentFile.BlockControlParagraphTexts(written));
             }
         }
 
