@@ -264,5 +264,30 @@ namespace Garletor.FileTypeSupport.Tests
                 File.Delete(input);
             }
         }
+
+        [Fact]
+        public void InRulesModeEachListItemGetsTheSidOfItsOwnSiblingKey()
+        {
+            var input = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(input, "items:\n  - id: greeting\n    text: Hello world\n  - id: farewell\n    text: Goodbye world\n");
+                var bundle = SettingsUtil.CreateSettingsBundle();
+                new ParserSettings
+                {
+                    ExtractionMode = ParserExtractionMode.SpecifyRules,
+                    Rules = new List<ParserRule> { new ParserRule { Path = "$.items[*].text", SidSiblingName = "id" } }
+                }.SaveToSettingsBundle(bundle, "Yaml");
+                var factory = new DocumentItemFactory();
+                var units = Parse(factory, NewFile(factory, input), bundle);
+
+                Assert.Equal(new[] { "Hello world: greeting", "Goodbye world: farewell" },
+                    units.Select(unit => unit.Source + ": " + unit.Properties.Contexts.Contexts.Single().GetMetaData("GARLETOR:SpiceId")));
+            }
+            finally
+            {
+                File.Delete(input);
+            }
+        }
     }
 }

@@ -27,8 +27,8 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
             // path.
             parserRuleSubscriptMappings = new Dictionary<int, int>();
             
-            // There should only be one node in the yaml file matched by a SidKeyName pair, so a set of sidKeyNames
-            // is sufficient to know which key/value pairs need to be stored
+            // The extraction service keeps each SidKeyName value with the mapping that holds it, so a set of
+            // sidKeyNames is sufficient to know which key/value pairs need to be stored
             sidKeysInParserRules = new HashSet<string>();
             
             foreach (var rule in rules)

@@ -125,12 +125,18 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
                 var parserRule = kvp.Value;
                 
                 string sidPluralizedValue = null;
+                var node = _collectedNodes[nodeIndex];
                 if (parserRule.SidSiblingName != null)
                 {
-                    // If the sibling key was not in this batch, the value stays null.
-                    availableSiblingParentTagMappings.TryGetValue(parserRule.SidSiblingName, out sidPluralizedValue);
+                    // Takes the sibling key of the nearest mapping above the node, starting with the node's own
+                    // mapping. If no such mapping in this batch holds the key, the value stays null.
+                    for (var depth = node.Path.Count - 1; depth >= 0 && sidPluralizedValue == null; depth--)
+                    {
+                        var siblingPath = node.Path.Take(depth).Append(new KeyPathEntry(parserRule.SidSiblingName)).ToList();
+                        var siblingNode = new ParsedNode(node.Type, siblingPath, null, default, default, 0, false);
+                        availableSiblingParentTagMappings.TryGetValue(siblingNode.GetPathString(), out sidPluralizedValue);
+                    }
                 }
-                var node = _collectedNodes[nodeIndex];
                 _paragraphUnitPublisher.PublishForNode(node, parserRule, sidPluralizedValue);
             }
             
@@ -194,13 +200,9 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
         private Dictionary<string, string> GetAvailableKeyValueMappingsForSid()
         {
             // If a node appears under a key where we're pluralizing values for that key, this method returns a
-            // dictionary mapping the key for SID to the value of the parent tag's parent tag, if applicable, which will be matched from
-            // the parser rules. Not all of the SIDSiblingName settings need to exist, just the ones that can be reached from
-            // our ParserRules.
-             
-            // Although technically the siblings of these sibling parent tag and parent tags can have different values, if we've 
-            // already reached this tag through a parser rule. It's safe to assume that the value will be the same as the
-            // value from any parent tag, parent tag, etc.- that's a property of our nested path structure.
+            // dictionary mapping the path of that key, like "$.items[0].id", to its value, so each value stays with the
+            // mapping that holds it. Not all of the SIDSiblingName settings need to exist, just the ones that can be
+            // reached from our ParserRules.
             var siblingParentTagValuesForSID = new Dictionary<string, string>();
 
             if (_sidKeysInParserRules.Count == 0)
@@ -218,8 +220,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser.ExtractionService
                     continue;
                 }    
     
-                // Throws on a duplicate key if the same SID key appears twice in one batch.
-                siblingParentTagValuesForSID.Add(key, node.Value);
+                siblingParentTagValuesForSID.Add(node.GetPathString(), node.Value);
             }
             return siblingParentTagValuesForSID;
         }
