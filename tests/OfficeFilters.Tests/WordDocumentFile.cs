@@ -61,6 +61,26 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        /// <summary>
+        /// A document of one paragraph: the text, then a complex field (begin, the instruction, separate,
+        /// a run of its result, end).
+        /// </summary>
+        public static void CreateWithField(string path, string text, string instruction, string result)
+        {
+            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var mainPart = document.AddMainDocumentPart();
+                mainPart.Document = new Document(new Body(new Paragraph(
+                    new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
+                    new Run(new FieldChar { FieldCharType = FieldCharValues.Begin }),
+                    new Run(new FieldCode(instruction) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
+                    new Run(new FieldChar { FieldCharType = FieldCharValues.Separate }),
+                    new Run(new Text(result)),
+                    new Run(new FieldChar { FieldCharType = FieldCharValues.End }))));
+                mainPart.Document.Save();
+            }
+        }
+
         /// <summary>The text each inline content control of the body shows.</summary>
         public static List<string> ContentControlTexts(string path)
         {

@@ -101,6 +101,21 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void AComplexFieldsResultComesBackTranslatedAndItsInstructionAsItWas()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("quote.docx");
+                WordDocumentFile.CreateWithField(file, "See ", " QUOTE \"Hello\" ", "Hello");
+                roundTrip.ToBilingual(file, roundTrip.Path("quote.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("quote.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "SEE HELLO" }, WordDocumentFile.ParagraphTexts(written));
+                Assert.Contains("<w:instrText xml:space=\"preserve\"> QUOTE \"Hello\" </w:instrText>", WordDocumentFile.DocumentXml(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

@@ -125,6 +125,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Bootstrap.Word
             // The text of the shared core services (text extraction, drawing text) is converted as
             // the Word filter converts its own.
             container.Register<ITextConversionService>(c => c.Resolve<DocxTextConversionService>());
+            // The output file's properties are read only when a paragraph's active side is asked
+            // for; the writer registers those of its output file in place of this lookup.
+            container.Register<Func<global::Garletor.FileTypeSupport.Framework.NativeApi.INativeOutputFileProperties>>(c => () => c.Resolve<global::Garletor.FileTypeSupport.Framework.NativeApi.INativeOutputFileProperties>());
 
             container.Register(c => new RelationshipFilesProcessorService(c.Resolve<RelationshipParserContext>(), c.Resolve<SharedContext>(), c.Resolve<IFileService>(), c.Resolve<NestingContextsService>(), c.Resolve<IDispatcher>())).AsSingleInstance();
             container.Register(c => new FieldContentFormattingProcessorService(c.Resolve<DocxWriterContext>(), c.Resolve<ParseStringToEntitiesService>(), c.Resolve<FormattingService>())).AsSingleInstance();
