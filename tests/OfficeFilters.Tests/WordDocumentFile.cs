@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 
@@ -28,58 +29,39 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
         }
 
         /// <summary>A document of one paragraph: text, then a date picker showing the date as typed (US English).</summary>
-        public static void CreateWithDatePicker(string path, string text, string date)
-        {
-            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
-            {
-                var mainPart = document.AddMainDocumentPart();
-                mainPart.Document = new Document(new Body(new Paragraph(
-                    new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
-                    new SdtRun(
-                        new SdtProperties(new SdtId { Val = 1 }, new SdtContentDate(new DateFormat { Val = "M/d/yyyy" }, new LanguageId { Val = "en-US" })),
-                        new SdtContentRun(new Run(new Text(date)))))));
-                mainPart.Document.Save();
-            }
-        }
+        public static void CreateWithDatePicker(string path, string text, string date) =>
+            CreateWithBody(path, new Paragraph(
+                new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve }),
+                new SdtRun(
+                    new SdtProperties(new SdtId { Val = 1 }, new SdtContentDate(new DateFormat { Val = "M/d/yyyy" }, new LanguageId { Val = "en-US" })),
+                    new SdtContentRun(new Run(new Text(date))))));
 
         /// <summary>A document of one paragraph: the text, where there is one, then a drop-down list of the items showing one of them.</summary>
         public static void CreateWithDropDownList(string path, string text, string shown, params string[] items)
         {
-            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            var paragraph = new Paragraph();
+            if (text.Length > 0)
             {
-                var mainPart = document.AddMainDocumentPart();
-                var paragraph = new Paragraph();
-                if (text.Length > 0)
-                {
-                    paragraph.Append(new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }));
-                }
-                paragraph.Append(new SdtRun(
-                    new SdtProperties(new SdtId { Val = 1 }, new SdtContentDropDownList(items.Select(item => new ListItem { DisplayText = item, Value = item }))),
-                    new SdtContentRun(new Run(new Text(shown)))));
-                mainPart.Document = new Document(new Body(paragraph));
-                mainPart.Document.Save();
+                paragraph.Append(new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve }));
             }
+            paragraph.Append(new SdtRun(
+                new SdtProperties(new SdtId { Val = 1 }, new SdtContentDropDownList(items.Select(item => new ListItem { DisplayText = item, Value = item }))),
+                new SdtContentRun(new Run(new Text(shown)))));
+            CreateWithBody(path, paragraph);
         }
 
         /// <summary>
         /// A document of one paragraph: the text, then a complex field (begin, the instruction, separate,
         /// a run of its result, end).
         /// </summary>
-        public static void CreateWithField(string path, string text, string instruction, string result)
-        {
-            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
-            {
-                var mainPart = document.AddMainDocumentPart();
-                mainPart.Document = new Document(new Body(new Paragraph(
-                    new Run(new Text(text) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
-                    new Run(new FieldChar { FieldCharType = FieldCharValues.Begin }),
-                    new Run(new FieldCode(instruction) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }),
-                    new Run(new FieldChar { FieldCharType = FieldCharValues.Separate }),
-                    new Run(new Text(result)),
-                    new Run(new FieldChar { FieldCharType = FieldCharValues.End }))));
-                mainPart.Document.Save();
-            }
-        }
+        public static void CreateWithField(string path, string text, string instruction, string result) =>
+            CreateWithBody(path, new Paragraph(
+                new Run(new Text(text) { Space = SpaceProcessingModeValues.Preserve }),
+                new Run(new FieldChar { FieldCharType = FieldCharValues.Begin }),
+                new Run(new FieldCode(instruction) { Space = SpaceProcessingModeValues.Preserve }),
+                new Run(new FieldChar { FieldCharType = FieldCharValues.Separate }),
+                new Run(new Text(result)),
+                new Run(new FieldChar { FieldCharType = FieldCharValues.End })));
 
         /// <summary>The text each inline content control of the body shows.</summary>
         public static List<string> ContentControlTexts(string path)
@@ -87,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             using (var document = WordprocessingDocument.Open(path, false))
             {
                 return document.MainDocumentPart.Document.Body.Descendants<SdtContentRun>()
-                    .Select(content => string.Concat(content.Descendants<Text>().Select(text => text.Text)))
+                    .Select(TextOf)
                     .ToList();
             }
         }
@@ -102,14 +84,18 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
         }
 
         /// <summary>A document whose body holds one rich-text content control around one paragraph of the text.</summary>
-        public static void CreateWithBlockControl(string path, string text)
+        public static void CreateWithBlockControl(string path, string text) =>
+            CreateWithBody(path, new SdtBlock(
+                new SdtProperties(new SdtId { Val = 3 }),
+                new SdtContentBlock(new Paragraph(new Run(new Text(text))))));
+
+        /// <summary>A document whose main part is only a body of the element (no styles part).</summary>
+        private static void CreateWithBody(string path, OpenXmlElement bodyElement)
         {
-            using (var document = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            using (var document = WordprocessingDocument.Create(path, WordprocessingDocumentType.Document))
             {
                 var mainPart = document.AddMainDocumentPart();
-                mainPart.Document = new Document(new Body(new SdtBlock(
-                    new SdtProperties(new SdtId { Val = 3 }),
-                    new SdtContentBlock(new Paragraph(new Run(new Text(text)))))));
+                mainPart.Document = new Document(new Body(bodyElement));
                 mainPart.Document.Save();
             }
         }
@@ -121,7 +107,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             {
                 return document.MainDocumentPart.Document.Body.Elements<SdtBlock>()
                     .SelectMany(control => control.Descendants<Paragraph>())
-                    .Select(paragraph => string.Concat(paragraph.Descendants<Text>().Select(text => text.Text)))
+                    .Select(TextOf)
                     .ToList();
             }
         }
@@ -141,9 +127,11 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             using (var document = WordprocessingDocument.Open(path, false))
             {
                 return document.MainDocumentPart.Document.Body.Elements<Paragraph>()
-                    .Select(paragraph => string.Concat(paragraph.Descendants<Text>().Select(text => text.Text)))
+                    .Select(TextOf)
                     .ToList();
             }
         }
+
+        private static string TextOf(OpenXmlElement element) => string.Concat(element.Descendants<Text>().Select(text => text.Text));
     }
 }
