@@ -16,24 +16,16 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             using (var roundTrip = new FilterRoundTrip())
             {
                 var file = roundTrip.Path("strings.xlsx");
-                using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-                {
-                    var workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(
+                CreateWorkbook(file,
+                    new[]
+                    {
                         new SharedStringItem(new Text("Hello world")),
                         new SharedStringItem(new Text("Hallo Welt")),
-                        new SharedStringItem(new Run(new RunProperties(new Bold()), new Text("Save")), new Run(new Text(" the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })));
-                    var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData(
-                        new Row(SharedString("A1", 0), SharedString("B1", 1), new Cell { CellReference = "C1", DataType = CellValues.InlineString, InlineString = new InlineString(new Text("Check the greeting")) }) { RowIndex = 1 },
-                        new Row(SharedString("A2", 2)) { RowIndex = 2 }));
-                    workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
-                }
-                // The user puts the bilingual Excel type before the Excel type, which also takes any workbook.
-                var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
-                roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
-                roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
+                        new SharedStringItem(new Run(new RunProperties(new Bold()), new Text("Save")), new Run(new Text(" the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve }))
+                    },
+                    new Row(SharedString("A1", 0), SharedString("B1", 1), new Cell { CellReference = "C1", DataType = CellValues.InlineString, InlineString = new InlineString(new Text("Check the greeting")) }) { RowIndex = 1 },
+                    new Row(SharedString("A2", 2)) { RowIndex = 2 });
+                PutBilingualExcelFirst(roundTrip);
 
                 Assert.Equal("Bilingual Excel v 1.0.0.0", roundTrip.OfferedFileType(file));
 
@@ -66,26 +58,19 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             using (var roundTrip = new FilterRoundTrip())
             {
                 var file = roundTrip.Path("ones.xlsx");
-                using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-                {
-                    var workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    var bold = new Bold();
-                    bold.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("val", string.Empty, "1"));
-                    var color = new Color();
-                    color.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("auto", string.Empty, "1"));
-                    workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(
+                var bold = new Bold();
+                bold.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("val", string.Empty, "1"));
+                var color = new Color();
+                color.SetAttribute(new DocumentFormat.OpenXml.OpenXmlAttribute("auto", string.Empty, "1"));
+                CreateWorkbook(file,
+                    new[]
+                    {
                         new SharedStringItem(new Run(new RunProperties(bold), new Text("Save")), new Run(new Text(" the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })),
-                        new SharedStringItem(new Run(new RunProperties(color), new Text("Open the file"))));
-                    var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData(
-                        new Row(SharedString("A1", 0)) { RowIndex = 1 },
-                        new Row(SharedString("A2", 1)) { RowIndex = 2 }));
-                    workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
-                }
-                var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
-                roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
-                roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
+                        new SharedStringItem(new Run(new RunProperties(color), new Text("Open the file")))
+                    },
+                    new Row(SharedString("A1", 0)) { RowIndex = 1 },
+                    new Row(SharedString("A2", 1)) { RowIndex = 2 });
+                PutBilingualExcelFirst(roundTrip);
 
                 var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
                 var sources = units.SelectMany(unit => unit.SegmentPairs).Select(pair => pair.Source.ToString()).ToList();
@@ -102,19 +87,10 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             using (var roundTrip = new FilterRoundTrip())
             {
                 var file = roundTrip.Path("underline.xlsx");
-                using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
-                {
-                    var workbookPart = document.AddWorkbookPart();
-                    workbookPart.Workbook = new Workbook();
-                    workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(
-                        new SharedStringItem(new Run(new RunProperties(new Underline { Val = UnderlineValues.None }), new Text("not underlined")), new Run(new Text(" in the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })));
-                    var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
-                    worksheetPart.Worksheet = new Worksheet(new SheetData(new Row(SharedString("A1", 0)) { RowIndex = 1 }));
-                    workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
-                }
-                var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
-                roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
-                roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
+                CreateWorkbook(file,
+                    new[] { new SharedStringItem(new Run(new RunProperties(new Underline { Val = UnderlineValues.None }), new Text("not underlined")), new Run(new Text(" in the file") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve })) },
+                    new Row(SharedString("A1", 0)) { RowIndex = 1 });
+                PutBilingualExcelFirst(roundTrip);
 
                 var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
                 Assert.Equal("<cf underline=\"None\">not underlined</cf> in the file", units.SelectMany(unit => unit.SegmentPairs).Single().Source.ToString());
@@ -273,6 +249,28 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
             var stylesSettings = new Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Settings.NonTranslatableStylesSettings();
             stylesSettings.PopulateFromSettingsBundle(bundle, configuration);
             Assert.Equal(new[] { "Code" }, stylesSettings.NonTranslatableStyles);
+        }
+
+        /// <summary>A workbook of one sheet, "Strings", of the rows, whose cells refer to the shared strings.</summary>
+        static void CreateWorkbook(string file, SharedStringItem[] sharedStrings, params Row[] rows)
+        {
+            using (var document = SpreadsheetDocument.Create(file, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var workbookPart = document.AddWorkbookPart();
+                workbookPart.Workbook = new Workbook();
+                workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable(sharedStrings);
+                var worksheetPart = workbookPart.AddNewPart<WorksheetPart>();
+                worksheetPart.Worksheet = new Worksheet(new SheetData(rows));
+                workbookPart.Workbook.AppendChild(new Sheets(new Sheet { Id = workbookPart.GetIdOfPart(worksheetPart), SheetId = 1, Name = "Strings" }));
+            }
+        }
+
+        /// <summary>The user puts the bilingual Excel type before the Excel type, which also takes any workbook.</summary>
+        static void PutBilingualExcelFirst(FilterRoundTrip roundTrip)
+        {
+            var bilingualExcel = roundTrip.Manager.FileTypeDefinitions.Single(definition => definition.FileTypeInformation.FileTypeDefinitionId.Id == "Bilingual Excel v 1.0.0.0");
+            roundTrip.Manager.RemoveFileTypeDefinition(bilingualExcel);
+            roundTrip.Manager.InsertFileTypeDefinition(0, bilingualExcel);
         }
 
         static Cell SharedString(string reference, int index) =>
