@@ -255,14 +255,21 @@ namespace Garletor.ProjectApi.Implementation
             xmlServerConnectionProfile.Port = port;
             xmlServerConnectionProfile.UseSecureConnection = useSecureConnection;
 
-            // The default Guid is not set here, although the summary above says the only profile
-            // becomes the default.
+            // The only profile becomes the default, as the summary above says; that is set once
+            // the wrapper object exists.
             XmlServerListItem.ServerInfo.ServerConnectionProfiles.Add(xmlServerConnectionProfile);
             ApplicationImpl.Save();
 
             // Implementation object.
             ServerConnectionProfile serverConnectionProfile = Factory.CreateServerConnectionProfile(this, xmlServerConnectionProfile);
             _serverConnectionProfiles.Add(serverConnectionProfile);
+
+            if (_serverConnectionProfiles.Count == 1)
+            {
+                _defaultServerConnectionProfile = serverConnectionProfile;
+                XmlServerListItem.ServerInfo.DefaultServerConnectionProfileGuid = serverConnectionProfile.Guid;
+                ApplicationImpl.Save();
+            }
 
             return serverConnectionProfile;
         }
