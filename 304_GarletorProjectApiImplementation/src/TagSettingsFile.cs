@@ -44,9 +44,8 @@ namespace Garletor.ProjectApi.Implementation
 		{
 			if (_tagSettingsFileTypeInformation.IsEmbedded)
 			{
-				// For embedded settings the content is reloaded from AbsoluteFilePath, and
-				// filePath is not read in this branch.
-				using (StreamReader sr = File.OpenText(_tagSettingsFileTypeInformation.AbsoluteFilePath))
+				// For embedded settings the content is loaded from the uploaded file at filePath.
+				using (StreamReader sr = File.OpenText(filePath))
 				{
 					string content = sr.ReadToEnd();
 					_tagSettingsFileTypeInformation.Content = content;
