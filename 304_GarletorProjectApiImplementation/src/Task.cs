@@ -335,11 +335,11 @@ namespace Garletor.ProjectApi.Implementation
             Xml.TaskParameter param = new Xml.TaskParameter();
             param.Name = name;
             param.Value = value;
+            // The cached list is built before the XML changes, so the new parameter is listed once.
+            List<TaskParameter> taskParameters = TaskParameterList;
             _xmlTask.Parameters.Add(param);
             TaskParameter taskParameter = Factory.CreateTaskParameter(this, param);
-            // Reading TaskParameterList here may build the cached list from the XML that already
-            // contains the new parameter. If that happens, the parameter is listed twice.
-            TaskParameterList.Add(taskParameter);
+            taskParameters.Add(taskParameter);
             return taskParameter;
         }
 
@@ -370,10 +370,22 @@ namespace Garletor.ProjectApi.Implementation
             {
                 if (taskParameter.Name == name)
                 {
-                    // Only the cached list is changed. The XML parameter stays, so it comes back
-                    // after a reload and still blocks AddParameter from adding the same name.
+                    // Both the cached list and the XML parameter are removed.
                     // Breaking out right after Remove avoids changing the list while it is being
                     // enumerated.
+                    Xml.TaskParameter xmlToRemove = null;
+                    foreach (Xml.TaskParameter xmlParameter in _xmlTask.Parameters)
+                    {
+                        if (xmlParameter.Name == name)
+                        {
+                            xmlToRemove = xmlParameter;
+                            break;
+                        }
+                    }
+                    if (xmlToRemove != null)
+                    {
+                        _xmlTask.Parameters.Remove(xmlToRemove);
+                    }
                     TaskParameterList.Remove(taskParameter);
                     break;
                 }
@@ -397,14 +409,15 @@ namespace Garletor.ProjectApi.Implementation
         }
 
         /// <summary>
-        /// Invalid counts as not started. Every known status other than Invalid counts as started.
-        /// Any status not listed, such as one parsed from Created, throws ProjectApiException.
+        /// Invalid and Created count as not started. Every other known status counts as started.
+        /// Any status not listed throws ProjectApiException.
         /// </summary>
         internal static bool IsTaskStarted(TaskStatus taskStatus)
         {
             switch (taskStatus)
             {
                 case TaskStatus.Invalid:
+                case TaskStatus.Created:
                     return false;
                 case TaskStatus.Assigned:
                 case TaskStatus.Started:
