@@ -269,12 +269,17 @@ namespace Garletor.ProjectApi.Implementation
 
 		private TermbaseRepository OpenRemoteRepository()
         {
+			return OpenRemoteRepository(DefaultProfile);
+		}
+
+		private TermbaseRepository OpenRemoteRepository(IServerConnectionProfile profile)
+        {
 			Drarovex.Interop.MTTMO2.Application appLayer = 
 				new Drarovex.Interop.MTTMO2.ApplicationClass();
 			TermbaseRepository repository = appLayer.ServerRepository;  
-			repository.Location = DefaultProfile.Server;
+			repository.Location = profile.Server;
 			// EmbeddedTMServer profiles connect over Owin and all other types over DCOM.
-			repository.Protocol = (DefaultProfile.Type == ServerType.EmbeddedTMServer)
+			repository.Protocol = (profile.Type == ServerType.EmbeddedTMServer)
                                       ? MtCommunicationType.mtctDefaultOwin
                                       : MtCommunicationType.mtctDefaultDcom;
 			// Credentials is read through the default profile; with no default profile,
@@ -292,7 +297,8 @@ namespace Garletor.ProjectApi.Implementation
 			TermbaseRepository repository = null;
 			try
 			{
-				repository = OpenRemoteRepository();
+				// With no profile passed, the current (default) profile is tested.
+				repository = OpenRemoteRepository(profile ?? DefaultProfile);
 				return repository.IsConnected;
 			}
 			catch 
