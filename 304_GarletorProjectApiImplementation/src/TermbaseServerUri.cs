@@ -19,14 +19,14 @@ namespace Garletor.ProjectApi.Implementation
             switch (scheme)
             {
                 case "tcp":
-                    // Only the host is kept; port, path and user info are dropped, so an exchange
-                    // URI does not survive a round trip through Create.
+                    // Only the host is kept; port, path and user info are dropped, since these
+                    // servers store a bare host name.
                     server = uri.Host;
                     termbaseServerType = ServerType.LegacyTermbaseServer;
                     break;
                 case "http":
                 case "https":
-                    server = uri.Host;
+                    server = uri.AbsoluteUri;
                     termbaseServerType = ServerType.TermbaseExchangeServer;
                     break;
                 default:
