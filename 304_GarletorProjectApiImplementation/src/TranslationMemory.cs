@@ -594,7 +594,7 @@ namespace Garletor.ProjectApi.Implementation
         /// <param name="targetLanguage">The target language.</param>
         internal void RemovePhysicalTranslationMemoriesForTargetLanguage(Language targetLanguage)
         {
-            // Only the object list is changed here; the matching Xml entries are not removed.
+            // The object list and the matching Xml entries are both changed here.
             int i = 0;
 
             while (i < PhysicalTranslationMemories.Count)
@@ -604,6 +604,7 @@ namespace Garletor.ProjectApi.Implementation
                 if (PhysicalTranslationMemories[i].TargetLanguage.Equals(targetLanguage))
                 {
                     PhysicalTranslationMemories[i].SetParentTranslationMemory(null);
+                    XmlTranslationMemory.PhysicalTranslationMemories.Remove(PhysicalTranslationMemories[i].XmlPhysicalTranslationMemory);
                     PhysicalTranslationMemories.RemoveAt(i);
                 }
                 else
