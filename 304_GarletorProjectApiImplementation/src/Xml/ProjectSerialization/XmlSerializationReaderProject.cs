@@ -518,7 +518,7 @@ namespace Garletor.ProjectApi.Implementation.Xml.ProjectSerialization {
 
 		/// <summary>
 		/// Builds a Project from the current element. When isNullable is true, an xsi:nil element
-		/// yields null. When checkType is true, any xsi:type must name id2_Item in namespace
+		/// yields null. When checkType is true, any xsi:type must name id1_Project in namespace
 		/// id2_Item or an exception is thrown. Attributes are read first, then child elements,
 		/// which are matched in a fixed order by the state machine below.
 		/// </summary>
@@ -530,9 +530,9 @@ namespace Garletor.ProjectApi.Implementation.Xml.ProjectSerialization {
 			}
 			if (checkType) {
 				if (!(xsiType == null)) {
-					// The check needs both the type name and its namespace to equal id2_Item. A
-					// derived or foreign xsi:type is rejected, not mapped.
-					if (((object)(xsiType.Name) != (object)this.id2_Item) 
+					// The check needs the type name to equal id1_Project and its namespace to equal
+					// id2_Item. A derived or foreign xsi:type is rejected, not mapped.
+					if (((object)(xsiType.Name) != (object)this.id1_Project) 
 								|| ((object)(xsiType.Namespace) != (object)this.id2_Item)) {
 						throw CreateUnknownTypeException(xsiType);
 					}
