@@ -233,6 +233,7 @@ namespace Garletor.ProjectApi.Implementation.Xml {
         public TranslationMemoryServer Copy() {
             TranslationMemoryServer clone = new TranslationMemoryServer();
             clone.Guid = Guid;
+            clone.ExternalId = ExternalId;
             clone.Name = Name;
             clone.DefaultServerConnectionProfileGuid = DefaultServerConnectionProfileGuid;
             foreach (ServerConnectionProfile scp in ServerConnectionProfiles)
