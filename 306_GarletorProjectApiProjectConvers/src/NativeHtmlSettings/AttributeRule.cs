@@ -158,10 +158,10 @@ namespace Garletor.ProjectApi.ProjectConversion.NativeHtmlSettings
         /// <returns>A hash code for the current System.Object.</returns>
         public override int GetHashCode()
         {
-            // The hash uses the case-sensitive string hash while Equals ignores case, so "href"
-            // and "HREF" compare equal but can produce different hash codes in hashed collections.
+            // The hash ignores case like Equals does, so "href" and "HREF" produce the same hash
+            // code in hashed collections.
             return
-                (name != null ? name.GetHashCode() : 0)
+                (name != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(name) : 0)
                 ^ isTranslatable.GetHashCode();
         }
 
@@ -295,7 +295,7 @@ namespace Garletor.ProjectApi.ProjectConversion.NativeHtmlSettings
             if (settingsGroup.ContainsSetting(settingName)) {
                 settingsGroup.GetSetting<T>(settingName).Value = settingValue;
             }
-            else if (!settingValue.Equals(defaultValue)) {
+            else if (!object.Equals(settingValue, defaultValue)) {
                 settingsGroup.GetSetting<T>(settingName).Value = settingValue;
             }
         }
