@@ -250,7 +250,7 @@ namespace Garletor.ProjectApi.ProjectConversion.NativeHtmlSettings
                 attributeHash ^= attr.GetHashCode();   
             }
 
-            return Enabled.GetHashCode() ^ (Xpath != null ? Xpath.GetHashCode() ^ 0 : 0) ^ TagType.GetHashCode() ^ ContentType.GetHashCode() ^ Protection.GetHashCode() ^ attributeHash;
+            return Enabled.GetHashCode() ^ (Xpath != null ? StringComparer.InvariantCultureIgnoreCase.GetHashCode(Xpath) ^ 0 : 0) ^ TagType.GetHashCode() ^ ContentType.GetHashCode() ^ Protection.GetHashCode() ^ attributeHash;
         }
 
         #region ICloneable Members
