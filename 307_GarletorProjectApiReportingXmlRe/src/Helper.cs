@@ -214,7 +214,7 @@ namespace Garletor.ProjectApi.Reporting.XmlReporting
 				{
 					if (sb.Length > 0)
 					{
-						converted.Append(HttpUtility.HtmlEncode(sb.ToString()));
+						converted.Append(EncodeHighChars(sb.ToString()));
 						sb.Remove(0, sb.Length);
 					}
 					
@@ -224,9 +224,27 @@ namespace Garletor.ProjectApi.Reporting.XmlReporting
 			// Flushes a run that ends the string.
 			if (sb.Length > 0)
 			{
-				converted.Append(HttpUtility.HtmlEncode(sb.ToString()));
+				converted.Append(EncodeHighChars(sb.ToString()));
 			}
 			return converted.ToString();
+		}
+
+		private static string EncodeHighChars(string s)
+		{
+			StringBuilder encoded = new StringBuilder(s.Length * 8);
+			for (int i = 0; i < s.Length; i++)
+			{
+				if (char.IsHighSurrogate(s, i) && i + 1 < s.Length && char.IsLowSurrogate(s, i + 1))
+				{
+					encoded.Append("&#").Append(char.ConvertToUtf32(s, i)).Append(';');
+					i++;
+				}
+				else
+				{
+					encoded.Append("&#").Append((int)s[i]).Append(';');
+				}
+			}
+			return encoded.ToString();
 		}
 
 		public static string DataToString(byte[] data)
