@@ -42,8 +42,25 @@ namespace Garletor.SpellChecking.Hunspell
         public bool IsAvailable
         {
             // Reading SpellCheckerManager creates the manager on first use, so this check can do
-            // the full dictionary load and throw if the standard dictionary directory is missing.
-            get { return SpellCheckerManager != null; }
+            // the full dictionary load; a missing standard dictionary directory or config file
+            // makes it return false and records the failure message.
+            get
+            {
+                try
+                {
+                    return SpellCheckerManager != null;
+                }
+                catch (SpellCheckerException ex)
+                {
+                    InitialisationFailureMessage = ex.Message;
+                    return false;
+                }
+                catch (IOException ex)
+                {
+                    InitialisationFailureMessage = ex.Message;
+                    return false;
+                }
+            }
         }
 
         public string InitialisationFailureMessage { get; private set; }
