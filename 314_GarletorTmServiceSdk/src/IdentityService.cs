@@ -101,11 +101,11 @@ namespace Garletor.TmService.Sdk
         {
             // The token stays null whenever the method returns false.
             token = null;
-            var identity = identities.FirstOrDefault(i => i.Server == server && i.UserName.Equals(userName, StringComparison.OrdinalIgnoreCase) && i.ExpiryTime.ToUniversalTime() > DateTime.UtcNow);
+            var identity = identities.FirstOrDefault(i => i.Server == server && (i.UserName?.Equals(userName, StringComparison.OrdinalIgnoreCase) ?? false) && i.ExpiryTime.ToUniversalTime() > DateTime.UtcNow);
             if (identity == null)
             {
                 // remove expired identities for this service and user
-                identities.RemoveAll(i => i.Server == server && i.UserName.Equals(userName, StringComparison.OrdinalIgnoreCase));
+                identities.RemoveAll(i => i.Server == server && (i.UserName?.Equals(userName, StringComparison.OrdinalIgnoreCase) ?? false));
                 return false;
             }
 
