@@ -92,6 +92,20 @@ namespace Garletor.Language.Tests
 		}
 
 		[Fact]
+		public void AMemorysMetadataKeepsAnIntegerBeyondThe32BitRange()
+		{
+			Guid id = Guid.NewGuid();
+			using (TestHttpServer service = new TestHttpServer(call => call.Path == "/authentication/api/token" ? (200, Token)
+				: call.Path == "/api/tm-service/v1/tms/" + id ? (200, "{\"Name\":\"tm\",\"Metadata\":{\"IsProjectTm\":false,\"CreatedAt\":1700000000000}}")
+				: (404, "")))
+			{
+				TmServiceRestClient client = new TmServiceRestClient(new Uri(service.BaseUrl), "erin", "pw", new ClientSettings { Location = ServiceLocation.OnPremise });
+				TranslationMemory tm = client.GetTranslationMemory(id);
+				Assert.Equal(1700000000000L, tm.Metadata.Single(m => m.Key == "CreatedAt").Value);
+			}
+		}
+
+		[Fact]
 		public void AServerErrorThrowsAndACloudUserSendsItsSessionHeader()
 		{
 			using (TestHttpServer service = new TestHttpServer(call => call.Path == "/gw-identity-web/login" ? (200, "{\"Token\":\"sid-9\"}") : (500, "")))

@@ -34,7 +34,7 @@ namespace Garletor.TmService.Sdk.Model
             {
                // JToken.FromObject uses its own default serializer, so the settings of the
                // serializer passed in do not apply to item values.
-               o.Add(item.Key, JToken.FromObject(item.Value));
+               o.Add(item.Key, item.Value == null ? JValue.CreateNull() : JToken.FromObject(item.Value));
             }
             serializer.Serialize(writer, o);
         }
@@ -46,8 +46,8 @@ namespace Garletor.TmService.Sdk.Model
             var target = new List<RestMetadataItem>();
             foreach (var p in item)
             {
-               // Chooses the CLR type from the token kind: integers are read as int and decimals
-               // as float.
+               // Chooses the CLR type from the token kind: integers are read as long and decimals
+               // as double.
                var type = GetType(p.Value.Type);
                target.Add(new RestMetadataItem
                {
@@ -81,11 +81,11 @@ namespace Garletor.TmService.Sdk.Model
                 case JTokenType.Date:
                     return typeof(DateTime);
                 case JTokenType.Float:
-                    return typeof(float);
+                    return typeof(double);
                 case JTokenType.Guid:
                     return typeof(Guid);
                 case JTokenType.Integer:
-                    return typeof(int);
+                    return typeof(long);
                 case JTokenType.String:
                     return typeof(String);
                 case JTokenType.TimeSpan:
