@@ -71,7 +71,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				// formatting groups, each with id 1.
 				coreFile.Skeleton.FormattingGroups = new CoreSkeleton.SkeletonCollection<CoreSkeleton.FormattingGroup>(tagPairDefinitions.Select(tpd => new CoreSkeleton.FormattingGroup(tpd.FormattingGroupId)).ToList());
 			}
-			coreFile.Skeleton.TagPairDefinitions = new CoreSkeleton.SkeletonCollection<CoreSkeleton.TagPairDefinition>(tagPairDefinitions);
+			if (tagPairDefinitions != null) coreFile.Skeleton.TagPairDefinitions = new CoreSkeleton.SkeletonCollection<CoreSkeleton.TagPairDefinition>(tagPairDefinitions);
 
 			// Placeholder definitions copy only the id, display text and tag content.
 			var placeholderTagDefinitions = liteDocument.File.Skeleton.PlaceholderTagDefinitions?.Select(ptd => new CoreSkeleton.PlaceholderTagDefinition(ptd.Id)
@@ -146,7 +146,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				// with id 1.
 				liteFile.Skeleton.FormattingGroups = new LiteSkeleton.SkeletonCollection<LiteModel.FormattingGroup>(tagPairDefinitions.Select(tpd => new LiteModel.FormattingGroup(tpd.FormattingGroupId)).ToList());
 			}
-			liteFile.Skeleton.TagPairDefinitions = new LiteSkeleton.SkeletonCollection<LiteSkeleton.TagPairDefinition>(tagPairDefinitions);
+			if (tagPairDefinitions != null) liteFile.Skeleton.TagPairDefinitions = new LiteSkeleton.SkeletonCollection<LiteSkeleton.TagPairDefinition>(tagPairDefinitions);
 
 			var placeholderTagDefinitions = coreFile.Skeleton.PlaceholderTagDefinitions?.Select(ptd => new LiteSkeleton.PlaceholderTagDefinition(ptd.Id)
 			{
