@@ -65,7 +65,10 @@ namespace Garletor.TranslationResourcesApi.TB
         /// </summary>
         public bool RemoveTerminologyProvider(Uri uri)
         {
-            return _terminologyProviders.Remove(uri.ToString());
+            lock (_lockObject)
+            {
+                return _terminologyProviders.Remove(uri.ToString());
+            }
         }
 
         private ITerminologyProviderFactory GetTerminologyProviderFactory(Uri uri)
