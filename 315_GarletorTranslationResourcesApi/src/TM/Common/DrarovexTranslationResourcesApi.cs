@@ -661,10 +661,8 @@ namespace Garletor.TranslationResourcesApi.TB.Search
         {
             unchecked
             {
-                // Hashes the same members as the id-based branch of Equals, leaving Text out.
-                var hashCode = SourceIndexString != null ? SourceIndexString.GetHashCode() : 0;
-                hashCode = (hashCode * 397) ^ Id.GetHashCode();
-                hashCode = (hashCode * 397) ^ (Termbase != null ? Termbase.GetHashCode() : 0);
+                // Hashes only Text, the one member that both branches of Equals compare.
+                var hashCode = Text != null ? Text.GetHashCode() : 0;
                 return hashCode;
             }
         }
