@@ -9,8 +9,10 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Conditions
     {
         protected override bool GetValue()
         {
-            // No null checks on the view part here, unlike the registration code below.
-            return base.GetValue() && ActiveAlignmentSession.ViewPartReference.AlignmentEditorViewPart.AlignmentEditModeActive;
+            // Same null checks on the view part as the registration code below.
+            return base.GetValue() && ActiveAlignmentSession.ViewPartReference != null &&
+                ActiveAlignmentSession.ViewPartReference.AlignmentEditorViewPart != null &&
+                ActiveAlignmentSession.ViewPartReference.AlignmentEditorViewPart.AlignmentEditModeActive;
         }
 
         /// <summary>
