@@ -262,9 +262,9 @@ namespace Garletor.TranslationStudio.Api.Common
             double progress = 0;
             foreach (var tl in project.TargetLanguages)
             {
-                // Assumes every translatable target file has confirmation statistics, unlike the
+                // Files without confirmation statistics count as zero progress, like the
                 // file-level getters.
-                progress += project.GetTranslatableFiles(tl).Sum(f => f.ConfirmationStatistics.PercentCompleteBySegments);
+                progress += project.GetTranslatableFiles(tl).Sum(f => f.ConfirmationStatistics == null ? 0 : f.ConfirmationStatistics.PercentCompleteBySegments);
             }
 
             var total = project.GetTranslatableFiles(project.SourceLanguage).Count();
