@@ -171,17 +171,17 @@ namespace Garletor.TranslationStudio.Api.Common
         }
 
         /// <summary>
-        /// Returns -1 when the pattern does not match. Note that int.Parse throws on an empty digit
-        /// group, for example when a tag reads "&lt;x".
+        /// Returns -1 when the pattern does not match or the digit group is empty, for example
+        /// when a tag reads "&lt;x".
         /// </summary>
         private static int GetTagIndex(string tagText, bool isStart)
         {
             var pattern = isStart ? startPattern : endPattern;
 
             var match = pattern.Match(tagText);
-            if (match.Success)
+            if (match.Success && int.TryParse(match.Groups[1].Value, out var index))
             {
-                return int.Parse(match.Groups[1].Value);
+                return index;
             }
             return -1;
         }
