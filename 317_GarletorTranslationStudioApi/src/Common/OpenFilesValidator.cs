@@ -31,12 +31,12 @@ namespace Garletor.TranslationStudio.Api.Common
             // check that there is at least one activity not completed on the translatable file
             if (project.IsLCProject)
             {
-                // If TaskFileHistory is null, this sequence is null and the Any call below throws.
+                // If TaskFileHistory is null, this sequence is null and the file cannot be opened.
                 var isReadyToOpen = tFile.TaskFileHistory?
                                          .Where(t => CanOpenCloudTask(t))
                                          .Select(t => t.Task as IManualTask);
 
-                if (!isReadyToOpen.Any())
+                if (isReadyToOpen == null || !isReadyToOpen.Any())
                     return false;
             }
 
