@@ -10,6 +10,10 @@ namespace Garletor.TranslationStudio.Api.Editor.Conditions
         public ActiveDocumentViewCondition(IEditorService editorService)
             : base(editorService)
         {
+            // A view already active when the condition is made is tracked from the start, like a
+            // later one.
+            _activeDocumentView = ActiveView;
+            OnActiveDocumentViewChanged(null, _activeDocumentView);
         }
 
         /// <summary>
