@@ -56,9 +56,8 @@ namespace Garletor.TranslationStudio.Api.Editor.Conditions
 
 		protected override bool GetValue()
 		{
-			// Relies on the base check; when it is false, short-circuiting keeps ActiveView from
-			// being dereferenced while null.
-			return base.GetValue() && ActiveView.HasActiveSegment;
+			// Short-circuiting keeps ActiveView from being dereferenced while null.
+			return base.GetValue() && ActiveView != null && ActiveView.HasActiveSegment;
 		}
 
 		public void ClearActiveSegmentBeforeApplyingTranslation()
