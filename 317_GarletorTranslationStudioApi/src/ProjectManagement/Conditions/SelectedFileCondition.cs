@@ -41,6 +41,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
             if (e.ViewId.Equals("FilesView"))
             {
                 // subscribe to the FilesListSelectedFilesChangedEvent to set the selected files from the file list view
+                _filesViewSelectedEvent?.Dispose();
                 _filesViewSelectedEvent = _eventAggregator.GetEvent<FilesListSelectedFilesChangedEvent>()
                     .Subscribe(OnFileListSelectedFilesChanged);
 
@@ -49,8 +50,9 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
             }
             else if (e.ViewId.Equals("ManagerView"))
             {
-                // Each activation adds a new subscription without disposing the earlier one for
-                // the same view, so repeated activations stack handlers.
+                // Each activation disposes the earlier subscription for the same view before
+                // adding a new one.
+                _managerViewSelectedEvent?.Dispose();
                 _managerViewSelectedEvent = _eventAggregator.GetEvent<SelectedFilesChangedEvent>()
                     .Subscribe(OnManagerViewSelectedFilesChanged);
 
