@@ -89,8 +89,8 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
         private void ProjectManagementServiceService_CurrentProjectChanged(object sender, EventArgs e)
         {
             // The constructor stores the given service, so this branch runs only when it was
-            // passed as null, and then Projects would fail.
-            if (_projectsViewService == null)
+            // passed in, since Projects would fail without it.
+            if (_projectsViewService != null)
             {
                 UpdateValue();
             }
