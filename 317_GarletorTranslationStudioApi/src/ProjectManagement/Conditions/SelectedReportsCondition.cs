@@ -55,10 +55,10 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
 				_reportsViewService.SelectedReportsChanged -= _reportsViewService_SelectedReportsChanged;
 			}
 
-			var view = ServiceContext.Window.ActiveView.View;
+			var view = ServiceContext.Window.ActiveView?.View;
 			// TryGetService writes the out field directly, so on failure the else branch clears it
 			// to null again.
-			if (ServiceContext.Window.CheckActiveView("ReportsView") && view.ViewSite.ServiceContext.TryGetService<IReportsViewService>(out _reportsViewService))
+			if (view != null && ServiceContext.Window.CheckActiveView("ReportsView") && view.ViewSite.ServiceContext.TryGetService<IReportsViewService>(out _reportsViewService))
 			{
 				_reportsViewService.SelectedReportsChanged += _reportsViewService_SelectedReportsChanged;
 			}
