@@ -81,9 +81,12 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Extensions
         {
             if (project.IsLCProject)
             {
-                // ToDictionary throws if two users give the same shortened id or if a UserId is
-                // null.
-                return project.GetProjectUsers().ToDictionary(s => GetDocumentFormatUserId(s.UserId), s => s.FullName);
+                // Users with a null UserId are skipped; if two users give the same shortened id,
+                // the first one is kept.
+                return project.GetProjectUsers()
+                    .Where(s => s.UserId != null)
+                    .GroupBy(s => GetDocumentFormatUserId(s.UserId))
+                    .ToDictionary(g => g.Key, g => g.First().FullName);
             }
 
             return new Dictionary<string, string>();
