@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest
     public override bool OnNext()
     {
       var validator = new GenerateAutoSuggestDictionaryWizardDataValidator(new DirectoryWrapper());
-      if (validator.AreSourceLanguageAndTargetLanguageValid(_generateAutoSuggestDictionaryOptionsControl.SelectedSourceLanguage, _generateAutoSuggestDictionaryOptionsControl.SelectedTargetLanguage, out var message))
+      if (!validator.AreSourceLanguageAndTargetLanguageValid(_generateAutoSuggestDictionaryOptionsControl.SelectedSourceLanguage, _generateAutoSuggestDictionaryOptionsControl.SelectedTargetLanguage, out var message))
       {
         Site.Wizard.ShowMessageService.ShowInformation(message);
         return false;
