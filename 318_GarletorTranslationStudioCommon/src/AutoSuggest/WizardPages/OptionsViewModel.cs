@@ -198,13 +198,19 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest.WizardPages
         }
 
         /// <summary>
-        /// First() requires at least one selected language on each side; Submit checks this through
-        /// the validator before calling Save.
+        /// A side with no selected language keeps its previous value in the shared data; Submit checks
+        /// the selections through the validator before calling Save.
         /// </summary>
         private void Save()
         {
-            _model.SourceLanguage = new Language(new CultureInfo(SelectedSourceLanguages.First().IsoCode));
-            _model.TargetLanguage = new Language(new CultureInfo(SelectedTargetLanguages.First().IsoCode));
+            if (SelectedSourceLanguages?.Any() == true)
+            {
+                _model.SourceLanguage = new Language(new CultureInfo(SelectedSourceLanguages.First().IsoCode));
+            }
+            if (SelectedTargetLanguages?.Any() == true)
+            {
+                _model.TargetLanguage = new Language(new CultureInfo(SelectedTargetLanguages.First().IsoCode));
+            }
             _model.Filter = Filter;
         }
 
