@@ -26,6 +26,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
         public BatchProcessingWizardDataAdapter(IProject project, ITranslatableFile[] files) : this(project)
         {
             _files = files;
+            AutoUpdateSelectedFiles();
         }
 
         #region IWizardData implementation
