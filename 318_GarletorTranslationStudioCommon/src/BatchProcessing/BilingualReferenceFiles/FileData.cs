@@ -82,7 +82,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFi
 							bilingualFileMapItem.BilingualFile,
 							ref filterTargetLanguage))
                         {
-                            Project.AddBilingualReferenceFile(bilingualFileMapItem.BilingualFile, translatableFile, bilingualFileMapItem.TargetLanguage, false);
+                            Project.AddBilingualReferenceFile(bilingualFileMapItem.BilingualFile, translatableFile, filterTargetLanguage, false);
                             OnBilingualFileAdded(bilingualFileMapItem.BilingualFile);
                         }
                     }
