@@ -327,7 +327,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFi
 				return _workFiles.Cast<IProjectFile>().ToList();
 			}
 
-			IEnumerable<ITranslatableFile> files = _workFiles.Where(file => Equals(file.Language, targetLanguage));
+			IEnumerable<ITranslatableFile> files = _workFiles.Where(file => file.IsSource || Equals(file.Language, targetLanguage));
 
 			return files.Where(file => file.IsSource).Select(file => file.SourceLanguageFile).Cast<IProjectFile>()
 			.Union(files.Where(file => !file.IsSource).Cast<IProjectFile>()).ToList();
@@ -389,7 +389,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFi
 
 		private void UpdateBilingualCounts()
 		{
-			foreach (Folder folder in RootFolders)
+			foreach (Folder folder in _rootFolders ?? RootFolders)
 			{
 				int with = 0;
 				int total = 0;
