@@ -170,7 +170,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFi
 
         /// <summary>
         /// Runs the request as a job and picks one summary: one failure alone gives a message box,
-        /// several failures give the errors dialog, and full success gives a count.
+        /// any other failures give the errors dialog, and full success gives a count.
         /// </summary>
         private void AddFiles(AbstractAddBilingualFilesJobRequest request, bool showSingleFileOkMessage)
         {
@@ -202,13 +202,13 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.BilingualReferenceFi
                         return;
                     }
 
-                    // One bad file with another added falls to the last branch, which reports only
-                    // the added count.
+                    // One bad file with another added goes to the errors dialog with the partial
+                    // count.
                     if (request.AddedFiles.Count == 0 && request.BadFiles.Count == 1)
                     {
                         _messageService.ShowInformation(string.Format(StringResources.PerfectMatch_AddFiles_FailedWithException, request.BadFiles[0].ErrorMessage));
                     }
-                    else if (request.BadFiles.Count > 1)
+                    else if (request.BadFiles.Count > 0)
                     {
                         using (var errorsDialog = new FileErrorsDialog())
                         {
