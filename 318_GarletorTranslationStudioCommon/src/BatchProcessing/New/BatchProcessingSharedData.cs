@@ -35,7 +35,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         /// With explicit files every one must be a Translation file; in project mode one
         /// Translation file among the source-language files is enough.
         /// </summary>
-        public bool AllowInitialSplitTask => _files != null
+        public bool AllowInitialSplitTask => _files != null && _files.Any()
            ? _files.All(tf => tf.TaskFileType == TaskFileType.Bilingual)
            : Project.GetTranslatableFiles(Project.SourceLanguage)
                .FirstOrDefault(tf => tf.TaskFileType == TaskFileType.Bilingual) != null;
