@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         private readonly IProjectServerCommuteClientFactory _projectServerCommuteClientFactory;
         /// <summary>
         /// Written by the before-task step and read by the after-task step, so CreateJob must run
-        /// them in that order. The value carries over between calls on the same instance.
+        /// them in that order. The value is reset at the start of each call.
         /// </summary>
         private IProjectFile[] _filesCheckedOut;
 
@@ -45,8 +45,8 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         {
             var result = new List<IJobRequest>();
 
-            // When not connected, _filesCheckedOut keeps whatever an earlier CreateJob call
-            // stored.
+            // When not connected, _filesCheckedOut stays empty so nothing is checked in.
+            _filesCheckedOut = null;
             if (model.Project.IsPublished && model.SuccessFullyConnectedAndLoggedOn)
             {
                 // Get all translatable files that should be checked out, source + target + child...
