@@ -221,10 +221,10 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
                 return;
             }
 
-            // selectedTemplate must not be null on this branch, since its Id is read.
+            // selectedTemplate may be null on this branch; then no sequence matches by Id.
             SelectedSequence = selectCustom && _customTaskSequenceItem != null
                 ? _customTaskSequenceItem
-                : TaskSequences.FirstOrDefault(ts => ts.Id.Equals(selectedTemplate.Id));
+                : TaskSequences.FirstOrDefault(ts => selectedTemplate != null && ts.Id.Equals(selectedTemplate.Id));
 
             // If nothing matches, for example the selected sequence was deleted in the manage
             // dialog, selection falls back to the first entry.
