@@ -105,8 +105,9 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         public override bool Submit()
         {
             // The second condition makes the first redundant: this blocks only when no mapping
-            // exists and at least one file is selected, so a partial mapping passes.
-            if (Settings.ExternalReviewMappingItems.Value.Count < _model.SelectedTranslatableFiles.Length && Settings.ExternalReviewMappingItems.Value.Count == 0)
+            // exists and the whole project (no selection) or at least one file is offered, so a
+            // partial mapping passes.
+            if ((_model.SelectedTranslatableFiles == null || Settings.ExternalReviewMappingItems.Value.Count < _model.SelectedTranslatableFiles.Length) && Settings.ExternalReviewMappingItems.Value.Count == 0)
             {
                 _messageService.ShowError(StringResources.BatchProcessingWizard_ExternalReviewWizardPage_Project_NoBilingualFilesSelected);
                 return false;
