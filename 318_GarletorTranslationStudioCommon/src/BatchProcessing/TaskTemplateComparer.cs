@@ -21,7 +21,11 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             {
                 return -1;
             }
-            return 1;
+            if (IsBefore(y, x))
+            {
+                return 1;
+            }
+            return 0;
         }
 
         private static bool IsBefore(ITaskTemplate t1, ITaskTemplate t2)
@@ -29,30 +33,30 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             // first examine the supported file types
             System.Array.Sort(t1.SupportedFileTypes);
             System.Array.Sort(t2.SupportedFileTypes);
-            // Returns true if any supported type of t1 is below any of t2, so two templates can
-            // each come before the other and the order is not consistent.
-            foreach (var fileType1 in t1.SupportedFileTypes)
+            // The sorted supported types are compared element by element, so the order is consistent.
+            int order = CompareFileTypes(t1.SupportedFileTypes, t2.SupportedFileTypes);
+            if (order != 0)
             {
-                foreach (var fileType2 in t2.SupportedFileTypes)
-                {
-                    if (IsBefore(fileType1, fileType2))
-                    {
-                        return true;
-                    }
-                }
+                return order < 0;
             }
             // then examine the file type that is generated
-            foreach (var fileType1 in GetGeneratedFileTypes(t1))
+            return CompareFileTypes(GetGeneratedFileTypes(t1), GetGeneratedFileTypes(t2)) < 0;
+        }
+
+        private static int CompareFileTypes(TaskFileType[] a, TaskFileType[] b)
+        {
+            for (int i = 0; i < a.Length && i < b.Length; i++)
             {
-                foreach (var fileType2 in GetGeneratedFileTypes(t2))
+                if (IsBefore(a[i], b[i]))
                 {
-                    if (IsBefore(fileType1, fileType2))
-                    {
-                        return true;
-                    }
+                    return -1;
+                }
+                if (IsBefore(b[i], a[i]))
+                {
+                    return 1;
                 }
             }
-            return false;
+            return a.Length.CompareTo(b.Length);
         }
 
         private static bool IsBefore(TaskFileType t1, TaskFileType t2)
