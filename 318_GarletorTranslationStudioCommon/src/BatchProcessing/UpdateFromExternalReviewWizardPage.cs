@@ -55,7 +55,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 			{
 				// Blocks moving on only when nothing at all is mapped; a partial mapping with at
 				// least one item is accepted.
-				if (viewModel.Settings.ExternalReviewMappingItems.Value.Count < Site.Data.SelectedTranslatableFiles.Length && viewModel.Settings.ExternalReviewMappingItems.Value.Count == 0)
+				if ((Site.Data.SelectedTranslatableFiles == null || viewModel.Settings.ExternalReviewMappingItems.Value.Count < Site.Data.SelectedTranslatableFiles.Length) && viewModel.Settings.ExternalReviewMappingItems.Value.Count == 0)
 				{
 					GlobalServices.MessageService.ShowError(StringResources.BatchProcessingWizard_ExternalReviewWizardPage_Project_NoBilingualFilesSelected);
 					return false;
