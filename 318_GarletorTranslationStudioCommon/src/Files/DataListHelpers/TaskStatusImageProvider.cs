@@ -19,7 +19,7 @@ namespace Garletor.TranslationStudio.Common.Files.DataListHelpers
 			{
 				image = FailedImage;
 			}
-			else if (taskFile.IsFailed || task.Result.HasErrors)
+			else if (taskFile.IsFailed)
 			{
 				image = FailedImage;
 			}
