@@ -192,5 +192,41 @@ namespace Garletor.TranslationStudio.Tests
 			messages.Verify(m => m.ShowError(Garletor.TranslationStudio.Common.StringResources.PerfectMatch_AddFilesUsingMapFile_NoProjectFilesFound), Times.Once());
 			System.IO.Directory.Delete(folderPath, true);
 		}
+
+		/// <summary>
+		/// A cloud project's file on disk with no local settings stored for it (as after the project is opened anew) and the
+		/// cloud's metadata: the handler makes the local settings from the cloud's with the file's checksum, finds them alike
+		/// and keeps the local file.
+		/// </summary>
+		[Fact]
+		public void ACloudFileOnDiskWithoutLocalSettingsKeepsItsLocalCopy()
+		{
+			var path = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(path, "<xliff />");
+			var project = new Mock<IProject>();
+			project.Setup(p => p.Guid).Returns(Guid.NewGuid());
+			project.Setup(p => p.IsLCProject).Returns(true);
+			project.Setup(p => p.Settings).Returns(Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle());
+			var file = File("", "a.docx.sdlxliff", German, false);
+			file.Setup(f => f.Project).Returns(project.Object);
+			file.As<IProjectFile>().Setup(f => f.LocalFilePath).Returns(path);
+			file.Setup(f => f.LatestRevision).Returns(Mock.Of<IFileRevision>(r => r.LocalFilePath == path));
+			var metadata = Mock.Of<Garletor.TranslationStudio.Common.Files.Interfaces.ICloudFileMetadata>(m =>
+				m.Id == file.Object.Guid && m.Version == 2 && m.Origin == "MideLix" && m.TimeStamp == "2026-01-02T00:00:00.000Z");
+			var handler = new FileVersionsHandler(
+				Mock.Of<Garletor.BestMatchServiceStudioIntegration.Common.ILanguageCloudService>(s => s.IsLoggedIn()),
+				Mock.Of<IStudioBFFService>(),
+				Mock.Of<IProjectsProvider>(p => p.GetProject(project.Object.Guid) == project.Object),
+				Mock.Of<Garletor.TranslationStudio.Common.Files.Interfaces.ICloudMetadataProvider>(c => c.GetMetaData(project.Object.Guid, file.Object.Guid) == metadata),
+				Mock.Of<Garletor.TranslationStudio.Api.Editor.IEditorService>(),
+				Mock.Of<Garletor.Desktop.Platform.Services.IMessageService>(),
+				Microsoft.Extensions.Logging.Abstractions.NullLogger.Instance,
+				new Garletor.Desktop.Platform.Implementation.SystemIO.FileWrapper(),
+				Mock.Of<Garletor.Desktop.Platform.INetworkConnectivity>(n => n.Status == Garletor.Desktop.Platform.ConnectivityStatus.OnLine));
+
+			Assert.False(handler.Handle(file.Object));
+			Assert.Equal(2, new Garletor.TranslationStudio.Common.FilesMetadataHelper().GetLocalFileSettings(project.Object, file.Object.Guid).Version);
+			System.IO.File.Delete(path);
+		}
 	}
 }
