@@ -230,7 +230,7 @@ namespace Garletor.TranslationStudio.Common.Files
 				}
 
 				// Only completed tasks are sent, though the question counted every task.
-				var revertCompletedTasksResult = await project.ExecuteOperationAsync("RevertTaskInLanguageCloudOperation", new object[] { _studioBFFService, tasks.Where(t => t.IsComplete).ToArray() });
+				var revertCompletedTasksResult = await project.ExecuteOperationAsync("RevertTaskInLanguageCloudOperation", new object[] { _studioBFFService, tasks.Where(t => t is not null && t.IsComplete).ToArray() });
 
 				if (revertCompletedTasksResult.IsSuccesful)
 				{
