@@ -1,3 +1,4 @@
+using System;
 using Garletor.Desktop.Platform.Implementation.Notifications.Events;
 using Garletor.Desktop.Platform.Implementation.Notifications.Model;
 using Garletor.Desktop.Platform.Services;
@@ -16,9 +17,8 @@ namespace Garletor.TranslationStudio.Common.Files
         public UnauthorizedFileAccessNotification(UnauthorizedFileAccessException unauthorizedFileAccessException)
         {
             var file = unauthorizedFileAccessException.File;
-            // Reading Guid here throws when File is null, even though the title below guards
-            // against a null file.
-            var notificationId = file.Guid;
+            // When File is null a fresh id is used, matching the null guard in the title below.
+            var notificationId = file?.Guid ?? Guid.NewGuid();
 
             _notification = new Notifications
             {
