@@ -180,8 +180,9 @@ namespace Garletor.TranslationStudio.Common.FindAndReplace
 					findCombo.SelectedIndex = 0;
 				}
 			}
-			else if (!string.IsNullOrEmpty(prepopulateSearchString) && !findCombo.Items.Contains(prepopulateSearchString))
+			else if (!string.IsNullOrEmpty(prepopulateSearchString))
 			{
+				findCombo.Items.Remove(prepopulateSearchString);
 				findCombo.Items.Insert(0, prepopulateSearchString);
 				findCombo.SelectedIndex = 0;
 			}
