@@ -86,8 +86,8 @@ public class Metric : IMetric, IEquatable<IMetric>
         return o != null && Equals((IMetric)o);
     }
     /// <summary>
-    /// This hash is case-sensitive while Equals ignores case, so "Minor" and "minor" compare equal
-    /// yet may hash differently in a dictionary or set.
+    /// This hash ignores case under the current culture, as Equals does, so "Minor" and "minor"
+    /// compare equal and hash alike in a dictionary or set.
     /// </summary>
     public override int GetHashCode()
     {
@@ -95,7 +95,7 @@ public class Metric : IMetric, IEquatable<IMetric>
         {
             return 0;
         }
-        return Value.GetHashCode();
+        return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Value);
     }
 }
 }
