@@ -22,7 +22,7 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
             nameof(IsMandatory),
             typeof(Visibility),
             typeof(CustomLanguagesView),
-            new PropertyMetadata(null));
+            new PropertyMetadata(Visibility.Collapsed));
 
         private readonly IEventAggregator _eventAggregator;
 
