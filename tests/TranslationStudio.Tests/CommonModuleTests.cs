@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -10,14 +12,20 @@ using Garletor.BestMatchServiceStudioIntegration.Common;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.Events;
+using Garletor.Desktop.Platform.Implementation.Services;
 using Garletor.Desktop.Platform.Services;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Platform.Interfaces.Licensing;
+using Garletor.Platform.UI.FlagsControls;
+using Garletor.Platform.UI.FlagsControls.SelectAware;
 using Garletor.ProjectApi;
 using Garletor.ProjectApi.Implementation;
 using Garletor.TranslationStudio.Api.Common;
 using Garletor.TranslationStudio.Api.TranslationMemory;
 using Garletor.TranslationStudio.Common;
+using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Model;
 using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Service;
+using Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.ViewModel;
 using Garletor.TranslationStudio.Common.Settings;
 using Garletor.TranslationStudio.Common.Tasks;
 using Garletor.TranslationStudio.Common.TranslationProvider;
@@ -271,6 +279,21 @@ namespace Garletor.TranslationStudio.Tests
 			Assert.Single(items, item => item.IsoCode == "fr-FR");
 			Assert.Equal(0, german.Group.Order);
 			Assert.Contains(items, item => item.IsoCode == "ja-JP" && item.Group.Order == 1);
+		}
+
+		[Fact]
+		public void LanguagesPickerLiftsTheLicenceCapWhenATargetIsDeselectedBeforeASourceIsChosen()
+		{
+			var recent = new RecentlyUsedLanguages(string.Empty);
+			var picker = new CustomLanguagesViewModel(Mock.Of<IStudioLicense>(l => l.MaxTargetLanguages == 1), recent,
+				new SelectableSupportedFlagsList(recent), new EventAggregator());
+			picker.SelectedItems = picker.Items.Where(item => item.IsoCode == "de-DE").ToList();
+			picker.OnSelectedItemsChanged();
+			Assert.Contains(picker.Items, item => !item.IsEnabled);
+
+			picker.SelectedItems = new List<LanguageItem>();
+			picker.OnSelectedItemsChanged();
+			Assert.All(picker.Items, item => Assert.True(item.IsEnabled));
 		}
 	}
 }

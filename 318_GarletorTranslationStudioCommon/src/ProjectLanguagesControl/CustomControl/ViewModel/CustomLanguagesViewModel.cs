@@ -201,10 +201,17 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
             }
 
             // More than one disabled item means the cap lock is still on after a deselection;
-            // re-enabling all but the source lifts it. Throws if no source language is selected.
+            // re-enabling all but the source lifts it. With no source selected, all are re-enabled.
             if (Items.Where(i => !i.IsEnabled).ToList().Count > 1)
             {
-                DisableSourceFlag(SelectedSourceLanguage.IsoCode);
+                if (SelectedSourceLanguage == null)
+                {
+                    Items.ToList().ForEach(i => i.IsEnabled = true);
+                }
+                else
+                {
+                    DisableSourceFlag(SelectedSourceLanguage.IsoCode);
+                }
             }
         }
 
