@@ -119,6 +119,7 @@ namespace Garletor.TranslationStudio.Common.ProjectOperations
             }
 
             var listOfExportTasks = response.Items.ToList();
+            var retriesLeft = monitorRetryCount;
             var downloadTasks = new Dictionary<string, Task>();
 
             try
@@ -147,9 +148,9 @@ namespace Garletor.TranslationStudio.Common.ProjectOperations
                     if (listOfExportTasks.Count > 0)
                     {
                         // Post-decrement with a limit of 100 allows 101 polls, about 300 seconds
-                        // of waiting at 3000 ms each. The counter is an instance field that is
-                        // never reset, so later runs on the same instance get fewer retries.
-                        if (monitorRetryCount-- == 0)
+                        // of waiting at 3000 ms each. The counter is a local copy of the limit,
+                        // so every run on the same instance gets the full number of retries.
+                        if (retriesLeft-- == 0)
                         {
                             throw new Exception(StringResources.GenerateTargetFilesTimeout);
                         }
