@@ -298,9 +298,9 @@ namespace Garletor.TranslationStudio.Common.Projects
 
 			foreach (var targetLanguage in project.TargetLanguages)
 			{
-				// Each file must have non-null ConfirmationStatistics here, because this sum has
-				// no null check, unlike the single-file progress getters.
-				totalProgress += project.GetTranslatableFiles(targetLanguage).Sum(f => f.ConfirmationStatistics.PercentCompleteBySegments);
+				// Files without ConfirmationStatistics count as 0 percent, like the single-file
+				// progress getters.
+				totalProgress += project.GetTranslatableFiles(targetLanguage).Sum(f => f.ConfirmationStatistics?.PercentCompleteBySegments ?? 0);
 			}
 
 			// The divisor counts files in the source language and assumes each target language
