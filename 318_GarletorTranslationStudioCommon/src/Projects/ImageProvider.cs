@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -52,6 +53,7 @@ namespace Garletor.TranslationStudio.Common.Projects
         readonly Icon _languageCloudLocalProject = new Icon(ImageResources.Cloud_Local_Project, IconScaledSize);
         readonly Icon _languageCloudInCloudProject = new Icon(ImageResources.Cloud_InCloud_Project, IconScaledSize);
         readonly Icon _disabledProject = new Icon(ImageResources.Cloud_NeedsMigration_Project, IconScaledSize);
+        readonly Dictionary<string, Icon> _previewIcons = new Dictionary<string, Icon>(StringComparer.OrdinalIgnoreCase);
         /// <summary>
         /// The field initializers above read this size. Static initialization finishes before any
         /// instance is built, so it is already set when they run.
@@ -85,10 +87,10 @@ namespace Garletor.TranslationStudio.Common.Projects
             else if (projectListItem1.ProjectType == ProjectType.LocalPreview &&
                      !string.IsNullOrWhiteSpace(projectListItem1.Project.IconPath))
             {
-                // A preview project's own icon file is loaded for every request and is not among
-                // the fields freed in Dispose. A missing file falls back to the normal icon.
+                // A preview project's own icon file is loaded once per path and kept until
+                // Dispose. A missing file falls back to the normal icon.
                 icon = File.Exists(projectListItem1.Project.IconPath)
-                    ? new Icon(projectListItem1.Project.IconPath, 16, 16)
+                    ? GetPreviewIcon(projectListItem1.Project.IconPath)
                     : _normalProjectIcon;
             }
             else if (projectListItem1.ProjectType == ProjectType.Cloud)
@@ -137,6 +139,16 @@ namespace Garletor.TranslationStudio.Common.Projects
             return chosenIcon;
         }
 
+        private Icon GetPreviewIcon(string iconPath)
+        {
+            if (!_previewIcons.TryGetValue(iconPath, out var previewIcon))
+            {
+                previewIcon = new Icon(iconPath, 16, 16);
+                _previewIcons[iconPath] = previewIcon;
+            }
+            return previewIcon;
+        }
+
         private static bool HasPublishingFailed(PublicationStatus publicationStatus)
         {
             return publicationStatus == PublicationStatus.PublicationError
@@ -166,6 +178,9 @@ namespace Garletor.TranslationStudio.Common.Projects
             _publishedIcon?.Dispose();
             _publishFailedIcon?.Dispose();
             _publishingIcon?.Dispose();
+            foreach (var previewIcon in _previewIcons.Values)
+                previewIcon.Dispose();
+            _previewIcons.Clear();
             // All owned icons are released here. Icons handed out by GetImage become unusable
             // after this call.
             GC.SuppressFinalize(this);
