@@ -57,6 +57,32 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        [Fact]
+        public void FindNextFindsTextWithBracesAsWritten()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die rote Lampe leuchtet.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segments = document.TargetSegments.ToList();
+                view.ActivateSegment(segments[1], true, false);
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "Page {1} of 2");
+
+                // A numbered placeholder is plain text to the find tab, not a regex quantifier.
+                view.ActivateSegment(segments[0], true, false);
+                window.ActionService.GetAction("Find").Execute();
+                var dialog = (FindAndReplaceDialog)FindAndReplaceActionHandler.DialogForm;
+                dialog.ShowFindControl();
+                Child<ComboBox>(dialog.FindControl, "findCombo").Text = "{1}";
+                dialog.FindControl.FindNext();
+                var selection = new ContentRange(view.TargetEditControl.Selection);
+                selection.Normalize();
+                Assert.Equal("{1}", FilterFrameworkUtilities.GetTextFromRange(selection));
+                dialog.Close();
+            });
+        }
+
         private static T Child<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
         {
             return (T)parent.Controls.Find(name, true).Single();

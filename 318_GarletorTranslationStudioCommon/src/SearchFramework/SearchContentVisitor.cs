@@ -151,7 +151,7 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
         {
             // Escapes regex metacharacters so that plain text matches literally. For example "a.b"
             // becomes "a\.b".
-            criterion = System.Text.RegularExpressions.Regex.Replace(criterion, @"([\.\?\*\+\^\$\[\]\(\)\|\\])", @"\$1");
+            criterion = System.Text.RegularExpressions.Regex.Replace(criterion, @"([\.\?\*\+\^\$\[\]\(\)\{\}\|\\])", @"\$1");
             return this.FindRegex(criterion, properties);
         }
 
@@ -159,7 +159,7 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
         {
             // Leaves ? and * unescaped so they can become wildcards. "a*b?" turns into "a.*?b."
             // with a lazy star, so the shortest match is taken.
-            criterion = System.Text.RegularExpressions.Regex.Replace(criterion, @"([\.\+\^\$\[\]\(\)\|\\])", @"\$1");
+            criterion = System.Text.RegularExpressions.Regex.Replace(criterion, @"([\.\+\^\$\[\]\(\)\{\}\|\\])", @"\$1");
             criterion = criterion.Replace('?', '.');
             criterion = criterion.Replace("*", ".*?");
             return this.FindRegex(criterion, properties);
@@ -316,7 +316,7 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
                             else
                             {
                                 // Any other sibling is skipped until a content node is found. If
-                                // none follows, upto stays null and the method returns null.
+                                // none follows, upto is set at the end of the text node.
                                 while (nextSibling != null && !(nextSibling is IAbstractContentNode))
                                 {
                                     nextSibling = nextSibling.NextSibling;
@@ -329,8 +329,8 @@ namespace Garletor.TranslationStudio.Common.SearchFramework
                         if (nextContent != null)
                         {
                             upto = new Garletor.DesktopEditor.EditorApi.Position(nextContent);
+                            break;
                         }
-                        break;
                     }
                     upto = new Garletor.DesktopEditor.EditorApi.Position(textNode, endIndex - currentIndex);
                     break;
