@@ -114,6 +114,8 @@ namespace Garletor.TranslationStudio.Common.Settings
 
         public override void SaveToSettingsBundle(ISettingsBundle settingsBundle)
         {
+            base.SaveToSettingsBundle(settingsBundle);
+
             var settingsGroup = settingsBundle.GetSettingsGroup(SettingsGroup);
 
          // These writes use the same keys the load reads, so the two lists must change together.
