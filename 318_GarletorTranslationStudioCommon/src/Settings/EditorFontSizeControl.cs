@@ -27,19 +27,22 @@ namespace Garletor.TranslationStudio.Common.Settings
 			set { _adaptFontSizesCheckBox.Visible = value; }
 		}
 
+		private bool _showMaximumFontSizeSettings = true;
+
 		[Browsable(true)]
 		[DefaultValue(true)]
 		public bool ShowMaximumFontSizeSettings
 		{
-			// Visible also reads false while any parent is hidden. So this getter, and the check
-			// in ValidateInput, report false whenever the control is not on screen.
-			get { return _maximumSourceFontSizeLabel.Visible; }
+			// The requested value is kept in a field, because Visible also reads false while any
+			// parent is hidden.
+			get { return _showMaximumFontSizeSettings; }
 			set
 			{
 				// With the maximum boxes hidden, the minimum labels are reworded as plain
 				// font-size labels.
 				_minimumSourceFontSizeLabel.Text = value ? StringResources.EditorFontSizeControl_Source_MinimumSourceFontSize : StringResources.EditorFontSizeControl_Source_SourceFontSize;
 				_minimumTargetFontSizeLabel.Text = value ? StringResources.EditorFontSizeControl_Target_MinimumTargetFontSize : StringResources.EditorFontSizeControl_Target_TargetFontSize;
+				_showMaximumFontSizeSettings = value;
 				_maximumSourceFontSizeLabel.Visible = value;
 				_maximumSourceFontSizeComboBox.Visible = value;
 				_maximumTargetFontSizeLabel.Visible = value;
