@@ -110,7 +110,7 @@ namespace Garletor.TranslationStudio.Common.TQE
 
 			if (_tqeProjectSettings == null) return;
 
-			var uiSystems = _tqeProjectSettings.GroupUISystemsByColor();
+			var uiSystems = _tqeProjectSettings.UISystems?.Values.SelectMany(s => s) ?? Enumerable.Empty<ColorCategory>();
 			
 			foreach (var uiSystem in uiSystems)
 			{
