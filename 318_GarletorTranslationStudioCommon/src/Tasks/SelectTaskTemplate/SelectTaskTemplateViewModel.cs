@@ -156,7 +156,7 @@ namespace Garletor.TranslationStudio.Common.Tasks.SelectTaskTemplate
 
 		private void SetSelectedTaskSequence(bool selectCustom, ITaskTemplate selectedTemplate)
 		{
-			if (IsCustomComplexTask(selectedTemplate, out IComplexTaskTemplate complexTemplate))
+			if (_customTaskSequenceItem != null && IsCustomComplexTask(selectedTemplate, out IComplexTaskTemplate complexTemplate))
 			{
 				// Any other sequence is chosen by Id, with the first entry as the fallback.
 				_customTaskSequenceItem.SelectSubtasksFor(complexTemplate);
@@ -166,7 +166,7 @@ namespace Garletor.TranslationStudio.Common.Tasks.SelectTaskTemplate
 			{
 				SelectedSequence = selectCustom && _customTaskSequenceItem != null
 					? _customTaskSequenceItem
-					: TaskSequences.FirstOrDefault(ts => ts.Id.Equals(selectedTemplate.Id));
+					: TaskSequences.FirstOrDefault(ts => ts.Id.Equals(selectedTemplate?.Id));
 				if (SelectedSequence == null && TaskSequences.Any())
 				{
 					SelectedSequence = TaskSequences.FirstOrDefault();
