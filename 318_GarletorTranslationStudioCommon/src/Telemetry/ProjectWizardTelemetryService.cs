@@ -157,8 +157,8 @@ namespace Garletor.TranslationStudio.Common.Telemetry
 			var fileTypesString = string.Empty;
 			var size = fileSizes.Sum();
 			// Integer division truncates, e.g. 1000 bytes over 3 files gives 333; an empty file
-			// list divides by zero and throws.
-			var averageSize = ((int)size / projectFiles.Length).ToString();
+			// list gives 0.
+			var averageSize = (projectFiles.Length == 0 ? 0 : (int)size / projectFiles.Length).ToString();
 
 			var combinedFilesCount = combinedFiles.Count();
 			if (combinedFilesCount > 0)
