@@ -36,7 +36,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		private void ultraGrid_InitializeRow(object sender, InitializeRowEventArgs e)
 		{
 			// Rows whose source differs from SourceLanguage are made read-only and get a tooltip;
-			// enabled rows are left as they are.
+			// enabled rows have the tooltip cleared and their cells made editable again.
 			if (!IsEnabled(e.Row))
 			{
 				e.Row.ToolTipText = StringResources.AddLanguageDirectionsGridControl_CannotAddLanguagePair_ToolTip;
@@ -44,6 +44,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 				foreach (UltraGridCell cell in e.Row.Cells)
 				{
 					cell.Activation = Activation.NoEdit;
+				}
+			}
+			else
+			{
+				e.Row.ToolTipText = string.Empty;
+
+				foreach (UltraGridCell cell in e.Row.Cells)
+				{
+					cell.Activation = Activation.AllowEdit;
 				}
 			}
 		}
