@@ -52,12 +52,13 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
         try
         {
           // Reading the description checks that the opened file is a valid template; if it throws,
-          // only an error message is shown.
+          // an error message is shown and null is returned.
           string des = lrTemplateMngObject?.LanguageResourcesTemplate.Description;
         }
         catch (Exception)
         {
           messageService.ShowError(StringResources.OpenLanguageResourceGroup_InvalidFile);
+          return null;
         }
 
         // May be null when the service returned no group object.
