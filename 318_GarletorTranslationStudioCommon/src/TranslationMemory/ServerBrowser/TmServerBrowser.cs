@@ -187,6 +187,10 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser
             // cleared so the two cannot disagree.
             _serverObjectToSelect = toSelect;
             _selectedServerObject = null;
+            if (_dialog != null && !_dialog.IsDisposed)
+            {
+                _dialog.SelectedServerObject = toSelect;
+            }
             UpdateSelectedServerObjectTextBox();
             // No change event is raised here, only the text box and menu state are updated.
             EnableContextMenuItems();
