@@ -139,14 +139,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 				}
 
 				// A file-based memory whose file is gone returns null. Anything else is loaded
-				// again with refreshCache set to false.
-				if (FileBasedTranslationMemory.IsFileBasedTranslationMemory(translationProviderItem.Uri) &&
-				    !FileBasedTranslationMemoryUtils.DoesTranslationMemoryExist(translationProviderItem.Uri))
+				// again once with refreshCache set to true.
+				if (refreshCache ||
+				    (FileBasedTranslationMemory.IsFileBasedTranslationMemory(translationProviderItem.Uri) &&
+				    !FileBasedTranslationMemoryUtils.DoesTranslationMemoryExist(translationProviderItem.Uri)))
 				{
 					return null;
 				}
 
-				return GetTranslationProvider(translationProviderItem, getDisabledProvider, false);
+				return GetTranslationProvider(translationProviderItem, getDisabledProvider, true);
 			}
 			catch (Exception ex)
 			{
