@@ -21,6 +21,8 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 	public class ProviderHelper : IProviderHelper
 	{
 		private readonly IProjectProvidersObject _projectProvidersObject;
+		[ThreadStatic]
+		private static bool _retryingAfterMissingFile;
 
 		public ProviderHelper(IProjectProvidersObject projectProvidersObject)
 		{
@@ -73,6 +75,10 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
             }
             catch (System.IO.FileNotFoundException)
             {
+                if (_retryingAfterMissingFile)
+                {
+                    return null;
+                }
                 // Verify that the external resource actually still exist. Things like term bases and
                 // fuzzy indexes can go missing.
                 if (_projectProvidersObject.ServerEvents != null)
@@ -94,7 +100,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                     return null;
                 }
                 // The external resource issue has been resolved. Try again.
-                return GetTranslationProvider(translationProviderItem, getDisabledProvider, false);
+                _retryingAfterMissingFile = true;
+                try
+                {
+                    return GetTranslationProvider(translationProviderItem, getDisabledProvider, false);
+                }
+                finally
+                {
+                    _retryingAfterMissingFile = false;
+                }
             }
             catch (Exception e)
             {
