@@ -33,6 +33,8 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
         private readonly IDisposable _settingsOverridenChangedListener;
         private readonly ILogger _logger;
         private readonly IMessageService _messageService;
+        private readonly Dictionary<ProjectCascadeEntryItem, int> _removedEntryIndexes =
+            new Dictionary<ProjectCascadeEntryItem, int>();
 
         public ProvidersListViewModel(IProjectProvidersObject projectProvidersObject, ILogger logger,
             IMessageService messageService)
@@ -110,9 +112,11 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
             {
                 Set(() => LanguageDirection, value);
                 // Switching to a language direction shows that direction's cascade entries instead
-                // of the project's; with no cascade item this becomes null and LoadProviders would
-                // then fail.
-                CascadeEntryItems = value.CascadeItem?.CascadeEntryItems;
+                // of the project's, and null shows the project's again; with no cascade item an
+                // empty list is used.
+                CascadeEntryItems = value == null
+                    ? ProjectConfiguration.CascadeItem?.CascadeEntryItems ?? new List<ProjectCascadeEntryItem>()
+                    : value.CascadeItem?.CascadeEntryItems ?? new List<ProjectCascadeEntryItem>();
                 LoadProviders();
             }
         }
@@ -222,6 +226,11 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                 LoadSecondaryProviders(cascadeItem, providerModel, languageDirections);
             }
 
+            if (SelectedProviders?.Count > 0)
+            {
+                SelectedProviders = new ObservableCollection<ProviderModel>();
+            }
+
             UpdateSettingsOverridenValues();
         }
 
@@ -327,9 +336,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                 }
 
                 ProvidersListModels.Remove(provider);
+                var index = CascadeEntryItems.IndexOf(cascadeItem);
                 CascadeEntryItems.Remove(cascadeItem);
-                // Recorded against the current list so Cancel can put the entry back.
-                RemovedCascadeEntryItems.Value.Add((CascadeEntryItems, cascadeItem));
+                // Recorded against the current list and position so Cancel can put the entry back;
+                // an entry added since the last save only drops its add record.
+                if (!AddedCascadeEntryItems.Value.Remove((CascadeEntryItems, cascadeItem)))
+                {
+                    RemovedCascadeEntryItems.Value.Add((CascadeEntryItems, cascadeItem));
+                    _removedEntryIndexes[cascadeItem] = index;
+                }
             }
 
             if (!ProvidersListModels.Any())
@@ -400,12 +415,21 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 
         private void CancelRemovals(IList<(IList<ProjectCascadeEntryItem> Entries, ProjectCascadeEntryItem ProjectCascadeEntryItem)> entries)
         {
-            foreach (var t in entries)
+            foreach (var t in entries.Reverse())
             {
-                t.Entries.Add(t.ProjectCascadeEntryItem);
+                if (_removedEntryIndexes.TryGetValue(t.ProjectCascadeEntryItem, out var index) &&
+                    index >= 0 && index <= t.Entries.Count)
+                {
+                    t.Entries.Insert(index, t.ProjectCascadeEntryItem);
+                }
+                else
+                {
+                    t.Entries.Add(t.ProjectCascadeEntryItem);
+                }
             }
 
             entries.Clear();
+            _removedEntryIndexes.Clear();
         }
 
         private void AddProvidersHandler(AddProvidersEvent e)
