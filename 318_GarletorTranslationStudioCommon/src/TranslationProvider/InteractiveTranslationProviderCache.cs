@@ -78,11 +78,15 @@ namespace Garletor.TranslationStudio.Common.TranslationProvider
                     else if (e is SecurityAccessDeniedException)
                     {
                         // Clears stored server credentials and retries. For a provider that is not
-                        // server-based this branch retries with nothing changed.
+                        // server-based the error is rethrown.
                         if (ServerBasedTranslationMemory.IsServerBasedTranslationMemory(translationProviderUri))
                         {
                             var serverUri = TranslationMemoryUtilities.ExtractServerUri(translationProviderUri);
                             serverConnectionService.ClearServerUserCredentials(serverUri);
+                        }
+                        else
+                        {
+                            throw;
                         }
                     }
                     else
