@@ -122,11 +122,11 @@ namespace Garletor.TranslationStudio.Common
         }
 
         /// <summary>
-        /// Both undo and redo handlers report the same key regardless of mode.
+        /// Undo and redo handlers report separate keys that follow the mode.
         /// </summary>
         public override string Key
         {
-            get { return "Undo"; }
+            get { return (_mode == UndoBufferActionMode.Undo) ? "Undo" : "Redo"; }
         }
 
         #endregion
