@@ -31,6 +31,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.ViewModel
 
             _editorService = editorService;
             _editorService.ActiveDocumentChanged += ActiveDocumentChanged;
+            SubscribeToTranslatingSegment();
 
             _projectManagement = projectManagement;
             _projectManagement.CurrentProjectChanged += CurrentProjectChanged;
