@@ -104,12 +104,12 @@ namespace Garletor.TranslationStudio.Editor.Autopropagate
 
 		/// <summary>
 		/// The DependsUpon attributes are meant to refresh this value when either source property
-		/// changes. It is true only when propagation is on and the prompt option is Always.
+		/// changes. It is true only when propagation is on and the prompt option is ConditionsAreMet.
 		/// </summary>
 		[DependsUpon(nameof(PromptUserOption))]
 		[DependsUpon(nameof(AutopropagationEnabled))]
 		public bool IsPromptUserConditionalEnabled =>
-			AutopropagationEnabled && PromptUserOption == AutopropagatePromptUserOption.Always;
+			AutopropagationEnabled && PromptUserOption == AutopropagatePromptUserOption.ConditionsAreMet;
 
 		/// <summary>
 		/// Changes only the page values. Nothing reaches the settings object until SaveValues runs,
