@@ -91,8 +91,8 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 		private void OnBookmarkRepositorySave(object sender, EventArgs args)
 		{
 			// The repository's save lets this class put the stored LastWorkedOn types back after
-			// saving; any code that later searches by the in-memory types will no longer match
-			// these three until LoadLastBookmarks runs again.
+			// saving; RestoreInMemoryBookmarkTypes switches these three back before the next lookup
+			// by the in-memory types.
 			if (_lastSegmentAnywhereBookmark != null)
 			{
 				_lastSegmentAnywhereBookmark.BookmarkType = BookmarkType.LastWorkedOnSegmentAnywhere;
@@ -109,8 +109,25 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			}
 		}
 
+		private void RestoreInMemoryBookmarkTypes()
+		{
+			if (_lastSegmentAnywhereBookmark != null)
+			{
+				_lastSegmentAnywhereBookmark.BookmarkType = BookmarkType.LastSegmentAnywhere;
+			}
+			if (_lastSegmentInDocumentBookmark != null)
+			{
+				_lastSegmentInDocumentBookmark.BookmarkType = BookmarkType.LastSegmentInDocument;
+			}
+			if (_lastSegmentInProjectBookmark != null)
+			{
+				_lastSegmentInProjectBookmark.BookmarkType = BookmarkType.LastSegmentInProject;
+			}
+		}
+
 		private void OnProjectManagementServiceCurrentProjectChanged(object sender, EventArgs e)
 		{
+			RestoreInMemoryBookmarkTypes();
 			// Looks only among bookmarks already switched to the in-memory type. With no current
 			// project the Guid is null and only a bookmark whose ProjectId is also null can match.
 			_lastSegmentInProjectBookmark = _bookmarkRepository.Bookmarks.FirstOrDefault(b => b.BookmarkType == BookmarkType.LastSegmentInProject &&
@@ -159,6 +176,8 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 					oldView.ActiveSegmentChanged -= HandleCurrentDocumentActiveSegmentChanged;
 				}
 			}
+
+			RestoreInMemoryBookmarkTypes();
 
 			// The jump to the last segment happens only the first time a document is seen since it
 			// was last closed; switching back to a document already in the list keeps the user's
@@ -272,6 +291,8 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				_lastSegmentInProjectBookmark = null;
 				return;
 			}
+
+			RestoreInMemoryBookmarkTypes();
 
 			// Each lookup creates its bookmark only when none exists, so every project or document
 			// ends up with at most one bookmark of each type through this path.
