@@ -394,7 +394,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				case BookmarksFilter.AllOpenDocuments:
 					return b => _documents.Exists(d => FilesAreEqual(b.Files, GetProjectFiles(d)));
 				case BookmarksFilter.CurrentDocument:
-					return b => _editorService.ActiveDocument != null && FilesAreEqual(b.Files, GetProjectFiles(_editorService.ActiveDocument as ITranslatableDocument));
+					return b => _editorService.ActiveDocument is ITranslatableDocument activeDoc && FilesAreEqual(b.Files, GetProjectFiles(activeDoc));
 				case BookmarksFilter.CurrentProject:
 					return b => _projectManagementService.CurrentProject != null && b.ProjectId == _projectManagementService.CurrentProject.Guid;
 				default:
@@ -460,9 +460,12 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var doc = document as ITranslatableDocument;
 			// The document is registered before the jump and before the current document is
 			// updated, so the AllOpenDocuments filter already sees it.
-			_documents.Add(doc);
+			if (doc != null)
+			{
+				_documents.Add(doc);
+			}
 
-			if (_bookmarkRepository.Config.JumpToLatestSegmentWhenOpeningDocument)
+			if (doc != null && _bookmarkRepository.Config.JumpToLatestSegmentWhenOpeningDocument)
 			{
 				GotoLastSegment(doc);
 			}
