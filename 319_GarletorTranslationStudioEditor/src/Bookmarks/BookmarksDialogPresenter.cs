@@ -49,9 +49,9 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				var project = document.Descriptor.Project;
 				var files = document.Descriptor.TranslatableFiles;
 				// Any active view that is not side by side becomes null here, and the next line
-				// needs it to be non-null.
+				// returns early in that case.
 				var view = document.ActiveView as ISideBySideDocumentEditingView;
-				if (!view.HasActiveSegment)
+				if (view == null || !view.HasActiveSegment)
 				{
 					return;
 				}
