@@ -136,7 +136,6 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
             // Project-level last-segment bookmarks appear only for the current project. The filter
             // choice applies to manual bookmarks alone.
             var bookmarksToAdd = _bookmarkRepository.Bookmarks.Where(b =>
-                (b.BookmarkType != BookmarkType.LastSegmentInDocument) &&
                 ((b.BookmarkType != BookmarkType.LastSegmentInProject) ||
                  (project != null && projectId == b.ProjectId)) &&
                 ((b.BookmarkType != BookmarkType.LastSegmentInDocument) ||
