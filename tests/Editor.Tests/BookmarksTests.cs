@@ -57,6 +57,22 @@ namespace Garletor.DesktopEditor.Tests
             });
         }
 
+        [Fact]
+        public void TheBookmarksSortByAColumnThatHoldsNoValues()
+        {
+            // Twenty bookmarks without notes (more than a sort handles by insertion alone), sorted by the notes column as a
+            // click on its header sorts them.
+            var bookmarks = new SortableList<Bookmark> { Comparer = new BookmarksListComparer() };
+            for (var i = 1; i <= 20; i++)
+            {
+                bookmarks.Add(new Bookmark { BookmarkType = BookmarkType.Manual, SegmentNumber = i.ToString() });
+            }
+
+            ((System.ComponentModel.IBindingList)bookmarks).ApplySort(
+                System.ComponentModel.TypeDescriptor.GetProperties(typeof(Bookmark))[nameof(Bookmark.Text)], System.ComponentModel.ListSortDirection.Ascending);
+            Assert.Equal(20, bookmarks.Select(b => b.SegmentNumber).Distinct().Count());
+        }
+
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Controls(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
             int result;
             if (value1 == null)
             {
-                result = -1;
+                result = value2 == null ? 0 : -1;
             }
             else if (value2 == null)
             {
