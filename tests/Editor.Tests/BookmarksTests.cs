@@ -1,6 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Serialization;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.Services;
 using Garletor.ProjectAutomation.Core;
@@ -71,6 +75,40 @@ namespace Garletor.DesktopEditor.Tests
             ((System.ComponentModel.IBindingList)bookmarks).ApplySort(
                 System.ComponentModel.TypeDescriptor.GetProperties(typeof(Bookmark))[nameof(Bookmark.Text)], System.ComponentModel.ListSortDirection.Ascending);
             Assert.Equal(20, bookmarks.Select(b => b.SegmentNumber).Distinct().Count());
+        }
+
+        [Fact]
+        public void ABookmarksFileThatCouldNotBeReadIsKeptAtTheStop()
+        {
+            var stored = new BookmarksFile();
+            stored.Bookmarks.Add(new Bookmark { BookmarkType = BookmarkType.Manual, SegmentNumber = "2", Text = "Check the colour." });
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            using (var writer = XmlWriter.Create(path))
+            {
+                new XmlSerializer(typeof(BookmarksFile)).Serialize(writer, stored);
+            }
+            var content = File.ReadAllText(path);
+            try
+            {
+                // The program's repository, over this test's file instead of the one in the user's documents.
+                var events = new Garletor.Desktop.Platform.Implementation.Services.EventAggregator();
+                var type = typeof(IBookmarkRepository).Assembly.GetType("Garletor.TranslationStudio.Editor.Bookmarks.XmlBookmarkRepository", true);
+                var repository = (IBookmarkRepository)Activator.CreateInstance(type,
+                    Activator.CreateInstance(typeof(Microsoft.Extensions.Logging.Abstractions.NullLogger<>).MakeGenericType(type)), events);
+                type.GetField("_bookmarksFilePath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(repository, path);
+
+                // Another program holds the file while the bookmarks are read; at the stop the file is written no more.
+                using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    repository.Load();
+                }
+                events.Publish(new Garletor.Desktop.Platform.Events.OnApplicationStopEvent());
+                Assert.Equal(content, File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Controls(System.Windows.Forms.Control parent)

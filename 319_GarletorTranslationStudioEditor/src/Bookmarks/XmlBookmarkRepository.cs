@@ -21,6 +21,8 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 
 		private BookmarksFile _file;
 
+		private bool _loadFailed;
+
 		public event EventHandler RepositoryChanged;
 
 		public event EventHandler OnSave;
@@ -65,6 +67,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 		{
 			// A missing file, or one that fails to read, starts an empty BookmarksFile, so later
 			// adds still work.
+			_loadFailed = false;
 			if (File.Exists(_bookmarksFilePath))
 			{
 				try
@@ -78,6 +81,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				catch (Exception ex)
 				{
 					_log.LogError(ex, "Error loading bookmarks");
+					_loadFailed = true;
 
 					_file = new BookmarksFile();
 				}
@@ -110,6 +114,12 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				// exception from them is logged and the save is skipped.
 				OnSave?.Invoke(this, EventArgs.Empty);
 				
+				if (_loadFailed)
+				{
+					_log.LogWarning("Bookmarks file could not be read at load; the existing file is kept");
+					return;
+				}
+
 				var serializer = GetSerializer();
 				// XmlWriter.Create overwrites the file but does not create the folder, so a
 				// missing folder ends in the logged error.
