@@ -48,9 +48,8 @@ namespace Garletor.TranslationStudio.Editor.Comments.Actions
             _repository.SelectedCommentChanged += _repository_SelectedCommentChanged;
             _editorService.ActiveDocumentChanged += _editorService_ActiveDocumentChanged;
             eventAggregator.GetEvent<MarkupDisplayModeChangedEvent>().Subscribe((o) => { UpdateAction(); });
-            // The starting state only checks that the active document is translatable and has any
-            // comment; the full rule applies after the first update.
-            Enabled = (_editorService.ActiveDocument as ITranslatableDocument)?.Comments.Any() == true;
+            // The starting state applies the same rule as later updates.
+            UpdateAction();
         }
 
         void _repository_SelectedCommentChanged(object sender, System.EventArgs e) => UpdateAction();
