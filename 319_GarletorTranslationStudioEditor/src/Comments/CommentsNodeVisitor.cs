@@ -108,12 +108,16 @@ namespace Garletor.TranslationStudio.Editor.Comments
           }
           _commentId++;
           var comment = CommentFactory.CreateFileComment(node, _commentId, _isSource, _document);
-          // A file comment equal in creation date and text to one already listed is not added, yet
-          // its id and identity entry were already consumed, so later entries can shift out of
-          // step with _commentIdentities.
+          // A file comment equal in creation date and text to one already listed is not added; its
+          // id was already consumed, and its identity entry is dropped so _commentIdentities stays
+          // in step with _comments.
           if (_comments.All(c => !_comparer.Equals(c, comment)))
           {
             _comments.Add(comment);
+          }
+          else
+          {
+            _commentIdentities.RemoveAt(_commentIdentities.Count - 1);
           }
         }
       }
