@@ -55,13 +55,13 @@ namespace Garletor.TranslationStudio.Editor.Comments
             // If no level has this Id, FirstOrDefault yields null and the combo box shows no
             // selection instead of keeping the default from Init.
             SelectedItem = SeverityLevelItems.Where(item => item.Id == severity).FirstOrDefault();
+            DataContext = null;
+            DataContext = this;
         }
 
         void Init()
         {
             Icon = WindowIcon;
-            // The XAML binds to properties of the window itself.
-            DataContext = this;
 
             SeverityLevelItems = new List<SeverityLevel>()
             {
@@ -86,6 +86,8 @@ namespace Garletor.TranslationStudio.Editor.Comments
             };
             // Without a Setup call the dialog opens with the first level, Info, selected.
             SelectedItem = SeverityLevelItems.FirstOrDefault();
+            // The XAML binds to properties of the window itself.
+            DataContext = this;
         }
 
         private void ButtonHelp_Click(object sender, RoutedEventArgs e)
