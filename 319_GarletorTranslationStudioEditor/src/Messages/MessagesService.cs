@@ -272,7 +272,7 @@ namespace Garletor.TranslationStudio.Editor.Messages
             // and the segment id, joined by colons. For example, document "d1", paragraph "p7" and
             // segment "3" give "d1:p7:3". Add, remove and lookup must all build keys this way or
             // lookups will miss.
-            return $"{document.Descriptor.Id}:{paragraphId.Id}:{segmentId.Id}";
+            return $"{document?.Descriptor.Id}:{paragraphId.Id}:{segmentId.Id}";
         }
 
         public bool IsMessageIgnored(IMessage message)
