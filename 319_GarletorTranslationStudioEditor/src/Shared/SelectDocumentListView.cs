@@ -52,7 +52,7 @@ namespace Garletor.TranslationStudio.Editor.Shared
 			int selectedIndex = GetSelectedIndex();
 			int nextIndex = selectedIndex + 1;
 			if (nextIndex >= Items.Count)
-				nextIndex = 0;
+				nextIndex = Items.Count == 0 ? -1 : 0;
 			return nextIndex;
 		}
 
