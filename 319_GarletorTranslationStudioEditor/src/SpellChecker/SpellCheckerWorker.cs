@@ -120,6 +120,8 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
 
                 if (_pause)
                 {
+                    // Waits for the paused thread to leave its loop before clearing the flag.
+                    TerminateSpellCheckThread();
                     _pause = false;
 
                     // A new thread is created because the paused one has left its loop.
