@@ -198,7 +198,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 		{
 			// With no document, or a provider that has no cascades, the title falls back to the
 			// no-memory text. Otherwise the title is filled with the provider names.
-			Title = _activeDocument == null || !_activeDocument.EditorTranslationProvider.HasCascades
+			Title = _activeDocument == null || _activeDocument.EditorTranslationProvider?.HasCascades != true
 				? StringResources.FragmentMatchesViewPart_Title_NoTranslationMemory
 				: string.Format(StringResources.FragmentMatchesViewPart_Title, GetTranslationProviderNames(_activeDocument.EditorTranslationProvider));
 		}
