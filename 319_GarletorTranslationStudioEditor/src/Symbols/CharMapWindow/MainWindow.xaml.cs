@@ -72,7 +72,8 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 
 		/// <summary>
 		/// Adds one cell and wraps to a new row when left reaches the width. For example, a 300x270
-		/// canvas with 30-pixel cells gives (300+1)/30 = 10 per row and (270+1)/30 = 9 per column.
+		/// canvas with 30-pixel cells gives 300/30 = 10 per row and 270/30 = 9 per column, rounded
+		/// up when a partial cell remains.
 		/// </summary>
 		private void DrawSymbolBoxes(ref double left, ref double top)
 		{
@@ -86,8 +87,8 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 				left = 0;
 				top = top + symbolView.Height;
 			}
-			_symbolsPerRow = ((int)canvas.ActualWidth + 1) / (int)symbolView.Width;
-			_symbolsPerColumn = ((int)canvas.ActualHeight + 1) / (int)symbolView.Height;
+			_symbolsPerRow = (int)Math.Ceiling(canvas.ActualWidth / symbolView.Width);
+			_symbolsPerColumn = (int)Math.Ceiling(canvas.ActualHeight / symbolView.Height);
 		}
 
 		private void SetSelectedFont(FontFamily font)
@@ -169,7 +170,7 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 		{
 			// The scroll bar moves 0.1 per row. For example, 950 characters at 10 per row give 95
 			// * 0.1 - 0.9 = 8.6.
-			scroller.Maximum = (double)(_characterMapSubSet.Values.Count / _symbolsPerRow) * 0.1 - 0.9;
+			scroller.Maximum = Math.Ceiling((double)_characterMapSubSet.Values.Count / _symbolsPerRow) * 0.1 - 0.9;
 		}
 
 		/// <summary>
@@ -305,6 +306,7 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 			if (!selectingFont)
 			{
 				ComputeSubset();
+				scroller.Value = 0;
 				UpdateScroller();
 				i = 0;
 				item_index = 0;
