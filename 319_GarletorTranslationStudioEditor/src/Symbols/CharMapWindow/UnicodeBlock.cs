@@ -169,6 +169,8 @@ namespace Garletor.TranslationStudio.Editor.Symbols.CharMapWindow
 				else if (sortedChars[i] > All[index].To)
 				{
 					index++;
+					// Check the same code point again against the next block.
+					i--;
 				}
 
 				// Once the table is exhausted, code points beyond the last block are ignored.
