@@ -325,7 +325,7 @@ namespace Garletor.TranslationStudio.Editor.TQA.Controls
                             var changeableNode = (IChangeableNode)commentMarker;
                             // Inserting before element k+1 puts the marker right after the matched
                             // child.
-                            changeableNode.MoveTo(ism as IChangeableContainerNode, ism.ElementAt(k + 1) as IChangeableNode);
+                            changeableNode.MoveTo(ism as IChangeableContainerNode, ism.ElementAtOrDefault(k + 1) as IChangeableNode);
                             finalRange = new ContentRange(new Position(commentMarker));
                             foundMarker = true;
                             break;
@@ -371,6 +371,11 @@ namespace Garletor.TranslationStudio.Editor.TQA.Controls
                     // on a content node.
                     markupDataNode = needsEndNode ? container.EndNode : container.StartNode;
                 }
+            }
+
+            if (markupDataNode == null)
+            {
+                return null;
             }
 
             // The offset counts only on text nodes. Anywhere else the position is placed at the
