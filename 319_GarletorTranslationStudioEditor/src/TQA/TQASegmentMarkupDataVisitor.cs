@@ -117,6 +117,7 @@ namespace Garletor.TranslationStudio.Editor.TQA
         {
             // Identity check: an equal but distinct marker object does not count as referenced.
             var revisionIsReferenced = TQAAssociatedList.Any(a => (ReferenceEquals(a, revisionMarker)));
+            if (IgnoreMarkupData) return;
             IgnoreMarkupData = !revisionIsReferenced;
 
             if (!IgnoreMarkupData)
@@ -168,8 +169,8 @@ namespace Garletor.TranslationStudio.Editor.TQA
 
             VisitChildren(revisionMarker);
 
-            // Reset unconditionally, so nesting inside a revision does not carry over; an outer
-            // revision's ignore state ends at the first inner revision.
+            // Reached only when the flag was clear on entry, so clearing it restores the outer
+            // revision's state.
             IgnoreMarkupData = false;
         }
 
@@ -182,12 +183,15 @@ namespace Garletor.TranslationStudio.Editor.TQA
         {
             if (!IgnoreMarkupData)
             {
+                var wasTagPair = IsTagPair;
+                var outerContainer = TagPairContainer;
                 try
                 {
                     // Children go to TagPairContainer instead of SegmentOut, then move into the
-                    // rebuilt pair. The flag and container are shared, so a nested tag pair clears
-                    // the outer pair's collected children and resets the flag early.
+                    // rebuilt pair. Each pair gets its own container, and the outer state is
+                    // restored afterwards.
                     IsTagPair = true;
+                    TagPairContainer = new List<IAbstractMarkupData>();
                     VisitChildren(tagPair);
 
                     var start = (IStartTagProperties)tagPair.StartTagProperties.Clone();
@@ -197,14 +201,21 @@ namespace Garletor.TranslationStudio.Editor.TQA
                     // ToList takes a snapshot, so adding to tgPair cannot disturb the list being
                     // enumerated.
                     TagPairContainer.ToList().ForEach(a => tgPair.Add(a));
-                    SegmentOut.Add(tgPair);
+                    if (wasTagPair)
+                    {
+                        outerContainer.Add(tgPair);
+                    }
+                    else
+                    {
+                        SegmentOut.Add(tgPair);
+                    }
                 }
                 finally
                 {
                     // Runs even when building fails, so later content is never left routed into
-                    // the container.
-                    IsTagPair = false;
-                    TagPairContainer.Clear();
+                    // this pair's container.
+                    IsTagPair = wasTagPair;
+                    TagPairContainer = outerContainer;
                 }
             }
         }
