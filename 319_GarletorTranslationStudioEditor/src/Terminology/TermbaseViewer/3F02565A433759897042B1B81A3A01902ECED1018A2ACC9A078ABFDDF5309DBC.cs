@@ -327,7 +327,8 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
             // Only the latest load is allowed to complete; an earlier one ends in
             // OperationCanceledException and returns.
             _terminologyProvidersCancellationSource?.Cancel();
-            _terminologyProvidersCancellationSource = new CancellationTokenSource();
+            var cancellationSource = new CancellationTokenSource();
+            _terminologyProvidersCancellationSource = cancellationSource;
 
             try
             {
@@ -351,10 +352,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
             finally
             {
                 IsLoadingTerminologyProviders = false;
-                // This disposes and clears whatever source is current, which may already belong to
-                // a newer load.
-                _terminologyProvidersCancellationSource?.Dispose();
-                _terminologyProvidersCancellationSource = null;
+                // Only this load's own source is cleared; a newer load keeps its source.
+                if (_terminologyProvidersCancellationSource == cancellationSource)
+                    _terminologyProvidersCancellationSource = null;
+                cancellationSource.Dispose();
             }
 
             // Nothing changed, do nothing
@@ -447,7 +448,8 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 
             // Switching termbases quickly cancels the initialisation still in flight.
             _terminologyProviderViewerCancellationToken?.Cancel();
-            _terminologyProviderViewerCancellationToken = new CancellationTokenSource();
+            var cancellationToken = new CancellationTokenSource();
+            _terminologyProviderViewerCancellationToken = cancellationToken;
             // Stays Good unless the viewer came back uninitialised and the provider manager
             // reports the provider as initialised.
             var previousTermbaseProviderStatus = TermbaseProviderStatus.Good;
@@ -495,10 +497,18 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                     termbase.IsLoading = false;
                 }));
             }
+            catch (Exception)
+            {
+                _applicationDispatcher.BeginInvoke((Action)(() =>
+                {
+                    termbase.IsLoading = false;
+                }));
+            }
             finally
             {
-                _terminologyProviderViewerCancellationToken?.Dispose();
-                _terminologyProviderViewerCancellationToken = null;
+                if (_terminologyProviderViewerCancellationToken == cancellationToken)
+                    _terminologyProviderViewerCancellationToken = null;
+                cancellationToken.Dispose();
             }
         }
 
