@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using Garletor.Desktop.Platform.Services;
 using Garletor.MultiTerm.Client.TermAccess;
@@ -190,6 +191,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
             if (resetEvent.WaitOne(0))
             {
                 log.InfoFormat("term access loading CANCELED for termbase {0}-{1} ", termbaseId, project.Guid.ToString()); 
+                if (((ICollection<KeyValuePair<Guid, ManualResetEvent>>)_loadingTermAcesses).Remove(new KeyValuePair<Guid, ManualResetEvent>(project.Guid, resetEvent)))
+                {
+                    resetEvent.Close();
+                }
 
                 return;
             }
@@ -198,6 +203,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 
             TermAccess termAccess = null;
             ITermbaseInfo termbaseInfo = null;
+            bool cached = false;
             try
             {
                 termAccess = new TermAccess(new TermbaseConnectorEx());
@@ -263,6 +269,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                     }
                     return termAccess;
                 });
+                cached = true;
 
                 termbaseInfo = termAccess.Connector.GetTermbase(termbaseId);
                 log.InfoFormat("term access loading GOT TERMBASE INFO for termbase {0}-{1} ", termbaseId, project.Guid.ToString()); 
@@ -281,11 +288,21 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
             }
             finally
             {
+                if (!cached && termAccess != null)
+                {
+                    try
+                    {
+                        termAccess.Connector.Dispose();
+                    }
+                    catch
+                    {
+                    }
+                }
                 // Cancellation is sampled before the event is removed and closed, because it
                 // cannot be queried after Close.
                 bool cancelled = resetEvent.WaitOne(0);
-                ManualResetEvent removedEvent;
-                if (_loadingTermAcesses.TryRemove(project.Guid, out removedEvent))
+                ManualResetEvent removedEvent = resetEvent;
+                if (((ICollection<KeyValuePair<Guid, ManualResetEvent>>)_loadingTermAcesses).Remove(new KeyValuePair<Guid, ManualResetEvent>(project.Guid, removedEvent)))
                 {
                     try
                     {
