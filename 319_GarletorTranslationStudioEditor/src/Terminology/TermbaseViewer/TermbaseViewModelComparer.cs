@@ -18,9 +18,8 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 
         public int GetHashCode(TermbaseViewModel obj)
         {
-            // Hash uses the provider object while Equals compares provider Ids, so equal Ids from
-            // different provider objects may hash apart.
-            return obj.TerminologyProvider?.GetHashCode() ?? 0;
+            // Hash uses the provider Id, matching what Equals compares.
+            return ((object)obj.TerminologyProvider?.Id)?.GetHashCode() ?? 0;
         }
     }
 }
