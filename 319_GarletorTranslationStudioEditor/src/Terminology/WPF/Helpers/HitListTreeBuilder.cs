@@ -105,9 +105,15 @@ namespace Garletor.TranslationStudio.Editor.Terminology.WPF.Helpers
             }
 
             // Get termbase nodes in the order of the termbases
-            var sortedTermbases = termbases
-                .Select(tb => treeNodes.FirstOrDefault(n => n.Text.Trim().StartsWith(tb.Name)))
-                .Where(n => n != null)
+            var sortedTermbases = treeNodes
+                .OrderBy(n =>
+                {
+                    var tb = termbases
+                        .Where(t => n.Text.Trim().StartsWith(t.Name))
+                        .OrderByDescending(t => t.Name.Length)
+                        .FirstOrDefault();
+                    return tb == null ? int.MaxValue : termbases.IndexOf(tb);
+                })
                 .ToList();
 
             // Clear and re-add in sorted order
