@@ -47,6 +47,7 @@ namespace Garletor.TranslationStudio.Editor.Translation.FuzzyMatchRepair
 
             // Reset so repeated Locate calls start from empty text.
             _string = "";
+            _found = false;
             foreach (var item in _markupDataSegment)
             {
                 item.AcceptVisitor(this);
