@@ -105,8 +105,8 @@ namespace Garletor.TranslationStudio.Editor.Translation
 
 			// Perform normal search
 			Log.LogDebug($"Translate: No cache results. Perform normal search [{SegmentLogKey}]");
-			// The caller's token is not forwarded; the base search runs with a default token.
-			base.EditorTranslate();
+			// The caller's token is forwarded to the base search.
+			base.EditorTranslate(cancellationToken);
 		}
 
 		/// <summary>
