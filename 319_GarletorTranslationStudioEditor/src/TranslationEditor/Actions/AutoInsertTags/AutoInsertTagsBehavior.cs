@@ -179,7 +179,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 			var tmName = FindTmName(tmOrig);
 			
 			// Try first to find the exact TM from which the segment was pre-translated from
-			var tm = fileBasedTms.FirstOrDefault(tm => tm.Name == tmName);
+			var tm = TMsToAlign.FirstOrDefault(tm => tm.Name == tmName);
 			// A matching TM is final: its result is returned even when the alignment gives null,
 			// and no other TM is tried.
 			if (tm != null)
@@ -191,7 +191,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 				
 			// With no name match, TMs are tried in the order given and the first successful
 			// alignment wins; if none succeed both result fields stay unset.
-			foreach (var fileBasedTm in fileBasedTms)
+			foreach (var fileBasedTm in TMsToAlign)
 			{
 				var resultTu = AlignTranslationUnits(fileBasedTm, translationUnit);
 				if (resultTu != null)
