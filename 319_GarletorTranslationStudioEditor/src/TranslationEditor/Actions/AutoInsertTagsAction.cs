@@ -96,18 +96,18 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         private List<IFileBasedTranslationMemory> FilterFileBasedTms()
         {
             var translatableDocument = ActiveDocument;
-            // Returns null rather than an empty list when there is no document, translation
-            // provider or cascade. The caller passes that null on to AlignTranslationUnit.
+            // Returns null when there is no document, and an empty list when there is no translation
+            // provider or cascade. The caller passes the result on to AlignTranslationUnit.
             if (translatableDocument == null)
                 return null;
 
             var editorTp = translatableDocument.EditorTranslationProvider;
             if (editorTp == null)
-                return null;
+                return new List<IFileBasedTranslationMemory>();
 
             var cascade = editorTp.TranslationSearchCascade;
             if (cascade == null)
-                return null;
+                return new List<IFileBasedTranslationMemory>();
 
             // Only file-based memories in the search cascade are kept. Other provider types are
             // dropped, and the cascade order is preserved.
