@@ -193,12 +193,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
             ITranslationOrigin tmOrig = targetSegment.Segment.Properties.TranslationOrigin;
             string tmName = FindTmName(tmOrig);
             var getOriginalTm =
-                fileBasedTms.FirstOrDefault(tm => ((ITranslationProvider) tm).Name == tmName);
+                alignableTms.FirstOrDefault(tm => ((ITranslationProvider) tm).Name == tmName);
             if (getOriginalTm != null)
             {
                 return AlignTranslationUnits(getOriginalTm, translationUnit);
             }
-            return fileBasedTms.Select(tm => AlignTranslationUnits(tm, translationUnit)).FirstOrDefault(tu => tu != null);
+            return alignableTms.Select(tm => AlignTranslationUnits(tm, translationUnit)).FirstOrDefault(tu => tu != null);
         }
         
         /// <summary>
