@@ -187,15 +187,20 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.TrackChang
             IAbstractNode nextSibling;
             IAbstractNode parentSibling;
 
+            var ancestor = frameworkNode.Parent;
             if (searchDirection == SearchDirection.Forwards)
             {
                 nextSibling = frameworkNode.NextSibling;
-                parentSibling = frameworkNode.Parent?.NextSibling;
+                while (ancestor != null && ancestor.NextSibling == null)
+                    ancestor = (ancestor as ITreeNode<IAbstractNode, IAbstractContainerNode>)?.Parent;
+                parentSibling = ancestor?.NextSibling;
             }
             else
             {
                 nextSibling = frameworkNode.PreviousSibling;
-                parentSibling = frameworkNode.Parent?.PreviousSibling;
+                while (ancestor != null && ancestor.PreviousSibling == null)
+                    ancestor = (ancestor as ITreeNode<IAbstractNode, IAbstractContainerNode>)?.Parent;
+                parentSibling = ancestor?.PreviousSibling;
             }
 
             if (nextSibling != null)
