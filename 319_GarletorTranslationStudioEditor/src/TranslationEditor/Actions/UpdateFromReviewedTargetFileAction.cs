@@ -79,6 +79,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
                 return;
             }
 
+            var reopen = false;
             foreach (var file in descriptor.TranslatableFiles)
             {
                 // One wizard runs per translatable file, so a multi-file document shows the wizard
@@ -90,17 +91,22 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
                 {
                     // The offer to reopen is skipped when alignment review is still required,
                     // because the file is not ready for editing yet.
-                    if (!RetrofitBatchTaskUtil.RequireAlignmentReview(sharedData) &&
+                    if (!reopen && !RetrofitBatchTaskUtil.RequireAlignmentReview(sharedData) &&
                         _messageService.AskYesNoQuestion(
                             string.Format(
                                 StringResources.PromptReopenFileAfterBatchProcessing, descriptor.Name)) ==
                         Platform.Interfaces.UI.Buttons.Yes)
                     {
-                        // The whole descriptor is reopened, not only the current file, so a Yes
-                        // answer in a later pass opens it again.
-                        _editorService.OpenTranslatableFile(descriptor);
+                        // The whole descriptor is reopened, not only the current file, once every
+                        // file has been processed.
+                        reopen = true;
                     }
                 }
+            }
+
+            if (reopen)
+            {
+                _editorService.OpenTranslatableFile(descriptor);
             }
         }
     }
