@@ -28,14 +28,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 			{
 				CreateWorkerThread();
 			}
-			_eventHandlers.Add(eventHandler);
+			lock (_eventHandlers) _eventHandlers.Add(eventHandler);
 			eventHandler.HandlerModified += EventModified;
 		}
 
 
 		public void RemoveEventHandler(IDelayedEventHandler eventHandler)
 		{
-			_eventHandlers.Remove(eventHandler);
+			lock (_eventHandlers) _eventHandlers.Remove(eventHandler);
 			eventHandler.HandlerModified -= EventModified;
 			if (_eventHandlers.Count == 0)
 			{
@@ -96,6 +96,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 			// Holds the earliest pending trigger time in ticks; -1 means nothing is pending.
 			long maxDelay = -1;
 			handler = null;
+			lock (_eventHandlers)
 			foreach (var eventHandler in _eventHandlers)
 			{
 				if (eventHandler.HasPendingEvent)
