@@ -51,6 +51,25 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         /// <summary>
+        /// Auto-text entered out of alphabetical order completes what is typed all the same.
+        /// </summary>
+        [Fact]
+        public void TypingShowsAutoTextEnteredOutOfOrder()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Vielen Dank.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                container.GetInstance<IIntellisensePreferenceAutoText>().AutoTextEntries = "\nen-US\nZebra crossing\nThank you very much";
+                var document = _program.Open(container, file);
+                var second = document.TargetSegments.ElementAt(1);
+                document.EditingView.ActivateSegment(second, true, false);
+
+                SideBySideEditorTests.Type(document.EditingView.TargetEditControl.Control, "Than");
+                Assert.True(document.EditingView.Intellisense.IsSuggestionWindowActive);
+            });
+        }
+
+        /// <summary>
         /// The add auto-text action adds the text selected in the target to the target language's auto-text, which is
         /// then suggested as the user types.
         /// </summary>

@@ -140,6 +140,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
 				if (_autoTextStore.ContainsKey(iso3))
 				{
 					_autoTextItems = _autoTextStore[iso3];
+					_autoTextItems.Sort();
 				}
 				else
 				{
