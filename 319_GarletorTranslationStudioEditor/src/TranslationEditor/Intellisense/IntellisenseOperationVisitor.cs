@@ -75,7 +75,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         IsTypeTextOperation = true;
         // The character now at the end is reported, which is the one in front of the deleted
         // character: "cat" to "ca" gives 'a'.
-        LastCharacter = textAfter[textAfter.Length - 1];
+        LastCharacter = GetLastChar(textAfter);
       }
     }
 
