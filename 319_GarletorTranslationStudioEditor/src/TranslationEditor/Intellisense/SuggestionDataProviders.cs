@@ -38,7 +38,7 @@ public class SuggestionDataProviders : IEnumerable<ISuggestionDataProvider>, ISu
         _bilingualPhraseMapping = bilingualPhraseMapping;
             
         // The handler keeps the cached settings below in step with the user's preferences. It is
-        // detached in the finalizer, not in Dispose.
+        // detached in Dispose.
         _intellisensePreferences.PreferenceChanged += Preferences_PreferenceChanged;
 
         // The settings are copied here so each suggestion request reads fields instead of querying
@@ -320,5 +320,6 @@ public class SuggestionDataProviders : IEnumerable<ISuggestionDataProvider>, ISu
             provider.Dispose();
         }
         _providers.Clear();
+        _intellisensePreferences.PreferenceChanged -= Preferences_PreferenceChanged;
     }
 }
