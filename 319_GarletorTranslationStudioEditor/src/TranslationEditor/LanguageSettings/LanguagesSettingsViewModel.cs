@@ -237,6 +237,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.LanguageSettings
                 // Reset in finally so validation resumes even if an assignment throws.
                 SupressLanguageValidation = false;
             }
+            Validate();
         }
 
         /// <summary>
