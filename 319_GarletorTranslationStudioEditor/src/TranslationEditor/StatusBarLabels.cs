@@ -11,7 +11,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 	/// This class add all the labels to the studio's statusbar related to the SideBySideEditor.
 	/// When the active SideBySideEditor changes this class should be cleaned up and disposed.
 	/// </summary>
-	internal class StatusBarLabels
+	internal class StatusBarLabels : IDisposable
 	{
 		/// <summary>
 		/// Tracks the active document. The constructor and document changes keep this and the
@@ -37,8 +37,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
 			//set initial status bar label
 			UpdateOverwriteLabel();
-			// This subscription is never removed in the code shown, so the editor service keeps
-			// this object alive.
+			// This subscription is removed in Dispose.
 			_editorService.ActiveDocumentChanged += _editorService_ActiveDocumentChanged;
 		}
 
@@ -53,6 +52,19 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 			{
 				_editingView.SideBySideEditor.Target.OverwriteModeChanged -= Target_OverwriteModeChanged;
 			}
+		}
+
+		/// <summary>
+		/// Detaches this instance from the editor service and the current editor.
+		/// </summary>
+		public void Dispose()
+		{
+			_editorService.ActiveDocumentChanged -= _editorService_ActiveDocumentChanged;
+			if (_editingView?.SideBySideEditor != null)
+			{
+				_editingView.SideBySideEditor.Target.OverwriteModeChanged -= Target_OverwriteModeChanged;
+			}
+			GC.SuppressFinalize(this);
 		}
 		#endregion
         
