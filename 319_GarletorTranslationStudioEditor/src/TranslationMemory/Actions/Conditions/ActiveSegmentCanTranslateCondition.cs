@@ -28,8 +28,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions
 
         protected override bool GetValue()
         {
-            // The provider is dereferenced without a null check, unlike the update condition.
-            return base.GetValue() && ActiveDocument.EditorTranslationProvider.CanTranslate;
+            // A document without a provider cannot translate, as in the update condition.
+            return base.GetValue() && ActiveDocument.EditorTranslationProvider != null && ActiveDocument.EditorTranslationProvider.CanTranslate;
         }
     }
 }
