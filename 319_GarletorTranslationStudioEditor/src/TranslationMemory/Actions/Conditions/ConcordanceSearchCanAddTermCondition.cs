@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.Actions.Conditions
             // A null, empty or whitespace-only source selection disables the command. The target
             // selection is stored but takes no part in the value.
             return base.GetValue() && !string.IsNullOrWhiteSpace(CurrentSourceSelection)
-                                   && ActiveDocument.TermbaseProvider.IsConnected && HasWritePermission(ActiveDocument);
+                                   && ActiveDocument.TermbaseProvider?.IsConnected == true && HasWritePermission(ActiveDocument);
         }
 
         /// <summary>
