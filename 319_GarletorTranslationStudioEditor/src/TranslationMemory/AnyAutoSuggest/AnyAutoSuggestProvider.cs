@@ -84,6 +84,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 			DetachEventHandlers();
 
 			Document = document as ITranslatableDocument;
+			_cascade = null;
 
 			// Results that arrive late for the previous document no longer match this reset id, so
 			// they are dropped.
@@ -227,9 +228,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 
       public ISegmentPair GetActiveSegmentPair()
     {
-      // DocumentEditingView can be null when the active view is not side by side, and this would
-      // then throw; callers reach it only with a non-null Document.
-      if (!DocumentEditingView.HasActiveSegment)
+      // DocumentEditingView can be null when the active view is not side by side, and there is
+      // then no active segment; callers reach it only with a non-null Document.
+      if (DocumentEditingView == null || !DocumentEditingView.HasActiveSegment)
       {
         return null;
       }
@@ -247,6 +248,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 				return;
 			}
 
+			var targetTranslations = _currentSegmentTranslations;
 			TranslateSegmentAsync(
 				Cascade,
 				document,
@@ -255,10 +257,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 				document.Descriptor.TargetLanguage,
 				translation =>
 				{
-					// This runs on a worker thread and appends to whichever list is current at
-					// that moment, so a result that finishes after a segment change can land in
-					// the new segment's list.
-					_currentSegmentTranslations.AddRange(translation);
+					// This runs on a worker thread and appends to the list of the segment it was
+					// started for, so a result that finishes after a segment change is dropped.
+					lock (targetTranslations)
+					{
+						targetTranslations.AddRange(translation);
+					}
 				},
 				errorMessage =>
 				{
@@ -333,7 +337,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 
 			var subSegmentGenerator = new SubSegmentGenerator(_anyAutoSuggestPreference, _generalPreference);
 			// The provider evaluates only the first prefix returned by the context.
-			var suggestions = subSegmentGenerator.GetSubSegments(prefix, _currentSegmentTranslations);
+			List<TranslationResult> translations;
+			lock (_currentSegmentTranslations)
+			{
+				translations = new List<TranslationResult>(_currentSegmentTranslations);
+			}
+			var suggestions = subSegmentGenerator.GetSubSegments(prefix, translations);
 
 			result =
 				suggestions.Select(suggestion =>
@@ -384,11 +393,14 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 				return;
 			}
 
-			foreach (var result in results.LookupResults)
+			lock (_currentSegmentTranslations)
 			{
-				// CreateTranslationResult returns null when no target segment exists, and that
-				// null is added to the list as it is.
-				_currentSegmentTranslations.Add(CreateTranslationResult(results.EditorTranslationProvider.TranslationSearchCascade, result));
+				foreach (var result in results.LookupResults)
+				{
+					// CreateTranslationResult returns null when no target segment exists, and that
+					// null is added to the list as it is.
+					_currentSegmentTranslations.Add(CreateTranslationResult(results.EditorTranslationProvider.TranslationSearchCascade, result));
+				}
 			}
 		}
 
@@ -406,14 +418,17 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
         return;
       }
       
-      foreach (SearchResult result in results.LookupResults)
+      lock (_currentSegmentTranslations)
       {
-        _currentSegmentTranslations.Add(
-          new TranslationResult()
-            {
-              Translation = result.MemoryTranslationUnit.TargetSegment.ToPlain(),
-              MatchType = TranslationResultType.ConcordanceResult
-            });
+        foreach (SearchResult result in results.LookupResults)
+        {
+          _currentSegmentTranslations.Add(
+            new TranslationResult()
+              {
+                Translation = result.MemoryTranslationUnit.TargetSegment.ToPlain(),
+                MatchType = TranslationResultType.ConcordanceResult
+              });
+        }
       }
     }
 
