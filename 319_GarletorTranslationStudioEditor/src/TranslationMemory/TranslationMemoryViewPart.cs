@@ -412,6 +412,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
         private void Settings_FormattingDisplayStyleChanged(object sender, EventArgs e)
         {
+            if (_control == null)
+            {
+                return;
+            }
+
             _control.FormattingDisplayStyle = (FormattingDisplayStyle) _editorPreferences.TranslatableDocumentEditorSettings.FormattingDisplayStyle;
         }
 
@@ -737,7 +742,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
         private void OnSegmentUpdated(object sender, SegmentUpdateEventArgs e)
         {
-            _control.ReportSegmentUpdate(e.Result);
+            _control?.ReportSegmentUpdate(e.Result);
         }
 
         /// <summary>
@@ -746,7 +751,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
         /// </summary>
         private void OnAutoTranslatingStateChanged(bool autoTrnslating)
         {
-            _control.PauseUpdating(autoTrnslating);
+            _control?.PauseUpdating(autoTrnslating);
         }
 
         /// <summary>
