@@ -92,7 +92,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 			IComparer<ProjectCascadeEntryData> sort = new
 				AlternateProjectMainCascadeEntryDataComparer();
 
-			return CreateCascade(filter, sort, true, refreshCache, false);
+			return CreateCascade(filter, sort, false, refreshCache, false);
 		}
 
 		public ProjectCascade CreateUnfilteredUnsortedCascade(bool refreshCache)
@@ -193,7 +193,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 		{
 			if (TranslationMemorySettings.TranslationSearchMainTranslationMemories)
 			{
-				return PerformNormalSearchDisabled;
+				return (entryData =>
+					PerformNormalSearchDisabled(entryData) ||
+					!entryData.ProjectCascadeEntryItem.MainTranslationProviderItem.IsMachineTranslation());
 			}
 
 			return (entryData =>
