@@ -34,9 +34,11 @@ namespace Garletor.TranslationStudio.Editor.Util
                 var displaySettings = _editorPreferences?.EditorDisplaySettings?.EditorEditControlDisplaySettings;
                 if (displaySettings != null)
                 {
-                    // The handler holds the control and its first font, so the subscription lives
-                    // as long as the display settings object.
-                    displaySettings.SettingsUpdated += (_, __) => AdaptFontSizeInternal(control, originalFont);
+                    // The handler holds the control and its first font, so the subscription is
+                    // removed when the control is disposed.
+                    void OnSettingsUpdated(object sender, object args) => AdaptFontSizeInternal(control, originalFont);
+                    displaySettings.SettingsUpdated += OnSettingsUpdated;
+                    control.Disposed += (_, __) => displaySettings.SettingsUpdated -= OnSettingsUpdated;
                 }
             }
         }
@@ -84,7 +86,15 @@ namespace Garletor.TranslationStudio.Editor.Util
                 var displaySettings = _editorPreferences?.EditorDisplaySettings?.EditorEditControlDisplaySettings;
                 if (displaySettings != null)
                 {
-                    displaySettings.SettingsUpdated += (_, __) => AdaptFontSizeInternal(control, originalFontSize);
+                    void OnSettingsUpdated(object sender, object args) => AdaptFontSizeInternal(control, originalFontSize);
+                    displaySettings.SettingsUpdated += OnSettingsUpdated;
+                    control.Unloaded += (_, __) => displaySettings.SettingsUpdated -= OnSettingsUpdated;
+                    control.Loaded += (_, __) =>
+                    {
+                        displaySettings.SettingsUpdated -= OnSettingsUpdated;
+                        displaySettings.SettingsUpdated += OnSettingsUpdated;
+                        AdaptFontSizeInternal(control, originalFontSize);
+                    };
                 }
             }
         }
