@@ -180,8 +180,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.ViewModels
 			finally
 			{
 				// Reset in finally so a failed load does not block later refreshes.
-				// _lastSelectedLocationId is never cleared, so a null selection after a reload
-				// still counts as set after refresh.
+				// _lastSelectedLocationId is cleared so a later user choice raises LocationChanged.
+				_lastSelectedLocationId = null;
 				_isLoadingLocations = false;
 			}
 		}
