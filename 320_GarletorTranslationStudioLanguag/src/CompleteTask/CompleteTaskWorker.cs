@@ -97,10 +97,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.CompleteTask
 			return;
 		}
 
-		// Only the first file of each task is checked for a local copy. A task with no files makes
-		// FirstOrDefault return null, so that lookup throws.
+		// Only the first file of each task is checked for a local copy. A task with no files counts
+		// as not downloaded.
 		IManualTask taskWithFileNotDownloaded = tasks.FirstOrDefault(task =>
-			!_fileWrapper.Exists(task.Files.FirstOrDefault().ProjectFile.LocalFilePath) && task.Status == TaskStatus.Accepted);
+			!_fileWrapper.Exists(task.Files.FirstOrDefault()?.ProjectFile.LocalFilePath) && task.Status == TaskStatus.Accepted);
 		if (taskWithFileNotDownloaded != null)
 		{
 			_messageService.ShowInformation(StringResources.CompleteTaskOperation_AcceptedNotDownloadedTasks);
