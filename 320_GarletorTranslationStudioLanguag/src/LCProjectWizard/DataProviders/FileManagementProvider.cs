@@ -36,12 +36,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.DataProviders
 
         public async Task<StoredFile> UploadFile(string path)
         {
-            // The stream is opened read-only and is not disposed here. A missing path throws
+            // The stream is opened read-only and is disposed once the upload finishes. A missing path throws
             // FileNotFoundException before any request is made.
-            var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read);
-            var response = await _fileManagementServiceClient.UploadFileAsync(fileStream, Path.GetFileName(path));
-            // Only the first stored file is returned, or null if the response lists none.
-            return response.StoredFiles.FirstOrDefault();
+            using (var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
+            {
+                var response = await _fileManagementServiceClient.UploadFileAsync(fileStream, Path.GetFileName(path));
+                // Only the first stored file is returned, or null if the response lists none.
+                return response.StoredFiles.FirstOrDefault();
+            }
         }
     }
 }
