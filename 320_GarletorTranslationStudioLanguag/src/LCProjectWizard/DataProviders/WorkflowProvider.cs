@@ -167,6 +167,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.DataProviders
 
 			// ToList takes a copy to iterate over, so removing from assignees inside the loop does
 			// not break the enumeration.
+			lock (_assigneesCache)
 			assignees.ToList().ForEach(assignee =>
 			{
 				//Check cache first
@@ -225,6 +226,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.DataProviders
 			}
 
 			//Add items to cache
+			lock (_assigneesCache)
 			allAssignees.ForEach(assignee =>
 			{
 				// Keys are assignee ids. If an id is already cached, the existing entry is kept
