@@ -21,7 +21,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Files
 
         public int GetHashCode(IScanFile obj)
         {
-            return obj.GetHashCode();
+            return obj.File.FileName?.GetHashCode() ?? 0;
         }
     }
 }
