@@ -210,7 +210,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Files
             bool result = false;
             if (firstFileSourceLanguage != null)
             {
-                result = _fileScannerResult.ScanFiles.All(scan => scan.DetectedSourceLanguage.Equals(firstFileSourceLanguage));
+                result = _fileScannerResult.ScanFiles.All(scan => firstFileSourceLanguage.Equals(scan.DetectedSourceLanguage));
             }
             return result;
         }
