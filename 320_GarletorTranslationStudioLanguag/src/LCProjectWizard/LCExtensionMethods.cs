@@ -14,8 +14,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard
             if(folders != null && folders.Items != null && folders.ItemsCount != 0)
             {
                 // The location must match an item id; an unmatched id leaves selectedFolder null,
-                // and the next line dereferences it.
+                // and an empty string is returned for it.
                 var selectedFolder = folders.Items.Where(f => f.Id.Equals(location)).FirstOrDefault();
+                if(selectedFolder == null)
+                    return string.Empty;
                 if(!selectedFolder.HasParent.Equals(true))
                     return "Root";
                 return selectedFolder.Name;
