@@ -72,8 +72,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.SaveData
         }
 
         /// <summary>
-        /// Both handlers hang off the same create job. AttachProjectSettings runs whatever the job
-        /// status is, and telemetry is sent even when creation fails.
+        /// Both handlers hang off the same create job. AttachProjectSettings checks the job
+        /// status itself, and telemetry is sent even when creation fails.
         /// </summary>
         public void CreateProject()
         {
@@ -96,8 +96,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.SaveData
 
         public void AttachProjectSettings(IJob job)
         {
-            // This reads ProjectID from the create request after that job has finished. If
-            // creation failed it may still be unset when it is passed on here.
+            if (job.Status != JobStatus.Ended)
+            {
+                ShowFailureNotification(job.Exception);
+                return;
+            }
+            ProjectId = CreateLCProjectRequest.ProjectID;
+            // This reads ProjectID from the create request after that job has finished
+            // successfully.
             var attachLCProjectSettingsRequest = new AttachLCProjectSettingsJob(_languageCloudSaveDataProviders.ProjectProvider, _languageCloudProjectWizardData, CreateLCProjectRequest.ProjectID);
             var attachProjectSettingsJob = _jobService.ScheduleCompoundJob("Attach LanguageCloud Project Settings", attachLCProjectSettingsRequest);
             attachProjectSettingsJob.Finished += UploadFiles;
@@ -105,7 +111,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.SaveData
 
         public void UploadFiles(IJob job)
         {
-            // This is the first status check in the chain. A settings failure logged inside
+            // This checks the status of the settings job. A settings failure logged inside
             // AttachLCProjectSettingsJob still reaches here as Ended.
             if (job.Status == JobStatus.Ended)
             {
@@ -114,8 +120,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.SaveData
                 _languageCloudProjectWizardData.ProjectFiles.ForEach(f => UploadFileRequests.Add(new UploadFilesToFMSJob(_languageCloudSaveDataProviders.FileManagementProvider, f)));
                 var uploadFilesJob = _jobService.ScheduleCompoundJob(StringResources.LCProjectWizard_UploadJobName, UploadFileRequests.ToArray());
                 uploadFilesJob.Finished += AttachFilesToProject;
-                // ProjectId is first assigned here, so any earlier failure calls CleanUpOnError
-                // with null and nothing is deleted.
+                // ProjectId is already assigned once creation succeeds; this sets the same value.
                 ProjectId = CreateLCProjectRequest.ProjectID;
             }
             else
