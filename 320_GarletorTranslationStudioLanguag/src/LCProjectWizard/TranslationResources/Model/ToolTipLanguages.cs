@@ -33,7 +33,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.TranslationRe
 
         public void SetLanguagesCollections(List<Language> resourceLanguages)
         {
-            _allLanguages.Clear();
+            _allLanguages = new Collection<Language>();
 
             if (resourceLanguages == null)
             {
