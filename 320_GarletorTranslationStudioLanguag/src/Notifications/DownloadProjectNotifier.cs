@@ -81,10 +81,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.Notifications
 
         public void ShowCloudErrorNotification(Guid notificationId, Guid projectId, LanguageCloudExceptionMessage cloudMessage)
         {
-            // The same notification id is passed twice in the tuple, where
+            // The notification id and project id are passed in the tuple, as
             // ShowErrorTypeTasksNotifications passes the task id and project id; a cloudMessage of
             // null throws when its Title is read.
-            var openProjectStagesCommand = new OpenProjectStagesInLanguageCloudCommand(("DownloadProjectNotificationGroup", notificationId, notificationId), _aggregator, _languageCloudUriHelper, new ProcessStarter());
+            var openProjectStagesCommand = new OpenProjectStagesInLanguageCloudCommand(("DownloadProjectNotificationGroup", notificationId, projectId), _aggregator, _languageCloudUriHelper, new ProcessStarter());
             _notificationShower.Create(cloudMessage.Title, notificationId)
                 .WithOwner(projectId)
                 .WithAlwaysVisibleDetails(new List<string>() { cloudMessage.Message })
