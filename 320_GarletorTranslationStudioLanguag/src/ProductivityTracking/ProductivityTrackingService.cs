@@ -124,8 +124,16 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProductivityTracking
             foreach (var regularExpression in regularExpressions)
             {
                 // Patterns are unanchored unless written with ^ or $, and an invalid pattern
-                // throws here.
-                var regex = new System.Text.RegularExpressions.Regex(regularExpression);
+                // is skipped.
+                System.Text.RegularExpressions.Regex regex;
+                try
+                {
+                    regex = new System.Text.RegularExpressions.Regex(regularExpression);
+                }
+                catch (ArgumentException)
+                {
+                    continue;
+                }
                 if (regex.IsMatch(userEmailAddress))
                     return true;
             }
