@@ -61,6 +61,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
             IProjectsProvider projectsProvider = project.ProjectsProvider;
             var projectFilePath = project.ProjectFilePath;
             bool isConversionSucceeded = false;
+            _bkpFileName = null;
             MigrationData migrationData = null;
             try
             {
@@ -80,19 +81,20 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
                 _logger.LogInformation($"Target Files:\n{string.Join("\n", projectMorelDownload.TargetFiles.Select(t => $"{t.Name} -- {t.Id}"))}");
                 // The backup sits beside the project file, so a failed step can put the untouched
                 // file back.
-                _bkpFileName = project.ProjectFilePath + ".bkp";
+                var bkpFileName = project.ProjectFilePath + ".bkp";
                 // A stale backup from an earlier run is removed first; a failed delete is only
                 // logged, and if the file is still there the copy below fails and the move is
                 // aborted.
                 try
                 {
-                    _fileWrapper.Delete(_bkpFileName);
+                    _fileWrapper.Delete(bkpFileName);
                 }
                 catch (Exception ex)
                 {
-                    _logger.LogWarning(ex, "Delete failed: {file}", _bkpFileName);
+                    _logger.LogWarning(ex, "Delete failed: {file}", bkpFileName);
                 }
-                _fileWrapper.Copy(project.ProjectFilePath, _bkpFileName);
+                _fileWrapper.Copy(project.ProjectFilePath, bkpFileName);
+                _bkpFileName = bkpFileName;
 
                 // Captured before any change because the old guid is needed for the id association
                 // and for the current-project setting below.
