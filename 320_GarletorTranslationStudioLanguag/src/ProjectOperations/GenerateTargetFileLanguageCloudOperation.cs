@@ -28,8 +28,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
         private readonly IGenerateTargetFileLCNotifier _generateTargetFileLCNotifier;
 
         /// <summary>
-        /// This is an instance field and is never reset, so the retry budget is shared by every run
-        /// on the same instance.
+        /// This is an instance field and is reset at the start of each download run.
         /// </summary>
         private int monitorRetryCount = 100;
 
@@ -115,6 +114,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             var listOfExportTasks = response.Items.ToList();
 
             var downloadTasks = new Dictionary<string, Task>();
+            monitorRetryCount = 100;
             try
             {
                 // Each completed task leaves the list. The loop ends when the list is empty or
@@ -125,8 +125,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 }
 
                 // Downloads run concurrently while polling continues, and they are awaited only
-                // here. Per-file download errors are captured inside DownloadTaskFile, so they do
-                // not surface here.
+                // here. In file view, per-file download errors are captured inside DownloadTaskFile;
+                // in project view they surface here.
                 await Task.WhenAll(downloadTasks.Values).ConfigureAwait(false);
 
                 if (isProjectView)
@@ -244,6 +244,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
             }
 
             var exception = await DownloadFile(studioBFFService, file, fileId).ConfigureAwait(false);
+
+            if (isProjectView && exception != null)
+            {
+                throw exception;
+            }
 
             if (!isProjectView)
             {
