@@ -68,13 +68,13 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 
                 // The metadata is keyed to a sibling path with the same name and a .bcm extension.
                 var fileMetadataPath = Path.ChangeExtension(projectFile.LocalFilePath, "bcm");
-                // The stored CRC is taken from the source file, not the converted target. The
+                // The stored CRC is taken from the converted target file. The
                 // first metadata item is assumed to exist.
                 filesMetadataSettingsManager.SetFileMetadata(projectFile.Guid,
                     fileMetadata.Version,
                     fileMetadata.Origin,
                     fileMetadata.TimeStamp,
-                    _cyclicRedundacyChecker.GetFileCRC(sourceFile.LocalFilePath), fileMetadataPath);
+                    _cyclicRedundacyChecker.GetFileCRC(projectFile.LocalFilePath), fileMetadataPath);
             }
             catch (Exception ex)
             {
