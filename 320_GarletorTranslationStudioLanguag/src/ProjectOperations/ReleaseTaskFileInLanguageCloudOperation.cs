@@ -115,7 +115,14 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 var tasksResponse = await studioBffService.ChangeTasksStateAsync(request).ConfigureAwait(false);
                 // Only the first response item is read, because the request holds a single task
                 // Id. An empty Items list would throw here and be handled by the catch block.
-                ShowFinishNotification(task.Files[0].ProjectFile.Filename, !tasksResponse.Items.FirstOrDefault().Succeded, task.Id.ToString(), project.Guid);
+                if (tasksResponse.Items.FirstOrDefault().Succeded)
+                {
+                    ShowFinishNotification(task.Files[0].ProjectFile.Filename, false, task.Id.ToString(), project.Guid);
+                }
+                else
+                {
+                    ShowErrorNotification(task.Files[0].ProjectFile.Filename, project.Guid, new InvalidOperationException(StringResources.ReleaseUnfinishedNotificationTitle));
+                }
                 return new SimpleBooleanProjectOperationResult(tasksResponse.Items.FirstOrDefault().Succeded)
                 { Result = tasksResponse.Items.FirstOrDefault().Id };
             }
@@ -150,8 +157,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 
         private void ShowFinishNotification(string taskName, bool alreadyReleased, string taskId, Guid projectId)
         {
-            // The alreadyReleased flag is also set when the release call fails, so failures use
-            // the same wording.
+            // The alreadyReleased flag is set when the task cannot be released by this user or is
+            // not completed.
             var description = alreadyReleased
                 ? StringResources.AlreadyReleasedNotificationDescription
                 : StringResources.ReleaseFinishedNotificationDescription;
