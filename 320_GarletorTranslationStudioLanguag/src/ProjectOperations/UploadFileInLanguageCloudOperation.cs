@@ -147,7 +147,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 // Metadata is matched by the file's Guid. A file with no original stored document
                 // path is skipped silently and is not counted as a failure.
                 var metadata = metadatas.FirstOrDefault(m => m.Id.Equals(translatableFile.Guid));
-                if (string.IsNullOrEmpty(metadata.OriginalBcmDocumentPath))
+                if (string.IsNullOrEmpty(metadata?.OriginalBcmDocumentPath))
                 {
                     continue;
                 }
