@@ -90,9 +90,9 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
             foreach (var project in activeProjects)
             {
                 // Every active project is overwritten and saved, including ones already marked
-                // earlier; anything not in the pending list becomes NOT_AVAILABLE, so later runs
-                // skip it.
-                project.FolderStructureMigration = projectsToBeMigrated.Contains(project)
+                // earlier; projects already PENDING stay PENDING, and anything else not in the
+                // pending list becomes NOT_AVAILABLE, so later runs skip it.
+                project.FolderStructureMigration = projectsToBeMigrated.Contains(project) || project.FolderStructureMigration == FolderStructureMigrationStatus.PENDING
                     ? FolderStructureMigrationStatus.PENDING
                     : FolderStructureMigrationStatus.NOT_AVAILABLE;
                 // Only projects marked PENDING are disabled; all others are re-enabled, so running
