@@ -116,14 +116,17 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 					// Only the first revision's local path is used as the source file.
 					string sourceFilePath = (sourceFile as ILanguageFile)?.Revisions?.FirstOrDefault()?.LocalFilePath;
 
-					// studioBFFService defaults to null, but this path dereferences it; the
-					// resulting exception is caught and logged below.
-					var metadataResponse  = await studioBFFService.GetBcmDocumentsMetaDataAsync(file.Project.Guid.ToString(), new string[] { file.Guid.ToString() }, false, true).ConfigureAwait(false);
-					List<DependencyFileModel> bffDependencyFiles;
+					// studioBFFService defaults to null; without it no dependency files are fetched.
+					var allDependencyFiles = new List<DependencyFile>();
+					if (studioBFFService != null)
+					{
+						var metadataResponse  = await studioBFFService.GetBcmDocumentsMetaDataAsync(file.Project.Guid.ToString(), new string[] { file.Guid.ToString() }, false, true).ConfigureAwait(false);
+						List<DependencyFileModel> bffDependencyFiles;
 
-					bffDependencyFiles = await studioBFFService.GetDependencyFilesEncodedAsync(file.Project.Guid.ToString(), file.Guid.ToString()).ConfigureAwait(false);
+						bffDependencyFiles = await studioBFFService.GetDependencyFilesEncodedAsync(file.Project.Guid.ToString(), file.Guid.ToString()).ConfigureAwait(false);
 
-					var allDependencyFiles = CombineMetadataWithProcessedContent(metadataResponse, bffDependencyFiles);
+						allDependencyFiles = CombineMetadataWithProcessedContent(metadataResponse, bffDependencyFiles);
+					}
 					BcmToFileConverter converter;
 					if (sourceFile == null)
 					{
