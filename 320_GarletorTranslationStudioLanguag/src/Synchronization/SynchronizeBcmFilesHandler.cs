@@ -62,10 +62,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 
 		private static IPartialBcmSerializer GetPartialBcmSerializerFromFile(string originalBcmDocumentPath, IDocumentTransformer transformer)
 		{
-			// The stream is not disposed here; it stays open for the serializer to read.
-			var fileStream = new FileStream(originalBcmDocumentPath, FileMode.Open, FileAccess.Read);
-			var originalDocumentSerializer = transformer.TransformGetResponseToSerializer(fileStream);
-			return originalDocumentSerializer;
+			// The transformer finishes reading before the stream is disposed.
+			using (var fileStream = new FileStream(originalBcmDocumentPath, FileMode.Open, FileAccess.Read))
+			{
+				var originalDocumentSerializer = transformer.TransformGetResponseToSerializer(fileStream);
+				return originalDocumentSerializer;
+			}
 		}
 	}
 }
