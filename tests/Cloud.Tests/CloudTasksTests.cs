@@ -198,6 +198,24 @@ namespace Garletor.Cloud.Tests
             }
         }
 
+        [Fact]
+        public void A_bilingual_file_upload_the_cloud_refuses_as_a_conflict_on_every_try_is_reported()
+        {
+            var ids = new CloudIds();
+            using (var server = CloudTaskServer(ids))
+            using (var api = new Garletor.ProjectApi.Tests.ProjectApi())
+            {
+                var (_, project) = AcceptedCloudTask(server, api, ids, upload: 200);
+                var files = project.GetProjectFiles(new Garletor.Core.Globalization.Language("de-DE")).Cast<ITranslatableFile>().ToList();
+                var cloud = server.Reply;
+                server.Reply = r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/") ? new FakeServer.Answer { Status = 409, Body = "{\"errorCode\":\"BCM_UPDATE_CONCURRENCY_ERROR\",\"message\":\"newer\"}" } : cloud(r);
+
+                Assert.False(project.ExecuteOperation("UploadGarletorXliffToLanguageCloudOperation", files, "5f1a").IsSuccesful);
+                // Three tries, then the conflict is reported.
+                Assert.Equal(3, server.Requests.Count(r => r.Path.StartsWith("/studio-bff/v1/projects/" + ids.Project + "/tasks/5f1a/files/bcm/")));
+            }
+        }
+
         /// <summary>
         /// The refresh and the sync of a downloaded cloud project, as the language cloud's operations run them, tell the
         /// files view once the project is brought up to date from the cloud (on the window's thread: the WPF dispatcher,

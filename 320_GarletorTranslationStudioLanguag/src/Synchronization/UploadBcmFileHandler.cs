@@ -102,9 +102,9 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
                     }
                     catch (ApiErrorException aee)
                     {
-                        // Other error codes leave the flag false. The loop then ends without
-                        // rethrowing, so the outer handler is not reached.
-                        if (aee.ApiError.ErrorCode == BcmUpdateConcurrencyError)
+                        // Other error codes, or a conflict on the last attempt, are rethrown so
+                        // the outer handler reports them.
+                        if (aee.ApiError.ErrorCode == BcmUpdateConcurrencyError && concurrencyErrorNoOfRetries >= 0)
                         {
                             hasConcurrencyException = true;
                             _log.LogError(aee, aee.Message);
