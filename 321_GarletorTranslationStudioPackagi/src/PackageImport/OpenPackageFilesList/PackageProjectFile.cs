@@ -66,9 +66,8 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport.OpenPackageFilesLis
 					return;
 				}
 				_selectedMergedProjectPackageFile = value;
-				// The notification uses the name "SelectedMergedFile", which does not match this
-				// property's name.
-				OnPropertyChanged("SelectedMergedFile");
+				// The notification uses this property's name.
+				OnPropertyChanged(nameof(SelectedMergedPackageFile));
 			}
 		}
 
