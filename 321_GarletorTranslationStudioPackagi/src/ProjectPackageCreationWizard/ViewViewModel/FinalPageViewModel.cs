@@ -57,8 +57,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard.View
 			_workItems = new List<WorkItem>(returnValue);
 			foreach (JobItem jobItem in returnValue)
 			{
-				// Every job shares one handler, so the handler cannot tell from the job argument
-				// alone which item it belongs to.
+				// Every job shares one handler, which finds its item by the job argument.
 				jobItem.Job.Finished += Job_Finished;
 			}
 
@@ -71,10 +70,10 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard.View
 		/// </summary>
 		private void Job_Finished(IJob job)
 		{
-			// Takes the first finished item still in the list rather than matching the passed job;
+			// Takes the item still in the list that belongs to the passed job;
 			// each call removes the item it handled, so a repeat call does not write the same item
 			// twice.
-			JobItem jobItem = _workItems.Cast<JobItem>().Where(j => j.IsFinished).FirstOrDefault();
+			JobItem jobItem = _workItems.Cast<JobItem>().Where(j => j.Job == job).FirstOrDefault();
 			if (jobItem == null)
 			{
 				return;
