@@ -151,6 +151,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard.View
 	    private void InitializeFiles()
 		{
 		    var files = _model.ProjectFiles;
+		    ProjectFiles.Clear();
 		    foreach (var file in files)
 			{
 				ProjectFiles.Add(new WizardFileItem(file, new ProjectPackageFileSelectionStrategy(_model)));
