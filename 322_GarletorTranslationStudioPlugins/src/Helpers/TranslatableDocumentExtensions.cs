@@ -56,7 +56,8 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Helpers
 
 			// Properties, source and target changes form one undo step.
 			document.BeginCompositeCommand(StringResources.UpdateSegmentPairOperationName);
-
+			try
+			{
 			document.UpdateSegmentPairProperties(segmentPair, segmentPair.Properties);
 
 			if (!SegmentsContentIsEqual(sourceSegmentNode.Segment, segmentPair.Source))
@@ -69,7 +70,11 @@ namespace Garletor.TranslationStudio.Plugins.AdvancedDisplayFilter.Helpers
 				document.NativeBilingualDocument.Target.UpdateSegmentContent(targetSegmentNode, segmentPair.Target);
 			}
 
-			document.EndCompositeCommand();
+			}
+			finally
+			{
+				document.EndCompositeCommand();
+			}
 		}
 
         private static ISegmentContainerNode GetSegmentContainerNode(ITranslatableDocument document, ISegmentPair segmentPair, bool source)
