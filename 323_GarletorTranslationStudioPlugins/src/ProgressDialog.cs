@@ -20,7 +20,16 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
             _worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             _worker.ProgressChanged += _worker_ProgressChanged;
             _worker.DoWork += (sender, e) => RunOperations();
-            _worker.RunWorkerCompleted += (sender, e) => OnComplete();
+            _worker.RunWorkerCompleted += (sender, e) =>
+            {
+                if (e.Error != null)
+                {
+                    DialogResult = DialogResult.Abort;
+                    Close();
+                    return;
+                }
+                OnComplete();
+            };
         }
 
         public string ProgressMessage
@@ -55,7 +64,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 
         protected override void OnLoad(EventArgs evt)
         {
-            base.OnShown(evt);
+            base.OnLoad(evt);
             _worker.RunWorkerAsync();
         }
 
@@ -92,6 +101,8 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
         {
             foreach (var operation in _operations)
             {
+                if (_worker.CancellationPending)
+                    break;
                 // Resets the bar to 0 and shows the operation name before each step.
                 _worker.ReportProgress(0, operation.Name);
                 operation.Execute();

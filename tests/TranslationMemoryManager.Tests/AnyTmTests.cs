@@ -6,6 +6,7 @@ using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.Core.Tokenization;
 using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.TranslationStudio.Plugins.AnyTM;
 using Xunit;
 using ITranslationProvider = Garletor.LanguagePlatform.TranslationMemoryApi.ITranslationProvider;
 
@@ -77,6 +78,27 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(3, reverse.ModelDetails.SampleCount);
 			Assert.NotNull(reverse.AlignerDefinition);
 			Assert.Equal(0, reverse.UnalignedTranslationUnitCount);
+		}
+
+		/// <summary>
+		/// A step that fails on the progress dialog's worker does not end the dialog with OK, so the memory does not
+		/// take a reverse copy whose making failed as ready.
+		/// </summary>
+		[Fact]
+		public void TheProgressDialogDoesNotAnswerOkWhenAStepFails()
+		{
+			using (var dialog = new ProgressDialog())
+			{
+				dialog.AddOperations(new IOperation[] { new FailingOperation() });
+				Assert.NotEqual(System.Windows.Forms.DialogResult.OK, dialog.ShowDialog());
+			}
+		}
+
+		private class FailingOperation : IOperation
+		{
+			public string Name => "Copy";
+			public event EventHandler<ProgressEventArgs> Progress { add { } remove { } }
+			public void Execute() => throw new IOException("The disk is full.");
 		}
 	}
 }
