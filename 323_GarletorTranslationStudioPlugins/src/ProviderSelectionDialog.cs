@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
                     {
 						// Skips null entries and the types above, so the list shows only the
 						// remaining providers.
-						if (translationProvider != null && !builtInProviders.Any(u => u.GetType().Equals(translationProvider.GetType())))
+						if (translationProvider != null && !builtInProviders.Any(u => u != null && u.GetType().Equals(translationProvider.GetType())))
 						{
 							_providersListBox.Items.Add(new ProviderItem() { Provider = translationProvider });
 						}
