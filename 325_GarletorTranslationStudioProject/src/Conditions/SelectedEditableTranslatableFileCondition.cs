@@ -53,8 +53,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
             // support this for LC projects only
             if (!translatableFile.Project.IsLCProject)
             {
-                // Target files outside LC projects qualify without any check of task history.
-                return true;
+                // Target files outside LC projects do not qualify through a manual task.
+                return false;
             }
 
             // Only tasks that are manual and can run locally count. A null history gives no match.
