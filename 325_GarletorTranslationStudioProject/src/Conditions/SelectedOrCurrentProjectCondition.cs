@@ -85,10 +85,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
 
         private void ProjectManagementServiceService_CurrentProjectChanged(object sender, EventArgs e)
         {
-            // The field is assigned in the constructor and the constructor already dereferences
-            // it, so this branch only runs if the service was null, and then construction would
-            // already have failed.
-            if (_projectsViewService == null)
+            // The field is assigned in the constructor and Projects dereferences it, so the
+            // value is recomputed on every current-project change, in any view.
+            if (_projectsViewService != null)
             {
                 UpdateValue();
             }
