@@ -23,7 +23,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Conditions
                 var project = files[0].Project;
                 // The single file's project must also be not in-place, not IsLCProject and not
                 // disabled.
-                return (project == null || !project.IsInPlace) && project.IsLCProject == false && project.IsProjectDisabled == false;
+                return project == null || (!project.IsInPlace && project.IsLCProject == false && project.IsProjectDisabled == false);
             }
 
             return false;
