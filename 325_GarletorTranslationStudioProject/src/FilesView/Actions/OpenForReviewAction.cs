@@ -43,11 +43,13 @@ internal class OpenForReviewAction: AbstractAction
 	{
 		// The executer comes from the first file's project, which assumes a non-empty selection
 		// drawn from one project.
-		var project = _condition.Files[0].Project;
+		var files = _condition.Files;
+		var selectedFiles = files.ToList();
+		var project = files[0].Project;
 		var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(project);
 		// The open runs on a worker thread so the UI stays responsive; the continuation returns to
 		// the captured UI context to touch the editor.
-		Task.Run(async () => await openFileExecuter.OpenFilesAsync(_condition.Files,  false)).ContinueWith(result => {
+		Task.Run(async () => await openFileExecuter.OpenFilesAsync(files,  false)).ContinueWith(result => {
 			// A fault is logged and stops here, so nothing opens in the editor after a failed
 			// preparation.
 			if (result.IsFaulted)
@@ -59,10 +61,10 @@ internal class OpenForReviewAction: AbstractAction
 			// untouched.
 			if (result.Result)
 			{
-				// Reads _condition.Files again; if the selection changed during the await, the
-				// editor opens the new set. Each item must be an ITranslatableFile or the cast
+				// Uses the selection captured before the open, so a later selection change does not
+				// affect which files the editor opens. Each item must be an ITranslatableFile or the cast
 				// throws.
-				var translatableFiles = _condition.Files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
+				var translatableFiles = selectedFiles.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
 				this._translatableFileOpener.OpenTranslatableFilesMerged(translatableFiles, ProjectApi.WorkflowStage.Review);
 			}
 			
