@@ -43,13 +43,14 @@ internal class OpenForSignOffAction: AbstractAction
 	{
 		// The first selected file's project picks the executer, so the selection must be non-empty
 		// and come from one project.
-		var project = _condition.Files[0].Project;
+		var files = _condition.Files;
+		var project = files[0].Project;
 		var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(project);
 		// Work moves off the UI thread; the continuation is scheduled back on the context current
 		// when Execute was called, normally the UI thread.
 		Task.Run(async () =>
 		        {
-			        var result = await openFileExecuter.OpenFilesAsync(_condition.Files, false);
+			        var result = await openFileExecuter.OpenFilesAsync(files, false);
 			        return result;
 		        })
 		    .ContinueWith(result => {
@@ -64,9 +65,8 @@ internal class OpenForSignOffAction: AbstractAction
 			    // Only a true result from OpenFilesAsync leads on to the editor.
 			    if (result.Result)
 			    {
-				    // The selection is read again after the await, so it can differ from the files
-				    // prepared. A non-translatable item makes the cast throw.
-				    var translatableFiles = _condition.Files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
+				    // The selection was taken before the await, so the editor gets the files prepared.
+				    var translatableFiles = files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
 				    _translatableFileOpener.OpenTranslatableFilesMerged(translatableFiles, ProjectApi.WorkflowStage.SignOff);
 			    }
 		    }, TaskScheduler.FromCurrentSynchronizationContext());
