@@ -46,9 +46,8 @@ namespace Garletor.TranslationStudio.Api.Editor.Conditions
 
         protected override bool GetValue()
         {
-            // Evaluated only after the base check passes, which keeps ActiveView non-null at this
-            // point.
-            return base.GetValue() && (ActiveView.HasSelectedRows || ActiveView.HasActiveSegment);
+            // Short-circuiting keeps ActiveView from being dereferenced while null.
+            return base.GetValue() && ActiveView != null && (ActiveView.HasSelectedRows || ActiveView.HasActiveSegment);
         }
 
         #endregion ActiveDocumentViewCondition overrides
