@@ -9,15 +9,16 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Conditions
     {
         protected override bool GetValue()
         {
-            // Returns early so the view part is not read when there is no session.
-            if (ActiveAlignmentSession == null)
+            // Returns early so the view part is not read when there is no session or its view part
+            // is not yet created; the base check covers both.
+            if (!base.GetValue())
             {
                 return false;
             }
 
             var activeSessionAlignmentEditorViewPart = ActiveAlignmentSession.ViewPartReference.AlignmentEditorViewPart;
 
-            return base.GetValue() && activeSessionAlignmentEditorViewPart.ActiveAlignment != null && 
+            return activeSessionAlignmentEditorViewPart.ActiveAlignment != null && 
                     activeSessionAlignmentEditorViewPart.ActiveAlignment.LeftIds.Any() && 
                     activeSessionAlignmentEditorViewPart.ActiveAlignment.RightIds.Any();
         }
