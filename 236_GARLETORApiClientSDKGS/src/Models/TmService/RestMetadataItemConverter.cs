@@ -25,7 +25,7 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
             {
                // JToken.FromObject uses its own default serializer, so the settings of the
                // serializer passed in do not apply to item values.
-               o.Add(item.Key, JToken.FromObject(item.Value));
+               o.Add(item.Key, item.Value == null ? JValue.CreateNull() : JToken.FromObject(item.Value));
             }
             serializer.Serialize(writer, o);
         }
@@ -37,8 +37,8 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
             var target = new List<RestMetadataItem>();
             foreach (var p in item)
             {
-               // Chooses the CLR type from the token kind: integers are read as int and decimals
-               // as float.
+               // Chooses the CLR type from the token kind: integers are read as long and decimals
+               // as double.
                var type = GetType(p.Value.Type);
                target.Add(new RestMetadataItem
                {
@@ -72,11 +72,11 @@ namespace GARLETOR.ApiClientSDK.GS.Models.TmService
                 case JTokenType.Date:
                     return typeof(DateTime);
                 case JTokenType.Float:
-                    return typeof(float);
+                    return typeof(double);
                 case JTokenType.Guid:
                     return typeof(Guid);
                 case JTokenType.Integer:
-                    return typeof(int);
+                    return typeof(long);
                 case JTokenType.String:
                     return typeof(String);
                 case JTokenType.TimeSpan:
