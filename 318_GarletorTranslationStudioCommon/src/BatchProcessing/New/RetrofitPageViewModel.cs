@@ -56,9 +56,9 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
 
         public override bool Submit()
         {
-            // With any file selected the first comparison holds whenever the count is zero, so in
-            // practice this rejects only an empty mapping list.
-            if (FileExplorerViewModel.FileData.FileMappingItems.Count < _model.SelectedTranslatableFiles.Length &&
+            // With any file selected, or the whole project (no selection), the first comparison
+            // holds whenever the count is zero, so in practice this rejects only an empty mapping list.
+            if ((_model.SelectedTranslatableFiles == null || FileExplorerViewModel.FileData.FileMappingItems.Count < _model.SelectedTranslatableFiles.Length) &&
                 FileExplorerViewModel.FileData.FileMappingItems.Count == 0)
             {
                 _messageService.ShowError(StringResources.RetrofitWizardPage_Project_NoReviewFilesSelected);
