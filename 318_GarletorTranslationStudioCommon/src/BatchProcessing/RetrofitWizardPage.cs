@@ -52,9 +52,9 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 
         public override bool OnNext()
         {
-            // Blocks only when no mapping items exist while at least one file is selected; with
-            // zero selected files the page lets the user go on.
-            if (_control.Settings.RetrofitFileMappingItems.Value.Count < Site.Data.SelectedTranslatableFiles.Length && _control.Settings.RetrofitFileMappingItems.Value.Count == 0)
+            // Blocks only when no mapping items exist while at least one file, or the whole project
+            // (no selection), is offered; with zero selected files the page lets the user go on.
+            if ((Site.Data.SelectedTranslatableFiles == null || _control.Settings.RetrofitFileMappingItems.Value.Count < Site.Data.SelectedTranslatableFiles.Length) && _control.Settings.RetrofitFileMappingItems.Value.Count == 0)
             {
                 GlobalServices.MessageService.ShowError(_control, StringResources.RetrofitWizardPage_Project_NoReviewFilesSelected);
                 return false;

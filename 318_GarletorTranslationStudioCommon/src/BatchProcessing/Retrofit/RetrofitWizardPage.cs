@@ -65,7 +65,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.Retrofit
 		{
 			// Refuses to continue only when no review file is mapped at all; any non-empty mapping
 			// passes.
-			if (_fileExplorerViewModel.FileData.FileMappingItems.Count < Site.Data.SelectedTranslatableFiles.Length && _fileExplorerViewModel.FileData.FileMappingItems.Count == 0)
+			if ((Site.Data.SelectedTranslatableFiles == null || _fileExplorerViewModel.FileData.FileMappingItems.Count < Site.Data.SelectedTranslatableFiles.Length) && _fileExplorerViewModel.FileData.FileMappingItems.Count == 0)
 			{
 				GlobalServices.MessageService.ShowError(StringResources.RetrofitWizardPage_Project_NoReviewFilesSelected);
 				return false;
