@@ -54,9 +54,8 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
         {
             get
             {
-                // An empty non-null array returns true here, because All over no items is true,
-                // while Mode treats the same array as project mode.
-                if (_files != null)
+                // An empty array counts as project mode here too, as in Mode.
+                if (_files != null && _files.Any())
                 {
                     return _files.All(tf => tf.TaskFileType == TaskFileType.Bilingual);
                 }
