@@ -21,8 +21,8 @@ namespace MideLix.ProjectManagement.UI.Helpers
                 return new TaskFailedIcon(StringResources.TaskStatus_Failed);
             }
 
-            // Errors in the file or the task result take priority over completion.
-            if (taskFile.IsFailed || task.Result.HasErrors)
+            // Errors in the file take priority over completion.
+            if (taskFile.IsFailed)
             {
                 return new TaskFailedIcon(StringResources.TaskStatus_Failed);
             }
