@@ -33,10 +33,17 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomContro
             else
             {
                 // Below the limit, a lock left by an earlier cap is released, leaving only the
-                // source disabled; this needs SelectedSourceLanguage to be set.
+                // source disabled; with no source selected, all are re-enabled.
                 if (Items.Where(i => !i.IsEnabled).ToList().Count > 1)
                 {
-                    DisableSourceFlag(SelectedSourceLanguage.IsoCode);
+                    if (SelectedSourceLanguage == null)
+                    {
+                        Items.ToList().ForEach(i => i.IsEnabled = true);
+                    }
+                    else
+                    {
+                        DisableSourceFlag(SelectedSourceLanguage.IsoCode);
+                    }
                 }
             }
         }
