@@ -200,7 +200,7 @@ namespace MideLix.ProjectManagement.UI.ViewModel
             // language, so the average assumes each target has as many files as the source.
             foreach (var l in Project.TargetLanguages)
             {
-                progressPercentageSum += Project.GetTranslatableFiles(l).Sum(f => f.ConfirmationStatistics.PercentCompleteBySegments);
+                progressPercentageSum += Project.GetTranslatableFiles(l).Sum(f => f.ConfirmationStatistics?.PercentCompleteBySegments ?? 0);
             }
 
             var numerator = Project.GetTranslatableFiles(Project.SourceLanguage).Count();
