@@ -214,7 +214,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
         {
             // A saved custom template restores its chosen subtasks into the custom item rather
             // than being matched by Id.
-            if (IsCustomComplexTask(selectedTemplate, out var complexTemplate))
+            if (_customTaskSequenceItem != null && IsCustomComplexTask(selectedTemplate, out var complexTemplate))
             {
                 _customTaskSequenceItem.SelectSubtasksFor(complexTemplate);
                 SelectedSequence = _customTaskSequenceItem;
