@@ -18,6 +18,14 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 
         protected override bool SupportsSortingCore => true;
 
+        // The grid reads the sorted column and direction back from these after the Reset, so a
+        // second click on the same header sorts descending.
+        protected override bool IsSortedCore => Comparer.SortProperty != null;
+
+        protected override PropertyDescriptor SortPropertyCore => Comparer.SortProperty;
+
+        protected override ListSortDirection SortDirectionCore => Comparer.SortDirection;
+
         public void Sort()
         {
             // The parameterless BindingList constructor backs Items with a List<T>, so this cast
