@@ -315,7 +315,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var project = doc.Descriptor.Project;
 			var files = doc.Descriptor.TranslatableFiles;
 			var editingView = doc.ActiveView.DocumentView as ISideBySideDocumentEditingView;
-			if (!editingView.HasActiveSegment)
+			if (editingView == null || !editingView.HasActiveSegment)
 			{
 				return null;
 			}
