@@ -664,11 +664,10 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var document = _editorService.ActiveDocument as ITranslatableDocument;
 
 			var bookmarksFilterFunc = GetBookmarksFilterFunc();
-			// Last-segment-in-document bookmarks are always left out of the view; last-in-project
+			// Last-segment-in-document bookmarks show only for the active document; last-in-project
 			// ones show only for the current project; the filter applies to manual bookmarks only,
 			// so the global last-segment bookmark always shows.
 			foreach (var b in _bookmarkRepository.Bookmarks.Where(b =>
-				b.BookmarkType != BookmarkType.LastSegmentInDocument &&
 				(b.BookmarkType != BookmarkType.LastSegmentInProject || (project != null && projectId == b.ProjectId)) &&
 				(b.BookmarkType != BookmarkType.LastSegmentInDocument ||
 				 (document != null && FilesAreEqual(b.Files, GetProjectFiles(document)))) &&
