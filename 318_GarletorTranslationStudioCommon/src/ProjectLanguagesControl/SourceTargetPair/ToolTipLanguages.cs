@@ -26,14 +26,13 @@ namespace Garletor.TranslationStudio.Common.ProjectLanguagesControl.SourceTarget
 
     public void SetLanguagesCollections(List<LanguageWrapper> resourceLanguages)
     {
-      // Clearing first means a null argument leaves an empty collection rather than the previous
-      // languages.
-      _allLanguages.Clear();
+      // A new empty collection means a null argument leaves no languages, and the list passed
+      // before is left as it was.
+      _allLanguages = new Collection<LanguageWrapper>();
 
       if (resourceLanguages == null) return;
 
-      // Stores the caller's list itself, so later changes the caller makes to it show here, and
-      // the next Clear empties that list too.
+      // Stores the caller's list itself, so later changes the caller makes to it show here.
       _allLanguages = resourceLanguages;
     }
   }
