@@ -49,13 +49,14 @@ internal class OpenForTranslationAction : AbstractAction
 	{
 		// Indexing [0] needs at least one selected file; its project alone selects the executer,
 		// even for a mixed selection.
-		var project = _condition.Files[0].Project;
+		var files = _condition.Files;
+		var project = files[0].Project;
 		var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(project);
 		// Opening runs on a worker thread; the continuation is marshalled back to the calling
 		// synchronization context, which must exist when Execute runs.
 		Task.Run(async () =>
 		        {
-			        var result = await openFileExecuter.OpenFilesAsync(_condition.Files, false);
+			        var result = await openFileExecuter.OpenFilesAsync(files, false);
 			        return result;
 		        })
 		        .ContinueWith(result => {
@@ -70,9 +71,9 @@ internal class OpenForTranslationAction : AbstractAction
 			        // opened.
 			        if (result.Result)
 			        {
-				        // Files are read again after the await and may no longer be the set that
-				        // was prepared. Each must be an ITranslatableFile or the cast throws.
-				        var translatableFiles = _condition.Files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
+				        // The files taken before the await are the set that was prepared. Each must
+				        // be an ITranslatableFile or the cast throws.
+				        var translatableFiles = files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
 				        _translatableFileOpener.OpenTranslatableFilesMerged(translatableFiles, ProjectApi.WorkflowStage.Translation);
 			        }
 		        }, TaskScheduler.FromCurrentSynchronizationContext());
