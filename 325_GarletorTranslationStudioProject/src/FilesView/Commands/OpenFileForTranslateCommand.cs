@@ -74,10 +74,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
         public override void Execute(object parameter)
         {
             var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project);
+            var selectedFiles = _condition.Files;
 
             // Opening is awaited on a pool thread while the continuation is bound to the caller's
             // synchronization context, which requires Execute to be called from the UI thread.
-            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(_condition.Files, false))
+            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(selectedFiles, false))
                 .ContinueWith(result =>
                 {
                     // A faulted open is logged without rethrowing and without opening any editor.
@@ -87,9 +88,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
                     }
                     else if (result.Result)
                     {
-                        // Uses the selection as it stands when the open completes; a
-                        // non-ITranslatableFile item would throw in the cast.
-                        var files = _condition.Files.Select(f => (ITranslatableFile)f).ToList();
+                        // Uses the selection taken before the open; a non-ITranslatableFile item
+                        // would throw in the cast.
+                        var files = selectedFiles.Select(f => (ITranslatableFile)f).ToList();
                         _translatableFileOpener.OpenTranslatableFilesMerged(files, WorkflowStage.Translation);                        
                     }
 
