@@ -74,11 +74,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
         public override void Execute(object parameter)
         {
             var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project);
+            var selectedFiles = _condition.Files;
 
             // The open runs on a pool thread; the continuation is scheduled on the synchronization
             // context captured here, so Execute must be called from the UI thread or
             // FromCurrentSynchronizationContext throws.
-            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(_condition.Files, false))
+            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(selectedFiles, false))
                 .ContinueWith(result =>
                 {
                     // A fault is logged and not rethrown, and the refresh event below is still
@@ -89,10 +90,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
                     }
                     else if (result.Result)
                     {
-                        // The selection is read again when the open finishes, so a selection
-                        // changed in the meantime is what gets merged; every selected item must be
-                        // an ITranslatableFile or the cast throws.
-                        var files = _condition.Files.Select(f => (ITranslatableFile)f).ToList();
+                        // The selection taken before the open is what gets merged, even if it
+                        // changed in the meantime; every selected item must be an
+                        // ITranslatableFile or the cast throws.
+                        var files = selectedFiles.Select(f => (ITranslatableFile)f).ToList();
                         _translatableFileOpener.OpenTranslatableFilesMerged(files, WorkflowStage.Review);
                     }
 
