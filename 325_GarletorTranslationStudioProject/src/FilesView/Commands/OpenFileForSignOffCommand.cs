@@ -74,10 +74,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
         public override void Execute(object parameter)
         {
             var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project);
+            var selectedFiles = _condition.Files;
 
             // Continuation runs on the synchronization context of the caller, so Execute has to be
             // invoked on the UI thread for the merged editor to open there.
-            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(_condition.Files, false))
+            var task = Task.Run(async () => await openFileExecuter.OpenFilesAsync(selectedFiles, false))
                 .ContinueWith(result =>
                 {
                     // Errors from opening are only logged; the user sees no message from this
@@ -88,9 +89,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
                     }
                     else if (result.Result)
                     {
-                        // Files are taken from the current selection at completion time, not at
-                        // the click, and each must cast to ITranslatableFile.
-                        var files = _condition.Files.Select(f => (ITranslatableFile)f).ToList();
+                        // Files are taken from the selection at the click, not at completion
+                        // time, and each must cast to ITranslatableFile.
+                        var files = selectedFiles.Select(f => (ITranslatableFile)f).ToList();
                         _translatableFileOpener.OpenTranslatableFilesMerged(files, WorkflowStage.SignOff);
                     }
 
