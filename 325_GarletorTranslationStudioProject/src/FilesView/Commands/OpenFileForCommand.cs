@@ -56,10 +56,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
         public override void Execute(object parameter)
         {
             var openFileExecutor = _openFileExecuterFactory.GetOpenFileExecuter(_condition.Project);
+            var selectedFiles = _condition.Files;
 
             Task.Run(async () =>
             {
-                var result = await openFileExecutor.OpenFilesAsync(_condition.Files, false);
+                var result = await openFileExecutor.OpenFilesAsync(selectedFiles, false);
 
                 return result;
             })
@@ -69,7 +70,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
                 {
                     // Each selected file is cast to ITranslatableFile; a file of another type
                     // would throw InvalidCastException here.
-                    var translatableFiles = _condition.Files
+                    var translatableFiles = selectedFiles
                            .Select(f => (ITranslatableFile)f).ToList();
 
                     _translatableFileOpener.OpenTranslatableFilesMerged(translatableFiles, _workflowStage);
