@@ -40,11 +40,11 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Conditions
                 return false;
             }
 
-            // Target files of projects that are not LC projects always count as having a manual
+            // Target files of projects that are not LC projects do not qualify through a manual
             // task.
             if (!translatableFile.Project.IsLCProject)
             {
-                return true;
+                return false;
             }
 
             // A null task history means no tasks, so the file does not qualify.
