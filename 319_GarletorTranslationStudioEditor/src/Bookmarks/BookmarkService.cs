@@ -315,7 +315,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var project = doc.Descriptor.Project;
 			var files = doc.Descriptor.TranslatableFiles;
 			var editingView = doc.ActiveView.DocumentView as ISideBySideDocumentEditingView;
-			if (!editingView.HasActiveSegment)
+			if (editingView == null || !editingView.HasActiveSegment)
 			{
 				return null;
 			}
@@ -394,7 +394,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 				case BookmarksFilter.AllOpenDocuments:
 					return b => _documents.Exists(d => FilesAreEqual(b.Files, GetProjectFiles(d)));
 				case BookmarksFilter.CurrentDocument:
-					return b => _editorService.ActiveDocument != null && FilesAreEqual(b.Files, GetProjectFiles(_editorService.ActiveDocument as ITranslatableDocument));
+					return b => _editorService.ActiveDocument is ITranslatableDocument activeDoc && FilesAreEqual(b.Files, GetProjectFiles(activeDoc));
 				case BookmarksFilter.CurrentProject:
 					return b => _projectManagementService.CurrentProject != null && b.ProjectId == _projectManagementService.CurrentProject.Guid;
 				default:
@@ -460,9 +460,12 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var doc = document as ITranslatableDocument;
 			// The document is registered before the jump and before the current document is
 			// updated, so the AllOpenDocuments filter already sees it.
-			_documents.Add(doc);
+			if (doc != null)
+			{
+				_documents.Add(doc);
+			}
 
-			if (_bookmarkRepository.Config.JumpToLatestSegmentWhenOpeningDocument)
+			if (doc != null && _bookmarkRepository.Config.JumpToLatestSegmentWhenOpeningDocument)
 			{
 				GotoLastSegment(doc);
 			}
@@ -661,11 +664,10 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			var document = _editorService.ActiveDocument as ITranslatableDocument;
 
 			var bookmarksFilterFunc = GetBookmarksFilterFunc();
-			// Last-segment-in-document bookmarks are always left out of the view; last-in-project
+			// Last-segment-in-document bookmarks show only for the active document; last-in-project
 			// ones show only for the current project; the filter applies to manual bookmarks only,
 			// so the global last-segment bookmark always shows.
 			foreach (var b in _bookmarkRepository.Bookmarks.Where(b =>
-				b.BookmarkType != BookmarkType.LastSegmentInDocument &&
 				(b.BookmarkType != BookmarkType.LastSegmentInProject || (project != null && projectId == b.ProjectId)) &&
 				(b.BookmarkType != BookmarkType.LastSegmentInDocument ||
 				 (document != null && FilesAreEqual(b.Files, GetProjectFiles(document)))) &&
