@@ -373,19 +373,7 @@ namespace Garletor.ProjectApi.Implementation
                     // Both the cached list and the XML parameter are removed.
                     // Breaking out right after Remove avoids changing the list while it is being
                     // enumerated.
-                    Xml.TaskParameter xmlToRemove = null;
-                    foreach (Xml.TaskParameter xmlParameter in _xmlTask.Parameters)
-                    {
-                        if (xmlParameter.Name == name)
-                        {
-                            xmlToRemove = xmlParameter;
-                            break;
-                        }
-                    }
-                    if (xmlToRemove != null)
-                    {
-                        _xmlTask.Parameters.Remove(xmlToRemove);
-                    }
+                    _xmlTask.Parameters.Remove(_xmlTask.Parameters.Find(xmlParameter => xmlParameter.Name == name));
                     TaskParameterList.Remove(taskParameter);
                     break;
                 }

@@ -599,13 +599,11 @@ namespace Garletor.ProjectApi.Implementation
 
             while (i < PhysicalTranslationMemories.Count)
             {
-                // i is advanced only when nothing is removed, because RemoveAt shifts the next
+                // i is advanced only when nothing is removed, because removing shifts the next
                 // item down to i.
                 if (PhysicalTranslationMemories[i].TargetLanguage.Equals(targetLanguage))
                 {
-                    PhysicalTranslationMemories[i].SetParentTranslationMemory(null);
-                    XmlTranslationMemory.PhysicalTranslationMemories.Remove(PhysicalTranslationMemories[i].XmlPhysicalTranslationMemory);
-                    PhysicalTranslationMemories.RemoveAt(i);
+                    RemovePhysicalTranslationMemory(PhysicalTranslationMemories[i]);
                 }
                 else
                 {

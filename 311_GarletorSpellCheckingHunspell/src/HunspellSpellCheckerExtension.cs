@@ -50,12 +50,7 @@ namespace Garletor.SpellChecking.Hunspell
                 {
                     return SpellCheckerManager != null;
                 }
-                catch (SpellCheckerException ex)
-                {
-                    InitialisationFailureMessage = ex.Message;
-                    return false;
-                }
-                catch (IOException ex)
+                catch (Exception ex) when (ex is SpellCheckerException || ex is IOException)
                 {
                     InitialisationFailureMessage = ex.Message;
                     return false;

@@ -66,18 +66,7 @@ namespace Garletor.TranslationStudio.Editor.Bookmarks
 			_lastSegmentInDocumentBookmark = _bookmarkRepository.Bookmarks.FirstOrDefault(b => b.BookmarkType == BookmarkType.LastWorkedOnSegmentInDocument);
 			_lastSegmentInProjectBookmark = _bookmarkRepository.Bookmarks.FirstOrDefault(b => b.BookmarkType == BookmarkType.LastWorkedOnSegmentInProject);
 
-			if (_lastSegmentAnywhereBookmark != null)
-            {
-				_lastSegmentAnywhereBookmark.BookmarkType = BookmarkType.LastSegmentAnywhere;
-            }
-			if (_lastSegmentInDocumentBookmark != null)
-            {
-				_lastSegmentInDocumentBookmark.BookmarkType = BookmarkType.LastSegmentInDocument;
-            }
-			if (_lastSegmentInProjectBookmark != null)
-            {
-				_lastSegmentInProjectBookmark.BookmarkType = BookmarkType.LastSegmentInProject;
-            }
+			RestoreInMemoryBookmarkTypes();
 
 			// Raised from the constructor, so only handlers attached during construction can
 			// receive it.

@@ -71,7 +71,6 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				// formatting groups, each with id 1.
 				coreFile.Skeleton.FormattingGroups = new CoreSkeleton.SkeletonCollection<CoreSkeleton.FormattingGroup>(tagPairDefinitions.Select(tpd => new CoreSkeleton.FormattingGroup(tpd.FormattingGroupId)).ToList());
 			}
-			if (tagPairDefinitions != null) coreFile.Skeleton.TagPairDefinitions = new CoreSkeleton.SkeletonCollection<CoreSkeleton.TagPairDefinition>(tagPairDefinitions);
 
 			// Placeholder definitions copy only the id, display text and tag content.
 			var placeholderTagDefinitions = liteDocument.File.Skeleton.PlaceholderTagDefinitions?.Select(ptd => new CoreSkeleton.PlaceholderTagDefinition(ptd.Id)
@@ -146,7 +145,6 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				// with id 1.
 				liteFile.Skeleton.FormattingGroups = new LiteSkeleton.SkeletonCollection<LiteModel.FormattingGroup>(tagPairDefinitions.Select(tpd => new LiteModel.FormattingGroup(tpd.FormattingGroupId)).ToList());
 			}
-			if (tagPairDefinitions != null) liteFile.Skeleton.TagPairDefinitions = new LiteSkeleton.SkeletonCollection<LiteSkeleton.TagPairDefinition>(tagPairDefinitions);
 
 			var placeholderTagDefinitions = coreFile.Skeleton.PlaceholderTagDefinitions?.Select(ptd => new LiteSkeleton.PlaceholderTagDefinition(ptd.Id)
 			{
