@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Web;
 using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;

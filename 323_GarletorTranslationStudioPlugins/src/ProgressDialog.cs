@@ -20,16 +20,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
             _worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             _worker.ProgressChanged += _worker_ProgressChanged;
             _worker.DoWork += (sender, e) => RunOperations();
-            _worker.RunWorkerCompleted += (sender, e) =>
-            {
-                if (e.Error != null)
-                {
-                    DialogResult = DialogResult.Abort;
-                    Close();
-                    return;
-                }
-                OnComplete();
-            };
+            _worker.RunWorkerCompleted += (sender, e) => OnComplete(e.Error);
         }
 
         public string ProgressMessage
@@ -87,12 +78,14 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
         }
 
         /// <summary>
-        /// Runs on the UI thread through RunWorkerCompleted. The result is OK only if no cancel was
-        /// requested.
+        /// Runs on the UI thread through RunWorkerCompleted. The result is Abort when a step failed,
+        /// and OK only if no cancel was requested.
         /// </summary>
-        private void OnComplete()
+        private void OnComplete(Exception error)
         {
-            if (!_worker.CancellationPending)
+            if (error != null)
+                DialogResult = DialogResult.Abort;
+            else if (!_worker.CancellationPending)
                 DialogResult = DialogResult.OK;
             Close();
         }

@@ -17,30 +17,17 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
             {
                 return 0;
             }
-            if (IsBefore(x, y))
-            {
-                return -1;
-            }
-            if (IsBefore(y, x))
-            {
-                return 1;
-            }
-            return 0;
-        }
-
-        private static bool IsBefore(ITaskTemplate t1, ITaskTemplate t2)
-        {
             // first examine the supported file types
-            System.Array.Sort(t1.SupportedFileTypes);
-            System.Array.Sort(t2.SupportedFileTypes);
+            System.Array.Sort(x.SupportedFileTypes);
+            System.Array.Sort(y.SupportedFileTypes);
             // The sorted supported types are compared element by element, so the order is consistent.
-            int order = CompareFileTypes(t1.SupportedFileTypes, t2.SupportedFileTypes);
+            int order = CompareFileTypes(x.SupportedFileTypes, y.SupportedFileTypes);
             if (order != 0)
             {
-                return order < 0;
+                return order;
             }
             // then examine the file type that is generated
-            return CompareFileTypes(GetGeneratedFileTypes(t1), GetGeneratedFileTypes(t2)) < 0;
+            return CompareFileTypes(GetGeneratedFileTypes(x), GetGeneratedFileTypes(y));
         }
 
         private static int CompareFileTypes(TaskFileType[] a, TaskFileType[] b)

@@ -67,13 +67,13 @@ namespace Garletor.TranslationStudio.Common.Files
 				var localMetadata = filesMetadataHelper.GetLocalFileSettings(_projectsProvider, projectId, file.Guid);
 
 
-				// No stored local settings, but cloud metadata exists and the file is missing on disk:
-				// the server copy is taken without asking, skipping checksum and prompt.
-				if (localMetadata == null && cloudMetadata != null && !_fileWrapper.Exists(file.LocalFilePath))
-					return true;
-
 				if (localMetadata == null && cloudMetadata != null)
 				{
+					// No stored local settings, but cloud metadata exists and the file is missing on disk:
+					// the server copy is taken without asking, skipping checksum and prompt.
+					if (!_fileWrapper.Exists(file.LocalFilePath))
+						return true;
+
 					// Builds local settings from the cloud values plus a checksum of the file on
 					// disk, so the comparison below finds origin, version and timestamp equal and
 					// returns false.

@@ -115,7 +115,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 var tasksResponse = await studioBffService.ChangeTasksStateAsync(request).ConfigureAwait(false);
                 // Only the first response item is read, because the request holds a single task
                 // Id. An empty Items list would throw here and be handled by the catch block.
-                if (tasksResponse.Items.FirstOrDefault().Succeded)
+                var item = tasksResponse.Items.FirstOrDefault();
+                if (item.Succeded)
                 {
                     ShowFinishNotification(task.Files[0].ProjectFile.Filename, false, task.Id.ToString(), project.Guid);
                 }
@@ -123,8 +124,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
                 {
                     ShowErrorNotification(task.Files[0].ProjectFile.Filename, project.Guid, new InvalidOperationException(StringResources.ReleaseUnfinishedNotificationTitle));
                 }
-                return new SimpleBooleanProjectOperationResult(tasksResponse.Items.FirstOrDefault().Succeded)
-                { Result = tasksResponse.Items.FirstOrDefault().Id };
+                return new SimpleBooleanProjectOperationResult(item.Succeded)
+                { Result = item.Id };
             }
             catch (Exception exception)
             {

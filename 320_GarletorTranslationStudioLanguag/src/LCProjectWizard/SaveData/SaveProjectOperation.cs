@@ -120,8 +120,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.SaveData
                 _languageCloudProjectWizardData.ProjectFiles.ForEach(f => UploadFileRequests.Add(new UploadFilesToFMSJob(_languageCloudSaveDataProviders.FileManagementProvider, f)));
                 var uploadFilesJob = _jobService.ScheduleCompoundJob(StringResources.LCProjectWizard_UploadJobName, UploadFileRequests.ToArray());
                 uploadFilesJob.Finished += AttachFilesToProject;
-                // ProjectId is already assigned once creation succeeds; this sets the same value.
-                ProjectId = CreateLCProjectRequest.ProjectID;
             }
             else
             {

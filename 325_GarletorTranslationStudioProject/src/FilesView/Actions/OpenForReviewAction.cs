@@ -44,7 +44,6 @@ internal class OpenForReviewAction: AbstractAction
 		// The executer comes from the first file's project, which assumes a non-empty selection
 		// drawn from one project.
 		var files = _condition.Files;
-		var selectedFiles = files.ToList();
 		var project = files[0].Project;
 		var openFileExecuter = _openFileExecuterFactory.GetOpenFileExecuter(project);
 		// The open runs on a worker thread so the UI stays responsive; the continuation returns to
@@ -64,7 +63,7 @@ internal class OpenForReviewAction: AbstractAction
 				// Uses the selection captured before the open, so a later selection change does not
 				// affect which files the editor opens. Each item must be an ITranslatableFile or the cast
 				// throws.
-				var translatableFiles = selectedFiles.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
+				var translatableFiles = files.Select(f => (ProjectApi.ITranslatableFile)f).ToList();
 				this._translatableFileOpener.OpenTranslatableFilesMerged(translatableFiles, ProjectApi.WorkflowStage.Review);
 			}
 			

@@ -21,8 +21,6 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 	public class ProviderHelper : IProviderHelper
 	{
 		private readonly IProjectProvidersObject _projectProvidersObject;
-		[ThreadStatic]
-		private static bool _retryingAfterMissingFile;
 
 		public ProviderHelper(IProjectProvidersObject projectProvidersObject)
 		{
@@ -36,6 +34,11 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
         /// caller.
         /// </summary>
         public ITranslationProvider GetTranslationProvider(ITranslationProviderItem translationProviderItem, bool getDisabledProvider, bool refreshCache)
+        {
+            return GetTranslationProvider(translationProviderItem, getDisabledProvider, refreshCache, false);
+        }
+
+        private ITranslationProvider GetTranslationProvider(ITranslationProviderItem translationProviderItem, bool getDisabledProvider, bool refreshCache, bool retryingAfterMissingFile)
         {
             if (translationProviderItem == null)
             {
@@ -75,7 +78,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
             }
             catch (System.IO.FileNotFoundException)
             {
-                if (_retryingAfterMissingFile)
+                if (retryingAfterMissingFile)
                 {
                     return null;
                 }
@@ -100,15 +103,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                     return null;
                 }
                 // The external resource issue has been resolved. Try again.
-                _retryingAfterMissingFile = true;
-                try
-                {
-                    return GetTranslationProvider(translationProviderItem, getDisabledProvider, false);
-                }
-                finally
-                {
-                    _retryingAfterMissingFile = false;
-                }
+                return GetTranslationProvider(translationProviderItem, getDisabledProvider, false, true);
             }
             catch (Exception e)
             {
