@@ -66,7 +66,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
             })
             .ContinueWith(result =>
             {
-                if (result.Result)
+                if (result.IsFaulted)
+                {
+                    MessageBox.Show(result.Exception.GetBaseException().Message);
+                }
+                else if (result.Status == TaskStatus.RanToCompletion && result.Result)
                 {
                     // Each selected file is cast to ITranslatableFile; a file of another type
                     // would throw InvalidCastException here.
