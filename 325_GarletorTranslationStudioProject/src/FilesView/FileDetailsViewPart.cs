@@ -33,7 +33,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
         private void OnSelectedFilesChangedEvent(FilesListSelectedFilesChangedEvent filesChangedEvent)
         {
-            // Assumes GetControl has already created the control.
+            // Creates the control through GetControl if it has not been requested yet.
+            GetControl();
             _control.Files = filesChangedEvent.SelectedFiles;
         }
 
