@@ -360,6 +360,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		private void CommuteServerManager_SyncComplete(object sender, SyncEventArgs e)
 		{
+			if (_control.InvokeRequired)
+			{
+				_control.Invoke(new Action(() => CommuteServerManager_SyncComplete(sender, e)));
+				return;
+			}
+
 			if (_isUpdatingLanguages)
 			{
 				return;
@@ -635,6 +641,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 								{
 									_messageService.ShowError(StringResources.FilesView_Files_NoPermission);
 									_studioWindow.StatusMessage = string.Empty;
+									resumeSynchronizationThread = true;
+									return;
 								}
 							}
 						}
