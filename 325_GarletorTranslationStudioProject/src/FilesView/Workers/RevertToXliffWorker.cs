@@ -139,6 +139,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Workers
 			}
 			else if (job.Status == JobStatus.Completed && !ProjectServerHelpers.HasUserPermissionToCheckoutFiles(project, files))
 			{
+				suspendedSyncThread = true;
 				_messageService.ShowError(StringResources.RevertToXliffAction_NoCheckoutPermission);
 				return false;
 			}
