@@ -190,9 +190,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.OneStep.ProjectWizard
 
         private void RequestTaskFailed(IAutomaticTask task)
         {
-            // This marshals onto the dispatcher of whichever thread raises the event, not through
-            // the injected dispatcher service.
-            Dispatcher.CurrentDispatcher.Invoke(new TaskFailedEventHandler(OnTaskFailedImpl), task);
+            // This marshals through the injected dispatcher service.
+            _dispatcherService.Invoke(() => OnTaskFailedImpl(task));
         }
 
         private void RequestWarningAddingFile(string file)
@@ -216,8 +215,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.OneStep.ProjectWizard
 
             var proceed = false;
             _dispatcherService.Invoke(() => { proceed = OnErrorAddingFileImpl(errorMessage); });
-            // Only a Cancel answer stops the job; any other answer lets it continue with the
-            // remaining files.
+            // Only a Yes answer lets the job continue with the remaining files; any other answer
+            // stops it.
             cancel = !proceed;
         }
 
@@ -234,8 +233,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.OneStep.ProjectWizard
 
         private bool OnErrorAddingFileImpl(string errorMessage)
         {
-            // Yes and No both count as proceeding. Only Cancel returns false.
-            return _showMessageService.AskYesNoQuestion(errorMessage) != DialogResult.Cancel;
+            // Only Yes counts as proceeding.
+            return _showMessageService.AskYesNoQuestion(errorMessage) == DialogResult.Yes;
         }
 
         private void OnWarningAddingFileImpl(string warningMessage)
