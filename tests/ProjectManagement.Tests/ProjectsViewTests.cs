@@ -97,6 +97,27 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// Opening a listed project that its server has archived asks the user once whether to open it; on Cancel the
+		/// current project stays as it was.
+		/// </summary>
+		[Fact]
+		public void OpeningAListedProjectArchivedOnItsServerAsksOnceAndCancelLeavesTheCurrentProject()
+		{
+			_container.GetInstance<IProjectsViewService>().AddProjects(new[] { ReceivedProjectFile("Book") });
+			var project = _projectManagement.Projects.Single(p => p.Name == "Book");
+			var publication = project.Settings.GetSettingsGroup<Garletor.ProjectApi.Implementation.Server.PublishProjectOperationSettings>();
+			publication.ServerUri.Value = "http://127.0.0.1:9/";
+			publication.PublicationStatus.Value = Garletor.ProjectApi.Server.PublicationStatus.Archived;
+			var messages = new Mock<IMessageService>();
+			messages.Setup(m => m.ShowOkCancelWarning(It.IsAny<string>())).Returns(Garletor.Platform.Interfaces.UI.Buttons.Cancel);
+
+			ProjectsViewService(_container, messages.Object).OpenProject(project, true);
+
+			messages.Verify(m => m.ShowOkCancelWarning(StringResources.OpenArchivedServerProjectWarning), Times.Once);
+			Assert.Null(_projectManagement.CurrentProject);
+		}
+
+		/// <summary>
 		/// The projects view service as the program makes it, over the program's operations, whose messages the test reads.
 		/// </summary>
 		static ProjectsViewService ProjectsViewService(IContainer container, IMessageService messages)

@@ -82,6 +82,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
                     {
                         Specification = new EveryProjectSpecification(new List<IProjectOperationSpecification>
                         {
+                            inCloudProjectSpecification,
                             isProjectAllowedSpecification,
                             notAllowDeletedOrArchivedGSProjectSpecification,
                             new NotSpecification(new DisabledProjectSpecification())
@@ -93,7 +94,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
                         Specification = new EveryProjectSpecification(new List<IProjectOperationSpecification>
                         {
                             new NotSpecification(new InCloudProjectSpecification()),
-                            new NotSpecification(new DisabledProjectSpecification())
+                            new NotSpecification(new DisabledProjectSpecification()),
+                            isProjectAllowedSpecification,
+                            notAllowDeletedOrArchivedGSProjectSpecification
                         }),
                         TruthProcessor = new ProjectOperationCompositeExecuteAll
                         {
