@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Facade;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Messages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Mvvm;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels;
@@ -177,6 +178,27 @@ namespace ProjectServer.Tests
                 Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
                 Assert.Contains(project.GetProjectFiles(ProjectApi.German).Single().Guid.ToString(), assignment.Body);
             }
+        }
+
+        /// <summary>
+        /// The project server page's assignments, given a new collection by their view (its Assignments binding) while a
+        /// language and a phase are selected: the users then picked are assigned in the new collection.
+        /// </summary>
+        [Fact]
+        public void The_users_picked_after_the_assignments_are_given_anew_go_into_the_new_assignments()
+        {
+            var messenger = new Messenger();
+            var model = new ProjectAssignmentsViewModel(messenger) { Flags = new[] { new Flag(ProjectApi.German) } };
+            messenger.Send(new ProjectPhaseChangedMessage { NewPhaseName = "Review" });
+            model.SelectedFlag = (Flag)model.Flags.Single();
+            var assignments = new System.Collections.ObjectModel.ObservableCollection<ProjectAssignment>();
+
+            model.Assignments = assignments;
+            model.SelectedUsersIds.Add("bob");
+
+            var assignment = Assert.Single(assignments);
+            Assert.Equal("Review", assignment.ProjectPhase);
+            Assert.Equal(new[] { "bob" }, assignment.UsersIds);
         }
 
         /// <summary>

@@ -72,7 +72,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Vie
         public ObservableCollection<ProjectAssignment> Assignments
         {
             get => _assignments;
-            set => _assignments = value;
+            set
+            {
+                SetProperty(ref _assignments, value, nameof(Assignments));
+                UpdateSelectedUsersIds();
+            }
         }
 
         public ObservableCollection<string> SelectedUsersIds
