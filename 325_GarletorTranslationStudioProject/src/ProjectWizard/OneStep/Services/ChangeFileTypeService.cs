@@ -36,8 +36,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
             return FileRole.Unknown;
         }
         /// <summary>
-        /// Returns false only when the job is canceled, the file is null, or translatable files
-        /// lack a file type; any other non-complete status still returns true.
+        /// Returns false when the job is canceled or fails, the file is null, or translatable
+        /// files lack a file type.
         /// </summary>
         public bool ChangeFileType(FileRole newRole)
         {
@@ -77,7 +77,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
                     return true;
                 }
 
-                return true;
+                return progress.Job.Status != JobStatus.Failed;
             }
         }
     }
