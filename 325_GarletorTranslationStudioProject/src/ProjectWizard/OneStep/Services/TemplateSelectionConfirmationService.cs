@@ -122,10 +122,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
 						return;
 					}
 				}
+				// Clears the re-entrancy flag once the user's change has been handled, so the next
+				// user change is confirmed again.
+				comboBox.Tag = false;
 			}
-			// Clears the re-entrancy flag set by CancelSelection once the programmatic change has
-			// passed through, so the next user change is confirmed again.
-			comboBox.Tag = false;
 		}
 
 		private static bool ConfirmSelectedTemplate(ProjectReference newValue, ProjectReference oldValue, MultiSelectComboBox comboBox, OneStepViewModel viewModel, IMessageService messageService, BindingExpression bndExp)
@@ -186,6 +186,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
 			comboBox.SelectedItems.Clear();
 			comboBox.SelectedItems.Add(previousValue);
 			bndExp?.UpdateTarget();
+			comboBox.Tag = false;
 		}
 	}
 }
