@@ -98,6 +98,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 				}
 
 				Site.Data.Project.Delete();
+				Site.Data.Project = null;
 			}
 
 			// Stored before validation, so a later failure still leaves these as the baseline
