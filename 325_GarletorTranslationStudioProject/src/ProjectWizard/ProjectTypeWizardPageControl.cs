@@ -60,12 +60,20 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 			IProjectWizardData data = sender as IProjectWizardData;
 			if (data != null)
 			{
-				// The reference is selected only if the imported object is found in _projects by
-				// Array.IndexOf. Otherwise the setter clears the selection.
+				// The imported object is appended to _projects when Array.IndexOf does not find it,
+				// so the setter can select it.
 				IProject referenceProject = ProjectServer.ImportProject(data.SelectedReferenceProject);
 
 				if (referenceProject != null)
 				{
+					if (Array.IndexOf(_projects, referenceProject) == -1)
+					{
+						IProject[] newProjects = new IProject[ReferenceProjects.Length + 1];
+						ReferenceProjects.CopyTo(newProjects, 0);
+						newProjects[newProjects.Length - 1] = referenceProject;
+						ReferenceProjects = newProjects;
+					}
+
 					// Switch modes before selecting so the project combo is enabled when the row
 					// is set.
 					UseProjectTemplate = false;
