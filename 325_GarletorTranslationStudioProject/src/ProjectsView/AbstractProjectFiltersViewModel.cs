@@ -151,8 +151,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
             // projectsProvider may be null; then there is no customer provider and the customer
             // list holds only "show all".
             _customerProvider = projectsProvider?.CustomerProvider;
-            // With a null provider this stays null, and LoadDynamicFilters then throws because it
-            // does not check it.
+            // With a null provider this stays null, and LoadDynamicFilters then adds no origin
+            // filters.
             _projectsOriginCache = projectsProvider?.ProjectsOriginCache;
             // Subscribed in the constructor, so customer or origin changes can arrive before
             // InitializeFilters has run.
@@ -164,6 +164,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectsView
         {
             // Each origin becomes a type filter after the fixed entries, so index 0 stays "show
             // all".
+            if (_projectsOriginCache == null)
+            {
+                return;
+            }
+
             var origins = _projectsOriginCache.RetrieveOrigins();
 
             origins.ForEach(item => { TypeItems.Add(new DynamicProjectTypeFilter(item, _settings)); });
