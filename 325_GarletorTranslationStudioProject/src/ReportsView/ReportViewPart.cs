@@ -100,9 +100,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.ReportsView
 
                     break;
                 case ReportsOperationType.Print:
-                    // Print takes the first selected report, so an empty selection makes First()
-                    // throw here.
-                    _reportsExplorerBarControl.ActiveReport = SelectedReports().First();
+                    // Print takes the first selected report; an empty selection prints nothing.
+                    var reportToPrint = SelectedReports().FirstOrDefault();
+                    if (reportToPrint == null)
+                    {
+                        break;
+                    }
+                    _reportsExplorerBarControl.ActiveReport = reportToPrint;
                     _control.ShowReport(_reportsExplorerBarControl.ActiveReport);
                     _control.ReportControl.Print();
 
