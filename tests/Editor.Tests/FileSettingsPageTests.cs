@@ -41,5 +41,28 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.True(document.IsDirty);
             });
         }
+
+        /// <summary>
+        /// The general page of a file that is not open in the editor shows the file's languages and no file properties
+        /// (they are the open document's), and validates and saves without one.
+        /// </summary>
+        [Fact]
+        public void TheGeneralPageOfAFileNotOpenInTheEditorActivatesAndSaves()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                using (var dialog = container.GetInstance<IProjectSettingsDialogBuilder>().CreateTranslatableFileSettingsDialog(file))
+                {
+                    var category = dialog.GetInitializedCategory(dialog.ActiveSettingsPageCategory);
+                    var page = dialog.GetInitializedPage(category.SettingsPages["FileSettings_General"]);
+                    page.OnActivate();
+                    var files = (ListView)((System.Windows.Forms.Control)page.GetControl()).Controls.Find("filesListView", true).Single();
+                    Assert.Empty(files.Items);
+                    Assert.True(page.ValidateInput());
+                    page.Save();
+                }
+            });
+        }
     }
 }

@@ -83,9 +83,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
                 _control.LanguageChoiceControl.AllowChangeTargetLanguage = false;
             }
 
-            // This relies on an open translatable document for the file; OnActivate sets it from
-            // the editor by file path.
-            _control.FileProperties = _document.FileProperties; 
+            // File properties come from the open translatable document when there is one; OnActivate
+            // sets it from the editor by file path.
+            if (_document != null)
+                _control.FileProperties = _document.FileProperties; 
         }
 
         public override bool ValidateInput()
@@ -161,7 +162,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         private bool CheckLanguageConflict(Garletor.Core.Globalization.Language sourceLanguage, Garletor.Core.Globalization.Language targetLanguage)
         {
             // blasting the original source file path rather than using the editor's filepath.
-            string sourceFilePath = _document.Descriptor.FilePaths[0];
+            string sourceFilePath = _document != null ? _document.Descriptor.FilePaths[0] : _translatableFile.LocalFilePath;
             // The path is derived from the first descriptor file path plus both languages, so
             // changing either language changes which open document could clash.
             string m_File = Garletor.TranslationStudio.Common.Files.FileUtil.MakeDefaultBingualFilePath(sourceFilePath, _filterManagerProvider.DefaultFilterManager, sourceLanguage, targetLanguage);
@@ -175,7 +176,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         {
             // Properties are pushed to the native bilingual document only when the control reports
             // an update.
-            if (_control.UpdateFileProperties())
+            if (_document != null && _control.UpdateFileProperties())
             {
                 foreach (Garletor.FileTypeSupport.Framework.BilingualApi.IFileProperties Registration in _control.FileProperties)
                 {
