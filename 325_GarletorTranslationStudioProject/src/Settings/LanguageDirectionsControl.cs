@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 	public class LanguageDirectionsControl : UserControl, IWizardControl
 	{
 		private readonly FlagsSelection _flagsSelection;
-		private readonly Language _currentSourceLanguage;
+		private Language _currentSourceLanguage;
 		/// <summary>
 		/// Set while the combo is pushed back to the previous source, so the resulting
 		/// SelectionChanged is ignored rather than asking handlers again.
@@ -193,10 +193,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			if (!OnSelectedSourceLanguageChanging(SelectedSourceLanguage))
 			{
 				_isResettingSourceLanguage = true;
-				// Always the language from construction, not the last accepted one, so a veto
-				// after an earlier accepted change returns to the first language.
+				// The last accepted language, so a veto returns the combo to it.
 				SelectedSourceLanguage = _currentSourceLanguage;
 				_isResettingSourceLanguage = false;
+			}
+			else
+			{
+				_currentSourceLanguage = SelectedSourceLanguage;
 			}
 
 			_flagsSelection.Source = _flagsComboBoxSource.SelectedFlag;
@@ -227,8 +230,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 
 		private void buttonRemoveAll_Click(object sender, EventArgs e)
 		{
-			// Raises no DeselectingTargetLanguage, so handlers cannot veto Remove All.
-			Deselect(_flagsSelection.Selected.ToList());
+			// Raises DeselectingTargetLanguage for each flag, so handlers can veto single removals.
+			Deselect(_flagsSelection.Selected.Where(f => OnDeselectingTargetLanguage(new Language(f.IsoCode))).ToList());
 		}
 
 		private void Select(List<IFlag> toSelect)
