@@ -45,10 +45,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.LanguageResource
 				catch (Exception)
 				{
 					messageService.ShowError(StringResources.OpenLanguageResourceGroup_InvalidFile);
+					return null;
 				}
 
-				// Still returned after an error has been shown, so callers must cope with a
-				// template that failed to read.
+				// Only reached when the template could be read; after an error null is
+				// returned instead.
 				return template?.LanguageResourcesTemplate;
 			}
 			return null;
