@@ -94,7 +94,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ProjectDetails
         public override void Dispose()
         {
             _projectDetailsSettingsViewModel = null;
-            _projectGeneralView.Dispose();
+            _projectGeneralView?.Dispose();
         }
     }
 }
