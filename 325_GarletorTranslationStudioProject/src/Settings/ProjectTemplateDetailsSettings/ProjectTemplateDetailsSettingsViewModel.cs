@@ -158,7 +158,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ProjectTemplateD
             // adds duplicates.
             if (GenerateSdlxliffReport)
             {
-                if (!ProjectTemplate.StartTaskTemplate.SubTaskTemplates.Any(t => t.Id.Equals("Garletor.ProjectApi.AutomaticTasks.MtqeAnalysis")))
+                if (ProjectTemplate.StartTaskTemplate != null && !ProjectTemplate.StartTaskTemplate.SubTaskTemplates.Any(t => t.Id.Equals("Garletor.ProjectApi.AutomaticTasks.MtqeAnalysis")))
                 {
                     var mtqeTaskTemplate = ProjectTemplate.ProjectsProvider.Workflow.AutomaticTaskTemplates
                         .FirstOrDefault(t => t.Id.Equals("Garletor.ProjectApi.AutomaticTasks.MtqeAnalysis"));
@@ -187,7 +187,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.ProjectTemplateD
         {
             // Restores the checkbox from the template's current sub-tasks and discards unsaved
             // changes to this option.
-            GenerateSdlxliffReport = ProjectTemplate.StartTaskTemplate.SubTaskTemplates.Any(t => t.Id.Equals("Garletor.ProjectApi.AutomaticTasks.MtqeAnalysis"));
+            GenerateSdlxliffReport = ProjectTemplate.StartTaskTemplate?.SubTaskTemplates.Any(t => t.Id.Equals("Garletor.ProjectApi.AutomaticTasks.MtqeAnalysis")) == true;
         }
     }
 }
