@@ -73,7 +73,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology.Fiel
 
         /// <summary>
         /// Returns the derived state of the subtree. Leaves keep their own value. One indeterminate
-        /// enabled child makes the whole chain indeterminate and stops the scan early.
+        /// enabled child makes the whole chain indeterminate; the remaining siblings are still initialized.
         /// </summary>
         private static bool? InitializeIsChecked(FieldModel model)
         {
@@ -98,7 +98,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology.Fiel
                 if (value == null)
                 {
                     submodel.UpdateIsChecked(null);
-                    return null;
+                    checkedCount = false;
+                    uncheckedCount = false;
+                    continue;
                 }
 
                 checkedCount &= value.Value;
