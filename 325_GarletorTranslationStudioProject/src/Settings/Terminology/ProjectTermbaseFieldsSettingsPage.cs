@@ -86,9 +86,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology
 				}
 				else
 				{
-					// This uses the provider's own Name, whereas the saved path uses the project
-					// entry's name. Save finds nodes by the project name.
-					Convertor.AddTermbaseProvider(tbTerminologyProvider.Name, tbTerminologyProvider.Definition.Fields, modelRoot);
+					// This uses the project entry's name, as the saved path does. Save finds nodes
+					// by the project name.
+					Convertor.AddTermbaseProvider(xmlTbProvider.Name, tbTerminologyProvider.Definition.Fields, modelRoot);
 				}
 			}
 			modelRoot.InitializeIsChecked();
