@@ -87,6 +87,41 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The translation memories page of a language pair that overrides the project's memories but has none of its own
+		/// yet: the page shows the override unchecked, and viewing the pair leaves its override as the project keeps it.
+		/// </summary>
+		[Fact]
+		public void TheTranslationMemoriesPageOfAPairThatOverridesWithNoMemoriesKeepsItsOverride()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var pair = project.LanguageDirections.Single();
+			pair.CascadeItem.OverrideParent = true;
+			project.Save();
+			var window = _container.GetInstance<IStudioWindow>();
+			StudioPlatform.Studio = Mock.Of<IStudio>(studio => studio.ActiveWindow == window);
+			var providers = new ProjectProvidersObject
+			{
+				ProjectConfiguration = project,
+				LanguageDirection = pair,
+				EventAggregator = _container.GetInstance<IEventAggregator>(),
+				TranslationProviderService = _container.GetInstance<ITranslationProviderService>(),
+				TranslationProviderCache = new Garletor.ProjectApi.Implementation.TranslationProviderCache()
+			};
+			using (var page = new TranslationMemorySettingsViewModel(providers, Mock.Of<IMessageService>(), providers.TranslationProviderService,
+				Mock.Of<IProjectServerCommuteClientFactory>(), window, _container.GetInstance<ILoggerFactory>(), Enumerable.Empty<IMultiTmLanguageDirectionFactory>()))
+			{
+				page.IsSpecificLanguagePairControl = true;
+				page.LanguageDirection = pair;
+				Assert.False(page.IsOverrideChecked);
+			}
+			project.Save();
+
+			Assert.True(OtherProviderOf(provider).GetProject(project.Guid).LanguageDirections.Single().CascadeItem.OverrideParent);
+		}
+
+		/// <summary>
 		/// The new project wizard's translation memories page, after the one-step page made the project from the wizard's
 		/// data: the memories the user picks go into the project's cascade, the second moved above the first with the
 		/// page's up button; the project the wizard prepares keeps them in that order.

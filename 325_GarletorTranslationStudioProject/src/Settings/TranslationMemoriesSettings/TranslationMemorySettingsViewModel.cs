@@ -104,9 +104,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
                 // Override counts as checked only when the pair overrides its parent and has at
                 // least one cascade entry of its own. An override flag with an empty list shows as
                 // unchecked.
+                var overrideParent = value != null && value.CascadeItem.OverrideParent;
                 IsOverrideChecked = value != null && value.CascadeItem.OverrideParent && value.CascadeItem.CascadeEntryItems.Count != 0;
+                if (value != null)
+                    value.CascadeItem.OverrideParent = overrideParent;
                 // Sub-view-models are updated after IsOverrideChecked, whose setter reads
-                // LanguageDirection; a null value would make that setter throw.
+                // LanguageDirection.
                 ProvidersListViewModel.LanguageDirection = value;
                 TmTasksViewModel.LanguageDirection = value;
             }
@@ -120,7 +123,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
                 Set(() => IsOverrideChecked, value);
                 // The checkbox writes straight into the cascade item. Without an override, the
                 // specific-pair grids are disabled and show a label instead.
-                LanguageDirection.CascadeItem.OverrideParent = value;
+                if (LanguageDirection != null)
+                    LanguageDirection.CascadeItem.OverrideParent = value;
                 ProvidersListViewModel.IsLabelVisibleAndGridDisabled = IsSpecificLanguagePairControl && !value;
                 TmTasksViewModel.IsLabelVisibleAndGridDisabled = IsSpecificLanguagePairControl && !value;
                 ImportExportViewModel.IsLabelVisibleAndGridDisabled = IsSpecificLanguagePairControl && !value;
