@@ -42,10 +42,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
             viewModel.DisableControls();
 
             var view = new AddEditUserDialogView { DataContext = viewModel };
-            view.ShowDialog();
+            if (view.ShowDialog() != true)
+            {
+                return;
+            }
      
-            // Runs after the dialog closes however it was closed, so the value is trimmed and
-            // stored even if the user cancels.
+            // Runs only after the dialog is confirmed, so the value is trimmed and
+            // stored only when the user accepts the change.
             _generalTranslationMemorySettings.FileBasedTmUserName.Value = viewModel.UserRecord.TmUserName.Trim();
        }
 
