@@ -77,6 +77,46 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// A cloud project's TQA categories page is read-only: a category selected there and F2 pressed (the key that edits
+		/// it) opens no edit dialog, and the category keeps its name.
+		/// </summary>
+		[Fact]
+		public void F2OnACloudProjectsTqaCategoriesPageEditsNoCategory()
+		{
+			StartPluginRegistry();
+			var provider = _projectManagement.ProjectsProvider;
+			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			project.ProjectOrigin = "LC project";
+			var settings = ((ISettingsBundle)project.Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			settings.Categories = new AssessmentCategoryConfigurationList { new AssessmentCategoryConfigurationItem { Id = Guid.NewGuid(), Name = "Accuracy", Abbreviation = "AC", Description = "", CommentHint = "" } };
+			settings.SaveFeedbackCategories(project.Settings);
+			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
+			{
+				var tqa = dialog.GetInitializedCategory(dialog.SettingsPageCategories["TranslationQualityAssessmentSettingsCategory"]);
+				var (page, control) = OpenCategoriesPage(dialog, tqa, project);
+
+				// Were the edit dialog to open, the user would rename the category and save it.
+				var timer = new Timer { Interval = 100 };
+				timer.Tick += (sender, e) =>
+				{
+					var open = System.Windows.Forms.Application.OpenForms.OfType<CategoryEditForm>().FirstOrDefault();
+					if (open == null || !open.Visible)
+						return;
+					timer.Stop();
+					open.CategoryName = "Fluency";
+					open.AcceptButton.PerformClick();
+				};
+				timer.Start();
+				var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(CategorySettingsPageControl).GetField("grid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+				grid.Rows[0].Activate();
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.F2) });
+				timer.Dispose();
+
+				Assert.Equal("Accuracy", Assert.Single(control.Categories).MainCategory.Name);
+			}
+		}
+
+		/// <summary>
 		/// The TQA category's categories page, opened as its GetControl does, less the WPF view that hosts the control (Mono
 		/// has no WPF): the test makes the control and hands it to the page.
 		/// </summary>

@@ -513,6 +513,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                 gridDataSource.ReadOnly = true;
                 grid.ClickCell -= grid_ClickCell;
                 grid.DoubleClickRow -= grid_DoubleClickRow;
+                grid.KeyDown -= grid_KeyDown;
             }
         }
         #endregion
