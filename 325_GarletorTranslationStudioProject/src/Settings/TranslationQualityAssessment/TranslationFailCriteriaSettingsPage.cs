@@ -106,6 +106,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             };
 
             _control.BuildQualityScoringGrid();
+            _control.SetUiModeForProject(Project);
 
             // Before GetControl has created the view there is no host, so the new control is only
             // attached once the view exists.
@@ -128,13 +129,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             // View model values are written before the grid scores, so both reach the same
             // settings object in one save.
             _viewModel.SaveValuesToSettings();
-            SaveDataToSettings.SaveScores(_settings, _control.Scores, SettingsBundle);
 
             //Validate child objects { NumericUpDowns } to persist on 'Save' and 'OK'. 
             if (_control.ValidateChildren() == false)
             {
                 _control.Focus();
             }
+            SaveDataToSettings.SaveScores(_settings, _control.Scores, SettingsBundle);
 
         }
 
