@@ -116,19 +116,19 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         }
 
         /// <summary>
-        /// Each page id must be unique; a repeated id makes Dictionary.Add throw, including on a
+        /// Each page id identifies one page; a repeated id replaces the earlier page, including on a
         /// second Configure call on the same instance.
         /// </summary>
         public void AddAdditionalPage(string id, string name, string description, string helpTopic, IFileTypeDefinitionConfiguringControl control)
         {
-            _additionalControls.Add(id, new PageInfo
+            _additionalControls[id] = new PageInfo
             {
                 Id = id,
                 Name = name,
                 Description = description,
                 HelpTopic = helpTopic,
                 Control = control
-            });
+            };
         }
     }
 
