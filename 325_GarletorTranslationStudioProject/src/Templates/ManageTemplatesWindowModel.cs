@@ -376,7 +376,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 
 					if (response == Buttons.Cancel)
 					{
-						return;
+						break;
 					}
 					var template = _projectsProvider.ImportDuplicateProjectTemplate(projectTemplateFilePath, response == Buttons.Yes);
 
@@ -384,7 +384,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 					if (template == null || template.Name == StringResources.LCProjectTemplate_Name)
 					{
 						_messageService.ShowInformation(StringResources.ProjectTemplate_CannotUseTemplate, StringResources.ProjectTemplate_CannotUseTemplateCaption);
-						return;
+						break;
 					}
 
 					templates.Add(template);
