@@ -42,10 +42,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Terminology
                     DrawBackColor(drawParams);
                     DrawLanguageImage(drawParams, imageRectangle, image);
                     DrawLanguageName(drawParams, textRectangle, language.DisplayName);
+                    return true;
                 }
-                // Returning true suppresses the default foreground drawing for every cell in this
-                // phase, including cells without a language.
-                return true;
+                // Returning true suppresses the default foreground drawing only for cells with a
+                // language; other cells draw as usual.
+                return false;
             }
             else
             {
