@@ -48,6 +48,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Users
             // changed flag through the EmailType setter.
             _emailType = user.EmailType;
             Description = user.Description;
+            _hasChanged = false;
         }
 
         #region IUserRecord members
