@@ -173,12 +173,15 @@ namespace Garletor.TranslationStudio.ProjectManagement.Users
                         }
                         else
                         {
-                            // Imported records added here are not registered for property changes,
-                            // so later edits to them do not update duplicates or CanFinish.
+                            // Imported records added here are registered for property changes,
+                            // so later edits to them update duplicates and CanFinish.
+                            RegisterForUserPropertyChanged(userRecord);
                             Users.Add(userRecord);
                             userAdded = true;
                         }
                     }
+                    MarkDuplicateUsers();
+                    CanFinish = !HasErrors;
                     if (userAdded && SelectedUser != null)
                     {
                         // reselect last added user - for good visibility
