@@ -9,8 +9,7 @@ using Garletor.TranslationStudio.ProjectServerPlugin.Interfaces;
 namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
 {
     /// <summary>
-    /// Menu command that forces check-in of a server file; unlike the other file commands it
-    /// handles a single file.
+    /// Menu command that forces check-in of the selected server files.
     /// </summary>
     public sealed class ForceCheckInAction : AbstractAction
     {
@@ -37,13 +36,15 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
             base.OnInit();
         }
         /// <summary>
-        /// Only Files[0] is passed to the worker, so with several files selected the rest are
-        /// ignored; an empty selection throws.
+        /// Each selected file is passed to the worker in turn.
         /// </summary>
         public override void Execute()
         {
-            var project = _selectedForceCheckInCondition.Files[0].Project as IProject;
-            _forceCheckInWorker.Execute(project,_selectedForceCheckInCondition.Files[0]);
+            foreach (var file in _selectedForceCheckInCondition.Files)
+            {
+                var project = file.Project as IProject;
+                _forceCheckInWorker.Execute(project, file);
+            }
             // Refresh is published only after the worker returns without an exception.
             _eventAggregator.Publish(new RefreshFilesViewServiceEvent());
         }
