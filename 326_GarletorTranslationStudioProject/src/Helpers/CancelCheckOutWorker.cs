@@ -120,9 +120,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
                 return;
             }
 
-            // The remote bilingual files are fetched only when local changes are kept and some
+            // The remote bilingual files are fetched only when local changes are discarded and some
             // files were locally upgraded.
-            if (keepLocalChanges && locallyUpgraded.Any())
+            if (!keepLocalChanges && locallyUpgraded.Any())
             {
                 // get the remote bilingual files so that the local copy is refreshed
                 var job = new GetLatestVersionJob(locallyUpgraded.ToArray());
