@@ -147,9 +147,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             
            var resultResponse = _jobService.ScheduleJob(job);
 
-            // The phase change runs after the check-in job is scheduled, whatever that job's
-            // result, and it reuses the check-in comment.
-            if (!string.IsNullOrEmpty(newPhase))
+            // The phase change runs after the check-in job is scheduled, only when that job
+            // was neither canceled nor failed, and it reuses the check-in comment.
+            if (!string.IsNullOrEmpty(newPhase) &&
+                resultResponse.Status != JobStatus.Canceled &&
+                resultResponse.Status != JobStatus.Failed)
             {
                 _projectPhasesService.ChangeFilesPhase(newPhase, selectedFiles, selectedProject, comment);
             }
