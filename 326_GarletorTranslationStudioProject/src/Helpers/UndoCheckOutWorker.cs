@@ -42,9 +42,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
             if(!SynchronizeAndCheck(project, file)) return;
 
-            // The "as" cast gives null for a file that is not an ILanguageFile, so this line then
-            // throws; CheckedOutToMe being false skips the cast.
-            var autoUploadedWithLocalModifications = file.CheckedOutToMe && (file as ILanguageFile).IsLatestVersionAutoUploaded;
+            // A file that is not an ILanguageFile counts as not auto-uploaded; CheckedOutToMe
+            // being false skips the cast.
+            var autoUploadedWithLocalModifications = file.CheckedOutToMe && file is ILanguageFile && ((ILanguageFile)file).IsLatestVersionAutoUploaded;
             var keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
                                     file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally;
 
