@@ -202,6 +202,63 @@ namespace ProjectServer.Tests
         }
 
         /// <summary>
+        /// A publication the user cancels while the server publishes the package ends once the server answers Cancelled: the
+        /// server is asked to cancel once and the project stays local and unpublished.
+        /// </summary>
+        [Fact]
+        public void A_publication_the_user_cancels_ends_and_the_project_stays_local()
+        {
+            var container = ServerProjectsTests.Container();
+            bool uploaded = false, cancelled = false;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    uploaded = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/cancelpublishpackage"))
+                {
+                    cancelled = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    // The server drops the package once it is asked to cancel.
+                    return (200, !uploaded ? "{\"Status\":\"Uploading\"}" : cancelled ? "{\"Status\":\"Cancelled\"}" : "{\"Status\":\"Publishing\",\"PercentComplete\":40}");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+                jobs[0].Execute(Mock.Of<IJobExecutionContext>());
+
+                // The user cancels while the server publishes the package.
+                var publishing = System.Threading.Tasks.Task.Run(() => jobs[1].Execute(Mock.Of<IJobExecutionContext>(c => c.CancelRequested)));
+
+                Assert.True(publishing.Wait(TimeSpan.FromSeconds(30)), "The publish job did not end");
+                Assert.Single(server.Requests, r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/cancelpublishpackage");
+                Assert.False(project.IsPublished);
+                Assert.Equal(PublicationStatus.Unpublished, project.PublishProjectOperation.Status);
+            }
+        }
+
+        /// <summary>
         /// The project server page's location, over the servers facade of the program's connection service: the servers
         /// the user signed in to are listed, and the server picked clears the location and can be browsed.
         /// </summary>

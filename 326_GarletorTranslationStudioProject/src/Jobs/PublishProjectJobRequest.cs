@@ -77,10 +77,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
                         }
                     }
 
-                    // While cancel is requested and the operation is not yet Cancelled or
-                    // RolledBack, each pass calls Cancel instead of refreshing, so no progress is
-                    // reported until the server status moves on.
+                    // While cancel is requested and the operation is not yet Canceling, Cancelled
+                    // or RolledBack, a pass calls Cancel instead of refreshing; once it is
+                    // Canceling, the passes refresh until the server status moves on.
                     if (context.CancelRequested &&
+                        ProjectPublishOperation.Status != PublicationStatus.Canceling &&
                         ProjectPublishOperation.Status != PublicationStatus.Cancelled &&
                         ProjectPublishOperation.Status != PublicationStatus.RolledBack)
                     {
@@ -119,6 +120,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
                             // A RolledBack status ends the job after calling Rollback on the
                             // operation.
                             case PublicationStatus.RolledBack:
+                                ProjectPublishOperation.Rollback();
+                                return;
+
+                            case PublicationStatus.Cancelled:
                                 ProjectPublishOperation.Rollback();
                                 return;
 
