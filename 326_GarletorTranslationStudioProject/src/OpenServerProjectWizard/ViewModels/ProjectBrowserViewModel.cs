@@ -340,9 +340,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
 
         private void LoadUserPreferences()
         {
-            // Subfolders are included unless the user turned them off.
-            IncludeSubfolders =
-                (bool)_settings.GetSetting(ShowItemsInSubLocationsSettingId, true);
+            // Without user settings the filters keep their defaults, from the root of the tree.
+            if (_settings == null)
+            {
+                _options.LocationPath = "/";
+                _options.SearchTerm = string.Empty;
+                return;
+            }
 
             try
             {
@@ -355,6 +359,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
                 _settings.RemoveSetting(SelectedProjectStatusSettingId);
                 LoadStatus();
             }
+
+            // The status list is in the options before any setter below starts a reload.
+            _options.StatusList = SelectedItems;
+            OnSelectedItemChanged();
+
+            // Subfolders are included unless the user turned them off.
+            IncludeSubfolders =
+                (bool)_settings.GetSetting(ShowItemsInSubLocationsSettingId, true);
 
             SelectedDueDate = (DueDate)_settings.GetSetting(SelectedDueDateSettingId, DueDate.All);
 
@@ -556,6 +568,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
 
         private void SaveUserPreferences()
         {
+            if (_settings == null)
+                return;
+
             _settings.GetSetting<bool>(ShowItemsInSubLocationsSettingId).Value =
                     IncludeSubfolders;
 
@@ -596,7 +611,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.OpenServerProjectWizard
             {
                 SortDescription = sortDescriptions[0];
 
-                _settings.GetSetting<(string, ListSortDirection)>(SortingSettingsId).Value =
+                if (_settings != null)
+                    _settings.GetSetting<(string, ListSortDirection)>(SortingSettingsId).Value =
                     (SortDescription.PropertyName, SortDescription.Direction);
 
                 UpdateSortingCriteria();
