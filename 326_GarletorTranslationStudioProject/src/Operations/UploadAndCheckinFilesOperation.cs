@@ -60,7 +60,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Operations
             }
 
             // if project files are null, the project file(s) were already uploaded, return files as is
-            return new SimpleBooleanProjectOperationResult {IsSuccesful = false, Result = arguments};
+            return new SimpleBooleanProjectOperationResult {IsSuccesful = true, Result = arguments};
         }
 
         public override bool IsAllowed(IProject project, string operationId)
