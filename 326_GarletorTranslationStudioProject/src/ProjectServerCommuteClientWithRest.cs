@@ -229,7 +229,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 {
                     // These token sources are never cancelled, so the uploads run to completion.
                     var cts = new CancellationTokenSource();
-                    _projectServerRestClient.UploadNewFileVersion(projectId, languageGSFiles, cts.Token);
+                    try
+                    {
+                        _projectServerRestClient.UploadNewFileVersion(projectId, languageGSFiles, cts.Token);
+                    }
+                    finally
+                    {
+                        DisposeFileStreams(languageGSFiles);
+                    }
                 }
             }
 
@@ -239,7 +246,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 if (projectGSFiles.Files.Count > 0)
                 {
                     var cts = new CancellationTokenSource();
-                    _projectServerRestClient.UploadNewFiles(projectId, projectGSFiles, cts.Token);
+                    try
+                    {
+                        _projectServerRestClient.UploadNewFiles(projectId, projectGSFiles, cts.Token);
+                    }
+                    finally
+                    {
+                        DisposeFileStreams(projectGSFiles);
+                    }
                 }
             }
 
@@ -249,7 +263,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 if (languageGSFiles.Files.Any())
                 {
                     var cts = new CancellationTokenSource();
-                    _projectServerRestClient.UploadNewFiles(projectId, languageGSFiles, cts.Token);
+                    try
+                    {
+                        _projectServerRestClient.UploadNewFiles(projectId, languageGSFiles, cts.Token);
+                    }
+                    finally
+                    {
+                        DisposeFileStreams(languageGSFiles);
+                    }
                 }
             }
 
@@ -304,6 +325,14 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
             };
 
             return fileUploadBody;
+        }
+
+        private static void DisposeFileStreams(GARLETOR.ApiClientSDK.GS.Models.FileUploadBody fileUploadBody)
+        {
+            foreach (var file in fileUploadBody.Files)
+            {
+                file.Stream?.Dispose();
+            }
         }
 
         private List<MultipartRequestReaderFile> GetFileStreams(List<FileData> projectFiles)
@@ -549,9 +578,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 
                 var uploadJobCancellationToken = new CancellationTokenSource();
                 // The upload is started without awaiting it; completion is detected only through
-                // the publishing status polled below, and an exception from the task is never
-                // observed here.
-                InitiatePublishProjectPackageAsync(projectId, name, fileStream.Content, uploadJobCancellationToken.Token);
+                // the publishing status polled below, and an exception from the task is rethrown
+                // by the polling loop.
+                var uploadTask = InitiatePublishProjectPackageAsync(projectId, name, fileStream.Content, uploadJobCancellationToken.Token);
                 var jobCreated = false;
                 var progress = 5;
 
@@ -561,6 +590,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 // failed publish.
                 do
                 {
+                    if (uploadTask.IsFaulted)
+                    {
+                        uploadTask.GetAwaiter().GetResult();
+                    }
+
                     var status = GetPublishProjectPackageStatus(projectId);
                     if (status != null)
                     {

@@ -259,6 +259,54 @@ namespace ProjectServer.Tests
         }
 
         /// <summary>
+        /// A package the server refuses to take fails the upload job, and the publication with it, instead of leaving the job
+        /// waiting for a publication the server never schedules.
+        /// </summary>
+        [Fact]
+        public void A_package_the_server_refuses_fails_the_upload_job()
+        {
+            var container = ServerProjectsTests.Container();
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    return (500, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    // No publication is ever scheduled for a package the server refused.
+                    return (200, "{\"Status\":\"Uploading\"}");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+
+                var uploading = System.Threading.Tasks.Task.Run(() => jobs[0].Execute(Mock.Of<IJobExecutionContext>()));
+
+                Assert.True(System.Threading.Tasks.Task.WaitAny(new[] { uploading }, TimeSpan.FromSeconds(30)) == 0, "The upload job did not end");
+                Assert.True(uploading.IsFaulted);
+                Assert.Equal(PublicationStatus.Failed, project.PublishProjectOperation.Status);
+                Assert.False(project.IsPublished);
+            }
+        }
+
+        /// <summary>
         /// The project server page's location, over the servers facade of the program's connection service: the servers
         /// the user signed in to are listed, and the server picked clears the location and can be browsed.
         /// </summary>
