@@ -99,6 +99,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.PublishProjectWizard
 							_logonStatus = LogonStatus.Success;
 							_serverLocationBrowser.TranslationProviderServer = _serverBuilder.BuildTranslationProviderServer(credentials, value);
 						}
+						else
+						{
+							_logonStatus = LogonStatus.Success;
+						}
 					}
 				}
 			}
