@@ -165,13 +165,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
         }
 
         /// <summary>
-        /// This runs on the timer's thread, not through _studio.Invoke like the other label
-        /// updates.
+        /// This is raised on the timer's thread, so the label update goes through _studio.Invoke
+        /// like the other label updates.
         /// </summary>
         void _timer_Tick(object sender, EventArgs e)
         {
-            _label.Text = String.Empty;
-            _label.Icon = null;
+            _studio.Invoke(new MethodInvoker(() =>
+            {
+                _label.Text = String.Empty;
+                _label.Icon = null;
+            }), null);
             _timer.Stop();
         }
 
