@@ -85,29 +85,32 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard
 				    return;
 			    }
 
-			    _tusDeleted += LanguageDirection.DeleteTranslationUnitsWithIterator(ref _regularIterator);
+			    var deletedInBatch = LanguageDirection.DeleteTranslationUnitsWithIterator(ref _regularIterator);
 
 			    // A negative count with the iterator cleared is taken to mean the job is now
 			    // running on the server. Progress reporting stops here.
-			    if (_tusDeleted < 0 && _regularIterator == null)
+			    if (deletedInBatch < 0 && _regularIterator == null)
 			    {
 				    var managementService = _wizardData.TranslationMemoryManagementService;
 
 				    context.ReportProgress(StringResources.BatchDeleteJobRequest_TaskRunningOnServer);
 
-				    var selectedLanguageDirection =
+				    var selectedLanguageDirection = _wizardData.TmLanguageDirection ??
 					    managementService?.TranslationMemoryManagerView?.TranslationMemoryExplorer?.SelectedManagementObject as
 						    ITranslationMemoryLanguageDirectionManagementObject;
 
 				    // Runs asynchronously on the Studio UI thread; this job does not wait for it.
 				    StudioPlatform.Studio.BeginInvoke(new MethodInvoker(() =>
 				    {
-					    managementService.CloseAllMaintenanceSessions(
-						    selectedLanguageDirection.TranslationMemoryManagementObject, true);
+					    if (managementService != null && selectedLanguageDirection != null)
+						    managementService.CloseAllMaintenanceSessions(
+							    selectedLanguageDirection.TranslationMemoryManagementObject, true);
 				    }));
 
 				    return;
 			    }
+
+			    _tusDeleted += deletedInBatch;
 
 			    // Another batch follows only if this one scanned at least MAX_COUNT units. A
 			    // shorter batch is treated as the end of the memory.
