@@ -74,8 +74,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard
 				if (totalEditedCount < 0 && _regularIterator == null) {
 					context.ReportProgress(StringResources.BatchEditJobRequest_TaskRunningOnServer);
 					ITranslationMemoryManagementService managementService = _wizardData.TranslationMemoryManagementService;
-					ITranslationMemoryLanguageDirectionManagementObject mgmtObject = managementService?.TranslationMemoryManagerView?.TranslationMemoryExplorer?.SelectedManagementObject as ITranslationMemoryLanguageDirectionManagementObject;
-					StudioPlatform.Studio.BeginInvoke(new MethodInvoker(() => { managementService.CloseAllMaintenanceSessions(mgmtObject.TranslationMemoryManagementObject, true); }));
+					ITranslationMemoryLanguageDirectionManagementObject mgmtObject = _wizardData.TmLanguageDirection as ITranslationMemoryLanguageDirectionManagementObject
+						?? managementService?.TranslationMemoryManagerView?.TranslationMemoryExplorer?.SelectedManagementObject as ITranslationMemoryLanguageDirectionManagementObject;
+					if (managementService != null && mgmtObject != null) {
+						StudioPlatform.Studio.BeginInvoke(new MethodInvoker(() => { managementService.CloseAllMaintenanceSessions(mgmtObject.TranslationMemoryManagementObject, true); }));
+					}
 					return;
 				}
 				// A chunk that scanned fewer than MAX_COUNT units is taken as the last one.
