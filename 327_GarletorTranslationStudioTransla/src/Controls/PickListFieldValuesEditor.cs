@@ -71,6 +71,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Controls
         {
             // Call base
             base.OnAfterEnterEditMode();
+            // Each edit session starts with changes discarded until Confirm is pressed.
+            _shouldApplyChanges = false;
             // Entering edit mode opens the drop-down at once, so the user never types in the cell.
             base.DropDown();
             // The first item is selected after a hop to the thread pool, so the drop-down has been
