@@ -168,6 +168,17 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
             // rebuilt.
             item.PropertyChanged -= TextPropertyChanged;
             EditableTextList = EditableTextList?.Where(e => e != item).ToList();
+
+            ValidateItems();
+            UpdateInformationMessage();
+        }
+
+        private void ValidateItems()
+        {
+            foreach (EditableTextViewModel item in EditableTextList ?? Enumerable.Empty<EditableTextViewModel>())
+            {
+                item.IsValid = EditableTextList.Any(t => t != item && item.Text.Equals(t.Text, System.StringComparison.CurrentCultureIgnoreCase)) == false;
+            }
         }
 
         private void TextPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -177,7 +188,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Fields.ViewModels
                 if (e.PropertyName == nameof(EditableTextViewModel.Text))
                 {
                     // Update IsValid
-                    item.IsValid = EditableTextList?.Any(t => t != item && item.Text.Equals(t.Text, System.StringComparison.CurrentCultureIgnoreCase)) == false;
+                    ValidateItems();
 
                     UpdateInformationMessage();
 
