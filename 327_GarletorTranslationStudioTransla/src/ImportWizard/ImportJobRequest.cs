@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using Garletor.Core.TM.ImportExport;
 using Garletor.LanguagePlatform.TranslationMemory;
@@ -29,14 +28,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard
 		public ImportJobRequest( ImportWizardData data, string importFile, int index )
 		: base( Path.GetFileName( importFile ), true /*Can be cancelled*/)
 		{
-			var fileExtensions = new[] { ".tmx", ".tmx.gz" };
-
 			_data = data;
 			_importFile = importFile;
 			_index = index;
-			// Anything other than .tmx or .tmx.gz counts as a document import. This writes to the
-			// shared wizard settings, not just to this job.
-			_data.ImportSettings.IsDocumentImport = !fileExtensions.Any( extension => _importFile.EndsWith( extension, StringComparison.InvariantCultureIgnoreCase ) );
 			// Only server TMs with more than one file to import are polled to completion. A
 			// single-file server import returns without waiting.
 			_waitForServerImportToFinish = _data.ImportIsInServer() && _data.ImportFiles.Length > 1;
@@ -44,31 +38,6 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard
 			{
 				ImportSettings = _data.ImportSettings
 			};
-
-			// TMX imports accept every listed status, including the rejected ones.
-			if ( IsTmxFile() )
-			{
-				_importer.ImportSettings.ConfirmationLevels = new[] {
-					Garletor.Core.Globalization.ConfirmationLevel.Translated,
-					Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation,
-					Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff,
-					Garletor.Core.Globalization.ConfirmationLevel.Draft,
-					Garletor.Core.Globalization.ConfirmationLevel.RejectedTranslation,
-					Garletor.Core.Globalization.ConfirmationLevel.RejectedSignOff
-				};
-			}
-
-			// Alignment files accept the same statuses minus the rejected ones. Other file types
-			// keep the confirmation levels from the wizard settings.
-			if ( IsAlignFile() )
-			{
-				_importer.ImportSettings.ConfirmationLevels = new[] {
-					Garletor.Core.Globalization.ConfirmationLevel.Translated,
-					Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation,
-					Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff,
-					Garletor.Core.Globalization.ConfirmationLevel.Draft
-				};
-			}
 		}
 
 		private bool IsTmxFile()
@@ -85,8 +54,36 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard
 		{
 			_context = context;
 			_context.ReportProgress( StringResources.TranslationMemoryImportWizard_ImportingPage_PreparingImport );
+			var savedConfirmationLevels = _importer.ImportSettings.ConfirmationLevels;
 			try
 			{
+				// Anything other than .tmx or .tmx.gz counts as a document import. The wizard's jobs
+				// share its settings, so each job sets this when it runs.
+				_importer.ImportSettings.IsDocumentImport = !IsTmxFile();
+				// TMX imports accept every listed status, including the rejected ones.
+				if ( IsTmxFile() )
+				{
+					_importer.ImportSettings.ConfirmationLevels = new[] {
+						Garletor.Core.Globalization.ConfirmationLevel.Translated,
+						Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation,
+						Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff,
+						Garletor.Core.Globalization.ConfirmationLevel.Draft,
+						Garletor.Core.Globalization.ConfirmationLevel.RejectedTranslation,
+						Garletor.Core.Globalization.ConfirmationLevel.RejectedSignOff
+					};
+				}
+
+				// Alignment files accept the same statuses minus the rejected ones. Other file types
+				// keep the confirmation levels from the wizard settings.
+				if ( IsAlignFile() )
+				{
+					_importer.ImportSettings.ConfirmationLevels = new[] {
+						Garletor.Core.Globalization.ConfirmationLevel.Translated,
+						Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation,
+						Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff,
+						Garletor.Core.Globalization.ConfirmationLevel.Draft
+					};
+				}
 				var tmUserSettings = GlobalServices.UserSettingsService.UserSettings.GetSettingsGroup<GeneralTranslationMemorySettings>();
 				// Imported TU user IDs are replaced by the current user only when the configured
 				// file-based TM user name equals the Windows user ID.
@@ -120,6 +117,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ImportWizard
 				if ( _importer != null )
 				{
 					_importer.BatchImported -= Importer_BatchImported;
+					_importer.ImportSettings.ConfirmationLevels = savedConfirmationLevels;
 				}
 			}
 		}
