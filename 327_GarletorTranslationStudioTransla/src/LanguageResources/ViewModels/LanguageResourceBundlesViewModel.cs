@@ -286,6 +286,15 @@ public class LanguageResourceBundlesViewModel : ViewModelBase
     {
         Bundles.Remove(bundle);
         LanguageResourceBundles.Remove(bundle.LanguageResourceBundle);
+
+        // Puts the removed language back into the cached picker list so it can be chosen again.
+        var flag = _languageFlagService?.GetAllSupportedLanguagesFlags()?.FirstOrDefault(
+            f => f.IsoCode.Equals(bundle.LanguageCode, StringComparison.InvariantCultureIgnoreCase));
+        if (flag != null && _allLanguages != null &&
+            !_allLanguages.Any(l => l.IsoCode.Equals(flag.IsoCode, StringComparison.InvariantCultureIgnoreCase)))
+        {
+            _allLanguages.Add(flag);
+        }
     }
 
     private LanguageResourceBundleViewModel CreateLanguageResourceBundleViewModel(Language language)
