@@ -103,9 +103,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         }
 
         /// <summary>
-        /// Assumes a non-null argument, unlike the delete predicate.
+        /// A null argument disables the command, as with the delete predicate.
         /// </summary>
         private bool CanAddUnit(MeasurementUnitViewModel unitViewModel) =>
+            unitViewModel != null &&
             !String.IsNullOrEmpty(unitViewModel.Label) &&
             unitViewModel.Label != unitViewModel.PlaceholderText
             && !unitViewModel.HasErrors;
