@@ -116,6 +116,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         private bool CanAddSepartor(NumberSeparatorsViewModel separator)
         {
             return
+                separator != null &&
                 !string.IsNullOrEmpty(separator.GroupSeparator) &&
                 !separator.GroupSeparator.Equals(separator.PlaceholderText) &&
                 !separator.HasErrors;
