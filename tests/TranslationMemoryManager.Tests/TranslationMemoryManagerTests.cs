@@ -257,6 +257,22 @@ namespace Garletor.TranslationMemoryManager.Tests
 		}
 
 		/// <summary>
+		/// The word list editor (its dialog is WPF; here its model): after the user deletes the second of a word listed
+		/// twice, an edit of another word changes that word in the list handed back.
+		/// </summary>
+		[Fact]
+		public void DeletingAWordListedTwiceInTheWordListEditorKeepsLaterEditsOnTheirOwnWords()
+		{
+			var words = new List<string> { "Abt.", "Nr.", "Abt." };
+			var list = new WordsListViewModel { TextList = words };
+
+			list.DeleteCommand.Execute(list.WordsList[2]);
+			list.WordsList[1].Text = "Str.";
+
+			Assert.Equal(new[] { "Abt.", "Str." }, list.TextList);
+		}
+
+		/// <summary>
 		/// The user at the creation wizard (a WPF window, which Mono can't show): names the memory, puts it in the
 		/// folder and goes on to the wizard's last page, which runs its job.
 		/// </summary>

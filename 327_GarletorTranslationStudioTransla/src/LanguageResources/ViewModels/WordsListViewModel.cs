@@ -150,10 +150,13 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         {
             UnRegisterWordPropertyChanged(word);
 
+            var index = WordsList.IndexOf(word);
             WordsList.Remove(word);
-            // Removes the first equal string, which for a duplicate word may not share the deleted
-            // row's index.
-            TextList.Remove(word.Text);
+            // Removes the string at the deleted row's index so both lists stay aligned.
+            if (index != -1)
+            {
+                TextList.RemoveAt(index);
+            }
             MarkDuplicateWords();
 
             CanFinish = !WordsList.Any(s => s.HasErrors);
