@@ -160,8 +160,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.Settings
         {
             SelectedTagDisplayMode = MaintenanceTagDisplayMode.ShowTags;
             NumberOfTranslationUnitsToDisplay = 50;
+            TypedNumberOfTUs = NumberOfTranslationUnitsToDisplay.ToString();
             ShowFieldValuesColumn = true;
             NumberOfFieldValuesToDisplay = 3;
+            TypedNumberOfFields = NumberOfFieldValuesToDisplay.ToString();
             ShowWhitespaceCharacters = false;
             // Defaults come from the translation results controls, while SetControlValues and Save
             // use the maintenance cell controls.
