@@ -31,15 +31,19 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
                 }
 
                 // Anything beyond 7-bit ASCII needs to be converted.
-                if (cp < 0xFFFF)
+                for (var i = 0; i < ch.Length; i += char.IsSurrogatePair(ch, i) ? 2 : 1)
                 {
-                    sb.Append(@"\u").Append(cp.ToString(@"x4"));
-                    continue;
-                }
+                    cp = char.ConvertToUtf32(ch, i);
+                    if (cp < 0xFFFF)
+                    {
+                        sb.Append(@"\u").Append(cp.ToString(@"x4"));
+                        continue;
+                    }
 
-                // The code point is bigger than UInt16.MaxValue.
-                sb.Append(@"\u").Append((cp & 0xFFFF).ToString("x4"));
-                sb.Append(@"\u").Append(((cp >> 16) & 0xFFFF).ToString("x4"));
+                    // The code point is bigger than UInt16.MaxValue.
+                    sb.Append(@"\u").Append((cp & 0xFFFF).ToString("x4"));
+                    sb.Append(@"\u").Append(((cp >> 16) & 0xFFFF).ToString("x4"));
+                }
             }
 
             return sb.ToString();
