@@ -129,6 +129,27 @@ namespace Garletor.TranslationMemoryManager.Tests
 			Assert.Equal(new[] { En, De }, new[] { (CultureInfo)memory.LanguageDirection.SourceLanguage, (CultureInfo)memory.LanguageDirection.TargetLanguage });
 		}
 
+		/// <summary>
+		/// The creation wizard's general page (its view is WPF; here its model) for a new memory whose languages the user
+		/// has yet to choose, as the manager's new memory action starts it: all languages are offered and none is chosen.
+		/// </summary>
+		[Fact]
+		public void TheCreationWizardsGeneralPageOpensForANewMemoryWhoseLanguagesAreNotChosenYet()
+		{
+			var data = new FileBasedTranslationMemoryWizardData(ManagerPlatform.Service);
+
+			var page = new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard.GeneralFileBased.GeneralFileBasedViewModel(data,
+				new Garletor.TranslationStudio.Common.ProjectLanguagesControl.CustomControl.Service.LanguageItemsProvider(ManagerPlatform.Container.GetInstance<IUserSettingsService>()),
+				new Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryWizard.GeneralFileBased.LanguageItemsProviderFromDirection(
+					new Garletor.Platform.UI.FlagsControls.SelectAware.SelectableSupportedFlagsList(new Garletor.Platform.UI.FlagsControls.RecentlyUsedLanguages(""))),
+				null);
+
+			Assert.True(page.ShowsAllLanguages);
+			Assert.Contains(page.SourceLanguages, language => language.IsoCode == "de-DE");
+			Assert.Null(data.SourceLanguage);
+			Assert.Null(data.TargetLanguage);
+		}
+
 		[Fact]
 		public void TheServiceSavesANewLanguageResourceGroupInTheFileTheUserPicksAndListsIt()
 		{

@@ -585,6 +585,11 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 
 		private LanguageItem FindLanguageInfo(IEnumerable<LanguageItem> list, CultureInfo ci)
 		{
+			if (ci == null)
+			{
+				return null;
+			}
+
 			return list.FirstOrDefault(AreEqual(ci));
 		}
 
