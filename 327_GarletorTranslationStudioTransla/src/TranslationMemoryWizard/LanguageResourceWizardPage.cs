@@ -51,7 +51,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.TranslationMemoryW
 			// Runs on every show, including back, so the default and available languages follow
 			// any language change made on earlier pages.
 			if (_control.LanguageResourceView.DefaultLanguage == null ||
-			    _control.LanguageResourceView.DefaultLanguage.Equals(Site.Data.SourceLanguage))
+			    (!_control.LanguageResourceView.DefaultLanguage.Equals(new Language(Site.Data.SourceLanguage)) &&
+			     !_control.LanguageResourceView.DefaultLanguage.Equals(new Language(Site.Data.TargetLanguage))))
 			{
 				_control.LanguageResourceView.DefaultLanguage = new Language(Site.Data.SourceLanguage);
 			}
