@@ -179,7 +179,14 @@ namespace Garletor.TranslationStudio.UI.Start.Help
                     FileName = path
                 };
                 _logger.LogInformation($"Attemppting to launch process: {path}");
-                Process.Start(startInfo);
+                try
+                {
+                    Process.Start(startInfo);
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError(ex, ex.ToString());
+                }
             }
             else if (info.Item != null && info.Item.Text == StringResources.OpenAppstoreIntegration)
             {
