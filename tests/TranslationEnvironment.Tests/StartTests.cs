@@ -1,16 +1,24 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Desktop.Platform.Events;
+using Garletor.Desktop.Platform.Implementation.Notifications.Events;
+using Garletor.Desktop.Platform.Implementation.Notifications.Interfaces;
 using Garletor.Desktop.Platform.Implementation.Services;
 using Garletor.Desktop.Platform.PluginManagement;
 using Garletor.Desktop.Platform.Services;
+using Garletor.Platform.Interfaces.Services;
+using Garletor.Platform.Interfaces.SystemIO;
 using Garletor.TranslationStudio.UI;
 using Garletor.TranslationStudio.UI.Start.RSS;
 using Garletor.TranslationStudio.UI.Start.Settings;
 using Garletor.TranslationStudio.UI.Start.Splash;
+using Microsoft.Extensions.Logging.Abstractions;
 using Xunit;
 
 namespace TranslationEnvironment.Tests
@@ -70,6 +78,33 @@ namespace TranslationEnvironment.Tests
 			{
 				File.Delete(path);
 			}
+		}
+
+		/// <summary>
+		/// A new post of the news feed without the optional link and description is still shown; its link opens the feed.
+		/// </summary>
+		[Fact]
+		public void NewsServiceShowsANewPostWithoutLinkOrDescription()
+		{
+			// The service keeps the time it last read the feed in the user's folder: here one of the test's own.
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "TranslationEnvironment.Tests", Guid.NewGuid().ToString("N")));
+			var container = new SimpleInjectorContainerWrapper();
+			new Garletor.Desktop.Platform.PlatformModule().MinimumAPIFunctionality(container);
+			var eventAggregator = container.GetInstance<IEventAggregator>();
+			var shown = new List<INotification>();
+			eventAggregator.GetEvent<AddNotificationOrCreateGroupEvent>().Subscribe(e => shown.Add(e.Notification));
+			var service = new RssService(new RssFeedInfo(container.GetInstance<IResourceService>()), container.GetInstance<IFile>(),
+				container.GetInstance<IDirectory>(), container.GetInstance<INotificationShower>(), NullLogger<RssService>.Instance,
+				container.GetInstance<IUserSettingsService>(), eventAggregator);
+			service._rssXmlProvider = () => Task.FromResult("<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>News</title>" +
+				"<item><title>Studio update</title><pubDate>" + DateTime.UtcNow.ToString("r") + "</pubDate></item></channel></rss>");
+
+			service.CheckRssAsync().Wait();
+
+			var notification = Assert.Single(shown);
+			Assert.Equal("Studio update", notification.Title);
+			Assert.Equal(new[] { string.Empty }, notification.AlwaysVisibleDetails);
+			Assert.True(notification.LinkAction.CanExecute(null));
 		}
 
 		[Fact]

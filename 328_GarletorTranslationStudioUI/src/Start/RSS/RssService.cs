@@ -103,7 +103,7 @@ namespace Garletor.TranslationStudio.UI.Start.RSS
 							var totalNode = rssNode.SelectSingleNode("title");
 							var descriptionNode = rssNode.SelectSingleNode("description");
 							var linkNode = rssNode.SelectSingleNode("link");
-							ShowNotification(totalNode.InnerText, descriptionNode.InnerText, linkNode.InnerText);
+							ShowNotification(totalNode.InnerText, descriptionNode?.InnerText ?? string.Empty, linkNode?.InnerText);
 						}
 					}
 				}
