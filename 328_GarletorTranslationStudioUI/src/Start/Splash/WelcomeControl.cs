@@ -490,7 +490,7 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
                 {
                     stringBuilder.Append("<div class='rssFeedItem'>")
                                  .AppendFormat("<p class='rssFeedTitle'><a href='{0}'>{1}</a></p>", WebUtility.HtmlEncode(GetLinkHref(Convert.ToString(item.Link))), WebUtility.HtmlEncode(Convert.ToString(item.Title)))
-                                 .AppendFormat("<p class='rssFeedDescription'>{0}</p>", item.Description)
+                                 .AppendFormat("<p class='rssFeedDescription'>{0}</p>", WebUtility.HtmlEncode(Convert.ToString(item.Description)))
                                  .AppendFormat("<p class='rssFeedPublishedDate'>{0}: {1}</p>", StringResources.LatestNews_Posted, item.PublishedDate)
                                  .Append("</div>");
                 }
