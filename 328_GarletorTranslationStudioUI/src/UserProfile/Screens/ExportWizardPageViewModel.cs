@@ -173,7 +173,7 @@ namespace Garletor.TranslationStudio.UI.UserProfile.Screens
                 }
 
                 if (_messageService.AskYesNoQuestion(string.Format(CultureInfo.CurrentCulture,
-                        StringResources.UserProfilesWizard_ExportPage_ExportFileAlreadyExists, ExportFilePath)) ==
+                        StringResources.UserProfilesWizard_ExportPage_ExportFileAlreadyExists, ExportFilePath)) !=
                     Buttons.Yes)
                 {
                     return false;
@@ -181,7 +181,12 @@ namespace Garletor.TranslationStudio.UI.UserProfile.Screens
             }
 
             // Creating the file now shows it is writable before the wizard finishes; this also
-            // leaves an empty file at the path, even on the silent path.
+            // leaves an empty file at the path, so the silent path does not create it.
+            if (!showPopups)
+            {
+                return true;
+            }
+
             try
             {
                 var fs = _fileService.Create(ExportFilePath);
