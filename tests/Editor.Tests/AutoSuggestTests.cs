@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Garletor.Desktop.Platform;
 using Garletor.DesktopEditor.EditorApi;
@@ -7,6 +8,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using System.Windows.Forms;
 using Garletor.TranslationStudio.Api.Editor;
 using Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense;
+using Garletor.TranslationStudioAutomation.IntegrationApi.AutoSuggest;
 using Xunit;
 
 namespace Garletor.DesktopEditor.Tests
@@ -120,6 +122,40 @@ namespace Garletor.DesktopEditor.Tests
                 }
                 Assert.Equal("\nde-DE\nMit freundlichen Grüßen\nVielen Dank", container.GetInstance<IIntellisensePreferenceAutoText>().AutoTextEntries);
             });
+        }
+
+        /// <summary>
+        /// A plug-in's auto-suggest provider, disposed when the plug-in is discarded, releases what it holds.
+        /// </summary>
+        [Fact]
+        public void ADisposedProviderReleasesWhatItHolds()
+        {
+            _program.Run(null, (container, window) =>
+            {
+                var provider = new GlossaryProvider();
+
+                provider.Dispose();
+
+                Assert.False(provider.Glossary.CanRead);
+            });
+        }
+
+        private class GlossaryProvider : AbstractAutoSuggestProvider
+        {
+            public readonly MemoryStream Glossary = new MemoryStream();
+
+            protected override IEnumerable<AbstractAutoSuggestResult> GetSuggestions(AbstractEditingContext context)
+            {
+                return Enumerable.Empty<AbstractAutoSuggestResult>();
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    Glossary.Dispose();
+                }
+            }
         }
 
         /// <summary>

@@ -86,8 +86,18 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi.AutoSuggest
             var preference = StudioPluginManager.Resolve<IIntellisensePreferences>();
             preference.PreferenceChanged -= AutoSuggestSettings_Changed;
 
-            // Passes false for disposing, so overrides get false here.
-            Dispose(false);
+            if (EditorController != null)
+            {
+                EditorController.ActiveDocumentChanged -= doc_ActiveDocumentChanged;
+            }
+
+            if (ActiveDocument != null)
+            {
+                ActiveDocument.ActiveSegmentChanged -= doc_ActiveSegmentChanged;
+            }
+
+            // Passes true for disposing, so overrides get true here.
+            Dispose(true);
             GC.SuppressFinalize(this);
         }
 
