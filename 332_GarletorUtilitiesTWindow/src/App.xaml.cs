@@ -29,6 +29,7 @@ namespace Garletor.Utilities.TWindow
       // Attaching to the input of the foreground thread lets SetForegroundWindow succeed from this
       // process.
       PInvoke.AttachThreadInput(foreThread, appThread, true);
+      uint attachedThread = foreThread;
 
       // The foreground lock timeout is zeroed only for the switch and set again afterwards. These
       // flags make the change system-wide and save it to the user profile.
@@ -36,11 +37,11 @@ namespace Garletor.Utilities.TWindow
       PInvoke.ShowWindowAsync(handle, ShowWindowCommands.Normal);
       PInvoke.SetForegroundWindow(handle);
       PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, SPIF.SPIF_UPDATEINIFILE | SPIF.SPIF_SENDCHANGE);
-      // Queried again because the foreground window may have changed, so the detach uses the
-      // thread that owns it now.
+      // Queried again because the foreground window may have changed; the detach still uses the
+      // thread that was attached.
       foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
       appThread = PInvoke.GetCurrentThreadId();
-      PInvoke.AttachThreadInput(foreThread, appThread, false);
+      PInvoke.AttachThreadInput(attachedThread, appThread, false);
 
       MainWindow.WindowState = WindowState.Normal;
       MainWindow.Activate();
