@@ -32,9 +32,12 @@ namespace Garletor.Utilities.TWindow.DataLayer
 
         private string xmlPath = string.Empty;
 
+        [ThreadStatic]
+        private static bool isReading;
+
         /// <summary>
-        /// XmlSerializer also calls this constructor when it reads a file, so deserializing first
-        /// takes a fresh snapshot of the current singleton and then sets properties from the file.
+        /// XmlSerializer also calls this constructor when it reads a file; the lists are then left
+        /// empty, and properties are set from the file.
         /// </summary>
         public DataProviderSerializationHelper()
         {
@@ -128,6 +131,15 @@ namespace Garletor.Utilities.TWindow.DataLayer
             ShowFieldsCount = instance.ShowFieldsCount;
             // The window size is stored under the name Point.
             Point = instance.WindowSize;
+
+            if (isReading)
+            {
+                TranslationProviders.Clear();
+                StoredCredentials.Clear();
+                TranslationServers.Clear();
+                StoredFonts.Clear();
+                Filters.Clear();
+            }
         }
 
         /// <summary>
@@ -297,7 +309,16 @@ namespace Garletor.Utilities.TWindow.DataLayer
             instance = DataProvider.Instance;
             XmlSerializer serializer = new XmlSerializer(typeof (DataProviderSerializationHelper));
             TextReader reader = new StreamReader(xmlPath);
-            object test = serializer.Deserialize(reader);
+            object test;
+            isReading = true;
+            try
+            {
+                test = serializer.Deserialize(reader);
+            }
+            finally
+            {
+                isReading = false;
+            }
             reader.Close();
             DataProviderSerializationHelper helper = test as DataProviderSerializationHelper;
             if (helper != null)
@@ -353,7 +374,7 @@ namespace Garletor.Utilities.TWindow.DataLayer
                         new Garletor.Core.Globalization.Language(System.Globalization.CultureInfo.GetCultureInfo(settings.Key)),
                         new LanguageSettings
                         {
-                            FontFamily = new System.Windows.Media.FontFamily(settings.Value.FontName),
+                            FontFamily = settings.Value.FontName != null ? new System.Windows.Media.FontFamily(settings.Value.FontName) : null,
                             FontSize = settings.Value.FontSize
                         });
                 }
