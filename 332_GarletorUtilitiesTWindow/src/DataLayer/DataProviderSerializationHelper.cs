@@ -221,6 +221,13 @@ namespace Garletor.Utilities.TWindow.DataLayer
             // The restore writes into the shared DataProvider, not into this object; result only
             // supplies the values.
             instance = DataProvider.Instance;
+            // XmlSerializer builds result through the public constructor, which pre-fills the lists
+            // from the live DataProvider; the file's items are appended after these entries.
+            int liveServers = instance.TranslationServers.Count;
+            int liveFonts = instance.StoredFonts.Count;
+            int liveCredentials = instance.StoredCredentials.Count;
+            int liveProviders = instance.TranslationProviders.Count;
+            int liveFilters = instance.Filters.Count;
             XmlSerializer ser = new XmlSerializer(typeof(DataProviderSerializationHelper));
             object obj;
             using (TextReader textReader = new StreamReader(this.xmlPath))
@@ -232,6 +239,11 @@ namespace Garletor.Utilities.TWindow.DataLayer
             if (result != null)
             {
                 
+                result.TranslationServers.RemoveRange(0, liveServers);
+                result.StoredFonts.RemoveRange(0, liveFonts);
+                result.StoredCredentials.RemoveRange(0, liveCredentials);
+                result.TranslationProviders.RemoveRange(0, liveProviders);
+                result.Filters.RemoveRange(0, liveFilters);
                 instance.LanguageDirection = result.LanguageDirection;
                 instance.ShowAll = result.ShowAll;
                 instance.MinScore = result.MinScore;
@@ -277,7 +289,7 @@ namespace Garletor.Utilities.TWindow.DataLayer
                 {
                     instance.StoredFonts.Add(
                         new Garletor.Core.Globalization.Language(System.Globalization.CultureInfo.GetCultureInfo(lang.Key)),
-                        new LanguageSettings() { FontFamily = new System.Windows.Media.FontFamily(lang.Value.FontName), FontSize = lang.Value.FontSize });
+                        new LanguageSettings() { FontFamily = lang.Value.FontName != null ? new System.Windows.Media.FontFamily(lang.Value.FontName) : null, FontSize = lang.Value.FontSize });
                 }
 
                 //Deserialize stored credentials
