@@ -238,10 +238,10 @@ namespace Garletor.Utilities.TWindow
                 }
             };
 
+            var text = new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
+            var sourceSegment = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
             lookupSearchWorker.DoWork += (obj, args) =>
             {
-                var text = new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
-                var sourceSegment = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
                 // This rebuilds the shared SearchSettings.Filters list on the worker thread before
                 // the settings object is read.
                 UpdateFilterSettings();
@@ -356,9 +356,9 @@ namespace Garletor.Utilities.TWindow
                         if (!provider.IsEnabled) continue;
                         if (!provider.IsUpdateEnabled) continue;
 
-                        // The same unit object is reused for every provider, so the custom field
-                        // values are appended again on each pass. The unit sent to the second
-                        // memory carries the fields twice.
+                        // A fresh unit is built for every provider, so each memory receives only
+                        // its own custom field values.
+                        unit = CreateNewTranslationUnit(lp);
                         UpdateTranslationUnit(unit, provider);
                         unit.Trim();
                         switch (container.ProviderType)
@@ -551,14 +551,15 @@ namespace Garletor.Utilities.TWindow
 
         /// <summary>
         /// Each field container is invalidated before its value is read, so FieldValue reflects the
-        /// container's current state. Fields whose value is null are skipped. The container
-        /// argument is not used for filtering, so every entry in Fields is added whatever provider
-        /// it is paired with.
+        /// container's current state. Fields whose value is null are skipped. Only entries in
+        /// Fields paired with the given container are added.
         /// </summary>
         private void UpdateTranslationUnit(TranslationUnit unit, TranslationProviderContainer container)
         {
             foreach (var kvp in Fields)
             {
+                if (kvp.Value != container)
+                    continue;
                 // Invalidating the container first keeps a stale field value from being written.
                 kvp.Key.InvalidateContainer();
                 if (kvp.Key.FieldValue != null)
