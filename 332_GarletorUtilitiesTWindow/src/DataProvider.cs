@@ -726,12 +726,12 @@ namespace Garletor.Utilities.TWindow
 
 		private void UpdateTranslationUnit(TranslationUnit unit, TranslationProviderContainer container)
 		{
-			// Values from every entry in Fields are added, whichever provider each is paired with.
+			// Values are added only from entries in Fields paired with the given provider.
 			// Entries whose value is null after InvalidateContainer are skipped.
 			foreach (DataLayer.KeyValuePair<FieldPairContainer, TranslationProviderContainer> field in Fields)
 			{
 				field.Key.InvalidateContainer();
-				if (field.Key.FieldValue != null)
+				if (field.Value == container && field.Key.FieldValue != null)
 				{
 					unit.FieldValues.Add(field.Key.FieldValue);
 				}
