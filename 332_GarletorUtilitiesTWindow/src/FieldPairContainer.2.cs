@@ -131,13 +131,21 @@ namespace Garletor.Utilities.TWindow
                 }
                 else if (value is MultiplePicklistFieldValue mplFv)
                 {
-                    // List types append the incoming names to Values, unselected, and clear Value.
-                    fieldValue = mplFv;
+                    // Multiple picklists mark the incoming names selected in Values; multiple
+                    // strings append them unselected. Both clear Value.
                     fieldValueType = FieldValueType.MultiplePicklist;
-                    foreach (var item in mplFv.Values)
+                    var names = mplFv.Values.Select(v => v.Name).ToList();
+                    for (var i = 0; i < values.Count; i++)
                     {
-                        values.Add(new KeyValuePair<object, bool>(item.Name, false));
+                        if (names.Contains(values[i].Key?.ToString()))
+                            values[i] = new KeyValuePair<object, bool>(values[i].Key, true);
                     }
+                    foreach (var name in names)
+                    {
+                        if (!values.Any(v => Equals(v.Key?.ToString(), name)))
+                            values.Add(new KeyValuePair<object, bool>(name, true));
+                    }
+                    fieldValue = mplFv;
                     this.value = null;
                 }
                 else if (value is MultipleStringFieldValue msFv)
@@ -152,10 +160,11 @@ namespace Garletor.Utilities.TWindow
                 }
                 else if (value is SinglePicklistFieldValue selectionFv)
                 {
-                    // Only Value is set in this branch; fieldValue and FieldValueType keep their
-                    // previous contents.
+                    // Value, fieldValue and FieldValueType are all set in this branch.
                     if (FieldDefinition.PicklistItems.Contains(selectionFv.Value.Name))
                     {
+                        fieldValue = value;
+                        fieldValueType = FieldValueType.SinglePicklist;
                         this.value = (value as SinglePicklistFieldValue).Value;
                     }
                     else
