@@ -156,8 +156,26 @@ namespace Garletor.Utilities.TWindow
 
                     foreach (var item in mpfv.Values)
                     {
-                        this.values.Add(new KeyValuePair<object, bool>(item.Name, false));
+                        var index = -1;
+                        for (var i = 0; i < this.values.Count; i++)
+                        {
+                            if (Equals(this.values[i].Key, item.Name))
+                            {
+                                index = i;
+                            }
+                        }
+
+                        if (index >= 0)
+                        {
+                            this.values[index] = new KeyValuePair<object, bool>(item.Name, true);
+                        }
+                        else
+                        {
+                            this.values.Add(new KeyValuePair<object, bool>(item.Name, true));
+                        }
                     }
+
+                    this.fieldValue = mpfv;
 
                     this.value = null;
                     return;
@@ -190,6 +208,7 @@ namespace Garletor.Utilities.TWindow
                             "Value should be from picklist defined in FieldDefinition.Picklist object.");
                     }
 
+                    this.fieldValue = value;
                     this.value = ((SinglePicklistFieldValue)value).Value;
                     return;
                 }

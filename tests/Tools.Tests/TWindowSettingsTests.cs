@@ -1,4 +1,7 @@
 using System.Runtime.Serialization;
+using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemoryApi;
+using Garletor.Utilities.TWindow;
 using Garletor.Utilities.TWindow.DataLayer;
 using Xunit;
 
@@ -23,6 +26,22 @@ namespace Garletor.Tools.Tests
             Assert.DoesNotContain("pa55word", stored.Password);
             Assert.Equal("ann", restored.Username);
             Assert.Equal("pa55word", restored.Password);
+        }
+
+        [Fact]
+        public void AnAssignedMultiplePicklistValueKeepsItsSelectedItems()
+        {
+            var definition = new FieldDefinition("Client", FieldValueType.MultiplePicklist);
+            definition.PicklistItems.Add(new PicklistItemDefinition("ACME"));
+            definition.PicklistItems.Add(new PicklistItemDefinition("Globex"));
+            var field = new FieldPairContainer(definition);
+            var value = new MultiplePicklistFieldValue("Client", new[] { new PicklistItem("Globex") });
+
+            field.FieldValue = value;
+
+            Assert.Same(value, field.FieldValue);
+            Assert.Equal("Globex", field.ToString());
+            Assert.Equal(2, field.Values.Count);
         }
     }
 }
