@@ -828,8 +828,8 @@ namespace Garletor.Utilities.TWindow.ViewModels
                 };
 
                 // One stacked operator is popped for each atomic expression in left-to-right
-                // order. A Not operator sets negation but gives no And/Or, so the default operator
-                // stays.
+                // order. A Not operator sets negation and then takes the next stacked And/Or, if
+                // any, as the operator.
                 if (stack.Count != 0)
                 {
                     GARLETORDrarovexTranslationMemory.ComposedExpression.Operator op = stack.Pop();
@@ -837,6 +837,11 @@ namespace Garletor.Utilities.TWindow.ViewModels
                     if (op == GARLETORDrarovexTranslationMemory.ComposedExpression.Operator.Not)
                     {
                         atomicContainer.IsNegated = true;
+
+                        if (stack.Count != 0 && stack.Peek() != GARLETORDrarovexTranslationMemory.ComposedExpression.Operator.Not)
+                        {
+                            op = stack.Pop();
+                        }
                     }
                     if (op == GARLETORDrarovexTranslationMemory.ComposedExpression.Operator.Or)
                     {
