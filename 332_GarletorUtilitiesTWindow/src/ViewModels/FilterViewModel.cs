@@ -52,6 +52,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
         {
             InitializeCommands();
             InitializeListeners();
+            InitializeTranslationProviders();
         }
 
         public FilterWindow Window { get; set; }
