@@ -632,6 +632,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
 			// TrimSourceTarget.
 			MemoryStream memoryStream = new MemoryStream();
 			source.Save(memoryStream, DataFormats.Rtf);
+			memoryStream.Seek(0, SeekOrigin.Begin);
 			target.Load(memoryStream, DataFormats.Rtf);
 			Window.targetRichBox.Focus();
 		}
@@ -720,6 +721,8 @@ namespace Garletor.Utilities.TWindow.ViewModels
 							ConcordanceMatchesPanelVisibility = Visibility.Collapsed;
 							LookupResults = new ObservableCollection<DataLayer.KeyValuePair<SearchResult, TranslationProviderContainer>>();
 							ConcordanceResults = new ObservableCollection<DataLayer.KeyValuePair<SearchResult, TranslationProviderContainer>>();
+							SelectedSearchResult = null;
+							SelectedConcordanceResult = null;
 						}
 						break;
 					default:
@@ -1172,8 +1175,9 @@ namespace Garletor.Utilities.TWindow.ViewModels
 			// the foreground thread, so SetForegroundWindow is allowed to take focus from another
 			// process. Afterwards the timeout is set to 200000 and the input is detached again;
 			// the thread ids are read a second time because the foreground window has just
-			// changed.
+			// changed, but the detach uses the thread the input was attached to.
 			PInvoke.AttachThreadInput(foregroundThreadId, currentThreadId, true);
+			uint attachedThreadId = foregroundThreadId;
 			// SPIF_UPDATEINIFILE together with SPIF_SENDCHANGE writes the setting to the user
 			// profile and broadcasts the change, so the value reaches the whole session and
 			// outlasts this process, not just this window.
@@ -1183,7 +1187,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
 			PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, SPIF.SPIF_UPDATEINIFILE | SPIF.SPIF_SENDCHANGE);
 			foregroundThreadId = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
 			currentThreadId = PInvoke.GetCurrentThreadId();
-			PInvoke.AttachThreadInput(foregroundThreadId, currentThreadId, false);
+			PInvoke.AttachThreadInput(attachedThreadId, currentThreadId, false);
 		}
 	}
 }
