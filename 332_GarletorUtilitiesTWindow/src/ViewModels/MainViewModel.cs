@@ -766,6 +766,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
             TextRange sourceRange = new TextRange(this.SourceDocument.ContentStart, this.SourceDocument.ContentEnd);
             MemoryStream stream = new MemoryStream();
             sourceRange.Save(stream, DataFormats.Rtf);
+            stream.Position = 0;
             textRange.Load(stream, DataFormats.Rtf);
             Window.targetRichBox.Focus();
         }
@@ -1276,6 +1277,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
             System.Windows.Interop.HwndSource hwndSource = PresentationSource.FromVisual(Window) as System.Windows.Interop.HwndSource;
             uint foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
             uint appThread = PInvoke.GetCurrentThreadId();
+            uint attachedForeThread = foreThread;
             PInvoke.AttachThreadInput(foreThread, appThread, true);
             PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 0, 0, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
             PInvoke.ShowWindowAsync(hwndSource.Handle, ShowWindowCommands.Normal);
@@ -1283,11 +1285,11 @@ namespace Garletor.Utilities.TWindow.ViewModels
             // The value written back is always 200000 ms (200 seconds), whatever the setting held
             // before the call.
             PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
-            // Read again because the foreground window is normally this one by now, and detaching
-            // has to name the same pair of threads that was attached.
+            // The foreground window is normally this one by now, so detaching names the saved
+            // foreground thread to match the pair of threads that was attached.
             foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
             appThread = PInvoke.GetCurrentThreadId();
-            PInvoke.AttachThreadInput(foreThread, appThread, false);
+            PInvoke.AttachThreadInput(attachedForeThread, appThread, false);
         }
     }
 }
