@@ -3,6 +3,7 @@ using Garletor.LanguagePlatform.TranslationMemory;
 using Garletor.LanguagePlatform.TranslationMemoryApi;
 using Garletor.Utilities.TWindow;
 using Garletor.Utilities.TWindow.DataLayer;
+using Garletor.Utilities.TWindow.ViewModels;
 using Xunit;
 
 namespace Garletor.Tools.Tests
@@ -42,6 +43,34 @@ namespace Garletor.Tools.Tests
             Assert.Same(value, field.FieldValue);
             Assert.Equal("Globex", field.ToString());
             Assert.Equal(2, field.Values.Count);
+        }
+
+        [Fact]
+        public void UnregisteringRemovesOnlyTheCallerOwnRegistration()
+        {
+            // The mediator's message map; the mediator itself needs a WPF dispatcher, which Mono lacks.
+            var map = new MessageToActionsMap();
+            var message = new object();
+            var first = new Listener();
+            var second = new Listener();
+            map.AddAction(message, first.OnMessage);
+            map.AddAction(message, second.OnMessage);
+
+            map.RemoveAction(message, first.OnMessage);
+            map.GetActions(message).ForEach(action => action(null));
+
+            Assert.Equal(0, first.Received);
+            Assert.Equal(1, second.Received);
+        }
+
+        public class Listener
+        {
+            public int Received { get; private set; }
+
+            public void OnMessage(object parameter)
+            {
+                Received++;
+            }
         }
     }
 }

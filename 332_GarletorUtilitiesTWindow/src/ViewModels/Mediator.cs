@@ -143,9 +143,9 @@ namespace Garletor.Utilities.TWindow.ViewModels
 
                 foreach (var weakAction in list)
                 {
-                    // Matches on Method only. When several entries match, the last one in the list
+                    // Matches on Method and Target. When several entries match, the last one in the list
                     // is removed.
-                    if (weakAction.Method == callback.Method)
+                    if (weakAction.Method == callback.Method && ReferenceEquals(weakAction.Target, callback.Target))
                     {
                         weakActionToRemove = weakAction;
                     }
