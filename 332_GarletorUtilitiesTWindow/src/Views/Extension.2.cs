@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
@@ -9,6 +10,8 @@ namespace Garletor.Utilities.TWindow.Views
 {
 	public static class Extension
 	{
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 		/// <summary>
 		/// Returns null instead of throwing when the bitmap cannot be converted. Only failures
 		/// outside the conversion call, such as a null source, are logged.
@@ -26,6 +29,10 @@ namespace Garletor.Utilities.TWindow.Views
 				catch (Exception)
 				{
 					result = null;
+				}
+				finally
+				{
+					DeleteObject(hBitmap);
 				}
 				return result;
 			} catch (Exception ex) {
