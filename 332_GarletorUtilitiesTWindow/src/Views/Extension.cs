@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
@@ -10,6 +11,8 @@ namespace Garletor.Utilities.TWindow.Views
 {
   public static class Extension
   {
+    [DllImport("gdi32.dll")]
+    private static extern bool DeleteObject(IntPtr hObject);
     /// <summary>
     /// Returns null instead of throwing. A null source or a failing GetHbitmap is logged as a
     /// warning; a failed conversion of the handle also returns null but is not logged.
@@ -28,6 +31,10 @@ namespace Garletor.Utilities.TWindow.Views
         catch (Exception)
         {
           returnValue = null;
+        }
+        finally
+        {
+          DeleteObject(handle);
         }
         return returnValue;
       }
