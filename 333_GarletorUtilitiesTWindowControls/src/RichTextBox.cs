@@ -41,8 +41,20 @@ namespace Garletor.Utilities.TWindow.Controls
 
             LostFocus += RichTextBox_LostFocus;
             Unloaded += RichTextBox_Unloaded;
+            Loaded += RichTextBox_Loaded;
 
             base.OnInitialized(e);
+        }
+
+        private void RichTextBox_Loaded(object sender, RoutedEventArgs e)
+        {
+            // re-attach handlers removed on Unloaded; removing first keeps a single subscription
+            descriptor.RemoveValueChanged(this, OnDocumentPropertyChanged);
+            descriptor.AddValueChanged(this, OnDocumentPropertyChanged);
+            LostFocus -= RichTextBox_LostFocus;
+            LostFocus += RichTextBox_LostFocus;
+            Unloaded -= RichTextBox_Unloaded;
+            Unloaded += RichTextBox_Unloaded;
         }
 
         private void OnDocumentPropertyChanged(object obj, EventArgs args)
