@@ -68,7 +68,7 @@ namespace Garletor.Utilities.TWindow.Controls
         {
             // Width is 20 plus 7 per character, e.g. a 5-character tag gives 55. The callback does
             // not run for the default "id", so Width is only set once Tag is assigned.
-            Width = 20 + Tag.Length * pixelsPerSymbol;
+            Width = 20 + (Tag ?? string.Empty).Length * pixelsPerSymbol;
         }
 
         #region DependencyProperties
