@@ -269,7 +269,7 @@ namespace Garletor.Utilities.TWindow.Controls
 			var supportsLD = viewModel.SelectedTranslationProvider.SupportsLanguageDirection(viewModel.LanguageDirection);
 			if (supportsLD)
 			{
-				if ((sender as CheckBox).IsChecked != viewModel.SelectedTranslationProvider.IsEnabled)
+				if ((sender as CheckBox).IsChecked != viewModel.SelectedTranslationProvider.IsLookupEnabled)
 				{
 					viewModel.SelectedTranslationProvider.IsLookupEnabled = ((sender as CheckBox).IsChecked ?? false);
 				}
@@ -345,9 +345,9 @@ namespace Garletor.Utilities.TWindow.Controls
 				// Everything above the grid gets 175 px. A control height of 500 gives a grid of
 				// 325.
 				var height = e.NewSize.Height - 175;
-				if (height != double.NaN)
+				if (!double.IsNaN(height))
 				{
-					tmsDataGrid.Height = height;
+					tmsDataGrid.Height = Math.Max(0, height);
 				}
 			}
 			// Any resize, click on the control or language change closes the add popup.
