@@ -124,7 +124,7 @@ namespace Garletor.Verification.QAChecker.SettingsUI.WordList
             {
                 wordPairsList = new ObservableCollection<WrongWordItem>(
                     ControlSettings.WrongWordPairs.Select(wp =>
-                        new WrongWordItem { WrongForm = wp.WrongWord, CorrectForm = wp.CorrectWord }));
+                        CreateWrongWordItem(wp.WrongWord, wp.CorrectWord)));
             }
 
             // The existing collection is refilled instead of replaced, so bindings to
@@ -160,7 +160,12 @@ namespace Garletor.Verification.QAChecker.SettingsUI.WordList
 
         private void OnItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            MarkDuplicates();
+            // Only a changed wrong form can make or clear a duplicate. Marking a duplicate
+            // revalidates it, which raises HasErrors again; reacting to that would recurse.
+            if (e.PropertyName == nameof(WrongWordItem.WrongForm))
+            {
+                MarkDuplicates();
+            }
         }
 
         /// <summary>
