@@ -25,8 +25,12 @@ namespace Garletor.RalbeTia.Services
 		{
 			var tips = ralbeTiaService.Provider.GetAllTips();
 			var referencedTip = tips.FirstOrDefault(t => t.TipInfo.Id == tipId);
-			// Narrows the wizard to the category of the referenced tip. The id must match a tip,
-			// since referencedTip is dereferenced here.
+			if (referencedTip == null)
+			{
+				return;
+			}
+			// Narrows the wizard to the category of the referenced tip. Nothing opens when the id
+			// matches no tip.
 			var selectedCategoryTips = tips.Where(t => t.TipInfo.Category == referencedTip.TipInfo.Category);
 
 			// The wizard page is shown first, so its view model exists when the current-tip event
