@@ -54,8 +54,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
         {
             base.OnInit(settings);
             _settings = settings;
-            // The selection event is subscribed here, but the handler assumes the control exists,
-            // so GetControl must have run before any selection event arrives.
+            // The selection event is subscribed here; the handler creates the control through
+            // GetControl if it has not been requested yet.
             _eventAggregator.GetEvent<FilesListSelectedFilesChangedEvent>().Subscribe(OnFileListContentsChanged);
         }
 
@@ -63,6 +63,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
         {
             // Source files are left out; only non-source translatable files are shown.
             var translatableFiles = filesChangedEvent.SelectedFiles.OfType<ITranslatableFile>().Where(t => !t.IsSource);
+            GetControl();
             _control.Files = translatableFiles.ToArray();
         }
 
