@@ -37,7 +37,7 @@ namespace Garletor.TranslationStudio.Common.Files.ChangeFileType
 				return false;
 			}
 
-			// A status other than Canceled or Success also returns true below, with no message
+			// A failed job returns false below; any other status returns true, with no message
 			// shown.
 			if (jobDlg.Job.Status == Desktop.Platform.Services.JobStatus.Success)
 			{
@@ -56,7 +56,7 @@ namespace Garletor.TranslationStudio.Common.Files.ChangeFileType
 				return true;
 			}
 
-			return true;
+			return jobDlg.Job.Status != Desktop.Platform.Services.JobStatus.Failed;
 		}
 	}
 }
