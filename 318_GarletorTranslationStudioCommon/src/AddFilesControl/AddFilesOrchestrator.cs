@@ -201,10 +201,12 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
             var errorMessage = string.Format(StringResources.PaneFiles_ErrorAddingFile, file) + "\r\n\r\n" + msg + "\r\n\r\n" + StringResources.PaneFiles_ErrorAddingFile_ClickOK;
             // The user's answer decides whether the job stops: true from the dialog goes on,
             // anything else sets cancel.
-            cancel = !(bool)_dispatcherService.Invoke(() =>
+            var proceed = false;
+            _dispatcherService.Invoke(() =>
             {
-                OnErrorAddingFileImpl(errorMessage);
+                proceed = OnErrorAddingFileImpl(errorMessage);
             });
+            cancel = !proceed;
         }
 
         private void LogTelemetryPoints(string duration)
@@ -220,8 +222,8 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl
 
         private bool OnErrorAddingFileImpl(string errorMessage)
         {
-            // Yes and No both go on; only Cancel stops.
-            return _messageService.AskYesNoQuestion(errorMessage) != Buttons.Cancel;
+            // Only Yes goes on; any other answer stops.
+            return _messageService.AskYesNoQuestion(errorMessage) == Buttons.Yes;
         }
 
         private void OnWarningAddingFileImpl(string warningMessage)
