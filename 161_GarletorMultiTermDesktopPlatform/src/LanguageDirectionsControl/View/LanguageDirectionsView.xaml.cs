@@ -275,14 +275,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
 		}
 
 		/// <summary>
-		/// Listeners cannot veto a remove-all because DeselectingTargetLanguage is not raised.
+		/// DeselectingTargetLanguage is raised for each flag, so listeners can veto single removals.
 		/// TargetLanguageDeselected is still raised once per flag.
 		/// </summary>
 		private void RemoveAllButton_Click(object sender, RoutedEventArgs e)
 		{
 			// The selection is copied first because Deselect changes _flagsSelection.Selected
 			// during the loop.
-			Deselect(_flagsSelection.Selected.ToList());
+			Deselect(_flagsSelection.Selected.Where(f => OnDeselectingTargetLanguage(new Language(f.IsoCode))).ToList());
 		}
 
 		private void Select(List<Flag> toSelect)
