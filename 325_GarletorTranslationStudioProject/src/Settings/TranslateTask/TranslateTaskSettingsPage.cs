@@ -75,7 +75,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslateTask
         public override void Dispose()
         {
             _control = null;
-            _viewModel.Dispose();
+            _viewModel?.Dispose();
             _viewModel = null;
         }
     }
