@@ -84,6 +84,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                 grid.DisplayLayout.Override.AllowUpdate = Infragistics.Win.DefaultableBoolean.False;
                 grid.ClickCell -= grid_ClickCell;
                 grid.DoubleClickRow -= grid_DoubleClickRow;
+                grid.KeyDown -= grid_KeyDown;
             }
 		}
 
