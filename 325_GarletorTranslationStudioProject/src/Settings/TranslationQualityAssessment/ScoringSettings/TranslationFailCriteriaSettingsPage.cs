@@ -114,6 +114,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                 Scores = scores
             };
             _control.BuildQualityScoringGrid();
+            _control.SetUiModeForProject(Project);
             // Before GetControl has run there is no view to attach to, so only the control is
             // rebuilt.
             if (_view is ScoringView view && view.Host != null)
@@ -130,14 +131,14 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
         }
 
         /// <summary>
-        /// Values are written to settings before validation, so invalid input is still stored;
-        /// validation failure only moves focus to the control.
+        /// Scores are written after validation has committed the value being edited; validation
+        /// failure only moves focus to the control.
         /// </summary>
         public override void Save()
         {
             _viewModel.SaveValuesToSettings();
-            SaveDataToSettings.SaveScores(_settings, _control.Scores, SettingsBundle);
             var isValid = _control.ValidateChildren();
+            SaveDataToSettings.SaveScores(_settings, _control.Scores, SettingsBundle);
             if (isValid)
                 return;
             _control.Focus();
