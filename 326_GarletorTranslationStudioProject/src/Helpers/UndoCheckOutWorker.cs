@@ -57,16 +57,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             }
             else
             {
-                // Yes keeps local changes; No fetches the latest server version afterwards; Cancel
-                // aborts before any job runs.
+                // Yes discards local changes, so the latest server version is fetched afterwards;
+                // No keeps them; Cancel aborts before any job runs.
                 var keepDialog = new KeepLocalChangesDialog(true, false);
                 switch (keepDialog.ShowDialog(_studioWindow.DefaultOwnerWindow))
                 {
                     case DialogResult.Yes:
-                        getLatestVersion = false;
+                        getLatestVersion = true;
                         break;
                     case DialogResult.No:
-                        getLatestVersion = true;
+                        getLatestVersion = false;
                         break;
                     case DialogResult.Cancel:
                         return;
