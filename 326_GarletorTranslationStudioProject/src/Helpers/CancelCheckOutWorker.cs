@@ -62,7 +62,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             // AutoUploads need to be rolled back to their previous state
             // and locally upgraded files need their local SDLXLIFF file updated in order for the full-context settings to be downloaded from the server.
             var autoUploaded = selectedFiles
-                .Where(f => f.CheckedOutToMe && ((ILanguageFile)f).IsLatestVersionAutoUploaded);
+                .Where(f => f.CheckedOutToMe && f is ILanguageFile && ((ILanguageFile)f).IsLatestVersionAutoUploaded);
             // These queries are lazy, so each Any re-reads the current file states.
             var locallyUpgraded = selectedFiles
                 .Where(f => f.LocalFileState == LocalFileState.LocallyUpgradedSDLXLIFF || f.LocalFileState == LocalFileState.LocallyUpgradedSDLXLIFFFromBilingualOriginal);
