@@ -68,10 +68,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard
 					return;
 				}
 
-				totalEditedCount += LanguageDirection.EditTranslationUnitsWithIterator(EditScript, EditUpdateMode.Normal, ref _regularIterator);
+				int editedInChunk = LanguageDirection.EditTranslationUnitsWithIterator(EditScript, EditUpdateMode.Normal, ref _regularIterator);
 				// A negative count with the iterator cleared means the server took the job;
 				// maintenance sessions are closed on the UI thread and no local progress follows.
-				if (totalEditedCount < 0 && _regularIterator == null) {
+				if (editedInChunk < 0 && _regularIterator == null) {
 					context.ReportProgress(StringResources.BatchEditJobRequest_TaskRunningOnServer);
 					ITranslationMemoryManagementService managementService = _wizardData.TranslationMemoryManagementService;
 					ITranslationMemoryLanguageDirectionManagementObject mgmtObject = _wizardData.TmLanguageDirection as ITranslationMemoryLanguageDirectionManagementObject
@@ -81,6 +81,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard
 					}
 					return;
 				}
+				totalEditedCount += editedInChunk;
 				// A chunk that scanned fewer than MAX_COUNT units is taken as the last one.
 				isNotFinished = _regularIterator.ScannedTranslationUnits >= MAX_COUNT;
 
