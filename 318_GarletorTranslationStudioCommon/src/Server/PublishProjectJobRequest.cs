@@ -95,6 +95,7 @@ namespace Garletor.TranslationStudio.Common.Server
 
 							//the job was canceled so rollback our changes
 							case PublicationStatus.Canceled:
+							case PublicationStatus.RolledBack:
 								_publishOperation.Rollback();
 								return;
 
