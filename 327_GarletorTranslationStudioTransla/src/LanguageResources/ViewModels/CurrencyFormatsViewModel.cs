@@ -103,7 +103,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         private bool CanAddFormat(CurrencyFormatViewModel format)
         {
             // A symbol equal to the placeholder prompt text is treated as not entered.
-            return !string.IsNullOrEmpty(format.Symbol) && 
+            return format != null &&
+                   !string.IsNullOrEmpty(format.Symbol) && 
                    !format.Symbol.Equals(format.PlaceholderText) && 
                    !format.HasErrors;
         }
