@@ -134,7 +134,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 		}
 
 		private bool CanAddFormat(DateTimeFormatViewModel newFormat)
-			=> !string.IsNullOrEmpty(newFormat.Format) && !newFormat.HasErrors;
+			=> newFormat != null && !string.IsNullOrEmpty(newFormat.Format) && !newFormat.HasErrors;
 
 		private bool CanMove(DateTimeFormatViewModel format, int offset)
 		{
