@@ -133,6 +133,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         private bool CanAddWord(WordListViewModel word)
         {
             return
+                word != null &&
                 !string.IsNullOrEmpty(word.Text) &&
                 !word.Text.Equals(word.PlaceholderText) &&
                 !word.HasErrors;
