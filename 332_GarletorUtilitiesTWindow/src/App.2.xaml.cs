@@ -21,6 +21,7 @@ namespace Garletor.Utilities.TWindow
                 Interop.PInvoke.GetForegroundWindow(), IntPtr.Zero);
             var nmyIDThread = Interop.PInvoke.GetCurrentThreadId();
             Interop.PInvoke.AttachThreadInput(ncurIDThread, nmyIDThread, true);
+            var attachedIDThread = ncurIDThread;
             // UPDATEINIFILE and SENDCHANGE write the setting to the user profile and broadcast the
             // change.
             Interop.PInvoke.SystemParametersInfo(
@@ -39,7 +40,7 @@ namespace Garletor.Utilities.TWindow
             ncurIDThread = Interop.PInvoke.GetWindowThreadProcessId(
             Interop.PInvoke.GetForegroundWindow(), IntPtr.Zero);
             nmyIDThread = Interop.PInvoke.GetCurrentThreadId();
-            Interop.PInvoke.AttachThreadInput(ncurIDThread, nmyIDThread, false);
+            Interop.PInvoke.AttachThreadInput(attachedIDThread, nmyIDThread, false);
 
             MainWindow.WindowState = WindowState.Normal;
             MainWindow.Activate();
