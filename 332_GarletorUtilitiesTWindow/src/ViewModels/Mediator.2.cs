@@ -187,9 +187,9 @@ namespace Garletor.Utilities.TWindow.ViewModels
 
                 foreach (WeakAction weakAction in this.map[message])
                 {
-                    // Matching is by method only, not by target, so the last entry with this
-                    // method is removed, whichever instance registered it.
-                    if (weakAction.Method == callback.Method)
+                    // Matching is by method and target, so the last entry with this method is
+                    // removed only if the same instance registered it.
+                    if (weakAction.Method == callback.Method && ReferenceEquals(weakAction.Target, callback.Target))
                     {
                         weakActionToRemove = weakAction;
                     }
