@@ -531,8 +531,8 @@ namespace Garletor.Utilities.TWindow.ViewModels
         /// Rebuilds the flat list from the expression tree by a pre-order walk. Each composed node
         /// pushes its operator and each atomic leaf pops at most one. For (A &amp; B) | C: push Or,
         /// push And, A pops And, B pops Or, C finds the stack empty and keeps its defaults, giving
-        /// A And B Or C. A popped Not sets IsNegated instead of an operator. Parentheses are not
-        /// restored.
+        /// A And B Or C. A popped Not sets IsNegated and the leaf also pops the next stacked And/Or,
+        /// if any, as its operator. Parentheses are not restored.
         /// </summary>
         private void ParthFilter(LinkedList<AtomicContainer> list, FilterExpression expression, System.Collections.Generic.Stack<ComposedExpression.Operator> stack)
         {
@@ -542,7 +542,11 @@ namespace Garletor.Utilities.TWindow.ViewModels
                 if (stack.Count != 0)
                 {
                     var op = stack.Pop();
-                    if (op == ComposedExpression.Operator.Not) { ae.IsNegated = true; }
+                    if (op == ComposedExpression.Operator.Not)
+                    {
+                        ae.IsNegated = true;
+                        if (stack.Count != 0 && stack.Peek() != ComposedExpression.Operator.Not) { op = stack.Pop(); }
+                    }
                     if (op == ComposedExpression.Operator.Or) { ae.Operator = Operator.Or; }
                     if (op == ComposedExpression.Operator.And) { ae.Operator = Operator.And; }
                 }
