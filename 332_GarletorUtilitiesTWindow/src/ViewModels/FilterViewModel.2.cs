@@ -34,6 +34,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
         {
             InitializeCommands();
             InitializeListeners();
+            InitializeTranslationProviders();
         }
 
         #endregion
