@@ -848,6 +848,8 @@ namespace Garletor.Utilities.TWindow.ViewModels
                     ConcordanceMatchesPanelVisibility = Visibility.Collapsed;
                     LookupResults = new ObservableCollection<KeyValuePair<SearchResult, TranslationProviderContainer>>();
                     ConcordanceResults = new ObservableCollection<KeyValuePair<SearchResult, TranslationProviderContainer>>();
+                    SelectedSearchResult = null;
+                    SelectedConcordanceResult = null;
                     break;
                 default:
                     MessageBox.Show("Could not confirm segment. Unknown internal error.", "Warning", MessageBoxButton.OK);
