@@ -142,12 +142,12 @@ namespace Garletor.Utilities.TWindow
 					LookupFinished(results);
 				}
 			};
+			new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
+			Segment source = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
 			// Runs on a worker thread. If a provider throws, the error is logged and the results
 			// gathered so far are still handed to LookupFinished.
 			backgroundWorker.DoWork += delegate
 			{
-				new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
-				Segment source = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
 				// Rebuilds the filter list inside the shared SearchSettings object, so filter
 				// edits take effect on the next lookup.
 				UpdateFilterSettings();
