@@ -142,12 +142,12 @@ namespace Garletor.Utilities.TWindow
 					LookupFinished(results);
 				}
 			};
+			new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
+			Segment source = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
 			// Runs on a worker thread. If a provider throws, the error is logged and the results
 			// gathered so far are still handed to LookupFinished.
 			backgroundWorker.DoWork += delegate
 			{
-				new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
-				Segment source = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
 				// Rebuilds the filter list inside the shared SearchSettings object, so filter
 				// edits take effect on the next lookup.
 				UpdateFilterSettings();
@@ -726,12 +726,12 @@ namespace Garletor.Utilities.TWindow
 
 		private void UpdateTranslationUnit(TranslationUnit unit, TranslationProviderContainer container)
 		{
-			// Values from every entry in Fields are added, whichever provider each is paired with.
+			// Values are added only from entries in Fields paired with the given provider.
 			// Entries whose value is null after InvalidateContainer are skipped.
 			foreach (DataLayer.KeyValuePair<FieldPairContainer, TranslationProviderContainer> field in Fields)
 			{
 				field.Key.InvalidateContainer();
-				if (field.Key.FieldValue != null)
+				if (field.Value == container && field.Key.FieldValue != null)
 				{
 					unit.FieldValues.Add(field.Key.FieldValue);
 				}

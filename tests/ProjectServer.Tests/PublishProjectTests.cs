@@ -16,6 +16,7 @@ using Garletor.TranslationStudio.Api.ProjectManagement;
 using Garletor.TranslationStudio.ProjectManagement.ProjectOperations;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Facade;
+using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Messages;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Models;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.Mvvm;
 using Garletor.TranslationStudio.ProjectManagement.ProjectServerSettings.ViewModels;
@@ -176,6 +177,132 @@ namespace ProjectServer.Tests
                 Assert.Contains("\"bob\"", assignment.Body);
                 Assert.Matches("(?i)\"phaseId\":\\s*2", assignment.Body);
                 Assert.Contains(project.GetProjectFiles(ProjectApi.German).Single().Guid.ToString(), assignment.Body);
+            }
+        }
+
+        /// <summary>
+        /// The project server page's assignments, given a new collection by their view (its Assignments binding) while a
+        /// language and a phase are selected: the users then picked are assigned in the new collection.
+        /// </summary>
+        [Fact]
+        public void The_users_picked_after_the_assignments_are_given_anew_go_into_the_new_assignments()
+        {
+            var messenger = new Messenger();
+            var model = new ProjectAssignmentsViewModel(messenger) { Flags = new[] { new Flag(ProjectApi.German) } };
+            messenger.Send(new ProjectPhaseChangedMessage { NewPhaseName = "Review" });
+            model.SelectedFlag = (Flag)model.Flags.Single();
+            var assignments = new System.Collections.ObjectModel.ObservableCollection<ProjectAssignment>();
+
+            model.Assignments = assignments;
+            model.SelectedUsersIds.Add("bob");
+
+            var assignment = Assert.Single(assignments);
+            Assert.Equal("Review", assignment.ProjectPhase);
+            Assert.Equal(new[] { "bob" }, assignment.UsersIds);
+        }
+
+        /// <summary>
+        /// A publication the user cancels while the server publishes the package ends once the server answers Cancelled: the
+        /// server is asked to cancel once and the project stays local and unpublished.
+        /// </summary>
+        [Fact]
+        public void A_publication_the_user_cancels_ends_and_the_project_stays_local()
+        {
+            var container = ServerProjectsTests.Container();
+            bool uploaded = false, cancelled = false;
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    uploaded = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/cancelpublishpackage"))
+                {
+                    cancelled = true;
+                    return (200, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    // The server drops the package once it is asked to cancel.
+                    return (200, !uploaded ? "{\"Status\":\"Uploading\"}" : cancelled ? "{\"Status\":\"Cancelled\"}" : "{\"Status\":\"Publishing\",\"PercentComplete\":40}");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+                jobs[0].Execute(Mock.Of<IJobExecutionContext>());
+
+                // The user cancels while the server publishes the package.
+                var publishing = System.Threading.Tasks.Task.Run(() => jobs[1].Execute(Mock.Of<IJobExecutionContext>(c => c.CancelRequested)));
+
+                Assert.True(publishing.Wait(TimeSpan.FromSeconds(30)), "The publish job did not end");
+                Assert.Single(server.Requests, r => r.Path == "/api/projectserver/v2/projects/" + project.Guid + "/cancelpublishpackage");
+                Assert.False(project.IsPublished);
+                Assert.Equal(PublicationStatus.Unpublished, project.PublishProjectOperation.Status);
+            }
+        }
+
+        /// <summary>
+        /// A package the server refuses to take fails the upload job, and the publication with it, instead of leaving the job
+        /// waiting for a publication the server never schedules.
+        /// </summary>
+        [Fact]
+        public void A_package_the_server_refuses_fails_the_upload_job()
+        {
+            var container = ServerProjectsTests.Container();
+            using (var api = new ProjectApi())
+            using (var server = ServerProjectsTests.Server(request =>
+            {
+                if (request.Path == "/api/resource-management/v2/health")
+                {
+                    return ServerProjectsTests.Health;
+                }
+                if (request.Path.Contains("/publishpackage?"))
+                {
+                    return (500, "");
+                }
+                if (request.Path.EndsWith("/publishingstatus"))
+                {
+                    // No publication is ever scheduled for a package the server refused.
+                    return (200, "{\"Status\":\"Uploading\"}");
+                }
+                return (404, "");
+            }))
+            {
+                container.GetInstance<IIdentityInfoCache>().SetCredentials(server.Url,
+                    new UserCredentials("ann", "pw", UserManagerTokenType.CustomUser) { AuthToken = "a0", ExpirationDate = DateTime.UtcNow.AddHours(1) }, false);
+                var provider = (ProjectsProvider)api.Open();
+                provider.ProjectOperationFactory = new ProjectOperationFactory(new ProjectOperationComposite(new System.Collections.Generic.List<IProjectOperation>
+                {
+                    new BasicOperationComposite(container.GetInstance<IProjectServerCommuteClientFactory>(), new ProjectPathUtil()),
+                    new StudioPublishProjectOperation(new NotSpecification(new DisabledProjectSpecification()))
+                }));
+                var project = provider.CreateNewProject(api.ProjectFile("Book"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var factory = new PublishProjectJobRequestFactory(Mock.Of<IStudio>(), Mock.Of<IMessageService>(), Mock.Of<IEventAggregator>(), container.GetInstance<ILoggerFactory>());
+                var (_, jobs) = factory.CreateJob(new PublishProjectSharedWizardData { Project = project, ServerUri = new Uri(server.Url), OrganizationPath = "/Org" });
+
+                var uploading = System.Threading.Tasks.Task.Run(() => jobs[0].Execute(Mock.Of<IJobExecutionContext>()));
+
+                Assert.True(System.Threading.Tasks.Task.WaitAny(new[] { uploading }, TimeSpan.FromSeconds(30)) == 0, "The upload job did not end");
+                Assert.True(uploading.IsFaulted);
+                Assert.Equal(PublicationStatus.Failed, project.PublishProjectOperation.Status);
+                Assert.False(project.IsPublished);
             }
         }
 

@@ -42,9 +42,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
             if(!SynchronizeAndCheck(project, file)) return;
 
-            // The "as" cast gives null for a file that is not an ILanguageFile, so this line then
-            // throws; CheckedOutToMe being false skips the cast.
-            var autoUploadedWithLocalModifications = file.CheckedOutToMe && (file as ILanguageFile).IsLatestVersionAutoUploaded;
+            // A file that is not an ILanguageFile counts as not auto-uploaded; CheckedOutToMe
+            // being false skips the cast.
+            var autoUploadedWithLocalModifications = file.CheckedOutToMe && file is ILanguageFile && ((ILanguageFile)file).IsLatestVersionAutoUploaded;
             var keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
                                     file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally;
 
@@ -57,16 +57,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             }
             else
             {
-                // Yes keeps local changes; No fetches the latest server version afterwards; Cancel
-                // aborts before any job runs.
+                // Yes discards local changes, so the latest server version is fetched afterwards;
+                // No keeps them; Cancel aborts before any job runs.
                 var keepDialog = new KeepLocalChangesDialog(true, false);
                 switch (keepDialog.ShowDialog(_studioWindow.DefaultOwnerWindow))
                 {
                     case DialogResult.Yes:
-                        getLatestVersion = false;
+                        getLatestVersion = true;
                         break;
                     case DialogResult.No:
-                        getLatestVersion = true;
+                        getLatestVersion = false;
                         break;
                     case DialogResult.Cancel:
                         return;
