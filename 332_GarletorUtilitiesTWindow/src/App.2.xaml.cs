@@ -21,7 +21,6 @@ namespace Garletor.Utilities.TWindow
                 Interop.PInvoke.GetForegroundWindow(), IntPtr.Zero);
             var nmyIDThread = Interop.PInvoke.GetCurrentThreadId();
             Interop.PInvoke.AttachThreadInput(ncurIDThread, nmyIDThread, true);
-            var attachedIDThread = ncurIDThread;
             // UPDATEINIFILE and SENDCHANGE write the setting to the user profile and broadcast the
             // change.
             Interop.PInvoke.SystemParametersInfo(
@@ -36,11 +35,8 @@ namespace Garletor.Utilities.TWindow
                 Interop.SPIF.NONE | Interop.SPIF.UPDATEINIFILE | Interop.SPIF.SENDCHANGE
             );
 
-            // The thread ids are read again after the switch, before detaching.
-            ncurIDThread = Interop.PInvoke.GetWindowThreadProcessId(
-            Interop.PInvoke.GetForegroundWindow(), IntPtr.Zero);
-            nmyIDThread = Interop.PInvoke.GetCurrentThreadId();
-            Interop.PInvoke.AttachThreadInput(attachedIDThread, nmyIDThread, false);
+            // The detach names the pair of threads that was attached.
+            Interop.PInvoke.AttachThreadInput(ncurIDThread, nmyIDThread, false);
 
             MainWindow.WindowState = WindowState.Normal;
             MainWindow.Activate();

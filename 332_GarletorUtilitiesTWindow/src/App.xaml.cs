@@ -29,7 +29,6 @@ namespace Garletor.Utilities.TWindow
       // Attaching to the input of the foreground thread lets SetForegroundWindow succeed from this
       // process.
       PInvoke.AttachThreadInput(foreThread, appThread, true);
-      uint attachedThread = foreThread;
 
       // The foreground lock timeout is zeroed only for the switch and set again afterwards. These
       // flags make the change system-wide and save it to the user profile.
@@ -37,11 +36,8 @@ namespace Garletor.Utilities.TWindow
       PInvoke.ShowWindowAsync(handle, ShowWindowCommands.Normal);
       PInvoke.SetForegroundWindow(handle);
       PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, SPIF.SPIF_UPDATEINIFILE | SPIF.SPIF_SENDCHANGE);
-      // Queried again because the foreground window may have changed; the detach still uses the
-      // thread that was attached.
-      foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
-      appThread = PInvoke.GetCurrentThreadId();
-      PInvoke.AttachThreadInput(attachedThread, appThread, false);
+      // The detach names the pair of threads that was attached, whichever window is in front now.
+      PInvoke.AttachThreadInput(foreThread, appThread, false);
 
       MainWindow.WindowState = WindowState.Normal;
       MainWindow.Activate();

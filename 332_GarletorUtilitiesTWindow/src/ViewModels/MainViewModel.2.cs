@@ -1173,11 +1173,9 @@ namespace Garletor.Utilities.TWindow.ViewModels
 			uint currentThreadId = PInvoke.GetCurrentThreadId();
 			// The foreground lock timeout is zeroed only while this thread's input is attached to
 			// the foreground thread, so SetForegroundWindow is allowed to take focus from another
-			// process. Afterwards the timeout is set to 200000 and the input is detached again;
-			// the thread ids are read a second time because the foreground window has just
-			// changed, but the detach uses the thread the input was attached to.
+			// process. Afterwards the timeout is set to 200000 and the input of the same pair of
+			// threads is detached again.
 			PInvoke.AttachThreadInput(foregroundThreadId, currentThreadId, true);
-			uint attachedThreadId = foregroundThreadId;
 			// SPIF_UPDATEINIFILE together with SPIF_SENDCHANGE writes the setting to the user
 			// profile and broadcasts the change, so the value reaches the whole session and
 			// outlasts this process, not just this window.
@@ -1185,9 +1183,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
 			PInvoke.ShowWindowAsync(m.Handle, ShowWindowCommands.Normal);
 			PInvoke.SetForegroundWindow(m.Handle);
 			PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, SPIF.SPIF_UPDATEINIFILE | SPIF.SPIF_SENDCHANGE);
-			foregroundThreadId = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
-			currentThreadId = PInvoke.GetCurrentThreadId();
-			PInvoke.AttachThreadInput(attachedThreadId, currentThreadId, false);
+			PInvoke.AttachThreadInput(foregroundThreadId, currentThreadId, false);
 		}
 	}
 }

@@ -1279,7 +1279,6 @@ namespace Garletor.Utilities.TWindow.ViewModels
             System.Windows.Interop.HwndSource hwndSource = PresentationSource.FromVisual(Window) as System.Windows.Interop.HwndSource;
             uint foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
             uint appThread = PInvoke.GetCurrentThreadId();
-            uint attachedForeThread = foreThread;
             PInvoke.AttachThreadInput(foreThread, appThread, true);
             PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 0, 0, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
             PInvoke.ShowWindowAsync(hwndSource.Handle, ShowWindowCommands.Normal);
@@ -1287,11 +1286,9 @@ namespace Garletor.Utilities.TWindow.ViewModels
             // The value written back is always 200000 ms (200 seconds), whatever the setting held
             // before the call.
             PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
-            // The foreground window is normally this one by now, so detaching names the saved
-            // foreground thread to match the pair of threads that was attached.
-            foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
-            appThread = PInvoke.GetCurrentThreadId();
-            PInvoke.AttachThreadInput(attachedForeThread, appThread, false);
+            // The foreground window is normally this one by now, so detaching names the pair of
+            // threads that was attached.
+            PInvoke.AttachThreadInput(foreThread, appThread, false);
         }
     }
 }
