@@ -142,7 +142,6 @@ namespace Garletor.Utilities.TWindow
 					LookupFinished(results);
 				}
 			};
-			new TextRange(SourceDocument.ContentStart, SourceDocument.ContentEnd);
 			Segment source = SourceDocument.ToSegment(LanguageDirection.SourceCulture);
 			// Runs on a worker thread. If a provider throws, the error is logged and the results
 			// gathered so far are still handed to LookupFinished.
