@@ -117,12 +117,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Jobs
                             }
                                 return;
 
-                            // A RolledBack status ends the job after calling Rollback on the
-                            // operation.
+                            // A RolledBack or Cancelled status ends the job after calling
+                            // Rollback on the operation.
                             case PublicationStatus.RolledBack:
-                                ProjectPublishOperation.Rollback();
-                                return;
-
                             case PublicationStatus.Cancelled:
                                 ProjectPublishOperation.Rollback();
                                 return;
