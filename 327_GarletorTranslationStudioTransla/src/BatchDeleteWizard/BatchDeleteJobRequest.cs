@@ -95,14 +95,12 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchDeleteWizard
 
 				    context.ReportProgress(StringResources.BatchDeleteJobRequest_TaskRunningOnServer);
 
-				    var selectedLanguageDirection = _wizardData.TmLanguageDirection ??
-					    managementService?.TranslationMemoryManagerView?.TranslationMemoryExplorer?.SelectedManagementObject as
-						    ITranslationMemoryLanguageDirectionManagementObject;
+				    var selectedLanguageDirection = _wizardData.TmLanguageDirection;
 
 				    // Runs asynchronously on the Studio UI thread; this job does not wait for it.
 				    StudioPlatform.Studio.BeginInvoke(new MethodInvoker(() =>
 				    {
-					    if (managementService != null && selectedLanguageDirection != null)
+					    if (managementService != null)
 						    managementService.CloseAllMaintenanceSessions(
 							    selectedLanguageDirection.TranslationMemoryManagementObject, true);
 				    }));

@@ -74,9 +74,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.BatchEditWizard
 				if (editedInChunk < 0 && _regularIterator == null) {
 					context.ReportProgress(StringResources.BatchEditJobRequest_TaskRunningOnServer);
 					ITranslationMemoryManagementService managementService = _wizardData.TranslationMemoryManagementService;
-					ITranslationMemoryLanguageDirectionManagementObject mgmtObject = _wizardData.TmLanguageDirection as ITranslationMemoryLanguageDirectionManagementObject
-						?? managementService?.TranslationMemoryManagerView?.TranslationMemoryExplorer?.SelectedManagementObject as ITranslationMemoryLanguageDirectionManagementObject;
-					if (managementService != null && mgmtObject != null) {
+					ITranslationMemoryLanguageDirectionManagementObject mgmtObject = _wizardData.TmLanguageDirection;
+					if (managementService != null) {
 						StudioPlatform.Studio.BeginInvoke(new MethodInvoker(() => { managementService.CloseAllMaintenanceSessions(mgmtObject.TranslationMemoryManagementObject, true); }));
 					}
 					return;
