@@ -152,10 +152,10 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
             UnRegisterWordPropertyChanged(word);
 
             var index = WordsList.IndexOf(word);
-            WordsList.Remove(word);
             // Removes the string at the deleted row's index so both lists stay aligned.
             if (index != -1)
             {
+                WordsList.RemoveAt(index);
                 TextList.RemoveAt(index);
             }
             MarkDuplicateWords();
