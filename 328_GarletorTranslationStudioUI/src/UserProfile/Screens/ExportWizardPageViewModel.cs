@@ -194,18 +194,8 @@ namespace Garletor.TranslationStudio.UI.UserProfile.Screens
             }
             catch (Exception ex)
             {
-                if (showPopups)
-                {
-                    _exceptionHandlingService.HandleException(ex,
-                        StringResources.UserProfilesWizard_ExportPage_InvalidExportFilePath);
-                }
-                else
-                {
-                    // Failures on the silent path are only logged, so repeated IsValid checks do
-                    // not raise dialogs.
-                    _logger.LogWarning(ex,
-                        StringResources.UserProfilesWizard_ExportPage_InvalidExportFilePath);
-                }
+                _exceptionHandlingService.HandleException(ex,
+                    StringResources.UserProfilesWizard_ExportPage_InvalidExportFilePath);
                 return false;
             }
 
