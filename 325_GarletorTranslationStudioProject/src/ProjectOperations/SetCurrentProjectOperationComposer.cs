@@ -57,13 +57,6 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
 
             var downloadOperation = new DownloadCloudProjectOperation(inCloudProjectSpecification, _eventAggregator, studioBFFService, languageCloudProjectIntegrator, cloudExceptionParser, _downloadProjectNotifier);
 
-            // Downloads a cloud project only when it is in the cloud; the outer condition below
-            // has already required it to be allowed, not deleted or archived, and not disabled.
-            var notOfflineNotDisabledthenCompositeProcessor = new ConditionalProjectOperation
-            {
-                Specification = inCloudProjectSpecification,
-                TruthProcessor = downloadOperation
-            };
             // Nodes run in order: verify sign-in for cloud projects, then download them, then set
             // the current project. Setting current only applies to projects that are not in the
             // cloud, so a cloud project is never made current by this chain.
@@ -87,7 +80,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectOperations
                             notAllowDeletedOrArchivedGSProjectSpecification,
                             new NotSpecification(new DisabledProjectSpecification())
                         }),
-                        TruthProcessor = notOfflineNotDisabledthenCompositeProcessor
+                        // Downloads a cloud project that is allowed, not deleted or archived, and not
+                        // disabled.
+                        TruthProcessor = downloadOperation
                     },
                     new ConditionalProjectOperation
                     {
