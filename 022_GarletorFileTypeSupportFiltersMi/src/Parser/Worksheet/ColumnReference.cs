@@ -47,17 +47,17 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Workshee
 		/// </summary>
 		private static string ComputeNameFromNumber(int columnNumber)
 		{
-			int num = columnNumber;
-			string text = string.Empty;
-			while (num > 0)
+			int remaining = columnNumber;
+			string name = string.Empty;
+			while (remaining > 0)
 			{
 				// Subtracting 1 first maps 26 to 'Z' rather than to a zero digit. For 28: (27 %
 				// 26) = 1 gives 'B', then (28 - 1) / 26 = 1 gives 'A'.
-				int num2 = (num - 1) % LetterRange;
-				text = Convert.ToChar(A + num2) + text;
-				num = (num - num2) / LetterRange;
+				int digit = (remaining - 1) % LetterRange;
+				name = Convert.ToChar(A + digit) + name;
+				remaining = (remaining - digit) / LetterRange;
 			}
-			return text;
+			return name;
 		}
 
 		/// <summary>
@@ -67,15 +67,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Workshee
 		/// </summary>
 		private static int ComputeNumberFromName(string columnName)
 		{
-			int num = 0;
-			int num2 = 1;
-			for (int num3 = columnName.Length - 1; num3 >= 0; num3--)
+			int number = 0;
+			int placeValue = 1;
+			for (int index = columnName.Length - 1; index >= 0; index--)
 			{
-				char c = columnName[num3];
-				num += (c - A + 1) * num2;
-				num2 *= LetterRange;
+				char c = columnName[index];
+				number += (c - A + 1) * placeValue;
+				placeValue *= LetterRange;
 			}
-			return num;
+			return number;
 		}
 
 		public bool Equals(ColumnReference other)
