@@ -126,8 +126,8 @@ namespace Garletor.MultiTerm.Convert.Api
             Type type = definition.ConversionPlugin.GetType();
             // Only plugins implementing IOtherToMtiX are run; for any other plugin only the final
             // 100% report is raised.
-            Type type2 = type.GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX");
-            if (type2 != null)
+            Type otherToMtiXInterface = type.GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX");
+            if (otherToMtiXInterface != null)
 			{
 				IOtherToMtiX oConverter = (IOtherToMtiX)definition.ConversionPlugin;
 				oConverter.ActionProgress+=new ActionProgressHandler(OnActionProgress);
@@ -191,8 +191,8 @@ namespace Garletor.MultiTerm.Convert.Api
 		public void Analyse(ConversionDefinition definition)
 		{
             Type type = definition.ConversionPlugin.GetType();
-            Type type2 = type.GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX");
-            if (type2 != null)
+            Type otherToMtiXInterface = type.GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX");
+            if (otherToMtiXInterface != null)
 			{
 				IOtherToMtiX oConverter = (IOtherToMtiX)definition.ConversionPlugin;
 				oConverter.ActionProgress+=new ActionProgressHandler(OnActionProgress);
