@@ -84,9 +84,9 @@ namespace Garletor.FileTypeSupport.Filters.Idml.EmojiProcessors
 			else
 			{
 				var sb = new StringBuilder();
-				foreach (var text2 in consecutiveITexts)
+				foreach (var iText in consecutiveITexts)
 				{
-					sb.Append(text2.Properties.Text);
+					sb.Append(iText.Properties.Text);
 				}
 				text = sb.ToString();
 				matches = EmojiConstants.EmojiRecognitionRegex.Matches(text);
