@@ -196,10 +196,10 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 				{
 					return (HitListNode)node;
 				}
-				HitListNode node2 = GetNode(node.Nodes, termHit);
-				if (node2 != null)
+				HitListNode foundNode = GetNode(node.Nodes, termHit);
+				if (foundNode != null)
 				{
-					return node2;
+					return foundNode;
 				}
 			}
 			return null;
@@ -632,12 +632,12 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 				return;
 			}
 			HitListNode hitListNode = node;
-			bool flag = false;
+			bool usesFieldsGroup = false;
 			// A separate "Fields" group node is used only when translations are shown and fields
 			// are not compact. Otherwise fields go straight under the term.
 			if (_hitListSettings.ShowTranslation && !_hitListSettings.CompactFields)
 			{
-				flag = true;
+				usesFieldsGroup = true;
 				hitListNode = new HitListNode(StringResources.Fields)
 				{
 					Type = HitListNodeType.Field
@@ -647,25 +647,25 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 				hitListNode.NodeFont = _hitListResourceProvider.Field.Font;
 				hitListNode.ForeColor = (hit.MatchesFilter ? _hitListResourceProvider.Field.Color : SystemColors.GrayText);
 			}
-			int num = AttachFields(FieldHandler.GetEntryLevelFieldsText(fields, hit, _hitListSettings.CompactFields), hitListNode, hit);
-			num += AttachFields(FieldHandler.GetIndexLevelFieldsText(fields, hit, hit.SourceIndex, _hitListSettings.CompactFields, isSource: true), hitListNode, hit);
-			num += AttachFields(FieldHandler.GetTermLevelFieldsText(fields, hit, hit.SourceIndex, isSource: true, hit.Text, _hitListSettings.CompactFields), hitListNode, hit);
+			int fieldCount = AttachFields(FieldHandler.GetEntryLevelFieldsText(fields, hit, _hitListSettings.CompactFields), hitListNode, hit);
+			fieldCount += AttachFields(FieldHandler.GetIndexLevelFieldsText(fields, hit, hit.SourceIndex, _hitListSettings.CompactFields, isSource: true), hitListNode, hit);
+			fieldCount += AttachFields(FieldHandler.GetTermLevelFieldsText(fields, hit, hit.SourceIndex, isSource: true, hit.Text, _hitListSettings.CompactFields), hitListNode, hit);
 			// The group node is kept when it holds two or more fields. With none it is removed.
-			if (!flag || num >= 2)
+			if (!usesFieldsGroup || fieldCount >= 2)
 			{
 				return;
 			}
-			if (num == 0)
+			if (fieldCount == 0)
 			{
 				hitListNode.Remove();
 				return;
 			}
-			HitListNode node2 = (HitListNode)hitListNode.Nodes[0];
-			HitListNode hitListNode2 = (HitListNode)hitListNode.Parent;
+			HitListNode onlyFieldNode = (HitListNode)hitListNode.Nodes[0];
+			HitListNode parentNode = (HitListNode)hitListNode.Parent;
 			hitListNode.Remove();
 			if (hitListNode.Nodes.Count != 0)
 			{
-				hitListNode2.Nodes.Insert(0, node2);
+				parentNode.Nodes.Insert(0, onlyFieldNode);
 			}
 		}
 
@@ -698,24 +698,24 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 
 		private int AttachFields(List<string> fields, HitListNode root, TermHit hit)
 		{
-			int num = 0;
+			int fieldCount = 0;
 			// The return value counts attached fields. In compact mode only non-empty strings are
 			// counted.
 			if (!fields.Any())
 			{
-				return num;
+				return fieldCount;
 			}
 			StringBuilder stringBuilder = new StringBuilder();
 			if (_hitListSettings.CompactFields)
 			{
 				foreach (string item in fields)
 				{
-					num += AppendFieldText(item, stringBuilder);
+					fieldCount += AppendFieldText(item, stringBuilder);
 				}
 				string text = stringBuilder.ToString();
 				if (string.IsNullOrEmpty(text))
 				{
-					return num;
+					return fieldCount;
 				}
 				text = new TextWithoutTags(text).ToString();
 				// Compact fields are appended as extra text on the owner's row, after a ", "
@@ -725,9 +725,9 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 			}
 			else
 			{
-				foreach (string item2 in fields)
+				foreach (string fieldText in fields)
 				{
-					HitListNode hitListNode = new HitListNode(item2)
+					HitListNode hitListNode = new HitListNode(fieldText)
 					{
 						Type = HitListNodeType.Field,
 						Tag = null,
@@ -735,14 +735,14 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 						ForeColor = (hit.MatchesFilter ? _hitListResourceProvider.Field.Color : SystemColors.GrayText)
 					};
 					root.Nodes.Add(hitListNode);
-					num++;
+					fieldCount++;
 				}
 				if (_hitListSettings.ExpandFields)
 				{
 					root.Expand();
 				}
 			}
-			return num;
+			return fieldCount;
 		}
 
 		private static int AppendFieldText(string field, StringBuilder allFieldsBuilder)
@@ -761,12 +761,12 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 
 		private List<TermHit> GetTranslations(TermHit hit)
 		{
-			List<TermHit> list = new List<TermHit>();
-			List<TermHit> list2 = new List<TermHit>();
+			List<TermHit> exactTargetTerms = new List<TermHit>();
+			List<TermHit> variantTargetTerms = new List<TermHit>();
 			// Without a target language no translations are produced.
 			if (TargetLanguage == null)
 			{
-				return list;
+				return exactTargetTerms;
 			}
 			foreach (EntryLanguage language in hit.Entry.Languages)
 			{
@@ -779,21 +779,21 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 					TermHit item = CreateTargetTerm(hit, language, term);
 					if (language.Name == TargetLanguage)
 					{
-						list.Add(item);
+						exactTargetTerms.Add(item);
 					}
 					else
 					{
-						list2.Add(item);
+						variantTargetTerms.Add(item);
 					}
 				}
 			}
 			// Terms in the exact target language win. Close variants are used only when the exact
 			// language has none.
-			if (!list.Any() && list2.Any())
+			if (!exactTargetTerms.Any() && variantTargetTerms.Any())
 			{
-				return list2;
+				return variantTargetTerms;
 			}
-			return list;
+			return exactTargetTerms;
 		}
 
 		private static TermHit CreateTargetTerm(TermHit hit, EntryLanguage index, EntryTerm term)
