@@ -373,11 +373,11 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.persistance {
             value = value.Replace(CLINK_TEMP_END_TAG_ESCAPED, CLINK_TEMP_END_TAG);
 			// The wrapping root element lets a value that mixes text and tags parse as one XML
 			// document.
-			String c1 = "<doc>" + value + "</doc>";
-			XmlDocument d;
+			String wrappedValue = "<doc>" + value + "</doc>";
+			XmlDocument document;
 			try
 			{
-				d = DomLoader.loadDocument(c1, null, null);
+				document = DomLoader.loadDocument(wrappedValue, null, null);
 			}
 			catch (DrarovexException e)
 			{
@@ -386,7 +386,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.persistance {
 
             XmlElement valueElement = ValueElement;
             XmlNodeList xrefs = valueElement.GetElementsByTagName("xref");
-			XmlElement rootElement = d.DocumentElement;
+			XmlElement rootElement = document.DocumentElement;
 			// The number of links in the new text must equal the existing xref count, so the
 			// setter can pair them one to one. For example, three xrefs with text holding two "A"
 			// tags and one "H" tag passes.
