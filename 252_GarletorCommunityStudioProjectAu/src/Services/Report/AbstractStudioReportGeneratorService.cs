@@ -56,14 +56,14 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Report
 			var reportDefinition = new ReportDefinition();
 			var assembly = Assembly.LoadFrom("Garletor.ProjectApi.AutomaticTasks.dll");
 			var resources = assembly.GetManifestResourceNames();
-			var targetResource2 = resources.FirstOrDefault(resourceName => resourceName.EndsWith(".xsl"));
-			using (var stream2 = assembly.GetManifestResourceStream(targetResource2))
+			var xslResourceName = resources.FirstOrDefault(resourceName => resourceName.EndsWith(".xsl"));
+			using (var xslStream = assembly.GetManifestResourceStream(xslResourceName))
 			{
 				reportDefinition.Uri = assembly.GetName().FullName;
-				var length = (int)stream2.Length;
+				var length = (int)xslStream.Length;
 				var buffer = new byte[length];
 				// Reads the whole resource in one call, sized from the stream length.
-				stream2.Read(buffer, 0, length);
+				xslStream.Read(buffer, 0, length);
 				reportDefinition.Data = buffer;
 			}
 			return reportDefinition;
