@@ -11,7 +11,7 @@ namespace Garletor.Desktop.Platform.Implementation
 		/// </summary>
 		public static string GetFileNameWithExtension(string fileName, string defaultFileExtension, string fileFilterExpression)
 		{
-			bool flag = fileName[fileName.Length - 1] == '.';
+			bool nameEndsWithDot = fileName[fileName.Length - 1] == '.';
 			// A name already ending in the default or a filter extension is returned unchanged,
 			// ignoring case.
 			if (MatchesFilter(fileName, defaultFileExtension, fileFilterExpression))
@@ -20,10 +20,10 @@ namespace Garletor.Desktop.Platform.Implementation
 			}
 			if (!string.IsNullOrEmpty(defaultFileExtension))
 			{
-				bool flag2 = defaultFileExtension[0] == '.';
-				if (flag)
+				bool extensionStartsWithDot = defaultFileExtension[0] == '.';
+				if (nameEndsWithDot)
 				{
-					if (!flag2)
+					if (!extensionStartsWithDot)
 					{
 						return fileName + defaultFileExtension;
 					}
@@ -31,7 +31,7 @@ namespace Garletor.Desktop.Platform.Implementation
 				}
 				else
 				{
-					if (!flag2)
+					if (!extensionStartsWithDot)
 					{
 						return fileName + "." + defaultFileExtension;
 					}
