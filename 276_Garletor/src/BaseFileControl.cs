@@ -27,9 +27,9 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
                 return boundingChar;
             }
             haveSpace = true;
-            int num2 = CurrentNodeInfo.GetBoundingChar(false);
+            int innerChar = CurrentNodeInfo.GetBoundingChar(false);
             GC.KeepAlive(this);
-            return num2;
+            return innerChar;
         }
 
         public void InsertBoundingChar(IDocumentFragment fragment, [MarshalAs(UnmanagedType.U1)] bool atStart, int chr)
@@ -189,16 +189,16 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
                     {
                         if (Text.Length > 0)
                         {
-                            char ch = Text[0];
+                            char firstChar = Text[0];
                             GC.KeepAlive(this);
-                            return ch;
+                            return firstChar;
                         }
                     }
                     else if (Text.Length > 1)
                     {
-                        char ch2 = Text[1];
+                        char secondChar = Text[1];
                         GC.KeepAlive(this);
-                        return ch2;
+                        return secondChar;
                     }
                 }
                 else if (first)
@@ -206,21 +206,21 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
                     if (Text.Length > 0)
                     {
                         string text = Text;
-                        int num = text.Length - 1;
-                        char ch3 = text[num];
+                        int lastIndex = text.Length - 1;
+                        char lastChar = text[lastIndex];
                         GC.KeepAlive(this);
-                        return ch3;
+                        return lastChar;
                     }
                 }
                 else if (Text.Length > 1)
                 {
-                    string text2 = Text;
+                    string text = Text;
                     // Second-to-last index; for "xyz" this is 1, giving 'y'. The Length > 1 check
                     // keeps it from going negative.
-                    int num2 = Text.Length - 2;
-                    char ch4 = text2[num2];
+                    int secondToLastIndex = Text.Length - 2;
+                    char secondToLastChar = text[secondToLastIndex];
                     GC.KeepAlive(this);
-                    return ch4;
+                    return secondToLastChar;
                 }
                 GC.KeepAlive(this);
                 return 0;
@@ -241,9 +241,9 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
                     }
                     else
                     {
-                        ITextProperties properties2 = ((ITextNode)Node).Text.Properties;
-                        string text2 = ((ITextNode)Node).Text.Properties.Text + (char)chr;
-                        properties2.Text = text2;
+                        ITextProperties properties = ((ITextNode)Node).Text.Properties;
+                        string text = ((ITextNode)Node).Text.Properties.Text + (char)chr;
+                        properties.Text = text;
                     }
                     GC.KeepAlive(this);
                 }
@@ -263,9 +263,9 @@ public class DocumentFragmentBoundingsTool : INodeVisitor
                     }
                     else
                     {
-                        string text2 = properties.Text;
+                        string text = properties.Text;
                         int length = properties.Text.Length;
-                        properties.Text = text2.Remove(length - 1, 1);
+                        properties.Text = text.Remove(length - 1, 1);
                     }
                     GC.KeepAlive(this);
                 }
