@@ -51,7 +51,7 @@ namespace Garletor.LanguageCloud.Client.File
 			}
 			// Blocks on the async read with .Result, so calling this from a thread with a
 			// synchronization context can deadlock.
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			// Ignore null and default values, so JSON fields that are missing, null or default
 			// leave the response properties at their own defaults.
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
@@ -61,7 +61,7 @@ namespace Garletor.LanguageCloud.Client.File
 			};
 			// An empty body deserializes to null rather than throwing, so callers should allow for
 			// a null response.
-			return JsonConvert.DeserializeObject<StoredFilesResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFilesResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		public virtual StoredFileResponse UpdateStoredFile(string storedFileId, StoredFileRequest storedFileRequest)
@@ -80,13 +80,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<StoredFileResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFileResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -101,13 +101,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<StoredFilesResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFilesResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -121,13 +121,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<StoredFileResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFileResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -146,13 +146,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<StoredFileResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFileResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -171,13 +171,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -192,13 +192,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<SessionTokenResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<SessionTokenResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -218,13 +218,13 @@ namespace Garletor.LanguageCloud.Client.File
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<StoredFileResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<StoredFileResponse>(responseContent, jsonSerializerSetting);
 		}
 	}
 }

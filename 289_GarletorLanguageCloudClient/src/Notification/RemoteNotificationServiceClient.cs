@@ -34,13 +34,13 @@ namespace Garletor.LanguageCloud.Client.Notification
 				base.HandleError(httpResponseMessage);
 			}
 			// A blocking read, as in the other clients.
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 	}
 }

@@ -40,13 +40,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -67,13 +67,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewWalletResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewWalletResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -93,13 +93,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewWalletResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewWalletResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -113,13 +113,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -139,13 +139,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -164,13 +164,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewWalletResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewWalletResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		public virtual ViewWalletResponse ViewAccountWallet(string accountId)
@@ -188,13 +188,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewWalletResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewWalletResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -216,13 +216,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptsResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptsResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -243,13 +243,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -263,13 +263,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -288,13 +288,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -310,13 +310,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -335,13 +335,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<GenericResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<GenericResponse>(responseContent, jsonSerializerSetting);
 		}
 
 		/// <summary>
@@ -357,13 +357,13 @@ namespace Garletor.LanguageCloud.Client.Payment
 			{
 				base.HandleError(httpResponseMessage);
 			}
-			string str1 = httpResponseMessage.Content.ReadAsStringAsync().Result;
+			string responseContent = httpResponseMessage.Content.ReadAsStringAsync().Result;
 			JsonSerializerSettings jsonSerializerSetting = new JsonSerializerSettings()
 			{
 				DefaultValueHandling = DefaultValueHandling.Ignore,
 				NullValueHandling = NullValueHandling.Ignore
 			};
-			return JsonConvert.DeserializeObject<ViewPaymentAttemptsResponse>(str1, jsonSerializerSetting);
+			return JsonConvert.DeserializeObject<ViewPaymentAttemptsResponse>(responseContent, jsonSerializerSetting);
 		}
 	}
 }
