@@ -229,24 +229,24 @@ namespace Garletor.Platform.UI
                     groupIndex--;
                 }
 
-                var i2 = 0;
-                var i3 = 0;
+                var snapshotIndex = 0;
+                var insertIndex = 0;
                 groups = new RibbonGroup[_tab.Groups.Count];
                 _tab.Groups.CopyTo(groups, 0);
 
                 foreach (var item in items)
                 {
-                    // i2 walks the surviving snapshot and i3 is the live insert position. They
-                    // advance together only when the item already owns the next group.
-                    var itemGroup = i2 < groups.Length ? (ICommandBarItem)groups[i2].Tag : null;
+                    // snapshotIndex walks the surviving snapshot and insertIndex is the live insert
+                    // position. They advance together only when the item already owns the next group.
+                    var itemGroup = snapshotIndex < groups.Length ? (ICommandBarItem)groups[snapshotIndex].Tag : null;
                     if (itemGroup != null && item == itemGroup)
                     {
-                        i2++;
-                        i3++;
-                        while (i2 < groups.Length && ReferenceEquals(groups[i2].Tag, item))
+                        snapshotIndex++;
+                        insertIndex++;
+                        while (snapshotIndex < groups.Length && ReferenceEquals(groups[snapshotIndex].Tag, item))
                         {
-                            i2++;
-                            i3++;
+                            snapshotIndex++;
+                            insertIndex++;
                         }
                         var abstractItem = item;
                         var subCommandBarItem = abstractItem as SubCommandBarItem;
@@ -262,11 +262,11 @@ namespace Garletor.Platform.UI
                         var count = _tab.Groups.Count;
                         // One item may add several groups, so every group it added is counted and
                         // tagged with it.
-                        item.Create(_items, i3);
+                        item.Create(_items, insertIndex);
                         var added = _tab.Groups.Count - count;
                         for (var i = 0; i < added; i++)
                         {
-                            var barItem = _tab.Groups[i3++];
+                            var barItem = _tab.Groups[insertIndex++];
                             barItem.Tag = item;
                         }
                     }
@@ -274,11 +274,11 @@ namespace Garletor.Platform.UI
 
                 // Snapshot groups that no item claimed are left after the item walk, and they are
                 // removed here.
-                while (i2 < groups.Length)
+                while (snapshotIndex < groups.Length)
                 {
-                    HideCommandBarItemControls(groups[i2]);
-                    _tab.Groups.Remove(groups[i2]);
-                    i2++;
+                    HideCommandBarItemControls(groups[snapshotIndex]);
+                    _tab.Groups.Remove(groups[snapshotIndex]);
+                    snapshotIndex++;
                 }
 
                 ResetUpdateRequired();

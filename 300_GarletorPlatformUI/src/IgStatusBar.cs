@@ -69,46 +69,46 @@ namespace Garletor.Platform.UI
                     panelIndex--;
                 }
 
-                var i2 = 0;
-                var i3 = 0;
+                var snapshotIndex = 0;
+                var insertIndex = 0;
                 panels = new UltraStatusPanel[_ultraStatusBar.Panels.Count];
                 _ultraStatusBar.Panels.CopyTo(panels, 0);
 
                 foreach (var item in Items)
                 {
-                    var itemPanel = i2 < panels.Length ? (ICommandBarItem)panels[i2].Tag : null;
+                    var itemPanel = snapshotIndex < panels.Length ? (ICommandBarItem)panels[snapshotIndex].Tag : null;
                     if (itemPanel != null && item == itemPanel)
                     {
                         do
                         {
-                            i2++;
-                            i3++;
+                            snapshotIndex++;
+                            insertIndex++;
                         }
-                        while (i2 < panels.Length && (ICommandBarItem)panels[i2].Tag == item);
+                        while (snapshotIndex < panels.Length && (ICommandBarItem)panels[snapshotIndex].Tag == item);
                     }
                     else
                     {
                         var count = _ultraStatusBar.Panels.Count;
                         // An item may add more than one panel, and each one it added is tagged
                         // with the item so later passes can match it.
-                        item.Create(_items, i3);
+                        item.Create(_items, insertIndex);
                         var added = _ultraStatusBar.Panels.Count - count;
                         for (i = 0; i < added; i++)
                         {
-                            var panel = _ultraStatusBar.Panels[i3++];
+                            var panel = _ultraStatusBar.Panels[insertIndex++];
                             panel.Tag = item;
                         }
                     }
                 }
 
-                while (i2 < panels.Length)
+                while (snapshotIndex < panels.Length)
                 {
-                    if (panels[i2].Control != null)
+                    if (panels[snapshotIndex].Control != null)
                     {
-                        panels[i2].Control.Visible = false;
+                        panels[snapshotIndex].Control.Visible = false;
                     }
-                    _ultraStatusBar.Panels.Remove(panels[i2]);
-                    i2++;
+                    _ultraStatusBar.Panels.Remove(panels[snapshotIndex]);
+                    snapshotIndex++;
                 }
 
                 ResetUpdateRequired();
