@@ -236,7 +236,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 
 		private XElement CreateSummary(CountData[] data)
 		{
-			string[] array = new string[5]
+			string[] workCategories = new string[5]
 			{
 				"Category_Translation",
 				"Category_PostEditing",
@@ -244,28 +244,28 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 				"Category_SignOff",
 				"Category_None"
 			};
-			XElement[] array2 = new XElement[5];
+			XElement[] countElements = new XElement[5];
 			Dictionary<string, Setting<string>> categoryMapList = _settings.CategoryMapList;
 			// When locked segments are excluded, the last slot is skipped, so the locked bucket
 			// must stay last in the slot order.
-			int num = (_settings.ToExcludeLockedSegments.Value ? (data.Length - 1) : data.Length);
-			for (int i = 0; i < array.Length; i++)
+			int slotCount = (_settings.ToExcludeLockedSegments.Value ? (data.Length - 1) : data.Length);
+			for (int i = 0; i < workCategories.Length; i++)
 			{
-				string text = array[i];
+				string workCategory = workCategories[i];
 				CountData countData = new CountData();
-				for (int j = 0; j < num; j++)
+				for (int j = 0; j < slotCount; j++)
 				{
-					string text2 = WIPReportProcessor.ConfirmationAndMatchTypes[j].Item3;
+					string confirmationLevelAndMatchType = WIPReportProcessor.ConfirmationAndMatchTypes[j].Item3;
 					// Each slot's key is mapped to a category by the settings; a key missing from
 					// CategoryMapList throws here.
-					if ((string)categoryMapList[text2] == text)
+					if ((string)categoryMapList[confirmationLevelAndMatchType] == workCategory)
 					{
 						countData.Increment(data[j]);
 					}
 				}
-				array2[i] = new XElement("count", new XAttribute("workCategory", text), new XAttribute("segments", countData.Segments), new XAttribute("words", countData.Words), new XAttribute("characters", countData.Characters), new XAttribute("placeables", countData.Placeables), new XAttribute("tags", countData.Tags));
+				countElements[i] = new XElement("count", new XAttribute("workCategory", workCategory), new XAttribute("segments", countData.Segments), new XAttribute("words", countData.Words), new XAttribute("characters", countData.Characters), new XAttribute("placeables", countData.Placeables), new XAttribute("tags", countData.Tags));
 			}
-			return new XElement("summary", array2);
+			return new XElement("summary", countElements);
 		}
 
 		private IEnumerable<XElement> CreateFileElements(List<WIPReportProcessor> processors)
@@ -299,9 +299,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 		{
 			// Same locked-slot rule as the summary, so both sections always cover the same
 			// buckets.
-			int num = (_settings.ToExcludeLockedSegments.Value ? (countData.Length - 1) : countData.Length);
+			int slotCount = (_settings.ToExcludeLockedSegments.Value ? (countData.Length - 1) : countData.Length);
 			List<XElement> list = new List<XElement>();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < slotCount; i++)
 			{
 				string confirmationLevelAndMatchType = WIPReportProcessor.ConfirmationAndMatchTypes[i].Item3;
 				XElement item = CreateCountElement(confirmationLevelAndMatchType, countData[i]);
@@ -314,10 +314,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 		{
 			// Keys have the form "level:matchType"; a key without a colon gets an empty match
 			// type, e.g. "Draft" gives level "Draft" and match type "".
-			string[] array = confirmationLevelAndMatchType.Split(':');
-			string value = array[0];
-			string value2 = ((array.Length > 1) ? array[1] : string.Empty);
-			return new XElement("count", new XAttribute("confirmationLevel", value), new XAttribute("matchType", value2), new XAttribute("workCategory", _settings.CategoryMapList[confirmationLevelAndMatchType].Value), new XAttribute("segments", count.Segments), new XAttribute("words", count.Words), new XAttribute("characters", count.Characters), new XAttribute("placeables", count.Placeables), new XAttribute("tags", count.Tags));
+			string[] parts = confirmationLevelAndMatchType.Split(':');
+			string confirmationLevel = parts[0];
+			string matchType = ((parts.Length > 1) ? parts[1] : string.Empty);
+			return new XElement("count", new XAttribute("confirmationLevel", confirmationLevel), new XAttribute("matchType", matchType), new XAttribute("workCategory", _settings.CategoryMapList[confirmationLevelAndMatchType].Value), new XAttribute("segments", count.Segments), new XAttribute("words", count.Words), new XAttribute("characters", count.Characters), new XAttribute("placeables", count.Placeables), new XAttribute("tags", count.Tags));
 		}
 
 		private static bool IsMergedFile(ProjectFile file)
