@@ -81,7 +81,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
         /// <summary>
         /// The counts of each file of a merged file.
         /// </summary>
-        public IEnumerable<ChildFileCountData> ChildFilesesCountData => _childFilesCountData;
+        public IEnumerable<ChildFileCountData> ChildFilesCountData => _childFilesCountData;
 
         public void Cancel()
         {

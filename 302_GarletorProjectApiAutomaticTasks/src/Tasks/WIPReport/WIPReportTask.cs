@@ -277,7 +277,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 				{
 					// Merged files also list each child file with its own counts under
 					// mergedFiles.
-					result = new XElement("file", new XAttribute("name", processor.ProjectFile.Name), new XAttribute("guid", processor.ProjectFile.Id), new XElement("countData", CreateCountElements(processor.CountData)), new XElement("mergedFiles", from childCountData in processor.ChildFilesesCountData
+					result = new XElement("file", new XAttribute("name", processor.ProjectFile.Name), new XAttribute("guid", processor.ProjectFile.Id), new XElement("countData", CreateCountElements(processor.CountData)), new XElement("mergedFiles", from childCountData in processor.ChildFilesCountData
 						select new XElement("file", new XAttribute("name", childCountData.FileName), new XElement("countData", CreateCountElements(childCountData.CountData)))));
 				}
 				else
