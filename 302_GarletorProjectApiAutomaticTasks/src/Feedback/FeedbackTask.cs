@@ -28,7 +28,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
         /// Captured when the task object is constructed and reported as runAt.
         /// </summary>
         private readonly DateTime _runAt = DateTime.Now;
-        private readonly Dictionary<Language, List<FeedbackProcessor>> _feedbackProcessers = new Dictionary<Language, List<FeedbackProcessor>>();
+        private readonly Dictionary<Language, List<FeedbackProcessor>> _feedbackProcessors = new Dictionary<Language, List<FeedbackProcessor>>();
         private readonly ICountData _batchCount = new CountData();
         private readonly object _lockObj = new object();
         private Dictionary<string, string> _categoryNames;
@@ -94,14 +94,14 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             lock (_lockObj)
             {
                 List<FeedbackProcessor> feedbackForLanguage;
-                if (_feedbackProcessers.TryGetValue(executingTaskFile.TranslatableFile.Language, out feedbackForLanguage))
+                if (_feedbackProcessors.TryGetValue(executingTaskFile.TranslatableFile.Language, out feedbackForLanguage))
                 {
                     feedbackForLanguage.Add(countProcessor);
                 }
                 else
                 {
                     feedbackForLanguage = new List<FeedbackProcessor> {countProcessor};
-                    _feedbackProcessers.Add(executingTaskFile.TranslatableFile.Language, feedbackForLanguage);
+                    _feedbackProcessors.Add(executingTaskFile.TranslatableFile.Language, feedbackForLanguage);
                 }
             }
 
@@ -146,7 +146,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             lock (_lockObj)
             {
                 List<FeedbackProcessor> feedbackForLanguage;
-                if (_feedbackProcessers.TryGetValue(executingTaskFile.TranslatableFile.Language, out feedbackForLanguage))
+                if (_feedbackProcessors.TryGetValue(executingTaskFile.TranslatableFile.Language, out feedbackForLanguage))
                 {
                     // Processors are keyed by language, then matched on file Guid. Returns null
                     // when the file has no processor.
@@ -208,7 +208,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
         private IEnumerable<XElement> CreateLanguageElement()
         {
-            return _feedbackProcessers.Select(kvp => new XElement("language",
+            return _feedbackProcessors.Select(kvp => new XElement("language",
                                                                   new XAttribute("name", kvp.Key.CultureInfo.Name),
                                                                   new XAttribute("englishName", kvp.Key.CultureInfo.EnglishName),
                                                                   CreateFileElement(kvp)));
@@ -367,7 +367,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
         private bool GetProjectPass()
         {
             // True only if every file passes. With no files, All returns true.
-            return _feedbackProcessers.SelectMany(keyValuePair => keyValuePair.Value, (keyValuePair, feedbackProcessor) => feedbackProcessor).All(feedbackProcessor => feedbackProcessor.Pass);
+            return _feedbackProcessors.SelectMany(keyValuePair => keyValuePair.Value, (keyValuePair, feedbackProcessor) => feedbackProcessor).All(feedbackProcessor => feedbackProcessor.Pass);
         }
 
         private XElement CreateCustomerElement()
@@ -498,7 +498,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
             var tqaProjectSettings = CurrentProject.Settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
 
-            foreach (var keyValuePair in _feedbackProcessers)
+            foreach (var keyValuePair in _feedbackProcessors)
             {
                 foreach (var feedbackProcessor in keyValuePair.Value)
                 {
@@ -646,7 +646,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
         public override void Cancel(bool doRollback)
         {
             // Processors are told to stop before the base cancellation runs.
-            foreach (var items in _feedbackProcessers.Values)
+            foreach (var items in _feedbackProcessors.Values)
             {
                 foreach (var feedbackProcessor in items)
                 {

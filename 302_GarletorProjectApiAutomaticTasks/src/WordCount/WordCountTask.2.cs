@@ -11,7 +11,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         public override void Cancel(bool doRollback)
         {
             // Iterated without _lockObj, so processors added during this loop may be missed.
-            foreach (List<WordCountProcessor> wordCountProcessors in _wordCountProcessers.Values)
+            foreach (List<WordCountProcessor> wordCountProcessors in _wordCountProcessors.Values)
             {
                 foreach (WordCountProcessor wordCountProcessor in wordCountProcessors)
                 {

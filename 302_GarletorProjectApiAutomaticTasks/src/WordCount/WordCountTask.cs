@@ -32,7 +32,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         /// </summary>
         private IEnumerable<XElement> CreateLanguageElement()
         {
-            return _wordCountProcessers.Select(kvp =>
+            return _wordCountProcessors.Select(kvp =>
                 new XElement(
                     "language",
                     new XAttribute("lcid", kvp.Key.CultureInfo.LCID),

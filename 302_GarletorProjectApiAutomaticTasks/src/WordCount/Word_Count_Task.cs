@@ -40,7 +40,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         /// Processors grouped by file language; shared by parallel file conversions, so every
         /// access in this class takes _lockObj.
         /// </summary>
-        private readonly Dictionary<Garletor.Core.Globalization.Language, List<WordCountProcessor>> _wordCountProcessers;
+        private readonly Dictionary<Garletor.Core.Globalization.Language, List<WordCountProcessor>> _wordCountProcessors;
         private readonly object _lockObj = new object();
         private readonly ICountData _batchCount;
         private Core.Globalization.Language _sourceLanguage;
@@ -48,7 +48,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
 
         public WordCountTask()
         {
-            _wordCountProcessers = new Dictionary<Core.Globalization.Language, List<WordCountProcessor>>();
+            _wordCountProcessors = new Dictionary<Core.Globalization.Language, List<WordCountProcessor>>();
             _batchCount = new CountData();
             _createReport = null;
         }
@@ -87,14 +87,14 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
             // Creation and lookup both lock because files may be configured from several threads.
             lock (_lockObj)
             {
-                if (_wordCountProcessers.TryGetValue(executingTaskFile.TranslatableFile.Language, out List<WordCountProcessor> wordCountProcessors))
+                if (_wordCountProcessors.TryGetValue(executingTaskFile.TranslatableFile.Language, out List<WordCountProcessor> wordCountProcessors))
                 {
                     wordCountProcessors.Add(processor);
                 }
                 else
                 {
                     wordCountProcessors = new List<WordCountProcessor> { processor };
-                    _wordCountProcessers.Add(executingTaskFile.TranslatableFile.Language, wordCountProcessors);
+                    _wordCountProcessors.Add(executingTaskFile.TranslatableFile.Language, wordCountProcessors);
                 }
             }
             return processor;
@@ -135,7 +135,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         {
             lock (_lockObj)
             {
-                if (_wordCountProcessers.TryGetValue(executingTaskFile.TranslatableFile.Language, out List<WordCountProcessor> wordCountProcessors))
+                if (_wordCountProcessors.TryGetValue(executingTaskFile.TranslatableFile.Language, out List<WordCountProcessor> wordCountProcessors))
                 {
                     return wordCountProcessors
                         .FirstOrDefault(item => item.FileGuid == executingTaskFile.TranslatableFile.Guid);
