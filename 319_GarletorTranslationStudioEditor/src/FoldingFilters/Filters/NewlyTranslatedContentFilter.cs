@@ -48,13 +48,13 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters.Filters
 				return false;
 			}
 			// A missing origin counts as new content for both tests.
-			bool flag = row.SegmentContainer.Segment.Properties.TranslationOrigin == null || row.SegmentContainer.Segment.Properties.TranslationOrigin.MatchPercent < 100;
-			bool flag2 = row.SegmentContainer.Segment.Properties.TranslationOrigin == null || row.SegmentContainer.Segment.Properties.TranslationOrigin.OriginType == "interactive";
+			bool isBelowFullMatch = row.SegmentContainer.Segment.Properties.TranslationOrigin == null || row.SegmentContainer.Segment.Properties.TranslationOrigin.MatchPercent < 100;
+			bool isInteractive = row.SegmentContainer.Segment.Properties.TranslationOrigin == null || row.SegmentContainer.Segment.Properties.TranslationOrigin.OriginType == "interactive";
 			Garletor.Core.Globalization.ConfirmationLevel confirmationLevel = row.SegmentContainer.Segment.Properties.ConfirmationLevel;
-			bool flag3 = confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff || confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation || confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.Translated;
+			bool isConfirmed = confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.ApprovedSignOff || confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.ApprovedTranslation || confirmationLevel == Garletor.Core.Globalization.ConfirmationLevel.Translated;
 			// `|` binds tighter than `&&`, so this reads confirmed && (interactive || under 100%).
 			// A Draft segment is never shown.
-			return flag3 && flag2 | flag;
+			return isConfirmed && isInteractive | isBelowFullMatch;
 		}
 	}
 }
