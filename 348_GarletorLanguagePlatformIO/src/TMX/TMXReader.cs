@@ -299,10 +299,10 @@ namespace Garletor.LanguagePlatform.IO.TMX
 					return;
 				case TMXFormat.ContextProp:
 					string[] hashes = value.Split(',');
-					long c1, c2;
-					if (hashes.Length == 2 && long.TryParse(hashes[0].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out c1)
-						&& long.TryParse(hashes[1].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out c2))
-						unit.AddContext(new TuContext(c1, c2));
+					long context1, context2;
+					if (hashes.Length == 2 && long.TryParse(hashes[0].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out context1)
+						&& long.TryParse(hashes[1].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out context2))
+						unit.AddContext(new TuContext(context1, context2));
 					return;
 				case TMXFormat.IdContextProp:
 					unit.AddIdContext(value);
