@@ -1,561 +1,984 @@
 using System;
 using System.Text;
-using Garletor.MultiTerm.Convert.Plugins;
-using Garletor.MultiTerm.Convert.Api;
-using Garletor.MultiTerm.Convert.Builders;
-using TermbaseDefinition = Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
-using System.Runtime.InteropServices;
-using Garletor.MultiTerm.Convert.Wizard;
+using System.Data;
 using System.Data.OleDb;
+using System.Xml;
+using System.Runtime.InteropServices;
+using System.Collections;
+using System.Threading;
+using Garletor.MultiTerm.Convert.Api;
+using Garletor.MultiTerm.Convert.Plugins;
+using Garletor.MultiTerm.Convert.Utility;
+using Garletor.MultiTerm.Convert.Builders;
+using Garletor.MultiTerm.Convert.Builders.Entry;
+using Garletor.MultiTerm.Convert.Builders.TermbaseDefinition;
 
-namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia {
-    /// <summary>
-    /// Locale struct used for the mtfile.
-    /// </summary>
-    public struct locale {
-        private int mSdlxLcid;
-        private string mSdlxCode;
-        private string mCode;
-        private string mDesc;
+namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
+{
+	/// <summary>
+	/// Base class for plugins which convert Microsoft Access databases made with
+	/// versions of GARLETOR MultiTerm prior to version 2005. That is, Access databases
+	/// consisting of the four tables with names ending in _core, _fld, _entry and _enfld.
+	/// </summary>
+	public abstract class SelsaViaToMtiX : System.IDisposable,
+		Garletor.MultiTerm.Convert.Api.IConversionPlugin,
+		IOtherToMtiX,
+		IPlugin,
+		Garletor.MultiTerm.Convert.Wizard.IWizardPagesHost
+	{
+		private enum State { Created, Initted, PreProcessed, Executed, PostProcessed };
+		private State mState;
+		private Garletor.MultiTerm.Convert.Api.ConversionDefinition mConversionDefinition;
+		private System.Data.OleDb.OleDbConnection mDbConn;
+		private System.Data.OleDb.OleDbCommand mSelectConcept;
+		private System.Data.OleDb.OleDbCommand[] mSelectFields;
+		private System.Collections.ArrayList mConceptIDs;
+		private int mConceptIdx;
 
-        /// <summary>
-        /// Creates locale with given id.
-        /// </summary>
-        /// <param name="lcid">Id of the locale to create.</param>
+		// hacks to get around lack of multiple inheritance:
+		/// <summary>
+		/// override this method to determine if the MDB file is a valid TB of this type.
+		/// </summary>
+		public abstract bool isValidDatabase(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to SELECT distinct language IDs
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand selectLcids(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to select descriptive field definitions. First column must be name,
+		/// second column must be MT type (Date, text or picklist), third column must be multiplicity flag.
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand selectFields(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to select the admitted values of a picklist. It will have 
+		/// a single parameter: the name of the field for which picklist values are required. This
+		/// function is called once per descriptive field.
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand selectFieldPicklistValues(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to select a list of all the concept IDs in the Access database
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand selectConceptIds(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to select all the term data. It will have a single parameter:
+		/// the concept ID for which data is required.
+		/// 
+		/// First column must be lang, second column must be UTF8 term.
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand selectConceptData(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to select all the data items which are not part of the term data.
+		/// It will have a single parameter: the concept ID for which the data is required.
+		/// 
+		/// First column must be lang, second column must be the name of the field, third
+		/// column must be the value. The fields are assumed to be term-level.
+		/// 
+		/// This method will be called once per field for each concept, so it composite commands must be
+		/// prepared beforehand by PreProcess().
+		/// </summary>
+		public abstract System.Data.OleDb.OleDbCommand[] selectFieldData(System.Data.OleDb.OleDbConnection conn);
+		/// <summary>
+		/// override this method to map your type codes of descriptive fields to a MT type code.
+		/// </summary>
+		public abstract Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.FieldTypes mtFieldTypeFromGarletorTbFieldType(int t);
+		// end of hacks
+		
+		/// <summary>
+		/// Default constructor.
+		/// </summary>
+		public SelsaViaToMtiX()
+		{
+			// warning: returning out of a constructor or an 'except' clause in a constructor
+			// without calling mMut.ReleaseMutex() causes the mutex to be held by the calling
+			// thread. Imagine releasing the mutex but imagine the wrong thread was releasing it...
+			if ( ! mMut.WaitOne() )
+			{
+				throw new System.Exception(string.Format(Localization.GetString("tbtomtix.ngetmutex"), GetType().Name));
+			}
+			// localeInitted is read and written only while the mutex is held. This way
+			// localization is initialised once per process even when plugins are constructed on
+			// several threads.
+			if ( ! localeInitted )
+			{
+				try
+				{
+					Localization.InitLocalization("Garletor.MultiTerm.Convert.Plugins.SelsaVia.Resource.strings");
+				}
+				catch
+				{
+					// The mutex must be released before rethrowing. Otherwise this thread keeps it
+					// and constructors on other threads block in WaitOne.
+					mMut.ReleaseMutex();
+					throw;
+				}
+			}
+			localeInitted = true;
+			mMut.ReleaseMutex();
+			mState = State.Created;
+		}
+		
+		~SelsaViaToMtiX()
+		{
+			Dispose();
+		}
+		
+		private struct GarletorHist
+		{
+			public string locale;
+			public string term;
+			public string origUser;
+			public DateTime origDate;
+			public string modUser;
+			public DateTime modDate;
+		}
+		
+		private static Term langFindTerm(Index lang, string val)
+		{
+			if ( lang == null )
+			{
+				throw new System.InvalidOperationException();
+			}
+			foreach (Term t in lang.Terms)
+			{
+				if ( t.Value == val )
+				{
+					return t;
+				}
+			}
+			return null;
+		}
+		
+		private static void CreateHistory(XmlElement xmlParent,
+			string origUser, DateTime origDate, string modUser, DateTime modDate)
+		{
+			if (xmlParent == null)
+			{
+				return;
+			}
+			// The origination and modification groups are written as a pair or not at all.
+			if ( origUser == null || modUser == null )
+			{
+				return;
+			}
+			XmlElement xmlHist = xmlParent.OwnerDocument.CreateElement("transacGrp");
+			XmlElement xmlHistOWho = xmlParent.OwnerDocument.CreateElement("transac");
+			xmlHistOWho.SetAttribute("type", "origination");
+			xmlHistOWho.InnerText = origUser;
+			xmlHist.AppendChild(xmlHistOWho);
+			XmlElement xmlHistODate = xmlParent.OwnerDocument.CreateElement("date");
+			// "s" writes the sortable form yyyy-MM-ddTHH:mm:ss, the same format Execute parses
+			// dates with.
+			xmlHistODate.InnerText = origDate.ToString("s");
+			xmlHist.AppendChild(xmlHistODate);
+			xmlParent.AppendChild(xmlHist);
+			
+			xmlHist = xmlParent.OwnerDocument.CreateElement("transacGrp");
+			xmlHistOWho = xmlParent.OwnerDocument.CreateElement("transac");
+			xmlHistOWho.SetAttribute("type", "modification");
+			xmlHistOWho.InnerText = modUser;
+			xmlHist.AppendChild(xmlHistOWho);
+			XmlElement xmlHistODate2 = xmlParent.OwnerDocument.CreateElement("date");
+			xmlHistODate2.InnerText = modDate.ToString("s");
+			xmlHist.AppendChild(xmlHistODate2);
+			xmlParent.AppendChild(xmlHist);
+		}
+		
+		private static int indexOfInvalidXml(string s)
+		{
+			// the XML specification: http://www.w3.org/TR/REC-xml/#charsets
+			foreach (char c in s)
+			{
+				// Accepts 0x20–0xFFFD plus tab, LF and CR. Other control chars and 0xFFFE/0xFFFF
+				// are rejected, while surrogate halves fall inside the range and pass.
+				if ( (c >= 32 && c <= 0xfffd) ||
+					c == '\t' || c == '\n' || c == '\r')
+				{
+					continue;
+				}
+				// IndexOf finds the current position, because an earlier copy of c would already
+				// have been returned.
+				return s.IndexOf(c);
+			}
+			return -1;
+		}
+		
+		// translates a char which was in windows-1252 in mdb file in U.S.A into the actual char.
+		private static int win1252char(char c)
+		{
+			// For our purposes, (c <= 0xff) means char fits in windows-1252
+			if (c <= 0xff)
+			{
+				// Chars up to 0xFF pass unchanged. Above that, only the Unicode chars that
+				// windows-1252 places at 0x80–0x9F are mapped back to their byte.
+				return (int)c;
+			}
+			// everything not listed in http://support.microsoft.com/kb/290098 is rejected:
+			switch ((int)c)
+			{
+			case 8364:
+				return 0x80;
+			case 8218:
+				return 0x82;
+			case 402:
+				return 0x83;
+			case 8222:
+				return 0x84;
+			case 8230:
+				return 0x85;
+			case 8224:
+				return 0x86;
+			case 8225:
+				return 0x87;
+			case 710:
+				return 0x88;
+			case 8240:
+				return 0x89;
+			case 352:
+				return 0x8a;
+			case 8249:
+				return 0x8b;
+			case 338:
+				return 0x8c;
+			case 381:
+				return 0x8e;
+			case 8216:
+				return 0x91;
+			case 8217:
+				return 0x92;
+			case 8220:
+				return 0x93;
+			case 8221:
+				return 0x94;
+			case 8226:
+				return 0x95;
+			case 8211:
+				return 0x96;
+			case 8212:
+				return 0x97;
+			case 732:
+				return 0x98;
+			case 8482:
+				return 0x99;
+			case 353:
+				return 0x9a;
+			case 8250:
+				return 0x9b;
+			case 339:
+				return 0x9c;
+			case 382:
+				return 0x9e;
+			case 376:
+				return 0x9f;
+			default:
+				// Any other char cannot have come from a windows-1252 byte. Throwing here makes
+				// tryDecode return the text as stored.
+				throw new Exception();
+			}
+		}
+		
+		// written based upon mdb files seen produced by Garletor.MultiTerm.Convert.Plugins.Notepad
+		private static string utf8_1252_decode(string s)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < s.Length; i++)
+			{
+				// Each char is first turned back into the windows-1252 byte it would have been. A
+				// char with no such byte throws inside win1252char.
+				int c = win1252char(s[i]);
+				if (c > 0xff)
+				{
+					throw new Exception(string.Format("{0} {1}: invalid char {2} ({3})", s, i, (char)c, c));
+				}
+				
+				int n = 0;
+				// n counts the leading 1 bits of the byte. It is 0 for an ASCII byte and 2 or more
+				// for a lead byte; a lone continuation byte (10xxxxxx) gives n == 1 and is
+				// rejected.
+				while (( c & (0x80 >> n) ) != 0)
+				{
+					n++;
+				}
+				if (n == 1)
+				{
+					throw new Exception(string.Format("{0} {1}: n == 1", s, i));
+				}
+				c &= 0xff >> n;
+				while (n > 1)
+				{
+					i++;
+					if (i >= s.Length)
+					{
+						throw new Exception(string.Format("{0} {1}: Not enough bytes available", s, i));
+					}
+					int c2 = win1252char(s[i]);
+					// Each following byte must have the form 10xxxxxx. Anything else, or running
+					// out of characters, throws, so tryDecode keeps the original text.
+					if ( c2 > 0xff || (c2 & 0x80) == 0 || (c2 & 0x40) != 0 )
+					{
+						throw new Exception(string.Format("{0} {1}: Invalid extra byte {2} ({3})", s, i, (char)c2, c2));
+					}
+					// Worked example: "Ã©" maps back to bytes 0xC3, 0xA9. Here n = 2 and c = 0xC3
+					// & 0x3F = 0x03, then (0x03 << 6) | (0xA9 & 0x3F) = 0xC0 | 0x29 = 0xE9, which
+					// is 'é'.
+					c = ( c << 6 ) | ( c2 & ( 0xff >> 2 ) );
+					n--;
+				}
+				sb.Append((char)c);
+			}
+			return sb.ToString();
+		}
+		
+		private static
+		string tryDecode(string s)
+		{
+			// the GARLETOR MultiTerm 7.x COM plugin unconditionally performs a utf8-encode operation
+			// on anything it stores in a _fld.fldTxt or _core.cdeTxt field. Thus if anyone has
+			// non-English text in TBs converted from GARLETOR/xdb, they'll get exactly this unwanted effect.
+			// The following function reverses the octet-stream utf8-encode as performed
+			// by the GARLETOR MultiTerm plugin exactly as it 'encoded' text created using windows-1252.
+			// The plugin and this converter thus had the same problem, but this code undoes that.
+			try
+			{
+				// Pure ASCII decodes to itself, so only text holding such byte sequences changes.
+				// Text that is not a valid sequence throws and comes back unchanged.
+				return utf8_1252_decode(s);
+			}
+			catch
+			{
+				// there is no way to decode this text - it definitely needs the extra codec
+				// so presumably the data has been saved properly this time - return.
+				return s;
+			}
+		}
+		
+		#region IConversionPlugin Members
+		/// <summary>
+		/// Cleanup the object.
+		/// </summary>
+		public void Dispose()
+		{
+			mConversionDefinition = null;
+			if (mDbConn != null)
+			{
+				if (mDbConn.State != System.Data.ConnectionState.Closed)
+				{
+					mDbConn.Close();
+				}
+				mDbConn.Dispose();
+				mDbConn = null;
+			}
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.ConversionDefinition" />
+		/// </summary>
+		public Garletor.MultiTerm.Convert.Api.ConversionDefinition ConversionDefinition
+		{
+			get
+			{
+				return mConversionDefinition;
+			}
+			set
+			{
+				mConversionDefinition = value;
+			}
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.InputFileFilter" />
+		/// </summary>
+		public string InputFileFilter
+		{
+			get
+			{
+				return Localization.GetString(GetType().Name + ".pluginInputFilter");
+			}
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.OutputFileFilter" />
+		/// </summary>
+		public string OutputFileFilter
+		{
+			get
+			{
+				return null;
+			}
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Init()" />
+		/// </summary>
+		public void Init()
+		{
+			if (mConversionDefinition == null)
+			{
+				throw new System.InvalidOperationException();
+			}
+			try
+			{
+				string connstr = "Provider=" + "Microsoft.Jet.OLEDB.4.0; " +
+					"Data Source=" + mConversionDefinition.InputFileName;
+				if (mDbConn != null)
+				{
+					// Init may be called again. The open connection is kept only if it already
+					// passed validation (state past Created) and points at the same file;
+					// otherwise it is replaced.
+					if (mState != State.Created && connstr == mDbConn.ConnectionString)
+					{
+						mState = State.Initted;
+						return;
+					}
+					mDbConn.Dispose();
+					mDbConn = null;
+				}
+				mDbConn = new OleDbConnection(connstr);
+				mDbConn.Open();
+				if ( ! isValidDatabase(mDbConn) )
+				{
+					throw new System.Exception(string.Format(
+						Localization.GetString("tbtomtix.invalidfile"),
+						mConversionDefinition.InputFileName));
+				}
+			}
+			catch
+			{
+				// Any failure, including a file that fails isValidDatabase, drops the connection
+				// and leaves mState unchanged, so a retry opens the file afresh.
+				if (mDbConn != null)
+				{
+					mDbConn.Dispose();
+					mDbConn = null;
+				}
+				throw;
+			}
+			mState = State.Initted;
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Name" />
+		/// </summary>
+		public string Name
+		{
+			get
+			{
+				return Localization.GetString(GetType().Name + ".pluginTitle");
+			}
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Description" />
+		/// </summary>
+		public string Description
+		{
+			get
+			{
+				return Localization.GetString(GetType().Name + ".pluginDescription");
+			}
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.UniqueId" />
+		/// </summary>
+		public System.Guid UniqueId
+		{
+			get
+			{
+				// The concrete plugin type must carry a GuidAttribute; without one, attrs[0]
+				// throws.
+				object[] attrs = GetType().GetCustomAttributes(typeof(GuidAttribute), true);
+				System.Guid id = new System.Guid(((GuidAttribute)attrs[0]).Value);
+				return id;
+			}
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Save(Garletor.MultiTerm.Convert.Utility.DataHelper)" />
+		/// </summary>
+		public void Save(Garletor.MultiTerm.Convert.Utility.DataHelper helper)
+		{
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Load(Garletor.MultiTerm.Convert.Utility.DataHelper)" />
+		/// </summary>
+		public void Load(Garletor.MultiTerm.Convert.Utility.DataHelper helper)
+		{
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.PreProcess()" />
+		/// </summary>
+		public bool PreProcess()
+		{
+			try
+			{
+				if (mState != State.Initted)
+				{
+					throw new System.InvalidOperationException();
+				}
+				
+				// All concept IDs are read up front. Execute then converts one per call, indexed
+				// by mConceptIdx.
+				mConceptIDs = new System.Collections.ArrayList();
+				mConceptIdx = 0;
+				System.Data.OleDb.OleDbCommand colCmd = selectConceptIds(mDbConn);
+				System.Data.OleDb.OleDbDataReader colReader = colCmd.ExecuteReader(
+					CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+				while ( colReader.Read() )
+				{
+					mConceptIDs.Add(colReader.GetValue(0).ToString());
+				}
+				colReader.Close();
+				
+				// The per-concept commands are prepared once here and reused with a new parameter
+				// value for each concept.
+				mSelectConcept = selectConceptData(mDbConn);
+				mSelectConcept.Prepare();
+				mSelectFields = selectFieldData(mDbConn);
+				foreach (OleDbCommand c in mSelectFields)
+				{
+					c.Prepare();
+				}
+				
+				mState = State.PreProcessed;
+				
+				// Success and failure both return false. A failed PreProcess shows only as the
+				// state staying Initted, which makes Execute throw.
+				return false;
+			}
+			catch
+			{
+				return false;
+			}
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Execute()" />
+		/// </summary>
+		public XmlDocument Execute()
+		{
+			// Once every concept has been returned, further calls yield null.
+			if (mState == State.Executed)
+			{
+				return null;
+			}
+			if (mState != State.PreProcessed)
+			{
+				throw new System.InvalidOperationException();
+			}
+			if (mConceptIdx >= mConceptIDs.Count)
+			{
+				mState = State.Executed;
+				return null;
+			}
+			
+			string cidAsString = "[none]";
+			XmlDocument ret = null;
+			try
+			{
+				int convertedEntryID = int.Parse(mConceptIDs[mConceptIdx].ToString());
+				cidAsString = convertedEntryID.ToString();
+				Garletor.MultiTerm.Convert.Builders.Entry.Builder entry = new Garletor.MultiTerm.Convert.Builders.Entry.Builder();
+				entry.Indexes = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Indexes();
+				entry.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+				
+				// These are sentinels. oDate starts at MaxValue and mDate at MinValue, so the
+				// concept history takes the earliest origination and the latest modification over
+				// all its term rows.
+				string oWho = null;
+				DateTime oDate = DateTime.MaxValue;
+				string mWho = null;
+				DateTime mDate = DateTime.MinValue;
+				System.Collections.ArrayList hist = new System.Collections.ArrayList();
+				
+				mSelectConcept.Parameters[0].Value = convertedEntryID;
+				OleDbDataReader rdr = mSelectConcept.ExecuteReader(
+					CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+				try
+				{
+					while ( rdr.Read() )
+					{
+						// Columns used are 0 for the language ID, 2 for the term, 3/4 for the
+						// origination user and date, and 5/6 for the modification user and date.
+						locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
+					
+						string termVal = tryDecode( rdr.GetValue(2).ToString() );
+					
+						GarletorHist cdeHist = new GarletorHist();
+						cdeHist.locale = loc.code;
+						cdeHist.term = termVal;
+						cdeHist.origUser = rdr.GetValue(3).ToString();
+						try
+						{
+							cdeHist.origDate = DateTime.ParseExact(rdr.GetValue(4).ToString(), "s", null);
+						}
+						catch
+						{
+							// An unparseable date blanks its user, which keeps this row out of the
+							// concept-level history.
+							cdeHist.origUser = "";
+							cdeHist.origDate = DateTime.MaxValue;
+						}
+						cdeHist.modUser = rdr.GetValue(5).ToString();
+						try
+						{
+							cdeHist.modDate = DateTime.ParseExact(rdr.GetValue(6).ToString(), "s", null);
+						}
+						catch
+						{
+							cdeHist.modUser = "";
+							cdeHist.modDate = DateTime.MinValue;
+						}
 
-        public locale( int lcid, string code, string desc ) {
-            mSdlxLcid = lcid;
-            mSdlxCode = "";
-            mCode = code;
-            mDesc = desc;
-        }
+						// Checked on the decoded text before XmlToPlain, so the reported index points
+						// into that value.
+						int termValInvalidIdx = indexOfInvalidXml(termVal);
+						if (termValInvalidIdx >= 0)
+						{
+							throw new Exception(string.Format(
+								Localization.GetString("tbtomtix.termbadchar"),
+								convertedEntryID, loc.desc, termVal, termValInvalidIdx, (int)(termVal[termValInvalidIdx])));
+						}
+					
+						if (cdeHist.origUser != "" && cdeHist.origDate < oDate)
+						{
+							oWho = cdeHist.origUser;
+							oDate = cdeHist.origDate;
+						}
+						if (cdeHist.modUser != "" && cdeHist.modDate > mDate)
+						{
+							mWho = cdeHist.modUser;
+							mDate = cdeHist.modDate;
+						}
+					
+						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
+						if ( lang == null )
+						{
+							lang = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index(loc.desc, loc.code);
+							lang.Terms = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Terms();
+							lang.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+							entry.Indexes.Add(lang);
+						}
+						// The term is parsed as an XML fragment and reduced to its text, so "a &amp;
+						// b" becomes "a & b". Malformed markup throws, and the whole entry is logged
+						// as failed.
+						termVal = XmlToPlain(termVal);
+						Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
+						// A term repeated in one language is added once, and only its first row's
+						// history is kept for the term. Every row still counts toward the concept
+						// history.
+						if ( term == null )
+						{
+							term = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term(termVal);
+							term.Fields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+							hist.Add(cdeHist);
+							lang.Terms.Add(term);
+						}
+					}
+				}
+				finally
+				{
+					rdr.Close();
+				}
+				
+				foreach (OleDbCommand c in mSelectFields)
+				{
+					c.Parameters[0].Value = convertedEntryID;
+					rdr = c.ExecuteReader(
+						CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+					try
+					{
+						while ( rdr.Read() )
+						{
+							// Columns are 0 for the language ID, 2 for the term, 3 for the field name
+							// and 4 for the field value. The term goes through XmlToPlain, as in the
+							// term query, so it matches the stored term.
+							locale loc = locale.fromLCID( int.Parse(rdr.GetValue(0).ToString()) );
+							string termVal = tryDecode( rdr.GetValue(2).ToString() );
+							string fldName = tryDecode( rdr.GetValue(3).ToString() );
+							string fldValue = tryDecode( rdr.GetValue(4).ToString() );
+						
+							{
+								int fldValueInvalidIdx = indexOfInvalidXml(fldValue);
+								if (fldValueInvalidIdx >= 0)
+								{
+									throw new Exception(string.Format(
+										Localization.GetString("tbtomtix.fieldbadchar"),
+										convertedEntryID, loc.desc, termVal, fldName, fldValue, fldValueInvalidIdx,
+										(int)(fldValue[fldValueInvalidIdx])));
+								}
+							}
+						
+							// A field row whose language or term did not come from the term query
+							// fails the whole entry. langFindTerm throws on a missing language, and an
+							// unknown term throws below.
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Index lang = entry.Indexes[loc.desc];
+							termVal = XmlToPlain(termVal);
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Term term = langFindTerm(lang, termVal);
+							if ( term == null )
+							{
+								throw new System.InvalidOperationException();
+							}
+							Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField field = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField(fldName);
+							field.Value = fldValue;
+							term.Fields.Add(field);
+						}
+					}
+					finally
+					{
+						rdr.Close();
+					}
+				}
+				
+				ret = entry.Content;
+				XmlElement convertedEntryElem = ret.CreateElement("concept");
+				convertedEntryElem.InnerText = convertedEntryID.ToString();
+				ret.DocumentElement.AppendChild(convertedEntryElem);
+				// Concept-level history is written only when both an origination and a
+				// modification were found.
+				if (oDate < DateTime.MaxValue && mDate > DateTime.MinValue)
+				{
+					CreateHistory(ret.DocumentElement,
+						oWho, oDate, mWho, mDate);
+				}
+				foreach (XmlElement elClose in ret.SelectNodes("/conceptGrp/languageGrp/termGrp"))
+				{
+					// A termGrp without a language or term node simply gets no history.
+					try
+					{
+						string loc = elClose.SelectSingleNode("../language/@lang").InnerText;
+						string term = elClose.SelectSingleNode("term").InnerText;
+						foreach (GarletorHist h in hist)
+						{
+							if (h.locale == loc && h.term == term)
+							{
+								CreateHistory(elClose,
+									h.origUser, h.origDate, h.modUser, h.modDate);
+								break;
+							}
+						}
+					}
+					catch
+					{
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				// One bad concept does not stop the run. It is logged with its ID ("[none]" if the
+				// ID did not parse), and an empty document is returned in its place.
+				ConversionDefinition.LogMessages.Add(
+					Localization.GetString("ErrorConvertingEntry") + ", " + cidAsString
+					+ "\r\n" + e.Message);
+				ret = new XmlDocument();
+			}
+			
+			if (ActionProgress != null)
+			{
+				// Progress is reported before the increment, so it starts at 0. With 4 concepts
+				// the calls report 0, 25, 50 and 75.
+				ActionProgress(100 * mConceptIdx / mConceptIDs.Count);
+			}
+			mConceptIdx++;
+			if (mConceptIdx == mConceptIDs.Count)
+			{
+				mState = State.Executed;
+			}
+			
+			return ret;
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.PostProcess()" />
+		/// </summary>
+		public bool PostProcess()
+		{
+			try
+			{
+				// PostProcess disposes the prepared commands but leaves the connection open,
+				// because CreateTermbaseDefinition still reads from it. Only Dispose closes it.
+				if (mState != State.PreProcessed && mState != State.Executed)
+				{
+					throw new System.InvalidOperationException();
+				}
+				
+				if (mSelectConcept != null)
+				{
+					mSelectConcept.Dispose();
+					mSelectConcept = null;
+				}
+				if (mSelectFields != null)
+				{
+					foreach (OleDbCommand c in mSelectFields)
+					{
+						c.Dispose();
+					}
+					mSelectFields = null;
+				}
+				
+				mConceptIDs = null;
+				
+				mState = State.PostProcessed;
+				
+				return false;
+			}
+			catch
+			{
+				return false;
+			}
+		}
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.CreateTermbaseDefinition()" />
+		/// </summary>
+		public XmlDocument CreateTermbaseDefinition()
+		{
+			try
+			{
+				// This needs only the open connection, so it may run at any time after PreProcess.
+				if (mState != State.PreProcessed && mState != State.Executed && mState != State.PostProcessed)
+				{
+					throw new System.InvalidOperationException();
+				}
+				
+				Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Builder outputDoc = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Builder();
+				outputDoc.Indexes = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.Indexes();
+				outputDoc.DescriptiveFields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+				outputDoc.TermFields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+				outputDoc.EntryFields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+				outputDoc.IndexFields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveFields();
+				outputDoc.HistoryFields = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.HistoryFields();
+				System.Data.OleDb.OleDbCommand colCmd = selectLcids(mDbConn);
+				System.Data.OleDb.OleDbDataReader colReader = colCmd.ExecuteReader(
+					CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+				while ( colReader.Read() )
+				{
+					locale ll = locale.fromLCID(int.Parse(colReader.GetValue(0).ToString()));
+					outputDoc.Indexes.Add(ll.desc, ll.code);
+				}
+				colReader.Close();
+				colCmd = selectFields(mDbConn);
+				colReader = colCmd.ExecuteReader(
+					CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+				while ( colReader.Read() )
+				{
+					Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField f = new Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField(colReader.GetValue(0).ToString());
+					f.Type = mtFieldTypeFromGarletorTbFieldType(int.Parse(colReader.GetValue(1).ToString()));
+					// Any nonzero multiplicity flag marks the field as repeatable.
+					f.IsMultiple = int.Parse(colReader.GetValue(2).ToString()) != 0;
+					// Every field is term-level, so each one is registered both as a descriptive
+					// field and as a term field.
+					f.Level = Level.Term;
+					outputDoc.DescriptiveFields.Add(f);
+					outputDoc.TermFields.Add(f);
+				}
+				colReader.Close();
+				
+				colCmd = selectFieldPicklistValues(mDbConn);
+				// One prepared command serves every picklist field; only its parameter, the field
+				// label, changes.
+				colCmd.Prepare();
+				foreach (Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.DescriptiveField f in outputDoc.DescriptiveFields)
+				{
+					if (f.Type == Garletor.MultiTerm.Convert.Builders.TermbaseDefinition.FieldTypes.Picklist)
+					{
+						colCmd.Parameters[0].Value = f.Label;
+						colReader = colCmd.ExecuteReader(
+							CommandBehavior.SingleResult | CommandBehavior.SequentialAccess);
+						while ( colReader.Read() )
+						{
+							f.PicklistValues.Add(colReader.GetValue(0).ToString());
+						}
+						colReader.Close();
+					}
+				}
+				
+				XmlDocument ret = outputDoc.Content;
+				
+				// The builder's Multiply flags are overwritten with the database multiplicity.
+				// Each node is matched to its field by its TextChild label.
+				foreach (XmlElement el in ret.SelectNodes("/Output/Object/Tree//Node[NodeType=\"1\"]/Multiply"))
+				{
+					try
+					{
+						string name = el.SelectSingleNode("../TextChild").InnerText;
+						if ( outputDoc.DescriptiveFields[name].IsMultiple )
+						{
+							el.InnerText = "1";
+						}
+						else
+						{
+							el.InnerText = "0";
+						}
+					}
+					catch
+					{
+						// A node whose label matches no field defaults to repeatable.
+						el.InnerText = "1";
+					}
+				}
+				
+				return ret;
+			}
+			catch
+			{
+				// Any failure yields null rather than an exception.
+				return null;
+			}
+		}
+		
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.ActionProgress" />
+		/// </summary>
+		public event ActionProgressHandler ActionProgress;
 
-        /// <summary>
-        /// Creates locale with given id and sdlx code.
-        /// </summary>
-        /// <param name="lcid">Id of the locale to create.</param>
-        /// <param name="sdlxCode">Sdlx code of the locale.</param>
+		/// <summary>
+		/// <see cref="Garletor.MultiTerm.Convert.Api.IConversionPlugin.Analyse()" />
+		/// </summary>
+		public void Analyse()
+		{
+		}
 
-        private locale( int lcid, string sdlxCode, string code, string desc ) {
-            mSdlxLcid = lcid;
-            mSdlxCode = sdlxCode;
-            mCode = code;
-            mDesc = desc;
-        }
+		#endregion
 
-        /// <returns>LCID of this locale.</returns>
-        public int lcid { get { return mSdlxLcid; } }
+		#region IPlugin Members
 
-        /// <returns>Code of this locale.</returns>
-        public string code { get { return mCode; } }
+		void IPlugin.Cancel(bool performCancel)
+		{
+		}
 
-        /// <returns>Description of this locale.</returns>
-        public string desc { get { return mDesc; } }
+		void IPlugin.Rollback()
+		{
+		}
 
-        /// <summary>
-        /// Get locale with given lcid
-        /// </summary>
-        /// <param name="lcid">LCID of locale.</param>
-        /// <returns>locale that has the matching lcid. Throws Exception in case none is found.
-        /// </returns>
-        public static locale fromLCID(int lcid) {
-            // Linear scan of the built-in table; the first entry with an equal lcid wins.
-            foreach (locale loc in locales)
-                if (loc.lcid == lcid)
-                    return loc;
+		#endregion
 
-            // An unknown id is an error rather than a default locale, so callers must catch this
-            // to skip unsupported languages.
-            throw new Exception(String.Format(Garletor.MultiTerm.Convert.Utility.Localization.GetString("locale.nexistlcid"), lcid));
-        }
+		// global cache means it does not block when another locale has already initted it
+		private static bool localeInitted = false;
+		private static Mutex mMut = new Mutex();
+		
+		private string XmlToPlain(string xml)
+		{
+			XmlDocument xd = new XmlDocument();
+			XmlNode xn = xd.CreateElement("dummy");
+			xn.InnerXml = xml;
+			string plain = xn.InnerText;
+			return plain;
+		}
 
-        /// <summary>
-        /// Get locale with given code
-        /// </summary>
-        /// <param name="code">Code of locale.</param>
-        /// <returns>locale that has the matching code. Throws Exception in case none is found.
-        /// </returns>
-        public static locale fromCode(string code) {
-            // Array order decides duplicates: "ES-EM" belongs to both 1234 and 3082, and this loop
-            // always returns the 1234 entry.
-            foreach (locale loc in locales)
-                if (String.Compare(loc.code, code, true) == 0)
-                    return loc;
 
-            // Also reached for a null or empty code, since no table entry has either.
-            throw new Exception(String.Format(Garletor.MultiTerm.Convert.Utility.Localization.GetString("locale.nexistcode"), code));
-        }
 
-        // known locales; the second argument is the "sdlxcode" of the locale.
+		#region IWizardPagesHost Members
 
-        private static locale[] locales =
-        {
-            new locale( 1078, "AF", "AF", "Afrikaans"),
-            new locale( 14337, "AR-AE", "AR-AE", "Arabic (U.A.E)" ),
-            new locale( 15361, "AR-BH", "AR-BH", "Arabic (Bahrain)" ),
-            new locale( 5121, "AR-DZ", "AR-DZ", "Arabic (Algeria)" ),
-            new locale( 3073, "AR-EG", "AR-EG", "Arabic (Egypt)" ),
-            new locale( 2049, "AR-IQ", "AR-IQ", "Arabic (Iraq)" ),
-            new locale( 11265, "AR-JO", "AR-JO", "Arabic (Jordan)" ),
-            new locale( 13313, "AR-KW", "AR-KW", "Arabic (Kuwait)" ),
-            new locale( 12289, "AR-LB", "AR-LB", "Arabic (Lebanon)" ),
-            new locale( 4097, "AR-LY", "AR-LY", "Arabic (Libya)" ),
-            new locale( 6145, "AR-MA", "AR-MA", "Arabic (Morocco)" ),
-            new locale( 8193, "AR-OM", "AR-OM", "Arabic (Oman)" ),
-            new locale( 16385, "AR-QA", "AR-QA", "Arabic (Qatar)" ),
-            new locale( 1025, "AR-SA", "AR-SA", "Arabic (Saudi Arabia)" ),
-            new locale( 10241, "AR-SY", "AR-SY", "Arabic (Syria)" ),
-            new locale( 7169, "AR-TN", "AR-TN", "Arabic (Tunisia)" ),
-            new locale( 9217, "AR-YE", "AR-YE", "Arabic (Yemen)" ),
-            new locale( 1068, "AZ-XC", "AZ-CY", "Azeri (Cyrillic)" ),
-            new locale( 2092, "AZ-XE", "AZ-LT", "Azeri (Latin)" ),
-            new locale( 1059, "BE", "BE", "Byelorussian" ),
-            new locale( 1026, "BG", "BG", "Bulgarian" ),
-            new locale( 1027, "CA", "CA", "Catalan" ),
-            new locale( 1029, "CS", "CS", "Czech" ),
-            new locale( 3066, "CY", "GA-WA", "Welsh" ),
-            new locale( 1030, "DA", "DA", "Danish" ),
-            new locale( 1031, "DE", "DE-DE", "German (Germany)" ),
-            new locale( 3079, "DE-AT", "DE-AT", "German (Austria)" ),
-            new locale( 2055, "DE-CH", "DE-CH", "German (Switzerland)" ),
-            new locale( 5127, "DE-LI", "DE-LI", "German (Liechtenstein)" ),
-            new locale( 4103, "DE-LU", "DE-LU", "German (Luxembourg)" ),
-            new locale( 1032, "EL", "EL", "Greek" ),
-            new locale( 3081, "EN-AU", "EN-AU", "English (Australia)" ),
-            new locale( 10249, "EN-BZ", "EN-BZ", "English (Belize)" ),
-            new locale( 4105, "EN-CA", "EN-CA", "English (Canada)" ),
-            new locale( 2057, "EN-GB", "EN-GB", "English (Britain)" ),
-            new locale( 6153, "EN-IE", "EN-IE", "English (Ireland)" ),
-            new locale( 8201, "EN-JM", "EN-JM", "English (Jamaica)" ),
-            new locale( 5129, "EN-NZ", "EN-NZ", "English (New Zealand)" ),
-            new locale( 11273, "EN-TR", "EN-TT", "English (Trinidad)" ),
-            new locale( 1033, "EN-US", "EN-US", "English (United States)" ),
-            new locale( 7177, "EN-ZA", "EN-ZA", "English (South Africa)" ),
-            new locale( 1034, "ES", "ES-ES", "Spanish" ),
-            new locale( 11274, "ES-AR", "ES-AR", "Spanish (Argentina)" ),
-            new locale( 16394, "ES-BO", "ES-BO", "Spanish (Bolivia)" ),
-            new locale( 13322, "ES-CN", "ES-CL", "Spanish (Chile)" ),
-            new locale( 9226, "ES-CO", "ES-CO", "Spanish (Colombia)" ),
-            new locale( 5130, "ES-CR", "ES-CR", "Spanish (Costa Rica)" ),
-            new locale( 7178, "ES-DO", "ES-DO", "Spanish (Dominican Republic)" ),
-            new locale( 12298, "ES-EC", "ES-EC", "Spanish (Ecuador)" ),
-            new locale( 4106, "ES-GT", "ES-GT", "Spanish (Guatemala)" ),
-            new locale( 18442, "ES-HN", "ES-HN", "Spanish (Honduras)" ),
-            new locale( 2058, "ES-MX", "ES-MX", "Spanish (Mexican)" ),
-            new locale( 19466, "ES-NI", "ES-NI", "Spanish (Nicaragua)" ),
-            new locale( 6154, "ES-PA", "ES-PA", "Spanish (Panama)" ),
-            new locale( 10250, "ES-PE", "ES-PE", "Spanish (Peru)" ),
-            new locale( 20490, "ES-PR", "ES-PR", "Spanish (Puerto Rico)" ),
-            new locale( 15370, "ES-PY", "ES-PY", "Spanish (Paraguay)" ),
-            new locale( 17418, "ES-SV", "ES-SV", "Spanish (El Salvador)" ),
-            new locale( 14346, "ES-UY", "ES-UY", "Spanish (Uruguay)" ),
-            new locale( 8202, "ES-VE", "ES-VE", "Spanish (Venezuela)" ),
-            new locale( 1134, "ES-XL", "ES", "Spanish -Latin America-" ),
-            new locale( 1234, "ES-XM", "ES-EM", "Spanish -International-" ),
-            new locale( 3082, "ES-XY", "ES-EM", "Spanish -Modern-" ),
-            new locale( 1061, "ET", "ET", "Estonian" ),
-            new locale( 1069, "EU", "EU", "Basque" ),
-            new locale( 1065, "FA", "FA", "Farsi" ),
-            new locale( 1035, "FI", "FI", "Finnish" ),
-            new locale( 1080, "FO", "FO", "Faeroese" ),
-            new locale( 1036, "FR", "FR-FR", "French (France)" ),
-            new locale( 2060, "FR-BE", "FR-BE", "French (Belgium)" ),
-            new locale( 3084, "FR-CA", "FR-CA", "French (Canada)" ),
-            new locale( 4108, "FR-CH", "FR-CH", "French (Switzerland)" ),
-            new locale( 5132, "FR-LU", "FR-LU", "French (Luxembourg)" ),
-            new locale( 1037, "HE", "IW", "Hebrew" ),
-            new locale( 1050, "HR", "SH-HR", "Croatian" ),
-            new locale( 1038, "HU", "HU", "Hungarian" ),
-            new locale( 1057, "IN", "ID", "Indonesian" ),
-            new locale( 1039, "IS", "IS", "Icelandic" ),
-            new locale( 1040, "IT", "IT-IT", "Italian" ),
-            new locale( 2064, "IT-CH", "IT-CH", "Italian (Switzerland)" ),
-            new locale( 1041, "JA", "JA", "Japanese" ),
-            new locale( 1042, "KO", "KO-KR", "Korean" ),
-            new locale( 1063, "LT", "LT", "Lithuanian" ),
-            new locale( 1062, "LV", "LV", "Latvian" ),
-            new locale( 2110, "MS-BX", "MS-BN", "Malay (Brunei Darussalam)" ),
-            new locale( 1086, "MS-MY", "MS-MY", "Malay (Malaysia)" ),
-            new locale( 1043, "NL", "NL-NL", "Dutch (Netherlands)" ),
-            new locale( 2067, "NL-BE", "NL-BE", "Dutch (Belgium)" ),
-            new locale( 1044, "NO-NO", "NO-NO", "Norwegian (Bokm�l)" ),
-            new locale( 2068, "NO-XY", "NO-NY", "Norwegian (Nynorsk)" ),
-            new locale( 1045, "PL", "PL", "Polish" ),
-            new locale( 2070, "PT", "PT-PT", "Portuguese (Portugal)" ),
-            new locale( 1046, "PT-BR", "PT-BR", "Portuguese (Brazil)" ),
-            new locale( 1048, "RO", "RO-RO", "Romanian" ),
-            new locale( 1049, "RU", "RU-RU", "Russian" ),
-            new locale( 1051, "SK", "SK", "Slovak" ),
-            new locale( 1060, "SL", "SL", "Slovenian" ),
-            new locale( 1052, "SQ", "SQ", "Albanian" ),
-            new locale( 2074, "SR", "SH-YU", "Serbian (Latin)" ),
-            new locale( 1053, "SV", "SV-SE", "Swedish" ),
-            new locale( 2331, "SZ", "SE", "Sami (Lappish)" ),
-            new locale( 1054, "TH", "TH", "Thai" ),
-            new locale( 2328, "TL", "TL", "Tagalog" ),
-            new locale( 1055, "TR", "TR", "Turkish" ),
-            new locale( 1058, "UK", "UK", "Ukrainian" ),
-            new locale( 1056, "UR", "UR", "Urdu" ),
-            new locale( 1066, "VI", "VI", "Vietnamese" ),
-            new locale( 2052, "ZH-CN", "ZH-CN", "Chinese (PRC)" ),
-            new locale( 3076, "ZH-HK", "ZH-HK", "Chinese (Hong Kong)" ),
-            new locale( 4100, "ZH-SG", "ZH-SG", "Chinese (Singapore)" ),
-            new locale( 1028, "ZH-TW", "ZH-TW", "Chinese (Taiwan)" )
-        };
-    }
+		public void OnBeforeShow()
+		{
+		}
 
-    /// <summary>
-    /// This fixed GUID is the COM identity of the plugin class; changing it makes it a different
-    /// class to anything that looks it up by GUID.
-    /// </summary>
-    [Guid( "D2BCC9F8-8898-4c9f-9A39-34E887703192" )]
-    public class SelsaViaDesktopToMtix : SelsaViaToMtiX {
+		public void OnAfterShow()
+		{
+		}
 
-        public SelsaViaDesktopToMtix() : base() {
-        }
+		public Garletor.MultiTerm.Convert.Wizard.WizardPageCollection Pages
+		{
+			get
+			{
+				return new Garletor.MultiTerm.Convert.Wizard.WizardPageCollection();
+			}
+		}
 
-        public override bool isValidDatabase( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText = "select GDVersion from GDSettings";
-
-            // Only a stored version of exactly 1 is accepted. A missing table, a null scalar, or a
-            // value that is not an integer all throw and are reported as "not valid" rather than
-            // propagated.
-            try {
-                return int.Parse( cmd.ExecuteScalar().ToString() ) == 1 ? true : false;
-            }
-            catch {
-                return false;
-            }
-        }
-
-        public override OleDbCommand selectConceptIds( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // DISTINCT because the main table has one row per term, so one concept id can appear
-            // on many rows.
-            cmd.CommandText = "SELECT DISTINCT conceptid FROM GDMain";
-            return cmd;
-        }
-
-        public override OleDbCommand selectConceptData( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // The user tables are inner-joined twice, once for the creator and once for the
-            // modifier. A term row whose creating or modifying user id has no GDUser row is left
-            // out of the result. Dates come back as text, already formatted, in columns 4 and 6.
-            cmd.CommandText =
-@"SELECT
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString,
-  userCreated.Username, format(GDMain.DateCreated, ""yyyy-mm-ddTHH:MM:SS""),
-  userModified.Username, format(GDMain.DateModified, ""yyyy-mm-ddTHH:MM:SS"")
-FROM
-  GDMain, GDUser userCreated, GDUser userModified
-WHERE
-  GDMain.ConceptID = ?
-  AND userCreated.UserID = GDMain.UserIDCreated
-  AND userModified.UserID = GDMain.UserIDModified
-ORDER BY
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString";
-            // OLE DB binds "?" placeholders by position, not by name; the caller must set this
-            // single value before each execute.
-            cmd.Parameters.Add( "conceptid", OleDbType.Integer );
-            return cmd;
-        }
-
-        public override OleDbCommand[] selectFieldData( OleDbConnection conn ) {
-
-            // Two value sources for the desktop format: index 0 is free text, index 1 is picklist
-            // values resolved through GDAttributes. Every command shares the leading term columns
-            // and the ORDER BY, so results from each can be merged per term.
-            OleDbCommand[] cmds = new OleDbCommand[ 2 ];
-
-            cmds[ 0 ] = conn.CreateCommand();
-            cmds[ 0 ].CommandText =
-@"SELECT
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString,
-  GDFields.FieldName, GDTextValues.TextValue
-FROM
-  GDMain, GDTextValues, GDFields
-WHERE
-  GDMain.ConceptID = ?
-  AND GDTextValues.ConceptID = GDMain.ConceptID
-  AND GDTextValues.LCID = GDMain.LCID
-  AND GDTextValues.LangIndex = GDMain.LangIndex
-  AND GDFields.FieldID = GDTextValues.FieldID
-ORDER BY
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString";
-
-            cmds[ 1 ] = conn.CreateCommand();
-            cmds[ 1 ].CommandText =
-@"SELECT
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString,
-  GDFields.FieldName, GDAttributes.AttributeValue
-FROM
-  GDMain, GDAttributeValues, GDFields, GDAttributes
-WHERE
-  GDMain.ConceptID = ?
-  AND GDAttributeValues.ConceptID = GDMain.ConceptID
-  AND GDAttributeValues.LCID = GDMain.LCID
-  AND GDAttributeValues.LangIndex = GDMain.LangIndex
-  AND GDFields.FieldID = GDAttributeValues.FieldID
-  AND GDAttributes.FieldID = GDAttributeValues.FieldID
-  AND GDAttributes.ValueID = GDAttributeValues.ValueID
-ORDER BY
-  GDMain.LCID, GDMain.LangIndex, GDMain.GDString";
-
-            // Each query has exactly one placeholder, the concept id, so each command gets one
-            // positional parameter.
-            foreach ( OleDbCommand cmd in cmds )
-                cmd.Parameters.Add( "conceptid", OleDbType.Integer );
-
-            return cmds;
-        }
-
-        public override OleDbCommand selectLcids( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // Each LCID returned here is later resolved through locale.fromLCID, so an id not in
-            // the locale table ends in an exception there.
-            cmd.CommandText =
-@"SELECT DISTINCT
-  LCID
-FROM
-  GDLanguages";
-            return cmd;
-        }
-
-        public override OleDbCommand selectFields( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // Ordering by FieldID gives a stable field order in the generated definition.
-            cmd.CommandText =
-@"SELECT
-  FieldName, FieldType, AllowMultiple
-FROM
-  GDFields
-ORDER BY
-  FieldID";
-            return cmd;
-        }
-
-        public override OleDbCommand selectFieldPicklistValues( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText =
-@"SELECT
-  GDAttributes.AttributeValue
-FROM
-  GDFields, GDAttributes
-WHERE
-  GDFields.FieldName = ?
-  AND GDAttributes.FieldID = GDFields.FieldID";
-
-            // Sized to 255 characters; the caller sets the field name before each execute.
-            cmd.Parameters.Add( "FieldName", OleDbType.VarChar, 255 );
-            return cmd;
-        }
-
-        public override TermbaseDefinition.FieldTypes mtFieldTypeFromGarletorTbFieldType( int t ) {
-            // Only the codes 0, 1, 2, 4 and 8 are known. Any other value, including a sum such as
-            // 3, falls through to the bare Exception below.
-            switch ( t ) {
-                case 0: return TermbaseDefinition.FieldTypes.Text; // 'can mean entry : should be text'
-                case 1: return TermbaseDefinition.FieldTypes.DateTime; // date
-                case 2: return TermbaseDefinition.FieldTypes.Picklist; // picklist
-                case 4: return TermbaseDefinition.FieldTypes.Text; // wizard
-                case 8: return TermbaseDefinition.FieldTypes.Number; // numeric
-            }
-
-            // Thrown with no message, so the caller cannot tell which field or code caused it.
-            throw new Exception();
-        }
-    }
-
-    /// <summary>
-    /// This fixed GUID is the COM identity of the plugin class; changing it makes it a different
-    /// class to anything that looks it up by GUID.
-    /// </summary>
-    [Guid( "5E5DCFA8-C9B4-4e91-A845-2000AAD5EBBC" )]
-    public class SelsaViaOnlineToMtix : SelsaViaToMtiX {
-
-        public SelsaViaOnlineToMtix()
-            : base() {
-        }
-
-        public override bool isValidDatabase( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText = "select Version from TBSystem";
-
-            // Only a stored version of exactly 1 is accepted. A missing table, a null scalar, or a
-            // value that is not an integer all throw and are reported as "not valid" rather than
-            // propagated.
-            try {
-                return int.Parse( cmd.ExecuteScalar().ToString() ) == 1 ? true : false;
-            }
-            catch {
-                return false;
-            }
-        }
-
-        public override OleDbCommand selectConceptIds( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // DISTINCT because the main table has one row per term, so one concept id can appear
-            // on many rows.
-            cmd.CommandText = "SELECT DISTINCT conceptid FROM TBMain";
-            return cmd;
-        }
-
-        public override OleDbCommand selectConceptData( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // The four empty literals pad the row to the same seven columns as the desktop query,
-            // so the shared reader can use the same column positions for both formats; for online
-            // termbases the user and date columns are always empty.
-            cmd.CommandText =
-@"SELECT
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString,
-  '', '', '', ''
-FROM
-  TBMain
-WHERE
-  TBMain.ConceptID = ?
-ORDER BY
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString";
-            // OLE DB binds "?" placeholders by position, not by name; the caller must set this
-            // single value before each execute.
-            cmd.Parameters.Add( "conceptid", OleDbType.Integer );
-            return cmd;
-        }
-
-        public override OleDbCommand[] selectFieldData( OleDbConnection conn ) {
-
-            // Four value sources for the online format: 0 text, 1 picklist, 2 date (formatted as
-            // text), 3 number. Each keeps the same five-column shape as the desktop queries.
-            OleDbCommand[] cmds = new OleDbCommand[ 4 ];
-
-            cmds[ 0 ] = conn.CreateCommand();
-            cmds[ 0 ].CommandText =
-@"SELECT
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString,
-  TBFields.FieldName, TBTextValues.TextValue
-FROM
-  TBMain, TBTextValues, TBFields
-WHERE
-  TBMain.ConceptID = ?
-  AND TBTextValues.ConceptID = TBMain.ConceptID
-  AND TBTextValues.LCID = TBMain.LCID
-  AND TBTextValues.LangIndex = TBMain.LangIndex
-  AND TBFields.FieldID = TBTextValues.FieldID
-ORDER BY
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString";
-
-            cmds[ 1 ] = conn.CreateCommand();
-            cmds[ 1 ].CommandText =
-@"SELECT
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString,
-  TBFields.FieldName, TBAttributes.AttributeValue
-FROM
-  TBMain, TBAttributeValues, TBFields, TBAttributes
-WHERE
-  TBMain.ConceptID = ?
-  AND TBAttributeValues.ConceptID = TBMain.ConceptID
-  AND TBAttributeValues.LCID = TBMain.LCID
-  AND TBAttributeValues.LangIndex = TBMain.LangIndex
-  AND TBFields.FieldID = TBAttributeValues.FieldID
-  AND TBAttributes.FieldID = TBAttributeValues.FieldID
-  AND TBAttributes.ValueID = TBAttributeValues.ValueID
-ORDER BY
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString";
-
-            cmds[ 2 ] = conn.CreateCommand();
-            cmds[ 2 ].CommandText =
-@"SELECT
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString,
-  TBFields.FieldName, format(TBDateValues.DateValue, ""yyyy-mm-ddTHH:MM:SS"")
-FROM
-  TBMain, TBDateValues, TBFields
-WHERE
-  TBMain.ConceptID = ?
-  AND TBDateValues.ConceptID = TBMain.ConceptID
-  AND TBDateValues.LCID = TBMain.LCID
-  AND TBDateValues.LangIndex = TBMain.LangIndex
-  AND TBFields.FieldID = TBDateValues.FieldID
-ORDER BY
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString";
-
-            cmds[ 3 ] = conn.CreateCommand();
-            cmds[ 3 ].CommandText =
-@"SELECT
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString,
-  TBFields.FieldName, TBNumberValues.NumberValue
-FROM
-  TBMain, TBNumberValues, TBFields
-WHERE
-  TBMain.ConceptID = ?
-  AND TBNumberValues.ConceptID = TBMain.ConceptID
-  AND TBNumberValues.LCID = TBMain.LCID
-  AND TBNumberValues.LangIndex = TBMain.LangIndex
-  AND TBFields.FieldID = TBNumberValues.FieldID
-ORDER BY
-  TBMain.LCID, TBMain.LangIndex, TBMain.TextString";
-
-            // Each query has exactly one placeholder, the concept id, so each command gets one
-            // positional parameter.
-            foreach ( OleDbCommand cmd in cmds )
-                cmd.Parameters.Add( "conceptid", OleDbType.Integer );
-
-            return cmds;
-        }
-
-        public override OleDbCommand selectLcids( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText =
-@"SELECT DISTINCT
-  LCID
-FROM
-  TBLanguages";
-            return cmd;
-        }
-
-        public override OleDbCommand selectFields( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            // AllowMultiple is rendered as whole-number text, so the column reaches the caller as
-            // text rather than a native boolean.
-            cmd.CommandText =
-@"SELECT
-  FieldName, FieldType, format(AllowMultiple, ""0"")
-FROM
-  TBFields
-ORDER BY
-  FieldID";
-            return cmd;
-        }
-
-        public override OleDbCommand selectFieldPicklistValues( OleDbConnection conn ) {
-            OleDbCommand cmd = conn.CreateCommand();
-            cmd.CommandText =
-@"SELECT
-  TBAttributes.AttributeValue
-FROM
-  TBFields, TBAttributes
-WHERE
-  TBAttributes.FieldID = TBFields.FieldID
-  AND TBFields.FieldName = ?";
-
-            // Sized to 255 characters; the caller sets the field name before each execute.
-            cmd.Parameters.Add( "FieldName", OleDbType.VarChar, 255 );
-            return cmd;
-        }
-
-        public override TermbaseDefinition.FieldTypes mtFieldTypeFromGarletorTbFieldType( int t ) {
-            // Only the codes 0, 1, 2, 4 and 8 are known. Any other value, including a sum such as
-            // 3, falls through to the bare Exception below.
-            switch ( t ) {
-                case 0: return TermbaseDefinition.FieldTypes.Text; // 'can mean entry : should be text'
-                case 1: return TermbaseDefinition.FieldTypes.DateTime; // date
-                case 2: return TermbaseDefinition.FieldTypes.Picklist; // picklist
-                case 4: return TermbaseDefinition.FieldTypes.Text; // wizard
-                case 8: return TermbaseDefinition.FieldTypes.Number; // numeric
-            }
-
-            // Thrown with no message, so the caller cannot tell which field or code caused it.
-            throw new Exception();
-        }
-    }
-
+		#endregion
+	}
 }

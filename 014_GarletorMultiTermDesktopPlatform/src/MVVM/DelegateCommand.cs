@@ -1,54 +1,33 @@
 using System;
 using System.Windows.Input;
-using Garletor.MultiTerm.Desktop.Platform.Extensions;
 
 namespace Garletor.MultiTerm.Desktop.Platform.MVVM
 {
-	public class DelegateCommand<T> : ICommand
+	/// <summary>
+	/// Represents a command interface used for delegating commands as a parameter to plug-ins.
+	/// </summary>
+	public class DelegateCommand : DelegateCommand<object>
 	{
-		private readonly Action<T> _execute;
-		private readonly Predicate<T> _canExecute;
+		#region ICommand Members
 
 		/// <summary>
-		/// The default predicate always allows execution.
+		/// Initializes a new instance of the DelegateCommand class.
 		/// </summary>
-		public DelegateCommand( Action<T> execute ) : this( execute, _ => { return true; })
+		/// <param name="execute">ICommand.Execute method description.</param>
+		public DelegateCommand(Action execute) : base(execute != null ? x => execute() : (Action<object>)null)
 		{
 		}
 
-		public DelegateCommand( Action<T> execute, Predicate<T> canExecute )
+		/// <summary>
+		/// Initializes a new instance of the <see cref="DelegateCommand"/> class.
+		/// </summary>
+		/// <param name="execute">ICommand.Execute method description.</param>
+		/// <param name="canExecute">ICommand.CanExecute method description.</param>
+		public DelegateCommand(Action execute, Func<bool> canExecute)
+			: base(execute != null ? x => execute() : (Action<object>)null, canExecute != null ? x => canExecute() : (Predicate<object>)null)
 		{
-			if (canExecute == null)
-			{
-				throw new ArgumentNullException( "canExecute" );
-			}
-
-			if (execute == null)
-			{
-				throw new  ArgumentNullException( "execute" );
-			}
-
-			_execute = execute;
-			_canExecute = canExecute;
 		}
 
-		public void Execute( object parameter )
-		{
-			// A null parameter with a value-type T fails on unboxing, and a parameter of the wrong
-			// type throws InvalidCastException. CanExecute casts the same way.
-			_execute( (T)parameter );
-		}
-
-		public bool CanExecute( object parameter )
-		{
-			return _canExecute( (T)parameter );
-		}
-
-		public event EventHandler CanExecuteChanged;
-
-		public void RaiseCanExecuteChanged()
-		{
-			CanExecuteChanged.Raise( this );
-		}
+		#endregion
 	}
 }
