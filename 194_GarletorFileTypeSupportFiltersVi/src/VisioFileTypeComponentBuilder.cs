@@ -16,8 +16,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio
 {
     /// <summary>
     /// The Visio file type: the text of drawings and stencils (the formats the sniffer takes).
-    /// Each sniffer, extractor and generator gets its own container (see <see cref="BootRegistry"/>). The preview
-    /// waits on the drawing's HTML converter, which no part holds.
+    /// Each sniffer, extractor and generator gets its own container (see <see cref="BootRegistry"/>). It builds no
+    /// preview: the drawing's HTML converter is in no part.
     /// </summary>
     [FileTypeComponentBuilder(Id = "Visio_FilterComponentBuilder_Id",
         Name = "Visio_FilterComponentBuilderExtension_Name",

@@ -4,7 +4,7 @@ using Garletor.FileTypeSupport.Framework.Core.Settings;
 namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
 {
     /// <summary>
-    /// The settings group of matching segments by their structure ids; it holds nothing of its own yet.
+    /// The settings group of matching segments by their structure ids; it holds nothing of its own.
     /// </summary>
     public class SidSettings : FileTypeSettingsBase
     {

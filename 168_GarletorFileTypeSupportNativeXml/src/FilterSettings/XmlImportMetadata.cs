@@ -4,7 +4,7 @@ using Garletor.FileTypeSupport.Framework.Core.Settings;
 namespace Garletor.FileTypeSupport.Native.Xml.FilterSettings
 {
     /// <summary>
-    /// The settings group of what was imported with the parser rules (from a file or a schema); it holds nothing of its own yet.
+    /// The settings group of what was imported with the parser rules (from a file or a schema); it holds nothing of its own.
     /// </summary>
     public class XmlImportMetadata : FileTypeSettingsBase
     {

@@ -6,7 +6,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.Settings.Preview
     /// <summary>
     /// The settings group of the HTML preview. The preview's own settings (output folder, archive
     /// of dependency files) are kept by <see cref="Html.Preview.Html.DependencyFilesOnlyPreviewSettings"/>;
-    /// this group holds nothing of its own yet.
+    /// this group holds nothing of its own.
     /// </summary>
     public class PreviewSettings : FileTypeSettingsBase
     {
