@@ -257,7 +257,7 @@ namespace Garletor.MultiTerm.Import.Interop
 			System.Runtime.InteropServices.ComTypes.IConnectionPoint result = null;
 			Guid riid = new Guid(new byte[] { 22, 95, 29, 92, 66, 61, 23, 75, 130, 232, 5, 146, 117, 193, 29, 100 });
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref riid, out result);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)result;
+			m_ConnectionPoint = result;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
