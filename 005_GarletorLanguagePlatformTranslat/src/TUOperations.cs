@@ -26,7 +26,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
 			// Blocks the caller until the asynchronous version finishes. The culture metadata
 			// manager comes from casting the shared LanguageRegistryApi instance to
 			// LanguageRegistryApiAsync, so that instance must be of that type or the cast throws.
-			LegacyAsyncHelpers.WrapAsyncCode(() => CreateTranslationProposalAsync(searchResult, docSourceSegment, ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager, searchSettings));
+			LegacyAsyncHelpers.WrapAsyncCode(() => CreateTranslationProposalAsync(searchResult, docSourceSegment, LanguageRegistryApi.Instance.CultureMetadataManager, searchSettings));
 		}
 
 
