@@ -63,7 +63,7 @@ namespace MultiTerm.Core.Telemetry
 
         public static void AddDescriptiveFields(TelemetryEvent e, ITermbase termbase)
         {
-            AddDescriptiveFields(e, ((ITermbaseDefinition)termbase.Definition)._Definition);
+            AddDescriptiveFields(e, termbase.Definition._Definition);
         }
 
         private static void AddDescriptiveFields(TelemetryEvent e, string definition)
@@ -114,7 +114,7 @@ namespace MultiTerm.Core.Telemetry
             if (!termbase._IsLocal)
                 addEntryCount = false;
 
-            var indexes = ((ITermbaseDefinition)termbase.Definition).Indexes;
+            var indexes = termbase.Definition.Indexes;
             e.AddMetric("NumberOfLanguages", indexes.Count);
 
             var langInfoBuilder = new StringBuilder();
