@@ -16,7 +16,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
     {
         public void FillRibbonGroup(IRibbonGroup group)
         {
-            ((ICommandBar)group).Add("garletorOpenExchange");
+            group.Add("garletorOpenExchange");
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
         {
             // The cast to object makes this a reference comparison between the window's active
             // view and this site's reference.
-            get { return Window.ActiveView == (object)_viewReference; }
+            get { return Window.ActiveView == _viewReference; }
         }
 
         #endregion

@@ -42,7 +42,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.MVVM
             // Two nulls count as equal and raise nothing, and a null storage with a non-null value
             // is a change. Otherwise the type's own Equals decides, so reference types without an
             // override compare by identity.
-            if ((object)storage == null && (object)value == null || ((object)storage != null && storage.Equals(value)))
+            if (storage == null && value == null || (storage != null && storage.Equals(value)))
                 return false;
             storage = value;
             OnPropertyChanged(name);

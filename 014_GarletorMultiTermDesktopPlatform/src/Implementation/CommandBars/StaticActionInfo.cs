@@ -64,7 +64,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
                 {
                     // Attribute.Icon is a resource name resolved through the plugin each time; a
                     // null name gives no icon.
-                    return (Icon)_extension.Plugin.GetPluginResource<Icon>(ActionAttribute.Icon);
+                    return _extension.Plugin.GetPluginResource<Icon>(ActionAttribute.Icon);
                 }
             }
         }

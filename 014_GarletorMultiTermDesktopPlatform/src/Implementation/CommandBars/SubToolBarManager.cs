@@ -271,7 +271,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars
                 return null;
             SubToolBar wrapper = toolBar as SubToolBar;
             if (wrapper != null)
-                return wrapper.ParentCommandBar as IToolBar;
+                return wrapper.ParentCommandBar;
             return toolBar;
         }
         #endregion

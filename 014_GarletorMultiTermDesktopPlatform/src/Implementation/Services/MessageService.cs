@@ -515,7 +515,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                 dlg.Buttons = buttons;
                 dlg.ShowDialog(owner);
                 // Returns the button the user pressed rather than the ShowDialog result.
-                return ((IQuestionDialog)dlg).SelectedButton;
+                return dlg.SelectedButton;
             }
         }
 
@@ -539,7 +539,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                 dlg.Buttons = buttons;
                 dlg.DialogText = dialogTitle;
                 dlg.ShowDialog(owner);
-                return ((IQuestionDialog)dlg).SelectedButton;
+                return dlg.SelectedButton;
             }
         }
 

@@ -28,7 +28,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Services
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(PolicyKey))
                 {
                     object value = key?.GetValue(PolicyValue);
-                    return value is int number ? number != 0 : (bool?)null;
+                    return value is int number ? number != 0 : null;
                 }
             }
         }

@@ -60,7 +60,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 				return result;
 			}
 
-			throw new Exception($"Cannot create paths for the {((object)locationAware).GetType()}");
+			throw new Exception($"Cannot create paths for the {locationAware.GetType()}");
 		}
 	}
 }
