@@ -31,7 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 
 			// Assumes the segment has at least one child; First and Last throw on an empty
 			// segment.
-			var firstMarkup = ((MarkupDataContainer)segment).Children.First();
+			var firstMarkup = segment.Children.First();
 
 			var text = firstMarkup as TextMarkup;
 			if (text != null)
@@ -43,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 			else
 			{
 				var marker = new TextMarkup(markerText);
-				((MarkupDataContainer)segment).Insert(0, marker);
+				segment.Insert(0, marker);
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 					"GARLETOR/-/{0}/GARLETOR",
 					segmentId));
 
-			var lastMarkup = ((MarkupDataContainer)segment).Children.Last();
+			var lastMarkup = segment.Children.Last();
 
 			var text = lastMarkup as TextMarkup;
 			if (text != null)
@@ -69,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 			else
 			{
 				var marker = new TextMarkup(markerText);
-				((MarkupDataContainer)segment).Insert(((MarkupDataContainer)segment).Children.Count, marker);
+				segment.Insert(segment.Children.Count, marker);
 			}
 		}
 	}
