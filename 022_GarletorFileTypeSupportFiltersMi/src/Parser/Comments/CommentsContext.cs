@@ -49,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Comments
 
         public int? GetMappingCellReferenceToAuthorId(CellReference cellReference)
         {
-            return _authorIdByCellReference.TryGetValue(cellReference, out var authorId) ? authorId : (int?)null;
+            return _authorIdByCellReference.TryGetValue(cellReference, out var authorId) ? authorId : null;
         }
 
         /// <summary>

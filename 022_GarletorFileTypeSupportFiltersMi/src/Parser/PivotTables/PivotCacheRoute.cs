@@ -41,7 +41,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
 			var relationship = _excelParserContext.WorkbookRelationships.GetRelationship(idAttributeValue);
 			// The cast to object forces a reference null check; a relationship id that is not
 			// found means the cache is skipped without error.
-			if ((object)relationship == null)
+			if (relationship == null)
 				return;
 
 			// cacheId is stored as read, with no check for presence or duplicates.

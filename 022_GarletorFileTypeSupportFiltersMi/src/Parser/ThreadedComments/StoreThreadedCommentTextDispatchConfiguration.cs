@@ -23,9 +23,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Threaded
 			// stored first, then every nested entity, and the dispatch route last.
 			return this._handlers ?? (_handlers = new List<IRoute<MarkupReader.Entity>>()
 			{
-				(IRoute<MarkupReader.Entity>) _container.Resolve<StoreThreadedCommentTextRoute>(),
-				(IRoute<MarkupReader.Entity>) _container.Resolve<StoreThreadedCommentTextEntityRoute>(),
-				(IRoute<MarkupReader.Entity>) _container.Resolve<StoreThreadedCommentTextDispatchRoute>()
+				_container.Resolve<StoreThreadedCommentTextRoute>(),
+				_container.Resolve<StoreThreadedCommentTextEntityRoute>(),
+				_container.Resolve<StoreThreadedCommentTextDispatchRoute>()
 			});
 		}
 	}

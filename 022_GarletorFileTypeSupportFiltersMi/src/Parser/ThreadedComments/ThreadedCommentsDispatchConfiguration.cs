@@ -23,10 +23,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Threaded
 			// cell reference and a new list are in place before any text entity is stored.
 			return this._handlers ?? (_handlers = new List<IRoute<MarkupReader.Entity>>()
 			{
-				(IRoute<MarkupReader.Entity>) _container.Resolve<ThreadedCommentRoute>(),
+				_container.Resolve<ThreadedCommentRoute>(),
 				_container.Resolve<ThreadedCommentNamespacesRoute>(),
-				(IRoute<MarkupReader.Entity>) _container.Resolve<StoreThreadedCommentTextRoute>(),
-				(IRoute<MarkupReader.Entity>) _container.Resolve<StoreThreadedCommentTextDispatchRoute>()
+				_container.Resolve<StoreThreadedCommentTextRoute>(),
+				_container.Resolve<StoreThreadedCommentTextDispatchRoute>()
 			});
 		}
 	}

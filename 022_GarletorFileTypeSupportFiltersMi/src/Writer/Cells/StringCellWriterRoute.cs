@@ -112,7 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Cells
 
         private int? TranslatedIndex()
         {
-            return _sharedStringsWriterContext.TryGetSharedStringIndex(_currentCellReference, out var index) ? index : (int?)null;
+            return _sharedStringsWriterContext.TryGetSharedStringIndex(_currentCellReference, out var index) ? index : null;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Cells
             }
 
             var originalMarkup = _sharedStringsParserContext.GetSharedStringMarkup(originalIndex);
-            return originalMarkup == null ? (int?)null : _sharedStringsWriterContext.AddSharedStringForCell(originalMarkup, _currentCellReference);
+            return originalMarkup == null ? null : _sharedStringsWriterContext.AddSharedStringForCell(originalMarkup, _currentCellReference);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.SheetNam
         /// </summary>
         protected virtual void ReportWarningMessage(string message)
         {
-            _messageReporterServiceFactory().ReportMessage("SpreadsheetML v. 1", ErrorLevel.Warning, message, (IAbstractMarkupData)null, (IAbstractMarkupData)null);
+            _messageReporterServiceFactory().ReportMessage("SpreadsheetML v. 1", ErrorLevel.Warning, message, null, null);
         }
     }
 }

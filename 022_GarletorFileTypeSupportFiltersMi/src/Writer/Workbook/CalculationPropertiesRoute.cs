@@ -34,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Workbook
         public void Handle(Entity entity)
         {
             // Works on a clone so the entity passed in stays unchanged for any later route.
-            var newEntity = ((Entity) entity.Clone());
+            var newEntity = entity.Clone();
             newEntity.AddOrSetNumericBooleanAttribute("fullCalcOnLoad", true);
             _workbookWriterContext.WorkbookWriter.Write(newEntity.ToString());
             // Marks the entity handled so the fallback route does not write it a second time.

@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Hyp
                     return;
                 }
 
-                Uri = EmailUri.TryParse(target, out var emailUri) ? (IHyperlinkUri)emailUri : new ExternalUri(target);
+                Uri = EmailUri.TryParse(target, out var emailUri) ? emailUri : new ExternalUri(target);
             }
         }
 

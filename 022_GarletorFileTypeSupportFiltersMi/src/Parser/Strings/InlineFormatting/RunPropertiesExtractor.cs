@@ -151,7 +151,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Strings.
 
         private static int? ReadInteger(Entity entity)
         {
-            return int.TryParse(ValueOf(entity), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : (int?)null;
+            return int.TryParse(ValueOf(entity), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : null;
         }
 
         private static string ValueOf(Entity entity)
