@@ -35,7 +35,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
         {
             // The owner is cast to the Windows Forms window interface; an owner object that does
             // not implement it makes this cast throw.
-            return new Garletor.TranslationStudio.Common.AddFilesControl.Commands.AddFilesCommand(dataController, (IWin32Window)owner, _fileDialogOpener);
+            return new Garletor.TranslationStudio.Common.AddFilesControl.Commands.AddFilesCommand(dataController, owner, _fileDialogOpener);
         }
         public ICommand GetApplyAddFilesChangesCommand(AddFilesWindow window)
         {
