@@ -23,7 +23,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Entry
             this.ParentLanguage = idx;
             this.Value = termEntity.Value;
             this.Fields = termEntity.Fields?.Select(t => new MultiTermEntryField(t) as EntryField)?.ToList();
-            this.Transactions = termEntity.Transactions?.Select(t => Converter.ConvertTransactions(t) as EntryTransaction)?.ToList();
+            this.Transactions = termEntity.Transactions?.Select(t => Converter.ConvertTransactions(t))?.ToList();
             // With no filter applied yet, a term counts as matching.
             this.IsMatch = true;
         }

@@ -220,7 +220,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
         /// Offset and length are cast to int, so values beyond the int range are truncated.
         /// </summary>
         public TermRecognitionHitPosition(ITrePosition trePosition)
-            : this((int)trePosition.Offset, (int)trePosition.Length)
+            : this(trePosition.Offset, trePosition.Length)
 		{
 		}
 

@@ -54,7 +54,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
                 {
                     // Only the first character of each attribute is used, taken as a digit. For
                     // example, "1" gives 1.
-                    nodeOperators[i++] = ( byte) (attr.InnerText[0] - (Char) '0');
+                    nodeOperators[i++] = ( byte) (attr.InnerText[0] - '0');
                 }
             }
 
@@ -116,7 +116,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
             var arr = filterResult.ToCharArray();
 
             // First char calculation.
-            arr[0] -= (char)'0';
+            arr[0] -= '0';
             
             for (int i = 0; i < arr.Length - 1; i++)
             {
@@ -129,11 +129,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Termbase
                 {
                     // After a false result with operator 0, the next digit starts a new group of
                     // its own.
-                    arr[i + 1] -= (char)'0';
+                    arr[i + 1] -= '0';
                 }
                 else
                 {
-                    intermediateResult = intermediateResult && (((arr[ i + 1] - ((char)'0')) == 1) ? true : false);
+                    intermediateResult = intermediateResult && (((arr[ i + 1] - '0') == 1) ? true : false);
                     arr[ i + 1] = (char)((intermediateResult == true) ? 1 : 0);
                 }
             }

@@ -415,7 +415,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
             {
                 return;
             }
-            _termbaseInputModelMap[termbaseName] = _miniEditor.InputModel as IInputModelDefinition;
+            _termbaseInputModelMap[termbaseName] = _miniEditor.InputModel;
             _termbaseLayoutMap[termbaseName] = _miniEditor.Layout;
         }
 
@@ -517,7 +517,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 
         internal IInputModelDefinition GetSelectedInputModel()
         {
-            return _miniEditor?.InputModel as IInputModelDefinition;
+            return _miniEditor?.InputModel;
         }
 
         private void OnSelectedTermChanged(Entry entry)
