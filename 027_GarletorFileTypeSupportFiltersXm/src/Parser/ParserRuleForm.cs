@@ -66,7 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.WinUI.Parser
             get
             {
                 XmlParserRule rule = _tagTypeRadioButton.Checked
-                    ? (XmlParserRule)new XmlParserWithinTextRule { WithinText = _tagTypeComboBox.SelectedIndex == 0 ? "yes" : "no" }
+                    ? new XmlParserWithinTextRule { WithinText = _tagTypeComboBox.SelectedIndex == 0 ? "yes" : "no" }
                     : new XmlParserTranslateRule { Translate = TranslateValues[_translateComboBox.SelectedIndex] };
                 rule.XPathSelector = _xPathTextBox.Text.Trim();
                 if (_original != null)
