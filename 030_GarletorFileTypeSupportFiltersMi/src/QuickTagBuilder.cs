@@ -37,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core
                 var abstractTag = quickTag.MarkupDataContent.FirstOrDefault() as IAbstractTag;
                 if (abstractTag != null)
                 {
-                    ((IMetaDataContainer)abstractTag.TagProperties).SetMetaData("IsQuickTagMetaData", bool.TrueString);
+                    abstractTag.TagProperties.SetMetaData("IsQuickTagMetaData", bool.TrueString);
                     SetQuickTagFormattingMetadata(quickTag, abstractTag);
                 }
 

@@ -52,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
         /// </summary>
         public virtual void VisitPlaceholderTag(IPlaceholderTag tag)
         {
-            var metaData = (IMetaDataContainer)((IAbstractTag)tag).TagProperties;
+            var metaData = (IMetaDataContainer)tag.TagProperties;
 
             string specialCharacterPlaceholderValue = metaData.GetMetaData("SpecialCharacterPlaceholder");
             if (specialCharacterPlaceholderValue != null)

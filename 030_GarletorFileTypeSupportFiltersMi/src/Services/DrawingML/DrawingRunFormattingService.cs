@@ -178,7 +178,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services.Drawing
 
             return hexColor != null && int.TryParse(hexColor, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var rgb)
                 ? Color.FromArgb(255, (rgb >> 16) & 0xFF, (rgb >> 8) & 0xFF, rgb & 0xFF)
-                : (Color?)null;
+                : null;
         }
     }
 }
