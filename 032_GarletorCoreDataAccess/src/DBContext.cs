@@ -138,12 +138,12 @@ namespace Garletor.Core.DataAccess
 
 		public List<T> Query<T>() where T : Entity, new()
 		{
-			return Query<T>((WhereConstraint<T>)null, null, null, null);
+			return Query<T>(null, null, null, null);
 		}
 
 		public List<T> Query<T>(string[] relationships) where T : Entity, new()
 		{
-			return Query<T>((WhereConstraint<T>)null, relationships, null, null);
+			return Query<T>(null, relationships, null, null);
 		}
 
 		public List<T> Query<T>(WhereConstraint<T> constraint) where T : Entity, new()
