@@ -604,7 +604,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 				currentPage.OnHide();
 			}
 
-			currentPage = (WizardPage)nextPage;
+			currentPage = nextPage;
 			currentPage.Visible = true;
 
 			// Example: Title "Convert", page title "Input", index 1 of 5 pages gives "Convert -
