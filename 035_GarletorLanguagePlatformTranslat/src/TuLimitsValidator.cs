@@ -52,7 +52,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 
             // The limit is captured once at construction, so later changes to the settings object
             // have no effect here.
-            return (fieldValues, code) => isOverFieldsLimit(fieldValues, limit.Value) ? code : (ErrorCode?)null;
+            return (fieldValues, code) => isOverFieldsLimit(fieldValues, limit.Value) ? code : null;
         }
 
         private static bool IsOverFieldsLimit(FieldValues fieldValues, int limit)
@@ -75,7 +75,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
             }
 
             // The passed delegate is not called; IsOverPicklistValuesLimit is called directly.
-            return (fieldValues, code) => IsOverPicklistValuesLimit(fieldValues, limit.Value) ? code : (ErrorCode?)null;
+            return (fieldValues, code) => IsOverPicklistValuesLimit(fieldValues, limit.Value) ? code : null;
         }
 
         private static bool IsOverPicklistValuesLimit(
@@ -116,7 +116,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
                 return (_, __) => null;
             }
 
-            return (segment, code) => isOverLimit(segment, limit.Value) ? code : (ErrorCode?)null;
+            return (segment, code) => isOverLimit(segment, limit.Value) ? code : null;
         }
 
         private static bool IsOverLengthLimit(Segment segment, int limit)

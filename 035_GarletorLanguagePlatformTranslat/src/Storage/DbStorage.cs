@@ -234,14 +234,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 						WordCountFlags = settings.WordCountFlags,
 						CreationUser = r.IsDBNull(8) ? null : r.GetString(8),
 						CreationDate = DateTime.SpecifyKind(r.GetDateTime(9), DateTimeKind.Utc),
-						ExpirationDate = r.IsDBNull(10) ? (DateTime?)null : DateTime.SpecifyKind(r.GetDateTime(10), DateTimeKind.Utc),
+						ExpirationDate = r.IsDBNull(10) ? null : DateTime.SpecifyKind(r.GetDateTime(10), DateTimeKind.Utc),
 						FuzzyIndexes = (FuzzyIndexes)GetInt32(r, 11),
 						FGASupport = (FGASupport)GetInt32(r, 12),
 						DataVersion = GetInt32(r, 13),
 						TextContextMatchType = (TextContextMatchType)GetInt32(r, 14),
 						IdContextMatch = GetInt32(r, 15) != 0,
-						LastRecomputeDate = r.FieldCount > 17 && !r.IsDBNull(16) ? DateTime.SpecifyKind(r.GetDateTime(16), DateTimeKind.Utc) : (DateTime?)null,
-						LastRecomputeSize = r.FieldCount > 17 && !r.IsDBNull(17) ? GetInt32(r, 17) : (int?)null
+						LastRecomputeDate = r.FieldCount > 17 && !r.IsDBNull(16) ? DateTime.SpecifyKind(r.GetDateTime(16), DateTimeKind.Utc) : null,
+						LastRecomputeSize = r.FieldCount > 17 && !r.IsDBNull(17) ? GetInt32(r, 17) : null
 					});
 				}
 			}

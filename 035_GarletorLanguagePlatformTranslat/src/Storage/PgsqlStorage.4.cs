@@ -41,7 +41,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 				using (NpgsqlCommand cmd = CreateCommand("get_dup_seg_hashes_%%", tmId, true))
 				{
 					cmd.CommandType = CommandType.StoredProcedure;
-					cmd.Parameters.Add("par_sig_hash", NpgsqlDbType.Bigint).Value = currentSigHash.HasValue ? (object)currentSigHash.Value : DBNull.Value;
+					cmd.Parameters.Add("par_sig_hash", NpgsqlDbType.Bigint).Value = currentSigHash.HasValue ? currentSigHash.Value : DBNull.Value;
 					cmd.Parameters.Add("par_target", NpgsqlDbType.Integer).Value = target ? 1 : 0;
 					using (DbDataReader r = await cmd.ExecuteReaderAsync())
 					{

@@ -217,7 +217,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
                 // types keep only the converted value of the current row, so the last row of a run
                 // wins.
                 v = r.value;
-                switch ((FieldValueType)ftype)
+                switch (ftype)
                 {
                     case FieldValueType.MultiplePicklist:
                         nsAttribs.Add(Convert.ToInt32(v));

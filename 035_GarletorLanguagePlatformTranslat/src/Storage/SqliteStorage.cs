@@ -263,7 +263,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 
 		private static DateTime? NullableDate(DbDataReader r, int ordinal)
 		{
-			return r.IsDBNull(ordinal) ? (DateTime?)null : DateTime.SpecifyKind(r.GetDateTime(ordinal), DateTimeKind.Utc);
+			return r.IsDBNull(ordinal) ? null : DateTime.SpecifyKind(r.GetDateTime(ordinal), DateTimeKind.Utc);
 		}
 
 		private static byte[] Bytes(DbDataReader r, int ordinal)
@@ -532,7 +532,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 						("@guid", tm.Guid), ("@name", tm.Name), ("@src_lang", tm.LanguageDirection.SourceCultureName),
 						("@trg_lang", tm.LanguageDirection.TargetCultureName), ("@copyright", tm.Copyright), ("@description", tm.Description),
 						("@settings", settings.DbSettingsValue), ("@cru", tm.CreationUser), ("@crd", Normalize(tm.CreationDate)),
-						("@expd", tm.ExpirationDate.HasValue ? (object)Normalize(tm.ExpirationDate.Value) : null), ("@fuzzy_indexes", (int)tm.FuzzyIndexes),
+						("@expd", tm.ExpirationDate.HasValue ? Normalize(tm.ExpirationDate.Value) : null), ("@fuzzy_indexes", (int)tm.FuzzyIndexes),
 						("@fga_support", (int)tm.FGASupport), ("@data_version", 1), ("@text_context_match_type", (int)tm.TextContextMatchType),
 						("@id_context_match", tm.IdContextMatch ? 1 : 0));
 				}
@@ -574,7 +574,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 					("@id", tm.Id), ("@guid", tm.Guid), ("@name", tm.Name), ("@src_lang", tm.LanguageDirection.SourceCultureName),
 					("@trg_lang", tm.LanguageDirection.TargetCultureName), ("@copyright", tm.Copyright), ("@description", tm.Description),
 					("@settings", settings.DbSettingsValue), ("@cru", tm.CreationUser), ("@crd", Normalize(tm.CreationDate)),
-					("@expd", tm.ExpirationDate.HasValue ? (object)Normalize(tm.ExpirationDate.Value) : null), ("@fuzzy_indexes", (int)tm.FuzzyIndexes),
+					("@expd", tm.ExpirationDate.HasValue ? Normalize(tm.ExpirationDate.Value) : null), ("@fuzzy_indexes", (int)tm.FuzzyIndexes),
 					("@fga_support", (int)tm.FGASupport), ("@data_version", tm.DataVersion)) > 0;
 			}
 		}

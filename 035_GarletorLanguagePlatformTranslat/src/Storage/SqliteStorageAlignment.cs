@@ -57,7 +57,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 		public Task<int> GetUnalignedCountAsync(int tmId, DateTime? modelDate)
 		{
 			return CountAsync(tmId, "(alignment_data IS NULL OR (@model_date IS NOT NULL AND align_model_date < @model_date))",
-				("@model_date", modelDate.HasValue ? (object)Normalize(modelDate.Value) : null));
+				("@model_date", modelDate.HasValue ? Normalize(modelDate.Value) : null));
 		}
 
 		public async Task<AlignerDefinition> GetAlignerDefinitionAsync(int tmId)
@@ -121,7 +121,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 					updated[i] = await ExecuteAsync("UPDATE translation_units_%% SET alignment_data = @data, align_model_date = @align_model_date, "
 						+ "insert_date = @insert_date WHERE id = @id", tmId,
 						("@id", data.tuId.Id), ("@data", data.alignmentData),
-						("@align_model_date", data.alignModelDate.HasValue ? (object)Normalize(data.alignModelDate.Value) : null),
+						("@align_model_date", data.alignModelDate.HasValue ? Normalize(data.alignModelDate.Value) : null),
 						("@insert_date", Normalize(data.insertDate))) > 0;
 					if (!updated[i])
 						continue;

@@ -345,14 +345,14 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 					value = attributeValue.numberAttributeValue;
 					break;
 				case FieldValueType.DateTime:
-					value = attributeValue.dateTimeAttributeValue.HasValue ? (object)Normalize(attributeValue.dateTimeAttributeValue.Value) : null;
+					value = attributeValue.dateTimeAttributeValue.HasValue ? Normalize(attributeValue.dateTimeAttributeValue.Value) : null;
 					break;
 				case FieldValueType.SingleString:
 					value = attributeValue.stringValue;
 					break;
 				case FieldValueType.SinglePicklist:
 					int itemId = PgsqlStorage.GetPicklistValueId(fd, attribId, attributeValue.pickListValue);
-					value = itemId == -1 ? null : (object)itemId;
+					value = itemId == -1 ? null : itemId;
 					break;
 				default:
 					throw new ArgumentException("Invalid field type " + type, nameof(type));

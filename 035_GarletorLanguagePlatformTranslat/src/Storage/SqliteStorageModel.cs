@@ -147,7 +147,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 					Name = tm.Name,
 					SourceCulture = new CultureCode(tm.LanguageDirection.SourceCulture),
 					TargetCulture = new CultureCode(tm.LanguageDirection.TargetCulture),
-					ModelDate = date == null ? (DateTime?)null : DateTime.Parse(date, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind),
+					ModelDate = date == null ? null : DateTime.Parse(date, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind),
 					SampleCount = sampleCount
 				};
 			}

@@ -462,7 +462,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 				("@target_segment", tu.Target.Text ?? string.Empty), ("@relaxed_hash", tu.Source.RelaxedHash), ("@crd", Normalize(tu.CreationDate)),
 				("@cru", tu.CreationUser), ("@chd", Normalize(tu.ChangeDate)), ("@chu", tu.ChangeUser), ("@lud", Normalize(tu.LastUsedDate)),
 				("@luu", tu.LastUsedUser), ("@usc", tu.UsageCounter), ("@source_token_data", tu.SourceTokenData), ("@target_token_data", tu.TargetTokenData),
-				("@alignment_data", tu.AlignmentData), ("@align_model_date", tu.AlignModelDate.HasValue ? (object)Normalize(tu.AlignModelDate.Value) : null),
+				("@alignment_data", tu.AlignmentData), ("@align_model_date", tu.AlignModelDate.HasValue ? Normalize(tu.AlignModelDate.Value) : null),
 				("@insert_date", Normalize(tu.InsertDate.Value)), ("@serialization_version", tu.SerializationVersion), ("@source_tags", tu.Source.SerializedTags),
 				("@target_tags", tu.Target.SerializedTags), ("@format", (int)tu.Format), ("@origin", (int)tu.Origin),
 				("@confirmationlevel", (int)tu.ConfirmationLevel), ("@sig_hash", tokenizationSignatureHash));
@@ -572,7 +572,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 				foreach (object value in values)
 				{
 					object stored = a.Type == FieldValueType.DateTime ? Normalize(Convert.ToDateTime(value))
-						: a.Type == FieldValueType.SingleString || a.Type == FieldValueType.MultipleString ? (object)Convert.ToString(value)
+						: a.Type == FieldValueType.SingleString || a.Type == FieldValueType.MultipleString ? Convert.ToString(value)
 						: Convert.ToInt32(value);
 					await InsertValueAsync(tmId, id, a.DeclarationId, a.Type, stored);
 				}
@@ -620,9 +620,9 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 						Add(cmd, "@cru", systemFields.CreationUser);
 						Add(cmd, "@chu", systemFields.ChangeUser);
 						Add(cmd, "@luu", systemFields.UseUser);
-						Add(cmd, "@crd", systemFields.CreationDate.HasValue ? (object)Normalize(systemFields.CreationDate.Value) : null);
-						Add(cmd, "@chd", systemFields.ChangeDate.HasValue ? (object)Normalize(systemFields.ChangeDate.Value) : null);
-						Add(cmd, "@lud", systemFields.UseDate.HasValue ? (object)Normalize(systemFields.UseDate.Value) : null);
+						Add(cmd, "@crd", systemFields.CreationDate.HasValue ? Normalize(systemFields.CreationDate.Value) : null);
+						Add(cmd, "@chd", systemFields.ChangeDate.HasValue ? Normalize(systemFields.ChangeDate.Value) : null);
+						Add(cmd, "@lud", systemFields.UseDate.HasValue ? Normalize(systemFields.UseDate.Value) : null);
 						Add(cmd, "@usc", systemFields.UseCount);
 						cmd.CommandText = ForTm("UPDATE translation_units_%% SET creation_user = COALESCE(@cru, creation_user), change_user = COALESCE(@chu, change_user), "
 							+ "last_used_user = COALESCE(@luu, last_used_user), creation_date = COALESCE(@crd, creation_date), "
@@ -760,7 +760,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 			using (DbDataReader r = await cmd.ExecuteReaderAsync())
 			{
 				while (await r.ReadAsync())
-					rows.Add((GetInt32(r, 0), GetInt64(r, 1), r.IsDBNull(2) ? (long?)null : GetInt64(r, 2)));
+					rows.Add((GetInt32(r, 0), GetInt64(r, 1), r.IsDBNull(2) ? null : GetInt64(r, 2)));
 			}
 			return rows.GroupBy(row => row.hash)
 				.Where(g => g.Any(row => !row.sig.HasValue || row.sig.Value != currentSigHash))
