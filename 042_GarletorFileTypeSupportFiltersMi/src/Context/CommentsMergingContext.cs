@@ -78,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
                 return;
             }
 
-            var markers = ((IAbstractMarkupDataContainer)paragraphUnit.Target).AllSubItems.OfType<ICommentMarker>().ToList();
+            var markers = paragraphUnit.Target.AllSubItems.OfType<ICommentMarker>().ToList();
             // Paragraphs without comment markers get no entry, so ScanParagraph returns early for
             // them.
             if (markers.Count == 0)

@@ -39,9 +39,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 
         public Language TargetLanguage { get; set; }
 
-        public LanguageType? SourceLanguageType => SourceLanguage != null ? (LanguageType?)LanguageCulture.GetLanguageType(SourceLanguage) : null;
+        public LanguageType? SourceLanguageType => SourceLanguage != null ? LanguageCulture.GetLanguageType(SourceLanguage) : null;
 
-        public LanguageType? TargetLanguageType => TargetLanguage != null ? (LanguageType?)LanguageCulture.GetLanguageType(TargetLanguage) : null;
+        public LanguageType? TargetLanguageType => TargetLanguage != null ? LanguageCulture.GetLanguageType(TargetLanguage) : null;
 
         /// <summary>
         /// The package part being written, relative to the package root.

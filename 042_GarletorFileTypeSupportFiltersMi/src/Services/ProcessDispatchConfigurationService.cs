@@ -28,17 +28,17 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
         {
             // The entity's type, start or end, decides how the routes service applies or retires
             // the paragraph rules.
-            _activeDispatch.Process(entity.EntityType, (IDispatchRoutesConfiguration)_paragraphDispatchConfiguration);
+            _activeDispatch.Process(entity.EntityType, _paragraphDispatchConfiguration);
         }
 
         public virtual void ProcessInsertedRunDispatchConfiguration(Entity entity)
         {
-            _activeDispatch.Process(entity.EntityType, (IDispatchRoutesConfiguration)_insRunContentDispatchConfiguration);
+            _activeDispatch.Process(entity.EntityType, _insRunContentDispatchConfiguration);
         }
 
         public virtual void ProcessTextRunDispatchConfiguration(Entity entity)
         {
-            _activeDispatch.Process(entity.EntityType, (IDispatchRoutesConfiguration)_textRunDispatchConfiguration);
+            _activeDispatch.Process(entity.EntityType, _textRunDispatchConfiguration);
         }
     }
 }

@@ -72,7 +72,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             // An m:oMath nested inside an m:oMathPara is not treated as a separate equation, so
             // only the outer paragraph switches the consumer and a display equation pushes one
             // instance, not two.
-            return entity.Name == "m:oMathPara" || (entity.Name == "m:oMath" && (object)_entityScopeContext.PreviousScope("m:oMathPara") == null);
+            return entity.Name == "m:oMathPara" || (entity.Name == "m:oMath" && _entityScopeContext.PreviousScope("m:oMathPara") == null);
         }
 
         private bool IsStartComment(Entity entity)

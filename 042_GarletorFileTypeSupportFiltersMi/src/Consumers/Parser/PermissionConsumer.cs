@@ -38,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             Attribute attribute = entity.GetAttributeByName("w:id");
             string name = entity.Name;
             IPlaceholderTag placeholderTag = _garletorFrameworkService.CreatePlaceholder($"<{name} id=\"{attribute.Value}\"/>");
-            ((IAbstractBasicTagProperties)placeholderTag.Properties).DisplayText = entity.LocalName;
+            placeholderTag.Properties.DisplayText = entity.LocalName;
             // Include keeps the placeholder inside the segment, not splitting the text around the
             // permission marker.
             placeholderTag.Properties.SegmentationHint = SegmentationHint.Include;

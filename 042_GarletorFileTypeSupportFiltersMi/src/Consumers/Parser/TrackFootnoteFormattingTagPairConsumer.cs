@@ -24,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             _formattingContext.TrackContentFormattingTagPair(tagPair);
             // The "rStyle" metadata on the start tag holds the footnote reference style id, stored
             // on the paragraph for use when the document is written back.
-            string referenceStyleId = ((IMetaDataContainer)tagPair.StartTagProperties).GetMetaData("rStyle");
+            string referenceStyleId = tagPair.StartTagProperties.GetMetaData("rStyle");
             _context.AddMetaDataToParagraph("FootnoteReferenceStyleId", referenceStyleId);
         }
     }

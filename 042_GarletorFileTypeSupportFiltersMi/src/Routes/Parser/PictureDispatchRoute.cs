@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // The entity is flagged as handled before dispatching its children.
             _context.SetEntityHandled();
-            _activeDispatch.Process(entity.EntityType, _pictureDispatchConfiguration as IDispatchRoutesConfiguration);
+            _activeDispatch.Process(entity.EntityType, _pictureDispatchConfiguration);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
         {
             // The entity is flagged as handled before its children are dispatched.
             _context.SetEntityHandled();
-            _activeDispatch.Process(relationships.EntityType, _configuration as IDispatchRoutesConfiguration);
+            _activeDispatch.Process(relationships.EntityType, _configuration);
         }
     }
 }

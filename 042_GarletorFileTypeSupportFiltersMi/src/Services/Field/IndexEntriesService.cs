@@ -111,7 +111,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 		/// </summary>
 		private static string GetEntryFieldText(IParagraphUnit entryField)
 		{
-			return ((IAbstractMarkupDataContainer) entryField.Target).AllSubItems
+			return entryField.Target.AllSubItems
 				.Where(x => x.GetType() == typeof(Text) && x.Parent.GetType() != typeof(TagPair))
 				.Select(x => ((Text)x).Properties.Text)
 				.Aggregate(string.Empty, (firstString, secondString) => firstString + secondString);
@@ -141,7 +141,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 
 		private static string GetHeadingFieldText(IParagraphUnit headingField)
 		{
-			return ((IAbstractMarkupDataContainer) headingField.Target).AllSubItems
+			return headingField.Target.AllSubItems
 				.Where(x => x.GetType() == typeof(Text))
 				.Select(x => ((Text)x).Properties.Text)
 				.Aggregate((firstString, secondString) => firstString + secondString);
@@ -152,7 +152,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 		/// </summary>
 		private static string GetHeadingFieldTextFromSortOrderTag(IParagraphUnit entryField)
 		{
-			return ((IAbstractMarkupDataContainer) entryField.Target).AllSubItems
+			return entryField.Target.AllSubItems
 				.Where(IsTextOfSortOrderTag)
 				.Select(x => ((Text)x).Properties.Text)
 				.Aggregate(string.Empty, (firstString, secondString) => firstString + secondString);
@@ -160,7 +160,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 
 		public bool HasSortOrderTagsInserted(IEnumerable<IParagraphUnit> paragraphUnits)
 		{
-			return paragraphUnits.Any(paragraphUnit => ((IAbstractMarkupDataContainer) paragraphUnit.Target).AllSubItems.Where(IsTextOfSortOrderTag).Any());
+			return paragraphUnits.Any(paragraphUnit => paragraphUnit.Target.AllSubItems.Where(IsTextOfSortOrderTag).Any());
 		}
 
 		public bool IsInIndexEntryContext(IParagraphUnit paragraphUnit)

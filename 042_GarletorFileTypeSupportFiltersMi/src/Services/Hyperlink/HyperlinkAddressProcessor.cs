@@ -12,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Hyperli
     {
         public virtual IHyperlinkUri Parse(string address)
         {
-            return EmailUri.TryParse(address, out var emailUri) ? emailUri : (IHyperlinkUri)new ExternalUri(address);
+            return EmailUri.TryParse(address, out var emailUri) ? emailUri : new ExternalUri(address);
         }
 
         public virtual HyperlinkType GetHyperlinkType(string address)

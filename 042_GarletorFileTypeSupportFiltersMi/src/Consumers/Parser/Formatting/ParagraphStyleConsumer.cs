@@ -48,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             _numberingParserContext.NumIdProperty = style.NumId;
             _numberingParserContext.IndentationLevelProperty = style.IndentationLevel;
             var numbering = _numberingContentService.CreateParagraphUnit();
-            if ((object)numbering.ParagraphUnit != null)
+            if (numbering.ParagraphUnit != null)
             {
                 _numberingParserContext.ParagraphUnitsForNumberingContent.Add(numbering);
             }

@@ -64,7 +64,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
                 value = value.Substring(0, value.Length - 2);
             }
 
-            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var length) ? (long)(length * factor) : (long?)null;
+            return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var length) ? (long)(length * factor) : null;
         }
     }
 }

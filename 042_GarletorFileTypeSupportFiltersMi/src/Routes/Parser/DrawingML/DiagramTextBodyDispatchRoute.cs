@@ -37,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			_context.SetEntityHandled();
 			// The entity type is passed so the service can tell whether the element is opening or
 			// closing.
-			_activeDispatch.Process(entity.EntityType, _diagramTextBodyDispatchConfiguration as IDispatchRoutesConfiguration);
+			_activeDispatch.Process(entity.EntityType, _diagramTextBodyDispatchConfiguration);
 		}
 	}
 }

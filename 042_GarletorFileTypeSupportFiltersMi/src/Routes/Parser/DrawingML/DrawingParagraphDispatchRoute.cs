@@ -37,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			_docxParserContext.SetEntityHandled();
 			// The entity type passed to the service tells it whether the paragraph is starting or
 			// ending.
-			_activeDispatchRoutesService.Process(entity.EntityType, _drawingParagraphDispatchConfiguration as IDispatchRoutesConfiguration);
+			_activeDispatchRoutesService.Process(entity.EntityType, _drawingParagraphDispatchConfiguration);
 		}
 	}
 }

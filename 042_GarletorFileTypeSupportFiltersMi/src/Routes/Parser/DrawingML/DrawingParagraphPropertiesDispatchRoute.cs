@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			_context.SetEntityHandled();
 			// The entity type passed to the service tells it whether the properties element is
 			// starting or ending.
-			_activeDispatch.Process(entity.EntityType, _drawingParagraphPropertiesDispatchConfiguration as IDispatchRoutesConfiguration);
+			_activeDispatch.Process(entity.EntityType, _drawingParagraphPropertiesDispatchConfiguration);
 		}
 	}
 }

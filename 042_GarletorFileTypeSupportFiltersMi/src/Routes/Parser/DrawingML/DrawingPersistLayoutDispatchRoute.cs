@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			// The entity is marked handled first, so other routes do not process it.
 			_docxParserContext.SetEntityHandled();
 			// Passing the entity type lets the service tell the start of the drawing from its end.
-			_activeDispatch.Process(entity.EntityType, _drawingPersistLayoutDispatchConfiguration as IDispatchRoutesConfiguration);
+			_activeDispatch.Process(entity.EntityType, _drawingPersistLayoutDispatchConfiguration);
 		}
 	}
 }

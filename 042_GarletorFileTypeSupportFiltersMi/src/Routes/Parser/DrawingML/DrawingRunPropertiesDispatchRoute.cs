@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Dr
 			_context.SetEntityHandled();
 			// Passing the entity type lets the service tell the start of run properties from their
 			// end.
-			_activeDispatch.Process(entity.EntityType, _drawingRunPropertiesDispatchConfiguration as IDispatchRoutesConfiguration);
+			_activeDispatch.Process(entity.EntityType, _drawingRunPropertiesDispatchConfiguration);
 		}
 	}
 }

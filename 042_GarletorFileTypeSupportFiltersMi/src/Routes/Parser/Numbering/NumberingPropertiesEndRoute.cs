@@ -31,7 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Nu
             var metadata = _numberingContent.CreateParagraphUnit();
             // The cast to object compares the reference with null, going around any overloaded
             // equality on the paragraph unit type.
-            if ((object)metadata.ParagraphUnit != null)
+            if (metadata.ParagraphUnit != null)
             {
                 _context.ParagraphUnitsForNumberingContent.Add(metadata);
             }

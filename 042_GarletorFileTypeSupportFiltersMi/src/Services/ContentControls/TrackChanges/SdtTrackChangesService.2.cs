@@ -73,7 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
                 // Every tag pair gets the same collected list under "RevisionMarkers", overwriting
                 // any earlier value on that key.
                 if (item is ITagPair)
-                    ((IMetaDataContainer)(item as IAbstractTag).TagProperties).SetMetaData(
+                    (item as IAbstractTag).TagProperties.SetMetaData(
                         "RevisionMarkers",
                         _contentControlContext.GetCollectedRevisionTags()
                     );
