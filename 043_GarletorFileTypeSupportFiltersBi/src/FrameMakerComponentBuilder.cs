@@ -143,7 +143,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 			previewSet.Description = new LocalizableString(StringResources.ExternalPreviewDescription);
 
 			// source is always external app
-			var sourcePreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+			var sourcePreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
 			// CreatePreviewType can yield a type that is not IApplicationPreviewType. In that case
 			// the side is left unset rather than throwing.
 			if(sourcePreviewType != null)
@@ -153,7 +153,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 				previewSet.Source = sourcePreviewType;
 			}
 
-			var targetPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+			var targetPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
 			if(targetPreviewType != null)
 			{
 				targetPreviewType.TargetGeneratorId = new GeneratorId("ExternalPreview");

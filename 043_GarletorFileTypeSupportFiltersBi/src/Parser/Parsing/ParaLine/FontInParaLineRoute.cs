@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.P
         {
             // The cast assumes the Font model implements IParaLineContent. It throws
             // InvalidCastException otherwise.
-            _paraLineCreationContext.ParaLineInProgress.Contents.Add((IParaLineContent)font);
+            _paraLineCreationContext.ParaLineInProgress.Contents.Add(font);
         }
     }
 }

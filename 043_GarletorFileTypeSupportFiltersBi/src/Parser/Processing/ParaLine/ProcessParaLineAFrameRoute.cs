@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             // The placeholder goes in even when no frame with this id is known. Only the postponed
             // processing depends on the lookup.
-            _processingContext.CurrentMarkupContainer.Add((IAbstractMarkupData)tag);
+            _processingContext.CurrentMarkupContainer.Add(tag);
 
             RegisterRelatedAFrame(message.Id);
         }

@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         {
             // The tag content is parsed as XML. Single() throws unless the root has exactly one
             // attribute, so a tag with zero or several attributes fails the export here.
-            var surroundingTag = XDocument.Parse(((IAbstractBasicTagProperties) message.Placeholder.Properties).TagContent);
+            var surroundingTag = XDocument.Parse(message.Placeholder.Properties.TagContent);
             string attributeValue = surroundingTag.Root?.Attributes().Single().Value;
 
             _entityWriter.WriteLeafTagFollowedByNewLine("AFrame", attributeValue);

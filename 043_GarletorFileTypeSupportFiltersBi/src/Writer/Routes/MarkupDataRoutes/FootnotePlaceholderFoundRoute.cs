@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         {
             // Single() throws unless the root tag has exactly one attribute. Malformed XML in the
             // tag content throws while it is parsed.
-            var surroundingTag = XDocument.Parse(((IAbstractBasicTagProperties)message.Placeholder.Properties).TagContent);
+            var surroundingTag = XDocument.Parse(message.Placeholder.Properties.TagContent);
             string attributeValue = surroundingTag.Root?.Attributes().Single().Value;
 
             _entityWriter.WriteLeafTagFollowedByNewLine("FNote", attributeValue);

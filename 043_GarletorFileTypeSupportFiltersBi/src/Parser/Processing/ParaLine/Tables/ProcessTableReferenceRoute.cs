@@ -43,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             var tblTagString = string.Format(CultureInfo.InvariantCulture, "<tbl id=\"{0}\"/>", message.Id);
             var tag = _garletorFrameworkService.CreatePlaceholder(tblTagString);
             tag.Properties.DisplayText = "tbl";
-            _parserContext.CurrentMarkupContainer.Add((IAbstractMarkupData) tag);
+            _parserContext.CurrentMarkupContainer.Add(tag);
         }
     }
 }
