@@ -19,7 +19,7 @@ namespace Garletor.ProjectAutomation.AutomaticTasks
                 LocalProjectFolder = project.LocalDataFolder,
                 SourceLanguage = project.SourceLanguage,
                 TargetLanguages = project.LanguageDirections.Select(direction => direction.TargetLanguage).ToArray(),
-                DueDate = project.DueDate == DateTime.MaxValue ? (DateTime?)null : project.DueDate
+                DueDate = project.DueDate == DateTime.MaxValue ? null : project.DueDate
             };
         }
     }
