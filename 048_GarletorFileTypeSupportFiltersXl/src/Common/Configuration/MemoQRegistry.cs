@@ -105,20 +105,20 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Common.Configuration
 			// Explicit casts turn a registered type that lacks the interface into an
 			// InvalidCastException when this consumer is resolved; the fallback writer is passed
 			// separately from the routed list.
-			container.Register(c => new RoutedXmlNodeConsumer((IConsume<XmlNodeParsed>)c.Resolve<FallbackXmlNodeWriter>(), 
+			container.Register(c => new RoutedXmlNodeConsumer(c.Resolve<FallbackXmlNodeWriter>(), 
 				new List<ICanConsume<XmlNodeParsed>>
 				{
-					(ICanConsume<XmlNodeParsed>) c.Resolve<TranslationUnitConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<CommitInfoConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<SourceSegSourceAndTargetEmptyElementConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<GenerateMissingTargetElementOnSourceEnd>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<IgnoreSegSourceElement>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<IgnoreNoteElementInTransUnit>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<TargetElementConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<FileElementConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<GenerateMissingCommitInfosConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<IgnoreEmptyCommitInfosConsumer>(),
-					(ICanConsume<XmlNodeParsed>) c.Resolve<WriteNotesBeforeTransUnitEndElement>()
+					c.Resolve<TranslationUnitConsumer>(),
+					c.Resolve<CommitInfoConsumer>(),
+					c.Resolve<SourceSegSourceAndTargetEmptyElementConsumer>(),
+					c.Resolve<GenerateMissingTargetElementOnSourceEnd>(),
+					c.Resolve<IgnoreSegSourceElement>(),
+					c.Resolve<IgnoreNoteElementInTransUnit>(),
+					c.Resolve<TargetElementConsumer>(),
+					c.Resolve<FileElementConsumer>(),
+					c.Resolve<GenerateMissingCommitInfosConsumer>(),
+					c.Resolve<IgnoreEmptyCommitInfosConsumer>(),
+					c.Resolve<WriteNotesBeforeTransUnitEndElement>()
 				}));
 			
 		}
