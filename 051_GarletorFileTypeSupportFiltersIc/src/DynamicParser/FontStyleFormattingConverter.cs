@@ -48,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 		#region Method
 			public void FormattingToString(IFormattingGroup formatting, StringBuilder stringTag, StylesManager styleManager)
 			{
-				if (((IDictionary<string, IFormattingItem>)formatting).ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Bold.Name))
+				if (formatting.ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Bold.Name))
 				{
 					// The comparison is exact and case-sensitive, so any value other than "True"
 					// writes false.
@@ -62,7 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 					}
 				}
 
-				if (((IDictionary<string, IFormattingItem>)formatting).ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Italic.Name))
+				if (formatting.ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Italic.Name))
 				{
 					if (formatting[Garletor.FileTypeSupport.Framework.Formatting.Italic.Name].StringValue == "True")	
 					{
@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 							
 				// A font style kept as an "attribFontStyle" item is written back verbatim as the
 				// fontstyle attribute.
-				if (((IDictionary<string, IFormattingItem>)formatting).ContainsKey("attribFontStyle"))	
+				if (formatting.ContainsKey("attribFontStyle"))	
 				{
 					stringTag.AppendFormat(CultureInfo.InvariantCulture, " fontstyle=\"{0}\"", formatting["attribFontStyle"].StringValue);
 				}

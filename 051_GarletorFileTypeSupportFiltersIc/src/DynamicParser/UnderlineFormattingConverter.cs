@@ -44,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.DynamicParser
 		#region Method
 			public void FormattingToString(IFormattingGroup formatting, StringBuilder stringTag, StylesManager styleManager)
 			{
-				if (((IDictionary<string, IFormattingItem>)formatting).ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Underline.Name)) 
+				if (formatting.ContainsKey(Garletor.FileTypeSupport.Framework.Formatting.Underline.Name)) 
 				{
 					if (formatting[Garletor.FileTypeSupport.Framework.Formatting.Underline.Name].StringValue == "True")	
 					{

@@ -92,7 +92,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Datacontainers.ContentInfo
                 SetBaseContextInfo(storer.PropertiesFactory, contextProperties);
             }
 
-            ((IMetaDataContainer)contextProperties.Contexts[0]).SetMetaData("nodeName", NodeName);
+            contextProperties.Contexts[0].SetMetaData("nodeName", NodeName);
             storer.WriteContext(contextProperties);                        
             // The context is written even when there is no value, so an empty field still appears
             // with its context.
