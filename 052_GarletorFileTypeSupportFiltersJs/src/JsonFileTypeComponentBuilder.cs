@@ -81,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.Json
 
         private static IApplicationPreviewType CreateApplicationPreview(IPreviewSetsFactory previewSetsFactory)
         {
-            var applicationPreview = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            var applicationPreview = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreview != null)
             {
                 applicationPreview.TargetGeneratorId = new GeneratorId("ExternalPreview");

@@ -97,7 +97,7 @@ namespace Garletor.FileTypeSupport.Filters.Json
             if (!EncodingHelper.IsUTFEncoding(encoding))
             {
                 MessageReporter?.ReportMessage(this, StringResources.FileTypeName, ErrorLevel.Warning,
-                    string.Format(StringResources.UnsupportedTargetEncoding, encoding.WebName), (string)null);
+                    string.Format(StringResources.UnsupportedTargetEncoding, encoding.WebName), null);
             }
 
             var encodingHelper = _scope.Resolve<EncodingHelper>();

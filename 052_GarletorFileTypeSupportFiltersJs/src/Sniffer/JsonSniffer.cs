@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Json.Sniffer
             sniffInfo.IsSupported = !validationResult.HasErrors;
             if (validationResult.HasErrors)
             {
-                messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, validationResult.ErrorMessage, (string)null);
+                messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, validationResult.ErrorMessage, null);
             }
 
             return sniffInfo;
