@@ -49,23 +49,23 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 		#region IDialog Members
 		public DialogResult ShowDialog(IWin32Window owner)
 		{
-            return ((Form)_dialog).ShowDialog(owner);
+            return _dialog.ShowDialog(owner);
 		}
 
 		public bool IsVisible
 		{
-			get { return ((Control)_dialog).Visible; }
+			get { return _dialog.Visible; }
 		}
 
         public System.Drawing.Size Size
         {
             get
             {
-                return ((Form)_dialog).Size;
+                return _dialog.Size;
             }
             set
             {
-                ((Form)_dialog).Size = value;
+                _dialog.Size = value;
             }
         }
 
@@ -73,11 +73,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
         {
             get
             {
-                return ((Control)_dialog).MinimumSize;
+                return _dialog.MinimumSize;
             }
             set
             {
-                ((Control)_dialog).MinimumSize = value;
+                _dialog.MinimumSize = value;
             }
         }
 
@@ -85,11 +85,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
         {
             get
             {
-                return ((Form)_dialog).FormBorderStyle;
+                return _dialog.FormBorderStyle;
             }
             set
             {
-                ((Form)_dialog).FormBorderStyle = value;
+                _dialog.FormBorderStyle = value;
             }
         }
 

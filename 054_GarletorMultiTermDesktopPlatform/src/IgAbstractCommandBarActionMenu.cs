@@ -112,7 +112,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
                 IgUtil.SetHoverBackgroundColor(_menu, null, Parent.Id);
 
-                ((ISuspendUpdate)Window.CommandBars).ResumingUpdates += CommandBars_ResumingUpdates;
+                Window.CommandBars.ResumingUpdates += CommandBars_ResumingUpdates;
             }
 
             Update(ActionProperties.All);

@@ -284,7 +284,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				{
 					// Without a structural update, only visible tabs are refreshed, and not
 					// rebuilt.
-					foreach (IRibbonTab ribbonTab in Enumerable.OfType<IRibbonTab>(actualItems).Where(ribbonTab => ((ICommandBarItem)ribbonTab).Visible))
+					foreach (IRibbonTab ribbonTab in Enumerable.OfType<IRibbonTab>(actualItems).Where(ribbonTab => ribbonTab.Visible))
 					{
 						ribbonTab.UpdateCommandBar(force);
 					}
@@ -377,11 +377,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 							item.SetVisibility(true);
 						}
 					}
-					((IRibbonCustomizationItem)item).IsCustomItem = tabLocation.IsCustomItem;
+					item.IsCustomItem = tabLocation.IsCustomItem;
 				}
 				else
 				{
-					((IRibbonCustomizationItem)item).IsCustomItem = false;
+					item.IsCustomItem = false;
 				}
 			}
 
