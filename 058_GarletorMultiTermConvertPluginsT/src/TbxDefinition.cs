@@ -111,7 +111,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
 				index.Save(indexProperties);
 				// A null key adds the index without a name; on load, each index is read back by
 				// the names the set enumerates.
-				indexSet.SetProperty((string)null, indexProperties);
+				indexSet.SetProperty(null, indexProperties);
 			}
 			dataHelper.SetProperty("indexes", indexSet);
 		}
@@ -215,7 +215,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
 				DataHelper fieldProperties = new DataHelper();
 				field.Save(fieldProperties);
 				SaveFields(fieldProperties, field.Fields);
-				fieldSet.SetProperty((string)null, fieldProperties);
+				fieldSet.SetProperty(null, fieldProperties);
 			}
 			dataHelper.SetProperty("fields", fieldSet);
 		}
@@ -241,7 +241,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Tbx
 			{
 				DataHelper fieldProperties = new DataHelper();
 				field.Save(fieldProperties);
-				fieldSet.SetProperty((string)null, fieldProperties);
+				fieldSet.SetProperty(null, fieldProperties);
 			}
 			dataHelper.SetProperty("historyFields", fieldSet);
 		}
