@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.Parser
             _settings = new SettingsContext(_fileTypeId);
             foreach (var settings in new FileTypeSettingsBase[]
             {
-                _settings.HtmlParserSettings, _settings.EmbeddedContentSettings, (FileTypeSettingsBase)_settings.HtmlEntitySettings,
+                _settings.HtmlParserSettings, _settings.EmbeddedContentSettings, _settings.HtmlEntitySettings,
                 _settings.HtmlWhitespaceSettings
             })
             {

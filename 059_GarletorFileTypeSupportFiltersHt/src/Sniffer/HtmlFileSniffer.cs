@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.Sniffer
             sniffInfo.IsSupported = HtmlMarkup.IsMatch(head);
             if (!sniffInfo.IsSupported)
             {
-                messageReporter?.ReportMessage(this, nativeFilePath, ErrorLevel.Error, "The file is not an HTML document.", (string)null);
+                messageReporter?.ReportMessage(this, nativeFilePath, ErrorLevel.Error, "The file is not an HTML document.", null);
             }
             return sniffInfo;
         }

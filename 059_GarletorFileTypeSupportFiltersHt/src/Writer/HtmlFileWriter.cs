@@ -68,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.Writer
             _settings = new SettingsContext(_fileTypeId);
             foreach (var settings in new FileTypeSettingsBase[]
             {
-                _settings.HtmlParserSettings, _settings.EmbeddedContentSettings, (FileTypeSettingsBase)_settings.HtmlEntitySettings,
+                _settings.HtmlParserSettings, _settings.EmbeddedContentSettings, _settings.HtmlEntitySettings,
                 _settings.WriterSettings
             })
             {
