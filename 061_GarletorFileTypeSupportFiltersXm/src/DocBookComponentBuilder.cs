@@ -94,7 +94,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.DocBook
 
             // Standard quick tags are set on the tags fetched with null file properties, so they
             // apply to every file of this type rather than to one file.
-            result.GetQuickTags((IFileProperties)null).SetStandardQuickTags(DocBookQuickTagBuilder.BuildStandardQuickTags());
+            result.GetQuickTags(null).SetStandardQuickTags(DocBookQuickTagBuilder.BuildStandardQuickTags());
 
             return result;
         }
