@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Processors
                     // Only placeholders whose content is exactly "<br/>" are converted. Any other
                     // placeholder falls to the default branch and is copied as is.
                     case IPlaceholderTag pt when pt.TagProperties.TagContent == "<br/>":
-                        result.Add((IAbstractMarkupData)_garletorFrameworkService.CreateText("\n"));
+                        result.Add(_garletorFrameworkService.CreateText("\n"));
                         break;
                     case ITagPair tp:
                     {

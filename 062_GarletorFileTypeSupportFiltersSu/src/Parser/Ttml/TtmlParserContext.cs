@@ -84,7 +84,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml
             {
                 // Rebuilds the span start tag with only its region and style attributes; other
                 // attributes travel as metadata on the tag pair.
-                spanTagPair.StartTagProperties.TagContent = string.Format(CultureInfo.InvariantCulture, "<span{0}>", (object)attributesForTagPair);
+                spanTagPair.StartTagProperties.TagContent = string.Format(CultureInfo.InvariantCulture, "<span{0}>", attributesForTagPair);
             }
             SetCurrentAttributesModel(inlineAttributesByAttributes, spanTagPair != null);
         }
