@@ -21,7 +21,7 @@ namespace Garletor.FileTypeSupport.Native.RegEx
             if (!File.Exists(nativeFilePath))
             {
                 messageReporter?.ReportMessage(this, RegExFilterComponentBuilder.FileTypeDefinitionId, ErrorLevel.Error,
-                    string.Format(RegExFilterComponentBuilder.GetString("FileNotFound"), nativeFilePath), (string)null);
+                    string.Format(RegExFilterComponentBuilder.GetString("FileNotFound"), nativeFilePath), null);
                 return sniffInfo;
             }
             sniffInfo.DetectedEncoding = FileEncoding.Detect(nativeFilePath, suggestedCodepage?.Encoding, out _);
@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Native.RegEx
             if (text.IndexOf('\0') >= 0)
             {
                 messageReporter?.ReportMessage(this, RegExFilterComponentBuilder.FileTypeDefinitionId, ErrorLevel.Warning,
-                    string.Format(RegExFilterComponentBuilder.GetString("NotTextFile"), nativeFilePath), (string)null);
+                    string.Format(RegExFilterComponentBuilder.GetString("NotTextFile"), nativeFilePath), null);
             }
             return sniffInfo;
         }
