@@ -160,7 +160,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
         {
             // The factory may return something that is not a control preview type, in which case
             // this method returns null.
-            var controlPreview = previewSetsFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var controlPreview = previewSetsFactory.CreatePreviewType<IControlPreviewType>();
             if (controlPreview != null)
             {
                 // Points at the internal preview generator, which is why the annotator in
@@ -179,7 +179,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
             previewSet.Id = new PreviewSetId("ExternalPreview");
             previewSet.Name = new LocalizableString(StringResources.ExternalPreviewName);
             previewSet.Description = new LocalizableString(StringResources.ExternalPreviewDescription);
-            var applicationPreview = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            var applicationPreview = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreview != null)
             {
                 applicationPreview.TargetGeneratorId = new GeneratorId("ExternalPreview");
@@ -188,7 +188,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
             }
             // A second preview object is made for the target side, so source and target do not
             // share one instance.
-            var applicationPreview1 = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            var applicationPreview1 = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreview1 != null)
             {
                 applicationPreview1.TargetGeneratorId = new GeneratorId("ExternalPreview");

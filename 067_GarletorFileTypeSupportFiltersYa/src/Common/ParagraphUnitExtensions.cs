@@ -12,12 +12,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Common
         /// </summary>
         public static void SetLocationMetadata(this IParagraphUnit paragraphUnit, Location start, Location end)
         {
-            ((IMetaDataContainer)paragraphUnit.DefaultContext()).SetMetaData(Constants.LocationMetadataKey, $"{start.Line},{start.Column},{end.Line},{end.Column}");
+            paragraphUnit.DefaultContext().SetMetaData(Constants.LocationMetadataKey, $"{start.Line},{start.Column},{end.Line},{end.Column}");
         }
         
         public static void GetLocationFromMetadata(this IParagraphUnit paragraphUnit, out Location start, out Location end)
         {
-            string metadata = ((IMetaDataContainer)paragraphUnit.DefaultContext()).GetMetaData(Constants.LocationMetadataKey);
+            string metadata = paragraphUnit.DefaultContext().GetMetaData(Constants.LocationMetadataKey);
             // Throws if the key has no value stored, and throws on fewer than four parts or on
             // non-numeric parts.
             string[] parts = metadata.Split(new[] { ',' });
@@ -31,12 +31,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Common
         /// </summary>
         public static void SetNodeTypeMetadata(this IParagraphUnit paragraphUnit, NodeType nodeType)
         {
-            ((IMetaDataContainer)paragraphUnit.DefaultContext()).SetMetaData(Constants.NodeTypeMetadataKey, nodeType.ToString("G"));
+            paragraphUnit.DefaultContext().SetMetaData(Constants.NodeTypeMetadataKey, nodeType.ToString("G"));
         }
 
         public static NodeType GetNodeTypeFromMetadata(this IParagraphUnit paragraphUnit)
         {
-            string typeString = ((IMetaDataContainer)paragraphUnit.DefaultContext()).GetMetaData(Constants.NodeTypeMetadataKey);
+            string typeString = paragraphUnit.DefaultContext().GetMetaData(Constants.NodeTypeMetadataKey);
             // Throws if the stored name matches no NodeType member.
             return (NodeType)Enum.Parse(typeof(NodeType), typeString);
         }

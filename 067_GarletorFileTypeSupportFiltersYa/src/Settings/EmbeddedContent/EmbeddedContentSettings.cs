@@ -120,7 +120,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Settings.EmbeddedContent
                    otherTyped.FileTypeIdForLiteralAndFoldedScalars == FileTypeIdForLiteralAndFoldedScalars &&
                    otherTyped.EmbeddedProcessorRules.Count == EmbeddedProcessorRules.Count &&
                    otherTyped.EmbeddedProcessorRules.Zip(EmbeddedProcessorRules,
-                       (x, y) => x.Equals((ISettingsClass) y)).All(e => e);
+                       (x, y) => x.Equals(y)).All(e => e);
         }
 
         protected override bool HasEmbeddedContentProcessorIds => true;

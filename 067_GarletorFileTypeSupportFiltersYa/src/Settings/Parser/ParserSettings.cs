@@ -99,7 +99,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Settings.Parser
             return otherTyped != null &&
                    otherTyped.ExtractionMode == ExtractionMode &&
                    otherTyped.Rules.Count == Rules.Count &&
-                   otherTyped.Rules.Zip(Rules, (x, y) => x.Equals((ISettingsClass) y)).All(e => e) &&
+                   otherTyped.Rules.Zip(Rules, (x, y) => x.Equals(y)).All(e => e) &&
                    otherTyped.ExtractBooleanValues == ExtractBooleanValues &&
                    otherTyped.ExtractNumericValues == ExtractNumericValues &&
                    otherTyped.ExtractNullValues == ExtractNullValues;
