@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.XmlNodes
 			get
 			{
 				var standalone = Attributes.FirstOrDefault(attribute => attribute.LocalName == "standalone");
-				return standalone == null ? (bool?)null : standalone.Value == "yes";
+				return standalone == null ? null : standalone.Value == "yes";
 			}
 		}
 	}

@@ -16,7 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting
         /// </summary>
         public static bool IsOriginalOrNotInterrupted(ITagPair tagPair)
         {
-            var meta = ((IMetaDataContainer) tagPair.TagProperties).GetMetaData(InterruptedCloneMetaKey);
+            var meta = tagPair.TagProperties.GetMetaData(InterruptedCloneMetaKey);
             return meta != InterruptedInBetweenMetaValue && meta != InterruptedEndMetaValue; 
         }
 
@@ -26,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting
         /// </summary>
         public static bool IsEndCloneOrNotInterrupted(ITagPair tagPair)
         {
-            var meta = ((IMetaDataContainer)tagPair.TagProperties).GetMetaData(InterruptedCloneMetaKey);
+            var meta = tagPair.TagProperties.GetMetaData(InterruptedCloneMetaKey);
             return meta != InterruptedInBetweenMetaValue && meta != InterruptedStartMetaValue;
         }
     }

@@ -38,9 +38,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting
 			foreach (var element in GetOpenInlineElements())
 			{
 				if (element is ITagPair tagPair && AdvancedNestingConstants.IsOriginalOrNotInterrupted(tagPair)
-					&& string.IsNullOrEmpty(((IMetaDataContainer)tagPair.TagProperties).GetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey)))
+					&& string.IsNullOrEmpty(tagPair.TagProperties.GetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey)))
 				{
-					((IMetaDataContainer)tagPair.TagProperties).SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedStartMetaValue);
+					tagPair.TagProperties.SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedStartMetaValue);
 				}
 				_records.Add(new InterruptionRecord { InterruptedElement = element, InterruptedBy = interruptingNodeId });
 			}
@@ -61,7 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting
 					var copy = _garletorFrameworkService.CreateTagPair(original.StartTagProperties.TagContent, original.EndTagProperties.TagContent);
 					copy.StartTagProperties = (IStartTagProperties)original.StartTagProperties.Clone();
 					copy.EndTagProperties = (IEndTagProperties)original.EndTagProperties.Clone();
-					((IMetaDataContainer)copy.TagProperties).SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedInBetweenMetaValue);
+					copy.TagProperties.SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedInBetweenMetaValue);
 					_xmlParserContext.AddAndSetAsCurrentContainer(copy);
 				}
 				else if (record.IsLockedContent())
@@ -85,9 +85,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.AdvancedNesting
 		public void CheckInterruptionEnding()
 		{
 			if (_xmlParserContext.GetCurrentContainer() is ITagPair tagPair
-				&& ((IMetaDataContainer)tagPair.TagProperties).GetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey) == AdvancedNestingConstants.InterruptedInBetweenMetaValue)
+				&& tagPair.TagProperties.GetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey) == AdvancedNestingConstants.InterruptedInBetweenMetaValue)
 			{
-				((IMetaDataContainer)tagPair.TagProperties).SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedEndMetaValue);
+				tagPair.TagProperties.SetMetaData(AdvancedNestingConstants.InterruptedCloneMetaKey, AdvancedNestingConstants.InterruptedEndMetaValue);
 			}
 		}
 

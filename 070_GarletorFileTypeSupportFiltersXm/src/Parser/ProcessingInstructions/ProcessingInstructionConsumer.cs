@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser.ProcessingInstruction
             // The hint keeps the placeholder inside the segment instead of letting it break
             // segmentation.
             currentPlaceholderTag.Properties.SegmentationHint = Framework.NativeApi.SegmentationHint.Include;
-            ((Framework.NativeApi.IMetaDataContainer)currentPlaceholderTag.Properties).SetMetaData("TagType", TagType.ProcessingInstruction.ToString());
+            currentPlaceholderTag.Properties.SetMetaData("TagType", TagType.ProcessingInstruction.ToString());
 
             _xmlParserContext.AddToCurrentContainer(currentPlaceholderTag);
             // The structure is tagged with this node's id after the placeholder has been added to
