@@ -477,7 +477,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif
                 // concepts left gives (100-40)*100/100 = 60. It is capped at 99 so the last step
                 // is not reported before the last concept is written. _Count is never zero here,
                 // because an empty concept table returns earlier.
-                int progress = (int)((((double)(_Count - _Concept2Entries.Count)) * 100) / ((double)_Count));
+                int progress = (int)((((double)(_Count - _Concept2Entries.Count)) * 100) / _Count);
                 ActionProgress(progress < 100 ? progress : 99);
 
                 document = _ConceptBuilder.Content;
