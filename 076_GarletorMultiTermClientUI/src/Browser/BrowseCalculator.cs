@@ -102,7 +102,7 @@ namespace Garletor.MultiTerm.Client.UI.Browser
         public void ShowTerm(string hit, bool fullRefresh)
         {
             FilteredHitTerm term = new FilteredHitTerm(hit);
-            ShowTerm((IFilteredHitTerm)term, fullRefresh);
+            ShowTerm(term, fullRefresh);
         }
 
         /// <summary>
