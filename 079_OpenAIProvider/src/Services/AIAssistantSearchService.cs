@@ -51,9 +51,9 @@ namespace OpenAI.Provider.Services
             ModelPrompt currentPrompt = _configurationManager.GetPrompt(searchParams.Prompt.Id);
             ModelConnection currentConnection = _configurationManager.GetConnection(searchParams.Connection.Id);
             SegmentExtractionResult sourceExtracted = _segmentExtractor
-                .Extract(segmentPair.SourceContent as MarkupDataContainer, _configurationManager.AIProviderSettings.IncludeTags);
+                .Extract(segmentPair.SourceContent, _configurationManager.AIProviderSettings.IncludeTags);
             SegmentExtractionResult targetExtracted = _segmentExtractor
-                .Extract(segmentPair.TargetContent as MarkupDataContainer, _configurationManager.AIProviderSettings.IncludeTags);
+                .Extract(segmentPair.TargetContent, _configurationManager.AIProviderSettings.IncludeTags);
             File file = new() { Skeleton = searchParams.SegmentPair.Skeleton };
             // Every early return hands back this document. Its file has no paragraph units,
             // meaning no suggestion.
