@@ -73,7 +73,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
                     name,
                     GetCultureCode(dr.GetString(1), id, name),
                     GetCultureCode(dr.GetString(2), id, name),
-                    dr.IsDBNull(5) ? (DateTime?) null : DateTime.SpecifyKind(dr.GetDateTime(5), DateTimeKind.Utc),
+                    dr.IsDBNull(5) ? null : DateTime.SpecifyKind(dr.GetDateTime(5), DateTimeKind.Utc),
                     dr.IsDBNull(6) ? -1 : dr.GetInt32(6),
                     dr.GetInt32(7),
                     ParseAlignableCorpusId(dr.GetString(4), id, name)
