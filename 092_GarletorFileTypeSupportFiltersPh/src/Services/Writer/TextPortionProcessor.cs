@@ -228,49 +228,49 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Writer
         {
             textPortionStyle.AutoLeading = startTagProperties.MetaDataContainsKey("AutoLeading")
                 ? bool.Parse(startTagProperties.GetMetaData("AutoLeading"))
-                : (bool?)null;
+                : null;
             textPortionStyle.BaselineShift = startTagProperties.MetaDataContainsKey("BaselineShift")
                 ? double.Parse(startTagProperties.GetMetaData("BaselineShift"), CultureInfo.InvariantCulture)
-                : (double?)null;
+                : null;
             textPortionStyle.FauxBold = startTagProperties.MetaDataContainsKey("FauxBold")
                 ? bool.Parse(startTagProperties.GetMetaData("FauxBold"))
-                : (bool?)null;
+                : null;
             textPortionStyle.FauxItalic = startTagProperties.MetaDataContainsKey("FauxItalic")
                 ? bool.Parse(startTagProperties.GetMetaData("FauxItalic"))
-                : (bool?)null;
+                : null;
             textPortionStyle.FontBaseline = startTagProperties.MetaDataContainsKey("FontBaseline")
                 ? EnumUtils.ParseEnum<FontBaseline>(startTagProperties.GetMetaData("FontBaseline"))
-                : (FontBaseline?)null;
+                : null;
             textPortionStyle.FontCaps = startTagProperties.MetaDataContainsKey("FontCaps")
                 ? EnumUtils.ParseEnum<FontCaps>(startTagProperties.GetMetaData("FontCaps"))
-                : (FontCaps?)null;
+                : null;
             textPortionStyle.FontIndex = startTagProperties.MetaDataContainsKey("FontIndex")
                 ? int.Parse(startTagProperties.GetMetaData("FontIndex"),
                     CultureInfo.InvariantCulture)
-                : (int?)null;
+                : null;
             // The key is spelled "Fontsize" here and "StrikeThrough" below; the lookup uses
             // exactly these spellings.
             textPortionStyle.FontSize = startTagProperties.MetaDataContainsKey("Fontsize")
                 ? double.Parse(startTagProperties.GetMetaData("Fontsize"),
                     CultureInfo.InvariantCulture)
-                : (double?)null;
+                : null;
             textPortionStyle.HindiNumbers = startTagProperties.MetaDataContainsKey("HindiNumbers")
                 ? bool.Parse(startTagProperties.GetMetaData("HindiNumbers"))
-                : (bool?)null;
+                : null;
             textPortionStyle.Strikethrough = startTagProperties.MetaDataContainsKey("StrikeThrough")
                 ? bool.Parse(startTagProperties.GetMetaData("StrikeThrough"))
-                : (bool?)null;
+                : null;
             textPortionStyle.Underline = startTagProperties.MetaDataContainsKey("Underline")
                 ? bool.Parse(startTagProperties.GetMetaData("Underline"))
-                : (bool?)null;
+                : null;
             textPortionStyle.Leading = startTagProperties.MetaDataContainsKey("Leading")
                 ? double.Parse(startTagProperties.GetMetaData("Leading"),
                     CultureInfo.InvariantCulture)
-                : (double?)null;
+                : null;
             textPortionStyle.Kerning = startTagProperties.MetaDataContainsKey("Kerning")
                 ? int.Parse(startTagProperties.GetMetaData("Kerning"),
                     CultureInfo.InvariantCulture)
-                : (int?)null;
+                : null;
         }
 
         #region Visit tags
