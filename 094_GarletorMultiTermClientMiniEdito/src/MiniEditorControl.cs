@@ -50,7 +50,7 @@ namespace Garletor.MultiTerm.Client.MiniEditor
         /// editor just shows the termbase.
         /// </summary>
         public MiniEditorControl(TermbaseStatus status, string source, string target)
-            : this(status, (ITermHit)null)
+            : this(status, null)
         {
             if (!string.IsNullOrEmpty(source) || !string.IsNullOrEmpty(target))
             {
