@@ -202,7 +202,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Common.Configuration
                 new AutoClonedTagWriterStrategySelector(
                     c.Resolve<WriterProcessingContext>(),
                      c.Resolve<Settings.GeneralSettings>(),
-                     (AutoClonedTagWriterStrategy)c.Resolve<AutoClonedMXliffTagWriterStrategy>(),
+                     c.Resolve<AutoClonedMXliffTagWriterStrategy>(),
                      c.Resolve<AutoClonedCDataTagWriterStrategy>(),
                      c.Resolve<AutoClonedGenericGroupTagWriterStrategy>()
                      ));
