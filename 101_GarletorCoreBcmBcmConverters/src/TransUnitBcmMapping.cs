@@ -181,7 +181,7 @@ internal static class TransUnitBcmMapping
                 && open.Peek().TagNumber == tag.Anchor.ToString(CultureInfo.InvariantCulture))
             {
                 open.Pop();
-                current = open.Count > 0 ? (MarkupDataContainer)open.Peek() : result;
+                current = open.Count > 0 ? open.Peek() : result;
             }
             else
             {
@@ -370,7 +370,7 @@ internal static class TransUnitBcmMapping
     private static int? Anchor(MarkupData item)
     {
         string number = (item as TagPair)?.TagNumber ?? (item as PlaceholderTag)?.TagNumber;
-        return int.TryParse(number, NumberStyles.Integer, CultureInfo.InvariantCulture, out int anchor) ? anchor : (int?)null;
+        return int.TryParse(number, NumberStyles.Integer, CultureInfo.InvariantCulture, out int anchor) ? anchor : null;
     }
 
     private static void SetAlignmentAnchor(MarkupData item, Tag tag)
@@ -402,6 +402,6 @@ internal static class TransUnitBcmMapping
     private static DateTime? ReadDate(MetadataContainer metadata, string key)
     {
         string value = metadata.GetMetadata(key);
-        return value == null ? (DateTime?)null : DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
+        return value == null ? null : DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
     }
 }

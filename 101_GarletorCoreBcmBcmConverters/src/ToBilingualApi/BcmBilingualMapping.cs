@@ -386,7 +386,7 @@ internal static class BcmBilingualMapping
 
     private static System.DateTime? ParseDate(string value)
     {
-        return System.DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out System.DateTime date) ? date : (System.DateTime?)null;
+        return System.DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out System.DateTime date) ? date : null;
     }
 
     #endregion
