@@ -122,7 +122,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Parser
 
             if (settingsBundle != null && settingsBundle.ContainsSettingsGroup(configurationId))
             {
-                ((FileTypeSettingsBase) _parserContext.Settings).PopulateFromSettingsBundle(settingsBundle,
+                _parserContext.Settings.PopulateFromSettingsBundle(settingsBundle,
                     configurationId);
             }
         }

@@ -158,7 +158,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Processors
 			// - 4".
 			var message = string.Format(CultureInfo.InvariantCulture, tagMessage, tag.TagType, tagIdRange);
 
-			MessageReporter.ReportMessage(this, StringResources.MessageOrigin, ErrorLevel.Warning, message, (TextLocation)null, (TextLocation)null);
+			MessageReporter.ReportMessage(this, StringResources.MessageOrigin, ErrorLevel.Warning, message, null, null);
 		}
 
 		private static string GetTagIdRange(AbstractTagExtended tag)

@@ -52,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Writer
 		{
 			// Groups keep document order, so the first element is the earliest pair with this id;
 			// First throws if the id is absent from the paragraph.
-			var firstTagPair = ((IParagraph)tagPair.ParentParagraph as IAbstractMarkupDataContainer).AllSubItems
+			var firstTagPair = tagPair.ParentParagraph.AllSubItems
 				.OfType<ITagPair>()
 				.GroupBy(t => t.TagProperties.TagId)
 				.Where(t => t.Key == tagPair.TagProperties.TagId)
@@ -66,7 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Writer
 		{
 			// Minus one because the pair being processed is the one that opens the group; a lone
 			// pair registers zero.
-			var count = (currentContainer as IAbstractMarkupDataContainer).AllSubItems
+			var count = currentContainer.AllSubItems
 				.OfType<ITagPair>()
 				.Count(pair => pair.TagProperties.TagId == tagId) - 1;
 
