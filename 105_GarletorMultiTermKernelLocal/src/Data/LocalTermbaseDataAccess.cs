@@ -185,7 +185,7 @@ namespace Garletor.MultiTerm.Kernel.Local.Data
         {
             CatalogObject inputModel = GetAllCatalogObjects(NoUser, true)
                 .FirstOrDefault(catalogObject => catalogObject.Type == CatalogObjectType.InputModel && catalogObject.IsSystemObject);
-            return inputModel == null ? (int?)null : inputModel.Id;
+            return inputModel == null ? null : inputModel.Id;
         }
 
         public void SetCatalogObjectXml(int catalogObjectId, string objectXml)
@@ -299,7 +299,7 @@ namespace Garletor.MultiTerm.Kernel.Local.Data
         private static int? ReadNumber(XmlElement element, string attributeName)
         {
             string value = element.GetAttribute(attributeName);
-            return value.Length == 0 ? (int?)null : int.Parse(value, CultureInfo.InvariantCulture);
+            return value.Length == 0 ? null : int.Parse(value, CultureInfo.InvariantCulture);
         }
     }
 }
