@@ -159,7 +159,7 @@ namespace Infragistics.UltraChart.Data.Series
 				TreeMapDataPoint y = b as TreeMapDataPoint;
 				// Reference equality catches the same instance, and also two nulls, as equal
 				// without reading SizeValue.
-				if ((object)x == (object)y)
+				if (x == y)
 				{
 					return 0;
 				}
