@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited
 			{
 				Enabled = Enabled,
                 FilterByStructureInfo = FilterByStructureInfo,
-				MatchRules = new List<MatchRule>(MatchRules.Select(x => ((AbstractSettingsClass)x).Clone()).Cast<MatchRule>()),
+				MatchRules = new List<MatchRule>(MatchRules.Select(x => x.Clone()).Cast<MatchRule>()),
                 StructureInfos = new List<string>(StructureInfos)
             };
 		}

@@ -95,7 +95,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 		private static void AddExternalPreviewSet(IPreviewSetsFactory previewFactory)
 		{
 			// If the factory cannot create this preview type, the set is silently skipped.
-			var externalPreviewType = previewFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+			var externalPreviewType = previewFactory.CreatePreviewType<IApplicationPreviewType>();
 			if (externalPreviewType == null)
 			{
 				return;
@@ -111,7 +111,7 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 
 		private void AddHtmlPreviewSet(IPreviewSetsFactory previewFactory)
 		{
-			var htmlControlPreview = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+			var htmlControlPreview = previewFactory.CreatePreviewType<IControlPreviewType>();
 			if (htmlControlPreview == null)
 			{
 				return;
