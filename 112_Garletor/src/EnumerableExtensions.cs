@@ -65,7 +65,7 @@ public static class EnumerableExtensions
 	public static IEnumerable<T> Subtract<T>(this IEnumerable<T> items, IEnumerable<T> stuffToRemove)
 	{
 		IEnumerable<T> matches = Enumerable.Intersect(items, stuffToRemove);
-		foreach (T item in ((IEnumerable<T>) items).ToList<T>())
+		foreach (T item in items.ToList<T>())
 		{
 			if (!matches.Contains(item))
 				yield return item;
