@@ -189,7 +189,7 @@ namespace Garletor.MultiTerm.Convert.Api
             dataHelper.SetProperty("logFileName", logFileName);
 
             // A plugin must be set and must implement IPlugin, or saving throws.
-            IPlugin oPlugin = (IPlugin)conversionPlugin;
+            IPlugin oPlugin = conversionPlugin;
 
             dataHelper.SetProperty("conversionPlugin", oPlugin.UniqueId.ToString());
             

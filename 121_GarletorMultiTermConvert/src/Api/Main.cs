@@ -224,7 +224,7 @@ namespace Garletor.MultiTerm.Convert.Api
 		{
 			if (definition.ConversionPlugin!=null)
 			{
-				IPlugin oConverter = (IPlugin)definition.ConversionPlugin;
+				IPlugin oConverter = definition.ConversionPlugin;
 				// The plugin undoes its own work before the files are removed.
 				oConverter.Rollback();
 

@@ -22,7 +22,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			// does not repeat it.
 			if (!WizardController.Backwards)
 			{				
-				IPlugin plugin = (IPlugin)wizard.Definition.ConversionPlugin;
+				IPlugin plugin = wizard.Definition.ConversionPlugin;
 				// Resets any cancel request that OnBack set with Cancel(true), so the new analysis
 				// is not stopped at once.
 				plugin.Cancel(false);

@@ -163,7 +163,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
       // style whose value is not zero.
       Pages["PluginsPage"].Enabled = (processHost.ProcessStyle != Api.ProcessStyles.PerformProcessOnly);
       Pages["InputPage"].Enabled = (processHost.ProcessStyle != Api.ProcessStyles.PerformProcessOnly);
-      Pages["ProcessPage"].Enabled = (int)(processHost.ProcessStyle) != 0;
+      Pages["ProcessPage"].Enabled = processHost.ProcessStyle != 0;
     }
 
     public ConversionDefinition Definition

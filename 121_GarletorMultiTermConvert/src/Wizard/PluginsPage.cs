@@ -58,7 +58,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			// Reselects the plugin already stored in the definition, such as one from a loaded
 			// session. Nodes are matched by reference on Tag. conversionWizard is assigned in
 			// InitPluginsTree, so Init must have run.
-			IPlugin plugin = (IPlugin)conversionWizard.Definition.ConversionPlugin;
+			IPlugin plugin = conversionWizard.Definition.ConversionPlugin;
 			if (plugin != null)
 			{
 				// Uses the same IMtiXToOther test as AddPluginToTree, so the search looks in the
@@ -87,14 +87,14 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			WizardPageCollection pages = null;
 			// The interface is looked up by its full name, so renaming or moving it makes this
 			// test fail. pages stays null for plugins without their own pages.
-			if (((object)selectedPlugin).GetType().GetInterface("Garletor.MultiTerm.Convert.Wizard.IWizardPagesHost") != null)
+			if (selectedPlugin.GetType().GetInterface("Garletor.MultiTerm.Convert.Wizard.IWizardPagesHost") != null)
 			{
 				IWizardPagesHost pagesHostPlugin = (IWizardPagesHost)((object)selectedPlugin);
 				pages = pagesHostPlugin.Pages;
 			}
 
             //if there are no plugin pages or plugin reference has changed, then we should insert pages
-            if(conversionWizard.PluginPages == null || conversionWizard.Definition.ConversionPlugin != ((object)selectedPlugin))
+            if(conversionWizard.PluginPages == null || conversionWizard.Definition.ConversionPlugin != selectedPlugin)
 			{
                 // The plugin is stored before its pages are inserted. On the next visit with the
                 // same plugin the check above is false, and the pages are not inserted again.
@@ -242,7 +242,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 		private bool IsMtiXToOtherPlugin(IPlugin plugin)
 		{
 			// Plugins that do not implement IMtiXToOther are all listed under the to-MTI/X group.
-			return ((object)plugin).GetType().GetInterface("Garletor.MultiTerm.Convert.Plugins.IMtiXToOther") != null;
+			return plugin.GetType().GetInterface("Garletor.MultiTerm.Convert.Plugins.IMtiXToOther") != null;
 		}
 		/// <summary>
 		/// Check if the plugin is able to convert from other formats to MTI/X.
@@ -251,7 +251,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 		/// <returns>true is plugin converts to MTI/X, otherwise false</returns>
 		private bool IsOtherToMtiXPlugin(IPlugin plugin)
 		{
-			return ((object)plugin).GetType().GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX") != null;
+			return plugin.GetType().GetInterface("Garletor.MultiTerm.Convert.Plugins.IOtherToMtiX") != null;
 		}
 		#endregion
 

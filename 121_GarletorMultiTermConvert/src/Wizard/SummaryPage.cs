@@ -41,7 +41,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
             ArrayList summaryLines = new ArrayList();
 			summaryLines.Add(Localization.GetString("sum1"));
 			// The plugin must already be chosen on PluginsPage, otherwise this cast and Name fail.
-			summaryLines.Add("\t" + ((IPlugin)wizard.Definition.ConversionPlugin).Name);
+			summaryLines.Add("\t" + wizard.Definition.ConversionPlugin.Name);
 			summaryLines.Add("");
             summaryLines.Add(Localization.GetString("sum2"));
 			summaryLines.Add("\t" + Localization.GetString("sum3") + " " + wizard.Definition.InputFileName);
