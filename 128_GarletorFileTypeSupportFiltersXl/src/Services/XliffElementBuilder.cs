@@ -228,7 +228,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Services
 
 		private static FormatStyleValue? FormatStyle(IMetaDataContainer metaDataContainer)
 		{
-			return Enum.TryParse(Value(metaDataContainer, "FormatStyle"), out FormatStyleValue formatStyle) ? formatStyle : (FormatStyleValue?)null;
+			return Enum.TryParse(Value(metaDataContainer, "FormatStyle"), out FormatStyleValue formatStyle) ? formatStyle : null;
 		}
 
 		private static void SetSubFormatStyles(System.Collections.Generic.IDictionary<string, string> subFormatStyles, IMetaDataContainer metaDataContainer)

@@ -29,7 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Parser
 		{
 			_segmentStatusMappingSettings.PopulateFromSettingsBundle(
 				settingsBundle, "XLIFF 2.0 v 1.0.0.0");
-			((FileTypeSettingsBase)_whitespaceSettings).PopulateFromSettingsBundle(
+			_whitespaceSettings.PopulateFromSettingsBundle(
 				settingsBundle, "XLIFF 2.0 v 1.0.0.0");
 		}
 
