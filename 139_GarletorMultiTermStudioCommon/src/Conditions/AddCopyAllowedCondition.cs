@@ -131,7 +131,7 @@ namespace Garletor.MultiTerm.Studio.Common.Conditions
 
             // The active term's termbase is compared with the active termbase Id. A term from
             // another open termbase disables the copy.
-            return (term != null && tb != null && ((Client.TermAccess.Interfaces.ITerm)term).Termbase.Equals(tb.Id));
+            return (term != null && tb != null && term.Termbase.Equals(tb.Id));
         }
     }
 }

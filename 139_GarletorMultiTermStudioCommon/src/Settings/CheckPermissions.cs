@@ -48,7 +48,7 @@ namespace Garletor.MultiTerm.Studio.Common.Settings
             ITermbase itb = termbaseStatus.Termbase;
 
             Garletor.MultiTerm.TMO.Interop.ITermbaseAccessPermissions atp = (ITermbaseAccessPermissions)itb.AccessPermissions;
-            IIndexesPermissions iciperm = (IIndexesPermissions)atp.IndexesPermissions;
+            IIndexesPermissions iciperm = atp.IndexesPermissions;
             XmlDocument xmlD = new XmlDocument();
             xmlD.XmlResolver = null;
             // External entities are not resolved because XmlResolver is null. If the XML lacks any
@@ -63,7 +63,7 @@ namespace Garletor.MultiTerm.Studio.Common.Settings
             if (!termbaseStatus.Information.Local)
             {
                 // The same document is reloaded with the entry class XML, replacing the index XML.
-                xmlD.LoadXml(((IEntryClassesPermissions)atp.EntryClasses).XML);
+                xmlD.LoadXml(atp.EntryClasses.XML);
 
                 // At least one entry class must carry write set to "1".
                 if (xmlD.SelectSingleNode("//entryClass/write[text()='1']") == null)

@@ -109,16 +109,16 @@ namespace Garletor.MultiTerm.Studio.Common.Utilities
             var currentSearchOrder = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioSearchOrder", default(tSearchOrder));
 
             //keeps that mandatory target termbase flag
-            var currentMandatoryTargetTermbase = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioRequireTargetTerm", (bool)false);
+            var currentMandatoryTargetTermbase = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioRequireTargetTerm", false);
 
             //keeps the full form input model setting
-            var currentFullFormInputModel = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioFullFormInputModel", (bool)false);
+            var currentFullFormInputModel = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioFullFormInputModel", false);
 
             //keeps slow termbase setting
-            var currentSlowTermbase = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioSlowTermbase", (bool)false);
+            var currentSlowTermbase = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioSlowTermbase", false);
 
             //keep's the zoom
-            var currentZoom = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioZoom", (int)100);
+            var currentZoom = editSettings.GetSetting("MultiTerm.Studio.EditorSettingsStudioZoom", 100);
             
             // Connection settings are loaded after the editor settings are read and before they
             // are applied to the services.
