@@ -129,7 +129,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
             // for the shown builder.
             var fileGenerator = _dotNetLibrariesPreviewComponentBuilder.BuildAbstractGenerator(name);
 
-            return AttachBilingualProcessorsToGenerator((IFileGenerator) fileGenerator);
+            return AttachBilingualProcessorsToGenerator(fileGenerator);
         }
 
         /// <inheritdoc cref="IFileTypeComponentBuilder.BuildAdditionalGeneratorsInfo"/>

@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
         {
             // Source, target and side by side preview types are created one by one; if any comes
             // back as something other than IControlPreviewType, no preview set is added at all.
-            var sourcePreviewType = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var sourcePreviewType = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (sourcePreviewType == null)
                 return;
 
@@ -85,7 +85,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
             sourcePreviewType.TargetGeneratorId = new GeneratorId("HtmlPreview");
             sourcePreviewType.SingleFilePreviewControlId = new PreviewControlId("Html");
 
-            var targetPreviewType = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var targetPreviewType = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (targetPreviewType == null)
                 return;
 
@@ -93,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
             targetPreviewType.SingleFilePreviewControlId =
                 new PreviewControlId("Html");
 
-            var sideBySidePreviewType = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var sideBySidePreviewType = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (sideBySidePreviewType == null)
                 return;
 
