@@ -210,7 +210,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 			{
 				// Chars up to 0xFF pass unchanged. Above that, only the Unicode chars that
 				// windows-1252 places at 0x80–0x9F are mapped back to their byte.
-				return (int)c;
+				return c;
 			}
 			// everything not listed in http://support.microsoft.com/kb/290098 is rejected:
 			switch ((int)c)
