@@ -602,7 +602,7 @@ public class DataListRow
         }
 
         IBindingList data = (IBindingList)_childRowData;
-        _childRowDataList = (IList)data;
+        _childRowDataList = data;
         _childRowDataBindingList = data;
 
         _childRowDataBindingList.ListChanged += _listChangedEventHandler;
