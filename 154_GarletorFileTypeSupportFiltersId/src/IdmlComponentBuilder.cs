@@ -233,7 +233,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml
             previewSet.Description = new LocalizableString(StringResources.ExternalPreview_Description);
 
             // define source and target settings
-            IApplicationPreviewType sourcePreviewType = factory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            IApplicationPreviewType sourcePreviewType = factory.CreatePreviewType<IApplicationPreviewType>();
             // The cast may yield null if the factory returns another preview type; then the source
             // side of the preview set stays unset rather than failing.
             if (sourcePreviewType != null)
@@ -246,7 +246,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml
                 previewSet.Source = sourcePreviewType;
             }
 
-            IApplicationPreviewType targetPreviewType = factory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            IApplicationPreviewType targetPreviewType = factory.CreatePreviewType<IApplicationPreviewType>();
             if (targetPreviewType != null)
             {
                 targetPreviewType.TargetGeneratorId = new GeneratorId("DefaultPreview");

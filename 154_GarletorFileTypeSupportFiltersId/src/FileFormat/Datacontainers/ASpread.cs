@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Datacontainers
             }
             var comparison = new Comparison();
             IComparer<APageItemContainer> comparer = IsTextRightToLeft
-                ? (IComparer<APageItemContainer>)new APageItemRtlAxisComparer(comparison)
+                ? new APageItemRtlAxisComparer(comparison)
                 : new APageItemLtrAxisComparer(comparison);
             return items.OrderBy(item => item, comparer);
         }

@@ -276,7 +276,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.DocumentControllerFra
             if (value == null)
             {
                 value = memberType.IsInterface || memberType.IsAbstract
-                    ? (kind == typeof(IList) ? (object)new ArrayList() : new Hashtable())
+                    ? (kind == typeof(IList) ? new ArrayList() : new Hashtable())
                     : Activator.CreateInstance(memberType);
                 if (property != null)
                 {

@@ -98,7 +98,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common.SpecialSymb
                 }
                 else
                 {
-                    characterValue = (int)text[i];
+                    characterValue = text[i];
                     i++;
                 }
                 OutputPlaceholderTag(GetWebdingsPlaceholderTagContent(characterValue, fontName),
