@@ -83,7 +83,7 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
             IPreviewSet previewSet = factory.CreatePreviewSet();
             previewSet.Id = new PreviewSetId("ExternalPreview");
             previewSet.Name = new LocalizableString(StringResources.ExternalPreview_Name);
-            var previewType = factory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            var previewType = factory.CreatePreviewType<IApplicationPreviewType>();
             if (previewType != null)
             {
                 previewType.SingleFilePreviewApplicationId = new PreviewApplicationId("ExternalPreview");

@@ -25,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
             sniffInfo.IsSupported = isUnicode || Array.IndexOf(content, (byte)0) < 0;
             if (!sniffInfo.IsSupported && messageReporter != null)
             {
-                messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, StringResources.NotATextFile, (string)null);
+                messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, StringResources.NotATextFile, null);
             }
 
             return sniffInfo;
