@@ -25,7 +25,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.Converters
             // The parameter goes through Convert.ToBoolean, so bools and "true"/"false" strings
             // work. Other strings throw FormatException.
             bool? param = parameter == null
-                ? (bool?)null
+                ? null
                 : System.Convert.ToBoolean(parameter);
 
             if (param.HasValue)
