@@ -67,7 +67,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 			}
 
 			//Need to get the summary into a string then replace the data store into it.
-			string fileName= ((object)ChainerServices.DataStore["SummaryLocation"]).ToString();
+			string fileName= ChainerServices.DataStore["SummaryLocation"].ToString();
 			string contents = new StreamReader(fileName).ReadToEnd();
 
 			//Conditions sandwiched within ^carets^ are evaluated and replaced with the result.
@@ -108,7 +108,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 				// A key that is absent from the store becomes an empty string, so "[Missing]"
 				// disappears from the page.
 				if ( ChainerServices.DataStore.ContainsKey( key ) )
-					returnValue = ( (object)ChainerServices.DataStore[key] ).ToString();
+					returnValue = ChainerServices.DataStore[key].ToString();
 
 				contents = contents.Replace( match, returnValue );
 			}
@@ -141,7 +141,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 			string fileName;
 			// With ProductName "X", the suggested file name is "X Summary.htm".
 			if (ChainerServices.DataStore.ContainsKey("ProductName"))
-				fileName = ((object)ChainerServices.DataStore["ProductName"]).ToString() + " Summary.htm";
+				fileName = ChainerServices.DataStore["ProductName"].ToString() + " Summary.htm";
 			else
 				fileName = "Summary.htm";
 
@@ -191,8 +191,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // 
             // lblSummary
             // 
-            this.lblSummary.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lblSummary.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.lblSummary.BackColor = System.Drawing.SystemColors.Control;
             this.lblSummary.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.lblSummary.Location = new System.Drawing.Point(3, 59);
@@ -225,7 +225,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // 
             // btnSave
             // 
-            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSave.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnSave.Location = new System.Drawing.Point(422, 320);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(75, 23);
