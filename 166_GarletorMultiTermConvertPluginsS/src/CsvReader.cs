@@ -233,7 +233,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 				// Null or empty falls back to "\n", which ReadLine never returns, so each line is
 				// then one field.
 				csvParser = null; 
-				separator = (char [])value;
+				separator = value;
 
 				string delimiter = "\n";
 				if (separator != null && separator.Length != 0)

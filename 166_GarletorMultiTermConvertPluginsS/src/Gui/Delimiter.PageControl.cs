@@ -58,8 +58,8 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
         private void reader_ColumCountChanged(int columns)
         {
             _SkipColumnCountPreview = true;
-            if ((decimal)columns > columnCount.Maximum) columnCount.Maximum = (decimal)columns;
-            columnCount.Value = (decimal)columns;
+            if (columns > columnCount.Maximum) columnCount.Maximum = columns;
+            columnCount.Value = columns;
             _SkipColumnCountPreview = false;
         }
         #endregion
