@@ -87,7 +87,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             internalPreviewSet.Id = new PreviewSetId("InternalRealtimePreview");
             internalPreviewSet.Name = new LocalizableString(Properties.Resources.InternalRealtimePreview_Name);
             internalPreviewSet.Description = new LocalizableString(Properties.Resources.InternalRealtimePreview_Description);
-            var controlPreviewType = previewSetsFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var controlPreviewType = previewSetsFactory.CreatePreviewType<IControlPreviewType>();
             if (controlPreviewType != null)
             {
                 controlPreviewType.TargetGeneratorId = new GeneratorId("XmlNavigablePreview");
@@ -100,7 +100,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             externalPreviewSet.Id = new PreviewSetId("ExternalPreview");
             externalPreviewSet.Name = new LocalizableString(Properties.Resources.ExternalPreview_Name);
             externalPreviewSet.Description = new LocalizableString(Properties.Resources.ExternalPreview_Description);
-            var applicationPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            var applicationPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreviewType != null)
             {
                 applicationPreviewType.TargetGeneratorId = new GeneratorId("XmlPreview");

@@ -191,7 +191,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             }
                             else if (xmlReaderTemp["xsi:schemaLocation"] != null)
                             {
-                                validations = GetListofSchemas((string)xmlReaderTemp["xsi:schemaLocation"]);
+                                validations = GetListofSchemas(xmlReaderTemp["xsi:schemaLocation"]);
                                 break;
                             }
                         }
