@@ -234,7 +234,7 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 			_TreeHits.MouseDoubleClick += _TreeHits_MouseDoubleClick;
 			_TreeHits.ShowNodeToolTips = true;
 			_fallbackFonts = new FallbackFonts();
-			_alternativeCultures = new AlternativeCultures(((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager);
+			_alternativeCultures = new AlternativeCultures(LanguageRegistryApi.Instance.CultureMetadataManager);
 			_eventAggregator = eventAggregator;
 		}
 
@@ -408,7 +408,7 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 
 		private void FillMaps()
 		{
-			CultureInfo cultureInfo = LegacyAsyncHelpers.WrapAsyncCode(() => ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager.GetStableCultureInfoAsync(TargetLocale));
+			CultureInfo cultureInfo = LegacyAsyncHelpers.WrapAsyncCode(() => LanguageRegistryApi.Instance.CultureMetadataManager.GetStableCultureInfoAsync(TargetLocale));
 			List<string> alternativeCultureNames = _alternativeCultures.GetAlternativeCultureNames(cultureInfo.Name);
 			// Cleared before the empty-name check so entries from an earlier locale never survive.
 			_alternativeTargetLanguages.Clear();
