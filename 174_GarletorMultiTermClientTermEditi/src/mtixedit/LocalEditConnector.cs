@@ -101,7 +101,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 				}
 				try
 				{
-					return (XmlDocument)DomLoader.loadDocument(documentRead);
+					return DomLoader.loadDocument(documentRead);
 				}
 				catch(infrastructure.core.exception.DrarovexException e)
 				{
@@ -119,7 +119,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 				Object documentRead = _scriptInvoker.Call(JS_GETSCHEMA, null);
 				try
 				{
-					return (XmlDocument)DomLoader.loadDocument(documentRead.ToString());
+					return DomLoader.loadDocument(documentRead.ToString());
 				}
 				catch(infrastructure.core.exception.DrarovexException e)
 				{
@@ -136,7 +136,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 				entryId});
 			try
 			{
-				return (XmlDocument)DomLoader.loadDocument(documentRead);
+				return DomLoader.loadDocument(documentRead);
 			}
 			catch(infrastructure.core.exception.DrarovexException e)
 			{

@@ -545,7 +545,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.infrastructure.xmledit
 		{
 			get
 			{
-				return (DefinitionLevel) this._definition.RootLevel;
+				return _definition.RootLevel;
 			}
 		}
 	}
