@@ -46,12 +46,12 @@ namespace Garletor.MultiTerm.Core.Settings
 
         public bool GetSetting(string keyName, string valueName, bool defaultValue)
         {
-            return bool.TryParse(GetSetting(keyName, valueName, (string)null), out var value) ? value : defaultValue;
+            return bool.TryParse(GetSetting(keyName, valueName, null), out var value) ? value : defaultValue;
         }
 
         public int GetSetting(string keyName, string valueName, int defaultValue)
         {
-            return int.TryParse(GetSetting(keyName, valueName, (string)null), out var value) ? value : defaultValue;
+            return int.TryParse(GetSetting(keyName, valueName, null), out var value) ? value : defaultValue;
         }
 
         /// <summary>
