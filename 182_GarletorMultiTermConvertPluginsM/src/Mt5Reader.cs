@@ -769,7 +769,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 						picklistField = true;
 
 						//a picklist field needs to be put in a descriptive field with a 'text' field attribute type
-						xmlDescripParent = AppendDescripGrp((XmlElement)FindParentDescripGrp(xmlParent), line, picklistField);
+						xmlDescripParent = AppendDescripGrp(FindParentDescripGrp(xmlParent), line, picklistField);
 					}
 					else
 					{

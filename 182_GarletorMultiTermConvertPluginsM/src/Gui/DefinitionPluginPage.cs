@@ -446,7 +446,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5.Gui
 					curFields.Add(field);
 
 					TreeNode newNode = InsertNode( 
-						indexNode, (string)curText, itemIndex );
+						indexNode, curText, itemIndex );
 					newNode.Tag = field.Fields;
 					newNode.ForeColor = _FieldColor;
 				}
