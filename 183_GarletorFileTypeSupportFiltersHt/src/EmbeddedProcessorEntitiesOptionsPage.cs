@@ -32,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.Html.WinUI.Entities
         protected override EntitySettings CreateAndInitializeSettings()
         {
             EmbeddedHtmlEntitySettings settings = new EmbeddedHtmlEntitySettings();
-            ((FileTypeSettingsBase)settings).PopulateFromSettingsBundle(SettingsBundle, FileTypeConfigurationId);
+            settings.PopulateFromSettingsBundle(SettingsBundle, FileTypeConfigurationId);
             return settings;
         }
 
