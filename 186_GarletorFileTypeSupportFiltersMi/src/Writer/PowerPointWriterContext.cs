@@ -42,12 +42,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer
 		/// </summary>
 		public LanguageType? TargetLanguageType
 		{
-			get { return TargetLanguage != null ? (LanguageType?)LanguageCulture.GetLanguageType(TargetLanguage) : null; }
+			get { return TargetLanguage != null ? LanguageCulture.GetLanguageType(TargetLanguage) : null; }
 		}
 
 		public LanguageType? SourceLanguageType
 		{
-			get { return SourceLanguage != null ? (LanguageType?)LanguageCulture.GetLanguageType(SourceLanguage) : null; }
+			get { return SourceLanguage != null ? LanguageCulture.GetLanguageType(SourceLanguage) : null; }
 		}
 
 		public PowerPointSettings Settings { get; private set; }

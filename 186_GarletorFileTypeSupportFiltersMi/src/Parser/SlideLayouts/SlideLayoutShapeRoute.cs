@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Sli
         public void Handle(Entity entity)
         {
             HandleShapeEntity(entity, entity.LocalNameIs("sp")
-                ? (Action)_drawingContext.OpenIllustrationWithTextBox
+                ? _drawingContext.OpenIllustrationWithTextBox
                 : _drawingContext.OpenIllustrationWithoutTextBox);
         }
 

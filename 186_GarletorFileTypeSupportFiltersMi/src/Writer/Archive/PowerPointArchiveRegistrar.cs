@@ -108,7 +108,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Arc
                                             c.Resolve<PowerPointThemeWriter>(),
                                             c.Resolve<EmbeddedFilesWriter>(),
                                             c.Resolve<ContentTypesWriter>(),
-                                        } as IEnumerable<IArchivePartWriter>
+                                        }
                                         ));
         }
     }

@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				{
 					// The markup writer is swapped into the shared context for each part, so
 					// routes always write to the part that is open.
-					_commentsWriterContext.MarkupWriter = (MarkupWriter)markupWriter;
+					_commentsWriterContext.MarkupWriter = markupWriter;
 				});
 		}
 

@@ -508,7 +508,7 @@ internal class EmbeddedChartCacheSync:IArchivePartWriter
 	private static bool HasExternalData(XDocument chartDocument)
 	{
 		return OfficeOpenXmlSchemas.DrawingMLChartNamespaces
-			.Select(ns => (XName)(XNamespace.Get(ns) + "externalData"))
+			.Select(ns => XNamespace.Get(ns) + "externalData")
 			.Any(name => chartDocument.Descendants(name).Any());
 	}
 
