@@ -41,7 +41,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser.FieldFormat
         {
             // The formula text loses its trailing parentheses and is lower-cased, so "NOW()"
             // becomes "now"; the cast throws if Ufev is not a UnitFormulaErr.
-            string fieldName = ((UnitFormulaErr)field.Value.Ufev).F.TrimEnd(new []{'(', ')'}).ToLowerInvariant();
+            string fieldName = field.Value.Ufev.F.TrimEnd(new []{'(', ')'}).ToLowerInvariant();
 
             // "now" is renamed so the current-date field is named "currentdate".
             if (fieldName == "now")
