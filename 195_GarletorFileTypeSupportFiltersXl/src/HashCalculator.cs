@@ -13,7 +13,7 @@ internal sealed class HashCalculator
             for (int i = 0; i < s.Length; i++)
             {
                 // The multiply relies on unchecked wrap-around modulo 2^32.
-                num = ((uint)s[i] ^ num) * 16777619u;
+                num = (s[i] ^ num) * 16777619u;
             }
         }
         return num;

@@ -322,10 +322,10 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
         /// </summary>
         internal void AddRemainingTargetSegments()
         {
-            var numberOfTargetSegments = ((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Target).AllSubItems
+            var numberOfTargetSegments = ContainersContext.CurrentParagraphUnit.Target.AllSubItems
                 .Count(it => it is ISegment);
 
-            var numberOfSourceSegments = ((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Source).AllSubItems
+            var numberOfSourceSegments = ContainersContext.CurrentParagraphUnit.Source.AllSubItems
                 .Count(it => it is ISegment);
 
             if (numberOfTargetSegments == numberOfSourceSegments)
@@ -334,7 +334,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
             }
 
             while ((SegmentCache.HasSegmentsWithGeneratedIds() || SegmentCache.HasSegmentsWithXliffIds()) &&
-                   numberOfSourceSegments != ((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Target).AllSubItems.Count(it => it is ISegment))
+                   numberOfSourceSegments != ContainersContext.CurrentParagraphUnit.Target.AllSubItems.Count(it => it is ISegment))
             {
                 ISegment targetSegment;
 
@@ -350,7 +350,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
                     segmentsWithXliffIds.Remove(first.Key);
                 }
 
-                var correspondingSourceSegment = ((IAbstractMarkupDataContainer) ContainersContext.CurrentParagraphUnit.Source).AllSubItems.ToList()
+                var correspondingSourceSegment = ContainersContext.CurrentParagraphUnit.Source.AllSubItems.ToList()
                                                                .Find(it => it is ISegment && ((ISegment) it).Properties.Id.Id
                                                                                .Equals(targetSegment.Properties.Id.Id, StringComparison.Ordinal));
 
@@ -358,13 +358,13 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
                 // throw.
                 var sourceSegmentParent = correspondingSourceSegment.Parent;
 
-                var targetStructureIsEmpty = !((IAbstractMarkupDataContainer) ContainersContext.CurrentParagraphUnit.Target).AllSubItems.Any();
+                var targetStructureIsEmpty = !ContainersContext.CurrentParagraphUnit.Target.AllSubItems.Any();
 
                 var sourceSegmentParentIsParagraph = sourceSegmentParent is IParagraph;
 
                 if (targetStructureIsEmpty)
                 {
-                    ((ICollection<IAbstractMarkupData>) ContainersContext.CurrentParagraphUnit.Target).Add(targetSegment);
+                    ContainersContext.CurrentParagraphUnit.Target.Add(targetSegment);
                 }
                 else if (sourceSegmentParentIsParagraph)
                 {
@@ -379,7 +379,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
                     // the top level. continue then re-checks the counts.
                     if (elementToAddSegment == null)
                     {
-                        ((ICollection<IAbstractMarkupData>) ContainersContext.CurrentParagraphUnit.Target).Add(targetSegment);
+                        ContainersContext.CurrentParagraphUnit.Target.Add(targetSegment);
                         continue;
                     }
 
@@ -467,9 +467,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
         {
             // here we find the same tag pair in the target based on the tag ID. We can do this because we trust that the source segments will always be before the target ones.
             // So even if a tag id is repeated, if the TU is not empty in the output, it means that it was locked, and therefore it won't be in our loop.
-            return ((IAbstractMarkupDataContainer)currentParagraphUnit.Target).AllSubItems.ToList().Find(
+            return currentParagraphUnit.Target.AllSubItems.ToList().Find(
                 it => it.GetType() == sourceSegmentParent.GetType() && it.GetType().Name.Equals("TagPair", StringComparison.Ordinal) &&
-                      ((IAbstractTag)(ITagPair)it).TagProperties.TagId == ((IAbstractTag)(ITagPair)sourceSegmentParent).TagProperties.TagId);
+                      ((ITagPair)it).TagProperties.TagId == ((ITagPair)sourceSegmentParent).TagProperties.TagId);
         }
 
         /// <summary>
@@ -478,11 +478,11 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders
         /// </summary>
         internal bool SegmentsAreMismatched()
         {
-            var allSegmentsFromSource = ((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Source).AllSubItems
+            var allSegmentsFromSource = ContainersContext.CurrentParagraphUnit.Source.AllSubItems
                                                                 .Where(it => it is ISegment)
                                                                 .ToList();
 
-            var allSegmentsFromTarget = ((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Target).AllSubItems
+            var allSegmentsFromTarget = ContainersContext.CurrentParagraphUnit.Target.AllSubItems
                                                                 .Where(it => it is ISegment)
                                                                 .ToList();
 

@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.M
         {
             // Every message points at offset 0 of the source paragraph, whichever element caused
             // it.
-            var file = new Location((IAbstractMarkupDataContainer)ContainersContext.CurrentParagraphUnit.Source, true);
+            var file = new Location(ContainersContext.CurrentParagraphUnit.Source, true);
             var document = new TextLocation(file, 0);
             Reporter.ReportMessage(source, origin, errorLevel, message, document, null);
         }

@@ -12,7 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
         {
             // The source is cloned so the target keeps segment ids and tag structure, with text
             // removed.
-            var clonedParagraph = (IParagraph)((IParagraph)paragraphUnit.Source).Clone();
+            var clonedParagraph = (IParagraph)paragraphUnit.Source.Clone();
             ClearParagraphSegmentsContent(clonedParagraph);
             paragraphUnit.Target = clonedParagraph;
         }

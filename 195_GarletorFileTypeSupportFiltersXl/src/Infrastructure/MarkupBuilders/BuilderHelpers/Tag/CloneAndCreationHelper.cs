@@ -100,7 +100,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
         /// </summary>
         private IAbstractMarkupData FindTagPairInSourceByIdAndLocalName(string id, string localName, ContainersContext context)
         {
-            var tagPairsInSource = ((IAbstractMarkupDataContainer)context.CurrentParagraphUnit.Source).AllSubItems;
+            var tagPairsInSource = context.CurrentParagraphUnit.Source.AllSubItems;
             return GetAllItems(tagPairsInSource).Select(item => new { item, itemIsTagPair = item is ITagPair })
                                      .Select(a => new { a, metadata = a.itemIsTagPair ? new MetadataWrapper(((ITagPair)a.item).TagProperties) : null })
                                      .Where(a => a.a.itemIsTagPair && a.metadata.Id().Equals(id, StringComparison.OrdinalIgnoreCase) && a.metadata.LocalName().Equals(localName, StringComparison.OrdinalIgnoreCase))
@@ -120,7 +120,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
                 list.Add(item);
                 if (item is ILockedContent)
                 {
-                    list.AddRange(GetAllItems(((ILockedContent)item as ILockedContent).Content));
+                    list.AddRange(GetAllItems(((ILockedContent)item).Content));
                 }
             }
             return list;

@@ -23,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
             var sourceLocalName = sourceMetadata.ContainsKey("localName") ? sourceMetadata["localName"] : string.Empty;
             var sourceAttributes = sourceMetadata.GetAttributes();
             AttributesComparer comparer = new AttributesComparer();
-            return ((IAbstractMarkupDataContainer)containersContext.CurrentParagraphUnit.Source).AllSubItems.Select(item => new { item, itemIsPlaceholder = item is IPlaceholderTag })
+            return containersContext.CurrentParagraphUnit.Source.AllSubItems.Select(item => new { item, itemIsPlaceholder = item is IPlaceholderTag })
                                                                                        .Select(a => new { a, metadataWrapper = a.itemIsPlaceholder ? new MetadataWrapper(((IPlaceholderTag)a.item).TagProperties) : null })
                                                                                        .Where(a => a.a.itemIsPlaceholder && a.metadataWrapper.LocalName().Equals(sourceLocalName,System.StringComparison.OrdinalIgnoreCase) && comparer.AreEqual(sourceAttributes,a.metadataWrapper.Attributes))
                                                                                        .Select(a => a.a.item)
@@ -38,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
         {
             subElementsOffset.ForEach(subElementOffset => 
                                 { var metaData = subElementOffset.ToKeyValue();
-                                    ((IMetaDataContainer)tagInfo).SetMetaData(metaData.Key, metaData.Value);
+                                    tagInfo.SetMetaData(metaData.Key, metaData.Value);
                                 });
             // The list is emptied so the offsets are not written again onto the next tag.
             subElementsOffset.Clear();

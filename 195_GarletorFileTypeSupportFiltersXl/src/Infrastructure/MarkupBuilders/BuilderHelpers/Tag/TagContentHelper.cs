@@ -34,9 +34,9 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
         /// </summary>
         internal void RemoveFromParent(IPlaceholderTag startTagPlaceholder, IPlaceholderTag endTagPlaceholder, List<IAbstractMarkupData> bufferElementsInBetween)
         {
-            ((IAbstractMarkupData)startTagPlaceholder).RemoveFromParent();
+            startTagPlaceholder.RemoveFromParent();
             bufferElementsInBetween.ForEach(element => element.RemoveFromParent());
-            ((IAbstractMarkupData)endTagPlaceholder).RemoveFromParent();
+            endTagPlaceholder.RemoveFromParent();
         }
     }
 }
