@@ -606,7 +606,7 @@ namespace Garletor.MultiTerm.Studio.Editor
 						// A pattern shorter than 3 whose first character has a code below 255
 						// shows the short-pattern warning. A longer first code does not, and
 						// neither does an empty pattern here beyond the warning.
-						int c = (int)pattern[0];
+						int c = pattern[0];
 						if (c < 255)
 						{
 							Notify.TemporaryMessage(PluginResources.Status_ShortPatternWarning, 2500);
@@ -645,7 +645,7 @@ namespace Garletor.MultiTerm.Studio.Editor
 			{
 				if (MultiTermServices.TermbaseService.SearchTerm.Length > 0)
 				{
-					int c = (int)MultiTermServices.TermbaseService.SearchTerm[0];
+					int c = MultiTermServices.TermbaseService.SearchTerm[0];
 					if (c < 255)
 					{
 						Notify.TemporaryMessage(PluginResources.Status_ShortPatternWarning, 2500);

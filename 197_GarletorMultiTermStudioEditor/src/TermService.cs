@@ -226,7 +226,7 @@ namespace Garletor.MultiTerm.Studio.Editor
                 if (ActiveTerm != null && _TermbaseService.ActiveTermbase != null && _TermbaseService.ActiveTermbase.ConnectionAlive)
                 {
                     //le sigh...  Static casts need to be cast again...
-                    return _TermbaseService.ActiveTermbase.Termbase.Entries.Item(Convert.ToInt32(((ITerm)ActiveTerm).Id));
+                    return _TermbaseService.ActiveTermbase.Termbase.Entries.Item(Convert.ToInt32(ActiveTerm.Id));
                 }
                 return null;
             }
@@ -350,12 +350,12 @@ namespace Garletor.MultiTerm.Studio.Editor
 
             // Looks up the term's own termbase rather than the active one, so terms in history
             // from other termbases are checked against where they live.
-            ITermbaseInfo tInfo = _TermbaseService.Connector.GetTermbase(((ITerm)term).Termbase);
+            ITermbaseInfo tInfo = _TermbaseService.Connector.GetTermbase(term.Termbase);
             if (tInfo != null)
             {
                 try
                 {
-                    IEntryContent e = tInfo.Termbase.Entries.Item(Convert.ToInt32(((ITerm)term).Id)).Content;
+                    IEntryContent e = tInfo.Termbase.Entries.Item(Convert.ToInt32(term.Id)).Content;
                     // AutoRefresh is turned off so the check below reads the current content once,
                     // and only refreshes when refreshContent asks for it.
                     e.AutoRefresh = false;
@@ -608,8 +608,8 @@ namespace Garletor.MultiTerm.Studio.Editor
             // to take focus away from the binding/file/schedule window it was contained within.
             if (term != null && 
                     (term == ActiveTerm || 
-                        (ActiveTerm != null && ((ITerm)term).Id           == ((ITerm)ActiveTerm).Id && 
-                                               ((ITerm)term).Termbase     == ((ITerm)ActiveTerm).Termbase)
+                        (ActiveTerm != null && term.Id           == ActiveTerm.Id &&
+                                               term.Termbase     == ActiveTerm.Termbase)
                     )
                 )
             {

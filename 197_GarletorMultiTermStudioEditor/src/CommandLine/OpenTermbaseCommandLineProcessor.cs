@@ -378,7 +378,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                 {
                     if (index == status.Information.Termbase.Definition.Indexes[i].Label)
                     {
-                        Studio.Common.MultiTermServices.TermbaseService.SetIndices((IIndex)status.Information.Termbase.Definition.Indexes[i], status.Target);
+                        Studio.Common.MultiTermServices.TermbaseService.SetIndices(status.Information.Termbase.Definition.Indexes[i], status.Target);
                         return;
                     }
                 }
@@ -407,7 +407,7 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                 {
                     if (index == status.Information.Termbase.Definition.Indexes[i].Label)
                     {
-                        Studio.Common.MultiTermServices.TermbaseService.SetIndices(status.Source, (IIndex)status.Information.Termbase.Definition.Indexes[i]);
+                        Studio.Common.MultiTermServices.TermbaseService.SetIndices(status.Source, status.Information.Termbase.Definition.Indexes[i]);
                         return;
                     }
                 }

@@ -429,8 +429,8 @@ namespace Garletor.MultiTerm.Studio.Editor.Ribbons
             if (!found)
             {
                 if (termbase.LayoutDefinitions.Count > 0)
-                    _Layouts.Text = Garletor.MultiTerm.Core.Common.Utilities.TermbaseUtilities.GetUseableLayout(termbase, 
-                        (ILayoutDefinition)termbase.LayoutDefinitions[0]).Name;
+                    _Layouts.Text = Garletor.MultiTerm.Core.Common.Utilities.TermbaseUtilities.GetUseableLayout(termbase,
+                        termbase.LayoutDefinitions[0]).Name;
             }
             else if (termbase.Layout != null)
                 _Layouts.Text = termbase.Layout.Name;

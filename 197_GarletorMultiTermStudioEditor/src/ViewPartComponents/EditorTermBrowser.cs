@@ -227,7 +227,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewPartComponents
             // A lost connection still sends a request, with a null hit.
             if (!TermbaseUtilities.CheckTermbaseConnection(_ActiveTermbase, true))
             {
-                MultiTermServices.TermService.RequestOpenTermWindow((ITermHit)null, newWindow);
+                MultiTermServices.TermService.RequestOpenTermWindow(null, newWindow);
             }
             else
             {

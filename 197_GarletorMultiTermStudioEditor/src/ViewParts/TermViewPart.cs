@@ -55,7 +55,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 
 			base.OnInit(site, preferences);
 
-			IHistorySettings hs = (IHistorySettings)
+			IHistorySettings hs =
 				ViewPartSite.ServiceContext.GetService<ISettingsService>().GetHistorySettings();
 			TermViewer = CreateDefaultTermViewer();
 			TermViewer.PreserveHistoryOnAddCopy = hs.PreserveOnCopy;
@@ -98,7 +98,7 @@ namespace Garletor.MultiTerm.Studio.Editor.ViewParts
 			{
 				if (activeTb.Termbase.LayoutDefinitions.Count > 0)
 				{
-					activeTb.Layout = TermbaseUtilities.GetUseableLayout(activeTb,(ILayoutDefinition)activeTb.Termbase.LayoutDefinitions[0]);
+					activeTb.Layout = TermbaseUtilities.GetUseableLayout(activeTb, activeTb.Termbase.LayoutDefinitions[0]);
 					this.TermViewer.LayoutChanged(activeTb.Layout);
 				}
 			}

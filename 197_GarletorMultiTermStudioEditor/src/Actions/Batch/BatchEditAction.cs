@@ -114,10 +114,10 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Batch
                 // throws if the Id is not numeric.
                 if (term.Termbase == path)
                 {
-                    var newTerm = (TermHit)TermHit
+                    var newTerm = TermHit
                                     .FromEntry(
                                         termbaseStatus.Id, termbaseStatus.Source.Label,
-                                        (Garletor.MultiTerm.TMO.Interop.IEntry)termbaseStatus.Termbase.Entries.Item(Convert.ToInt32(term.Id)));
+                                        termbaseStatus.Termbase.Entries.Item(Convert.ToInt32(term.Id)));
 
                     newTerms.Add(newTerm);
                 }

@@ -103,7 +103,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.Common
             {
                 // HashSet.Add returns false for an id already seen. An entry reached through
                 // several indexes is therefore returned only once across all pages.
-                if (HitTermsID.Add(((ITerm)hitTerm).Id))
+                if (HitTermsID.Add(hitTerm.Id))
                 {
                     hitTermsWithNoDuplicates.Add(hitTerm);
                 }
