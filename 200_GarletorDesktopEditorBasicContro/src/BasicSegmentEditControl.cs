@@ -35,7 +35,7 @@ namespace Garletor.DesktopEditor.BasicControls
         {
 
             // The cast throws if the segment does not also implement IAbstractMarkupDataContainer.
-            _editControl.Document.ReplaceContentContainer((IAbstractMarkupDataContainer)segment);
+            _editControl.Document.ReplaceContentContainer(segment);
             _editControl.RedrawAfterContentChange();   //should redraw when setting the document itself
         }
 
