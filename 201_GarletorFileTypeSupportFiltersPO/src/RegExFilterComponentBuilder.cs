@@ -101,7 +101,7 @@ namespace Garletor.FileTypeSupport.Filters.PO
 			// CreatePreviewType is generic, but the result is still cast with "as" and
 			// null-checked, so an unexpected type leaves Source and Target null instead of
 			// throwing.
-			IApplicationPreviewType appPreviewType = psf.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+			IApplicationPreviewType appPreviewType = psf.CreatePreviewType<IApplicationPreviewType>();
 			if (appPreviewType != null)
 			{
 				appPreviewType.SingleFilePreviewApplicationId = new PreviewApplicationId("ExternalPreview");

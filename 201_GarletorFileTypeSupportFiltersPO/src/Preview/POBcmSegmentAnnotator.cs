@@ -18,8 +18,8 @@ namespace Garletor.FileTypeSupport.Filters.PO.Preview
         {
             // Source and target are both tagged with the target's id, so a source and its
             // translation share one marker id.
-            AnnotateSegment(segmentPair.Source, ((MarkupData)segmentPair.Target).Id);
-            AnnotateSegment(segmentPair.Target, ((MarkupData)segmentPair.Target).Id);
+            AnnotateSegment(segmentPair.Source, segmentPair.Target.Id);
+            AnnotateSegment(segmentPair.Target, segmentPair.Target.Id);
         }
 
         protected override void AnnotateSegment(Segment segment, string segmentId)
