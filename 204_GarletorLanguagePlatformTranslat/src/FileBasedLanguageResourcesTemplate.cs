@@ -67,7 +67,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 					Recognizers = (BuiltinRecognizers)Enum.Parse(typeof(BuiltinRecognizers), recognizers);
 				}
 				string wordCountFlags = (string)root.Attribute(WordCountFlagsAttribute);
-				WordCountFlags = wordCountFlags == null ? (WordCountFlags?)null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
+				WordCountFlags = wordCountFlags == null ? null : (WordCountFlags)Enum.Parse(typeof(WordCountFlags), wordCountFlags);
 				foreach (XElement bundle in root.Elements(BundleElement))
 				{
 					var languageResourceBundle = new LanguageResourceBundle(new CultureCode((string)bundle.Attribute(LanguageAttribute)));

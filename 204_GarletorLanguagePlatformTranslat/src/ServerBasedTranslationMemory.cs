@@ -94,7 +94,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryApi
 		/// <summary>
 		/// The resource group that owns the memory, as the server gives it; null when the server gives none.
 		/// </summary>
-		public Guid? OwnerId => Entity.OwnerId == Guid.Empty ? (Guid?)null : Entity.OwnerId;
+		public Guid? OwnerId => Entity.OwnerId == Guid.Empty ? null : Entity.OwnerId;
 
 		/// <summary>The container on the server that holds the memory's data.</summary>
 		public TranslationMemoryContainer Container
