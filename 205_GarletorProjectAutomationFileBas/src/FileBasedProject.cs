@@ -102,7 +102,7 @@ namespace Garletor.ProjectAutomation.FileBased
                 LocalProjectFolder = _project.LocalDataFolder,
                 SourceLanguage = _project.SourceLanguage,
                 TargetLanguages = _project.LanguageDirections.Select(d => d.TargetLanguage).ToArray(),
-                DueDate = _project.DueDate == DateTime.MinValue ? (DateTime?)null : _project.DueDate,
+                DueDate = _project.DueDate == DateTime.MinValue ? null : _project.DueDate,
                 CreatedAt = _project.CreatedAt,
                 CreatedBy = _project.CreatedBy == null ? null : _project.CreatedBy.UserId,
                 Status = (Core.ProjectStatus)Enum.Parse(typeof(Core.ProjectStatus), _project.Status.ToString()),
@@ -254,7 +254,7 @@ namespace Garletor.ProjectAutomation.FileBased
             foreach (IProjectTermbase termbase in configuration.Termbases)
             {
                 Termbase item = termbase.IsServerTermbase()
-                    ? (Termbase)new ServerTermbase(termbase.Name, termbase.SettingsXml)
+                    ? new ServerTermbase(termbase.Name, termbase.SettingsXml)
                     : new LocalTermbase(LocalTermbasePath(termbase));
                 item.Name = termbase.Name;
                 item.SettingsXml = termbase.SettingsXml;
@@ -501,7 +501,7 @@ namespace Garletor.ProjectAutomation.FileBased
                     SourceLanguage = r.LanguageDirection == null ? null : r.LanguageDirection.SourceLanguage,
                     TargetLanguage = r.LanguageDirection == null ? null : r.LanguageDirection.TargetLanguage
                 }).ToArray(),
-                CompletedAt = task.CompletedAt == DateTime.MinValue ? (DateTime?)null : task.CompletedAt
+                CompletedAt = task.CompletedAt == DateTime.MinValue ? null : task.CompletedAt
             };
         }
 
