@@ -143,7 +143,7 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
                         // was just added is deleted instead of being kept.
                         if(oldXml == newXml)
                         {
-                            ((ILayoutDefinition)termbase.Termbase.LayoutDefinitions[layout.Name]).Delete();
+                            termbase.Termbase.LayoutDefinitions[layout.Name].Delete();
                         }
                     }
                     catch (Exception ex)
