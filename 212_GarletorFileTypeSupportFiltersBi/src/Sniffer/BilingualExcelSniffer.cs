@@ -32,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Sniffer
         /// </summary>
         protected void ReportError(string message)
         {
-            MessageReporter?.ReportMessage(this, FilePath, ErrorLevel.Error, message, (string)null);
+            MessageReporter?.ReportMessage(this, FilePath, ErrorLevel.Error, message, null);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Common.Emoji
         {
             // The cast throws if the start tag properties do not implement
             // IAbstractBasicTagProperties.
-            return ((IAbstractBasicTagProperties)tagPair.StartTagProperties).TagContent.StartsWith("<cf", StringComparison.Ordinal);
+            return tagPair.StartTagProperties.TagContent.StartsWith("<cf", StringComparison.Ordinal);
         }
     }
 }
