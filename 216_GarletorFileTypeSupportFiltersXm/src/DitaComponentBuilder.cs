@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Dita
         public override IQuickTagsFactory BuildQuickTagsFactory(string name)
         {
             IQuickTagsFactory result = FileTypeManager.BuildQuickTagsFactory();
-            result.GetQuickTags((IFileProperties)null).SetStandardQuickTags(DitaQuickTagBuilder.BuildStandardQuickTags());
+            result.GetQuickTags(null).SetStandardQuickTags(DitaQuickTagBuilder.BuildStandardQuickTags());
             return result;
         }
 
