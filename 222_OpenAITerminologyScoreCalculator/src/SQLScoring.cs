@@ -105,7 +105,7 @@ namespace OpenAI.TerminologyScoreCalculator
             
             // Dividing by 1.2 times the length softens the penalty; e.g. distance 3 over length 5
             // scores 50 instead of 40.
-            var similarity = 1.0 - (double)distance / (maxLength * 1.2);
+            var similarity = 1.0 - distance / (maxLength * 1.2);
             return Math.Max(0, (int)(similarity * 100));
         }
 
