@@ -110,8 +110,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
         {
             // The cast returns null if the factory hands back another type, and then no external
             // set is registered.
-            var externalType = previewFactory.CreatePreviewType<IApplicationPreviewType>() 
-                as IApplicationPreviewType;
+            var externalType = previewFactory.CreatePreviewType<IApplicationPreviewType>();
             if (externalType == null)
             {
                 return;
@@ -131,7 +130,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
 
         private void AddHtmlPreviewSet(IPreviewSetsFactory previewFactory)
         {
-            var htmlType = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var htmlType = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (htmlType == null)
             {
                 return;
@@ -142,7 +141,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
 
             // A separate preview type object is created for the target even though its settings
             // match the source.
-            var htmlTargetPreview = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var htmlTargetPreview = previewFactory.CreatePreviewType<IControlPreviewType>();
             // Any failed creation returns before the set is added, so a partial HTML set is never
             // registered.
             if (htmlTargetPreview == null)
@@ -153,7 +152,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
             htmlTargetPreview.TargetGeneratorId = new GeneratorId("HtmlPreview");
             htmlTargetPreview.SingleFilePreviewControlId = new PreviewControlId("Html");
 
-            var sideBySidePreview = previewFactory.CreatePreviewType<IControlPreviewType>() as IControlPreviewType;
+            var sideBySidePreview = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (sideBySidePreview == null)
             {
                 return;

@@ -37,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Odp.Annotation
 			else
 			{
 				var annotationMarkup = ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(annotationText));
-				((IList<IAbstractMarkupData>)segment).Insert(0, annotationMarkup);
+				segment.Insert(0, annotationMarkup);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Odp.Annotation
 			else
 			{
 				var annotationMarkup = ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(annotationText));
-				((ICollection<IAbstractMarkupData>)segment).Add(annotationMarkup);
+				segment.Add(annotationMarkup);
 			}
 		}
 		private void AddExtraSegmentAnnotationAfterPlaceholders(ISegment segment, string segmentReference)

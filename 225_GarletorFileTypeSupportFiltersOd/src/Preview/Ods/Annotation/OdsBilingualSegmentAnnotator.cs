@@ -49,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Ods.Annotation
 			else
 			{
 				var annotationMarkup = ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(annotationText));
-				((IList<IAbstractMarkupData>) segment).Insert(0, annotationMarkup);
+				segment.Insert(0, annotationMarkup);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Ods.Annotation
 			else
 			{
 				var annotationMarkup = ItemFactory.CreateText(PropertiesFactory.CreateTextProperties(annotationText));
-				((ICollection<IAbstractMarkupData>) segment).Add(annotationMarkup);
+				segment.Add(annotationMarkup);
 			}
 		}
 	}
