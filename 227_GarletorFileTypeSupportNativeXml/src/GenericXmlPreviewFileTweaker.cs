@@ -197,7 +197,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
 				// important to close these before we delete the original file in the caller
 				xmlReader.Close();
-                ((XmlReader) customReader).Close();
+                customReader.Close();
 				writer.Close();
 
 				xmlTransFile.Close();

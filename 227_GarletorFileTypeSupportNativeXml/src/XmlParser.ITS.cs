@@ -208,7 +208,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     // Empty elements do not change the translate state; they hold no content to
                     // lock or unlock.
                     if (itsXmlNode.Translate != "not specified" &&
-                        !((System.Xml.XmlElement)itsXmlNode).IsEmpty)
+                        !itsXmlNode.IsEmpty)
                     {
                         TranslateStack.Push(Translatable);
                         translateChanged = true;
@@ -231,7 +231,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     pi.TagContent = node.OuterXml;
                     pi.DisplayText = Properties.Resources.ParserProcInstrTagDisplayName;
                     pi.SegmentationHint = Framework.NativeApi.SegmentationHint.Include;
-                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlinePlaceholderTag(pi);
+                    Output.InlinePlaceholderTag(pi);
                 }
 
                 if (node.NodeType == System.Xml.XmlNodeType.Comment)
@@ -240,7 +240,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     comment.TagContent = node.OuterXml;
                     comment.DisplayText = Properties.Resources.ParserCommentTagDisplayName;
                     comment.SegmentationHint = Framework.NativeApi.SegmentationHint.Include;
-                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlinePlaceholderTag(comment);
+                    Output.InlinePlaceholderTag(comment);
                 }
 
                 // Every path below sends output; the whitespace from a previous sibling is cleared
@@ -274,7 +274,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             // block level tag has whitespace preceding it, output whitespace
                             // as plain text
                             Framework.NativeApi.ITextProperties whiteSpaceProperties = PropertiesFactory.CreateTextProperties(Whitespace);
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(whiteSpaceProperties);
+                            Output.Text(whiteSpaceProperties);
                             // reset whitespace variable
                             Whitespace = string.Empty;
                         }
@@ -307,13 +307,13 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         {
                             if (translateChanged && LockedContentStack.Count > 0 && LockedContentStack.Peek() == true)
                             {
-                                ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentEnd();
+                                Output.LockedContentEnd();
                                 LockedContentStack.Push(false);
                                 isLocked = true;
                             }
                         }
 
-                        ((Framework.NativeApi.IAbstractNativeContentHandler)Output).StructureTag(blockLevelProperties);
+                        Output.StructureTag(blockLevelProperties);
 
                         // Only opens a lock when this element switched from translatable to
                         // untranslatable; a nested untranslatable element inside a lock does not
@@ -323,7 +323,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             if (translateChanged && TranslateStack.Peek() == true)
                             {
                                 Framework.NativeApi.ILockedContentProperties lockedContentProperties = PropertiesFactory.CreateLockedContentProperties(Framework.NativeApi.LockTypeFlags.Externalized);
-                                ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentStart(lockedContentProperties);
+                                Output.LockedContentStart(lockedContentProperties);
                                 LockedContentStack.Push(true);
                                 isLocked = true;
                             }
@@ -348,7 +348,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                         {
                             // inline whitespace
                             Framework.NativeApi.ITextProperties whiteSpaceProperties = PropertiesFactory.CreateTextProperties(Whitespace);
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(whiteSpaceProperties);
+                            Output.Text(whiteSpaceProperties);
                             // reset whitespace variable
                             Whitespace = string.Empty;
                         }
@@ -380,7 +380,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             }
 
                             AddAttributes(node, emptyTag, emptyTag.TagContent);
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlinePlaceholderTag(emptyTag);
+                            Output.InlinePlaceholderTag(emptyTag);
                         }
                         // inline tag is part of a text run so handle it as such
                         else
@@ -417,7 +417,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                 if (translateChanged && TranslateStack.Peek() == true)
                                 {
                                     Framework.NativeApi.ILockedContentProperties lockedContentProperties = PropertiesFactory.CreateLockedContentProperties(Framework.NativeApi.LockTypeFlags.Externalized);
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentStart(lockedContentProperties);
+                                    Output.LockedContentStart(lockedContentProperties);
                                     LockedContentStack.Push(true);
                                     isLocked = true;
                                 }
@@ -427,13 +427,13 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             {
                                 if (translateChanged && LockedContentStack.Count > 0 && LockedContentStack.Peek() == true)
                                 {
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentEnd();
+                                    Output.LockedContentEnd();
                                     LockedContentStack.Push(false);
                                     isLocked = true;
                                 }
                             }
 
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlineStartTag(startTag);
+                            Output.InlineStartTag(startTag);
                         }
                     }
                 }
@@ -480,7 +480,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             XmlContextStack.Add(contextPropertiesInternal);
                             OutputCurrentContexts();
                             Framework.NativeApi.ITextProperties textProps = PropertiesFactory.CreateTextProperties(displayText);
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(textProps);
+                            Output.Text(textProps);
                             XmlContextStack.RemoveAt(XmlContextStack.Count - 1);
                             OutputCurrentContexts();
                         }
@@ -500,7 +500,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     if (textBeforeEntityReference.Length > 0)
                                     {
                                         Framework.NativeApi.ITextProperties textBeforeTagProperties = PropertiesFactory.CreateTextProperties(textBeforeEntityReference);
-                                        ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(textBeforeTagProperties);
+                                        Output.Text(textBeforeTagProperties);
                                     }
 
                                     string entityRefPart = GetFirstEscapedEntityRefText(remainingDisplayText);
@@ -514,19 +514,19 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     entityRefProperties.DisplayText = entityDisplayText;
                                     entityRefProperties.TagContent = entityDisplayText;
                                     entityRefProperties.TextEquivalent = GetTextEquivalent(entityRef);
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlinePlaceholderTag(entityRefProperties);
+                                    Output.InlinePlaceholderTag(entityRefProperties);
                                 }
 
                                 if (remainingDisplayText.Length > 0)
                                 {
                                     Framework.NativeApi.ITextProperties textRightOfAllTagsProperties = PropertiesFactory.CreateTextProperties(remainingDisplayText);
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(textRightOfAllTagsProperties);
+                                    Output.Text(textRightOfAllTagsProperties);
                                 }
                             }
                             else
                             {
                                 Framework.NativeApi.ITextProperties textFreeFromSpecialMarkersProperties = PropertiesFactory.CreateTextProperties(displayText);
-                                ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(textFreeFromSpecialMarkersProperties);
+                                Output.Text(textFreeFromSpecialMarkersProperties);
                                 // Counted only for plain text parts; escaped entity and cdata runs
                                 // do not change it.
                                 TestSegmentCounter++;
@@ -562,7 +562,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                 // block level elements have whitespace following them, output whitespace
                                 // as plain text
                                 Framework.NativeApi.ITextProperties whiteSpaceProperties = PropertiesFactory.CreateTextProperties(Whitespace);
-                                ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(whiteSpaceProperties);
+                                Output.Text(whiteSpaceProperties);
                                 // reset whitespace variable
                                 Whitespace = string.Empty;
                             }
@@ -584,13 +584,13 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             {
                                 if (LockedContentStack.Peek() == true)
                                 {
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentEnd();
+                                    Output.LockedContentEnd();
                                     LockedContentStack.Pop();
                                     isLocked = false;
                                 }
                             }
 
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).StructureTag(blockLevelProperties);
+                            Output.StructureTag(blockLevelProperties);
 
                             // A false entry means this element broke out of an enclosing lock;
                             // after its end tag the outer lock is restarted if one is still open.
@@ -602,7 +602,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     if (LockedContentStack.Count > 0 && LockedContentStack.Peek() == true)
                                     {
                                         Framework.NativeApi.ILockedContentProperties lockedContentProperties = PropertiesFactory.CreateLockedContentProperties(Framework.NativeApi.LockTypeFlags.Externalized);
-                                        ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentStart(lockedContentProperties);
+                                        Output.LockedContentStart(lockedContentProperties);
                                     }
                                 }
                             }
@@ -622,7 +622,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             // block level elements have whitespace following them, output whitespace
                             // as plain text
                             Framework.NativeApi.ITextProperties whiteSpaceProperties = PropertiesFactory.CreateTextProperties(Whitespace);
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).Text(whiteSpaceProperties);
+                            Output.Text(whiteSpaceProperties);
                             // reset whitespace variable
                             Whitespace = string.Empty;
                         }
@@ -639,7 +639,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             endTag.TagContent = "</" + node.Name + ">";
                             endTag.DisplayText = node.Name;
 
-                            ((Framework.NativeApi.IAbstractNativeContentHandler)Output).InlineEndTag(endTag);
+                            Output.InlineEndTag(endTag);
 
                             // For inline end tags the lock closes after the end tag, matching the
                             // start tag that was written inside it.
@@ -651,12 +651,12 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     if (LockedContentStack.Count > 0 && LockedContentStack.Peek() == true)
                                     {
                                         Framework.NativeApi.ILockedContentProperties lockedContentProperties = PropertiesFactory.CreateLockedContentProperties(Framework.NativeApi.LockTypeFlags.Externalized);
-                                        ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentStart(lockedContentProperties);
+                                        Output.LockedContentStart(lockedContentProperties);
                                     }
                                 }
                                 else
                                 {
-                                    ((Framework.NativeApi.IAbstractNativeContentHandler)Output).LockedContentEnd();
+                                    Output.LockedContentEnd();
                                     LockedContentStack.Pop();
                                 }
                             }

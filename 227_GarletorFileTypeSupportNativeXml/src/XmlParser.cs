@@ -590,10 +590,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                     _Translatable = (rule2.Translate.ToLower() == "yes") ? true : false;
                                 }
 
-                                xmlContextProps = ((XmlParserRule)rule2).XmlContextProperties;
-                                formattingToUse = ((XmlParserRule)rule2).TagPairFormatting;
-                                advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
-                                _WhitespaceSetting = ((XmlParserRule)rule2).WhitespaceSetting;
+                                xmlContextProps = rule2.XmlContextProperties;
+                                formattingToUse = rule2.TagPairFormatting;
+                                advTagProps = rule2.AdvancedTagProperties;
+                                _WhitespaceSetting = rule2.WhitespaceSetting;
 
                                 break;
                             }
@@ -601,7 +601,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             {
                                 break;
                             }
-                            advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
+                            advTagProps = rule2.AdvancedTagProperties;
                             break;
                         }
                     }
@@ -628,10 +628,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             {
                                 break;
                             }
-                            xmlContextProps = ((XmlParserRule)rule2).XmlContextProperties;
-                            formattingToUse = ((XmlParserRule)rule2).TagPairFormatting;
-                            advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
-                            _WhitespaceSetting = ((XmlParserRule)rule2).WhitespaceSetting;
+                            xmlContextProps = rule2.XmlContextProperties;
+                            formattingToUse = rule2.TagPairFormatting;
+                            advTagProps = rule2.AdvancedTagProperties;
+                            _WhitespaceSetting = rule2.WhitespaceSetting;
 
                             break;
                         }
@@ -1292,7 +1292,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     // become translatable sub-segments. The loop stops at the first match.
                     for (int i = ParserSettings.ParserRules.TranslateRules.Count - 1; i >= 0; i--)
                     {
-                        if (((XmlParserRule)ParserSettings.ParserRules.TranslateRules[i]).MatchingNodes.ContainsKey(attribute))
+                        if (ParserSettings.ParserRules.TranslateRules[i].MatchingNodes.ContainsKey(attribute))
                         {
                             XmlParserTranslateRule rule = ParserSettings.ParserRules.TranslateRules[i];
                             if (rule != null)
