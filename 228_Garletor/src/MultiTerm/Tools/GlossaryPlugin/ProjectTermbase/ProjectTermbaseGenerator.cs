@@ -52,7 +52,7 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.ProjectTermbase
 				_source = sourceIndex.TermbaseIndex?.Name;
 				_target = targetIndex.TermbaseIndex?.Name;
 				var sourceCount = sourceIndex.ProjectLanguage.DisplayName;
-				var sourceLanguage = ((LanguageBase)targetIndex.ProjectLanguage).IsoAbbreviation;
+				var sourceLanguage = targetIndex.ProjectLanguage.IsoAbbreviation;
 
 				foreach(var termbase in project.GetTermbaseConfiguration().Termbases)
 				{
@@ -100,12 +100,12 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.ProjectTermbase
 		{
 			// Every enumeration hands back the same SegmentSource1 instance, so the segments can
 			// be walked only once unless Reset is called.
-			return (IEnumerator<string>)src1;
+			return src1;
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return (IEnumerator<string>)src1;
+			return src1;
 		}
 
 
