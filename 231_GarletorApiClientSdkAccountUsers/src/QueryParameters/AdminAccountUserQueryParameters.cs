@@ -179,7 +179,7 @@ namespace Garletor.ApiClientSdk.AccountUsers.QueryParameters
                     { nameof(Location), Location },
                     { nameof(Ancestor), Ancestor },
                     {nameof(VisibleFromLocation), VisibleFromLocation },
-                    {nameof(UserType), userTypeSet ? (object)UserType : null },
+                    {nameof(UserType), userTypeSet ? UserType : null },
                 };
             }
         }
