@@ -38,7 +38,7 @@ namespace Garletor.ApiClientSdk.BCMApi
 			var url = $"/bcms/bcm/documents/{documentId}";
 			// The response is disposed when reading finishes, so the content must be fully read
 			// inside this block.
-			using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Get, (Object)null, cancellationToken).ConfigureAwait(continueOnCapturedContext: false))
+			using (var response = await RestClient.SendRequestAsync(url, HttpMethod.Get, null, cancellationToken).ConfigureAwait(continueOnCapturedContext: false))
 			{
 				// The body is returned as raw text without any parsing, whatever its status or
 				// content type.
@@ -70,7 +70,7 @@ namespace Garletor.ApiClientSdk.BCMApi
 			url = UrlBuilder.BuildWithParameters(url, queryParameters);
 			using (var response = await RestClient.SendRequestAsync(
 				url,
-				HttpMethod.Get, (Object)null, cancellationToken).ConfigureAwait(continueOnCapturedContext: false))
+				HttpMethod.Get, null, cancellationToken).ConfigureAwait(continueOnCapturedContext: false))
 			{
 				// The result depends on TryDeserializeObject, which may return null rather than
 				// throw for a body it cannot parse.
