@@ -119,7 +119,7 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
             }
 
             restClient.Logger = _options.Logger ?? NullLogger.Instance;
-            ((GroupshareClientBase)groupShareClient).Logger = _options.Logger ?? NullLogger.Instance;
+            groupShareClient.Logger = _options.Logger ?? NullLogger.Instance;
 
             restClient.HandleErrorsForResponse = _options.HandleErrorsForResponse;
 
