@@ -20,7 +20,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Helpers
                 Name = f.Name,
                 Penalty = f.Penalty,
                 Expression = f.FilterExpression.ToString(),
-                Fields = (ICollection<FilterField>)GetFieldContract(f.FilterExpression),
+                Fields = GetFieldContract(f.FilterExpression),
             }).ToList();
         }
 
@@ -32,7 +32,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Helpers
             return new HardFilterSetting
             {
                 Expression = filterExpression.ToString(),
-                Fields = (ICollection<FilterField>)GetFieldContract(filterExpression),
+                Fields = GetFieldContract(filterExpression),
             };
         }
 

@@ -17,7 +17,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Helpers
 
             return new SortSpecification
             {
-                Criteria = (ICollection<Criteria>)coreSearchSettings.SortSpecification.Criteria.Select(c => new Criteria
+                Criteria = coreSearchSettings.SortSpecification.Criteria.Select(c => new Criteria
                 {
                     Direction = c.Direction.ToString(),
                     FieldName = c.FieldName,
