@@ -158,7 +158,7 @@ namespace Garletor.Core.Settings.Implementation
             {
                 return cloneable.Clone();
             }
-            return IsSimple(raw.GetType()) ? (object)ToText(raw) : new StoredXmlValue(null, ToXml(raw));
+            return IsSimple(raw.GetType()) ? ToText(raw) : new StoredXmlValue(null, ToXml(raw));
         }
     }
 }
