@@ -404,7 +404,7 @@ namespace Garletor.Desktop.Common
 				button.AutoSize = true;
 				button.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 				button.TabIndex = tabIndex--;
-				button.Location = new System.Drawing.Point((int) locationX, (int) (Size.Height - _maxAutoSizeButtonHeight - _buttonMargin));
+				button.Location = new System.Drawing.Point(locationX, Size.Height - _maxAutoSizeButtonHeight - _buttonMargin);
 				locationX = locationX - ButtonMargin - ButtonWidth;
 
 				button.Click += new EventHandler(Button_Click);
@@ -500,7 +500,7 @@ namespace Garletor.Desktop.Common
 			// right-to-left order set by CreateButtons.
 			foreach (Control control in Controls)
 			{
-				control.Location = new System.Drawing.Point((int) xOffsetInsideControl, (int) (Size.Height - _maxAutoSizeButtonHeight - _buttonMargin));
+				control.Location = new System.Drawing.Point(xOffsetInsideControl, Size.Height - _maxAutoSizeButtonHeight - _buttonMargin);
 				xOffsetInsideControl = xOffsetInsideControl - _buttonMargin - _maxAutoSizeButtonWidth;
 				
 				control.Size = new Size(_maxAutoSizeButtonWidth, _maxAutoSizeButtonHeight);

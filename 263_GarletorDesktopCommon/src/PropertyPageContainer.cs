@@ -107,7 +107,7 @@ namespace Garletor.Desktop.Common
                 // indexing an empty list.
                 if ((_tabs.SelectedIndex >= 0) && (_tabs.SelectedIndex < _propertyPages.Count))
                 {
-                    return (PropertyPage)_propertyPages[_tabs.SelectedIndex];
+                    return _propertyPages[_tabs.SelectedIndex];
                 }
                 return null;
             }
@@ -115,7 +115,7 @@ namespace Garletor.Desktop.Common
             {
                 // A page that is not in the container, or null, gives -1 and leaves the selection
                 // unchanged.
-                int index = _propertyPages.IndexOf((PropertyPage)value);
+                int index = _propertyPages.IndexOf(value);
                 if (index != -1)
                 {
                     _tabs.SelectedIndex = index;

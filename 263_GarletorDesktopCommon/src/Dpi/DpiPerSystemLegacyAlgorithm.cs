@@ -48,8 +48,8 @@ namespace Garletor.Desktop.Common.Dpi
 
             // Example: 2880 physical / 1920 logical pixels = 1.5. A zero logical size from a
             // failed query would divide by zero.
-            var dpiScalingFactorWidth = (float)physicalScreenWidth / (float)logicalScreenWidth;
-            var dpiScalingFactorHeight = (float)physicalScreenHeight / (float)logicalScreenHeight;
+            var dpiScalingFactorWidth = physicalScreenWidth / (float)logicalScreenWidth;
+            var dpiScalingFactorHeight = physicalScreenHeight / (float)logicalScreenHeight;
 
             // if the reported desktopDPI is > 96 but the scalingFactor is 1, 
             // try to correct based on the reported desktopDpi
