@@ -610,7 +610,7 @@ namespace Garletor.Desktop.Platform
                 reference.Initialized = true;
             }
 
-            StudioPluginManager.Resolve<ICommandBarRegistry>()?.AddViewPartCommandBarExtensions(ViewSite.Window, viewPart, (IView)this);
+            StudioPluginManager.Resolve<ICommandBarRegistry>()?.AddViewPartCommandBarExtensions(ViewSite.Window, viewPart, this);
             OnViewPartInitialized(viewPartReference);
         }
 

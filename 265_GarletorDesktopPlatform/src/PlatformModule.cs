@@ -303,7 +303,7 @@ namespace Garletor.Desktop.Platform
                 // only the rest fall through to DefaultObjectResolver. The as-cast gives null when
                 // the container does not implement IObjectResolver, and that null is still added
                 // to the list.
-                objectResolvers.Add(container as IObjectResolver);
+                objectResolvers.Add(container);
                 objectResolvers.Add(new DefaultObjectResolver());
                 return new ObjectResolverComposer(objectResolvers);
             }
@@ -382,8 +382,8 @@ namespace Garletor.Desktop.Platform
         /// </summary>
         public void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer)
         {
-            ((MideLix.API.IContainer)pluginContainer).Register(() => internalContainer.GetInstance<MideLix.API.IEventAggregator>(), MideLix.API.Lifestyle.Singleton);
-            ((MideLix.API.IContainer)pluginContainer).Register(() => LogProvider.GetLoggerFactory(), MideLix.API.Lifestyle.Singleton);
+            pluginContainer.Register(() => internalContainer.GetInstance<MideLix.API.IEventAggregator>(), MideLix.API.Lifestyle.Singleton);
+            pluginContainer.Register(() => LogProvider.GetLoggerFactory(), MideLix.API.Lifestyle.Singleton);
             // Registers the Microsoft.Extensions.Logging Logger<> on the plugin side, so a
             // plugin's ILogger<T> is built on top of the logger factory registered just above.
             pluginContainer.RegisterOpenGeneric(typeof(ILogger<>), typeof(Microsoft.Extensions.Logging.Logger<>));

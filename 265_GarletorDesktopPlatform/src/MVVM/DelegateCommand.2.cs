@@ -14,7 +14,7 @@ namespace Garletor.Desktop.Platform.MVVM
 		/// Initializes a new instance of the DelegateCommand class.
 		/// </summary>
 		/// <param name="execute">ICommand.Execute method description.</param>
-		public DelegateCommand(Action execute) : base(execute != null ? x => execute() : (Action<object>)null)
+		public DelegateCommand(Action execute) : base(execute != null ? x => execute() : null)
 		{
 		}
 
@@ -24,7 +24,7 @@ namespace Garletor.Desktop.Platform.MVVM
 		/// <param name="execute">ICommand.Execute method description.</param>
 		/// <param name="canExecute">ICommand.CanExecute method description.</param>
 		public DelegateCommand(Action execute, Func<bool> canExecute)
-			: base(execute != null ? x => execute() : (Action<object>)null, canExecute != null ? x => canExecute() : (Predicate<object>)null)
+			: base(execute != null ? x => execute() : null, canExecute != null ? x => canExecute() : null)
 		{
 		}
 

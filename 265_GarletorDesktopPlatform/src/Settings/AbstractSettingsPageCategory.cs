@@ -112,10 +112,10 @@ namespace Garletor.Desktop.Platform.Settings
 		private void AddExtensions()
 		{
 				IEnumerable<IExtension> sex = GetPageExtensions();
-				AddSettingPageExtensions(sex.Select(extension => (PluginSettingsPageReference)CreatePluginSettingsPageReference(extension)));
+				AddSettingPageExtensions(sex.Select(extension => CreatePluginSettingsPageReference(extension)));
 
 				IEnumerable<IExtension> cex = GetCategoryExtensions();
-				AddSettingPageCategoryExtensions(cex.Select(extension => (PluginSettingsPageCategoryReference)CreatePluginSettingsPageCategoryReference(extension)));
+				AddSettingPageCategoryExtensions(cex.Select(extension => CreatePluginSettingsPageCategoryReference(extension)));
 		}
 
 		/// <summary>

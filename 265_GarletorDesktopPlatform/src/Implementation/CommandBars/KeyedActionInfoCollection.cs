@@ -33,7 +33,7 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars
         public ICollection<IActionInfo> Actions
         {
             // Dictionary is null on an empty collection for the same reason, so an empty set is returned.
-            get { return Dictionary == null ? (ICollection<IActionInfo>)new IActionInfo[0] : Dictionary.Values; }
+            get { return Dictionary == null ? new IActionInfo[0] : Dictionary.Values; }
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 					using (var key = Registry.LocalMachine.OpenSubKey(PolicyKey))
 					{
 						var value = key?.GetValue(PolicyValue);
-						return value is int number ? number != 0 : (bool?)null;
+						return value is int number ? number != 0 : null;
 					}
 				}
 				catch (Exception)

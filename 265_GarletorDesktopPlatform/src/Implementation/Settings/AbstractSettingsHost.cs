@@ -873,7 +873,7 @@ namespace Garletor.Desktop.Platform.Implementation.Settings
       // Only initialized pages are disposed, and pages are disposed before their categories.
       foreach (ISettingsPageReference settingsPageReference in settingsPageReferences)
       {
-        ((IDisposable)settingsPageReference.SettingsPage).Dispose();
+        settingsPageReference.SettingsPage.Dispose();
       }
       //Dispose all initialized setting category pages
       var settingsPageCategoryReferences = this.GetInitializedSettingsPageCategories();
