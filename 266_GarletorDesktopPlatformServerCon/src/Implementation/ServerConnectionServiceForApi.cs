@@ -59,7 +59,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
                     {
                         // We need to silently login to the server and get new auth token using existing credentials in this case.
 
-                        var serverKey = (string)server.ToString();
+                        var serverKey = server.ToString();
 
                         // If existing credentials were persisted, we need to persist the new ones too.
                         bool persistNewCredentials = _identityInfoCache.AreUserCredentialsPersisted(server);
@@ -133,7 +133,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
         {
             // The cache is keyed by the absolute URI, while GetUserCredentials keys it by
             // ToString(); both forms must resolve to the same entry.
-            var serverKey = (string)server.AbsoluteUri;
+            var serverKey = server.AbsoluteUri;
 
             if (_identityInfoCache.ContainsKey(serverKey))
             {
@@ -171,7 +171,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 
         public LogonStatus EnsureUserLoggedOn(Uri server, bool promptUserIfCredentialsNotFound)
         {
-            var serverKey = (string)server.AbsoluteUri;
+            var serverKey = server.AbsoluteUri;
 
             if (_identityInfoCache.ContainsKey(serverKey))
             {

@@ -73,7 +73,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 		{
 			// Resolves the stable culture synchronously from the async registry; the cast assumes
 			// the registry instance is the async implementation.
-			var culture = LegacyAsyncHelpers.WrapAsyncCode(() => ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager
+			var culture = LegacyAsyncHelpers.WrapAsyncCode(() => LanguageRegistryApi.Instance.CultureMetadataManager
 				.GetStableCultureInfoAsync(languageResource.CultureName));
 			var recognizerResourceResponse =
 				(RecognizerResourceResponse<DateTimeRecognizerDefinition>) languageResource;
@@ -81,8 +81,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 			// With no patterns, or a null pattern list, an empty list is used, so the resource
 			// contributes nothing rather than throwing.
 			var recognizers = patterns?.Count > 0
-				? DateTimePatternComputer.GetDateTimeLanguageResources((CultureInfo)culture,
-					LanguageRegistryApi.Instance.GetLanguageMetadata( new[] { ((CultureInfo)culture).Name } )[0], patterns, true )
+				? DateTimePatternComputer.GetDateTimeLanguageResources(culture,
+					LanguageRegistryApi.Instance.GetLanguageMetadata( new[] { culture.Name } )[0], patterns, true )
 				: new List<(LanguageResourceType, FST, LanguageResourceType, DateTimeFSTEx)>();
 
 			//remove NULL pattern from MT DateTimeRecognizer patterns
