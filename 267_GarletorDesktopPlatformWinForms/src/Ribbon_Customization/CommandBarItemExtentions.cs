@@ -25,7 +25,7 @@ namespace Garletor.Platform.UI.Ribbon_Customization
             //only perform the check if the item is not a custom item or an action relating to a custom item
             //custom items should always be set to visible.
             //if the item is an actionmenu then its the ribbon tab item and we need to leave them as is
-            if (!commandbar.Visible && ((IRibbonCustomizationItem)commandbar).IsCustomItem != true && !(commandbar is IgCommandBarActionMenu))
+            if (!commandbar.Visible && commandbar.IsCustomItem != true && !(commandbar is IgCommandBarActionMenu))
             {
                 // Probes whether the item accepts being made visible: it is set visible, read
                 // back, then restored.
