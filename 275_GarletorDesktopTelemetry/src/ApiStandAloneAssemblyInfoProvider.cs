@@ -20,7 +20,7 @@ namespace Garletor.Desktop.Telemetry
 			{
 				string text = string.Empty;
 				Assembly assembly = Assembly.GetAssembly(GetType());
-				if (assembly != (Assembly)null)
+				if (assembly != null)
 				{
 					string location = assembly.Location;
 					text = FileVersionInfo.GetVersionInfo(location).FileVersion;
