@@ -544,9 +544,9 @@ public abstract partial class AbstractFrameworkEditControl : RowLayout.IRunMeasu
         ITagPainter painter = _TagPainter;
         IStartEndNode startEnd = node as IStartEndNode;
         ITagPairContainerNode tagPair = startEnd == null ? null : startEnd.Parent as ITagPairContainerNode;
-        if (tagPair != null && painter != null && !IsHiddenTag(startEnd.IsStart ? (IAbstractTagProperties)tagPair.TagPair.StartTagProperties : tagPair.TagPair.EndTagProperties))
+        if (tagPair != null && painter != null && !IsHiddenTag(startEnd.IsStart ? tagPair.TagPair.StartTagProperties : tagPair.TagPair.EndTagProperties))
         {
-            string display = painter.GetDisplayableTagText(TagText(startEnd.IsStart ? (IAbstractTagProperties)tagPair.TagPair.StartTagProperties : tagPair.TagPair.EndTagProperties));
+            string display = painter.GetDisplayableTagText(TagText(startEnd.IsStart ? tagPair.TagPair.StartTagProperties : tagPair.TagPair.EndTagProperties));
             int ascent = BaseAscent(g);
             int descent = BaseDescent(g);
             Size size = painter.GetStartEndTagSize(g, startEnd, display, ref ascent, ref descent);

@@ -197,7 +197,7 @@ internal class FrameworkDocument : AbstractFrameworkDocument, IFrameworkDocument
             }
             // Reference comparison: this wrapper is the source only if it is the very object the
             // bilingual document holds as Source.
-            bool result = ((object)this == (object)bilingualDocument.Source);
+            bool result = (this == bilingualDocument.Source);
             GC.KeepAlive(this);
             return result;
         }

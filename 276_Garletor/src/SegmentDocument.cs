@@ -32,7 +32,7 @@ public partial class SegmentDocument : AbstractFrameworkDocument, ISegmentDocume
 			{
 				if (!flag)
 				{
-					Module1.delete((void*)cm, 64ul);
+					Module1.delete(cm, 64ul);
 				}
 			}
 			GC.KeepAlive(this);
@@ -90,7 +90,7 @@ public partial class SegmentDocument : AbstractFrameworkDocument, ISegmentDocume
 		{
 			while (enumerator.MoveNext())
 			{
-				((ICollection<IAbstractMarkupData>)_Content).Add((IAbstractMarkupData)enumerator.Current.Clone());
+				_Content.Add((IAbstractMarkupData)enumerator.Current.Clone());
 			}
 		}
 		RebuildNodesFromContent();
@@ -119,7 +119,7 @@ public partial class SegmentDocument : AbstractFrameworkDocument, ISegmentDocume
 		_Content = ItemFactory.CreateSegment(null);
 		ITextProperties textProperties = PropertiesFactory.CreateTextProperties(text);
 		IText item = ItemFactory.CreateText(textProperties);
-		((ICollection<IAbstractMarkupData>)_Content).Add((IAbstractMarkupData)item);
+		_Content.Add(item);
 		RebuildNodesFromContent();
 	}
 	
@@ -131,7 +131,7 @@ public partial class SegmentDocument : AbstractFrameworkDocument, ISegmentDocume
 	{
 		ITextProperties textProperties = PropertiesFactory.CreateTextProperties(text);
 		IText item = ItemFactory.CreateText(textProperties);
-		((ICollection<IAbstractMarkupData>)_Content).Add((IAbstractMarkupData)item);
+		_Content.Add(item);
 		RebuildNodesFromContent();
 	}
 	/// <summary>

@@ -44,7 +44,7 @@ public class SegmentEditControl : AbstractFrameworkEditControl, ISegmentEditCont
 		// only when it is present.
 		if (Document != null)
 		{
-			((IAbstractFrameworkDocument)Document).ContentChanged += new EventHandler<FrameworkDocumentContentChangedEventArgs>(Document_ContentChanged);
+			Document.ContentChanged += new EventHandler<FrameworkDocumentContentChangedEventArgs>(Document_ContentChanged);
 		}
 		GC.KeepAlive(this);
 	}
@@ -54,7 +54,7 @@ public class SegmentEditControl : AbstractFrameworkEditControl, ISegmentEditCont
 		base.DisconnectEventHandlers();
 		if (Document != null)
 		{
-			((IAbstractFrameworkDocument)Document).ContentChanged -= new EventHandler<FrameworkDocumentContentChangedEventArgs>(Document_ContentChanged);
+			Document.ContentChanged -= new EventHandler<FrameworkDocumentContentChangedEventArgs>(Document_ContentChanged);
 		}
 		GC.KeepAlive(this);
 	}
@@ -71,7 +71,7 @@ public class SegmentEditControl : AbstractFrameworkEditControl, ISegmentEditCont
 			       	args
 			       });
 		}
-		else if (((DocumentContentChangedEventArgs)args).AffectedRange.From != null && ((DocumentContentChangedEventArgs)args).AffectedRange.Upto != null && ((DocumentContentChangedEventArgs)args).AffectedRange.From.Node.Equals(Document.RootContainer.StartNode) && ((DocumentContentChangedEventArgs)args).AffectedRange.Upto.Node.Equals(Document.RootContainer.EndNode))
+		else if (args.AffectedRange.From != null && args.AffectedRange.Upto != null && args.AffectedRange.From.Node.Equals(Document.RootContainer.StartNode) && args.AffectedRange.Upto.Node.Equals(Document.RootContainer.EndNode))
 		{
 			// Redraws only when the change covers the whole root, from StartNode to EndNode.
 			// Partial ranges, or ranges with a null end, are ignored here.

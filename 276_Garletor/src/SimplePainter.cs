@@ -109,7 +109,7 @@ internal class SimplePainter : ITagPainter
         g.SmoothingMode = SmoothingMode.AntiAlias;
         RectangleF area = new RectangleF(box.Left, top, Math.Max(1, box.Width), Math.Max(1, height));
         using (Brush fill = ghost
-                   ? (Brush)new SolidBrush(properties.GhostBackgroundColor)
+                   ? new SolidBrush(properties.GhostBackgroundColor)
                    : new LinearGradientBrush(area, properties.BackgroundColor1, properties.BackgroundColor2, LinearGradientMode.Vertical))
         using (Pen pen = new Pen(properties.OutlineColor))
         {

@@ -26,7 +26,7 @@ partial class TextIterator : AbstractTextIterator
 			if (textNode != null) {
 				// An offset at or past the text length yields null instead of an out-of-range
 				// read.
-				if ((long)CurrentPosition.TextOffset >= (long)textNode.Text.Properties.Text.Length)
+				if (CurrentPosition.TextOffset >= textNode.Text.Properties.Text.Length)
 				{
 					// Keeps this iterator reachable until the read ends, so finalisation cannot
 					// release the control underneath it.

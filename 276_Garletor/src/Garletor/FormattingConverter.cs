@@ -102,7 +102,7 @@ internal class FormattingConverter : IFormattingVisitor
         if (pco_Formatting != null)
         {
             // Same 0x00BBGGRR packing as the background colour; the top byte is always zero here.
-            uint color = (uint)item.Value.R | (uint)item.Value.G << 0x8 | (uint)item.Value.B << 0x10;
+            uint color = item.Value.R | (uint)item.Value.G << 0x8 | (uint)item.Value.B << 0x10;
 
             b_FormattingChanged = b_FormattingChanged || pco_Formatting->n_ForeColor != color;
             // The packed value can never reach uint.MaxValue because its top byte is zero, so the

@@ -33,15 +33,15 @@ internal class TextCollector : IMarkupDataVisitor
     {
         // The start tag text goes first, then the enclosed content, then the end tag text, so the
         // output keeps the nesting order.
-        _StringBuilder.Append(((IAbstractBasicTagProperties)tagPair.StartTagProperties).TagContent);
+        _StringBuilder.Append(tagPair.StartTagProperties.TagContent);
         VisitMarkupDataContainerContent(tagPair);
-        _StringBuilder.Append(((IAbstractBasicTagProperties)tagPair.EndTagProperties).TagContent);
+        _StringBuilder.Append(tagPair.EndTagProperties.TagContent);
         GC.KeepAlive(this);
     }
 
     public virtual void VisitPlaceholderTag(IPlaceholderTag tag)
     {
-        _StringBuilder.Append(((IAbstractBasicTagProperties)tag.Properties).TagContent);
+        _StringBuilder.Append(tag.Properties.TagContent);
         GC.KeepAlive(this);
     }
 

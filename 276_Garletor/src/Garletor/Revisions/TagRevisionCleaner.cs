@@ -44,7 +44,7 @@ namespace Garletor.Revisions
         {
             // Only the tag's revision properties are cleared; its text and other properties stay
             // as they are.
-            node.PlaceholderTag.RevisionProperties = (IRevisionProperties)null;
+            node.PlaceholderTag.RevisionProperties = null;
         }
 
         public virtual void VisitLocationMarkerNode(ILocationMarkerNode node)
@@ -83,8 +83,8 @@ namespace Garletor.Revisions
         {
             // The start and end tags carry separate revision properties, and both must be cleared
             // before the contents are visited.
-            node.TagPair.StartTagRevisionProperties = (IRevisionProperties)null;
-            node.TagPair.EndTagRevisionProperties = (IRevisionProperties)null;
+            node.TagPair.StartTagRevisionProperties = null;
+            node.TagPair.EndTagRevisionProperties = null;
             this.VisitChildren(node);
         }
 

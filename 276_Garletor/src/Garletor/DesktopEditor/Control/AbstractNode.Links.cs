@@ -59,7 +59,7 @@ namespace Garletor.DesktopEditor.Control
 			if (insertBefore == null)
 			{
 				RemoveFromParent();
-				newContainer.Add((IChangeableNode)this);
+				newContainer.Add(this);
 				return;
 			}
 			AbstractNode before = insertBefore as AbstractNode;

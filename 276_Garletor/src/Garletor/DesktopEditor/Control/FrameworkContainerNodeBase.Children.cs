@@ -56,7 +56,7 @@ namespace Garletor.DesktopEditor.Control
 		///IList interface function.
 		public virtual IChangeableNode GetAt(int index)
 		{
-			return (IChangeableNode)_Children[index];
+			return _Children[index];
 		}
 
 		///IList interface function.
@@ -153,7 +153,7 @@ namespace Garletor.DesktopEditor.Control
 		{
 			foreach (AbstractNode child in _Children)
 			{
-				IChangeableNode node = child as IChangeableNode;
+				IChangeableNode node = child;
 				if (node != null && match(node))
 				{
 					return node;
@@ -191,7 +191,7 @@ namespace Garletor.DesktopEditor.Control
 			List<IAbstractNode> found = new List<IAbstractNode>();
 			foreach (AbstractNode child in _Children)
 			{
-				IAbstractNode node = child as IAbstractNode;
+				IAbstractNode node = child;
 				if (node != null && match(node))
 				{
 					found.Add(node);

@@ -34,7 +34,7 @@ namespace Garletor.DesktopEditor.Control
 			if (frameworkNode == null) return false;
 			// The cast uses the explicit ITreeNode Parent, so any overriding
 			// IChangeableNode_Parent is respected.
-			return ((ITreeNode<IChangeableNode, IChangeableContainerNode>)node).Parent == this;
+			return node.Parent == this;
 		}
 
 		IEnumerator<IChangeableNode> IEnumerable<IChangeableNode>.GetEnumerator()
