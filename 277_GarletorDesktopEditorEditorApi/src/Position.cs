@@ -22,7 +22,7 @@ namespace Garletor.DesktopEditor.EditorApi
         }
 
         public Position(ITextNode node, long textOffset)
-            : this((IAbstractContentNode)node)
+            : this(node)
         {
             _TextOffset = textOffset;
         }

@@ -81,7 +81,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
                 // The line runs right to left and stops one pen width short of the right edge,
                 // leaving room for the right border.
                 g.DrawLine(topBorderPen, cellBounds.Right - topBorderPen.Width,
-                           (float)cellBounds.Top, (float)cellBounds.Left, (float)cellBounds.Top);
+                           cellBounds.Top, cellBounds.Left, cellBounds.Top);
             }
         }
 
@@ -92,10 +92,10 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
                 // Drawn one pen width inside the right edge; Rectangle.Right is exclusive, so a
                 // line at Right itself would lie outside the cell.
                 g.DrawLine(rightBorderPen,
-                           (float)cellBounds.Right - rightBorderPen.Width,
-                           (float)cellBounds.Bottom - rightBorderPen.Width,
-                           (float)cellBounds.Right - rightBorderPen.Width,
-                           (float)cellBounds.Top);
+                           cellBounds.Right - rightBorderPen.Width,
+                           cellBounds.Bottom - rightBorderPen.Width,
+                           cellBounds.Right - rightBorderPen.Width,
+                           cellBounds.Top);
             }
         }
 
@@ -104,9 +104,9 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
             if (bottomBorderPen != null)
             {
                 // Inset by the pen width so the line stays inside the exclusive Bottom edge.
-                g.DrawLine(bottomBorderPen, (float)cellBounds.Left, (float)cellBounds.Bottom - bottomBorderPen.Width,
-                           (float)cellBounds.Right - bottomBorderPen.Width,
-                           (float)cellBounds.Bottom - bottomBorderPen.Width);
+                g.DrawLine(bottomBorderPen, cellBounds.Left, cellBounds.Bottom - bottomBorderPen.Width,
+                           cellBounds.Right - bottomBorderPen.Width,
+                           cellBounds.Bottom - bottomBorderPen.Width);
             }
         }
 
@@ -114,8 +114,8 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
         {
             if (leftBorderPen != null)
             {
-                g.DrawLine(leftBorderPen, (float)cellBounds.Left, (float)cellBounds.Top,
-                           (float)cellBounds.Left, (float)cellBounds.Bottom - leftBorderPen.Width);
+                g.DrawLine(leftBorderPen, cellBounds.Left, cellBounds.Top,
+                           cellBounds.Left, cellBounds.Bottom - leftBorderPen.Width);
             }
         }
 

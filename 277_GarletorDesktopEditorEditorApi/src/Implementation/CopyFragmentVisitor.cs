@@ -25,7 +25,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 			_PreviousContainerNodes = new List<IChangeableContainerNode>();
 			// The fragment must be a changeable container, otherwise this cast throws and no copy
 			// can be made.
-			_PreviousContainerNodes.Add((IChangeableContainerNode)Fragment);
+			_PreviousContainerNodes.Add(Fragment);
 		}
         #endregion Constructors
 
