@@ -86,7 +86,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
 
                 // The cast keeps only the low byte, so a match percent above 255 wraps, while 0 to
                 // 100 passes through unchanged.
-                MatchValue = (byte)segmentPair.Properties.TranslationOrigin.MatchPercent;
+                MatchValue = segmentPair.Properties.TranslationOrigin.MatchPercent;
             }
 
             Source = new Sentence(segmentPair.Source, true);
@@ -104,7 +104,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
             properties.TranslationOrigin = parser.ItemFactory.CreateTranslationOrigin();
             properties.TranslationOrigin.OriginType = "tm";
             // The origin type is always "tm", whatever origin the pair came from.
-            properties.TranslationOrigin.MatchPercent = (byte)MatchValue;
+            properties.TranslationOrigin.MatchPercent = MatchValue;
             properties.ConfirmationLevel = GetConfirmationLevel();
 
 

@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
                     continue;
                 }
                 AddText<T>(elements, pending);
-                elements.Add(character == '\t' ? (OpenXmlElement)new TabChar() : new Break());
+                elements.Add(character == '\t' ? new TabChar() : new Break());
             }
             AddText<T>(elements, pending);
             return elements;
