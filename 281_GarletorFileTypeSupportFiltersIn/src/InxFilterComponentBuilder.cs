@@ -226,7 +226,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx
             singleFilePreviewSet.Name = new LocalizableString(StringResources.ExternalPreview_Name);
             // CreatePreviewType may hand back something other than an application preview type.
             // The as-cast yields null in that case, and the block below is skipped.
-            IApplicationPreviewType applicationPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+            IApplicationPreviewType applicationPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreviewType != null)
             {
                 // The preview application id is "ExternalPreview", but BuildPreviewApplication

@@ -43,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Entities
         /// </summary>
         public FormattingContainer Clone()
         {
-            return new FormattingContainer(FullTag) {MetaData = MetaData, CharStyleName = CharStyleName, Formatting = (IFormattingGroup)((ICloneable)Formatting).Clone(), AppliedCondition = AppliedCondition};
+            return new FormattingContainer(FullTag) {MetaData = MetaData, CharStyleName = CharStyleName, Formatting = (IFormattingGroup)Formatting.Clone(), AppliedCondition = AppliedCondition};
         }
     }
 }

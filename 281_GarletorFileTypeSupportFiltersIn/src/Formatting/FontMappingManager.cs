@@ -27,7 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
         /// <param name="configurationId">The configuration id of the configuration we want to retrieve</param>
         internal void PopulateFromSettingsBundle(ISettingsBundle settingsBundle, string configurationId)
         {
-            ((FileTypeSettingsBase)fontMappingSettings).PopulateFromSettingsBundle(settingsBundle, configurationId);
+            fontMappingSettings.PopulateFromSettingsBundle(settingsBundle, configurationId);
         }
 
         /// <summary>

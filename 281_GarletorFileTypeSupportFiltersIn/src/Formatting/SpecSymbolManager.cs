@@ -470,11 +470,11 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             // characters that are not in SpecialSymbols.
             switch ((int)charText)
             {
-                case (int)DiscretionaryLineBreak:
+                case DiscretionaryLineBreak:
                     if (extractDiscretionaryBreak)
-                        return new BreakTag((int)charText);
+                        return new BreakTag(charText);
                     break;
-                case (int)ForcedLineBreak:
+                case ForcedLineBreak:
                     // A forced line break becomes a newline Text object rather than a symbol.
                     return new Text("\n");
                 //Text won't be in <gr /> - symbols should not be broken into Text even if they correspond underlying special symbols

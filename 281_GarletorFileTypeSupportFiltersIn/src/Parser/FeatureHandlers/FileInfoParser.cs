@@ -74,8 +74,8 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 		public void OutputNodes(IInxParser parser)
 		{
 			// The metadata structure tags are emitted even when no node has a value.
-			IStructureTagProperties openTag = ((INativeFileParser)parser).PropertiesFactory.CreateStructureTagProperties("<metadata");
-			((IAbstractNativeContentHandler)parser.Output).StructureTag(openTag);
+			IStructureTagProperties openTag = parser.PropertiesFactory.CreateStructureTagProperties("<metadata");
+			parser.Output.StructureTag(openTag);
 
 			foreach (var nodeKey in nodes)
 			{
@@ -85,8 +85,8 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 				}
 			}
 
-			IStructureTagProperties closingTag = ((INativeFileParser)parser).PropertiesFactory.CreateStructureTagProperties("</metadata>");
-			((IAbstractNativeContentHandler)parser.Output).StructureTag(closingTag);
+			IStructureTagProperties closingTag = parser.PropertiesFactory.CreateStructureTagProperties("</metadata>");
+			parser.Output.StructureTag(closingTag);
 		}
 
 		private void CollectNodes(XmlNode node)

@@ -312,13 +312,13 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
 			if (Progress != null)
 			{
 				// Capped at 1, since the processed count may pass the total.
-				double objectProgress = (double)parser.ProcessedObjectCount / (double)parser.TotalObjectCount;
+				double objectProgress = parser.ProcessedObjectCount / (double)parser.TotalObjectCount;
 				if (objectProgress > 1) objectProgress = 1.0;
 
 				// Bytes done plus this story's share times its fraction. For example, 40 of 100
 				// bytes done plus a 20-byte story half done gives 50.
-				double progress = ((double)totalBytesProcessed / (double)totalStoriesSize
-					+ ((double)parser.CurrentStorySize / (double)totalStoriesSize) * objectProgress) * 100;
+				double progress = (totalBytesProcessed / (double)totalStoriesSize
+					+ (parser.CurrentStorySize / (double)totalStoriesSize) * objectProgress) * 100;
 
 				// The value is mapped into the range 10 to 85. Below 75 it is shifted up by 10,
 				// and from 75 upward it is capped at 100 and shifted down by 20, so 75 reports 55.

@@ -103,7 +103,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Writer.FeatureHandlers
             {
                 String commonFormattingKeys = null;
                 IFormattingGroup paragraphFormatting =
-                    (paragraphStartPart.Formatting as ICloneable).Clone() as IFormattingGroup;
+                    paragraphStartPart.Formatting.Clone() as IFormattingGroup;
 
                 commonFormattingKeys = paragraphFormatting["CommonFormatting"].StringValue;
                 paragraphFormatting.Remove("CommonFormatting");
