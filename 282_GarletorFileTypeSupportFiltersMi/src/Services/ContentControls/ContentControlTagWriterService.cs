@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
 
         private void WriteInnerXml(IAbstractTag contentControlTag)
         {
-            var innerXml = ((IMetaDataContainer)contentControlTag.TagProperties).GetMetaData("ContentControlInnerXml");
+            var innerXml = contentControlTag.TagProperties.GetMetaData("ContentControlInnerXml");
             _writeInnerXmlService.WriteInnerXml(innerXml);
         }
     }
