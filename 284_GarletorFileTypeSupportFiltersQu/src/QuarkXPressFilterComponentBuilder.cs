@@ -71,7 +71,7 @@ namespace Garletor.FileTypeSupport.Filters.QuarkXPress
 			IPreviewSet previewSet = factory.CreatePreviewSet();
 			previewSet.Id = new PreviewSetId("ExternalPreview");
 			previewSet.Name = new LocalizableString(Localization.ExternalPreview_Name);
-			var previewType = factory.CreatePreviewType<IApplicationPreviewType>() as IApplicationPreviewType;
+			var previewType = factory.CreatePreviewType<IApplicationPreviewType>();
 			if (previewType != null)
 			{
 				previewType.SingleFilePreviewApplicationId = new PreviewApplicationId("ExternalPreview");

@@ -24,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.QuarkXPress
 			}
 			else if (messageReporter != null)
 			{
-				messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, Resources.StringResources.SnifferMessage, (string)null);
+				messageReporter.ReportMessage(this, nativeFilePath, ErrorLevel.Error, Resources.StringResources.SnifferMessage, null);
 			}
 
 			return sniffInfo;
