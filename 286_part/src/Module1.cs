@@ -248,12 +248,12 @@ internal partial class Module1
 		// starting point in overall progress. With a span of 40, a start of 30 and percent 50, the
 		// scaled value is 20 and the parser is told 50. The sum is cut to a byte, so any total
 		// above 255 wraps.
-		double num = (double)(uint)(*(byte*)((long)reporter + 4)) * (double)(uint)percent / 100.0;
+		double num = *(byte*)((long)reporter + 4) * (double)(uint)percent / 100.0;
 		rx* parserRoot = (rx*)ptr;
 		// Progress is dropped while the root holds no parser.
 		if (GetParser(parserRoot) != null)
 		{
-			GetParserTarget(parserRoot).OnProgress((byte)((ushort)((uint)(*(byte*)((long)reporter + 5)) + ((uint)num & 0xFFu))));
+			GetParserTarget(parserRoot).OnProgress((byte)((ushort)(*(byte*)((long)reporter + 5) + ((uint)num & 0xFFu))));
 		}
 	}
 
