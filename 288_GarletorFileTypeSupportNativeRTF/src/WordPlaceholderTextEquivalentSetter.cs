@@ -9,9 +9,9 @@ namespace Garletor.FileTypeSupport.Native.RTF
     {
         public override void InlinePlaceholderTag(IPlaceholderTagProperties tagInfo)
         {
-            if (((IAbstractBasicTagProperties)tagInfo).TagContent.StartsWith("<text "))
+            if (tagInfo.TagContent.StartsWith("<text "))
             {
-                string result = ParseAttribute(((IAbstractBasicTagProperties)tagInfo).TagContent, "text", "text");
+                string result = ParseAttribute(tagInfo.TagContent, "text", "text");
 
                 // A missing or empty attribute leaves the text equivalent unchanged instead of
                 // blanking it.
@@ -20,20 +20,20 @@ namespace Garletor.FileTypeSupport.Native.RTF
                     tagInfo.TextEquivalent = result;
                 }
             }
-            else if (((IAbstractBasicTagProperties)tagInfo).TagContent.StartsWith("<field "))
+            else if (tagInfo.TagContent.StartsWith("<field "))
             {
-                string result = ParseAttribute(((IAbstractBasicTagProperties)tagInfo).TagContent, "field", "value");
+                string result = ParseAttribute(tagInfo.TagContent, "field", "value");
 
                 if (!string.IsNullOrEmpty(result))
                 {
                     tagInfo.TextEquivalent = result;
                 }
             }
-            else if (((IAbstractBasicTagProperties)tagInfo).TagContent.StartsWith("<field/>"))
+            else if (tagInfo.TagContent.StartsWith("<field/>"))
             {
                 tagInfo.SegmentationHint = SegmentationHint.IncludeWithText;
             }
-            else if (((IAbstractBasicTagProperties)tagInfo).TagContent.StartsWith("<nts "))
+            else if (tagInfo.TagContent.StartsWith("<nts "))
             {
                 tagInfo.SegmentationHint = SegmentationHint.IncludeWithText;
             }
