@@ -30,7 +30,7 @@ namespace Garletor.LanguageCloud.Client.Account
             var url = "gw-account-web/package-templates/{packageTemplateId}";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("packageTemplateId", (object)packageTemplateId);
+            urlParams.Add("packageTemplateId", packageTemplateId);
 
             // The "{packageTemplateId}" placeholder must match the dictionary key exactly, or the
             // braces are left in the URL.

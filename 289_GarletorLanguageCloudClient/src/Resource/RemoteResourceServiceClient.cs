@@ -30,7 +30,7 @@ namespace Garletor.LanguageCloud.Client.Resource
             var urlParams = new Dictionary<string, object>();
 
             // An empty or null id gives a path that differs from the template's shape.
-            urlParams.Add("folderId", (object)folderId);
+            urlParams.Add("folderId", folderId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -72,7 +72,7 @@ namespace Garletor.LanguageCloud.Client.Resource
             var urlParams = new Dictionary<string, object>();
 
             // The cast to object keeps the list as a single value rather than separate ones.
-            urlParams.Add("ancestorFolderIds", (object)ancestorFolderIds);
+            urlParams.Add("ancestorFolderIds", ancestorFolderIds);
 
             url = ReplaceUrlParameters(url, urlParams);
 

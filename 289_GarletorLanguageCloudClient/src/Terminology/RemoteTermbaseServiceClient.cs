@@ -50,7 +50,7 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -94,7 +94,7 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -119,7 +119,7 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}/concepts";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -144,7 +144,7 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}/imports";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -169,9 +169,9 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}/imports/{importId}";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
             // Keys must be distinct, because Dictionary.Add throws on a duplicate.
-            urlParams.Add("importId", (object)importId);
+            urlParams.Add("importId", importId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
@@ -195,7 +195,7 @@ namespace Garletor.LanguageCloud.Client.Terminology
             var url = "gw-terminology-web/termbases/{termbaseId}/imports";
             var urlParams = new Dictionary<string, object>();
 
-            urlParams.Add("termbaseId", (object)termbaseId);
+            urlParams.Add("termbaseId", termbaseId);
 
             url = ReplaceUrlParameters(url, urlParams);
 
