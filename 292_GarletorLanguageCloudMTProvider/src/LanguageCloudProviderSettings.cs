@@ -55,7 +55,7 @@ namespace Garletor.LanguageCloud.MTProvider
             set
             {
                 // An empty list removes the parameter. The value must not be null.
-                uriBuilder["termbaseIds"] = value.Count > 0 ? string.Join(",", value) : (string)null;
+                uriBuilder["termbaseIds"] = value.Count > 0 ? string.Join(",", value) : null;
             }
         }
 
@@ -112,7 +112,7 @@ namespace Garletor.LanguageCloud.MTProvider
             }
             else
             {
-                uriBuilder[name] = (string)null;
+                uriBuilder[name] = null;
             }
         }
     }
