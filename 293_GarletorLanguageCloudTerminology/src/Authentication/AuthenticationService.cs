@@ -46,7 +46,7 @@ public class AuthenticationService : IAuthenticationService
 	{
 		var isLoggedIn = _languageCloudService.IsLoggedIn() ||
 		                 _languageCloudService.EnsureLoggedIn(new LoginInformation { ShowLoginDialog = true });
-		_lastValidSession = isLoggedIn ? DateTime.UtcNow : (DateTime?)null;
+		_lastValidSession = isLoggedIn ? DateTime.UtcNow : null;
 		if (!isLoggedIn)
 		{
 			_logger.LogWarning(_languageCloudService.LastError, "No user is signed in to the cloud");

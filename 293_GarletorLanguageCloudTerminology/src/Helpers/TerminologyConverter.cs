@@ -90,7 +90,7 @@ public static class TerminologyConverter
         {
             MinimumShouldMatch = providerSettings.FuzzySettings.Similarity,
             Slop = providerSettings.FuzzySettings.Slop,
-            MinimumScore = (float)providerSettings.FuzzySettings.MinimumScore,
+            MinimumScore = providerSettings.FuzzySettings.MinimumScore,
             RecognizeTwoLetterTerms = providerSettings.EnableRecognitionTwoLetterTerms,
             ShowOverlappingTerms = providerSettings.AllowOverlappingTerms,
         };

@@ -137,8 +137,8 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 			var terms = CreateEntryTerms(lcTerm);
 			var entryLanguage = new Model.ProviderEntryLanguage
 			{ 
-				Locale = (CultureInfo)culture, 
-				Name = ((CultureInfo)culture).EnglishName, 
+				Locale = culture, 
+				Name = culture.EnglishName, 
 				Fields = fields,
 				Terms = terms,
 				IsSource = isSource

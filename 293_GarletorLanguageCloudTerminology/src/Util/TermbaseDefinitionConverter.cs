@@ -162,7 +162,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 			{
 				// Every definition language is marked bidirectional and usable as a source.
 				projectSettings.DefinitionLanguages.Add(new DefinitionLanguage
-					{ Locale = (CultureInfo)culture, IsBidirectional = true, Name = ((CultureInfo)culture).EnglishName, TargetOnly = false });
+					{ Locale = culture, IsBidirectional = true, Name = culture.EnglishName, TargetOnly = false });
 			}
 		}
 	}
