@@ -918,7 +918,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
       {
         SearchResults[] results = Service.SearchSegmentsMasked(Container, Setup.ResourceId, settings, segments, mask);
         // The cast selects the overload that walks the array, so each SearchResults is stamped.
-        SetUri((System.Collections.Generic.IEnumerable<SearchResults>)results);
+        SetUri(results);
         return results;
       }
       catch (FaultException<FaultDescription> ex) 
@@ -984,7 +984,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
       try
       {
         SearchResults[] results = Service.SearchTranslationUnitsMasked(Container, Setup.ResourceId, settings, tus, mask);
-        SetUri((System.Collections.Generic.IEnumerable<SearchResults>)results);
+        SetUri(results);
         return results;
       }
       catch (FaultException<FaultDescription> ex) 
