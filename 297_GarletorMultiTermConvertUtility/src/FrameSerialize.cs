@@ -184,7 +184,7 @@ namespace Garletor.MultiTerm.Convert.Utility
 		{
 			if (read)
 			{
-				((ComboBox) control).SelectedItem = (object) (string) text;
+				((ComboBox) control).SelectedItem = (string)text;
 				return;
 			}
 

@@ -46,8 +46,8 @@ namespace Garletor.MultiTerm.Convert.Utility
             _isoEncodingMap = new Dictionary<string, Encoding>();
 
             var languages = LegacyAsyncHelpers.WrapAsyncCode(() =>
-                    ((Garletor.Core.Globalization.LanguageRegistry.LanguageRegistryApiAsync)Garletor.Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance)
-                        .CultureMetadataManager.GetLanguagesAsync((string[])null, false, true))
+                    Core.Globalization.LanguageRegistry.LanguageRegistryApi.Instance
+                        .CultureMetadataManager.GetLanguagesAsync(null, false, true))
                 .Select(item => Language.ToLanguage(item));
             var specificCultures = languages.Select(l => l.CultureInfo).ToList();
 

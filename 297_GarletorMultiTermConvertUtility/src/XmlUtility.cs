@@ -36,7 +36,7 @@ namespace Garletor.MultiTerm.Convert.Utility
 			}
 			XmlNode textNode = xmlElem.SelectSingleNode ("text()");
 			if (textNode != null)
-				newElement.AppendChild ((XmlNode) xmlParent.OwnerDocument.CreateTextNode (textNode.Value));
+				newElement.AppendChild (xmlParent.OwnerDocument.CreateTextNode(textNode.Value));
 			XmlNodeList childElems =  xmlElem.SelectNodes("*");
 			foreach (XmlElement childElem in childElems)
 			{
