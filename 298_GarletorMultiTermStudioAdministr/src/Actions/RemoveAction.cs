@@ -73,7 +73,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Actions
             // If the removed termbase is the one currently open, it is closed, matched by name.
             // The (object) cast makes the null test a reference comparison, bypassing any
             // overloaded operator.
-            if ((object)service.ActiveTermbase != null && service.ActiveTermbase.Termbase.Name == node.Name)
+            if (service.ActiveTermbase != null && service.ActiveTermbase.Termbase.Name == node.Name)
                 service.CloseTermbase(service.ActiveTermbase);
         }
 

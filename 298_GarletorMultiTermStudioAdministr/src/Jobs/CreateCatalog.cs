@@ -69,7 +69,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
                     // wizard leaves the catalog untouched and returns false.
                     CatalogUtils.AddObject(node, Garletor.MultiTerm.Catalog.Interop.et_ObjectType.et_OBJECT_LAYOUT, definitionName, @object, description);
 
-                    ((Garletor.MultiTerm.TMO.Interop.ILayoutDefinitions)termbase.LayoutDefinitions).Refresh();
+                    termbase.LayoutDefinitions.Refresh();
 
                     // Set only after both the catalog add and the refresh have gone through, so an
                     // exception from either leaves this false.
@@ -108,7 +108,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
                     CatalogUtils.AddObject(node, Garletor.MultiTerm.Catalog.Interop.et_ObjectType.et_OBJECT_FILTER, definitionName, @object, description);
 
-                    ((Garletor.MultiTerm.TMO.Interop.IFilterDefinitions)termbase.FilterDefinitions).Refresh();
+                    termbase.FilterDefinitions.Refresh();
 
                     changed = true;
                 }
@@ -143,7 +143,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
                     CatalogUtils.AddObject(node, Garletor.MultiTerm.Catalog.Interop.et_ObjectType.et_OBJECT_INPUTMODEL, definitionName, @object, description);
 
-                    ((Garletor.MultiTerm.TMO.Interop.IInputModelDefinitions)termbase.InputModelDefinitions).Refresh();
+                    termbase.InputModelDefinitions.Refresh();
 
                     changed = true;
                 }
@@ -178,7 +178,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
                     CatalogUtils.AddObject(node, Garletor.MultiTerm.Catalog.Interop.et_ObjectType.et_OBJECT_IMPORT, definitionName, @object, description);
 
-                    ((Garletor.MultiTerm.TMO.Interop.IImportDefinitions)termbase.ImportDefinitions).Refresh();
+                    termbase.ImportDefinitions.Refresh();
 
                     changed = true;
                 }
@@ -213,7 +213,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
                     CatalogUtils.AddObject(node, Garletor.MultiTerm.Catalog.Interop.et_ObjectType.et_OBJECT_EXPORT, definitionName, @object, description);
 
-                    ((Garletor.MultiTerm.TMO.Interop.IExportDefinitions)termbase.ExportDefinitions).Refresh();
+                    termbase.ExportDefinitions.Refresh();
 
                     changed = true;
                 }

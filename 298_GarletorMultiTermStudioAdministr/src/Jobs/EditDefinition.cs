@@ -82,7 +82,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 				
 				MultiTerm.TMO.Interop.ITermbase tb = data.Termbase;
 				
-				MultiTerm.StyleSheet.Interop.IMtCommonAccess layoutAccess = (MultiTerm.StyleSheet.Interop.IMtCommonAccess)new MultiTerm.StyleSheet.Interop.MtStyleSheetClass();
+				MultiTerm.StyleSheet.Interop.IMtCommonAccess layoutAccess = new MultiTerm.StyleSheet.Interop.MtStyleSheetClass();
 
 				// Update-only processing rebuilds the layout against the changed definition.
 				layoutAccess.InitConnection(tb._TermbaseConnector, tb._TermbaseAPIName, MultiTerm.StyleSheet.Interop.et_Processing.et_P_UpdateOnly);

@@ -56,8 +56,8 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 				// The usability check runs before the file is read so that an unusable object is
 				// never added to the catalog.
-				mtObjectUsability mto_useability = 
-					((ILayoutDefinitions)termbase.LayoutDefinitions).CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
+				mtObjectUsability mto_useability =
+					termbase.LayoutDefinitions.CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
 
 				// An unusable object only produces a message and still returns false; the
 				// newer-version flag selects which message the user sees.
@@ -80,7 +80,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 					CatalogUtils.AddObject(node, et_ObjectType.OT_LAYOUT, dlg.ObjectName, catalogObjectXml, dlg.Description);
 
-					((ILayoutDefinitions)termbase.LayoutDefinitions).Refresh();
+					termbase.LayoutDefinitions.Refresh();
 
 					loaded = true;
 				}
@@ -107,8 +107,8 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 				ITermbase termbase = node.Data.Termbase;
 
-				mtObjectUsability mto_useability = 
-					((IFilterDefinitions)termbase.FilterDefinitions).CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
+				mtObjectUsability mto_useability =
+					termbase.FilterDefinitions.CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
 
 				if (mtObjectUsability.mtOUNotUsable == mto_useability)
 				{
@@ -127,7 +127,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 					CatalogUtils.AddObject(node, et_ObjectType.OT_FILTER, dlg.ObjectName, catalogObjectXml, dlg.Description);
 
-					((IFilterDefinitions)termbase.FilterDefinitions).Refresh();
+					termbase.FilterDefinitions.Refresh();
 
 					loaded = true;
 				}
@@ -154,8 +154,8 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 				ITermbase termbase = node.Data.Termbase;
 
-				mtObjectUsability mto_useability = 
-					((IInputModelDefinitions)termbase.InputModelDefinitions).CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
+				mtObjectUsability mto_useability =
+					termbase.InputModelDefinitions.CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
 
 				if (mtObjectUsability.mtOUNotUsable == mto_useability)
 				{
@@ -174,7 +174,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 					CatalogUtils.AddObject(node, et_ObjectType.OT_INPUT_MODEL, dlg.ObjectName, catalogObjectXml, dlg.Description);
 
-					((IInputModelDefinitions)termbase.InputModelDefinitions).Refresh();
+					termbase.InputModelDefinitions.Refresh();
 
 					loaded = true;
 				}
@@ -201,8 +201,8 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 				ITermbase termbase = node.Data.Termbase;
 
-				mtObjectUsability mto_useability = 
-					((IImportDefinitions)termbase.ImportDefinitions).CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
+				mtObjectUsability mto_useability =
+					termbase.ImportDefinitions.CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
 
 				if (mtObjectUsability.mtOUNotUsable == mto_useability)
 				{
@@ -221,7 +221,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 					CatalogUtils.AddObject(node, et_ObjectType.OT_IMPORT, dlg.ObjectName, catalogObjectXml, dlg.Description);
 
-					((IImportDefinitions)termbase.ImportDefinitions).Refresh();
+					termbase.ImportDefinitions.Refresh();
 
 					loaded = true;
 				}
@@ -248,8 +248,8 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 				ITermbase termbase = node.Data.Termbase;
 
-				mtObjectUsability mto_useability = 
-					((IExportDefinitions)termbase.ExportDefinitions).CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
+				mtObjectUsability mto_useability =
+					termbase.ExportDefinitions.CheckObjectUsabilityEx(dlg.ObjectLocation, out created_with_newer_version);
 
 				if (mtObjectUsability.mtOUNotUsable == mto_useability)
 				{
@@ -268,7 +268,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 					CatalogUtils.AddObject(node, et_ObjectType.OT_EXPORT, dlg.ObjectName, catalogObjectXml, dlg.Description);
 
-					((IExportDefinitions)termbase.ExportDefinitions).Refresh();
+					termbase.ExportDefinitions.Refresh();
 
 					loaded = true;
 				}

@@ -33,7 +33,7 @@ namespace Garletor.MultiTerm.Studio.Administrator.Jobs
 
 			if (FileUtilities.ShowSaveCatalogueObjectDialog(safeFileName, ref pathToObject, object_info.Extension, object_info.Name, object_info.Id))
 			{
-				((ITermbaseDefinition)node.Data.Termbase.Definition).Save(pathToObject);
+				node.Data.Termbase.Definition.Save(pathToObject);
 				saved = true;
 			}
 
