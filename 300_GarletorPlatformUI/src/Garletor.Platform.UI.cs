@@ -827,8 +827,8 @@ namespace Garletor.Platform.UI.Dpi
                 // The factor is physical size over logical size: 3840 physical over 2560 logical
                 // gives 1.5. A zero logical size makes the float division give Infinity or NaN
                 // rather than throw.
-                horizontal = (float) PhysicalScreenWidth / (float) LogicalScreenWidth;
-                vertical = (float) PhysicalScreenHeight / (float) LogicalScreenHeight;
+                horizontal = PhysicalScreenWidth / (float) LogicalScreenWidth;
+                vertical = PhysicalScreenHeight / (float) LogicalScreenHeight;
 
                 // A ratio of 1 or less with DPI above 96 means both sizes match, so the factor
                 // falls back to DPI over 96; 144 DPI gives 1.5. At 96 DPI or below the ratio is

@@ -46,7 +46,7 @@ namespace Garletor.Platform.UI
             // Restores the display mode saved for this ribbon id; the handler below keeps that
             // setting current.
             _nativeRibbon.DisplayMode = _settings.DisplayMode.Value;
-            ((UltraComponentBase)_nativeRibbon.ToolbarsManager).PropertyChanged += ToolbarsManagerOnPropertyChanged;
+            _nativeRibbon.ToolbarsManager.PropertyChanged += ToolbarsManagerOnPropertyChanged;
 
             _window.FullScreenModeChanging += WindowFullScreenModeChanging;
             _window.FullScreenModeChanged += WindowOnFullScreenModeChanged;

@@ -261,13 +261,13 @@ namespace Garletor.Platform.UI
                                 }
                             }
 
-                            ((IRibbonCustomizationItem)item).IsCustomItem = currentItem.IsCustomItem;
+                            item.IsCustomItem = currentItem.IsCustomItem;
                         }
                     }
                 }
                 else
                 {
-                    ((IRibbonCustomizationItem)item).IsCustomItem = false;
+                    item.IsCustomItem = false;
                 }
             }
 

@@ -23,7 +23,7 @@ namespace Garletor.Platform.UI
             // Every item must implement IDisposable, or the cast throws.
             foreach (var item in Items)
             {
-                ((IDisposable)item).Dispose();
+                item.Dispose();
             }
         }
 
@@ -57,11 +57,11 @@ namespace Garletor.Platform.UI
                         item.SetVisibility(true);
                     }
 
-                    ((IRibbonCustomizationItem)item).IsCustomItem = currentItem.IsCustomItem;
+                    item.IsCustomItem = currentItem.IsCustomItem;
                 }
                 else
                 {
-                    ((IRibbonCustomizationItem)item).IsCustomItem = false;
+                    item.IsCustomItem = false;
                 }
             }
         }

@@ -335,7 +335,7 @@ namespace Garletor.Platform.UI
             var savedSetting = location.GetSetting(item.Id);
             if (savedSetting == null)
             {
-                ((IRibbonCustomizationItem)item).IsCustomItem = false;
+                item.IsCustomItem = false;
                 return;
             }
 
@@ -351,7 +351,7 @@ namespace Garletor.Platform.UI
                 }
             }
 
-            ((IRibbonCustomizationItem)item).IsCustomItem = savedSetting.IsCustomItem;
+            item.IsCustomItem = savedSetting.IsCustomItem;
         }
 
         CustomizationType? IRibbonCustomizationItem.CustomizationType

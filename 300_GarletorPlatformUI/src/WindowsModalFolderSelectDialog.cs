@@ -30,7 +30,7 @@ namespace Garletor.Platform.UI
 
 		public bool? ShowDialog()
 		{
-			return ShowDialog((Window)null);
+			return ShowDialog(null);
 		}
 
 		public bool? ShowDialog(Window owner = null, bool throwOnError = false)

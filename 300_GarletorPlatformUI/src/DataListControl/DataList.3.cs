@@ -1090,7 +1090,7 @@ namespace Garletor.Platform.UI.DataListControl
 			{
 				// The bounds are relative to the group header's top-left corner and centred on the
 				// DPI-scaled default header height.
-				get { return new Rectangle(buttonSpacing, ((int)DpiAwareUtil.AdjustHeightForCurrentDpi(DEFAULT_HEADER_HEIGHT) - buttonSize) / 2, buttonSize, buttonSize); }
+				get { return new Rectangle(buttonSpacing, (DpiAwareUtil.AdjustHeightForCurrentDpi(DEFAULT_HEADER_HEIGHT) - buttonSize) / 2, buttonSize, buttonSize); }
 			}
 
 			/// <summary>

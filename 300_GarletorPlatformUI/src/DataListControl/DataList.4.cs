@@ -1070,7 +1070,7 @@ namespace Garletor.Platform.UI.DataListControl
 			{
 				// Painting is shifted by the horizontal scroll offset; column bounds stay in
 				// unshifted coordinates.
-				g.TranslateTransform((float) Offset, 0);
+				g.TranslateTransform(Offset, 0);
 				int visibleColIndex = 0;
 				int x = 0;
 				int colIndex = 0;

@@ -1181,7 +1181,7 @@ namespace Garletor.Platform.UI.DataListControl
 				base.OnPaintBackground (e);
 				Graphics g = e.Graphics;
 				Size requiredSize = GetRequiredSize();
-				g.TranslateTransform((float)AutoScrollPosition.X, (float)AutoScrollPosition.Y);
+				g.TranslateTransform(AutoScrollPosition.X, AutoScrollPosition.Y);
 				using (Brush backBrush = new SolidBrush(List.BackColor))
 				{
 					// Fills only the empty area below the last row; the extra 100 pixels cover the

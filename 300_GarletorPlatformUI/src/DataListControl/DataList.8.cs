@@ -610,7 +610,7 @@ public class DataListRow : IDataListRow
         }
 
         IBindingList data = (IBindingList)_childRowData;
-        _childRowDataList = (IList)data;
+        _childRowDataList = data;
         _childRowDataBindingList = data;
 
         _childRowDataBindingList.ListChanged += _listChangedEventHandler;

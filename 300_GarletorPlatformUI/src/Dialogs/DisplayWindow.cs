@@ -50,7 +50,7 @@ namespace Garletor.Platform.UI.Dialogs
 
 		bool? IWindow.ShowDialog()
 		{
-			return (bool?)Dispatcher.InvokeOrExecute(() =>
+			return Dispatcher.InvokeOrExecute(() =>
 			{
 				SetOwner();
 				return ShowDialog();
