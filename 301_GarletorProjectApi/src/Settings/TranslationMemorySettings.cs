@@ -624,7 +624,7 @@ namespace Garletor.ProjectApi.Settings
                     : mode >= Settings.MeasurementsFormattingMode.InsertNonbreakingSpace ? UnitSeparationMode.UseSetSeparator
                     : UnitSeparationMode.UseDefaultSettings,
                 UnitSeparator = mode == Settings.MeasurementsFormattingMode.InsertNonbreakingSpace ? '\u00A0'
-                    : mode == Settings.MeasurementsFormattingMode.InsertSpecifiedSeparator ? MeasurementsFormattingCustomSpace.Value : (char?)null,
+                    : mode == Settings.MeasurementsFormattingMode.InsertSpecifiedSeparator ? MeasurementsFormattingCustomSpace.Value : null,
                 LocalizationParametersSource = mode == Settings.MeasurementsFormattingMode.AutoFromMemory
                     ? LocalizationParametersSource.Manual : LocalizationParametersSource.ApplicationSettings
             };
