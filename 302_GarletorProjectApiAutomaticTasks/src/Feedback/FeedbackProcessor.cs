@@ -149,7 +149,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 		private static void GetSourceContentSelectionItems(ISegmentPair segPair, SegmentFeedbacks currentSegmentFeedback)
 		{
 			var sourceItems = new List<IAbstractMarkupData>();
-			((IAbstractMarkupDataContainer)segPair.Source).ForEachSubItem((IAbstractMarkupData a) =>
+			segPair.Source.ForEachSubItem((IAbstractMarkupData a) =>
 			{
 				sourceItems.Add(a);
 			});
@@ -634,7 +634,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
 						if (tqaProjectSettings.Scores != null && feedbackProperties != null)
 						{
-							var isFoundScore = ((List<AssessmentScoreItem>)tqaProjectSettings.Scores).Find(sc => sc.CategoryId.ToString() == feedbackProperties.FeedbackCategory && sc.SeverityId.ToString() == feedbackProperties.FeedbackSeverity);
+							var isFoundScore = tqaProjectSettings.Scores.Find(sc => sc.CategoryId.ToString() == feedbackProperties.FeedbackCategory && sc.SeverityId.ToString() == feedbackProperties.FeedbackSeverity);
 							if (isFoundScore != null)
 							{								
 								penaltyScore += isFoundScore.ScoreValue;

@@ -62,7 +62,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
             // The processor is registered in the map before it is returned, so FileComplete can
             // find it again by language and Guid.
-            multiFileConverter.AddBilingualProcessor(new BilingualContentHandlerAdapter(countProcessor as IBilingualContentHandler));
+            multiFileConverter.AddBilingualProcessor(new BilingualContentHandlerAdapter(countProcessor));
 
             // The source language is taken from the first file configured and never updated
             // afterwards.

@@ -79,7 +79,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                     // -1 marks the id as unset, so a processor whose Lcid was never assigned falls
                     // back to en-US; note the field itself starts at 0, not -1, unless it is set
                     // so.
-                    _lcid = (int)new CultureInfo("en-US").LCID;
+                    _lcid = new CultureInfo("en-US").LCID;
                 }
                 return _lcid;
             }
@@ -143,7 +143,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                 // text-count check below is skipped.
                 if (OnValidateSegmentOverwrite != null)
                 {
-                    if (!OnValidateSegmentOverwrite((ISegment)segmentPair.Target))
+                    if (!OnValidateSegmentOverwrite(segmentPair.Target))
                     {
                         continue;
                     }
@@ -151,7 +151,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                 else
                 {
                     // only targets without text are translated
-                    if (((ISegment)segmentPair.Target).AllSubItems.Count(o => o is IText) > 0)
+                    if (segmentPair.Target.AllSubItems.Count(o => o is IText) > 0)
                     {
                         continue;
                     }
@@ -165,7 +165,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
 
                 // The target is emptied because the cloned source is moved in below; leftover tags
                 // would otherwise be duplicated.
-                if (((ISegment)segmentPair.Target).AllSubItems.Count() > 0)
+                if (segmentPair.Target.AllSubItems.Count() > 0)
                 {
                     // Clear the segment so we can replace the contents.
                     segmentPair.Target.Clear();

@@ -130,8 +130,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
             {
                 // Settings, direction and cascade come from the first file of the language; later
                 // files of the same language do not re-read them.
-                Settings.TranslationMemoryUpdateTaskSettings UpdateTaskSettings = ((IObjectWithSettings)executingTaskFile.TranslatableFile).Settings.GetSettingsGroup<Settings.TranslationMemoryUpdateTaskSettings>();
-                ILanguageDirection languageDirection = ((ILanguageFile)executingTaskFile.TranslatableFile).LanguageDirection;
+                Settings.TranslationMemoryUpdateTaskSettings UpdateTaskSettings = executingTaskFile.TranslatableFile.Settings.GetSettingsGroup<Settings.TranslationMemoryUpdateTaskSettings>();
+                ILanguageDirection languageDirection = executingTaskFile.TranslatableFile.LanguageDirection;
                 ProjectCascade projectCascade = GetCascade(languageDirection);
 
                 // check for updatable resources e.g Main TM, LanguageCloud, MTCloud

@@ -97,7 +97,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification
             }
             catch (XmlException)
             {
-                return FilterManager?.GetBestMatchingFileTypeDefinition(executingTaskFile.LocalFilePath, (EventHandler<MessageEventArgs>)null)?.First;
+                return FilterManager?.GetBestMatchingFileTypeDefinition(executingTaskFile.LocalFilePath, null)?.First;
             }
         }
 
