@@ -105,7 +105,7 @@ namespace Garletor.ProjectApi.Implementation
 
         public void ReportMessage(string source, string message, MessageLevel level)
         {
-            ReportMessage(source, message, level, (Exception)null);
+            ReportMessage(source, message, level, null);
         }
 
         public void ReportMessage(string source, string message, MessageLevel level, Exception exception)
@@ -118,7 +118,7 @@ namespace Garletor.ProjectApi.Implementation
         /// </summary>
         public void ReportMessage(string source, string message, MessageLevel level, IMessageLocation fromLocation, IMessageLocation uptoLocation)
         {
-            ReportMessage(source, message, level, (Exception)null);
+            ReportMessage(source, message, level, null);
         }
 
         public override string ToString()

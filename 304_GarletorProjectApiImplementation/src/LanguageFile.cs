@@ -277,7 +277,7 @@ namespace Garletor.ProjectApi.Implementation
 
         public DateTime? CheckedOutAt
         {
-            get { return CheckedOut ? ServerState.CheckedOutAt.Value : (DateTime?)null; }
+            get { return CheckedOut ? ServerState.CheckedOutAt.Value : null; }
         }
 
         private LanguageFileServerStateSettings ServerState
@@ -363,7 +363,7 @@ namespace Garletor.ProjectApi.Implementation
             // A file a task wrote where its new version goes is read whole first, as that path is written again.
             string targetPath = Path.Combine(_project.GetLanguageFolder(Language, PathInProject), Path.GetFileName(filePath));
             using (Stream stream = string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(targetPath), StringComparison.Ordinal)
-                ? (Stream)new MemoryStream(File.ReadAllBytes(filePath)) : File.OpenRead(filePath))
+                ? new MemoryStream(File.ReadAllBytes(filePath)) : File.OpenRead(filePath))
             {
                 UploadNewVersion(stream, Path.GetFileName(filePath), File.GetLastWriteTimeUtc(filePath), comment);
             }

@@ -325,7 +325,7 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             }
             return DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out DateTime date)
                 ? date
-                : (DateTime?)null;
+                : null;
         }
     }
 }

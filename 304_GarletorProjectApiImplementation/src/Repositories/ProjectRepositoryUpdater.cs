@@ -208,12 +208,12 @@ namespace Garletor.ProjectApi.Implementation.Repositories
             {
                 var generalInfoProject = xmlProject.GeneralProjectInfo;
                 project.ApplySynchronizationInfo(generalInfoProject.Name, generalInfoProject.Description,
-                    generalInfoProject.DueDateSpecified ? generalInfoProject.DueDate.ToLocalTime() : (DateTime?) null,
+                    generalInfoProject.DueDateSpecified ? generalInfoProject.DueDate.ToLocalTime() : null,
                     (fileBasedSettingsBundle != null) ? fileBasedSettingsBundle.GetSettingsGroup<PublishProjectOperationSettings>().
                         OrganizationPath : string.Empty, EnumConvert.ConvertProjectStatus(generalInfoProject.Status),
                     generalInfoProject.CompletedAtSpecified
                         ? generalInfoProject.CompletedAt
-                        : (DateTime?) null, generalInfoProject.Customer?.Name,
+                        : null, generalInfoProject.Customer?.Name,
                     generalInfoProject.Customer?.Email);
             }
 
