@@ -94,7 +94,7 @@ namespace Garletor.ProjectApi.ProjectConversion
                 }
             }
 
-            ((Garletor.FileTypeSupport.Framework.Core.Settings.FileTypeSettingsBase)convertedSettings).SaveToSettingsBundle(settingsBundle, HtmlFileTypeId);
+            convertedSettings.SaveToSettingsBundle(settingsBundle, HtmlFileTypeId);
         }
 
         private static void ConvertDefaultOverrides(XElement overridesElement, HtmlEntitySettings settings)

@@ -1180,7 +1180,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
                 XmlNode versionInfo = doc.DocumentElement.SelectSingleNode("//spring:property[@name='FileTypeFrameworkVersion']/spring:object[@type='System.Version']/spring:constructor-arg", nsmgr);
                 if (versionInfo != null)
                 {
-                    XmlAttribute versionattr = versionInfo.Attributes[0] as XmlAttribute;
+                    XmlAttribute versionattr = versionInfo.Attributes[0];
                     // A malformed version string makes the Version constructor throw. That
                     // exception is not an XmlException, so it propagates to the calling stage,
                     // which wraps it.
