@@ -45,7 +45,7 @@ namespace Garletor.ProjectApi.Translation
 				.Sum(collection => collection.ResultsPerFragment
 					.Where(fragment => fragment.Any(result => result.CascadeEntryIndex == cascadeIndex &&
 						SubsegmentMatchUtil.MatchesUserPreferenceConditions(collection.SourceSegment, fragment, result, tmSettings)))
-					.Sum(fragment => (int)fragment.SourceFeatureCount));
+					.Sum(fragment => fragment.SourceFeatureCount));
 		}
 
 		/// <summary>
