@@ -63,7 +63,7 @@ namespace Garletor.SpellChecking.Hunspell
 
                 // Blocks on the asynchronous lookup because a property getter cannot await.
                 Language language = Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode<LanguageBase>(
-                    () => ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager.GetLanguageAsync(IsoCode)));
+                    () => LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync(IsoCode)));
                 if (language != null)
                 {
                     return language.DisplayName;
