@@ -121,7 +121,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core
 				// Set first so repeated Dispose calls skip the internal manager. The cast requires
 				// that manager to implement IDisposable.
 				_disposedValue = true;
-				((IDisposable)_internalTerminologyProviderManager).Dispose();
+				_internalTerminologyProviderManager.Dispose();
 			}
 		}
 		#endregion IDisposable support
