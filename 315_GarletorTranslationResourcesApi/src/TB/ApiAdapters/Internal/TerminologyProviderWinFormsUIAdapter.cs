@@ -32,7 +32,7 @@ namespace Garletor.TranslationResourcesApi.TB.ApiAdapters.Internal
         {
             // Browsing goes through the wrapped UI's browse behaviour; the owner window is passed
             // as its raw handle.
-            var browseBehaviour = (IBrowseBehaviour)_terminologyProviderWinFormsUI.GetBehaviour<IBrowseBehaviour>();
+            var browseBehaviour = _terminologyProviderWinFormsUI.GetBehaviour<IBrowseBehaviour>();
             var results = browseBehaviour.Browse(owner.Handle);
             // A null result from the behaviour stays null; otherwise each public provider is
             // wrapped in an adapter.
@@ -47,7 +47,7 @@ namespace Garletor.TranslationResourcesApi.TB.ApiAdapters.Internal
         {
             if (typeof(T) == typeof(IEditTerminologyProviderBehaviour))
             {
-               var editBehaviour = (IEditBehaviour)_terminologyProviderWinFormsUI.GetBehaviour<IEditBehaviour>();
+               var editBehaviour = _terminologyProviderWinFormsUI.GetBehaviour<IEditBehaviour>();
                // The cast through object is needed because T cannot be converted straight from the
                // concrete adapter type.
                return (T)(object)(new EditBehaviourAdapter(editBehaviour));
@@ -55,7 +55,7 @@ namespace Garletor.TranslationResourcesApi.TB.ApiAdapters.Internal
 
             if (typeof(T) == typeof(ICreateTerminologyProviderBehaviour))
             {
-                var createBehaviour = (ICreateBehaviour)_terminologyProviderWinFormsUI.GetBehaviour<ICreateBehaviour>();
+                var createBehaviour = _terminologyProviderWinFormsUI.GetBehaviour<ICreateBehaviour>();
                 return (T)(object)(new CreateBehaviourAdapter(createBehaviour));
             }
 
