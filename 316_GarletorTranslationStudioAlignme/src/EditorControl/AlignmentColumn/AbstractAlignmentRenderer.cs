@@ -29,10 +29,10 @@ namespace Garletor.TranslationStudio.AlignmentEditor.EditorControl.AlignmentColu
 		protected void DrawDefaultAlignment(Graphics graphics, Rectangle leftBounds, Rectangle rightBounds, AlignmentData alignment)
 		{
 			// Vertical scroll offset (if line is bigger as the grid view)
-			var leftVerticalScrollOffset = (int)AlignmentColumn.AlignmentEditor.Source.VerticalScrollOffset;
+			var leftVerticalScrollOffset = AlignmentColumn.AlignmentEditor.Source.VerticalScrollOffset;
 			// Only the difference between the two offsets matters: start.Y is shifted by target
 			// minus source so both ends share the target pane's scroll position.
-			var rightVerticalScrollOffset = (int)AlignmentColumn.AlignmentEditor.Target.VerticalScrollOffset;
+			var rightVerticalScrollOffset = AlignmentColumn.AlignmentEditor.Target.VerticalScrollOffset;
 
 			// Compute the start and end side of the align line.
 			var start = new Point(leftBounds.Left, leftBounds.Y + (leftBounds.Height / 2) + rightVerticalScrollOffset - leftVerticalScrollOffset);

@@ -18,8 +18,8 @@ namespace Garletor.TranslationStudio.AlignmentEditor.EditorControl.AlignmentColu
         /// </summary>
         public override void DrawAlignment(Graphics graphics, AlignmentData alignment)
         {
-            var verticalScrollOffSourceSide = (int)AlignmentColumn.AlignmentEditor.Source.VerticalScrollOffset;
-            var verticalScrollOffTargetSide = (int)AlignmentColumn.AlignmentEditor.Target.VerticalScrollOffset;
+            var verticalScrollOffSourceSide = AlignmentColumn.AlignmentEditor.Source.VerticalScrollOffset;
+            var verticalScrollOffTargetSide = AlignmentColumn.AlignmentEditor.Target.VerticalScrollOffset;
 
             foreach (var leftId in alignment.LeftIds)
             {

@@ -102,7 +102,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.GoTo.ViewModel
         {
             // Null means no status filter. When "any" is off, the confirmed flag alone decides, so
             // unconfirmed is selected whenever confirmed is unchecked.
-            return IsAnyStatusChecked ? null : (bool?) IsConfirmedStatusChecked;
+            return IsAnyStatusChecked ? null : IsConfirmedStatusChecked;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.GoTo.ViewModel
                 return AlignmentQuality.Average;
             }
 
-            return IsBadQualityChecked ? AlignmentQuality.Bad : (AlignmentQuality?) null;
+            return IsBadQualityChecked ? AlignmentQuality.Bad : null;
         }
 
         /// <summary>
