@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Api.Common
             translationOrigin.SetMetaData(FromRejectedVersionKey, FromRejectedVersionValue);
 
             // Translation Origin is stored in the XLIFF so it cannot be number.
-            translationOrigin.MatchPercent = (byte) 0;
+            translationOrigin.MatchPercent = 0;
         }
 
         /// <summary>
