@@ -121,7 +121,7 @@ namespace Garletor.TranslationStudio.Common
         /// </summary>
         public static string OpenWpfTranslationMemory()
         {
-            return OpenTranslationMemory((IWin32Window)null);
+            return OpenTranslationMemory(null);
         }
 
         public static string OpenTranslationMemory(IWin32Window owner, string fileFilter)

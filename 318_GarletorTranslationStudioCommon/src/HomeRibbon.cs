@@ -14,7 +14,7 @@ namespace Garletor.TranslationStudio.Common
 		{
 			tab.KeyTip = StringResources.HomeRibbon_KeyTip;
 			IRibbonGroup ribbonGroup = tab.CreateRibbonGroup("configurationRibbonGroup", StringResources.HomeRibbon_ConfigurationRibbonGroup);
-			((ICommandBar)tab).Add((ICommandBarItem)ribbonGroup);
+			tab.Add(ribbonGroup);
 		}
 	}
 }

@@ -152,7 +152,7 @@ namespace Garletor.TranslationStudio.Common
 				var sb = new System.Text.StringBuilder();
 				bool addSeparator = false;
 
-				foreach (var kvp in ((IMetaDataContainer)context).MetaData)
+				foreach (var kvp in context.MetaData)
 				{
 					if (addSeparator)
 						sb.Append("; ");

@@ -230,7 +230,7 @@ namespace Garletor.TranslationStudio.Common
 
 			// The same singleton instance the container resolves is also exposed through the
 			// global service context.
-			GlobalServices.Context.RegisterService(( (Garletor.Desktop.Platform.Services.IService) translationProviderService ));
+			GlobalServices.Context.RegisterService(translationProviderService);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest
                 // Blocks until the async read finishes; Item1 holds the languages and Item2 the
                 // unit count.
                 var result = LegacyAsyncHelpers.WrapAsyncCode(() => TMXTools.GetLanguagesAsync(_translationMemoryFilePath, 0,
-                    ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager));
+                    LanguageRegistryApi.Instance.CultureMetadataManager));
 
                 TranslationUnitCount = result.Item2;
                 Cultures = result.Item1.Select(x => (CultureInfo)x).ToList();

@@ -103,7 +103,7 @@ namespace Garletor.TranslationStudio.Common.FindAndReplace
 			}
 		}
 
-		private IFindAndReplaceTab ActiveTab => tabControl.SelectedTab == replaceTab ? (IFindAndReplaceTab)ReplaceControl : FindControl;
+		private IFindAndReplaceTab ActiveTab => tabControl.SelectedTab == replaceTab ? ReplaceControl : FindControl;
 
 		private void ActivateTab()
 		{

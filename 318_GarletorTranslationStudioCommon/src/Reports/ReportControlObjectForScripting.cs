@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Common.Reports
             // Navigation only happens when the active view is side-by-side. Any other view does
             // nothing and shows no message. The cast assumes every opened document also implements
             // IInternalDocument.
-            if (((IInternalDocument)file).ActiveView.DocumentView is ISideBySideDocumentEditingView sdView)
+            if (file.ActiveView.DocumentView is ISideBySideDocumentEditingView sdView)
             {
                 // The last two arguments are passed as true and false. A false result means the
                 // segment could not be located, and the user is told so.

@@ -221,7 +221,7 @@ namespace Garletor.TranslationStudio.Common.Settings
             EditControlDisplaySettings display = editControlType == EditControlType.StandardSource || editControlType == EditControlType.StandardTarget
                 || editControlType == EditControlType.Source || editControlType == EditControlType.Target
                 ? new EditorEditControlDisplaySettings()
-                : (EditControlDisplaySettings)new StandardEditControlDisplaySettings();
+                : new StandardEditControlDisplaySettings();
             return new EditControlFontSizeSettings(display.AdaptFontSizes, display.MinFontSize, display.MaxFontSize);
         }
 

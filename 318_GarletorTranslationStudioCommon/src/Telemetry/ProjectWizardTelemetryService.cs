@@ -177,7 +177,7 @@ namespace Garletor.TranslationStudio.Common.Telemetry
 
 		private void GroupshareMetricsSpecificTelemetryPoints()
 		{
-			var projectPlanningSettings = ((IObjectWithSettings)_project).Settings.GetSettingsGroup<ProjectPlanningSettings>();
+			var projectPlanningSettings = _project.Settings.GetSettingsGroup<ProjectPlanningSettings>();
 			var projectAssignmentsSettings = projectPlanningSettings.Assignments;
 			_trackingEvent.Properties.Add("Published project", _project.IsPublished.ToString());
 			// Added once, as soon as any assignment has an assignee; otherwise the property is
@@ -239,7 +239,7 @@ namespace Garletor.TranslationStudio.Common.Telemetry
 
 		private void GeneralPageSpecificTelemetryPoints()
 		{
-			var sourceContentSettings = ((IObjectWithSettings)_project).Settings
+			var sourceContentSettings = _project.Settings
 				.GetSettingsGroup<SourceContentSettings>();
 			_trackingEvent.Properties.Add("Allow source editing", sourceContentSettings.AllowSourceEditing.ToString());
 			_trackingEvent.Properties.Add("Allow merge across paragraphs", sourceContentSettings.AllowMergeAcrossParagraphs.ToString());

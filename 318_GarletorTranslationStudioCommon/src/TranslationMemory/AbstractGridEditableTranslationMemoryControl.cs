@@ -314,7 +314,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 		private void ReplaceSelection(string text)
 		{
 			FrameworkEditControl control = ActiveControl();
-			IFrameworkDocument document = (IFrameworkDocument)control.Document;
+			IFrameworkDocument document = control.Document;
 			var range = new ContentRange(control.Selection);
 			range.Normalize();
 			document.MoveActiveRange(range);

@@ -41,7 +41,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl.Commands
 
             // Project must implement IProjectConfiguration, or the cast throws. Its filter manager
             // supplies the dialog's file filters.
-            var filters = ((IProjectConfiguration)_dataController.Project).FileTypeConfiguration.FilterManager;
+            var filters = _dataController.Project.FileTypeConfiguration.FilterManager;
 
             var filePaths = _fileDialogOpener.OpenProjectFiles(_windowOwner, filters, StringResources.ProjectFilesWizardPageControl_AddFilesDialogTitle, true);
 

@@ -90,7 +90,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
         /// Any non-empty size is rounded up to the next kilobyte, and a whole multiple gains one
         /// more: 1 byte gives 1 KB, 1024 bytes gives 2 KB, 0 bytes gives 0 KB.
         /// </summary>
-        public string Size => string.Format("{0:N0} KB", ProjectFile.Size == 0 ? (long)0 : ProjectFile.Size / 1024 + 1);
+        public string Size => string.Format("{0:N0} KB", ProjectFile.Size == 0 ? 0 : ProjectFile.Size / 1024 + 1);
         public ObservableCollection<IWizardFileItem> ChildFiles { get; }
 
         public bool IsMergedFile { get; private set; }
@@ -144,7 +144,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
                     return "n/a";
                 }
 
-                return ((ProjectFile as ITranslatableFile).LastTaskFileAssignedByMe as ITaskFile).Task.Name;
+                return (ProjectFile as ITranslatableFile).LastTaskFileAssignedByMe.Task.Name;
             }
         }
 
@@ -318,7 +318,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
             }
 
             // Only manual tasks can report "assigned"; other incomplete tasks count as started.
-            if (((ITaskFile)translatableFile.LastTaskFileAssignedByMe).Task is IManualTask manualTask)
+            if (translatableFile.LastTaskFileAssignedByMe.Task is IManualTask manualTask)
             {
                 return manualTask.Status == TaskStatus.Assigned ? "TaskAssigned" : "TaskStarted";
             }

@@ -66,7 +66,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
                 {
 					// The project's settings group is written directly, so the choice persists on
 					// the project and not only in this page.
-					var taskSettings = ((IObjectWithSettings)_project).Settings.GetSettingsGroup<PerfectMatchTaskSettings>();
+					var taskSettings = _project.Settings.GetSettingsGroup<PerfectMatchTaskSettings>();
 					taskSettings.MarkAsPerfectMatchAndLock.Value = MarkAsPerfectMatch;
 				}
             }
@@ -151,7 +151,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
                 {
                     if (Project != null)
                     {
-                        _perfectMatchTaskSettings = ((IObjectWithSettings)Project).Settings.GetSettingsGroup<PerfectMatchTaskSettings>();
+                        _perfectMatchTaskSettings = Project.Settings.GetSettingsGroup<PerfectMatchTaskSettings>();
                     }
                     else
                     {

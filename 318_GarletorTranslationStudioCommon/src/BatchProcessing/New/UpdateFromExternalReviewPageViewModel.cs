@@ -89,7 +89,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
             // With no file selection the whole project is offered; otherwise only the selected
             // translatable files are offered.
             var fileData = data.SelectedTranslatableFiles == null
-                ? new ExternalReviewFileData(data.Project, (ImageList)null)
+                ? new ExternalReviewFileData(data.Project, null)
                 : new ExternalReviewFileData(data.Project, data.SelectedTranslatableFiles, null);
             _fileData = fileData;
             var controller = new ExternalReviewFileDataController(helper, fileData);

@@ -24,7 +24,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser
 		protected override IEnumerable<object> LoadItems()
 		{
 			ResourceGroup[] hierarchy;
-			using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, (UserCredentials)null))
+			using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, null))
 			{
 				hierarchy = client.GetResourceGroupHierarchy() ?? new ResourceGroup[0];
 			}

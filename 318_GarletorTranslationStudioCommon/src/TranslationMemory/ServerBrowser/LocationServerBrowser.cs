@@ -45,7 +45,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser
 			}
 
 			ResourceGroup[] resourceGroups;
-			using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, (UserCredentials)null))
+			using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, null))
 			{
 				resourceGroups = client.GetResourceGroupHierarchy();
 			}
@@ -93,7 +93,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.ServerBrowser
 
 			try
 			{
-				using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, (UserCredentials)null))
+				using (var client = _userManagerClientFactory.Create(TranslationProviderServer.Uri.AbsoluteUri, null))
 				{
 					var id = client.GetResourceGroupId(path);
 					// A path the server does not know yields Guid.Empty; this maps it to null,

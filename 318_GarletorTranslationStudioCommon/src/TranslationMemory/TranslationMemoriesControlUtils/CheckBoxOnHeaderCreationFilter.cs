@@ -56,7 +56,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
                         return;
                     }
 
-                    ColumnHeader columnHeader = (ColumnHeader)((UIElement)checkBox).GetAncestor(typeof(HeaderUIElement)).GetContext(typeof(ColumnHeader));
+                    ColumnHeader columnHeader = (ColumnHeader)checkBox.GetAncestor(typeof(HeaderUIElement)).GetContext(typeof(ColumnHeader));
                     // Tag holds the checkbox state across redraws; the first pass starts it as
                     // unchecked, and later passes restore it to the new element.
                     if (columnHeader.Tag == null)
@@ -102,15 +102,15 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
         private void CheckBoxUIElement_ElementClick(object sender, UIElementEventArgs e)
         {
             CheckBoxUIElement checkBox = (CheckBoxUIElement)e.Element;
-            ColumnHeader columnHeader = (ColumnHeader)((UIElement)checkBox).GetAncestor(typeof(HeaderUIElement)).GetContext(typeof(ColumnHeader));
+            ColumnHeader columnHeader = (ColumnHeader)checkBox.GetAncestor(typeof(HeaderUIElement)).GetContext(typeof(ColumnHeader));
             // The state is stored before the event is raised so that the next redraw shows the
             // same state the rows were given.
             columnHeader.Tag = checkBox.CheckState;
 
-            HeaderUIElement header = ((UIElement)checkBox).GetAncestor(typeof(HeaderUIElement)) as HeaderUIElement;
+            HeaderUIElement header = checkBox.GetAncestor(typeof(HeaderUIElement)) as HeaderUIElement;
             // The rows come from the header's context, so only the rows of that header's band
             // change.
-            RowsCollection rows = ((UIElement)header).GetContext(typeof(RowsCollection)) as RowsCollection;
+            RowsCollection rows = header.GetContext(typeof(RowsCollection)) as RowsCollection;
 
             if (OnClicked != null)
             {

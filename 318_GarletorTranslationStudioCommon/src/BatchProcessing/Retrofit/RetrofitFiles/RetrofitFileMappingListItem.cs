@@ -33,7 +33,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.Retrofit.RetrofitFil
                     {
                         if (languageFile.Language.Equals(_language))
                         {
-                            return languageFile as ITranslatableFile;
+                            return languageFile;
                         }
                     }
                 }
