@@ -580,7 +580,7 @@ namespace Garletor.TranslationStudio.Editor
 		/// <param name="pluginContainer">Container and container of marked classes to modify</param>
 		public void RegisterPublicTypes(IContainer internalContainer, IPluginContainer pluginContainer)
 		{
-			((MideLix.API.IContainer)pluginContainer).Register<MideLix.API.Editor.IDocumentsRegistry>(() => internalContainer.GetInstance<MideLix.API.Editor.IDocumentsRegistry>(), MideLix.API.Lifestyle.Singleton);
+			pluginContainer.Register<MideLix.API.Editor.IDocumentsRegistry>(() => internalContainer.GetInstance<MideLix.API.Editor.IDocumentsRegistry>(), MideLix.API.Lifestyle.Singleton);
 		}
 
 		#endregion

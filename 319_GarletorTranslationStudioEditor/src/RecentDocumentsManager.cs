@@ -164,7 +164,7 @@ namespace Garletor.TranslationStudio.Editor
                             // Activator.CreateInstance. That type therefore needs a parameterless
                             // constructor.
                             writer.WriteAttributeString("type", descriptor.GetType().AssemblyQualifiedName);
-                            ((IXmlSerializable)descriptor).WriteXml(writer);
+                            descriptor.WriteXml(writer);
                             writer.WriteEndElement();
                         }
 
@@ -210,7 +210,7 @@ namespace Garletor.TranslationStudio.Editor
                                     XmlReader subReader = reader.ReadSubtree();
                                     subReader.MoveToContent();
                                     subReader.ReadStartElement("RecentDocument");
-                                    ((IXmlSerializable)documentDescriptor).ReadXml(subReader);
+                                    documentDescriptor.ReadXml(subReader);
                                     // An empty element has no end tag, so only a non-empty one has
                                     // an end element to consume.
                                     if (!subReader.IsEmptyElement)

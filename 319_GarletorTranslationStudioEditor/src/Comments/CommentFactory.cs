@@ -31,7 +31,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
             // comment container gives a SegmentComment, and every other node gives a RangeComment.
             return CommentUtil.IsSegmentCommentContainer(commentNode)
                 ? new SegmentComment(commentNode, id, segmentId, isSource) { Document = document, Editor = editor }
-                : (IDocumentComment)new RangeComment(commentNode, id, segmentId, isSource) { Document = document, Editor = editor };
+                : new RangeComment(commentNode, id, segmentId, isSource) { Document = document, Editor = editor };
         }
 
         public static IDocumentComment SegmentCommentToRangeComment(IDocumentComment comment)

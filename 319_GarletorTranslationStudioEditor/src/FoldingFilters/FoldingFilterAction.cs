@@ -22,7 +22,7 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters
         {
             // The drop-down element is cast to a filter, so every element passed in must also
             // implement IFoldingFilter.
-            _foldingFilterProvider.SelectedFilter = (IFoldingFilter)_filter;
+            _foldingFilterProvider.SelectedFilter = _filter;
             _foldingFilterProvider.ApplyCurrentFilter();
         }
     }

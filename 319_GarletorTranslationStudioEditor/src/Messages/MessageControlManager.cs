@@ -52,8 +52,8 @@ namespace Garletor.TranslationStudio.Editor.Messages
                     {
                         // The plug-in gets clones, so any edits it makes to these segments do not
                         // reach the document.
-                        segmentSource = (ISegment)((System.ICloneable)bilingualDocument.Source.GetSegment(paragraphId.Value, segmentId.Value).Segment).Clone();
-                        segmentTarget = (ISegment)((System.ICloneable)bilingualDocument.Target.GetSegment(paragraphId.Value, segmentId.Value).Segment).Clone();
+                        segmentSource = (ISegment)bilingualDocument.Source.GetSegment(paragraphId.Value, segmentId.Value).Segment.Clone();
+                        segmentTarget = (ISegment)bilingualDocument.Target.GetSegment(paragraphId.Value, segmentId.Value).Segment.Clone();
                     }
                     // The first plug-in that supports the message wins; later ones are not
                     // consulted.

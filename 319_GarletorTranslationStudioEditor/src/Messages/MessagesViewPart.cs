@@ -276,7 +276,7 @@ namespace Garletor.TranslationStudio.Editor.Messages
 
             // A stored zero is treated like a missing setting and replaced by the same default, so
             // the panel never starts with every flag cleared.
-            int messageFilter = (int)settings.GetSetting(MessagesFilterKey, 31).Value;
+            int messageFilter = settings.GetSetting(MessagesFilterKey, 31).Value;
 
             if (messageFilter == 0)
             {

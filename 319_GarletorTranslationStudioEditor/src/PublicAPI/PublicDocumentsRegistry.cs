@@ -111,7 +111,7 @@ namespace Garletor.TranslationStudio.Editor.PublicAPI
 
                 // Only bilingual revisions can be opened for editing, so a file whose latest
                 // revision is not bilingual fails the whole call before anything opens.
-                if (!((ILanguageFile) translatableFile).LatestRevision.IsBilingual)
+                if (!translatableFile.LatestRevision.IsBilingual)
                 {
                     throw new InvalidOperationException(string.Format("File '{0}' is not bilingual!", fileId));
                 }

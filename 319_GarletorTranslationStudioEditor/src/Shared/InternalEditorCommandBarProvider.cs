@@ -20,7 +20,7 @@ namespace Garletor.TranslationStudio.Editor.Shared
         /// The editor must also implement IAbstractEditor, or this cast throws
         /// InvalidCastException.
         /// </summary>
-        public string Id => ((IAbstractEditor)_editor).Id;
+        public string Id => _editor.Id;
 
         public bool SupportsViewPart(IViewPart viewPart)
         {

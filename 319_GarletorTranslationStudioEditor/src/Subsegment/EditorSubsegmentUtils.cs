@@ -37,7 +37,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment
             bool targetRangeIsEqualToTheActiveSegment = selectedSegmentNodeFromSelectedRange == view.ActiveTargetSegment;
 
             var editorView = StudioPlatform.Studio.ActiveWindow.Views["EditorView"] as IEditorView;
-            var resultsViewModel = ((IViewWithParts)editorView).ViewParts["EditorView.SubsegmentMatchesViewPart"]?.ViewPart as ISubsegmentMatchesWindow;
+            var resultsViewModel = editorView.ViewParts["EditorView.SubsegmentMatchesViewPart"]?.ViewPart as ISubsegmentMatchesWindow;
             if (resultsViewModel?.CurrentSearchResult == null)
             {
                 return;
@@ -49,8 +49,8 @@ namespace Garletor.TranslationStudio.Editor.Subsegment
                 ? view.ActiveTargetRange
                 // Add TargetSelection to ActiveSegment to find place to paste translation
                 : new ContentRange(
-                    ((IAbstractContainerNode)view.ActiveTargetSegment).EndNode,
-                    ((IAbstractContainerNode)view.ActiveTargetSegment).EndNode
+                    view.ActiveTargetSegment.EndNode,
+                    view.ActiveTargetSegment.EndNode
                 );
 
             // replace the target range of the translatable in the range with text reading same as the search result

@@ -114,7 +114,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 		{
 			Statistics = null;
 			var document = _document as TranslatableDocument;
-			var descriptor = document?.Descriptor as ITranslatableDocumentDescriptor;
+			var descriptor = document?.Descriptor;
 			if (document != null && descriptor != null && descriptor.TranslatableFiles.Length > 0 && document.LoadStatus == Garletor.Desktop.Platform.Services.JobStatus.Completed)
 			{
 				var tokenizer = new Tokenizer(TokenizerSetupFactory.Create(new CultureCode(descriptor.SourceLanguage.CultureInfo)));

@@ -993,7 +993,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
             // The pieces of the text nodes the selection covers, in document order.
             var pieces = new List<ContentRange>();
-            AddTextPiece(pieces, from.Node as ITextNode, from.TextOffset, from.Node == upTo.Node ? upTo.TextOffset : (long?)null);
+            AddTextPiece(pieces, from.Node as ITextNode, from.TextOffset, from.Node == upTo.Node ? upTo.TextOffset : null);
             if (from.Node != upTo.Node)
             {
                 var iterator = new ContentNodeIterator(from.Node, upTo.Node);
@@ -1118,7 +1118,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             SelectionChanged?.Invoke(this);
         }
 
-        private IFrameworkEditControl FocusedOrTarget => (_sideBySideEditor?.FocusedControl as IFrameworkEditControl) ?? TargetEditControl;
+        private IFrameworkEditControl FocusedOrTarget => (_sideBySideEditor?.FocusedControl) ?? TargetEditControl;
 
         public bool HasSelectedRows => TargetEditControl != null && TargetEditControl.Rows.Any(row => row.Selected);
 

@@ -240,7 +240,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 {
                     throw new UserCancelledException();
                 }
-                context.ReportProgress((int)e.FilePercentComplete);
+                context.ReportProgress(e.FilePercentComplete);
             };
             converter.Parse();
             if (messages.Count > 0)

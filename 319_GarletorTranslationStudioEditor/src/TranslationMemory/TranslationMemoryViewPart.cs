@@ -827,7 +827,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
                     var cascade = cacheEntry.ProjectCascadeEntryData.TranslationProviderItem;
                     if (cascade.IsFileBasedTranslationMemory())
                     {
-                        containsLegacyUpgradeTm = ((CascadeEntry) cacheEntry)
+                        containsLegacyUpgradeTm = cacheEntry
                             .TranslationProviderLanguageDirection
                             .TranslationProvider is ITranslationMemory tm && TranslationMemoryUpgradeUtil
                             .TranslationMemoryWithAsianLanguageRequiresUpgrade(tm);

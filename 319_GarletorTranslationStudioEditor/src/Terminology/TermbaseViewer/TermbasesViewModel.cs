@@ -371,7 +371,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
         private void SetNewTermbases(List<TermbaseViewModel> termbases)
         {
             // Collections bound to the view must be changed on the UI thread.
-            _applicationDispatcher.BeginInvoke((Action)(() =>
+            _applicationDispatcher.BeginInvoke(() =>
             {
                 // Handlers are detached and viewers released before the old entries are dropped.
                 UnsubscribeToTermbaseEvents();
@@ -392,7 +392,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
 
                 // Selecting the first entry starts its initialisation.
                 SelectedTermbase = Termbases[0];
-            }));
+            });
         }
 
         private void UnsubscribeToTermbaseEvents()
@@ -441,10 +441,10 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
             }
 
             // The view model is bound to the view, so the flag is set through the dispatcher.
-            _applicationDispatcher.BeginInvoke((Action)(() =>
+            _applicationDispatcher.BeginInvoke(() =>
             {
                 termbase.IsLoading = true;
-            }));
+            });
 
             // Switching termbases quickly cancels the initialisation still in flight.
             _terminologyProviderViewerCancellationToken?.Cancel();
@@ -484,7 +484,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                     termbase.TerminologyProviderViewer.SelectedTermChanged += TerminologyProviderViewerOnSelectedTermChanged;
                 }
                 
-                _applicationDispatcher.BeginInvoke((Action)(() =>
+                _applicationDispatcher.BeginInvoke(() =>
                 {
                     // With only monolingual matches, IsLoading stays true and the termbase is
                     // flagged as having no language pairs.
@@ -495,14 +495,14 @@ namespace Garletor.TranslationStudio.Editor.Terminology.TermbaseViewer
                     }
 
                     termbase.IsLoading = false;
-                }));
+                });
             }
             catch (Exception)
             {
-                _applicationDispatcher.BeginInvoke((Action)(() =>
+                _applicationDispatcher.BeginInvoke(() =>
                 {
                     termbase.IsLoading = false;
-                }));
+                });
             }
             finally
             {

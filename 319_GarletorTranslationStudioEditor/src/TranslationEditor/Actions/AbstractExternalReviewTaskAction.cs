@@ -67,7 +67,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 		protected IBatchProcessingSharedData ShowWizardDialog(ITranslatableFile translatableFile, string templateId)
 		{
 			// The project must implement IProjectConfiguration, or this cast throws.
-			var template = ((IProjectConfiguration)translatableFile.Project).ProjectsProvider.Workflow.GetTaskTemplateById(templateId);
+			var template = translatableFile.Project.ProjectsProvider.Workflow.GetTaskTemplateById(templateId);
 			var batchProcessingSharedData = GetBatchProcessingWizardData(translatableFile, template);
 			if (batchProcessingSharedData == null)
 			{

@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         {
             var view = _condition.ActiveView;
             var control = view?.SideBySideEditor?.FocusedControl ?? view?.TargetEditControl;
-            (control as Garletor.DesktopEditor.EditorApi.IFrameworkEditControl)?.DeleteToNextTag();
+            control?.DeleteToNextTag();
         }
     }
 }

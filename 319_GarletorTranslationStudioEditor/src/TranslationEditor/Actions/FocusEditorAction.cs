@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 		/// </summary>
 		public override void Execute()
 		{
-			((ITranslatableDocumentEditingView)_condition.ActiveView).Focus();
+			_condition.ActiveView.Focus();
 		}
 	}
 }

@@ -84,7 +84,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         /// </summary>
         private static bool IsSplitPoint(ISegmentContainerNode source, Position caret)
         {
-            IAbstractNode child = caret.Node is IStartEndNode side && side.IsStart ? (IAbstractNode)caret.Node.Parent : caret.Node;
+            IAbstractNode child = caret.Node is IStartEndNode side && side.IsStart ? caret.Node.Parent : caret.Node;
             if (child == null || !ReferenceEquals(child.Parent, source))
             {
                 return false;

@@ -95,7 +95,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             get { return System.Convert.ToInt32(_numericUpDownMinChars.Value); }
             // NumericUpDown throws ArgumentOutOfRangeException for values outside its
             // Minimum..Maximum, which is 1 to 20 here.
-            set { _numericUpDownMinChars.Value = (decimal)value; }
+            set { _numericUpDownMinChars.Value = value; }
         }
 
         public int MaxSuggestions
@@ -103,7 +103,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             get { return System.Convert.ToInt32(_numericUpDownMaxSuggestions.Value); }
             // The allowed range here is 2 to 20, and values outside it throw
             // ArgumentOutOfRangeException.
-            set { _numericUpDownMaxSuggestions.Value = (decimal)value; }
+            set { _numericUpDownMaxSuggestions.Value = value; }
         }
 
         public bool OnlyShowSuggestionsNotInTarget

@@ -75,7 +75,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             var extensions = ExtensionsFactory.Create<AutoSuggestProviderAttribute, IAutosuggestIntegration>(null, true);
             foreach (IAutosuggestIntegration autosuggestIntegration in extensions)
             {
-                _autoSuggestItems.Add((IAutoSuggestItem)autosuggestIntegration.Settings);
+                _autoSuggestItems.Add(autosuggestIntegration.Settings);
             }
         }
 

@@ -48,7 +48,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         /// <summary>
         /// Whether the target can be typed in.
         /// </summary>
-        public bool Editable => _editor?.Target != null && _targetDocument != null && !((IEditControl)_editor.Target).IsReadOnly;
+        public bool Editable => _editor?.Target != null && _targetDocument != null && !_editor.Target.IsReadOnly;
 
         public bool IsSuggestionWindowActive => _suggestionWindow != null && !_suggestionWindow.IsDisposed && _suggestionWindow.Visible;
 

@@ -75,8 +75,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
                     if (editingContext.StartPositions != null && editingContext.StartPositions.Length != 0)
                         if (editingContext.StartPositions != null && editingContext.StartPositions.Length != 0)
                             site.Start = editingContext.StartPositions.FirstOrDefault();
-                ((IEditControl)editor.Target).Refresh();
-                ((IControl)editor.Target).Control.Focus();
+                editor.Target.Refresh();
+                editor.Target.Control.Focus();
                 var suggestionWindow = new SuggestionWindow(suggestionDataProvider, suggestionData, parent, editor, site, false, mode, imeBehavior);
                 suggestionWindow.ShowSuggestionWindow();
 
@@ -315,7 +315,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             : base(parentForm, editor, site)
         {
 
-            ((IControl)editor.Target).Control.Focus();
+            editor.Target.Control.Focus();
 
             var control = editor as Control;
             if (imeBehavior == (int)IMECompatibilityBehavior.Insert)
@@ -361,7 +361,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
 
                 _suggestionListView = new SuggestionListView(_suggestionData, 
                         nodeFactory,
-                        ((IEditControl)editor.Target).TagPainter, 
+                        editor.Target.TagPainter, 
                         new TagDisplayInfo
                         {
                             TagDisplayMode = _editor.TagDisplayMode,
@@ -432,7 +432,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             // well.
             if (!isInternal)
             {
-                ((IControl) editor.Target).Control.Focus();
+                editor.Target.Control.Focus();
                 if (imeBehavior == (int) IMECompatibilityBehavior.Insert)
                 {
                     control?.Focus();
@@ -479,7 +479,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
             // to the scrollbar.
             _suggestionListView.FirstItem = _vScrollBar.Value;
             ((Control)(object)_suggestionListView).Refresh();
-            ((IControl)_editor.Target).Control.Focus();
+            _editor.Target.Control.Focus();
             _inScrollUpdate = false;
         }
 
@@ -662,7 +662,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
 
         private void SuggestionListView_Click(object sender, EventArgs e)
         {
-            ((IControl)_editor.Target).Control.Focus();
+            _editor.Target.Control.Focus();
         }
 
         /// <summary>

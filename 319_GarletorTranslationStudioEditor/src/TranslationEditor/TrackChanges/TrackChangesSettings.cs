@@ -17,7 +17,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.TrackChanges
 
         protected override object GetDefaultValue(string settingId)
         {
-            return settingId == ReviewModeSetting ? (object)false : base.GetDefaultValue(settingId);
+            return settingId == ReviewModeSetting ? false : base.GetDefaultValue(settingId);
         }
     }
 }

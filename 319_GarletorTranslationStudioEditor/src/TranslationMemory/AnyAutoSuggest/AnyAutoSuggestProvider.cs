@@ -469,7 +469,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 			var tu = sr.MemoryTranslationUnit ?? sr.TranslationProposal;
 			// CascadeEntryIndex picks the cascade entry that produced the hit, which tells whether
 			// the provider is machine translation.
-			var tm = ((ProjectCascadeEntry) projectCascade.CascadeEntries[(int)sr.CascadeEntryIndex]).TranslationProviderLanguageDirection
+			var tm = projectCascade.CascadeEntries[sr.CascadeEntryIndex].TranslationProviderLanguageDirection
 				.TranslationProvider.TranslationMethod;
 
 			if (tm == TranslationMethod.MachineTranslation)

@@ -137,10 +137,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 													  Language sourceLanguage,
 													  Language targetLanguage)
 		{
-			var dp = f.CreateDocumentProperties() as IDocumentProperties;
+			var dp = f.CreateDocumentProperties();
 			dp.SourceLanguage = sourceLanguage;
 			dp.TargetLanguage = targetLanguage;
-			var fileProperties = f.CreateFileProperties() as IFileProperties;
+			var fileProperties = f.CreateFileProperties();
 
 			var lp = new LanguagePair(sourceLanguage.CultureInfo, targetLanguage.CultureInfo);
 			var translationUnit = TUConverter.BuildLinguaTranslationUnit(lp,

@@ -23,14 +23,14 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
             if (viewModel != null && viewModel.SearchResult != null)
             {                
                 // SearchResult must be a SearchResult instance, otherwise the casts throw.
-                var providerName = GetProviderName(((SearchResult)viewModel.SearchResult).MemoryTranslationUnit.FieldValues, viewModel.ProviderName);
+                var providerName = GetProviderName(viewModel.SearchResult.MemoryTranslationUnit.FieldValues, viewModel.ProviderName);
                 
                 translationUnitInformation.ProviderImage = viewModel.ProviderImage;
                 translationUnitInformation.ProviderName = providerName;
-                translationUnitInformation.ChangeDate = GetSystemDateDisplay(((SearchResult)viewModel.SearchResult).MemoryTranslationUnit.SystemFields);
-                translationUnitInformation.ChangeUser = GetSystemUserDisplay(((SearchResult)viewModel.SearchResult).MemoryTranslationUnit.SystemFields);
+                translationUnitInformation.ChangeDate = GetSystemDateDisplay(viewModel.SearchResult.MemoryTranslationUnit.SystemFields);
+                translationUnitInformation.ChangeUser = GetSystemUserDisplay(viewModel.SearchResult.MemoryTranslationUnit.SystemFields);
                 translationUnitInformation.StatusbarTooltip =
-                    GetSearchResultToolTip(((SearchResult)viewModel.SearchResult).MemoryTranslationUnit.SystemFields, providerName);
+                    GetSearchResultToolTip(viewModel.SearchResult.MemoryTranslationUnit.SystemFields, providerName);
             }
             subsegmentMatchesStatusbarContentControl.DataContext = translationUnitInformation;
         }

@@ -170,7 +170,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
                                     // filter.
                                     if (sourceSegmentCultureInfo == null)
                                     {
-                                        sourceSegmentCultureInfo = (CultureInfo)setOfResults.SourceSegment.Culture;
+                                        sourceSegmentCultureInfo = setOfResults.SourceSegment.Culture;
                                     }
                                 }
                             }
@@ -401,7 +401,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
             if (!translationResults.TranslationProvider.HasCascades)
                 return null;
 
-            var entries = ((Cascade<ProjectCascadeEntry>)translationResults.TranslationProvider.TranslationSearchCascade).CascadeEntries;
+            var entries = translationResults.TranslationProvider.TranslationSearchCascade.CascadeEntries;
 
             var providerEntry = entries[cascadeEntryIndex];
             // A null cascade entry also gives a null provider.

@@ -186,7 +186,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 			CurrentSearchResult = null;
 			EditorTranslationResults = null;
 			// Marshalled through BeginInvoke because provider events may arrive off the UI thread.
-			_control.BeginInvoke((System.Action)(() => _control.AddSearching()));
+			_control.BeginInvoke(() => _control.AddSearching());
 		}
 
 		private void TranslationProvider_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -78,7 +78,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
         {
             // The injected condition is cast to the document and view condition interfaces, so the
             // object supplied must implement all of them.
-            var descriptor = ((IActiveDocumentCondition) _condition).ActiveDocument?.Descriptor;
+            var descriptor = _condition.ActiveDocument?.Descriptor;
             if (descriptor == null) 
             {
                 _behavior = null;
@@ -90,7 +90,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private bool IsActionEnabled()
         {
-            var view = (ITranslatableDocumentEditingView)((IActiveDocumentViewCondition)_condition).ActiveView;
+            var view = (ITranslatableDocumentEditingView)_condition.ActiveView;
             // The pattern "is { }" is a null check. Short-circuiting ensures the behavior is only
             // called when the condition holds and a behavior exists.
             return _condition.Value && _behavior is { } && _behavior.IsActionEnabled(view.ActiveTargetSegment);
@@ -99,7 +99,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
         public override void Execute()
         {
             // If no document, provider or cascade is available, the memory list passed in is null.
-            var result = _behavior.AlignTranslationUnit(FilterFileBasedTms(), ((ITranslatableDocumentEditingView)((IActiveDocumentViewCondition)_condition).ActiveView).ActiveTargetSegment);
+            var result = _behavior.AlignTranslationUnit(FilterFileBasedTms(), _condition.ActiveView.ActiveTargetSegment);
 
             IEnumerable<TagPlacementResultType> resultTypes = null;
             // With no aligned unit there is nothing to repair. resultTypes then stays null, and
@@ -110,10 +110,10 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
                 // Writes the repaired segment back onto the unit before inserting it, so the
                 // telemetry sent afterwards counts the repaired target.
                 result.TranslationUnit.TargetSegment = repairedTag;
-                ((IActiveDocumentCondition)_condition).ActiveDocument.InsertTagRepairedTarget(((ITranslatableDocumentEditingView)((IActiveDocumentViewCondition)_condition).ActiveView).ActiveTargetSegment, repairedTag);
+                _condition.ActiveDocument.InsertTagRepairedTarget(_condition.ActiveView.ActiveTargetSegment, repairedTag);
             }
             // Calling LogTelemetryData in another task
-            Task.Factory.StartNew(() => LogTelemetryData(result, resultTypes, ((ITranslatableDocumentEditingView)((IActiveDocumentViewCondition)_condition).ActiveView).ActiveTargetSegment));
+            Task.Factory.StartNew(() => LogTelemetryData(result, resultTypes, _condition.ActiveView.ActiveTargetSegment));
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private IEnumerable<IFileBasedTranslationMemory> FilterFileBasedTms()
         {
-            var activeDocument = ((IActiveDocumentCondition) _condition).ActiveDocument;
+            var activeDocument = _condition.ActiveDocument;
             
             if (activeDocument == null)
             {

@@ -58,7 +58,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest.Pre
 			if (!_control.EnableConcordanceMatch)
 				return;
 
-			var categoryReference = ((ISettingsPageCategoryContainer)Site.Host).SettingsPageCategories.FirstOrDefault(category => category.Id == "Editor_SettingsPageCategory");
+			var categoryReference = Site.Host.SettingsPageCategories.FirstOrDefault(category => category.Id == "Editor_SettingsPageCategory");
 
 			if (categoryReference == null)
 				return;
