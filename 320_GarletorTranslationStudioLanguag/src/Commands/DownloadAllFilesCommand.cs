@@ -107,10 +107,10 @@ namespace Garletor.TranslationStudio.LanguageCloud.Commands
 
                 // The event is published through the application dispatcher rather than on the
                 // thread-pool thread the continuation runs on.
-                applicationDispatcher.BeginInvoke((Action)(() =>
+                applicationDispatcher.BeginInvoke(() =>
                 {
                     eventAggregator.Publish(new ProjectFilesUpdatedEvent(project.Guid));
-                }));
+                });
             });
         }
 

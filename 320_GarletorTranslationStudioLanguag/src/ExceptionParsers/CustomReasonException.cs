@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ExceptionParsers
 
 			// The HTTP status is cast straight from the integer, so a code outside the
 			// HttpStatusCode members is still stored as that number.
-			StatusCode = statusCode == null ? (HttpStatusCode?) null : (HttpStatusCode) statusCode;
+			StatusCode = statusCode == null ? null : (HttpStatusCode) statusCode;
 		}
 
 		public CustomReasonException(string id)

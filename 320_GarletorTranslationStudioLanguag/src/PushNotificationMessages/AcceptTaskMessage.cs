@@ -78,12 +78,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.PushNotificationMessages
                 refreshResult.WasPerformed)
             {
                 // UI refresh on again UI thread needed
-                _applicationDispatcher.BeginInvoke((System.Action)(() =>
+                _applicationDispatcher.BeginInvoke(() =>
                 {
                     _eventAggregator.Publish(new RefreshFilesViewServiceEvent());
                     _eventAggregator.Publish(new FilesCountChangedEvent(localLcProject.Guid));
                     _eventAggregator.Publish(new ProjectFilesUpdatedEvent(localLcProject.Guid));
-                }));
+                });
             }
         }
     }

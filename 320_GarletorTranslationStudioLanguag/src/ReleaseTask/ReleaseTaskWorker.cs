@@ -108,11 +108,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.ReleaseTask
                 return;
             }
             // UI refresh on again UI thread needed
-            _applicationDispatcher.BeginInvoke((System.Action)(() =>
+            _applicationDispatcher.BeginInvoke(() =>
             {
                 _eventAggregator.Publish(new RefreshFilesViewServiceEvent());
                 _eventAggregator.Publish(new ProjectFilesUpdatedEvent(project.Guid));
-            }));
+            });
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard
 			return wizard.BuildWizard("MigrateTbsToCloudWizard",
 			                          StringResources.MigrateLocalTbsToCloud_Text,
 			                          wizardData,
-			                          (Icon)null);
+			                          null);
 		}
 	}
 }

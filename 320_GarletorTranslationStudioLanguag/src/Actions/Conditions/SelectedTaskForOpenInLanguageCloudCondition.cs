@@ -14,7 +14,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Actions.Conditions
         {
             // The project is read from the task's first file; the length check runs first, so
             // tasks[0] is read only for one selected task.
-            return tasks.Length == 1 && ((ITaskFile)tasks[0].Files[0]).ProjectFile.Project.IsLCProject;
+            return tasks.Length == 1 && tasks[0].Files[0].ProjectFile.Project.IsLCProject;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General
 
         public override void Dispose()
         {
-            ((IDisposable)ViewModel).Dispose();
+            ViewModel.Dispose();
             _view.Loaded -= View_Loaded;
         }
     }
@@ -129,7 +129,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General
             // Both the cast to IFeatureBasedLicense and the read of .Value throw if the license is
             // not feature based or sets no target-language limit.
             var maxTargetLangCount =
-                ((IFeatureBasedLicense)languageCloudProjectWizardData.SubscriptionLicense).MaxTargetLanguages
+                languageCloudProjectWizardData.SubscriptionLicense.MaxTargetLanguages
                 .Value;
 
             var filesLanguageService = new FilesLanguageService(dispatcherService, filesJobRequest, maxTargetLangCount);

@@ -85,8 +85,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
       // The target language comes from the first file of the first task and is used for every
       // task. This runs before the try, so an empty task list or file list throws to the caller
       // instead of returning false.
-      var languageFile = ((ITaskFile)tasksToDownload[0].Files[0]).ProjectFile as ILanguageFile;
-      var targetLanguage = ((IProjectFile)languageFile).Language.IsoAbbreviation;
+      var languageFile = tasksToDownload[0].Files[0].ProjectFile as ILanguageFile;
+      var targetLanguage = languageFile.Language.IsoAbbreviation;
       try
       {
         // Caches the status label and stops any pending clear, so an earlier timer cannot blank
@@ -110,7 +110,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
 
           //download each different file
           var downloadTasks = tasksToDownload.Select(
-            task => GetMergedFileAsync(project, bffService, targetLanguage, ((ITaskFile)task.Files[0]).ProjectFile, filesMetadataSettingsManager, task));
+            task => GetMergedFileAsync(project, bffService, targetLanguage, task.Files[0].ProjectFile, filesMetadataSettingsManager, task));
           // Each GetMergedFileAsync catches its own failure and returns false, so WhenAll does not
           // throw for a single file. Every failed file shows its own notification, and the rest
           // keep downloading concurrently.
@@ -138,16 +138,16 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
         _studioWindow.Invoke(new MethodInvoker(
           () =>
           {
-            SetDownloadStart(((ITaskFile)task1.Files[0]).ProjectFile.Filename);
+            SetDownloadStart(task1.Files[0].ProjectFile.Filename);
           }
         ));
         _downloadTaskFileOperationNotifier.ShowDownloadInProgressNotification(
-          ((ITaskFile)task1.Files[0]).ProjectFile.Filename,
+          task1.Files[0].ProjectFile.Filename,
           Guid.Parse(task1.Id.ToString()),
           targetLanguage,
           task1.Name,
           project.Guid); //currently, there is no way to download more than 1 file for the same task
-        var result = await GetFileAsync(project, bffService, targetLanguage, ((ITaskFile)task1.Files[0]).ProjectFile, filesMetadataSettingsManager, task1);
+        var result = await GetFileAsync(project, bffService, targetLanguage, task1.Files[0].ProjectFile, filesMetadataSettingsManager, task1);
 
         return result;
       }

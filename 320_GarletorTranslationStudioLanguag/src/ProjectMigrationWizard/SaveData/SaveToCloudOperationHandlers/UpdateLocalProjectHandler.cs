@@ -288,7 +288,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
             if (mustInsert)
             {
                 var translationProviderItem = new TranslationProviderItem(translationProviderUri, "", true);
-                var cascadeEntryItem = new ProjectCascadeEntryItem((ITranslationProviderItem)translationProviderItem, new List<ITranslationProviderItem>(), true, true, true, 0);
+                var cascadeEntryItem = new ProjectCascadeEntryItem(translationProviderItem, new List<ITranslationProviderItem>(), true, true, true, 0);
                 //should be only 1 to insert the LC provider in the 1st entry
                 cascadeItems.Insert(0, cascadeEntryItem);
             }

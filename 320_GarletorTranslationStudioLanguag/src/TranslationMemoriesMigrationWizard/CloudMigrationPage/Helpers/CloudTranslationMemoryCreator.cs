@@ -169,7 +169,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
 		{
 			return selectableFlag => string.Equals(
 				cultureInfo.Name,
-				((IFlag)selectableFlag).IsoCode,
+				selectableFlag.IsoCode,
 				StringComparison.InvariantCultureIgnoreCase);
 		}
 

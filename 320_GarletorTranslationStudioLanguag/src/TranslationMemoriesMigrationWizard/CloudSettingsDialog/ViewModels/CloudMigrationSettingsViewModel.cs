@@ -95,8 +95,8 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
             {
                 ImportTusAsPlainText = ImportTusAsPlainText,
                 TargetSegmentsDiffer = TargetSegmentsDiffer,
-                Recognizers = ((OptionsViewModel<BuiltinRecognizers>)RecognizersVm).GetSelectedValues(),
-                WordCountFlags = ((OptionsViewModel<WordCountFlags>)WordCountFlagsVm).GetSelectedValues()
+                Recognizers = RecognizersVm.GetSelectedValues(),
+                WordCountFlags = WordCountFlagsVm.GetSelectedValues()
             };
             _outputTmViewModel.Description = Description;
             _outputTmViewModel.Copyright = Copyright;
