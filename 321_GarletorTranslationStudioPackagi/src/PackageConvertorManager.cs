@@ -32,7 +32,7 @@ namespace Garletor.TranslationStudio.Packaging
     private void GetExternalPackageConverters()
     {
       // expose them also to TS application
-      var extensions = ExtensionsFactory.Create<ExternalPackageConvertorExtensionAttribute, IPackageConvertorDescriptor>((ExtensionArguments)null, true);
+      var extensions = ExtensionsFactory.Create<ExternalPackageConvertorExtensionAttribute, IPackageConvertorDescriptor>(null, true);
       foreach (var extension in extensions)
       {
         _lazyPackageConvertors.Add(extension);

@@ -25,7 +25,7 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
         public override void Execute(IJobExecutionContext context)
         {
             IPackageImport packageImport = _data.PackageProject.PackageType == PackageType.ReturnPackage
-                ? (IPackageImport)_projectsProvider.ImportReturnPackage(_data.PackageFilePath)
+                ? _projectsProvider.ImportReturnPackage(_data.PackageFilePath)
                 : _projectsProvider.ImportProjectPackage(_data.PackageFilePath, _data.ProposedProjectFolder);
             _data.PackageImport = packageImport;
 

@@ -42,7 +42,7 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
             // The cast throws if CustomData holds a non-null value that is not a
             // Dictionary<string, object>; a null detail or null CustomData passes null through and
             // no custom data is set.
-            SetWizardData(wizardData, (Dictionary<string, object>)packagingWizardDetail?.CustomData);
+            SetWizardData(wizardData, packagingWizardDetail?.CustomData);
 
             var wizardSettings = new WizardSettings
             {
@@ -140,7 +140,7 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
             {
                 foreach (var key in customData.Keys)
                 {
-                    ((IWizardData)data).SetCustomData(key, customData[key]);
+                    data.SetCustomData(key, customData[key]);
                 }
             }
         }

@@ -113,14 +113,14 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreation
 			// test below.
 			var projectFiles = files.Select(file => file as ITranslatableFile).ToList();
 
-			return projectFiles.Any(file => file != null && file.FileRole == FileRole.Translatable && !((ILanguageFile)file).LatestRevision.IsBilingual);
+			return projectFiles.Any(file => file != null && file.FileRole == FileRole.Translatable && !file.LatestRevision.IsBilingual);
 		}
 
 		private bool AllProjectFilesBilingual(IProject project)
 		{
 			// Only translatable files must be bilingual; other roles always pass. A project with
 			// no translatable files passes, since All is true on an empty list.
-			return AllProjectFiles(project, file => file.FileRole != FileRole.Translatable || ((ILanguageFile)file).LatestRevision.IsBilingual);
+			return AllProjectFiles(project, file => file.FileRole != FileRole.Translatable || file.LatestRevision.IsBilingual);
 		}
 
 		private bool AllProjectFilesCopiedToTarget(IProject project)
@@ -128,7 +128,7 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreation
 			// Only translatable source files need target-language copies; target files and other
 			// roles pass.
 			return AllProjectFiles(project,
-				file => file.FileRole != FileRole.Translatable || !((ILanguageFile)file).IsSource || ((ILanguageFile)file).HasTargetLanguageFiles);
+				file => file.FileRole != FileRole.Translatable || !file.IsSource || file.HasTargetLanguageFiles);
 		}
 
 		private bool AllProjectFiles(IProject project, Func<ITranslatableFile, bool> predicate)
