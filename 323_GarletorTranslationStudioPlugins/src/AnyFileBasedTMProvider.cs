@@ -31,8 +31,8 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 		{
 			// The casts require both cultures to convert to CultureInfo; otherwise an
 			// InvalidCastException is thrown.
-			var sourceCul = (CultureInfo) languageDirection.SourceCulture;
-			var targetCul = (CultureInfo) languageDirection.TargetCulture;
+			var sourceCul = languageDirection.SourceCulture;
+			var targetCul = languageDirection.TargetCulture;
 
 			// A subsegment-capable inner direction gets the subsegment wrapper, so that capability
 			// stays available.

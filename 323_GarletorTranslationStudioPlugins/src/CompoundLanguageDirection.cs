@@ -130,7 +130,7 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		}
 		if (_translationProvider.Settings.LanguagePairUsage == Garletor.TranslationStudio.Plugins.AnyTM.ServerBased.ServerBasedTMLanguagePairUsage.OnlyCompatibleLanguagePairs)
 		{
-			if (!((CultureInfo)requestedLanguageDirection.SourceCulture).AreCompatible((CultureInfo)languageDirection.SourceCulture) || !((CultureInfo)requestedLanguageDirection.TargetCulture).AreCompatible((CultureInfo)languageDirection.TargetCulture))
+			if (!requestedLanguageDirection.SourceCulture.AreCompatible(languageDirection.SourceCulture) || !requestedLanguageDirection.TargetCulture.AreCompatible(languageDirection.TargetCulture))
 			{
 				return false;
 			}
@@ -185,7 +185,7 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 
 		// The filter runs lazily after sorting, so it narrows the ranked list without reordering
 		// it.
-		return list.Where((ld) => !onlyCompatibleLanguagePairs || ((CultureInfo)ld.SourceLanguage).AreCompatible((CultureInfo)requestedLanguageDirection.SourceCulture));
+		return list.Where((ld) => !onlyCompatibleLanguagePairs || ((CultureInfo)ld.SourceLanguage).AreCompatible(requestedLanguageDirection.SourceCulture));
 	}
 
 	/// <summary>
@@ -200,7 +200,7 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		{
 			score += 4;
 		}
-		else if (((CultureInfo)lp.TargetCulture).AreCompatible((CultureInfo)goal.TargetCulture))
+		else if (lp.TargetCulture.AreCompatible(goal.TargetCulture))
 		{
 			score++;
 		}
@@ -209,7 +209,7 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		{
 			score += 2;
 		}
-		else if (((CultureInfo)lp.SourceCulture).AreCompatible((CultureInfo)goal.SourceCulture))
+		else if (lp.SourceCulture.AreCompatible(goal.SourceCulture))
 		{
 			score++;
 		}

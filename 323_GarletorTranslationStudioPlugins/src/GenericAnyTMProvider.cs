@@ -22,7 +22,7 @@ public class GenericAnyTMProvider : AbstractAnyTMTranslationProvider
 	public override ITranslationProviderLanguageDirection GetLanguageDirection(LanguagePair languagePair)
 	{
 		// Every requested pair gets a direction over this provider in that pair's cultures.
-		return new SimpleSwitchableLanguageDirection(this, (CultureInfo)languagePair.SourceCulture, (CultureInfo)languagePair.TargetCulture);
+		return new SimpleSwitchableLanguageDirection(this, languagePair.SourceCulture, languagePair.TargetCulture);
 	}
 
 	public override bool IsReadOnly => InnerProvider.IsReadOnly;

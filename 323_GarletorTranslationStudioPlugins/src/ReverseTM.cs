@@ -35,16 +35,16 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 			//compatible (e.g. "en" src or tgt can contain top en-GB but also top en)
 			//but "en" src and tgt (as file) still results in "en" src and tgt (from the file)
 			//"en" src and tgt but requesting "enUS" src, "frFR" tgt is still not possible
-			bool sourceIsCompatible = ((CultureInfo)tmLanguageDirection.SourceCulture).AreCompatible((CultureInfo)requestedLanguageDirection.SourceCulture);
-			bool targetIsCompatible = ((CultureInfo)tmLanguageDirection.TargetCulture).AreCompatible((CultureInfo)requestedLanguageDirection.TargetCulture);
+			bool sourceIsCompatible = tmLanguageDirection.SourceCulture.AreCompatible(requestedLanguageDirection.SourceCulture);
+			bool targetIsCompatible = tmLanguageDirection.TargetCulture.AreCompatible(requestedLanguageDirection.TargetCulture);
 			if (sourceIsCompatible && targetIsCompatible)
 			{
 				return false;
 			}
 			
 			//requested language direction is compatible with the reverse of the tm language direction
-			if ((((CultureInfo)tmLanguageDirection.SourceCulture).AreCompatible((CultureInfo)requestedLanguageDirection.TargetCulture) 
-					&& ((CultureInfo)tmLanguageDirection.TargetCulture).AreCompatible((CultureInfo)requestedLanguageDirection.SourceCulture)))
+			if ((tmLanguageDirection.SourceCulture.AreCompatible(requestedLanguageDirection.TargetCulture) 
+					&& tmLanguageDirection.TargetCulture.AreCompatible(requestedLanguageDirection.SourceCulture)))
 			{
 				return true;
 			}

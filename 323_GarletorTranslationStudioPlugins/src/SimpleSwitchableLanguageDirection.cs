@@ -81,8 +81,8 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
         /// </summary>
         private static IEnumerable<LanguagePair> ExpandLanguagePair(LanguagePair lp)
         {
-            return from s in Utils.GetSpecificCultures((CultureInfo)lp.SourceCulture) 
-                from t in Utils.GetSpecificCultures((CultureInfo)lp.TargetCulture) 
+            return from s in Utils.GetSpecificCultures(lp.SourceCulture) 
+                from t in Utils.GetSpecificCultures(lp.TargetCulture) 
                 select new LanguagePair((CultureCode)s, (CultureCode)t);
         }
     }

@@ -38,8 +38,8 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
             // Units are relabelled to the wrapped direction's own source and target languages, not
             // the document's pair.
             translationUnits = AnyTranslationProviderLanguageDirection.ChangeTranslationUnitLanguages(translationUnits,
-                (CultureInfo)((ITranslationProviderLanguageDirection)LanguageDirection).SourceLanguage,
-                (CultureInfo)((ITranslationProviderLanguageDirection)LanguageDirection).TargetLanguage);
+                (CultureInfo)LanguageDirection.SourceLanguage,
+                (CultureInfo)LanguageDirection.TargetLanguage);
             return AdjustResults(SubsegmentDirection.SearchTranslationUnitsMasked(settings, subsegmentSettings, condition, translationUnits, mask));
         }
 
