@@ -195,8 +195,8 @@ namespace Garletor.TranslationStudio.ProjectManagement
 		public virtual void RefreshProject(IProject project)
 		{
 			_project = project;
-			_sourceContentSettings = ((IObjectWithSettings)_project).Settings.GetSettingsGroup<SourceContentSettings>();
-			_returningPackageSettings = ((IObjectWithSettings)_project).Settings.GetSettingsGroup<ReturningPackageSettings>();
+			_sourceContentSettings = _project.Settings.GetSettingsGroup<SourceContentSettings>();
+			_returningPackageSettings = _project.Settings.GetSettingsGroup<ReturningPackageSettings>();
 			SelectedCustomer = Customers.FirstOrDefault(c =>
 				Equals(c.Customer, _project.Customer));
 		}

@@ -96,7 +96,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
         {
             // Null maps back to the first entry; the cast gives both branches of the conditional
             // the same type.
-            _comboBox.SelectedItem = (_service.CurrentProject == null) ? (object)NoProjectItem : _service.CurrentProject;
+            _comboBox.SelectedItem = (_service.CurrentProject == null) ? NoProjectItem : _service.CurrentProject;
         }
 
         private void FillComboBox()

@@ -221,10 +221,10 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 			}
 
 			// Create a wizard that will run a batch task on the newly added files.
-			var startTaskTemplate = ((IProjectConfiguration)project).StartTaskTemplate
-									?? ((IProjectConfiguration)project).ProjectsProvider.Workflow.ComplexTaskTemplates[0];
+			var startTaskTemplate = project.StartTaskTemplate
+									?? project.ProjectsProvider.Workflow.ComplexTaskTemplates[0];
 
-			var taskTemplate = CreateTaskTemplateForAddedTargetLanguages(((IProjectConfiguration)project).ProjectsProvider.Workflow, startTaskTemplate);
+			var taskTemplate = CreateTaskTemplateForAddedTargetLanguages(project.ProjectsProvider.Workflow, startTaskTemplate);
 			var sharedData = _wizardDataBuilder.TryCreateBatchProcessingWizardData(project, taskTemplate);
 			// A null result means the wizard data could not be built, and no wizard is shown.
 			if (sharedData == null)

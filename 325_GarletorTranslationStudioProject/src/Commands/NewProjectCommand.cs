@@ -59,7 +59,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Commands
         public override void Execute(object parameter)
         {
             // Show the multi-step New Project wizard.
-            _projectManagementService.ShowProjectWizard((IProjectWizardData)null);
+            _projectManagementService.ShowProjectWizard(null);
         }
     }
 }

@@ -492,7 +492,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private void _folderTreeControl_DragEnter(object sender, DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(DataFormats.FileDrop) &&
-				((IProjectFileData)_control.FolderTreeControl.FileData).Project.AllowsOperation("AddFilesOperation"))
+				_control.FolderTreeControl.FileData.Project.AllowsOperation("AddFilesOperation"))
 			{
 				e.Effect = DragDropEffects.Copy;
 			}
@@ -580,7 +580,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 					// FileData is read again because SwitchToProjectSourceLanguage replaced it;
 					// the old instance still points at the target-language view.
-					fileData = _control.FolderTreeControl.FileData as IProjectFileData;
+					fileData = _control.FolderTreeControl.FileData;
 				}
 
 				var window = _studioWindow.NativeWindow;
@@ -594,7 +594,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		private void AddNewFolder()
 		{
-			IProjectFileData fileData = _control.FolderTreeControl.FileData as IProjectFileData;
+			IProjectFileData fileData = _control.FolderTreeControl.FileData;
 			// Folders are added in the source-language view; the switch replaces FileData, while
 			// fileData here keeps the old object and only its Project is used afterwards.
 			if (!LanguageBase.Equals(fileData.Language, fileData.Project.SourceLanguage))
@@ -615,7 +615,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 		private void AddExistingFolder()
 		{
 			bool resumeSynchronizationThread = false;
-			var fileData = _control.FolderTreeControl.FileData as IProjectFileData;
+			var fileData = _control.FolderTreeControl.FileData;
 			try
 			{
 				if (!LanguageBase.Equals(fileData.Language, fileData.Project.SourceLanguage))
@@ -696,7 +696,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 
 		public bool AddFiles(Folder parentFolder, string[] paths)
 		{
-			IProjectFileData fileData = _control.FolderTreeControl.FileData as IProjectFileData;
+			IProjectFileData fileData = _control.FolderTreeControl.FileData;
 			var jobExecuter = new FileJobExecuter(_studioWindow.NativeWindow, _messageService, _exceptionHandlingService, _jobService, _serverProjectService, _wizardBuilder, _wizardDataBuilder);
 			var res = jobExecuter.ExecuteAddFiles(parentFolder, paths, fileData, false);
 			return res.Item1;
@@ -716,7 +716,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView
 							selectedFolder.Name));
 					if (question == Buttons.Yes)
 					{
-						var project = ((IProjectFileData)_control.FolderTreeControl.FileData).Project;
+						var project = _control.FolderTreeControl.FileData.Project;
 						var operationResult = project.ExecuteOperation("RemoveFolderProjectOperation", new object[] { selectedFolder, _control.FolderTreeControl.FileData});
 						_control.FolderTreeControl.FileData.Refresh();
 						// The removed folder no longer exists after Refresh, so selection moves to

@@ -49,7 +49,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 		/// <summary>
 		/// The studio's projects provider in the project API's older form, which pages that make projects by name use.
 		/// </summary>
-		public IProjectServer ProjectServer => ProjectsProvider as IProjectServer;
+		public IProjectServer ProjectServer => ProjectsProvider;
 
 		public IProject Project
 		{

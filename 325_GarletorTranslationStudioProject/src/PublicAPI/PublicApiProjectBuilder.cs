@@ -33,7 +33,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.PublicAPI
 				Description = project.Description,
 				CreatedAt = project.CreatedAt,
 				// The project API keeps "no due date" as the largest date.
-				DueDate = project.DueDate == DateTime.MaxValue ? (DateTime?)null : project.DueDate,
+				DueDate = project.DueDate == DateTime.MaxValue ? null : project.DueDate,
 				SourceLanguage = project.SourceLanguage?.IsoAbbreviation,
 				TargetLanguages = (project.TargetLanguages ?? new Core.Globalization.Language[0]).Select(language => language.IsoAbbreviation).ToList(),
 				LocalProjectFolder = project.LocalDataFolder,

@@ -49,7 +49,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
             ProjectTemplate = _projectManagementService.DefaultProjectTemplate;
             // The site edits the settings of the default template itself, so saved changes apply
             // to projects created from it later.
-            site.DataSource = ((IObjectWithSettings)ProjectTemplate).Settings;
+            site.DataSource = ProjectTemplate.Settings;
             base.OnInit(site);
         }
     }

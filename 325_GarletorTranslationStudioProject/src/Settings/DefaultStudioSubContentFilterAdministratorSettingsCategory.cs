@@ -35,7 +35,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         protected override void OnInit(ISettingsPageCategorySite site)
         {
             ProjectTemplate = _projectManagementService.DefaultProjectTemplate;
-            site.DataSource = ((IObjectWithSettings)ProjectTemplate).Settings;
+            site.DataSource = ProjectTemplate.Settings;
             base.OnInit(site);
         }
     }

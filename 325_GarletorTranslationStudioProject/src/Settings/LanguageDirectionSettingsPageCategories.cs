@@ -52,7 +52,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 			ChildExtensionModes = Project != null ? ProjectConfigurationMode.Default : ProjectConfigurationMode.Advanced;
 			// The pages edit the language pair's own settings bundle, so their changes apply to
 			// this pair only.
-			Site.DataSource = ((IObjectWithSettings)LanguageDirection).Settings;
+			Site.DataSource = LanguageDirection.Settings;
 			// Each child id must match a category registered elsewhere; the metadata is passed on
 			// unchecked, so a missing id is not handled here.
 			var registry = StudioPluginManager.Resolve<ISettingsPageCategoryRegistry>();

@@ -35,7 +35,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
 
         private IFileTypeConfiguration FileTypeConfiguration => Project == null ? ProjectTemplate.FileTypeConfiguration : Project.FileTypeConfiguration;
 
-        private ISettingsBundle SettingsBundle => Project != null ? ((IObjectWithSettings)Project).Settings : ((IObjectWithSettings)ProjectTemplate).Settings;
+        private ISettingsBundle SettingsBundle => Project != null ? Project.Settings : ProjectTemplate.Settings;
 
         protected override void OnInit(ISettingsPageCategorySite site)
         {

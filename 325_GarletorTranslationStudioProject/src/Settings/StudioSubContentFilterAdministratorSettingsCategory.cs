@@ -93,7 +93,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
             CreateFilterManagerConfigurationList();
             // A null bundle is passed when editing the template, since no project settings exist
             // then.
-            var bundle = Project != null ? ((IObjectWithSettings)Project).Settings : null;
+            var bundle = Project != null ? Project.Settings : null;
             FileTypeConfiguration.SaveSubContentInfo(bundle);
         }
 

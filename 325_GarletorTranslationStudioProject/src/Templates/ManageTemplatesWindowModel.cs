@@ -202,7 +202,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 			// ends the edit with a message, any other status ends it silently.
 			if (SelectedTemplate.ProjectTemplate.IsGSTemplate())
 			{
-				var serverSettings = ((IObjectWithSettings)SelectedTemplate.ProjectTemplate).Settings.GetSettingsGroup<ProjectTemplateSettings>();
+				var serverSettings = SelectedTemplate.ProjectTemplate.Settings.GetSettingsGroup<ProjectTemplateSettings>();
 				var serverUri = new Uri(serverSettings.ServerUri.Value);
 				var fullServerUri = _projectServerCommuteClientFactory.GetUnqualifiedServerUri(serverUri);
 				switch (_serverConnectionService.EnsureUserLoggedOn(fullServerUri, true))
@@ -243,7 +243,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 			{
 				try
 				{
-					var serverSettings = ((IObjectWithSettings)SelectedTemplate.ProjectTemplate).Settings.GetSettingsGroup<ProjectTemplateSettings>();
+					var serverSettings = SelectedTemplate.ProjectTemplate.Settings.GetSettingsGroup<ProjectTemplateSettings>();
 					var serverUri = new Uri(serverSettings.ServerUri.Value);
 					commuteClient = commuteClient ?? _projectServerCommuteClientFactory.CreateCommuteClient(serverUri);
 					var templateDetails = commuteClient.QueryTemplateDetails(SelectedTemplate.FilePath);
@@ -438,7 +438,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Templates
 
 					var input = _projectsProvider.ImportProjectTemplate(path);
 
-					var settings = ((IObjectWithSettings)input).Settings.GetSettingsGroup<ProjectTemplateSettings>();
+					var settings = input.Settings.GetSettingsGroup<ProjectTemplateSettings>();
 
 					//suspend events while we modify the settings
 					settings.BeginEdit();

@@ -46,7 +46,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.Preparation
 
 		private void Job_Changed(IJob job)
 		{
-			Dispatcher.BeginInvoke((System.Action)Show);
+			Dispatcher.BeginInvoke(Show);
 		}
 
 		private void Show()

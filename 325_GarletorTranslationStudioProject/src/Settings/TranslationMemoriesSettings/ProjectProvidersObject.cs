@@ -15,7 +15,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
   /// use.
   /// </summary>
   public class ProjectProvidersObject : IProjectProvidersObject {
-    private IProjectConfiguration _projectConfiguration = (IProjectConfiguration) null;
+    private IProjectConfiguration _projectConfiguration = null;
     private Language _sourceLanguage;
     private Language _targetLanguage;
     private ITranslationProviderCache _translationProviderCache;
@@ -103,7 +103,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
       get {
         if (this.ProjectConfiguration != null)
           return this.ProjectConfiguration.ProjectsProvider.Application.ServerEvents;
-        return this.LanguageDirection != null ? this.LanguageDirection.Configuration.ProjectsProvider.Application.ServerEvents : (IServerEvents) null;
+        return this.LanguageDirection != null ? this.LanguageDirection.Configuration.ProjectsProvider.Application.ServerEvents : null;
       }
     }
 
@@ -131,7 +131,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationMemor
     public ITranslationProviderCache TranslationProviderCache {
       get {
         if (this._translationProviderCache == null) {
-          this._translationProviderCache = (ITranslationProviderCache) new FastInteractiveTranslationProviderCache(StudioPlatform.Studio.ActiveWindow);
+          this._translationProviderCache = new FastInteractiveTranslationProviderCache(StudioPlatform.Studio.ActiveWindow);
           this._translationProviderCache.AddTranslationProviders(this.TranslationProviderService.TranslationProviderCache);
         }
         return this._translationProviderCache;

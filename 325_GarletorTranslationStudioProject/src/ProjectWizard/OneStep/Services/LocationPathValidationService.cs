@@ -85,13 +85,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
                     if (validationService != null && !validationService.IsValidLocationPath(tbx.Text, "", displayMessage: true))
                     {
                         //focus back on the textbox, if the current selection is invalid
-                        tbx.Dispatcher.BeginInvoke((Action)(() =>
+                        tbx.Dispatcher.BeginInvoke(() =>
                         {
                             // Deferred through the dispatcher because calling Focus inside
                             // LostFocus runs before the focus move completes and would be
                             // overridden by it.
                             tbx.Focus();
-                        }));
+                        });
                     }
                 }
             }

@@ -449,8 +449,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
                 }
                 categoryConfigurationItems.Add(categoryItem);
             }
-            ((List<AssessmentCategoryConfigurationItem>)TranslationQualityAssessmentSettings.Categories).Clear();
-            ((List<AssessmentCategoryConfigurationItem>)TranslationQualityAssessmentSettings.Categories).AddRange(categoryConfigurationItems);
+            TranslationQualityAssessmentSettings.Categories.Clear();
+            TranslationQualityAssessmentSettings.Categories.AddRange(categoryConfigurationItems);
         }
 
         /// <summary>

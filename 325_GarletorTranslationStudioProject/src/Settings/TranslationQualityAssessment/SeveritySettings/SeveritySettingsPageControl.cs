@@ -405,8 +405,8 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 				};
 				severities.Add(severityItem);
 			}
-			((List<AssessmentSeverityConfigurationItem>)TranslationQualityAssessmentSettings.Severities).Clear();
-			((List<AssessmentSeverityConfigurationItem>)TranslationQualityAssessmentSettings.Severities).AddRange(severities);
+			TranslationQualityAssessmentSettings.Severities.Clear();
+			TranslationQualityAssessmentSettings.Severities.AddRange(severities);
 		}
 
 		private void SetFocus(Garletor.TranslationStudio.Common.TranslationQualityAssessment.Severity severity)

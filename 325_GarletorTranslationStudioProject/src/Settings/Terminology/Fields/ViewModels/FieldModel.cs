@@ -109,7 +109,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology.Fiel
 
             // Example: children true,true gives true; false,false gives false; true,false gives
             // null.
-            model.UpdateIsChecked(checkedCount ? true : uncheckedCount ? false : (bool?)null);
+            model.UpdateIsChecked(checkedCount ? true : uncheckedCount ? false : null);
             return model.IsChecked;
         }
 
@@ -160,7 +160,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology.Fiel
                 uncheckedCount &= !model.IsChecked.Value;
             }
 
-            UpdateIsChecked(checkedCount ? true : uncheckedCount ? false : (bool?)null, true);
+            UpdateIsChecked(checkedCount ? true : uncheckedCount ? false : null, true);
             Parent?.UpdateParents();
         }
 
