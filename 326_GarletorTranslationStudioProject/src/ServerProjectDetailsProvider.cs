@@ -157,7 +157,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 		/// </summary>
 		private static string GetFileRevision(IFileRevision file)
 		{
-			var fileRevision = file as IFileRevision;
+			var fileRevision = file;
 
 			if (fileRevision == null)
 			{

@@ -50,7 +50,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
         {
             // The project comes from the first file only, so all selected files are assumed to
             // share one project; a failed cast yields null.
-            var project = _selectedCancelCheckOutCondition.Files[0].Project as IProject;
+            var project = _selectedCancelCheckOutCondition.Files[0].Project;
             _cancelCheckOutWorker.Execute(project, _selectedCancelCheckOutCondition.Files);
             // The refresh is published after the worker returns, so the list shows the new
             // checkout state; if the worker throws, no refresh is sent.

@@ -54,7 +54,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
         {
             // All files go to the worker with the first file's project, so a mixed-project
             // selection is sent as one project.
-            var project = _selectedCheckOutFileCondition.Files[0].Project as IProject;
+            var project = _selectedCheckOutFileCondition.Files[0].Project;
             _checkOutWorker.Execute(project, _selectedCheckOutFileCondition.Files);
             // Refreshes the file list after the worker finishes, so the updated checkout state is
             // shown.

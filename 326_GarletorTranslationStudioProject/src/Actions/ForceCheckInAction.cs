@@ -42,7 +42,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
         {
             foreach (var file in _selectedForceCheckInCondition.Files)
             {
-                var project = file.Project as IProject;
+                var project = file.Project;
                 _forceCheckInWorker.Execute(project, file);
             }
             // Refresh is published only after the worker returns without an exception.
