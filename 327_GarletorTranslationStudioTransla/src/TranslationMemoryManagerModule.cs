@@ -204,9 +204,9 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
             // registered implementation does not implement IService.
             var translationMemoryManagementService = container.GetInstance<ITranslationMemoryManagementService>();
             // Register Service
-            GlobalServices.Context.RegisterService((IService)translationMemoryManagementService);
+            GlobalServices.Context.RegisterService(translationMemoryManagementService);
             // Force start of Service
-            ((IService)translationMemoryManagementService).Start();
+            translationMemoryManagementService.Start();
         }
     }
 }

@@ -24,13 +24,13 @@ internal class AddFilterAction : AbstractAction
     {
         base.OnInit();
 
-        ((ICondition)_condition).ValueChanged += Condition_ValueChanged;
-        Enabled = ((ICondition)_condition).Value;
+        _condition.ValueChanged += Condition_ValueChanged;
+        Enabled = _condition.Value;
     }
 
     private void Condition_ValueChanged(ICondition condition)
     {
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     public override void Execute()

@@ -58,14 +58,14 @@ internal class DeleteFilterAction : AbstractAction
     {
         base.OnInit();
 
-        ((ICondition)_condition).ValueChanged += Condition_ValueChanged;
+        _condition.ValueChanged += Condition_ValueChanged;
         // The initial value is copied because ValueChanged fires only on later changes.
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     private void Condition_ValueChanged(ICondition condition)
     {
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     public override void Execute()

@@ -67,15 +67,15 @@ internal class DeleteTranslationUnitAction : AbstractAction
     {
         base.OnInit();
 
-        ((ICondition)_condition).ValueChanged += Condition_ValueChanged;
+        _condition.ValueChanged += Condition_ValueChanged;
         // Enabled starts from the condition's current value and is then updated on each
         // ValueChanged.
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     private void Condition_ValueChanged(ICondition condition)
     {
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     public override void Execute()

@@ -23,13 +23,13 @@ internal class RevertToSavedFilterAction : AbstractAction
     {
         base.OnInit();
 
-        ((ICondition)_condition).ValueChanged += Condition_ValueChanged;
-        Enabled = ((ICondition)_condition).Value;
+        _condition.ValueChanged += Condition_ValueChanged;
+        Enabled = _condition.Value;
     }
 
     private void Condition_ValueChanged(ICondition condition)
     {
-        Enabled = ((ICondition)_condition).Value;
+        Enabled = _condition.Value;
     }
 
     public override void Execute()

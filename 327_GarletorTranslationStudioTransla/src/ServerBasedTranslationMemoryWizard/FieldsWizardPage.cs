@@ -101,7 +101,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTransla
             {
                 // The cast gives null for a template that is not server-based, and the view then
                 // works with the plain field list.
-                _fieldsView.FieldsTemplate = Site.Data.FieldsTemplate as TranslationMemoryApi.ServerBasedFieldsTemplate;
+                _fieldsView.FieldsTemplate = Site.Data.FieldsTemplate;
                 _fieldsView.Fields = Site.Data.Fields;
                 _templateChanged = false;
                 _serverChanged = false;

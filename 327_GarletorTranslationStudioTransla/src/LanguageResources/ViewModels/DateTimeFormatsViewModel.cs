@@ -109,7 +109,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 			// Each call builds a fresh placeholder and remembers it, so duplicate checks compare
 			// the text being typed against the existing rows.
 			_placeholder = CreateDateTimeFormatViewModel("", true);
-			return (object) _placeholder;
+			return _placeholder;
 		};
 
 		public void ApplyChanges()

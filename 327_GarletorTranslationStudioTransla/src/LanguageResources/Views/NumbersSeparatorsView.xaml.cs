@@ -18,7 +18,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
         /// </summary>
         public static readonly DependencyProperty SeparatorsProperty =
             DependencyProperty.Register("Separators", typeof(List<SeparatorCombination>), typeof(NumbersSeparatorsView),
-                new FrameworkPropertyMetadata((List<SeparatorCombination>)null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, 
+                new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, 
                     (d, e) => ((NumbersSeparatorsView)d).ViewModel.SeparatorCombinations = (List<SeparatorCombination>)e.NewValue)
             );
 
