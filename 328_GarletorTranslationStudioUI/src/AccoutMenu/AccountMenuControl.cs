@@ -59,7 +59,7 @@ namespace Garletor.TranslationStudio.UI.AccoutMenu
 
 			if (InvokeRequired)
 			{
-				BeginInvoke((Action)ShowValues);
+				BeginInvoke(ShowValues);
 			}
 			else
 			{
