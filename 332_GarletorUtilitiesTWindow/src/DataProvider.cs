@@ -180,7 +180,7 @@ namespace Garletor.Utilities.TWindow
 				}
 				catch (Exception value)
 				{
-					logger.Error((object)"LookupTranslations.DoWork", value);
+					logger.Error("LookupTranslations.DoWork", value);
 				}
 			};
 			backgroundWorker.RunWorkerAsync();
@@ -230,7 +230,7 @@ namespace Garletor.Utilities.TWindow
 				}
 				catch (Exception value)
 				{
-					logger.Error((object)"DataProvider.Concordance", value);
+					logger.Error("DataProvider.Concordance", value);
 				}
 			};
 			backgroundWorker.RunWorkerAsync();
@@ -297,7 +297,7 @@ namespace Garletor.Utilities.TWindow
 			}
 			catch (Exception ex)
 			{
-				logger.Error((object)"DataLayer.AddAsNewTranslation", ex);
+				logger.Error("DataLayer.AddAsNewTranslation", ex);
 				return new ImportResult
 				{
 					ErrorCode = ErrorCode.TMNotFound,
@@ -382,7 +382,7 @@ namespace Garletor.Utilities.TWindow
 			}
 			catch (Exception ex)
 			{
-				logger.Error((object)"DataLayer.AddAsNewTranslation_KVP", ex);
+				logger.Error("DataLayer.AddAsNewTranslation_KVP", ex);
 				return new ImportResult()
 				{
 					ErrorCode = ErrorCode.TMNotFound,
@@ -475,7 +475,7 @@ namespace Garletor.Utilities.TWindow
 			}
 			catch (Exception ex)
 			{
-				this.logger.Error((object)"DataProvider.Confirm", ex);
+				this.logger.Error("DataProvider.Confirm", ex);
 				return new ImportResult()
 				{
 					Action = LP.Action.Discard,
@@ -560,7 +560,7 @@ namespace Garletor.Utilities.TWindow
 			catch (Exception value)
 			{
 				MessageBox.Show("Can't fully restore previous state. Xml file may be replaced or corrupted.", "Warning", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-				logger.Error((object)"DataProvider.Deserialize", value);
+				logger.Error("DataProvider.Deserialize", value);
 				Instance.ResetDefaults();
 			}
 		}
@@ -596,7 +596,7 @@ namespace Garletor.Utilities.TWindow
 			catch (Exception value)
 			{
 				// Failures are logged only at Debug level and yield an empty document.
-				logger.Debug((object)"DataProvider.Extract", value);
+				logger.Debug("DataProvider.Extract", value);
 				plain = string.Empty;
 				return new FlowDocument();
 			}
@@ -613,7 +613,7 @@ namespace Garletor.Utilities.TWindow
 			}
 			catch (Exception value)
 			{
-				logger.Warn((object)"DataProvider.PopulateClipboard\nClipboard is not accessible.", value);
+				logger.Warn("DataProvider.PopulateClipboard\nClipboard is not accessible.", value);
 				return false;
 			}
 		}
@@ -712,7 +712,7 @@ namespace Garletor.Utilities.TWindow
 			}
 			catch (Exception value)
 			{
-				logger.Error((object)"DataProvider.CreateNewTranslationUnit", value);
+				logger.Error("DataProvider.CreateNewTranslationUnit", value);
 			}
 			// Every unit created here is stamped ApprovedTranslation with TM origin.
 			translationUnit.ConfirmationLevel = ConfirmationLevel.ApprovedTranslation;

@@ -1095,7 +1095,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
                 return;
             }
             this.MatchesPanelVisibility = Visibility.Visible;
-            TranslationProviderContainer container = this.SelectedSearchResult.Value as TranslationProviderContainer;
+            TranslationProviderContainer container = SelectedSearchResult.Value;
             if (container != null)
             {
                 this.SelectedSearchResultTM = container;
@@ -1280,12 +1280,12 @@ namespace Garletor.Utilities.TWindow.ViewModels
             uint foreThread = PInvoke.GetWindowThreadProcessId(PInvoke.GetForegroundWindow(), IntPtr.Zero);
             uint appThread = PInvoke.GetCurrentThreadId();
             PInvoke.AttachThreadInput(foreThread, appThread, true);
-            PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 0, 0, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
+            PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 0, 0, SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE);
             PInvoke.ShowWindowAsync(hwndSource.Handle, ShowWindowCommands.Normal);
             PInvoke.SetForegroundWindow(hwndSource.Handle);
             // The value written back is always 200000 ms (200 seconds), whatever the setting held
             // before the call.
-            PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, (SPIF)(SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE));
+            PInvoke.SystemParametersInfo(SPI.SPI_SETFOREGROUNDLOCKTIMEOUT, 200000, 200000, SPIF.SPIF_SENDCHANGE | SPIF.SPIF_UPDATEINIFILE);
             // The foreground window is normally this one by now, so detaching names the pair of
             // threads that was attached.
             PInvoke.AttachThreadInput(foreThread, appThread, false);

@@ -90,7 +90,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
             {
                 // BeginInvoke is used instead of Invoke, because Invoke is a synchronous call and might end up in a deadlock,
                 // if a thread created in the UI thread would call the Invoke method of the UI thread (which called it).
-                Dispatcher.BeginInvoke((Action)(() => NotifyColleagues(message, parameter)), DispatcherPriority.Send);
+                Dispatcher.BeginInvoke(() => NotifyColleagues(message, parameter), DispatcherPriority.Send);
             }
         }
     }
