@@ -87,7 +87,7 @@ namespace Garletor.Verification.QAChecker.Processors
 
         private static int? GetLimit(string value)
         {
-            return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var limit) && limit > 0 ? limit : (int?)null;
+            return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var limit) && limit > 0 ? limit : null;
         }
     }
 }
