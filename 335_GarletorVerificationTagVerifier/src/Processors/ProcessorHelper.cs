@@ -176,9 +176,9 @@ namespace Garletor.Verification.TagVerifier.Processors
             // metadata sets are equal.
             if (item1.Properties.MetaDataCount != item2.Properties.MetaDataCount) return false;
 
-            foreach (var pair in ((IMetaDataContainer)item1.Properties).MetaData)
+            foreach (var pair in item1.Properties.MetaData)
             {
-                string value = ((IMetaDataContainer)item2.Properties).GetMetaData(pair.Key);
+                string value = item2.Properties.GetMetaData(pair.Key);
                 if (value != pair.Value)
                 {
                     return false;
