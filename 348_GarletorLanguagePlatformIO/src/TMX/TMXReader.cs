@@ -452,7 +452,7 @@ namespace Garletor.LanguagePlatform.IO.TMX
 		private static int? ParseInt(string s)
 		{
 			int i;
-			return int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : (int?)null;
+			return int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : null;
 		}
 
 		public void Dispose()
