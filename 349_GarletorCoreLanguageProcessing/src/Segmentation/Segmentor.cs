@@ -44,7 +44,7 @@ namespace Garletor.Core.LanguageProcessing.Segmentation
 		private long _lastSegmentId;
 
 		public Segmentor(Settings settings)
-			: this(settings, (IResourceDataAccessorAsync)null, null)
+			: this(settings, null, null)
 		{
 		}
 
