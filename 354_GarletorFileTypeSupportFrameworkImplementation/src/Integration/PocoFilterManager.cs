@@ -252,7 +252,7 @@ namespace Garletor.FileTypeSupport.Framework.Integration
                 }
                 catch (Exception exception)
                 {
-                    messageReporter?.ReportMessage(this, information.FileTypeDefinitionId.Id, ErrorLevel.Warning, exception.Message, (string)null);
+                    messageReporter?.ReportMessage(this, information.FileTypeDefinitionId.Id, ErrorLevel.Warning, exception.Message, null);
                     continue;
                 }
                 if (sniffInfo != null && sniffInfo.IsSupported)
