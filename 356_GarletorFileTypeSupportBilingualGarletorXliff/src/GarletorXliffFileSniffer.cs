@@ -42,7 +42,7 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
             catch (XmlException exception)
             {
                 messageReporter?.ReportMessage(this, StringResources.FileTypeName, ErrorLevel.Error,
-                    string.Format(StringResources.NotBilingualDocument, exception.Message), (string)null);
+                    string.Format(StringResources.NotBilingualDocument, exception.Message), null);
             }
             return sniffInfo;
         }

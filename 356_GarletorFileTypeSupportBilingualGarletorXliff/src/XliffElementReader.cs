@@ -435,7 +435,7 @@ namespace Garletor.FileTypeSupport.Bilingual.GarletorXliff
         private static DateTime? ReadDate(XElement element, XName name)
         {
             var date = (string)element.Attribute(name);
-            return date == null ? (DateTime?)null : DateTime.Parse(date, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+            return date == null ? null : DateTime.Parse(date, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         private static T ReadEnum<T>(XElement element, XName name, T defaultValue) where T : struct
