@@ -21,7 +21,7 @@ namespace Aspose.Imaging.FileFormats.Jpeg
             using (var parameters = new EncoderParameters(1))
             using (var bitmap = ToBitmap())
             {
-                parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
+                parameters.Param[0] = new EncoderParameter(Encoder.Quality, quality);
                 bitmap.Save(stream, codec, parameters);
             }
         }
