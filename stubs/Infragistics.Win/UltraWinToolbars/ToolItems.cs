@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (menu != null)
 			{
 				ToolStripDropDownItem dropDown = inMenu ? new ToolStripMenuItem()
-					: menu.DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : (ToolStripDropDownItem)new ToolStripDropDownButton();
+					: menu.DropDownArrowStyle == DropDownArrowStyle.Segmented ? new ToolStripSplitButton() : new ToolStripDropDownButton();
 				var split = dropDown as ToolStripSplitButton;
 				if (split != null)
 				{
@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				return new ToolStripSeparator();
 			}
-			ToolStripItem item = inMenu ? new ToolStripMenuItem() : (ToolStripItem)new ToolStripButton();
+			ToolStripItem item = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
 			item.Click += (sender, e) =>
 			{
 				(tool as StateButtonTool)?.Toggle();
