@@ -192,7 +192,7 @@ namespace Infragistics.Windows.DockManager
 				else
 				{
 					var group = groups.FirstOrDefault(g => !string.IsNullOrEmpty(name) && g.Name == name)
-						?? (childElement.Name == "tabGroup" ? (FrameworkElement)new TabGroupPane() : new SplitPane());
+						?? (childElement.Name == "tabGroup" ? new TabGroupPane() : new SplitPane());
 					if (string.IsNullOrEmpty(group.Name) && !string.IsNullOrEmpty(name))
 						group.Name = name;
 					Load(group, childElement, panes, groups);
