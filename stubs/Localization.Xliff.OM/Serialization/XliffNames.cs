@@ -35,12 +35,12 @@ namespace Localization.Xliff.OM.Serialization
 
 		public static string YesNo(bool value) => value ? "yes" : "no";
 
-		public static bool? ParseYesNo(string value) => value == null ? (bool?)null : value == "yes";
+		public static bool? ParseYesNo(string value) => value == null ? null : value == "yes";
 
 		public static string Spell(CodeType value) => CodeTypes[value];
 
 		public static CodeType? ParseCodeType(string value) =>
-			value == null ? (CodeType?)null : CodeTypes.Where(p => p.Value == value).Select(p => (CodeType?)p.Key).FirstOrDefault() ?? CodeType.Other;
+			value == null ? null : CodeTypes.Where(p => p.Value == value).Select(p => (CodeType?)p.Key).FirstOrDefault() ?? CodeType.Other;
 
 		public static string Spell(CanReorderValue value) => CanReorderValues[value];
 
@@ -50,7 +50,7 @@ namespace Localization.Xliff.OM.Serialization
 		public static string Spell(ContentDirectionality value) => value.ToString().ToLowerInvariant();
 
 		public static ContentDirectionality? ParseDirectionality(string value) =>
-			value == null ? (ContentDirectionality?)null : ParseEnum(value, ContentDirectionality.Auto);
+			value == null ? null : ParseEnum(value, ContentDirectionality.Auto);
 
 		public static string Spell(Preservation value) => value == Preservation.Preserve ? "preserve" : "default";
 

@@ -117,7 +117,7 @@ namespace Localization.Xliff.OM.Serialization
 			ContentDirectionality sourceDirectionality, ContentDirectionality targetDirectionality)
 		{
 			bool isGroup = element.Name == Ns + "group";
-			TranslationContainer container = isGroup ? (TranslationContainer)new Group() : new Unit();
+			TranslationContainer container = isGroup ? new Group() : new Unit();
 			var attributes = new Attributes(element);
 			container.Id = attributes.Get("id");
 			container.Name = attributes.Get("name");
@@ -168,7 +168,7 @@ namespace Localization.Xliff.OM.Serialization
 				{
 					Id = attributes.Get("id"),
 					Category = attributes.Get("category"),
-					AppliesTo = attributes.Get("appliesTo") == null ? (TranslationSubject?)null
+					AppliesTo = attributes.Get("appliesTo") == null ? null
 						: XliffNames.ParseEnum(attributes.Get("appliesTo"), TranslationSubject.Source)
 				};
 				if (int.TryParse(attributes.Get("priority"), NumberStyles.Integer, CultureInfo.InvariantCulture, out int priority))
