@@ -136,7 +136,7 @@ namespace nQuant
 
         private static long Range(List<KeyValuePair<int, ColorCount>> box)
         {
-            return Enumerable.Range(0, 4).Max(c => ChannelRange(box, c)) * (long)box.Sum(e => e.Value.Count);
+            return Enumerable.Range(0, 4).Max(c => ChannelRange(box, c)) * box.Sum(e => e.Value.Count);
         }
 
         private static Color Average(List<KeyValuePair<int, ColorCount>> box)
