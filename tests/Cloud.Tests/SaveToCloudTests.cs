@@ -172,7 +172,7 @@ namespace Garletor.Cloud.Tests
             project.FileTypeConfiguration.FilterManager.GetConverterToDefaultBilingual(new[] { source.LocalFilePath }, bilingual, new Language("de-DE"), null, null).Parse();
             using (var stream = System.IO.File.OpenRead(bilingual))
             {
-                ((ILanguageFile)source).UploadNewVersion(stream, "manual.json.sdlxliff", DateTime.UtcNow, "");
+                source.UploadNewVersion(stream, "manual.json.sdlxliff", DateTime.UtcNow, "");
             }
             project.SplitIntoTargetLanguage(new IProjectFile[] { source }, new Language("de-DE"));
             project.Save();
