@@ -87,7 +87,7 @@ namespace Garletor.DesktopEditor.Tests
                 document.EditingView.ActivateSegment(first, true, false);
                 SideBySideEditorTests.Type(document.EditingView.TargetEditControl.Control, "Best regards");
                 var text = first.OfType<ITextNode>().Single();
-                document.EditingView.TargetEditControl.Selection.MoveTo(new ContentRange(new Position(text, 0), new Position(((IAbstractContainerNode)first).EndNode)));
+                document.EditingView.TargetEditControl.Selection.MoveTo(new ContentRange(new Position(text, 0), new Position(first.EndNode)));
 
                 addAutoText.Execute();
                 Assert.Equal("\nen-US\nBest regards", container.GetInstance<IIntellisensePreferenceAutoText>().AutoTextEntries);

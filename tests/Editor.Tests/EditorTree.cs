@@ -22,7 +22,7 @@ namespace Garletor.DesktopEditor.Tests
 
         public IAbstractNode PreviousSibling => Sibling(-1);
 
-        public IAbstractContainerNode Root => Owner == null ? this as IAbstractContainerNode : (IAbstractContainerNode)Owner.Root ?? Owner;
+        public IAbstractContainerNode Root => Owner == null ? this as IAbstractContainerNode : Owner.Root ?? Owner;
 
         private IAbstractNode Sibling(int step)
         {

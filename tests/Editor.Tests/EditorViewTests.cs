@@ -91,7 +91,7 @@ namespace Garletor.DesktopEditor.Tests
 
                 window.ActionService.GetAction("RealiseGhostTagAction").Execute();
                 Assert.False(view.IsGhostTagSelected());
-                Assert.False(((IStartEndNode)tagPairNode.StartNode).IsGhost);
+                Assert.False(tagPairNode.StartNode.IsGhost);
             });
         }
 

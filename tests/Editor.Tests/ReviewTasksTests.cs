@@ -24,7 +24,7 @@ namespace Garletor.DesktopEditor.Tests
         public void CompletingTheReviewOfTheOpenDocumentCompletesTheUsersReviewTaskOfItsFile()
         {
             var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\"}");
-            var provider = ((IProjectConfiguration)file.Project).ProjectsProvider;
+            var provider = file.Project.ProjectsProvider;
             var review = provider.Workflow.AddManualTaskTemplate("Review", "Review", null, WorkflowStage.Review, false, true);
             var task = (IManualCollaborativeTask)file.Project.CreateNewManualTask(review);
             task.AddFile(file, FilePurpose.WorkFile);

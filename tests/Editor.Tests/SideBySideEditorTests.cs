@@ -27,7 +27,7 @@ namespace Garletor.DesktopEditor.Tests
                 // The tag pair's start and end are markers that take room before and after its text.
                 var tag = (ITagPairContainerNode)editor.Document.Source.RootContainer.Find(node => node is ITagPairContainerNode, true);
                 var inside = (ITextNode)tag.Find(node => node is ITextNode, false);
-                var after = (IAbstractContentNode)ContentNodeIterator.GetNextContentNode(tag.EndNode);
+                var after = ContentNodeIterator.GetNextContentNode(tag.EndNode);
                 Assert.True(editor.Source.GetNearestLocation(new Position(inside)).X > editor.Source.GetNearestLocation(new Position(tag.StartNode)).X);
                 Assert.True(editor.Source.GetNearestLocation(new Position(after)).X > editor.Source.GetNearestLocation(new Position(tag.EndNode)).X);
 

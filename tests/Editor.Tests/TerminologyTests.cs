@@ -195,7 +195,7 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal("printer", string.Concat(segment.Segment.Select(item => item.ToString())));
                 // The caret is after the term; a term put in place of a selection stays selected.
                 var selection = document.EditingView.TargetEditControl.Selection;
-                var end = ((Garletor.DesktopEditor.EditorApi.IAbstractContainerNode)segment).EndNode;
+                var end = segment.EndNode;
                 Assert.True(selection.IsEmpty);
                 Assert.Same(end, selection.From.Node);
                 var text = segment.OfType<Garletor.DesktopEditor.EditorApi.ITextNode>().Single();
