@@ -174,7 +174,7 @@ namespace Garletor.FileTypeSupport.Tests
                 item.AcceptVisitor(visitor);
             }
             Assert.Equal(new[] { "segment", "tag pair", "placeholder", "location", "comment", "other", "locked", "revision" }, visitor.Kinds);
-            Assert.IsType<FeedbackProperties>(((IRevisionMarker)feedback).Properties);
+            Assert.IsType<FeedbackProperties>(feedback.Properties);
             Assert.Same(locked, locked.Content.LockedContent);
 
             var paragraph = new Paragraph();
