@@ -159,7 +159,7 @@ namespace Garletor.Language.Tests
 					byte[] bytes = Encoding.UTF8.GetBytes(Tmx(Tu("de-DE", "Rot", "en-US", "Red") + Tu("en-US", "Blue", "fr-FR", "Bleu")));
 					gz.Write(bytes, 0, bytes.Length);
 				}
-				var manager = ((LanguageRegistryApiAsync)LanguageRegistryApi.Instance).CultureMetadataManager;
+				var manager = LanguageRegistryApi.Instance.CultureMetadataManager;
 				Tuple<IList<CultureCode>, int> all = TMXTools.GetLanguagesAsync(path, 0, manager).Result;
 				Assert.Equal(new[] { "en-US", "de-DE", "fr-FR" }, all.Item1.Select(c => c.Name));
 				Assert.Equal(2, all.Item2);
