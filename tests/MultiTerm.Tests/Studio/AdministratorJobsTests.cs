@@ -62,7 +62,7 @@ namespace Garletor.MultiTerm.Tests.Studio
                 var users = Find<TreeView>(dialog, "_Members").Nodes[0].Nodes;
                 Assert.True(users[0].Checked);
                 users[1].Checked = true;
-                ((IButtonControl)dialog.AcceptButton).PerformClick();
+                dialog.AcceptButton.PerformClick();
             });
             bool changed = EditRole.Edit(new RoleNode(_termbase, "Editors", "Edit entries", 4));
 
@@ -91,7 +91,7 @@ namespace Garletor.MultiTerm.Tests.Studio
                     Find<TextBox>(dialog, "_Name").Text = "Archive";
                     Find<Button>(dialog, "_Add").PerformClick();
                     Find<Button>(dialog, "_Default").PerformClick();
-                    ((IButtonControl)dialog.AcceptButton).PerformClick();
+                    dialog.AcceptButton.PerformClick();
                 });
                 changed = EditEntryClasses.Edit(new TermbaseNode(_termbase, false));
             }

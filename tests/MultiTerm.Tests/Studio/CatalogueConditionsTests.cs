@@ -74,7 +74,7 @@ namespace Garletor.MultiTerm.Tests.Studio
             _catalogue.Raise(c => c.ItemSelected += null, type, termbase, OneUsableItem());
             Assert.True(condition.Value);
 
-            _catalogue.Raise(c => c.TypeSelected += null, type, null, (TermbaseStatus)null);
+            _catalogue.Raise(c => c.TypeSelected += null, type, null, null);
             Assert.False(condition.Value);
         }
 

@@ -56,7 +56,7 @@ namespace Garletor.MultiTerm.Tests.Studio
                             dialog.Controls.Find("_OldPassword", true).Single().Text = "secret";
                             dialog.Controls.Find("_NewPassword", true).Single().Text = "s3cret!";
                             dialog.Controls.Find("_ConfirmPassword", true).Single().Text = "s3cret!";
-                            ((IButtonControl)dialog.AcceptButton).PerformClick();
+                            dialog.AcceptButton.PerformClick();
                         }
                         else if (dialog != null)
                         {

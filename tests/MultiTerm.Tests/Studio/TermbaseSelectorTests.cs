@@ -58,8 +58,8 @@ namespace Garletor.MultiTerm.Tests.Studio
                 WhenShown<Form>(login =>
                 {
                     logins++;
-                    ((IButtonControl)login.AcceptButton).PerformClick();
-                    WhenShown<Form>(again => { logins++; ((IButtonControl)again.CancelButton).PerformClick(); }, form => form.GetType().Name == "ServerLoginDialog");
+                    login.AcceptButton.PerformClick();
+                    WhenShown<Form>(again => { logins++; again.CancelButton.PerformClick(); }, form => form.GetType().Name == "ServerLoginDialog");
                 }, form => form.GetType().Name == "ServerLoginDialog");
                 Find<Button>(selector, "cmdLogin").PerformClick();
                 selector.DialogResult = DialogResult.Cancel;
