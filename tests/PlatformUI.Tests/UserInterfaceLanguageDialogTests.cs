@@ -33,7 +33,7 @@ namespace Garletor.Tests.PlatformUI
                     Screen.Shot("user-interface-language-dialog");
 
                     languages.SelectedIndex = 2;
-                    ((IButtonControl)form.AcceptButton).PerformClick();
+                    form.AcceptButton.PerformClick();
                 });
                 result = dialog.ShowDialog(null);
 
