@@ -41,7 +41,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var provider = _projectManagement.ProjectsProvider;
 			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
 			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
-			var model = new PseudoTranslateSettingsViewModel(((ISettingsBundle)project.Settings).GetSettingsGroup<PseudoTranslateSettings>());
+			var model = new PseudoTranslateSettingsViewModel(project.Settings.GetSettingsGroup<PseudoTranslateSettings>());
 			Assert.True(model.RandomPseudoTranslateTypeChecked);
 			model.DeterministicPseudoTranslateTypeChecked = true;
 			model.AppendStartCharacters = "[[";
@@ -102,7 +102,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var provider = _projectManagement.ProjectsProvider;
 			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
 			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Close the lid.\"\nmsgstr \"\"\n"), "");
-			var settings = (ISettingsBundle)project.Settings;
+			var settings = project.Settings;
 			using (var model = new TranslateTaskSettingsViewModel(settings.GetSettingsGroup<TranslationMemorySettings>(), settings.GetSettingsGroup<TranslateTaskSettings>(),
 				_container.GetInstance<IEventAggregator>(), Mock.Of<ITranslationProviderService>(), NullLogger<TranslateTaskSettingsViewModel>.Instance))
 			{
@@ -136,9 +136,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 				new ITaskTemplate[] { provider.Workflow.AutomaticTaskTemplates.Single(t => t.Id == "Garletor.ProjectApi.AutomaticTasks.Scan") });
 			provider.Workflow.AddComplexTaskTemplate(sequence);
 			template.StartTaskTemplate = sequence;
-			var lockSettings = ((IObjectWithSettings)template).Settings.GetSettingsGroup<SegmentLockTaskSettings>();
+			var lockSettings = template.Settings.GetSettingsGroup<SegmentLockTaskSettings>();
 			Assert.True(new SegmentLockSettingsViewModel(lockSettings, template, !template.IsGSTemplate(), true).IsReadOnly);
-			var settings = ((IObjectWithSettings)template).Settings.GetSettingsGroup<ProjectTemplateSettings>();
+			var settings = template.Settings.GetSettingsGroup<ProjectTemplateSettings>();
 			settings.IsServerTemplate.Value = true;
 			settings.ServerUri.Value = "ps.http://localhost:1/";
 
@@ -151,7 +151,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			var kept = OtherProviderOf(provider).GetProjectTemplate(template.Guid);
 			Assert.Contains(kept.StartTaskTemplate.SubTaskTemplates, task => task.Id == "Garletor.ProjectApi.AutomaticTasks.SegmentLock");
-			Assert.Equal("ApprovedSignOff", ((IObjectWithSettings)kept).Settings.GetSettingsGroup<SegmentLockTaskSettings>().TranslationStatuses.Value);
+			Assert.Equal("ApprovedSignOff", kept.Settings.GetSettingsGroup<SegmentLockTaskSettings>().TranslationStatuses.Value);
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			}
 			project.CascadeItem.CascadeEntryItems = new List<ProjectCascadeEntryItem> { new ProjectCascadeEntryItem(new TranslationProviderItem(memory.Uri, null, true), null, true, true, true, 0) };
 			project.AddTranslatableFile(WriteFile("intro.po", "msgid \"Open the cover.\"\nmsgstr \"Öffnen Sie die Abdeckung.\"\n\nmsgid \"Close the lid.\"\nmsgstr \"Schließen Sie den Deckel.\"\n"), "");
-			var settings = (ISettingsBundle)project.Settings;
+			var settings = project.Settings;
 			var model = new TranslationMemoryUpdateTaskSettingsViewModel(settings.GetSettingsGroup<TranslationMemoryUpdateTaskSettings>(), null, project, string.Empty, true, null);
 			model.SetProperties();
 			model.TmImportOptions = TmImportOption.UpdateOnlyIfAreadyOnlyModifiedBySameTm;

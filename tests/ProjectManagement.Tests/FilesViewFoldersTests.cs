@@ -146,7 +146,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		{
 			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
 			var file = project.AddTranslatableFile(WriteFile("intro.txt", "Hello"), "");
-			var provider = ((IProjectConfiguration)project).ProjectsProvider;
+			var provider = project.ProjectsProvider;
 			var task = (IManualCollaborativeTask)project.CreateNewManualTask(provider.Workflow.AddManualTaskTemplate("Translate", "Translate", null));
 			task.AddFile(file, FilePurpose.WorkFile);
 			task.Assign(provider.UserProvider.CurrentUser, string.Empty);

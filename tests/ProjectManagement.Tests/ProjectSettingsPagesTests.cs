@@ -381,7 +381,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			var saved = OtherProviderOf(provider).GetProject(project.Guid);
 			var manager = saved.FileTypeConfiguration.FilterManager;
-			new Garletor.ProjectApi.Implementation.SettingsSyncronizer().SyncFileTypeManagerSettings(manager, ((IObjectWithSettings)saved).Settings);
+			new Garletor.ProjectApi.Implementation.SettingsSyncronizer().SyncFileTypeManagerSettings(manager, saved.Settings);
 			Assert.False(manager.FindFileTypeDefinition(new Garletor.FileTypeSupport.Framework.FileTypeDefinitionId(disabled)).FileTypeInformation.Enabled);
 		}
 

@@ -27,7 +27,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var template = provider.CreateNewProjectTemplate(string.Empty, Path.Combine(_folder, "Templates", "Server.sdltpl"), project);
 			Assert.False(template.IsGSTemplate());
 
-			var settings = ((IObjectWithSettings)template).Settings.GetSettingsGroup<ProjectTemplateSettings>();
+			var settings = template.Settings.GetSettingsGroup<ProjectTemplateSettings>();
 			settings.IsServerTemplate.Value = true;
 			settings.ServerUri.Value = "ps.http://localhost:1/";
 			template.Save();

@@ -87,7 +87,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			var provider = _projectManagement.ProjectsProvider;
 			var project = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
 			project.ProjectOrigin = "LC project";
-			var settings = ((ISettingsBundle)project.Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var settings = project.Settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
 			settings.Categories = new AssessmentCategoryConfigurationList { new AssessmentCategoryConfigurationItem { Id = Guid.NewGuid(), Name = "Accuracy", Abbreviation = "AC", Description = "", CommentHint = "" } };
 			settings.SaveFeedbackCategories(project.Settings);
 			using (var dialog = _projectManagement.CreateProjectSettingsDialog(project))
@@ -175,7 +175,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 			}
 			project.Save();
 
-			var kept = ((ISettingsBundle)OtherProviderOf(provider).GetProject(project.Guid).Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var kept = OtherProviderOf(provider).GetProject(project.Guid).Settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
 			Assert.Equal(("Accuracy", profile.Categories[0].Id), (kept.Categories.Single().Name, kept.Categories.Single().Id));
 			Assert.Equal((profile.Categories[0].Id, profile.Severities[0].Id, 5), (kept.Scores.Single().CategoryId, kept.Scores.Single().SeverityId, kept.Scores.Single().ScoreValue));
 			Assert.Equal(7, kept.FailCriteriaScore.Value);
@@ -192,7 +192,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		{
 			var provider = _projectManagement.ProjectsProvider;
 			var source = provider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
-			var settings = ((ISettingsBundle)source.Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var settings = source.Settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
 			var accuracy = new AssessmentCategoryConfigurationItem { Id = Guid.NewGuid(), Name = "Accuracy", Abbreviation = "AC" };
 			accuracy.SubCategories = new List<AssessmentSubCategoryConfigurationItem> { new AssessmentSubCategoryConfigurationItem { Id = Guid.NewGuid(), ParentId = accuracy.Id, Name = "Omission" } };
 			var major = new AssessmentSeverityConfigurationItem { Id = Guid.NewGuid(), Name = "Major", Score = 5 };
@@ -210,13 +210,13 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 
 			Page(source, settings).ExportCommand.Execute(null);
 			var target = provider.CreateNewProject(Path.Combine(_folder, "Other", "Other.sdlproj"), English, German, (IProjectTemplate)null);
-			var bundle = (ISettingsBundle)target.Settings;
+			var bundle = target.Settings;
 			var page = Page(target, bundle.GetSettingsGroup<TranslationQualityAssessmentSettings>());
 			page.ImportCommand.Execute(null);
 			page.Save(bundle);
 			target.Save();
 
-			var kept = ((ISettingsBundle)OtherProviderOf(provider).GetProject(target.Guid).Settings).GetSettingsGroup<TranslationQualityAssessmentSettings>();
+			var kept = OtherProviderOf(provider).GetProject(target.Guid).Settings.GetSettingsGroup<TranslationQualityAssessmentSettings>();
 			var category = kept.Categories.Single();
 			Assert.Equal(("Accuracy", "AC", accuracy.Id), (category.Name, category.Abbreviation, category.Id));
 			Assert.Equal("Omission", category.SubCategories.Single().Name);
