@@ -648,56 +648,56 @@ namespace Garletor.FileTypeSupport.Native.Xml
 
 
             // we need to replace our sdlroot element, so we cannot read it directly from file
-            XmlDocument xdoc2 = new XmlDocument();
-            CustomXmlNamespaceManager mgr2 = new CustomXmlNamespaceManager(xdoc2.NameTable);
-            mgr2.LookupCustomDictionary = true;
-            mgr2.AllowDocumentUriOverride = false;
-            Stream rdr2 = new FileStream(xmlFilePath, FileMode.Open, FileAccess.Read);
-            XmlTextReader reader2 = null;
+            XmlDocument document = new XmlDocument();
+            CustomXmlNamespaceManager namespaceManager = new CustomXmlNamespaceManager(document.NameTable);
+            namespaceManager.LookupCustomDictionary = true;
+            namespaceManager.AllowDocumentUriOverride = false;
+            Stream fileStream = new FileStream(xmlFilePath, FileMode.Open, FileAccess.Read);
+            XmlTextReader textReader = null;
             // A fragment is read as element content and later wrapped in a single root, so XPath
             // sees one document element.
             if (isFragment)
             {
                 // the NodeType argument avoids incorrect whitespace normalizing beforehand
-                XmlParserContext ctx2 = new XmlParserContext(null, mgr2, null, XmlSpace.Default);
-                reader2 = new XmlTextReader(rdr2, XmlNodeType.Element, ctx2);
+                XmlParserContext parserContext = new XmlParserContext(null, namespaceManager, null, XmlSpace.Default);
+                textReader = new XmlTextReader(fileStream, XmlNodeType.Element, parserContext);
             }
             else
             {
-                XmlParserContext ctx2 = new XmlParserContext(null, mgr2, null, XmlSpace.Default);
-                reader2 = new XmlTextReader(rdr2, XmlNodeType.Document, ctx2);
+                XmlParserContext parserContext = new XmlParserContext(null, namespaceManager, null, XmlSpace.Default);
+                textReader = new XmlTextReader(fileStream, XmlNodeType.Document, parserContext);
             }
 
             // When we do not load DTDs to resolve entities, xml:SPACE attribute is not added to
             // matching elements
-            reader2.ProhibitDtd = false;
-            reader2.XmlResolver = null;
+            textReader.ProhibitDtd = false;
+            textReader.XmlResolver = null;
 
-            CustomProcessingXmlReader reader3 = new CustomProcessingXmlReader(reader2, mgr2);
-            XPathDocument xpdoc = new XPathDocument(reader3, XmlSpace.Preserve);
+            CustomProcessingXmlReader processingReader = new CustomProcessingXmlReader(textReader, namespaceManager);
+            XPathDocument xpdoc = new XPathDocument(processingReader, XmlSpace.Preserve);
             XPathNavigator xnav = xpdoc.CreateNavigator();
-            xdoc2.PreserveWhitespace = true;
+            document.PreserveWhitespace = true;
             if (isFragment)
             {
                 // a bit odd, but well...
                 // NOTE: sdlroot must *ALWAYS* be in the default namespace really
                 //       because we pre-process all XPATH statements to add a
                 //       manufactured prefix.
-                XmlNode root = xdoc2.CreateElement(XmlFilterNames.GarletorRootName); // sdlroot
+                XmlNode root = document.CreateElement(XmlFilterNames.GarletorRootName); // sdlroot
 
                 root.InnerXml = xnav.OuterXml;
-                xdoc2.AppendChild(root);
+                document.AppendChild(root);
             }
             else
             {
-                xdoc2.InnerXml = xnav.OuterXml;
+                document.InnerXml = xnav.OuterXml;
             }
 
             // Find out whether a processing Xml filter found a default namespace...
-            bool processingFilterFoundDefaultNS = reader3.HasDefaultNamespace;
+            bool processingFilterFoundDefaultNS = processingReader.HasDefaultNamespace;
 
-            reader2.Close();
-            reader3.Close();
+            textReader.Close();
+            processingReader.Close();
 
             foreach (string xpath in xpaths)
             {
@@ -705,12 +705,12 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 {
                     string cooked_xpath = xpath;
                     // In XPath 1.0 an unprefixed step never matches an element in a default
-                    // namespace, so steps get the manufactured prefix, which mgr2 must resolve.
+                    // namespace, so steps get the manufactured prefix, which namespaceManager must resolve.
                     if (processingFilterFoundDefaultNS == true)
                     {
                         cooked_xpath = PrepareXPathStatement(cooked_xpath);
                     }
-                    XmlNodeList xnl = xdoc2.SelectNodes(cooked_xpath, mgr2);
+                    XmlNodeList xnl = document.SelectNodes(cooked_xpath, namespaceManager);
                     if (xnl.Count > 0)
                     {
                         hasXpath = true;
