@@ -571,8 +571,8 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     XmlParserRule rule = ParserSettings.ParserRules.TranslateRules[i];
                     if (rule.MatchingNodes.ContainsKey(node) && rule.IsActive.ToLower() == "yes")
                     {
-                        XmlParserTranslateRule rule2 = ParserSettings.ParserRules.TranslateRules[i];
-                        if (rule2 != null)
+                        XmlParserTranslateRule translateRule = ParserSettings.ParserRules.TranslateRules[i];
+                        if (translateRule != null)
                         {
                             // Only non-empty elements change the translate flag and context. An
                             // empty element, which has no content to translate, takes only the
@@ -583,17 +583,17 @@ namespace Garletor.FileTypeSupport.Native.Xml
                                 // "inherit" leaves the parent's flag in force. Any other value
                                 // pushes the old flag so it can be restored when this node
                                 // finishes.
-                                if (rule2.Translate.ToLower() != "inherit")
+                                if (translateRule.Translate.ToLower() != "inherit")
                                 {
                                     TranslateStack.Push(_Translatable);
                                     localTranslationFlagSet = true;
-                                    _Translatable = (rule2.Translate.ToLower() == "yes") ? true : false;
+                                    _Translatable = (translateRule.Translate.ToLower() == "yes") ? true : false;
                                 }
 
-                                xmlContextProps = ((XmlParserRule)rule2).XmlContextProperties;
-                                formattingToUse = ((XmlParserRule)rule2).TagPairFormatting;
-                                advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
-                                _WhitespaceSetting = ((XmlParserRule)rule2).WhitespaceSetting;
+                                xmlContextProps = ((XmlParserRule)translateRule).XmlContextProperties;
+                                formattingToUse = ((XmlParserRule)translateRule).TagPairFormatting;
+                                advTagProps = ((XmlParserRule)translateRule).AdvancedTagProperties;
+                                _WhitespaceSetting = ((XmlParserRule)translateRule).WhitespaceSetting;
 
                                 break;
                             }
@@ -601,7 +601,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                             {
                                 break;
                             }
-                            advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
+                            advTagProps = ((XmlParserRule)translateRule).AdvancedTagProperties;
                             break;
                         }
                     }
@@ -613,25 +613,25 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     XmlParserRule rule = ParserSettings.ParserRules.WithinTextRules[i];
                     if (rule.MatchingNodes.ContainsKey(node) && rule.IsActive.ToLower() == "yes")
                     {
-                        XmlParserWithinTextRule rule2 = ParserSettings.ParserRules.WithinTextRules[i];
-                        if (rule2 != null)
+                        XmlParserWithinTextRule withinTextRule = ParserSettings.ParserRules.WithinTextRules[i];
+                        if (withinTextRule != null)
                         {
                             // The current value is pushed before being overwritten and popped at
                             // the end of this node, keeping within-text scoped to the subtree.
                             _WithinTextStack.Push(_WithinText);
                             withinTextRuleMatched = true;
-                            _WithinText = rule2.WithinText.ToLower();
+                            _WithinText = withinTextRule.WithinText.ToLower();
                             // The default ITS rule only sets within-text to "no". It must not
                             // overwrite the context, formatting or whitespace that a translate
                             // rule chose for this node.
-                            if (rule2.IsDefaultITSRule)
+                            if (withinTextRule.IsDefaultITSRule)
                             {
                                 break;
                             }
-                            xmlContextProps = ((XmlParserRule)rule2).XmlContextProperties;
-                            formattingToUse = ((XmlParserRule)rule2).TagPairFormatting;
-                            advTagProps = ((XmlParserRule)rule2).AdvancedTagProperties;
-                            _WhitespaceSetting = ((XmlParserRule)rule2).WhitespaceSetting;
+                            xmlContextProps = ((XmlParserRule)withinTextRule).XmlContextProperties;
+                            formattingToUse = ((XmlParserRule)withinTextRule).TagPairFormatting;
+                            advTagProps = ((XmlParserRule)withinTextRule).AdvancedTagProperties;
+                            _WhitespaceSetting = ((XmlParserRule)withinTextRule).WhitespaceSetting;
 
                             break;
                         }
@@ -1676,9 +1676,9 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 // also gets the prefix, because only slash-free input takes this branch.
                 if (builder.ToString().IndexOf("/") < 0)//expressions without any slash only get the prefix prepended
                 {
-                    StringBuilder builder2 = new StringBuilder();
-                    builder2.AppendFormat("{0}{1}", appendOnes, builder.ToString());
-                    builder = builder2;
+                    StringBuilder prefixedBuilder = new StringBuilder();
+                    prefixedBuilder.AppendFormat("{0}{1}", appendOnes, builder.ToString());
+                    builder = prefixedBuilder;
                 }
                 else//expressions containing slashes need the prefix after every step
                 {
