@@ -302,9 +302,9 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 									{
 										break;
 									}
-									IAbstractTagProperties abstractTagProperties2 = (IAbstractTagProperties)tagItemPair.first;
-									tagContents.Add(abstractTagProperties2.TagContent);
-									displayTexts.Add(abstractTagProperties2.DisplayText);
+									IAbstractTagProperties splitFirstPartProperties = (IAbstractTagProperties)tagItemPair.first;
+									tagContents.Add(splitFirstPartProperties.TagContent);
+									displayTexts.Add(splitFirstPartProperties.DisplayText);
 								}
 								else
 								{
@@ -317,9 +317,9 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 										{
 											break;
 										}
-										IAbstractTagProperties abstractTagProperties3 = (IAbstractTagProperties)tagItemPair.first;
-										tagContents.Add(abstractTagProperties3.TagContent);
-										displayTexts.Add(abstractTagProperties3.DisplayText);
+										IAbstractTagProperties splitMiddlePartProperties = (IAbstractTagProperties)tagItemPair.first;
+										tagContents.Add(splitMiddlePartProperties.TagContent);
+										displayTexts.Add(splitMiddlePartProperties.DisplayText);
 									}
 									else
 									{
@@ -331,9 +331,9 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 												{
 													break;
 												}
-												IAbstractTagProperties abstractTagProperties4 = (IAbstractTagProperties)tagItemPair.first;
-												tagContents.Add(abstractTagProperties4.TagContent);
-												displayTexts.Add(abstractTagProperties4.DisplayText);
+												IAbstractTagProperties splitEndPartProperties = (IAbstractTagProperties)tagItemPair.first;
+												tagContents.Add(splitEndPartProperties.TagContent);
+												displayTexts.Add(splitEndPartProperties.DisplayText);
 												startTagComplete = true;
 												break;
 											}
@@ -404,8 +404,8 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 							i++;
 							while (i < count)
 							{
-								TagPairer.TagItemPair tagItemPair2 = tagList[i];
-								this.WriteNonPairedItem(tagItemPair2);
+								TagPairer.TagItemPair trailingItem = tagList[i];
+								this.WriteNonPairedItem(trailingItem);
 								i++;
 							}
 							// After removing the outer start group and the matching end group, the
@@ -443,8 +443,8 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 							}
 							// Only the first item of the end group is the end tag itself; later
 							// items in that group are trailing content written unpaired.
-							TagPairer.TagItemPair tagItemPair3 = endTagList[0];
-							IAbstractBasicTagProperties abstractBasicTagProperties = (IAbstractBasicTagProperties)tagItemPair3.first;
+							TagPairer.TagItemPair endGroupItem = endTagList[0];
+							IAbstractBasicTagProperties abstractBasicTagProperties = (IAbstractBasicTagProperties)endGroupItem.first;
 							string tagContent = abstractBasicTagProperties.TagContent;
 							IEndTagProperties endTagProperties = base.PropertiesFactory.CreateEndTagProperties(tagContent);
 							endTagProperties.DisplayText = abstractBasicTagProperties.DisplayText;
@@ -453,8 +453,8 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 							int j = 1;
 							while (j < endCount)
 							{
-								tagItemPair3 = endTagList[j];
-								this.WriteNonPairedItem(tagItemPair3);
+								endGroupItem = endTagList[j];
+								this.WriteNonPairedItem(endGroupItem);
 								j++;
 							}
 						}
@@ -526,9 +526,9 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 						List<TagPairer.TagItemPair> lastGroup = this._TagPartStack[this._TagPartStack.Count - 1];
 						if (this._UnclosedStartTagsOnStack > 0 && tagPartType == TagPairer.TagPartType.CompleteEndTag)
 						{
-							TagPairer.TagItemPair item2 = new TagPairer.TagItemPair(textTagObj, tagPartType);
+							TagPairer.TagItemPair endTagItem = new TagPairer.TagItemPair(textTagObj, tagPartType);
 							List<TagPairer.TagItemPair> endGroup = new List<TagPairer.TagItemPair>();
-							endGroup.Add(item2);
+							endGroup.Add(endTagItem);
 							this._TagPartStack.Add(endGroup);
 							// When the last open start tag is closed, the stack holds a full nest
 							// and is resolved at once.
@@ -545,13 +545,13 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 								// in-tag text so the pairing walk can treat it as a sub-segment.
 								if (((lastTagPartType & (TagPairer.TagPartType.SplitStartTagFirst | TagPairer.TagPartType.SplitStandaloneTagFirst)) != TagPairer.TagPartType.Unknown || (lastTagPartType & (TagPairer.TagPartType.SplitStartTagMiddle | TagPairer.TagPartType.SplitStandaloneTagMiddle)) != TagPairer.TagPartType.Unknown) && tagPartType == TagPairer.TagPartType.NormalText)
 								{
-									TagPairer.TagItemPair item3 = new TagPairer.TagItemPair(textTagObj, TagPairer.TagPartType.Ff1FormatGroupText);
-									lastGroup.Add(item3);
+									TagPairer.TagItemPair inTagTextItem = new TagPairer.TagItemPair(textTagObj, TagPairer.TagPartType.Ff1FormatGroupText);
+									lastGroup.Add(inTagTextItem);
 								}
 								else if ((lastTagPartType & TagPairer.TagPartType.Ff1FormatGroupText) != TagPairer.TagPartType.Unknown && (tagPartType & (TagPairer.TagPartType.SplitStartTagMiddle | TagPairer.TagPartType.SplitStandaloneTagMiddle)) != TagPairer.TagPartType.Unknown)
 								{
-									TagPairer.TagItemPair item4 = new TagPairer.TagItemPair(textTagObj, tagPartType);
-									lastGroup.Add(item4);
+									TagPairer.TagItemPair splitMiddleItem = new TagPairer.TagItemPair(textTagObj, tagPartType);
+									lastGroup.Add(splitMiddleItem);
 								}
 								else
 								{
@@ -564,9 +564,9 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 										// item with a single start-tag part type.
 										for (int i = lastGroup.Count - 1; i >= 0; i--)
 										{
-											TagPairer.TagItemPair tagItemPair2 = lastGroup[i];
-											tagItemPair2.second &= ~(TagPairer.TagPartType.SplitStandaloneTagFirst | TagPairer.TagPartType.SplitStandaloneTagMiddle | TagPairer.TagPartType.SplitStandaloneTagLast);
-											if ((tagItemPair2.second & TagPairer.TagPartType.SplitStartTagFirst) != TagPairer.TagPartType.Unknown)
+											TagPairer.TagItemPair groupItem = lastGroup[i];
+											groupItem.second &= ~(TagPairer.TagPartType.SplitStandaloneTagFirst | TagPairer.TagPartType.SplitStandaloneTagMiddle | TagPairer.TagPartType.SplitStandaloneTagLast);
+											if ((groupItem.second & TagPairer.TagPartType.SplitStartTagFirst) != TagPairer.TagPartType.Unknown)
 											{
 												break;
 											}
@@ -577,15 +577,15 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 									{
 										if ((lastTagPartType & TagPairer.TagPartType.Ff1FormatGroupText) != TagPairer.TagPartType.Unknown && tagPartType == TagPairer.TagPartType.SplitStandaloneTagLast)
 										{
-											TagPairer.TagItemPair item5 = new TagPairer.TagItemPair(textTagObj, tagPartType);
-											lastGroup.Add(item5);
+											TagPairer.TagItemPair standaloneLastItem = new TagPairer.TagItemPair(textTagObj, tagPartType);
+											lastGroup.Add(standaloneLastItem);
 											// Same as above for a standalone closing piece:
 											// start-tag flags are cleared back to the first piece.
 											for (int j = lastGroup.Count - 1; j >= 0; j--)
 											{
-												TagPairer.TagItemPair tagItemPair2 = lastGroup[j];
-												tagItemPair2.second &= ~(TagPairer.TagPartType.SplitStartTagFirst | TagPairer.TagPartType.SplitStartTagMiddle | TagPairer.TagPartType.SplitStartTagEnd);
-												if ((tagItemPair2.second & TagPairer.TagPartType.SplitStandaloneTagFirst) != TagPairer.TagPartType.Unknown)
+												TagPairer.TagItemPair groupItem = lastGroup[j];
+												groupItem.second &= ~(TagPairer.TagPartType.SplitStartTagFirst | TagPairer.TagPartType.SplitStartTagMiddle | TagPairer.TagPartType.SplitStartTagEnd);
+												if ((groupItem.second & TagPairer.TagPartType.SplitStandaloneTagFirst) != TagPairer.TagPartType.Unknown)
 												{
 													break;
 												}
@@ -593,16 +593,16 @@ namespace Garletor.FileTypeSupport.Framework.Adapter.TagProcessing
 										}
 										else
 										{
-											TagPairer.TagItemPair item6 = new TagPairer.TagItemPair(textTagObj, tagPartType);
-											lastGroup.Add(item6);
+											TagPairer.TagItemPair appendedItem = new TagPairer.TagItemPair(textTagObj, tagPartType);
+											lastGroup.Add(appendedItem);
 										}
 									}
 								}
 							}
 							else
 							{
-								TagPairer.TagItemPair item7 = new TagPairer.TagItemPair(textTagObj, tagPartType);
-								lastGroup.Add(item7);
+								TagPairer.TagItemPair appendedItem = new TagPairer.TagItemPair(textTagObj, tagPartType);
+								lastGroup.Add(appendedItem);
 							}
 						}
 						result = true;
