@@ -291,8 +291,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Wizard
             {
                 // The cast requires every item to be a ProgressHeaderItem; another
                 // IProgressHeaderItem implementation throws here.
-                var item2 = (ProgressHeaderItem)item;
-                item2.PropertyChanged += Pages_PropertyChanged;
+                var headerItem = (ProgressHeaderItem)item;
+                headerItem.PropertyChanged += Pages_PropertyChanged;
             }
 
             items.CollectionChanged += Pages_CollectionChanged;
@@ -302,8 +302,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.Wizard
         {
             foreach (var item in items)
             {
-                var item2 = (ProgressHeaderItem)item;
-                item2.PropertyChanged -= Pages_PropertyChanged;
+                var headerItem = (ProgressHeaderItem)item;
+                headerItem.PropertyChanged -= Pages_PropertyChanged;
             }
 
             items.CollectionChanged -= Pages_CollectionChanged;
