@@ -59,36 +59,36 @@ namespace Garletor.Verification.TagVerifier.Processors
 
             foreach (var item in parent)
             {
-                IPlaceholderTag item1 = item as IPlaceholderTag;
-                if (item1 != null)
+                IPlaceholderTag placeholderTag = item as IPlaceholderTag;
+                if (placeholderTag != null)
                 {
-                    if (!tagIds.Add(item1.Properties.TagId.Id))
+                    if (!tagIds.Add(placeholderTag.Properties.TagId.Id))
                     {
-                        string errorMsg = string.Format(StringResources.DuplicatedTag, item1.Properties.TagId.Id);
+                        string errorMsg = string.Format(StringResources.DuplicatedTag, placeholderTag.Properties.TagId.Id);
                         AddFtsMessage(errorMsg, ErrorLevel.Error, currentSegment, messageReporter);
                     }
                 }
                 else
                 {
-                    ILockedContent item2 = item as ILockedContent;
-                    if (item2 != null)
+                    ILockedContent lockedContent = item as ILockedContent;
+                    if (lockedContent != null)
                     {
-                        SetTagIds(messageReporter, item2.Content, tagIds, currentSegment);
+                        SetTagIds(messageReporter, lockedContent.Content, tagIds, currentSegment);
                     }
                     else
                     {
-                        ITagPair item3 = item as ITagPair;
-                        if (item3 != null)
+                        ITagPair tagPair = item as ITagPair;
+                        if (tagPair != null)
                         {
                             // A tag pair's own id is recorded before its children, then its
                             // content is walked.
-                            if (!tagIds.Add(item3.TagProperties.TagId.Id))
+                            if (!tagIds.Add(tagPair.TagProperties.TagId.Id))
                             {
-                                string errorMsg = string.Format(StringResources.DuplicatedTag, item3.TagProperties.TagId.Id);
+                                string errorMsg = string.Format(StringResources.DuplicatedTag, tagPair.TagProperties.TagId.Id);
                                 AddFtsMessage(errorMsg, ErrorLevel.Error, currentSegment, messageReporter);
                             }
 
-                            SetTagIds(messageReporter, item3, tagIds, currentSegment);
+                            SetTagIds(messageReporter, tagPair, tagIds, currentSegment);
                         }
                         else
                         {
