@@ -20,25 +20,25 @@ namespace Garletor.Verification.TagVerifier.Processors
                 // Dictionary indices already claimed by a source tag, so two identical source tags
                 // cannot both be accounted for by one matched pair.
                 var usedItems = new List<int>();
-                foreach (IAbstractMarkupData item1 in ProcessorHelper.SourceTagsList)
+                foreach (IAbstractMarkupData sourceTag in ProcessorHelper.SourceTagsList)
                 {
-                    if (settings.IgnoreFormattingTags && ProcessorHelper.IsFormatting(item1))
+                    if (settings.IgnoreFormattingTags && ProcessorHelper.IsFormatting(sourceTag))
                     {
                         continue;
                     }
                     // A source tag counts as kept only if it compares equal to the source side of
                     // an unclaimed matched pair; otherwise it is reported as deleted.
-                    if (CompareTagsInDictionary(settings, usedItems, item1, pair => pair.First.Item)) continue;
+                    if (CompareTagsInDictionary(settings, usedItems, sourceTag, pair => pair.First.Item)) continue;
 
-                    var locator = new TextLocationGenerator(item1);
+                    var locator = new TextLocationGenerator(sourceTag);
                     string tagDeletedMessage;
                     string messageDetails;
-                    if (item1 is ITagPair)
+                    if (sourceTag is ITagPair)
                     {
                         tagDeletedMessage = string.Format(StringResources.E_TagPairDeleted, locator.StartTagText + locator.EndTagText);
                         messageDetails = string.Format(StringResources.E_TagPairDeleted_Detailed, locator.StartTagText + locator.EndTagText);
                     }
-                    else if (item1 is ILockedContent)
+                    else if (sourceTag is ILockedContent)
                     {
                         tagDeletedMessage = StringResources.E_LockedContentNotCopied;
                         messageDetails = StringResources.E_LockedContentNotCopied_Detailed;
@@ -61,21 +61,21 @@ namespace Garletor.Verification.TagVerifier.Processors
                 // A fresh list, because the deleted-tags pass claimed indices against the source
                 // side, while this pass matches against the target side.
                 var usedItems = new List<int>();
-                foreach (IAbstractMarkupData item2 in ProcessorHelper.TargetTagsList)
+                foreach (IAbstractMarkupData targetTag in ProcessorHelper.TargetTagsList)
                 {
-                    if (settings.IgnoreFormattingTags && ProcessorHelper.IsFormatting(item2))
+                    if (settings.IgnoreFormattingTags && ProcessorHelper.IsFormatting(targetTag))
                     {
                         continue;
                     }
 
                     // The target side of each pair is compared here, so a target tag is "added"
                     // only when no unclaimed matched pair holds an equal target tag.
-                    if (CompareTagsInDictionary(settings, usedItems, item2, pair => pair.Second.Item)) continue;
+                    if (CompareTagsInDictionary(settings, usedItems, targetTag, pair => pair.Second.Item)) continue;
 
-                    var locator = new TextLocationGenerator(item2);
+                    var locator = new TextLocationGenerator(targetTag);
                     string tagAddedMessage;
                     string messageDetails;
-                    if (item2 is ITagPair)
+                    if (targetTag is ITagPair)
                     {
                         tagAddedMessage = string.Format(StringResources.E_TagPairAdded, locator.StartTagText + locator.EndTagText);
                         messageDetails = string.Format(StringResources.E_TagPairAdded_Detailed, locator.StartTagText + locator.EndTagText);
@@ -85,7 +85,7 @@ namespace Garletor.Verification.TagVerifier.Processors
                     }
                     else
                     {
-                        if (item2 is ILockedContent)
+                        if (targetTag is ILockedContent)
                         {
                             tagAddedMessage = StringResources.E_LockedContentExtra;
                             messageDetails = StringResources.E_LockedContentExtra_Detailed;
@@ -107,12 +107,12 @@ namespace Garletor.Verification.TagVerifier.Processors
         /// claims it. Each call walks the dictionary by position, so a segment with n tags costs
         /// roughly n squared lookups.
         /// </summary>
-        static bool CompareTagsInDictionary(Settings settings, List<int> used, IAbstractMarkupData item1, Func<Pair<MatchedItem, MatchedItem>, IAbstractMarkupData> getItem2)
+        static bool CompareTagsInDictionary(Settings settings, List<int> used, IAbstractMarkupData tag, Func<Pair<MatchedItem, MatchedItem>, IAbstractMarkupData> getPairSide)
         {
             for (int i = 0; i < ProcessorHelper.TagsDictionary.Count; i++)
             {
                 var pair = ProcessorHelper.GetMatchedPair(i);
-                if (!used.Contains(i) && ProcessorHelper.CompareTags(settings, getItem2(pair), item1))
+                if (!used.Contains(i) && ProcessorHelper.CompareTags(settings, getPairSide(pair), tag))
                 {
                     used.Add(i);
                     return true;
