@@ -207,7 +207,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 							// The result is true as soon as one main memory supports this language
 							// pair, even if no project memory is created or added for it.
 							result = true;
-							ITranslationMemoryLanguageDirection languageDirection2 = translationMemory.GetLanguageDirection(languagePair);
+							ITranslationMemoryLanguageDirection mainTmLanguageDirection = translationMemory.GetLanguageDirection(languagePair);
 							ProjectTranslationMemoryTaskSettings settingsGroup = languageDirection.Settings.GetSettingsGroup<ProjectTranslationMemoryTaskSettings>();
 							if (settingsGroup.CreateServerBasedProjectTranslationMemories)
 							{
@@ -215,7 +215,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 								// existing project item. This means server checks, creation and
 								// saving can happen even when the result is not added to the
 								// cascade.
-								ITranslationMemoryLanguageDirection translationMemoryLanguageDirection = CreateServerBasedProjectTranslationMemory(languageDirection2, languageDirection, settingsGroup);
+								ITranslationMemoryLanguageDirection translationMemoryLanguageDirection = CreateServerBasedProjectTranslationMemory(mainTmLanguageDirection, languageDirection, settingsGroup);
 								// Any project item already present counts as a server-based
 								// project memory; the URI is not compared.
 								if (!HasServerBasedProjectTranslationProviderItem(projectCascadeEntryItem.ProjectTranslationProviderItems))
@@ -226,9 +226,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 									}
 								}
 							}
-							else if (!HasFileBasedProjectTranslationProviderItem(projectCascadeEntryItem.ProjectTranslationProviderItems, languageDirection2, languageDirection))
+							else if (!HasFileBasedProjectTranslationProviderItem(projectCascadeEntryItem.ProjectTranslationProviderItems, mainTmLanguageDirection, languageDirection))
 							{
-								ITranslationMemoryLanguageDirection projectTranslationMemoryLanguageDirection = CreateFileBasedProjectTranslationMemory(languageDirection2, languageDirection);
+								ITranslationMemoryLanguageDirection projectTranslationMemoryLanguageDirection = CreateFileBasedProjectTranslationMemory(mainTmLanguageDirection, languageDirection);
 								if (projectTranslationMemoryLanguageDirection != null)
 								{
 									AddProjectTranslationMemory(projectCascadeEntryItem, projectTranslationMemoryLanguageDirection);
@@ -260,16 +260,16 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 				// The bundle lookup may return null; in that case the language is simply skipped.
 				// Source and target are handled separately, so a pair where only one side has
 				// resources gets only that side.
-				LanguageResourceBundle languageResourceBundle = templateTm.LanguageResourceBundles[languageDirection.SourceLanguage];
-				if (languageResourceBundle != null)
+				LanguageResourceBundle sourceResourceBundle = templateTm.LanguageResourceBundles[languageDirection.SourceLanguage];
+				if (sourceResourceBundle != null)
 				{
-					tm.LanguageResourceBundles.Add(languageResourceBundle.Clone());
+					tm.LanguageResourceBundles.Add(sourceResourceBundle.Clone());
 				}
 				CheckCancel();
-				LanguageResourceBundle languageResourceBundle2 = templateTm.LanguageResourceBundles[languageDirection.TargetLanguage];
-				if (languageResourceBundle2 != null)
+				LanguageResourceBundle targetResourceBundle = templateTm.LanguageResourceBundles[languageDirection.TargetLanguage];
+				if (targetResourceBundle != null)
 				{
-					tm.LanguageResourceBundles.Add(languageResourceBundle2.Clone());
+					tm.LanguageResourceBundles.Add(targetResourceBundle.Clone());
 				}
 			}
 		}
@@ -355,10 +355,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 		private ITranslationMemoryLanguageDirection CreateServerBasedProjectTranslationMemory(ITranslationMemoryLanguageDirection mainTmLanguageDirection, ILanguageDirection languageDirection, ProjectTranslationMemoryTaskSettings settings)
 		{
 			CheckCancel();
-			Language language = new Language(languageDirection.SourceLanguage.CultureInfo);
-			Language language2 = new Language(languageDirection.TargetLanguage.CultureInfo);
-			string sourceLanguageDisplayName = language.DisplayName;
-			string targetLanguageDisplayName = language2.DisplayName;
+			Language sourceLanguage = new Language(languageDirection.SourceLanguage.CultureInfo);
+			Language targetLanguage = new Language(languageDirection.TargetLanguage.CultureInfo);
+			string sourceLanguageDisplayName = sourceLanguage.DisplayName;
+			string targetLanguageDisplayName = targetLanguage.DisplayName;
 			// These three settings are checked before any server work. An empty value fails with a
 			// message naming the language pair.
 			if (string.IsNullOrEmpty(settings.ParentResourceGroupPath))
@@ -523,12 +523,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 		{
 			CheckCancel();
 			Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.UserCredentials userCredentials = null;
-            string text = Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.IdentityHelpers.GetIdentityKey(server);
+            string identityKey = Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel.IdentityHelpers.GetIdentityKey(server);
 			// Without an identity key, or without cached credentials for it, the server cannot be
 			// reached, and the task stops with an error.
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(identityKey))
 			{
-				userCredentials = _identityInfoCache.GetUserCredentials(text);
+				userCredentials = _identityInfoCache.GetUserCredentials(identityKey);
 			}
 			if (userCredentials == null)
 			{
@@ -572,12 +572,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.ProjectTm
 		{
 			// One slash is inserted between location and name. For example, "/Org" and "P_Main"
 			// give "/Org/P_Main"; if the location already ends with "/", no extra slash is added.
-			string text = tmLocation;
-			if (!text.EndsWith("/"))
+			string tmPath = tmLocation;
+			if (!tmPath.EndsWith("/"))
 			{
-				text += "/";
+				tmPath += "/";
 			}
-			return text += tmName;
+			return tmPath += tmName;
 		}
 
 		public void ClearDataCollectors()
