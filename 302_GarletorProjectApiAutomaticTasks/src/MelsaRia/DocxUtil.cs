@@ -116,9 +116,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
         /// <param name="document">Word document</param>
         public static void EnableTrackChanges(WordprocessingDocument document)
         {
-            TrackRevisions trackRevisions1 = new TrackRevisions() { Val = new OnOffValue(true) };
+            TrackRevisions trackRevisions = new TrackRevisions() { Val = new OnOffValue(true) };
             // The settings part must already exist; this call does not create it.
-            document.MainDocumentPart.DocumentSettingsPart.Settings.AppendChild(trackRevisions1);
+            document.MainDocumentPart.DocumentSettingsPart.Settings.AppendChild(trackRevisions);
             document.MainDocumentPart.DocumentSettingsPart.Settings.Save();
         }
 
