@@ -75,10 +75,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
             if (segmentWasChanged)
             {
               var markup = segmentHashFound ? StringResources.ImportWarning_TargetSegmentUpdated : StringResources.ImportError_CannotFindSegmentHash;
-              var markup2 = string.Format(markup, segmentPair.Properties.Id.Id);
+              var message = string.Format(markup, segmentPair.Properties.Id.Id);
               _taskFile.ReportMessage(
                 StringResources.ImportFromExternalReviewTask_Name,
-                $"{markup2}: [{_taskFile.LanguageFile.LocalFilePath}]", MessageLevel.Warning);
+                $"{message}: [{_taskFile.LanguageFile.LocalFilePath}]", MessageLevel.Warning);
             }
             segmentPair.Properties.ConfirmationLevel = UpdateSegmentStatus(false, segmentPair.Properties.ConfirmationLevel);
           }
