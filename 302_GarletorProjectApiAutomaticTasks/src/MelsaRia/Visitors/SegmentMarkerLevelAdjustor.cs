@@ -118,22 +118,22 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia.Visitors
         /// </summary>
         private IAbstractMarkupDataContainer GetCommonParent(IPlaceholderTag startTag, IPlaceholderTag endTag)
         {
-            Stack<IAbstractMarkupDataContainer> parents1 = GetParentList(startTag);
-            Stack<IAbstractMarkupDataContainer> parents2 = GetParentList(endTag);
+            Stack<IAbstractMarkupDataContainer> startTagParents = GetParentList(startTag);
+            Stack<IAbstractMarkupDataContainer> endTagParents = GetParentList(endTag);
             IAbstractMarkupDataContainer parent = null;
 
             // The stacks pop outermost first, so the loop stops at the first level where the
             // chains split.
-            while(parents1.Count > 0 && parents2.Count > 0)
+            while(startTagParents.Count > 0 && endTagParents.Count > 0)
             {
-                if(parents1.Peek() != (parents2.Peek()))
+                if(startTagParents.Peek() != (endTagParents.Peek()))
                 {
                     break;
                 }
 
-                parent = parents1.Peek();
-                parents1.Pop();
-                parents2.Pop();
+                parent = startTagParents.Peek();
+                startTagParents.Pop();
+                endTagParents.Pop();
             }
 
             return parent;
