@@ -184,17 +184,17 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
             int repWords = 0;
             int fragmentMatchFullRecallWordCount = 0;
             int fragmentMatchPartialRecallWordCount = 0;
-            var results2 = results as SegmentAndSubsegmentSearchResultsMerged;
-            if (results2 != null)
+            var mergedResults = results as SegmentAndSubsegmentSearchResultsMerged;
+            if (mergedResults != null)
             {
-                SubsegmentRecallWords subsegmentRecallWords = new SubsegmentRecallWords(results2, TranslationMemorySettings);
+                SubsegmentRecallWords subsegmentRecallWords = new SubsegmentRecallWords(mergedResults, TranslationMemorySettings);
                 fragmentMatchFullRecallWordCount = subsegmentRecallWords.FragmentMatchFullRecallWords;
                 fragmentMatchPartialRecallWordCount = subsegmentRecallWords.FragmentMatchPartialRecallWords;
 
-                if (results2.Results.Any())
+                if (mergedResults.Results.Any())
                 {
                     // The repaired word count is taken from the first merged result only.
-                    MatchRepairWordCounts wordCounts = MatchRepairUtil.GetMatchRepairWordCounts(results2.Results[0]);
+                    MatchRepairWordCounts wordCounts = MatchRepairUtil.GetMatchRepairWordCounts(mergedResults.Results[0]);
                     if (wordCounts != null)
                         repWords = wordCounts.RepairedWordCount;
                 }
