@@ -45,12 +45,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Verification
 				if (firstFileTypeId != null)
 				{
 					FileTypeDefinitionId fileTypeDefinitionId = new FileTypeDefinitionId(firstFileTypeId);
-					IFileTypeDefinition fileTypeDefinition2 = tf.Project.FileTypeConfiguration.FilterManager.FindFileTypeDefinition(fileTypeDefinitionId);
+					IFileTypeDefinition recordedFileTypeDefinition = tf.Project.FileTypeConfiguration.FilterManager.FindFileTypeDefinition(fileTypeDefinitionId);
 					// If the recorded id is unknown to the filter manager, the original
 					// definition, possibly null, is kept.
-					if (fileTypeDefinition2 != null)
+					if (recordedFileTypeDefinition != null)
 					{
-						fileTypeDefinition = fileTypeDefinition2;
+						fileTypeDefinition = recordedFileTypeDefinition;
 					}
 				}
 			}
