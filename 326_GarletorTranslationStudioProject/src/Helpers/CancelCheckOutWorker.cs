@@ -126,8 +126,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             {
                 // get the remote bilingual files so that the local copy is refreshed
                 var job = new GetLatestVersionJob(locallyUpgraded.ToArray());
-                var ej2 = _jobService.ScheduleJob(job);
-                switch (ej2.Status)
+                var scheduledJob = _jobService.ScheduleJob(job);
+                switch (scheduledJob.Status)
                 {
                     case JobStatus.Failed:
                     {
