@@ -87,11 +87,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
 
             //show dialog
             var viewModel = new GetSpecificVersionViewModel(languageFile,new HelpCommand());
-            var result2 = _displayService.ShowDialog<IWindow<IGetSpecificVersionViewModel>, IGetSpecificVersionViewModel>(viewModel);
+            var dialogResult = _displayService.ShowDialog<IWindow<IGetSpecificVersionViewModel>, IGetSpecificVersionViewModel>(viewModel);
 
             // Only an explicit OK (true) goes on; false and null both mean the dialog was
             // dismissed.
-            if (result2 is true)
+            if (dialogResult is true)
             {
                 //download file version
 
