@@ -78,8 +78,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             if (autoUploadedWithLocalModifications)
             {
                 var rollBackJob = new RollBackFileJob(new[] { file }, _exceptionHandlingService);
-                var job2 = _jobService.ScheduleJob(rollBackJob);
-                if (job2.Status == JobStatus.Failed) return;
+                var scheduledRollBackJob = _jobService.ScheduleJob(rollBackJob);
+                if (scheduledRollBackJob.Status == JobStatus.Failed) return;
                 keepLocalChanges = file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedCheckedInNotAutoUploaded ||
                                    file.LocalFileState == Garletor.ProjectApi.LocalFileState.ModifiedAndSavedLocally;
             }
@@ -93,8 +93,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
             if (getLatestVersion && keepLocalChanges)
             {
                 var getLatestVersionJob = new GetLatestVersionJob(new[] { file });
-                var job3 = _jobService.ScheduleJob(getLatestVersionJob);
-                if (job3.Status == JobStatus.Failed) return;
+                var scheduledGetLatestJob = _jobService.ScheduleJob(getLatestVersionJob);
+                if (scheduledGetLatestJob.Status == JobStatus.Failed) return;
             }
         }
 
