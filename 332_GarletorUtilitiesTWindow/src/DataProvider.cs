@@ -243,9 +243,9 @@ namespace Garletor.Utilities.TWindow
 		{
 			try
 			{
-				System.Globalization.CultureInfo cultureInfo = System.Globalization.CultureInfo.GetCultureInfo(LanguageDirection.SourceCulture.LCID);
-				System.Globalization.CultureInfo cultureInfo2 = System.Globalization.CultureInfo.GetCultureInfo(LanguageDirection.TargetCulture.LCID);
-				LanguagePair languageDirection = new LanguagePair(cultureInfo, cultureInfo2);
+				System.Globalization.CultureInfo sourceCulture = System.Globalization.CultureInfo.GetCultureInfo(LanguageDirection.SourceCulture.LCID);
+				System.Globalization.CultureInfo targetCulture = System.Globalization.CultureInfo.GetCultureInfo(LanguageDirection.TargetCulture.LCID);
+				LanguagePair languageDirection = new LanguagePair(sourceCulture, targetCulture);
 				TranslationUnit translationUnit = CreateNewTranslationUnit(languageDirection);
 				ImportResult importResult = new ImportResult();
 				if (TranslationProviders.Count > 0)
@@ -497,31 +497,31 @@ namespace Garletor.Utilities.TWindow
 		{
 			if (Instance.FontFamilyChanged != null)
 			{
-				LanguageSettings fontFamily = new LanguageSettings();
-				LanguageSettings fontFamily2 = new LanguageSettings();
-				Language key = new Language(LanguageDirection.SourceCulture);
-				Language key2 = new Language(LanguageDirection.TargetCulture);
-				if (Instance.StoredFonts.ContainsKey(key))
+				LanguageSettings sourceFont = new LanguageSettings();
+				LanguageSettings targetFont = new LanguageSettings();
+				Language sourceLanguage = new Language(LanguageDirection.SourceCulture);
+				Language targetLanguage = new Language(LanguageDirection.TargetCulture);
+				if (Instance.StoredFonts.ContainsKey(sourceLanguage))
 				{
-					fontFamily.FontFamily = Instance.StoredFonts[key].FontFamily;
-					fontFamily.FontSize = Instance.StoredFonts[key].FontSize;
+					sourceFont.FontFamily = Instance.StoredFonts[sourceLanguage].FontFamily;
+					sourceFont.FontSize = Instance.StoredFonts[sourceLanguage].FontSize;
 				}
 				else
 				{
-					fontFamily.FontFamily = new System.Windows.Media.FontFamily("Tahoma");
-					fontFamily.FontSize = 11;
+					sourceFont.FontFamily = new System.Windows.Media.FontFamily("Tahoma");
+					sourceFont.FontSize = 11;
 				}
-				if (Instance.StoredFonts.ContainsKey(key2))
+				if (Instance.StoredFonts.ContainsKey(targetLanguage))
 				{
-					fontFamily2.FontFamily = Instance.StoredFonts[key2].FontFamily;
-					fontFamily2.FontSize = Instance.StoredFonts[key2].FontSize;
+					targetFont.FontFamily = Instance.StoredFonts[targetLanguage].FontFamily;
+					targetFont.FontSize = Instance.StoredFonts[targetLanguage].FontSize;
 				}
 				else
 				{
-					fontFamily2.FontFamily = new System.Windows.Media.FontFamily("Tahoma");
-					fontFamily2.FontSize = 11;
+					targetFont.FontFamily = new System.Windows.Media.FontFamily("Tahoma");
+					targetFont.FontSize = 11;
 				}
-				Instance.FontFamilyChanged(fontFamily, fontFamily2);
+				Instance.FontFamilyChanged(sourceFont, targetFont);
 			}
 		}
 
