@@ -70,11 +70,11 @@ namespace Garletor.MultiTerm.Desktop.Common
 			_availableColumnsList.SortColumn = col;
 			_availableColumnsList.GroupColumn = groupCol;
 
-			DataListColumn col2 = new DataListColumn();
-			col2.Name = "Name";
-			col2.DataMember = "Name";
+			DataListColumn selectedNameColumn = new DataListColumn();
+			selectedNameColumn.Name = "Name";
+			selectedNameColumn.DataMember = "Name";
 
-			_selectedColumnsList.Columns.Add(col2);
+			_selectedColumnsList.Columns.Add(selectedNameColumn);
 
 			_selectedColumnsList.SelectedRowsChanged += new Garletor.MultiTerm.Desktop.Common.DataListEventHandler(this._selectedColumnsList_SelectedRowsChanged);
 
