@@ -254,8 +254,8 @@ namespace Garletor.MultiTerm.Desktop.Common
                 }
                 else if (DataSource is IListSource)
                 {
-                    IListSource list2 = (IListSource)DataSource;
-                    IList list = list2.GetList();
+                    IListSource listSource = (IListSource)DataSource;
+                    IList list = listSource.GetList();
                     Object item = list[index];
                     if (item is DataRowView)
                     {
