@@ -73,7 +73,7 @@ namespace Garletor.MultiTerm.Desktop.Common
         {
             // Only the background is shifted by nativeOffset. Image, text and arrow are placed
             // from the unshifted r.
-            Rectangle r2 = new Rectangle(r.X + nativeOffset, r.Y, r.Width, r.Height);
+            Rectangle backgroundBounds = new Rectangle(r.X + nativeOffset, r.Y, r.Width, r.Height);
             // Theme part 1 is used with text and part 3 without. Normal, Hover and Pressed map to
             // states 1 to 3.
             int itemState = (showText) ? 1 : 3;
@@ -91,7 +91,7 @@ namespace Garletor.MultiTerm.Desktop.Common
                     break;
             }
 
-            ThemeUtil.DrawBackground(g, "HEADER", itemState, itemStateIndex, r2);
+            ThemeUtil.DrawBackground(g, "HEADER", itemState, itemStateIndex, backgroundBounds);
             int layoutStart = 9;
             if (image != null)
             {
@@ -107,10 +107,10 @@ namespace Garletor.MultiTerm.Desktop.Common
 
             SizeF s = g.MeasureString(text, font, r.Width, stFormat);
             // The text width keeps 18 px free, plus 9 more when an arrow is drawn.
-            RectangleF r3 = new RectangleF(r.X + layoutStart, r.Y + (r.Height - s.Height) / 2, r.Width - 18 - ((sort == HeaderSort.None) ? 0 : 9), s.Height);
+            RectangleF textBounds = new RectangleF(r.X + layoutStart, r.Y + (r.Height - s.Height) / 2, r.Width - 18 - ((sort == HeaderSort.None) ? 0 : 9), s.Height);
 
             if (showText)
-                g.DrawString(text, font, SystemBrushes.ControlText, r3, stFormat);
+                g.DrawString(text, font, SystemBrushes.ControlText, textBounds, stFormat);
             if (sort != HeaderSort.None)
             {
                 int x;
@@ -119,14 +119,14 @@ namespace Garletor.MultiTerm.Desktop.Common
                 // trimmed. Far always uses the right edge. The arrow is 9×5 px at r.Y + 7.
                 if (alignment == StringAlignment.Near)
                 {
-                    x = r.X + layoutStart + (int)(Math.Min(s.Width, r3.Width)) + 7;
+                    x = r.X + layoutStart + (int)(Math.Min(s.Width, textBounds.Width)) + 7;
                 }
                 else if (alignment == StringAlignment.Center)
                 {
-                    if (s.Width > r3.Width)
+                    if (s.Width > textBounds.Width)
                         x = r.X + r.Width - 11;
                     else
-                        x = r.X + (int)((r3.Width - s.Width) / 2 + s.Width) + 7;
+                        x = r.X + (int)((textBounds.Width - s.Width) / 2 + s.Width) + 7;
                 }
                 else
                 {
@@ -204,8 +204,8 @@ namespace Garletor.MultiTerm.Desktop.Common
                 SizeF s = g.MeasureString(text, font, r.Width, stFormat);
                 // im is non-null whenever sort is not None, because the switch above sets it for
                 // Up and Down.
-                RectangleF r3 = new RectangleF(r.X + layoutStart, r.Y + (r.Height - s.Height) / 2, r.Width - ((sort == HeaderSort.None) ? 0 : im.Width + 4), s.Height);
-                g.DrawString(text, font, Brushes.Black, r3, stFormat);
+                RectangleF textBounds = new RectangleF(r.X + layoutStart, r.Y + (r.Height - s.Height) / 2, r.Width - ((sort == HeaderSort.None) ? 0 : im.Width + 4), s.Height);
+                g.DrawString(text, font, Brushes.Black, textBounds, stFormat);
             }
         }
     }
