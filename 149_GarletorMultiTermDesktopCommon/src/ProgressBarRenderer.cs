@@ -103,12 +103,12 @@ namespace Garletor.MultiTerm.Desktop.Common
                         if (x < region.X + 1 + barWidth)
                         {
                             using (Brush whiteBrush = new SolidBrush(Color.White))
-                            using (Region region1 = new Region(new Rectangle(region.X, region.Y, 1 + barWidth, region.Height)))
+                            using (Region filledClip = new Region(new Rectangle(region.X, region.Y, 1 + barWidth, region.Height)))
                             {
                                 // The old clip is put back after each draw so later drawing in the
                                 // same Graphics is not cut off.
                                 Region oldClip = g.Clip;
-                                g.Clip = region1;
+                                g.Clip = filledClip;
                                 g.DrawString(text, fontMedium, whiteBrush, x, region.Y + 1 + (region.Height - 2 - textSize.Height) / 2, stringFormat);
                                 g.Clip = oldClip;
                             }
@@ -117,10 +117,10 @@ namespace Garletor.MultiTerm.Desktop.Common
                         if (x + textSize.Width > region.X + 1 + barWidth)
                         {
                             using (Brush blackBrush = new SolidBrush(Color.Black))
-                            using (Region region2 = new Region(new Rectangle(region.X + 1 + barWidth, region.Y, width - barWidth - 2, region.Height)))
+                            using (Region emptyClip = new Region(new Rectangle(region.X + 1 + barWidth, region.Y, width - barWidth - 2, region.Height)))
                             {
                                 Region oldClip = g.Clip;
-                                g.Clip = region2;
+                                g.Clip = emptyClip;
                                 g.DrawString(text, fontMedium, blackBrush, x, region.Y + 1 + (region.Height - 2 - textSize.Height) / 2, stringFormat);
                                 g.Clip = oldClip;
                             }
