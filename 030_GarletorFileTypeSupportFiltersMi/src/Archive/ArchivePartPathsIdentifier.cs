@@ -37,20 +37,20 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Archive
             BaseArchivePath = baseArchivePath;
             ProcessTypes(delegate (XElement type)
             {
-                XAttribute xAttribute = type.Attribute(XName.Get("ContentType"));
-                XAttribute xAttribute2 = type.Attribute(XName.Get("PartName"));
+                XAttribute contentTypeAttribute = type.Attribute(XName.Get("ContentType"));
+                XAttribute partNameAttribute = type.Attribute(XName.Get("PartName"));
                 // Overrides missing either attribute are skipped.
-                if (xAttribute != null && xAttribute2 != null)
+                if (contentTypeAttribute != null && partNameAttribute != null)
                 {
                     // PartName is rooted at "/", so "/word/document.xml" becomes
                     // "word/document.xml", relative to the archive folder.
-                    string filePath = xAttribute2.Value.TrimStart(new char[1]
+                    string filePath = partNameAttribute.Value.TrimStart(new char[1]
                     {
                         '/'
                     });
                     foreach (Action<string, string> handler in Handlers)
                     {
-                        handler(filePath, xAttribute.Value);
+                        handler(filePath, contentTypeAttribute.Value);
                     }
                 }
             }, baseArchivePath);
@@ -58,12 +58,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Archive
 
         private void ProcessTypes(Action<XElement> matchToContextValue, string baseArchivePath)
         {
-            string text = Path.Combine(baseArchivePath, "[Content_Types].xml");
-            XDocument xDocument = xmlDocumentService.Load(text, false);
+            string contentTypesPath = Path.Combine(baseArchivePath, "[Content_Types].xml");
+            XDocument xDocument = xmlDocumentService.Load(contentTypesPath, false);
             // Only Override elements are read here; Default entries by extension are ignored.
-            List<XElement> list = xDocument.Root.Descendants(XName.Get("Override", "http://schemas.openxmlformats.org/package/2006/content-types")).ToList();
-            list.ForEach(matchToContextValue);
-            progressTracker.ReportProgressForCurrentFile(text);
+            List<XElement> overrideElements = xDocument.Root.Descendants(XName.Get("Override", "http://schemas.openxmlformats.org/package/2006/content-types")).ToList();
+            overrideElements.ForEach(matchToContextValue);
+            progressTracker.ReportProgressForCurrentFile(contentTypesPath);
         }
     }
 }
