@@ -84,11 +84,11 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Writer.FeatureHandlers
 								// formatting pair, so each run can carry its own font.
 								if (webdingsFont != font)
 								{
-									WriterPart part2 = new WriterPart(TypeOutput.EndFormattingTag, "</cf>");
-									list.Insert(i, part2);
+									WriterPart cfEndPart = new WriterPart(TypeOutput.EndFormattingTag, "</cf>");
+									list.Insert(i, cfEndPart);
 									i++;
-									WriterPart part3 = new WriterPart(TypeOutput.StartFormattingTag, "<cf>");
-									list.Insert(i, part3);
+									WriterPart cfStartPart = new WriterPart(TypeOutput.StartFormattingTag, "<cf>");
+									list.Insert(i, cfStartPart);
 									i++;
 									webdingsFont = font;
 								}
