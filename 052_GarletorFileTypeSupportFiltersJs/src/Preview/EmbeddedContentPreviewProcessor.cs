@@ -88,24 +88,24 @@ namespace Garletor.FileTypeSupport.Filters.Json.Preview
             {
                 // Both searches start from the same index, so an opening marker with no closing
                 // marker after it ends the loop and the rest is copied as plain text.
-                var idx1 = input.IndexOf(_garletorSlashEncoded, index, System.StringComparison.Ordinal);
-                var idx2 = input.IndexOf(_slashGarletorEncoded, index, System.StringComparison.Ordinal);
+                var openMarkerIndex = input.IndexOf(_garletorSlashEncoded, index, System.StringComparison.Ordinal);
+                var closeMarkerIndex = input.IndexOf(_slashGarletorEncoded, index, System.StringComparison.Ordinal);
 
-                if (idx1 == -1 || idx2 == -1)
+                if (openMarkerIndex == -1 || closeMarkerIndex == -1)
                 {
                     break;
                 }
 
-                if (idx1 > index)
+                if (openMarkerIndex > index)
                 {
-                    transformedText.Append(input.Substring(index, idx1 - index));
+                    transformedText.Append(input.Substring(index, openMarkerIndex - index));
                 }
 
                 // The text between the markers is decoded to find the annotation; for example
                 // GARLETOR/x/GARLETOR yields "x" and becomes <sig id="x">.
                 var annotation =
-                    transcoder.Decode(input.Substring(idx1 + _garletorSlashEncoded.Length,
-                        idx2 - (idx1 + _garletorSlashEncoded.Length)));
+                    transcoder.Decode(input.Substring(openMarkerIndex + _garletorSlashEncoded.Length,
+                        closeMarkerIndex - (openMarkerIndex + _garletorSlashEncoded.Length)));
 
                 // Annotations starting with "-/" close the most recent sig; every other annotation
                 // opens one with the decoded text as its id.
@@ -115,7 +115,7 @@ namespace Garletor.FileTypeSupport.Filters.Json.Preview
                     : $"<sig id=\"{annotation}\">");
 
                 // Moves past the closing marker so the next search starts after this annotation.
-                index = idx2 + _slashGarletorEncoded.Length;
+                index = closeMarkerIndex + _slashGarletorEncoded.Length;
             }
 
             // Grab the remainder of the text.
