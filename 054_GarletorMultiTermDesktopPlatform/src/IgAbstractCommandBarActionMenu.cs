@@ -224,14 +224,14 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
                 if (icon || showIcon)
                 {
-                    Icon icon2 = ShowIcon ? Icon : null;
+                    Icon menuIcon = ShowIcon ? Icon : null;
 
-                    if (icon2 != null)
+                    if (menuIcon != null)
                     {
                         // The same icon is kept at 16x16 for small and 32x32 for large
                         // appearances.
-                        _menu.SharedProps.AppearancesSmall.Appearance.Image = IconUtil.IconToBitmap(icon2, 16, 16);
-                        _menu.SharedProps.AppearancesLarge.Appearance.Image = IconUtil.IconToBitmap(icon2, 32, 32);
+                        _menu.SharedProps.AppearancesSmall.Appearance.Image = IconUtil.IconToBitmap(menuIcon, 16, 16);
+                        _menu.SharedProps.AppearancesLarge.Appearance.Image = IconUtil.IconToBitmap(menuIcon, 32, 32);
 
                         _menu.SharedProps.DisplayStyle = ShowText ? ToolDisplayStyle.ImageAndText : ToolDisplayStyle.ImageOnlyOnRibbon;
                     }
