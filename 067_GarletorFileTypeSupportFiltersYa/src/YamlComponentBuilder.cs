@@ -127,18 +127,18 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
         public IPreviewSetsFactory BuildPreviewSetsFactory(string name)
         {
             var previewSetsFactory = FileTypeManager.BuildPreviewSetsFactory();
-            var previewSet = CreateInternalNavigablePreviewSet(previewSetsFactory);
+            var internalPreviewSet = CreateInternalNavigablePreviewSet(previewSetsFactory);
             // The same preview-set collection is fetched again for each step, so both sets and
             // both defaults end up on one collection.
-            previewSetsFactory.GetPreviewSets(null).Add(previewSet);
+            previewSetsFactory.GetPreviewSets(null).Add(internalPreviewSet);
 
-            var previewSet2 = CreateExternalPreviewSet(previewSetsFactory);
-            previewSetsFactory.GetPreviewSets(null).Add(previewSet2);
+            var externalPreviewSet = CreateExternalPreviewSet(previewSetsFactory);
+            previewSetsFactory.GetPreviewSets(null).Add(externalPreviewSet);
 
             // The interactive set is the default for the in-tool preview, and the external set is
             // the default for the outside application.
-            previewSetsFactory.GetPreviewSets(null).DefaultControlPreview = previewSet.Id;
-            previewSetsFactory.GetPreviewSets(null).DefaultApplicationPreview = previewSet2.Id;
+            previewSetsFactory.GetPreviewSets(null).DefaultControlPreview = internalPreviewSet.Id;
+            previewSetsFactory.GetPreviewSets(null).DefaultApplicationPreview = externalPreviewSet.Id;
 
             return previewSetsFactory;
         }
