@@ -87,19 +87,19 @@ namespace Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging
                                     });
                                     break;
                                 case SvgImage svg:
-                                    SvgOptions opt = new SvgOptions();
-                                    opt.Compress = true;
-                                    svg.Save(newFile, opt);
+                                    SvgOptions svgOptions = new SvgOptions();
+                                    svgOptions.Compress = true;
+                                    svg.Save(newFile, svgOptions);
                                     break;
                                 case EmfImage emf:
-                                    EmfOptions opt1 = new EmfOptions();
-                                    opt1.Compress = true;
-                                    emf.Save(newFile, opt1);
+                                    EmfOptions emfOptions = new EmfOptions();
+                                    emfOptions.Compress = true;
+                                    emf.Save(newFile, emfOptions);
                                     break;
                                 case WmfImage wmf:
-                                    WmfOptions opt2 = new WmfOptions();
-                                    opt2.Compress = true;
-                                    wmf.Save(newFile, opt2);
+                                    WmfOptions wmfOptions = new WmfOptions();
+                                    wmfOptions.Compress = true;
+                                    wmf.Save(newFile, wmfOptions);
                                     break;
                                 default:
                                     // Formats without a case are skipped before File.Replace, so
@@ -200,15 +200,15 @@ namespace Daldavel.FileTypeSupport.Filters.AsposeCommon.Imaging
                     switch (image)
                     {
                         case PngImage png:
-                            var compressImage = CompressImage(png);
+                            var compressedPng = CompressImage(png);
                             // The recompressed result is kept only if it is strictly shorter than
                             // the original.
-                            return src.Length <= compressImage.Length ? src : compressImage;
+                            return src.Length <= compressedPng.Length ? src : compressedPng;
                         default:
                             // Any image that is not PNG is cast to JpegImage. If the cast fails,
                             // the catch below returns src.
-                            var compressImage2 = CompressImage((JpegImage)image);
-                            return src.Length <= compressImage2.Length ? src : compressImage2;
+                            var compressedJpeg = CompressImage((JpegImage)image);
+                            return src.Length <= compressedJpeg.Length ? src : compressedJpeg;
                     }
                 }
             }
