@@ -311,15 +311,15 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 				LanguageSelectionItems.Add(new LanguageItem(language));
 			}
 		}
-		List<LanguageItem> list = new List<LanguageItem>();
-		foreach (LanguageItem language2 in LanguageSelectionItems.Skip(1))
+		List<LanguageItem> unlistedLanguages = new List<LanguageItem>();
+		foreach (LanguageItem listedLanguage in LanguageSelectionItems.Skip(1))
 		{
-			if (!targetLanguages.Any((Language tl) => tl.IsoAbbreviation.Equals(language2.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
+			if (!targetLanguages.Any((Language tl) => tl.IsoAbbreviation.Equals(listedLanguage.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
 			{
-				list.Add(language2);
+				unlistedLanguages.Add(listedLanguage);
 			}
 		}
-		list.ForEach(delegate(LanguageItem lr)
+		unlistedLanguages.ForEach(delegate(LanguageItem lr)
 		{
 			LanguageSelectionItems.Remove(lr);
 		});
@@ -359,12 +359,12 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 		}
 		else
 		{
-			ILanguageDirection languageDirection2 = Array.Find(Project.LanguageDirections, (ILanguageDirection ld) => LanguageBase.Equals(ld.TargetLanguage, SelectedLanguage.Language));
+			ILanguageDirection selectedLanguageDirection = Array.Find(Project.LanguageDirections, (ILanguageDirection ld) => LanguageBase.Equals(ld.TargetLanguage, SelectedLanguage.Language));
 			// If no direction targets the chosen language, the list stays empty and compound
 			// statistics are built from nothing.
-			if (languageDirection2 != null)
+			if (selectedLanguageDirection != null)
 			{
-				list.Add(Project.GetConfirmationStatistics(languageDirection2));
+				list.Add(Project.GetConfirmationStatistics(selectedLanguageDirection));
 			}
 		}
 		Statistics = _confirmationModelsProvider.CreateCompoundStatistics(list);
