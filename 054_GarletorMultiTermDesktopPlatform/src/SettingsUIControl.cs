@@ -401,11 +401,11 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 				}
 
 				// Add sub-categories.
-				foreach (ISettingsPageCategoryReference categoryReference2 in category.SettingsPageCategories)
+				foreach (ISettingsPageCategoryReference nestedCategoryReference in category.SettingsPageCategories)
 				{
-					if (ShouldDisplay(categoryReference2))
+					if (ShouldDisplay(nestedCategoryReference))
 					{
-						nodes.Add(CreateCategoryNode(categoryReference2));
+						nodes.Add(CreateCategoryNode(nestedCategoryReference));
 					}
 				}
 
