@@ -177,8 +177,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
             // Requiring the match to start at index stops at the first gap, so a later "/option"
             // is never taken as a value. Every value has at least one character, so index always
             // advances.
-            while (valuepat.Match(args, index) is Match m2 && m2.Success && m2.Groups["value"] is Group g &&
-                   g.Success && m2.Index == index)
+            while (valuepat.Match(args, index) is Match valueMatch && valueMatch.Success && valueMatch.Groups["value"] is Group g &&
+                   g.Success && valueMatch.Index == index)
             {
                 // recover any quotes that were escaped.
                 var s = g.Value;
@@ -187,7 +187,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
                 arg.Values.Add(s);
 
                 // find next match if there is one
-                index = m2.Index + m2.Length;
+                index = valueMatch.Index + valueMatch.Length;
             }
 
             // check argument value count is within definition then add to argument
