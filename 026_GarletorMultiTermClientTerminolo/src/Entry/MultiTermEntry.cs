@@ -38,15 +38,15 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Entry
         /// </summary>
         public bool ApplyFilter(IFilterDefinition filter, ILanguage source, ILanguage target)
         {
-            bool flag = false;
+            bool anyTermPassed = false;
             // A language counts as the source only when both the locale value and the name
             // match; an entry with no such language returns false. Languages must not be null
             // here.
             foreach (MultiTermEntryTerm multiTermEntryTerm in this.Languages.Where<EntryLanguage>((EntryLanguage l) => object.Equals(l.Locale, source.Locale) && l.Name == source.Name).SelectMany<EntryLanguage, EntryTerm>((EntryLanguage l) => l.Terms))
             {
-                flag |= multiTermEntryTerm.ApplyFilter(filter, source, target);
+                anyTermPassed |= multiTermEntryTerm.ApplyFilter(filter, source, target);
             }
-            return flag;
+            return anyTermPassed;
         }
     }
 }
