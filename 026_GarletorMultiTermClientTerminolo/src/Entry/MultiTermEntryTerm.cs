@@ -70,17 +70,17 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Entry
             stringBuilder.Append("]/termGrp[term=");
             stringBuilder.Append(ToXPathLiteral(this.Value));
             stringBuilder.Append("]");
-            XmlNode xmlNode = xmlDocument.SelectSingleNode(stringBuilder.ToString());
+            XmlNode termGroupNode = xmlDocument.SelectSingleNode(stringBuilder.ToString());
             stringBuilder = new StringBuilder("/conceptGrp/languageGrp[language/@type=");
             stringBuilder.Append(ToXPathLiteral(source.Name));
             stringBuilder.Append("]");
-            XmlNode xmlNode2 = xmlDocument.SelectSingleNode(stringBuilder.ToString());
-            // If the source language exists but this term's value has no matching termGrp, xmlNode
+            XmlNode languageGroupNode = xmlDocument.SelectSingleNode(stringBuilder.ToString());
+            // If the source language exists but this term's value has no matching termGrp, termGroupNode
             // is null and RemoveChild throws.
-            if (xmlNode2 != null)
+            if (languageGroupNode != null)
             {
-                XmlNode newChild = xmlNode2.RemoveChild(xmlNode);
-                xmlNode2.InsertBefore(newChild, xmlNode2.FirstChild);
+                XmlNode newChild = languageGroupNode.RemoveChild(termGroupNode);
+                languageGroupNode.InsertBefore(newChild, languageGroupNode.FirstChild);
             }
             if (xmlDocument.DocumentElement != null)
             {
