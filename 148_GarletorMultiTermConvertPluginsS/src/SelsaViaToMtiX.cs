@@ -177,9 +177,9 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 			xmlHistOWho.SetAttribute("type", "modification");
 			xmlHistOWho.InnerText = modUser;
 			xmlHist.AppendChild(xmlHistOWho);
-			XmlElement xmlHistODate2 = xmlParent.OwnerDocument.CreateElement("date");
-			xmlHistODate2.InnerText = modDate.ToString("s");
-			xmlHist.AppendChild(xmlHistODate2);
+			XmlElement xmlHistMDate = xmlParent.OwnerDocument.CreateElement("date");
+			xmlHistMDate.InnerText = modDate.ToString("s");
+			xmlHist.AppendChild(xmlHistMDate);
 			xmlParent.AppendChild(xmlHist);
 		}
 		
