@@ -51,10 +51,10 @@ namespace Garletor.FileTypeSupport.Filters.Idml.EmojiProcessors
 					}
 					else
 					{
-						var container2 = amd as IAbstractMarkupDataContainer;
-						if (container2 != null)
+						var innerContainer = amd as IAbstractMarkupDataContainer;
+						if (innerContainer != null)
 						{
-							Process(container2);
+							Process(innerContainer);
 						}
 					}
 				}
