@@ -71,8 +71,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 			string contents = new StreamReader(fileName).ReadToEnd();
 
 			//Conditions sandwiched within ^carets^ are evaluated and replaced with the result.
-			Regex reg = new Regex(@"\^([^\^]+)\^");
-			MatchCollection matches = reg.Matches(contents);
+			Regex conditionPattern = new Regex(@"\^([^\^]+)\^");
+			MatchCollection matches = conditionPattern.Matches(contents);
 			for (int i = 0; i < matches.Count; i++)
 			{
 				string match = matches[i].ToString();
@@ -97,8 +97,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
 			}
 
 			//Tokens within [square brackets] are replaced with the value from the store, if present.
-			Regex reg2 = new Regex( @"\[([^\]]+)\]" );
-			matches = reg2.Matches( contents );
+			Regex tokenPattern = new Regex( @"\[([^\]]+)\]" );
+			matches = tokenPattern.Matches( contents );
 			for ( int i = 0; i < matches.Count; i++ )
 			{
 
