@@ -210,23 +210,23 @@ namespace Garletor.FileTypeSupport.Native.Xml
             st.Close();
 
             Stream s = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-			XmlDocument _doc1 = new XmlDocument();
-			CustomXmlNamespaceManager nsM1 = new CustomXmlNamespaceManager(_doc1.NameTable);
-			XmlParserContext context1 = new XmlParserContext(null, nsM1, null, XmlSpace.Default);
+			XmlDocument schemaScanDocument = new XmlDocument();
+			CustomXmlNamespaceManager schemaScanNamespaces = new CustomXmlNamespaceManager(schemaScanDocument.NameTable);
+			XmlParserContext schemaScanContext = new XmlParserContext(null, schemaScanNamespaces, null, XmlSpace.Default);
 
-            XmlTextReader xmlReaderTemp1 = new XmlTextReader(s, XmlNodeType.Document, context1);
+            XmlTextReader schemaScanReader = new XmlTextReader(s, XmlNodeType.Document, schemaScanContext);
 
-            xmlReaderTemp1.DtdProcessing = DtdProcessing.Parse;
-            xmlReaderTemp1.XmlResolver = new CustomXmlUrlResolver();
+            schemaScanReader.DtdProcessing = DtdProcessing.Parse;
+            schemaScanReader.XmlResolver = new CustomXmlUrlResolver();
             try
             {
                 // Parse the XML file.
-                while (xmlReaderTemp1.Read())
+                while (schemaScanReader.Read())
                 {
-                    if (xmlReaderTemp1.NodeType == XmlNodeType.Element)
+                    if (schemaScanReader.NodeType == XmlNodeType.Element)
                     {
 
-                        if (xmlReaderTemp1.LocalName == "schema")
+                        if (schemaScanReader.LocalName == "schema")
                         {
                             _HasEmbeddedSchema = true;
                             break;
@@ -240,7 +240,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
             }
 
 
-            xmlReaderTemp1.Close();
+            schemaScanReader.Close();
             s.Close();
 
 
