@@ -514,42 +514,42 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 			foreach (TermHit hit in Hits)
 			{
 				TreeNodeCollection treeNodeCollection;
-				HitListNode hitListNode;
+				HitListNode termbaseNode;
 				if (_TreeHits.Nodes.ContainsKey(hit.Termbase.Name))
 				{
-					hitListNode = (HitListNode)_TreeHits.Nodes[hit.Termbase.Name];
+					termbaseNode = (HitListNode)_TreeHits.Nodes[hit.Termbase.Name];
 				}
 				else
 				{
-					hitListNode = new HitListNode(CreateTermbaseLabel(hit, forceTermbase: true))
+					termbaseNode = new HitListNode(CreateTermbaseLabel(hit, forceTermbase: true))
 					{
 						Type = HitListNodeType.Termbase,
 						NodeFont = _hitListResourceProvider.Termbase.Font,
 						ForeColor = (hit.MatchesFilter ? _hitListResourceProvider.Termbase.Color : SystemColors.GrayText),
 						Name = hit.Termbase.Name
 					};
-					_TreeHits.Nodes.Add(hitListNode);
+					_TreeHits.Nodes.Add(termbaseNode);
 				}
-				treeNodeCollection = hitListNode.Nodes;
-				HitListNode hitListNode2 = new HitListNode(hit.Text)
+				treeNodeCollection = termbaseNode.Nodes;
+				HitListNode sourceNode = new HitListNode(hit.Text)
 				{
 					Type = HitListNodeType.Source
 				};
-				treeNodeCollection.Add(hitListNode2);
-				hitListNode2.Tag = hit;
-				hitListNode2.IsRightToLeft = IsRightToLeft;
-				hitListNode2.NodeFont = _hitListResourceProvider.Source.Font;
+				treeNodeCollection.Add(sourceNode);
+				sourceNode.Tag = hit;
+				sourceNode.IsRightToLeft = IsRightToLeft;
+				sourceNode.NodeFont = _hitListResourceProvider.Source.Font;
 				if (hit.MatchesFilter)
 				{
-					hitListNode2.ForeColor = _hitListResourceProvider.Source.Color;
+					sourceNode.ForeColor = _hitListResourceProvider.Source.Color;
 				}
 				else
 				{
-					hitListNode2.ForeColor = SystemColors.GrayText;
+					sourceNode.ForeColor = SystemColors.GrayText;
 				}
 				List<VisibleField> visibleField = VisibleFieldsByProvider.FirstOrDefault((VisibleProviderFields p) => p.TermbaseProviderName == hit.Termbase.Name)?.AllFields;
-				AddTermFields(visibleField, hitListNode2, hit);
-				AddTranslations(visibleField, hitListNode2, hit);
+				AddTermFields(visibleField, sourceNode, hit);
+				AddTranslations(visibleField, sourceNode, hit);
 			}
 			SortHitsByTermbase(_TreeHits);
 			foreach (HitListNode node in _TreeHits.Nodes)
@@ -569,25 +569,25 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 			// list end up after them.
 			foreach (ITerminologyProvider termbase in Termbases.Reverse())
 			{
-				TreeNode treeNode = null;
+				TreeNode matchingNode = null;
 				for (int i = 0; i < treeHits.Nodes.Count; i++)
 				{
-					TreeNode treeNode2 = treeHits.Nodes[i];
-					if (treeNode2.Text.Trim() == termbase.Name)
+					TreeNode rootNode = treeHits.Nodes[i];
+					if (rootNode.Text.Trim() == termbase.Name)
 					{
 						if (i == 0)
 						{
 							// Already in front; nothing to move.
 							break;
 						}
-						treeNode = treeNode2;
+						matchingNode = rootNode;
 						break;
 					}
 				}
-				if (treeNode != null)
+				if (matchingNode != null)
 				{
-					treeHits.Nodes.Remove(treeNode);
-					treeHits.Nodes.Insert(0, treeNode);
+					treeHits.Nodes.Remove(matchingNode);
+					treeHits.Nodes.Insert(0, matchingNode);
 				}
 			}
 		}
