@@ -106,23 +106,23 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MatchTools
 
         private bool IsMatch(int newIndex)
         {
-            Matchable matchable1 = GetPreviousContentMatchable(_newData.Matchables, newIndex);
+            Matchable newPreviousMatchable = GetPreviousContentMatchable(_newData.Matchables, newIndex);
 
-            if (matchable1 == null)
+            if (newPreviousMatchable == null)
                 return false;
 
             // Starts at 1 because old index 0 has no preceding segment to compare against.
-            for (int n2 = 1; n2 < _oldData.Matchables.Count; n2++)
+            for (int oldIndex = 1; oldIndex < _oldData.Matchables.Count; oldIndex++)
             {
-                if (_oldData.Matchables[n2].IsSegment() && (_newData.Matchables[newIndex].Hash == _oldData.Matchables[n2].Hash) && OldMatchingCondition(n2))
+                if (_oldData.Matchables[oldIndex].IsSegment() && (_newData.Matchables[newIndex].Hash == _oldData.Matchables[oldIndex].Hash) && OldMatchingCondition(oldIndex))
                 {
                     // compare previous neighbour matchable in new data with - we need to find the same element in old data
-                    Matchable matchable2 = GetPreviousContentMatchable(_oldData.Matchables, n2);
+                    Matchable oldPreviousMatchable = GetPreviousContentMatchable(_oldData.Matchables, oldIndex);
                     
-                    if( matchable2 != null &&  matchable1.Hash == matchable2.Hash)
+                    if( oldPreviousMatchable != null &&  newPreviousMatchable.Hash == oldPreviousMatchable.Hash)
                     {
                         // reassign eg if there are duplicates in the new data
-                        int adaptedOldIndex = ReassignOldIndexInCaseOfDuplicates(newIndex, n2);
+                        int adaptedOldIndex = ReassignOldIndexInCaseOfDuplicates(newIndex, oldIndex);
                         MatchElement(adaptedOldIndex, newIndex);
                         return true;
                     }
