@@ -26,8 +26,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio
 		{
 			// The converted output sits beside the input with ".out.htm" appended, so "a.vsdx"
 			// becomes "a.vsdx.out.htm"; the preview is built from that file, not the input path.
-			var inputFilePath2 = inputFilePath + ".out.htm";
-			_implementation.Transform(inputFilePath2, targetFilePath);
+			var htmlFilePath = inputFilePath + ".out.htm";
+			_implementation.Transform(htmlFilePath, targetFilePath);
 		}
 	}
 }
