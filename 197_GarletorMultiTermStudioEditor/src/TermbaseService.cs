@@ -224,15 +224,15 @@ namespace Garletor.MultiTerm.Studio.Editor
     }
 
     // Re-populate termbase list
-    Core.Settings.TermbaseSettings t2 = _TermbaseSettingsManager.GetTermbaseSettings(info);
+    Core.Settings.TermbaseSettings termbaseSettings = _TermbaseSettingsManager.GetTermbaseSettings(info);
     try
     {
      // Only termbases whose stored settings mark them open are listed. A failure for one termbase
      // is reported and skipped, so the rest still load.
-     if (t2 != null && t2.IsOpen)
+     if (termbaseSettings != null && termbaseSettings.IsOpen)
      {
-      TermbaseStatus termbase = new TermbaseStatus(info,t2);
-      m.SaveTermbase(termbase, t2.IsOpen);
+      TermbaseStatus termbase = new TermbaseStatus(info,termbaseSettings);
+      m.SaveTermbase(termbase, termbaseSettings.IsOpen);
       _Termbases.Add(termbase);
      }
     }
