@@ -56,23 +56,23 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 				return null;
 			}
 
-			AutoCorrectOperationResult result1 = null;
+			AutoCorrectOperationResult capitalisedResult = null;
 
 			// A replacement keeps the typed capital: if the typed word began upper case, the first
 			// letter of the replacement is raised too.
 			bool forceUpperCase = text.LastWord.Original.Length > 0 && char.IsUpper(text.LastWord.Original[0]);
 			if (forceUpperCase)
 			{
-				result1 = MakeFirstLetterUpperCase(text, result);
+				capitalisedResult = MakeFirstLetterUpperCase(text, result);
 			}
 
 			// Runs on the capitalised result when there is one, otherwise on the plain
 			// replacement.
-			AutoCorrectOperationResult result2 = KeepFormatAfterAutoCorrect(text, result1 ?? result);
+			AutoCorrectOperationResult formattedResult = KeepFormatAfterAutoCorrect(text, capitalisedResult ?? result);
 
 			// The most processed result wins: formatting pass, then capitalisation, then the bare
 			// replacement.
-			return result2 ?? result1 ?? result;
+			return formattedResult ?? capitalisedResult ?? result;
 		}
 
 		private AutoCorrectOperationResult KeepFormatAfterAutoCorrect(Text text, AutoCorrectOperationResult result)
