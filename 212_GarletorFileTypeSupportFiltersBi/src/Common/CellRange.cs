@@ -68,11 +68,11 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Common
         /// </summary>
         public IEnumerable<CellReference> CellReferences()
         {
-            var rowId1 = _startCell.RowNumber;
-            var rowId2 = _endCell.RowNumber;
+            var firstRow = _startCell.RowNumber;
+            var lastRow = _endCell.RowNumber;
 
             foreach (var col in Columns())
-                for (var rowId = rowId1; rowId <= rowId2; ++rowId)
+                for (var rowId = firstRow; rowId <= lastRow; ++rowId)
                     yield return new CellReference(col, rowId);
         }
 
