@@ -15,12 +15,12 @@ namespace Garletor.AppStoreIntegration.Converters
         {
             // Expects four values: two scale numbers, parsed as invariant-culture floats, then the
             // regular and the changed Style.
-            var value = values[0].ToString();
-            var floatValue = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-            var value2 = values[1].ToString();
-            var floatValue2 = float.Parse(value2, System.Globalization.CultureInfo.InvariantCulture);
+            var firstScaleText = values[0].ToString();
+            var firstScale = float.Parse(firstScaleText, System.Globalization.CultureInfo.InvariantCulture);
+            var secondScaleText = values[1].ToString();
+            var secondScale = float.Parse(secondScaleText, System.Globalization.CultureInfo.InvariantCulture);
             // Exact float equality picks the changed style. A non-Style entry yields null.
-            var areEqual = floatValue == floatValue2;
+            var areEqual = firstScale == secondScale;
             var regularStyle = values[2] as Style;
             var changedStyle = values[3] as Style;
             return areEqual ? changedStyle : regularStyle;
