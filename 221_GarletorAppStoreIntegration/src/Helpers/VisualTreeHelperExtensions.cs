@@ -32,9 +32,9 @@ namespace Garletor.AppStoreIntegration.Helpers
 
                 yield return child;
                 
-                foreach (var child1 in child.GetVisualChildren())
+                foreach (var descendant in child.GetVisualChildren())
                 {
-                    yield return child1;
+                    yield return descendant;
                 }
             }
         }
