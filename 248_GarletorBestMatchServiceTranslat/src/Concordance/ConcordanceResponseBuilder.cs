@@ -100,17 +100,17 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 		{
 			if (metadata != null && tu != null)
 			{
-				if (metadata.TryGetValue("CreationUserName", out var value))
+				if (metadata.TryGetValue("CreationUserName", out var creationUserName))
 				{
-					tu.SystemFields.CreationDisplayUsername = value;
+					tu.SystemFields.CreationDisplayUsername = creationUserName;
 				}
-				if (metadata.TryGetValue("ChangeUserName", out var value2))
+				if (metadata.TryGetValue("ChangeUserName", out var changeUserName))
 				{
-					tu.SystemFields.ChangeDisplayUsername = value2;
+					tu.SystemFields.ChangeDisplayUsername = changeUserName;
 				}
-				if (metadata.TryGetValue("UseUserName", out var value3))
+				if (metadata.TryGetValue("UseUserName", out var useUserName))
 				{
-					tu.SystemFields.UseDisplayUsername = value3;
+					tu.SystemFields.UseDisplayUsername = useUserName;
 				}
 			}
 		}
