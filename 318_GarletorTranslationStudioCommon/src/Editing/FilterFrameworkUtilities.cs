@@ -427,16 +427,16 @@ namespace Garletor.TranslationStudio.Common.Editing
         {
             // Each node is visited before its children, so the visitor sees nodes in document
             // order.
-            foreach (var node1 in container)
+            foreach (var item in container)
             {
-                var node = node1 as INode;
+                var node = item as INode;
                 if (node != null)
                 {
                     node.AcceptNodeVisitor(visitor);
-                    var container1 = node as IAbstractContainerNode;
-                    if (container1 != null)
+                    var childContainer = node as IAbstractContainerNode;
+                    if (childContainer != null)
                     {
-                        RecurseFrameworkNodeVisitor(container1, visitor);
+                        RecurseFrameworkNodeVisitor(childContainer, visitor);
                     }
                 }
             }
@@ -455,10 +455,10 @@ namespace Garletor.TranslationStudio.Common.Editing
                 if (node != null)
                 {
                     node.AcceptNodeVisitor(visitor);
-                    var container1 = node as IChangeableContainerNode;
-                    if (container1 != null)
+                    var childContainer = node as IChangeableContainerNode;
+                    if (childContainer != null)
                     {
-                        RecurseFrameworkNodeVisitor(container1, visitor);
+                        RecurseFrameworkNodeVisitor(childContainer, visitor);
                     }
                 }
             }
