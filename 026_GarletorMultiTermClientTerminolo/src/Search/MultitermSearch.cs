@@ -475,25 +475,25 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
         {
             // Positions are first reset to the values held before the search, so a termbase with
             // no hit left after trimming pages from where it started.
-            foreach (SearchInfo info1 in searchInfo)
+            foreach (SearchInfo termbaseInfo in searchInfo)
             {
-                if (info1.HitsFound)
+                if (termbaseInfo.HitsFound)
                 {
-                    info1.SetNextPosition(info1._startPosSearchNextOrig);
-                    info1.SetPrevPosition(info1._startPosSearchPrevOrig);
+                    termbaseInfo.SetNextPosition(termbaseInfo._startPosSearchNextOrig);
+                    termbaseInfo.SetPrevPosition(termbaseInfo._startPosSearchPrevOrig);
                     var gotPrev = false;
                     foreach (var t in hits)
                     {
                         // Hits are in termbase order, so the first matching hit sets the previous
                         // position and the last sets the next one.
-                        if ((t.Termbase == info1.TermbaseContext.Termbase) && (t.Index == info1.TermbaseContext.SourceIndex))
+                        if ((t.Termbase == termbaseInfo.TermbaseContext.Termbase) && (t.Index == termbaseInfo.TermbaseContext.SourceIndex))
                         {
                             if (gotPrev == false)
                             {
-                                info1.SetPrevPosition(t);
+                                termbaseInfo.SetPrevPosition(t);
                                 gotPrev = true;
                             }
-                            info1.SetNextPosition(t);
+                            termbaseInfo.SetNextPosition(t);
                         }
                     }
                 }
