@@ -67,15 +67,15 @@ namespace Garletor.MultiTerm.Tools.GlossaryPlugin.ProjectTermbase
 		{
 			List<string> entries = new List<string>();
 			var source = new SegmentSource(_projectFiles);
-			var tb2 = new TermFinder();
+			var termFinder = new TermFinder();
 			// All matched entries are gathered and the finder is closed before the target termbase
 			// is opened.
-			tb2.Init(_termbases, _source, _target);
+			termFinder.Init(_termbases, _source, _target);
 			foreach (var segment in source)
 			{
-				entries.AddRange(tb2.GetMatchEntries(segment));
+				entries.AddRange(termFinder.GetMatchEntries(segment));
 			}
-			tb2.Exit();
+			termFinder.Exit();
 
 			var target = new TargetTermbase();
 			target.Init(_termbases, _source, _target);
