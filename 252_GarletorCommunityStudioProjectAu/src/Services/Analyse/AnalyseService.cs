@@ -115,14 +115,14 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Analyse
 				}
 
 				var analysisCollaborativeProject = projectsProvider.Workflow.CreateComplexTaskTemplate(Guid.NewGuid().ToString(), string.Empty, templateTasks.ToArray());
-				var automaticTask2 = project.CreateNewAutomaticTask(analysisCollaborativeProject, projectFiles.ToArray());
+				var analysisTask = project.CreateNewAutomaticTask(analysisCollaborativeProject, projectFiles.ToArray());
 
 				// Result is read right after the run, so any errors show up there.
-				new Garletor.ProjectApi.Implementation.AutomaticTaskExecuter(automaticTask2).Execute();
+				new Garletor.ProjectApi.Implementation.AutomaticTaskExecuter(analysisTask).Execute();
 
-				if (automaticTask2.Result.HasErrors)
+				if (analysisTask.Result.HasErrors)
 				{
-					foreach (var message in automaticTask2.Result.Messages)
+					foreach (var message in analysisTask.Result.Messages)
 					{
 						_logger.Error(message.Exception, message.Message);
 					}
