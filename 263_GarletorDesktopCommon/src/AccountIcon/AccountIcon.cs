@@ -26,10 +26,10 @@ namespace Garletor.Desktop.Common.AccountIcon
       var scalingFactor = 6.5f * resultSize.Width / 16 / DpiAwareUtil.GetHorizontalScalingFactor();
       var fnt = new System.Drawing.Font("sans-serif", scalingFactor, FontStyle.Regular);
 
-      SizeF size1 = gr.MeasureString(initials, fnt);
+      SizeF textSize = gr.MeasureString(initials, fnt);
 
-      var y = (int)((resultSize.Height - size1.Height) / 2.0);
-      var x = (resultSize.Width - (int)size1.Width) / 2;
+      var y = (int)((resultSize.Height - textSize.Height) / 2.0);
+      var x = (resultSize.Width - (int)textSize.Width) / 2;
 
       Brush whiteBrush = new SolidBrush(Color.White);
       gr.DrawString(initials, fnt, whiteBrush, x, y);
