@@ -47,29 +47,29 @@ namespace Garletor.Desktop.Common
 
                 using (Brush b = new SolidBrush(black))
                 {
-                    using (Pen p1 = new Pen(b))
+                    using (Pen outerTopLeftPen = new Pen(b))
                     {
                         // The right and bottom edges are at Width - 1 and Height - 1 because pixel
                         // coordinates start at 0. For a 100 x 50 panel this outer line runs (0,49)
                         // to (0,0) to (99,0).
-                        e.Graphics.DrawLines(p1, new Point[] {new Point(0, Height - 1), new Point(0, 0), new Point(Width - 1, 0)});
+                        e.Graphics.DrawLines(outerTopLeftPen, new Point[] {new Point(0, Height - 1), new Point(0, 0), new Point(Width - 1, 0)});
                     }
                 }
 
                 using (Brush b = new SolidBrush(darkBlue))
                 {
-                    using (Pen p2 = new Pen(b))
+                    using (Pen innerTopLeftPen = new Pen(b))
                     {
                         // The inner ring is one pixel in, ending at Width - 2 and Height - 2.
-                        e.Graphics.DrawLines(p2, new Point[] {new Point(1, Height - 2), new Point(1, 1), new Point(Width - 2, 1)});
+                        e.Graphics.DrawLines(innerTopLeftPen, new Point[] {new Point(1, Height - 2), new Point(1, 1), new Point(Width - 2, 1)});
                     }
                 }
 
                 using (Brush b = new SolidBrush(lightBlue))
                 {
-                    using (Pen p3 = new Pen(b))
+                    using (Pen outerBottomRightPen = new Pen(b))
                     {
-                        e.Graphics.DrawLines(p3, new Point[] {new Point(1, Height - 1), new Point(Width - 1, Height - 1), new Point(Width - 1, 1)});
+                        e.Graphics.DrawLines(outerBottomRightPen, new Point[] {new Point(1, Height - 1), new Point(Width - 1, Height - 1), new Point(Width - 1, 1)});
                     }
                     
                     // Pens.White is a shared system pen, so it is not created or disposed here.
