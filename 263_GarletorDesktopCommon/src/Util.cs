@@ -320,12 +320,12 @@ namespace  Garletor.Desktop.Common
 				// The icon is smaller than our constraints
 				Bitmap bmpFinal = new Bitmap(width, height,
 					System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-				Graphics g2 = Graphics.FromImage(bmpFinal);
+				Graphics finalGraphics = Graphics.FromImage(bmpFinal);
 
-				g2.DrawImageUnscaled (bmp, (width - icon.Width) / 2,
+				finalGraphics.DrawImageUnscaled (bmp, (width - icon.Width) / 2,
 					(height - icon.Height) / 2);
 
-				g2.Dispose();
+				finalGraphics.Dispose();
 				return bmpFinal;
 			}
 			else
@@ -333,7 +333,7 @@ namespace  Garletor.Desktop.Common
 				// The icon is bigger than our constraints
 				Bitmap bmpFinal = new Bitmap(width, height,
 					System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-				Graphics g2 = Graphics.FromImage(bmpFinal);
+				Graphics finalGraphics = Graphics.FromImage(bmpFinal);
 
 				// For example, a 48x48 icon into 32x32 gives a factor of 0.667 and is drawn 32x32
 				// at offset 0. A 64x32 icon gives 0.5 and is drawn 32x16 at y = 8.
@@ -343,10 +343,10 @@ namespace  Garletor.Desktop.Common
 				float iw = (float)(icon.Width * factor);
 				float ih = (float)(icon.Height * factor);
 				
-				g2.DrawImage(bmp, new RectangleF ((width - iw) / 2,
+				finalGraphics.DrawImage(bmp, new RectangleF ((width - iw) / 2,
 					(height - ih) / 2, iw, ih)); 
 
-				g2.Dispose();
+				finalGraphics.Dispose();
 				return bmpFinal;
 			}
 		}
