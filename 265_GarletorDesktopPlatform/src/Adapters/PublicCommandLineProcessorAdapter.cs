@@ -39,8 +39,8 @@ namespace Garletor.Desktop.Platform.Adapters
         public void ProcessCommandLine(Garletor.Platform.Interfaces.CommandLine.CommandLineArguments args)
         {
             // Host arguments are copied into public types before the add-in sees them.
-            var args2 = PublicConverter.CommandLineArgumentsFromInternal(args);
-            _external.ProcessCommandLine(args2);
+            var publicArgs = PublicConverter.CommandLineArgumentsFromInternal(args);
+            _external.ProcessCommandLine(publicArgs);
         }
     }
 }
