@@ -24,9 +24,9 @@ namespace Garletor.Desktop.Platform.WPF.Behaviors
 			// MouseWheel raised next lets a parent scroll instead.
 			e.Handled = true;
 
-			var e2 = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta) { RoutedEvent = UIElement.MouseWheelEvent };
+			var bubblingArgs = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta) { RoutedEvent = UIElement.MouseWheelEvent };
 
-			AssociatedObject.RaiseEvent(e2);
+			AssociatedObject.RaiseEvent(bubblingArgs);
 		}
 	}
 }
