@@ -41,16 +41,16 @@ namespace Garletor.Desktop.Telemetry
 			// changes take no effect.
 			container.Register<ITelemetryService>(() =>
 			{
-				ITelemetrySettings instance = container.GetInstance<ITelemetrySettings>();
+				ITelemetrySettings telemetrySettings = container.GetInstance<ITelemetrySettings>();
 				// The constructor flag forces the inactive service even when settings enable
 				// telemetry.
-				if (instance.EnableTelemetrics && !_useInactiveTelemetry)
+				if (telemetrySettings.EnableTelemetrics && !_useInactiveTelemetry)
 				{
 					TelemetryConfiguration telemetryConfiguration = TelemetryConfiguration.CreateDefault();
 					TelemetryClient telemetryClient = new TelemetryClient(telemetryConfiguration);
-					IAssemblyInfoProvider instance2 = container.GetInstance<IAssemblyInfoProvider>();
-					IMachineInfoProvider instance3 = container.GetInstance<IMachineInfoProvider>();
-					TelemetrySessionData telemetrySessionData = new TelemetrySessionData(instance, instance2, instance3);
+					IAssemblyInfoProvider assemblyInfoProvider = container.GetInstance<IAssemblyInfoProvider>();
+					IMachineInfoProvider machineInfoProvider = container.GetInstance<IMachineInfoProvider>();
+					TelemetrySessionData telemetrySessionData = new TelemetrySessionData(telemetrySettings, assemblyInfoProvider, machineInfoProvider);
 					// Session data is written into the client context before the service is handed
 					// out, so every tracked item carries it.
 					telemetrySessionData.FillTelemetryContext(telemetryClient.Context);
