@@ -30,8 +30,8 @@ public class StaticFontHelper
         catch (Exception ex)
         {
             string exceptionString = ex.ToString();
-            String str2 = String.Format("Failed to set default font {0}: {1}", font, exceptionString);
-            System.Diagnostics.Debug.WriteLine(str2);
+            String message = String.Format("Failed to set default font {0}: {1}", font, exceptionString);
+            System.Diagnostics.Debug.WriteLine(message);
         }
         _DefaultFontInitialized = true;
         return _DefaultFont;
