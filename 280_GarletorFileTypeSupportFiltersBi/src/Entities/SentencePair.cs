@@ -167,8 +167,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
             // text are skipped.
             for (int i = segment.IndexInParent + 1; i < segmentParent.Count; i++)
             {
-                ISegment segment1 = (segmentParent[i] as ISegment);
-                if (null != segment1)
+                ISegment nextSegment = (segmentParent[i] as ISegment);
+                if (null != nextSegment)
                 {
                     break;
                 }
