@@ -58,13 +58,13 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser.FeatureHandlers
             {
                 string[] indexes = indexList.Split('_');
 
-                int num;
+                int countField;
                 // The count field appears to hold twice the number of entries. Each entry takes
                 // four underscore fields, and the third holds "o" for index stories, whose id is
                 // in the fourth.
-                if (int.TryParse(indexes[1], out num))
+                if (int.TryParse(indexes[1], out countField))
                 {
-                    int count = num / 2;
+                    int count = countField / 2;
                     for (int i = 0; i < count; i++)
                     {
                         if (indexes[i * 4 + 2] == "o")
