@@ -220,13 +220,13 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Writer.FeatureHandlers
 
         public void AddConditionToList(WriterPart part)
         {
-            FormattingContainer part2 = new FormattingContainer(part.TagContent);
-            part2.Formatting = new FormattingGroup();
-            part2.IsOriginalFormatting = false;
+            FormattingContainer conditionEntry = new FormattingContainer(part.TagContent);
+            conditionEntry.Formatting = new FormattingGroup();
+            conditionEntry.IsOriginalFormatting = false;
             // A condition entry carries empty formatting so summing the stack is unaffected by it.
-            part2.AppliedCondition = part.GetMetaData("CntSelf");
+            conditionEntry.AppliedCondition = part.GetMetaData("CntSelf");
 
-            formats.Add(part2);
+            formats.Add(conditionEntry);
         }
 
         public void RemoveLastCondition()
