@@ -34,11 +34,11 @@ namespace Garletor.Platform.UI.DataListControl
 
             // Inverts each RGB channel and keeps alpha, so the second colour contrasts with the
             // highlight.
-            Color color2 = Color.FromArgb(highlight.A, 255 - highlight.R,
+            Color invertedColor = Color.FromArgb(highlight.A, 255 - highlight.R,
                                           255 - highlight.G, 255 - highlight.B);
 
-            bitmap.SetPixel(1, 0, color2);
-            bitmap.SetPixel(0, 1, color2);
+            bitmap.SetPixel(1, 0, invertedColor);
+            bitmap.SetPixel(0, 1, invertedColor);
 
             bitmap.SetPixel(0, 0, color);
             bitmap.SetPixel(1, 1, color);
