@@ -428,9 +428,9 @@ namespace Garletor.Platform.UI
 
                 var actionText = action.Text;
                 var commandBarItem = item.GetItem();
-                if (commandBarItem != null && commandBarItem is IgCommandBarAction action1)
+                if (commandBarItem != null && commandBarItem is IgCommandBarAction commandBarAction)
                 {
-                    actionText = action1.Text;
+                    actionText = commandBarAction.Text;
                 }
 
                 var treeNode = groupTreeNode.Nodes.Add(actionId, SanitizeActionName(actionText), imageIndex, imageIndex);
