@@ -81,14 +81,14 @@ namespace Garletor.Platform.UI
                     r.bottom = oy + dy;
                     // The same rectangle is passed as both the drawing area and the clip area, so
                     // nothing is drawn outside it.
-                    var r2 = r;
+                    var clipRect = r;
                     var viewrect = new WindowsApi.POINT {x = 0, y = 0};
                     WindowsApi.GetViewportOrgEx(hdc, ref viewrect);
                     try
                     {
                         // A drawing failure is swallowed so the theme handle below is still
                         // closed.
-                        WindowsApi.DrawThemeBackground(theme, hdc, part, state, ref r, ref r2);
+                        WindowsApi.DrawThemeBackground(theme, hdc, part, state, ref r, ref clipRect);
                     }
                     catch (System.Exception)
                     {
