@@ -198,9 +198,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
         throw new ArgumentNullException("segment");
       }
       // Source is used on both sides so matching depends on source text only.
-      ISegmentPair segment1 = itemFactory.CreateSegmentPair(segment.Source, segment.Source);
+      ISegmentPair sourceOnlyPair = itemFactory.CreateSegmentPair(segment.Source, segment.Source);
       LanguagePair inputLanguage = new LanguagePair(sourceLanguage, targetLanguage);
-      TranslationUnit tu = TUConverter.BuildLinguaTranslationUnit(inputLanguage, segment1, segment.Source.ParentParagraphUnit.Properties, false, false, false);
+      TranslationUnit tu = TUConverter.BuildLinguaTranslationUnit(inputLanguage, sourceOnlyPair, segment.Source.ParentParagraphUnit.Properties, false, false, false);
       DebugOutputIdentityString(tu, true);
       return tu;
     }
