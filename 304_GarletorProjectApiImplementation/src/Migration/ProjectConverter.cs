@@ -441,8 +441,8 @@ namespace Garletor.ProjectApi.Implementation.Migration
         private static void ArchiveFolder(string archiveFolder, string archiveName, int zipCodepage)
         {
             // first zip to a temp file ...
-            TempFileManager projectTemp1 = GetTempArchiveFile();
-            ZipUtil.ZipFolder(projectTemp1.FilePath, archiveFolder, zipCodepage);
+            TempFileManager tempArchive = GetTempArchiveFile();
+            ZipUtil.ZipFolder(tempArchive.FilePath, archiveFolder, zipCodepage);
 
             // delete the project folder files and folders ...
             DirectoryInfo projectFolder = new DirectoryInfo(archiveFolder);
@@ -450,7 +450,7 @@ namespace Garletor.ProjectApi.Implementation.Migration
 
             // move the temp file to the archived project file path ...
             string archiveFilePath = GetArchiveFilePath(archiveFolder, archiveName);
-            File.Move(projectTemp1.FilePath, archiveFilePath);
+            File.Move(tempArchive.FilePath, archiveFilePath);
         }
 
         private static void ArchiveFiles(string archiveFolder, string[] filesToArchive, string archiveName)
