@@ -922,11 +922,11 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
         /// <returns></returns>
         private string UpdateToSP2_1(string inputFile)
         {
-            Version version1 = new Version(2,2,1,0);
+            Version sp2_1Version = new Version(2,2,1,0);
             // GetVersion takes the text by ref. When the version element is missing, it writes one
             // back into inputFile, and UpdateVersion below needs that element in order to rewrite
             // it.
-            if(GetVersion(ref inputFile).CompareTo(version1) < 0)
+            if(GetVersion(ref inputFile).CompareTo(sp2_1Version) < 0)
             {
                 try
                 {
@@ -1052,8 +1052,8 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
         /// </returns>
         public bool IsPreSp3(ref string inputFile)
         {
-            Version version1 = new Version(2,3,0,0);
-            return GetVersion(ref inputFile).CompareTo(version1) < 0;
+            Version sp3Version = new Version(2,3,0,0);
+            return GetVersion(ref inputFile).CompareTo(sp3Version) < 0;
         }
 
         private string UpdateEmbeddedProcessor(string inputFile)
