@@ -92,13 +92,13 @@ namespace Garletor.TranslationStudio.AlignmentEditor.EditorControl.AlignmentColu
 		protected Brush GetBrush(Point gradientStartLeft, Point gradientEndRight, AlignmentData alignment)
 		{
 			// Get color of pen
-			Color color1 = GetPenColor(alignment, 1);
-			Color color2 = GetPenColor(alignment, 2);
+			Color leftColor = GetPenColor(alignment, 1);
+			Color rightColor = GetPenColor(alignment, 2);
 
 			// gradient goes from left to right
 			// if two paths with left/alignment as end point
 			// the the one going further right will have a more opaque gradient
-			var result = new LinearGradientBrush(gradientStartLeft, gradientEndRight, color1, color2);
+			var result = new LinearGradientBrush(gradientStartLeft, gradientEndRight, leftColor, rightColor);
 			return result;
 		}
 
