@@ -42,10 +42,10 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters.Filters
 			if (IsFirstCharNumber(segment))
 			{
 				CultureInfo culture = isSource ? doc.Descriptor.SourceLanguage.CultureInfo : doc.Descriptor.TargetLanguage.CultureInfo;
-				Segment segment2 = TUConverter.BuildLinguaSegment((CultureCode)culture, segment, false, true, false);
-				List<Token> list = isSource ? doc.SourceLanguageTokenizer.Tokenize(segment2) : doc.TargetLanguageTokenizer.Tokenize(segment2);
+				Segment linguaSegment = TUConverter.BuildLinguaSegment((CultureCode)culture, segment, false, true, false);
+				List<Token> tokens = isSource ? doc.SourceLanguageTokenizer.Tokenize(linguaSegment) : doc.TargetLanguageTokenizer.Tokenize(linguaSegment);
 				// An exact type comparison is used, so subclasses of NumberToken do not count.
-				if (list != null && list.Count == 1 && list[0].GetType().Equals(typeof(NumberToken)))
+				if (tokens != null && tokens.Count == 1 && tokens[0].GetType().Equals(typeof(NumberToken)))
 				{
 					return true;
 				}
