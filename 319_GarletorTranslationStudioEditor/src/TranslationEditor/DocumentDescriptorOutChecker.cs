@@ -61,9 +61,9 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
                 {
                     // Suspend and synchronize is scheduled only after a successful logon. A
                     // cancelled sync aborts the whole open.
-                    IJob job1 = _jobService.ScheduleJob(suspendProjectJobRequest);
+                    IJob suspendJob = _jobService.ScheduleJob(suspendProjectJobRequest);
 
-                    if (job1.Status == JobStatus.Cancelled) return null;
+                    if (suspendJob.Status == JobStatus.Cancelled) return null;
                 }
 
                 // Fast path: every file is either checked out to this user and present, or
