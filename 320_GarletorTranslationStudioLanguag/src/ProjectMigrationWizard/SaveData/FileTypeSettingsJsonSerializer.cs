@@ -55,9 +55,9 @@ public class FileTypeSettingsJsonSerializer
             // Copies only this file type's settings group into a fresh bundle, so the converter
             // sees one group and not the whole project bundle.
             ISettingsBundle settingsBundle = SettingsUtil.CreateSettingsBundle(null);
-            ISettingsGroup settingsGroup = settings.GetSettingsGroup(fileManConfItem.FileTypeDefinitionId);
-            ISettingsGroup settingsGroup2 = settingsBundle.GetSettingsGroup(fileManConfItem.FileTypeDefinitionId);
-            settingsGroup2.ImportSettings(settingsGroup);
+            ISettingsGroup projectSettingsGroup = settings.GetSettingsGroup(fileManConfItem.FileTypeDefinitionId);
+            ISettingsGroup copiedSettingsGroup = settingsBundle.GetSettingsGroup(fileManConfItem.FileTypeDefinitionId);
+            copiedSettingsGroup.ImportSettings(projectSettingsGroup);
             var profileData = new FileTypeConfigurationProfile
             {
                 ComponentBuilderId = fileManConfItem.FileTypeDefinitionId,
