@@ -190,9 +190,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 
 		private XElement CreateTaskElement()
 		{
-			return new XElement("task", new object[4]
+			return new XElement(ReportElementNames.Task, new object[4]
 			{
-				new XAttribute("name", "WIPReport"),
+				new XAttribute(ReportElementNames.Name, "WIPReport"),
 				CreateTaskInfoElement(),
 				CreateLanguageElements(),
 				(_processors.Keys.Count > 1) ? CreateSummary(_total) : null
@@ -202,11 +202,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 		private XElement CreateTaskInfoElement()
 		{
 			ProjectInfo projectInfo = base.Project.GetProjectInfo();
-			return new XElement("taskInfo", new object[3]
+			return new XElement(ReportElementNames.TaskInfo, new object[3]
 			{
-				new XAttribute("taskId", base.TaskId),
-				new XAttribute("runAt", _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
-				new XElement("project", new XAttribute("name", projectInfo.Name))
+				new XAttribute(ReportElementNames.TaskId, base.TaskId),
+				new XAttribute(ReportElementNames.RunAt, _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
+				new XElement(ReportElementNames.Project, new XAttribute(ReportElementNames.Name, projectInfo.Name))
 			});
 		}
 
@@ -214,11 +214,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 		{
 			return _processors.Select(delegate(KeyValuePair<Language, List<WIPReportProcessor>> kvp)
 			{
-				XName name = "language";
+				XName name = ReportElementNames.Language;
 				object[] obj = new object[5]
 				{
-					new XAttribute("lcid", kvp.Key.CultureInfo.LCID),
-					new XAttribute("name", kvp.Key.DisplayName),
+					new XAttribute(ReportElementNames.Lcid, kvp.Key.CultureInfo.LCID),
+					new XAttribute(ReportElementNames.Name, kvp.Key.DisplayName),
 					CreateFileElements(kvp.Value),
 					(_processors[kvp.Key].Count <= 1) ? null : CreateLanguageTotal(kvp.Key),
 					null
@@ -231,7 +231,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 
 		private XElement CreateLanguageTotal(Language language)
 		{
-			return new XElement("total", CreateCountElements(_languageTotals[language]));
+			return new XElement(ReportElementNames.Total, CreateCountElements(_languageTotals[language]));
 		}
 
 		private XElement CreateSummary(CountData[] data)
@@ -263,9 +263,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 						countData.Increment(data[j]);
 					}
 				}
-				countElements[i] = new XElement("count", new XAttribute("workCategory", workCategory), new XAttribute("segments", countData.Segments), new XAttribute("words", countData.Words), new XAttribute("characters", countData.Characters), new XAttribute("placeables", countData.Placeables), new XAttribute("tags", countData.Tags));
+				countElements[i] = new XElement(ReportElementNames.Count, new XAttribute(ReportElementNames.RequiredTypeOfWork, workCategory), new XAttribute(ReportElementNames.Segments, countData.Segments), new XAttribute(ReportElementNames.Words, countData.Words), new XAttribute(ReportElementNames.Characters, countData.Characters), new XAttribute(ReportElementNames.Placeables, countData.Placeables), new XAttribute(ReportElementNames.Tags, countData.Tags));
 			}
-			return new XElement("summary", countElements);
+			return new XElement(ReportElementNames.Summary, countElements);
 		}
 
 		private IEnumerable<XElement> CreateFileElements(List<WIPReportProcessor> processors)
@@ -277,17 +277,17 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 				{
 					// Merged files also list each child file with its own counts under
 					// mergedFiles.
-					result = new XElement("file", new XAttribute("name", processor.ProjectFile.Name), new XAttribute("guid", processor.ProjectFile.Id), new XElement("countData", CreateCountElements(processor.CountData)), new XElement("mergedFiles", from childCountData in processor.ChildFilesCountData
-						select new XElement("file", new XAttribute("name", childCountData.FileName), new XElement("countData", CreateCountElements(childCountData.CountData)))));
+					result = new XElement(ReportElementNames.File, new XAttribute(ReportElementNames.Name, processor.ProjectFile.Name), new XAttribute(ReportElementNames.Guid, processor.ProjectFile.Id), new XElement(ReportElementNames.CountData, CreateCountElements(processor.CountData)), new XElement(ReportElementNames.MergedFiles, from childCountData in processor.ChildFilesCountData
+						select new XElement(ReportElementNames.File, new XAttribute(ReportElementNames.Name, childCountData.FileName), new XElement(ReportElementNames.CountData, CreateCountElements(childCountData.CountData)))));
 				}
 				else
 				{
-					XName name = "file";
+					XName name = ReportElementNames.File;
 					object[] obj = new object[3]
 					{
-						new XAttribute("name", processor.ProjectFile.Name),
-						new XAttribute("guid", processor.ProjectFile.Id),
-						new XElement("countData", CreateCountElements(processor.CountData))
+						new XAttribute(ReportElementNames.Name, processor.ProjectFile.Name),
+						new XAttribute(ReportElementNames.Guid, processor.ProjectFile.Id),
+						new XElement(ReportElementNames.CountData, CreateCountElements(processor.CountData))
 					};
 					result = new XElement(name, obj);
 				}
@@ -317,7 +317,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.WIPReport
 			string[] parts = confirmationLevelAndMatchType.Split(':');
 			string confirmationLevel = parts[0];
 			string matchType = ((parts.Length > 1) ? parts[1] : string.Empty);
-			return new XElement("count", new XAttribute("confirmationLevel", confirmationLevel), new XAttribute("matchType", matchType), new XAttribute("workCategory", _settings.CategoryMapList[confirmationLevelAndMatchType].Value), new XAttribute("segments", count.Segments), new XAttribute("words", count.Words), new XAttribute("characters", count.Characters), new XAttribute("placeables", count.Placeables), new XAttribute("tags", count.Tags));
+			return new XElement(ReportElementNames.Count, new XAttribute(ReportElementNames.ConfirmationLevel, confirmationLevel), new XAttribute(ReportElementNames.MatchType, matchType), new XAttribute(ReportElementNames.RequiredTypeOfWork, _settings.CategoryMapList[confirmationLevelAndMatchType].Value), new XAttribute(ReportElementNames.Segments, count.Segments), new XAttribute(ReportElementNames.Words, count.Words), new XAttribute(ReportElementNames.Characters, count.Characters), new XAttribute(ReportElementNames.Placeables, count.Placeables), new XAttribute(ReportElementNames.Tags, count.Tags));
 		}
 
 		private static bool IsMergedFile(ProjectFile file)
