@@ -158,7 +158,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			// With no selection that has offsets, the whole source is one plain run.
 			if (metaDataSelectionList.Count > 0 && metaDataSelectionList[0].MetaData.Count > 0)
 			{
-				for (int i = 0; i < metaDataSelectionList[0].MetaData["From.Level"]; i++)
+				for (int i = 0; i < metaDataSelectionList[0].MetaData[MetaDataSelection.FromLevel]; i++)
 				{
 					if (!(sourceItems[i] is ITagPair))
 					{
@@ -172,70 +172,70 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
 					// A selection that starts on a tag pair is moved one item on. For example,
 					// levels 2 to 3 become 3 to 4.
-					if (sourceItems[metaData.MetaData["From.Level"]] is ITagPair)
+					if (sourceItems[metaData.MetaData[MetaDataSelection.FromLevel]] is ITagPair)
 					{
-						metaData.MetaData["From.Level"]++;
-						metaData.MetaData["UpTo.Level"]++;
+						metaData.MetaData[MetaDataSelection.FromLevel]++;
+						metaData.MetaData[MetaDataSelection.UpToLevel]++;
 					}
 
-					var curItem = sourceItems[metaData.MetaData["From.Level"]].ToString();
+					var curItem = sourceItems[metaData.MetaData[MetaDataSelection.FromLevel]].ToString();
 					var beforeSelectedText = string.Empty;
 					var selectedText = string.Empty;
 
 					if (i > 0)
 					{
 						var prevMetaData = metaDataSelectionList[i - 1].MetaData;
-						var prevItem = sourceItems[prevMetaData["UpTo.Level"]].ToString();
+						var prevItem = sourceItems[prevMetaData[MetaDataSelection.UpToLevel]].ToString();
 
 						// The previous selection ends on an earlier item. The gap is the tail of
 						// that item, then the whole items in between, then the head of the current
 						// item.
-						if (prevMetaData["UpTo.Level"] < metaData.MetaData["From.Level"])
+						if (prevMetaData[MetaDataSelection.UpToLevel] < metaData.MetaData[MetaDataSelection.FromLevel])
 						{
-							beforeSelectedText = prevItem.Substring(metaDataSelectionList[i - 1].MetaData["UpTo.TextOffset"]);
-							for (int j = prevMetaData["UpTo.Level"] + 1; j < metaData.MetaData["From.Level"]; j++)
+							beforeSelectedText = prevItem.Substring(metaDataSelectionList[i - 1].MetaData[MetaDataSelection.UpToTextOffset]);
+							for (int j = prevMetaData[MetaDataSelection.UpToLevel] + 1; j < metaData.MetaData[MetaDataSelection.FromLevel]; j++)
 							{
 								if (!(sourceItems[j] is ITagPair))
 									beforeSelectedText += sourceItems[j];
 							}
-							beforeSelectedText += curItem.Substring(0, metaData.MetaData["From.TextOffset"]);
+							beforeSelectedText += curItem.Substring(0, metaData.MetaData[MetaDataSelection.FromTextOffset]);
 						}
 						else
 						{
 							// Both selections lie in one item. For "abcdef" with a previous end of
 							// 2 and a current start of 5, Substring(2) gives "cdef", and
 							// Substring(0, 3) then gives "cde".
-							beforeSelectedText = prevItem.Substring(metaDataSelectionList[i - 1].MetaData["UpTo.TextOffset"] > prevItem.Length ? prevItem.Length : metaDataSelectionList[i - 1].MetaData["UpTo.TextOffset"]);
+							beforeSelectedText = prevItem.Substring(metaDataSelectionList[i - 1].MetaData[MetaDataSelection.UpToTextOffset] > prevItem.Length ? prevItem.Length : metaDataSelectionList[i - 1].MetaData[MetaDataSelection.UpToTextOffset]);
 							if (beforeSelectedText.Length > 0)
-								beforeSelectedText = beforeSelectedText.Substring(0, metaDataSelectionList[i].MetaData["From.TextOffset"] - metaDataSelectionList[i - 1].MetaData["UpTo.TextOffset"]);
+								beforeSelectedText = beforeSelectedText.Substring(0, metaDataSelectionList[i].MetaData[MetaDataSelection.FromTextOffset] - metaDataSelectionList[i - 1].MetaData[MetaDataSelection.UpToTextOffset]);
 						}
 					}
 					else
 					{
-						beforeSelectedText = curItem.Substring(0, metaData.MetaData["From.TextOffset"]);
+						beforeSelectedText = curItem.Substring(0, metaData.MetaData[MetaDataSelection.FromTextOffset]);
 					}
 
-					if (metaData.MetaData["From.Level"] == metaData.MetaData["UpTo.Level"])
+					if (metaData.MetaData[MetaDataSelection.FromLevel] == metaData.MetaData[MetaDataSelection.UpToLevel])
 					{
 						// For "hello world" with From 6 and UpTo 11, this gives "world".
-						selectedText = curItem.Substring(metaData.MetaData["From.TextOffset"], metaData.MetaData["UpTo.TextOffset"] - metaData.MetaData["From.TextOffset"]);
+						selectedText = curItem.Substring(metaData.MetaData[MetaDataSelection.FromTextOffset], metaData.MetaData[MetaDataSelection.UpToTextOffset] - metaData.MetaData[MetaDataSelection.FromTextOffset]);
 					}
 					else
 					{
-						selectedText = curItem.Substring(metaData.MetaData["From.TextOffset"]);
+						selectedText = curItem.Substring(metaData.MetaData[MetaDataSelection.FromTextOffset]);
 
-						for (int j = metaData.MetaData["From.Level"] + 1; j < metaData.MetaData["UpTo.Level"]; j++)
+						for (int j = metaData.MetaData[MetaDataSelection.FromLevel] + 1; j < metaData.MetaData[MetaDataSelection.UpToLevel]; j++)
 						{
 							if (!(sourceItems[j] is ITagPair))
 								selectedText += sourceItems[j];
 						}
 
-						if (metaData.MetaData["UpTo.Level"] < sourceItems.Count)
+						if (metaData.MetaData[MetaDataSelection.UpToLevel] < sourceItems.Count)
 						{
-							curItem = sourceItems[metaData.MetaData["UpTo.Level"]].ToString();
+							curItem = sourceItems[metaData.MetaData[MetaDataSelection.UpToLevel]].ToString();
 							// The end offset is clamped to the item length, so an offset past the
 							// text takes the whole item.
-							selectedText += curItem.Substring(0, (metaData.MetaData["UpTo.TextOffset"] > curItem.Length ? curItem.Length : metaData.MetaData["UpTo.TextOffset"]));
+							selectedText += curItem.Substring(0, (metaData.MetaData[MetaDataSelection.UpToTextOffset] > curItem.Length ? curItem.Length : metaData.MetaData[MetaDataSelection.UpToTextOffset]));
 						}
 					}
 
@@ -251,8 +251,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 				}
 
 				// This is the text after the last selection, taken from the item where it ends.
-				var lastItem = sourceItems[metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData["UpTo.Level"]].ToString();
-				var afterSelectedText = lastItem.Substring(metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData["UpTo.TextOffset"] > lastItem.Length ? lastItem.Length : metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData["UpTo.TextOffset"]);
+				var lastItem = sourceItems[metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData[MetaDataSelection.UpToLevel]].ToString();
+				var afterSelectedText = lastItem.Substring(metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData[MetaDataSelection.UpToTextOffset] > lastItem.Length ? lastItem.Length : metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData[MetaDataSelection.UpToTextOffset]);
 
 				if (afterSelectedText != string.Empty)
 				{
@@ -260,10 +260,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 				}
 
 				// No items follow the last selection's end item.
-				if (metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData["UpTo.Level"] + 1 >= sourceItems.Count)
+				if (metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData[MetaDataSelection.UpToLevel] + 1 >= sourceItems.Count)
 					return;
 
-				for (int i = metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData["UpTo.Level"] + 1; i < sourceItems.Count; i++)
+				for (int i = metaDataSelectionList[metaDataSelectionList.Count - 1].MetaData[MetaDataSelection.UpToLevel] + 1; i < sourceItems.Count; i++)
 				{
 					if (!(sourceItems[i] is ITagPair))
 					{
@@ -345,12 +345,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			bool isAddItem = true;
 			foreach (var curItem in metaDataSelectionList)
 			{
-				if (curItem.MetaData["UpTo.Level"] > mdsCurrent.MetaData["From.Level"])
+				if (curItem.MetaData[MetaDataSelection.UpToLevel] > mdsCurrent.MetaData[MetaDataSelection.FromLevel])
 				{
 					isAddItem = false;
 					break;
 				}
-				if (curItem.MetaData["UpTo.Level"] == mdsCurrent.MetaData["From.Level"] && curItem.MetaData["UpTo.TextOffset"] > mdsCurrent.MetaData["From.TextOffset"])
+				if (curItem.MetaData[MetaDataSelection.UpToLevel] == mdsCurrent.MetaData[MetaDataSelection.FromLevel] && curItem.MetaData[MetaDataSelection.UpToTextOffset] > mdsCurrent.MetaData[MetaDataSelection.FromTextOffset])
 				{
 					isAddItem = false;
 					break;
@@ -368,10 +368,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			if (metaData.Count <= 0)
 				return string.Empty;
 
-			return metaData["From.Level"].ToString() + "." +
-			metaData["From.TextOffset"].ToString() + "." +
-			metaData["UpTo.Level"].ToString() + "." +
-			metaData["UpTo.TextOffset"].ToString();
+			return metaData[MetaDataSelection.FromLevel].ToString() + "." +
+			metaData[MetaDataSelection.FromTextOffset].ToString() + "." +
+			metaData[MetaDataSelection.UpToLevel].ToString() + "." +
+			metaData[MetaDataSelection.UpToTextOffset].ToString();
 		}
 
 		/// <summary>
@@ -384,56 +384,56 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 			if (metaDataSelection.MetaData.Keys.Count > 0)
 			{
 				// A missing flag yields a null value, which Convert.ToBoolean treats as false.
-				if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == "UpTo.AtEndSegment").Value)
-					&& metaDataSelection.MetaData["From.Level"] == metaDataSelection.MetaData["UpTo.Level"]
-					&& metaDataSelection.MetaData["UpTo.TextOffset"] == 0)
+				if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == MetaDataSelection.UpToAtEndSegment).Value)
+					&& metaDataSelection.MetaData[MetaDataSelection.FromLevel] == metaDataSelection.MetaData[MetaDataSelection.UpToLevel]
+					&& metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset] == 0)
 				{
-					var lastItem = items[metaDataSelection.MetaData["UpTo.Level"]];
+					var lastItem = items[metaDataSelection.MetaData[MetaDataSelection.UpToLevel]];
 					if (lastItem is ITagPair)
 					{
 						// A tag pair defers to the next item, which must exist.
-						lastItem = items[metaDataSelection.MetaData["UpTo.Level"] + 1];
+						lastItem = items[metaDataSelection.MetaData[MetaDataSelection.UpToLevel] + 1];
 					}
 
 					if (lastItem is IText)
 					{
-						metaDataSelection.MetaData["UpTo.TextOffset"] = ((IText)lastItem).Properties.Text.Length;
+						metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset] = ((IText)lastItem).Properties.Text.Length;
 					}
 					// Returns early, so From.AtEndSegment is not applied to this selection.
 					return metaDataSelection.MetaData;
 				}
-				if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == "From.AtEndSegment").Value) && metaDataSelection.MetaData["From.Level"] == metaDataSelection.MetaData["UpTo.Level"] && metaDataSelection.MetaData["From.TextOffset"] == 0)
+				if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == MetaDataSelection.FromAtEndSegment).Value) && metaDataSelection.MetaData[MetaDataSelection.FromLevel] == metaDataSelection.MetaData[MetaDataSelection.UpToLevel] && metaDataSelection.MetaData[MetaDataSelection.FromTextOffset] == 0)
 				{
-					var firstItem = items[metaDataSelection.MetaData["From.Level"]];
+					var firstItem = items[metaDataSelection.MetaData[MetaDataSelection.FromLevel]];
 					if (firstItem is ITagPair)
 					{
-						firstItem = items[metaDataSelection.MetaData["From.Level"] + 1];
+						firstItem = items[metaDataSelection.MetaData[MetaDataSelection.FromLevel] + 1];
 					}
 
 					if (firstItem is IText)
 					{
-						metaDataSelection.MetaData["From.TextOffset"] = ((IText)firstItem).Properties.Text.Length;
+						metaDataSelection.MetaData[MetaDataSelection.FromTextOffset] = ((IText)firstItem).Properties.Text.Length;
 					}
 				}
 
-				if (metaDataSelection.MetaData["From.Level"] > metaDataSelection.MetaData["UpTo.Level"] || (metaDataSelection.MetaData["From.Level"] == metaDataSelection.MetaData["UpTo.Level"] && metaDataSelection.MetaData["From.TextOffset"] > metaDataSelection.MetaData["UpTo.TextOffset"]))
+				if (metaDataSelection.MetaData[MetaDataSelection.FromLevel] > metaDataSelection.MetaData[MetaDataSelection.UpToLevel] || (metaDataSelection.MetaData[MetaDataSelection.FromLevel] == metaDataSelection.MetaData[MetaDataSelection.UpToLevel] && metaDataSelection.MetaData[MetaDataSelection.FromTextOffset] > metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset]))
 				{
 					// For example, From 3/5 with UpTo 1/2 becomes From 1/2 with UpTo 3/5.
-					metaDataSelection.MetaData = new Dictionary<string, int>() { { "From.Level", metaDataSelection.MetaData["UpTo.Level"] }, { "From.TextOffset", metaDataSelection.MetaData["UpTo.TextOffset"] }, { "UpTo.Level", metaDataSelection.MetaData["From.Level"] }, { "UpTo.TextOffset", metaDataSelection.MetaData["From.TextOffset"] } };
+					metaDataSelection.MetaData = new Dictionary<string, int>() { { MetaDataSelection.FromLevel, metaDataSelection.MetaData[MetaDataSelection.UpToLevel] }, { MetaDataSelection.FromTextOffset, metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset] }, { MetaDataSelection.UpToLevel, metaDataSelection.MetaData[MetaDataSelection.FromLevel] }, { MetaDataSelection.UpToTextOffset, metaDataSelection.MetaData[MetaDataSelection.FromTextOffset] } };
 
 					// After the swap, the old From end is now UpTo, so its flag is applied to
 					// UpTo.
-					if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == "From.AtEndSegment").Value) && metaDataSelection.MetaData["UpTo.TextOffset"] == 0)
+					if (Convert.ToBoolean(metaDataSelection.FeebackMaker.Properties.MetaData.FirstOrDefault(b => b.Key == MetaDataSelection.FromAtEndSegment).Value) && metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset] == 0)
 					{
-						var lastItem = items[metaDataSelection.MetaData["UpTo.Level"]];
+						var lastItem = items[metaDataSelection.MetaData[MetaDataSelection.UpToLevel]];
 						if (lastItem is ITagPair)
 						{
-							lastItem = items[metaDataSelection.MetaData["UpTo.Level"] + 1];
+							lastItem = items[metaDataSelection.MetaData[MetaDataSelection.UpToLevel] + 1];
 						}
 
 						if (lastItem is IText)
 						{
-							metaDataSelection.MetaData["UpTo.TextOffset"] = ((IText)lastItem).Properties.Text.Length;
+							metaDataSelection.MetaData[MetaDataSelection.UpToTextOffset] = ((IText)lastItem).Properties.Text.Length;
 						}
 					}
 				}
