@@ -39,7 +39,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Verification
 			IFileTypeDefinition fileTypeDefinition = tf.FilterDefinition;
 			// An XLIFF-based or missing definition is swapped for the one recorded inside the
 			// file, so checks use the native file type.
-			if (fileTypeDefinition == null || fileTypeDefinition.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith("GARLETOR XLIFF "))
+			if (fileTypeDefinition == null || fileTypeDefinition.FileTypeInformation.FileTypeDefinitionId.Id.StartsWith(SdlxliffID))
 			{
 				string firstFileTypeId = GetFirstFileTypeId(tf.LocalFilePath);
 				if (firstFileTypeId != null)
