@@ -80,7 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Text
 
         private static string ReplaceLineFeed(string convertedText)
         {
-            return convertedText.Replace("\n", "&#xA;");
+            return convertedText.Replace(Lf, "&#xA;");
         }
     }
 }
