@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Marginal
     /// </summary>
     public static readonly IEnumerable<string> SupportedMarginalEntities = new List<string>
     {
-      "firstHeader", "firstFooter", "oddHeader", "oddFooter", "evenHeader", "evenFooter"
+      FirstHeader, FirstFooter, OddHeader, OddFooter, EvenHeader, EvenFooter
     };
 
     #endregion
