@@ -70,10 +70,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
             new Dictionary<char, string>
             {
                 {
-                    '\u202B', "<w:dir w:val=\"rtl\">"
+                    RtLEmbeddedChar, "<w:dir w:val=\"rtl\">"
                 },
                 {
-                    '\u202E', "<w:bdo w:val=\"rtl\">"
+                    RtlOverrideChar, "<w:bdo w:val=\"rtl\">"
                 }
             };
 
@@ -84,10 +84,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
             new Dictionary<char, string>
             {
                 {
-                    '\u202A', "<w:dir w:val=\"ltr\">"
+                    LtrEmbeddedChar, "<w:dir w:val=\"ltr\">"
                 },
                 {
-                    '\u202D', "<w:bdo w:val=\"ltr\">"
+                    LtrOverrideChar, "<w:bdo w:val=\"ltr\">"
                 }
             };
 
@@ -98,16 +98,16 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
         public static readonly IDictionary<char, string> BiDiInsertEndTagTable = new Dictionary<char, string>
         {
             {
-                '\u202A', "</w:dir>"
+                LtrEmbeddedChar, BiDiEndTag
             },
             {
-                '\u202B', "</w:dir>"
+                RtLEmbeddedChar, BiDiEndTag
             },
             {
-                '\u202D', "</w:bdo>"
+                LtrOverrideChar, "</w:bdo>"
             },
             {
-                '\u202E', "</w:bdo>"
+                RtlOverrideChar, "</w:bdo>"
             }
         };
 
