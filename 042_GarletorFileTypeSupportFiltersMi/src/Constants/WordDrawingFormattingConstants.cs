@@ -217,10 +217,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
                 {PresetDashEntityName, " outlineType={0}"},
                 {GlowName," glow=True"},
                 {ReflectionName, " reflection=True"},
-                {"a:noFill", " textFill=True"},
-                {"a:gradFill", " textFill=True"},
-                {"a:blipFill", " textFill=True"},
-                {"a:pattFill", " textFill=True"},
+                {NoFillEntityName, " textFill=True"},
+                {GradientFillEntityName, " textFill=True"},
+                {BlipFillEntityName, " textFill=True"},
+                {PatternFillEntityName, " textFill=True"},
                 
             };
 
