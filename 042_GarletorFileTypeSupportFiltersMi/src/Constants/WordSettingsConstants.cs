@@ -6,7 +6,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants
 	static internal class WordSettingsConstants
 	{
 		private const string WordPrefix = "w:";
-		public const string SettingsEntityName = WordPrefix+"settings";
+		public const string SettingsEntityName = WordPrefix+Settings;
 		public const string ColorSchemeMappingEntityName = WordPrefix + "clrSchemeMapping";
 
 		/// <summary>
