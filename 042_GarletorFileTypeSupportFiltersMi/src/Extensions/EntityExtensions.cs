@@ -22,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Extensions
 
         private static readonly string[] InstructionTextNames = { "w:instrText", "w:delInstrText" };
         private static readonly string[] DeletedContentNames = { "w:del", "w:moveFrom" };
-        private static readonly string[] TableNames = { "w:tbl", "w:tblPr", "w:tblGrid", "w:gridCol", "w:tr", "w:trPr", "w:tc", "w:tcPr", "w:tblPrEx" };
+        private static readonly string[] TableNames = { Table, "w:tblPr", "w:tblGrid", "w:gridCol", "w:tr", "w:trPr", "w:tc", "w:tcPr", "w:tblPrEx" };
 
         /// <summary>
         /// "begin", "separate" or "end" for a field character; null for any other entity.
