@@ -105,7 +105,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 			));
 
 			result.Add(CreateTagPair("MIFDocuments.YellowBackgroundColor",
-				"<cf backgroundcolor=\"Yellow\">", "</cf>", "cf",
+				"<cf backgroundcolor=\"Yellow\">", CfEndTag, CfTagName,
 				StringResources.QuickTagNameYellowBackgroundColor, StringResources.QuickTagDescriptionYellowBackgroundColor,
 				FiltersResourceAssemblyName, "Garletor.FileTypeSupport.Filters.Resources.quickTagDefault.ico", false,
 				CreateFormatting(new BackgroundColor(Color.Yellow)), true
