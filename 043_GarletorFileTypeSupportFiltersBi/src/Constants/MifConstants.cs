@@ -135,7 +135,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants
             {
                 {"Ucm", " cm"},
                 {"Umm", " mm"},
-                {"Uin", "\""},
+                {Uin, "\""},
                 {"Upica", " pc"},
                 {"Upt", " pt"},
                 {"Udd", " dd"},
