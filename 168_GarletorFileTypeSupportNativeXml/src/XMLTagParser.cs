@@ -225,7 +225,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
                     case TagType.CData:
                         {
                             const string cdataEndDelimeters = "]]";
-                            string cdataEndTag = "]]" + ClosingAngleBracket;
+                            string cdataEndTag = cdataEndDelimeters + ClosingAngleBracket;
 
                             closingIndex = StringHelper.IndexOf(_buffer, cdataEndTag, _currentDocumentIndex);
                             if (closingIndex == -1) break;
