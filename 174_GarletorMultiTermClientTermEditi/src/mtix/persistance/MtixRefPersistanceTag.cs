@@ -390,7 +390,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.persistance {
 			// The number of links in the new text must equal the existing xref count, so the
 			// setter can pair them one to one. For example, three xrefs with text holding two "A"
 			// tags and one "H" tag passes.
-			if (xrefs.Count != (rootElement.GetElementsByTagName("A")).Count + (rootElement.GetElementsByTagName("H")).Count)
+			if (xrefs.Count != (rootElement.GetElementsByTagName(_XREF_TEMP_TAG_NAME)).Count + (rootElement.GetElementsByTagName(_HREF_TEMP_TAG_NAME)).Count)
 			{
 				throw new XrefException(StringResources.AbstractMtixXrefPersistanceTag_4);
 			}
