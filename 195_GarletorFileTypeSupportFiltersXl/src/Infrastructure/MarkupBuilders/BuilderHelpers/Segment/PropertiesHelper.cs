@@ -103,11 +103,11 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 				translationOrigin.OriginType = "document-match";
 			else if (translationOrigin.MatchPercent == 101)
 			{
-				translationOrigin.OriginType = "tm";
+				translationOrigin.OriginType = TranslationMemoryType;
 				translationOrigin.TextContextMatchLevel = TextContextMatchLevel.SourceAndTarget;
 			}
 			else if (translationOrigin.MatchPercent > 0)
-				translationOrigin.OriginType = "tm";
+				translationOrigin.OriginType = TranslationMemoryType;
 
 			// The caller's originType is rewritten to "unknown" for auto-propagated segments, so
 			// the caller sees a different value than it passed.
@@ -124,7 +124,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 				currentProperties.TranslationOrigin.OriginBeforeAdaptation =
 					new TranslationOrigin()
 					{
-						OriginType = "tm",
+						OriginType = TranslationMemoryType,
 						MatchPercent = matchPercent
 					};
 			}
@@ -135,7 +135,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.Infrastructure.MarkupBuilders.B
 			if (currentProperties.TranslationOrigin.OriginType == "auto-propagated")
 			{
 				// Auto-propagated segments are always treated as 100% matches.
-				currentProperties.TranslationOrigin.MatchPercent = 100;
+				currentProperties.TranslationOrigin.MatchPercent = ExactMatchPercent;
 				originType = "unknown";
 			}
 		}
