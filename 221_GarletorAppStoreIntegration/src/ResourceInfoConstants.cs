@@ -22,16 +22,12 @@ namespace Garletor.AppStoreIntegration
 
 		public const string IMAGE_DEVELOPERS = "resources_developers.jpg";
 
-		/// <summary>
-		/// The file name is repeated as a literal rather than taken from the matching IMAGE_
-		/// constant, so a rename must change both.
-		/// </summary>
-		public static readonly string IMAGE_SOURCE_WIKI = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", "resources_wiki.jpg");
+		public static readonly string IMAGE_SOURCE_WIKI = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", IMAGE_DOCUMENTATION);
 
-		public static readonly string IMAGE_SOURCE_APPSTORE = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", "resources_appstore.jpg");
+		public static readonly string IMAGE_SOURCE_APPSTORE = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", IMAGE_APPSTORE);
 
-		public static readonly string IMAGE_SOURCE_COMMUNITY_APPSTORE = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", "resources_appstore_community.jpg");
+		public static readonly string IMAGE_SOURCE_COMMUNITY_APPSTORE = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", IMAGE_COMMUNITY_APPSTORE);
 
-		public static readonly string IMAGE_SOURCE_DEVELOPERS = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", "resources_developers.jpg");
+		public static readonly string IMAGE_SOURCE_DEVELOPERS = string.Format("pack://application:,,,/Garletor.AppStoreIntegrationPlugin;component/Resources/{0}", IMAGE_DEVELOPERS);
 	}
 }
