@@ -15,7 +15,7 @@ namespace GARLETOR.ApiClientSDK.GS.Rest
         public const string TraceIdHeader = "TR_ID";
         private readonly string _headerName;
 
-        public DefaultTraceIdHandler(string headerName = "TR_ID")
+        public DefaultTraceIdHandler(string headerName = TraceIdHeader)
         {
             _headerName = headerName;
         }
