@@ -100,15 +100,15 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 		{
 			if (metadata != null && tu != null)
 			{
-				if (metadata.TryGetValue("CreationUserName", out var value))
+				if (metadata.TryGetValue(MetadataKey_CreationUserName, out var value))
 				{
 					tu.SystemFields.CreationDisplayUsername = value;
 				}
-				if (metadata.TryGetValue("ChangeUserName", out var value2))
+				if (metadata.TryGetValue(MetadataKey_ChangeUserName, out var value2))
 				{
 					tu.SystemFields.ChangeDisplayUsername = value2;
 				}
-				if (metadata.TryGetValue("UseUserName", out var value3))
+				if (metadata.TryGetValue(MetadataKey_UseUserName, out var value3))
 				{
 					tu.SystemFields.UseDisplayUsername = value3;
 				}
