@@ -171,7 +171,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
 			{
 				Content = new TranslationUnitsContent
 				{
-					Format = "json-bcm",
+					Format = InputFormatBcm,
 					Text = text
 				},
 				LanguagePair = GetLanguagePair(_languagePair.SourceCultureName, _languagePair.TargetCultureName),
@@ -207,7 +207,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
 			{
 				Content = new TranslationUnitsContent
 				{
-					Format = "json-bcm",
+					Format = InputFormatBcm,
 					Text = text
 				},
 				LanguagePair = GetLanguagePair(_languagePair.SourceCultureName, _languagePair.TargetCultureName),
