@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyDescription("v3.16.2.12")]
 [assembly: AssemblyConfiguration("")]
 [assembly: AssemblyCompany("")]
-[assembly: AssemblyProduct("Drarovex Analyse")]
+[assembly: AssemblyProduct(AssemblyVersionInformation.AssemblyProduct)]
 [assembly: AssemblyCopyright("Copyright ©  2020")]
 [assembly: AssemblyTrademark("")]
 [assembly: AssemblyCulture("")]
@@ -30,8 +30,8 @@ using System.Runtime.InteropServices;
 //      Build Number
 //      Revision
 //
-[assembly: AssemblyVersion("3.16.2.12")]
-[assembly: AssemblyFileVersion("3.16.2.12")]
+[assembly: AssemblyVersion(AssemblyVersionInformation.AssemblyVersion)]
+[assembly: AssemblyFileVersion(AssemblyVersionInformation.AssemblyFileVersion)]
 
 namespace System
 {
