@@ -22,13 +22,13 @@ namespace Garletor.Core.Configuration
 		/// The attribute names here must equal the constants passed to the indexer, or the getters
 		/// look up the wrong property.
 		/// </summary>
-		[ConfigurationProperty("security")]
+		[ConfigurationProperty(ELEMENET_SECURITY)]
 		public SecurityElement SecurityElement
 		{
 			get { return (SecurityElement)base[ELEMENET_SECURITY]; }
 		}
 
-		[ConfigurationProperty("authentication")]
+		[ConfigurationProperty(ELEMENET_AUTHENTICATION)]
 		public AuthenticationElement AuthenticationElement
 		{
 			get { return (AuthenticationElement)base[ELEMENET_AUTHENTICATION]; }
@@ -38,7 +38,7 @@ namespace Garletor.Core.Configuration
 		/// Unlike the other two getters, this one checks the indexer result for null before
 		/// casting.
 		/// </summary>
-		[ConfigurationProperty("springBase")]
+		[ConfigurationProperty(ELEMENET_SPRINGBASE)]
 		public SpringBaseElement SpringBase
 		{
 			get
