@@ -41,10 +41,10 @@ namespace Garletor.Desktop.Telemetry
 		/// </summary>
 		public string GetProcessorType()
 		{
-			object obj = new ManagementObjectSearcher("SELECT * FROM Win32_Processor").Get().OfType<ManagementObject>()
+			object obj = new ManagementObjectSearcher(ProcessorSearcher).Get().OfType<ManagementObject>()
 				.Select((ManagementObject x) => x.GetPropertyValue("Name"))
 				.FirstOrDefault();
-			return obj?.ToString() ?? "Unavailable";
+			return obj?.ToString() ?? UnavailableItem;
 		}
 
 		/// <summary>
@@ -54,7 +54,7 @@ namespace Garletor.Desktop.Telemetry
 		public string GetPhysicalMemory(string memory)
 		{
 			ComputerInfo computerInfo = new ComputerInfo();
-			ulong num = ((!(memory == "Total")) ? computerInfo.AvailablePhysicalMemory : computerInfo.TotalPhysicalMemory);
+			ulong num = ((!(memory == Total)) ? computerInfo.AvailablePhysicalMemory : computerInfo.TotalPhysicalMemory);
 			return (num / 1048576uL).ToString() + " MB";
 		}
 
@@ -63,7 +63,7 @@ namespace Garletor.Desktop.Telemetry
 		/// </summary>
 		public string GetWindowsFriendlyName()
 		{
-			object obj = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem").Get().OfType<ManagementObject>()
+			object obj = new ManagementObjectSearcher(OperatingSystemSearcher).Get().OfType<ManagementObject>()
 				.Select((ManagementObject x) => x.GetPropertyValue("Caption"))
 				.FirstOrDefault();
 			return obj?.ToString() ?? Environment.OSVersion.ToString();
