@@ -109,8 +109,8 @@ namespace Garletor.Desktop.Common
 		private bool _centerButtons = false;
 
 		private int _buttonMargin = 8;
-		private int _buttonWidth = 75;
-		private int _buttonHeight = 23;
+		private int _buttonWidth = INITIAL_BUTTON_WITH;
+		private int _buttonHeight = INITIAL_BUTTON_HEIGHT;
 		private int _buttonRightMargin = 8;
 		private int _buttonTopMargin = 8;
 
