@@ -29,8 +29,8 @@ namespace Garletor.Platform.UI
 		private const int INITIAL_BUTTON_WITH = 75;
 		private const int INITIAL_BUTTON_HEIGHT = 23;
 		private int _buttonMargin = 8;
-		private int _buttonWidth = 75;
-		private int _buttonHeight = 23;
+		private int _buttonWidth = INITIAL_BUTTON_WITH;
+		private int _buttonHeight = INITIAL_BUTTON_HEIGHT;
 		private int _buttonRightMargin = 8;
 		private int _buttonTopMargin = 8;
 		private Buttons _buttons = Buttons.Ok | Buttons.Cancel | Buttons.Help;
@@ -47,8 +47,8 @@ namespace Garletor.Platform.UI
 		/// Widest and tallest button seen on the last build. Every button is laid out at this size
 		/// so the row stays even when auto-sized text makes one button larger.
 		/// </summary>
-		private int _maxAutoSizeButtonWidth = 75;
-		private int _maxAutoSizeButtonHeight = 23;
+		private int _maxAutoSizeButtonWidth = INITIAL_BUTTON_WITH;
+		private int _maxAutoSizeButtonHeight = INITIAL_BUTTON_HEIGHT;
 
 		public event ButtonClickEventHandler ButtonClicked;
 
