@@ -20,7 +20,7 @@ namespace Garletor.Desktop.Common
 		private ButtonBarItemGroup _pressedGroup;
 		private ButtonBarItemGroup _dropDownPressedGroup;
 
-		private int _buttonPadding = 3;
+		private int _buttonPadding = DEFAULTBUTTONPADDING;
 		private int _dropDownWidth = 13;
 		private int _chevronHeight = 16;
 		private bool _showChevron;
