@@ -326,13 +326,13 @@ namespace Garletor.TranslationStudio.Common.Files
 		private void _previousWeekButton_Click(object sender, EventArgs e)
 	    {
             // The FirstDay setter repaints the list body. Invalidate repaints this header.
-            FirstDay = FirstDay.AddDays(-7);
+            FirstDay = FirstDay.AddDays(-DAYSINWEEK);
 		    Invalidate(false);
 	    }
 
 	    private void _nextWeekButton_Click(object sender, EventArgs e)
 	    {
-            FirstDay = FirstDay.AddDays(7);
+            FirstDay = FirstDay.AddDays(DAYSINWEEK);
             Invalidate(false);
 	    }
 
