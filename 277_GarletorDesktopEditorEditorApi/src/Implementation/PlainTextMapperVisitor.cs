@@ -350,9 +350,9 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 
 			// A separating space is added only when the text so far does not end in one and the
 			// new text does not start with one.
-			if (_text.Length > 0 && _text[_text.Length - 1] != ' ')
+			if (_text.Length > 0 && _text[_text.Length - 1] != SpaceCharacter)
 			{
-				if (!nodeText.StartsWith(Convert.ToString(' ')))
+				if (!nodeText.StartsWith(Convert.ToString(SpaceCharacter)))
 				{
 					// Need to insert a space for 'words' to line up properly when node text doesn't start with
 					// a space (like in the case of a placeholder, say)
