@@ -97,7 +97,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             {'”', "^}"}, //right double quote mark in unicode
             {'‘', "^["}, //left single quote mark in unicode
             {'’', "^]"}, //right single quote mark in unicode
-            {'\u0003', "^h" }, // end nested style marker            
+            {EndNestedStyle, "^h" }, // end nested style marker            
         } ;
                 
         /// <summary>
