@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using Garletor.FileTypeSupport.Filters.Idml.FileFormat.Common;
 using Garletor.FileTypeSupport.Framework.Core.Utilities.IntegrationApi;
 using Garletor.FileTypeSupport.Framework.Formatting;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
@@ -40,43 +41,43 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common
             // bidirectional ones.
             IList<IQuickTag> quickTags = new List<IQuickTag>();
 
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Bold, "<cf bold=\"true\">", "</cf>", "cf"));
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Italic, "<cf italic=\"true\">", "</cf>", "cf"));
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Underline, "<cf underline=\"true\">", "</cf>", "cf"));
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Subscript, "<cf subscript=\"true\">", "</cf>", "cf"));
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Superscript, "<cf superscript=\"true\">", "</cf>", "cf"));
-            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Smallcaps, "<cf case=\"SmallCaps\">", "</cf>", "cf"));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Bold, "<cf bold=\"true\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Italic, "<cf italic=\"true\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Underline, "<cf underline=\"true\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Subscript, "<cf subscript=\"true\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Superscript, "<cf superscript=\"true\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
+            quickTags.Add(CreateDefaultTagPair(QuickTagDefaultId.Smallcaps, "<cf case=\"SmallCaps\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG));
 
             // Each "no ..." tag pairs a <cf> start tag, with the property set to false or
             // "Normal", with a Formatting object. That object states the same intent in framework
             // terms. Keep the markup and the formatting in agreement when editing. The ids are
             // passed as written, and some use a different document-type prefix from the others.
             // Changing an id changes how the tag is identified.
-            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoBold", "<cf bold=\"false\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoBold", "<cf bold=\"false\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoBoldName, StringResources.NoBoldDescription,
                 FILTERS_RESOURCE_ASS,"Garletor.FileTypeSupport.Filters.Resources.quickTagNoBold.ico" , false, CreateFormatting(new Bold(false)), true, false, false));
 
-            quickTags.Add(CreateTagPair("AdobeFrameMakerDocuments.NoItalic", "<cf italic=\"false\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeFrameMakerDocuments.NoItalic", "<cf italic=\"false\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoItalicsName, StringResources.NoItalicsDescription,
                 FILTERS_RESOURCE_ASS, "Garletor.FileTypeSupport.Filters.Resources.quickTagNoItalic.ico", false, CreateFormatting(new Italic(false)), true, false, false));
 
-            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoUnderlining", "<cf underline=\"false\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoUnderlining", "<cf underline=\"false\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoUnderlineName, StringResources.NoUnderlineDescription,
                 FILTERS_RESOURCE_ASS, "Garletor.FileTypeSupport.Filters.Resources.quickTagNoUnderline.ico", false, CreateFormatting(new Underline(false)), true, false, false));
 
             // No superscript and no subscript both map to TextPosition Normal. Turning off either
             // one therefore resets the text to baseline position.
-            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoSuperscript", "<cf superscript=\"false\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoSuperscript", "<cf superscript=\"false\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoSuperscriptName, StringResources.NoSuperscriptDescription,
                 FILTERS_RESOURCE_ASS, "Garletor.FileTypeSupport.Filters.Resources.quickTagNoSuperscript.ico", false, CreateFormatting(new TextPosition(TextPosition.SuperSub.Normal)), true, false, false));
 
-            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoSubscript", "<cf subscript=\"false\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeIDMLDocuments.NoSubscript", "<cf subscript=\"false\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoSubscriptName, StringResources.NoSubscriptDescription,
                 FILTERS_RESOURCE_ASS, "Garletor.FileTypeSupport.Filters.Resources.quickTagNoSubscript.ico", false, CreateFormatting(new TextPosition(TextPosition.SuperSub.Normal)), true, false, false));
 
             // The no-small-caps tag also uses TextPosition Normal as its Formatting object, rather
             // than a case property. The markup itself sets case to "Normal".
-            quickTags.Add(CreateTagPair("AdobeFrameMakerDocuments.NoSmallCaps", "<cf case = \"Normal\">", "</cf>", "cf",
+            quickTags.Add(CreateTagPair("AdobeFrameMakerDocuments.NoSmallCaps", "<cf case = \"Normal\">", IdmlConstants.CfEnd, IdmlConstants.CHARSTYLERANGE_TAG,
                 StringResources.NoSmallCapsName, StringResources.NoSmallCapsDescription,
                 FILTERS_RESOURCE_ASS, "Garletor.FileTypeSupport.Filters.Resources.quickTagAllCaps.ico", false, CreateFormatting(new TextPosition(TextPosition.SuperSub.Normal)), true, false, false));
 
