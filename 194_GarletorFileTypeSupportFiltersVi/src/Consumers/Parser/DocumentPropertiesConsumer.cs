@@ -1,5 +1,6 @@
 using Aspose.Diagram;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Parser;
@@ -68,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             // The same property name is passed to the context info and the metadata; the two must
             // stay in step, or a unit would carry mismatched labels.
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Title");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Title");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyTitleTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(title, paragraphUnit);
         }
 
@@ -80,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Subject");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Subject");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertySubjectTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(subject, paragraphUnit);
         }
 
@@ -93,7 +94,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Creator");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Creator");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCreatorTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(fileCreator, paragraphUnit);
         }
 
@@ -106,7 +107,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Manager");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Manager");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyManagerTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(manager, paragraphUnit);
         }
 
@@ -119,7 +120,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Company");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Company");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCompanyTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(company, paragraphUnit);
         }
 
@@ -132,7 +133,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Category");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Category");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCategoryTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(category, paragraphUnit);
         }
 
@@ -145,7 +146,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Keywords");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Keywords");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyKeywordsTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(keywords, paragraphUnit);
         }
 
@@ -158,7 +159,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Comments");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "Comments");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyDescriptionTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(comments, paragraphUnit);
         }
 
@@ -170,7 +171,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("HyperlinkBase");
-            paragraphUnit.SetDefaultContextMetadata("DocumentProperty", "HyperlinkBase");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyHyperlinkBaseTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(hyperlinkBase, paragraphUnit);
         }
 
