@@ -1,5 +1,6 @@
 using Aspose.Diagram;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Parser;
@@ -67,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "HeaderLeft");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.HeaderLeftTypeMetaValue);
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(headerLeft, paragraphUnit);
         }
@@ -80,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "HeaderCenter");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.HeaderCenterTypeMetaValue);
 
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(headerCenter, paragraphUnit);
@@ -94,7 +95,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "HeaderRight");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.HeaderRightTypeMetaValue);
 
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(headerRight, paragraphUnit);
@@ -108,7 +109,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "FooterLeft");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.FooterLeftTypeMetaValue);
 
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(footerLeft, paragraphUnit);
@@ -122,7 +123,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "FooterCenter");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.FooterCenterTypeMetaValue);
 
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(footerCenter, paragraphUnit);
@@ -136,7 +137,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             }
 
             var paragraphUnit = CreateHeaderAndFooterParagraphUnit();
-            paragraphUnit.SetDefaultContextMetadata("HeaderAndFooterType", "FooterRight");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey, MetadataConstants.FooterRightTypeMetaValue);
 
             paragraphUnit.DefaultContext().DefaultFormatting = _formattingGroup;
             OutputHeaderAndFooterParagraphUnit(footerRight, paragraphUnit);
