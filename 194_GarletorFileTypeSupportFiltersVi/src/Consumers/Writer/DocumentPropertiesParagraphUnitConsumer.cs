@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Writer;
@@ -18,13 +19,13 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         protected override bool CanConsume(ParagraphUnitFound message)
         {
             // Only paragraph units tagged with a DocumentProperty name are handled here.
-            return message.ParagraphUnit.DefaultContextContainsMetadata("DocumentProperty");
+            return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.DocumentPropertyTypeMetaKey);
         }
 
         protected override void Consume(ParagraphUnitFound message)
         {
             var pu = message.ParagraphUnit;
-            var documentProperty = pu.GetDefaultContextMetadata("DocumentProperty");
+            var documentProperty = pu.GetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey);
             var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(pu);
             UpdateDocumentProperty(documentProperty, text);
         }
@@ -36,32 +37,32 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
             // discarded.
             switch (propertyName)
             {
-                case "Title":
+                case MetadataConstants.DocPropertyTitleTypeMetaValue:
                     documentProperties.Title = targetText;
                     break;
-                case "Subject":
+                case MetadataConstants.DocPropertySubjectTypeMetaValue:
                     documentProperties.Subject = targetText;
                     break;
-                case "Creator":
+                case MetadataConstants.DocPropertyCreatorTypeMetaValue:
                     documentProperties.Creator = targetText;
                     break;
-                case "Manager":
+                case MetadataConstants.DocPropertyManagerTypeMetaValue:
                     documentProperties.Manager = targetText;
                     break;
-                case "Company":
+                case MetadataConstants.DocPropertyCompanyTypeMetaValue:
                     documentProperties.Company = targetText;
                     break;
-                case "Category":
+                case MetadataConstants.DocPropertyCategoryTypeMetaValue:
                     documentProperties.Category = targetText;
                     break;
-                case "Keywords":
+                case MetadataConstants.DocPropertyKeywordsTypeMetaValue:
                     documentProperties.Keywords = targetText;
                     break;
                 // The "Comments" property is stored in Desc; it has no Comments member of its own.
-                case "Comments":
+                case MetadataConstants.DocPropertyDescriptionTypeMetaValue:
                     documentProperties.Desc = targetText;
                     break;
-                case "HyperlinkBase":
+                case MetadataConstants.DocPropertyHyperlinkBaseTypeMetaValue:
                     documentProperties.HyperlinkBase = targetText;
                     break;
             }
