@@ -1,4 +1,5 @@
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Writer;
@@ -18,13 +19,13 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         protected override bool CanConsume(ParagraphUnitFound message)
         {
             // Only paragraph units tagged with HeaderAndFooterType are handled here.
-            return message.ParagraphUnit.DefaultContextContainsMetadata("HeaderAndFooterType");
+            return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey);
         }
 
         protected override void Consume(ParagraphUnitFound message)
         {
             var pu = message.ParagraphUnit;
-            var headerAndFooterType = pu.GetDefaultContextMetadata("HeaderAndFooterType");
+            var headerAndFooterType = pu.GetDefaultContextMetadata(MetadataConstants.HeaderAndFooterTypeMetaKey);
             var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(pu);
             UpdateHeaderAndFooter(headerAndFooterType, text);
         }
@@ -36,22 +37,22 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
             // and its text discarded.
             switch (headerAndFooterType)
             {
-                case "HeaderLeft":
+                case MetadataConstants.HeaderLeftTypeMetaValue:
                     headerFooter.HeaderLeft = targetText;
                     break;
-                case "HeaderCenter":
+                case MetadataConstants.HeaderCenterTypeMetaValue:
                     headerFooter.HeaderCenter = targetText;
                     break;
-                case "HeaderRight":
+                case MetadataConstants.HeaderRightTypeMetaValue:
                     headerFooter.HeaderRight = targetText;
                     break;
-                case "FooterLeft":
+                case MetadataConstants.FooterLeftTypeMetaValue:
                     headerFooter.FooterLeft = targetText;
                     break;
-                case "FooterCenter":
+                case MetadataConstants.FooterCenterTypeMetaValue:
                     headerFooter.FooterCenter = targetText;
                     break;
-                case "FooterRight":
+                case MetadataConstants.FooterRightTypeMetaValue:
                     headerFooter.FooterRight = targetText;
                     break;
             }
