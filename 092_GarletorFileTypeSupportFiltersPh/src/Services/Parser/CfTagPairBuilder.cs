@@ -1,6 +1,7 @@
 using System.Globalization;
 using Aspose.PSD;
 using Aspose.PSD.FileFormats.Psd.Layers.Text;
+using Garletor.FileTypeSupport.Filters.Photoshop.Constants;
 using Garletor.FileTypeSupport.Filters.Photoshop.Parser.Formatting;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -85,7 +86,7 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
             SetStyleOnMetadata(tagPair.StartTagProperties, textPortionStyle);
             if (portionIndex != null)
             {
-                tagPair.StartTagProperties.SetMetaData("PortionIndex", portionIndex.ToString());
+                tagPair.StartTagProperties.SetMetaData(FormattingConstants.PortionIndex, portionIndex.ToString());
             }
 
             _tagPairContentDisplayFormatterService.ApplyDisplayStrings(tagPair, textPortionStyle);
@@ -133,49 +134,49 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
                 && textPortionStyle.AutoLeading != TextPortionStyle.Default.AutoLeading.Value)
             {
                 tagProperties.SetMetaData(
-                    "AutoLeading",
+                    FormattingConstants.AutoLeading,
                     textPortionStyle.AutoLeading.ToString());
             }
             if (textPortionStyle.FontBaseline != null
                 && textPortionStyle.FontBaseline != TextPortionStyle.Default.FontBaseline.Value)
             {
                 tagProperties.SetMetaData(
-                    "FontBaseline",
+                    FormattingConstants.FontBaseline,
                     textPortionStyle.FontBaseline.ToString());
             }
             if (textPortionStyle.FauxBold != null
                 && textPortionStyle.FauxBold != TextPortionStyle.Default.FauxBold.Value)
             {
                 tagProperties.SetMetaData(
-                    "FauxBold",
+                    FormattingConstants.FauxBold,
                     textPortionStyle.FauxBold.ToString());
             }
             if (textPortionStyle.FauxItalic != null
                 && textPortionStyle.FauxItalic != TextPortionStyle.Default.FauxItalic.Value)
             {
                 tagProperties.SetMetaData(
-                    "FauxItalic",
+                    FormattingConstants.FauxItalic,
                     textPortionStyle.FauxItalic.ToString());
             }
             if (textPortionStyle.BaselineShift != null
                 && textPortionStyle.BaselineShift != TextPortionStyle.Default.BaselineShift.Value)
             {
                 tagProperties.SetMetaData(
-                    "BaselineShift",
+                    FormattingConstants.BaselineShift,
                     textPortionStyle.BaselineShift.ToString());
             }
             if (textPortionStyle.FontCaps != null
                 && textPortionStyle.FontCaps != TextPortionStyle.Default.FontCaps.Value)
             {
                 tagProperties.SetMetaData(
-                    "FontCaps",
+                    FormattingConstants.FontCaps,
                     textPortionStyle.FontCaps.ToString());
             }
             if (textPortionStyle.FontIndex != null
                 && textPortionStyle.FontIndex != TextPortionStyle.Default.FontIndex.Value)
             {
                 tagProperties.SetMetaData(
-                    "FontIndex",
+                    FormattingConstants.FontIndex,
                     textPortionStyle.FontIndex.ToString());
             }
             if (textPortionStyle.FontSize != null
@@ -184,14 +185,14 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
                 // The key is spelled "Fontsize", unlike the property name; any reader of this
                 // metadata must use the same spelling.
                 tagProperties.SetMetaData(
-                    "Fontsize",
+                    FormattingConstants.Fontsize,
                     textPortionStyle.FontSize.ToString());
             }
             if (textPortionStyle.HindiNumbers != null
                 && textPortionStyle.HindiNumbers != TextPortionStyle.Default.HindiNumbers.Value)
             {
                 tagProperties.SetMetaData(
-                    "HindiNumbers",
+                    FormattingConstants.HindiNumbers,
                     textPortionStyle.HindiNumbers.ToString());
             }
             if (textPortionStyle.Strikethrough != null
@@ -199,35 +200,35 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
             {
                 // The key is spelled "StrikeThrough" with a capital T, unlike the property name.
                 tagProperties.SetMetaData(
-                    "StrikeThrough",
+                    FormattingConstants.StrikeThrough,
                     textPortionStyle.Strikethrough.ToString());
             }
             if (textPortionStyle.Underline != null
                 && textPortionStyle.Underline != TextPortionStyle.Default.Underline.Value)
             {
                 tagProperties.SetMetaData(
-                    "Underline",
+                    FormattingConstants.UnderLine,
                     textPortionStyle.Underline.ToString());
             }
             if (textPortionStyle.Leading != null
                 && textPortionStyle.Leading != TextPortionStyle.Default.Leading.Value)
             {
                 tagProperties.SetMetaData(
-                    "Leading",
+                    FormattingConstants.Leading,
                     textPortionStyle.Leading.ToString());
             }
             if (textPortionStyle.Kerning != null
                 && textPortionStyle.Kerning != TextPortionStyle.Default.Kerning.Value)
             {
                 tagProperties.SetMetaData(
-                    "Kerning",
+                    FormattingConstants.Kerning,
                     textPortionStyle.Kerning.ToString());
             }
             if (textPortionStyle.Tracking != null
                 && textPortionStyle.Tracking != TextPortionStyle.Default.Tracking.Value)
             {
                 tagProperties.SetMetaData(
-                    "Tracking",
+                    FormattingConstants.Tracking,
                     textPortionStyle.Tracking.ToString());
             }
         }
