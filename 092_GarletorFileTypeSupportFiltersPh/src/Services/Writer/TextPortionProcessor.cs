@@ -38,11 +38,11 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Writer
             textPortion = textPortion.Union(parentTextPortion);
 
             var metaData = tagPair.StartTagProperties;
-            if (metaData.MetaDataContainsKey("PortionIndex"))
+            if (metaData.MetaDataContainsKey(FormattingConstants.PortionIndex))
             {
                 // PortionIndex is parsed with the invariant culture, so the stored digits read the
                 // same under any locale. A non-numeric value throws.
-                textPortion.Index = int.Parse(metaData.GetMetaData("PortionIndex"), CultureInfo.InvariantCulture);
+                textPortion.Index = int.Parse(metaData.GetMetaData(FormattingConstants.PortionIndex), CultureInfo.InvariantCulture);
             }
 
             // Pushing before visiting and popping afterwards keeps the stack top equal to the
@@ -226,49 +226,49 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Writer
         /// </summary>
         private static void ExtractStyleFromMetaData(IStartTagProperties startTagProperties, TextPortionStyle textPortionStyle)
         {
-            textPortionStyle.AutoLeading = startTagProperties.MetaDataContainsKey("AutoLeading")
-                ? bool.Parse(startTagProperties.GetMetaData("AutoLeading"))
+            textPortionStyle.AutoLeading = startTagProperties.MetaDataContainsKey(FormattingConstants.AutoLeading)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.AutoLeading))
                 : (bool?)null;
-            textPortionStyle.BaselineShift = startTagProperties.MetaDataContainsKey("BaselineShift")
-                ? double.Parse(startTagProperties.GetMetaData("BaselineShift"), CultureInfo.InvariantCulture)
+            textPortionStyle.BaselineShift = startTagProperties.MetaDataContainsKey(FormattingConstants.BaselineShift)
+                ? double.Parse(startTagProperties.GetMetaData(FormattingConstants.BaselineShift), CultureInfo.InvariantCulture)
                 : (double?)null;
-            textPortionStyle.FauxBold = startTagProperties.MetaDataContainsKey("FauxBold")
-                ? bool.Parse(startTagProperties.GetMetaData("FauxBold"))
+            textPortionStyle.FauxBold = startTagProperties.MetaDataContainsKey(FormattingConstants.FauxBold)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.FauxBold))
                 : (bool?)null;
-            textPortionStyle.FauxItalic = startTagProperties.MetaDataContainsKey("FauxItalic")
-                ? bool.Parse(startTagProperties.GetMetaData("FauxItalic"))
+            textPortionStyle.FauxItalic = startTagProperties.MetaDataContainsKey(FormattingConstants.FauxItalic)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.FauxItalic))
                 : (bool?)null;
-            textPortionStyle.FontBaseline = startTagProperties.MetaDataContainsKey("FontBaseline")
-                ? EnumUtils.ParseEnum<FontBaseline>(startTagProperties.GetMetaData("FontBaseline"))
+            textPortionStyle.FontBaseline = startTagProperties.MetaDataContainsKey(FormattingConstants.FontBaseline)
+                ? EnumUtils.ParseEnum<FontBaseline>(startTagProperties.GetMetaData(FormattingConstants.FontBaseline))
                 : (FontBaseline?)null;
-            textPortionStyle.FontCaps = startTagProperties.MetaDataContainsKey("FontCaps")
-                ? EnumUtils.ParseEnum<FontCaps>(startTagProperties.GetMetaData("FontCaps"))
+            textPortionStyle.FontCaps = startTagProperties.MetaDataContainsKey(FormattingConstants.FontCaps)
+                ? EnumUtils.ParseEnum<FontCaps>(startTagProperties.GetMetaData(FormattingConstants.FontCaps))
                 : (FontCaps?)null;
-            textPortionStyle.FontIndex = startTagProperties.MetaDataContainsKey("FontIndex")
-                ? int.Parse(startTagProperties.GetMetaData("FontIndex"),
+            textPortionStyle.FontIndex = startTagProperties.MetaDataContainsKey(FormattingConstants.FontIndex)
+                ? int.Parse(startTagProperties.GetMetaData(FormattingConstants.FontIndex),
                     CultureInfo.InvariantCulture)
                 : (int?)null;
             // The key is spelled "Fontsize" here and "StrikeThrough" below; the lookup uses
             // exactly these spellings.
-            textPortionStyle.FontSize = startTagProperties.MetaDataContainsKey("Fontsize")
-                ? double.Parse(startTagProperties.GetMetaData("Fontsize"),
+            textPortionStyle.FontSize = startTagProperties.MetaDataContainsKey(FormattingConstants.Fontsize)
+                ? double.Parse(startTagProperties.GetMetaData(FormattingConstants.Fontsize),
                     CultureInfo.InvariantCulture)
                 : (double?)null;
-            textPortionStyle.HindiNumbers = startTagProperties.MetaDataContainsKey("HindiNumbers")
-                ? bool.Parse(startTagProperties.GetMetaData("HindiNumbers"))
+            textPortionStyle.HindiNumbers = startTagProperties.MetaDataContainsKey(FormattingConstants.HindiNumbers)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.HindiNumbers))
                 : (bool?)null;
-            textPortionStyle.Strikethrough = startTagProperties.MetaDataContainsKey("StrikeThrough")
-                ? bool.Parse(startTagProperties.GetMetaData("StrikeThrough"))
+            textPortionStyle.Strikethrough = startTagProperties.MetaDataContainsKey(FormattingConstants.StrikeThrough)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.StrikeThrough))
                 : (bool?)null;
-            textPortionStyle.Underline = startTagProperties.MetaDataContainsKey("Underline")
-                ? bool.Parse(startTagProperties.GetMetaData("Underline"))
+            textPortionStyle.Underline = startTagProperties.MetaDataContainsKey(FormattingConstants.UnderLine)
+                ? bool.Parse(startTagProperties.GetMetaData(FormattingConstants.UnderLine))
                 : (bool?)null;
-            textPortionStyle.Leading = startTagProperties.MetaDataContainsKey("Leading")
-                ? double.Parse(startTagProperties.GetMetaData("Leading"),
+            textPortionStyle.Leading = startTagProperties.MetaDataContainsKey(FormattingConstants.Leading)
+                ? double.Parse(startTagProperties.GetMetaData(FormattingConstants.Leading),
                     CultureInfo.InvariantCulture)
                 : (double?)null;
-            textPortionStyle.Kerning = startTagProperties.MetaDataContainsKey("Kerning")
-                ? int.Parse(startTagProperties.GetMetaData("Kerning"),
+            textPortionStyle.Kerning = startTagProperties.MetaDataContainsKey(FormattingConstants.Kerning)
+                ? int.Parse(startTagProperties.GetMetaData(FormattingConstants.Kerning),
                     CultureInfo.InvariantCulture)
                 : (int?)null;
         }
