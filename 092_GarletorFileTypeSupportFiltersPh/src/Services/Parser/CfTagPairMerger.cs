@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Aspose.PSD.FileFormats.Psd.Layers.Text;
+using Garletor.FileTypeSupport.Filters.Photoshop.Constants;
 using Garletor.FileTypeSupport.Filters.Photoshop.Parser.Formatting;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -180,9 +181,9 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
             var startTagProperties = formattingTagPair.TagPair.StartTagProperties;
             // A missing PortionIndex becomes 0, so a rewritten tag always has a PortionIndex
             // afterwards.
-            var portionIndex = startTagProperties.MetaDataContainsKey("PortionIndex")
+            var portionIndex = startTagProperties.MetaDataContainsKey(FormattingConstants.PortionIndex)
                 ? int.Parse(
-                    startTagProperties.GetMetaData("PortionIndex"), CultureInfo.InvariantCulture)
+                    startTagProperties.GetMetaData(FormattingConstants.PortionIndex), CultureInfo.InvariantCulture)
                 : 0;
 
             SetFormatting(formattingTagPair.TagPair, textPortionStyle, portionIndex);
@@ -227,8 +228,8 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Parser
             var firstTagPair = mergeCandidate.FirstTagPair.TagPair;
             var secondTagPair = mergeCandidate.SecondTagPair.TagPair;
 
-            return firstTagPair.StartTagProperties.GetMetaData("PortionIndex") ??
-                   secondTagPair.StartTagProperties.GetMetaData("PortionIndex");
+            return firstTagPair.StartTagProperties.GetMetaData(FormattingConstants.PortionIndex) ??
+                   secondTagPair.StartTagProperties.GetMetaData(FormattingConstants.PortionIndex);
         }
 
         private void MoveTagPairInsideMerged(FormattingTagPair toMove, FormattingTagPair merged)
