@@ -86,11 +86,11 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
             var languageStatistics = _confirmationLevelStatistics.GetLanguageStatistics(languageDirection);
             // Report layout: task info, one file element per processor in list order, then a batch
             // total for the whole language direction.
-            var requestElement = new System.Xml.Linq.XElement("task",
-                new System.Xml.Linq.XAttribute("name", "translationcount"),
+            var requestElement = new System.Xml.Linq.XElement(TaskReportXmlConstants.Task,
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, "translationcount"),
                 CreateTaskInfo(languageDirection),
                 processorList.Select((processor) => CreateFileElement(languageDirection, processor)),
-                new System.Xml.Linq.XElement("batchTotal",CreateConfirmationStatisticsElement(languageDirection, languageStatistics)));
+                new System.Xml.Linq.XElement(TaskReportXmlConstants.BatchTotal,CreateConfirmationStatisticsElement(languageDirection, languageStatistics)));
 
             // Written without indentation, so the report string holds no extra whitespace.
             return requestElement.ToString(System.Xml.Linq.SaveOptions.DisableFormatting);
@@ -98,9 +98,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
 
         private System.Xml.Linq.XElement CreateFileElement(ILanguageDirection languageDirection, ConfirmationStatisticsProcessor processor)
         {
-            return new System.Xml.Linq.XElement("file",
-                new System.Xml.Linq.XAttribute("name", processor.MainTranslatableFile.Filename),
-                new System.Xml.Linq.XAttribute("guid", processor.MainTranslatableFile.Guid),
+            return new System.Xml.Linq.XElement(TaskReportXmlConstants.File,
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, processor.MainTranslatableFile.Filename),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Guid, processor.MainTranslatableFile.Guid),
                 CreateConfirmationStatisticsElement(languageDirection, processor.TotalConfirmationStatistics),
                 processor.MainTranslatableFile is IMergedTranslatableFile ? CreateMergeFilesElement(languageDirection, processor) : null);
         }
@@ -112,8 +112,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
             // as TranslatableFiles; index i pairs a part with its counts.
             for (int i = 0; i < processor.TranslatableFiles.Length; i++)
             {
-                mergedFilesElement.Add(new System.Xml.Linq.XElement("mergedFile",
-                    new System.Xml.Linq.XAttribute("name", System.IO.Path.Combine(processor.TranslatableFiles[i].PathInProject, processor.TranslatableFiles[i].Filename)),
+                mergedFilesElement.Add(new System.Xml.Linq.XElement(TaskReportXmlConstants.MergedFile,
+                    new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, System.IO.Path.Combine(processor.TranslatableFiles[i].PathInProject, processor.TranslatableFiles[i].Filename)),
                     CreateConfirmationStatisticsElement(languageDirection, processor.FileConfirmationStatistics[i])));
             }
             return mergedFilesElement;
@@ -145,13 +145,13 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
         {
             var attributes = new List<System.Xml.Linq.XAttribute>
             {
-                new System.Xml.Linq.XAttribute("segments", totals.Segments),
-                new System.Xml.Linq.XAttribute("characters", totals.Characters),
-                new System.Xml.Linq.XAttribute("placeables", totals.Placeables),
-                new System.Xml.Linq.XAttribute("tags", totals.Tags),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Segments, totals.Segments),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Characters, totals.Characters),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Placeables, totals.Placeables),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Tags, totals.Tags),
             };
 
-            attributes.Add(new System.Xml.Linq.XAttribute("words", totals.Words));
+            attributes.Add(new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Words, totals.Words));
 
             return new System.Xml.Linq.XElement("total", attributes.ToArray());
         }
@@ -160,12 +160,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
         {
             var attributes = new List<System.Xml.Linq.XAttribute>
             {
-                new System.Xml.Linq.XAttribute("segments", countData.Segments),
-                new System.Xml.Linq.XAttribute("characters", countData.Characters),
-                new System.Xml.Linq.XAttribute("placeables", countData.Placeables),
-                new System.Xml.Linq.XAttribute("tags", countData.Tags),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Segments, countData.Segments),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Characters, countData.Characters),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Placeables, countData.Placeables),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Tags, countData.Tags),
             };
-            attributes.Add(new System.Xml.Linq.XAttribute("words", countData.Words));
+            attributes.Add(new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Words, countData.Words));
 
             // The element name is the enum member name, for example "ApprovedSignOff".
             return new System.Xml.Linq.XElement(confirmationLevel.ToString(), attributes.ToArray());
@@ -173,17 +173,17 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
 
         private System.Xml.Linq.XElement CreateTaskInfo(ILanguageDirection languageDirection)
         {
-            return new System.Xml.Linq.XElement("taskInfo",
-                new System.Xml.Linq.XAttribute("taskId", Task.Id),
-                new System.Xml.Linq.XAttribute("runAt", _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
-                new System.Xml.Linq.XAttribute("runTime", AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
-                new System.Xml.Linq.XElement("project",
-                    new System.Xml.Linq.XAttribute("name", CurrentProject.Name),
-                    new System.Xml.Linq.XAttribute("number", CurrentProject.Guid),
-                    CurrentProject.DueDate != DateTime.MaxValue ? new System.Xml.Linq.XAttribute("dueDate", CurrentProject.DueDate.ToString()) : null),
-                new System.Xml.Linq.XElement("language",
-                    new System.Xml.Linq.XAttribute("lcid", languageDirection.TargetLanguage.CultureInfo.LCID),
-                    new System.Xml.Linq.XAttribute("name", languageDirection.TargetLanguage.DisplayName)),
+            return new System.Xml.Linq.XElement(TaskReportXmlConstants.TaskInfo,
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.TaskId, Task.Id),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.RunAt, _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.RunTime, AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
+                new System.Xml.Linq.XElement(TaskReportXmlConstants.Project,
+                    new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, CurrentProject.Name),
+                    new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Number, CurrentProject.Guid),
+                    CurrentProject.DueDate != DateTime.MaxValue ? new System.Xml.Linq.XAttribute(TaskReportXmlConstants.DueDate, CurrentProject.DueDate.ToString()) : null),
+                new System.Xml.Linq.XElement(TaskReportXmlConstants.Language,
+                    new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Lcid, languageDirection.TargetLanguage.CultureInfo.LCID),
+                    new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, languageDirection.TargetLanguage.DisplayName)),
                 CreateCustomerElement()
             );
         }
@@ -196,9 +196,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslationCount
             {
                 return null;
             }
-            return new System.Xml.Linq.XElement("customer",
-                new System.Xml.Linq.XAttribute("name", CurrentProject.Customer.Name),
-                string.IsNullOrEmpty(CurrentProject.Customer.Email) ? null : new System.Xml.Linq.XAttribute("email", CurrentProject.Customer.Email));
+            return new System.Xml.Linq.XElement(TaskReportXmlConstants.Customer,
+                new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Name, CurrentProject.Customer.Name),
+                string.IsNullOrEmpty(CurrentProject.Customer.Email) ? null : new System.Xml.Linq.XAttribute(TaskReportXmlConstants.Email, CurrentProject.Customer.Email));
         }
 
         #endregion
