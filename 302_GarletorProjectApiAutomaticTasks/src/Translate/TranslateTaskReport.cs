@@ -73,7 +73,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
 		/// </summary>
 		public void AddBatchResult(TranslateCounts batchTotalWordCounts)
 		{
-			XmlElement batchTotalElement = _xmlDom.CreateElement("batchTotal");
+			XmlElement batchTotalElement = _xmlDom.CreateElement(TaskReportXmlConstants.BatchTotal);
 			XmlElement statsElement = _xmlDom.CreateElement(Name);
 			AddCounts(statsElement, batchTotalWordCounts);
 
@@ -104,7 +104,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
 							// empty name.
 							if (!String.IsNullOrEmpty(providerName))
 							{
-								XmlElement tmElement = _xmlDom.CreateElement("tm");
+								XmlElement tmElement = _xmlDom.CreateElement(TaskReportXmlConstants.TranslationProvider);
 								AddAttribute(tmElement, "name", providerName);
 								GetTaskInfoElement().AppendChild(tmElement);
 							}
