@@ -198,18 +198,18 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             // CreateCategoriesMatrixElement has filled _categoryNames and _severityNames, which
             // the per-segment tqa attributes read. The batch total comes after as well for the
             // same reason, so keep the categories matrix ahead of anything that looks up names.
-            return new XElement("task",
-                                new XAttribute("name", "translation quality assessment"),
+            return new XElement(TaskReportXmlConstants.Task,
+                                new XAttribute(TaskReportXmlConstants.Name, "translation quality assessment"),
                                 CreateTaskInfo(),
                                 CreateLanguageElement(),
                                 CreateCategoriesMatrixElement(),
-                                new XElement("batchTotal", CreateBatchTotalElement(_batchCount)));
+                                new XElement(TaskReportXmlConstants.BatchTotal, CreateBatchTotalElement(_batchCount)));
         }
 
         private IEnumerable<XElement> CreateLanguageElement()
         {
-            return _feedbackProcessors.Select(kvp => new XElement("language",
-                                                                  new XAttribute("name", kvp.Key.CultureInfo.Name),
+            return _feedbackProcessors.Select(kvp => new XElement(TaskReportXmlConstants.Language,
+                                                                  new XAttribute(TaskReportXmlConstants.Name, kvp.Key.CultureInfo.Name),
                                                                   new XAttribute("englishName", kvp.Key.CultureInfo.EnglishName),
                                                                   CreateFileElement(kvp)));
         }
@@ -292,8 +292,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
                     // tqas. Plain files list their own segments directly.
                     if (countProcessor.TranslatableFile is IMergedTranslatableFile)
                     {
-                        return new XElement("file", new XAttribute("name", countProcessor.Filename),
-                                            new XAttribute("guid", countProcessor.FileGuid),
+                        return new XElement(TaskReportXmlConstants.File, new XAttribute(TaskReportXmlConstants.Name, countProcessor.Filename),
+                                            new XAttribute(TaskReportXmlConstants.Guid, countProcessor.FileGuid),
                                             new XAttribute("penalty", countProcessor.Penalty),
                                             new XAttribute("pass", countProcessor.Pass),
                                             countProcessor.DocumentCategory != null ? new XAttribute("documentCategory", countProcessor.DocumentCategory) : null,
@@ -302,16 +302,16 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
                                             CreateTotalElement(countProcessor.TotalCountData),
                                             new XElement("mergedFiles", countProcessor.FileFeedbackCountData.Select(
                                                 fileTotal =>
-                                                new XElement("mergedFile",
-                                                                new XAttribute("name", fileTotal.Filename),
+                                                new XElement(TaskReportXmlConstants.MergedFile,
+                                                                new XAttribute(TaskReportXmlConstants.Name, fileTotal.Filename),
                                                                 CreateTotalElement(fileTotal.Total), 
                                                                 CreateTQAElements(fileTotal.SegmentFeedbacks)
                                                             )))
                                            );
                     }
 
-                    return new XElement("file", new XAttribute("name", countProcessor.Filename),
-                                            new XAttribute("guid", countProcessor.FileGuid),
+                    return new XElement(TaskReportXmlConstants.File, new XAttribute(TaskReportXmlConstants.Name, countProcessor.Filename),
+                                            new XAttribute(TaskReportXmlConstants.Guid, countProcessor.FileGuid),
                                             new XAttribute("penalty", countProcessor.Penalty),
                                             new XAttribute("pass", countProcessor.Pass),
                                             countProcessor.DocumentCategory != null ? new XAttribute("documentCategory", countProcessor.DocumentCategory) : null,
@@ -332,10 +332,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
         private XElement CreateTaskInfo()
         {
-            return new XElement("taskInfo",
-                                new XAttribute("taskId", Task.Id),
-                                new XAttribute("runAt", _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
-                                new XAttribute("runTime", AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
+            return new XElement(TaskReportXmlConstants.TaskInfo,
+                                new XAttribute(TaskReportXmlConstants.TaskId, Task.Id),
+                                new XAttribute(TaskReportXmlConstants.RunAt, _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
+                                new XAttribute(TaskReportXmlConstants.RunTime, AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
                                 CreateProjectElement(),
                                 CreateCustomerElement());
         }
@@ -355,13 +355,13 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
             var pass = GetProjectPass();
 
-            return new XElement("project",
-                                new XAttribute("name", CurrentProject.Name),
-                                new XAttribute("number", CurrentProject.Guid),
+            return new XElement(TaskReportXmlConstants.Project,
+                                new XAttribute(TaskReportXmlConstants.Name, CurrentProject.Name),
+                                new XAttribute(TaskReportXmlConstants.Number, CurrentProject.Guid),
                                 new XAttribute("threshold", threshold),
                                 new XAttribute("units", units),
                                 new XAttribute("pass", pass),
-                                CurrentProject.DueDate != DateTime.MaxValue ? new XAttribute("dueDate", CurrentProject.DueDate.ToString(DateTimeUtil.WindowsRegionCulture)) : null);
+                                CurrentProject.DueDate != DateTime.MaxValue ? new XAttribute(TaskReportXmlConstants.DueDate, CurrentProject.DueDate.ToString(DateTimeUtil.WindowsRegionCulture)) : null);
         }
 
         private bool GetProjectPass()
@@ -375,9 +375,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             // A missing customer or an empty customer name drops the whole customer element.
             if (CurrentProject.Customer == null || string.IsNullOrEmpty(CurrentProject.Customer.Name)) return null;
 
-            return new XElement("customer",
-                                new XAttribute("name", CurrentProject.Customer.Name),
-                                string.IsNullOrEmpty(CurrentProject.Customer.Email) ? null : new XAttribute("email", CurrentProject.Customer.Email));
+            return new XElement(TaskReportXmlConstants.Customer,
+                                new XAttribute(TaskReportXmlConstants.Name, CurrentProject.Customer.Name),
+                                string.IsNullOrEmpty(CurrentProject.Customer.Email) ? null : new XAttribute(TaskReportXmlConstants.Email, CurrentProject.Customer.Email));
         }
 
         private XElement CreateTotalElement(ICountData count)
@@ -616,9 +616,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
         {
             var attributes =  new XAttribute[]
                 {
-                    new XAttribute("segments", count.Segments),
-                    new XAttribute("characters", count.Characters),
-                    new XAttribute("words", count.Words)
+                    new XAttribute(TaskReportXmlConstants.Segments, count.Segments),
+                    new XAttribute(TaskReportXmlConstants.Characters, count.Characters),
+                    new XAttribute(TaskReportXmlConstants.Words, count.Words)
                 };
 
             return attributes;
