@@ -135,30 +135,30 @@ namespace Garletor.ProjectApi.AutomaticTasks.Verification
         private string CreateReportData(ILanguageDirection languageDirection, List<VerifiedFile> files)
         {
             var messages = files.SelectMany(file => file.Messages).ToList();
-            var task = new XElement("task",
-                new XAttribute("name", "verification"),
-                new XElement("taskInfo",
-                    new XAttribute("taskId", Task.Id),
-                    new XAttribute("runAt", _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
-                    new XAttribute("runTime", AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
-                    new XElement("project",
-                        new XAttribute("name", CurrentProject.Name),
-                        new XAttribute("number", CurrentProject.Guid),
-                        CurrentProject.DueDate != DateTime.MaxValue ? new XAttribute("dueDate", CurrentProject.DueDate.ToString()) : null),
-                    languageDirection == null ? null : new XElement("language",
-                        new XAttribute("lcid", languageDirection.TargetLanguage.CultureInfo.LCID),
-                        new XAttribute("name", languageDirection.TargetLanguage.DisplayName))),
+            var task = new XElement(TaskReportXmlConstants.Task,
+                new XAttribute(TaskReportXmlConstants.Name, "verification"),
+                new XElement(TaskReportXmlConstants.TaskInfo,
+                    new XAttribute(TaskReportXmlConstants.TaskId, Task.Id),
+                    new XAttribute(TaskReportXmlConstants.RunAt, _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
+                    new XAttribute(TaskReportXmlConstants.RunTime, AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
+                    new XElement(TaskReportXmlConstants.Project,
+                        new XAttribute(TaskReportXmlConstants.Name, CurrentProject.Name),
+                        new XAttribute(TaskReportXmlConstants.Number, CurrentProject.Guid),
+                        CurrentProject.DueDate != DateTime.MaxValue ? new XAttribute(TaskReportXmlConstants.DueDate, CurrentProject.DueDate.ToString()) : null),
+                    languageDirection == null ? null : new XElement(TaskReportXmlConstants.Language,
+                        new XAttribute(TaskReportXmlConstants.Lcid, languageDirection.TargetLanguage.CultureInfo.LCID),
+                        new XAttribute(TaskReportXmlConstants.Name, languageDirection.TargetLanguage.DisplayName))),
                 new XElement("verifiers", _activeVerifiers.Select(name => new XElement("verifier", new XAttribute("name", name)))),
                 files.Select(CreateFileElement),
-                new XElement("batchTotal", CreateCountAttributes(messages)));
+                new XElement(TaskReportXmlConstants.BatchTotal, CreateCountAttributes(messages)));
             return task.ToString(SaveOptions.DisableFormatting);
         }
 
         private XElement CreateFileElement(VerifiedFile file)
         {
-            return new XElement("file",
-                new XAttribute("name", file.Name),
-                new XAttribute("guid", file.Guid),
+            return new XElement(TaskReportXmlConstants.File,
+                new XAttribute(TaskReportXmlConstants.Name, file.Name),
+                new XAttribute(TaskReportXmlConstants.Guid, file.Guid),
                 CreateCountAttributes(file.Messages),
                 file.Errors.Select(error => new XElement("error", error)),
                 file.Messages.Select(CreateMessageElement));
