@@ -111,7 +111,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
             }
             
             //create a batch stats element and add to the report
-            XmlElement batchStatsElement = _xmlDom.CreateElement("batchTotal");
+            XmlElement batchStatsElement = _xmlDom.CreateElement(TaskReportXmlConstants.BatchTotal);
             XmlElement updateTmElement = _xmlDom.CreateElement("updateTm");
             AddCounts(updateTmElement, totalWordCounts);
             batchStatsElement.AppendChild(updateTmElement);
@@ -146,7 +146,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.UpdateTm
                 System.StringSplitOptions.RemoveEmptyEntries);
             foreach (string name in translationprovidernameSplit)
             {
-                XmlElement tm = _xmlDom.CreateElement("tm");
+                XmlElement tm = _xmlDom.CreateElement(TaskReportXmlConstants.TranslationProvider);
                 AddAttribute(tm, "name", name);
                 GetTaskInfoElement().AppendChild(tm);
             }
