@@ -20,10 +20,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         {
             return new XElement(
                 "task",
-                new XAttribute("name", "wordcount"),
+                new XAttribute(TaskReportXmlConstants.Name, "wordcount"),
                 CreateTaskInfo(),
                 CreateLanguageElement(),
-                new XElement("batchTotal", CreateTotalElement(_batchCount)));
+                new XElement(TaskReportXmlConstants.BatchTotal, CreateTotalElement(_batchCount)));
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
             return _wordCountProcessors.Select(kvp =>
                 new XElement(
                     "language",
-                    new XAttribute("lcid", kvp.Key.CultureInfo.LCID),
-                    new XAttribute("name", kvp.Key.DisplayName),
+                    new XAttribute(TaskReportXmlConstants.Lcid, kvp.Key.CultureInfo.LCID),
+                    new XAttribute(TaskReportXmlConstants.Name, kvp.Key.DisplayName),
                     CreateFileElement(kvp)
                 )
             );
@@ -51,21 +51,21 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
             return keyValuePair.Value.Select(countProcessor =>
 
                 countProcessor.TranslatableFile is IMergedTranslatableFile
-                    ? new XElement("file",
-                    new XAttribute("name", countProcessor.Filename),
-                    new XAttribute("guid", countProcessor.FileGuid),
+                    ? new XElement(TaskReportXmlConstants.File,
+                    new XAttribute(TaskReportXmlConstants.Name, countProcessor.Filename),
+                    new XAttribute(TaskReportXmlConstants.Guid, countProcessor.FileGuid),
                     CreateTotalElement(countProcessor.TotalCountData),
                     new XElement("mergedFiles",
                         countProcessor.FileCountData.Select(fileTotal =>
-                            new XElement("mergedFile",
-                                new XAttribute("name", fileTotal.Filename),
+                            new XElement(TaskReportXmlConstants.MergedFile,
+                                new XAttribute(TaskReportXmlConstants.Name, fileTotal.Filename),
                                 CreateTotalElement(fileTotal.Total))
                             )
                         )
                     )
-                    : new XElement("file",
-                    new XAttribute("name", countProcessor.Filename),
-                    new XAttribute("guid", countProcessor.FileGuid),
+                    : new XElement(TaskReportXmlConstants.File,
+                    new XAttribute(TaskReportXmlConstants.Name, countProcessor.Filename),
+                    new XAttribute(TaskReportXmlConstants.Guid, countProcessor.FileGuid),
                     CreateTotalElement(countProcessor.TotalCountData))
 
             );
@@ -75,13 +75,13 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
         {
             return new XElement(
                 "taskInfo",
-                new XAttribute("taskId", Task.Id),
-                new XAttribute("runAt", _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
-                new XAttribute("runTime", AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
-                new XElement("project",
-                    new XAttribute("name", CurrentProject.Name),
-                    new XAttribute("number", CurrentProject.Guid),
-                    (CurrentProject.DueDate != System.DateTime.MaxValue) ? new XAttribute("dueDate", CurrentProject.DueDate.ToString(CultureInfo.InvariantCulture)) : null
+                new XAttribute(TaskReportXmlConstants.TaskId, Task.Id),
+                new XAttribute(TaskReportXmlConstants.RunAt, _runAt.ToString(DateTimeUtil.WindowsRegionCulture)),
+                new XAttribute(TaskReportXmlConstants.RunTime, AutomaticTaskHelper.FormatTaskRunTime(TaskRunTime)),
+                new XElement(TaskReportXmlConstants.Project,
+                    new XAttribute(TaskReportXmlConstants.Name, CurrentProject.Name),
+                    new XAttribute(TaskReportXmlConstants.Number, CurrentProject.Guid),
+                    (CurrentProject.DueDate != System.DateTime.MaxValue) ? new XAttribute(TaskReportXmlConstants.DueDate, CurrentProject.DueDate.ToString(CultureInfo.InvariantCulture)) : null
                 ),
                 CreateCustomerElement()
             );
@@ -94,9 +94,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.WordCount
             if (CurrentProject.Customer == null || string.IsNullOrEmpty(CurrentProject.Customer.Name))
                 return null;
 
-            return new XElement("customer",
-                    new XAttribute("name", CurrentProject.Customer.Name),
-                    (string.IsNullOrEmpty(CurrentProject.Customer.Email)) ? null : new XAttribute("email", CurrentProject.Customer.Email)
+            return new XElement(TaskReportXmlConstants.Customer,
+                    new XAttribute(TaskReportXmlConstants.Name, CurrentProject.Customer.Name),
+                    (string.IsNullOrEmpty(CurrentProject.Customer.Email)) ? null : new XAttribute(TaskReportXmlConstants.Email, CurrentProject.Customer.Email)
             );
         }
 
