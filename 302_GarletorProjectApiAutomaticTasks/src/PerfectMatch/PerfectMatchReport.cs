@@ -106,19 +106,19 @@ namespace Garletor.ProjectApi.AutomaticTasks.PerfectMatch
 
         private XElement CreateTaskElement(Language language, List<PerfectMatchFileAndCountData> countDataList)
         {
-            return new XElement("task",
-                new XAttribute("name", PerfectMatchReportXmlTaskConstants.PMSetting_TaskName),
+            return new XElement(TaskReportXmlConstants.Task,
+                new XAttribute(TaskReportXmlConstants.Name, PerfectMatchReportXmlTaskConstants.PMSetting_TaskName),
                 CreateTaskInfo(language),
                 CreateFileElement(countDataList),
-                new XElement("batchTotal", CreateTotalElement(countDataList)));
+                new XElement(TaskReportXmlConstants.BatchTotal, CreateTotalElement(countDataList)));
         }
 
         private XElement CreateTaskInfo(Language language)
         {
-            return new XElement("taskInfo",
-                new XAttribute("taskId", _executingAutomaticTask.Id),
-                new XAttribute("runAt", _taskStarted.HasValue ? _taskStarted.Value.ToString(DateTimeUtil.WindowsRegionCulture) : _taskStarted.ToString()),
-                new XAttribute("runTime", AutomaticTaskHelper.FormatTaskRunTime(_taskRunTime)),
+            return new XElement(TaskReportXmlConstants.TaskInfo,
+                new XAttribute(TaskReportXmlConstants.TaskId, _executingAutomaticTask.Id),
+                new XAttribute(TaskReportXmlConstants.RunAt, _taskStarted.HasValue ? _taskStarted.Value.ToString(DateTimeUtil.WindowsRegionCulture) : _taskStarted.ToString()),
+                new XAttribute(TaskReportXmlConstants.RunTime, AutomaticTaskHelper.FormatTaskRunTime(_taskRunTime)),
                 CreateProjectElement(),
                 CreateSettingsElement(),
                 CreateCustomerElement(),
@@ -128,19 +128,19 @@ namespace Garletor.ProjectApi.AutomaticTasks.PerfectMatch
         private IEnumerable<XElement> CreateFileElement(List<PerfectMatchFileAndCountData> perfectMatchCountDataList)
         {
             return perfectMatchCountDataList.Select(perfectMatchCountData =>
-                new XElement("file",
-                    new XAttribute("name", AutomaticTaskHelper.GetTranslatableFileInProjectPath(perfectMatchCountData.TranslatableFile)),
+                new XElement(TaskReportXmlConstants.File,
+                    new XAttribute(TaskReportXmlConstants.Name, AutomaticTaskHelper.GetTranslatableFileInProjectPath(perfectMatchCountData.TranslatableFile)),
                     new XAttribute(PerfectMatchReportXmlTaskConstants.PMSettings_ReferenceFile, perfectMatchCountData.TranslatableFile.BilingualReferenceFile.Filename),
 
-                    new XAttribute("guid", perfectMatchCountData.TranslatableFile.Guid),
+                    new XAttribute(TaskReportXmlConstants.Guid, perfectMatchCountData.TranslatableFile.Guid),
                     CreateTotalElement(perfectMatchCountData)));
         }
 
         private XElement CreateLanguageElement(Language language)
         {
-            return new XElement("language",
-                new XAttribute("lcid", language.CultureInfo.LCID),
-                new XAttribute("name", language.DisplayName));
+            return new XElement(TaskReportXmlConstants.Language,
+                new XAttribute(TaskReportXmlConstants.Lcid, language.CultureInfo.LCID),
+                new XAttribute(TaskReportXmlConstants.Name, language.DisplayName));
         }
 
         private XElement CreateSettingsElement()
@@ -153,10 +153,10 @@ namespace Garletor.ProjectApi.AutomaticTasks.PerfectMatch
 
         private XElement CreateProjectElement()
         {
-            return new XElement("project",
-                new XAttribute("name", Project.Name),
-                new XAttribute("number", Project.Guid),
-                Project.DueDate != DateTime.MaxValue ? new XAttribute("dueDate", Project.DueDate.ToString(DateTimeUtil.WindowsRegionCulture)) : null);
+            return new XElement(TaskReportXmlConstants.Project,
+                new XAttribute(TaskReportXmlConstants.Name, Project.Name),
+                new XAttribute(TaskReportXmlConstants.Number, Project.Guid),
+                Project.DueDate != DateTime.MaxValue ? new XAttribute(TaskReportXmlConstants.DueDate, Project.DueDate.ToString(DateTimeUtil.WindowsRegionCulture)) : null);
         }
 
         private XElement CreateCustomerElement()
@@ -166,9 +166,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.PerfectMatch
                 return null;
             }
 
-            return new XElement("customer",
-                new XAttribute("name", Project.Customer.Name),
-                string.IsNullOrEmpty(Project.Customer.Email) ? null : new XAttribute("email", Project.Customer.Email));
+            return new XElement(TaskReportXmlConstants.Customer,
+                new XAttribute(TaskReportXmlConstants.Name, Project.Customer.Name),
+                string.IsNullOrEmpty(Project.Customer.Email) ? null : new XAttribute(TaskReportXmlConstants.Email, Project.Customer.Email));
         }
 
         /// <summary>
