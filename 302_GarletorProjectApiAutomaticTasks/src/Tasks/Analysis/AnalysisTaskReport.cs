@@ -49,7 +49,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 
 		public void AddBatchResult(WordCounts batchTotalWordCounts)
 		{
-			XmlElement batchTotalElement = _xmlDom.CreateElement("batchTotal");
+			XmlElement batchTotalElement = _xmlDom.CreateElement(TaskReportXmlConstants.BatchTotal);
 			XmlElement statsElement = _xmlDom.CreateElement(Name);
 			AddCounts(statsElement, batchTotalWordCounts);
 
