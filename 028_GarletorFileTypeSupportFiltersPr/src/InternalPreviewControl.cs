@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi.WebView;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
 namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
@@ -44,8 +45,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
         public void SelectSegmentFromPreview(string id)
         {
             _selectedElementId = id;
-            var index = id.IndexOf("DELIMITER", StringComparison.InvariantCulture);
-            var delimiterLength = "DELIMITER".Length;
+            var index = id.IndexOf(PreviewConstants.IdCombinationDelimiter, StringComparison.InvariantCulture);
+            var delimiterLength = PreviewConstants.IdCombinationDelimiter.Length;
             var paragraphUnitId = id.Substring(0, index);
             var segmentId = id.Substring(index + delimiterLength);
             SelectedSegmentChanged?.Invoke(paragraphUnitId, segmentId);
@@ -58,8 +59,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
             {
                 return;
             }
-            var index = id.IndexOf("DELIMITER", StringComparison.InvariantCulture);
-            var delimiterLength = "DELIMITER".Length;
+            var index = id.IndexOf(PreviewConstants.IdCombinationDelimiter, StringComparison.InvariantCulture);
+            var delimiterLength = PreviewConstants.IdCombinationDelimiter.Length;
             var segmentId = id.Substring(index + delimiterLength);
             notificationLabel.Text = string.Format(CannotNavigateToSegmentNotificationFormat, segmentId);
             notificationLabel.Visible = true;
