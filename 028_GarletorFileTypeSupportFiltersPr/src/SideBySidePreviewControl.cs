@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi.WebView;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
 namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
@@ -91,8 +92,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
             // Split as in "p1DELIMITERs3" giving "p1" and "s3"; without the delimiter Substring
             // throws.
             _selectedElementId = id;
-            var index = id.IndexOf("DELIMITER", StringComparison.InvariantCulture);
-            var delimiterLength = "DELIMITER".Length;
+            var index = id.IndexOf(PreviewConstants.IdCombinationDelimiter, StringComparison.InvariantCulture);
+            var delimiterLength = PreviewConstants.IdCombinationDelimiter.Length;
             var paragraphUnitId = id.Substring(0, index);
             var segmentId = id.Substring(index + delimiterLength);
             // The pick is highlighted in both pages before the editor is told.
@@ -106,8 +107,8 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi
             {
                 return;
             }
-            var index = id.IndexOf("DELIMITER", StringComparison.InvariantCulture);
-            var delimiterLength = "DELIMITER".Length;
+            var index = id.IndexOf(PreviewConstants.IdCombinationDelimiter, StringComparison.InvariantCulture);
+            var delimiterLength = PreviewConstants.IdCombinationDelimiter.Length;
             var segmentId = id.Substring(index + delimiterLength);
             notificationLabel.Text = string.Format(CannotNavigateToSegmentNotificationFormat, segmentId);
             notificationLabel.Visible = true;
