@@ -143,8 +143,8 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
             _customTaskSequenceItem = new CustomTaskTemplateItem(_taskSequenceProvider, _messageService, _pmService.ProjectsProvider.Workflow)
             {
                 Name = StringResources.SelectComplexTaskTemplateControl_CustomTaskSequence,
-                Description = "__CUSTOM",
-                Id = "CustomTaskId",
+                Description = TaskConstants.CustomDescription,
+                Id = TaskConstants.CustomTaskId,
                 IsEnabled = true,
                 ChildTasks = new ObservableCollection<TaskTemplateItem>(containedTasks.Select(t => new TaskTemplateItem(t)))
             };
@@ -177,7 +177,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.New
             if (selectedTemplate is IComplexTaskTemplate cplxTemplate)
             {
                 complexTemplate = cplxTemplate;
-                return complexTemplate.Description.Equals("__CUSTOM");
+                return complexTemplate.Description.Equals(TaskConstants.CustomDescription);
             }
 
             complexTemplate = null;
