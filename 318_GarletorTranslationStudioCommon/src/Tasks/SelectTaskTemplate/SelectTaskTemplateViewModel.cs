@@ -101,8 +101,8 @@ namespace Garletor.TranslationStudio.Common.Tasks.SelectTaskTemplate
 			_customTaskSequenceItem = new CustomTaskTemplateItem(_taskSequenceProvider, _messageService, _pmService.ProjectsProvider.Workflow)
 			{
 				Name = StringResources.SelectComplexTaskTemplateControl_CustomTaskSequence,
-				Description = "__CUSTOM",
-				Id = "CustomTaskId",
+				Description = TaskConstants.CustomDescription,
+				Id = TaskConstants.CustomTaskId,
 				IsEnabled = true,
 				ChildTasks = new ObservableCollection<TaskTemplateItem>(taskSequences.Select(t => new TaskTemplateItem(t)))
 			};
@@ -128,7 +128,7 @@ namespace Garletor.TranslationStudio.Common.Tasks.SelectTaskTemplate
 				complexTemplate = tc;
 				// Only a complex template whose description is exactly "__CUSTOM" counts as
 				// custom.
-				return complexTemplate.Description.Equals("__CUSTOM");
+				return complexTemplate.Description.Equals(TaskConstants.CustomDescription);
 			}
 
 			complexTemplate = null;
