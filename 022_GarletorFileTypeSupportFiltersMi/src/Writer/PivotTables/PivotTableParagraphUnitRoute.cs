@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -44,7 +45,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 
 			var altTextType =
 				paragraphUnit.GetDefaultContextMetadata(
-					"AltTextType");
+					AlternativeTextConstants.AltTextTypeMetaKey);
 
 			// A unit with no alt text type describes the table itself; one with a type carries its
 			// translated title or description.
@@ -104,10 +105,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 			// Alt text types other than Title and Description are ignored.
 			switch (altTextType)
 			{
-				case "Title":
+				case AlternativeTextConstants.AltTextTitleTypeMetaValue:
 					pivotTable.AlternativeTextTitle = altText;
 					break;
-				case "Description":
+				case AlternativeTextConstants.AltTextDescriptionTypeMetaValue:
 					pivotTable.AlternativeTextDescription = altText;
 					break;
 			}
