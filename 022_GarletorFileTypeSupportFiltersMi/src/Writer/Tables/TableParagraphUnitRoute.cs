@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -37,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
                 return;
             }
 
-            var altTextType = paragraphUnit.GetDefaultContextMetadata("AltTextType");
+            var altTextType = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey);
             // A unit without an alt text type describes the table itself; one with a type carries
             // its title or description.
             if (string.IsNullOrEmpty(altTextType))
@@ -79,10 +80,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
             // Alt text types other than "Title" and "Description" are ignored.
             switch (altTextType)
             {
-                case "Title":
+                case AlternativeTextConstants.AltTextTitleTypeMetaValue:
                     table.AlternativeTextTitle = text;
                     break;
-                case "Description":
+                case AlternativeTextConstants.AltTextDescriptionTypeMetaValue:
                     table.AlternativeTextDescription = text;
                     break;
             }
