@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
@@ -73,7 +74,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         {
             var illustrationFile = paragraphUnit.GetDefaultContextMetadata("DrawingFileName");
 
-            if (paragraphUnit.DefaultContextContainsMetadata("AltTextType"))
+            if (paragraphUnit.DefaultContextContainsMetadata(AlternativeTextConstants.AltTextTypeMetaKey))
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile);
             }
@@ -89,13 +90,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         
         private void AddAltTextParagraphUnit(IParagraphUnit paragraphUnit, string illustrationFile)
         {
-            var altTextType = paragraphUnit.GetDefaultContextMetadata("AltTextType");
+            var altTextType = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey);
             // Alt text types other than Title and Description are dropped without error.
-            if (altTextType == "Title")
+            if (altTextType == AlternativeTextConstants.AltTextTitleTypeMetaValue)
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile, _altTitleParagraphUnits);
             }
-            else if (altTextType == "Description")
+            else if (altTextType == AlternativeTextConstants.AltTextDescriptionTypeMetaValue)
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile, _altDescriptionParagraphUnits);
             }
