@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.PivotTables;
@@ -36,13 +37,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
 
         public void OutputParagraphUnitForAlternativeTextTitle(PivotTable pivotTable)
         {
-            OutputAlternativeText(pivotTable, pivotTable.AlternativeTextTitle, "Title", ExcelStringResources.AlternativeTitleContextInformationName,
+            OutputAlternativeText(pivotTable, pivotTable.AlternativeTextTitle, AlternativeTextConstants.AltTextTitleTypeMetaValue, ExcelStringResources.AlternativeTitleContextInformationName,
                 ExcelStringResources.AlternativePivotTableTitleContextInformationDescription);
         }
 
         public void OutputParagraphUnitForAlternativeTextDescription(PivotTable pivotTable)
         {
-            OutputAlternativeText(pivotTable, pivotTable.AlternativeTextDescription, "Description", ExcelStringResources.AlternativeDescriptionContextInformationName,
+            OutputAlternativeText(pivotTable, pivotTable.AlternativeTextDescription, AlternativeTextConstants.AltTextDescriptionTypeMetaValue, ExcelStringResources.AlternativeDescriptionContextInformationName,
                 ExcelStringResources.AlternativePivotTableDescriptionContextInformationDescription);
         }
 
@@ -58,7 +59,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(contextInfo);
             paragraphUnit.Source.Add(_garletorFrameworkService.CreateText(text));
             SetPivotTableMetadata(pivotTable, paragraphUnit);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", altTextType);
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, altTextType);
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
 
