@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Tables;
@@ -53,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
             SetTableMetadata(table, paragraphUnit);
             // The AltTextType value tells a title unit from a description unit, since both carry
             // the same path metadata.
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Title");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextTitleTypeMetaValue);
 
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
@@ -77,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
             paragraphUnit.Source.Add(text);
             
             SetTableMetadata(table, paragraphUnit);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Description");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextDescriptionTypeMetaValue);
 
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
