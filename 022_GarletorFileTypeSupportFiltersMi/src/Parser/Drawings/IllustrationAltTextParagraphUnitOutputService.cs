@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Context;
@@ -165,13 +166,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
         private void SetAltTitleMetadata(IParagraphUnit paragraphUnit, Illustration illustration)
         { 
             SetAltTextMetadata(paragraphUnit, illustration);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Title");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextTitleTypeMetaValue);
         }
 
         private void SetAltDescriptionMetadata(IParagraphUnit paragraphUnit, Illustration illustration)
         {
             SetAltTextMetadata(paragraphUnit, illustration);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Description");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextDescriptionTypeMetaValue);
 
             // A null or empty description means the text came from the form-control context, so
             // SheetName is added for it.
