@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Illustrations;
@@ -84,13 +85,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams
         private void SetAltTitleMetadata(IParagraphUnit paragraphUnit, DiagramPoint diagramPoint)
         {
             SetAltTextMetadata(paragraphUnit, diagramPoint);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Title");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextTitleTypeMetaValue);
         }
 
         private void SetAltDescriptionMetadata(IParagraphUnit paragraphUnit, DiagramPoint diagramPoint)
         {
             SetAltTextMetadata(paragraphUnit, diagramPoint);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "Description");
+            paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey, AlternativeTextConstants.AltTextDescriptionTypeMetaValue);
         }
 
         /// <summary>
