@@ -63,7 +63,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             // StartsAt records where the definition begins in the source, so its location can be
             // found again from the paragraph.
-            context.SetMetaData("StartsAt", autoNumberDefinition.StartLocation.ToString());
+            context.SetMetaData(FilterConstants.StartsAtMetadataKey, autoNumberDefinition.StartLocation.ToString());
         }
     }
 }
