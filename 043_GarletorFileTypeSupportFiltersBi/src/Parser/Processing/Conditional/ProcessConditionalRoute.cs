@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Conditional;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.MifPara;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -70,7 +71,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			// in case of conditional start we are setting location so we can get it later
 			if (conditional.Location != null)
 			{
-				placeholder.Properties.SetMetaData("StartsAt", conditional.Location.ToString());
+				placeholder.Properties.SetMetaData(FilterConstants.StartsAtMetadataKey, conditional.Location.ToString());
 			}
 			else
 			{
@@ -86,7 +87,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			// markers present in the source file.
 			if (conditional.IsAddedByTheParser)
 			{
-				placeholder.Properties.SetMetaData("AddedByParser", bool.TrueString);
+				placeholder.Properties.SetMetaData(FilterConstants.Conditional.IsAddedByTheParserMetaKey, bool.TrueString);
 			}
 
 			_filterProcessingContext.CurrentMarkupContainer.Add(placeholder);
