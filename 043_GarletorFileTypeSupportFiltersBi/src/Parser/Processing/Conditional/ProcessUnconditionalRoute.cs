@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Conditional;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser;
@@ -142,7 +143,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             // from the document.
             if (unconditional.IsAddedByTheParser)
             {
-                endTag.SetMetaData("AddedByParser", bool.TrueString);
+                endTag.SetMetaData(FilterConstants.Conditional.IsAddedByTheParserMetaKey, bool.TrueString);
             }
 
             var tagPair = _garletorFrameworkService.CreateTagPair(startTag, endTag);
