@@ -55,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			_variableFormatProcessor.CreatePlaceholderForElementAffix(message.Value, paragraphUnit.Source);
 
 			// The start location lets the affix text be written back where it came from.
-			paragraphUnit.DefaultContext().SetMetaData("StartsAt", message.Location.ToString());
+			paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, message.Location.ToString());
 			_bilingualContentHandler.ProcessParagraphUnit(paragraphUnit);
 
 			// Popped after processing so later paragraphs do not inherit the affix context.
