@@ -106,7 +106,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
 			// The banner location is stored so the translated text can be written back to the same
 			// place.
-			paragraphUnit.DefaultContext().SetMetaData("StartsAt", elementDef.BannerTextLocation.ToString());
+			paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, elementDef.BannerTextLocation.ToString());
 			_bilingualContentHandler.ProcessParagraphUnit(paragraphUnit);
 
 			_contextInfoManager.PopContextAndStructureInfo();
