@@ -62,7 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             // Each value carries its own location, so one attribute can yield several units with
             // different StartsAt values.
-            paragraphUnit.DefaultContext().SetMetaData("StartsAt", value.Location.ToString());
+            paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, value.Location.ToString());
             _bilingualContentHandler.ProcessParagraphUnit(paragraphUnit);
         }
     }
