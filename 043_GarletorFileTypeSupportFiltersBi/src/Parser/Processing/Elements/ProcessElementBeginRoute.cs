@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.MifPara;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -77,7 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             // Include keeps the element marker inside the segment with the surrounding text.
             placeholder.Properties.SegmentationHint = SegmentationHint.Include;
 
-            placeholder.Properties.SetMetaData("StartsAt", elementBegin.StartLocation.ToString());
+            placeholder.Properties.SetMetaData(FilterConstants.StartsAtMetadataKey, elementBegin.StartLocation.ToString());
 
             _processingContext.CurrentMarkupContainer.Add(placeholder);
         }
