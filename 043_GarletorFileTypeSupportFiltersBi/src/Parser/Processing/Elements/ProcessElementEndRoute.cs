@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.MifPara;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -79,7 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			// back.
 			startPlaceHolder.Properties.TagContent = startPlaceHolder.Properties.TagContent.Replace(" position=\"start\"", string.Empty);
 
-			startPlaceHolder.Properties.SetMetaData("EndElementStartsAt", elementEnd.StartLocation.ToString());
+			startPlaceHolder.Properties.SetMetaData(FilterConstants.Elements.EndElementStartsAtMetadataKey, elementEnd.StartLocation.ToString());
 
 			return true;
 		}
@@ -119,11 +120,11 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			startTagProperties.SegmentationHint = SegmentationHint.Include;
 			// The start location is copied from the placeholder so the opening tag can still be
 			// written back to where it came from.
-			startTagProperties.SetMetaData("StartsAt", startPlaceholder.Properties.GetMetaData("StartsAt"));
+			startTagProperties.SetMetaData(FilterConstants.StartsAtMetadataKey, startPlaceholder.Properties.GetMetaData(FilterConstants.StartsAtMetadataKey));
 
 			var endtagProperties = _garletorFrameworkService.CreateEndTagProperties("</el>");
 			endtagProperties.DisplayText = "el";
-			endtagProperties.SetMetaData("StartsAt", elementEnd.StartLocation.ToString());
+			endtagProperties.SetMetaData(FilterConstants.StartsAtMetadataKey, elementEnd.StartLocation.ToString());
 
 			var tagPair = _garletorFrameworkService.CreateTagPair(startTagProperties, endtagProperties);
 			return tagPair;
@@ -140,7 +141,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			var placeholder = _garletorFrameworkService.CreatePlaceholder(string.Format(CultureInfo.InvariantCulture, "<el{0}/>", tagContent));
 			placeholder.Properties.DisplayText = "el";
 			placeholder.Properties.SegmentationHint = SegmentationHint.Include;
-			placeholder.Properties.SetMetaData("StartsAt", elementEnd.StartLocation.ToString());
+			placeholder.Properties.SetMetaData(FilterConstants.StartsAtMetadataKey, elementEnd.StartLocation.ToString());
 
 			_processingContext.CurrentMarkupContainer.Add(placeholder);
 		}
