@@ -74,7 +74,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             paragraphUnit.Source.Add(_garletorFrameworkService.CreateText(content));
 
-            paragraphUnit.DefaultContext().SetMetaData("StartsAt", message.StartsAt.ToString());
+            paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, message.StartsAt.ToString());
             _bilingualContentHandler.ProcessParagraphUnit(paragraphUnit);
         }
     }
