@@ -130,7 +130,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
         /// <param name="textLine">The paragraph data source <see cref="MifObjectModel.TextLine"/>.</param>
         private void SetLocationMetadata(IParagraphUnit paragraph, MifObjectModel.TextLine textLine)
         {
-            paragraph.DefaultContext().SetMetaData("StartsAt", textLine.StartLocation.ToString());
+            paragraph.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, textLine.StartLocation.ToString());
         }
 
         /// <summary>
