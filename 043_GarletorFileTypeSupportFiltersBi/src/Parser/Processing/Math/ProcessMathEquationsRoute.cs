@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.Messages;
@@ -89,7 +90,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             CreateContext();
 
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(_filterProcessingContext.ContextInformations, null);
-            paragraphUnit.DefaultContext().SetMetaData("StartsAt", location.ToString());
+            paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, location.ToString());
 
             paragraphUnit.Source.Add(equationPlaceholder);
 
@@ -173,7 +174,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             // This key differs from the StartsAt used elsewhere; all strings from one equation
             // share the equation's location.
-            paragraph.DefaultContext().SetMetaData("MathFullFormLocation", location.ToString());
+            paragraph.DefaultContext().SetMetaData(FilterConstants.MathEquationsConstants.MathFullFormLocationMetadataKey, location.ToString());
 
             var text = content.UnescapeFromMif();
             paragraph.Source.Add(_garletorFrameworkService.CreateText(text));
