@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
@@ -193,7 +194,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
         private void SetLocationMetadata(IParagraphUnit paragraph, Para para)
         {
-            paragraph.DefaultContext().SetMetaData("StartsAt", para.StartLocation.ToString());
+            paragraph.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, para.StartLocation.ToString());
         }
 
         private void SetConditionalMetadata(IParagraphUnit paragraph)
