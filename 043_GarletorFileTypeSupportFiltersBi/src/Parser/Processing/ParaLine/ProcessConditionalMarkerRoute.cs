@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.Conditional;
@@ -82,7 +83,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			variablePlaceholder.Properties.DisplayText = conditionalName;
 			// IncludeWithText keeps the marker inside the segment of the text it surrounds.
 			variablePlaceholder.Properties.SegmentationHint = SegmentationHint.IncludeWithText;
-			variablePlaceholder.Properties.SetMetaData("MarkerLocation", message.Location.ToString());
+			variablePlaceholder.Properties.SetMetaData(FilterConstants.MarkerLocationMetaKey, message.Location.ToString());
 			_mifParserContext.CurrentMarkupContainer.Add(variablePlaceholder);
 		}
 	}
