@@ -50,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(_processingContext.ContextInformations, _processingContext.CurrentStructureInfo);
 			// StartsAt is set while the reference context is still pushed, before the pop in the
 			// next step.
-			paragraphUnit.DefaultContext().SetMetaData("StartsAt", message.Location.ToString());
+			paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, message.Location.ToString());
 			_contextInfoManager.PopContextAndStructureInfo();
 			return paragraphUnit;
 		}
