@@ -63,8 +63,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             placeholderTag.Properties.SegmentationHint = SegmentationHint.IncludeWithText;
             // Start and end locations are kept as metadata so the reference can be tied back to
             // its span in the source.
-            placeholderTag.Properties.SetMetaData("StartsAt", message.StartLocation.ToString());
-            placeholderTag.Properties.SetMetaData("EndsAt", message.EndLocation.ToString());
+            placeholderTag.Properties.SetMetaData(FilterConstants.StartsAtMetadataKey, message.StartLocation.ToString());
+            placeholderTag.Properties.SetMetaData(FilterConstants.EndsAtMetaKey, message.EndLocation.ToString());
             _processingContext.CurrentMarkupContainer.Add(placeholderTag);
 
             // External content is queued only when the setting is on and the reference is
