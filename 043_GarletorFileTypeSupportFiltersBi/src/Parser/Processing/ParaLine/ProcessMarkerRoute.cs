@@ -55,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 
             var placeholderTag = _garletorFrameworkService.CreatePlaceholder(placeholder);
             placeholderTag.Properties.DisplayText = value;
-            placeholderTag.Properties.SetMetaData("MarkerLocation", message.Location.ToString());
+            placeholderTag.Properties.SetMetaData(FilterConstants.MarkerLocationMetaKey, message.Location.ToString());
 
             var isIndexMarker = message.Type == "2";
             var shouldExcludeIndexMarker = isIndexMarker && _frameMakerSettingsContext.CommonSettings.ExcludeIndexMarkers;
