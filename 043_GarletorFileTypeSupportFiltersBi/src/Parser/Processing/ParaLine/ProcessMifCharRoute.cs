@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing.MifPara;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -123,7 +124,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             // The character name becomes the text equivalent, so the placeholder still stands for
             // that character in text-based processing.
             placeholderTag.Properties.TextEquivalent = charName;
-            placeholderTag.Properties.SetMetaData("TextChar", bool.TrueString);
+            placeholderTag.Properties.SetMetaData(FilterConstants.TextCharMetaKey, bool.TrueString);
             return placeholderTag;
         }
 
