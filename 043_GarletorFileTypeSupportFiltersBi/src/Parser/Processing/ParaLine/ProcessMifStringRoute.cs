@@ -149,7 +149,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 tag.Properties.DisplayText = "symbol";
                 tag.Properties.SegmentationHint = SegmentationHint.MayExclude;
                 tag.Properties.TextEquivalent = characterToAdd.ToString();
-                tag.Properties.SetMetaData("SymbolFont", _paraFormattingContext.SymbolFontName);
+                tag.Properties.SetMetaData(FilterConstants.SymbolFontMetaKey, _paraFormattingContext.SymbolFontName);
 
                 _processingContext.CurrentMarkupContainer.Add(tag);
             }
