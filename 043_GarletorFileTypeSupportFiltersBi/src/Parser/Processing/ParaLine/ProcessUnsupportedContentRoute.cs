@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             // The flag is stored only when it is true. A missing key therefore means the content
             // sat inside a ParaLine.
             if(message.IsInParaButNotInParaline)
-                tag.Properties.SetMetaData("IsInParaButNotInParaLine", bool.TrueString);
+                tag.Properties.SetMetaData(FilterConstants.Placeholders.UnsupportedContentIsInParaButNotInParaLineMetadataKey, bool.TrueString);
             _processingContext.CurrentMarkupContainer.Add(tag);
         }
     }
