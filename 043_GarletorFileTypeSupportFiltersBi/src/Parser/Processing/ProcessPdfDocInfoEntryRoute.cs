@@ -62,7 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			paragraphUnit.Source.Add(_garletorFrameworkService.CreateText(title));
 			// StartsAt records where the entry began in the file, so the value can be written back
 			// at the same place.
-			paragraphUnit.DefaultContext().SetMetaData("StartsAt", message.StartLocation.ToString());
+			paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, message.StartLocation.ToString());
 			_bilingualContentHandler.ProcessParagraphUnit(paragraphUnit);
 		}
 
