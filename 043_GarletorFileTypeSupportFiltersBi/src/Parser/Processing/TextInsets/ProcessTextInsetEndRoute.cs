@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser;
@@ -47,7 +48,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			placeholderTag.Properties.SegmentationHint = _frameMakerSettingsContext.CommonSettings.ProcessTextInsetContent
 				                                             ? SegmentationHint.Include
 				                                             : SegmentationHint.Exclude;
-			placeholderTag.Properties.SetMetaData("StartsAt", textInset.Location.ToString());
+			placeholderTag.Properties.SetMetaData(FilterConstants.StartsAtMetadataKey, textInset.Location.ToString());
 			return placeholderTag;
 		}
 	}
