@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 		}
 		private void SetLocationMetadata(IParagraphUnit paragraphUnit, VariableFormat variableFormat)
 		{
-			paragraphUnit.DefaultContext().SetMetaData("StartsAt", variableFormat.StartLocation.ToString());
+			paragraphUnit.DefaultContext().SetMetaData(FilterConstants.StartsAtMetadataKey, variableFormat.StartLocation.ToString());
 		}
 	}
 }
