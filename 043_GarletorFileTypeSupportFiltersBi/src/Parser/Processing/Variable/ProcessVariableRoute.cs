@@ -1,4 +1,5 @@
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Variable;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
@@ -35,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			// MayExclude allows segmentation to leave the variable outside a segment when it falls
 			// at a segment edge.
 			variablePlaceholder.Properties.SegmentationHint = SegmentationHint.MayExclude;
-			variablePlaceholder.Properties.SetMetaData("VariableLocation", message.Location.ToString());
+			variablePlaceholder.Properties.SetMetaData(FilterConstants.VariableLocationMetadataKey, message.Location.ToString());
 			_processingContext.CurrentMarkupContainer.Add(variablePlaceholder);
 		}
 	}
