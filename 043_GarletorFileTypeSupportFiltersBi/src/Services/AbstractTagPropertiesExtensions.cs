@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 using System;
 
@@ -18,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
         {
             // Conditional markers also carry this key, which is why GetTagType must test
             // IsConditional before IsMarker.
-            return properties.MetaDataContainsKey("MarkerLocation");
+            return properties.MetaDataContainsKey(FilterConstants.MarkerLocationMetaKey);
         }
 
         /// <summary>
@@ -86,7 +87,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
         {
             // This needs both the marker metadata key and the ordinal prefix "<cns". A "<cns" tag
             // without the key is not treated as conditional.
-            return properties.MetaDataContainsKey("MarkerLocation")
+            return properties.MetaDataContainsKey(FilterConstants.MarkerLocationMetaKey)
                 && properties.TagContent.StartsWith("<cns", StringComparison.Ordinal);
         }
 
