@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.LineContents;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing;
@@ -80,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
                 _filterProcessingContext.ContextInformations, _filterProcessingContext.CurrentStructureInfo);
 
             // The placeholder id links this unit back to the cross-reference it was taken from.
-            paragraph.DefaultContext().SetMetaData("CrossRefPlaceholderId", content.PlaceholderId);
+            paragraph.DefaultContext().SetMetaData(FilterConstants.CrossRefPlaceholderIdMetaKey, content.PlaceholderId);
             SetParagraphFormatting(paragraph, content.Pgf);
 
             // Moves rather than copies, leaving the base container empty.
