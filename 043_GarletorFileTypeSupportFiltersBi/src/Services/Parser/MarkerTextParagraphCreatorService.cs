@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processing;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
@@ -30,7 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
 
             _processingContext.PopContextInfo();
 
-            segment.DefaultContext().SetMetaData("ReferencedMarkerPlaceholderId", placeholderId);
+            segment.DefaultContext().SetMetaData(FilterConstants.ReferencedMarkerPlaceholderIdMetaKey, placeholderId);
             return segment;
         }
     }
