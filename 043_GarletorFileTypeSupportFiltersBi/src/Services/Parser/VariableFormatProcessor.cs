@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -123,7 +124,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
             placeholder.Properties.SegmentationHint = SegmentationHint.IncludeWithText;
             // The metadata key marks the tag as a format element so it can be recognised later;
             // its value is empty.
-            placeholder.Properties.SetMetaData("VariableFormatElement", String.Empty);
+            placeholder.Properties.SetMetaData(FilterConstants.VariableFormatElementMetaKey, String.Empty);
             return placeholder;
         }
 
