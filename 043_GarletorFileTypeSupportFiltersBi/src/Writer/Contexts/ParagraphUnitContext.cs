@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -48,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
         /// </summary>
         public void Add(IParagraphUnit paragraphUnit)
         {
-            if (paragraphUnit.DefaultContext().MetaDataContainsKey("StartsAt"))
+            if (paragraphUnit.DefaultContext().MetaDataContainsKey(FilterConstants.StartsAtMetadataKey))
             {
                 _paragraphUnits.Add(new GarletorParagraphUnit(paragraphUnit));
                 return;
