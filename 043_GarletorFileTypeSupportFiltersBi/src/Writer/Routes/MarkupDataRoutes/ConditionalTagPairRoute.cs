@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
@@ -58,14 +59,14 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         {
             IStartTagProperties tagProperties = tagPair.StartTagProperties;
 
-            bool foundLocation = MifMarkupReader.EntityLocation.TryParse(tagProperties.GetMetaData("StartsAt"), out MifMarkupReader.EntityLocation location);
+            bool foundLocation = MifMarkupReader.EntityLocation.TryParse(tagProperties.GetMetaData(FilterConstants.StartsAtMetadataKey), out MifMarkupReader.EntityLocation location);
             if (foundLocation)
             {
                 WriteConditionalEntityBasedOnLocation(location);
                 return;
             }
 
-            bool addedByParser = tagProperties.MetaDataContainsKey("AddedByParser");
+            bool addedByParser = tagProperties.MetaDataContainsKey(FilterConstants.Conditional.IsAddedByTheParserMetaKey);
 
             // Pairs inserted by the parser at paragraph boundaries are merged across paragraphs.
             // If the previous paragraph ended with an inserted Unconditional that was suppressed,
@@ -116,7 +117,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         {
             IEndTagProperties tagProperties = tagPair.EndTagProperties;
 
-            bool addedByParser = tagProperties.MetaDataContainsKey("AddedByParser");
+            bool addedByParser = tagProperties.MetaDataContainsKey(FilterConstants.Conditional.IsAddedByTheParserMetaKey);
 
             // Mirror of the start-side check. An inserted Unconditional at paragraph end is
             // dropped when the next paragraph opens with an inserted Conditional, so the two
@@ -157,7 +158,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
             {
                 // Exact match on the end tag, unlike the prefix match used for start tags.
                 bool isConditionalUnconditionalTagPair = tagPair.EndTagProperties.TagContent == "</cns>";
-                if (isConditionalUnconditionalTagPair && tagPair.EndTagProperties.MetaDataContainsKey("AddedByParser"))
+                if (isConditionalUnconditionalTagPair && tagPair.EndTagProperties.MetaDataContainsKey(FilterConstants.Conditional.IsAddedByTheParserMetaKey))
                 {
                     return true;
                 }
@@ -188,7 +189,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
             {
                 bool isConditionalUnconditionalTagPair = tagPair.StartTagProperties.TagContent.StartsWith("<cns", StringComparison.Ordinal);
 
-                if (isConditionalUnconditionalTagPair && tagPair.StartTagProperties.MetaDataContainsKey("AddedByParser"))
+                if (isConditionalUnconditionalTagPair && tagPair.StartTagProperties.MetaDataContainsKey(FilterConstants.Conditional.IsAddedByTheParserMetaKey))
                 {
                     return true;
                 }
