@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObjectModel.Font;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -81,8 +82,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
             // the second parse is skipped when the first fails.
             startLocation = new EntityLocation(0, 0);
             endsAtLocation = new EntityLocation(0, 0);
-            bool hasLocation = EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData("StartsAt"), out startLocation) &&
-                               EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData("EndsAt"), out endsAtLocation);
+            bool hasLocation = EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData(FilterConstants.StartsAtMetadataKey), out startLocation) &&
+                               EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData(FilterConstants.EndsAtMetaKey), out endsAtLocation);
             return hasLocation;
         }
 
