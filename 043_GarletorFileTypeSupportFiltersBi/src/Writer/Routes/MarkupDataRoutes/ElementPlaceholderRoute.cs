@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
@@ -36,13 +37,13 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
 
             // EndElementStartsAt marks a start and end collapsed into one placeholder. The whole
             // range is copied, with translated attributes.
-            if (container.MetaDataContainsKey("EndElementStartsAt"))
+            if (container.MetaDataContainsKey(FilterConstants.Elements.EndElementStartsAtMetadataKey))
             {
                 CopyEntitiesForEmptyElementPair(container);
                 return;
             }
 
-            bool locationFound = EntityLocation.TryParse(container.GetMetaData("StartsAt"), out EntityLocation location);
+            bool locationFound = EntityLocation.TryParse(container.GetMetaData(FilterConstants.StartsAtMetadataKey), out EntityLocation location);
             if (!locationFound)
             {
                 return;
@@ -62,8 +63,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
 
         private void CopyEntitiesForEmptyElementPair(IMetaDataContainer container)
         {
-            bool locationFound = EntityLocation.TryParse(container.GetMetaData("StartsAt"), out EntityLocation startLocation);
-            bool locationEndFound = EntityLocation.TryParse(container.GetMetaData("EndElementStartsAt"), out EntityLocation endLocation);
+            bool locationFound = EntityLocation.TryParse(container.GetMetaData(FilterConstants.StartsAtMetadataKey), out EntityLocation startLocation);
+            bool locationEndFound = EntityLocation.TryParse(container.GetMetaData(FilterConstants.Elements.EndElementStartsAtMetadataKey), out EntityLocation endLocation);
 
             // If either bound is missing, nothing is written rather than a partial range.
             if (!locationFound || !locationEndFound)
