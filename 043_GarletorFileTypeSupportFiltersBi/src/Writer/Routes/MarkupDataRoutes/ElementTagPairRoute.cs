@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Messages;
@@ -54,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
 
             // Without a StartsAt location the begin markup is silently omitted, while the content
             // is still dispatched.
-            bool locationFound = EntityLocation.TryParse(container.GetMetaData("StartsAt"), out EntityLocation location);
+            bool locationFound = EntityLocation.TryParse(container.GetMetaData(FilterConstants.StartsAtMetadataKey), out EntityLocation location);
             if (!locationFound)
             {
                 return;
@@ -69,7 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
 
             // The end tag keeps its own StartsAt, pointing at the end entity, which is separate
             // from the start tag's location.
-            bool locationFound = EntityLocation.TryParse(container.GetMetaData("StartsAt"), out EntityLocation location);
+            bool locationFound = EntityLocation.TryParse(container.GetMetaData(FilterConstants.StartsAtMetadataKey), out EntityLocation location);
             if (!locationFound)
             {
                 return;
