@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Helpers;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
@@ -46,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         {
             var propertiesOfCurrentMarker = message.Placeholder.Properties;
 
-            var markerLocationString = propertiesOfCurrentMarker.GetMetaData("MarkerLocation");
+            var markerLocationString = propertiesOfCurrentMarker.GetMetaData(FilterConstants.MarkerLocationMetaKey);
             // A missing or unparsable location writes nothing, so the marker is dropped from the
             // output.
             if (!EntityLocation.TryParse(markerLocationString, out var location)) return;
