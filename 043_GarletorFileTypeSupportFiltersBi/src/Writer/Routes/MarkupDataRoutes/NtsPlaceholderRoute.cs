@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer;
@@ -37,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
    // The font is written before the text so that the text takes that formatting.
    _formattingWriterService.WritePlaceholderFont(font);
 
-   if (currentProperties.MetaDataContainsKey("TextChar"))
+   if (currentProperties.MetaDataContainsKey(FilterConstants.TextCharMetaKey))
    {
     _entityWriter.WriteLeafTagFollowedByNewLine("Char", currentProperties.TextEquivalent);
     return;
