@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Constants;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.RoutesInfrastructure;
 using Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services;
@@ -37,7 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
         protected override bool CanHandle(PlaceholderFound message)
         {
             return message.Placeholder.Properties
-                          .MetaDataContainsKey("VariableLocation");
+                          .MetaDataContainsKey(FilterConstants.VariableLocationMetadataKey);
         }
 
         protected override void Handle(PlaceholderFound message)
