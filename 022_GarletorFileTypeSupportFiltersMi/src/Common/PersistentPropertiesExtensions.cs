@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Cells;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Worksheet;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -18,12 +19,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common
         {
             // The flag is stored only as bool.TrueString and never written back as false, so once
             // recorded it stays set.
-            properties.SetMetaData("NonTranslatableSharedStringCellsFound", bool.TrueString);
+            properties.SetMetaData(CellConstants.NonTranslatableSharedStringCellsFoundMetaKey, bool.TrueString);
         }
 
         public static bool NonTranslatableSharedStringCellsFound(this IPersistentFileConversionProperties properties)
         {
-            var value = properties.GetMetaData("NonTranslatableSharedStringCellsFound");
+            var value = properties.GetMetaData(CellConstants.NonTranslatableSharedStringCellsFoundMetaKey);
             // Returns false when the key is missing, and also for any value other than
             // bool.TrueString, such as "true" in lowercase.
             return value == bool.TrueString;
