@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
@@ -63,9 +64,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Cells
                 ? Direction.RightToLeft
                 : Direction.Inherit;
 
-            paragraphUnit.SetDefaultContextMetadata("CellReference", cell.TopLeftCellReference.FullReference);
-            paragraphUnit.SetDefaultContextMetadata("SheetRelativePath", worksheetRelativePath);
-            paragraphUnit.SetDefaultContextMetadata("CellDataType", cell.DataType);
+            paragraphUnit.SetDefaultContextMetadata(CellConstants.CellReferenceMetaKey, cell.TopLeftCellReference.FullReference);
+            paragraphUnit.SetDefaultContextMetadata(WorksheetConstants.SheetRelativePathMetaKey, worksheetRelativePath);
+            paragraphUnit.SetDefaultContextMetadata(CellConstants.CellDataTypeMetaKey, cell.DataType);
 
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
