@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Charts;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -49,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Charts
 		/// </summary>
 		protected override void SetContextMetadata(IParagraphUnit paragraphUnit)
 		{
-			paragraphUnit.SetDefaultContextMetadata("DrawingFileName",
+			paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey,
 				_chart.ChartFileName);
 
 			base.SetContextMetadata(paragraphUnit);
