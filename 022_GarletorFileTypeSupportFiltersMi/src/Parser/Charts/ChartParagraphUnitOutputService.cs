@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Charts
 		/// </summary>
 		protected override void SetSpecificDrawingTextMetadata(IParagraphUnit paragraphUnit)
 		{
-			paragraphUnit.SetDefaultContextMetadata("DrawingFileName", _chartProcessorContext.CurrentChart.ChartFileName);
+			paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, _chartProcessorContext.CurrentChart.ChartFileName);
 		}
     }
 }
