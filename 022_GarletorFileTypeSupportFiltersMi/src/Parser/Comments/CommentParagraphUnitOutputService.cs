@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Comments;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
@@ -91,7 +92,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Comments
 
         private void SetMetadata(IParagraphUnit paragraphUnit)
         {
-            paragraphUnit.SetDefaultContextMetadata("CommentFileName", _commentTextContext.CurrentCommentFileName);
+            paragraphUnit.SetDefaultContextMetadata(CommentsConstants.CommentFileNameMetaKey, _commentTextContext.CurrentCommentFileName);
             paragraphUnit.SetDefaultContextMetadata("CellReferenceComment",
                 _commentTextContext.CurrentCellReference.FullReference);
             // With no recorded author id for the cell, the Author metadata is an empty string
