@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams
         {
             // A file name only, e.g. data1.xml for a part path ending in /diagrams/data1.xml, as
             // taken from Path.GetFileName in DiagramContext.
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
         }
     }
 }
