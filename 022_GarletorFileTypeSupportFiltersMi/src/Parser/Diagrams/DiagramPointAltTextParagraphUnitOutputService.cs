@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -111,7 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams
         /// </summary>
         private void SetDrawingMetadata(IParagraphUnit paragraphUnit)
         {
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
         }
     }
 }
