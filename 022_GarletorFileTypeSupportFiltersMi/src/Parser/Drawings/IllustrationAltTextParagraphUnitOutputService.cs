@@ -182,7 +182,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
             {
                 // Form-control text is recorded against the current sheet's relative path, so the
                 // writer knows which sheet it belongs to.
-                paragraphUnit.SetDefaultContextMetadata("SheetName", _parserContext.CurrentSheet.Reference.RelativePath);
+                paragraphUnit.SetDefaultContextMetadata(AlternativeTextConstants.AltTextDescriptionSheetMetaKey, _parserContext.CurrentSheet.Reference.RelativePath);
             }
         }
 
@@ -193,12 +193,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
         private void SetAltTextMetadata(IParagraphUnit paragraphUnit, Illustration illustration)
         {
             SetDrawingMetadata(paragraphUnit, illustration);
-            paragraphUnit.SetDefaultContextMetadata("DrawingId", illustration.Id);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationIdMetaKey, illustration.Id);
         }
 
         private void SetDrawingMetadata(IParagraphUnit paragraphUnit, Illustration illustration)
         {
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", illustration.FileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, illustration.FileName);
         }
     }
 }
