@@ -28,7 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
         {
             // Needs an illustration to be in progress, since its file name is read when the
             // paragraph unit is written.
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", _illustrationProcessorContext.CurrentlyProcessedIllustration.FileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, _illustrationProcessorContext.CurrentlyProcessedIllustration.FileName);
         }
     }
 }
