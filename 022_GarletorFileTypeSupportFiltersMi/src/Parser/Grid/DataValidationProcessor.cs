@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Validation.PreRead;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Context;
@@ -132,8 +133,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid
 			paragraphUnit.Source.Add(svText);
 			// These metadata keys let the writer find the validation again by sheet path and cell
 			// range; renaming them breaks that lookup.
-			paragraphUnit.DefaultContext().SetMetaData("DataValidationReference", cellRangeReference);
-			paragraphUnit.DefaultContext().SetMetaData("DataValidationSheetRelativePathMetadataKey", sheetRelativePath);
+			paragraphUnit.DefaultContext().SetMetaData(DataValidationConstants.DataValidationReferenceMetadataKey, cellRangeReference);
+			paragraphUnit.DefaultContext().SetMetaData(DataValidationConstants.DataValidationSheetRelativePathMetadataKey, sheetRelativePath);
 
 			if (maxLength > 0)
 			{
