@@ -1,4 +1,6 @@
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Illustrations;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser.Hyperlinks;
@@ -118,10 +120,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Pro
         {
             // The invariant culture keeps the position digits identical on every machine, so it
             // can be matched when writing back.
-            paragraphUnit.SetDefaultContextMetadata("dgmpthlinkClickPosition", diagramPoint.HyperlinkEntityPosition.ToString(CultureInfo.InvariantCulture));
+            paragraphUnit.SetDefaultContextMetadata(DiagramConstants.DiagramPointHyperlinkEntityPositionMetaKey, diagramPoint.HyperlinkEntityPosition.ToString(CultureInfo.InvariantCulture));
             // Relies on DiagramProcessor having set the current diagram before any point is
             // processed.
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, _diagramProcessorContext.CurrentlyProcessedDiagram.DataModelFileName);
         }
     }
 }
