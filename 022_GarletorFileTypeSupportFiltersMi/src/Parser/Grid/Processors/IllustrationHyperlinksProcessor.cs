@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser.Hyperlinks;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -113,8 +114,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Pro
 
         private void SetCommonHyperlinkMetadata(Illustration illustration, IParagraphUnit paragraphUnit)
         {
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkDrawingId", illustration.Id);
-            paragraphUnit.SetDefaultContextMetadata("DrawingFileName", illustration.FileName);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.HyperlinkIllustrationIdMetaKey, illustration.Id);
+            paragraphUnit.SetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey, illustration.FileName);
         }
     }
 }
