@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -80,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Grid.Pro
             markupData.ForEach(paragraphUnit.Source.Add);
             paragraphUnit.SetDefaultContextMetadata(MarginalsConstants.MarginalParagraphUnitTypeMetaKey, marginalType);
             paragraphUnit.SetDefaultContextMetadata(MarginalsConstants.MarginalParagraphUnitSectionMetaKey, section);
-            paragraphUnit.SetDefaultContextMetadata("SheetRelativePath", _excelParserContext.CurrentSheet.Reference.RelativePath);
+            paragraphUnit.SetDefaultContextMetadata(WorksheetConstants.SheetRelativePathMetaKey, _excelParserContext.CurrentSheet.Reference.RelativePath);
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
     }
