@@ -147,8 +147,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Hyperlin
         /// </summary>
         private static void SetCommonHyperlinkMetadata(Hyperlink hyperlink, IParagraphUnit paragraphUnit)
         {
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkReference", hyperlink.Reference.ToString());
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkSheetRelativePath", hyperlink.SheetRelativePath);
+            paragraphUnit.SetDefaultContextMetadata(HyperlinksConstants.HyperlinkReferenceMetaKey, hyperlink.Reference.ToString());
+            paragraphUnit.SetDefaultContextMetadata(HyperlinksConstants.HyperlinkSheetRelativePathMetaKey, hyperlink.SheetRelativePath);
         }
     }
 }
