@@ -44,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
             captionParagraphUnit.SetDefaultContextMetadata(
                 "TimelineFilePathRelativeToWorksheet", timeline.TimelineFileRelativePath);
 
-            captionParagraphUnit.SetDefaultContextMetadata("TimelineName", timeline.Name);
+            captionParagraphUnit.SetDefaultContextMetadata(TimelineConstants.TimelineNameMetaKey, timeline.Name);
 
             SetTimelineCacheRelatedMetada(captionParagraphUnit, timeline);
         }
@@ -55,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
         /// </summary>
         private void SetTimelineCacheRelatedMetada(IParagraphUnit captionParagraphUnit, Timeline timeline)
         {
-            captionParagraphUnit.SetDefaultContextMetadata("TimelineCacheName", timeline.CacheDefinition.CacheName);
+            captionParagraphUnit.SetDefaultContextMetadata(TimelineConstants.TimelineCacheNameMetaKey, timeline.CacheDefinition.CacheName);
             captionParagraphUnit.SetDefaultContextMetadata(
                 "TimelineCacheFilePath", timeline.CacheDefinition.FileRelativePath);
 
@@ -69,7 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
 
             if (!string.IsNullOrEmpty(timeline.CacheDefinition.PivotTableSheetId))
             {
-                captionParagraphUnit.SetDefaultContextMetadata("PivotTableSheetId",
+                captionParagraphUnit.SetDefaultContextMetadata(TimelineConstants.PivotTableSheetIdMetaKey,
                     timeline.CacheDefinition.PivotTableSheetId);
             }
         }
