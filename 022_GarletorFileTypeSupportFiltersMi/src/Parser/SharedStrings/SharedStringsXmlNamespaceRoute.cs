@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.SharedStrings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
@@ -67,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.SharedSt
 		    {
 			    // The cast throws if the properties object does not implement IMetaDataContainer.
 			    var metadataContainer = (IMetaDataContainer)_persistentPropertiesFactory();
-			    metadataContainer.SetMetaData("SstXmlNamespacesAndPrefixes", namespacesAndPrefixesMetaValue);
+			    metadataContainer.SetMetaData(SharedStringsConstants.XmlNamespacesAndPrefixesMetaKey, namespacesAndPrefixesMetaValue);
 		    }
 	    }
 
