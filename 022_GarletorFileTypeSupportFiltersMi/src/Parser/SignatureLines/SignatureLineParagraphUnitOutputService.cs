@@ -98,7 +98,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Signatur
 
 			// Only the alternative text unit records ShapeId; the field units carry just the
 			// general metadata.
-			paragraphUnit.SetDefaultContextMetadata("ShapeId", _signatureLine.ShapeId);
+			paragraphUnit.SetDefaultContextMetadata(SignatureLineConstants.ShapeIdMetaDataKey, _signatureLine.ShapeId);
 
 			// "alt" marks this unit apart from the three signer fields in SignatureLineField.
 			SetGeneralMetaData(paragraphUnit, "alt");
@@ -108,9 +108,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Signatur
 
 		private void SetGeneralMetaData(IParagraphUnit paragraphUnit, string paragraphType)
 		{
-			paragraphUnit.SetDefaultContextMetadata("SignatureLineField", paragraphType);
-			paragraphUnit.SetDefaultContextMetadata("WorksheetRelativePath", _signatureLine.WorksheetRelativePath);
-			paragraphUnit.SetDefaultContextMetadata("SignatureLineId", _signatureLine.Id);
+			paragraphUnit.SetDefaultContextMetadata(SignatureLineConstants.SignatureLineMetaDataKey, paragraphType);
+			paragraphUnit.SetDefaultContextMetadata(SignatureLineConstants.WorksheetRelativePathMetaDataKey, _signatureLine.WorksheetRelativePath);
+			paragraphUnit.SetDefaultContextMetadata(SignatureLineConstants.SigLineIdMetaDataKey, _signatureLine.Id);
 		}
 
 		private void SetParentContextInformation(IParagraphUnit paragraphUnit)
