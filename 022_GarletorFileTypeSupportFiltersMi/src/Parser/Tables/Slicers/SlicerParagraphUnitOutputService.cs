@@ -58,8 +58,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables.S
 
         private static void SetSlicerMetadata(IParagraphUnit captionParagraphUnit, TableSlicer slicer)
         {
-            captionParagraphUnit.SetDefaultContextMetadata("SlicerFilePathRelativeToWorksheet", slicer.SlicerFileRelativePath);
-            captionParagraphUnit.SetDefaultContextMetadata("SlicerName", slicer.Name);
+            captionParagraphUnit.SetDefaultContextMetadata(SlicerConstants.SlicerFilePathRelativeToWorksheetMetaKey, slicer.SlicerFileRelativePath);
+            captionParagraphUnit.SetDefaultContextMetadata(SlicerConstants.SlicerNameMetaKey, slicer.Name);
             SetSlicerCacheRelatedMetadata(captionParagraphUnit, slicer);
         }
 
@@ -69,15 +69,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables.S
         /// </summary>
         private static void SetSlicerCacheRelatedMetadata(IParagraphUnit captionParagraphUnit, TableSlicer slicer)
         {
-            captionParagraphUnit.SetDefaultContextMetadata("SlicerCacheDefinitionFile", slicer.CacheDefinition.FileRelativePath);
-            captionParagraphUnit.SetDefaultContextMetadata("SlicerCacheName", slicer.CacheDefinition.Name);
+            captionParagraphUnit.SetDefaultContextMetadata(SlicerConstants.SlicerCacheDefinitionFileMetaKey, slicer.CacheDefinition.FileRelativePath);
+            captionParagraphUnit.SetDefaultContextMetadata(SlicerConstants.SlicerCacheNameMetaKey, slicer.CacheDefinition.Name);
             if (!string.IsNullOrEmpty(slicer.CacheDefinition.PivotTableName))
             {
                 captionParagraphUnit.SetDefaultContextMetadata("PivotTableName", slicer.CacheDefinition.PivotTableName);
             } 
             if (!string.IsNullOrEmpty(slicer.CacheDefinition.PivotTableSheetId))
             {
-                captionParagraphUnit.SetDefaultContextMetadata("PivotTableSheetRef", slicer.CacheDefinition.PivotTableSheetId);
+                captionParagraphUnit.SetDefaultContextMetadata(SlicerConstants.PivotTableSheetRefMetaKey, slicer.CacheDefinition.PivotTableSheetId);
             }
         }
     }
