@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
             var text = _garletorFrameworkService.CreateText(columnHeader.Name);
             paragraphUnit.Source.Add(text);
 
-            paragraphUnit.SetDefaultContextMetadata("TableIdForHiddenHeaderRow", columnHeader.TableId);
+            paragraphUnit.SetDefaultContextMetadata(TableConstants.TableIdForHiddenHeaderRowMetaKey, columnHeader.TableId);
 
             _contentHandler().ProcessParagraphUnit(paragraphUnit);
         }
