@@ -88,8 +88,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
         /// </summary>
         private static void SetTableMetadata(Table table, IParagraphUnit paragraphUnit)
         {
-            paragraphUnit.SetDefaultContextMetadata("WorksheetRelativeFilePath", table.SheetRelativePath);
-            paragraphUnit.SetDefaultContextMetadata("TableFilePathRelativeToWorksheet", table.TableFileRelativePath);
+            paragraphUnit.SetDefaultContextMetadata(TableConstants.WorksheetRelativeFilePathMetaKey, table.SheetRelativePath);
+            paragraphUnit.SetDefaultContextMetadata(TableConstants.TableFilePathRelativeToWorksheetMetaKey, table.TableFileRelativePath);
         }
     }
 }
