@@ -70,7 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Threaded
 		{
 			// The file name and cell metadata tag the unit with its origin. CurrentCellReference
 			// must be set before this call, because FullReference is read from it.
-			paragraphUnit.SetDefaultContextMetadata("ThreadedCommentFileName", _threadedCommentTextContext.CurrentCommentFileName);
+			paragraphUnit.SetDefaultContextMetadata(ThreadedCommentsConstants.ThreadedCommentFileNameMetaKey, _threadedCommentTextContext.CurrentCommentFileName);
 			paragraphUnit.SetDefaultContextMetadata("CellReferenceComment", _threadedCommentTextContext.CurrentCellReference.FullReference);
 		}
 	}
