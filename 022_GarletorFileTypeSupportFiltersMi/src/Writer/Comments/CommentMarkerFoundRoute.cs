@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Cells;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -51,12 +53,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Comments
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
             // Without a cell reference and a sheet path there is nowhere to anchor a comment, so
             // the unit is skipped.
-            var cellReference = paragraphUnit.GetDefaultContextMetadata("CellReference");
+            var cellReference = paragraphUnit.GetDefaultContextMetadata(CellConstants.CellReferenceMetaKey);
             if (string.IsNullOrEmpty(cellReference))
             {
                 return;
             }
-            var relativeSheetPath = paragraphUnit.GetDefaultContextMetadata("SheetRelativePath");
+            var relativeSheetPath = paragraphUnit.GetDefaultContextMetadata(WorksheetConstants.SheetRelativePathMetaKey);
             if (string.IsNullOrEmpty(relativeSheetPath))
             {
                 return;
