@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Comments;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -22,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Comments
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
             // Units without that metadata belong to worksheet content and are left to other
             // routes.
-            if (!paragraphUnit.DefaultContextContainsMetadata("CommentFileName"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(CommentsConstants.CommentFileNameMetaKey))
             {
                 return false;
             }
