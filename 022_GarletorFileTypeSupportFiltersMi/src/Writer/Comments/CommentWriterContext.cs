@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Comments;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupWriter;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Cells;
@@ -41,7 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Comments
         /// </summary>
         public void Add(IParagraphUnit paragraphUnit)
         {
-            var commentFile = paragraphUnit.GetDefaultContextMetadata("CommentFileName");
+            var commentFile = paragraphUnit.GetDefaultContextMetadata(CommentsConstants.CommentFileNameMetaKey);
             var cellReference = paragraphUnit.GetDefaultContextMetadata("CellReferenceComment");
             if (string.IsNullOrEmpty(commentFile) || string.IsNullOrEmpty(cellReference))
             {
