@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Validation.PreRead;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -36,8 +37,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.DataVali
 
         public void Handle(ParagraphUnitFound paragraph)
         {
-            var dataValidationReference = paragraph.ParagraphUnit.DefaultContext().GetMetaData("DataValidationReference");
-            var sheetRelativePath = paragraph.ParagraphUnit.DefaultContext().GetMetaData("DataValidationSheetRelativePathMetadataKey");
+            var dataValidationReference = paragraph.ParagraphUnit.DefaultContext().GetMetaData(DataValidationConstants.DataValidationReferenceMetadataKey);
+            var sheetRelativePath = paragraph.ParagraphUnit.DefaultContext().GetMetaData(DataValidationConstants.DataValidationSheetRelativePathMetadataKey);
             var paragraphUnit = paragraph.ParagraphUnit;
             var contextCode = paragraphUnit.DefaultContext().DisplayCode;
 
