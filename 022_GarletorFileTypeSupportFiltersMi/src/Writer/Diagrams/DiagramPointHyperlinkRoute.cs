@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -49,7 +50,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Diagrams
         /// </summary>
         private static bool IsHyperlinkParagraphUnitForEntity(IParagraphUnit paragraphUnit, int entityPosition)
         {
-            if (!paragraphUnit.DefaultContextContainsMetadata("dgmpthlinkClickPosition"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(DiagramConstants.DiagramPointHyperlinkEntityPositionMetaKey))
             {
                 return false;
             }
