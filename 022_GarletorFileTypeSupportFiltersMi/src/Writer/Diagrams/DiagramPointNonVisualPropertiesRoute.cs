@@ -1,4 +1,5 @@
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Diagrams;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Context;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
@@ -76,7 +77,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Diagrams
         /// </summary>
         private static bool IsAltTextParagraphUnitForEntity(IParagraphUnit paragraphUnit, int entityPosition)
         {
-            if (!paragraphUnit.DefaultContextContainsMetadata("dgmptcNvPrPosition"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(DiagramConstants.DiagramPointNonVisualPropertiesEntityPositionMetaKey))
             {
                 return false;
             }
