@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -21,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         public bool CanHandle(ParagraphUnitFound paragraphUnitFound)
         {
             IParagraphUnit paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            if (!paragraphUnit.DefaultContextContainsMetadata("DrawingFileName"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey))
             {
                 return false;
             }
