@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -72,7 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         /// </summary>
         public void Add(IParagraphUnit paragraphUnit)
         {
-            var illustrationFile = paragraphUnit.GetDefaultContextMetadata("DrawingFileName");
+            var illustrationFile = paragraphUnit.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey);
 
             if (paragraphUnit.DefaultContextContainsMetadata(AlternativeTextConstants.AltTextTypeMetaKey))
             {
@@ -202,8 +203,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             {
                 foreach (var paragraphUnit in paragraphUnits)
                 {
-                    var currentDrawingId = paragraphUnit.GetDefaultContextMetadata("DrawingId");
-                    var currentSheetIdentifier = paragraphUnit.GetDefaultContextMetadata("SheetName");
+                    var currentDrawingId = paragraphUnit.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationIdMetaKey);
+                    var currentSheetIdentifier = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextDescriptionSheetMetaKey);
 
                     if (currentDrawingId == drawingId 
                         && currentSheetIdentifier == sheetIdentifier)
@@ -226,7 +227,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             var paragraphUnitsForCurrentFile = GetParagraphUnitsForCurrentFile(_hyperlinkParagraphUnits);
             // Drawing ids are compared as strings and only within the current file's hyperlink
             // units.
-            return paragraphUnitsForCurrentFile.Where(pu => pu.GetDefaultContextMetadata("HyperlinkDrawingId") == illustrationId)
+            return paragraphUnitsForCurrentFile.Where(pu => pu.GetDefaultContextMetadata(ExcelDrawingConstants.HyperlinkIllustrationIdMetaKey) == illustrationId)
                 .ToList();
         }
 
@@ -246,7 +247,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
 
             return altTitleParagraphUnits.FirstOrDefault(pu =>
             {
-                var currentDrawingId = pu.GetDefaultContextMetadata("DrawingId");
+                var currentDrawingId = pu.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationIdMetaKey);
                 return currentDrawingId == drawingId;
             });
         }
