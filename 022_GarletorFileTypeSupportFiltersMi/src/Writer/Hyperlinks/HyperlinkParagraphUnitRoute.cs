@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Hyperlinks;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Parser.Hyperlinks;
@@ -32,14 +33,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Hyperlin
         public void Handle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            var hyperlinkReference = paragraphUnit.GetDefaultContextMetadata("HyperlinkReference");
+            var hyperlinkReference = paragraphUnit.GetDefaultContextMetadata(HyperlinksConstants.HyperlinkReferenceMetaKey);
 
             if (string.IsNullOrEmpty(hyperlinkReference))
             {
                 return;
             }
 
-            var sheetRelativePath = paragraphUnit.GetDefaultContextMetadata("HyperlinkSheetRelativePath");
+            var sheetRelativePath = paragraphUnit.GetDefaultContextMetadata(HyperlinksConstants.HyperlinkSheetRelativePathMetaKey);
             var paragraphUnitTypeName = paragraphUnit.GetDefaultContextMetadata("HyperlinkParagraphUnitType");
 
             // Unknown type names are ignored. Email subject and tooltip depend on the link that
