@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Marginal
         private string ExtractSectionContent(IEnumerable<IParagraphUnit> marginalParagraphUnits, string marginalSectionType, string entityValue)
         {
             string              resultContent      = string.Empty;
-            IParagraphUnit      sectionParagraphUnit     = marginalParagraphUnits.FirstOrDefault(pu => pu.GetDefaultContextMetadata("MarginalParagraphUnitSection") == marginalSectionType);
+            IParagraphUnit      sectionParagraphUnit     = marginalParagraphUnits.FirstOrDefault(pu => pu.GetDefaultContextMetadata(MarginalsConstants.MarginalParagraphUnitSectionMetaKey) == marginalSectionType);
 
             if (sectionParagraphUnit != null)
             {
