@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Marginals;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -21,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Marginal
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 
-            var marginalType = paragraphUnit.GetDefaultContextMetadata("MarginalParagraphUnitType");
+            var marginalType = paragraphUnit.GetDefaultContextMetadata(MarginalsConstants.MarginalParagraphUnitTypeMetaKey);
             if (string.IsNullOrEmpty(marginalType))
             {
                 return false;
