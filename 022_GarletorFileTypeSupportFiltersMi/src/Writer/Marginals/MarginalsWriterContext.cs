@@ -1,5 +1,7 @@
 using System.Linq;
 using System.Collections.Generic;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Marginals;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 
@@ -30,8 +32,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Marginal
         public List<IParagraphUnit> GetParagraphUnits(string sheetRelativePath, string marginalType)
         {
             return _paragraphUnits.Where(pu => 
-                pu.GetDefaultContextMetadata("SheetRelativePath") == sheetRelativePath &&
-                pu.GetDefaultContextMetadata("MarginalParagraphUnitType") == marginalType).ToList();
+                pu.GetDefaultContextMetadata(WorksheetConstants.SheetRelativePathMetaKey) == sheetRelativePath &&
+                pu.GetDefaultContextMetadata(MarginalsConstants.MarginalParagraphUnitTypeMetaKey) == marginalType).ToList();
         }
     }
 }
