@@ -33,14 +33,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 			IParagraphUnit paragraphUnit = foundParagraph.ParagraphUnit;
 			// A timeline path takes precedence; its cache is stored through AddTimeline, so the
 			// cache-only branch runs only for units with no timeline path.
-			string timelineFileRelativePath = paragraphUnit.GetDefaultContextMetadata("TimelineFilePathRelativeToWorksheet");
+			string timelineFileRelativePath = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.TimelineFilePathRelativeToWorksheetMetaKey);
 			if (!string.IsNullOrEmpty(timelineFileRelativePath))
 			{
 				ExtractTimelineInfo(timelineFileRelativePath, paragraphUnit);
 			}
 			else
 			{
-				var timelineCacheFilePath = paragraphUnit.GetDefaultContextMetadata("TimelineCacheFilePath");
+				var timelineCacheFilePath = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.TimelineCacheFilePathMetaKey);
 				if (!string.IsNullOrEmpty(timelineCacheFilePath))
 				{
 					ExtractTimelineCacheInfo(paragraphUnit);
@@ -61,7 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 			var timeline = new Timeline
 			{
 				TimelineFileRelativePath = timelineFileRelativePath,
-				Name = paragraphUnit.GetDefaultContextMetadata("TimelineName"),
+				Name = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.TimelineNameMetaKey),
 				Caption = _paragraphUnitTextExtractor.ExtractBackwardConvertedTextInAttributeFromActiveParagraph(paragraphUnit),
 				CacheDefinition = ProcessCacheDefinition(paragraphUnit)
 			};
@@ -77,10 +77,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 		{
 			return new TimelineCache()
 			{
-				CacheName = paragraphUnit.GetDefaultContextMetadata("TimelineCacheName"),
+				CacheName = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.TimelineCacheNameMetaKey),
 				PivotTableName = paragraphUnit.GetDefaultContextMetadata("PivotTableName"),
-				PivotTableSheetId = paragraphUnit.GetDefaultContextMetadata("PivotTableSheetId"),
-				FileRelativePath = paragraphUnit.GetDefaultContextMetadata("TimelineCacheFilePath")
+				PivotTableSheetId = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.PivotTableSheetIdMetaKey),
+				FileRelativePath = paragraphUnit.GetDefaultContextMetadata(TimelineConstants.TimelineCacheFilePathMetaKey)
 			};
 		}
 	}
