@@ -1,5 +1,7 @@
 #region
 
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Cells;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -42,19 +44,19 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.SharedSt
 		{
 			var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 
-			var cellReference = paragraphUnit.GetDefaultContextMetadata("CellReference");
+			var cellReference = paragraphUnit.GetDefaultContextMetadata(CellConstants.CellReferenceMetaKey);
 			// Without a cell reference the item cannot be linked to a cell, so nothing is
 			// recorded.
 			if (string.IsNullOrEmpty(cellReference)) return;
 
-			var cellDataType = paragraphUnit.GetDefaultContextMetadata("CellDataType");
+			var cellDataType = paragraphUnit.GetDefaultContextMetadata(CellConstants.CellDataTypeMetaKey);
 			// Only non-numeric cells get a shared string item; a missing data type is still
 			// treated as a string.
 			if (cellDataType == "n") return; // c/@t="n" --> numeric, not a shared string item
 
 			// The sheet path goes into the key together with the cell reference, so the same
 			// reference on two sheets stays apart.
-			var relativeWorksheetPath = paragraphUnit.GetDefaultContextMetadata("SheetRelativePath");
+			var relativeWorksheetPath = paragraphUnit.GetDefaultContextMetadata(WorksheetConstants.SheetRelativePathMetaKey);
 
 			var paragraphContent = AccessParagraphContent(paragraphUnit);
 
