@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Worksheet;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -39,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.SheetNam
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 
             var sheetNameParagraphUnitType =
-                paragraphUnit.GetDefaultContextMetadata("SheetNameParagraphUnit_SheetId");
+                paragraphUnit.GetDefaultContextMetadata(WorksheetConstants.SheetNameParagraphUnitSheetIdMetaKey);
             // Only paragraph units carrying the sheet-id metadata are sheet names; all other units
             // are ignored here.
             if (string.IsNullOrEmpty(sheetNameParagraphUnitType))
