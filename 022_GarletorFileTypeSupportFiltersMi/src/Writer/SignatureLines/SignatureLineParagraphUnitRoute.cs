@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.SignatureLines;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -29,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Signatur
         public void Handle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            var signatureLineField = paragraphUnit.GetDefaultContextMetadata("SignatureLineField");
+            var signatureLineField = paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.SignatureLineMetaDataKey);
 
             if (string.IsNullOrEmpty(signatureLineField))
             {
@@ -39,14 +40,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Signatur
             // A new signature line starts whenever the incoming SignatureLineId differs from the
             // last one, so fields of one signature must arrive consecutively; an id seen again
             // later creates a second entry.
-            if (_signatureLineWriterContext.CurrentSignatureLine == null || _signatureLineWriterContext.CurrentSignatureLine.Id != paragraphUnit.GetDefaultContextMetadata("SignatureLineId"))
+            if (_signatureLineWriterContext.CurrentSignatureLine == null || _signatureLineWriterContext.CurrentSignatureLine.Id != paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.SigLineIdMetaDataKey))
             {
-                _signatureLineWriterContext.InitializeSignatureLine(paragraphUnit.GetDefaultContextMetadata("SignatureLineId"));
+                _signatureLineWriterContext.InitializeSignatureLine(paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.SigLineIdMetaDataKey));
             }
 
             // Overwritten by every field, so the last unit seen decides which worksheet the
             // signature belongs to.
-            _signatureLineWriterContext.AddWorksheetRelativePathToSignature(paragraphUnit.GetDefaultContextMetadata("WorksheetRelativePath"));
+            _signatureLineWriterContext.AddWorksheetRelativePathToSignature(paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.WorksheetRelativePathMetaDataKey));
 
             // Alternative text belongs to the shape rather than the signature fields, so it
             // returns before the id is reassigned.
@@ -54,13 +55,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Signatur
             {
                 _signatureLineWriterContext.AddAlternativeTextToSignature(_paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit));
                 _signatureLineWriterContext.AddShapeIdToSignature(
-                    paragraphUnit.GetDefaultContextMetadata("ShapeId"));
+                    paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.ShapeIdMetaDataKey));
                 return;
             }
 
             // Reassigns the same id that was just compared, keeping Id in step even when the line
             // was reused.
-            _signatureLineWriterContext.AddIdToSignatureLine(paragraphUnit.GetDefaultContextMetadata("SignatureLineId"));
+            _signatureLineWriterContext.AddIdToSignatureLine(paragraphUnit.GetDefaultContextMetadata(SignatureLineConstants.SigLineIdMetaDataKey));
 
             // Field names not listed here are ignored after the id and worksheet path are
             // recorded.
