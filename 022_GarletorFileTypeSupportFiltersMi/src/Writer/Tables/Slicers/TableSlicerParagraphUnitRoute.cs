@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables.Slicers;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -32,13 +33,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables.S
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
             // Slicer paragraphs are checked first. The slicer's embedded cache definition is
             // stored through AddSlicer, so the cache-only branch below is not needed for them.
-            var slicerFileRelativePath = paragraphUnit.GetDefaultContextMetadata("SlicerFilePathRelativeToWorksheet");
+            var slicerFileRelativePath = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.SlicerFilePathRelativeToWorksheetMetaKey);
             if (!string.IsNullOrEmpty(slicerFileRelativePath))
             {
                 ExtractSlicer(slicerFileRelativePath, paragraphUnit);
                 return;
             }
-            var cacheDefinitionPath = paragraphUnit.GetDefaultContextMetadata("SlicerCacheDefinitionFile");
+            var cacheDefinitionPath = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.SlicerCacheDefinitionFileMetaKey);
             if (!string.IsNullOrEmpty(cacheDefinitionPath))
             {
                 // This unit belongs to a cache definition alone, such as a cache with no slicer
@@ -58,7 +59,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables.S
             var tableSlicer = new TableSlicer
             {
                 SlicerFileRelativePath = slicerFileRelativePath,
-                Name = paragraphUnit.GetDefaultContextMetadata("SlicerName"),
+                Name = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.SlicerNameMetaKey),
                 Caption = _paragraphUnitTextExtractor.ExtractBackwardConvertedTextInAttributeFromActiveParagraph(paragraphUnit),
                 CacheDefinition = ExtractSlicerCache(paragraphUnit)
             };
@@ -73,10 +74,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables.S
         {
             return new SlicerCacheDefinition
             {
-                Name = paragraphUnit.GetDefaultContextMetadata("SlicerCacheName"),
-                FileRelativePath = paragraphUnit.GetDefaultContextMetadata("SlicerCacheDefinitionFile"),
+                Name = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.SlicerCacheNameMetaKey),
+                FileRelativePath = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.SlicerCacheDefinitionFileMetaKey),
                 PivotTableName = paragraphUnit.GetDefaultContextMetadata("PivotTableName"),
-                PivotTableSheetId = paragraphUnit.GetDefaultContextMetadata("PivotTableSheetRef")
+                PivotTableSheetId = paragraphUnit.GetDefaultContextMetadata(SlicerConstants.PivotTableSheetRefMetaKey)
             };
         }
     }
