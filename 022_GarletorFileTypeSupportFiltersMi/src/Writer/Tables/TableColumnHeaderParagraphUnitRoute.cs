@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -32,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 
-            var tableId = paragraphUnit.GetDefaultContextMetadata("TableIdForHiddenHeaderRow");
+            var tableId = paragraphUnit.GetDefaultContextMetadata(TableConstants.TableIdForHiddenHeaderRowMetaKey);
 
             // Paragraph units without this metadata do not belong to a hidden header row and are
             // ignored.
