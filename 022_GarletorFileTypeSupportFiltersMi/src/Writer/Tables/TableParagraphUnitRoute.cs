@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
@@ -31,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
         public void Handle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            var tableFile = paragraphUnit.GetDefaultContextMetadata("TableFilePathRelativeToWorksheet");
+            var tableFile = paragraphUnit.GetDefaultContextMetadata(TableConstants.TableFilePathRelativeToWorksheetMetaKey);
             // A unit with no table file path does not belong to a table, so it is ignored.
             if (string.IsNullOrEmpty(tableFile))
             {
@@ -55,7 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
 
         private void HandleTableParagraphUnit(IParagraphUnit paragraphUnit, string tableFile)
         {
-            var worksheetRelativeFilePathMetadata = paragraphUnit.GetDefaultContextMetadata("WorksheetRelativeFilePath");
+            var worksheetRelativeFilePathMetadata = paragraphUnit.GetDefaultContextMetadata(TableConstants.WorksheetRelativeFilePathMetaKey);
             // Only the file and worksheet paths are set here; alt text is filled in later by units
             // for the same table file.
             var table = new Table
