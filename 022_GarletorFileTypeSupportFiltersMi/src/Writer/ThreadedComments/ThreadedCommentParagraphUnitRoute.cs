@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.ThreadedComments;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -21,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Threaded
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
             // Units without this metadata belong to other parts and are left to other routes.
-            if (!paragraphUnit.DefaultContextContainsMetadata("ThreadedCommentFileName"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(ThreadedCommentsConstants.ThreadedCommentFileNameMetaKey))
             {
                 return false;
             }
