@@ -33,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Threaded
         {
             // The file key is normalised the same way as in the writer's lookup. Without this,
             // translated paragraphs would never be found.
-            string threadedCommentFilename = paragraphUnit.GetDefaultContextMetadata("ThreadedCommentFileName");
+            string threadedCommentFilename = paragraphUnit.GetDefaultContextMetadata(ThreadedCommentsConstants.ThreadedCommentFileNameMetaKey);
             string threadedCommentFile = ArchivePaths.RelationshipCommentFileWithFullPath(threadedCommentFilename);
 
             string cellReferenceCommentFull = paragraphUnit.GetDefaultContextMetadata("CellReferenceComment");
