@@ -1,4 +1,5 @@
 using System;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.SharedStrings;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupWriter;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common;
@@ -83,7 +84,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer
 		private void ProcessSharedStringTableProperties()
 		{
 			var persistentProperties = _persistentPropertiesFactory();
-			var sstXmlNamespacesPrefixes = persistentProperties.GetMetaData("SstXmlNamespacesAndPrefixes");
+			var sstXmlNamespacesPrefixes = persistentProperties.GetMetaData(SharedStringsConstants.XmlNamespacesAndPrefixesMetaKey);
 			if (string.IsNullOrEmpty(sstXmlNamespacesPrefixes))
 			{
 				return;
