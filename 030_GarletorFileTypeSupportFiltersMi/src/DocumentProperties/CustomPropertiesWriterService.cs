@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants.DocumentProperties;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -48,7 +49,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.DocumentProperti
                 {
                     // Linear search per property; when several units share an id, only the first
                     // is used. Properties without a matching unit keep their original value.
-                    var paragraphUnit = customPropertyParagraphUnits.FirstOrDefault(pu => pu.GetDefaultContextMetadata("CustomPropertyId") == propertyId);
+                    var paragraphUnit = customPropertyParagraphUnits.FirstOrDefault(pu => pu.GetDefaultContextMetadata(CustomPropertiesConstants.CustomPropertyIdMetaKey) == propertyId);
                     if (paragraphUnit != null)
                         propertyValueNode.Value = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit);
                 }
