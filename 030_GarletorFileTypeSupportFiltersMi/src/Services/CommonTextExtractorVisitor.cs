@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Constants;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 using Garletor.FileTypeSupport.Framework.NativeApi;
 
@@ -54,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
         {
             var metaData = (IMetaDataContainer)((IAbstractTag)tag).TagProperties;
 
-            string specialCharacterPlaceholderValue = metaData.GetMetaData("SpecialCharacterPlaceholder");
+            string specialCharacterPlaceholderValue = metaData.GetMetaData(SharedSpecialCharactersConstants.SpecialCharacterPlaceholderMetaKey);
             if (specialCharacterPlaceholderValue != null)
             {
                 AppendExtractedText(specialCharacterPlaceholderValue);
