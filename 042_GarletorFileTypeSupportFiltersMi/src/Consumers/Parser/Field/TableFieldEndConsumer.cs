@@ -1,4 +1,5 @@
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
@@ -89,7 +90,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
                 {
                     return;
                 }
-                if (paragraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey"))
+                if (paragraphUnit.DefaultContextContainsMetadata(TableConstants.IsNonTranslatableTableMetadaKey))
                 {
                     tableDefinition.RemoveAt(endOfTableIndex);
                 }
