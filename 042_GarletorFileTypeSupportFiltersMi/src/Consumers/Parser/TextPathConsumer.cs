@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context;
@@ -59,7 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         {
             paragraphUnit.SetDefaultContextMetadata("StartsAt", entity.Position.ToString());
             paragraphUnit.SetDefaultContextMetadata("EndsAt", entity.Position.ToString());
-            paragraphUnit.SetDefaultContextMetadata("AttributeNameToReplaceMetaKey", "string");
+            paragraphUnit.SetDefaultContextMetadata(IllustrationConstants.AttributeNameToReplaceMetaKey, "string");
         }
     }
 }
