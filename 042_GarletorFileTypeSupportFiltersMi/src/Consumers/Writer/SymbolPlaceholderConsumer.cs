@@ -254,7 +254,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
         /// </summary>
         private bool PlaceholderIsInDrawingMLParagraph(IAbstractMarkupData tag)
         {
-            return tag.ParentParagraph.Parent.DefaultContextContainsMetadata("DiagramParagraphId");
+            return tag.ParentParagraph.Parent.DefaultContextContainsMetadata(DrawingMLConstants.DiagramParagraphIdMetaKey);
         }
     }
 }
