@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common.DrawingML;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -31,7 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingM
         /// </summary>
         public virtual IEnumerable<IParagraphUnit> GetParagraphUnitsFor(DiagramPoint diagramPoint)
         {
-            return _paragraphUnits.Where(p => p.GetDefaultContextMetadata("DiagramPointId") == diagramPoint.Id && p.GetDefaultContextMetadata("DiagramParagraphId") == diagramPoint.DiagramId);
+            return _paragraphUnits.Where(p => p.GetDefaultContextMetadata("DiagramPointId") == diagramPoint.Id && p.GetDefaultContextMetadata(DrawingMLConstants.DiagramParagraphIdMetaKey) == diagramPoint.DiagramId);
         }
     }
 }
