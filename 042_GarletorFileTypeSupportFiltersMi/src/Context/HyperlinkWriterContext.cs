@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Helpers;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -76,7 +77,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
         {
             return _targetParagraphUnits.Values.SelectMany(paragraphUnits => paragraphUnits)
                 .Where(paragraphUnit => paragraphUnit.Properties.Contexts != null
-                                        && paragraphUnit.GetDefaultContextMetadata("DiagramDataModelFile") == dataModelFileName
+                                        && paragraphUnit.GetDefaultContextMetadata(DrawingMLConstants.DataModelFileMetaKey) == dataModelFileName
                                         && paragraphUnit.GetDefaultContextMetadata("DiagramPointId") == diagramPointId)
                 .ToList();
         }
