@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
@@ -27,7 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Illustration
 		/// </summary>
 		public static bool IsDiagramParagraphUnit(this IParagraphUnit paragraphUnit)
 		{
-			return paragraphUnit.DefaultContextContainsMetadata("DiagramParagraphId");
+			return paragraphUnit.DefaultContextContainsMetadata(DrawingMLConstants.DiagramParagraphIdMetaKey);
 		}
 
 		/// <summary>
