@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -21,7 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 
 		public bool CanHandle(FileParagraphUnitFound paragraphUnitFound)
 		{
-			return paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey");
+			return paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata(TableConstants.IsNonTranslatableTableMetadaKey);
 		}
 
 		public void Handle(FileParagraphUnitFound paragraphUnitFound)
