@@ -1,5 +1,6 @@
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 {
+    using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
     using System;
     using System.IO;
     using Constants;
@@ -75,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
             }
             else
             {
-                var diagramId = context.GetMetaData("DiagramParagraphId");
+                var diagramId = context.GetMetaData(DrawingMLConstants.DiagramParagraphIdMetaKey);
                 var diagramPoint = new DiagramPoint{DiagramId = diagramId, Id = diagramPointId};
                 SetDiagramPointNonVisualPropertyEntity(diagramPoint, firstEntity);
             }
@@ -92,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
         private void SetHyperlinkClickEntity(IMetaDataContainer context, 
             string diagramPointId, Entity entity)
         {
-            var modelFileName = context.GetMetaData("DiagramDataModelFile");
+            var modelFileName = context.GetMetaData(DrawingMLConstants.DataModelFileMetaKey);
             var tooltipParagraphs = _hyperlinkWriterContext
                 .GetTooltipParagraphGroupedByFileNameAndDiagramPointId(modelFileName, diagramPointId);
 
