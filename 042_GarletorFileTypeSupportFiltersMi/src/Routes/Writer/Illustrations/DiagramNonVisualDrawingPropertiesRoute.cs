@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -49,8 +50,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer.Il
         {
             IContextInfo context = p.DefaultContext();
             // Position is compared as a string against the metadata value.
-            return context.GetMetaData("AltTextAndHyperlinkEntityPosition") == entity.Position.ToString() 
-                   && context.GetMetaData("DiagramDataModelFile") == _diagramWriterContext.CurrentProcessedFile;
+            return context.GetMetaData(IllustrationConstants.AltTextAndHyperlinkPositionMetaKey) == entity.Position.ToString() 
+                   && context.GetMetaData(DrawingMLConstants.DataModelFileMetaKey) == _diagramWriterContext.CurrentProcessedFile;
         }
     }
 }
