@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -20,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
         public bool CanHandle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            if (!paragraphUnit.DefaultContextContainsMetadata("TableAlternativeTextMetaKey"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(TableConstants.TableAlternativeTextMetaKey))
             {
                 return false;
             }
