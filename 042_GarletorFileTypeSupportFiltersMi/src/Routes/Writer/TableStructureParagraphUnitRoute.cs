@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.Culture;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
@@ -27,7 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 
         public bool CanHandle(ParagraphUnitFound paragraphUnitFound)
         {
-            return paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata("IsNonTranslatableTableMetadaKey");
+            return paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata(TableConstants.IsNonTranslatableTableMetadaKey);
         }
 
         public void Handle(ParagraphUnitFound paragraphUnitFound)
