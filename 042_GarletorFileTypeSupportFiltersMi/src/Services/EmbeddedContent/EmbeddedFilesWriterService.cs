@@ -1,5 +1,6 @@
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.EmbeddedContent
 {
+    using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
     using System;
     using System.IO;
     using Context;
@@ -33,7 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Embedde
             // Properties are fetched through the factory on each call, so the current file's
             // metadata is read.
             var persistentProperties = _persistentPropertiesFactory();
-            var embeddedFileRelativePaths = persistentProperties.GetMetaData("EmbeddedRelativeFilePaths");
+            var embeddedFileRelativePaths = persistentProperties.GetMetaData(WordSubcontentConstants.EmbeddedRelativeFilePathsMetaKey);
 
             // Null or empty metadata means the document has no embedded files, so the stream is
             // not stored.
