@@ -79,7 +79,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 				for(int i=0; i< conditional.InConditions.Count; i++)
 				{
 					var condition = conditional.InConditions[i];
-					placeholder.Properties.SetMetaData("InCondition_"+i , condition);
+					placeholder.Properties.SetMetaData(FilterConstants.Conditional.ConditionMetaKey+i , condition);
 				}
 			}
 
