@@ -36,7 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             var tag = _garletorFrameworkService.CreatePlaceholder(frameTagString);
             tag.Properties.DisplayText = "unsupported";
             tag.Properties.SegmentationHint = SegmentationHint.Include;
-            tag.Properties.SetMetaData("Location", message.Location.ToString()); 
+            tag.Properties.SetMetaData(FilterConstants.Placeholders.UnsupportedContentLocationMetadataKey, message.Location.ToString()); 
             // The flag is stored only when it is true. A missing key therefore means the content
             // sat inside a ParaLine.
             if(message.IsInParaButNotInParaline)
