@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Json.Parser;
 using Garletor.FileTypeSupport.Filters.Json.Infrastructure;
 using Garletor.FileTypeSupport.Filters.Json.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -32,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Json.Writer
 
             // The JSON path stored on the unit's default context when it was read identifies which
             // value receives the text.
-            var json = paragraphUnit.GetDefaultContextMetadata("JsonPath");
+            var json = paragraphUnit.GetDefaultContextMetadata(ParagraphUnitTokenConsumer.JsonPathMetadataKey);
 
             _jsonTokenUpdater.UpdateJson(json, translatedSegment);
         }
