@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Garletor.FileTypeSupport.Filters.Subtitles.Constants;
 using Garletor.FileTypeSupport.Filters.Subtitles.Common;
 using Garletor.FileTypeSupport.Filters.Subtitles.Parser.Ttml;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -103,9 +104,9 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Services
 			// Example: "00:00:01.000" and "00:00:02.500" give "00:00:01.000 --> 00:00:02.500";
 			// start and end are also stored separately.
 			string timeStamp = timeStamps.Item1 + " --> " + timeStamps.Item2;
-			contextInfo.SetMetaData("timeStamp", timeStamp);
-			contextInfo.SetMetaData("timeStampStart", timeStamps.Item1);
-			contextInfo.SetMetaData("timeStampEnd", timeStamps.Item2);
+			contextInfo.SetMetaData(CommonConstants.TimeStampMetadataKey, timeStamp);
+			contextInfo.SetMetaData(CommonConstants.TimeStampStartMetadataKey, timeStamps.Item1);
+			contextInfo.SetMetaData(CommonConstants.TimeStampEndMetadataKey, timeStamps.Item2);
 			// A null sectionId selects the time-stamp-only description; an empty string still
 			// takes the section-id form.
 			contextInfo.Description = sectionId != null
