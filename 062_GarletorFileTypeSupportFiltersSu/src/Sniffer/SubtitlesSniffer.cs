@@ -31,8 +31,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Sniffer
 			var encoding = GetSuggestedEncoding(suggestedSourceLanguage, suggestedCodepage);
 			result.DetectedEncoding = FileEncoding.Detect(nativeFilePath, encoding, out var newline, out var hasUtf8Bom);
 			// A file with no line break detected falls back to CRLF.
-			result.SetMetaData("LineBreakType", newline ?? "\r\n");
-			result.SetMetaData("HasUtf8Bom", hasUtf8Bom.ToString());
+			result.SetMetaData(CommonConstants.LineBreakTypeMetadataKey, newline ?? "\r\n");
+			result.SetMetaData(CommonConstants.HasUtf8BomMetadataKey, hasUtf8Bom.ToString());
 			// These values are fixed for every file, whatever its format. Together they describe
 			// timings like "00:01:02.500 --> 00:01:04.000".
 			result.SetMetaData("TimeCodeSeparator", " --> ");
