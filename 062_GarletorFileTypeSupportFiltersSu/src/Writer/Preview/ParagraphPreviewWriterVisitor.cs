@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using Garletor.FileTypeSupport.Filters.Subtitles.Constants;
 using Garletor.FileTypeSupport.Filters.Subtitles.Common;
 using Garletor.FileTypeSupport.Filters.Subtitles.Common.Vtt;
 using Garletor.FileTypeSupport.Filters.Subtitles.Preview;
@@ -41,8 +42,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer.Preview
         public override void VisitParagraph(ParagraphUnitId paragraphUnitId, IParagraph paragraph, int lineWrappingLength, string lineSeparator, bool skipQuickInserts)
         {
             IParagraphUnit paragraphUnit = paragraph.Parent;
-            string timeStampStart = paragraphUnit.DefaultContext().GetMetaData("timeStampStart");
-            string timeStampEnd = paragraphUnit.DefaultContext().GetMetaData("timeStampEnd");
+            string timeStampStart = paragraphUnit.DefaultContext().GetMetaData(CommonConstants.TimeStampStartMetadataKey);
+            string timeStampEnd = paragraphUnit.DefaultContext().GetMetaData(CommonConstants.TimeStampEndMetadataKey);
 
             _writerService.WriteRaw("<span data-cue-start=\"" + WebUtility.HtmlEncode(timeStampStart) + "\" data-cue-end=\"" + WebUtility.HtmlEncode(timeStampEnd) +"\">");
             base.VisitParagraph(paragraphUnitId, paragraph, lineWrappingLength, lineSeparator, skipQuickInserts);
