@@ -84,7 +84,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 		{
 			FileProperties = fileInfo;
 
-			var encoding = fileInfo.FileConversionProperties.FileSnifferInfo?.GetMetaData("HasUtf8Bom");
+			var encoding = fileInfo.FileConversionProperties.FileSnifferInfo?.GetMetaData(CommonConstants.HasUtf8BomMetadataKey);
 			// Missing sniffer metadata counts as no BOM. bool.Parse throws on anything other than
 			// "True" or "False".
 			var hasUtf8Bom = bool.Parse(encoding ?? bool.FalseString);
@@ -102,7 +102,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 			// encoding settings don't apply here.
 			var targetEncoding = isVttFile ? new UTF8Encoding(hasUtf8Bom) : GetTargetEncoding(fileInfo, hasUtf8Bom);
 			// Line breaks inside subtitle text are written as "[br]" when the source used it.
-			SubtitleLineSeparator = fileInfo.FileConversionProperties.GetMetaData("HasBrAsLineSeparator") == bool.TrueString ? "[br]" : "\n";
+			SubtitleLineSeparator = fileInfo.FileConversionProperties.GetMetaData(SubViewerConstants.HasBrAsLineSeparatorMetadataKey) == bool.TrueString ? "[br]" : "\n";
 
 			// FileMode.Create overwrites an existing output file.
 			StreamWriter = new StreamWriter(new FileStream(OutputFileProperties.OutputFilePath, FileMode.Create), targetEncoding);
@@ -169,8 +169,8 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 
 		private void WriteBlockHeader(Block block, IParagraphUnit paragraphUnit)
 		{
-			var timeStampStart = paragraphUnit.DefaultContext().GetMetaData("timeStampStart");
-			var timeStampEnd = paragraphUnit.DefaultContext().GetMetaData("timeStampEnd");
+			var timeStampStart = paragraphUnit.DefaultContext().GetMetaData(CommonConstants.TimeStampStartMetadataKey);
+			var timeStampEnd = paragraphUnit.DefaultContext().GetMetaData(CommonConstants.TimeStampEndMetadataKey);
 
 			// Other extensions get no header written.
 			switch (_sourceFileExtension)
@@ -338,7 +338,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 			{
 				case "Preserve":
 					{
-						return fileProperties.FileSnifferInfo.GetMetaData("HasUtf8Bom") == bool.TrueString;
+						return fileProperties.FileSnifferInfo.GetMetaData(CommonConstants.HasUtf8BomMetadataKey) == bool.TrueString;
 					}
 				case "AddIfMissing":
 					return true;
@@ -377,7 +377,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Writer
 		/// Falls back to Environment.NewLine when the sniffer recorded no line break type.
 		/// </summary>
 		protected virtual string GetLineBreakType(IFileProperties fileProperties) => 
-			fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData("LineBreakType") ?? Environment.NewLine;
+			fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData(CommonConstants.LineBreakTypeMetadataKey) ?? Environment.NewLine;
 
 		/// <summary>
 		/// SubViewer formats (.sub, .sbv) get no b, i or u tags.
