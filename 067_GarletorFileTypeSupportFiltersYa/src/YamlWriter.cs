@@ -47,7 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
         public void SetFileProperties(IFileProperties fileInfo)
         {
             // A missing flag means no BOM, so UTF-8 output is written without one.
-            bool hasUtf8Bom = bool.Parse(fileInfo.FileConversionProperties.FileSnifferInfo?.GetMetaData("HasUtf8Bom") ?? bool.FalseString);
+            bool hasUtf8Bom = bool.Parse(fileInfo.FileConversionProperties.FileSnifferInfo?.GetMetaData(Constants.HasUtf8BomMetadataKey) ?? bool.FalseString);
             string lineBreakType = GetLineBreakType(fileInfo);
             // Reads the source through the dependency file registered by the parser rather than
             // through the original path.
@@ -151,7 +151,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
 
         protected string GetLineBreakType(IFileProperties fileProperties)
         {
-            string lineBreakType = fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData("LineBreakType") ??
+            string lineBreakType = fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData(Constants.LineBreakTypeMetadataKey) ??
                 Environment.NewLine;
             return lineBreakType;
         }
