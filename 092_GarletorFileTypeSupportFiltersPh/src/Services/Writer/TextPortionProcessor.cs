@@ -95,7 +95,7 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Writer
             var textPortionInfo = this.SetCurrentTextPortion(parentTextPortionInfo);
             // When the metadata is absent or not an integer, symbol stays 0 and character 0 is
             // appended.
-            int.TryParse(tag.Properties.GetMetaData("SymbolCharacter"), out var symbol);
+            int.TryParse(tag.Properties.GetMetaData(MetadataConstants.SymbolCharacterMetadataKey), out var symbol);
             var character = Convert.ToChar(symbol);
             textPortionInfo.Text += character;
         }
