@@ -44,7 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Equ
 
             // Original math markup is kept as metadata so the equation can be rebuilt after
             // translation.
-            placeholder.Properties.SetMetaData("EquationContentMetaKey", _equationContext.MathEntities.CollectTagContent());
+            placeholder.Properties.SetMetaData(EquationConstants.EquationContentMetaKey, _equationContext.MathEntities.CollectTagContent());
 
             _drawingTextContext.Add(placeholder);
         }
