@@ -59,7 +59,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Han
 			// Marks the emitted content as a master page and records the part's relationship
 			// target, for example its relative path, so it can be located again.
 			var contextInfo = _contextInfoService.EnterContextAndSetStructureInfo("garletor:masterpage", null);
-			contextInfo.SetMetaData("HandoutMasterRelativePath", _handoutMasterContext.CurrentHandoutMaster.Relationship.Target);
+			contextInfo.SetMetaData(HandoutMasterConstants.HandoutMasterRelativePathMetaKey, _handoutMasterContext.CurrentHandoutMaster.Relationship.Target);
 		}
 	}
 }
