@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Notes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupReader;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -86,7 +87,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Not
             var notesMasterContext = _contextInfoService.EnterContextAndSetStructureInfo("garletor:masterpage");
 
             // The master's relationship target is recorded as metadata on the master page context.
-            notesMasterContext.SetMetaData("NotesMasterRelativePath", _notesMasterContext.CurrentNotesMaster.Relationship.Target);
+            notesMasterContext.SetMetaData(NotesConstants.NotesMasterRelativePathMetaKey, _notesMasterContext.CurrentNotesMaster.Relationship.Target);
         }
     }
 }
