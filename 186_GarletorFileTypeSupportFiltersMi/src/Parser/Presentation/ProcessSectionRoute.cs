@@ -55,7 +55,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Pre
             _contextInfoContext.SetStructureInformationFor(metricsParagraphUnit);
             // The section id is stored as context metadata so the translated name can be matched
             // back to its section when writing.
-            metricsParagraphUnit.SetDefaultContextMetadata("SectionId", section.Id);
+            metricsParagraphUnit.SetDefaultContextMetadata(PresentationConstants.SectionIdMetaKey, section.Id);
             _contentHandler().ProcessParagraphUnit(metricsParagraphUnit);
         }
     }
