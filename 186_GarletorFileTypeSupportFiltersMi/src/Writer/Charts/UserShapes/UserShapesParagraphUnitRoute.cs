@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Charts.UserShapes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -22,7 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Cha
 
         public bool CanHandle(ParagraphUnitFound paragraphUnitFound)
         {
-            if (!paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata("UserShapesFileRelativePath"))
+            if (!paragraphUnitFound.ParagraphUnit.DefaultContextContainsMetadata(UserShapesConstants.UserShapesFileRelativePathMetaKey))
             {
                 return false;
             }
