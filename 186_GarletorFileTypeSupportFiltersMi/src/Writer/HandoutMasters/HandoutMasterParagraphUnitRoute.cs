@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.HandoutMaster;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -24,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Han
         public bool CanHandle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            if (!paragraphUnit.DefaultContextContainsMetadata("HandoutMasterRelativePath"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(HandoutMasterConstants.HandoutMasterRelativePathMetaKey))
             {
                 return false;
             }
