@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Notes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Exceptions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -26,7 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Not
         {
             IParagraphUnit unit = paragraphUnitFound.ParagraphUnit;
 
-            if (!unit.DefaultContextContainsMetadata("NotesRelativePath"))
+            if (!unit.DefaultContextContainsMetadata(NotesConstants.NotesRelativePathMetaKey))
             {
                 return false;
             }
