@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Notes;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -25,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Not
 			var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 			// Units without this key are left for other routes; a unit with the key is always
 			// claimed here.
-			if (!paragraphUnit.DefaultContextContainsMetadata("NotesMasterRelativePath"))
+			if (!paragraphUnit.DefaultContextContainsMetadata(NotesConstants.NotesMasterRelativePathMetaKey))
 				return false;
 
 			return true;
