@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Presentation;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.MarkupWriter;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Relationships;
@@ -56,7 +57,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Pre
         {
             // Only the first unit with a matching SectionId is returned. It returns null when none
             // matches, and callers use null to mean the section stays unchanged.
-            return ParagraphUnits.FirstOrDefault(p => p.GetDefaultContextMetadata("SectionId") == slideSectionId);
+            return ParagraphUnits.FirstOrDefault(p => p.GetDefaultContextMetadata(PresentationConstants.SectionIdMetaKey) == slideSectionId);
         }
     }
 }
