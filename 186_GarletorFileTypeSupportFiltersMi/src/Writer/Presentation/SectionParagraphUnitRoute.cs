@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Presentation;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Exceptions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
@@ -23,7 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Pre
         {
             IParagraphUnit unit = paragraphUnitFound.ParagraphUnit;
 
-            if (!unit.DefaultContextContainsMetadata("SectionId"))
+            if (!unit.DefaultContextContainsMetadata(PresentationConstants.SectionIdMetaKey))
             {
                 return false;
             }
