@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.SlideLayouts;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -24,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Sli
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
             // Units without the slide layout path metadata belong to other parts and are left to
             // other routes.
-            if (!paragraphUnit.DefaultContextContainsMetadata("SlideLayoutRelativePath"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(SlideLayoutConstants.SlideLayoutRelativePathMetaKey))
             {
                 return false;
             }
