@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.SlideMasters;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -25,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Sli
 			var paragraphUnit = paragraphUnitFound.ParagraphUnit;
 			// Paragraph units without this metadata belong to other parts and are left for other
 			// routes.
-			if (!paragraphUnit.DefaultContextContainsMetadata("SlideMasterRelativePath"))
+			if (!paragraphUnit.DefaultContextContainsMetadata(SlideMasterConstants.SlideMasterRelativePathMetaKey))
 			{
 				return false;
 			}
