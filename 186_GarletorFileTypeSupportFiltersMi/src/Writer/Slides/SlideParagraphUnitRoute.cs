@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Slides;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -26,7 +27,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Sli
 
             // Only units carrying SlideRelativePath metadata are taken; it names the slide file
             // the unit is written back to.
-            if (!paragraphUnit.DefaultContextContainsMetadata("SlideRelativePath"))
+            if (!paragraphUnit.DefaultContextContainsMetadata(SlideConstants.SlideRelativePathMetaKey))
             {
                 return false;
             }
