@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -66,8 +67,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
         {
             ContextData contextData = _customContextDataFactory.CreateHyperlinkAddressContextData();
             IParagraphUnit paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(contextData);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkName", hyperlink.Name);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkProperty", "HyperlinkAddress");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkNameMetadataKey, hyperlink.Name);
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkPropertyNameMetadataKey, "HyperlinkAddress");
             _paragraphUnitOutputService.OutputParagraphUnit(paragraphUnit, GetFullAddress(hyperlink));
         }
 
@@ -91,8 +92,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
         {
             ContextData contextData = _customContextDataFactory.CreateHyperlinkSubAddressContextData();
             IParagraphUnit paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(contextData);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkName", hyperlink.Name);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkProperty", "HyperlinkSubAddress");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkNameMetadataKey, hyperlink.Name);
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkPropertyNameMetadataKey, "HyperlinkSubAddress");
             _paragraphUnitOutputService.OutputParagraphUnit(paragraphUnit, hyperlink.SubAddress.Value);
         }
 
@@ -100,8 +101,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
         {
             ContextData contextData = _customContextDataFactory.CreateHyperlinkDescriptionContextData();
             IParagraphUnit paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(contextData);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkName", hyperlink.Name);
-            paragraphUnit.SetDefaultContextMetadata("HyperlinkProperty", "HyperlinkDescription");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkNameMetadataKey, hyperlink.Name);
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.HyperlinkPropertyNameMetadataKey, "HyperlinkDescription");
             _paragraphUnitOutputService.OutputParagraphUnit(paragraphUnit, hyperlink.Description.Value);
         }
     }
