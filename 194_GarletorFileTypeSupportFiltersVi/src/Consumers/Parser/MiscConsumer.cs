@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Services.Parser; 
@@ -36,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             var customContextTypeData = _customContextDataFactory.CreateScreenTipContextData();
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(customContextTypeData);
             // Marks the unit as a shape screen tip so it can be identified later.
-            paragraphUnit.SetDefaultContextMetadata("ShapeScreenTip", bool.TrueString);
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.ShapeScreenTipMetadataKey, bool.TrueString);
             _paragraphUnitOutputService.OutputParagraphUnit(paragraphUnit, screenTip);
         }
     }
