@@ -1,5 +1,6 @@
 using System.Globalization;
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -86,7 +87,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             paragraphUnit.Source.Add(pageName);
             // The page ID is formatted with the invariant culture so the metadata string does not
             // depend on the machine's culture.
-            paragraphUnit.SetDefaultContextMetadata("PageIdForName", page.ID.ToString(CultureInfo.InvariantCulture));
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.PageIdForNameMetadataKey, page.ID.ToString(CultureInfo.InvariantCulture));
             _commentsParserProcessor.AddPageLevelStudioCommentsToParagraphUnit(paragraphUnit);
             _paragraphUnitOutputService.ProcessParagraphUnit(paragraphUnit);
         }
