@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -69,7 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(context);
             // The metadata records which alternative text this unit came from, so it can be
             // matched again later.
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "visAltText");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.AltTextTypeMetaKey, "visAltText");
 
             // The unit is output at once with the cell value as its text, apart from the shape
             // text unit.
@@ -85,7 +86,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 : _customContextDataFactory.CreateShapeAlternativeDescriptionContextData();
 
             var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(context);
-            paragraphUnit.SetDefaultContextMetadata("AltTextType", "visAltDescription");
+            paragraphUnit.SetDefaultContextMetadata(MetadataConstants.AltTextTypeMetaKey, "visAltDescription");
 
             _paragraphUnitOutputService.OutputParagraphUnit(paragraphUnit, user.Value.Val);
         }      
