@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -19,13 +20,13 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         protected override bool CanConsume(ParagraphUnitFound message)
         {
             // Only paragraph units tagged with AltTextType are handled here.
-            return message.ParagraphUnit.DefaultContextContainsMetadata("AltTextType");
+            return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.AltTextTypeMetaKey);
         }
 
         protected override void Consume(ParagraphUnitFound message)
         {
             var pu = message.ParagraphUnit;
-            var altType = pu.GetDefaultContextMetadata("AltTextType");
+            var altType = pu.GetDefaultContextMetadata(MetadataConstants.AltTextTypeMetaKey);
             var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(pu);
             UpdateAlternativeTextProperties(pu, altType, text);
         }
@@ -34,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         {
             // A ShapeId entry means the alternative text belongs to the current shape; without it
             // the text is taken to belong to the current page sheet.
-            var shapeId = paragraphUnit.DefaultContextContainsMetadata("ShapeId");
+            var shapeId = paragraphUnit.DefaultContextContainsMetadata(MetadataConstants.ShapeIdMetadataKey);
             var users = shapeId ? _writerContext.CurrentShape.Users : _writerContext.CurrentPage.PageSheet.Users;
             foreach (Aspose.Diagram.User user in users)
             {
