@@ -1,4 +1,5 @@
 using System.Globalization;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -17,13 +18,13 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         protected override bool CanConsume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {
             // Placeholders without a FieldId are left to other consumers.
-            return message.Element.Properties.MetaDataContainsKey("FieldId");
+            return message.Element.Properties.MetaDataContainsKey(MetadataConstants.FieldIdMetadataKey);
         }
 
         protected override void Consume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {
             var props = message.Element.Properties;
-            var fieldId = props.GetMetaData("FieldId");
+            var fieldId = props.GetMetaData(MetadataConstants.FieldIdMetadataKey);
             // A non-numeric FieldId throws FormatException and stops the write.
             var fieldIdValue = int.Parse(fieldId, NumberStyles.Integer, CultureInfo.InvariantCulture);
 
