@@ -1,3 +1,4 @@
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -18,13 +19,13 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 
         protected override bool CanConsume(ParagraphUnitFound message)
         {
-            return message.ParagraphUnit.DefaultContextContainsMetadata("HyperlinkName");
+            return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.HyperlinkNameMetadataKey);
         }
 
         protected override void Consume(ParagraphUnitFound message)
         {
             var pu = message.ParagraphUnit;
-            var hyperlinkName = pu.GetDefaultContextMetadata("HyperlinkName");
+            var hyperlinkName = pu.GetDefaultContextMetadata(MetadataConstants.HyperlinkNameMetadataKey);
             var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(pu);
             UpdateHyperlinkProperties(pu, hyperlinkName, text);
         }
@@ -34,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
             // This is null when the current shape has no hyperlink with this name, and the
             // property updates below would then throw NullReferenceException.
             var hyperlink = GetHyperlinkName(hyperlinkName);
-            var metadata = currentParagraphUnit.GetDefaultContextMetadata("HyperlinkProperty");
+            var metadata = currentParagraphUnit.GetDefaultContextMetadata(MetadataConstants.HyperlinkPropertyNameMetadataKey);
             // Without a HyperlinkProperty entry, the unit has nothing to write and is skipped.
             if (string.IsNullOrEmpty(metadata))
             {
