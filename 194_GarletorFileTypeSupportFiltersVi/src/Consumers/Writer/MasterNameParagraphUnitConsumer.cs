@@ -1,5 +1,6 @@
 using System.Globalization;
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -25,7 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 		{
 			// Only paragraph units tagged with a master id are handled here, and only when their
 			// source text is non-empty.
-			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata("MasterIdForName");
+			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.MasterIdForNameMetadataKey);
 			return containsMetadata && !string.IsNullOrEmpty( message.ParagraphUnit.Source.ToString()); 
 		}
 
@@ -34,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 			
 		   var paragraphUnit = message.ParagraphUnit;
 		   var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit);
-		   var paragraphUnitIndex = paragraphUnit.GetDefaultContextMetadata("MasterIdForName");
+		   var paragraphUnitIndex = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.MasterIdForNameMetadataKey);
 		   // The id is stored as text and parsed with the invariant culture, so it does not depend
 		   // on the machine locale; a missing or non-numeric value makes int.Parse throw.
 		   var masterId = int.Parse(paragraphUnitIndex, NumberStyles.Integer, CultureInfo.InvariantCulture);
