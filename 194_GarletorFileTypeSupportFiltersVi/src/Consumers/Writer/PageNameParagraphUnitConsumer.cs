@@ -1,5 +1,6 @@
 using System.Globalization;
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -24,7 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 		{
 			// Unlike the master handler, an empty source is still accepted, so a page name can be
 			// set to empty text.
-			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata("PageIdForName");
+			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.PageIdForNameMetadataKey);
 			return containsMetadata; 
 		}
 
@@ -32,7 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 		{
 			var paragraphUnit = message.ParagraphUnit;
 			var text = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit);
-			var paragraphUnitIndex = paragraphUnit.GetDefaultContextMetadata("PageIdForName");
+			var paragraphUnitIndex = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.PageIdForNameMetadataKey);
 			// Parsed with the invariant culture to match how the id was stored; a non-numeric
 			// value throws.
 			var pageId = int.Parse(paragraphUnitIndex, NumberStyles.Integer, CultureInfo.InvariantCulture);
