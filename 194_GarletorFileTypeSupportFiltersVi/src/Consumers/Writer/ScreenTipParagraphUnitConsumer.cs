@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
@@ -27,7 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         {
             // Only units whose default context carries the ShapeScreenTip metadata are screen
             // tips; other units are left to other consumers.
-            return message.ParagraphUnit.DefaultContextContainsMetadata("ShapeScreenTip");
+            return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.ShapeScreenTipMetadataKey);
         }
 
         protected override void Consume(ParagraphUnitFound message)
