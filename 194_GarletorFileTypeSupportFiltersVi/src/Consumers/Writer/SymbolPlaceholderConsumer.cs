@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
@@ -20,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 
         protected override bool CanConsume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {              
-            return message.Element.Properties.MetaDataContainsKey("SymbolCharacter");
+            return message.Element.Properties.MetaDataContainsKey(SymbolFontsConstants.SymbolCharacterMetadataKey);
         }
 
         /// <summary>
@@ -30,7 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
         protected override void Consume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {
             Garletor.FileTypeSupport.Framework.NativeApi.IPlaceholderTagProperties placeholderTagProperties = message.Element.Properties;
-            string formattedTextSymbolCharacter = placeholderTagProperties.GetMetaData("SymbolCharacter");
+            string formattedTextSymbolCharacter = placeholderTagProperties.GetMetaData(SymbolFontsConstants.SymbolCharacterMetadataKey);
             Txt symbolCharacter = new Txt(formattedTextSymbolCharacter);
             this._writerContext.CurrentShape.Text.Value.Add(symbolCharacter);
         }
