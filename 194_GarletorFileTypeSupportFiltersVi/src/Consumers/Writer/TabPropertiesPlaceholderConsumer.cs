@@ -1,5 +1,6 @@
 using System.Globalization;
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -22,14 +23,14 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 
         protected override bool CanConsume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {
-            return message.Element.Properties.MetaDataContainsKey("TabPropertiesId");
+            return message.Element.Properties.MetaDataContainsKey(MetadataConstants.TabPropertiesIdMetadataKey);
         }
 
         protected override void Consume(AbstractMarkupDataMessage<IPlaceholderTag> message)
         {
             var element = message.Element;
 
-            var tabId = element.Properties.GetMetaData("TabPropertiesId");
+            var tabId = element.Properties.GetMetaData(MetadataConstants.TabPropertiesIdMetadataKey);
             // Invariant culture keeps the id parse independent of the machine's locale; a
             // non-integer value throws FormatException and stops the write.
             var parsedTabId = int.Parse(tabId, NumberStyles.Integer, CultureInfo.InvariantCulture);
