@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Parser;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -110,12 +111,12 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser
             {
                 _endOfLinesBeforeParagraphCounter++;
                 // The stored value is overwritten on each break, so it holds the running total.
-                currentParagraphUnit.SetDefaultContextMetadata("HardLineBreakBeforeParagraph", _endOfLinesBeforeParagraphCounter.ToString());
+                currentParagraphUnit.SetDefaultContextMetadata(MetadataConstants.HardLineBreakBeforeParagraphMetaKey, _endOfLinesBeforeParagraphCounter.ToString());
                 return true;
             }
 
             _endOfLinesAfterParagraphCounter++;
-            currentParagraphUnit.SetDefaultContextMetadata("HardLineBreakAfterParagraph", _endOfLinesAfterParagraphCounter.ToString());
+            currentParagraphUnit.SetDefaultContextMetadata(MetadataConstants.HardLineBreakAfterParagraphMetaKey, _endOfLinesAfterParagraphCounter.ToString());
             return false;
         }
 
