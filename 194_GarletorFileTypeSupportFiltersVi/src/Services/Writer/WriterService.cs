@@ -1,4 +1,5 @@
 using Aspose.Diagram;
+using Garletor.FileTypeSupport.Filters.Visio.Constants;
 using Garletor.FileTypeSupport.Filters.Visio.Contexts.Writer;
 using Garletor.FileTypeSupport.Filters.Visio.Extensions;
 using Garletor.FileTypeSupport.Filters.Visio.Messaging;
@@ -166,11 +167,11 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
         private Page GetPage(IParagraphUnit paragraphUnit, Diagram diagramDocument)
         {
             string pageId = null;
-            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata("PageId");
+            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata(MetadataConstants.PageIdMetadataKey);
 
             if (metaPropertyExists)
             {
-                pageId = paragraphUnit.GetDefaultContextMetadata("PageId");
+                pageId = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.PageIdMetadataKey);
             }
 
             if (string.IsNullOrEmpty(pageId))
@@ -188,11 +189,11 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
         private Master GetMaster(IParagraphUnit paragraphUnit, Diagram diagramDocument)
         {
             string masterId = null;
-            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata("MasterId");
+            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata(MetadataConstants.MasterIdMetadataKey);
 
             if (metaPropertyExists)
             {
-                masterId = paragraphUnit.GetDefaultContextMetadata("MasterId");
+                masterId = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.MasterIdMetadataKey);
             }
 
             if (string.IsNullOrEmpty(masterId))
@@ -210,11 +211,11 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
         private Shape GetShape(IParagraphUnit paragraphUnit, Page page)
         {
             string shapeId = null;
-            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata("ShapeId");
+            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata(MetadataConstants.ShapeIdMetadataKey);
 
             if (metaPropertyExists)
             {
-                shapeId = paragraphUnit.GetDefaultContextMetadata("ShapeId");
+                shapeId = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.ShapeIdMetadataKey);
             }
 
             if (string.IsNullOrEmpty(shapeId))
@@ -222,7 +223,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
                 return null;
             }
 
-            string parentsIds = paragraphUnit.GetDefaultContextMetadata("ParentsShapesIds");
+            string parentsIds = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.ParentShapesIdsMetadataKey);
 
             if (string.IsNullOrEmpty(parentsIds))
             {
@@ -235,11 +236,11 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
         private Shape GetShape(IParagraphUnit paragraphUnit, Master master)
         {
             string shapeId = null;
-            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata("ShapeId");
+            bool metaPropertyExists = paragraphUnit.DefaultContextContainsMetadata(MetadataConstants.ShapeIdMetadataKey);
 
             if (metaPropertyExists)
             {
-                shapeId = paragraphUnit.GetDefaultContextMetadata("ShapeId");
+                shapeId = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.ShapeIdMetadataKey);
             }
 
             if (string.IsNullOrEmpty(shapeId))
@@ -248,7 +249,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
             }
 
             // Parents Shapes Ids contains all the shapeids. If present return the last shape
-            string parentsIds = paragraphUnit.GetDefaultContextMetadata("ParentsShapesIds");
+            string parentsIds = paragraphUnit.GetDefaultContextMetadata(MetadataConstants.ParentShapesIdsMetadataKey);
 
             if (string.IsNullOrEmpty(parentsIds))
             {
