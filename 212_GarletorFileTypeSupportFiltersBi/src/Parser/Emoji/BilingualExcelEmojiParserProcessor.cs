@@ -187,7 +187,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Emoji
             // text are treated as plain.
             return markup is IPlaceholderTag ph &&
                    string.Equals(ph.Properties.GetMetaData("GARLETOR:Emoji"), bool.TrueString, StringComparison.Ordinal) &&
-                   !ph.Properties.MetaDataContainsKey("XmlContent");
+                   !ph.Properties.MetaDataContainsKey(EmojiHelpers.XmlContentMetadataKey);
         }
 
         public static IText CreateText(string content, IDocumentItemFactory itemFactory, IPropertiesFactory propertiesFactory)
@@ -209,7 +209,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Emoji
 
             if (xmlContentMetadata != null)
             {
-                ph.SetMetaData("XmlContent", xmlContentMetadata);
+                ph.SetMetaData(EmojiHelpers.XmlContentMetadataKey, xmlContentMetadata);
             }
 
             return itemFactory.CreatePlaceholderTag(ph);
