@@ -37,7 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.ReaderContent
 
                 var charPlaceholder = _garletorFrameworkService.CreatePlaceholder(placeholderContent);
                 charPlaceholder.Properties.DisplayText = "symbol";
-                charPlaceholder.Properties.SetMetaData("Symbol", c.ToString(CultureInfo.InvariantCulture));
+                charPlaceholder.Properties.SetMetaData(SymbolFontsConstants.SymbolFontMetaKey, c.ToString(CultureInfo.InvariantCulture));
                 placeholders.Add(charPlaceholder);
             }
 
