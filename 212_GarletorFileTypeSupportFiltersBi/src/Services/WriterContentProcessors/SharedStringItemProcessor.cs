@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.BilingualExcel.Constants;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Common;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Context;
 using Garletor.FileTypeSupport.Filters.BilingualExcel.Infrastructure.Extensions;
@@ -179,8 +180,8 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.WriterContent
             _tagPairRunProperties.Push(combinedTags);
 
             // The Symbol metadata, when present, is written in place of the tag's string form.
-            var text = tag.Properties.MetaDataContainsKey("Symbol")
-                    ? tag.Properties.GetMetaData("Symbol")
+            var text = tag.Properties.MetaDataContainsKey(SymbolFontsConstants.SymbolFontMetaKey)
+                    ? tag.Properties.GetMetaData(SymbolFontsConstants.SymbolFontMetaKey)
                     : tag.ToString();
 
             WriteRun(() =>
