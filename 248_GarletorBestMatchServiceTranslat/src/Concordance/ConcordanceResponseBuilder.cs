@@ -100,15 +100,15 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 		{
 			if (metadata != null && tu != null)
 			{
-				if (metadata.TryGetValue("CreationUserName", out var creationUserName))
+				if (metadata.TryGetValue(MetadataKey_CreationUserName, out var creationUserName))
 				{
 					tu.SystemFields.CreationDisplayUsername = creationUserName;
 				}
-				if (metadata.TryGetValue("ChangeUserName", out var changeUserName))
+				if (metadata.TryGetValue(MetadataKey_ChangeUserName, out var changeUserName))
 				{
 					tu.SystemFields.ChangeDisplayUsername = changeUserName;
 				}
-				if (metadata.TryGetValue("UseUserName", out var useUserName))
+				if (metadata.TryGetValue(MetadataKey_UseUserName, out var useUserName))
 				{
 					tu.SystemFields.UseDisplayUsername = useUserName;
 				}

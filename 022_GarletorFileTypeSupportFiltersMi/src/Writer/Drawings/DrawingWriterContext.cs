@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
 
@@ -71,9 +73,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         /// </summary>
         public void Add(IParagraphUnit paragraphUnit)
         {
-            var illustrationFile = paragraphUnit.GetDefaultContextMetadata("DrawingFileName");
+            var illustrationFile = paragraphUnit.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationFileNameMetaKey);
 
-            if (paragraphUnit.DefaultContextContainsMetadata("AltTextType"))
+            if (paragraphUnit.DefaultContextContainsMetadata(AlternativeTextConstants.AltTextTypeMetaKey))
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile);
             }
@@ -89,13 +91,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
         
         private void AddAltTextParagraphUnit(IParagraphUnit paragraphUnit, string illustrationFile)
         {
-            var altTextType = paragraphUnit.GetDefaultContextMetadata("AltTextType");
+            var altTextType = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey);
             // Alt text types other than Title and Description are dropped without error.
-            if (altTextType == "Title")
+            if (altTextType == AlternativeTextConstants.AltTextTitleTypeMetaValue)
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile, _altTitleParagraphUnits);
             }
-            else if (altTextType == "Description")
+            else if (altTextType == AlternativeTextConstants.AltTextDescriptionTypeMetaValue)
             {
                 AddAltTextParagraphUnit(paragraphUnit, illustrationFile, _altDescriptionParagraphUnits);
             }
@@ -201,8 +203,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             {
                 foreach (var paragraphUnit in paragraphUnits)
                 {
-                    var currentDrawingId = paragraphUnit.GetDefaultContextMetadata("DrawingId");
-                    var currentSheetIdentifier = paragraphUnit.GetDefaultContextMetadata("SheetName");
+                    var currentDrawingId = paragraphUnit.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationIdMetaKey);
+                    var currentSheetIdentifier = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextDescriptionSheetMetaKey);
 
                     if (currentDrawingId == drawingId 
                         && currentSheetIdentifier == sheetIdentifier)
@@ -225,7 +227,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             var paragraphUnitsForCurrentFile = GetParagraphUnitsForCurrentFile(_hyperlinkParagraphUnits);
             // Drawing ids are compared as strings and only within the current file's hyperlink
             // units.
-            return paragraphUnitsForCurrentFile.Where(pu => pu.GetDefaultContextMetadata("HyperlinkDrawingId") == illustrationId)
+            return paragraphUnitsForCurrentFile.Where(pu => pu.GetDefaultContextMetadata(ExcelDrawingConstants.HyperlinkIllustrationIdMetaKey) == illustrationId)
                 .ToList();
         }
 
@@ -245,7 +247,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
 
             return altTitleParagraphUnits.FirstOrDefault(pu =>
             {
-                var currentDrawingId = pu.GetDefaultContextMetadata("DrawingId");
+                var currentDrawingId = pu.GetDefaultContextMetadata(ExcelDrawingConstants.IllustrationIdMetaKey);
                 return currentDrawingId == drawingId;
             });
         }

@@ -1,3 +1,5 @@
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables;
+using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.AlternativeText;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Extensions;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.Messages;
 using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Routes;
@@ -30,14 +32,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
         public void Handle(ParagraphUnitFound paragraphUnitFound)
         {
             var paragraphUnit = paragraphUnitFound.ParagraphUnit;
-            var tableFile = paragraphUnit.GetDefaultContextMetadata("TableFilePathRelativeToWorksheet");
+            var tableFile = paragraphUnit.GetDefaultContextMetadata(TableConstants.TableFilePathRelativeToWorksheetMetaKey);
             // A unit with no table file path does not belong to a table, so it is ignored.
             if (string.IsNullOrEmpty(tableFile))
             {
                 return;
             }
 
-            var altTextType = paragraphUnit.GetDefaultContextMetadata("AltTextType");
+            var altTextType = paragraphUnit.GetDefaultContextMetadata(AlternativeTextConstants.AltTextTypeMetaKey);
             // A unit without an alt text type describes the table itself; one with a type carries
             // its title or description.
             if (string.IsNullOrEmpty(altTextType))
@@ -54,7 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
 
         private void HandleTableParagraphUnit(IParagraphUnit paragraphUnit, string tableFile)
         {
-            var worksheetRelativeFilePathMetadata = paragraphUnit.GetDefaultContextMetadata("WorksheetRelativeFilePath");
+            var worksheetRelativeFilePathMetadata = paragraphUnit.GetDefaultContextMetadata(TableConstants.WorksheetRelativeFilePathMetaKey);
             // Only the file and worksheet paths are set here; alt text is filled in later by units
             // for the same table file.
             var table = new Table
@@ -79,10 +81,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
             // Alt text types other than "Title" and "Description" are ignored.
             switch (altTextType)
             {
-                case "Title":
+                case AlternativeTextConstants.AltTextTitleTypeMetaValue:
                     table.AlternativeTextTitle = text;
                     break;
-                case "Description":
+                case AlternativeTextConstants.AltTextDescriptionTypeMetaValue:
                     table.AlternativeTextDescription = text;
                     break;
             }
