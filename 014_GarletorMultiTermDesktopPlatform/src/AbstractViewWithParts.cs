@@ -555,8 +555,7 @@ namespace Garletor.MultiTerm.Desktop.Platform
             // A viewpart targeting "*" is added to every view, whatever ids it also lists.
             var targetViewsIds = GetTargetViewsIds(viewPartExtension);
             // take into account viewpart attribute with target view id 
-            var result = targetViewsIds.Contains(this.ViewSite.ViewReference.Id) || IsNonSpecificTargetViewId(viewPartExtension);
-            return result;
+            return targetViewsIds.Contains(this.ViewSite.ViewReference.Id) || IsNonSpecificTargetViewId(viewPartExtension);
         }
 
         /// <summary>

@@ -158,9 +158,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Extensions
                         return condition;
                     }
 
-                    var negativeCondition = new NegativeCondition(condition);
-
-                    return negativeCondition;
+                    return new NegativeCondition(condition);
                 }
             }
 

@@ -80,8 +80,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Wizard
         /// <returns></returns>
         protected virtual IJobWizardPageControl CreateJobWizardPageControl()
         {
-            var instance = InternalUIFactory.Instance.CreateJobWizardPageControl();
-            return instance;
+            return InternalUIFactory.Instance.CreateJobWizardPageControl();
         }
 
         /// <summary>

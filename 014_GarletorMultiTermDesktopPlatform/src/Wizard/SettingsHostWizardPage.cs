@@ -138,8 +138,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Wizard
 
             // access to Control property of settings control ensures control gets
             // created
-            WinFormWizardPageHostControl hostedWizardPageControl = new WinFormWizardPageHostControl(SettingsControl.Control);
-            return hostedWizardPageControl;
+            return new WinFormWizardPageHostControl(SettingsControl.Control);
         }
 
         ///<summary>

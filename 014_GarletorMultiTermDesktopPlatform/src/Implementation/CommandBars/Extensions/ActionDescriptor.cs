@@ -90,8 +90,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
             }
             else
             {
-                IAction action = ExtensionsFactory.Create<IAction>(Extension, null, true);
-                return action;
+                return ExtensionsFactory.Create<IAction>(Extension, null, true);
             }
         }
 

@@ -17,12 +17,10 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
             where TInternalAttribute : AbstractCommandBarItemLocationAttribute, new()
             where TTargetAttribute : ExtensionAttribute
         {
-            IEnumerable<TInternalAttribute> attributes = InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, RibbonGroupLayoutAttribute>(
+            return InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, RibbonGroupLayoutAttribute>(
                 extension,
                 location => location.TargetAttributeType == typeof(PluginRibbonTabAttribute),
                 (layoutAttribute, path) => InternalAttributeFactory.CreateRibbonGroupLocation(layoutAttribute, path) as TInternalAttribute);
-
-            return attributes;
         }
     }
 }

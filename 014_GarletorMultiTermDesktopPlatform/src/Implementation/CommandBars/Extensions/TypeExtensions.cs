@@ -12,17 +12,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
         /// </summary>
         public static TAttribute GetAttributeOrDefault<TAttribute>(this Type type) where TAttribute : Attribute
         {
-            var attributes = Attribute.GetCustomAttribute(type, typeof(TAttribute)) as TAttribute;
-
-            return attributes;
+            return Attribute.GetCustomAttribute(type, typeof(TAttribute)) as TAttribute;
         }
 
         public static IEnumerable<TAttribute> GetAttributes<TAttribute>(this Type type)
         {
             // direct query execution
-            var attributes = Attribute.GetCustomAttributes(type, typeof(TAttribute)).Cast<TAttribute>().ToArray();
-
-            return attributes;
+            return Attribute.GetCustomAttributes(type, typeof(TAttribute)).Cast<TAttribute>().ToArray();
         }
     }
 }
