@@ -30,8 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Parser
         public IText CreateText(string inputText)
         {
             var properties = _propertiesFactory.CreateTextProperties(inputText);
-            var text = _documentItemFactory.CreateText(properties);
-            return text;
+            return _documentItemFactory.CreateText(properties);
         }
 
         /// <summary>

@@ -167,9 +167,7 @@ namespace Garletor.FileTypeSupport.Filters.Email.Preview
 				throw new ArgumentException("Embedded resource not found.", "embeddedResName");
 			using (StreamReader sr = new StreamReader(strm))
 			{
-				var fileContent = sr.ReadToEnd();
-
-				return fileContent;
+				return sr.ReadToEnd();
 
 			}
 		}

@@ -54,13 +54,11 @@ namespace Garletor.FileTypeSupport.Filters.Email.Settings
 		public override object Clone()
 		{
 			// Both properties are strings, so copying the references gives an independent clone.
-			var clone = new CommonSettings
+			return new CommonSettings
 			{
 				EmbeddedProcessorIdForHtmlContent = EmbeddedProcessorIdForHtmlContent,
 				EmbeddedProcessorIdForPlainTextContent = EmbeddedProcessorIdForPlainTextContent
 			};
-
-			return clone;
 		}
 
 		/// <inheritdoc />
