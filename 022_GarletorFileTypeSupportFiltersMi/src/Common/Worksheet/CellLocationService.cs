@@ -16,8 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Workshee
             // after row 4 it becomes row 5.
             if (string.IsNullOrEmpty(rowNumberString))
             {
-                var rowNumber = lastReadRowId + 1;
-                return rowNumber;
+                return lastReadRowId + 1;
             }
 
             // A value that is present but not an integer makes int.Parse throw, since it is not
@@ -33,8 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Common.Workshee
             // read.
             if (string.IsNullOrEmpty(cellReferenceString))
             {
-                var cellReference = CellReference.Next(lastReadCellReference, lastReadRowId);
-                return cellReference;
+                return CellReference.Next(lastReadCellReference, lastReadRowId);
             }
 
             return CellReference.FromFullReference(cellReferenceString);

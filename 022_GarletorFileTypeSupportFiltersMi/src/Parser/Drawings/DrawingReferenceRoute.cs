@@ -65,9 +65,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Drawings
 
             var relationship = _relationshipsContext.GetRelationship(owningSheetId, relId);
 
-            var drawingFilePath = relationship.FullTargetPath;
-
-            return drawingFilePath;
+            return relationship.FullTargetPath;
         }
     }
 }

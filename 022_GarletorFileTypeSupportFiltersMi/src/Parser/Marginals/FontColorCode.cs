@@ -161,9 +161,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Marginal
 		private static string ExtractColorSubstring(string input)
 		{
 			var inputSubstringLength = input.Length - 2;
-			var result = input.Substring(2, inputSubstringLength);
-
-			return result;
+			return input.Substring(2, inputSubstringLength);
 		}
 	}
 }

@@ -115,9 +115,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Marginal
 		{
 			// Removes "&\"" at the front and the closing quote: length minus 3.
 			var inputSubstringLength = input.Length - 3;
-			var result = input.Substring(2, inputSubstringLength);
-
-			return result;
+			return input.Substring(2, inputSubstringLength);
 		}
 
 		public string GetRawContent()

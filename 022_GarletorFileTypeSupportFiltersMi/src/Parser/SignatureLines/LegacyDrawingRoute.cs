@@ -57,8 +57,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Signatur
         {
             uint sheetId = _excelParserContext.CurrentSheet.Reference.SheetId;
             Relationship relationship = _relationshipsContext.GetRelationship(sheetId, relId);
-            var legacyDrawingPath = relationship.FullTargetPath;
-            return legacyDrawingPath;
+            return relationship.FullTargetPath;
         }
     }
 }

@@ -62,8 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
         private CellReference GetCellReference()
         {
             var cellRange = _tableParserContext.GetTableCellRange();
-            var cellReference = new CellReference(cellRange.StartCell.ColumnReference, cellRange.StartCell.RowNumber - 1);
-            return cellReference;
+            return new CellReference(cellRange.StartCell.ColumnReference, cellRange.StartCell.RowNumber - 1);
         }
     }
 }

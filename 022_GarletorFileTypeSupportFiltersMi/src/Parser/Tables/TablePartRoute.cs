@@ -69,8 +69,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables
 			// Relationships are looked up per sheet, so this only works while CurrentSheet is the
 			// worksheet that contains this tablePart.
 			var sheetId = _excelParserContext.CurrentSheet.Reference.SheetId;
-			var relationship = _worksheetRelationshipsContext.GetRelationship(sheetId, relId);
-			return relationship;
+			return _worksheetRelationshipsContext.GetRelationship(sheetId, relId);
 		}
 
 		private void StoreTableFileRelativePath(Relationship relationship)

@@ -29,9 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.DataVali
 
         public bool CanHandle(ParagraphUnitFound paragraph)
         {
-            var canHandle = paragraph.ContainsMetadata("DataValidationReference");
-
-            return canHandle;
+            return paragraph.ContainsMetadata("DataValidationReference");
         }
 
         public void Handle(ParagraphUnitFound paragraph)

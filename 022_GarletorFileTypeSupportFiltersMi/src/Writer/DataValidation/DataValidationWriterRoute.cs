@@ -29,9 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.DataVali
 
         public bool CanHandle(Entity entity)
         {
-            var canHandle = entity.Name == "dataValidation";
-
-            return canHandle;
+            return entity.Name == "dataValidation";
         }
 
         public void Handle(Entity entity)

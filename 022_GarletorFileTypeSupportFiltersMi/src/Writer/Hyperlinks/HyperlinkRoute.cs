@@ -67,8 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Hyperlin
             var worksheetRelativePath = _worksheetWriterContext.RelativeWorksheetPath;
             var referenceId = entity.GetAttributeValue("ref");
             var reference = Hyperlink.ParseReference(referenceId);
-            var hyperlink = _hyperlinksContext.GetHyperlink(worksheetRelativePath, reference);
-            return hyperlink;
+            return _hyperlinksContext.GetHyperlink(worksheetRelativePath, reference);
         }
 
         private static void SetRelationshipId(Entity entity, Hyperlink hyperlink)

@@ -78,9 +78,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Persons
 			}
 
 			WriterInformation writerInformation = _excelWriterContext.WriterInformation;
-			string filePath = Path.Combine(writerInformation.ExtractedArchivePath, _personsWriterContext.PersonsRelativeFilePath);
-
-			return filePath;
+			return Path.Combine(writerInformation.ExtractedArchivePath, _personsWriterContext.PersonsRelativeFilePath);
 		}
 		
 		/// <summary>

@@ -23,8 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.SheetNam
 
         public string FixSheetNameIfNecessary(string newSheetName)
         {
-            var result = TruncateLength(newSheetName);
-            return result;
+            return TruncateLength(newSheetName);
         }
 
         private string TruncateLength(string newSheetName)

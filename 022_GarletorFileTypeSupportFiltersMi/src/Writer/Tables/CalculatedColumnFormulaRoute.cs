@@ -57,9 +57,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
             // before its formulas are written.
             var translatedColumns = _tableWriterContext.GetTranslatedColumns(_tableWriterContext.CurrentTable.Id);
 
-            var updatedFormula = _tableColumnReferencesUpdater.UpdateColumnReferencesInFormula(formula, translatedColumns);
-
-            return updatedFormula;
+            return _tableColumnReferencesUpdater.UpdateColumnReferencesInFormula(formula, translatedColumns);
         }
     }
 }

@@ -22,8 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
 
         public bool CanHandle(Entity entity)
         {
-            var shouldHandle = ShouldHandle(entity);
-            return shouldHandle;
+            return ShouldHandle(entity);
         }
 
         private bool ShouldHandle(Entity entity)
@@ -60,8 +59,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Tables
             // Columns are looked up by the current table's Id, so CurrentTable must have been set
             // by the writer before this runs.
             IEnumerable<TranslatedColumn> translatedColumns = _tableWriterContext.GetTranslatedColumns(_tableWriterContext.CurrentTable.Id);
-            var translatedFormula = _tableColumnReferencesUpdater.UpdateColumnReferencesInFormula(originalFormula, translatedColumns);
-            return translatedFormula;
+            return _tableColumnReferencesUpdater.UpdateColumnReferencesInFormula(originalFormula, translatedColumns);
         }
     }
 

@@ -291,8 +291,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Threaded
             // expected to begin with one.
             Entity startEntity =
                 originalParentCommentEntities.First(x => x.LocalNameIs("threadedComment") && x.IsStartTag());
-            string originalParentId = startEntity.GetAttributeByName("id").Value;
-            return originalParentId;
+            return startEntity.GetAttributeByName("id").Value;
         }
 
         private void WriteCommentExtractedForTranslation(string commentFile, MarkupWriter markupWriter, CellReference cellReference)

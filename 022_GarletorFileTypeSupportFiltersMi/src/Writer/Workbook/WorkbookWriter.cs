@@ -70,8 +70,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Workbook
         private string BuildTargetPath(string relativeWorkbookPath)
         {
             var writerInfo = _excelWriterContext.WriterInformation;
-            var targetPath = Path.Combine(writerInfo.TargetArchiveFolderPath, relativeWorkbookPath);
-            return targetPath;
+            return Path.Combine(writerInfo.TargetArchiveFolderPath, relativeWorkbookPath);
         }
 
         private void EnsureParentDirectoryExists(string targetPath)

@@ -60,9 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
             // throws here.
             var relationId = entity.GetAttributeByLocalName(IdAttribute).Value;
             // Cache references are resolved against the workbook relationships, not a worksheet's.
-            var result = _excelParserContext.WorkbookRelationships.GetRelationship(relationId);
-
-            return result;
+            return _excelParserContext.WorkbookRelationships.GetRelationship(relationId);
         }
     }
 }

@@ -79,8 +79,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
         /// </summary>
         public TimelineCache GetCacheByName(string cacheReference)
         {
-            var timelineCache = _timelineCacheList.FirstOrDefault(c => c.CacheName == cacheReference);
-            return timelineCache;
+            return _timelineCacheList.FirstOrDefault(c => c.CacheName == cacheReference);
         }
     }
 }

@@ -73,8 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
             // resolve the relation id.
             var sourceSheetId = _excelParserContext.CurrentSheet.Reference.SheetId;
 
-            var result = _worksheetRelationshipsContext.GetRelationship(sourceSheetId, relationId);
-            return result;
+            return _worksheetRelationshipsContext.GetRelationship(sourceSheetId, relationId);
         }
     }
 }

@@ -63,9 +63,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables.S
 			// relationships.
 			var relationships = _excelParserContext.WorkbookRelationships;
 
-			var relation = relationships.GetRelationship(relId);
-
-			return relation;
+			return relationships.GetRelationship(relId);
 		}
 	}
 }

@@ -55,10 +55,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.Tables.S
             // be set.
             var relationshipToSlicerId = entity.GetAttributeByLocalName("id").Value;
             var worksheetId = _excelParserContext.CurrentSheet.Reference.SheetId;
-            var slicerRelationship = _worksheetRelationshipsContext.GetRelationship(worksheetId,
+            return _worksheetRelationshipsContext.GetRelationship(worksheetId,
                 relationshipToSlicerId);
-
-            return slicerRelationship;
         }
 
         private void StoreSlicerFileRelativePath(Relationship relationship)

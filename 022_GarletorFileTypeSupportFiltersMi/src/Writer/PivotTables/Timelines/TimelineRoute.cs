@@ -61,9 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.PivotTab
 			// A timeline is identified by its name together with its cache name.
 			string name = entity.GetAttributeValue("name");
 			string cacheName = entity.GetAttributeValue("cache");
-			Timeline timeline = _timelineWriterContext.Get(name, cacheName);
-
-			return timeline;
+			return _timelineWriterContext.Get(name, cacheName);
 		}
 	}
 }
