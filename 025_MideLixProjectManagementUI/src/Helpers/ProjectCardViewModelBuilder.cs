@@ -39,15 +39,13 @@ namespace MideLix.ProjectManagement.UI.Helpers
 
         public IProjectCardViewModel GetProjectCardViewModel(IProject project)
         {
-            IProjectCardViewModel viewModel = new ProjectCardViewModel(
+            return new ProjectCardViewModel(
                 project,
                 _managerCommandsService,
                 _projectDetailViewModelProvider,
                 _projectIconSelector,
                 _eventAggregator,
                 _notificationsService);
-
-            return viewModel;
         }
     }
 }

@@ -24,8 +24,7 @@ namespace MideLix.ProjectManagement.UI.Helpers
             // each call.
             if (!_factory.IsForProject(project))
             {
-                IFileDataGridItemFactory localProjectDataGridItemFactory = new LocalProjectFileDataGridItemFactory(_fileDataGridItemBitmapProvider);
-                return localProjectDataGridItemFactory;
+                return new LocalProjectFileDataGridItemFactory(_fileDataGridItemBitmapProvider);
             }
 
             return _factory;

@@ -42,7 +42,7 @@ namespace MideLix.ProjectManagement.UI.Helpers
         {
             // Every detail view model built here receives the same expanders view model instance,
             // so they share its expander state.
-            var projectDetailViewModel = new ProjectDetailViewModel(
+            return new ProjectDetailViewModel(
                 project,
                 _expandersViewModel,
                 _reportsViewModelBuilder,
@@ -51,8 +51,6 @@ namespace MideLix.ProjectManagement.UI.Helpers
                 _strategy,
                 _dispatcher,
                 _collectionHelper);
-
-            return projectDetailViewModel;
         }
     }
 }

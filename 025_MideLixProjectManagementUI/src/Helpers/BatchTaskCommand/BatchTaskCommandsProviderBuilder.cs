@@ -67,7 +67,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
             // sharing builder state.
             var batchProcessingWizardFactory = new BatchProcessingWizardFactory(_wizardBuilderFactory.CreateBuilder());
 
-            var batchTasksCommandsProvider = new BatchTasksCommandsProvider(_eventAggregator, 
+            return new BatchTasksCommandsProvider(_eventAggregator, 
                 _editorService, _messageService,
                 _batchProcessingWizardDataBuilder, 
                 batchProcessingWizardFactory,
@@ -75,7 +75,6 @@ namespace MideLix.ProjectManagement.UI.Helpers.BatchTaskCommand
                 _projectManagementService, 
                 _openFileExecuterFactory, 
                 _dispatcher);
-            return batchTasksCommandsProvider;
         }
 
         #endregion
