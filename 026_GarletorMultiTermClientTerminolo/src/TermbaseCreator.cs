@@ -86,8 +86,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider
             if (!Directory.Exists(termbaseFolder))
                 Directory.CreateDirectory(termbaseFolder);
 
-            string termbasePath = EnsureUniqueName(termbaseName, termbaseFolder);
-            return termbasePath;
+            return EnsureUniqueName(termbaseName, termbaseFolder);
         }
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
                     ? term.Termbase.Id 
                     : term.Termbase.Name;
             }
-            var result = new Garletor.MultiTerm.Client.TermAccess.DataContainers.TermHit
+            return new Garletor.MultiTerm.Client.TermAccess.DataContainers.TermHit
                                   {     
                                       Id = term.Id.ToString(CultureInfo.InvariantCulture),
                                       Score = term.Score,
@@ -132,7 +132,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
                                       MatchesFilter = term.MatchesFilter,
                                       Index = term.Index?.Name
                                   };
-            return result;
         }
         #endregion
 

@@ -384,7 +384,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 		/// </summary>
 		private TreClass CreateScoringObject()
 		{
-			var tre = new TreClass
+			return new TreClass
 			{
 				Settings =
 				{
@@ -402,7 +402,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 				},
 				Locale = SourceIndex.Locale.Name.GetCultureInfoFromIsoCode().LCID
 			};
-			return tre;
 		}
 	}
 }

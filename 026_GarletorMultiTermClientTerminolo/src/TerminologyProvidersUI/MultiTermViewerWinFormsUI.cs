@@ -352,7 +352,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
                 termbaseName = termbase is FileBasedMultiTermTerminologyProvider ? termbase.Id : termbase.Name;
             }
 
-            TermHit th = new TermHit
+            return new TermHit
             {
                 // translate the entry into a term hit based on the language of interest
                 Id = entry.Id.ToString(CultureInfo.InvariantCulture),
@@ -362,7 +362,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
                 MatchesFilter = false,
                 Index = termbase?.GetLanguages().FirstOrDefault()?.Name
             };
-            return th;
         }
 
         /// <summary>
@@ -606,8 +605,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 
         private static EntryLanguage GetEntryLanguage(Entry entry, CultureCode language)
         {
-            EntryLanguage el = entry.Languages.FirstOrDefault(l => l.Locale.Equals(language));
-            return el;
+            return entry.Languages.FirstOrDefault(l => l.Locale.Equals(language));
         }
     }
 }

@@ -86,8 +86,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 				{
 					selectedTermbasesReady.WaitOne();
 				}
-				var selectedTermbases = _selectedTermbasesEntities.Where(a => _selectedTermbasesDictionary.ContainsKey(a.PhysicalName)).Select(a=> _selectedTermbasesDictionary[a.PhysicalName]).ToList();
-				return selectedTermbases;
+				return _selectedTermbasesEntities.Where(a => _selectedTermbasesDictionary.ContainsKey(a.PhysicalName)).Select(a=> _selectedTermbasesDictionary[a.PhysicalName]).ToList();
 			}
 		}
 		#endregion
