@@ -80,8 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi.WebView
         private static string GetUserDataFolder()
         {
             string tempFolder = System.IO.Path.GetTempPath();
-            string dataFolder = System.IO.Path.Combine(tempFolder, "DrarovexPreview");
-            return dataFolder;
+            return System.IO.Path.Combine(tempFolder, "DrarovexPreview");
         }
     }
 }
