@@ -19,8 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common
         /// </summary>
         public virtual string GetRevisionDate(IRevisionProperties revisionProperty)
         {
-            string date = _dateTimeProcessorService.ConvertToUtcDateTimeRepresentation(revisionProperty.Date);
-            return date;
+            return _dateTimeProcessorService.ConvertToUtcDateTimeRepresentation(revisionProperty.Date);
         }
     }
 }

@@ -126,10 +126,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
         private Entity CreateDrawingTargetFont(string tagName, string newTargetFont)
         {
             var entityBuilder = new EntityBuilder();
-            var entity = entityBuilder.EmptyTag(tagName, "a")
+            return entityBuilder.EmptyTag(tagName, "a")
                 .AddAttribute("typeface", newTargetFont)
                 .Build();
-            return entity;
         }
     }
 }

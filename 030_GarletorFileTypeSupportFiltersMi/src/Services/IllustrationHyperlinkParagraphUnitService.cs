@@ -125,8 +125,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
 
         private IContextInfo BuildHyperlinkContextInfo()
         {
-            var hyperlinkContextInfo = _garletorFrameworkService.CreateContextInfo("garletor:hyperlink");
-            return hyperlinkContextInfo;
+            return _garletorFrameworkService.CreateContextInfo("garletor:hyperlink");
         }
 
         private void SetParentContextInformation(IParagraphUnit paragraphUnit)

@@ -56,8 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
                 var fileString = reader.ReadToEnd();
                 reader.Close();
 
-                var entities = _parseStringToEntities.ParseStreamToEntities(fileString);
-                return entities;
+                return _parseStringToEntities.ParseStreamToEntities(fileString);
             }
         }
     }

@@ -103,9 +103,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Sniffer
             // Each prefix is joined to the extraction root and compared ordinally, so case must
             // match exactly. An empty prefix list passes any archive. For example, a prefix "word"
             // under root "C:\t" matches "C:\t\word\document.xml", and also "C:\t\wordx".
-            bool isSupported = RequiredFilePrefixes.All(item => _archiveFiles.Any(x => x.StartsWith(Path.Combine(_archiveContentPath, item), StringComparison.Ordinal)));
-
-            return isSupported;
+            return RequiredFilePrefixes.All(item => _archiveFiles.Any(x => x.StartsWith(Path.Combine(_archiveContentPath, item), StringComparison.Ordinal)));
         }
 
         private bool IsEmptyFile()

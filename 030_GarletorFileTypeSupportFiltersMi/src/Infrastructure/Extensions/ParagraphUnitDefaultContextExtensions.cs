@@ -28,8 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.E
                 throw new InvalidOperationException("The paragraph unit supplied should always have a default ContextInfo defined at index 0!");
             }
 
-            var context = paragraphUnitProperties.Contexts.Contexts[0];
-            return context;
+            return paragraphUnitProperties.Contexts.Contexts[0];
         }
 
         /// <summary>
@@ -54,8 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.E
             if (paragraphUnit == null) return string.Empty;
 
             var context = DefaultContext(paragraphUnit);
-            var metadata = context.GetMetaData(metadataKey);
-            return metadata;
+            return context.GetMetaData(metadataKey);
         }
 
         public static void SetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey, string metadataValue)

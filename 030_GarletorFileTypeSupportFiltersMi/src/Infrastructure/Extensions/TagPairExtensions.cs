@@ -36,9 +36,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.E
         {
             // determine whether the tag pair is an auto clone of the currently processing tag pair or another tag pair with the given metadata
             var allTagPairs = tagPair.ParentParagraph.AllSubItems.OfType<ITagPair>();
-            var autoClonedTagPairs = allTagPairs.Where(tp => tp.IsAutoCloneOf(tagPair));
-
-            return autoClonedTagPairs;
+            return allTagPairs.Where(tp => tp.IsAutoCloneOf(tagPair));
         }
         
         /// <summary>

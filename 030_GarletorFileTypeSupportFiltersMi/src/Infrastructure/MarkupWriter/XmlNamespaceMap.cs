@@ -58,36 +58,27 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
         /// </summary>
         public List<string> GetSpreadsheetCommentsNamespaceList()
         {
-            var commentsNamespaceList = GetExistingNamespaces(OfficeOpenXmlSchemas.CommentsNamespaces);
-
-            return commentsNamespaceList;
+            return GetExistingNamespaces(OfficeOpenXmlSchemas.CommentsNamespaces);
         }
 
         public List<string> GetSpreadsheetThreadedCommentsNamespaceList()
         {
-            var threadedCommentsNamespaceList = GetExistingNamespaces(OfficeOpenXmlSchemas.ThreadedCommentsNamespaces);
-
-            return threadedCommentsNamespaceList;
+            return GetExistingNamespaces(OfficeOpenXmlSchemas.ThreadedCommentsNamespaces);
         }
 
         public string GetDrawingMLNamespace()
         {
-            string drawingMLNamespace = GetExistingNamespace(OfficeOpenXmlSchemas.DrawingMLNamespaces);
-
-            return drawingMLNamespace;
+            return GetExistingNamespace(OfficeOpenXmlSchemas.DrawingMLNamespaces);
         }
 
         public string GetDrawingMLChartNamespace()
         {
-            string drawingMLNamespace = GetExistingNamespace(OfficeOpenXmlSchemas.DrawingMLChartNamespaces);
-
-            return drawingMLNamespace;
+            return GetExistingNamespace(OfficeOpenXmlSchemas.DrawingMLChartNamespaces);
         }
 
         public string GetPresentationMLNamespace()
         {
-            string presentationMLNamespace = GetExistingNamespace(OfficeOpenXmlSchemas.PresentationMLNamespaces);
-            return presentationMLNamespace;
+            return GetExistingNamespace(OfficeOpenXmlSchemas.PresentationMLNamespaces);
         }
 
         private string GetExistingNamespace(IEnumerable<string> acceptedNamespaces)
@@ -95,9 +86,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Infrastructure.M
             // FirstOrDefault on an empty or unmatched map yields a default pair whose Key is null,
             // so the coalesce turns it into an empty string. When several accepted namespaces are
             // mapped, the dictionary's enumeration order decides which one is returned.
-            string existingNamespace = _namespacePrefixMap.FirstOrDefault(kvp => acceptedNamespaces.Contains(kvp.Key)).Key ?? string.Empty;
-
-            return existingNamespace;
+            return _namespacePrefixMap.FirstOrDefault(kvp => acceptedNamespaces.Contains(kvp.Key)).Key ?? string.Empty;
         }
 
         public string GetPrefixForSpreadsheetMLNamespace()

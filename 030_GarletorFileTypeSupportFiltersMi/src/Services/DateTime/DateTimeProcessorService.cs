@@ -22,9 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services.DateTim
             // Unspecified kinds are treated as local time before conversion.
             result = result.ToUniversalTime();
             
-            var modifiedTime = result.ToString(UtcDateTimeFormat, CultureInfo.InvariantCulture);
-
-            return modifiedTime;
+            return result.ToString(UtcDateTimeFormat, CultureInfo.InvariantCulture);
         }
 
         public System.DateTime? ConvertToDateTime(string dateValue)
