@@ -235,8 +235,7 @@ namespace Garletor.Core.DataAccess
 			using (var ctx = CreateContext())
 			{
 				// The relationships are loaded inside the same context, before it is disposed.
-				var entity = ctx.Load<T>(id, relationships);
-				return entity;
+				return ctx.Load<T>(id, relationships);
 			}
 		}
 
@@ -248,8 +247,7 @@ namespace Garletor.Core.DataAccess
 		{
 			using (var ctx = CreateContext())
 			{
-				var entity = ctx.Load<T>(id);
-				return entity;
+				return ctx.Load<T>(id);
 			}
 		}
 	}

@@ -50,26 +50,22 @@ namespace Garletor.Core.DataAccess
         /// </summary>
         public BinaryConstraint<T> And(WhereConstraint<T> rhs)
         {
-            BinaryConstraint<T> c = new BinaryConstraint<T>
+            return new BinaryConstraint<T>
             {
                 Op = Where.BinaryOperator.opAnd,
                 Lhs = this,
                 Rhs = rhs
             };
-
-            return c;
         }
 
         public BinaryConstraint<T> Or(WhereConstraint<T> rhs)
         {
-            BinaryConstraint<T> c = new BinaryConstraint<T>
+            return new BinaryConstraint<T>
             {
                 Op = Where.BinaryOperator.opOr,
                 Lhs = this,
                 Rhs = rhs
             };
-
-            return c;
         }
     }
 }

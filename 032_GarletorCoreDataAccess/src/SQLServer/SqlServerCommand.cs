@@ -77,9 +77,7 @@ namespace Garletor.Core.DataAccess.SQLServer
             try
             {
                 // ExecuteReader requires the connection to be open already.
-                SqlDataReader result = ((SqlCommand)_dbCommand).ExecuteReader();
-                
-                return result;
+                return ((SqlCommand)_dbCommand).ExecuteReader();
             }
             catch (DbException e)
             {
