@@ -182,9 +182,7 @@ namespace MideLix.PushNotificationProvider
 
             // Throws if SetupHubConnection was never called or failed, because _connection is
             // still null.
-            var response = await _connection.InvokeAsync<string>("SubscribeToProjectChanges", projectIds);
-
-            return response;
+            return await _connection.InvokeAsync<string>("SubscribeToProjectChanges", projectIds);
         }
 
         public async Task TryConnectToHubAsync()
