@@ -98,8 +98,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl
 			}
 
 			// The stream is read-only, so callers cannot change the cached bytes through it.
-			MemoryStream s = new MemoryStream(bytes, false);
-			return s;
+			return new MemoryStream(bytes, false);
 		}
 
 		public Task<byte[]> GetResourceDataAsync(CultureCode culture, LanguageResourceType t, bool fallback)

@@ -171,8 +171,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
                     
                     AddOutputParms(cmd);
 
-                    List<TranslationUnit> result = await PgsqlGetTUs(fd, forward, tmId, cmd, null, null, false);
-                    return result;
+                    return await PgsqlGetTUs(fd, forward, tmId, cmd, null, null, false);
                 }
             }
         }
@@ -223,8 +222,7 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 
                     using (DbDataReader dr = await searchCmd.ExecuteReaderAsync())
                     {
-                        List<TranslationUnit> result = await ReadPgsqlTusAsync(dr, spName);
-                        return result;
+                        return await ReadPgsqlTusAsync(dr, spName);
                     }
                 }
             }
