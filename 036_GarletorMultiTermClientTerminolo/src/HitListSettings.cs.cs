@@ -419,8 +419,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             float fontSize = DeserializeSizeValue(node.Attributes["size"].Value);
             int fontStyle = Convert.ToInt32(node.Attributes["style"].Value);
 
-            Font font = new Font(fontFamilyName, fontSize, (FontStyle)fontStyle);
-            return font;
+            return new Font(fontFamilyName, fontSize, (FontStyle)fontStyle);
         }
 
         /// <summary>

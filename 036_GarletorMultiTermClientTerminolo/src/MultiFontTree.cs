@@ -266,9 +266,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             int lineSpace = f.FontFamily.GetLineSpacing(f.Style);
             // Line spacing in the units of Font.Size: size × lineSpacing / emHeight. For example,
             // 10 × 2355 / 2048 ≈ 11.5.
-            float lineSpaceInPixels = (lineSpace * (size / em));
-
-            return lineSpaceInPixels;
+            return (lineSpace * (size / em));
         }
 
         /// <summary>
