@@ -150,9 +150,7 @@ namespace Garletor.FileTypeSupport.Filters.Processors.Emoji
             // would have been.
             properties.SegmentationHint = SegmentationHint.IncludeWithText;
             properties.TextEquivalent = emoji;
-            var placeholder = ItemFactory.CreatePlaceholderTag(properties);
-
-            return placeholder;
+            return ItemFactory.CreatePlaceholderTag(properties);
         }
     }
 }
