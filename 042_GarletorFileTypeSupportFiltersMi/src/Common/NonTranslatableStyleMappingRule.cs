@@ -58,12 +58,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common
 		public object Clone()
 		{
 			// Makes a shallow copy; the two fields are a string and an enum.
-			NonTranslatableStyleMappingRule copy = new NonTranslatableStyleMappingRule
+			return new NonTranslatableStyleMappingRule
 			{
 				StyleName = StyleName,
 				TagProperty = TagProperty
 			};
-			return copy;
 		}
 
 		/// <summary>
@@ -71,13 +70,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Common
 		/// </summary>
 		internal JObject ToObject()
 		{
-			JObject styleMappingRule = new JObject
+			return new JObject
 			{
 				{ SettingStyleName, StyleName },
 				{ SettingTagProperty, TagProperty.ToString("G") }
 			};
-
-			return styleMappingRule;
 		}
 
 		/// <summary>

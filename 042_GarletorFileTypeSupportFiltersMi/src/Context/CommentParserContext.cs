@@ -163,8 +163,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 		{
 			// Only units in the current state are searched; units saved by PushState are not
 			// visible until PopState.
-			var result = _paragraphUnits.Where(paragraphUnit => MatchesCommentReferenceId(paragraphUnit, commentId)).ToList();
-			return result;
+			return _paragraphUnits.Where(paragraphUnit => MatchesCommentReferenceId(paragraphUnit, commentId)).ToList();
 		}
 
 		public void RemoveSubParagraphUnits(List<IParagraphUnit> paragraphUnits)
@@ -241,8 +240,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
 		{
 			var commentReferenceId = paragraphUnit.GetDefaultContextMetadata("CommentId");
 
-			var commentReferenceActive = commentReferenceId == commentId;
-			return commentReferenceActive;
+			return commentReferenceId == commentId;
 		}
 
 		public void AddCommentRangeId(string id)

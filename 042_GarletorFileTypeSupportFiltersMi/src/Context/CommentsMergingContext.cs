@@ -337,8 +337,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
                 return false;
             }
 
-            var result = LookAhead(new NodeWithDirection(container, Direction.Down), out stopper);
-            return result;
+            return LookAhead(new NodeWithDirection(container, Direction.Down), out stopper);
         }
 
         private bool CanWriteMarker(ICommentMarker marker)
@@ -516,8 +515,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
         private bool HandleUpDirection(ICommentMarker next, out ITagPair stopper)
         {
             var container = next.Parent;
-            var result = LookAhead(new NodeWithDirection(container, Direction.Up), out stopper);
-            return result;
+            return LookAhead(new NodeWithDirection(container, Direction.Up), out stopper);
         }
 
         private bool LookAhead(NodeWithDirection lookAhead, out ITagPair stopper)

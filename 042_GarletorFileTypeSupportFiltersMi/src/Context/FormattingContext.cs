@@ -42,8 +42,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
         /// </summary>
         public List<ITagPair> GetContentFormattingByStyleId(string styleId)
         {
-            var contentFormatting = _trackedContentFormatting.Where(contentFormatting1 => contentFormatting1.StartTagProperties.GetMetaData("rStyle") == styleId).ToList();
-            return contentFormatting;
+            return _trackedContentFormatting.Where(contentFormatting1 => contentFormatting1.StartTagProperties.GetMetaData("rStyle") == styleId).ToList();
         }
 
         public virtual void UnTrackContentFormattingTagPair(ITagPair tagPair)

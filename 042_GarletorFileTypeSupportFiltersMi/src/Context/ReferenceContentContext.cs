@@ -112,8 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
         {
             // The list is copied, so clearing or adding tracked entities later does not change
             // content that was already sent.
-            var referenceContent = new ReferenceContent(new List<Entity>(_trackedEntities), RunStyleName, isOutsideOfRun, isEndOfFootnote);
-            return referenceContent;
+            return new ReferenceContent(new List<Entity>(_trackedEntities), RunStyleName, isOutsideOfRun, isEndOfFootnote);
         }
 
         public bool HasReferenceContentProcessedSubscribers()

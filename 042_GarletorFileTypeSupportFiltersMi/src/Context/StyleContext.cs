@@ -284,8 +284,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context
         /// </summary>
         public virtual StyleContent GetStyle(string key)
         {
-            var styleContent = GetStyleContent(key);
-            return styleContent;
+            return GetStyleContent(key);
         }
 
         /// <summary>

@@ -195,8 +195,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.InstructionTextP
                 .Where(x => Regex.IsMatch(x, @"<w:r( |>).+?w:instrText.+?</w:r>"));
             // Each matched run's text is removed everywhere it occurs in the remainder; runs
             // without w:instrText, such as field characters, are left in place.
-            string filteredResult = instructionTextRuns.Aggregate(partialComplexFieldStartSection, (current, nextRun) => current.Replace(nextRun, string.Empty));
-            return filteredResult;
+            return instructionTextRuns.Aggregate(partialComplexFieldStartSection, (current, nextRun) => current.Replace(nextRun, string.Empty));
         }
     }
 }

@@ -81,12 +81,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             // number the whole text becomes the symbol.
             var symbol = (string.IsNullOrWhiteSpace(parseString) ? value : value.Replace(parseString, string.Empty)).Trim();
 
-            var measureUnit = new MeasureUnit
+            return new MeasureUnit
             {
                 Symbol = symbol,
                 Value = numericValue
             };
-            return measureUnit;
         }
     }
 }

@@ -26,8 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 		public virtual string BackwardEntityConversion(IParagraphUnit paragraphUnit)
 		{
 			string textFromSymbolConversion = GetTextFromSymbolConversion(paragraphUnit);
-			string targetTextFromDocxTextConversion = _docxTextConversionService.ConvertBackward(textFromSymbolConversion);
-			return targetTextFromDocxTextConversion;
+			return _docxTextConversionService.ConvertBackward(textFromSymbolConversion);
 		}
 
 		/// <summary>
@@ -46,8 +45,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 		/// </summary>
 		public virtual string BackwardEntityConversionForInstructionText(IParagraphUnit paragraphUnit)
 		{
-			string textFromSymbolConversion = GetTextFromSymbolConversion(paragraphUnit);
-			return textFromSymbolConversion;
+			return GetTextFromSymbolConversion(paragraphUnit);
 		}
 
 		/// <summary>

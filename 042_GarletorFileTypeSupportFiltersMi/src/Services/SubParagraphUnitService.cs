@@ -41,8 +41,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             var data = ConvertTextToElements(textContent);
             // The context type must be one the builder already defines.
             var contextInfo = _contextInformationBuilderService.BuildContextInfoForAlreadyDefinedContextType(contextType);
-            var subParagraphUnit = _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextDescription);
-            return subParagraphUnit;
+            return _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextDescription);
         }
 
 
@@ -57,8 +56,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             var data = ConvertTextToElements(textContent);
             var contextInfo = _contextInformationBuilderService.CreateCustomContextInformation(contextData);
             // No description is passed here; any description comes only from the context data.
-            var subParagraphUnit = _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo);
-            return subParagraphUnit;
+            return _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo);
         }
         /// <summary>
         /// Create sub paragraph unit from a provided text using the context information from the parameters
@@ -74,8 +72,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             var data = ConvertTextToElements(textContent);
             var contextInfo = _garletorFrameworkService.CreateCustomContextInfo(contextCode, contextName, contextDescription);
             // The description is used twice, once in the context info and once on the unit itself.
-            var subParagraphUnit = _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextDescription);
-            return subParagraphUnit;
+            return _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextDescription);
         }
 
         /// <summary>
@@ -88,8 +85,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
         public virtual IParagraphUnit CreateSubParagraphUnitForContextType(List<IAbstractMarkupData> data, string contextType, string contextInfoDescription = null)
         {
             var contextInfo = _contextInformationBuilderService.BuildContextInfoForAlreadyDefinedContextType(contextType);
-            var subParagraphUnit = _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextInfoDescription);
-            return subParagraphUnit;
+            return _garletorFrameworkService.CreateSubParagraphUnitWithContextInfo(data, contextInfo, contextInfoDescription);
         }
 
         /// <summary>
@@ -115,8 +111,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
         public virtual IParagraphUnit CreateCustomParagraphUnit(ContextData contextData)
         {
             var contextInfo = _contextInformationBuilderService.CreateCustomContextInformation(contextData);
-            var paragraphUnit = _garletorFrameworkService.CreateCustomParagraphUnit(contextInfo);
-            return paragraphUnit;
+            return _garletorFrameworkService.CreateCustomParagraphUnit(contextInfo);
         }
         /// <summary>
         /// Create a new custom sub paragraph unit with content from data and provided context information data
@@ -128,8 +123,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
         public virtual IParagraphUnit CreateCustomSubParagraphUnit(IEnumerable<IAbstractMarkupData> data, ContextData contextData)
         {
             var contextInfo = _contextInformationBuilderService.CreateCustomContextInformation(contextData);
-            var paragraphUnit = _garletorFrameworkService.CreateCustomSubParagraphUnit(data, contextInfo);
-            return paragraphUnit;
+            return _garletorFrameworkService.CreateCustomSubParagraphUnit(data, contextInfo);
         }
 
         public void AddCustomContextInformationToSubParagraphUnit(IParagraphUnit paragraphUnit, ContextData contextData)
@@ -150,8 +144,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             // Escape conversion has to run before tag population, because PopulateTagElements
             // works on the converted text.
             var convertedText = _docxTextConversionService.ConvertForward(textContent);
-            var data = _symbolConversionService.PopulateTagElements(convertedText);
-            return data;
+            return _symbolConversionService.PopulateTagElements(convertedText);
         }
     }
 }

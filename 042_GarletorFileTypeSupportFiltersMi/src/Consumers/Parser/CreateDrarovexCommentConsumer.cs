@@ -190,8 +190,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             // carries.
             _commentParserContext.AddComment(commentId, commentProperties);
 
-            var commentMarker = _garletorFrameworkService.CreateCommentMarker(commentProperties);
-            return commentMarker;
+            return _garletorFrameworkService.CreateCommentMarker(commentProperties);
         }
     }
 }

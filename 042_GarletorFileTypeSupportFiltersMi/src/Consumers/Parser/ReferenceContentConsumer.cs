@@ -84,14 +84,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 
 		private bool IsRunStyle(Entity entity)
 		{
-			var result = entity.Name == "w:rStyle";
-			return result;
+			return entity.Name == "w:rStyle";
 		}
 
 		protected bool IsDocumentProcessingFinished(Entity entity)
 		{
-			var result = entity.EntityType == EntityType.None;
-			return result;
+			return entity.EntityType == EntityType.None;
 		}
 
 		private bool IsStartRun(Entity entity)

@@ -61,8 +61,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 		private string GetTagContent(string tagType)
 		{
 			var attribute = _xmlTagBuilderService.BuildAttribute("type", tagType);
-			var tag = _xmlTagBuilderService.BuildTag("br", EntityType.EmptyTag, attribute);
-			return tag;
+			return _xmlTagBuilderService.BuildTag("br", EntityType.EmptyTag, attribute);
 		}
 	}
 }

@@ -214,10 +214,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
         /// </summary>
         protected static string TransformPlaceholderToSymbol(string text)
         {
-            var symbol = text.Replace("symbol", "w:sym")
+            return text.Replace("symbol", "w:sym")
                                   .Replace("font", "w:font")
                                   .Replace("value", "w:char");
-            return symbol;
         }
 
         /// <summary>
@@ -229,8 +228,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
             var entity = _parseStringToEntitiesService.GetFirstEntity(text);
             var font = entity.GetAttributeValue("font");
             var fontAttribute = _drawingFormattingMappingService.BuildAttribute("typeface", font);
-            var symbol = _drawingFormattingMappingService.BuildTag("a:sym", EntityType.EmptyTag, new[] { fontAttribute });
-            return symbol;
+            return _drawingFormattingMappingService.BuildTag("a:sym", EntityType.EmptyTag, new[] { fontAttribute });
         }
 
         protected string CreateTextTag(string text)

@@ -105,8 +105,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
             // If there are more than one paragraph units where text is inserted, the tracked changes cannot work properly by using the approach of moving it to the start
             if (defaultTextParagrapsCount > 1) return paragraphUnits;
 
-            List<IParagraphUnit> defaultFirst = paragraphUnits.OrderByDescending(c => c.DefaultContextContainsMetadata("DefaultTextParagraph")).ToList();
-            return defaultFirst;
+            return paragraphUnits.OrderByDescending(c => c.DefaultContextContainsMetadata("DefaultTextParagraph")).ToList();
         }
 
         private void SetInnerXmlMetadata()
@@ -187,8 +186,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Content
                 tagsInCurrentContainer = tagsInCurrentContainer.Union(markupDataContainer.OfType<IAbstractTag>());
             }
 
-            var lastContentControlTagInCurrentContainer = tagsInCurrentContainer.LastOrDefault(t => t.IsContentControl());
-            return lastContentControlTagInCurrentContainer;
+            return tagsInCurrentContainer.LastOrDefault(t => t.IsContentControl());
         }
 
         protected void SetRevisionMarkersMetadata(IParagraphUnit paragraphUnit)

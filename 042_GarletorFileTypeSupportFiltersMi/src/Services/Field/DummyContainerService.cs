@@ -26,8 +26,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 		{
 			var dummyStart = _garletorFrameworkService.CreateStartTagProperties("<dummy>");
 			var dummyEnd = _garletorFrameworkService.CreateEndTagProperties("</dummy>");
-			var dummyTag = _garletorFrameworkService.CreateTagPair(dummyStart, dummyEnd);
-			return dummyTag;
+			return _garletorFrameworkService.CreateTagPair(dummyStart, dummyEnd);
 		}
 
 		public virtual void ExitDummyTagPairContainerAndMoveAllContentsToParent()

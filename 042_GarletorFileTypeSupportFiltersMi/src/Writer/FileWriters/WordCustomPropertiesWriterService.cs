@@ -100,16 +100,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
 			// The name is converted with ForwardEntityConversion so it can be compared with the
 			// raw name attribute in the XML.
 			var customPropertyName = paragraphUnit.GetDefaultContextMetadata("CustomPropertyName");
-			var relativeName = _entityConversionService.ForwardEntityConversion(customPropertyName);
-
-			return relativeName;
+			return _entityConversionService.ForwardEntityConversion(customPropertyName);
 		}
 
 		private string ConvertPropertyValue(IParagraphUnit paragraphUnit)
 		{
-			var value = _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit);
-
-			return value;
+			return _paragraphUnitTextExtractor.ExtractTextFromActiveParagraph(paragraphUnit);
 		}
 
 		private static void UpdatePropertyDataTypeValueXmlChild(XElement correspondingXmlProperty, string propertyValue)
@@ -124,16 +120,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
 		private bool FileExists()
 		{
 			var fileRelativePath = _contentTypesContext.GetCustomPropertiesFileRelativePath();
-			var fileExists = !string.IsNullOrEmpty(fileRelativePath);
-
-			return fileExists;
+			return !string.IsNullOrEmpty(fileRelativePath);
 		}
 
 		private XDocument LoadXDocument(string filePath)
 		{
-			var xmlDocument = _xmlDocumentService.Load(filePath, false);
-
-			return xmlDocument;
+			return _xmlDocumentService.Load(filePath, false);
 		}
 
 		private void SaveXDocument(XDocument xmlDocument, string targetFilePath)

@@ -52,9 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
         private bool FileExists()
         {
             var fileRelativePath = _contentTypesContext.GetExtendedPropertiesFileRelativePath();
-            var fileExists = !string.IsNullOrEmpty(fileRelativePath);
-
-            return fileExists;
+            return !string.IsNullOrEmpty(fileRelativePath);
         }
 
         /// <summary>
@@ -62,9 +60,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
         /// </summary>
         private static string GetPropertyName(IParagraphUnit paragraphUnit)
         {
-            var extendedPropertyName = paragraphUnit.GetDefaultContextMetadata("ExtendedPropertyName");
-
-            return extendedPropertyName;
+            return paragraphUnit.GetDefaultContextMetadata("ExtendedPropertyName");
         }
     }
 }

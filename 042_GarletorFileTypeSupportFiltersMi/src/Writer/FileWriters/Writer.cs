@@ -39,9 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Writer.FileWrite
 
 		protected virtual TService CreateService()
 		{
-			var service = _container.Resolve<TService>();
-
-			return service;
+			return _container.Resolve<TService>();
 		}
 
 		protected virtual void OverrideCurrentParagraphUnit()

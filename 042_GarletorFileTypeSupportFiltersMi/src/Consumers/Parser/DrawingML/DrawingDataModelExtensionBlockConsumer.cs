@@ -44,8 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
         private string GetRelationshipFile(Entity diagramEntity, string relationshipAttributeName)
         {
             var relationshipId = diagramEntity.GetAttributeValue(relationshipAttributeName);
-            var relationshipFile = _relationshipParserContext.GetRelationship(relationshipId, _diagramParserContext.ParentRelationshipFile)?.Target;
-            return relationshipFile;
+            return _relationshipParserContext.GetRelationship(relationshipId, _diagramParserContext.ParentRelationshipFile)?.Target;
         }
     }
 }

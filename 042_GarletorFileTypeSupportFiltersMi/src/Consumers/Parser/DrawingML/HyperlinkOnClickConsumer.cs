@@ -62,7 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
             // Missing attributes come back as empty strings rather than null.
             string hyperlinkDataRelationId = Extract("r:id", entity);
 
-            IllustrationHyperlink illustrationHyperlink = new IllustrationHyperlink()
+            return new IllustrationHyperlink()
             {
                 Tooltip = _docxTextConversionService.ConvertForward(Extract("tooltip", entity)),
                 RelationId = hyperlinkDataRelationId,
@@ -70,7 +70,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
                 EntityPosition = entity.Position,
                 RelationFileName = _relationshipParserContext.CurrentParsedRelationshipFileName
             };
-            return illustrationHyperlink;
         }
 
         private string GetHyperlinkUri(string hyperlinkDataRelationId)
@@ -87,8 +86,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Parser
 
         private string Extract(string attributeName, Entity entity)
         {
-            string value = entity.GetAttributeValueOrEmpty(attributeName);
-            return value;
+            return entity.GetAttributeValueOrEmpty(attributeName);
         }
 	}
 }

@@ -100,9 +100,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
         private bool IsPictureContentControl(IPlaceholderTag contentControlPlaceholder)
         {
             var type = contentControlPlaceholder.Properties.GetMetaData("Type");
-            var isPictureContentControl = type == "Picture";
-
-            return isPictureContentControl;
+            return type == "Picture";
         }
 
         /// <summary>
@@ -143,8 +141,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Consumers.Writer
         private bool IsDatePickerContentControl(IPlaceholderTag contentControlPlaceholder)
         {
             var type = contentControlPlaceholder.Properties.GetMetaData("Type");
-            var isDatePickerContentControllPlaceholder = type == "DatePicker";
-            return isDatePickerContentControllPlaceholder;
+            return type == "DatePicker";
         }
 
         private void ProcessDatePickerContentControl(IPlaceholderTag contentControlPlaceholder)
