@@ -68,8 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 			// Each builder configures its own container through BootRegistry.Configure. Nothing is
 			// shared between the sniffer, extractor and generator here.
 			var componentContext = BootRegistry.Configure();
-			var sniffer = componentContext.Resolve<FrameMakerSniffer>();
-			return sniffer;
+			return componentContext.Resolve<FrameMakerSniffer>();
 		}
 
 		public IFileExtractor BuildFileExtractor(string name)
@@ -183,12 +182,10 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 
 			// ApplicationPath is left empty here, so the application to launch is not fixed by
 			// this builder.
-			var externalApp = new GenericExteralPreviewApplication
+			return new GenericExteralPreviewApplication
 			{
 				ApplicationPath = ""
 			};
-
-			return externalApp;
 		}
 
 		public IBilingualDocumentGenerator BuildBilingualGenerator(string name)
@@ -241,10 +238,9 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 		{
 			// One converter per settings class, matching the two classes whose defaults are saved
 			// above.
-			var converter = new GenericFileTypeSettingsConverter(
+			return new GenericFileTypeSettingsConverter(
 				SettingsFormatConverter.ConvertSettings<CommonSettings>,
                 SettingsFormatConverter.ConvertSettings<NonTranslatableStylesSettings>);
-		    return converter;
 		}
 
 		#endregion

@@ -52,8 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 				endTagProperties.CanHide = true;
 			}
 
-			ITagPair tagPair = garletorFrameworkService.CreateTagPair(startTagProperties, endTagProperties);
-			return tagPair;
+			return garletorFrameworkService.CreateTagPair(startTagProperties, endTagProperties);
 		}
 
 		/// <summary>
@@ -188,8 +187,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 			bool containsFontMetaData = metaData.Keys.Any(key => key.StartsWith("Nfa_", StringComparison.Ordinal));
 			if (containsFontMetaData)
 			{
-				Font retval = GetFontFrom(metaData);
-				return retval;
+				return GetFontFrom(metaData);
 			}
 
 			return null;

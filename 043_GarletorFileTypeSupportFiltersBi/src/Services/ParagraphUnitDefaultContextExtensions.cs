@@ -21,8 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services
 			{
 				throw new InvalidOperationException("The paragraph unit supplied should always have a default ContextInfo defined at index 0!");
 			}
-			IContextInfo contextInfo = properties.Contexts.Contexts[0];
-			return contextInfo;
+			return properties.Contexts.Contexts[0];
 		}
 	}
 }

@@ -21,7 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObject
         /// </summary>
         public Pgf Clone()
         {
-            var result = new Pgf
+            return new Pgf
             {
                 Tag = Tag,
                 PgfDir = PgfDir,
@@ -29,8 +29,6 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObject
                 PgfLanguage = PgfLanguage,
                 IsAutoNum = IsAutoNum
             };
-
-            return result;
         }
 
         /// <summary>

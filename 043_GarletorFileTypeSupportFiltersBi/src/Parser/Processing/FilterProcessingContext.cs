@@ -39,8 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 }
                 // New content goes into the innermost open formatting container, the last one in
                 // the list, or into the base container when none is open.
-                IAbstractMarkupDataContainer current = OpenFormattingContainers[OpenFormattingContainers.Count - 1];
-                return current;
+                return OpenFormattingContainers[OpenFormattingContainers.Count - 1];
             }
         }
 

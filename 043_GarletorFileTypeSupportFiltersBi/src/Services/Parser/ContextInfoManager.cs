@@ -113,8 +113,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
         private bool IsAutoNumbered(Pgf paragraphFormat)
         {
             // A missing IsAutoNum counts as not numbered.
-            bool isAutoParaNumbered = paragraphFormat.IsAutoNum != null && paragraphFormat.IsAutoNum.Value;
-            return isAutoParaNumbered;
+            return paragraphFormat.IsAutoNum != null && paragraphFormat.IsAutoNum.Value;
         }
     }
 }

@@ -28,8 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
         public virtual IText CreateText(string text)
         {
             ITextProperties textProperties = _propertiesFactory.CreateTextProperties(text);
-            IText markupData = _itemsFactory.CreateText(textProperties);
-            return markupData;
+            return _itemsFactory.CreateText(textProperties);
         }
         
         public IContextInfo CreateContextInfo(string contextType)
@@ -121,8 +120,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Parser
         public IPlaceholderTag CreatePlaceholder(string tagContent)
         {
             IPlaceholderTagProperties placeholderTagProperties = _propertiesFactory.CreatePlaceholderTagProperties(tagContent);
-            IPlaceholderTag placeholder = _itemsFactory.CreatePlaceholderTag(placeholderTagProperties);
-            return placeholder;
+            return _itemsFactory.CreatePlaceholderTag(placeholderTagProperties);
         }
     }
 }

@@ -21,9 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Services.Writer
         {
             var tagId = MapIdIfQuickInsert(tagPair.TagProperties.TagId.Id);
 
-            var isQuickInsert = FilterConstants.QuickInserts.QuickTagIdToFormattingMap.ContainsKey(tagId);
-
-            return isQuickInsert;
+            return FilterConstants.QuickInserts.QuickTagIdToFormattingMap.ContainsKey(tagId);
         }
 
         /// <summary>

@@ -81,10 +81,9 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
 
             // Target content is written only when the output asks for translated content;
             // otherwise the source is written back.
-            var paragraph = outputProperties.ContentRestriction == ContentRestriction.OutputContent
+            return outputProperties.ContentRestriction == ContentRestriction.OutputContent
                                 ? paragraphUnit.Target
                                 : paragraphUnit.Source;
-            return paragraph;
         }
     }
 }

@@ -86,10 +86,9 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
             // Requires a current paragraph; calling this when the cursor is -1 throws.
             var paragraphUnit = CurrentParagraph.ParagraphUnit;
 
-            var paragraph = outputProperties.ContentRestriction == ContentRestriction.OutputContent
+            return outputProperties.ContentRestriction == ContentRestriction.OutputContent
                                 ? paragraphUnit.Target
                                 : paragraphUnit.Source;
-            return paragraph;
         }
     }
 }

@@ -134,14 +134,12 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
         public IParagraph GetParagraphContentToPublish(INativeOutputFileProperties outputProperties)
         {
             var paragraphUnit = CurrentParagraphUnit.ParagraphUnit;
-            var paragraphToPublish = outputProperties.ContentRestriction == Framework.NativeApi.ContentRestriction.TargetOnly ? paragraphUnit.Target : paragraphUnit.Source;
-            return paragraphToPublish;
+            return outputProperties.ContentRestriction == Framework.NativeApi.ContentRestriction.TargetOnly ? paragraphUnit.Target : paragraphUnit.Source;
         }
 
         public IParagraph GetParagraphContentToPublish(IParagraphUnit paragraphUnit, INativeOutputFileProperties outputProperties)
         {
-            var paragraphToPublish = outputProperties.ContentRestriction == Framework.NativeApi.ContentRestriction.TargetOnly ? paragraphUnit.Target : paragraphUnit.Source;
-            return paragraphToPublish;
+            return outputProperties.ContentRestriction == Framework.NativeApi.ContentRestriction.TargetOnly ? paragraphUnit.Target : paragraphUnit.Source;
         }
 
         /// <summary>
@@ -177,8 +175,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
         {
             // Assumes CollectedEntities is in location order, since SkipWhile and TakeWhile stop
             // at the first mismatch; both ends are inclusive.
-            var collectedEntitiesInRange = CollectedEntities.SkipWhile(e => e.Location.CompareTo(startLocation) < 0).TakeWhile(e => e.Location.CompareTo(endLocation) <= 0);
-            return collectedEntitiesInRange;
+            return CollectedEntities.SkipWhile(e => e.Location.CompareTo(startLocation) < 0).TakeWhile(e => e.Location.CompareTo(endLocation) <= 0);
         }
     }
 }

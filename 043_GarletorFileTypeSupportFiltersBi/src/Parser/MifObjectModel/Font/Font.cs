@@ -58,7 +58,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObject
         /// </summary>
         public Font Clone()
         {
-            Font clone = new Font
+            return new Font
             {
                 FTag = this.FTag,
                 FWeight = this.FWeight,
@@ -74,8 +74,6 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.MifObject
                 FLanguage = this.FLanguage,
                 OtherEntities = new Dictionary<string, string>(OtherEntities),
             };
-
-            return clone;
         }
 
         /// <summary>

@@ -145,9 +145,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 endTag.SetMetaData("AddedByParser", bool.TrueString);
             }
 
-            var tagPair = _garletorFrameworkService.CreateTagPair(startTag, endTag);
-
-            return tagPair;
+            return _garletorFrameworkService.CreateTagPair(startTag, endTag);
         }
     }
 }

@@ -125,8 +125,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			endtagProperties.DisplayText = "el";
 			endtagProperties.SetMetaData("StartsAt", elementEnd.StartLocation.ToString());
 
-			var tagPair = _garletorFrameworkService.CreateTagPair(startTagProperties, endtagProperties);
-			return tagPair;
+			return _garletorFrameworkService.CreateTagPair(startTagProperties, endtagProperties);
 		}
 
 		private void AddPlaceholder(ElementEnd elementEnd)

@@ -62,14 +62,13 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 		{
 			// "<u><c>" must be replaced before "<c>" and "<u>" on their own, or the pair would
 			// become "..\\\\" rather than a single "..\\".
-			var path = tiSrcFile
+			return tiSrcFile
 			           .Replace("<u><c>", "..\\")
 			           .Replace("<h>", "\\\\")
 			           .Replace("<c>", "\\")
 			           .Replace("<u>", "..\\")
 			           .Replace("<v>", string.Empty)
 			           .Replace("<r>", string.Empty);
-			return path;
 		}
 
 		private string FormatDisplayTextContent(string tiTagContent)

@@ -81,9 +81,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
             // the second parse is skipped when the first fails.
             startLocation = new EntityLocation(0, 0);
             endsAtLocation = new EntityLocation(0, 0);
-            bool hasLocation = EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData("StartsAt"), out startLocation) &&
+            return EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData("StartsAt"), out startLocation) &&
                                EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData("EndsAt"), out endsAtLocation);
-            return hasLocation;
         }
 
         private void CopyCrossReferenceContentToTarget(EntityLocation startLocation, EntityLocation endsAtLocation)

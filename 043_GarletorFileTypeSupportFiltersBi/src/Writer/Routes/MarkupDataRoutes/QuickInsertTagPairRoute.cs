@@ -25,8 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
 
         protected override bool CanHandle(TagPairFound message)
         {
-            var canHandle = _quickInsertsService.IsQuickInsert(message.TagPair);
-            return canHandle;
+            return _quickInsertsService.IsQuickInsert(message.TagPair);
         }
 
         protected override void Handle(TagPairFound message)

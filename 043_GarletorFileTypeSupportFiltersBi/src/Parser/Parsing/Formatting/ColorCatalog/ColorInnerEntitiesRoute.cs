@@ -21,8 +21,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.F
 
 		protected override bool CanHandle(MifEntity message)
 		{
-			bool isLeafTag = message.Type == EntityType.LeafTag;
-			return isLeafTag;
+			return message.Type == EntityType.LeafTag;
 		}
 
 		protected override void Handle(MifEntity message)

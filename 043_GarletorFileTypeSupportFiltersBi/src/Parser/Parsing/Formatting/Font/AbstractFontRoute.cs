@@ -23,8 +23,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.F
 		/// </summary>
 		protected sealed override bool CanHandle(MifEntity message)
 		{
-			var fontTagStarted = message.Type == EntityType.CollectionStartTag && message.Name == "Font";
-			return fontTagStarted;
+			return message.Type == EntityType.CollectionStartTag && message.Name == "Font";
 		}
 
 		protected override void Handle(MifEntity message)

@@ -22,8 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.F
 
 		protected override bool CanHandle(MifEntity message)
 		{
-			var fontTagStarted = message.Type == EntityType.CollectionStartTag && message.Name == "PgfFont";
-			return fontTagStarted;
+			return message.Type == EntityType.CollectionStartTag && message.Name == "PgfFont";
 		}
 
 		protected override void Handle(MifEntity message)

@@ -112,8 +112,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             startTag.DisplayText = "so";
             IEndTagProperties endTag = _garletorFrameworkService.CreateEndTagProperties(@"</so>");
             endTag.DisplayText = "so";
-            ITagPair pair = _garletorFrameworkService.CreateTagPair(startTag, endTag);
-            return pair;
+            return _garletorFrameworkService.CreateTagPair(startTag, endTag);
         }
 
         private void OutputParagraphAndReset(MarkerParagraphDetails message, StringBuilder builder, IAbstractMarkupDataContainer container)
