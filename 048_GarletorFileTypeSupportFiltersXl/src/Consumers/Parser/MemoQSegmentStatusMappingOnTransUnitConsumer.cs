@@ -74,9 +74,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Consumers.Parser
         {
             // The attribute name includes its prefix as written in the file.
             var xliffStatus = new AttributeFinder(message).Value("mq:status");
-            var confirmationLevel = _mapper.GetMappedConfirmationLevel(xliffStatus);
-
-            return confirmationLevel;
+            return _mapper.GetMappedConfirmationLevel(xliffStatus);
         }
     }
 }
