@@ -169,9 +169,8 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Datacontainers
 		public static IcmlParts CreateStructureIcmlPart(string content)
         {
             // Raw markup wrapped as a structure part, with no tag kind, no table and no story.
-            IcmlParts doc = new IcmlParts(TypeOutput.StructureTag,
+            return new IcmlParts(TypeOutput.StructureTag,
                 new TagInfo() { Text = content, IcmlTag = IcmlTags.None });
-            return doc;
         }
 
         /// <summary>

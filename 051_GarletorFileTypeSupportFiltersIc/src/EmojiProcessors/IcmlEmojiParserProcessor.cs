@@ -199,8 +199,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.EmojiProcessors
 			// This metadata key is what AllChildrenAreEmoji checks to recognise placeholders
 			// created here.
 			placeholderTagProperties.SetMetaData("GARLETOR:Emoji", bool.TrueString);
-			var emojiPlaceholderTag = ItemFactory.CreatePlaceholderTag(placeholderTagProperties);
-			return emojiPlaceholderTag;
+			return ItemFactory.CreatePlaceholderTag(placeholderTagProperties);
 		}
 	}
 }

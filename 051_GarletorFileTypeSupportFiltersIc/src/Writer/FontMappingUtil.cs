@@ -296,8 +296,7 @@ namespace Garletor.FileTypeSupport.Filters.Icml.Writer
 				if (styleFormatting != null && styleFormatting.ContainsKey(FontName.Name))
 				{
 					var fontValue = ((FontName)styleFormatting[FontName.Name]).Value;
-					var styleFont = styleManager.FontsManager.GetFontFamily(fontValue);
-					return styleFont;
+					return styleManager.FontsManager.GetFontFamily(fontValue);
 				}
 			}
 
