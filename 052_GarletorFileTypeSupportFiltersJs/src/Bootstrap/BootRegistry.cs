@@ -14,9 +14,7 @@ namespace Garletor.FileTypeSupport.Filters.Json.Bootstrap
             var builder = new ContainerBuilder();
             builder.RegisterModule(new JsonModule());
 
-            var container = builder.Build(ContainerBuildOptions.None);
-
-            return container;
+            return builder.Build(ContainerBuildOptions.None);
         }
     }
 }
