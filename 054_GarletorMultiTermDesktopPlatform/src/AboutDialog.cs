@@ -284,8 +284,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             if (assembly != null && assembly.Location != null)
             {
                 string folder = Path.GetDirectoryName(assembly.Location);
-                string path = Path.Combine(folder, LGPLFileName);
-                return path;
+                return Path.Combine(folder, LGPLFileName);
             }
 
             return null;
@@ -297,8 +296,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             if (assembly != null && assembly.Location != null)
             {
                 string folder = Path.GetDirectoryName(assembly.Location);
-                string path = Path.Combine(folder, GPLFileName);
-                return path;
+                return Path.Combine(folder, GPLFileName);
             }
 
             return null;
@@ -310,8 +308,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             if (assembly != null && assembly.Location != null)
             {
                 string folder = Path.GetDirectoryName(assembly.Location);
-                string path = Path.Combine(folder, ApacheLicenseFileName);
-                return path;
+                return Path.Combine(folder, ApacheLicenseFileName);
             }
 
             return null;
@@ -323,8 +320,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             if (assembly != null && assembly.Location != null)
             {
                 string folder = Path.GetDirectoryName(assembly.Location);
-                string path = Path.Combine(folder, SafeNetLicenseFileName);
-                return path;
+                return Path.Combine(folder, SafeNetLicenseFileName);
             }
 
             return null;

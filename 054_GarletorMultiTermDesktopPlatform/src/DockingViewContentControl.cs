@@ -2099,8 +2099,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			ToolTipInfo IToolTipItem.GetToolTipInfo(Point mousePosition, UIElement element, UIElement previousToolTipElement,
 				ToolTipInfo toolTipInfoDefault)
 			{
-				var toolTipInfo = new ToolTipInfo(mousePosition) {ToolTipText = ToolTipText};
-				return toolTipInfo;
+				return new ToolTipInfo(mousePosition) {ToolTipText = ToolTipText};
 			}
 		}
 	}

@@ -143,8 +143,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 
 		private UltraToolbar CreateNewToolBar(string toolBarId)
 		{
-			var ultraToolBar = new UltraToolbar(toolBarId);
-			return ultraToolBar;
+			return new UltraToolbar(toolBarId);
 		}
 
 		public void RemoveSubToolBar(ISubToolBar subToolBar)

@@ -142,9 +142,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
         {
             string viewPartDescription = viewPart.Description;
             string viewPartIconKey = GetViewPartIconKey(viewPartDescription);         
-            int imageIndex = _viewPartIconImageList.Images.IndexOfKey(viewPartIconKey);
-
-            return imageIndex;
+            return _viewPartIconImageList.Images.IndexOfKey(viewPartIconKey);
         }
 
         #endregion
