@@ -35,9 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Xhtml.WinUI.Parser
 		/// </summary>
 		protected override XmlNamespaceSettings InitializeNamespaceSettings()
 		{
-			var nsSettings = new XhtmlNamespaceSettings();
-		
-			return nsSettings;
+			return new XhtmlNamespaceSettings();
 		}
 	}
 }
