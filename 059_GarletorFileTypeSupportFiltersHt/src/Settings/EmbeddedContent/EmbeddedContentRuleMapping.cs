@@ -49,13 +49,12 @@ namespace Garletor.FileTypeSupport.Filters.Html.Settings.EmbeddedContent
 
         public JObject ToJObject()
         {
-            JObject jObject = new JObject
+            return new JObject
             {
                 { SettingParserRuleName, ParserRuleName },
                 { SettingParserConditionPath, ParserRuleConditionPath },
                 { SettingEmbeddedContentProcessorId, EmbeddedContentProcessorId }
             };
-            return jObject;
         }
 
         /// <summary>
