@@ -110,9 +110,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.DocBook
             // every one of them gets a freshly configured container and no resolved state is
             // shared between them.
             ResetContainer();
-            var result = ConfigureContainer().Resolve<DocBookFileSniffer>();
-
-            return result;
+            return ConfigureContainer().Resolve<DocBookFileSniffer>();
         }
 
         /// <summary>
