@@ -433,7 +433,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles
 
 		public List<QuickInsertIds> BuildQuickInsertIdList()
 		{
-			var convList = new List<QuickInsertIds>
+			return new List<QuickInsertIds>
 			{
 				QuickInsertIds.EmDash,
 				QuickInsertIds.EnDash,
@@ -441,8 +441,6 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles
 				QuickInsertIds.StartQuote,
 				QuickInsertIds.EndQuote
 			};
-
-			return convList;
 		}
 
 		#endregion

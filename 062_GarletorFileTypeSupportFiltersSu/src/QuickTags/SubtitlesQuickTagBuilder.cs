@@ -43,7 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.QuickTags
 			// Each start tag is "<span {0}>" with {0} filled from the attribute key format and its
 			// value for that formatting. For example, a key "a=\"{0}\"" with value "v" gives <span
 			// a="v">.
-			var standardQuickTags = new List<IQuickTag>
+			return new List<IQuickTag>
 				{
 					CreateDefaultTagPair(
 						QuickTagDefaultId.Bold,
@@ -79,13 +79,11 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.QuickTags
 						ContentFormattingEndTag,
 						ContentFormattingDisplayName),
 				};
-
-			return standardQuickTags;
 		}
 
 		private IList<IQuickTag> BuildCommonQuickTags()
 		{
-			var standardQuickTags = new List<IQuickTag>
+			return new List<IQuickTag>
 				{
 					CreateDefaultTagPair(
 						QuickTagDefaultId.Bold,
@@ -103,8 +101,6 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.QuickTags
 						@"</u>",
 						"u")
 				};
-
-			return standardQuickTags;
 		}
 
 		private void AddQuotesTags(ICollection<IQuickTag> quickTags)

@@ -30,11 +30,10 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Settings
 
 		private static List<string> GetDefaultContexts()
 		{
-			var structureInfos = new List<string>
+			return new List<string>
 			{
 				"garletor:section"
 			};
-			return structureInfos;
 		}
 
 		public override object Clone()

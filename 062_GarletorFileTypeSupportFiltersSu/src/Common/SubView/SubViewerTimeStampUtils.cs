@@ -82,8 +82,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Common.SubView
 
 		private static string ToMetadata(string stamp)
 		{
-			var s = PadDecimalsToThreeDigits(PadHoursWithZero(stamp));
-			return s;
+			return PadDecimalsToThreeDigits(PadHoursWithZero(stamp));
 		}
 
 		private static string PadHoursWithZero(string timeStamp)

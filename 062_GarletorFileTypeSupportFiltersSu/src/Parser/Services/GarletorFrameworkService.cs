@@ -37,8 +37,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Services
 		public IText CreateText(string text)
 		{
 			var textProperties = _propertiesFactory.CreateTextProperties(text);
-			var textItem = _itemFactory.CreateText(textProperties);
-			return textItem;
+			return _itemFactory.CreateText(textProperties);
 		}
 
 		/// <summary>
@@ -131,8 +130,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Services
 			endProperties.DisplayText = displayText;
 			endProperties.CanHide = true;
 
-			var tagPair = CreateTagPair(startProperties, endProperties);
-			return tagPair;
+			return CreateTagPair(startProperties, endProperties);
 		}
 
 		public ITagPair CreateTagPair(IStartTagProperties startProperties, IEndTagProperties endProperties)
@@ -158,8 +156,7 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.Services
 		public IPlaceholderTag CreatePlaceholder(string tagContent)
 		{
 			var placeholderProps = _propertiesFactory.CreatePlaceholderTagProperties(tagContent);
-			var placeholder = _itemFactory.CreatePlaceholderTag(placeholderProps);
-			return placeholder;
+			return _itemFactory.CreatePlaceholderTag(placeholderProps);
 		}
 
 	}

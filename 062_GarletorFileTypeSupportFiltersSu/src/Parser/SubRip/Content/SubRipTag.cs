@@ -48,14 +48,13 @@ namespace Garletor.FileTypeSupport.Filters.Subtitles.Parser.SubRip.Content
             var braceMatches = FormattingBraceMatchingRegex.Matches(text);
             foreach (Match match in braceMatches)
             {
-                var subRipTag = new SubRipTag
+                yield return new SubRipTag
                 {
                     FullText = match.Value,
                     StartPosition = match.Index,
                     Name = match.Groups[2].Value,
                     IsEndTag = match.Groups[1].Value == "/"
                 };
-                yield return subRipTag;
             }
         }
 
