@@ -72,8 +72,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
         public INativeFileSniffer BuildFileSniffer(string name)
         {
             // A fresh sniffer is made on each call, so no state carries over between files.
-            var sniffer = new YamlSniffer();
-            return sniffer;
+            return new YamlSniffer();
         }
 
         public IFileExtractor BuildFileExtractor(string name)

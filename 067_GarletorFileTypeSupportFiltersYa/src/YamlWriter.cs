@@ -151,9 +151,8 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
 
         protected string GetLineBreakType(IFileProperties fileProperties)
         {
-            string lineBreakType = fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData("LineBreakType") ??
+            return fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData("LineBreakType") ??
                 Environment.NewLine;
-            return lineBreakType;
         }
 
         protected Encoding GetTargetEncoding(IFileProperties fileProperties, bool hasUtf8Bom)

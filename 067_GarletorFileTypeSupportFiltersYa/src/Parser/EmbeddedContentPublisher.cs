@@ -47,8 +47,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
             {
                 // rule is dereferenced here, so a null rule reaches this line only when parser
                 // rules are off.
-                string fileTypeId = _settings.EmbeddedProcessorRules.FirstOrDefault(r => r.ParserRule == rule.Path)?.FileTypeId;
-                return fileTypeId;
+                return _settings.EmbeddedProcessorRules.FirstOrDefault(r => r.ParserRule == rule.Path)?.FileTypeId;
             }
 
             return null;

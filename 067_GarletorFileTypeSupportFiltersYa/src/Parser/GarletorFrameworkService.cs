@@ -27,14 +27,12 @@ namespace Garletor.FileTypeSupport.Filters.Yaml.Parser
         public IText CreateText(string inputText)
         {
             var textProperties = _propertiesFactory.CreateTextProperties(inputText);
-            var text = _documentItemFactory.CreateText(textProperties);
-            return text;
+            return _documentItemFactory.CreateText(textProperties);
         }
         
         public IContextInfo CreateStandardContextInfo(string type)
         {
-            var contextInfo = _propertiesFactory.CreateContextInfo(type);
-            return contextInfo;
+            return _propertiesFactory.CreateContextInfo(type);
         }
         
         /// <summary>
