@@ -107,8 +107,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Parser
         protected ParserRuleMatchResult GetRule()
         {
             var id = _parserRulesContext.GetCurrentElementId();
-            var rule = _parserRulesContext.GetParserRuleFor(id);
-            return rule;
+            return _parserRulesContext.GetParserRuleFor(id);
         }
 
         private bool IsRootEndElement()
