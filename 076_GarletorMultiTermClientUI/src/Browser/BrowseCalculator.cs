@@ -425,8 +425,7 @@ namespace Garletor.MultiTerm.Client.UI.Browser
                 return null;
             }
             ComplexListItem item = (ComplexListItem)_BrowseListControl.Items[anotherIndex];
-            IFilteredHitTerm firstTerm = (IFilteredHitTerm)item.Features["term"];
-            return firstTerm;
+            return (IFilteredHitTerm)item.Features["term"];
         }
 
         private static int TermIndex(IList<IFilteredHitTerm> terms, IFilteredHitTerm term)

@@ -93,14 +93,12 @@ namespace Garletor.MultiTerm.Client.UI.Viewer
 
         public object InvokeScript(string script)
         {
-            object result = _Browser.Document.InvokeScript(script);
-            return result;
+            return _Browser.Document.InvokeScript(script);
         }
 
         public object InvokeScript(string script, object[] args)
         {
-            object result = _Browser.Document.InvokeScript(script, args);
-            return result;
+            return _Browser.Document.InvokeScript(script, args);
         }
 
         private bool HasBodyStyle()
