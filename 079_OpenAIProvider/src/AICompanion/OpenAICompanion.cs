@@ -21,8 +21,7 @@ namespace OpenAI.Provider.AICompanion
         {
             IConfigurationManager configManager = OpenAIConfigurationManagerSingletonFactory.Instance;
 
-            OpenAICompanion companion = new OpenAICompanion(configManager);
-            return companion;
+            return new OpenAICompanion(configManager);
         }
     }
 

@@ -133,11 +133,10 @@ namespace OpenAI.Provider.Services
 
             TranslationCacheManager.Instance.AddTranslation(translationContext, translatedSegments);
 
-            AISearchResult result = new AISearchResult()
+            return new AISearchResult()
             {
                 Result = new LiteDocument(Guid.NewGuid().ToString(), segmentPair.SourceLanguageCode, file)
             };
-            return result;
         }
 
         private List<TranslationItemResult> CreateAndAssignTranslatedSegments(
@@ -237,9 +236,7 @@ namespace OpenAI.Provider.Services
         {
             SegmentComparer.Structure.ComparisonResult comparisonResult = comparer.GetComparisonResult(segmentStateBuilder.OriginalElements, segmentStateBuilder.UpdatedElements, _configurationManager.AIProviderSettings.IncludeTags);
             
-            Segment comparedSegment = segmentProcessor.ProcessSegment(comparisonResult, segmentNumber, termEntries, segmentStateBuilder.TagMappings);
-
-            return comparedSegment;
+            return segmentProcessor.ProcessSegment(comparisonResult, segmentNumber, termEntries, segmentStateBuilder.TagMappings);
         }
 
         private string AddComment(Segment comparedSegment, string comment, FileSkeleton skeleton)

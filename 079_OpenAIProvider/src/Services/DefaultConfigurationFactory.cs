@@ -30,12 +30,10 @@ namespace OpenAI.Provider.Services
                 Selected = true
             };
 
-            AIConfiguration connectionConfiguration = new AIConfiguration()
+            return new AIConfiguration()
             {
                 Connections = new List<ModelConnection>() { defaultConnection },
             };
-
-            return connectionConfiguration;
         }
 
         public AIProviderSettings CreateDefaultProviderSettings()
@@ -49,12 +47,10 @@ namespace OpenAI.Provider.Services
                 prompt.SystemText = Constants.DefaultSystemPrompt;
             }
 
-            AIProviderSettings providerSettings = new AIProviderSettings()
+            return new AIProviderSettings()
             {
                 Prompts = prompts
             };
-
-            return providerSettings;
         }
 
         public List<ModelPrompt> GetDefaultPromptsFromResource(bool legacyPrompts = false)

@@ -100,8 +100,7 @@ namespace OpenAI.Provider.Services
                 return new List<TermRecognitionResult>();
             }
 
-            var terms = _editorController.TermRecognitionResultsController.GetTermRecognitionResults();
-            return terms;
+            return _editorController.TermRecognitionResultsController.GetTermRecognitionResults();
         }
 
         public void Dispose()

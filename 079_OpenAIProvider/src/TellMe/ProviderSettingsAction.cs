@@ -203,9 +203,7 @@ namespace OpenAI.Provider.TellMe
 		{
 			try
 			{
-				ProviderOptions options = JsonConvert.DeserializeObject<ProviderOptions>(translationProviderState);
-
-				return options;
+				return JsonConvert.DeserializeObject<ProviderOptions>(translationProviderState);
 			}
 			catch
             {
@@ -225,9 +223,7 @@ namespace OpenAI.Provider.TellMe
 				throw new ArgumentNullException(nameof(translationProviderUri));
 			}
 
-			bool result = translationProviderUri.Scheme.StartsWith(Constants.ProviderUriScheme);
-
-			return result;
+			return translationProviderUri.Scheme.StartsWith(Constants.ProviderUriScheme);
 		}
 	}
 }

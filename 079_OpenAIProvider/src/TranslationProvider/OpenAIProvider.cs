@@ -93,8 +93,7 @@ namespace OpenAI.Provider.TranslationProvider
                 //this one we never save in serialization
                 providerOptions.Connection.ApiKey = string.Empty;
             }
-            string serializedString = JsonConvert.SerializeObject(providerOptions);
-            return serializedString;
+            return JsonConvert.SerializeObject(providerOptions);
         }
 
         /// <summary>

@@ -52,8 +52,7 @@ namespace OpenAI.Provider.TranslationProvider
             var terminologyProvider = new Drarovex.Terminology.API.TerminologyProvider();
             // The provider parses the raw state again itself, apart from the options updated
             // above.
-            var translationProvider = new OpenAIProvider(translationProviderUri, translationProviderState, aiProvider, terminologyProvider);
-            return translationProvider;
+            return new OpenAIProvider(translationProviderUri, translationProviderState, aiProvider, terminologyProvider);
         }
 
         public TranslationProviderInfo GetTranslationProviderInfo(Uri translationProviderUri, string translationProviderState)

@@ -108,8 +108,7 @@ namespace OpenAI.Provider.TranslationProvider
 				// inside ProcessTasks do not need to resume on the caller's synchronization
 				// context. Exceptions are logged and then rethrown to the host.
 				var task = Task.Run(() => ProcessTasks(translationUnits, mask));
-				var results = task.GetAwaiter().GetResult();
-				return results;
+				return task.GetAwaiter().GetResult();
 			}
 			catch (Exception ex)
 			{

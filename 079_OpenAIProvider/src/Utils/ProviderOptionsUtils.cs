@@ -21,8 +21,7 @@ namespace OpenAI.Provider.Utils
         {
             try
             {
-                ProviderOptions providerOptions = JsonConvert.DeserializeObject<ProviderOptions>(translationProviderState);
-                return providerOptions;
+                return JsonConvert.DeserializeObject<ProviderOptions>(translationProviderState);
             }
             catch (Exception ex)
             {
