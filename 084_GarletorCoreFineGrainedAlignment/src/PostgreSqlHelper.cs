@@ -28,8 +28,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
                 using (var connection = new NpgsqlConnection(connectionString))
                 {
                     await connection.OpenAsync();
-                    var result = await ExecuteNonQueryAsync(commandText, connection, commandType, parameterProvider);
-                    return result;
+                    return await ExecuteNonQueryAsync(commandText, connection, commandType, parameterProvider);
                 }
             });
         }
@@ -43,8 +42,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
         {
             return await ExecuteCommandAsync(commandText, connection, commandType, parameterProvider, async command =>
             {
-                var result = await command.ExecuteNonQueryAsync();
-                return result;
+                return await command.ExecuteNonQueryAsync();
             });
         }
 
@@ -56,8 +54,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
                 using (var connection = new NpgsqlConnection(connectionString))
                 {
                     await connection.OpenAsync();
-                    var result = await ExecuteScalarAsync<T>(commandText, connection, commandType, parameterProvider);
-                    return result;
+                    return await ExecuteScalarAsync<T>(commandText, connection, commandType, parameterProvider);
                 }
             });
         }
@@ -99,8 +96,7 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
                 using (var connection = new NpgsqlConnection(connectionString))
                 {
                     await connection.OpenAsync();
-                    var result = await ExecuteReaderAsync(commandText, connection, converterFunction, commandType, parameterProvider);
-                    return result;
+                    return await ExecuteReaderAsync(commandText, connection, converterFunction, commandType, parameterProvider);
                 }
             });
         }
@@ -270,10 +266,9 @@ namespace Garletor.Core.FineGrainedAlignment.StorageImpl
         /// <returns>The result of the function.</returns>
         private static async Task<T> RetryOnTransientErrorAsync<T>(Func<Task<T>> function)
         {
-            var result = await
+            return await
                 GetRetryPolicy()
                     .ExecuteAsync(function);
-            return result;
         }
 
         /// <summary>
