@@ -70,9 +70,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.GetPublishedProjects(resourceGroupPath, includeChildResourceGroups, status);
-
-				return result;
+				return channel.GetPublishedProjects(resourceGroupPath, includeChildResourceGroups, status);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -120,9 +118,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.GetServerProjectInformation(projectIds);
-
-				return result;
+				return channel.GetServerProjectInformation(projectIds);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -160,9 +156,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.GetProjectPackagePublishingStatus(projectId);
-
-				return result;
+				return channel.GetProjectPackagePublishingStatus(projectId);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -237,9 +231,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.InitiateProjectPackagePublishing(projectId, projectPackageName);
-
-				return result;
+				return channel.InitiateProjectPackagePublishing(projectId, projectPackageName);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -276,9 +268,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.InitiateSynchronizationDataDownload(projectId, latestManifestTimestamp);
-
-				return result;
+				return channel.InitiateSynchronizationDataDownload(projectId, latestManifestTimestamp);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -316,9 +306,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.HasNewSynchronizationPackage(projectId, latestPackageTimeStamp);
-
-				return result;
+				return channel.HasNewSynchronizationPackage(projectId, latestPackageTimeStamp);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -355,9 +343,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.InitiateFileVersionDownload(projectId, languageFileId, versionNumber);
-
-				return result;
+				return channel.InitiateFileVersionDownload(projectId, languageFileId, versionNumber);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -539,9 +525,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.InitiateProjectFileUpdate(projectId, projectFileInfo);
-
-				return result;
+				return channel.InitiateProjectFileUpdate(projectId, projectFileInfo);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -646,9 +630,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.GetLanguageFileVersions(languageFileId);
-
-				return result;
+				return channel.GetLanguageFileVersions(languageFileId);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -685,9 +667,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.InitiateProjectSettingsUpdate(projectId);
-
-				return result;
+				return channel.InitiateProjectSettingsUpdate(projectId);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
@@ -789,9 +769,7 @@ namespace Garletor.ProjectServer.Commute
 			{
 				channel = this.GetProxy();
 
-				var result = channel.GetProjectPhases(projectId);
-
-				return result;
+				return channel.GetProjectPhases(projectId);
 			}
 			catch (FaultException<Enterprise2.Platform.Contracts.Communication.ServiceError> ex)
 			{
