@@ -144,9 +144,7 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Parser.Formatting
 		private static string GetStringRepresentation(System.Drawing.Color color)
 		{
 			var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(System.Drawing.Color));
-			string? htmlString = converter.ConvertToString(null, CultureInfo.InvariantCulture, color) ;
-
-			return htmlString;
+			return converter.ConvertToString(null, CultureInfo.InvariantCulture, color);
 		}
 
 		private IFormattingItem CreateFormattingItem(string name, string value)

@@ -214,9 +214,7 @@ namespace Garletor.FileTypeSupport.Filters.Photoshop.Services.Writer
             {
                 quickTagFormatting
             };
-            TextPortionStyle textPortionStyle = _formattingGroupToTextPortionStyleMapper.MapToFontFromFormattingGroup(formattingGroup);
-
-            return textPortionStyle;
+            return _formattingGroupToTextPortionStyleMapper.MapToFontFromFormattingGroup(formattingGroup);
         }
 
         /// <summary>
