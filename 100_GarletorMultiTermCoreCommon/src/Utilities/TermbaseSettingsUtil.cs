@@ -41,8 +41,7 @@ namespace Garletor.MultiTerm.Core.Common.Utilities
             if (xml != null)
             {
                 group.GetSetting("TermbaseXml", out xml);
-                var settings = TermbaseSettings.FromXml(xml);
-                return settings;
+                return TermbaseSettings.FromXml(xml);
             }
             return null;
         }
