@@ -20,9 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Bootstrap
             builder.RegisterModule(new ConsumerRegistrationModule());
             builder.RegisterModule(new ServiceRegistrationModule());
 
-            var container = builder.Build();
-
-            return container;
+            return builder.Build();
         }
     }
 }

@@ -26,27 +26,21 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Extensions
 					.MissingParagraphUnitDefaultContextInfoMessage);
 			}
 
-			var defaultContextInfo = paragraphUnitProperties.Contexts.Contexts[0];
-
-			return defaultContextInfo;
+			return paragraphUnitProperties.Contexts.Contexts[0];
 		}
 
 		public static string GetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey)
 		{
 			var defaultContext = paragraphUnit.DefaultContext();
 
-			var metadataValue = defaultContext.GetMetaData(metadataKey);
-
-			return metadataValue;
+			return defaultContext.GetMetaData(metadataKey);
 		}
 
 		public static bool DefaultContextContainsMetadata(this IParagraphUnit paragraphUnit, string metadataKey)
 		{
 			var defaultContext = paragraphUnit.DefaultContext();
 
-			var metadataContainsKey = defaultContext.MetaDataContainsKey(metadataKey);
-
-			return metadataContainsKey;
+			return defaultContext.MetaDataContainsKey(metadataKey);
 		}
 
 		public static void SetDefaultContextMetadata(this IParagraphUnit paragraphUnit,

@@ -22,8 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Extensions
 				//skip characters we don't need to do anything here		
 			}
 
-			var numberOfMatchedCharacters = currentIndex - slice.Start;
-			return numberOfMatchedCharacters;
+			return currentIndex - slice.Start;
 		}
 
 		/// <summary>

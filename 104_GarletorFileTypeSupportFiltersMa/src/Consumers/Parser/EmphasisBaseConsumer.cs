@@ -66,8 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Consumers.Parser
         {
             IStartTagProperties startTagProperties = CreateStartTagProperties(delimiterCount, delimiter);
             IEndTagProperties endTagProperties = CreateEndTagProperties();
-            var tagPair = _garletorFrameworkService.CreateTagPair(startTagProperties, endTagProperties);
-            return tagPair;
+            return _garletorFrameworkService.CreateTagPair(startTagProperties, endTagProperties);
         }
 
         protected virtual IStartTagProperties CreateStartTagProperties(int delimiterCount, char delimiter)

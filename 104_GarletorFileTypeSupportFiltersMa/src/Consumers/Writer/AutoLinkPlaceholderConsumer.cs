@@ -37,11 +37,10 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Consumers.Writer
 			// missing, because Equals is then called on null.
 			var isEmail = placeholder.Properties.GetMetaData("IsEmail").Equals(true.ToString());
 
-			var autolink = new AutolinkInline(url)
+			return new AutolinkInline(url)
 			{
 				IsEmail = isEmail
 			};
-			return autolink;
 		}
 	}
 }

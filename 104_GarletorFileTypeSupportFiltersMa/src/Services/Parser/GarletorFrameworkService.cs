@@ -33,15 +33,13 @@ namespace Garletor.FileTypeSupport.Filters.Markdown.Services.Parser
         public IText CreateText(string inputText)
         {
             var textProperties = _propertiesFactory.CreateTextProperties(inputText);
-            var text = _itemsFactory.CreateText(textProperties);
-            return text;
+            return _itemsFactory.CreateText(textProperties);
         }
 
         public IPlaceholderTag CreatePlaceholder(string tagContent)
         {
             var placeholder = _propertiesFactory.CreatePlaceholderTagProperties(tagContent);
-            var placeholderTag = _itemsFactory.CreatePlaceholderTag(placeholder);
-            return placeholderTag;
+            return _itemsFactory.CreatePlaceholderTag(placeholder);
         }
 
         public IStructureInfo CreateStructureInfo(IContextInfo contextInfo, IStructureInfo parentStructureInfo,
