@@ -61,11 +61,10 @@ namespace Garletor.FileTypeSupport.Filters.GenericDelimited.Preview
 			if (name == "PreviewApplication_ExternalPreview")
 			{
 				// The application path is left empty here.
-				var applicationPreview = new GenericExteralPreviewApplication()
+				return new GenericExteralPreviewApplication()
 				{
 					ApplicationPath = ""
 				};
-				return applicationPreview;
 			}
 
 			return null;
