@@ -84,8 +84,7 @@ public class ResourceHelper
 			return null;
 
 		// Malformed markup makes XamlReader.Parse throw. Only a missing resource returns null.
-		object result = XamlReader.Parse(xaml);
-		return result;
+		return XamlReader.Parse(xaml);
 	}
 
 	public static object GetXamlObject(string relativeUri)
