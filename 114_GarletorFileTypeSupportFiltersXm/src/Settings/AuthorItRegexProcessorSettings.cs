@@ -19,14 +19,13 @@ namespace Garletor.FileTypeSupport.Filters.Xml.AuthorIt.Settings
 
 		public override object Clone()
 		{
-			var result = new AuthorItRegexProcessorSettings
+			return new AuthorItRegexProcessorSettings
 			{
 				Enabled = Enabled,
 				FilterByStructureInfo = FilterByStructureInfo,
 				MatchRules = MatchRules.Select<MatchRule, MatchRule>(r => r.Clone() as MatchRule).ToList(),
 				StructureInfos = new List<string>(StructureInfos),
 			};
-			return result;
 		}
 	}
 }
