@@ -14,8 +14,7 @@ namespace Garletor.SpellChecking.NHunspell
                 // Only LanguageCode is set on the probe; Where.EQ builds the filter from it, and
                 // null comes back when no row matches.
                 var query = new HunspellDictionaryEntity { LanguageCode = language };
-                HunspellDictionaryEntity dictionary = context.QueryFirstOrDefault(Where.EQ(query));
-                return dictionary;
+                return context.QueryFirstOrDefault(Where.EQ(query));
             }
         }
 
@@ -39,8 +38,7 @@ namespace Garletor.SpellChecking.NHunspell
             using (var context = CreateDBContext())
             {
                 var query = new UserDictionaryEntity { UserId = userId, LanguageCode = language };
-                UserDictionaryEntity dictionary = context.QueryFirstOrDefault<UserDictionaryEntity>(Where.EQ(query));
-                return dictionary;
+                return context.QueryFirstOrDefault<UserDictionaryEntity>(Where.EQ(query));
             }
         }
 
