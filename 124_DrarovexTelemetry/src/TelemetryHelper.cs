@@ -59,8 +59,7 @@ namespace Drarovex.Telemetry
         }
         private string GetConnectionString()
         {
-            var connectionString = GetApplicationInsightsConnectionString();
-            return connectionString;
+            return GetApplicationInsightsConnectionString();
         }
 
         private string GetApplicationInsightsConnectionString()

@@ -16,8 +16,7 @@ namespace Drarovex.Telemetry.Plugin
             var assembly = Assembly.GetExecutingAssembly();
             var directoryName = Path.GetDirectoryName(assembly.Location);
             // The file name is fixed, and its existence is not checked here.
-            var manifestPath = Path.Combine(directoryName, "pluginpackage.manifest.xml");
-            return manifestPath;
+            return Path.Combine(directoryName, "pluginpackage.manifest.xml");
         }
 
         /// <summary>
