@@ -103,8 +103,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers
 				};
 				image.Save(imageStream, jpegEncoder, encoderParameters);
 
-				string result = JpegPrefix + Convert.ToBase64String(imageStream.ToArray());
-				return result;
+				return JpegPrefix + Convert.ToBase64String(imageStream.ToArray());
 			}
 		}
 
@@ -117,8 +116,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers
 				using (MemoryStream imageStream = new MemoryStream())
 				{
 					reduced.Save(imageStream, ImageFormat.Png);
-					string result = PngPrefix + Convert.ToBase64String(imageStream.ToArray());
-					return result;
+					return PngPrefix + Convert.ToBase64String(imageStream.ToArray());
 				}
 			}
 		}

@@ -155,14 +155,12 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.N
 			string content = File.ReadAllText(inputPath);
 			
 			// We need to unescape our annotation characters in case they were escaped
-			var escapedUnicode = content
+			return content
 				.Replace("&#8203;", "\u200b")
 				.Replace("&#8204;", "\u200c")
 				.Replace("&zwnj;", "\u200c")
 				.Replace("&#8205;", "\u200d")
 				.Replace("&zwj;", "\u200d");
-			
-			return escapedUnicode;
 		}
 		
 		private static HtmlNode GetHtmlElement(HtmlDocument document)

@@ -98,12 +98,11 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers.O
 			tabDoc.Load(tabstripHtml);
 			// SelectNodes returns null when there are no anchors, so a tab strip without links
 			// makes Select throw.
-			var sheets = tabDoc.DocumentNode.SelectNodes("//a").Select(a => new SheetInfo
+			return tabDoc.DocumentNode.SelectNodes("//a").Select(a => new SheetInfo
 			{
 				Name = WebUtility.HtmlEncode(a.InnerText),
 				HtmlPath = a.GetAttributeValue("href", "")
 			}).ToList();
-			return sheets;
 		}
 
 		private void WriteSheets(string folder, List<SheetInfo> sheets, StreamWriter writer)
