@@ -20,9 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Bootstrap
             builder.RegisterModule(new ParserRegistrationModule());
             builder.RegisterModule(new WriterRegistrationModule());
 
-            var container = builder.Build();
-
-            return container;
+            return builder.Build();
         }
     }
 }

@@ -27,15 +27,13 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Extensions
 			}
 
 			// Only index 0 counts as the default; any further contexts are ignored here.
-			IContextInfo defaultContext = paragraphUnitProperties.Contexts.Contexts[0];
-			return defaultContext;
+			return paragraphUnitProperties.Contexts.Contexts[0];
 		}
 
 		public static string GetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey)
 		{
 			IContextInfo defaultContext = paragraphUnit.DefaultContext();
-			string metadataValue = defaultContext.GetMetaData(metadataKey);
-			return metadataValue;
+			return defaultContext.GetMetaData(metadataKey);
 		}
 
 		public static void SetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey, string metadataValue)

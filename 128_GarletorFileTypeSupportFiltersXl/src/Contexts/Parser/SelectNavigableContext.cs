@@ -31,8 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Parser
 		/// </summary>
 		public Note GetNote(string reference)
 		{
-			Note note = Select<Note>(reference) ?? SelectFromDocument(reference);
-			return note;
+			return Select<Note>(reference) ?? SelectFromDocument(reference);
 		}
 
 		/// <summary>

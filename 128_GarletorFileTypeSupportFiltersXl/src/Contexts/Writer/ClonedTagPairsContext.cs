@@ -110,12 +110,10 @@ namespace Garletor.FileTypeSupport.Filters.Xliff2.Contexts.Writer
 
 			// Only Ids that occur on two or more tag pairs are kept; a single pair is not treated
 			// as cloned.
-			var clonedTagPairs = tagPairs.Where(TagPairContainsMetaDataId())
+			return tagPairs.Where(TagPairContainsMetaDataId())
 										 .GroupBy(GetXliffId)
 										 .Where(IsTagPairCloned)
 										 .ToDictionary(xliffId => xliffId.Key, xliffId => new ClonedTagPair(xliffId.Count()));
-
-			return clonedTagPairs;
 		}
 
 		private static Func<ITagPair, bool> TagPairContainsMetaDataId()
