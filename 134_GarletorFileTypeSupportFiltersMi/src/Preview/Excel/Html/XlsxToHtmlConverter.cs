@@ -115,13 +115,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Excel.Html
             var tabstripFile = Path.Combine(folder, "preview_files", "tabstrip.htm");
             var htmlDoc = new HtmlDocument();
             htmlDoc.Load(tabstripFile);
-            var result = htmlDoc.DocumentNode.SelectNodes("//a")
+            return htmlDoc.DocumentNode.SelectNodes("//a")
                 .Select(a => new SheetInfo
                       {
                           Name = System.Net.WebUtility.HtmlEncode(a.InnerText),
                           HtmlPath = a.GetAttributeValue("href", "")
                       }).ToList();
-            return result;
         }
 
         private static void WriteSheets(string folder, List<SheetInfo> sheets, StreamWriter writer)

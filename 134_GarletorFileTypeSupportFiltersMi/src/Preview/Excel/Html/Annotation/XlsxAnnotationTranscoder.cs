@@ -24,15 +24,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Preview.Excel.Html.An
         public string Encode(string segmentId)
         {
             // generate a character sequence that represents the segment id                
-            var result = _coder.Encode(segmentId);
-            return result;
+            return _coder.Encode(segmentId);
         }
 
         public string Decode(string annotation)
         {
             // recover the segment id from the plaintext representation 
-            var decoded = _coder.Decode(annotation);
-            return decoded;
+            return _coder.Decode(annotation);
         }
     }
 }
