@@ -12,8 +12,7 @@ namespace Garletor.MultiTerm.Studio.Common.Conditions
 
 		protected override bool GetValue()
 		{
-			bool searchNext = ServiceContext.GetService<ITermbaseService>().CanSearchNext;
-			return searchNext;
+			return ServiceContext.GetService<ITermbaseService>().CanSearchNext;
 		}
 
 		#endregion

@@ -12,8 +12,7 @@ namespace Garletor.MultiTerm.Studio.Common.Conditions
 
 		protected override bool GetValue()
 		{
-			bool searchPrevious = ServiceContext.GetService<ITermbaseService>().CanSearchPrevious;
-			return searchPrevious;
+			return ServiceContext.GetService<ITermbaseService>().CanSearchPrevious;
 		}
 
 		#endregion
