@@ -121,8 +121,7 @@ namespace Garletor.Core.Globalization
             return LegacyAsyncHelpers.WrapUnavoidableAsyncCode(async () =>
             {
                 var api = LanguageRegistryApiAsync.GetCompatibilityInstance();
-                var result = await api.CultureMetadataManager.GetStableCultureInfoAsync(code);
-                return result;
+                return await api.CultureMetadataManager.GetStableCultureInfoAsync(code);
             });
         }
 

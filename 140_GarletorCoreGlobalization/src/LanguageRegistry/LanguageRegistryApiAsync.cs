@@ -273,8 +273,7 @@ namespace Garletor.Core.Globalization.LanguageRegistry
 		/// <param name="container">A valid <c>LanguageDataContainer</c> object</param>
 		public static string SerializeObject(LanguageDataContainer container)
 		{
-			string jsonString = JsonConvert.SerializeObject(container, Formatting.None);
-			return jsonString;
+			return JsonConvert.SerializeObject(container, Formatting.None);
 		}
 	}
 }
