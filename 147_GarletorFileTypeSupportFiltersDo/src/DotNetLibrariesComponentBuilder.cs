@@ -83,8 +83,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
         /// <returns>A new <see cref="DotNetLibrariesSniffer"/>.</returns>
         public INativeFileSniffer BuildFileSniffer(string name)
         {
-            var fileSniffer = new DotNetLibrariesSniffer();
-            return fileSniffer;
+            return new DotNetLibrariesSniffer();
         }
 
         /// <summary>
@@ -200,11 +199,10 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
         {
             // One converter per settings class, so settings stored in an older format can be read
             // for both.
-            IFileTypeSettingsConverter result = new GenericFileTypeSettingsConverter(
+            return new GenericFileTypeSettingsConverter(
                 SettingsFormatConverter.ConvertSettings<CommonSettings>,
                 SettingsFormatConverter.ConvertSettings<EmbeddedContentRegexSettings>
             );
-            return result;
         }
 
         /// <summary>

@@ -38,9 +38,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
         {
             var writer = new WinFormHtmlPreviewWriter();
             // Throws if the manager delegate still returns null at this point.
-            var fileGenerator = _fileTypeManager().BuildFileGenerator(writer);
-
-            return fileGenerator;
+            return _fileTypeManager().BuildFileGenerator(writer);
         }
         
         /// <inheritdoc cref="IFileTypeComponentBuilder.BuildPreviewControl"/>

@@ -152,8 +152,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Writer
                 return default(ImmutableArray<byte>);
             }
             var keyBytes = module.Metadata.GetBlobBytes(assemblyDefinition.PublicKey);
-            var key = keyBytes.ToImmutableArray();
-            return key;
+            return keyBytes.ToImmutableArray();
         }
 
         // Generates the AssemblyInfo source code to mirror data contained in the original compiled source
@@ -168,9 +167,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Writer
 
             MapAssemblyAttributes(module, assemblyInfoBuilder);
 
-            var syntaxTree = CSharpSyntaxTree.ParseText(assemblyInfoBuilder.ToString(), null, "", Encoding.Default);
-
-            return syntaxTree;
+            return CSharpSyntaxTree.ParseText(assemblyInfoBuilder.ToString(), null, "", Encoding.Default);
         }
 
         // Uses the decompiler to copy attributes within one assembly to another

@@ -54,8 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Parser.Common
 		public IText CreateText(string inputText)
 		{
 			var textProperties = _propertiesFactory.CreateTextProperties(inputText);
-			var text = _documentItemFactory.CreateText(textProperties);
-			return text;
+			return _documentItemFactory.CreateText(textProperties);
 		}
 
 		public IPlaceholderTag CreatePlaceholder(string placeholderText)
@@ -65,8 +64,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries.Parser.Common
 			// does not split a segment.
 			properties.SegmentationHint = SegmentationHint.IncludeWithText;
 			properties.DisplayText = placeholderText;
-			var placeholderTag = _documentItemFactory.CreatePlaceholderTag(properties);
-			return placeholderTag;
+			return _documentItemFactory.CreatePlaceholderTag(properties);
 		}
 
 		public IStructureInfo CreateFileStructureInfo(string displayName)
