@@ -483,8 +483,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 				// The concrete plugin type must carry a GuidAttribute; without one, attrs[0]
 				// throws.
 				object[] attrs = GetType().GetCustomAttributes(typeof(GuidAttribute), true);
-				System.Guid id = new System.Guid(((GuidAttribute)attrs[0]).Value);
-				return id;
+				return new System.Guid(((GuidAttribute)attrs[0]).Value);
 			}
 		}
 		
@@ -955,8 +954,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SelsaVia
 			XmlDocument xd = new XmlDocument();
 			XmlNode xn = xd.CreateElement("dummy");
 			xn.InnerXml = xml;
-			string plain = xn.InnerText;
-			return plain;
+			return xn.InnerText;
 		}
 
 
