@@ -225,8 +225,7 @@ namespace Garletor.MultiTerm.Desktop.Common
             DateTime dt = DateTime.Now;
             // The name uses local time to the second, with fields not zero-padded. Two saves
             // within the same second suggest the same name.
-            String filename = String.Format("sdlerror-{0}{1}{2}-{3}h{4}m{5}s.sdlerror.xml", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
-            return filename;
+            return String.Format("sdlerror-{0}{1}{2}-{3}h{4}m{5}s.sdlerror.xml", dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
         }
 
         private string GetErrorFilesFolder()

@@ -74,8 +74,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 				imageRectX = centerOfCell - languageImage.Width / 2;
 			}
 			int imageRectY = cellRectangle.Y + (cellRectangle.Height - languageImage.Height)/2;
-			Rectangle imageRectangle = new Rectangle(imageRectX, imageRectY, languageImage.Width, languageImage.Height);
-			return imageRectangle;
+			return new Rectangle(imageRectX, imageRectY, languageImage.Width, languageImage.Height);
 		}
 
 		/// <summary>
@@ -85,9 +84,8 @@ namespace Garletor.MultiTerm.Desktop.Common
 		private Rectangle GetTextRectangle(Rectangle cellRectangle, Rectangle imageRectangle)
 		{
 			int textRectX = imageRectangle.Right + 4;
-			Rectangle textRectangle = new Rectangle(textRectX, cellRectangle.Y,
+			return new Rectangle(textRectX, cellRectangle.Y,
 			                                        cellRectangle.Width - imageRectangle.Width - 4, cellRectangle.Height);
-			return textRectangle;
 		}
 
 		private void DrawBackColor(UIElementDrawParams drawParams)
