@@ -51,8 +51,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FrameworkImpl.Common.SpecialSymb
 		public string GetTagContentFor(int charCode)
 		{
 			// Hex escape without leading zeros, e.g. 0x1F600 gives <Emoji value="&#x1F600;"/>.
-			string format = string.Format("<{0} value=\"&#x{1:X};\"/>", EmojiTag, charCode);
-			return format;
+			return string.Format("<{0} value=\"&#x{1:X};\"/>", EmojiTag, charCode);
 		}
 
 		public static bool IsUnsupportedSymbol(int charCode)
