@@ -104,14 +104,13 @@ namespace Garletor.MultiTerm.Desktop.Platform.ServerConnectionPlugin.Implementat
 
         private WPFWizardWindow GetWPFWizardWindow()
         {
-            WPFWizardWindow wizardWindow = new WPFWizardWindow()
+            return new WPFWizardWindow()
             {
                 Width = 650,
                 Height = 700,
                 MinWidth = 650,
                 MinHeight = 700,
             };
-            return wizardWindow;
         }
 
         /// <summary>
