@@ -78,8 +78,7 @@ namespace Garletor.ProjectApi.Helpers
             }
 
             // A fresh Guid per call gives the two combined templates distinct ids.
-            var complexTaskTemplate = project.ProjectsProvider.Workflow.CreateComplexTaskTemplate(Guid.NewGuid().ToString(), string.Empty, taskTemplatesArray.ToArray());
-            return complexTaskTemplate;
+            return project.ProjectsProvider.Workflow.CreateComplexTaskTemplate(Guid.NewGuid().ToString(), string.Empty, taskTemplatesArray.ToArray());
         }
     }
 }
