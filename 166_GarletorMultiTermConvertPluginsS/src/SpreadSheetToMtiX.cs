@@ -361,8 +361,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			{
                 // The concrete subclass must carry a GuidAttribute; without one att[0] throws.
                 object[] att = this.GetType().GetCustomAttributes(typeof(System.Runtime.InteropServices.GuidAttribute), true);
-                Guid guid = new Guid(((System.Runtime.InteropServices.GuidAttribute)att[0]).Value);
-				return guid;
+                return new Guid(((System.Runtime.InteropServices.GuidAttribute)att[0]).Value);
 			}
 		}
 		#endregion
