@@ -9,8 +9,7 @@ namespace Garletor.FileTypeSupport.Native.Xml
         /// </summary>
         public override EncoderFallbackBuffer CreateFallbackBuffer()
         {
-            EncoderFallbackBuffer buffer = new CharReferenceEncoderFallbackBuffer();
-            return buffer;
+            return new CharReferenceEncoderFallbackBuffer();
         }
 
         public override int MaxCharCount

@@ -119,12 +119,10 @@ namespace Garletor.FileTypeSupport.Native.Xml.Preview
 					_puSegId.Length - _puSegId.IndexOf('_') - 1);
 
 				// The file id is left empty here; the controller supplies it.
-				SegmentReference selectedSeg = new SegmentReference(
+				return new SegmentReference(
 					new FileTypeSupport.Framework.NativeApi.FileId(), 	
 					new FileTypeSupport.Framework.NativeApi.ParagraphUnitId(puIdString),
 					new FileTypeSupport.Framework.NativeApi.SegmentId(segIdString));
-
-				return selectedSeg;
 			}
 
 			return null;
