@@ -163,9 +163,7 @@ namespace Garletor.TranslationStudio.Terminology
 		{
 			var protectedKey = _file.ReadAllBytes(encryptionKeyFilePath);
 
-			var key = _protectedDataWrapper.Unprotect(protectedKey, EncryptionEntropy, DataProtectionScope.CurrentUser);
-
-			return key;
+			return _protectedDataWrapper.Unprotect(protectedKey, EncryptionEntropy, DataProtectionScope.CurrentUser);
 		}
 
 		private void DeleteTerminologyProviderCredentialStoreFile(string terminologyProviderCredentialStoreFilePath)

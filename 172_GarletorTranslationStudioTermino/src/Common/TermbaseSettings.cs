@@ -142,8 +142,7 @@ namespace Garletor.TranslationStudio.Terminology.Common
 			var otherXml = other.ToXml();
 			var xml = ToXml();
 
-			var isEqual = otherXml == xml;
-			return isEqual;
+			return otherXml == xml;
 		}
 	}
 }

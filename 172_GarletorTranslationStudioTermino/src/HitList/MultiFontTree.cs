@@ -283,9 +283,7 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 
 			// Line spacing in design units is scaled to points: 2355 units over an em of 2048 at
 			// 10 pt gives about 11.5.
-			float ret = cellLine * (emSize / cellHeight);
-
-			return ret;
+			return cellLine * (emSize / cellHeight);
 		}
 
 		private class DrawNodeInfo
