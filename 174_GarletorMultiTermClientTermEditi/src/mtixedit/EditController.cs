@@ -866,8 +866,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtixedit
 		/// <param name="id">Identifier.</param>
         protected internal virtual PersistanceLevel getPersistanceLevelFromId (string id)
 		{
-			PersistanceLevel level = (PersistanceLevel)Definition.getDefinitionLevelById (Convert.ToInt32 (id));
-			return level;
+			return (PersistanceLevel)Definition.getDefinitionLevelById (Convert.ToInt32 (id));
 		}
 
         protected internal override void initInternal ()

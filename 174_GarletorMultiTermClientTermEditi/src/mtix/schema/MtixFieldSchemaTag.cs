@@ -98,8 +98,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.schema
       {
         // descrip is excluded because the field writes it itself; persisting it again would
         // duplicate the value node.
-        string[] s = new string[]{"descrip"};
-        return s;
+        return new string[]{"descrip"};
       }
     }
 

@@ -57,15 +57,13 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.schema
         public static XmlElement getLastLevelElement(XmlElement occurencesElem)
         {
             IList levelChildrenList = ParserHelper.getNamedChildren(occurencesElem, "Level");
-            XmlElement lastLevel = (XmlElement)levelChildrenList[levelChildrenList.Count - 1];
-            return lastLevel;
+            return (XmlElement)levelChildrenList[levelChildrenList.Count - 1];
         }
 
         public static XmlElement getLevelElement(XmlElement occurencesParentElement)
         {
             XmlElement occurencesElem = ParserHelper.getNamedChild(occurencesParentElement, "Occurences");
-            XmlElement lastLevel = getLastLevelElement(occurencesElem);
-            return lastLevel;
+            return getLastLevelElement(occurencesElem);
         }
 
         /// <summary>
@@ -95,8 +93,7 @@ namespace Garletor.MultiTerm.Client.TermEditing.mtix.schema
         public static XmlElement getRootElement(XmlDocument schemaDoc)
         {
             XmlElement classesElement = ParserHelper.getNamedChild(schemaDoc.DocumentElement, "ElementType");
-            XmlElement root = ParserHelper.getNamedChild(classesElement, "ElementType");
-            return root;
+            return ParserHelper.getNamedChild(classesElement, "ElementType");
         }
 
         /// <summary>
