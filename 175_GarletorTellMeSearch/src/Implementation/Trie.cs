@@ -36,8 +36,7 @@ namespace Garletor.TellMe.Search.Implementation
             // A node reached only as a prefix of longer words is not a match for exact search.
             if (node == null || node.IsEndOfWord == false)
             {
-                ICollection<T> values = new List<T>();
-                return values;
+                return new List<T>();
             }
             return node.Actions;
         }
