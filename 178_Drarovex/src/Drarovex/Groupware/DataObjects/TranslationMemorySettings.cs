@@ -151,8 +151,7 @@ namespace Drarovex.Groupware.DataObjects {
         /// subscribers as the original until they are removed.
         /// </summary>
         public virtual object Clone() {
-            Drarovex.Groupware.DataObjects.TranslationMemorySettingsTranslationMemoryOptionsPenalties cloned_obj = ((Drarovex.Groupware.DataObjects.TranslationMemorySettingsTranslationMemoryOptionsPenalties)(this.MemberwiseClone()));
-            return cloned_obj;
+            return ((Drarovex.Groupware.DataObjects.TranslationMemorySettingsTranslationMemoryOptionsPenalties)(this.MemberwiseClone()));
         }
 
         protected virtual void OnChanged() {

@@ -150,7 +150,7 @@ namespace Drarovex.Groupware.DataObjects
 			// A null argument throws NullReferenceException and an argument of another type throws
 			// InvalidCastException; neither returns false.
 			var otherTranslationMemorySettingsTranslationMemoryOptionsConcordance = (TranslationMemorySettingsTranslationMemoryOptionsConcordance) obj;
-			var areEqual = _displayTUInformation.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._displayTUInformation) &&
+			return _displayTUInformation.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._displayTUInformation) &&
 				_applyCurrentFilterSettings.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._applyCurrentFilterSettings) &&
 				_searchFirstInReferenceTM.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._searchFirstInReferenceTM) &&
 				((_referenceTM == null &&
@@ -159,7 +159,6 @@ namespace Drarovex.Groupware.DataObjects
 				   _referenceTM.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._referenceTM))) &&
 				_maxHits.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._maxHits) &&
 				_minMatchValue.Equals(otherTranslationMemorySettingsTranslationMemoryOptionsConcordance._minMatchValue);
-			return areEqual;
 		}
 
 		public override int GetHashCode()
@@ -174,8 +173,7 @@ namespace Drarovex.Groupware.DataObjects
 			// Shallow copy: ReferenceTM is shared, which is harmless since strings are immutable,
 			// but the Changed subscribers are carried over too, so a change on the clone notifies
 			// the original's listeners.
-			var clone = (TranslationMemorySettingsTranslationMemoryOptionsConcordance)MemberwiseClone();
-			return clone;
+			return (TranslationMemorySettingsTranslationMemoryOptionsConcordance)MemberwiseClone();
 		}
 
 		protected virtual void OnChanged()

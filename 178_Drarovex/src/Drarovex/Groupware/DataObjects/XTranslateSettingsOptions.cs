@@ -75,9 +75,8 @@ namespace Drarovex.Groupware.DataObjects
 			// read, and an argument of another type throws InvalidCastException, rather than
 			// either returning false.
 			var otherXTranslateSettingsOptions = (XTranslateSettingsOptions) obj;
-			var areEqual = _ignoreDisplayFormatting.Equals(otherXTranslateSettingsOptions._ignoreDisplayFormatting) &&
+			return _ignoreDisplayFormatting.Equals(otherXTranslateSettingsOptions._ignoreDisplayFormatting) &&
 				_restoreSourceForNotTransferredUnits.Equals(otherXTranslateSettingsOptions._restoreSourceForNotTransferredUnits);
-			return areEqual;
 		}
 
 		public override int GetHashCode()
@@ -92,8 +91,7 @@ namespace Drarovex.Groupware.DataObjects
 		{
 			// Shallow copy that also copies the Changed delegate, so handlers subscribed to the
 			// original are raised by the clone as well.
-			var clone = (XTranslateSettingsOptions) MemberwiseClone();
-			return clone;
+			return (XTranslateSettingsOptions) MemberwiseClone();
 		}
 
 		protected virtual void OnChanged()

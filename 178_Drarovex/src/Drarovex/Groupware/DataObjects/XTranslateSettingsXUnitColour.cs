@@ -72,9 +72,8 @@ namespace Drarovex.Groupware.DataObjects
 		{
 			// The cast throws on null or on an object of another type instead of returning false.
 			var otherXTranslateSettingsXUnitColour = (XTranslateSettingsXUnitColour) obj;
-			var areEqual = _colour.Equals(otherXTranslateSettingsXUnitColour._colour) &&
+			return _colour.Equals(otherXTranslateSettingsXUnitColour._colour) &&
 				_enable.Equals(otherXTranslateSettingsXUnitColour._enable);
-			return areEqual;
 		}
 
 		public override int GetHashCode()
@@ -88,8 +87,7 @@ namespace Drarovex.Groupware.DataObjects
 		{
 			// Shallow copy, so the clone keeps the original's Changed subscribers as well as its
 			// values.
-			var clone = (XTranslateSettingsXUnitColour)MemberwiseClone();
-			return clone;
+			return (XTranslateSettingsXUnitColour)MemberwiseClone();
 		}
 
 		protected virtual void OnChanged()
