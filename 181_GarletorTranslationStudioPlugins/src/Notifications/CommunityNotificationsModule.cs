@@ -58,9 +58,7 @@ namespace Garletor.TranslationStudio.Plugins.CommunityInside.Notifications
             {
                 InnerHandler = new System.Net.Http.HttpClientHandler()
             };
-            var httpClient = new Wrappers.HttpClient(httpHandler);
-
-            return httpClient;
+            return new Wrappers.HttpClient(httpHandler);
         }
 
         public void MinimumAPIFunctionality(IContainer container) { }
