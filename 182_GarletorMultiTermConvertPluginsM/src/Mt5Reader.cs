@@ -151,8 +151,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.Mt5
 		/// <returns></returns>
 		public XmlDocument GetFields()
 		{
-			XmlDocument fields = ReadXmlFile("<fieldGrp>", "</fieldGrp>");
-			return fields;
+			return ReadXmlFile("<fieldGrp>", "</fieldGrp>");
 		}
 
 		/// <summary>
