@@ -51,7 +51,7 @@ namespace Garletor.FileTypeSupport.Filters.SubRip
 		{
 			// Match rules are cloned one by one and the context list is copied, so editing the
 			// clone leaves this instance's lists untouched.
-			EmbeddedContentProcessorSettings settings = new EmbeddedContentProcessorSettings
+			return new EmbeddedContentProcessorSettings
 				                                            {
 					                                            Enabled = Enabled,
 					                                            MatchRules = new List<MatchRule>(
@@ -59,7 +59,6 @@ namespace Garletor.FileTypeSupport.Filters.SubRip
 						                                            select (MatchRule) matchRule.Clone()),
 					                                            StructureInfos = new List<string>(StructureInfos)
 				                                            };
-			return settings;
 		}
 	}
 }
