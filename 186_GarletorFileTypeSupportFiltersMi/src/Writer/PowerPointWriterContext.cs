@@ -66,8 +66,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer
 		public string GetPresentationFolder()
 		{
 			string path = RelativePresentationPath;
-			string presentationFolder = Path.GetDirectoryName(path) ?? string.Empty;
-			return presentationFolder;
+			return Path.GetDirectoryName(path) ?? string.Empty;
 		}
 	}
 }

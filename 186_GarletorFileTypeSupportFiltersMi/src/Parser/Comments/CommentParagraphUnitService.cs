@@ -77,8 +77,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Com
 		{
 			// Every comment unit, of either kind, carries the same comment context.
 			var contexInfo = _garletorFrameworkService.CreateContextInfo("garletor:comment");
-			IParagraphUnit paragraphUnit = _garletorFrameworkService.CreateCustomParagraphUnit(contexInfo);
-			return paragraphUnit;
+			return _garletorFrameworkService.CreateCustomParagraphUnit(contexInfo);
 		}
 
 		private void AddSourceContentToParagraphUnit(IParagraphUnit paragraphUnit, Comment comment)

@@ -87,8 +87,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dia
 			string currentSlideContentFilePath = _slideContentLocator.GetCurrentSlideContentFilePath();
 			Relationships relationships = _relationshipsProcessor.ExtractRelationshipsForFile(currentSlideContentFilePath);
 
-			Relationship diagramDataRelation = relationships.GetRelationship(diagramDataRelationId);
-			return diagramDataRelation;
+			return relationships.GetRelationship(diagramDataRelationId);
 		}
 	}
 }

@@ -43,9 +43,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
         {
             var illustrationPositionComparer = new IllustrationPositionComparer(rightToLeft);
 
-            var orderedIllustrations = _innerIllustrations.OrderBy(i => i.Position, illustrationPositionComparer);
-
-            return orderedIllustrations;
+            return _innerIllustrations.OrderBy(i => i.Position, illustrationPositionComparer);
         }
 
         public override void AcceptVisitor(SlideContentVisitor visitor)

@@ -37,12 +37,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Mod
         private Author CreateAuthor(Entity entity)
         {
             // Only the id and the name are read; other attributes of the element are not kept.
-            Author author = new Author
+            return new Author
             {
                 Id = entity.GetAttributeValue("id"),
                 Name = GetAuthorName(entity)
             };
-            return author;
         }
 
         private string GetAuthorName(Entity entity)

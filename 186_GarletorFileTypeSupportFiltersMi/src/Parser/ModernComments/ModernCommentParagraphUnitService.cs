@@ -117,8 +117,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Mod
         private IParagraphUnit CreateCommentParagraphUnit()
         {
             var contextInfo = _garletorFrameworkService.CreateContextInfo("garletor:comment");
-            var paragraphUnit = _garletorFrameworkService.CreateCustomParagraphUnit(contextInfo);
-            return paragraphUnit;
+            return _garletorFrameworkService.CreateCustomParagraphUnit(contextInfo);
         }
 
         /// <summary>

@@ -33,8 +33,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Cha
 
         private IEnumerable<string> GetIllustrationFilesRelativePaths()
         {
-            var chartFilesRelativePaths = _chartsWriterContext.ChartsFileRelativePaths;
-            return chartFilesRelativePaths;
+            return _chartsWriterContext.ChartsFileRelativePaths;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 			// assigned.
 			_commentsWriterContext.StudioAuthor = author;
 			
-			var entity = string.Format(
+			return string.Format(
 				"<p:cmAuthor id=\"{0}\" " +
 				"name=\"{1}\" " +
 				"initials=\"{2}\" " +
@@ -80,8 +80,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				"</p:extLst>" +
 				"</p:cmAuthor>", 
 				author.Id, author.Name.Replace("\"", "&quot;"), author.Initials.Replace("\"", "&quot;"), author.NewLastIndex, author.ColourIndex);
-			
-			return entity;
 		}
 
 		private int GetLastAuthorId()

@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 
 		private Author CreateAuthorFromEntity(Entity entity)
 		{
-			var newAuthor = new Author()
+			return new Author()
 			{
 				Id = GetAuthorId(entity),
 				Name = GetAuthorName(entity),
@@ -62,8 +62,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				OriginalLastIndex = GetAuthorLastIndex(entity),
 				ColourIndex = GetAuthorClrIndex(entity)
 			};
-			
-			return newAuthor;
 		}
 		
 		private static int GetAuthorId(Entity entity)

@@ -158,7 +158,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 			                      _commentsWriterContext.FileLevelComments.Count;
 			author.ColourIndex = 0;
 			
-			var entity = string.Format(
+			return string.Format(
 				"<p:cmAuthor id=\"{0}\" " +
 				"name=\"{1}\" " +
 				"initials=\"{2}\" " +
@@ -171,8 +171,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				"</p:extLst>" +
 				"</p:cmAuthor>", 
 				author.Id, author.Name.Replace("\"", "&quot;"), author.Initials.Replace("\"", "&quot;"), author.NewLastIndex, author.ColourIndex);
-			
-			return entity;
 		}
 		
 		private string BuildTargetFilePath(string targetArchiveFolderPath, string relativePath)

@@ -52,7 +52,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 			// The content is placed into the markup as given, with no escaping here.
 			var comment = studioComment.Content;
 			
-			var commentEntity = string.Format(
+			return string.Format(
 				"<p:cm authorId=\"{0}\" " + 
 				"dt=\"{1}\" " +
 				"idx=\"{2}\">" +
@@ -65,8 +65,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				"</p:extLst>" +
 				"</p:cm>", 
 				authorId, commentDate, nextCommentIndex, nextXPosition, nextYPosition, comment);
-
-			return commentEntity;
 		}
 		
 		internal static string CreateCommentDate(DateTime commentDate)

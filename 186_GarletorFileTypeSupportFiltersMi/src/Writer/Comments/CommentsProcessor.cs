@@ -62,14 +62,12 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Com
 				};
 			}
 
-			Comment pptxComment = new Comment
+			return new Comment
 			{
 				Content = ConvertBackward(studioComment.Text),
 				Author = _commentsWriterContext.StudioAuthor,
 				Date = studioComment.Date.ToUniversalTime()
 			};
-
-			return pptxComment;
 		}
 	}
 }

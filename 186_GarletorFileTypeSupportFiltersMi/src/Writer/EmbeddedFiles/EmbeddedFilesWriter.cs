@@ -89,8 +89,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Emb
         {
             var filePath = _powerPointWriterContext.RelativePresentationPath;
             // A null result becomes empty, so files go straight into the target folder.
-            var folderPath = Path.GetDirectoryName(filePath) ?? string.Empty;
-            return folderPath;
+            return Path.GetDirectoryName(filePath) ?? string.Empty;
         }
 
         private void EnsureTargetFolderExists(string targetPath)

@@ -82,8 +82,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Hyp
         {
             var tooltip = entity.GetAttributeByLocalName("tooltip").Value;
             var backwardConvertedTooltip = _pptxTextConversionService.ConvertForwardForAttributeValue(tooltip);
-            var hyperlinkUniqueId = relId + "_" + backwardConvertedTooltip;
-            return hyperlinkUniqueId;
+            return relId + "_" + backwardConvertedTooltip;
         }
 
         private void UpdateHyperlinkWithParagraphUnitContent(Entity entity, bool isInsideTextBody)

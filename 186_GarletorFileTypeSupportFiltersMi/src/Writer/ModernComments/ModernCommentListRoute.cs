@@ -62,10 +62,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Mod
             var currentSlideId = _presentationWriterContext.SlideIds.First(s => s.Value == _commentsWriterContext.CurrentSlideRelId).Key;
             // ToList takes a snapshot. The loop removes items from StudioComments, and enumerating
             // the live query while doing that would fail.
-            var studioCommentsForCurrentSlide = _commentsWriterContext.StudioComments
+            return _commentsWriterContext.StudioComments
                 .Where(c => c.CorrespondingSlideId == currentSlideId).ToList();
-
-            return studioCommentsForCurrentSlide;
         }
     }
 }

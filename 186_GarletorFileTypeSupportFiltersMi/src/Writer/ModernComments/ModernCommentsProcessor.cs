@@ -67,15 +67,13 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Mod
             }
 
             // Every comment gets a fresh braced GUID as its id. The date is stored in UTC.
-            Parser.ModernComments.Comment modernComment = new Parser.ModernComments.Comment()
+            return new Parser.ModernComments.Comment()
             {
                 Id = _guidGenerator.GenerateGuid().ToString("B"),
                 Content = ConvertBackward(studioComment.Text),
                 Author = _commentsWriterContext.StudioAuthor,
                 Created = studioComment.Date.ToUniversalTime()
             };
-
-            return modernComment;
         }
     }
 }

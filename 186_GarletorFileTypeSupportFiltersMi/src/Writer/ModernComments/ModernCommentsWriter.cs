@@ -164,8 +164,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Mod
 			// caller skips that group.
 			var slideRelId = _presentationWriterContext.SlideIds.FirstOrDefault(s => s.Key == slideId).Value;
 
-			var slideRelationship = _powerPointWriterContext.SlideRelationships.FirstOrDefault(rel => rel.Id == slideRelId);
-			return slideRelationship;
+			return _powerPointWriterContext.SlideRelationships.FirstOrDefault(rel => rel.Id == slideRelId);
 		}
 
 		private bool ShouldAddFileLevelComments(string relativeSlidePath)

@@ -93,10 +93,8 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Pre
 
             // FirstOrDefault on a dictionary yields a default pair when nothing matches, so Key is
             // null in that case rather than throwing.
-            string firstSlideCommentRelativePath = _presentationWriterContext.CommentRelationships
+            return _presentationWriterContext.CommentRelationships
                 .FirstOrDefault(rel => rel.Value.Target == firstSlideRelativePath).Key;
-
-            return firstSlideCommentRelativePath;
         }
     }
 }

@@ -67,8 +67,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Tab
 			string drawingNs = _drawingTextWriterContext.MarkupWriter.XmlNamespaceMap.GetPrefixForDrawingMLNamespace();
 			// Uses the prefix already mapped for the DrawingML namespace, so the new element
 			// matches the surrounding markup. rtl is written in numeric boolean form.
-			Entity tblPprEmptyEntity = new EntityBuilder().EmptyTag("tblPr", drawingNs).AddNumericBooleanAttribute("rtl", true).Build();
-		    return tblPprEmptyEntity;
+			return new EntityBuilder().EmptyTag("tblPr", drawingNs).AddNumericBooleanAttribute("rtl", true).Build();
 	    }
     }
 }

@@ -62,7 +62,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
         /// </summary>
         public override PowerPointIllustration Build()
         {
-            var frame = new GraphicFrame
+            return new GraphicFrame
             {
                 Name = name,
                 Type = type,
@@ -79,7 +79,6 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
                 Chart = _chart,
                 EmbeddedObject = _embeddedObject
             };
-            return frame;
         }
     }
 }

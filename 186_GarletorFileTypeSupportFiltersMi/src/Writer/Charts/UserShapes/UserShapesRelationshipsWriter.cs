@@ -32,8 +32,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Writer.Cha
 
         private IEnumerable<string> GetIllustrationFilesRelativePaths()
         {
-            var userShapeFilesRelativePaths = _userShapesWriterContext.UserShapeFileRelativePaths;
-            return userShapeFilesRelativePaths;
+            return _userShapesWriterContext.UserShapeFileRelativePaths;
         }
     }
 }
