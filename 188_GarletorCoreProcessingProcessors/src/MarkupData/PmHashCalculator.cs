@@ -95,8 +95,7 @@ namespace Garletor.Core.Processing.Processors.PerfectMatch.MarkupData
         private static string AddUniqueTagContent(string tagContent)
         {
             //e.g.  {GARLETOR_TAG[(tagContent)]}
-            var uniqueContent = "{GARLETOR_TAG[(" + tagContent + ")]}";
-            return uniqueContent;
+            return "{GARLETOR_TAG[(" + tagContent + ")]}";
         }
 
         //Adds localizable brackets to the placeholder tag content
