@@ -30,8 +30,7 @@ namespace Garletor.BestMatchService.Common.DelegatingHandlers
             // request in place before it is sent on.
             AddTenant(request);
             AddAuthenticationToRequest(request);
-            var result = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return result;
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         private void AddTenant(HttpRequestMessage request)

@@ -15,8 +15,7 @@ namespace Garletor.BestMatchService.Common.DelegatingHandlers
         {
             // The session id is added first, then the base handler adds tenant and authentication.
             AddSessionIdToRequest(request);
-            var result = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return result;
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         private void AddSessionIdToRequest(HttpRequestMessage request)

@@ -41,9 +41,7 @@ namespace Garletor.BestMatchService.Common.DelegatingHandlers
 
             this.AddAuthenticationToRequest(request);
 
-            var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-
-            return response;
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
 
         private void AddSpecificAccount(HttpRequestMessage request)

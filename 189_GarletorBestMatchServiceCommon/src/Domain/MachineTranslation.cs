@@ -108,8 +108,7 @@ namespace Garletor.BestMatchService.Common.Domain
         {
            // A null label still yields " - " plus the label text; only the tooltip substitutes the
            // baseline name.
-           string neuralMtModelName = engineContractName + " - " + StringResources.NeuralMachineTranslationLabel;
-           return neuralMtModelName;
+           return engineContractName + " - " + StringResources.NeuralMachineTranslationLabel;
         }
 
         private string BuildTooltip(string engineContractName)
