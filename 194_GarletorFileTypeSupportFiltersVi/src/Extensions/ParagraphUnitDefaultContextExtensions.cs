@@ -24,9 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Extensions
 			if (props.Contexts.Contexts == null || props.Contexts.Contexts.Count == 0)
 				throw new InvalidOperationException("The paragraph unit supplied should always have a default ContextInfo defined at index 0!");
 
-			var contextInfo = props.Contexts.Contexts[0];
-
-			return contextInfo;
+			return props.Contexts.Contexts[0];
 		}
 
 		/// <summary>
@@ -36,9 +34,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Extensions
 		public static string GetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey)
 		{
 			var defaultContext = paragraphUnit.DefaultContext();
-			var metaDataValue = defaultContext.GetMetaData(metadataKey);
-
-			return metaDataValue;
+			return defaultContext.GetMetaData(metadataKey);
 		}
 
 		public static void SetDefaultContextMetadata(this IParagraphUnit paragraphUnit, string metadataKey, string metadataValue)

@@ -12,8 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Preview
 		{
 			// No conversion happens here; this returns the ".out.htm" path that the converter
 			// already wrote beside the file.
-			var filePath2 = filePath + ".out.htm";
-			return filePath2;
+			return filePath + ".out.htm";
 		}
 	}
 }

@@ -150,8 +150,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
         {
             var contextInfo = _garletorFrameworkService.CreateContextInfo("x-tm-header-footer");
             contextInfo.Purpose = ContextPurpose.Location;
-            var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit(contextInfo);
-            return paragraphUnit;
+            return _garletorFrameworkService.CreateParagraphUnit(contextInfo);
         }
 
         /// <summary>

@@ -101,8 +101,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 ContextInformationResources.PageNameContextInformationCode,
                 ContextInformationResources.PageNameContextInformationName,
                 ContextInformationResources.PageNameContextInformationDescription, pageName);
-            var contextInfo = _contextInfoContext.CurrentContext();    
-            return contextInfo;
+            return _contextInfoContext.CurrentContext();
         }
 
         private void PublishDiagramElementMessage<T>(T diagramElement)

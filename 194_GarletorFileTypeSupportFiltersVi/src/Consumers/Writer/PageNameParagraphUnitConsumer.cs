@@ -24,8 +24,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 		{
 			// Unlike the master handler, an empty source is still accepted, so a page name can be
 			// set to empty text.
-			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata("PageIdForName");
-			return containsMetadata; 
+			return message.ParagraphUnit.DefaultContextContainsMetadata("PageIdForName"); 
 		}
 
 		protected override void Consume(ParagraphUnitFound message)

@@ -103,8 +103,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser
 
         private IParagraphUnit CreateCommentParagraphUnit()
         {
-            var paragraphUnit = _garletorFrameworkService.CreateParagraphUnit("garletor:comment");
-            return paragraphUnit;
+            return _garletorFrameworkService.CreateParagraphUnit("garletor:comment");
         }
     }
 }

@@ -22,8 +22,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Writer
         public string ExtractTextFromActiveParagraph(IParagraphUnit paragraphUnit)
         {
             IParagraph activeParagraph = _activeContentParagraphService.GetActiveParagraph(paragraphUnit);
-            string extractedText = _commonTextExtractorVisitor.ExtractText(activeParagraph);
-            return extractedText;
+            return _commonTextExtractorVisitor.ExtractText(activeParagraph);
         }
     }
 }
