@@ -967,9 +967,7 @@ namespace Garletor.MultiTerm.Studio.Editor
         {
             // Returns an empty string when nobody subscribes. With several subscribers, only the
             // last handler's return value is used.
-            string ret = EditGetEditorStatus==null?"":EditGetEditorStatus();
-            
-            return ret;
+            return EditGetEditorStatus ==null?"":EditGetEditorStatus();
         }
 
         /// <summary>

@@ -45,8 +45,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Edit
             {
                 // A plain substring test, so any status word containing "selection" counts; the
                 // test is case-sensitive and ordinal for this ASCII word.
-                var hasSelection = status.IndexOf("selection") != -1;
-                return hasSelection;
+                return status.IndexOf("selection") != -1;
             }
         }
     }

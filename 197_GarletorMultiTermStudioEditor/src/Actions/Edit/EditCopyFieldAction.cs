@@ -43,8 +43,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Edit
             protected override bool IsEnabled(string status)
             {
                 // A substring test, so "hover" anywhere in the status enables field copy.
-                var hasHover = status.IndexOf("hover") != -1;
-                return hasHover;
+                return status.IndexOf("hover") != -1;
             }
         }
     }

@@ -63,8 +63,7 @@ namespace Garletor.MultiTerm.Studio.Editor.Actions.Tasks.BatchEditWizard.EditAct
         {
             get
             {
-                EditActionSearchReplace action = _editActionControl.Validate((EditActionSearchReplace)EditAction);
-                return action;
+                return _editActionControl.Validate((EditActionSearchReplace)EditAction);
             }
         }
         void _buttonPanel_ButtonClicked(Button sender, Buttons buttonType)
