@@ -207,8 +207,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity
         public static user_type GetUser(this Data.response res)
         {
             // Gives null when the reply has no user field.
-            var user = GetResponseData<user_type>(res, ItemsChoiceType.user);
-            return user;
+            return GetResponseData<user_type>(res, ItemsChoiceType.user);
         }
         /// <summary>
         /// Gets job descriptor

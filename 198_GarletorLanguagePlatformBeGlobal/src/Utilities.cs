@@ -312,8 +312,7 @@ namespace Garletor.LanguagePlatform.BeGlobalCommunity
             // culture, so the new pair can mix neutral and regional cultures.
             CultureInfo sourceNeutralCulture = GetRegionNeutralCulture(languagePair.SourceCulture);
             CultureInfo targetNeutralCultureInfo = GetRegionNeutralCulture(languagePair.TargetCulture);
-            LanguagePair newPair = new LanguagePair(sourceNeutralCulture ?? languagePair.SourceCulture, targetNeutralCultureInfo ?? languagePair.TargetCulture);
-            return newPair;
+            return new LanguagePair(sourceNeutralCulture ?? languagePair.SourceCulture, targetNeutralCultureInfo ?? languagePair.TargetCulture);
         }
 
         /// <summary>
