@@ -93,9 +93,7 @@ namespace Garletor.FileTypeSupport.Framework.AdministrationUI.QuickTagsUI
             // Disposing the writer closes the open element as an empty tag, e.g. "<b class=\"x\"
             // />". Removing the leading "<" and the trailing "/>" and trimming leaves "b
             // class=\"x\"", the same form GetQuickTagElementData reads.
-            var noHeader = xmlTag.Substring(1, xmlTag.Length - 3).Trim();
-
-            return noHeader;
+            return xmlTag.Substring(1, xmlTag.Length - 3).Trim();
         }
     }
 }
