@@ -123,8 +123,7 @@ namespace Garletor.FileTypeSupport.Filters.PO
 
 		public virtual IVerifierCollection BuildVerifierCollection(string name)
 		{
-			IVerifierCollection verifierCollection = FileTypeManager.BuildVerifierCollection();
-			return verifierCollection;
+			return FileTypeManager.BuildVerifierCollection();
 		}
 		#endregion
 

@@ -103,23 +103,20 @@ namespace Garletor.FileTypeSupport.Filters.PO.Settings
         private static List<string> GetDefaultContexts()
         {
             // Rules apply only to content tagged with the "garletor:field" structure context.
-            var contexts = new List<string> { "garletor:field" };
-            return contexts;
+            return new List<string> { "garletor:field" };
         }
 
         public override object Clone()
         {
             // Rules are cloned one by one so the copy can be edited without changing this
             // instance.
-            var clone = new EmbeddedContentProcessorSettings
+            return new EmbeddedContentProcessorSettings
             {
                 Enabled = Enabled,
                 FilterByStructureInfo = FilterByStructureInfo,
                 MatchRules = new List<MatchRule>(MatchRules.Select(x => (MatchRule)x.Clone())),
                 StructureInfos = new List<string>(StructureInfos)
             };
-
-            return clone;
         }
     }
 }
