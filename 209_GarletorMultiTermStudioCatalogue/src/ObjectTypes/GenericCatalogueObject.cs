@@ -165,8 +165,7 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ObjectTypes
             ICatalogAccess access = catalogue.GetFullCatalog(userId);
             object[] names;
             access.GetAllObjectNames(out names);
-            string name = UniqueNameGenerator.Get(names, objectName);
-            return name;
+            return UniqueNameGenerator.Get(names, objectName);
         }
     }
 }

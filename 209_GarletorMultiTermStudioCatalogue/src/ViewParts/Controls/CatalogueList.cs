@@ -361,8 +361,7 @@ namespace Garletor.MultiTerm.Studio.Catalogue.ViewParts.Controls
         private static ITerminologyConnector GetTerminologyConnectorFromITermbase(ITermbase termbase)
         {
             System.Reflection.PropertyInfo propInfo = termbase._TermbaseConnector.GetType().GetProperty("TerminologyConnector");
-            ITerminologyConnector iTC = (ITerminologyConnector)propInfo.GetValue(termbase._TermbaseConnector, null);
-            return iTC;
+            return (ITerminologyConnector)propInfo.GetValue(termbase._TermbaseConnector, null);
         }
 
         #endregion
