@@ -118,9 +118,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 				return null;
 			}
 
-			AutoCorrectOperationResult finalResult = new AutoCorrectOperationResult(finalText, result.StartOffset, result.EndOffset, result.KeepCursorPosition, result.KeepCursorDistance);
-
-			return finalResult;
+			return new AutoCorrectOperationResult(finalText, result.StartOffset, result.EndOffset, result.KeepCursorPosition, result.KeepCursorDistance);
 		}
 
 		private static AutoCorrectOperationResult MakeFirstLetterUpperCase(Text text, AutoCorrectOperationResult result)
@@ -140,8 +138,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
 				return null;
             }
 
-			AutoCorrectOperationResult modifyResult = new AutoCorrectOperationResult(text.LastWord.Current, result.StartOffset, result.EndOffset, result.KeepCursorPosition, result.KeepCursorDistance);
-			return modifyResult;
+			return new AutoCorrectOperationResult(text.LastWord.Current, result.StartOffset, result.EndOffset, result.KeepCursorPosition, result.KeepCursorDistance);
 		}
 
 		private static string GetFinalText(AutoCorrectOperationResult originalResult, AutoCorrectOperationResult finalResult)
@@ -158,8 +155,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             }
 			// Word.Current holds the trailing whitespace, so joining Current values rebuilds the
 			// spacing without adding separators.
-			string finalText1 = finalText + remainingWords.Aggregate((current, next) => new Word(current.Current + next.Current)).Current;
-			return finalText1;
+			return finalText + remainingWords.Aggregate((current, next) => new Word(current.Current + next.Current)).Current;
 		}
 
 		private static string GetResultText(AutoCorrectOperationResult result)
@@ -173,8 +169,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             {
 				return null;
             }
-			string text = remainWords.Aggregate((current, next) => new Word(current.Current + next.Current)).Current;
-			return text;
+			return remainWords.Aggregate((current, next) => new Word(current.Current + next.Current)).Current;
 		}
 	}
 }

@@ -160,9 +160,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             int end = start + text.LastWord.Original.Length - 1;
             // The cursor stays this many characters from the end, after the typed whitespace.
             int keepCursorDistance = text.Words.Last().Current.Length;
-            AutoCorrectOperationResult result = new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
-
-            return result;
+            return new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
         }
         #endregion
     }

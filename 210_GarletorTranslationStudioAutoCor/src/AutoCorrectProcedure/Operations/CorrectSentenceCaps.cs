@@ -145,9 +145,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             int start = endInSpaces ? text.Original.Length - lastWordInput.Current.Length - text.LastWord.Original.Length : text.Original.Length - text.LastWord.Original.Length - 1;
             int end = start + text.LastWord.Original.Length - 1;
             int keepCursorDistance = text.Words.Last().Current.Length;
-            AutoCorrectOperationResult result = new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
-            
-            return result;
+            return new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
         }
         #endregion
     }

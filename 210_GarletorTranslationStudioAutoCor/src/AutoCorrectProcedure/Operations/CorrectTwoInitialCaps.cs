@@ -120,9 +120,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             //  - define keepCursorPosition of result based on current approach (KeepCursorPosition = KeepCursorDistance == 0)
             int end = start + text.LastWord.Original.Length - 1;
             int keepCursorDistance = text.Words.Last().Current.Length;
-            AutoCorrectOperationResult result = new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
-            
-            return result;
+            return new AutoCorrectOperationResult(text.LastWord.Current, start, end, false, keepCursorDistance);
         }
         #endregion
     }

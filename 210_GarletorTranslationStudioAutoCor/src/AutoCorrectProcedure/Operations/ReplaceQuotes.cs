@@ -175,9 +175,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
                 // Assumes a previous word exists when this branch is reached.
                 var sentenceFragment = nextToLastWord.SymbolsFromStart;
                 var isSentenceFragmentWrittenWithOpeningApostrophe = sentenceFragment.Length == 1 && string.CompareOrdinal( sentenceFragment, TargetLanguage.OpeningSmartApostrophe().ToString() ) == 0;
-                var apostrophe = isSentenceFragmentWrittenWithOpeningApostrophe ? TargetLanguage.ClosingSmartApostrophe() : TargetLanguage.PossesiveApostrophe();
-
-                return apostrophe;
+                return isSentenceFragmentWrittenWithOpeningApostrophe ? TargetLanguage.ClosingSmartApostrophe() : TargetLanguage.PossesiveApostrophe();
             }
 
             return TargetLanguage.ClosingSmartApostrophe();

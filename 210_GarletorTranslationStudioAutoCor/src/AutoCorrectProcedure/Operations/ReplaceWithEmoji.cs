@@ -85,9 +85,7 @@ namespace Garletor.TranslationStudio.AutoCorrect.AutoCorrectProcedure.Operations
             var smilieyOfThreeChars = FindReplacementEmoji(text.Original, 3);
             // The three-character form wins, so ":-)" is never read as its two-character tail
             // "-)".
-            var smilieyOfTwoChars = smilieyOfThreeChars ?? FindReplacementEmoji( text.Original, 2 );
-
-            return smilieyOfTwoChars;
+            return smilieyOfThreeChars ?? FindReplacementEmoji( text.Original, 2 );
         }
 
         private static AutoCorrectOperationResult FindReplacementEmoji( string existingText, int plainTextLength )
