@@ -20,10 +20,9 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Infrastructure
             }
 
             var parameter = Expression.Parameter(typeof(TBase), "source");
-            var result = Expression.Lambda<Action<TBase>>(
+            return Expression.Lambda<Action<TBase>>(
                 Expression.Invoke(source, Expression.Convert(parameter, typeof(TDerived))),
                 parameter).Compile();
-            return result;
         }
     }
 }

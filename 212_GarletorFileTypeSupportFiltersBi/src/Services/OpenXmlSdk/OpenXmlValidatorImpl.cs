@@ -25,9 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.OpenXmlSdk
         {
             // Returns the SDK's error list as is; an empty sequence means the package passed
             // validation.
-            var validationResult = _validator.Validate(openXmlPackage);
-
-            return validationResult;
+            return _validator.Validate(openXmlPackage);
         }
 
         #endregion

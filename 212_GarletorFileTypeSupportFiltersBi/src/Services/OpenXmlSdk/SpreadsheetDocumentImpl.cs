@@ -14,8 +14,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.OpenXmlSdk
         /// </summary>
         public SpreadsheetDocument Open(string path, bool isEditable)
         {
-            var document = SpreadsheetDocument.Open(path, isEditable);
-            return document;
+            return SpreadsheetDocument.Open(path, isEditable);
         }
 
         #endregion

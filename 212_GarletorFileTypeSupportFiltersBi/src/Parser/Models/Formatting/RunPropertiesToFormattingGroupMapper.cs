@@ -155,15 +155,13 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Formatti
 
         private IFormattingItem CreateFormattingItem(string name, string value)
         {
-            var item = _garletorFrameworkService.CreateFormattingItem(name, value);
-            return item;
+            return _garletorFrameworkService.CreateFormattingItem(name, value);
         }
 
         private IFormattingItem CreateBooleanFormattingItem(string name, bool value)
         {
             // bool.ToString gives "True" or "False".
-            var item = _garletorFrameworkService.CreateFormattingItem(name, value.ToString());
-            return item;
+            return _garletorFrameworkService.CreateFormattingItem(name, value.ToString());
         }
     }
 }

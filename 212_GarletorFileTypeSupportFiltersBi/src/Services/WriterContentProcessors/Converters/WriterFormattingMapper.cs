@@ -78,11 +78,10 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Services.WriterContent
 
         private FontColor GetColor(Garletor.FileTypeSupport.Framework.Formatting.TextColor colorAttribute)
         {
-            var color = new FontColor()
+            return new FontColor()
             {
                 Rgb = string.Format("{0:x8}", colorAttribute.Value.ToArgb()).ToUpper(CultureInfo.InvariantCulture)
             };
-            return color;
         }
 
         public Dictionary<string, Attribute> GetRunPropertyElements(RunProperties runProperties)
