@@ -71,8 +71,7 @@ namespace OpenAI.TerminologyScoreCalculator
             // change which script is chosen.
             var scriptType = DetectScriptType(searchText);
             var normalizedSearchText = SearchUtil.NormalizeSearchText(searchText, scriptType);
-            var results = await FuzzySearchAsync(normalizedSearchText, termResults);
-            return results;
+            return await FuzzySearchAsync(normalizedSearchText, termResults);
         }
 
         /// <summary>
@@ -184,9 +183,7 @@ namespace OpenAI.TerminologyScoreCalculator
                 return false;
             }
 
-            var res = searchText.Contains(termText);
-
-            return res;
+            return searchText.Contains(termText);
         }
 
         /// <summary>
