@@ -53,9 +53,8 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
                     return htmlPreviewGenerator;
 
                 case "Generator_BcmPreview":
-                    var bcmPreviewGenerator = fileTypeManager.BuildFileGenerator(
+                    return fileTypeManager.BuildFileGenerator(
                         fileTypeManager.BuildNativeGenerator(new OdfWriter()));
-                    return bcmPreviewGenerator;
             }
 
             // Any name other than the two generator names yields null rather than an error.
@@ -72,12 +71,10 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
 
             // ApplicationPath is left empty here, so the application to launch is not chosen by
             // this builder.
-            var externalPreviewApplication = new GenericExteralPreviewApplication
+            return new GenericExteralPreviewApplication
             {
                 ApplicationPath = ""
             };
-
-            return externalPreviewApplication;
         }
 
         public IAbstractPreviewControl BuildPreviewControl(string name)
