@@ -7,8 +7,7 @@ namespace Garletor.Tools.ProcessTools
 			
 			ProcessRunner pr = new ProcessRunner();
 			// The runner's result becomes the process exit code.
-			var returncode = pr.Run(args);
-			return returncode;
+			return pr.Run(args);
 		}
 	}
 }
