@@ -48,11 +48,9 @@ namespace Garletor.ApiClientSdk.Groups
                 cancellationToken).ConfigureAwait(false);
             // The body is read as text and handed to the helper, so what comes back for an empty
             // or unparsable body is whatever TryDeserializeObject returns.
-            var result = JsonConvertHelper.TryDeserializeObject<GroupsInfoResponse>(
+            return JsonConvertHelper.TryDeserializeObject<GroupsInfoResponse>(
                 await response.Content.ReadAsStringAsync().ConfigureAwait(false)
             );
-
-            return result;
         }
 
         /// <summary>
@@ -152,11 +150,9 @@ namespace Garletor.ApiClientSdk.Groups
             using var response = await RestClient.SendRequestAsync(urlPath, HttpMethod.Get, null, cancellationToken).ConfigureAwait(false);
             // The result keeps itemsTotal, which is the total count across all pages, separate
             // from Items, which holds only the current page.
-            var result = JsonConvertHelper.TryDeserializeObject<GroupsResponse>(
+            return JsonConvertHelper.TryDeserializeObject<GroupsResponse>(
                 await response.Content.ReadAsStringAsync().ConfigureAwait(false)
             );
-
-            return result;
         }
 
         /// <summary>
@@ -189,11 +185,9 @@ namespace Garletor.ApiClientSdk.Groups
                 cancellationToken).ConfigureAwait(false);
             // Group marks id and name as Required.Always, so a response lacking either does not
             // yield a fully populated Group.
-            var result = JsonConvertHelper.TryDeserializeObject<Group>(
+            return JsonConvertHelper.TryDeserializeObject<Group>(
                 await response.Content.ReadAsStringAsync().ConfigureAwait(false)
             );
-
-            return result;
         }
 
         /// <summary>
@@ -241,11 +235,9 @@ namespace Garletor.ApiClientSdk.Groups
                 HttpMethod.Put,
                 body,
                 cancellationToken).ConfigureAwait(false);
-            var result = JsonConvertHelper.TryDeserializeObject<Group>(
+            return JsonConvertHelper.TryDeserializeObject<Group>(
                 await response.Content.ReadAsStringAsync().ConfigureAwait(false)
             );
-
-            return result;
         }
 
         /// <summary>
