@@ -317,11 +317,9 @@ namespace GARLETOR.ApiClientSDK.GS
         /// </summary>
         private string GetServiceLocationTmPath()
         {
-            var path = ClientSettings.Location == ServiceLocation.OnPremise
+            return ClientSettings.Location == ServiceLocation.OnPremise
                 ? TmServiceBasePathV1 + "/tms"
                 : "/translation-memories";
-
-            return path;
         }
         private string CreateGetTMsPath(TranslationMemoryQuery translationMemoryQuery)
         {
