@@ -33,8 +33,7 @@ namespace Garletor.ApiClientSdk.Vendor
             {
                 // Whatever TryDeserializeObject gives back is passed straight to the caller,
                 // without a further check here.
-                var vendorsResponse = JsonConvertHelper.TryDeserializeObject<VendorsResponse>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
-                return vendorsResponse;
+                return JsonConvertHelper.TryDeserializeObject<VendorsResponse>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
             }
         }
 
@@ -52,8 +51,7 @@ namespace Garletor.ApiClientSdk.Vendor
             var vendorUri = $"/vendor/v1/vendors/{vendorId}";
             using (var response = await this.RestClient.SendRequestAsync(vendorUri, HttpMethod.Get, null, cancellationToken).ConfigureAwait(false))
             {
-                var vendor = JsonConvertHelper.TryDeserializeObject<Models.Vendor>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
-                return vendor;
+                return JsonConvertHelper.TryDeserializeObject<Models.Vendor>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
             }
         }
 
@@ -73,8 +71,7 @@ namespace Garletor.ApiClientSdk.Vendor
             var uri = UrlBuilder.BuildWithParameters("/vendor/v1/vendor-order-templates", querryParameters.UrlParamMapping);
             using (var response = await this.RestClient.SendRequestAsync(uri, HttpMethod.Get, null, cancellationToken).ConfigureAwait(false))
             {
-                var vendorsResponse = JsonConvertHelper.TryDeserializeObject<VendorOrderTemplatesResponse>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
-                return vendorsResponse;
+                return JsonConvertHelper.TryDeserializeObject<VendorOrderTemplatesResponse>(await response.Content.ReadAsStringAsync().ConfigureAwait(false));
             }
         }
     }
