@@ -289,8 +289,7 @@ namespace Garletor.BestMatchService.TranslationProvider
                 var translationResult = response.Results.First();
                 if (translationResult.Translations != null && translationResult.Translations.Count > 0)
                 {
-                    var concordanceResults = _concordanceSearchResultBuilder.BuildForConcordance(translationResult.Translations, searchSegment);
-                    return concordanceResults;
+                    return _concordanceSearchResultBuilder.BuildForConcordance(translationResult.Translations, searchSegment);
                 }
             }
 
@@ -342,9 +341,7 @@ namespace Garletor.BestMatchService.TranslationProvider
                 UseMachineTranslate = taskData.UseMachineTranslation
             };
 
-            var results = _languageCloudBatchTranslator.Translate(batchTranslationData, taskData.SegmentsStatistics);
-           
-            return results;
+            return _languageCloudBatchTranslator.Translate(batchTranslationData, taskData.SegmentsStatistics);
         }
 
         private bool IsBatchTranslationAllowed(string taskId)

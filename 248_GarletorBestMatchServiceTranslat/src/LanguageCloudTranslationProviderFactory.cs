@@ -134,7 +134,7 @@ namespace Garletor.BestMatchService.TranslationProvider
                 var translationEngine = LegacyAsyncHelpers.WrapAsyncCode(() => translationResourcesBFFService.GetLiteTranslationEngine(settings.TranslationProfileId));
 
                 //TranslationProvider
-                var translator = new LanguageCloudTranslationProvider(
+                return new LanguageCloudTranslationProvider(
                     settings,
                     translationResourcesBFFService,
                     _messageService,
@@ -148,8 +148,6 @@ namespace Garletor.BestMatchService.TranslationProvider
                     _joinableTaskFactory,
                     _loggerFactory,
                     _cloudTranslation);
-
-                return translator;
         }
 
         public TranslationProviderInfo GetTranslationProviderInfo(Uri translationProviderUri, string translationProviderState)
@@ -157,13 +155,11 @@ namespace Garletor.BestMatchService.TranslationProvider
             // The display name is read from the ProfileName part of the URI; no login or service
             // call is made here.
             var builder = new TranslationProviderUriBuilder(translationProviderUri);
-            var info = new TranslationProviderInfo
+            return new TranslationProviderInfo
                 {
                     Name = builder["ProfileName"],
                     TranslationMethod = TranslationMethod.MachineTranslation
                 };
-            
-            return info;
         }
 
         /// <summary>

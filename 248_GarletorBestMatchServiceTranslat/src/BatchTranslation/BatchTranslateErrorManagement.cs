@@ -109,9 +109,7 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
                 errorsString.Append(e.Name + ": " + e.Code + ", " + e.Value + ";");
             });
 
-            string errorMessage = errorsString.ToString();
-
-            return errorMessage;
+            return errorsString.ToString();
         }
 
         private void LogForbiddenError(ILogger logger, ApiForbiddenException apiException)

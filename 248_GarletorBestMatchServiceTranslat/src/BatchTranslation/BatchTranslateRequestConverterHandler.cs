@@ -73,15 +73,13 @@ namespace Garletor.BestMatchService.TranslationProvider.BatchTranslation
             // at least one unmasked unit must remain or this throws.
             BatchTranslateDefinition batchTranslateDefinition = GetBatchTranslateDefinition();
 
-            BatchTranslateRequest batchTranslateRequest = new BatchTranslateRequest()
+            return new BatchTranslateRequest()
             {
                 BatchTranslateDefinition = batchTranslateDefinition,
                 LanguagePair = languagePairs,
                 Content = content,
                 Context = context
             };
-
-            return batchTranslateRequest;
         }
 
         private BatchTranslateDefinition GetBatchTranslateDefinition()

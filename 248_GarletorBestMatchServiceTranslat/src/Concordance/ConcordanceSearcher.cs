@@ -41,8 +41,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Concordance
 			// blocks without deadlocking on its own context.
 			TranslationResponseV2 translationResults = _joinableTaskFactory.Run(async () => await translationBFFService.ConcordanceSearchV2Async(request, targetOnly).ConfigureAwait(continueOnCapturedContext: false));
 			HandleErrors(translationResults);
-			SearchResults result = _responseBuilder.BuildConcordanceResults(translationResults, targetOnly);
-			return result;
+			return _responseBuilder.BuildConcordanceResults(translationResults, targetOnly);
 		}
 
 		/// <summary>

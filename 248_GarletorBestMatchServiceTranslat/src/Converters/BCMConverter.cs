@@ -32,8 +32,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
                 (transUnitConversionSettings, Instance.CultureMetadataManager);
 
             // Use the converter
-            var translationUnit = WrapAsyncCode(() => converter.ConvertToTranslationUnitsAsync(fragment)).FirstOrDefault();
-            return translationUnit;
+            return WrapAsyncCode(() => converter.ConvertToTranslationUnitsAsync(fragment)).FirstOrDefault();
         }
 
         public ISegmentPair ConvertToBilingual(Fragment fragment)

@@ -13,7 +13,7 @@ internal class SubsegmentSearchSettingsExtractor
 	{
 		// The numeric minimums are sent as strings, and token and alignment data are always
 		// requested whatever the caller's settings.
-		var subsegmentTranslationSettings = new SubsegmentTranslationSettings
+		return new SubsegmentTranslationSettings
 		{
 			MinBaselineMatchSignificantTokens = subsegmentSearchSettings.MinTM_TDBSignificantFeatures.ToString(),
 			MinBaselineMatchTokens = subsegmentSearchSettings.MinTM_TDBFeatures.ToString(),
@@ -26,8 +26,6 @@ internal class SubsegmentSearchSettingsExtractor
 			IncludeTokens = true,
 			IncludeAlignmentData = true
 		};
-
-		return subsegmentTranslationSettings;
 	}
 
 	private static string ConvertSubsegmentMatchType(SubsegmentMatchType type)

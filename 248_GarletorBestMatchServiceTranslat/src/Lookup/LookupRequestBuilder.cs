@@ -36,7 +36,7 @@ namespace Garletor.BestMatchService.TranslationProvider.Lookup
             var context = contextAndContent.Context;
             var content = contextAndContent.Content;
 
-            var request = new TranslationRequestV2
+            return new TranslationRequestV2
             {
                 LanguagePair = new BffModels.LanguagePair
                 {
@@ -76,8 +76,6 @@ namespace Garletor.BestMatchService.TranslationProvider.Lookup
                 },
                 SearchContent = content,
             };
-
-            return request;
         }
 
         /// <summary>

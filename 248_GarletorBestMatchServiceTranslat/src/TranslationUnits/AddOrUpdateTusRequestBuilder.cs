@@ -48,7 +48,7 @@ namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
             // unit array makes Last throw.
             UpdatePreviousTranslationHash(contentFragment, previousTranslationHashes.Last());
 
-            var requestModel = new UpdateFeedbackRequest
+            return new UpdateFeedbackRequest
             {
                 Content = contentFragment,
                 Definition = new FeedbackDefinition
@@ -58,7 +58,6 @@ namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
                     Settings = GetDefinitionSettings(settings, contextFragment)
                 }
             };
-            return requestModel;
         }
 
         private void UpdatePreviousTranslationHash(Core.Bcm.BcmModel.Fragment contentFragment, int previousTranslationHash)
@@ -138,13 +137,12 @@ namespace Garletor.BestMatchService.TranslationProvider.TranslationUnits
                 TranslationResourceIdUtil.RemoveTranslationResourceId(translationUnit);
             }
 
-            var updateTusRequest = new UpdateTusRequest
+            return new UpdateTusRequest
             {
                 TmId = tmResourceId,
                 Content = _bcmConverter.ConvertToDocument(translationUnits.ToArray(),
                     translationUnits[0]?.TargetSegment.Culture.Name)
             };
-            return updateTusRequest;
         }
     }
 }
