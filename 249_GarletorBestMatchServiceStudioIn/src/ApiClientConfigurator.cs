@@ -135,8 +135,7 @@ internal class ApiClientConfigurator : IApiClientConfigurator
     private RateLimitedHandler GetRateLimitedHandler(ConcurrencyLimiterOptions concurrencyLimiterOptions)
     {
         var concurrencyLimiter = new ConcurrencyLimiter(concurrencyLimiterOptions);
-        var rateLimitedHandler = new RateLimitedHandler(concurrencyLimiter);
-        return rateLimitedHandler;
+        return new RateLimitedHandler(concurrencyLimiter);
     }
 
     private void SetDefaultConfiguration()

@@ -124,8 +124,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 		{
 			// A cached successful check short-circuits. Otherwise the full validation runs, which
 			// overwrites the ApiContext tokens and reloads Accounts.
-			var hasConnection = _hasConnection || await ValidateLoginWithAccessTokenAsync(_credentialData).ConfigureAwait(false);
-			return hasConnection;
+			return _hasConnection || await ValidateLoginWithAccessTokenAsync(_credentialData).ConfigureAwait(false);
 		}
 
 		public bool IsCredentialValid()
@@ -666,8 +665,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common
 		{
 			ApiContext.AccessToken = credentialData.AccessToken;
 			ApiContext.RefreshToken = credentialData.RefreshToken;
-			var valid = await EnsureValidConnectionWithAccessTokenAsync().ConfigureAwait(false);
-			return valid;
+			return await EnsureValidConnectionWithAccessTokenAsync().ConfigureAwait(false);
 		}
 		
 		private readonly IApiClientBuilder _apiClientBuilder;

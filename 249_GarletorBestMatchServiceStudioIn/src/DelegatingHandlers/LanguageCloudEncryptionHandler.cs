@@ -26,9 +26,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.DelegatingHandlers
 		{
 			AddSessionIdToRequest(request);
 
-			var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-
-			return response;
+			return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
 		}
 
 		private void AddSessionIdToRequest(HttpRequestMessage request)

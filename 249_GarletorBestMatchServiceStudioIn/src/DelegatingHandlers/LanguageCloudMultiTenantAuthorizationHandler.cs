@@ -36,8 +36,7 @@ public class LanguageCloudMultiTenantAuthorizationHandler : DelegatingHandler
         AddSpecificAccount(request);
         AddAuthenticationToRequest(request);
 
-        var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-        return response;
+        return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
     }
 
     /// <summary>

@@ -22,8 +22,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.DelegatingHandlers
 			{
 				if (lease.IsAcquired)
 				{
-					var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-					return response;
+					return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
 				}
 			}
 			// A refused lease is answered locally with 400, not 429, and the request is never

@@ -42,8 +42,7 @@ internal class LanguageCloudAuthorizationHandler : DelegatingHandler
         AddTenant(request);
         AddAuthenticationToRequest(request);
 
-        var response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-        return response;
+        return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services
 		{
 			// The federated request names the identity-provider connection and sends no code
 			// challenge.
-			var urlRequest = string.Format(
+			return string.Format(
 				UrlTemplateFederated,
 				_apiContext.UrlAuth0 + "/authorize",
 				Uri.EscapeDataString(_apiContext.Audience),
@@ -65,7 +65,6 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services
 				_apiContext.ClientId,
 				_state,
 				Uri.EscapeDataString(connectionId));
-			return urlRequest;
 		}
 
 		/// <summary>
@@ -75,7 +74,7 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services
 		/// </summary>
 		private string GenerateRequestUrl(string urlTemplate)
 		{
-			var urlRequest = string.Format(
+			return string.Format(
 				urlTemplate,
 				_apiContext.UrlAuth0 + "/authorize",
 				Uri.EscapeDataString(_apiContext.Audience),
@@ -84,7 +83,6 @@ namespace Garletor.BestMatchServiceStudioIntegration.Common.Account.UI.Services
 				_state,
 				_codeChallenge,
 				"S256");
-			return urlRequest;
 		}
 	}
 }
