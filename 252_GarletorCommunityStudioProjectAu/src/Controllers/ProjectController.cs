@@ -41,8 +41,7 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Controllers
 					_logger.Info("Getting service of type Application");
 					projectService.Application = Configuration.DependencyResolver.GetService(typeof(IApplication)) as IApplication;
 				}
-				var templates = _projectService.GetProjectTemplates();
-				return templates;
+				return _projectService.GetProjectTemplates();
 			}
 			catch (Exception ex)
 			{
