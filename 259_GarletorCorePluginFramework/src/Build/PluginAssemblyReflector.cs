@@ -216,9 +216,8 @@ namespace Garletor.Core.PluginFramework.Build
         {
             string assemblyHome = Environment.ExpandEnvironmentVariables(@"%Windir%\assembly");
 
-            string gacPath = String.Format(@"{0}\{1}\{2}\{3}__{4}\{2}.dll", assemblyHome, gacFolder, assemblyName,
+            return String.Format(@"{0}\{1}\{2}\{3}__{4}\{2}.dll", assemblyHome, gacFolder, assemblyName,
                                              version, publicKeyToken);
-            return gacPath;
         }
 
         private static string GetSilverlightPath(string assemblyName)

@@ -68,7 +68,7 @@ namespace Garletor.Core.PluginFramework.Manifest
                     var match = classDeclRegex.Match(line);
                     if (match.Success)
                     {
-                        var location = new CSharpClassLocation
+                        return new CSharpClassLocation
                                            {
                                                FilePath = sourceFile,
                                                LineNumber = lineNumber,
@@ -76,7 +76,6 @@ namespace Garletor.Core.PluginFramework.Manifest
                                                ColumnNumber = match.Index + 1,
                                                EndColumnNumber = match.Index + match.Length
                                            };
-                        return location;
                     }
                     lineNumber++;
                 }
