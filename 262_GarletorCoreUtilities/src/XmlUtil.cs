@@ -1133,8 +1133,7 @@ namespace Garletor.Core.Utilities
             // The iterator is tied to the clone, so moving through its results never changes the
             // caller's navigator. Select(string) has no namespace manager, so an expression that
             // uses a prefix throws XPathException.
-            XPathNodeIterator result = nav.Select(xPathExpression);
-            return result;
+            return nav.Select(xPathExpression);
         }
 
         #endregion
