@@ -192,8 +192,7 @@ namespace Garletor.Desktop.Common
 					System.IO.Stream s = Assembly.GetExecutingAssembly().GetManifestResourceStream(string.Format("Garletor.Desktop.Common.Flags.{0}.bmp", lcid));
 					if (s != null)
 					{
-						Bitmap bmp = new Bitmap(s);
-						return bmp;
+						return new Bitmap(s);
 					}
 				}
 				return null;
