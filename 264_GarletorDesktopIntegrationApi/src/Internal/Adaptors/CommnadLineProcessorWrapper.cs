@@ -70,7 +70,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
 
 		private CommandLineArgumentDefinition GetCommandLineArgumentDefinition(ExternalCommandLineArgumentDefinition externalDefinition)
 		{
-			var cmdDefintion = new CommandLineArgumentDefinition()
+			return new CommandLineArgumentDefinition()
 			{
 				Name = externalDefinition.Name,
 				Description = externalDefinition.Description,
@@ -80,8 +80,6 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
 				Aliases = externalDefinition.Aliases,
 				SampleValues = externalDefinition.SampleValues
 			};
-
-			return cmdDefintion;
 		}
 	}
 }

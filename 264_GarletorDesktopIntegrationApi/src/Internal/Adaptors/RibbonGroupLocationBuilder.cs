@@ -16,7 +16,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
             where TInternalAttribute : AbstractCommandBarItemLocation, new()
             where TTargetAttribute : ExtensionAttribute
         {
-            var internalAttributes = InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, RibbonGroupLayoutAttribute>(
+            return InternalAttributeBuilder.Build<TInternalAttribute, TTargetAttribute, RibbonGroupLayoutAttribute>(
                 extension,
                 location => location.TargetAttributeType == typeof(PluginRibbonTabAttribute),
                 (ribbonGroupLayout, location) => new TInternalAttribute
@@ -27,8 +27,6 @@ namespace Garletor.Desktop.IntegrationApi.Internal.Adaptors
                     ZIndex = location.ZIndex,
                     IsSeparator = location.IsSeparator
                 });
-
-            return internalAttributes;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders
             var actionContext = ContextFactory.GetActionContext(extensionAttribute.ContextByType); 
             var targetCommandBarSiteType = actionContext.TargetCommandBarSiteType;
 
-            var returnValue = new Platform.CommandBars.ActionAttribute
+            return new Platform.CommandBars.ActionAttribute
             { 
                 CanChangeShortcut = true, 
                 Category = extension.Plugin.Name, 
@@ -32,7 +32,6 @@ namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders
                 TargetCommandBarSiteId = actionContext.TargetCommandBarSiteId, 
                 TargetCommandBarSiteType = targetCommandBarSiteType
             }; 
-            return returnValue; 
         } 
     } 
 }

@@ -24,7 +24,7 @@ namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders
 
 			var actionContext = ribbonGroupAttribute.ContextByType.GetActionContext();
 
-			var pluginRibbonGroup = new PluginRibbonGroupAttribute
+			return new PluginRibbonGroupAttribute
 			{
 				Id = ribbonGroupAttribute.Id,
 				Name = ribbonGroupAttribute.Name,
@@ -34,8 +34,6 @@ namespace Garletor.Desktop.IntegrationApi.Internal.ExtensionBuilders
 				TargetCommandBarSiteType = actionContext.TargetCommandBarSiteType,
 				Size = (ActionSize)(ribbonGroupLayoutAttribute == null ? 0 : (int)ribbonGroupLayoutAttribute.DisplayType)
 			};
-
-			return pluginRibbonGroup;
 		}
 	}
 }
