@@ -27,8 +27,7 @@ namespace Garletor.Desktop.Platform.Extensions
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Control HostInElement(IInternalUIControl internalUIControl)
         {
-            var elementHost = new ElementHost { Child = internalUIControl as System.Windows.UIElement };
-            return elementHost;
+            return new ElementHost { Child = internalUIControl as System.Windows.UIElement };
         }
     }
 }

@@ -60,9 +60,7 @@ namespace Garletor.Desktop.Platform.Implementation
             // the instance is of another type. Other types go through the extensions factory.
             if (typeof(IViewPart).IsAssignableFrom(Extension.ExtensionType))
             {
-                IViewPart viewPart = Extension.CreateInstance() as IViewPart;
-
-                return viewPart;
+                return Extension.CreateInstance() as IViewPart;
             }
 
             return ExtensionsFactory.Create<IViewPart>(Extension); 

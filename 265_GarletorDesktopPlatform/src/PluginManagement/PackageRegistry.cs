@@ -150,9 +150,7 @@ namespace Garletor.Desktop.Platform.PluginManagement
             var pluginInstallLocation = GetPluginInstallLocation(packageManifest);
             var fullEntryAssemblyPath = _path.Combine(pluginInstallLocation, packageManifest.EntryAssembly);
 
-            var plugin = assemblyLoader.InstantiatePlugin(fullEntryAssemblyPath);
-
-            return plugin;
+            return assemblyLoader.InstantiatePlugin(fullEntryAssemblyPath);
         }
 
         public bool IsPackageInstalled(IPackageManifest packageManifest)
@@ -289,8 +287,7 @@ namespace Garletor.Desktop.Platform.PluginManagement
             var pluginName = _directory.GetParent(packageVersion).FullName;
             var rootUnpackedPluginPath = _path.Combine(pluginName, UNPACKED);
             var pluginPath = _path.Combine(rootUnpackedPluginPath, packageManifest.PluginName);
-            var pluginVersionPath = _path.Combine(pluginPath, packageManifest.Version);
-            return pluginVersionPath;
+            return _path.Combine(pluginPath, packageManifest.Version);
         }
     }
 }

@@ -63,8 +63,7 @@ namespace Garletor.Desktop.Platform.PluginManagement
 
         public Buttons SplashScreenAskYesNoQuestion(string question, string caption)
         {
-            var buttons = _messageService.AskYesNoQuestion(question, caption);
-            return buttons;
+            return _messageService.AskYesNoQuestion(question, caption);
         }
     }
 }

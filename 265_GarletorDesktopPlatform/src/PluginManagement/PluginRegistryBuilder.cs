@@ -47,8 +47,7 @@ namespace Garletor.Desktop.Platform.PluginManagement
                 plugins.Add(thirdPartyPluginLocator);
             }
 
-            var compositeLocator = new CompositeValidatingPluginLocator(plugins);
-            return compositeLocator;
+            return new CompositeValidatingPluginLocator(plugins);
         }
 
         /// <summary>

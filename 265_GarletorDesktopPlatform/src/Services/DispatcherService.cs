@@ -23,9 +23,7 @@ namespace Garletor.Desktop.Platform.Services
 		/// </summary>
 		public object Invoke(Priority priority, System.Action action) // used WPF priority as default to avoid confusion if ever used
 		{
-			var result = _studioWindow.Invoke(action);
-
-			return result;
+			return _studioWindow.Invoke(action);
 		}
 
 		public object BeginInvoke(System.Action action)
@@ -40,9 +38,7 @@ namespace Garletor.Desktop.Platform.Services
 		/// </summary>
 		public object BeginInvoke(Priority priority, System.Action action)
 		{
-			var result = _studioWindow.BeginInvoke(action);
-
-			return result;
+			return _studioWindow.BeginInvoke(action);
 		}
 
 		/// <summary>

@@ -61,14 +61,12 @@ namespace Garletor.Desktop.Platform.Implementation.Services
 
 			string messageString = GetMessageString(info, message, ex);
 
-			var result = new ExceptionHandlingRequest
+			return new ExceptionHandlingRequest
 			{
 				Exception = ex,
 				Info = info,
 				DedicatedMessage = messageString
 			};
-
-			return result;
 		}
 
 		/// <summary>

@@ -34,18 +34,14 @@ namespace Garletor.Desktop.Platform.Implementation.SystemIO
         public Garletor.Platform.Interfaces.SystemIO.IFileInfo[] GetFiles()
 		{
 			// Lists direct children only, not subfolders. Each entry is wrapped.
-			var files = _directoryInfo.GetFiles().Select(f => new FileInfoWrapper(f)).ToArray();
-
-			return files;
+			return _directoryInfo.GetFiles().Select(f => new FileInfoWrapper(f)).ToArray();
 		}
 
         public IDirectoryInfo[] GetDirectories()
 		{
 			// Subdirectories are wrapped too, so callers can keep walking the tree through the
 			// interface.
-			var directories = _directoryInfo.GetDirectories().Select(d => new DirectoryInfoWrapper(d)).ToArray();
-
-			return directories;
+			return _directoryInfo.GetDirectories().Select(d => new DirectoryInfoWrapper(d)).ToArray();
 		}
 	}
 }
