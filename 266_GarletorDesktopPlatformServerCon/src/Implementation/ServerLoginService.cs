@@ -40,9 +40,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			var password = credentials.GetPassword();
 			// ConfigureAwait(false) avoids resuming on the caller's UI context, so a caller
 			// blocking on the task cannot deadlock.
-			var loginResult = await authClient.LoginAsync(userName, password, scopes, cancellationToken, "Studio")
+			return await authClient.LoginAsync(userName, password, scopes, cancellationToken, "Studio")
 				.ConfigureAwait(false);
-			return loginResult;
 		}
 
 		public async Task<LoginResponse> LoginRefreshAsync(string serverUri, UserCredentials credentials)
@@ -53,9 +52,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			};
 			var authClient = _clientCreator.GetCustomClient<IAuthClient, AuthClient>(serverUri, httpClientHandler);
 			// The session is renewed from the stored refresh token alone; no password is sent.
-			var result = await authClient.LoginRefreshAsync("Studio", "<CLIENT_SECRET>", credentials.RefreshToken)
+			return await authClient.LoginRefreshAsync("Studio", "<CLIENT_SECRET>", credentials.RefreshToken)
 				.ConfigureAwait(false);
-			return result;
 		}
 
 		public async Task<LoginResponse> ValidateTwoFactorAsync(string serverUri, UserCredentials credentials, string otpCode, string otpToken)
@@ -68,9 +66,8 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			var userName = credentials.GetUserName();
 			// The code and token come from the earlier login response that required two-factor
 			// sign-in; only the user name is taken from the credentials.
-			var result = await authClient.ValidateTwoFactorAsync(userName, otpCode, otpToken)
+			return await authClient.ValidateTwoFactorAsync(userName, otpCode, otpToken)
 				.ConfigureAwait(false);
-			return result;
 		}
 	}
 }

@@ -123,7 +123,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         internal static FieldGroupTemplateEntity CreateFieldGroupTemplateEntity(RestFieldTemplate fieldTemplate)
         {
             var itemIdentity = new ItemIdentity(fieldTemplate.FieldTemplateId);
-            var newFieldGroupTemplate = new FieldGroupTemplateEntity
+            return new FieldGroupTemplateEntity
             {
                 UniqueId = fieldTemplate.FieldTemplateId,
                 Id = itemIdentity,
@@ -133,7 +133,6 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                 Fields = CreateFieldCollection(fieldTemplate.Fields),
                 IsTmSpecific = fieldTemplate.IsTmSpecific
             };
-            return newFieldGroupTemplate;
         }
 
         /// <summary>
@@ -160,9 +159,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             }
             SearchResults searchResults = ToCoreSearchResults(restSubsegmentSearchResults, bcmToTransUnitConverter);
             SubsegmentSearchResultsCollection subsegmentSearchResultsCollection = ToCoreSubsegmentSearchResultsCollection(restSubsegmentSearchResults.SubsegmentSearchResults, bcmToTransUnitConverter);
-            SegmentAndSubsegmentSearchResults result = new SegmentAndSubsegmentSearchResults(searchResults, subsegmentSearchResultsCollection);
-
-            return result;
+            return new SegmentAndSubsegmentSearchResults(searchResults, subsegmentSearchResultsCollection);
         }
 
         /// <summary>
@@ -512,13 +509,12 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         internal static RequestEditScript ToRestEditScript(EditScript editScript)
         {
             var editActionFactory = new ActionFactory.EditActionFactory();
-            var script = new RequestEditScript
+            return new RequestEditScript
             {
                 Actions = editScript.Actions.Select(editActionFactory.GetAction).ToList(),
                 Continuation = Convert(editScript.Continuation),
                 Filter = ToRestFilterExpression(editScript.Filter),
             };
-            return script;
         }
 
         /// <summary>
@@ -531,12 +527,11 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             {
                 return null;
             }
-            var restExpr = new RestFilterExpression()
+            return new RestFilterExpression()
             {
                 Expression = coreExpr.ToString(),
                 Fields = GetFieldNames(coreExpr)
             };
-            return restExpr;
         }
 
 
@@ -585,7 +580,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         /// </summary>
         internal static RestImportSettings ToRestImportSettings(ImportSettings settings)
         {
-            var restSettings = new RestImportSettings
+            return new RestImportSettings
             {
                 CheckMatchingSublanguages = settings.CheckMatchingSublanguages,
                 ConfirmationLevels = (settings.ConfirmationLevels != null) ? settings.ConfirmationLevels.Select(Convert).ToArray() : null,
@@ -598,7 +593,6 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                 Filter = ToRestFilterExpression(settings.Filter),
                 ImportAsPlainText = settings.PlainText
             };
-            return restSettings;
         }
 
         /// <summary>
@@ -607,7 +601,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
         /// </summary>
         internal static RestUpdateSettings ToRestUpdateSettings(ImportSettings settings)
         {
-            var restSettings = new RestUpdateSettings()
+            return new RestUpdateSettings()
             {
                 CheckMatchingSublanguages = settings.CheckMatchingSublanguages,
                 TuProcessingMode = Convert(settings.TUProcessingMode),
@@ -617,7 +611,6 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
                 NewFieldsBehaviour = Convert(settings.NewFields),
                 FieldValues = (settings.ProjectSettings != null) ? ToRestFieldValues(settings.ProjectSettings) : null,
             };
-            return restSettings;
         }
 
 

@@ -32,9 +32,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
             var results = ToCoreSearchResults(restSubsegmentSearchResults, bcmToTransUnitConverter);
             var subsegmentResults =
                 ToCoreSubsegmentSearchResultsCollection(restSubsegmentSearchResults.SubsegmentSearchResults, bcmToTransUnitConverter);
-            var segmentAndSubsegmentSearchResults = new SegmentAndSubsegmentSearchResults(results, subsegmentResults);
-
-            return segmentAndSubsegmentSearchResults;
+            return new SegmentAndSubsegmentSearchResults(results, subsegmentResults);
         }
 
         /// <summary>

@@ -413,9 +413,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 				? new ItemReference<LanguageResourceTemplateEntity>(GetLanguageResourceTemplateByUniqueId(restTranslationMemory.LanguageResourceTemplateId))
 				: new ItemReference<LanguageResourceTemplateEntity>(restTranslationMemory.LanguageResourceTemplateId);
 
-			TranslationMemoryEntity translationMemoryEntity = EntityConverters.CreateTranslationMemoryEntity(restTranslationMemory, languageResourceTemplate, fieldGroupTemplate);
-
-			return translationMemoryEntity;
+			return EntityConverters.CreateTranslationMemoryEntity(restTranslationMemory, languageResourceTemplate, fieldGroupTemplate);
 		}
 
 		/// <summary>
@@ -543,7 +541,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 		{
 			// For a new memory UniqueId is null and GetValueOrDefault sends Guid.Empty, leaving
 			// the server to assign the id.
-			var restTm = new TranslationMemory
+			return new TranslationMemory
 			             	{
 			             		TranslationMemoryId = translationMemoryEntity.UniqueId.GetValueOrDefault(),
 			             		Name = translationMemoryEntity.Name,
@@ -573,8 +571,6 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 			             		           	? new List<RestMetadataItem> { new RestMetadataItem { Key = "IsProjectTm", Value = true } }
 			             		           	: null
 			             	};
-
-			return restTm;
 		}
 
 		/// <summary>
@@ -690,8 +686,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 		/// <returns></returns>
 		public int DeleteTranslationUnits(LanguageDirectionIdentity languageDirectionId, PersistentObjectToken[] tuIds)
 		{
-			int count = _joinableTaskFactory.Run(() => _client.DeleteTranslationUnitsAsync(languageDirectionId.TranslationMemoryId, languageDirectionId.Source, languageDirectionId.Target, tuIds.Select(t => t.Id).ToArray()));
-			return count;
+			return _joinableTaskFactory.Run(() => _client.DeleteTranslationUnitsAsync(languageDirectionId.TranslationMemoryId, languageDirectionId.Source, languageDirectionId.Target, tuIds.Select(t => t.Id).ToArray()));
 		}
 
 		/// <summary>
@@ -803,9 +798,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 								  EditScript = EntityConverters.ToRestEditScript(editScript),
 							  };
 
-			int editedTUsCount = _joinableTaskFactory.Run(() => _client.EditTranslationUnitsWithIteratorAsync(languageDirectionId.TranslationMemoryId, languageDirectionId.Source, languageDirectionId.Target, request));
-
-			return editedTUsCount;
+			return _joinableTaskFactory.Run(() => _client.EditTranslationUnitsWithIteratorAsync(languageDirectionId.TranslationMemoryId, languageDirectionId.Source, languageDirectionId.Target, request));
 		}
 
 		/// <summary>
@@ -1076,10 +1069,9 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.InternalClie
 		/// </summary>
 		private static TranslationUnit CreateTu(SearchSettings settings, Segment segment)
 		{
-			TranslationUnit tu = settings.Mode == SearchMode.TargetConcordanceSearch 
+			return settings.Mode == SearchMode.TargetConcordanceSearch 
 				? new TranslationUnit(null, segment) 
 				: new TranslationUnit(segment, null);
-			return tu;
 		}
 
 		/// <summary>
