@@ -14,14 +14,12 @@ namespace Garletor.Desktop.Platform.WinForms
     {
         public IConsoleDialog CreateConsoleDialog(string content)
         {
-            IConsoleDialog dlg = new ConsoleDialog
+            return new ConsoleDialog
                                      {
                                          Title = Application.ProductName,
                                          Icon = StudioIconSelector.GetApplicationIcon(),
                                          Message = content
                                      };
-
-            return dlg;
         }
     }
 }
