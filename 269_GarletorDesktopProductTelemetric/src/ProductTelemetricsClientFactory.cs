@@ -37,9 +37,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Client
 			// The factory is neither kept nor closed here, so the caller only ever manages the
 			// returned channel, through the Close extension.
 			ChannelFactory<IProductTelemetrics> factory = new ChannelFactory<IProductTelemetrics>(binding);
-			IProductTelemetrics client = factory.CreateChannel(endpointAddress);
-
-			return client;
+			return factory.CreateChannel(endpointAddress);
 		}
 	}
 }
