@@ -72,15 +72,13 @@ namespace Garletor.Desktop.ProductTelemetrics.Common
 
         public static string GetLocalAddress()
         {
-            var localAddress = string.Format(LocalAddress, ServiceVersion);
-            return localAddress;
+            return string.Format(LocalAddress, ServiceVersion);
         }
 
         public static string GetServiceName()
         {
             // With ServiceVersion "1" this gives Garletor.ProductTelemetrics.v1.
-            var serviceName = string.Format(Settings.ProductTelemetrics, ServiceVersion);
-            return serviceName;
+            return string.Format(Settings.ProductTelemetrics, ServiceVersion);
         }
 
         public static int GetMajorVersion()
