@@ -77,9 +77,7 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
             requestMessage.Content.Headers.Add("Translate-App-Key",ApiKey);
 
             // Blocks the calling thread until the response arrives.
-            var response = httpClient.SendAsync(requestMessage).Result;
-
-            return response;
+            return httpClient.SendAsync(requestMessage).Result;
         }
 
         protected void HandleError(HttpResponseMessage response)
@@ -111,9 +109,7 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
 
             Log.Debug(json);
 
-            TmDataResponse result = JsonConvert.DeserializeObject<TmDataResponse>(json, settings);
-
-            return result;
+            return JsonConvert.DeserializeObject<TmDataResponse>(json, settings);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
         /// </summary>
         public static TmDataMessage CreateTmDataMessage(TmDataRequest data)
         {
-            TmDataMessage result = new TmDataMessage()
+            return new TmDataMessage()
             {
                 AppVersion = data.ApplicationName + " v" + data.ApplicationVersion,
                 InstanceId = data.InstanceId,
@@ -95,8 +95,6 @@ namespace Garletor.Desktop.ProductTelemetrics.DataSynchronization
                 EventName = "Studio:TmUsage",
                 EventBody = data
             };
-
-            return result;
         }
     }
 }
