@@ -18,13 +18,11 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 		/// <returns>The converted <see cref="ApplicationData"/> entity.</returns>
 		public static ApplicationData ToApplicationDataEntity(this DataContractApplicationData applicationData)
 		{
-			var entity = new ApplicationData
+			return new ApplicationData
 				{
 					name = applicationData.Name,
 					version = applicationData.Version
 				};
-
-			return entity;
 		}
 
 		/// <summary>
@@ -34,7 +32,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 		/// <returns>The converted <see cref="TmData"/> entity.</returns>
 		public static TmData ToTmDataEntity(this DataContractTmData tmData)
 		{
-			var entity = new TmData
+			return new TmData
 			{
 				ApplicationData = tmData.Application.ToApplicationDataEntity(),
 				timestamp = tmData.Timestamp.Date, 
@@ -47,8 +45,6 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 				user_id = tmData.UserId,
 				user_ui_language = tmData.UserUILanguage
 			};
-
-			return entity;
 		}
 	}
 }
