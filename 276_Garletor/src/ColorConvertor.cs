@@ -9,8 +9,7 @@ class ColorConvertor
         UInt32 G = color.G;
         UInt32 B = color.B;
         // Packs the colour as 0x00BBGGRR, red in the low byte; pure blue (0,0,255) gives 16711680.
-        UInt32 n_color = R + (G * 256) + (B * 256 * 256);
-        return n_color;
+        return R + (G * 256) + (B * 256 * 256);
     }
 
     static public Color Convert(UInt32 n_color)
