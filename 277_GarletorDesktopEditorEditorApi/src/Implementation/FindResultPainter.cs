@@ -180,8 +180,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 		{
 			Point topleft = new Point(Math.Min(r1.Left, r2.Left), Math.Min(r1.Top, r2.Top));
 			Point bottomright = new Point(Math.Max(r1.Right, r2.Right), Math.Max(r1.Bottom, r2.Bottom));
-			Rectangle r = new Rectangle(topleft, new Size(bottomright.X - topleft.X, bottomright.Y - topleft.Y));
-			return r;
+			return new Rectangle(topleft, new Size(bottomright.X - topleft.X, bottomright.Y - topleft.Y));
 		}
 	}
 }

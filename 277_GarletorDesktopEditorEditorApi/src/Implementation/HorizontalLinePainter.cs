@@ -22,8 +22,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 		public override Rectangle GetMarkPartBounds(Graphics g, ITextMark mark, Rectangle contentRectangle, bool isFirstLine, bool isLastLine)
 		{
 			// The line occupies a strip of pen height, placed by Location.
-			Rectangle lineRectangle = GetLineRectangle(contentRectangle, PenWidth);
-			return lineRectangle;
+			return GetLineRectangle(contentRectangle, PenWidth);
 		}
 
 		/// <summary>
@@ -70,8 +69,7 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 					// Any new MarkLocation value must get a case here or painting throws.
 					throw new Exception("Unrecognized value for the mark location");
 			}
-			Rectangle lineRectangle = new Rectangle(location, size);
-			return lineRectangle;
+			return new Rectangle(location, size);
 		}
 		/// <summary>
 		/// Draws the mark part using a <see cref="Graphics"/> object and within a rectangle area.
