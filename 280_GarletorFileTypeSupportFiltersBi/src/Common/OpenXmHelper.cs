@@ -193,8 +193,7 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Common
 
         private static Run CreateMarkRun(string text)
         {
-            var run = CreateRun(new RunProperties(new RunStyle { Val = MarkStyleId }, new Vanish()), text);
-            return run;
+            return CreateRun(new RunProperties(new RunStyle { Val = MarkStyleId }, new Vanish()), text);
         }
 
         private static bool IsMark(Run run, Regex regex, out string number)
