@@ -232,8 +232,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
         public static string ReplaceTextToSpecialSymbols(this string text)
         {                        
             // Throws on null input, unlike ReplaceSpecialSymbolsToText, which returns null.
-            string result = text.TextToXmlTags().UnderscoreToSep().Replace("\t", "&#x9;").Replace("\n", "&#xa;");
-            return result;
+            return text.TextToXmlTags().UnderscoreToSep().Replace("\t", "&#x9;").Replace("\n", "&#xa;");
         }
 
         /// <summary>
@@ -252,8 +251,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             temp.Replace("&#xA;", "\n");
             temp.Replace("&#xd;", "\n");
             temp.Replace("&#xD;", "\n");
-            string result = temp.ToString().SepToUnderscore().XmlTagsToText();
-            return result;
+            return temp.ToString().SepToUnderscore().XmlTagsToText();
         }
 
         internal static string GetSymbolName(string symbol)
@@ -335,8 +333,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
                     string textPart = StringHelper.Cut(text, startText, i - 1);
                     if(textPart.Length > 0)
                     {
-                        var newSimpleObject = new Text(textPart.ReplaceSpecialSymbolsToText());
-                        yield return newSimpleObject;
+                        yield return new Text(textPart.ReplaceSpecialSymbolsToText());
                     }                                       
                     // A discretionary break that is not extracted gives null and is dropped from
                     // the output.
@@ -350,8 +347,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Formatting
             // in the loop, so a null string throws before this check.
             if (startText < text.Length && !string.IsNullOrEmpty(text))
             {
-                var newSimpleObject = new Text(StringHelper.Cut(text, startText, text.Length - 1).ReplaceSpecialSymbolsToText());
-                yield return newSimpleObject;
+                yield return new Text(StringHelper.Cut(text, startText, text.Length - 1).ReplaceSpecialSymbolsToText());
             }
         }
 
