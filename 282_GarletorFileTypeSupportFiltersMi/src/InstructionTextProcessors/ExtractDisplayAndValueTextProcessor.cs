@@ -44,8 +44,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.InstructionTextP
             // Change both together or neither.
             BuildValueAndDisplayTextFromTokens(instructionTextTokens, displayText, valueText);
 
-            InstructionTextEntity instructionTextEntity = SetDisplayAndValueTextToEntity(valueText, displayText);
-            return instructionTextEntity;
+            return SetDisplayAndValueTextToEntity(valueText, displayText);
         }
 
         /// <summary>

@@ -225,8 +225,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 
         private bool EntityIsInsideDeleteRun()
         {
-            bool result = _deleteRunLevel > 0;
-            return result;
+            return _deleteRunLevel > 0;
         }
 
         private bool EntityIsGoBackBookmark(Entity entity)
@@ -293,8 +292,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Field
 
         private bool ContainsFieldCharacterBeginSection(string value)
         {
-            bool result = Regex.IsMatch(value, "w:fldCharType[ ]*=[ ]*\"begin\"");
-            return result;
+            return Regex.IsMatch(value, "w:fldCharType[ ]*=[ ]*\"begin\"");
         }
     }
 }

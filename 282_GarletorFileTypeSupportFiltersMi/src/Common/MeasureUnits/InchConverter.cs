@@ -25,8 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Common.MeasureUn
             }
 
             // Matches only the symbol "in", ignoring case; a null unit never matches.
-            bool matchResult = "in".Equals(measureUnit.Symbol, StringComparison.InvariantCultureIgnoreCase);
-            return matchResult;
+            return "in".Equals(measureUnit.Symbol, StringComparison.InvariantCultureIgnoreCase);
         }
 
         /// <summary>

@@ -29,10 +29,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingM
 
         public virtual IllustrationPosition GetDiagramPointPosition(DiagramPoint diagramPoint)
         {
-            var position = _diagramPointPositions.ContainsKey(diagramPoint)
+            return _diagramPointPositions.ContainsKey(diagramPoint)
                 ? _diagramPointPositions[diagramPoint]
                 : null;
-            return position;
         }
 
         public virtual IllustrationPosition GetFirstDiagramPointPosition(IEnumerable<DiagramPoint> diagramPoints)
@@ -42,11 +41,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Context.DrawingM
             // Matches with the same comparer as the dictionary. The result follows the
             // dictionary's order, not the order of diagramPoints, and is null when nothing
             // matches.
-            var position = _diagramPointPositions
+            return _diagramPointPositions
                 .Join(diagramPoints, pos => pos.Key, dp => dp, (pos, dp) => pos.Value, comparer)
                 .FirstOrDefault();
-
-            return position;
         }
 
         public virtual void SetCurrentProcessedDiagramPoint(DiagramPoint diagramPoint)
