@@ -41,9 +41,7 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Parser
         {
             string nodeValue = reader.Value;
             ITextProperties textProperties = PropertiesFactory.CreateTextProperties(nodeValue);
-            IText data = DocumentItemFactory.CreateText(textProperties);
-
-            return data;
+            return DocumentItemFactory.CreateText(textProperties);
         }
     }
 }
