@@ -47,8 +47,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 			// object keeps whatever its constructor set for them instead of having them
 			// overwritten.
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<GenericResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;
+			return JsonConvert.DeserializeObject<GenericResponse> (jsonContent, jsonSerializerSettings);
 		}
 
 		#endregion
@@ -73,8 +72,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 
 			var jsonContent = responseMessage.Content.ReadAsStringAsync ().Result;
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;		
+			return JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);		
 		}
 
 		public virtual MTTrackingResponse  GetMTStatisticsBySubscription(string subscriptionId,string subscriptionStartDate, string from, string to)
@@ -94,8 +92,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 
 			var jsonContent = responseMessage.Content.ReadAsStringAsync ().Result;
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;		
+			return JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);		
 		}
 
 		public virtual HTTrackingResponse  GetHTStatisticsByApiKeyList(String[] apiKeyIdList, string from, string to)
@@ -113,8 +110,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 
 			var jsonContent = responseMessage.Content.ReadAsStringAsync ().Result;
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<HTTrackingResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;		
+			return JsonConvert.DeserializeObject<HTTrackingResponse> (jsonContent, jsonSerializerSettings);		
 		}
 
 
@@ -135,8 +131,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 
 			var jsonContent = responseMessage.Content.ReadAsStringAsync ().Result;
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;			
+			return JsonConvert.DeserializeObject<MTTrackingResponse> (jsonContent, jsonSerializerSettings);			
 		}
 
 		public virtual HTTrackingResponse GetHTStatistics (string from, string to, string apiKeyId)
@@ -153,8 +148,7 @@ namespace Garletor.LanguageCloud.Client.Tracking
 
 			var jsonContent = responseMessage.Content.ReadAsStringAsync ().Result;
 			var jsonSerializerSettings = new JsonSerializerSettings { DefaultValueHandling = DefaultValueHandling.Ignore, NullValueHandling = NullValueHandling.Ignore };
-			var jsonResponse = JsonConvert.DeserializeObject<HTTrackingResponse> (jsonContent, jsonSerializerSettings);
-			return jsonResponse;			
+			return JsonConvert.DeserializeObject<HTTrackingResponse> (jsonContent, jsonSerializerSettings);			
 		}
 
 		#endregion
