@@ -92,9 +92,7 @@ namespace Garletor.LanguageCloud.Common
 
             var valueJson = response.Content.ReadAsStringAsync().Result;
             // Untyped result; field names are resolved only at runtime.
-            dynamic jsonObj = JsonConvert.DeserializeObject(valueJson);
-
-            return jsonObj;
+            return JsonConvert.DeserializeObject(valueJson);
         }
 
         #endregion API
