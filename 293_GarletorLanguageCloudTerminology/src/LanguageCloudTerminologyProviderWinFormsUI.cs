@@ -236,12 +236,11 @@ namespace Garletor.LanguageCloud.TerminologyProvider
 		/// <returns></returns>
 		public TerminologyProviderDisplayInfo GetDisplayInfo( Uri terminologyProviderUri )
 		{
-			var info = new TerminologyProviderDisplayInfo
+			return new TerminologyProviderDisplayInfo
 			{
 				Name = Resources.LCTerminologyProviderName,
 				TooltipText = $"{Resources.LCTerminologyProviderName} ({terminologyProviderUri.Host})"
 			};
-			return info;
 		}
 
 		public bool SupportsTerminologyProviderUri( Uri terminologyProviderUri )

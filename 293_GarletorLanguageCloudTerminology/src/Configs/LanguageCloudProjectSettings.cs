@@ -278,8 +278,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Configs
                 return null;
 
             var queryParameters = HttpUtility.ParseQueryString(_provider.Uri.Query);
-            var value = queryParameters.Get(key);
-            return value;
+            return queryParameters.Get(key);
         }
 
         private TermbaseEntry CreateTermbaseEntry(TermbaseModel termbase)

@@ -29,9 +29,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Helpers
 
             var json = JsonConvert.SerializeObject(response);
             // Fields whose JSON names the SDK model does not emit stay null.
-            var sharingActivationResponse = JsonConvert.DeserializeObject<SharingActivationResponse>(json, DefaultJsonSerializerSettings);
-
-            return sharingActivationResponse;
+            return JsonConvert.DeserializeObject<SharingActivationResponse>(json, DefaultJsonSerializerSettings);
         }
 
         public static ListSharingTokensResponse ConvertToListSharingTokensResponse(Garletor.ApiClientSdk.StudioTranslationBFF.ResponseModels.ListSharingTokensResponse response)
@@ -42,9 +40,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Helpers
             }
 
             var json = JsonConvert.SerializeObject(response);
-            var sharingTokensResponse = JsonConvert.DeserializeObject<ListSharingTokensResponse>(json, DefaultJsonSerializerSettings);
-
-            return sharingTokensResponse;
+            return JsonConvert.DeserializeObject<ListSharingTokensResponse>(json, DefaultJsonSerializerSettings);
         }
     }
 }

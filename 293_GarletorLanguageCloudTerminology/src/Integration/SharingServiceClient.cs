@@ -47,8 +47,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
                 // Blocking on Result wraps service failures in an AggregateException, which
                 // reaches the exception parser.
                 var response = sharingBffService.ActivateSharingToken(token).Result;
-                var sharingActivationResponse = SharingConverter.ConvertToSharingActivationResponse(response);
-                return sharingActivationResponse;
+                return SharingConverter.ConvertToSharingActivationResponse(response);
             }
             catch (Exception ex)
             {
@@ -66,8 +65,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
             {
                 var sharingTokens = _translationResourcesBFFServiceForAuthenticatedUser.SharingTokens();
                 var result = sharingTokens.Result;
-                var listSharingTokensResponse = SharingConverter.ConvertToListSharingTokensResponse(result);
-                return listSharingTokensResponse;
+                return SharingConverter.ConvertToListSharingTokensResponse(result);
             }
             catch (Exception ex)
             {

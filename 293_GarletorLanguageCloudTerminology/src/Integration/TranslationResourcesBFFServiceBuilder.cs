@@ -68,8 +68,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Integration
             try
             {
                 // Binds the client to the requested tenant on top of the shared API context.
-                var studioBFFService = _apiClientBuilder.BuildWithMultiTenant<ITranslationBFFService, TranslationBFFService>(tenant);
-                return studioBFFService;
+                return _apiClientBuilder.BuildWithMultiTenant<ITranslationBFFService, TranslationBFFService>(tenant);
             }
             catch (Exception ex)
             {

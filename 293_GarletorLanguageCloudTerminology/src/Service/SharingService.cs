@@ -51,8 +51,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Service
         /// </summary>
         public string GenerateSharingToken(string termbaseId, string activeTenantId)
         {
-            var result = _sharingServiceClient.GenerateSharingToken(termbaseId, activeTenantId);
-            return result;
+            return _sharingServiceClient.GenerateSharingToken(termbaseId, activeTenantId);
         }
     }
 }

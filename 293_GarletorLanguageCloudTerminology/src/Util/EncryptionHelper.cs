@@ -30,9 +30,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 				}
 
 				var customerDomainName = garletorUser[ garletorUser.Length - 1 ];
-				var customerDomain = EncryptedUserDomain( customerDomainName );
-
-				return customerDomain;
+				return EncryptedUserDomain( customerDomainName );
 			}
 
 			// Input with no '@' is hashed as a whole.
@@ -43,9 +41,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 		{
 			using ( var sHA256ManagedString = SHA256.Create() )
 			{
-				var hash = EncryptUserDomain( sHA256ManagedString, domain );
-
-				return hash;
+				return EncryptUserDomain( sHA256ManagedString, domain );
 			}
 		}
 

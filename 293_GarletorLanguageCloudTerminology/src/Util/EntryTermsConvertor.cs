@@ -77,7 +77,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 
 		private static Model.TermEntry ConvertTermLcToDrarovex(Term lcTerm, IList<EntryLanguage> entryLanguages, IList<EntryField> entryFields)
 		{
-			var result = new Model.TermEntry
+			return new Model.TermEntry
 			{
 				SearchText = lcTerm.TermText,
 				Score = ConvertToStudioScale(lcTerm.Score),
@@ -89,8 +89,6 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 				Fields = entryFields,
 				IsForbidden = string.Equals(lcTerm.Status, "Forbidden", System.StringComparison.OrdinalIgnoreCase)
 			};
-
-			return result;
 		}
 
 		private static Model.TermEntry CreateTermEntry(TermMatch input)
@@ -135,7 +133,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 
 			var fields = BuildEntryFields(lcTerm.Fields.Where(f => f.Level == AttributeLevel.LANGUAGE_LEVEL));
 			var terms = CreateEntryTerms(lcTerm);
-			var entryLanguage = new Model.ProviderEntryLanguage
+			return new Model.ProviderEntryLanguage
 			{ 
 				Locale = culture, 
 				Name = culture.EnglishName, 
@@ -143,13 +141,11 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 				Terms = terms,
 				IsSource = isSource
 			};
-
-			return entryLanguage;
 		}
 
 		private static IList<EntryTerm> CreateEntryTerms(Term termDoc)
 		{
-			var result = new List<EntryTerm>
+			return new List<EntryTerm>
 			{
 				new ()
 				{
@@ -160,8 +156,6 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
 					IsForbidden = string.Equals(termDoc.Status, "Forbidden", System.StringComparison.OrdinalIgnoreCase)
 				}
 			};
-
-			return result;
 		}
 
 		private static IList<EntryField> BuildEntryFields(IEnumerable<Field> attributes)

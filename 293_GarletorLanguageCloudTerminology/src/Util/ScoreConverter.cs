@@ -17,8 +17,7 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Util
             // Math.Floor rounds toward negative infinity, so 87.9 becomes 87 and -0.5 becomes -1,
             // unlike a plain int cast which truncates toward zero.
             var floored = Math.Floor(value);
-            var result = (int)floored;
-            return result;
+            return (int)floored;
         }
     }
 }

@@ -171,11 +171,9 @@ namespace Garletor.LanguageCloud.TerminologyProvider.Ui.Terms
         {
             // A termbase with no tenant or with the selected tenant uses the selected tenant, so
             // tenant "abc" becomes "LC-abc".
-            var ownerId = termbase.Tenant == null || termbase.Tenant == _apiContext.SelectedTenantId
+            return termbase.Tenant == null || termbase.Tenant == _apiContext.SelectedTenantId
                 ? $"LC-{_apiContext.SelectedTenantId}"
                 : $"LC-{termbase.Tenant}";
-
-            return ownerId;
         }
     }
 }
