@@ -110,8 +110,7 @@ namespace Garletor.MultiTerm.Convert.Utility
 
 		public static XmlElement FindControl (XmlElement parent, string itemName)
 		{
-			XmlElement control = (XmlElement) parent.SelectSingleNode ("control[@key = \"" + itemName + "\"]");
-			return control;
+			return (XmlElement) parent.SelectSingleNode ("control[@key = \"" + itemName + "\"]");
 		}
 
 		public static object GetObjectValue (XmlElement parent, string itemName)

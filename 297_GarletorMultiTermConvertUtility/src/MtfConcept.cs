@@ -26,8 +26,7 @@ namespace Garletor.MultiTerm.Convert.Utility
         {
             // Path is relative to data, so only language elements under its direct languageGrp
             // children match; no match gives an empty list.
-            XmlNodeList languageList = data.SelectNodes("languageGrp/language");
-            return languageList;
+            return data.SelectNodes("languageGrp/language");
         }
     }
 }
