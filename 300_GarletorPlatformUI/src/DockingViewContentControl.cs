@@ -2090,8 +2090,7 @@ namespace Garletor.Platform.UI
 			ToolTipInfo IToolTipItem.GetToolTipInfo(Point mousePosition, UIElement element, UIElement previousToolTipElement,
 				ToolTipInfo toolTipInfoDefault)
 			{
-				var toolTipInfo = new ToolTipInfo(mousePosition) {ToolTipText = ToolTipText};
-				return toolTipInfo;
+				return new ToolTipInfo(mousePosition) {ToolTipText = ToolTipText};
 			}
 		}
 	}

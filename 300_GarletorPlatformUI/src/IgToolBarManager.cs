@@ -130,8 +130,7 @@ namespace Garletor.Platform.UI
 		
 		private UltraToolbar CreateNewToolBar(string toolBarId)
 		{
-			var ultraToolBar = new UltraToolbar(toolBarId);
-			return ultraToolBar;
+			return new UltraToolbar(toolBarId);
 		}
 
 		public void RemoveSubToolBar(ISubToolBar subToolBar)

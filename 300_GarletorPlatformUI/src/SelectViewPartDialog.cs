@@ -141,9 +141,7 @@ namespace Garletor.Platform.UI
 			var viewPartDescription = viewPart.Description;
 			var viewPartIconKey = GetViewPartIconKey(viewPartDescription);
 
-			var index = _viewPartIconImageList.Images.IndexOfKey(viewPartIconKey);
-
-			return index;
+			return _viewPartIconImageList.Images.IndexOfKey(viewPartIconKey);
 		}
 
 		/// <summary>

@@ -266,8 +266,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			//Report only the first few words of the error, avoiding enormous messages
 			var words = array.Take(16).ToList();
 
-			var adWords = string.Join(" ", words.ToArray());
-			return adWords;
+			return string.Join(" ", words.ToArray());
 		}
 
 		private void ToggleErrorDetails()

@@ -405,8 +405,7 @@ namespace Garletor.Platform.UI.Wizard.Framework
                         }
                     }
 
-                    bool succes = await CurrentPage.SubmitFullAsync();
-                    return succes;
+                    return await CurrentPage.SubmitFullAsync();
                 }
 
                 return true;
