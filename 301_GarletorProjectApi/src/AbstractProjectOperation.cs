@@ -17,8 +17,7 @@ namespace Garletor.ProjectApi
         /// </summary>
         public virtual async Task<IProjectOperationResult> ExecuteAsync(IProject project, string operationId, object[] args)
         {
-            var result = await Task.Run(delegate() { return Execute(project, operationId, args); }).ConfigureAwait(false);
-            return result;
+            return await Task.Run(delegate() { return Execute(project, operationId, args); }).ConfigureAwait(false);
         }
 
         public abstract IProjectOperationResult Execute(IProject project, string operationId, object[] args);

@@ -6,7 +6,7 @@ namespace Garletor.ProjectApi.Server
         {
             // The result is a separate object. Setting Cancel on it does not update e. A null e
             // throws NullReferenceException.
-            var dataTransferEventArgs = new DataTransferEventArgs
+            return new DataTransferEventArgs
             {
                 BytesTransferred = e.BytesTransferred,
                 TotalBytes = e.TotalBytes,
@@ -15,7 +15,6 @@ namespace Garletor.ProjectApi.Server
                 FileTotalBytes = e.FileTotalBytes,
                 Cancel = e.Cancel
             };
-            return dataTransferEventArgs;
         }
     }
 }
