@@ -166,9 +166,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Conversion
             // requested.
             manager.SettingsBundle = executingTaskFile.LanguageFile.Project.Settings;
             var codePage = GetCodePage(executingTaskFile.TranslatableFile.FilterDefinition.FileTypeInformation);
-            var convert = manager.GetConverterToDefaultBilingual(sourceFilePaths, bilingualOutputFilePath, project.SourceLanguage.CultureInfo, codePage, null);
-
-            return convert;
+            return manager.GetConverterToDefaultBilingual(sourceFilePaths, bilingualOutputFilePath, project.SourceLanguage.CultureInfo, codePage, null);
         }
 
         /// <summary>

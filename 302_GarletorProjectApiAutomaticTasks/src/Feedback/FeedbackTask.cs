@@ -222,11 +222,9 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             PopulateObjectsFromSettings(tqaProjectSettings);
 
             // Now get the metadata and categories from the config settings. Need to join the category names.
-            var categoriesMatrix = new XElement("categoriesMatrix",
+            return new XElement("categoriesMatrix",
                 new XElement("categories", CreateCategoriesElement()),
                 new XElement("severities", CreateSeveritiesElement()));
-
-            return categoriesMatrix;
         }
 
         private List<XElement> CreateCategoriesElement()
@@ -477,7 +475,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
             // CreateTQAElement only calls this when the first section has a feedback marker.
             var feedbackProperties = sections.FirstOrDefault()?.feedbackMaker.Properties as FeedbackProperties;
             var isFirstStr = isFirst ? One : Zero;
-            var tqaAttributes = new[]
+            return new[]
             {
                 new XAttribute("comment", feedbackProperties.FeedbackComment != null ? feedbackProperties.FeedbackComment.Text : string.Empty),
                 new XAttribute("category", (feedbackProperties.FeedbackCategory != null && _categoryNames.ContainsKey(feedbackProperties.FeedbackCategory)) ?
@@ -487,7 +485,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
                 new XAttribute("type", sections.Count > 1 ? "FeedbackReplacement" : feedbackProperties.RevisionType.ToString()),
                 new XAttribute("isFirst", isFirstStr)
             };
-            return tqaAttributes;
         }
 
         private XElement CreateBatchTotalFeedbackElements()
@@ -614,24 +611,21 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 
         private XAttribute[] CreateCountDetailsAttributes(ICountData count)
         {
-            var attributes =  new XAttribute[]
+            return new XAttribute[]
                 {
                     new XAttribute("segments", count.Segments),
                     new XAttribute("characters", count.Characters),
                     new XAttribute("words", count.Words)
                 };
-
-            return attributes;
         }
 
         private XAttribute[] CreateSegmentAttributes(SegmentFeedbacks feedbacks)
         {
-            var attributes = new XAttribute[]
+            return new XAttribute[]
             {
                new XAttribute("id", feedbacks.SegmentId),
                new XAttribute("originalTranslation", feedbacks.OriginalTranslation),
             };
-            return attributes;
         }
 
         /// <summary>

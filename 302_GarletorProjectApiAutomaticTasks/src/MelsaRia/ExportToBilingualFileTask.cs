@@ -80,7 +80,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
             ExportForReviewTaskSettings exportForReviewSettings,
             string exportFilePath)
         {
-            var garletorXliffConvertorSettings = new GarletorXliffConvertorSettings
+            return new GarletorXliffConvertorSettings
                                                 {
                                                     ExtractComments = true,
                                                     TableLayoutType = (LayoutType.TableType)exportForReviewSettings.TableLayoutType,
@@ -92,8 +92,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
                                                     FuzzyMatchColor = exportForReviewSettings.FuzzyMatchColor.Value.ToArgb(),
                                                     NoMatchColor = exportForReviewSettings.NoMatchColor.Value.ToArgb()
                                                 };
-
-            return garletorXliffConvertorSettings;
         }
 
         private string GetExportFolder(IExecutingTaskFile executingTaskFile, ExportForReviewTaskSettings exportForReviewTaskSettings)

@@ -20,7 +20,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
 		{      
 			// Each colour setting is read through .Value, so every colour must be set before this
 			// is called; colours are passed as ARGB integers.
-			var garletorXliffConvertorSettings = new GarletorXliffConvertorSettings
+			return new GarletorXliffConvertorSettings
 			{
 				ExtractComments = true,
 				TableLayoutType = (LayoutType.TableType)exportForReviewSettings.TableLayoutType,
@@ -31,7 +31,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.MelsaRia
 				FuzzyMatchColor = exportForReviewSettings.FuzzyMatchColor.Value.ToArgb(),
 				NoMatchColor = exportForReviewSettings.NoMatchColor.Value.ToArgb(),
 			};
-			return garletorXliffConvertorSettings;
 		}
 
 		#endregion

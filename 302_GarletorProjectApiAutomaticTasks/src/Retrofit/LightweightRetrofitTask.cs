@@ -14,7 +14,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Retrofit
             {
                 // Runs on reviewed files and gives temporary output; RetrofitTask does the actual
                 // work.
-                var metaData = new AutomaticTaskMetaData
+                return new AutomaticTaskMetaData
                 {
                     Id = "Garletor.ProjectApi.AutomaticTasks.Retrofit",
                     Name = StringResources.Retrofit_Name,
@@ -24,7 +24,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.Retrofit
                     RequiresSettingsPage = new [] { "BatchProcessing_Retrofit" },
                     HeavyTaskType = typeof(RetrofitTask)
                 };
-                return metaData;
             }
         }
     }

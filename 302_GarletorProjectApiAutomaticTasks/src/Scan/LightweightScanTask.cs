@@ -14,7 +14,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Scan
             {
                 // The light task only describes the scan; the work is done by the type set as
                 // HeavyTaskType. Only source files are offered to it.
-                var metaData = new AutomaticTaskMetaData
+                return new AutomaticTaskMetaData
                 {
                     Id = "Garletor.ProjectApi.AutomaticTasks.Scan",
                     Name = StringResources.Scan_Name,
@@ -23,7 +23,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.Scan
                     HeavyTaskType = typeof (ScanTask),
                     RequiresSettingsPage = new [] { "BatchProcessing_Scan" }
                 };
-                return metaData;
             }
         }
     }

@@ -409,9 +409,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Translate
                             && props.TranslationOrigin.MatchPercent == 0
                             && segmentPair.Properties.TranslationOrigin.OriginType.Equals("interactive", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            bool isEmpty = !segmentPair.Target.AllSubItems.Any();
-
-                            return isEmpty;
+                            return !segmentPair.Target.AllSubItems.Any();
                         }
                         return false;
                     }

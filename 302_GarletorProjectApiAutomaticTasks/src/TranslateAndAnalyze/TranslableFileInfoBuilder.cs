@@ -163,7 +163,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze
 
 			var penalties = ExtractPenalties(translationMemorySettings);
 
-			var translationOptions = new TranslationOptions
+			return new TranslationOptions
 			{
 				ConfirmContextMatches = translateTaskSettings.ConfirmAfterApplyingInContextExactMatch,
 				ConfirmExactMatches = translateTaskSettings.ConfirmAfterApplyingExactMatch,
@@ -179,7 +179,6 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze
 				Filters = filters.Select(GetTranslationMemoryFilter).ToList(),
 				Penalties = penalties
 			};
-			return translationOptions;
 		}
 
 		private List<Penalty> ExtractPenalties(TranslationMemorySettings translationMemorySettings)

@@ -254,8 +254,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 					throw new AutomaticTaskException("Analysis Settings not set");
 				}
 
-				var segments = _countDataHelper.GetFrequentSegments(AnalysisSettings.FrequentSegmentsNoOfOccurrences);
-				return segments;
+				return _countDataHelper.GetFrequentSegments(AnalysisSettings.FrequentSegmentsNoOfOccurrences);
 			}
 		}
 
@@ -268,8 +267,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 					throw new AutomaticTaskException("Analysis Settings not set");
 				}
 
-				var segments = _countDataHelper.GetUnknownSegments(AnalysisSettings.UnknownSegmentsMaximumMatchValue);
-				return segments;
+				return _countDataHelper.GetUnknownSegments(AnalysisSettings.UnknownSegmentsMaximumMatchValue);
 			}
 		}
 

@@ -62,8 +62,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Tasks.Analysis
 			ISegmentCategoryCountData segmentCategoryCountData = new SegmentCategoryCountData(segmentTypeBuilder, internalLeverageHelper);
 
 
-			var analysisCountDataHelper = new AnalysisCountDataHelper(segmentCategoryCountData);
-			return analysisCountDataHelper;
+			return new AnalysisCountDataHelper(segmentCategoryCountData);
 		}
 
 		/// <summary>

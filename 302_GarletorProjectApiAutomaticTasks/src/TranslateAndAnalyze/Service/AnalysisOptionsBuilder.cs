@@ -35,14 +35,12 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 			// Unlike Build, this dereferences project and Settings without null checks, and each
 			// .Value read assumes the setting is present.
 			var analysisSettings = project.Settings.GetSettingsGroup<AnalysisTaskSettings>();
-			var fileAnalysisSettings = new FileAnalysisSettings
+			return new FileAnalysisSettings
 			{
 				ReportCrossFileRepetitions = analysisSettings.ReportCrossFileRepetitions.Value,
 				ReportLockedSegmentsSeparately = analysisSettings.ReportLockedSegmentsSeparately.Value,
 				ExcludeLockedSegments = analysisSettings.ExcludeLockedSegments.Value
 			};
-			
-			return fileAnalysisSettings;
 		}
 	}
 }

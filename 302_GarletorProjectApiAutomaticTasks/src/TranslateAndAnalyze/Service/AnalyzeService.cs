@@ -39,8 +39,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 			{
 				// Non-success statuses throw HttpRequestException before the body is read as JSON.
 				message.EnsureSuccessStatusCode();
-				var result = await message.Content.ReadAsJsonAsync<Analysis>();
-				return result;
+				return await message.Content.ReadAsJsonAsync<Analysis>();
 			}
 		}
 
@@ -49,8 +48,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 			using (var message = await _client.GetAsync($"/{ApiPath}/analysis/status/{analysisId}", _cancellationToken))
 			{
 				message.EnsureSuccessStatusCode();
-				var result = await message.Content.ReadAsJsonAsync<AnalysisStatus>();
-				return result;
+				return await message.Content.ReadAsJsonAsync<AnalysisStatus>();
 			}
 		}
 
@@ -60,8 +58,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 			using (var message = await _client.PostAsync($"/{ApiPath}/analysis/{jobId}", new StringContent(""), _cancellationToken))
 			{
 				message.EnsureSuccessStatusCode();
-				var result = await message.Content.ReadAsJsonAsync<int>();
-				return result;
+				return await message.Content.ReadAsJsonAsync<int>();
 			}
 		}
 	}

@@ -21,8 +21,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.TranslateAndAnalyze.Service
 			               };
 
 			var jsonData = await content.ReadAsStringAsync();
-			var result = JsonConvert.DeserializeObject<T>(jsonData, settings);
-			return result;
+			return JsonConvert.DeserializeObject<T>(jsonData, settings);
 		}
 	}
 }
