@@ -213,9 +213,7 @@ namespace Garletor.ProjectApi.ProjectConversion
 			// result is used here.
 			var garletorFileTypeDefinition = customGarletorFileTypeDocument.ToString();
 			var fileTypeDefinitionTransformer = new SpringFileTypeDefinitionTransformer();
-			bool isPreSp3 = fileTypeDefinitionTransformer.IsPreSp3(ref garletorFileTypeDefinition);
-
-			return isPreSp3;
+			return fileTypeDefinitionTransformer.IsPreSp3(ref garletorFileTypeDefinition);
 		}
 
 		/// <summary>

@@ -17,9 +17,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
         {
             var transform = new SpringFileTypeDefinitionTransformer();
 
-            var is2007 = transform.IsPreSp3(ref customGarletorFileType);
-
-            return is2007;
+            return transform.IsPreSp3(ref customGarletorFileType);
         }
 
         /// <summary>
@@ -59,7 +57,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
         /// </summary>
         private static IList<AbstractSettingsExtractor> GetSettingsExtractors()
         {
-            var settingsExtractorList = new List<AbstractSettingsExtractor>
+            return new List<AbstractSettingsExtractor>
             {
                 new FileDetectionSettingsExtractor(),
                 new NamespaceSettingsExtractor(),
@@ -71,7 +69,6 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
                 new QuickInsertsSettingsExtractor(),
                 new ValidationSettingsExtractor()
             };
-            return settingsExtractorList;
         }
     }
 }

@@ -400,9 +400,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
             string[] typeParts = typeAssemblyName.Split(',');
             if (typeParts.Length > 1)
             {
-                string typeName = typeParts[0];
-
-                return typeName;
+                return typeParts[0];
             }
 
             return null;

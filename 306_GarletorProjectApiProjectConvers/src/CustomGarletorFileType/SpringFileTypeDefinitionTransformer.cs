@@ -1577,8 +1577,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
             {
                 return fileContent;
             }
-            string replacedFileContent = fileContent.Substring(0, start) + toInsert + fileContent.Substring(end, fileContent.Length - end);
-            return replacedFileContent;
+            return fileContent.Substring(0, start) + toInsert + fileContent.Substring(end, fileContent.Length - end);
         }
 
         private string UpdatePowerPointSniffer(string inputFile)

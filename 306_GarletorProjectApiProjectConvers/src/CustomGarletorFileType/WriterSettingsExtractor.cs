@@ -94,8 +94,7 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
             XElement generatorObject = customGarletorFileType.Root.Elements(SpringNamespace + "object").FirstOrDefault(o => Equals((string)o.Attribute("id"), "Generator"));
             XElement nativeGeneratorProperty = generatorObject?.Elements(SpringNamespace + "property").FirstOrDefault(p => Equals((string)p.Attribute("name"), "NativeGenerator"));
             XElement nativeGeneratorObject = nativeGeneratorProperty?.Element(SpringNamespace + "object");
-            XElement propertyElement = nativeGeneratorObject?.Elements(SpringNamespace + "property")?.FirstOrDefault(p => Equals((string)p.Attribute("name"), propertyName));
-            return propertyElement;
+            return nativeGeneratorObject?.Elements(SpringNamespace + "property")?.FirstOrDefault(p => Equals((string)p.Attribute("name"), propertyName));
         }
     }
 }
