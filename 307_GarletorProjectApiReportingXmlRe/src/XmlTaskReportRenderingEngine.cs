@@ -44,8 +44,7 @@ namespace Garletor.ProjectApi.Reporting.XmlReporting
 			var resourceAssembly = _taskReportTypeManager.GetReportAssembly(taskReportInstance.TaskTemplate);
 			// The renderer is chosen by the format's name, and the full format is passed along
 			// too.
-			var byteArray = reportRenderer.RenderReport(taskReportInstance.Xml, reportDefinition, format, resourceAssembly);
-			return byteArray;	
+			return reportRenderer.RenderReport(taskReportInstance.Xml, reportDefinition, format, resourceAssembly);	
 		}
 
         /// <summary>
@@ -72,8 +71,7 @@ namespace Garletor.ProjectApi.Reporting.XmlReporting
 
             var reportRenderer = _xmlReportRendererConfiguration.GetXmlReportRenderer(format.Name);
             var resourceAssembly = _taskReportTypeManager.GetReportAssembly(taskReportInstance.TaskTemplate);
-            var byteArray = reportRenderer.RenderReport(taskReportInstance.Xml, reportDefinition, format, resourceAssembly);
-            return byteArray;
+            return reportRenderer.RenderReport(taskReportInstance.Xml, reportDefinition, format, resourceAssembly);
         }
     }
 }
