@@ -21,8 +21,7 @@ namespace Garletor.ProjectApi.Translation
 				return null;
 			}
 
-			var matchRepairWordCounts = new MatchRepairWordCounts(searchResultMatchRepairMetaData);
-			return matchRepairWordCounts;
+			return new MatchRepairWordCounts(searchResultMatchRepairMetaData);
 		}
 	}
 }
