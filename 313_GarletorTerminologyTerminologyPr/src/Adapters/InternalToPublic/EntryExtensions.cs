@@ -70,15 +70,13 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.InternalToPubli
 		{
 			if (term == null) return null;
 
-			var publicTerm = new EntryTerm
+			return new EntryTerm
 			                 {
 			                 	Fields = term.Fields?.Select(f => f.ToPublicField()).ToList(),
 			                 	ParentLanguage = entryLanguage,
 			                 	Transactions = term.Transactions?.Select(t => t.ToPublicTranslation()).ToList(),
 			                 	Value = term.Value,
 			                 };
-
-			return publicTerm;
 		}
 
 		public static EntryTransaction ToPublicTranslation(this Garletor.TranslationResourcesApi.TB.EntryTransaction transaction)
