@@ -21,7 +21,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 			var fileSkeleton = ToLiteFileSkeleton(coreFragment.Skeleton);
 			var lightParagraph = ToLiteParagraph(coreFragment.SourceContent.ParentParagraph);
 			var lightTargetParagraph = ToLiteParagraph(coreFragment.TargetContent.ParentParagraph);
-			var lightFragment = new LiteModel.DocumentFragment
+			return new LiteModel.DocumentFragment
 			{
 				DocumentId = coreFragment.DocumentId,
 				Index = coreFragment.Index,
@@ -31,8 +31,6 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 				TargetLanguageCode = coreFragment.TargetLanguageCode,
 				Skeleton = fileSkeleton
 			};
-
-			return lightFragment;
 		}
 
 		/// <summary>
@@ -45,11 +43,10 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 			{
 				// The paragraph unit keeps its id and lock state. Source and target are converted
 				// separately, each with the same acceptRevisions choice.
-				var paragraphUnit = new CoreModel.ParagraphUnit(item.Id, ToCoreParagraph(item.Source, acceptRevisions), ToCoreParagraph(item.Target, acceptRevisions))
+				return new CoreModel.ParagraphUnit(item.Id, ToCoreParagraph(item.Source, acceptRevisions), ToCoreParagraph(item.Target, acceptRevisions))
 				{
 					IsLocked = item.IsLocked
 				};
-				return paragraphUnit;
 			}).ToList();
 			var coreFile = new CoreModel.File(liteDocument.File.Id);
 			coreFile.Skeleton.FileId = liteDocument.File.Skeleton.FileId;
@@ -108,11 +105,10 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 			}
 
 			coreParagraphs.ForEach(pu => coreFile.ParagraphUnits.Add(pu));
-			var coreDocument = new CoreModel.Document(liteDocument.Name, liteDocument.SourceLanguageCode, liteDocument.TargetLanguageCode, new List<CoreModel.File> { coreFile })
+			return new CoreModel.Document(liteDocument.Name, liteDocument.SourceLanguageCode, liteDocument.TargetLanguageCode, new List<CoreModel.File> { coreFile })
 			{
 				Name = liteDocument.Name
 			};
-			return coreDocument;
 		}
 
 		/// <summary>
@@ -178,9 +174,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 			}
 
 			liteParagraphs.ForEach(item => liteFile.ParagraphUnits.Add(item));
-			var liteDocument = new MideLix.BcmLite.Document(coreDocument.Name, coreDocument.SourceLanguageCode, coreDocument.TargetLanguageCode, liteFile);
-
-			return liteDocument;
+			return new MideLix.BcmLite.Document(coreDocument.Name, coreDocument.SourceLanguageCode, coreDocument.TargetLanguageCode, liteFile);
 		}
 
 		private LiteModel.Paragraph ToLiteParagraph(Garletor.Core.Bcm.BcmModel.Paragraph paragraph)
@@ -221,7 +215,7 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 		/// </summary>
 		private static LiteSkeleton.FileSkeleton ToLiteFileSkeleton(Garletor.Core.Bcm.BcmModel.Skeleton.FileSkeleton fileSkeleton)
 		{
-			var lightFileSkeleton = new LiteSkeleton.FileSkeleton
+			return new LiteSkeleton.FileSkeleton
 			{
 				FileId = fileSkeleton.FileId,
 				TagPairDefinitions = new LiteSkeleton.SkeletonCollection<LiteSkeleton.TagPairDefinition>(fileSkeleton.TagPairDefinitions
@@ -250,8 +244,6 @@ namespace Garletor.TranslationResourcesApi.LiteBCM.Converters
 							}).ToList()
 						}).ToList()),
 					};
-
-			return lightFileSkeleton;
 		}
 	}
 }

@@ -590,7 +590,7 @@ namespace Garletor.TranslationResourcesApi.TB.Search
                 return null;
             }
 
-            var res = new TermHit
+            return new TermHit
             {
                 Id = entryId,
                 SourceIndexString = index,
@@ -599,8 +599,6 @@ namespace Garletor.TranslationResourcesApi.TB.Search
                 Text = text,
                 MatchesFilter = true
             };
-
-            return res;
         }
 
         public override string ToString()
@@ -662,8 +660,7 @@ namespace Garletor.TranslationResourcesApi.TB.Search
             unchecked
             {
                 // Hashes only Text, the one member that both branches of Equals compare.
-                var hashCode = Text != null ? Text.GetHashCode() : 0;
-                return hashCode;
+                return Text != null ? Text.GetHashCode() : 0;
             }
         }
     }
