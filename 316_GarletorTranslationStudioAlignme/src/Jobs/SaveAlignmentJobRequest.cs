@@ -97,15 +97,13 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Jobs
         /// </summary>
         private GarletorAlignPackage CreateGarletorAlignPackageFrom(GarletorAlignPackage source)
         {
-            var result = new GarletorAlignPackage
+            return new GarletorAlignPackage
             {
                 AlignedBilingualFilePath = source.AlignedBilingualFilePath,
                 ParagraphUnit = source.ParagraphUnit,
                 Alignments = source.Alignments,
                 AlignmentSettingsInfo = CreateAlignmentSettingsInfoFrom(_session.GarletorAlignPackage.AlignmentSettingsInfo)
             };
-
-            return result;
         }
 
         public override void AfterJobExecute(IJob job)

@@ -98,8 +98,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.EditorControl.AlignmentColu
 			// gradient goes from left to right
 			// if two paths with left/alignment as end point
 			// the the one going further right will have a more opaque gradient
-			var result = new LinearGradientBrush(gradientStartLeft, gradientEndRight, color1, color2);
-			return result;
+			return new LinearGradientBrush(gradientStartLeft, gradientEndRight, color1, color2);
 		}
 
 		protected Pen GetPen(Brush brush, AlignmentData alignment)
@@ -111,12 +110,11 @@ namespace Garletor.TranslationStudio.AlignmentEditor.EditorControl.AlignmentColu
 				return new Pen(brush, 2.0f);
 			}
 
-			var result = new Pen(brush, 0.80f)
+			return new Pen(brush, 0.80f)
 			{
 				DashCap = DashCap.Flat,
 				DashPattern = new[] {8f, 2f}
 			};
-			return result;
 		}
 
 		/// <summary>
