@@ -15,9 +15,7 @@ namespace Garletor.TranslationStudio.Api.Common
             {
                 var bytes = Encoding.UTF8.GetBytes(str);
                 sha.ComputeHash(bytes);
-                var retval = System.Convert.ToBase64String(sha.Hash);
-
-                return retval;
+                return System.Convert.ToBase64String(sha.Hash);
             }
         }
     }

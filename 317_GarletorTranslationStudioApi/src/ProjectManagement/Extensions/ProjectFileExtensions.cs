@@ -25,8 +25,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Extensions
             if (projectFiles != null) return projectFiles.Where(file => IsTaskFileAssignedToMe(file, forLocalTaskFile));
 
             // A null input gives an empty sequence instead of throwing.
-            IEnumerable<IProjectFile> list = new List<IProjectFile>();
-            return list;
+            return new List<IProjectFile>();
         }
 
         /// <summary>
@@ -38,9 +37,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Extensions
         {
             // All returns true for an empty array and throws for a null one; it checks without the
             // local-only restriction.
-            var areAllSelectedTaskFilesAssignedToCurrentUser = projectFiles.All(file => IsTaskFileAssignedToMe(file));
-
-            return areAllSelectedTaskFilesAssignedToCurrentUser;
+            return projectFiles.All(file => IsTaskFileAssignedToMe(file));
         }
 
         /// <summary>
@@ -61,9 +58,7 @@ namespace Garletor.TranslationStudio.Api.ProjectManagement.Extensions
             // any last task file assigned to the user counts.
             bool forLocalTaskFileCheck =
                 forLocalTaskFile ? localizableFile?.LastLocalTaskFileAssignedToMe != null : localizableFile?.LastTaskFileAssignedToMe != null;
-            bool isTaskFileAssignedToMe = localSourceFile && forLocalTaskFileCheck;
-
-            return isTaskFileAssignedToMe;
+            return localSourceFile && forLocalTaskFileCheck;
         }
 
         /// <summary>
