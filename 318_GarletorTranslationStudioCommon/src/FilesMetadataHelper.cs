@@ -32,8 +32,7 @@ namespace Garletor.TranslationStudio.Common
         {
             // A new settings manager is built on every call, so nothing is cached between lookups.
             var fileMetadataSettingsManager = new FilesMetadataSettingsManager(project);
-            var fileMetadata = fileMetadataSettingsManager.GetFileMetadata(projectFileId);
-            return fileMetadata;
+            return fileMetadataSettingsManager.GetFileMetadata(projectFileId);
         }
     }
 }

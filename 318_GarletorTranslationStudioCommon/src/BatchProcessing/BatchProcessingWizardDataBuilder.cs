@@ -58,9 +58,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 
                 _ = Task.Run(async () =>
                 {
-                    var result = await project.ExecuteOperationAsync("GenerateTargetFileInLanguageCloudOperation", bffService, files);
-
-                    return result;
+                    return await project.ExecuteOperationAsync("GenerateTargetFileInLanguageCloudOperation", bffService, files);
                 });
 
                 return null;
@@ -140,7 +138,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
                 }
 
                 // proceed with the wizard
-                var batchProcessingSharedData = new BatchProcessingSharedData(project, files)
+                return new BatchProcessingSharedData(project, files)
                 {
                     LogonCancelled = logonStatus == LogonStatus.LogonCancelled,
                     LogonFailed = logonStatus == LogonStatus.LogonFailed,
@@ -148,8 +146,6 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
                     TaskTemplate = taskTemplate,
                     CustomTaskTemplate = taskTemplate == null
                 };
-
-                return batchProcessingSharedData;
             }
 
             // local project, always proceed with the wizard

@@ -45,13 +45,11 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing
 
             // The settings page and the final page stay last so that they follow every optional
             // page.
-            var wizard = _wizardBuilder.AddPage<UpdateFromExternalReviewPage, UpdateFromExternalReviewPageViewModel>()
+            return _wizardBuilder.AddPage<UpdateFromExternalReviewPage, UpdateFromExternalReviewPageViewModel>()
                 .AddPage<RetrofitPage, RetrofitPageViewModel>()
                 .AddSettingsPage<SettingsPageWizardViewModel>()
                 .AddPage<FinalPageView, FinalPageViewModel>()
                 .Build<IBatchProcessingSharedData, IBatchProcessingWizardService>(wizardData);
-
-            return wizard;
         }
     }
 }

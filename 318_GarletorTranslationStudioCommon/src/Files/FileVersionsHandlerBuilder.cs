@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.Common.Files
 
 			// The metadata provider is given the same account-scoped client, so metadata lookups
 			// hit the same tenant as the handler itself.
-			var handler = new FileVersionsHandler(_languageCloudService,
+			return new FileVersionsHandler(_languageCloudService,
 				studioBffService,
 				project.ProjectsProvider,
 				new CloudMetadataProvider(studioBffService),
@@ -53,7 +53,6 @@ namespace Garletor.TranslationStudio.Common.Files
 				_loggerFactory.CreateLogger<FileVersionsHandler>(),
 				_fileWrapper,
 				_networkConnectivity);
-			return handler;
 		}
 	}
 }

@@ -36,8 +36,7 @@ namespace Garletor.TranslationStudio.Common.LanguageCloud
 
 		public override bool CanExecute(object parameter)
 		{
-			var isLoggedIn = _languageCloudService.IsLoggedIn();
-			return isLoggedIn;
+			return _languageCloudService.IsLoggedIn();
 		}
 	}
 }

@@ -14,11 +14,10 @@ namespace Garletor.TranslationStudio.Common.Settings
 		public static string GetTempLogFileName(string baseName)
 		{
 			DateTime currentTime = DateTime.Now;
-			string name = baseName + "-" + currentTime.Year + currentTime.Month.ToString().PadLeft(2, '0') +
+			return baseName + "-" + currentTime.Year + currentTime.Month.ToString().PadLeft(2, '0') +
 									  currentTime.Day.ToString().PadLeft(2, '0') + "-" +
 									  currentTime.Hour.ToString().PadLeft(2, '0') + currentTime.Minute.ToString().PadLeft(2, '0') +
 									  currentTime.Second.ToString().PadLeft(2, '0') + ".log";
-			return name;
 		}
 
 		/// <summary>

@@ -16,8 +16,7 @@ namespace Garletor.TranslationStudio.Common.Settings
     private static IRevisionMarker CreateRevisionMarker(IDocumentItemFactory itemFactory, RevisionType revisionType)
     {
       IRevisionProperties properties = itemFactory.PropertiesFactory.CreateRevisionProperties(revisionType);
-      IRevisionMarker marker = itemFactory.CreateRevision(properties);
-      return marker;
+      return itemFactory.CreateRevision(properties);
     }
 
     /// <summary>
@@ -68,8 +67,7 @@ namespace Garletor.TranslationStudio.Common.Settings
     private static IRevisionMarker CreateFeedbackMarker(IDocumentItemFactory itemFactory, RevisionType revisionType)
     {
       IRevisionProperties properties = itemFactory.PropertiesFactory.CreateFeedbackProperties(revisionType);
-      IRevisionMarker marker = itemFactory.CreateFeedback(properties);
-      return marker;
+      return itemFactory.CreateFeedback(properties);
     }
 
     /// <summary>

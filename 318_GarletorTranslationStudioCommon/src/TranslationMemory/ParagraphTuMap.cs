@@ -97,8 +97,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
     /// </summary>
     public ParagraphTuMapItem<T> GetMapItem(T tu)
     {
-      var result = _list.Find(p => Equals(p.Tu.UniqueIdentifier, tu.UniqueIdentifier));
-      return result;
+      return _list.Find(p => Equals(p.Tu.UniqueIdentifier, tu.UniqueIdentifier));
     }
 
     /// <summary>
@@ -106,8 +105,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
     /// </summary>
     public ParagraphTuMapItem<T> GetMapItem(IParagraphUnit pu)
     {
-      var result = _list.Find(p => p.Pu == pu);
-      return result;
+      return _list.Find(p => p.Pu == pu);
     }
 
     public IEnumerator<ParagraphTuMapItem<T>> GetEnumerator()

@@ -115,8 +115,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
                 return null;
 
             var entry = EditorTranslationProvider.TranslationSearchCascade.CascadeEntries[index];
-            var languageDirection = entry.TranslationProviderLanguageDirection;
-            return languageDirection;
+            return entry.TranslationProviderLanguageDirection;
         }
 
         protected virtual ProjectCascade GetCascade()

@@ -22,8 +22,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory
 			// The credential store is read from the service on every call, not captured once in
 			// the constructor.
 			var translationProviderCredentialStore = this._translationProviderService.TranslationProviderCredentialStore;
-			var retVal = TranslationMemoryUtil.HasPermission(tm, translationProviderCredentialStore, permission, alwaysPromptForFilePassword, setUnlockedPermissions);
-			return retVal;
+			return TranslationMemoryUtil.HasPermission(tm, translationProviderCredentialStore, permission, alwaysPromptForFilePassword, setUnlockedPermissions);
 		}
 	}
 }

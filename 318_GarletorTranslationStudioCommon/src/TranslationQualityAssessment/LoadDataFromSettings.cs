@@ -44,7 +44,7 @@ namespace Garletor.TranslationStudio.Common.TranslationQualityAssessment
 		{
 			// Settings without an Id get a fresh Guid, which differs on every load, so such ids
 			// are not stable across loads.
-			var category = new Category
+			return new Category
 			{
 				Id = settingCategory.Id == Guid.Empty ? Guid.NewGuid() : settingCategory.Id,
 				Name = settingCategory.Name,
@@ -53,8 +53,6 @@ namespace Garletor.TranslationStudio.Common.TranslationQualityAssessment
 				CommentHint = settingCategory.CommentHint,
 				CommentRequired = settingCategory.CommentRequired,
 			};
-
-			return category;
 		}
 
 		/// <summary>
@@ -133,14 +131,12 @@ namespace Garletor.TranslationStudio.Common.TranslationQualityAssessment
 			if (settingScore == null)
 				return null;
 
-			var score = new Score
+			return new Score
 			{
 				CategoryId = settingScore.CategoryId,
 				SeverityId = settingScore.SeverityId,
 				Value = settingScore.ScoreValue
 			};
-
-			return score;
 		}
 	}
 }

@@ -144,8 +144,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest.WizardPages
             // For example "a", "en-US" and "de-DE" give "a_en-US_de-DE.bpm" in the recent
             // dictionaries folder.
             var dictionaryFileName = $"{fileName}_{sourceLanguage}_{TargetLanguage}.bpm";
-            var dictionaryFilePath = System.IO.Path.Combine(_dictionaryLocation.RecentAutoSuggestDictionariesLocation, dictionaryFileName);
-            return dictionaryFilePath;
+            return System.IO.Path.Combine(_dictionaryLocation.RecentAutoSuggestDictionariesLocation, dictionaryFileName);
         }
     }
 }

@@ -44,8 +44,7 @@ namespace Garletor.TranslationStudio.Common.AutoSuggest.WizardPages
 
         public override async Task<bool> SubmitAsync()
         {
-            var filePathSaved = await SaveFilePathAsync();
-            return filePathSaved;
+            return await SaveFilePathAsync();
         }
 
         private async Task<bool> SaveFilePathAsync()

@@ -69,8 +69,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.ExternalReviewMappin
 
             if (Array.Find(SelectedFiles, tf => !tf.IsSource) == null)
             {
-                IProjectFile[] pfar = SelectedFiles;
-                return pfar;
+                return SelectedFiles;
             }
 
             ITranslatableFile[] result = Array.FindAll(SelectedFiles, file => file.Language.Equals(targetLanguage));

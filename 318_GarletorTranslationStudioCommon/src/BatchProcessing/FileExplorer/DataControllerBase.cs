@@ -57,9 +57,8 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FileExplorer
         {
             var fileExtension = _helper.GetReviewedFileExtension(projectFile.ProjectFile);
 
-            var fileFilter = string.IsNullOrEmpty(fileExtension) ? $"{StringResources.RetrofitWizardPage_AddFiles_FileDialogFilterName_AllFiles} (*.*)|*.*"
+            return string.IsNullOrEmpty(fileExtension) ? $"{StringResources.RetrofitWizardPage_AddFiles_FileDialogFilterName_AllFiles} (*.*)|*.*"
                 : $"{StringResources.RetrofitWizardPage_AddFiles_FileDialogFilterName_ReviewedFiles} (*{fileExtension})|*{fileExtension}|{StringResources.RetrofitWizardPage_AddFiles_FileDialogFilterName_AllFiles} (*.*)|*.*";
-            return fileFilter;
         }
 
         protected virtual void PostAddingOperations(bool added, string fileToAdd)

@@ -177,9 +177,7 @@ namespace Garletor.TranslationStudio.Common.BatchProcessing.FilesWizardPageWPF
         {
             SelectableFlag selectableFlag = new SelectableFlag(ProjectFile.Language);
 
-            var languageItem = new LanguageItem(selectableFlag);
-
-            return languageItem;
+            return new LanguageItem(selectableFlag);
         }
 
         /// <summary>

@@ -189,8 +189,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
             var cascadeFactory = new ProjectCascadeFactory(translationProviderCache, translationProviderCredentialStore,
                 serverEvents, _multiTmLanguageDirectionFactories);
             var cascadeSettings = new ProjectCascadeSettings(generalCascadeItem, null, languageDirection);
-            var cascade = cascadeFactory.CreateCascade(cascadeSettings, true, false);
-            return cascade;
+            return cascadeFactory.CreateCascade(cascadeSettings, true, false);
         }
         private IList<ITranslationProviderItem> GetAllTranslationProviderItems(ProjectCascadeItem cascadeItem)
         {

@@ -147,8 +147,6 @@ public class TmxTranslationMemoryConverter : IFileBasedTranslationMemoryConverte
         var file = new FileInfo(filePath);
         // Decided by extension alone, case-insensitive, so "memory.TMX" is accepted without
         // reading the content.
-        var isSupported = file.Extension.Equals(".tmx", StringComparison.InvariantCultureIgnoreCase);
-
-        return isSupported;
+        return file.Extension.Equals(".tmx", StringComparison.InvariantCultureIgnoreCase);
     }
 }

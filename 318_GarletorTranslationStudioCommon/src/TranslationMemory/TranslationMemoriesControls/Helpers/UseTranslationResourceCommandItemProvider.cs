@@ -56,7 +56,7 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 
 		public ObservableCollection<ICommandItem> GetSystemTranslationResourceProviders(IProjectConfiguration projectConfiguration)
 		{
-			var items = new ObservableCollection<ICommandItem>
+			return new ObservableCollection<ICommandItem>
 			{
 				new CommandItem(
 					projectConfiguration,
@@ -71,8 +71,6 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.TranslationMemorie
 					StringResources.ServerBasedTM_ProviderName,
 					LanguageDirection)
 			};
-
-			return items;
 		}
 
 		/// <summary>
