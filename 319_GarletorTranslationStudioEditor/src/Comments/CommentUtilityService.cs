@@ -126,8 +126,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
             // first content node after it; without this the comment end node would fall outside
             // the range.
             IAbstractContentNode lastContentNode = ContentNodeIterator.GetNextContentNode(lastNode.EndNode); // upto in command gets also comment end node, so here we get it
-            ContentRange commentRange = new ContentRange(firstNode.StartNode, lastContentNode);
-            return commentRange;
+            return new ContentRange(firstNode.StartNode, lastContentNode);
         }
 
         public ContentRange GetParagraphCommentRange(IParagraphUnitContainerNode paragraphNode)
@@ -374,8 +373,7 @@ namespace Garletor.TranslationStudio.Editor.Comments
         /// </summary>
         public ICommentContainerNode GetCommentContainerNodeDown(IAbstractContainerNode node)
         {
-            var child = TheOnlyNonStartEndChild(node) as ICommentContainerNode;
-            return child;
+            return TheOnlyNonStartEndChild(node) as ICommentContainerNode;
         }
 
         public List<IAbstractNode> GetChildNodes(IAbstractContainerNode container)

@@ -29,8 +29,7 @@ namespace Garletor.TranslationStudio.Editor.SpellChecker
 
         public Buttons ShowOkCancelWarning(string question, string caption)
         {
-            var result = GlobalServices.MessageService.ShowOkCancelWarning(question, caption);
-            return result;
+            return GlobalServices.MessageService.ShowOkCancelWarning(question, caption);
         }
     }
 }

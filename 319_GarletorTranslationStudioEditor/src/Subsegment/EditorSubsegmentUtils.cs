@@ -109,8 +109,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment
                 sb.Append(TokenPlainText(t));
             }
 
-            var targetTextSubstring = sb.ToString().Substring(prce, rce);
-            return targetTextSubstring;
+            return sb.ToString().Substring(prce, rce);
         }
 
         public static string TokenPlainText(Token token)

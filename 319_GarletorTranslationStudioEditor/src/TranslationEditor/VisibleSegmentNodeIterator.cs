@@ -52,8 +52,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
         private bool IsVisibleSegment(IRowInfo row)
         {
-            var ret = row != null && row.IsSegment && row.IsVisible();
-            return ret;
+            return row != null && row.IsSegment && row.IsVisible();
         }
 
         private bool GetNextVisibleSegment(IRowInfo row)

@@ -52,8 +52,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
 
             var cascadeEntry = EditorTranslationProvider.ConcordanceSearchCascade.CascadeEntries[cascadeEntryIndex];
 
-            var tpld = cascadeEntry.TranslationProviderLanguageDirection;
-            return tpld;
+            return cascadeEntry.TranslationProviderLanguageDirection;
         }
 
         /// <summary>
@@ -63,9 +62,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
         protected override EditControlFontSizeSettings GetSourceFontSizeSettings()
         {
             var settingsBundle = GlobalServices.UserSettingsService.UserSettings;
-            var fontSizeSettings = UserSettingsHelper.GetDisplaySettings(settingsBundle)
+            return UserSettingsHelper.GetDisplaySettings(settingsBundle)
                 .GetFontSizeSettings(EditControlType.SearchResultSource);
-            return fontSizeSettings;
         }
 
         /// <summary>
@@ -75,9 +73,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
         protected override EditControlFontSizeSettings GetTargetFontSizeSettings()
         {
             var settingsBundle = GlobalServices.UserSettingsService.UserSettings;
-            var fontSizeSettings = UserSettingsHelper.GetDisplaySettings(settingsBundle)
+            return UserSettingsHelper.GetDisplaySettings(settingsBundle)
                 .GetFontSizeSettings(EditControlType.SearchResultTarget);
-            return fontSizeSettings;
         }
     }
 }

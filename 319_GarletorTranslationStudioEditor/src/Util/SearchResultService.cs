@@ -16,13 +16,11 @@ namespace Garletor.TranslationStudio.Editor.Util
             Segment targetSegment =  GetOriginalTargetSegment(searchResult.MetaData);
             TranslationUnit tu = new TranslationUnit(new Segment(), targetSegment);
 
-            var originalNonRepairedResult = new SearchResult(tu)
+            return new SearchResult(tu)
             {
                 CascadeEntryIndex = searchResult.CascadeEntryIndex,
                 ScoringResult = searchResult.ScoringResult
             };
-
-            return originalNonRepairedResult;
         }
 
         static Segment GetOriginalTargetSegment(IReadOnlyDictionary<string, object> metaData)

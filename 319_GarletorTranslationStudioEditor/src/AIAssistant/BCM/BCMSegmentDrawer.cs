@@ -224,9 +224,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
         {
             string displayedText = SetPlaceholderTagDisplayText(tag);
             Color background = GetTagBackground();
-            Border border = _elementDrawer.DrawTag(displayedText, TagType.Standalone, background, _translationFontSize);
-
-            return border;
+            return _elementDrawer.DrawTag(displayedText, TagType.Standalone, background, _translationFontSize);
         }
 
         /// <summary>
@@ -256,9 +254,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
         {
             string displayedText = SetEndTagPairDisplayText(tagPair);
             Color background = GetTagBackground();
-            Border border = _elementDrawer.DrawTag(displayedText, TagType.Closing, background, _translationFontSize);
-
-            return border;
+            return _elementDrawer.DrawTag(displayedText, TagType.Closing, background, _translationFontSize);
         }
 
         /// <summary>
@@ -314,9 +310,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
         {
             string displayedText = SetStartTagPairDisplayText(tagPair);
             Color background = GetTagBackground();
-            Border border = _elementDrawer.DrawTag(displayedText, TagType.Opening, background, _translationFontSize);
-
-            return border;
+            return _elementDrawer.DrawTag(displayedText, TagType.Opening, background, _translationFontSize);
         }
 
         /// <summary>

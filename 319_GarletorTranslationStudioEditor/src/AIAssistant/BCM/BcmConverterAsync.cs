@@ -51,9 +51,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
                 return null;
             }
 
-            var document = await converter.ConvertToFragmentAsync(new[] { tu });
-
-            return document;
+            return await converter.ConvertToFragmentAsync(new[] { tu });
         }
 
         /// <summary>
@@ -78,9 +76,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.BCM
                 },
                 LanguageRegistryApi.Instance.CultureMetadataManager);
 
-            var document = await converter.ConvertToBcmDocumentAsync(tus);
-
-            return document;
+            return await converter.ConvertToBcmDocumentAsync(tus);
         }
     }
 }

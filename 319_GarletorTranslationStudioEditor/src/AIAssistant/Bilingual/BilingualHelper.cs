@@ -18,8 +18,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.Bilingual
             var linguaSegment = TUConverter.BuildLinguaSegment(language, segment, false, false, false);
 
             var tokens = await tokenizer.TokenizeAsync(linguaSegment);
-            var wordCount = new WordCounts(tokens);
-            return wordCount;
+            return new WordCounts(tokens);
         }
     }
 }

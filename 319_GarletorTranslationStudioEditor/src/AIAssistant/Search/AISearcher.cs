@@ -42,9 +42,7 @@ namespace Garletor.TranslationStudio.Editor.AIAssistant.Search
                 return []; 
             }
 
-            var searchResults = await BuildSearchResultsAsync(aiSearchResult, sourceSegment);
-
-            return searchResults;
+            return await BuildSearchResultsAsync(aiSearchResult, sourceSegment);
         }
 
         private async Task<List<SearchResult>> BuildSearchResultsAsync(AISearchResult aiSearchResult, ISegment sourceSegment)

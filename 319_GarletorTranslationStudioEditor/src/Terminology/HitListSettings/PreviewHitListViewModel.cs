@@ -41,7 +41,7 @@ namespace Garletor.TranslationStudio.Editor.Terminology.HitListSettings
 
         private static MultiFontTree InitializeHitList(string treeName)
         {
-            var tree = new MultiFontTree
+            return new MultiFontTree
             {
                 Name = treeName,
                 DrawMode = TreeViewDrawMode.OwnerDrawText,
@@ -49,7 +49,6 @@ namespace Garletor.TranslationStudio.Editor.Terminology.HitListSettings
                 HideSelection = false,
                 ShowLines = false
             };
-            return tree;
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
         {
             get 
             {
-                List<IActionLocation> locations = new List<IActionLocation>
+                return new List<IActionLocation>
                 {
                     new RibbonGroupLocation
                     {
@@ -50,7 +50,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
                         InsertAfter = "SmallCaps"
                     }
                 };
-                return locations;
             } 
         }
     }

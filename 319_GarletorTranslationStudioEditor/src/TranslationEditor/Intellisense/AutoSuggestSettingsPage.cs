@@ -36,12 +36,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense
         /// </summary>
         private IList<ISettingsPageReference> CreatePages()
         {
-            IList<ISettingsPageReference> results = new List<ISettingsPageReference>
+            return new List<ISettingsPageReference>
                                       {
                                             new SettingsPageReference<AnyAutoSuggestPreferencePage>("AnyAutoSuggestPreferences", StringResources.AnyAutoSuggestPage_Name, StringResources.AnyAutoSuggestPage_Name, "Setting_up_AnyAutoSuggest"),
                                             new SettingsPageReference<AutoSuggestAutoTextPage>("IntellisenseUserPreference-AutoText", StringResources.AutoSuggestAutoTextPage_Name, StringResources.AutoSuggestAutoTextPage_Name, "Editor_Settings_AutoSuggest_AutoText")
                                       };
-            return results;
         }
 
         /// <summary>

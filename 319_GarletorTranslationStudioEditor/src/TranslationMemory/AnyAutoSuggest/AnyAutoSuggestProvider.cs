@@ -172,8 +172,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 				return new List<SuggestionData>();
 			}
 
-			var result = GetCurrentTranslationSuggestions(context);
-			return result;
+			return GetCurrentTranslationSuggestions(context);
 		}
 
 		public void CalculateSuggestionData(ISideBySideDocumentEditingView view)

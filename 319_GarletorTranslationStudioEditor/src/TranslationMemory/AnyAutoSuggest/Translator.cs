@@ -143,13 +143,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 			var fileProperties = f.CreateFileProperties();
 
 			var lp = new LanguagePair(sourceLanguage.CultureInfo, targetLanguage.CultureInfo);
-			var translationUnit = TUConverter.BuildLinguaTranslationUnit(lp,
+			return TUConverter.BuildLinguaTranslationUnit(lp,
 				dp,
 				fileProperties,
 				segmentPair,
 				null, false, false, false);
-
-			return translationUnit;
 		}
 	}
 }

@@ -269,14 +269,13 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Wpf
 
 		private FontInformation GetFontInformation()
 		{
-			var fragmentMatchFontInformation = new FontInformation
+			return new FontInformation
 			{
 				SourceFontName = _editorService.ActiveEditorSourceFontName,
 				TargetFontName = _editorService.ActiveEditorTargetFontName,
 				SourceFontSize = SubsegmentMatchesUtil.ConvertPointsToPixels(_subsegmentMatchesWindowSettings.SourceFontSize),
 				TargetFontSize = SubsegmentMatchesUtil.ConvertPointsToPixels(_subsegmentMatchesWindowSettings.TargetFontSize)
 			};
-			return fragmentMatchFontInformation;
 		}
 	}
 

@@ -134,8 +134,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Intellisense.Actio
         {
             // This is an exact culture name match, so other Korean cultures or an input language
             // with no culture get no direct input support.
-            var hasDirectInput = _inputLanguage.Culture.Name == "ko-KR";
-            return hasDirectInput;
+            return _inputLanguage.Culture.Name == "ko-KR";
         }
 
         private Form GetEditorParentForm()
