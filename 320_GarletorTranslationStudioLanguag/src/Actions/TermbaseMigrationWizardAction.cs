@@ -148,14 +148,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.Actions
             var telemetryLogger = new TermbaseMigrationTelemetryService(_telemetryService);
             var telemetryDecoratedOperation = new TermbaseMigrationTelemetryDecorator(originalJobOperation, telemetryLogger);
 
-            var notifierDecoratedOperation = new TermbaseMigrationNotifierDecorator(telemetryDecoratedOperation,
+            return new TermbaseMigrationNotifierDecorator(telemetryDecoratedOperation,
                 _notificationShower,
                 _eventAggregator,
                 _exceptionHandlingService,
                 _uriHelper,
                 _processStarter);
-
-            return notifierDecoratedOperation;
         }
 
         /// <summary>

@@ -322,10 +322,9 @@ namespace Garletor.TranslationStudio.LanguageCloud.Builders
 			IProjectRepository projectRepository, ProjectModelDownload languageCloudProject)
 		{
 			var projectsProvider = _projectsProvider as ProjectsProvider;
-			var project = projectsProvider.CreateNewProject(projectRepository, curatedProjectName, new Language(languageCloudProject.SourceLanguage),
+			return projectsProvider.CreateNewProject(projectRepository, curatedProjectName, new Language(languageCloudProject.SourceLanguage),
 				languageCloudProject.TargetLanguages.Select(targetLanguage => new Language(targetLanguage)).ToArray(), _projectTemplateBuilder.GetProjectTemplate(defaultTemplateLocation),
 				proposedProjectPath);
-			return project;
 		}
 		protected virtual void SaveCloudTaskTemplates(IProject newProject, ProjectModelDownload languageCloudProject)
 		{

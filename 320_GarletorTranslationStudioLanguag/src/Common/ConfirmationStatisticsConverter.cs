@@ -18,12 +18,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 				return new BcmStatistics();
 			}
 
-			var statistics = new BcmStatistics
+			return new BcmStatistics
 			{
 				Total = ConvertToCountData(confirmationStats.Total),
 				Details = ConvertToDetails(documentStatisticsData)
 			};
-			return statistics;
 		}
 
 		private static IEnumerable<Details> ConvertToDetails(

@@ -123,8 +123,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 				// factory, so Verify keeps a plain bool result.
 				var canConsumeEntitlementResponse = _joinableTaskFactory.Run (async () =>
 				{
-					var result = await CanConsumeEntitlementAsync (_apiClientBuilder);
-					return result;
+					return await CanConsumeEntitlementAsync (_apiClientBuilder);
 				});
 
 				if (!canConsumeEntitlementResponse.CanConsume) {
@@ -142,9 +141,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 		private async Task<CanConsumeEntitlementResponse> CanConsumeEntitlementAsync (IApiClientBuilder apiClientBuilder)
 		{
 			var studioBffService = apiClientBuilder.BuildDefault<IStudioBFFService, StudioBFFService> ();
-			var response = await studioBffService.CanConsumeEntitlementAsync (TranslationStudioConstants.ActiveProjectsEntitlement);
-
-			return response;
+			return await studioBffService.CanConsumeEntitlementAsync (TranslationStudioConstants.ActiveProjectsEntitlement);
 		}
 	}
 }

@@ -17,8 +17,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common
 			// server-supplied Description.
 			var taskDescription = taskNamesSource.ContainsKey(taskResponse.TaskBasicType) ? taskNamesSource[taskResponse.TaskBasicType] : taskResponse.Description;
 
-			string displayName = taskDescription + ": " + taskResponse.FileName;
-			return displayName;
+			return taskDescription + ": " + taskResponse.FileName;
 		}
 	}
 }

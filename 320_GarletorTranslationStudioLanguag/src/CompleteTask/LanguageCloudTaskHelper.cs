@@ -37,8 +37,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.CompleteTask
 		{
 			try
 			{
-				var task = await _taskManagementService.GetTaskDetails(taskId, studioBFFService);
-				return task;
+				return await _taskManagementService.GetTaskDetails(taskId, studioBFFService);
 			}
 			catch (Exception e)
 			{

@@ -227,7 +227,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
 
 		private INotification CreateOnlineNotification()
 		{
-			var notification = new Notifications
+			return new Notifications
 			{
 				Id = OnlineNotificationId,
 				Title = StringResources.Connectivity_OnlineNotificationTitle,
@@ -238,8 +238,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.Connectivity
 				AllowsUserToDismiss = true,
 				ClearNotificationAction = new ClearNotificationAction(ConnectivityGroupId, OnlineNotificationId)
 			};
-
-			return notification;
 		}
 
 		private INotification CreateCloudErrorNotification(CloudErrorEvent cloudErrorEvent)

@@ -16,9 +16,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Extensions
 			// The Guid is written without dashes and cut to its first 24 hex characters. For
 			// example, 0123...-89ab becomes 24 characters taken from the 32.
 			var projectId = project.Guid.ToString().Replace("-", "").Substring(0, 24);
-			var url = urlHelper.GetLocalizedWebpage(string.Format("projects/{0}/settings", projectId));
-
-			return url;
+			return urlHelper.GetLocalizedWebpage(string.Format("projects/{0}/settings", projectId));
 		}
 	}
 }

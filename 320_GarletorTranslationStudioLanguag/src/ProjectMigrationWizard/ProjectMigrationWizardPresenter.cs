@@ -108,14 +108,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard
                     AllowProjectTemplateManagement = permissionResponse.AllowProjectTemplateManagement
                 };
 
-                var wizardData = new ProjectMigrationWizardData()
+                return new ProjectMigrationWizardData()
                 {
                     Project = _project,
                     Entitlements = entitlements,
                     ApiClientBuilder = apiClientBuilder
                 };
-
-                return wizardData;
             }
             catch (Exception ex)
             {

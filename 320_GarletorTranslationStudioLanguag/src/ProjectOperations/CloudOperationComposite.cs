@@ -36,8 +36,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
         {
             // The continuation only hands back the result, so it does not need to resume on the
             // caller's context.
-            var projectOperationResult = await _operationComposite.ExecuteAsync(project, operationId, args).ConfigureAwait(false);
-            return projectOperationResult;
+            return await _operationComposite.ExecuteAsync(project, operationId, args).ConfigureAwait(false);
         }
 
         public bool IsAllowed(IProject project, string operationId)

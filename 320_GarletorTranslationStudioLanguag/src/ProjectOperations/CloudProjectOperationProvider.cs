@@ -121,7 +121,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 			var cloudDownloadedProjectSpecification = new LanguageCloudDownloadedProjectSpecification();
 			// Adding an operation here means wiring its dependencies from the constructor fields;
 			// the provider itself keeps no state besides these fields.
-			var operations = new List<IProjectOperation>
+			return new List<IProjectOperation>
 		{
 			new UploadGarletorXliffToLanguageCloudOperation(commonCloudProjectSpecification,
 				_apiClientBuilder, _loggerFactory, _fileVersionsHandlerBuilder, _uploadBcmFileHandlerBuilder, _notificationShower),
@@ -186,7 +186,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations
 				_applicationDispatcher,
 				_eventAggregator)
 		};
-			return operations;
 		}
 	}
 }

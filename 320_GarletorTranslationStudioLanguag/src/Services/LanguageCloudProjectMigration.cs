@@ -127,8 +127,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Services
             var tasks = projectsGroupedByAccountId.Select(a => _projectMigrationChecker.CheckForMigrationAsync(CreateService(a), projectsToBeVerified.Where(p => p.AccountId == a).ToList()));
             var resultProjects = Task.Run(async () =>
             {
-                Dictionary<string, List<IProject>>[] results = await Task.WhenAll(tasks).ConfigureAwait(false);
-                return results;
+                return await Task.WhenAll(tasks).ConfigureAwait(false);
             });
             // Blocks the calling thread until every account's check finishes; Task.Run moves the
             // awaits onto the thread pool so their continuations don't need the caller's context.

@@ -52,7 +52,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
 
             var response = await _bffService.AskQuestionAsync(KnowledgeBase, question, conversationId);
 
-            var smartHelpModel = new SmartHelpModel
+            return new SmartHelpModel
             {
                 Message = response.Answer,
                 MessageType = MessageType.Answer,
@@ -65,7 +65,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.SmartHelp
                 }).GroupBy(item => item.Title)
                 .Select(item => item.First()).ToList()
             };
-            return smartHelpModel;
         }
     }
 }

@@ -148,8 +148,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Statistics
                     return null;
             }
 
-            var origin = GetTranslationOriginMapping(values, mainOrigin);
-            return origin;
+            return GetTranslationOriginMapping(values, mainOrigin);
         }
         private string GetTranslationOriginMapping(DimensionValues values, string originType)
         {

@@ -27,9 +27,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Statistics
             // target file reflect the source text it was translated from.
             var language = translatableFile.IsSource ? translatableFile.Language : translatableFile.LanguageDirection.SourceLanguage;
             var linguaSegment = TUConverter.BuildLinguaSegment(language.CultureInfo, sourceSegment, false);
-            var tokens = tokenizer.GetTokens(linguaSegment, enableIcuTokenization);
-
-            return tokens;
+            return tokenizer.GetTokens(linguaSegment, enableIcuTokenization);
         }
     }
 }

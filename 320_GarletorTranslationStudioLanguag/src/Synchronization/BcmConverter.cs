@@ -211,8 +211,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 		{
 			var updatedBcmDocumentTask = Task.Run(async () =>
 			{
-				var updatedBcmDocument = await UpdateBcmFromSdlxliffFile(sdlxliffFilePath, originalDocumentFilePath, sourceCultureInfo, targetCultureInfo).ConfigureAwait(false);
-				return updatedBcmDocument;
+				return await UpdateBcmFromSdlxliffFile(sdlxliffFilePath, originalDocumentFilePath, sourceCultureInfo, targetCultureInfo).ConfigureAwait(false);
 			});
 
 			// Blocks on .Result; running the work through Task.Run keeps the awaited code off the
@@ -272,9 +271,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 					bcmDocument = JsonConvert.DeserializeObject<Document>(cachedFileContent, new JsonSerializerSettings { MaxDepth = 200 });
 				}
 
-				var updatedBcmDocument = await Task.Run(() => converter.ConvertToBcmDocumentAndUpdateAsync(bcmDocument)).ConfigureAwait(false);
-
-				return updatedBcmDocument;
+				return await Task.Run(() => converter.ConvertToBcmDocumentAndUpdateAsync(bcmDocument)).ConfigureAwait(false);
 
 			}
 			catch (Exception ex)

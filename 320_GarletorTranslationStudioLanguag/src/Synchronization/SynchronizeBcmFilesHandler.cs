@@ -35,8 +35,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 				writer.Flush();
 			}
 
-			var bcmDocumentJson = sb.ToString();
-			return bcmDocumentJson;
+			return sb.ToString();
 		}
 
 		private static IPartialBcmSerializer GetPartialBcmSerializerFromBcmDocument(
@@ -65,8 +64,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.Synchronization
 			// The transformer finishes reading before the stream is disposed.
 			using (var fileStream = new FileStream(originalBcmDocumentPath, FileMode.Open, FileAccess.Read))
 			{
-				var originalDocumentSerializer = transformer.TransformGetResponseToSerializer(fileStream);
-				return originalDocumentSerializer;
+				return transformer.TransformGetResponseToSerializer(fileStream);
 			}
 		}
 	}

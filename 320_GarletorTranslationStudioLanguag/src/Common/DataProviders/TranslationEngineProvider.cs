@@ -149,12 +149,11 @@ namespace Garletor.TranslationStudio.LanguageCloud.Common.DataProviders
                 // synchronously.
                 var language = Language.ToLanguage(LegacyAsyncHelpers.WrapAsyncCode(() =>
                     LanguageRegistryApi.Instance.CultureMetadataManager.GetLanguageAsync(isoCode)));
-                var convertedLanguage = new LanguageWrapper
+                return new LanguageWrapper
                 {
                     Id = isoCode, Name = language.EnglishName, CultureName = language.CultureInfo.Name,
                     Image = new FlagResources(isoCode).Image
                 };
-                return convertedLanguage;
             }
             catch (UnsupportedLanguageException)
             {

@@ -50,7 +50,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				return null;
 			}
 
-			var returnValue = new ProjectWorkflow
+			return new ProjectWorkflow
 			{
 				Name = workflow.Name,
 				Id = workflow.Id,
@@ -58,8 +58,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				IsMultisource = workflow.IsMultisource,
 				Phases = ConvertWorkflowPhaseModelCollectionToWorkflowPhaseCollection(workflow.Phases)
 			};
-
-			return returnValue;
 		}
 
 		public ICollection<WorkflowPhase> ConvertWorkflowPhaseModelCollectionToWorkflowPhaseCollection(
@@ -90,15 +88,13 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				return null;
 			}
 
-			var returnValue = new WorkflowPhase
+			return new WorkflowPhase
 			{
 				Description = workflowPhase.Description,
 				Id = workflowPhase.Id,
 				Name = workflowPhase.Name,
 				Templates = ConvertWorkflowTemplateCollectionToTaskTemplateCollection(workflowPhase.Templates)
 			};
-
-			return returnValue;
 		}
 
 		public ICollection<TaskTemplate> ConvertWorkflowTemplateCollectionToTaskTemplateCollection(
@@ -129,7 +125,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				return null;
 			}
 
-			var returnValue = new TaskTemplate
+			return new TaskTemplate
 			{
 				Id = template.Id,
 				Name = template.Name,
@@ -140,8 +136,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				Configurations =
 					ConvertWorkflowTaskConfigurationCollectionToTaskConfigurationCollection(template.Configurations)
 			};
-
-			return returnValue;
 		}
 
 		public ICollection<TaskConfiguration> ConvertWorkflowTaskConfigurationCollectionToTaskConfigurationCollection(
@@ -173,14 +167,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				return null;
 			}
 
-			var returnValue = new TaskConfiguration
+			return new TaskConfiguration
 			{
 				IsSkipped = configuration.IsSkipped ?? false,
 				Language = _workflowConverterHelper.GetTaskConfigurationLanguage(configuration),
 				Assignees = ConvertWorkflowTaskAssigneeCollectionToAssigneeCollection(configuration.Assignees)
 			};
-
-			return returnValue;
 		}
 
 		public ICollection<Assignee> ConvertWorkflowTaskAssigneeCollectionToAssigneeCollection(
@@ -211,14 +203,12 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 				return null;
 			}
 
-			var returnValue = new Assignee
+			return new Assignee
 			{
 				Id = assignee.Id,
 				Name = assignee.Name,
 				Type = GetWorkflowAssigneeTypeEnumValueFromString(assignee.Type),
 			};
-
-			return returnValue;
 		}
 
 		/// <summary>

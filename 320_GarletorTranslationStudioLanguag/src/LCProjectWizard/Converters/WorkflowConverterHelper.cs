@@ -26,9 +26,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.Converters
 			}
 
 			// The scope value is passed straight to the Language constructor as a culture code.
-			var languageWrapper = new LanguageWrapper(new Language(configuration.Scope.Value));
-
-			return languageWrapper;
+			return new LanguageWrapper(new Language(configuration.Scope.Value));
 		}
 	}
 }

@@ -147,9 +147,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
           targetLanguage,
           task1.Name,
           project.Guid); //currently, there is no way to download more than 1 file for the same task
-        var result = await GetFileAsync(project, bffService, targetLanguage, task1.Files[0].ProjectFile, filesMetadataSettingsManager, task1);
-
-        return result;
+        return await GetFileAsync(project, bffService, targetLanguage, task1.Files[0].ProjectFile, filesMetadataSettingsManager, task1);
       }
       catch (Exception ex)
       {
@@ -296,8 +294,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
     {
       try
       {
-        var bcmData = await bffService.GetBcmDocumentAsync(projectId, projectFileId).ConfigureAwait(false);
-        return bcmData;
+        return await bffService.GetBcmDocumentAsync(projectId, projectFileId).ConfigureAwait(false);
       }
       catch (Exception ex) //sometimes we get a not found error when the document isn't ready
       {
@@ -306,8 +303,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectOperations.DownloadTas
         if (cloudError is not null && cloudError.Code == "ErrorCodeNotFound")
         {
           Thread.Sleep(1000); // wait a bit 
-          var bcmData = await bffService.GetBcmDocumentAsync(projectId, projectFileId).ConfigureAwait(false);
-          return bcmData;
+          return await bffService.GetBcmDocumentAsync(projectId, projectFileId).ConfigureAwait(false);
         }
         // A bare throw keeps the original stack trace.
         throw;

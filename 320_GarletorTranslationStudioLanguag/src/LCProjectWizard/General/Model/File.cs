@@ -123,8 +123,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.LCProjectWizard.General.Model
 
         private Icon GetIcon()
         {
-            var icon = IconUtil.GetIcon(FilePath, true, false);
-            return icon;
+            return IconUtil.GetIcon(FilePath, true, false);
         }
 
         private ImageSource GetImageSource()

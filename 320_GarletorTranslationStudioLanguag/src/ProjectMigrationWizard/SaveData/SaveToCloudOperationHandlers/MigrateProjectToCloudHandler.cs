@@ -99,8 +99,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.ProjectMigrationWizard.SaveDa
                 Template = _migrationWizardData.SelectedProjectTemplate?.Id,
             };
 
-            var response = await _packageService.MigrateProjectsAsync(saveProjectRequest).ConfigureAwait(false);
-            return response;
+            return await _packageService.MigrateProjectsAsync(saveProjectRequest).ConfigureAwait(false);
         }
     }
 }

@@ -177,7 +177,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
 		{
 			// The location view model checks the user against the create translation memory
 			// permission and shows the given message when it is missing.
-			var locationVm = new GridLocationViewModel(_locationEntitlements,
+			return new GridLocationViewModel(_locationEntitlements,
 													   _uriHelper,
 													   _processStarter,
 													   migrationData.Locations,
@@ -185,7 +185,6 @@ namespace Garletor.TranslationStudio.LanguageCloud.TranslationMemoriesMigrationW
 													   {
 														   { Constants.PermissionCreateTranslationMemory, StringResources.GeneralPage_LocationTmCreationPermissionValidation }
 													   });
-			return locationVm;
 		}
     }
 }
