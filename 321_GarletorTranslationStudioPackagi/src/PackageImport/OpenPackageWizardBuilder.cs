@@ -86,12 +86,10 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
                 ImageResources.OpenPackage_Icon,
                 "Open_Package_Wizard_Importing_Package"));
 
-            var wizard = wizardBuilder.BuildWizard("OpenPackageWizard",
+            return wizardBuilder.BuildWizard("OpenPackageWizard",
                 StringResources.OpenPackageWizard_Title,
                 wizardData,
                 ImageResources.OpenPackage_Icon);
-
-            return wizard;
         }
 
         /// <summary>

@@ -122,8 +122,7 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
                 res = res.Union(manualTasks[i].Files);
             }
 
-            ITaskFile[] files = res.ToArray();
-            return files;
+            return res.ToArray();
         }
 
         public string Comment

@@ -23,8 +23,7 @@ namespace Garletor.TranslationStudio.Packaging.ReturnPackageCreation
 			var selectedProjectFileGuids = ProjectFiles.Where(f => f.IsSelected).Select(f => f.ProjectFile.Guid).ToArray();
 			// Rows hold only project files, so the GUIDs map the selection back to the task files
 			// that wrap them.
-			var taskFiles = WizardData.TaskFiles.Where(tf => selectedProjectFileGuids.Contains(tf.ProjectFile.Guid)).ToArray();
-			return taskFiles;
+			return WizardData.TaskFiles.Where(tf => selectedProjectFileGuids.Contains(tf.ProjectFile.Guid)).ToArray();
 		}
 
 		protected override void InitializeFiles()
