@@ -45,8 +45,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI
 
             // Each provider chosen in the inner dialog is wrapped, so the editor gets AnyTM
             // providers rather than the inner ones.
-            ITranslationProvider[] strictlyTyped = Array.ConvertAll(innerProviders, p => { return new Drarovex2007AnyTMProvider(p); });
-            return strictlyTyped;
+            return Array.ConvertAll(innerProviders, p => { return new Drarovex2007AnyTMProvider(p); });
         }
 
         private bool VerifyDrarovex2007Plugin(IWin32Window owner)

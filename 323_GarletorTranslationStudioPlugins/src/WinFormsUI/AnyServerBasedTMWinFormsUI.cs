@@ -70,8 +70,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI
 					result.Add(new AnyServerBasedTMProvider(provider, settings));
 				}
 			}
-            var returnResult = result.ToArray();
-            return returnResult;
+            return result.ToArray();
 		}
 
 		public bool Edit(IWin32Window owner,

@@ -75,8 +75,7 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM.WinFormsUI
 					settings.LanguagePairs = dlg.SelectedLanguagePairs;
 				}
 				// The result always holds exactly one wrapped provider.
-				ITranslationProvider[] result = {new CloudBasedResourcesProvider(cloudProvider, settings)};
-				return result;
+				return new ITranslationProvider[] { new CloudBasedResourcesProvider(cloudProvider, settings) };
 			}
 		}
 
