@@ -267,8 +267,7 @@ namespace Garletor.TranslationStudio.ProjectManagement
 					_projectPackageValidator,
 					_createPackageWizardPresenter)
 			};
-			var projectOperationComposite = new ProjectOperationComposite(operations);
-			return projectOperationComposite;
+			return new ProjectOperationComposite(operations);
 		}
 		#endregion
 	}

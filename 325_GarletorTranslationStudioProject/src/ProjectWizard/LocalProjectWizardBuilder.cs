@@ -110,9 +110,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard
 					ImageResources.NewProjectAction_Icon, "New_Project_Wizard_Preparing_Project"));
 			// The wizard is named after the ProjectWizard namespace through nameof, and
 			// projectWizardData is the shared data object passed to every page.
-			var wizard = builder.BuildWizard(nameof(ProjectWizard), null, projectWizardData, null);
-
-			return wizard;
+			return builder.BuildWizard(nameof(ProjectWizard), null, projectWizardData, null);
 		}
 	}
 }

@@ -27,9 +27,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings
         public IEnumerable<IFileTypeCreator> GetFileTypeCreators()
         {
             ObjectRegistry<FileTypeCreatorAttribute, IFileTypeCreator> fileTypeCreatorRegistry = new ObjectRegistry<FileTypeCreatorAttribute, IFileTypeCreator>(StudioPluginManager.PluginRegistry);
-            IEnumerable<IFileTypeCreator> fileTypeCreators = _fileTypeCreators.Concat<IFileTypeCreator>(fileTypeCreatorRegistry.CreateObjects());
-            
-            return fileTypeCreators;
+            return _fileTypeCreators.Concat<IFileTypeCreator>(fileTypeCreatorRegistry.CreateObjects());
         }
         #endregion
     }

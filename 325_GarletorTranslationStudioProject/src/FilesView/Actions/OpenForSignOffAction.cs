@@ -50,8 +50,7 @@ internal class OpenForSignOffAction: AbstractAction
 		// when Execute was called, normally the UI thread.
 		Task.Run(async () =>
 		        {
-			        var result = await openFileExecuter.OpenFilesAsync(files, false);
-			        return result;
+			        return await openFileExecuter.OpenFilesAsync(files, false);
 		        })
 		    .ContinueWith(result => {
 			    // A faulted open is logged with its AggregateException and ends the command

@@ -56,8 +56,7 @@ internal class OpenForTranslationAction : AbstractAction
 		// synchronization context, which must exist when Execute runs.
 		Task.Run(async () =>
 		        {
-			        var result = await openFileExecuter.OpenFilesAsync(files, false);
-			        return result;
+			        return await openFileExecuter.OpenFilesAsync(files, false);
 		        })
 		        .ContinueWith(result => {
 			        // Logs the fault and returns, so a failed open never reaches the editor.

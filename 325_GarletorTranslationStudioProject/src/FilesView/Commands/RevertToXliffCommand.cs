@@ -56,8 +56,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.FilesView.Commands
             {
                 // The null check must come first, because IsStandardOrServerProject dereferences
                 // the project.
-                var isVisible = _condition.Project != null && IsStandardOrServerProject();
-                return isVisible;
+                return _condition.Project != null && IsStandardOrServerProject();
             }
         }
 

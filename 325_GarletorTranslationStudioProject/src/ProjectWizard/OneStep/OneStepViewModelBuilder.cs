@@ -108,15 +108,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep
 
             var changeFileTypeService = new ChangeFileTypeService(jobService, loggerFactory.CreateLogger<ChangeFileTypeService>());
 
-            var filesViewModel = new FilesViewModel(
+            return new FilesViewModel(
                 projectFileDataController, projectFolderService, eventAggregator, _site.Data,
                 dispatcherService, changeFileTypeService,
                 openFileTypeSettingsCommand, dragAndDropFileCommand, projectFolderSelectionCommand,
                 windowLoadedCommand, addFilesCommand, addFolderCommand, createNewFolderCommand,
                 removeFolderCommand, removeFilesCommand, changeFileUsageCommand, mergeFilesCommand);
-
-
-            return filesViewModel;
         }
 
         private OneStepViewModel CreateOneStepViewModel()
@@ -163,8 +160,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep
 			// A separate SelectableSupportedFlagsList is created for targets so selection state
 			// there does not alter supportedProjectLanguages.
 			var customLanguages1 = new CustomLanguagesViewModel(studioLicense, recentlyUsedLanguages, supportedTargetLanguages, eventAggregator, false);
-            var oneStepViewModel = new OneStepViewModel(_site.Data, supportedProjectLanguages, projectReferenceBrowser, _projectReferenceProvider, locationBrowser, projectInfoGenerator, _messageService, _filesViewModel, customLanguages1, projectBuilder, oneStepPreviousSettings, _directoryWrapper, editorPreferences);
-            return oneStepViewModel;
+            return new OneStepViewModel(_site.Data, supportedProjectLanguages, projectReferenceBrowser, _projectReferenceProvider, locationBrowser, projectInfoGenerator, _messageService, _filesViewModel, customLanguages1, projectBuilder, oneStepPreviousSettings, _directoryWrapper, editorPreferences);
         }
 
 

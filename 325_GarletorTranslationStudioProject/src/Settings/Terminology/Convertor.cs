@@ -48,8 +48,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Terminology
 
 		private static ProviderNodeModel AddProviderNode(string providerName, FieldModel root)
 		{
-			var provider = new ProviderNodeModel(providerName, providerName, root);
-			return provider;
+			return new ProviderNodeModel(providerName, providerName, root);
 		}
 
 		private static void AddTermsToLanguage(IEnumerable<DescriptiveField> termFields, LabeledNodeModel languageNode)

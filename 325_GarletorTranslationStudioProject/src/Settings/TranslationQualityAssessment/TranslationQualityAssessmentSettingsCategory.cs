@@ -119,8 +119,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             var page = new BlankSettingsPage();
             const string pageName = "General";
             const string pageDescription = "General";
-            var generalPage = new SettingsPageReference(page, pageName, pageName, pageDescription, helpTopic);
-            return generalPage;
+            return new SettingsPageReference(page, pageName, pageName, pageDescription, helpTopic);
         }
     }
 }

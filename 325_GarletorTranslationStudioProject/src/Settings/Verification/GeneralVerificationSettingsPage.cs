@@ -117,8 +117,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.Verification
         {
             var verifier = (ext.CreateInstance() as IGlobalVerifier);
             var verifierSettingsGroup = SettingsBundle.GetSettingsGroup(verifier.SettingsId);
-            var result = new Pair<string, bool>(ext.ExtensionAttribute.Name, verifierSettingsGroup.GetSetting<bool>("Enabled", true).Value);
-            return result;
+            return new Pair<string, bool>(ext.ExtensionAttribute.Name, verifierSettingsGroup.GetSetting<bool>("Enabled", true).Value);
         }
 
         private void ResetEnabledSettingsOnGlobalVerifier(IExtension ext)

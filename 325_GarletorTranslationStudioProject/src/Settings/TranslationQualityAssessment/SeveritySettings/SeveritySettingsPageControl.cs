@@ -308,13 +308,11 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
             Rectangle activeRowRectangle = grid.DisplayLayout.ActiveRow.GetUIElement().RectInsideBorders;
 			Point activeRowPoint = activeRowRectangle.Location;
 			Point userControlLocation = PointToScreen(Location);
-			var location = new Point
+			return new Point
 			{
 				X = userControlLocation.X + grid.Location.X + activeRowPoint.X + 30,
 				Y = userControlLocation.Y + grid.Location.Y + activeRowPoint.Y + 20
 			};
-
-			return location;
 		}
 
 		private void HandleMoveUp(UltraDataRow row)
@@ -570,14 +568,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.Settings.TranslationQuali
 			if (severityEditForm.ShowDialog() == DialogResult.OK)
 			{
 				var goodGuid = Guid.NewGuid();
-				var newSeverity = new Garletor.TranslationStudio.Common.TranslationQualityAssessment.Severity
+				return new Garletor.TranslationStudio.Common.TranslationQualityAssessment.Severity
 				{
 					Id = goodGuid,
 					Name = severityEditForm.SeverityName,
 					Order = newOrder
 				};
-
-				return newSeverity;
 			}
 
 			return null;
