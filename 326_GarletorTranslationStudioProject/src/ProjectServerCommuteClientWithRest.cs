@@ -316,15 +316,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
                 }
             }
 
-            var fileUploadBody = new GARLETOR.ApiClientSDK.GS.Models.FileUploadBody
+            return new GARLETOR.ApiClientSDK.GS.Models.FileUploadBody
             {
                 ProjectFileInfos =
                     projectFileInfos.Select(pf => ProjectServerModelToGSModelConverter.GetGSProjectFileInfo(pf))
                         .ToArray(),
                 Files = GetFileStreams(filesData)
             };
-
-            return fileUploadBody;
         }
 
         private static void DisposeFileStreams(GARLETOR.ApiClientSDK.GS.Models.FileUploadBody fileUploadBody)

@@ -70,8 +70,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Commands
         {
             // Enabled solely by the licence flag; no selection or connection state is checked
             // here.
-            var allowOpenRemoteProject = LicenseUtils.AllowOpenRemoteProject;
-            return allowOpenRemoteProject;
+            return LicenseUtils.AllowOpenRemoteProject;
         }
 
         public override void Execute(object parameter)

@@ -139,7 +139,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         internal static Garletor.ProjectApi.Server.Model.ProjectTemplates.ProjectTemplateDetails GetProjectTemplateDetails(
             this GARLETOR.ApiClientSDK.GS.Models.ProjectTemplates.ProjectTemplateDetails projectTemplateBody)
         {
-            var projectTemplateDetails = new Garletor.ProjectApi.Server.Model.ProjectTemplates.ProjectTemplateDetails()
+            return new Garletor.ProjectApi.Server.Model.ProjectTemplates.ProjectTemplateDetails()
             {
                 EnableSegmentLockTask = projectTemplateBody.EnableSegmentLockTask,
                 SegmentLockingSettings = projectTemplateBody.SegmentLockingSettings?.Select(s => s.GetSegmentLockingSetting()).ToList(),
@@ -160,7 +160,6 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
                     TargetLanguageCode = t.TargetLanguageCode
                 }).ToList()
             };
-            return projectTemplateDetails;
         }
         /// <summary>
         /// Converts an instance of GARLETOR.ApiClientSDK.GS.Models.ProjectTemplates.ProjectTranslationMemoryTaskSettings type
@@ -433,13 +432,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
 
             // A null input gives null. Validity goes through the same mapping that reports unknown
             // values as Valid.
-            var syncPackageInfo = new Garletor.ProjectApi.Server.Model.SynchronizationPackageInfo
+            return new Garletor.ProjectApi.Server.Model.SynchronizationPackageInfo
             {
                 NewPackageTimeStamp = result.PackageManifestTimeStamp,
                 Validity = result.Validity.GetModelServerProjectValidity()
             };
-
-            return syncPackageInfo;
         }
 
         /// <summary>
@@ -535,15 +532,13 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
             // Each entry maps one-to-one, so the result has the same length and order as the
             // input. A null entry throws NullReferenceException, while a null Project or
             // PublishProjectInfo inside an entry becomes null in the result.
-            var cloudProjects = input.Select(r => new Garletor.ProjectApi.Server.Model.ServerProjectInfo
+            return input.Select(r => new Garletor.ProjectApi.Server.Model.ServerProjectInfo
             {
                 Project = ConvertProject(r.Project),
                 ProjectId = r.ProjectId,
                 PublishProjectInfo = ConvertProjectInfo(r.PublishProjectInfo),
                 Validity = r.Validity.GetModelServerProjectValidity()
             }).ToArray();
-
-            return cloudProjects;
         }
 
         /// <summary>

@@ -306,13 +306,11 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Converters
         /// </summary>
         internal static GARLETOR.ApiClientSDK.GS.Models.ProjectPhaseOperation GetProjectPhaseOperationFrom(this Garletor.ProjectApi.Server.Model.PhaseOperationInfo[] phaseOperations)
         {
-            var p = new GARLETOR.ApiClientSDK.GS.Models.ProjectPhaseOperation
+            return new GARLETOR.ApiClientSDK.GS.Models.ProjectPhaseOperation
             {
                 Comment = phaseOperations[0]?.Comment,
                 Files = GetLanguageFilePhaseInfo(phaseOperations[0]?.LanguageFilePhases)
             };
-
-            return p;
         }
 
         internal static ICollection<GARLETOR.ApiClientSDK.GS.Models.LanguageFilePhase> GetLanguageFilePhaseInfo(Garletor.ProjectApi.Server.Model.LanguageFilePhaseInfo[] languageFilePhases)

@@ -223,12 +223,10 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Helpers
         {
             // Null when no assignment is marked current. If more than one is marked current, the
             // first one wins.
-            var activeAssignmentPhase = projectFile.FileAssignments
+            return projectFile.FileAssignments
                 .Where(item => item.IsCurrentAssignment)
                 .Select(item => item.PhaseName)
                 .FirstOrDefault<string>();
-
-            return activeAssignmentPhase;
         }
 
         private string[] GetCurrentPhasesForSelectedFiles(IProjectFile[] projectFiles)

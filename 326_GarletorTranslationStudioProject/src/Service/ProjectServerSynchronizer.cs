@@ -77,10 +77,8 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Service
         return false;
       }
 
-      var success = RunJob(job => project.ExecuteOperation("SynchronizeServerProjectDataOperation", null),
+      return RunJob(job => project.ExecuteOperation("SynchronizeServerProjectDataOperation", null),
                            syncFailedMessage);
-
-      return success;
     }
 
     /// <summary>

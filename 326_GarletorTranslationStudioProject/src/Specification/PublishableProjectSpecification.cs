@@ -33,11 +33,9 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Specification
 
             // NotStarted and in-progress states are excluded, so a publish cannot be started
             // twice.
-            var isPublishable = publishProjectOperation.Status == PublicationStatus.OutOfDate ||
+            return publishProjectOperation.Status == PublicationStatus.OutOfDate ||
                                 publishProjectOperation.Status == PublicationStatus.Error ||
                                 publishProjectOperation.Status == PublicationStatus.Unpublished;
-
-            return isPublishable;
         }
 
         public override bool Equals(object obj)
