@@ -77,8 +77,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
                     {
                         // Recurses with the point translated into the child's coordinates; if no
                         // deeper child matches, the child itself is the hit.
-                        Control control = FindControlAtPoint(child, new Point(pos.X - child.Left, pos.Y - child.Top)) ?? child;
-                        return control;
+                        return FindControlAtPoint(child, new Point(pos.X - child.Left, pos.Y - child.Top)) ?? child;
                     }
                 }
             }
