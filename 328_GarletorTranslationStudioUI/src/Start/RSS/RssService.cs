@@ -142,8 +142,7 @@ namespace Garletor.TranslationStudio.UI.Start.RSS
 			var url = _rssFeedInfo.RssFeedUrl;
 			using (var httpClient = new HttpClient())
 			{
-				string responseString = await httpClient.GetStringAsync(url);
-				return responseString;
+				return await httpClient.GetStringAsync(url);
 			}
 		}
 

@@ -18,8 +18,7 @@ namespace Garletor.TranslationStudio.UI.Start.Splash
 
             if (Uri.IsWellFormedUriString(uri, UriKind.RelativeOrAbsolute))
             {
-                var formattedUri = ExpandVariables(uri);
-                return formattedUri;
+                return ExpandVariables(uri);
             }
 
             return ExpandVariables(uri);
