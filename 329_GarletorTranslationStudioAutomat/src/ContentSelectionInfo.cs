@@ -42,8 +42,7 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
             string startNodeContent = FilterFrameworkUtilities.GetTextFromRange(range);
             // For example, 12 characters before the position's node plus a text offset of 3 gives
             // 15.
-            long cursorStart = startNodeContent.Length + position.TextOffset;
-            return cursorStart;
+            return startNodeContent.Length + position.TextOffset;
         }
     }
 }

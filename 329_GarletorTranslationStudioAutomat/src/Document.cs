@@ -634,9 +634,8 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi
         {
             var api = segmentPair as ApiSegmentPair;
             var paragraphUnit = api?.ParagraphUnit ?? segmentPair.Target.ParentParagraphUnit;
-            var copy = new ApiSegmentPair((ISegment)segmentPair.Source.Clone(), (ISegment)segmentPair.Target.Clone(),
+            return new ApiSegmentPair((ISegment)segmentPair.Source.Clone(), (ISegment)segmentPair.Target.Clone(),
                 (ISegmentPairProperties)segmentPair.Properties.Clone(), paragraphUnit, api?.GetProjectFile());
-            return copy;
         }
 
         private void EditTarget(ISegmentPair segmentPair, string operationName, Action<ISegment> edit)

@@ -65,12 +65,10 @@ namespace Garletor.TranslationStudioAutomation.IntegrationApi.Internal.Adaptors
             // The general intellisense preferences are resolved from the plugin manager on each
             // call, so each call gets a new settings object.
             var intellisensePreferenceGeneral = StudioPluginManager.Resolve<IIntellisensePreferenceGeneral>();                       
-            var publicSettings = new AutoSuggestSettings(intellisensePreferenceGeneral)
+            return new AutoSuggestSettings(intellisensePreferenceGeneral)
             {
                 AutoSuggestItem = autoSuggestItem,
             };
-
-            return publicSettings;
         }
 
         /// <summary>
