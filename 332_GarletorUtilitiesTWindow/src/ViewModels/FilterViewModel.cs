@@ -483,9 +483,7 @@ namespace Garletor.Utilities.TWindow.ViewModels
                     builder.Append((Expressions[i].Operator == Operator.And) ? '&' : '|');
             }
 
-            var result = builder.ToString();
-
-            return result;
+            return builder.ToString();
         }
 
         /// <summary>
