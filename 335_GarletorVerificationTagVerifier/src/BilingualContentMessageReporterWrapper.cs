@@ -56,8 +56,7 @@ namespace Garletor.Verification.TagVerifier
 
 		private KeyValuePair<IAbstractMarkupData, string> GetSuggestion(string suggestionContent, string suggestionText)
 		{
-			KeyValuePair<IAbstractMarkupData, string> result = new KeyValuePair<IAbstractMarkupData, string>(GetText(suggestionContent), suggestionText);
-			return result;
+			return new KeyValuePair<IAbstractMarkupData, string>(GetText(suggestionContent), suggestionText);
 		}
 
 		private IAbstractMarkupData GetText(string content)
