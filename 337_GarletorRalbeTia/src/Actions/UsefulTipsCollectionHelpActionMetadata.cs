@@ -103,8 +103,7 @@ namespace Garletor.RalbeTia.Actions
             {
                 // A new resource lookup each time the getter runs; callers get whatever
                 // ImageResources returns.
-                Icon thisIcon = ImageResources.UsefulTips;
-                return thisIcon;
+                return ImageResources.UsefulTips;
             }
         }
 

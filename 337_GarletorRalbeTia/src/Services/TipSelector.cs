@@ -48,8 +48,7 @@ namespace Garletor.RalbeTia.Services
 			var tmp = eventArgs.Uri.AbsoluteUri.Substring(eventArgs.Uri.AbsoluteUri.LastIndexOf("tipId"));
 			var separatorIndex = tmp.LastIndexOf("=");
 			separatorIndex++;
-			var result = tmp.Substring(separatorIndex);
-			return result;
+			return tmp.Substring(separatorIndex);
 		}
 
 	}
