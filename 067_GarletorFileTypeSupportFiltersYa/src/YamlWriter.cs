@@ -151,9 +151,8 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
 
         protected string GetLineBreakType(IFileProperties fileProperties)
         {
-            string lineBreakType = fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData(Constants.LineBreakTypeMetadataKey) ??
+            return fileProperties.FileConversionProperties.FileSnifferInfo?.GetMetaData(Constants.LineBreakTypeMetadataKey) ??
                 Environment.NewLine;
-            return lineBreakType;
         }
 
         protected Encoding GetTargetEncoding(IFileProperties fileProperties, bool hasUtf8Bom)

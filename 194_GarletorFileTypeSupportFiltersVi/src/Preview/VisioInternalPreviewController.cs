@@ -12,8 +12,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Preview
 		{
 			// No conversion happens here; this returns the ".out.htm" path that the converter
 			// already wrote beside the file.
-			var htmlFilePath = filePath + ".out.htm";
-			return htmlFilePath;
+			return filePath + ".out.htm";
 		}
 	}
 }

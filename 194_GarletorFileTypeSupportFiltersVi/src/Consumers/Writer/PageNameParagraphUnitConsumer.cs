@@ -25,8 +25,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Writer
 		{
 			// Unlike the master handler, an empty source is still accepted, so a page name can be
 			// set to empty text.
-			var containsMetadata = message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.PageIdForNameMetadataKey);
-			return containsMetadata; 
+			return message.ParagraphUnit.DefaultContextContainsMetadata(MetadataConstants.PageIdForNameMetadataKey); 
 		}
 
 		protected override void Consume(ParagraphUnitFound message)

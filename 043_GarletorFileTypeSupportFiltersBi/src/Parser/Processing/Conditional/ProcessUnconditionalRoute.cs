@@ -146,9 +146,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                 endTag.SetMetaData(FilterConstants.Conditional.IsAddedByTheParserMetaKey, bool.TrueString);
             }
 
-            var tagPair = _garletorFrameworkService.CreateTagPair(startTag, endTag);
-
-            return tagPair;
+            return _garletorFrameworkService.CreateTagPair(startTag, endTag);
         }
     }
 }

@@ -126,8 +126,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
 			endtagProperties.DisplayText = "el";
 			endtagProperties.SetMetaData(FilterConstants.StartsAtMetadataKey, elementEnd.StartLocation.ToString());
 
-			var tagPair = _garletorFrameworkService.CreateTagPair(startTagProperties, endtagProperties);
-			return tagPair;
+			return _garletorFrameworkService.CreateTagPair(startTagProperties, endtagProperties);
 		}
 
 		private void AddPlaceholder(ElementEnd elementEnd)
