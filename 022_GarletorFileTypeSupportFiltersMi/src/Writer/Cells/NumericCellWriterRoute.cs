@@ -51,11 +51,11 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Cells
 
 			ExtendedCellReference extendedCellReference = _cellsWriterContext.CurrentCellExtendedReference;
 			// Null means the number became text elsewhere, so no number is written for this cell.
-			string text = GetTranslatedNumericValueForCell(entity.Value, extendedCellReference);
+			string translatedValue = GetTranslatedNumericValueForCell(entity.Value, extendedCellReference);
 
-			if (text != null)
+			if (translatedValue != null)
 			{
-				_worksheetWriterContext.WorksheetWriter.Write(text);
+				_worksheetWriterContext.WorksheetWriter.Write(translatedValue);
 			}
 
 			// Marked handled even when nothing is written, so the original value text is not also
