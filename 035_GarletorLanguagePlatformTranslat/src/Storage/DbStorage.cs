@@ -89,11 +89,11 @@ namespace Garletor.LanguagePlatform.TranslationMemoryImpl.Storage
 		/// </summary>
 		protected static string[] ReadSchemaCommands(string name, string separator)
 		{
-			string text = ReadSchema(name).Replace("\r\n", "\n");
+			string script = ReadSchema(name).Replace("\r\n", "\n");
 			string sep = separator.Replace("\r\n", "\n").Trim('\n');
 			List<string> commands = new List<string>();
 			System.Text.StringBuilder current = new System.Text.StringBuilder();
-			foreach (string line in text.Split('\n'))
+			foreach (string line in script.Split('\n'))
 			{
 				if (line.Trim() == sep)
 				{
