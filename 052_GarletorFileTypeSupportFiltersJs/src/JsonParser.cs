@@ -79,13 +79,13 @@ namespace Garletor.FileTypeSupport.Filters.Json
         {
             var conversionProperties = _fileProperties.FileConversionProperties;
             var encoding = EncodingHelper.DetermineTargetEncoding(conversionProperties);
-            string text;
+            string fileContent;
             using (var file = new StreamReader(conversionProperties.InputFilePath, encoding, true))
             {
-                text = file.ReadToEnd();
+                fileContent = file.ReadToEnd();
             }
             var lineCount = 0;
-            using (var lines = new StringReader(text))
+            using (var lines = new StringReader(fileContent))
             {
                 while (lines.ReadLine() != null)
                 {
@@ -93,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.Json
                 }
             }
 
-            using (var input = new StringReader(text))
+            using (var input = new StringReader(fileContent))
             {
                 try
                 {
