@@ -25,14 +25,14 @@ namespace Garletor.FileTypeSupport.Native.RegEx
                 return sniffInfo;
             }
             sniffInfo.DetectedEncoding = FileEncoding.Detect(nativeFilePath, suggestedCodepage?.Encoding, out _);
-            string text;
+            string fileContent;
             using (var reader = new StreamReader(nativeFilePath, sniffInfo.DetectedEncoding.First.Encoding ?? Encoding.UTF8, true))
             {
-                text = reader.ReadToEnd();
+                fileContent = reader.ReadToEnd();
             }
-            var lines = text.Split('\n').Where(line => line.Trim().Length > 0).ToList();
-            sniffInfo.IsSupported = text.IndexOf('\0') < 0 && !(lines.Count > 0 && lines.All(line => line.IndexOf('\t') >= 0));
-            if (text.IndexOf('\0') >= 0)
+            var lines = fileContent.Split('\n').Where(line => line.Trim().Length > 0).ToList();
+            sniffInfo.IsSupported = fileContent.IndexOf('\0') < 0 && !(lines.Count > 0 && lines.All(line => line.IndexOf('\t') >= 0));
+            if (fileContent.IndexOf('\0') >= 0)
             {
                 messageReporter?.ReportMessage(this, RegExFilterComponentBuilder.FileTypeDefinitionId, ErrorLevel.Warning,
                     string.Format(RegExFilterComponentBuilder.GetString("NotTextFile"), nativeFilePath), null);
