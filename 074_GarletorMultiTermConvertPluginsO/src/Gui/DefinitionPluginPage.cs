@@ -662,12 +662,12 @@ namespace Garletor.MultiTerm.Convert.Plugins.Olif.Gui
 			TreeNode node = this.treeDefinition.Nodes[(string)this._NodeSelection[0]];
 			for (int i = 1; i < this._NodeSelection.Count; ++i)
 			{
-				string text = (string)this._NodeSelection[i];
-				if (null == node.Nodes[text])
+				string nodeName = (string)this._NodeSelection[i];
+				if (null == node.Nodes[nodeName])
 				{
 					break;
 				}
-				node = node.Nodes[text];
+				node = node.Nodes[nodeName];
 			}
 			this.treeDefinition.SelectedNode = node;
 		}
