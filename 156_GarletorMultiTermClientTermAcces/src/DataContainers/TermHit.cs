@@ -28,8 +28,8 @@ namespace Garletor.MultiTerm.Client.TermAccess.DataContainers
 		/// </summary>
 		public static TermHit FromEntry(string termbase, string index, IEntry entry)
 		{
-			string text = TermUtilities.TermForIndex(index, entry);
-			if (text == null)
+			string term = TermUtilities.TermForIndex(index, entry);
+			if (term == null)
 			{
 				return null;
 			}
@@ -39,7 +39,7 @@ namespace Garletor.MultiTerm.Client.TermAccess.DataContainers
 				Termbase = termbase,
 				Index = index,
 				Id = entry.ID.ToString(CultureInfo.InvariantCulture),
-				Text = text,
+				Text = term,
 				Score = FullMatchScore,
 				MatchesFilter = true
 			};
