@@ -245,16 +245,16 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
             for (int i = 0; i < fieldsList.SelectedIndices.Count; i++)
             {
                 int index = fieldsList.SelectedIndices[i];
-                string text = (string)fieldsList.Items[index];
+                string fieldName = (string)fieldsList.Items[index];
 
                 foreach (TreeNode node in definitionTree.SelectedNode.Nodes)
                 {
                     // A label already under the selected node ends the whole add, so selected
                     // fields after it are not added either.
-                    if (node.Text == text) return;
+                    if (node.Text == fieldName) return;
                 }
 
-                TreeNode n = new TreeNode(text);
+                TreeNode n = new TreeNode(fieldName);
                 // A non-null Tag marks a field node: it enables Remove and SaveFields casts it to
                 // int. Entry, index and Term nodes have no Tag.
                 n.Tag = index;
@@ -517,10 +517,10 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
             for (int i = 0; i < fieldsList.SelectedIndices.Count; i++)
             {
                 int index = fieldsList.SelectedIndices[i];
-                string text = (string)fieldsList.Items[index];
+                string fieldName = (string)fieldsList.Items[index];
 
                 // One blank label in the selection disables Add for all of it.
-                if ("" == text)
+                if ("" == fieldName)
                 {
                     addButton.Enabled = false;
                     return;
