@@ -132,20 +132,20 @@ namespace Garletor.TranslationStudio.Terminology.HitList
 		{
 			// Labels start with two spaces, which SortHitsByTermbase trims off before comparing
 			// names. With both flags on the result is "  <termbase>, <index>".
-			string text = "  ";
+			string label = "  ";
 			if (settings.ShowTermbase || forceTermbase)
 			{
-				text += termbase;
+				label += termbase;
 			}
 			if ((settings.ShowTermbase || forceTermbase) && settings.ShowLanguage)
 			{
-				text += ", ";
+				label += ", ";
 			}
 			if (settings.ShowLanguage)
 			{
-				text += index;
+				label += index;
 			}
-			return text;
+			return label;
 		}
 
 		private void HitListSettingsChanged(object sender, SettingsChangedEventArgs e)
