@@ -263,12 +263,12 @@ namespace Garletor.MultiTerm.Studio.Editor.CommandLine
                     {
                         // the termbase needs updating.  Let the user decide
                         string addText = "\r\n\r\n" + ResourceLibrary.GetString("Termbase_Error_Continue_Opening");
-                        string text = ResourceLibrary.GetString("Termbase_Open_Outdated_Local_Tb");
-                        text = string.Format(text, termbaseName);
+                        string message = ResourceLibrary.GetString("Termbase_Open_Outdated_Local_Tb");
+                        message = string.Format(message, termbaseName);
 
-                        text += addText;
+                        message += addText;
 
-                        DialogResult answer = MessageBox.Show(text,
+                        DialogResult answer = MessageBox.Show(message,
                               caption,
                               MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
