@@ -49,15 +49,15 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
 		public AddOrUpdateTUsRequest Build(TranslationUnit[] translationUnits, bool[] mask)
 		{
 			UpdateTranslationUnitsOrigin(translationUnits, mask);
-			string text = ConvertTranslationUnitToJSON(translationUnits);
-			return CreateFeedbackRequest(text, mask);
+			string json = ConvertTranslationUnitToJSON(translationUnits);
+			return CreateFeedbackRequest(json, mask);
 		}
 
 		public AddOrUpdateTUsRequest Build(TranslationUnit[] translationUnits, bool[] mask, ImportSettings settings)
 		{
 			UpdateTranslationUnitsOrigin(translationUnits, mask);
-			string text = ConvertTranslationUnitToJSON(translationUnits);
-			return CreateFeedbackRequest(settings, text, mask);
+			string json = ConvertTranslationUnitToJSON(translationUnits);
+			return CreateFeedbackRequest(settings, json, mask);
 		}
 
 		/// <summary>
@@ -91,8 +91,8 @@ namespace Garletor.BestMatchService.TranslationProvider.Converters
 			string input = Newtonsoft.Json.JsonConvert.SerializeObject(document);
 			// Line breaks are stripped so the JSON goes into the request text as a single line,
 			// matching the synchronous path.
-			string text = input.Replace("\r\n", "");
-			return CreateFeedbackRequest(settings, text, mask);
+			string json = input.Replace("\r\n", "");
+			return CreateFeedbackRequest(settings, json, mask);
 		}
 
 		/// <summary>
