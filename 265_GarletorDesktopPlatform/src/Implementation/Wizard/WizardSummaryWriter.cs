@@ -108,8 +108,8 @@ namespace Garletor.Desktop.Platform.Implementation.Wizard
             {
                 using (StreamReader sr = new StreamReader(stm))
                 {
-                    string text = sr.ReadToEnd();
-                    _writer.WriteLine(text);                                                           
+                    string styleSheet = sr.ReadToEnd();
+                    _writer.WriteLine(styleSheet);                                                           
                 }
             }
         }
