@@ -18,14 +18,14 @@ namespace Garletor.Desktop.Telemetry
 		{
 			get
 			{
-				string text = string.Empty;
+				string fileVersion = string.Empty;
 				Assembly assembly = Assembly.GetAssembly(GetType());
 				if (assembly != null)
 				{
 					string location = assembly.Location;
-					text = FileVersionInfo.GetVersionInfo(location).FileVersion;
+					fileVersion = FileVersionInfo.GetVersionInfo(location).FileVersion;
 				}
-				return text;
+				return fileVersion;
 			}
 		}
 	}
