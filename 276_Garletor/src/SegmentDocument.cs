@@ -16,33 +16,33 @@ public partial class SegmentDocument : AbstractFrameworkDocument, ISegmentDocume
 	// Methods
 	public unsafe SegmentDocument()
 	{
-		bool flag = false;
+		bool completed = false;
 		try
 		{
 			Tree.ClipboardManager* cm = (Tree.ClipboardManager*)Module1.@new(64ul);
-			flag = false;
+			completed = false;
 			try
 			{
-				// If cloning throws, flag stays false and the finally deletes the 64-byte block,
+				// If cloning throws, completed stays false and the finally deletes the 64-byte block,
 				// so it is not leaked.
 				pco_ClipboardManager = ((cm != null) ? Module1.CloneClipboardManager(cm) : null);
-				flag = true;
+				completed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!completed)
 				{
 					Module1.delete(cm, 64ul);
 				}
 			}
 			GC.KeepAlive(this);
-			flag = true;
+			completed = true;
 		}
 		finally
 		{
 			// If construction fails partway, the base disposal runs before the exception leaves
 			// the constructor.
-			if (!flag)
+			if (!completed)
 			{
                 base.Dispose(true);
 			}
