@@ -14,7 +14,7 @@ public class SegmentEditControl : AbstractFrameworkEditControl, ISegmentEditCont
 	public SegmentEditControl(EditControlDisplaySettings editControlDisplaySettings, EditControlFontSizeSettings editControlFontSizeSettings):
 		base(editControlDisplaySettings, editControlFontSizeSettings)
 	{
-		bool flag = false;
+		bool completed = false;
 		try
 		{
 			InitializeComponent();
@@ -26,11 +26,11 @@ public class SegmentEditControl : AbstractFrameworkEditControl, ISegmentEditCont
 			IsReadOnly = true;
 			TagPainter = new SimplePainter(editControlDisplaySettings);
 			_Document = new SegmentDocument();
-			flag = true;
+			completed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!completed)
 			{
                 base.Dispose(true);
 			}
