@@ -18,21 +18,21 @@ namespace Garletor.FileTypeSupport.Filters.Ttx.Tweakers
         /// </summary>
         public static void ConvertPlaceholdersToHexadecimalInvalidChars(string inputFilePath, string outputFilePath)
         {
-            string text;
+            string fileContent;
             Encoding encoding;
             using (var reader = new StreamReader(inputFilePath, new UTF8Encoding(false), true))
             {
-                text = reader.ReadToEnd();
+                fileContent = reader.ReadToEnd();
                 encoding = reader.CurrentEncoding;
             }
 
-            var converted = new StringBuilder(text.Length);
-            for (var i = 0; i < text.Length; i++)
+            var converted = new StringBuilder(fileContent.Length);
+            for (var i = 0; i < fileContent.Length; i++)
             {
-                var character = text[i];
-                if (char.IsHighSurrogate(character) && i + 1 < text.Length && char.IsLowSurrogate(text[i + 1]))
+                var character = fileContent[i];
+                if (char.IsHighSurrogate(character) && i + 1 < fileContent.Length && char.IsLowSurrogate(fileContent[i + 1]))
                 {
-                    converted.Append(character).Append(text[++i]);
+                    converted.Append(character).Append(fileContent[++i]);
                 }
                 else if (XmlConvert.IsXmlChar(character))
                 {
