@@ -117,20 +117,20 @@ namespace Garletor.ProjectApi.AutomaticTasks
                 return;
             }
             TimeSpan runTime = taskRunTime.Value;
-            string text;
+            string runTimeText;
             if (runTime.TotalSeconds < 1)
             {
-                text = StringResources.AbstractTaskReport_LessThanOneSecond;
+                runTimeText = StringResources.AbstractTaskReport_LessThanOneSecond;
             }
             else if (runTime.TotalMinutes >= 1)
             {
-                text = string.Format(StringResources.AbstractTaskReport_RunTimeFormatWithMinutes, (int)runTime.TotalMinutes, runTime.Seconds);
+                runTimeText = string.Format(StringResources.AbstractTaskReport_RunTimeFormatWithMinutes, (int)runTime.TotalMinutes, runTime.Seconds);
             }
             else
             {
-                text = string.Format(StringResources.AbstractTaskReport_RunTimeFormatWithoutMinutes, runTime.Seconds);
+                runTimeText = string.Format(StringResources.AbstractTaskReport_RunTimeFormatWithoutMinutes, runTime.Seconds);
             }
-            AddAttribute(GetTaskInfoElement(), TaskReportXmlConstants.RunTime, text);
+            AddAttribute(GetTaskInfoElement(), TaskReportXmlConstants.RunTime, runTimeText);
         }
 
         /// <summary>
