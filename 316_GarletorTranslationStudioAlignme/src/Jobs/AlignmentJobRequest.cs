@@ -56,8 +56,8 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Jobs
 			IMessageService messageService = GlobalServices.MessageService;
 			if (job.Status == JobStatus.Failed)
 			{
-				string text = string.Format(_errorTextTemplate ?? "{0}", _filePath);
-				messageService?.ShowError(job.Exception == null ? text : text + Environment.NewLine + job.Exception.Message);
+				string errorMessage = string.Format(_errorTextTemplate ?? "{0}", _filePath);
+				messageService?.ShowError(job.Exception == null ? errorMessage : errorMessage + Environment.NewLine + job.Exception.Message);
 				return;
 			}
 			if (job.Status != JobStatus.Completed)
