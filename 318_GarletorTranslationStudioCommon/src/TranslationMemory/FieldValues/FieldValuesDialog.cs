@@ -72,13 +72,13 @@ namespace Garletor.TranslationStudio.Common.TranslationMemory.FieldValues
 				var fieldValues = new Garletor.LanguagePlatform.TranslationMemory.FieldValues();
 				for (int i = 0; _fields != null && i < _fields.Count; i++)
 				{
-					string text = _grid.Rows[i].Cells[1].Value as string;
-					if (string.IsNullOrWhiteSpace(text))
+					string enteredValue = _grid.Rows[i].Cells[1].Value as string;
+					if (string.IsNullOrWhiteSpace(enteredValue))
 					{
 						continue;
 					}
 					FieldValue fieldValue = ((Field)_fields[i]).CreateValue();
-					fieldValue.Parse(text);
+					fieldValue.Parse(enteredValue);
 					fieldValues.Add(fieldValue);
 				}
 				return fieldValues;
