@@ -100,8 +100,8 @@ internal class CompoundLanguageDirection : ITranslationProviderLanguageDirection
 		// When the segment carries no source language of its own, fall back to the project source
 		// and do not restrict to compatible pairs.
 		CultureInfo effectiveSourceLanguage = currentSegmentSourceLanguage ?? ((CultureInfo)SourceLanguage);
-		bool flag = currentSegmentSourceLanguage != null;
-		return CreateCurrentCascade(effectiveSourceLanguage, flag, providerPenalty);
+		bool onlyCompatibleLanguagePairs = currentSegmentSourceLanguage != null;
+		return CreateCurrentCascade(effectiveSourceLanguage, onlyCompatibleLanguagePairs, providerPenalty);
 	}
 
 	private Cascade<CascadeEntry> CreateCurrentCascade(CultureInfo effectiveSourceLanguage, bool onlyCompatibleLanguagePairs, SearchSettings searchSettings)
