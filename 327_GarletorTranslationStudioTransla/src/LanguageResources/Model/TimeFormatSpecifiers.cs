@@ -67,8 +67,8 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 			};
 			// Cultures without an AM/PM designator give an empty string here, and the AM/PM
 			// entries are then left out.
-			string text = now.ToString("tt", culture);
-			if (!string.IsNullOrEmpty(text))
+			string amPmDesignator = now.ToString("tt", culture);
+			if (!string.IsNullOrEmpty(amPmDesignator))
 			{
 				_specifiers.AddRange(new DateTimeFormatSpecifier[2]
 				{
@@ -82,7 +82,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.LanguageResources.
 					{
 						Type = StringResources.TimeFormatSpecifiersType_AMPM,
 						Characters = "tt",
-						Description = text
+						Description = amPmDesignator
 					}
 				});
 			}
