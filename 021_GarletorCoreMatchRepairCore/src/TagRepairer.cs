@@ -182,8 +182,8 @@ namespace Garletor.Core.MatchRepair.Core
             SegmentEditor.InsertTokens(modifiedSegment, tokens);
 
             // Build a test source span
-            var tokens2 = matchDetails.Source.Tokens.GetRange(mspan.StartIndex, mspan.Length);
-            AppendTokens(modifiedSourceSegment, tokens2);
+            var sourceSpanTokens = matchDetails.Source.Tokens.GetRange(mspan.StartIndex, mspan.Length);
+            AppendTokens(modifiedSourceSegment, sourceSpanTokens);
 
             // Add the target tokens to the final segment.
             tokens = matchDetails.Target.Tokens.GetRange(tspan.StartIndex, tspan.Length);
@@ -236,7 +236,7 @@ namespace Garletor.Core.MatchRepair.Core
 
                     // Get the non-tag content indices from each segment
                     List<short> srcIdChangeIndices = SubsegmentUtilities.GetFeatureIndicesOnly(modifiedSegment.Tokens, modifiedSegment.Culture);
-                    List<short> idChangeIndices = SubsegmentUtilities.GetFeatureIndicesOnly(tokens2, modifiedSegment.Culture);
+                    List<short> idChangeIndices = SubsegmentUtilities.GetFeatureIndicesOnly(sourceSpanTokens, modifiedSegment.Culture);
 
                     // The raw-to-significant conversion is only meaningful when both sides have
                     // the same number of content tokens.
