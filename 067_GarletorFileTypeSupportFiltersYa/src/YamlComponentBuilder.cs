@@ -157,8 +157,7 @@ namespace Garletor.FileTypeSupport.Filters.Yaml
 
         private IControlPreviewType GetControlPreviewType(IPreviewSetsFactory previewSetsFactory, String previewControlId)
         {
-            // The factory may return something that is not a control preview type, in which case
-            // this method returns null.
+            // The factory may return null, in which case this method returns null.
             var controlPreview = previewSetsFactory.CreatePreviewType<IControlPreviewType>();
             if (controlPreview != null)
             {

@@ -178,7 +178,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff
 			internalPreviewSet.Id = new PreviewSetId(id);
 			internalPreviewSet.Name = new LocalizableString(name);
 			var internalPreview = previewSetsFactory.CreatePreviewType<IControlPreviewType>();
-			// If the factory does not return a control preview type, the set is still added but
+			// If the factory returns null, the set is still added but
 			// has no source or target preview.
 			if (internalPreview != null)
 			{

@@ -73,7 +73,7 @@ namespace Garletor.FileTypeSupport.Filters.DotNetLibraries
         private void AddHtmlPreviewSet(IPreviewSetsFactory previewFactory)
         {
             // Source, target and side by side preview types are created one by one; if any comes
-            // back as something other than IControlPreviewType, no preview set is added at all.
+            // back null, no preview set is added at all.
             var sourcePreviewType = previewFactory.CreatePreviewType<IControlPreviewType>();
             if (sourcePreviewType == null)
                 return;

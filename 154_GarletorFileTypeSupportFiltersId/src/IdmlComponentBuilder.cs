@@ -234,8 +234,8 @@ namespace Garletor.FileTypeSupport.Filters.Idml
 
             // define source and target settings
             IApplicationPreviewType sourcePreviewType = factory.CreatePreviewType<IApplicationPreviewType>();
-            // The cast may yield null if the factory returns another preview type; then the source
-            // side of the preview set stays unset rather than failing.
+            // If the factory gives no preview type, the source side of the preview set stays unset
+            // rather than failing.
             if (sourcePreviewType != null)
             {
                 // The ids "DefaultPreview" and "ExternalPreview" must match the names handled in

@@ -34,7 +34,6 @@ namespace Garletor.DesktopEditor.BasicControls
         public void ReplaceDocumentSegment(ISegment segment)
         {
 
-            // The cast throws if the segment does not also implement IAbstractMarkupDataContainer.
             _editControl.Document.ReplaceContentContainer(segment);
             _editControl.RedrawAfterContentChange();   //should redraw when setting the document itself
         }

@@ -98,9 +98,8 @@ namespace Garletor.FileTypeSupport.Filters.PO
 			IPreviewSet ps = psf.CreatePreviewSet();
 			ps.Id = new PreviewSetId("ExternalPreview");
 			ps.Name = new LocalizableString(StringResources.ExternalPreview_Name);
-			// CreatePreviewType is generic, but the result is still cast with "as" and
-			// null-checked, so an unexpected type leaves Source and Target null instead of
-			// throwing.
+			// The result is null-checked, so a factory that gives no preview type leaves Source
+			// and Target null instead of throwing.
 			IApplicationPreviewType appPreviewType = psf.CreatePreviewType<IApplicationPreviewType>();
 			if (appPreviewType != null)
 			{

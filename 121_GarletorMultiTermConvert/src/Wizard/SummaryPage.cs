@@ -40,7 +40,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 
             ArrayList summaryLines = new ArrayList();
 			summaryLines.Add(Localization.GetString("sum1"));
-			// The plugin must already be chosen on PluginsPage, otherwise this cast and Name fail.
+			// The plugin must already be chosen on PluginsPage, otherwise Name throws.
 			summaryLines.Add("\t" + wizard.Definition.ConversionPlugin.Name);
 			summaryLines.Add("");
             summaryLines.Add(Localization.GetString("sum2"));

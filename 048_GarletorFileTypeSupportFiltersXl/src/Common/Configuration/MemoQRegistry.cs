@@ -102,9 +102,8 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MemoQ.Common.Configuration
 				c.Resolve<ParserProcessingContext>(), c.Resolve<MemoQSegmentStatusSettings>(), c.Resolve<MemoQStatusMapper>()));
 			container.Register(c => new TargetElementConsumer(c.Resolve<WriterProcessingContext>(),
 				c.Resolve<XmlTextWriter>(), c.Resolve<ProcessingScope>()));
-			// Explicit casts turn a registered type that lacks the interface into an
-			// InvalidCastException when this consumer is resolved; the fallback writer is passed
-			// separately from the routed list.
+			// Each consumer is added to the routed list as its ICanConsume<XmlNodeParsed>; the
+			// fallback writer is passed separately from the routed list.
 			container.Register(c => new RoutedXmlNodeConsumer(c.Resolve<FallbackXmlNodeWriter>(), 
 				new List<ICanConsume<XmlNodeParsed>>
 				{

@@ -196,7 +196,7 @@ namespace Garletor.FileTypeSupport.Filters.Xliff.MXliff.Common.Configuration
                     c.Resolve<MXliffXmlWriter>()
                     ));
             
-            // The format-specific strategy is cast to the base strategy type so the selector can
+            // The format-specific strategy is passed as the base strategy type so the selector can
             // choose between it, the CDATA strategy and the generic group strategy.
             container.Register(c =>
                 new AutoClonedTagWriterStrategySelector(

@@ -40,7 +40,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Services.Parser.FieldFormat
         public string MapFieldName(Field field)
         {
             // The formula text loses its trailing parentheses and is lower-cased, so "NOW()"
-            // becomes "now"; the cast throws if Ufev is not a UnitFormulaErr.
+            // becomes "now".
             string fieldName = field.Value.Ufev.F.TrimEnd(new []{'(', ')'}).ToLowerInvariant();
 
             // "now" is renamed so the current-date field is named "currentdate".
