@@ -188,12 +188,10 @@ namespace Garletor.MultiTerm.Convert.Api
             dataHelper.SetProperty("definitionFileName", definitionFileName);
             dataHelper.SetProperty("logFileName", logFileName);
 
-            // A plugin must be set and must implement IPlugin, or saving throws.
-            IPlugin oPlugin = conversionPlugin;
-
-            dataHelper.SetProperty("conversionPlugin", oPlugin.UniqueId.ToString());
+            // A plugin must be set, or saving throws.
+            dataHelper.SetProperty("conversionPlugin", conversionPlugin.UniqueId.ToString());
             
-            oPlugin.Save(dataHelper);
+            conversionPlugin.Save(dataHelper);
         }
 
         private void Load(DataHelper dataHelper)
