@@ -19,7 +19,7 @@ namespace Garletor.FileTypeSupport.Filters.PreviewCommon.ImplementationHelpers
         {
             // 26 source characters; with 3 target characters each needs 3 of them, since 3 squared
             // is 9 and 3 cubed is 27.
-            var alphabet = "abcdef".Select(a => a)
+            var alphabet = "abcdef"
                 .Concat(Enumerable.Range(48, 10).Select(a => (char)a)) // Add digits 0..9
                 .Concat(new char[] {'S', 'D', 'L', '/', '-', 'E', 'I', 'M', 'T', 'R'})
                 .ToArray();
