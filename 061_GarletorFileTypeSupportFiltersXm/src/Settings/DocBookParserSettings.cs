@@ -16,7 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml.DocBook.Settings
             // The constant definition id always matches in GetDefaultSettingsBundle, so this never
             // receives a null bundle.
             var defaultBundle = dds.GetDefaultSettingsBundle(DocBookConstants.FileTypeDefinitionId);
-            this.PopulateFromSettingsBundle(defaultBundle, DocBookConstants.FileTypeDefinitionId);
+            PopulateFromSettingsBundle(defaultBundle, DocBookConstants.FileTypeDefinitionId);
         }
 
         /// <summary>
