@@ -89,7 +89,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			// test fail. pages stays null for plugins without their own pages.
 			if (selectedPlugin.GetType().GetInterface("Garletor.MultiTerm.Convert.Wizard.IWizardPagesHost") != null)
 			{
-				IWizardPagesHost pagesHostPlugin = (IWizardPagesHost)((object)selectedPlugin);
+				IWizardPagesHost pagesHostPlugin = (IWizardPagesHost)selectedPlugin;
 				pages = pagesHostPlugin.Pages;
 			}
 
@@ -98,7 +98,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
 			{
                 // The plugin is stored before its pages are inserted. On the next visit with the
                 // same plugin the check above is false, and the pages are not inserted again.
-                conversionWizard.Definition.ConversionPlugin = (IConversionPlugin)((object)selectedPlugin);
+                conversionWizard.Definition.ConversionPlugin = (IConversionPlugin)selectedPlugin;
                 conversionWizard.InsertPluginPages(pages);
             }
 			return true;
