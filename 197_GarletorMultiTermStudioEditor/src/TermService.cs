@@ -967,7 +967,7 @@ namespace Garletor.MultiTerm.Studio.Editor
         {
             // Returns an empty string when nobody subscribes. With several subscribers, only the
             // last handler's return value is used.
-            return EditGetEditorStatus ==null?"":EditGetEditorStatus();
+            return EditGetEditorStatus == null ? "" : EditGetEditorStatus();
         }
 
         /// <summary>
