@@ -276,7 +276,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WPF.LanguageDirectionsControl.View
 
 		/// <summary>
 		/// DeselectingTargetLanguage is raised for each flag, so listeners can veto single removals.
-		/// TargetLanguageDeselected is still raised once per flag.
+		/// TargetLanguageDeselected is still raised once per flag that is removed (not vetoed).
 		/// </summary>
 		private void RemoveAllButton_Click(object sender, RoutedEventArgs e)
 		{
