@@ -68,7 +68,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
 
             // The same property name is passed to the context info and the metadata; the two must
             // stay in step, or a unit would carry mismatched labels.
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Title");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyTitleTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyTitleTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(title, paragraphUnit);
         }
@@ -80,7 +80,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Subject");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertySubjectTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertySubjectTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(subject, paragraphUnit);
         }
@@ -93,7 +93,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Creator");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyCreatorTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCreatorTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(fileCreator, paragraphUnit);
         }
@@ -106,7 +106,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Manager");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyManagerTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyManagerTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(manager, paragraphUnit);
         }
@@ -119,7 +119,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Company");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyCompanyTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCompanyTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(company, paragraphUnit);
         }
@@ -132,7 +132,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Category");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyCategoryTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyCategoryTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(category, paragraphUnit);
         }
@@ -145,7 +145,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Keywords");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyKeywordsTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyKeywordsTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(keywords, paragraphUnit);
         }
@@ -158,7 +158,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("Comments");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyDescriptionTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyDescriptionTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(comments, paragraphUnit);
         }
@@ -170,7 +170,7 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Consumers.Parser
                 return;
             }
 
-            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit("HyperlinkBase");
+            IParagraphUnit paragraphUnit = CreateDocumentPropertyParagraphUnit(MetadataConstants.DocPropertyHyperlinkBaseTypeMetaValue);
             paragraphUnit.SetDefaultContextMetadata(MetadataConstants.DocumentPropertyTypeMetaKey, MetadataConstants.DocPropertyHyperlinkBaseTypeMetaValue);
             OutputDocumentPropertyParagraphUnit(hyperlinkBase, paragraphUnit);
         }
