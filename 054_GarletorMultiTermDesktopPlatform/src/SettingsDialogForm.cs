@@ -562,7 +562,7 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this._contentPanel);
             this.Controls.Add(this._tableLayoutPanel);
-            this.ForeColor = System.Drawing.Color.FromArgb(((byte)(10)), ((byte)(30)), ((byte)(44)));
+            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(10)))), ((int)(((byte)(30)))), ((int)(((byte)(44)))));
             this.Name = "SettingsDialogForm";
             this.ShowIcon = false;
             this._contentPanel.ResumeLayout(false);

@@ -1140,12 +1140,12 @@ namespace Garletor.MultiTerm.Desktop.Platform.WinForms
 			// 
 			this._splitContainer.Panel1.CausesValidation = false;
 			this._splitContainer.Panel1.Controls.Add(this._tree);
-			this._splitContainer.Panel1.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this._splitContainer.Panel1.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this._splitContainer.Panel1.ForeColor = System.Drawing.Color.FromArgb(10, 30, 44);
 			// 
 			// _splitContainer.Panel2
 			// 
-			this._splitContainer.Panel2.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+			this._splitContainer.Panel2.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this._splitContainer.Panel2.ForeColor = System.Drawing.Color.FromArgb(10, 30, 44);
 			this._splitContainer.Size = new System.Drawing.Size(659, 452);
 			this._splitContainer.SplitterDistance = 150;

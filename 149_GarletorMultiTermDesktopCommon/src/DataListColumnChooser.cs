@@ -532,7 +532,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 			this._selectedColumnsList.CanManageViews = false;
 			this._selectedColumnsList.EditAction = Garletor.MultiTerm.Desktop.Common.EditAction.DoubleClick;
 			this._selectedColumnsList.GridLines = false;
-			this._selectedColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((byte)(212)), ((byte)(208)), ((byte)(200)));
+			this._selectedColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
 			this._selectedColumnsList.HoldPopupUntilPermanentSelectionChange = false;
 			this._selectedColumnsList.Name = "_selectedColumnsList";
 			this._tableLayoutPanel.SetRowSpan(this._selectedColumnsList, 5);
@@ -551,7 +551,7 @@ namespace Garletor.MultiTerm.Desktop.Common
 			this._tableLayoutPanel.SetColumnSpan(this._availableColumnsList, 2);
 			this._availableColumnsList.EditAction = Garletor.MultiTerm.Desktop.Common.EditAction.DoubleClick;
 			this._availableColumnsList.GridLines = false;
-			this._availableColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((byte)(212)), ((byte)(208)), ((byte)(200)));
+			this._availableColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
 			this._availableColumnsList.HoldPopupUntilPermanentSelectionChange = false;
 			this._availableColumnsList.Name = "_availableColumnsList";
 			this._tableLayoutPanel.SetRowSpan(this._availableColumnsList, 5);

@@ -573,7 +573,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // 
             // buttonDetails
             // 
-            this.buttonDetails.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+            this.buttonDetails.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.buttonDetails.Location = new System.Drawing.Point(422, 320);
             this.buttonDetails.Name = "buttonDetails";
             this.buttonDetails.Size = new System.Drawing.Size(75, 23);

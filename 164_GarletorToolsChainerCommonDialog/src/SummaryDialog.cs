@@ -191,8 +191,8 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // 
             // lblSummary
             // 
-            this.lblSummary.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right);
+            this.lblSummary.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.lblSummary.BackColor = System.Drawing.SystemColors.Control;
             this.lblSummary.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.lblSummary.Location = new System.Drawing.Point(3, 59);
@@ -225,7 +225,7 @@ namespace Garletor.Tools.Chainer.CommonDialogs
             // 
             // btnSave
             // 
-            this.btnSave.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+            this.btnSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnSave.Location = new System.Drawing.Point(422, 320);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(75, 23);

@@ -95,7 +95,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			// 
 			// cmdOK
 			// 
-			this.cmdOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+			this.cmdOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.cmdOK.Enabled = false;
 			this.cmdOK.Location = new System.Drawing.Point(241, 134);
 			this.cmdOK.Name = "cmdOK";
@@ -107,7 +107,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			// 
 			// txtName
 			// 
-			this.txtName.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
+			this.txtName.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
 			this.txtName.Location = new System.Drawing.Point(15, 108);
 			this.txtName.Name = "txtName";
 			this.txtName.Size = new System.Drawing.Size(382, 20);
@@ -115,8 +115,8 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			// 
 			// lblMessage
 			// 
-			this.lblMessage.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-				| System.Windows.Forms.AnchorStyles.Right);
+			this.lblMessage.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+				| System.Windows.Forms.AnchorStyles.Right)));
 			this.lblMessage.AutoSize = true;
 			this.lblMessage.Location = new System.Drawing.Point(12, 9);
 			this.lblMessage.MaximumSize = new System.Drawing.Size(350, 0);
@@ -127,7 +127,7 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet
 			// 
 			// cmdCancel
 			// 
-			this.cmdCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
+			this.cmdCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.cmdCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.cmdCancel.Location = new System.Drawing.Point(322, 134);
 			this.cmdCancel.Name = "cmdCancel";

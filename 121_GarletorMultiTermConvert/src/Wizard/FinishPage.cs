@@ -73,7 +73,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
       this.subTitle.BackColor = System.Drawing.Color.Transparent;
       this.subTitle.Dock = System.Windows.Forms.DockStyle.Top;
       this.subTitle.FlatStyle = System.Windows.Forms.FlatStyle.System;
-      this.subTitle.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+      this.subTitle.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
       this.subTitle.Location = new System.Drawing.Point(7, 14);
       this.subTitle.Name = "subTitle";
       this.subTitle.Size = new System.Drawing.Size(298, 58);
@@ -81,7 +81,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
       this.subTitle.Text = "Conversion Wizard Finished";
       this.bodyText.Dock = System.Windows.Forms.DockStyle.Fill;
       this.bodyText.FlatStyle = System.Windows.Forms.FlatStyle.System;
-      this.bodyText.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+      this.bodyText.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
       this.bodyText.Location = new System.Drawing.Point(7, 72);
       this.bodyText.Name = "bodyText";
       this.bodyText.Size = new System.Drawing.Size(298, 206);

@@ -58,7 +58,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
       this.label1.BackColor = System.Drawing.Color.Transparent;
       this.label1.Dock = System.Windows.Forms.DockStyle.Top;
       this.label1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-      this.label1.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+      this.label1.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
       this.label1.Location = new System.Drawing.Point(7, 14);
       this.label1.Name = "label1";
       this.label1.Size = new System.Drawing.Size(298, 58);
@@ -66,7 +66,7 @@ namespace Garletor.MultiTerm.Convert.Wizard
       this.label1.Text = "Welcome to the Conversion Wizard";
       this.label2.Dock = System.Windows.Forms.DockStyle.Fill;
       this.label2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-      this.label2.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+      this.label2.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
       this.label2.Location = new System.Drawing.Point(7, 72);
       this.label2.Name = "label2";
       this.label2.Size = new System.Drawing.Size(298, 206);
