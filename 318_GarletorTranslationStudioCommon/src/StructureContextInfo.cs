@@ -144,7 +144,7 @@ namespace Garletor.TranslationStudio.Common
 		/// <returns>String containing the localised metadata or the context description</returns>
 		public static string GetAdditionalInformation(Garletor.FileTypeSupport.Framework.NativeApi.IContextInfo context)
 		{
-			// Only this context type implements IMetaDataContainer as the cast expects. Its pairs
+			// Only this context type carries the length metadata. Its pairs
 			// become, for example, "Key: 10; Other: Value", with no separator before the first
 			// pair.
 			if (context.ContextType == "x-tm-length-info")

@@ -29,8 +29,6 @@ namespace Garletor.TranslationStudio.Plugins.AnyTM
 
 		public override ITranslationProviderLanguageDirection GetLanguageDirection(LanguagePair languageDirection)
 		{
-			// The casts require both cultures to convert to CultureInfo; otherwise an
-			// InvalidCastException is thrown.
 			var sourceCul = languageDirection.SourceCulture;
 			var targetCul = languageDirection.TargetCulture;
 

@@ -200,8 +200,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager
         {
             // The service is resolved here only after every module's Initialize has run, so its
             // singleton dependencies are already registered. The same singleton instance is used
-            // for the registration and the Start call below. The cast to IService throws if the
-            // registered implementation does not implement IService.
+            // for the registration and the Start call below.
             var translationMemoryManagementService = container.GetInstance<ITranslationMemoryManagementService>();
             // Register Service
             GlobalServices.Context.RegisterService(translationMemoryManagementService);

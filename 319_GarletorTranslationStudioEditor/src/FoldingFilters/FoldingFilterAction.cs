@@ -20,8 +20,6 @@ namespace Garletor.TranslationStudio.Editor.FoldingFilters
 
         public override void Execute()
         {
-            // The drop-down element is cast to a filter, so every element passed in must also
-            // implement IFoldingFilter.
             _foldingFilterProvider.SelectedFilter = _filter;
             _foldingFilterProvider.ApplyCurrentFilter();
         }

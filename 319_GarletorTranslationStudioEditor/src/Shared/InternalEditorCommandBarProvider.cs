@@ -16,10 +16,6 @@ namespace Garletor.TranslationStudio.Editor.Shared
             _editor = editor;
         }
 
-        /// <summary>
-        /// The editor must also implement IAbstractEditor, or this cast throws
-        /// InvalidCastException.
-        /// </summary>
         public string Id => _editor.Id;
 
         public bool SupportsViewPart(IViewPart viewPart)

@@ -37,8 +37,7 @@ namespace Garletor.TranslationStudio.LanguageCloud.TermbaseMigrationWizard
 				                                                                                           Garletor.TranslationStudio.Common.ImageResources.TranslationMemory,
 				                                                                                           "Migrate_Tbs_To_Cloud"));
 
-			// The null Icon is cast so the call binds to the overload taking an Icon; the window
-			// icon comes from WizardSettings instead.
+			// The null Icon leaves the window icon to WizardSettings.
 			return wizard.BuildWizard("MigrateTbsToCloudWizard",
 			                          StringResources.MigrateLocalTbsToCloud_Text,
 			                          wizardData,

@@ -39,9 +39,7 @@ namespace Garletor.TranslationStudio.Packaging.PackageImport
                 LicenseOverrideRequired = RequiresLicenseOverride(packageFilePath)
             };
 
-            // The cast throws if CustomData holds a non-null value that is not a
-            // Dictionary<string, object>; a null detail or null CustomData passes null through and
-            // no custom data is set.
+            // A null detail or null CustomData passes null through and no custom data is set.
             SetWizardData(wizardData, packagingWizardDetail?.CustomData);
 
             var wizardSettings = new WizardSettings

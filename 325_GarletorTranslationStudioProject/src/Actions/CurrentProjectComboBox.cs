@@ -94,8 +94,7 @@ namespace Garletor.TranslationStudio.ProjectManagement.Actions
 
         private void UpdateComboBoxSelection()
         {
-            // Null maps back to the first entry; the cast gives both branches of the conditional
-            // the same type.
+            // Null maps back to the first entry.
             _comboBox.SelectedItem = (_service.CurrentProject == null) ? NoProjectItem : _service.CurrentProject;
         }
 

@@ -49,7 +49,7 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin.Actions
         public override void Execute()
         {
             // The project comes from the first file only, so all selected files are assumed to
-            // share one project; a failed cast yields null.
+            // share one project.
             var project = _selectedCancelCheckOutCondition.Files[0].Project;
             _cancelCheckOutWorker.Execute(project, _selectedCancelCheckOutCondition.Files);
             // The refresh is published after the worker returns, so the list shows the new

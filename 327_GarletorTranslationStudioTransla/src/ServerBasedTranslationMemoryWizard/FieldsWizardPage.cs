@@ -99,8 +99,7 @@ namespace Garletor.TranslationStudio.TranslationMemoryManager.ServerBasedTransla
             // template or server changed.
             if (first || _templateChanged || _serverChanged)
             {
-                // The cast gives null for a template that is not server-based, and the view then
-                // works with the plain field list.
+                // A null template leaves the view working with the plain field list.
                 _fieldsView.FieldsTemplate = Site.Data.FieldsTemplate;
                 _fieldsView.Fields = Site.Data.Fields;
                 _templateChanged = false;

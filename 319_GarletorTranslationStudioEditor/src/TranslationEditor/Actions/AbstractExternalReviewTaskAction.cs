@@ -66,7 +66,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions
 		/// </summary>
 		protected IBatchProcessingSharedData ShowWizardDialog(ITranslatableFile translatableFile, string templateId)
 		{
-			// The project must implement IProjectConfiguration, or this cast throws.
 			var template = translatableFile.Project.ProjectsProvider.Workflow.GetTaskTemplateById(templateId);
 			var batchProcessingSharedData = GetBatchProcessingWizardData(translatableFile, template);
 			if (batchProcessingSharedData == null)

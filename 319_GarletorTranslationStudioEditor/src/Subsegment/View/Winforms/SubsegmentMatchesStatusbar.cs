@@ -22,7 +22,6 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
             var translationUnitInformation = new TranslationUnitInformation();
             if (viewModel != null && viewModel.SearchResult != null)
             {                
-                // SearchResult must be a SearchResult instance, otherwise the casts throw.
                 var providerName = GetProviderName(viewModel.SearchResult.MemoryTranslationUnit.FieldValues, viewModel.ProviderName);
                 
                 translationUnitInformation.ProviderImage = viewModel.ProviderImage;

@@ -76,8 +76,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private void OnActiveDocumentChanged(object sender, EventArgs args)
         {
-            // The injected condition is cast to the document and view condition interfaces, so the
-            // object supplied must implement all of them.
             var descriptor = _condition.ActiveDocument?.Descriptor;
             if (descriptor == null) 
             {
