@@ -33,8 +33,8 @@ namespace Garletor.Foundation.Tests
         {
             Assert.Equal(new[] { 1, 3, 3 }, new[] { 1, 2, 3, 3, 4 }.Subtract(new[] { 2, 4 }).ToArray());
             Assert.Equal(new[] { 1, 2, 3 }, new[] { new[] { 1 }, new int[0], new[] { 2, 3 } }.Flatten().ToArray());
-            Assert.Equal(new[] { "a", "b" }, (new object[] { "a", 1, null, "b" }).TryCast<string>().ToArray());
-            Assert.Throws<InvalidCastException>(() => (new object[] { 1 }).Cast<string>().ToList());
+            Assert.Equal(new[] { "a", "b" }, new object[] { "a", 1, null, "b" }.TryCast<string>().ToArray());
+            Assert.Throws<InvalidCastException>(() => new object[] { 1 }.Cast<string>().ToList());
             var target = new int[4];
             new[] { 7, 8 }.CopyTo(target, 1);
             Assert.Equal(new[] { 0, 7, 8, 0 }, target);

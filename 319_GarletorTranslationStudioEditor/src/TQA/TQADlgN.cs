@@ -86,7 +86,7 @@ namespace Garletor.TranslationStudio.Editor.TQA
         private void Fill(ITranslatableDocument document, string category, string severity)
         {
             var settings = new TranslationQualityAssessmentSettings();
-            var project = (document?.Descriptor)?.Project;
+            var project = document?.Descriptor?.Project;
             if (project != null)
             {
                 settings.LoadFeedbackCategories(project.Settings);

@@ -122,7 +122,7 @@ namespace Garletor.TranslationStudio.Editor.TQA
             {
                 Revision = revision;
                 var settings = new TranslationQualityAssessmentSettings();
-                var project = (revision.Document?.Descriptor)?.Project;
+                var project = revision.Document?.Descriptor?.Project;
                 if (project != null)
                 {
                     settings.LoadFeedbackCategories(project.Settings);

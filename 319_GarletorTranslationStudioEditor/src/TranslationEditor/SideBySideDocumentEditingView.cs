@@ -1118,7 +1118,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
             SelectionChanged?.Invoke(this);
         }
 
-        private IFrameworkEditControl FocusedOrTarget => (_sideBySideEditor?.FocusedControl) ?? TargetEditControl;
+        private IFrameworkEditControl FocusedOrTarget => _sideBySideEditor?.FocusedControl ?? TargetEditControl;
 
         public bool HasSelectedRows => TargetEditControl != null && TargetEditControl.Rows.Any(row => row.Selected);
 
