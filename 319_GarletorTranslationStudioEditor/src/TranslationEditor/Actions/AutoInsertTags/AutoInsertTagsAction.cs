@@ -88,7 +88,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private bool IsActionEnabled()
         {
-            var view = (ITranslatableDocumentEditingView)_condition.ActiveView;
+            var view = _condition.ActiveView;
             // The pattern "is { }" is a null check. Short-circuiting ensures the behavior is only
             // called when the condition holds and a behavior exists.
             return _condition.Value && _behavior is { } && _behavior.IsActionEnabled(view.ActiveTargetSegment);
