@@ -157,18 +157,16 @@ namespace Garletor.TranslationStudio.ProjectServerPlugin
 		/// </summary>
 		private static string GetFileRevision(IFileRevision file)
 		{
-			var fileRevision = file;
-
-			if (fileRevision == null)
+			if (file == null)
 			{
 				return StringResources.ServerFileVersion_NoVersionDownloaded;
 			}
 
-			var userName = UserHelper.GetDisplayName(fileRevision.CreatedBy);
+			var userName = UserHelper.GetDisplayName(file.CreatedBy);
 
-			var comment = string.IsNullOrEmpty(fileRevision.Comment) ? StringResources.FileRevision_NoComment : fileRevision.Comment;
+			var comment = string.IsNullOrEmpty(file.Comment) ? StringResources.FileRevision_NoComment : file.Comment;
 
-			return string.Format(StringResources.FileRevision_Format, fileRevision.RevisionNumber, userName, comment);
+			return string.Format(StringResources.FileRevision_Format, file.RevisionNumber, userName, comment);
 		}
 
 		/// <summary>
