@@ -76,8 +76,6 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private void OnActiveDocumentChanged(object sender, EventArgs args)
         {
-            // The injected condition is cast to the document and view condition interfaces, so the
-            // object supplied must implement all of them.
             var descriptor = _condition.ActiveDocument?.Descriptor;
             if (descriptor == null) 
             {
@@ -90,7 +88,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor.Actions.AutoInsert
 
         private bool IsActionEnabled()
         {
-            var view = (ITranslatableDocumentEditingView)_condition.ActiveView;
+            var view = _condition.ActiveView;
             // The pattern "is { }" is a null check. Short-circuiting ensures the behavior is only
             // called when the condition holds and a behavior exists.
             return _condition.Value && _behavior is { } && _behavior.IsActionEnabled(view.ActiveTargetSegment);
