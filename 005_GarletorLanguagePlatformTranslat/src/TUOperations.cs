@@ -23,9 +23,8 @@ namespace Garletor.LanguagePlatform.TranslationMemoryTools
 		[System.Obsolete("Use CreateTranslationProposalAsync")]
 		public static void CreateTranslationProposal(SearchResult searchResult, Segment docSourceSegment, SearchSettings searchSettings = null)
 		{
-			// Blocks the caller until the asynchronous version finishes. The culture metadata
-			// manager comes from casting the shared LanguageRegistryApi instance to
-			// LanguageRegistryApiAsync, so that instance must be of that type or the cast throws.
+			// Blocks the caller until the asynchronous version finishes, using the shared
+			// LanguageRegistryApi instance's culture metadata manager.
 			LegacyAsyncHelpers.WrapAsyncCode(() => CreateTranslationProposalAsync(searchResult, docSourceSegment, LanguageRegistryApi.Instance.CultureMetadataManager, searchSettings));
 		}
 

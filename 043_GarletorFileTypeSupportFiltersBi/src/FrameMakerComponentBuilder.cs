@@ -143,8 +143,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker
 
 			// source is always external app
 			var sourcePreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
-			// CreatePreviewType can yield a type that is not IApplicationPreviewType. In that case
-			// the side is left unset rather than throwing.
+			// A null from CreatePreviewType leaves the side unset rather than throwing.
 			if(sourcePreviewType != null)
 			{
 				sourcePreviewType.TargetGeneratorId = new GeneratorId("ExternalPreview");

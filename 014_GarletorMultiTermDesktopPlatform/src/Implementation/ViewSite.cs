@@ -64,8 +64,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation
 
         public bool IsActive
         {
-            // The cast to object makes this a reference comparison between the window's active
-            // view and this site's reference.
+            // Both sides are IViewReference, so this is a reference comparison between the
+            // window's active view and this site's reference.
             get { return Window.ActiveView == _viewReference; }
         }
 

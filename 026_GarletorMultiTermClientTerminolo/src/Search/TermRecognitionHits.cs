@@ -217,7 +217,7 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
 		}
 
         /// <summary>
-        /// Offset and length are cast to int, so values beyond the int range are truncated.
+        /// Takes the offset and length from the position as they are.
         /// </summary>
         public TermRecognitionHitPosition(ITrePosition trePosition)
             : this(trePosition.Offset, trePosition.Length)

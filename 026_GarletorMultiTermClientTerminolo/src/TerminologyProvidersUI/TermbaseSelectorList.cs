@@ -316,7 +316,6 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 				}
 				catch (Exception ex)
 				{
-					// The "as" cast gives null when the connection object is not a Uri.
 					Uri server = ServerInfo.BusinessServerConnection;
 					ActivityBar.HideActivityBar();
 					ServerLogin.ShowConnectionException(ex, server, null, true);

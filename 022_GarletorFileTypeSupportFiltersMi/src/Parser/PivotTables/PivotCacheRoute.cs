@@ -39,8 +39,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Parser.PivotTab
 			// The id attribute is looked up by local name so its namespace prefix does not matter.
 			var idAttributeValue = entity.GetAttributeByLocalName(IdAttribute).Value;
 			var relationship = _excelParserContext.WorkbookRelationships.GetRelationship(idAttributeValue);
-			// The cast to object forces a reference null check; a relationship id that is not
-			// found means the cache is skipped without error.
+			// A relationship id that is not found means the cache is skipped without error.
 			if (relationship == null)
 				return;
 

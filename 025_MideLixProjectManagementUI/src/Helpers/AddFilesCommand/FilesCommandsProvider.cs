@@ -33,8 +33,7 @@ namespace MideLix.ProjectManagement.UI.Helpers.AddFilesCommand
 
         public ICommand GetAddFilesCommand(IFileDataController dataController, IDisposableWin32Window owner)
         {
-            // The owner is cast to the Windows Forms window interface; an owner object that does
-            // not implement it makes this cast throw.
+            // The owner is passed on as its Windows Forms window interface.
             return new Garletor.TranslationStudio.Common.AddFilesControl.Commands.AddFilesCommand(dataController, owner, _fileDialogOpener);
         }
         public ICommand GetApplyAddFilesChangesCommand(AddFilesWindow window)

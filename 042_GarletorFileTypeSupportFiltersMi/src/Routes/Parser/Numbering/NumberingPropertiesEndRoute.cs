@@ -29,8 +29,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser.Nu
         public void Handle(Entity entity)
         {
             var metadata = _numberingContent.CreateParagraphUnit();
-            // The cast to object compares the reference with null, going around any overloaded
-            // equality on the paragraph unit type.
+            // No paragraph unit means there is no numbering content to keep.
             if (metadata.ParagraphUnit != null)
             {
                 _context.ParagraphUnitsForNumberingContent.Add(metadata);

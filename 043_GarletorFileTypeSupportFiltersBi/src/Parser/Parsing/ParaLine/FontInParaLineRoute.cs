@@ -18,8 +18,6 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Parsing.P
 
         protected override void AddToParent(MifObjectModel.Font.Font font)
         {
-            // The cast assumes the Font model implements IParaLineContent. It throws
-            // InvalidCastException otherwise.
             _paraLineCreationContext.ParaLineInProgress.Contents.Add(font);
         }
     }
