@@ -30,7 +30,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.DataVali
 
         public bool CanHandle(ParagraphUnitFound paragraph)
         {
-            return paragraph.ContainsMetadata("DataValidationReference");
+            return paragraph.ContainsMetadata(DataValidationConstants.DataValidationReferenceMetadataKey);
         }
 
         public void Handle(ParagraphUnitFound paragraph)

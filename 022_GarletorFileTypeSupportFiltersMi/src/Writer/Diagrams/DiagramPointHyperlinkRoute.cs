@@ -54,7 +54,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Diagrams
             {
                 return false;
             }
-            int hyperlinkEntityPosition = paragraphUnit.GetIntValueForDefaultContextMetaData("dgmpthlinkClickPosition");
+            int hyperlinkEntityPosition = paragraphUnit.GetIntValueForDefaultContextMetaData(DiagramConstants.DiagramPointHyperlinkEntityPositionMetaKey);
             return hyperlinkEntityPosition == entityPosition;
         }
     }

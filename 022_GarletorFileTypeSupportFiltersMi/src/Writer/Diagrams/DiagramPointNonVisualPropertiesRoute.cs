@@ -81,7 +81,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Diagrams
             {
                 return false;
             }
-            int shapePropertiesEntityPosition = paragraphUnit.GetIntValueForDefaultContextMetaData("dgmptcNvPrPosition");
+            int shapePropertiesEntityPosition = paragraphUnit.GetIntValueForDefaultContextMetaData(DiagramConstants.DiagramPointNonVisualPropertiesEntityPositionMetaKey);
             return shapePropertiesEntityPosition == entityPosition;
         }
 
