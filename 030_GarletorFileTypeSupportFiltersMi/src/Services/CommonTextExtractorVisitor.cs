@@ -53,7 +53,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Core.Services
         /// </summary>
         public virtual void VisitPlaceholderTag(IPlaceholderTag tag)
         {
-            var metaData = (IMetaDataContainer)tag.TagProperties;
+            var metaData = tag.TagProperties;
 
             string specialCharacterPlaceholderValue = metaData.GetMetaData(SharedSpecialCharactersConstants.SpecialCharacterPlaceholderMetaKey);
             if (specialCharacterPlaceholderValue != null)
