@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi.WebView;
 using Garletor.FileTypeSupport.Framework.IntegrationApi;
 
 namespace Garletor.FileTypeSupport.Filters.PreviewCommon.WinUi

@@ -1,6 +1,5 @@
 namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
 {
-    using Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants;
     using System;
     using System.IO;
     using Constants;
