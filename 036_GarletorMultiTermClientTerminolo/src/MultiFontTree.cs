@@ -266,7 +266,7 @@ namespace Garletor.MultiTerm.Client.Terminology.UI
             int lineSpace = f.FontFamily.GetLineSpacing(f.Style);
             // Line spacing in the units of Font.Size: size × lineSpacing / emHeight. For example,
             // 10 × 2355 / 2048 ≈ 11.5.
-            return (lineSpace * (size / em));
+            return lineSpace * (size / em);
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.MifMarkupReader
 		{
 			// Combines both coordinates with the usual 397 multiplier; consistent with Equals,
 			// which compares the same two values.
-			return unchecked((LineIndex.GetHashCode() * 397) ^ (LineOffset.GetHashCode()));
+			return unchecked((LineIndex.GetHashCode() * 397) ^ LineOffset.GetHashCode());
 		}
 
 		public override string ToString()
