@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.Xml
 		/// </summary>
 		public byte ComputeCurrentProgress()
 		{
-			return Convert.ToByte(_inputStream.Position / (float)_inputStream.Length * 100 );
+			return Convert.ToByte(_inputStream.Position / (float)_inputStream.Length * 100);
 		}
 	}
 }

@@ -82,8 +82,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
             // Target content is written only when the output asks for translated content;
             // otherwise the source is written back.
             return outputProperties.ContentRestriction == ContentRestriction.OutputContent
-                                ? paragraphUnit.Target
-                                : paragraphUnit.Source;
+                ? paragraphUnit.Target
+                : paragraphUnit.Source;
         }
     }
 }

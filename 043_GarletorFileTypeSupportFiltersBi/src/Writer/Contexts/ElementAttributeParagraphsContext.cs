@@ -87,8 +87,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Contexts
             var paragraphUnit = CurrentParagraph.ParagraphUnit;
 
             return outputProperties.ContentRestriction == ContentRestriction.OutputContent
-                                ? paragraphUnit.Target
-                                : paragraphUnit.Source;
+                ? paragraphUnit.Target
+                : paragraphUnit.Source;
         }
     }
 }

@@ -83,7 +83,7 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Writer.Routes.Ma
             startLocation = new EntityLocation(0, 0);
             endsAtLocation = new EntityLocation(0, 0);
             return EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData(FilterConstants.StartsAtMetadataKey), out startLocation) &&
-                               EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData(FilterConstants.EndsAtMetaKey), out endsAtLocation);
+                   EntityLocation.TryParse(message.Placeholder.TagProperties.GetMetaData(FilterConstants.EndsAtMetaKey), out endsAtLocation);
         }
 
         private void CopyCrossReferenceContentToTarget(EntityLocation startLocation, EntityLocation endsAtLocation)
