@@ -303,8 +303,7 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 	private void UpdateLanguageSelectionList()
 	{
 		Language[] targetLanguages = Project.TargetLanguages;
-		Language[] array = targetLanguages;
-		foreach (Language language in array)
+		foreach (Language language in targetLanguages)
 		{
 			if (!LanguageSelectionItems.Any((LanguageItem ls) => ls.IsoAbbreviation.Equals(language.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
 			{
