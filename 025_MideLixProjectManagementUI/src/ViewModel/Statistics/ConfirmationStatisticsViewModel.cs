@@ -310,15 +310,15 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 				LanguageSelectionItems.Add(new LanguageItem(language));
 			}
 		}
-		List<LanguageItem> unlistedLanguages = new List<LanguageItem>();
+		List<LanguageItem> languagesNoLongerTargeted = new List<LanguageItem>();
 		foreach (LanguageItem listedLanguage in LanguageSelectionItems.Skip(1))
 		{
 			if (!targetLanguages.Any((Language tl) => tl.IsoAbbreviation.Equals(listedLanguage.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
 			{
-				unlistedLanguages.Add(listedLanguage);
+				languagesNoLongerTargeted.Add(listedLanguage);
 			}
 		}
-		unlistedLanguages.ForEach(delegate(LanguageItem lr)
+		languagesNoLongerTargeted.ForEach(delegate(LanguageItem lr)
 		{
 			LanguageSelectionItems.Remove(lr);
 		});
