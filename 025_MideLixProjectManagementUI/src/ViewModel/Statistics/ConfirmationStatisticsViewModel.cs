@@ -303,23 +303,22 @@ public class ConfirmationStatisticsViewModel : ViewModelBase, IConfirmationStati
 	private void UpdateLanguageSelectionList()
 	{
 		Language[] targetLanguages = Project.TargetLanguages;
-		Language[] array = targetLanguages;
-		foreach (Language language in array)
+		foreach (Language language in targetLanguages)
 		{
 			if (!LanguageSelectionItems.Any((LanguageItem ls) => ls.IsoAbbreviation.Equals(language.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
 			{
 				LanguageSelectionItems.Add(new LanguageItem(language));
 			}
 		}
-		List<LanguageItem> unlistedLanguages = new List<LanguageItem>();
+		List<LanguageItem> languagesNoLongerTargeted = new List<LanguageItem>();
 		foreach (LanguageItem listedLanguage in LanguageSelectionItems.Skip(1))
 		{
 			if (!targetLanguages.Any((Language tl) => tl.IsoAbbreviation.Equals(listedLanguage.IsoAbbreviation, StringComparison.OrdinalIgnoreCase)))
 			{
-				unlistedLanguages.Add(listedLanguage);
+				languagesNoLongerTargeted.Add(listedLanguage);
 			}
 		}
-		unlistedLanguages.ForEach(delegate(LanguageItem lr)
+		languagesNoLongerTargeted.ForEach(delegate(LanguageItem lr)
 		{
 			LanguageSelectionItems.Remove(lr);
 		});
