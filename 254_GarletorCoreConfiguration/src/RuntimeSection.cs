@@ -19,8 +19,7 @@ namespace Garletor.Core.Configuration
 		}
 
 		/// <summary>
-		/// The attribute names here must equal the constants passed to the indexer, or the getters
-		/// look up the wrong property.
+		/// The attributes and the indexer share the ELEMENET_ constants.
 		/// </summary>
 		[ConfigurationProperty(ELEMENET_SECURITY)]
 		public SecurityElement SecurityElement

@@ -300,9 +300,7 @@ namespace Garletor.Desktop.Platform
             {
                 var objectResolvers = new List<IObjectResolver>();
                 // The container comes first in the list, so types it knows are resolved by it and
-                // only the rest fall through to DefaultObjectResolver. The as-cast gives null when
-                // the container does not implement IObjectResolver, and that null is still added
-                // to the list.
+                // only the rest fall through to DefaultObjectResolver.
                 objectResolvers.Add(container);
                 objectResolvers.Add(new DefaultObjectResolver());
                 return new ObjectResolverComposer(objectResolvers);

@@ -224,8 +224,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx
             // saved preview settings that refer to it.
             singleFilePreviewSet.Id = new PreviewSetId("ExternalPreview");
             singleFilePreviewSet.Name = new LocalizableString(StringResources.ExternalPreview_Name);
-            // CreatePreviewType may hand back something other than an application preview type.
-            // The as-cast yields null in that case, and the block below is skipped.
+            // CreatePreviewType may return null; the block below is then skipped.
             IApplicationPreviewType applicationPreviewType = previewSetsFactory.CreatePreviewType<IApplicationPreviewType>();
             if (applicationPreviewType != null)
             {

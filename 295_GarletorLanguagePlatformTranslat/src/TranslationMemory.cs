@@ -917,7 +917,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
       try
       {
         SearchResults[] results = Service.SearchSegmentsMasked(Container, Setup.ResourceId, settings, segments, mask);
-        // The cast selects the overload that walks the array, so each SearchResults is stamped.
+        // The array overload stamps each SearchResults.
         SetUri(results);
         return results;
       }

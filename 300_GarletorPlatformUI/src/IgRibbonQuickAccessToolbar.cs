@@ -20,7 +20,6 @@ namespace Garletor.Platform.UI
 
         public void Dispose()
         {
-            // Every item must implement IDisposable, or the cast throws.
             foreach (var item in Items)
             {
                 item.Dispose();

@@ -118,8 +118,7 @@ namespace Garletor.Terminology.TerminologyProvider.Core
 		{
 			if (!_disposedValue && disposing)
 			{
-				// Set first so repeated Dispose calls skip the internal manager. The cast requires
-				// that manager to implement IDisposable.
+				// Set first so repeated Dispose calls skip the internal manager.
 				_disposedValue = true;
 				_internalTerminologyProviderManager.Dispose();
 			}

@@ -23,8 +23,6 @@ namespace Garletor.DesktopEditor.EditorApi.Implementation
 		{
 			Fragment = fragment;
 			_PreviousContainerNodes = new List<IChangeableContainerNode>();
-			// The fragment must be a changeable container, otherwise this cast throws and no copy
-			// can be made.
 			_PreviousContainerNodes.Add(Fragment);
 		}
         #endregion Constructors

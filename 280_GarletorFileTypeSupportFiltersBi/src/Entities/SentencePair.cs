@@ -84,8 +84,6 @@ namespace Garletor.FileTypeSupport.Filters.BilingualWorkbench.Entities
             {
                 CopyMetaDataFrom(segmentPair.Properties.TranslationOrigin);
 
-                // The cast keeps only the low byte, so a match percent above 255 wraps, while 0 to
-                // 100 passes through unchanged.
                 MatchValue = segmentPair.Properties.TranslationOrigin.MatchPercent;
             }
 

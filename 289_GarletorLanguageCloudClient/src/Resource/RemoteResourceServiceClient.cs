@@ -71,7 +71,6 @@ namespace Garletor.LanguageCloud.Client.Resource
             var url = "gw-resource-web/folders/subtrees/{ancestorFolderIds}";
             var urlParams = new Dictionary<string, object>();
 
-            // The cast to object keeps the list as a single value rather than separate ones.
             urlParams.Add("ancestorFolderIds", ancestorFolderIds);
 
             url = ReplaceUrlParameters(url, urlParams);

@@ -71,8 +71,6 @@ namespace Garletor.MultiTerm.Studio.Administrator.Actions
                 Core.Common.Utilities.TermbaseLoader.RefreshServerTermbases(ref connector);
             service.Connector = connector;
             // If the removed termbase is the one currently open, it is closed, matched by name.
-            // The (object) cast makes the null test a reference comparison, bypassing any
-            // overloaded operator.
             if (service.ActiveTermbase != null && service.ActiveTermbase.Termbase.Name == node.Name)
                 service.CloseTermbase(service.ActiveTermbase);
         }

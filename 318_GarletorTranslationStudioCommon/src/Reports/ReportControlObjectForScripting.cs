@@ -64,8 +64,7 @@ namespace Garletor.TranslationStudio.Common.Reports
             file.Verify();
 
             // Navigation only happens when the active view is side-by-side. Any other view does
-            // nothing and shows no message. The cast assumes every opened document also implements
-            // IInternalDocument.
+            // nothing and shows no message.
             if (file.ActiveView.DocumentView is ISideBySideDocumentEditingView sdView)
             {
                 // The last two arguments are passed as true and false. A false result means the

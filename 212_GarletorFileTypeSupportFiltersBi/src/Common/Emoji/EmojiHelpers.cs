@@ -15,8 +15,6 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Common.Emoji
         /// </summary>
         public static bool IsCfTag(ITagPair tagPair)
         {
-            // The cast throws if the start tag properties do not implement
-            // IAbstractBasicTagProperties.
             return tagPair.StartTagProperties.TagContent.StartsWith("<cf", StringComparison.Ordinal);
         }
     }

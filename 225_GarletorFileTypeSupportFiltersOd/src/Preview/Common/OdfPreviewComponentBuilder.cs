@@ -105,8 +105,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Preview.Common
 
         private static void AddExternalPreviewSet(IPreviewSetsFactory previewFactory)
         {
-            // The cast returns null if the factory hands back another type, and then no external
-            // set is registered.
+            // A null from the factory means no external set is registered.
             var externalType = previewFactory.CreatePreviewType<IApplicationPreviewType>();
             if (externalType == null)
             {

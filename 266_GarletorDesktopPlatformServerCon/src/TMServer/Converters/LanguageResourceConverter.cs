@@ -71,8 +71,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.TMServer.Converters
 		private static IEnumerable<LanguageResourceEntity> CreateLanguageResourceEntityForDateTimeRecognizer(
 			RestLanguageResource languageResource)
 		{
-			// Resolves the stable culture synchronously from the async registry; the cast assumes
-			// the registry instance is the async implementation.
+			// Resolves the stable culture synchronously from the async registry.
 			var culture = LegacyAsyncHelpers.WrapAsyncCode(() => LanguageRegistryApi.Instance.CultureMetadataManager
 				.GetStableCultureInfoAsync(languageResource.CultureName));
 			var recognizerResourceResponse =

@@ -39,8 +39,7 @@ namespace Garletor.TranslationStudio.Common.AddFilesControl.Commands
         private void AddFilesOption()
         {
 
-            // Project must implement IProjectConfiguration, or the cast throws. Its filter manager
-            // supplies the dialog's file filters.
+            // The project's filter manager supplies the dialog's file filters.
             var filters = _dataController.Project.FileTypeConfiguration.FilterManager;
 
             var filePaths = _fileDialogOpener.OpenProjectFiles(_windowOwner, filters, StringResources.ProjectFilesWizardPageControl_AddFilesDialogTitle, true);

@@ -32,8 +32,7 @@ namespace Garletor.DesktopEditor.Control
 			// node's parent link, not by scanning the children.
 			AbstractFrameworkNode frameworkNode = node as AbstractFrameworkNode;
 			if (frameworkNode == null) return false;
-			// The cast uses the explicit ITreeNode Parent, so any overriding
-			// IChangeableNode_Parent is respected.
+			// IChangeableNode's Parent is ITreeNode's Parent.
 			return node.Parent == this;
 		}
 
