@@ -1018,8 +1018,8 @@ namespace Garletor.Desktop.Common
 					return null;
 				int index = x / (_bar.ButtonPadding + _bar.ButtonSize.Width);
 				int offset = x % (_bar.ButtonPadding + _bar.ButtonSize.Width);
-				return (index < _group.Count && offset > _bar.ButtonPadding
-					? _group[index] : null);
+				return index < _group.Count && offset > _bar.ButtonPadding
+					? _group[index] : null;
 			}
 
 			private void _control_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

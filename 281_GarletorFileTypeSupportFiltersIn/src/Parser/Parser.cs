@@ -179,7 +179,7 @@ namespace Garletor.FileTypeSupport.Filters.Inx.Parser
                     // Computed from the count plus one and clamped to 1. For example, with 10
                     // objects, the 3rd call gives (3+1)/10 = 40%, and the 10th gives 11/10, which
                     // is clamped to 100%.
-                    double progress = (double)((this.ProcessedObjectCount + 1) / (double)this.TotalObjectCount);
+                    double progress = (this.ProcessedObjectCount + 1) / (double)this.TotalObjectCount;
                     if (progress > 1)
                         progress = 1;
                     this.ProgressSingleObject(this, new ProgressEventArgs((byte)(progress * 100)));
