@@ -273,7 +273,7 @@ namespace Garletor.Desktop.Common {
             this._stepsPanel.AccessibleDescription = null;
             this._stepsPanel.AccessibleName = null;
             resources.ApplyResources(this._stepsPanel, "_stepsPanel");
-            this._stepsPanel.BackColor = System.Drawing.Color.FromArgb(123, 154, 176);
+            this._stepsPanel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(123)), ((System.Byte)(154)), ((System.Byte)(176)));
             this._stepsPanel.BackgroundImage = null;
             this._stepsPanel.Font = null;
             this._stepsPanel.Name = "_stepsPanel";
@@ -283,7 +283,7 @@ namespace Garletor.Desktop.Common {
             this._buttonPanel.AccessibleDescription = null;
             this._buttonPanel.AccessibleName = null;
             resources.ApplyResources(this._buttonPanel, "_buttonPanel");
-            this._buttonPanel.BackColor = System.Drawing.Color.FromArgb(123, 154, 176);
+            this._buttonPanel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(123)), ((System.Byte)(154)), ((System.Byte)(176)));
             this._buttonPanel.BackgroundImage = null;
             this._buttonPanel.Controls.Add(this._helpButton);
             this._buttonPanel.Controls.Add(this._cancelButton);
@@ -358,7 +358,7 @@ namespace Garletor.Desktop.Common {
             this._titlePanel.AccessibleDescription = null;
             this._titlePanel.AccessibleName = null;
             resources.ApplyResources(this._titlePanel, "_titlePanel");
-            this._titlePanel.BackColor = System.Drawing.Color.FromArgb(173, 204, 226);
+            this._titlePanel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(173)), ((System.Byte)(204)), ((System.Byte)(226)));
             this._titlePanel.BackgroundImage = null;
             this._titlePanel.Controls.Add(this._subTitleLabel);
             this._titlePanel.Controls.Add(this._titleLabel);
@@ -370,7 +370,7 @@ namespace Garletor.Desktop.Common {
             this._subTitleLabel.AccessibleDescription = null;
             this._subTitleLabel.AccessibleName = null;
             resources.ApplyResources(this._subTitleLabel, "_subTitleLabel");
-            this._subTitleLabel.BackColor = System.Drawing.Color.FromArgb(173, 204, 226);
+            this._subTitleLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(173)), ((System.Byte)(204)), ((System.Byte)(226)));
             this._subTitleLabel.Name = "_subTitleLabel";
             // 
             // _titleLabel
@@ -378,7 +378,7 @@ namespace Garletor.Desktop.Common {
             this._titleLabel.AccessibleDescription = null;
             this._titleLabel.AccessibleName = null;
             resources.ApplyResources(this._titleLabel, "_titleLabel");
-            this._titleLabel.BackColor = System.Drawing.Color.FromArgb(173, 204, 226);
+            this._titleLabel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(173)), ((System.Byte)(204)), ((System.Byte)(226)));
             this._titleLabel.Name = "_titleLabel";
             // 
             // _contentPanel
@@ -396,7 +396,7 @@ namespace Garletor.Desktop.Common {
             this.AccessibleDescription = null;
             this.AccessibleName = null;
             resources.ApplyResources(this, "$this");
-            this.BackColor = System.Drawing.Color.FromArgb(123, 154, 176);
+            this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(123)), ((System.Byte)(154)), ((System.Byte)(176)));
             this.BackgroundImage = null;
             this.Controls.Add(this._contentPanel);
             this.Controls.Add(this._titlePanel);

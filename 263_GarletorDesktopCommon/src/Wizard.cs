@@ -112,7 +112,7 @@ namespace Garletor.Desktop.Common
             // 
             this._lineFrame.BackColor = System.Drawing.Color.White;
             resources.ApplyResources(this._lineFrame, "_lineFrame");
-            this._lineFrame.ForeColor = System.Drawing.Color.FromArgb(128, 128, 128);
+            this._lineFrame.ForeColor = System.Drawing.Color.FromArgb(((System.Byte) (128)), ((System.Byte) (128)), ((System.Byte) (128)));
             this._lineFrame.Name = "_lineFrame";
             // 
             // _cancelButton

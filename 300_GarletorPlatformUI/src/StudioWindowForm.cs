@@ -724,7 +724,7 @@ namespace Garletor.Platform.UI
 			// _StudioWindowForm_Toolbars_Dock_Area_Left
 			//
 			this._StudioWindowForm_Toolbars_Dock_Area_Left.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StudioWindowForm_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+			this._StudioWindowForm_Toolbars_Dock_Area_Left.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
 			this._StudioWindowForm_Toolbars_Dock_Area_Left.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Left;
 			this._StudioWindowForm_Toolbars_Dock_Area_Left.ForeColor = System.Drawing.SystemColors.ControlText;
 			resources.ApplyResources(this._StudioWindowForm_Toolbars_Dock_Area_Left, "_StudioWindowForm_Toolbars_Dock_Area_Left");
@@ -748,7 +748,7 @@ namespace Garletor.Platform.UI
 			// _StudioWindowForm_Toolbars_Dock_Area_Right
 			//
 			this._StudioWindowForm_Toolbars_Dock_Area_Right.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StudioWindowForm_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+			this._StudioWindowForm_Toolbars_Dock_Area_Right.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
 			this._StudioWindowForm_Toolbars_Dock_Area_Right.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Right;
 			this._StudioWindowForm_Toolbars_Dock_Area_Right.ForeColor = System.Drawing.SystemColors.ControlText;
 			resources.ApplyResources(this._StudioWindowForm_Toolbars_Dock_Area_Right, "_StudioWindowForm_Toolbars_Dock_Area_Right");
@@ -758,7 +758,7 @@ namespace Garletor.Platform.UI
 			// _StudioWindowForm_Toolbars_Dock_Area_Top
 			//
 			this._StudioWindowForm_Toolbars_Dock_Area_Top.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StudioWindowForm_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+			this._StudioWindowForm_Toolbars_Dock_Area_Top.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
 			this._StudioWindowForm_Toolbars_Dock_Area_Top.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Top;
 			this._StudioWindowForm_Toolbars_Dock_Area_Top.ForeColor = System.Drawing.SystemColors.ControlText;
 			resources.ApplyResources(this._StudioWindowForm_Toolbars_Dock_Area_Top, "_StudioWindowForm_Toolbars_Dock_Area_Top");
@@ -768,7 +768,7 @@ namespace Garletor.Platform.UI
 			// _StudioWindowForm_Toolbars_Dock_Area_Bottom
 			//
 			this._StudioWindowForm_Toolbars_Dock_Area_Bottom.AccessibleRole = System.Windows.Forms.AccessibleRole.Grouping;
-			this._StudioWindowForm_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((byte)(255)), ((byte)(255)), ((byte)(255)));
+			this._StudioWindowForm_Toolbars_Dock_Area_Bottom.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
 			this._StudioWindowForm_Toolbars_Dock_Area_Bottom.DockedPosition = Infragistics.Win.UltraWinToolbars.DockedPosition.Bottom;
 			this._StudioWindowForm_Toolbars_Dock_Area_Bottom.ForeColor = System.Drawing.SystemColors.ControlText;
 			resources.ApplyResources(this._StudioWindowForm_Toolbars_Dock_Area_Bottom, "_StudioWindowForm_Toolbars_Dock_Area_Bottom");

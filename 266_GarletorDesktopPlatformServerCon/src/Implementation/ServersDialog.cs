@@ -337,7 +337,7 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 			// 
 			resources.ApplyResources(this, "$this");
 			Controls.Add(_tableLayoutPanel);
-			ForeColor = System.Drawing.Color.FromArgb(((byte)(10)), ((byte)(30)), ((byte)(44)));
+			ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(10)))), ((int)(((byte)(30)))), ((int)(((byte)(44)))));
 			MaximizeBox = false;
 			MinimizeBox = false;
 			Name = "ServersDialog";

@@ -466,7 +466,7 @@ namespace Garletor.Platform.UI.DataListControl {
             this._selectedColumnsList.CanManageViews = false;
             this._selectedColumnsList.EditAction = Garletor.Platform.UI.DataListControl.EditAction.DoubleClick;
             this._selectedColumnsList.GridLines = false;
-            this._selectedColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((byte)(212)), ((byte)(208)), ((byte)(200)));
+            this._selectedColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
             this._selectedColumnsList.HoldPopupUntilPermanentSelectionChange = false;
             this._selectedColumnsList.Name = "_selectedColumnsList";
             this._tableLayoutPanel.SetRowSpan(this._selectedColumnsList, 5);
@@ -485,7 +485,7 @@ namespace Garletor.Platform.UI.DataListControl {
             this._tableLayoutPanel.SetColumnSpan(this._availableColumnsList, 2);
             this._availableColumnsList.EditAction = Garletor.Platform.UI.DataListControl.EditAction.DoubleClick;
             this._availableColumnsList.GridLines = false;
-            this._availableColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((byte)(212)), ((byte)(208)), ((byte)(200)));
+            this._availableColumnsList.GridLinesColor = System.Drawing.Color.FromArgb(((int)(((byte)(212)))), ((int)(((byte)(208)))), ((int)(((byte)(200)))));
             this._availableColumnsList.HoldPopupUntilPermanentSelectionChange = false;
             this._availableColumnsList.Name = "_availableColumnsList";
             this._tableLayoutPanel.SetRowSpan(this._availableColumnsList, 5);

@@ -342,7 +342,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			// 
 			resources.ApplyResources(this._exceptionDetailsControl, "_exceptionDetailsControl");
 			this._exceptionDetailsControl.Exception = null;
-			this._exceptionDetailsControl.ForeColor = System.Drawing.Color.FromArgb(((byte)(10)), ((byte)(30)), ((byte)(44)));
+			this._exceptionDetailsControl.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(10)))), ((int)(((byte)(30)))), ((int)(((byte)(44)))));
 			this._exceptionDetailsControl.Name = "_exceptionDetailsControl";
 			// 
 			// _pictureBox
@@ -354,7 +354,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			// _messageLabel
 			// 
 			resources.ApplyResources(this._messageLabel, "_messageLabel");
-			this._messageLabel.ForeColor = System.Drawing.Color.FromArgb(((byte)(10)), ((byte)(30)), ((byte)(44)));
+			this._messageLabel.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(10)))), ((int)(((byte)(30)))), ((int)(((byte)(44)))));
 			this._messageLabel.Name = "_messageLabel";
 			// 
 			// _lineFrame
@@ -362,7 +362,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			resources.ApplyResources(this._lineFrame, "_lineFrame");
 			this._lineFrame.BackColor = System.Drawing.Color.White;
 			this._tableLayoutPanel.SetColumnSpan(this._lineFrame, 2);
-			this._lineFrame.ForeColor = System.Drawing.Color.FromArgb(((byte)(128)), ((byte)(128)), ((byte)(128)));
+			this._lineFrame.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
 			this._lineFrame.Name = "_lineFrame";
 			// 
 			// buttonsLayoutPanel
@@ -385,7 +385,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			// 
 			resources.ApplyResources(this._knowledgeBase, "_knowledgeBase");
 			this._knowledgeBase.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
-			this._knowledgeBase.LinkColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(150)), ((byte)(214)));
+			this._knowledgeBase.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(150)))), ((int)(((byte)(214)))));
 			this._knowledgeBase.Name = "_knowledgeBase";
 			this._knowledgeBase.TabStop = true;
 			this._knowledgeBase.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._knowledgeBase_actionClick);
@@ -394,7 +394,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			// 
 			resources.ApplyResources(this._community, "_community");
 			this._community.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
-			this._community.LinkColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(150)), ((byte)(214)));
+			this._community.LinkColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(150)))), ((int)(((byte)(214)))));
 			this._community.Name = "_community";
 			this._community.TabStop = true;
 			this._community.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this._community_actionClick);
@@ -444,7 +444,7 @@ namespace Garletor.Platform.UI.ExceptionsUI
 			// 
 			resources.ApplyResources(this._okButton, "_okButton");
 			this._okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this._okButton.ForeColor = System.Drawing.Color.FromArgb(((byte)(10)), ((byte)(30)), ((byte)(44)));
+			this._okButton.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(10)))), ((int)(((byte)(30)))), ((int)(((byte)(44)))));
 			this._okButton.Name = "_okButton";
 			this._okButton.UseVisualStyleBackColor = true;
 			// 
