@@ -124,7 +124,7 @@ namespace Garletor.Desktop.Common
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.Color.White;
-			this.CancelButton = _closeLinkLabel;
+			this.CancelButton = (System.Windows.Forms.IButtonControl)this._closeLinkLabel;
 			this.Controls.Add(this._closeLinkLabel);
 			this.Controls.Add(this._webBrowser);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

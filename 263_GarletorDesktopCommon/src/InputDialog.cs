@@ -137,9 +137,9 @@ namespace Garletor.Desktop.Common
             // 
             this.AutoScaleBaseSize = new Size(5, 13);
             this.ClientSize = new Size(342, 102);
-            this.Controls.Add(_inputTextBox);
-            this.Controls.Add(_questionLabel);
-            this.Controls.Add(buttonPanel1);
+            this.Controls.Add((System.Windows.Forms.Control) this._inputTextBox);
+            this.Controls.Add((System.Windows.Forms.Control) this._questionLabel);
+            this.Controls.Add((System.Windows.Forms.Control) this.buttonPanel1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
