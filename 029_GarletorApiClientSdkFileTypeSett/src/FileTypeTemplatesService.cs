@@ -7,7 +7,8 @@ using Garletor.ApiClientSdk.FileTypeSettings.Models;
 namespace Garletor.ApiClientSdk.FileTypeSettings
 {
     /// <summary>
-    /// Reads template settings. Both requests go to fixed paths with no path or query values.
+    /// Reads template settings. The default settings request names the template id in its path; the
+    /// settings request goes to a fixed path with no path or query values.
     /// </summary>
     public class FileTypeTemplatesService : ClientBase, IFileTypeTemplatesService
     {
@@ -17,12 +18,12 @@ namespace Garletor.ApiClientSdk.FileTypeSettings
 		}
 
     	/// <summary>
-    	/// The path is fixed. No part of the request depends on templateFileTypeDefinitionId.
+    	/// The template id is the path segment after settings, as a setting id is for a configuration.
     	/// </summary>
     	public async Task<FileTypeSettingsJsonResponse> GetTemplateDefaultSettingsAsync(string templateFileTypeDefinitionId, CancellationToken cancellationToken)
 		{
 			// Path params
-			string urlPath = $"/api/fts-service/templates/settings/json/default";
+			string urlPath = $"/api/fts-service/templates/settings/{templateFileTypeDefinitionId}/json/default";
 			// Query params
 			// Body param
 			object body = null;

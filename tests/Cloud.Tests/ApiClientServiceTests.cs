@@ -35,6 +35,8 @@ namespace Garletor.Cloud.Tests
                 async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileProcessingConfigurationService>(s).GetAllConfigurationsAsync(new Garletor.ApiClientSdk.FileTypeSettings.QueryParameters.ConfigurationQueryParameters { Top = 5 }));
             yield return Row("GET /api/fts-service/templates/settings/json", "{}",
                 async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileTypeTemplatesService>(s).GetTemplateSettingsAsync("t1"));
+            yield return Row("GET /api/fts-service/templates/settings/t1/json/default", "{}",
+                async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.FileTypeTemplatesService>(s).GetTemplateDefaultSettingsAsync("t1"));
             yield return Row("GET /api/fts-service/health", "\"up\"",
                 async s => await Client<Garletor.ApiClientSdk.FileTypeSettings.HealthService>(s).PingServiceAsync());
             yield return Row("PUT /api/fts-service/discovery/take-offline", "{\"success\":true}",
