@@ -16,7 +16,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel.ExcelFile.Common
 
         /// <summary>
         /// Returns an empty string until an id prefix is set. With no previous id the counter
-        /// starts at 1; otherwise it continues from the number after the first four characters of
+        /// starts at 1; otherwise it continues from the number after the last underscore of
         /// preID, so for prefix "abc" and preID "abc_7" the result is "abc_8".
         /// </summary>
         public string GetUniqueId(string preID)
@@ -31,7 +31,7 @@ namespace Garletor.FileTypeSupport.Filters.Excel.ExcelFile.Common
             }
             else
             {
-                int number = Garletor.FileTypeSupport.Filters.Excel.Common.Utility.ToInteger(preID.Substring(4, preID.Length - 4));
+                int number = Garletor.FileTypeSupport.Filters.Excel.Common.Utility.ToInteger(preID.Substring(preID.LastIndexOf('_') + 1));
                 _Counter = number + 1;
             }
 
