@@ -94,6 +94,22 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void ACameraToolPictureFollowsTheTranslatedSheetName()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("camera.xlsx");
+                WorkbookFile.Create(file, "Sales", 42, "Amount");
+                WorkbookFile.AddCameraTool(file, "Sales!$A$1:$A$2");
+
+                roundTrip.ToBilingual(file, roundTrip.Path("camera.xlsx.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("camera.xlsx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "SALES" }, WorkbookFile.SheetNames(written));
+                Assert.Equal("'SALES'!$A$1:$A$2", WorkbookFile.CameraToolCellRange(written));
+            }
+        }
+
         [Theory]
         [InlineData("Please check", "Looks good")]
         [InlineData("", "Looks good")]

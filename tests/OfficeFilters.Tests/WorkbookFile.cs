@@ -12,8 +12,8 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
     /// <summary>
     /// Makes a small workbook as Excel writes one (a styles part, a shared string table and one
     /// sheet whose text cells refer to it, beside a number cell, or one whose text is an inline
-    /// string and whose pages have a header), gives its sheet a table or a comment thread, and
-    /// reads back the texts of its cells in order.
+    /// string and whose pages have a header), gives its sheet a table, a comment thread or a
+    /// camera tool picture, and reads back the texts of its cells in order.
     /// </summary>
     internal static class WorkbookFile
     {
@@ -143,6 +143,40 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
 
             RelativeTargets(path);
+        }
+
+        private const string CameraToolNamespace = "http://schemas.microsoft.com/office/drawing/2010/main";
+
+        /// <summary>
+        /// Gives the sheet a drawing with a camera tool picture, as Excel writes one, showing the
+        /// given cell range.
+        /// </summary>
+        public static void AddCameraTool(string path, string cellRange)
+        {
+            using (var document = SpreadsheetDocument.Open(path, true))
+            {
+                var worksheetPart = document.WorkbookPart.WorksheetParts.Single();
+                Feed(worksheetPart.AddNewPart<DrawingsPart>("rId8"),
+                    "<xdr:wsDr xmlns:xdr=\"http://schemas.openxmlformats.org/drawingml/2006/spreadsheetDrawing\" xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\">"
+                    + "<xdr:oneCellAnchor><xdr:from><xdr:col>2</xdr:col><xdr:colOff>0</xdr:colOff><xdr:row>0</xdr:row><xdr:rowOff>0</xdr:rowOff></xdr:from><xdr:ext cx=\"1219200\" cy=\"381000\"/>"
+                    + "<xdr:pic><xdr:nvPicPr><xdr:cNvPr id=\"2\" name=\"Picture 1\"/><xdr:cNvPicPr><a:picLocks noChangeAspect=\"1\"/>"
+                    + "<a:extLst><a:ext uri=\"{84589F7E-364E-4C9E-8A38-B11213B215E9}\"><a14:cameraTool xmlns:a14=\"" + CameraToolNamespace + "\" cellRange=\"" + cellRange + "\" spid=\"_x0000_s1025\"/></a:ext></a:extLst>"
+                    + "</xdr:cNvPicPr></xdr:nvPicPr><xdr:blipFill><a:blip/><a:stretch><a:fillRect/></a:stretch></xdr:blipFill>"
+                    + "<xdr:spPr><a:xfrm><a:off x=\"1219200\" y=\"0\"/><a:ext cx=\"1219200\" cy=\"381000\"/></a:xfrm><a:prstGeom prst=\"rect\"><a:avLst/></a:prstGeom></xdr:spPr></xdr:pic>"
+                    + "<xdr:clientData/></xdr:oneCellAnchor></xdr:wsDr>");
+                worksheetPart.Worksheet.Append(new Drawing { Id = "rId8" });
+            }
+
+            RelativeTargets(path);
+        }
+
+        public static string CameraToolCellRange(string path)
+        {
+            using (var document = SpreadsheetDocument.Open(path, false))
+            using (var stream = document.WorkbookPart.WorksheetParts.Single().DrawingsPart.GetStream())
+            {
+                return XDocument.Load(stream).Descendants(XName.Get("cameraTool", CameraToolNamespace)).Single().Attribute("cellRange").Value;
+            }
         }
 
         public static string TotalsRowFormula(string path)

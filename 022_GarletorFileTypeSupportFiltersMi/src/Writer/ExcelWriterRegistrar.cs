@@ -239,6 +239,10 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer
                 c.Resolve<DispatchContext>(),
                 c.Resolve<DrawingWriterContext>(),
                 c.Resolve<XmlNamespaceService>()));
+            container.Register(c => new CameraToolCellRangeUpdateRoute(
+                c.Resolve<DispatchContext>(),
+                c.Resolve<DrawingWriterContext>(),
+                c.Resolve<SheetNameFormulaUpdater>()));
             container.Register(c => new DrawingFallbackWriterRoute(
                 c.Resolve<DispatchContext>(),
                 c.Resolve<DrawingWriterContext>()));

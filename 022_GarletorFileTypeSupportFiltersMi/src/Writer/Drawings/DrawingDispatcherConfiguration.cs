@@ -28,6 +28,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Excel.Writer.Drawings
             // group's transform; group transforms are written as they are by the fallback route.
             dispatcher.RegisterRoute<Entity>(_container.Resolve<DrawingNamespacesRoute>());
             dispatcher.RegisterRoute<Entity>(_container.Resolve<UserShapesRoute>());
+            dispatcher.RegisterRoute<Entity>(_container.Resolve<CameraToolCellRangeUpdateRoute>());
             // The fallback takes every entity, so it must stay after the specific routes. The
             // compat extension route is registered after it.
             dispatcher.RegisterRoute<Entity>(_container.Resolve<DrawingFallbackWriterRoute>());
