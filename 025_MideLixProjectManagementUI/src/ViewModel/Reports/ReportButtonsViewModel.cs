@@ -88,9 +88,10 @@ public class ReportButtonsViewModel : ViewModelBase, IReportButtonsViewModel, ID
 			ReportFormat format = availableFormats[saveFileDialog.FilterIndex - 1];
 			Guid reportGuid = _report.Guid;
 			byte[] reportData;
-			// The cache is keyed only by report Guid, so a cached rendering is reused even when a
-			// different format was chosen.
-			if (_reportCacheService.TryGetCachedReportData(reportGuid, out var cachedData))
+			// The cache is keyed only by report Guid and holds the HTML the report view shows, so
+			// it is read and filled only when HTML was chosen.
+			bool isCachedFormat = format.Name == "HTML";
+			if (isCachedFormat && _reportCacheService.TryGetCachedReportData(reportGuid, out var cachedData))
 			{
 				reportData = cachedData;
 			}
@@ -100,7 +101,10 @@ public class ReportButtonsViewModel : ViewModelBase, IReportButtonsViewModel, ID
 				// service, because an async void method has no caller to observe it.
 				byte[] array = await Task.Run(() => _report.RenderReport(format));
 				reportData = array;
-				_reportCacheService.AddToCache(reportGuid, reportData);
+				if (isCachedFormat)
+				{
+					_reportCacheService.AddToCache(reportGuid, reportData);
+				}
 			}
 			await Task.Run(delegate
 			{
