@@ -76,10 +76,10 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
             //Just to be sure that at least one termbase will be searched
             if (contextList.Count ==0)
                 contextList.Add(TermbaseContextList[0]);
-            // Params are built only on the first call and reused afterwards, so later calls keep
-            // the paging positions stored in them; the text and SearchDepth from the first call
-            // stay in them too.
-            if (_searchParams == null)
+            // Params are built afresh for each new search, from its text, SearchDepth and
+            // termbases, and reused when paging, so SearchNext and SearchPrevious keep the paging
+            // positions stored in them.
+            if (_searchParams == null || SearchDirection == SearchDirection.Search)
             {
                 _searchParams = new List<TermbaseSearchParams>();
                 foreach (var context in contextList)
