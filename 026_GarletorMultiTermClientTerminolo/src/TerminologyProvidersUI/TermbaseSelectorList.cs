@@ -411,7 +411,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 			// Image 0 is the local termbase icon and 1 the server icon, matching the keys set in
 			// InitializeComponent.
 			lvItem.ImageIndex = !(provider is FileBasedMultiTermTerminologyProvider) ? 1 : 0;
-			lvItem.Tag = provider;
+			// Tagged like a listed termbase, named by the provider's Uri, with the provider already
+			// kept under that name, so checking the item selects it without a server connection.
+			var termbase = new TermbaseEntity(provider.Name, provider.Description, provider.Uri.ToString(), true, provider is FileBasedMultiTermTerminologyProvider);
+			lvItem.Tag = termbase;
+			_selectedTermbasesDictionary[termbase.PhysicalName] = provider;
 
 			// The tooltip shows the file URI for local providers. Otherwise it shows the server
 			// name, which needs ServerInfo to be set by a login.
