@@ -359,25 +359,32 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 					{
 						// One worker per server termbase that is not yet connected. Its DoWork
 						// removes itself from _backgroundWorkers and signals
-						// selectedTermbasesReady when it is the last one.
+						// selectedTermbasesReady when it is the last one, also when connecting
+						// fails; a termbase that fails to connect is left out of the selection.
 						var backgroundWorker = new BackgroundWorker();
 						_backgroundWorkers.Add(backgroundWorker);
 						backgroundWorker.DoWork += (send, args) =>
 						{
-							var termbaseSettings = new TermbaseSettings();
-							// The provider path is built from the current server connection and
-							// the entity's Name, while the dictionary key is PhysicalName.
-							termbaseSettings.CreatePath(ServerInfo.BusinessServerConnection, termbaseEntity.Name);
-							AbstractMultiTermTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
-							ttp.Initialize(_credential);
-							_selectedTermbasesDictionary.TryAdd(termbaseEntity.PhysicalName, ttp);
-							var bkGrndWkr = send as BackgroundWorker;
-							_backgroundWorkers.Remove(bkGrndWkr);
-							bkGrndWkr.Dispose();
-							if (_backgroundWorkers.Count == 0)
+							try
 							{
-								selectedTermbasesReady.Set();
-								// release the lock
+								var termbaseSettings = new TermbaseSettings();
+								// The provider path is built from the current server connection and
+								// the entity's Name, while the dictionary key is PhysicalName.
+								termbaseSettings.CreatePath(ServerInfo.BusinessServerConnection, termbaseEntity.Name);
+								AbstractMultiTermTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
+								ttp.Initialize(_credential);
+								_selectedTermbasesDictionary.TryAdd(termbaseEntity.PhysicalName, ttp);
+							}
+							finally
+							{
+								var bkGrndWkr = send as BackgroundWorker;
+								_backgroundWorkers.Remove(bkGrndWkr);
+								bkGrndWkr.Dispose();
+								if (_backgroundWorkers.Count == 0)
+								{
+									selectedTermbasesReady.Set();
+									// release the lock
+								}
 							}
 						};
 						backgroundWorker.RunWorkerAsync();
