@@ -359,25 +359,32 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 					{
 						// One worker per server termbase that is not yet connected. Its DoWork
 						// removes itself from _backgroundWorkers and signals
-						// selectedTermbasesReady when it is the last one.
+						// selectedTermbasesReady when it is the last one, also when connecting
+						// fails; a termbase that fails to connect is left out of the selection.
 						var backgroundWorker = new BackgroundWorker();
 						_backgroundWorkers.Add(backgroundWorker);
 						backgroundWorker.DoWork += (send, args) =>
 						{
-							var termbaseSettings = new TermbaseSettings();
-							// The provider path is built from the current server connection and
-							// the entity's Name, while the dictionary key is PhysicalName.
-							termbaseSettings.CreatePath(ServerInfo.BusinessServerConnection, termbaseEntity.Name);
-							AbstractMultiTermTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
-							ttp.Initialize(_credential);
-							_selectedTermbasesDictionary.TryAdd(termbaseEntity.PhysicalName, ttp);
-							var bkGrndWkr = send as BackgroundWorker;
-							_backgroundWorkers.Remove(bkGrndWkr);
-							bkGrndWkr.Dispose();
-							if (_backgroundWorkers.Count == 0)
+							try
 							{
-								selectedTermbasesReady.Set();
-								// release the lock
+								var termbaseSettings = new TermbaseSettings();
+								// The provider path is built from the current server connection and
+								// the entity's Name, while the dictionary key is PhysicalName.
+								termbaseSettings.CreatePath(ServerInfo.BusinessServerConnection, termbaseEntity.Name);
+								AbstractMultiTermTerminologyProvider ttp = new ServerBasedMultiTermTerminologyProvider(new Uri(termbaseSettings.Path), _credential);
+								ttp.Initialize(_credential);
+								_selectedTermbasesDictionary.TryAdd(termbaseEntity.PhysicalName, ttp);
+							}
+							finally
+							{
+								var bkGrndWkr = send as BackgroundWorker;
+								_backgroundWorkers.Remove(bkGrndWkr);
+								bkGrndWkr.Dispose();
+								if (_backgroundWorkers.Count == 0)
+								{
+									selectedTermbasesReady.Set();
+									// release the lock
+								}
 							}
 						};
 						backgroundWorker.RunWorkerAsync();
@@ -411,7 +418,11 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.TerminologyProvidersUI
 			// Image 0 is the local termbase icon and 1 the server icon, matching the keys set in
 			// InitializeComponent.
 			lvItem.ImageIndex = !(provider is FileBasedMultiTermTerminologyProvider) ? 1 : 0;
-			lvItem.Tag = provider;
+			// Tagged like a listed termbase, named by the provider's Uri, with the provider already
+			// kept under that name, so checking the item selects it without a server connection.
+			var termbase = new TermbaseEntity(provider.Name, provider.Description, provider.Uri.ToString(), true, provider is FileBasedMultiTermTerminologyProvider);
+			lvItem.Tag = termbase;
+			_selectedTermbasesDictionary[termbase.PhysicalName] = provider;
 
 			// The tooltip shows the file URI for local providers. Otherwise it shows the server
 			// name, which needs ServerInfo to be set by a login.
