@@ -89,6 +89,13 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 new SdtProperties(new SdtId { Val = 3 }),
                 new SdtContentBlock(new Paragraph(new Run(new Text(text))))));
 
+        /// <summary>A document whose body holds a table of one cell of the text, with the caption in its table properties.</summary>
+        public static void CreateWithTable(string path, string caption, string cellText) =>
+            CreateWithBody(path, new Table(
+                new TableProperties(new TableWidth { Width = "0", Type = TableWidthUnitValues.Auto }, new TableCaption { Val = caption }),
+                new TableGrid(new GridColumn { Width = "2000" }),
+                new TableRow(new TableCell(new Paragraph(new Run(new Text(cellText)))))));
+
         /// <summary>A document whose main part is only a body of the element (no styles part).</summary>
         private static void CreateWithBody(string path, OpenXmlElement bodyElement)
         {

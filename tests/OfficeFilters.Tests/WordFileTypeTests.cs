@@ -116,6 +116,23 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void ATablesCaptionIsExtractedAndComesBackTranslated()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("table.docx");
+                WordDocumentFile.CreateWithTable(file, "Prices", "Apples");
+                var units = roundTrip.ToBilingual(file, roundTrip.Path("table.docx.sdlxliff"));
+                Assert.Contains("Prices", units.Where(unit => !unit.IsStructure).Select(unit => Text(unit.Source)));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("table.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                var xml = WordDocumentFile.DocumentXml(written);
+                Assert.Contains("<w:tblCaption w:val=\"PRICES\"/>", xml);
+                Assert.Contains(">APPLES</w:t>", xml);
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

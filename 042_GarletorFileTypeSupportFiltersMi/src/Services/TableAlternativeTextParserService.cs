@@ -57,10 +57,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
             var convertedCaption = _docxTextConversionService.ConvertForward(tableCaption);
             var textItem = _garletorFrameworkService.CreateText(convertedCaption);
             _docxParserContext.AddElementInCurrentContainer(textItem);
-            // Both metadata flags are set on the current paragraph before Output, which emits the
+            // The metadata is set on the current paragraph before Output, which emits the
             // paragraph built so far.
             _docxParserContext.AddMetaDataToParagraph("TableAlternativeTextMetaKey", bool.TrueString);
             _docxParserContext.AddMetaDataToParagraph(alternativeTextKey, bool.TrueString);
+            // The unit stands for the single caption or description element, so the writer puts
+            // the translation in its place.
+            _docxParserContext.AddMetaDataToParagraph("StartsAt", entity.Position.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            _docxParserContext.AddMetaDataToParagraph("EndsAt", entity.Position.ToString(System.Globalization.CultureInfo.InvariantCulture));
             // Drops the entities collected before this one so they are not written out with the
             // caption text.
             _docxParserContext.RemoveEntitiesBeforeFoundItem(entity);

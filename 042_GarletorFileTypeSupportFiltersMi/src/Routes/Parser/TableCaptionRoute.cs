@@ -8,7 +8,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
 
 	/// <summary>
-	/// Routes a non-empty table caption to the alternative-text extractor, but only while
+	/// Routes a table caption to the alternative-text extractor, but only while
 	/// alternative text is set to be translatable.
 	/// </summary>
 	internal class TableCaptionRoute : IRoute<Entity>
@@ -24,9 +24,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
 		public bool CanHandle(Entity entity)
 		{
-			// A self-closing caption carries no text to extract, so only start or end tags pass.
+			// The caption is a self-closing element holding its text in its value attribute, so only that form passes.
 			return entity.Name == Constants.w_tblCaption
-					&& entity.EntityType != EntityType.EmptyTag
+					&& entity.EntityType == EntityType.EmptyTag
 					&& _styleService.IsAlternativeTextTranslatable();
 		}
 

@@ -8,7 +8,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 	using Constants = Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Constants.Constants;
 
 	/// <summary>
-	/// Routes a non-empty table description to the alternative-text extractor, but only while
+	/// Routes a table description to the alternative-text extractor, but only while
 	/// alternative text is translatable.
 	/// </summary>
 	internal class TableDescriptionRoute : IRoute<Entity>
@@ -24,9 +24,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Parser
 
 		public bool CanHandle(Entity entity)
 		{
-			// A self-closing description has no text and is ignored.
+			// The description is a self-closing element holding its text in its value attribute, so only that form passes.
 			return entity.Name == Constants.w_tblDescription
-					&& entity.EntityType != EntityType.EmptyTag 
+					&& entity.EntityType == EntityType.EmptyTag 
 					&& _styleService.IsAlternativeTextTranslatable();
 		}
 
