@@ -133,6 +133,20 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void AParagraphLeftUntranslatedIsWrittenFromTheSource()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("letter.docx");
+                WordDocumentFile.Create(file, "Dear customer", "Your order", " has shipped");
+                roundTrip.ToBilingual(file, roundTrip.Path("letter.docx.sdlxliff"));
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("letter.docx.sdlxliff"), text => text == "Dear customer" ? "" : text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Equal(new[] { "Dear customer", "YOUR ORDER HAS SHIPPED" }, WordDocumentFile.ParagraphTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

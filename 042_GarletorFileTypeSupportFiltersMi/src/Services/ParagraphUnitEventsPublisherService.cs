@@ -49,13 +49,14 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services
 		}
 
 		/// <summary>
-		/// Does the same as PublishActiveParagraph and contains no check that the paragraph is
-		/// empty.
+		/// Like PublishActiveParagraph, but an active paragraph with no content (a target not
+		/// translated) is published from the source, so the paragraph is not written blank.
 		/// </summary>
 		private void PublishNonEmptyActiveParagraph(IParagraphUnit paragraphUnit)
 		{
 			if (SkipContentPublish(paragraphUnit)) return;
 			IParagraph activeParagraph = _activeContentParagraphService.GetActiveParagraph(paragraphUnit);
+			if (string.IsNullOrEmpty(activeParagraph.ToString().Trim())) activeParagraph = paragraphUnit.Source;
 			PublishParagraphMarkupContent(activeParagraph);
 		}
 
