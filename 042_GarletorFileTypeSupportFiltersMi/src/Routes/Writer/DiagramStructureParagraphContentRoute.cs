@@ -59,8 +59,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Routes.Writer
             
             var firstEntity = _parseStringToEntitiesService.GetFirstEntity(diagramPropertyContent);
 
-            // Only a non-tag first entity receives attributes. When the stored content begins with
-            // a tag, nothing is written for this unit.
+            // The stored content begins with the property element (a start or empty tag), which
+            // receives the attributes. Content that begins with an end tag has none, and nothing is
+            // written for this unit.
             if (firstEntity.EntityType == EntityType.EndTag)
             {
                 return;
