@@ -229,6 +229,33 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void AConditionOpenedRightAfterAStrayUnconditionalIsStillTaggedAndWrittenBack()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("conditions.mif");
+                File.WriteAllText(file,
+                    "<MIFFile 2015> # Generated\n" +
+                    "<ConditionCatalog\n <Condition\n  <CTag `Comment'>\n  <CState CShown>\n > # end of Condition\n> # end of ConditionCatalog\n" +
+                    "<Page\n <PageType BodyPage>\n <TextRect\n  <ID 10>\n  <ShapeRect  1.0\" 1.0\" 6.5\" 9.0\">\n > # end of TextRect\n> # end of Page\n" +
+                    "<TextFlow\n" +
+                    " <Para\n  <ParaLine\n   <TextRectID 10>\n   <Conditional\n    <InCondition `Comment'>\n   > # end of Conditional\n   <String `First.'>\n   <Unconditional >\n  > # end of ParaLine\n > # end of Para\n" +
+                    // The Unconditional here closes nothing: the condition after it must still be seen.
+                    " <Para\n  <ParaLine\n   <String `Hello '>\n   <Unconditional >\n   <Conditional\n    <InCondition `Comment'>\n   > # end of Conditional\n   <String `note'>\n  > # end of ParaLine\n > # end of Para\n" +
+                    " <Para\n  <ParaLine\n   <String `more'>\n   <Unconditional >\n   <String ` end'>\n  > # end of ParaLine\n > # end of Para\n" +
+                    "> # end of TextFlow\n" +
+                    "# End of MIFFile\n");
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "<Comment>First.</>", "Hello <Comment>note</>", "<Comment>more</> end" },
+                    units.Where(unit => !unit.IsStructure).Select(unit => FilterRoundTrip.Content(unit.Source)));
+                var mif = File.ReadAllText(Assert.Single(roundTrip.ToNative(file + ".sdlxliff", text => text.ToUpperInvariant(), roundTrip.Path("de"))));
+                Assert.Matches("<String `HELLO '>\\s*<Conditional\\s*<InCondition `Comment'>", mif);
+                Assert.Matches("<String `MORE'>\\s*<Unconditional >", mif);
+            }
+        }
+
+        [Fact]
         public void TheFrameMakerPagesSaveTheChoicesMadeOnThemAndRefuseAStyleListedTwice()
         {
             const string configuration = "c4c8626c-ed54-4d8b-8f57-35a9751c4447";

@@ -441,7 +441,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
             else if (paraContent is Unconditional)
             {
                 // An Unconditional without a matching opener in this paragraph gets its inherited
-                // Conditional inserted at position 0; the extra increment makes up for that shift.
+                // Conditional, if any, inserted at position 0; the extra increment makes up for that
+                // shift, so it runs only when one was inserted.
                 if (!isConditionalOpen)
                 {
                     if (_paraFormattingContext.LastConditional != null)
@@ -450,9 +451,8 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Parser.Processin
                             new MifObjectModel.Conditional.Conditional(_paraFormattingContext.LastConditional)
                                 {IsAddedByTheParser = true};
                         paraContents.Insert(0, currentConditional);
+                        ++index;
                     }
-
-                    ++index;
                 }
 
                 _paraFormattingContext.LastConditional = null;
