@@ -89,13 +89,13 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                         {
                             // Creates a new object
                             newPseudoWord = new PseudoWord(length);
+
+                            // Adds the pseudo word to the current dictionary
+                            this.PseudoWords.Add(newPseudoWord);
                         }
 
                         // Add the word to the pseudo word
                         newPseudoWord.AddWord(line);
-
-                        // Adds the pseudo word to the current dictionary
-                        this.PseudoWords.Add(newPseudoWord);
                     }
                 }
             }

@@ -167,5 +167,16 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Equal("$$$$ $$.", unit.GetSegmentPair(new SegmentId(3)).Target.ToString());
             }
         }
+
+        [Fact]
+        public void ADictionaryKeepsOneEntryForAllWordsOfOneLength()
+        {
+            var dictionary = new Garletor.ProjectApi.AutomaticTasks.PseudoTranslate.PseudoDictionary();
+            dictionary.LoadWords("ab\ncd\nef\nxyz");
+
+            var entries = (System.Collections.IList)dictionary.GetType().GetProperty("PseudoWords", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dictionary);
+            Assert.Equal(2, entries.Count);
+            Assert.Equal(3, dictionary.GetWordOfLength(2).Words.Count);
+        }
     }
 }

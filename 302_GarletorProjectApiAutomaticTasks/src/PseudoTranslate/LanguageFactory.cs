@@ -298,8 +298,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                 {
 
                     y++; //loop breaker
-                    // The remaining need is capped at the number of loaded lines, not the longest
-                    // word length.
+                    // The remaining need is capped at the number of loaded word lengths, not the
+                    // longest word length.
                     int wordLength = maximumLength - pseudoString.Length;
                     if (wordLength > CurrentDictionary.PseudoWords.Count)
                     {

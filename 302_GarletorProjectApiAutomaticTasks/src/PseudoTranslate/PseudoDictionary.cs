@@ -68,8 +68,8 @@ namespace Garletor.ProjectApi.AutomaticTasks.PseudoTranslate
                             existingWord = new PseudoWord(length);
                             existingWord.AddWord(lineOfText);
                             _wordsDictionary[length] = existingWord;
+                            PseudoWords.Add(existingWord);
                         }
-                        PseudoWords.Add(existingWord);
                     }
                 }
             }
