@@ -432,8 +432,8 @@ namespace Garletor.Core.MatchRepair.Core
         }
 
         /// <summary>
-        /// Assumption is that we can place all the start tag tokens before all the end tokens
-        /// positionally, and get the correct result.
+        /// Orders the inserts by position; at one position the end tags go before the start tags,
+        /// since a pair's end and start never share a position.
         /// </summary>
         /// <param name="placements"></param>
         /// <returns></returns>
@@ -479,13 +479,14 @@ namespace Garletor.Core.MatchRepair.Core
 
                 if(a.Tag.Type != b.Tag.Type)
                 {
-                    // At the same position, an end tag goes after a start tag.
+                    // At the same position, an end tag goes before a start tag: it closes a pair
+                    // that ends just before the pair the start tag opens.
                     if(a.Tag.Type == TagType.End)
                     {
-                        return 1;
+                        return -1;
                     }
 
-                    return -1;
+                    return 1;
                 }
 
                 // tags are the same, try sorting by their partners

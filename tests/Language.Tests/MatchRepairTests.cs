@@ -55,6 +55,23 @@ namespace Garletor.Language.Tests
 		}
 
 		[Fact]
+		public void TagPairsPlacedSideBySideFollowOneAnother()
+		{
+			// "Press <b>Save</b><i>now</i>": "Save" goes to "Speichern " and "now" to the "drücken" right after it.
+			Segment source = Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", 1), new Text("Save"), new Tag(TagType.End, "b", 1),
+				new Tag(TagType.Start, "i", 2), new Text("now"), new Tag(TagType.End, "i", 2));
+			LiftAlignedSpanPairSet alignment = new LiftAlignedSpanPairSet(8, 5);
+			alignment.Add(new LiftAlignedSpanPair(0, 1, 0, 1));
+			alignment.Add(new LiftAlignedSpanPair(3, 1, 2, 2));
+			alignment.Add(new LiftAlignedSpanPair(6, 1, 4, 1));
+			List<TagPlacementResult> placements = TagRepairer.GetMissingTargetTagPlacements(source, Target, alignment);
+			Assert.All(placements, p => Assert.Equal(TagPlacementResultType.Success, p.ResultType));
+
+			Segment repaired = TagRepairer.ApplyTargetTagPlacements(source, Target, placements);
+			Assert.Equal("Jetzt <1 id=b>Speichern </1><2 id=i>drücken</2>", repaired?.ToString());
+		}
+
+		[Fact]
 		public void PlacementsThatTheAlignmentCannotSupportAreRefused()
 		{
 			Assert.Equal(TagPlacementResultType.InsufficientSourceCoverage,
