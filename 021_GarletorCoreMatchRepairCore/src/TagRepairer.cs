@@ -273,9 +273,12 @@ namespace Garletor.Core.MatchRepair.Core
                         }
 
                         short numInserted = 0;
-                        // Sorting by predicted start and counting numInserted keeps later
-                        // positions valid after earlier insertions.
-                        missingTagResults.Sort((a, b) => a.PredictedTargetSpan.StartIndex.CompareTo(b.PredictedTargetSpan.StartIndex));
+                        var insertedEnds = new List<int>();
+                        // Sorting by predicted start (the outer pair first when two start
+                        // together) and counting the start tags (numInserted) and the end tags
+                        // (insertedEnds, by original position) inserted before a position keeps
+                        // later positions valid after earlier insertions, nested pairs included.
+                        missingTagResults.Sort((a, b) => a.PredictedTargetSpan.StartIndex != b.PredictedTargetSpan.StartIndex ? a.PredictedTargetSpan.StartIndex.CompareTo(b.PredictedTargetSpan.StartIndex) : b.PredictedTargetSpan.EndIndex.CompareTo(a.PredictedTargetSpan.EndIndex));
                         foreach (TagPlacementResult tagResult in missingTagResults)
                         {
                             // Duplicates are changed so the document segment's tags keep their
@@ -291,13 +294,14 @@ namespace Garletor.Core.MatchRepair.Core
                             endTag.Text = endTag.Tag.ToString();
 
                             SegmentEditor.InsertTokens(modifiedTargetSegment, new List<Token>() { startTag },
-                                    (short)(tagResult.PredictedTargetSpan.StartIndex + numInserted));
+                                    (short)(tagResult.PredictedTargetSpan.StartIndex + numInserted + insertedEnds.Count(x => x <= tagResult.PredictedTargetSpan.StartIndex)));
                             ++numInserted;
                             // The +1 places the end tag after the last predicted token;
-                            // numInserted already includes the start tag just inserted.
+                            // numInserted already includes the start tag just inserted. An outer
+                            // pair's end at the same place stays after this one.
                             SegmentEditor.InsertTokens(modifiedTargetSegment, new List<Token>() { endTag },
-                                (short)(tagResult.PredictedTargetSpan.EndIndex + numInserted + 1));
-                            ++numInserted;
+                                (short)(tagResult.PredictedTargetSpan.EndIndex + numInserted + insertedEnds.Count(x => x <= tagResult.PredictedTargetSpan.EndIndex) + 1));
+                            insertedEnds.Add(tagResult.PredictedTargetSpan.EndIndex + 1);
 
                             success = true;
                         }

@@ -105,6 +105,26 @@ namespace Garletor.Language.Tests
 		}
 
 		[Fact]
+		public void FragmentTranslationsGetNestedTagPairsNested()
+		{
+			// Document "Press <b>big <i>Save</i></b> file"; the fragment from <b> on matched "big Save file" = "Datei gross speichern".
+			Segment doc = Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", 1), new Text("big "), new Tag(TagType.Start, "i", 2), new Text("Save"),
+				new Tag(TagType.End, "i", 2), new Tag(TagType.End, "b", 1), new Text(" file"));
+			LiftAlignedSpanPairSet alignment = new LiftAlignedSpanPairSet(5, 5);
+			alignment.Add(new LiftAlignedSpanPair(0, 1, 2, 1));
+			alignment.Add(new LiftAlignedSpanPair(2, 1, 4, 1));
+			alignment.Add(new LiftAlignedSpanPair(4, 1, 0, 1));
+			FragmentMatchDetails match = new FragmentMatchDetails
+			{
+				Source = Tokenized("en-US", new Text("big Save file")), Target = Tokenized("de-DE", new Text("Datei gross speichern")),
+				QueryTokenIndex = 2, QueryTokenCount = 9, MatchTokenIndex = 0, MatchTokenCount = 5,
+				TranslationTokenIndex = 0, TranslationTokenCount = 5, AlignmentData = alignment
+			};
+			List<Token> repaired = new TagRepairer(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE")).AugmentFragmentTranslation(doc, match, false);
+			Assert.Equal("Datei <1 id=b>gross <2 id=i>speichern</2></1>", string.Concat(repaired.Select(t => t.Text)));
+		}
+
+		[Fact]
 		public void EchoSourceOffersTheSourceTokensThemselves()
 		{
 			ITranslationSource echo = new EchoTranslationSource();
