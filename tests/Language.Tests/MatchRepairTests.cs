@@ -55,6 +55,23 @@ namespace Garletor.Language.Tests
 		}
 
 		[Fact]
+		public void TagPairsPlacedSideBySideFollowOneAnother()
+		{
+			// "Press <b>Save</b><i>now</i>": "Save" goes to "Speichern " and "now" to the "drücken" right after it.
+			Segment source = Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", 1), new Text("Save"), new Tag(TagType.End, "b", 1),
+				new Tag(TagType.Start, "i", 2), new Text("now"), new Tag(TagType.End, "i", 2));
+			LiftAlignedSpanPairSet alignment = new LiftAlignedSpanPairSet(8, 5);
+			alignment.Add(new LiftAlignedSpanPair(0, 1, 0, 1));
+			alignment.Add(new LiftAlignedSpanPair(3, 1, 2, 2));
+			alignment.Add(new LiftAlignedSpanPair(6, 1, 4, 1));
+			List<TagPlacementResult> placements = TagRepairer.GetMissingTargetTagPlacements(source, Target, alignment);
+			Assert.All(placements, p => Assert.Equal(TagPlacementResultType.Success, p.ResultType));
+
+			Segment repaired = TagRepairer.ApplyTargetTagPlacements(source, Target, placements);
+			Assert.Equal("Jetzt <1 id=b>Speichern </1><2 id=i>drücken</2>", repaired?.ToString());
+		}
+
+		[Fact]
 		public void PlacementsThatTheAlignmentCannotSupportAreRefused()
 		{
 			Assert.Equal(TagPlacementResultType.InsufficientSourceCoverage,
@@ -85,6 +102,26 @@ namespace Garletor.Language.Tests
 
 			match.AlignmentData = new LiftAlignedSpanPairSet(4, 3);
 			Assert.Null(repairer.AugmentFragmentTranslation(doc, match, false));
+		}
+
+		[Fact]
+		public void FragmentTranslationsGetNestedTagPairsNested()
+		{
+			// Document "Press <b>big <i>Save</i></b> file"; the fragment from <b> on matched "big Save file" = "Datei gross speichern".
+			Segment doc = Tokenized("en-US", new Text("Press "), new Tag(TagType.Start, "b", 1), new Text("big "), new Tag(TagType.Start, "i", 2), new Text("Save"),
+				new Tag(TagType.End, "i", 2), new Tag(TagType.End, "b", 1), new Text(" file"));
+			LiftAlignedSpanPairSet alignment = new LiftAlignedSpanPairSet(5, 5);
+			alignment.Add(new LiftAlignedSpanPair(0, 1, 2, 1));
+			alignment.Add(new LiftAlignedSpanPair(2, 1, 4, 1));
+			alignment.Add(new LiftAlignedSpanPair(4, 1, 0, 1));
+			FragmentMatchDetails match = new FragmentMatchDetails
+			{
+				Source = Tokenized("en-US", new Text("big Save file")), Target = Tokenized("de-DE", new Text("Datei gross speichern")),
+				QueryTokenIndex = 2, QueryTokenCount = 9, MatchTokenIndex = 0, MatchTokenCount = 5,
+				TranslationTokenIndex = 0, TranslationTokenCount = 5, AlignmentData = alignment
+			};
+			List<Token> repaired = new TagRepairer(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE")).AugmentFragmentTranslation(doc, match, false);
+			Assert.Equal("Datei <1 id=b>gross <2 id=i>speichern</2></1>", string.Concat(repaired.Select(t => t.Text)));
 		}
 
 		[Fact]
