@@ -129,6 +129,7 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("table.docx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
                 var xml = WordDocumentFile.DocumentXml(written);
                 Assert.Contains("<w:tblCaption w:val=\"PRICES\"/>", xml);
+                Assert.DoesNotContain("w:val=\"Prices\"", xml);
                 Assert.Contains(">APPLES</w:t>", xml);
             }
         }

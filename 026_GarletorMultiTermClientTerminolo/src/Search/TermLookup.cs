@@ -85,15 +85,19 @@ namespace Garletor.MultiTerm.Client.TerminologyProvider.Search
         public List<ITermHit> LookupNext()
         {
             // Setting the direction before searching again makes the search continue from the
-            // stored position.
+            // stored position; it is set back afterwards, so the next Lookup is a new search.
             SearchDirection = SearchDirection.SearchNext;
-            return Lookup(SearchExpression);
+            var hits = Lookup(SearchExpression);
+            SearchDirection = SearchDirection.Search;
+            return hits;
         }
 
         public List<ITermHit> LookupPrevious()
         {
             SearchDirection = SearchDirection.SearchPrevious;
-            return Lookup(SearchExpression);
+            var hits = Lookup(SearchExpression);
+            SearchDirection = SearchDirection.Search;
+            return hits;
         }
         #endregion public methods
     }

@@ -59,7 +59,8 @@ namespace Garletor.MultiTerm.Tests.Client
         }
 
         /// <summary>
-        /// A second lookup on the same instance searches its own text, not the first lookup's.
+        /// A second lookup on the same instance, also after looking up the next hits, searches its own text, not the
+        /// first lookup's.
         /// </summary>
         [Fact]
         public void ASecondLookupSearchesItsOwnText()
@@ -69,11 +70,14 @@ namespace Garletor.MultiTerm.Tests.Client
             termbase.Setup(t => t.Name).Returns("Printers");
             termbase.Setup(t => t.Search("print", english, null, 10, 0, SearchMode.Normal, true, false))
                 .Returns(new List<SearchResult> { new SearchResult { Id = 3, Text = "printer", Score = 100 } });
+            termbase.Setup(t => t.SearchNext("print", english, null, 10, "printer", 3, SearchMode.Normal, true, false))
+                .Returns(new List<SearchResult> { new SearchResult { Id = 4, Text = "printers", Score = 100 } });
             termbase.Setup(t => t.Search("scan", english, null, 10, 0, SearchMode.Normal, true, false))
                 .Returns(new List<SearchResult> { new SearchResult { Id = 7, Text = "scanner", Score = 100 } });
             var lookup = new TermLookup { SearchDepth = 10, TermbaseContextList = new List<TermbaseContext> { new TermbaseContext { Termbase = termbase.Object, SourceIndex = english } } };
 
             Assert.Equal("printer", Assert.Single(lookup.Lookup("print")).Text);
+            Assert.Equal("printers", Assert.Single(lookup.LookupNext()).Text);
             Assert.Equal("scanner", Assert.Single(lookup.Lookup("scan")).Text);
         }
     }

@@ -88,8 +88,8 @@ public class ReportButtonsViewModel : ViewModelBase, IReportButtonsViewModel, ID
 			ReportFormat format = availableFormats[saveFileDialog.FilterIndex - 1];
 			Guid reportGuid = _report.Guid;
 			byte[] reportData;
-			// The cache is keyed only by report Guid and holds the HTML the report view shows, so
-			// it is read and filled only when HTML was chosen.
+			// The cache is keyed only by report Guid and holds what the report view shows (HTML, or
+			// XML for a report with no HTML format), so it is read and filled only when HTML was chosen.
 			bool isCachedFormat = format.Name == "HTML";
 			if (isCachedFormat && _reportCacheService.TryGetCachedReportData(reportGuid, out var cachedData))
 			{
