@@ -256,6 +256,26 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void AFormattingPairHoldingOnlyAVariableInsideAConditionBecomesAPlaceholder()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("variable.mif");
+                File.WriteAllText(file,
+                    "<MIFFile 2015> # Generated\n" +
+                    "<VariableFormats\n <VariableFormat\n  <VariableName `Date'>\n  <VariableDef `today'>\n > # end of VariableFormat\n> # end of VariableFormats\n" +
+                    "<ConditionCatalog\n <Condition\n  <CTag `Comment'>\n  <CState CShown>\n > # end of Condition\n> # end of ConditionCatalog\n" +
+                    "<Page\n <PageType BodyPage>\n <TextRect\n  <ID 10>\n  <ShapeRect  1.0\" 1.0\" 6.5\" 9.0\">\n > # end of TextRect\n> # end of Page\n" +
+                    "<TextFlow\n <Para\n  <ParaLine\n   <TextRectID 10>\n   <Conditional\n    <InCondition `Comment'>\n   > # end of Conditional\n   <String `See '>\n" +
+                    "   <Font\n    <FTag `'>\n    <FWeight `Bold'>\n   > # end of Font\n   <Variable\n    <VariableName `Date'>\n   > # end of Variable\n" +
+                    "   <Unconditional >\n  > # end of ParaLine\n > # end of Para\n> # end of TextFlow\n# End of MIFFile\n");
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal(new[] { "<Comment>See {today}</>" }, units.Where(unit => !unit.IsStructure).Select(unit => FilterRoundTrip.Content(unit.Source)));
+            }
+        }
+
+        [Fact]
         public void TheFrameMakerPagesSaveTheChoicesMadeOnThemAndRefuseAStyleListedTwice()
         {
             const string configuration = "c4c8626c-ed54-4d8b-8f57-35a9751c4447";

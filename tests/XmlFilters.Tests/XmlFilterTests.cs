@@ -172,6 +172,19 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void AnEmptyElementMarkedWithinTextLeavesTheTextAfterItAsItWasRead()
+        {
+            using (var files = new TempFiles())
+            {
+                File.WriteAllText(files.Input, "<topic xmlns:its=\"http://www.w3.org/2005/11/its\"><title>T</title><body><p>See <foo its:withinText=\"yes\"/>  now   here.</p></body></topic>", new UTF8Encoding(false));
+
+                XmlConversion.Write<DitaWriter>(files, XmlConversion.Parse<DitaParser>(files.Input, Registrations), unit => null);
+
+                Assert.Equal("<topic xmlns:its=\"http://www.w3.org/2005/11/its\"><title>T</title><body><p>See <foo its:withinText=\"yes\" />  now   here.</p></body></topic>", File.ReadAllText(files.Output));
+            }
+        }
+
+        [Fact]
         public void EachSnifferTakesWellFormedFilesOfItsKindOnly()
         {
             using (var files = new TempFiles())

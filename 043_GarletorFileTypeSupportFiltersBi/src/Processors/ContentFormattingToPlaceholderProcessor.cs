@@ -30,19 +30,18 @@ namespace Garletor.FileTypeSupport.Filters.Bilingual.FrameMaker.Processors
                 var subItem = container[currentItemIndex];
                 // After an unwrap the index is not advanced, because the former children now sit
                 // at this index and are examined next, one by one.
-                if (!ProcessMarkupAsCfTagPair(subItem))
+                if (ProcessMarkupAsCfTagPair(subItem))
                 {
-                    currentItemIndex++;
                     continue;
                 }
 
-                // Reached only after an unwrap, when the removed pair has already left the
-                // container, so the next item is checked in the following pass.
+                // Any other container, such as a tag pair or segment holding formatting pairs, is
+                // searched before the next item.
                 if (subItem is IAbstractMarkupDataContainer subContainer)
                 {
                     ProcessMarkupDataContainer(subContainer);
-                    currentItemIndex++;
                 }
+                currentItemIndex++;
             }
         }
 

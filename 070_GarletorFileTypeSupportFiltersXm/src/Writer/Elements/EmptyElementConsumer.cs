@@ -27,9 +27,9 @@ namespace Garletor.FileTypeSupport.Filters.Xml.Core.Writer.Elements
 
 		protected override void Consume(XmlNodeMessage<EmptyElementNode> message)
 		{
-			// Read before CloseElement, because the inline check applies to the current element
-			// and closing changes which element that is.
-			var isStructureEmptyOnly = !_parserRulesContext.IsCurrentElementInline();
+			// Read before PopElementInlineInfo, because the element consumer pushed this element's
+			// inline kind (parser rules or its:withinText) and popping changes which element that is.
+			var isStructureEmptyOnly = _xmlWriterContext.GetCurrentElementInlineInfo() == RuleTagType.Structure;
 			_parserRulesContext.CloseElement();
 			_xmlWriterContext.PopCurrentTargetLocation();
 			_xmlWriterContext.PopElementInlineInfo();
