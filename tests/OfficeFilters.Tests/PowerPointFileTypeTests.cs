@@ -70,6 +70,21 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
             }
         }
 
+        [Fact]
+        public void A_slide_with_a_picture_without_a_hyperlink_is_extracted_and_written_back()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("report.pptx");
+                PresentationFile.Create(file, "Quarterly report", "Sales grew", " in the north");
+                PresentationFile.AddPicture(file);
+
+                roundTrip.ToBilingual(file, roundTrip.Path("report.pptx.sdlxliff"));
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("report.pptx.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de")));
+                Assert.Contains("SALES GREW IN THE NORTH", PresentationFile.SlideParagraphTexts(written));
+            }
+        }
+
         private static string Text(IAbstractMarkupDataContainer container) =>
             string.Concat(container.Select(item => item is IText text ? text.Properties.Text
                 : item is IAbstractMarkupDataContainer inner ? Text(inner) : string.Empty));

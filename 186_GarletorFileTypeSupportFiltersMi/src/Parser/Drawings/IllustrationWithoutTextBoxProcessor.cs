@@ -76,7 +76,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.PowerPoint.Parser.Dra
             }
 
             var commonSettings = _powerPointParserContext.Settings.CommonSettings;
-            if (commonSettings.ExtractHyperlinks)
+            if (commonSettings.ExtractHyperlinks && illustrationWithoutTextBox.HyperlinkOverIllustration != null)
             {
                 // Only the link over the picture is passed on; HyperlinksInsideTextBody is not
                 // read here.
