@@ -17,8 +17,8 @@ namespace Garletor.FileTypeSupport.Filters.PowerPoint.Common
             }
         }
         public FilterException(string message)
+            : base(message)
         {
-            throw new Exception(message);
         }
     }
 }

@@ -21,14 +21,15 @@ namespace Garletor.FileTypeSupport.Filters.PowerPoint2003.PowerPointInterop
     }
 
     /// <summary>
-    /// Numbered explicitly from zero; an integer maps to a member only by these values.
+    /// Numbered as the presentation program's own tri-state (true -1, false 0, CTrue 1), so an
+    /// integer it gives or takes maps to the same member.
     /// </summary>
     public enum MsoTriState
     {
-        msoCTrue = 0
-        , msoFalse = 1
-        , msoTriStateMixed = 2
-        , msoTriStateToggle = 3
-        , msoTrue = 4
+        msoCTrue = 1
+        , msoFalse = 0
+        , msoTriStateMixed = -2
+        , msoTriStateToggle = -3
+        , msoTrue = -1
     }
 }

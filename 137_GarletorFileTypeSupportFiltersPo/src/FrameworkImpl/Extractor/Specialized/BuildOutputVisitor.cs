@@ -67,9 +67,8 @@ namespace Garletor.FileTypeSupport.Filters.PowerPoint.FrameworkImpl.Extractor.Sp
 			AddContextInfoToCurrentContextList(paragraph.GetContextInfoProperties());
 			OutputCurrentContextProperties();
 			OutputStructureTag(paragraph.GetStartTagProperties());
-			// Formatting end tags are written both before the sub start tags and after the items,
-			// so the same formatting is closed on each side of the content.
-			OutputSubTags(paragraph.GetFormattingEndTagProperties());
+			// Formatting end tags are written once, after the items and before the sub end tags,
+			// closing the formatting that the content opened.
 			OutputSubTags(paragraph.GetSubStartTagProperties());
 			EnumerateContent(paragraph.GetItems());
 			OutputSubTags(paragraph.GetFormattingEndTagProperties());
