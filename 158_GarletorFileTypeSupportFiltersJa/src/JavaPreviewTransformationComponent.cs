@@ -20,7 +20,7 @@ namespace Garletor.FileTypeSupport.Filters.JavaResource
 
         public string ComponentBuilderId
         {
-            get { return _implementation.FileTypePreviewComponentId; }
+            get { return _implementation.ComponentBuilderId; }
         }
 
         public string AnnotationProcessorId

@@ -71,6 +71,53 @@ namespace Garletor.FileTypeSupport.Filters.Tests
             }
         }
 
+        /// <summary>
+        /// A package with no story whose file information is the given rdf:Descriptions, through the filter with all
+        /// the file information translated; gives the metadata written back.
+        /// </summary>
+        static string FileInfoRoundTrip(string descriptions)
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("flyer.idml");
+                const string packaging = "xmlns:idPkg=\"http://ns.adobe.com/AdobeInDesign/idml/1.0/packaging\" DOMVersion=\"8.0\"";
+                using (var package = ZipFile.Open(file, ZipArchiveMode.Create))
+                {
+                    Add(package, "mimetype", "application/vnd.adobe.indesign-idml-package", CompressionLevel.NoCompression);
+                    Add(package, "designmap.xml", "<Document " + packaging + " Self=\"d\"><idPkg:Styles src=\"Resources/Styles.xml\"/></Document>");
+                    Add(package, "Resources/Styles.xml", "<idPkg:Styles " + packaging + "/>");
+                    Add(package, "META-INF/metadata.xml", "<x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\">" + descriptions + "</rdf:RDF></x:xmpmeta>");
+                }
+                var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();
+                new Idml.CommonSettings { ProcessFileInfo = Idml.Common.MultiSelect.All }.SaveToSettingsBundle(bundle, "IDML v 1.0.0.0");
+                roundTrip.Manager.SettingsBundle = bundle;
+
+                roundTrip.ToBilingual(file, roundTrip.Path("flyer.idml.sdlxliff"));
+                return Read(Assert.Single(roundTrip.ToNative(roundTrip.Path("flyer.idml.sdlxliff"), text => text.ToUpperInvariant(), roundTrip.Path("de"))), "META-INF/metadata.xml");
+            }
+        }
+
+        [Fact]
+        public void AnEmptyFileInfoFieldLeavesTheOtherFieldsInTheirGroupsAndTheyComeBackTranslated()
+        {
+            var metadata = FileInfoRoundTrip(
+                "<rdf:Description rdf:about=\"\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\"><dc:title><rdf:Alt><rdf:li xml:lang=\"x-default\"></rdf:li></rdf:Alt></dc:title>" +
+                "<dc:description><rdf:Alt><rdf:li xml:lang=\"x-default\">Our flyer</rdf:li></rdf:Alt></dc:description></rdf:Description>" +
+                "<rdf:Description rdf:about=\"\" xmlns:photoshop=\"http://ns.adobe.com/photoshop/1.0/\"><photoshop:CaptionWriter>Jane</photoshop:CaptionWriter></rdf:Description>");
+            Assert.Contains("<rdf:li xml:lang=\"x-default\">OUR FLYER</rdf:li>", metadata);
+            Assert.Contains("<photoshop:CaptionWriter>JANE</photoshop:CaptionWriter>", metadata);
+        }
+
+        [Fact]
+        public void TheIptcFieldsOfTheFileInfoComeBackTranslated()
+        {
+            var metadata = FileInfoRoundTrip(
+                "<rdf:Description rdf:about=\"\" xmlns:Iptc4xmpCore=\"http://iptc.org/std/Iptc4xmpCore/1.0/xmlns/\"><Iptc4xmpCore:Location>Old town</Iptc4xmpCore:Location>" +
+                "<Iptc4xmpCore:CreatorContactInfo rdf:parseType=\"Resource\"><Iptc4xmpCore:CiAdrCity>Berlin</Iptc4xmpCore:CiAdrCity></Iptc4xmpCore:CreatorContactInfo></rdf:Description>");
+            Assert.Contains("<Iptc4xmpCore:Location>OLD TOWN</Iptc4xmpCore:Location>", metadata);
+            Assert.Contains("<Iptc4xmpCore:CiAdrCity>BERLIN</Iptc4xmpCore:CiAdrCity>", metadata);
+        }
+
         [Fact]
         public void AFileNamedIdmlThatIsNoPackageIsNotOfferedToTheFilter()
         {

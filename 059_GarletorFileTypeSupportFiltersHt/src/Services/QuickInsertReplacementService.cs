@@ -34,9 +34,8 @@ namespace Garletor.FileTypeSupport.Filters.Html.Services
                 var replacementTag = (ITagPair)quickInsertTag.Tag.Clone();
                 replacementTag.StartTagProperties = ReplacementStartTag(quickInsertId);
                 replacementTag.EndTagProperties = ReplacementEndTag(quickInsertId);
-                // The replacement carries an empty tag id; the shared start-tag instance from the
-                // static table is modified here, so every replacement for this quick insert sees
-                // the same id.
+                // The replacement carries an empty tag id; it is set on this replacement's own copy of
+                // the start tag, so the static table and other replacements keep theirs.
                 replacementTag.StartTagProperties.TagId = new TagId("");
                 return new TagPairFound(replacementTag);
             }
@@ -48,12 +47,12 @@ namespace Garletor.FileTypeSupport.Filters.Html.Services
 
         private static IStartTagProperties ReplacementStartTag(QuickInsertIds quickInsertId)
         {
-            return ReplacementTagsForQuickInsert[quickInsertId].StartTag;
+            return (IStartTagProperties)ReplacementTagsForQuickInsert[quickInsertId].StartTag.Clone();
         }
 
         private static IEndTagProperties ReplacementEndTag(QuickInsertIds quickInsertId)
         {
-            return ReplacementTagsForQuickInsert[quickInsertId].EndTag;
+            return (IEndTagProperties)ReplacementTagsForQuickInsert[quickInsertId].EndTag.Clone();
         }
 
         public class TagPair
@@ -96,8 +95,8 @@ namespace Garletor.FileTypeSupport.Filters.Html.Services
         }
 
         /// <summary>
-        /// One shared properties pair per quick insert, built once for the whole process; callers
-        /// receive these instances, not copies.
+        /// One shared properties pair per quick insert, built once for the whole process; each
+        /// replacement gets copies of these instances.
         /// </summary>
         public static readonly IReadOnlyDictionary<QuickInsertIds, TagPair > ReplacementTagsForQuickInsert = new Dictionary<QuickInsertIds, TagPair>
         {

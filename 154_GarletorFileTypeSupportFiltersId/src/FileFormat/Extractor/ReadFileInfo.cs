@@ -125,7 +125,7 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Extractor
         {
             string name = (string)parameters[0];
 
-            // An empty node creates no item, but the MoveToParent below still runs on every call.
+            // An empty node creates no item, and so leaves the context where it is.
             if (navigator.InnerXml != string.Empty)
 			{
 				var fileInfoItem = Processor.CreateInstanceWithReturn<Datacontainers.FileInfoItem>("FileInfoItem");
@@ -142,10 +142,10 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Extractor
 
 				Processor.SetNodeReferences(navigator);
 				fileInfoItem.Content = GetNodeValue(navigator, ".");
-			}
 
-			Processor.MoveToParent();
-			Processor.RefLstContext("Items");
+				Processor.MoveToParent();
+				Processor.RefLstContext("Items");
+			}
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.XPath;
 using Garletor.FileTypeSupport.Filters.Idml.FileFormat.Common;
@@ -350,6 +352,13 @@ namespace Garletor.FileTypeSupport.Filters.Idml.FileFormat.Generator
   {
    if(Processor.GetPropertyValue("Type") == "iptc")
    {
+    // The fields are read into the tables of the group's contact, image and content sub-groups,
+    // while its elements are looked up in the group's own table, so that table gets their entries.
+    var iptc = (FileInfoDesc)Processor.Current;
+    iptc.DescriptionsTable = iptc.DescriptionsTable ?? new Hashtable();
+    foreach(FileInfoDesc group in (iptc.Items ?? new ArrayList()).OfType<SubFileInfoDesc>())
+     foreach(DictionaryEntry entry in group.DescriptionsTable ?? new Hashtable())
+      iptc.DescriptionsTable[entry.Key] = entry.Value;
     ProcessChlidElements(navigator, WriteIptcElement, result);
     return;
    }
