@@ -25,8 +25,8 @@ namespace Garletor.MultiTerm.Desktop.Common
 
 		public bool DrawElement(DrawPhase drawPhase, ref UIElementDrawParams drawParams)
 		{
-			// Returning true in this phase skips the default selected back colour for every cell,
-			// not only for language cells.
+			// Returning true in this phase skips the default selected back colour, so only language
+			// cells, drawn here, return true; other cells keep the default.
 			if (drawPhase == DrawPhase.BeforeDrawSelectedBackColor)
 			{
 				// Only cells that carry a Language get a background, a flag and a name drawn here.
@@ -40,8 +40,8 @@ namespace Garletor.MultiTerm.Desktop.Common
 					DrawBackColor(drawParams);
 					DrawLanguageImage(drawParams, imageRect, currentLanguageImage);
 					DrawLanguageName(drawParams, textRect, currentLanguage.DisplayName);
+					return true;
 				}
-				return true;
 			}
 			return false;
 		}

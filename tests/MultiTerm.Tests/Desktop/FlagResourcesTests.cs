@@ -1,6 +1,9 @@
 using Garletor.Core.Globalization;
 using Garletor.Desktop.Common;
 using Garletor.MultiTerm.Desktop.Common;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using System.Drawing;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Desktop
@@ -16,6 +19,16 @@ namespace Garletor.MultiTerm.Tests.Desktop
             var language = new Language("de-DE");
 
             Assert.Same(Languages.GetFlag(language.CultureInfo.LCID), new FlagResources(language).Image);
+        }
+
+        [Fact]
+        public void A_selected_cell_without_a_language_keeps_its_default_highlight()
+        {
+            var grid = new UltraGrid();
+            grid.SetDataBinding(new[] { new { Term = "water" } }, null);
+            var drawParams = new UIElementDrawParams(new CellUIElement(null, grid.Rows[0].Cells[0]), null, Rectangle.Empty, default(AppearanceData), null);
+
+            Assert.False(new FlagDrawFilter().DrawElement(DrawPhase.BeforeDrawSelectedBackColor, ref drawParams));
         }
     }
 }
