@@ -93,12 +93,9 @@ namespace Garletor.MultiTerm.Convert.Plugins.SpreadSheet.Gui
 				MessageBox.Show(Localization.GetString("oneIndexError"), WizardController.Title);
 				return false; //stay on the page
 			}
-            // The concept ID column is handed to the parent only when one was chosen, so an
-            // earlier value on the parent is kept otherwise.
-            if (-1 !=conceptIdIndex )
-            {
-                parent.ConceptIdIndex = conceptIdIndex; 
-            }
+            // The concept ID column is always handed to the parent, so a column unchecked
+            // since an earlier Next (-1) clears the parent's value too.
+            parent.ConceptIdIndex = conceptIdIndex; 
 			return true;
 		}
 

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Garletor.MultiTerm.Convert.Plugins.SpreadSheet;
+using Garletor.MultiTerm.Convert.Wizard;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Convert
@@ -31,6 +33,31 @@ namespace Garletor.MultiTerm.Tests.Convert
             Assert.Equal(new[] { "English", "German", "Note" }, reader.GetHeaderFields());
             Assert.Equal(new[] { "water (liquid)", "das \"nasse\" Wasser", "wet" }, reader.GetNextLine());
             reader.Close();
+        }
+
+        [Fact]
+        public void AConceptIdColumnUncheckedOnTheWayBackIsNoLongerTheConceptId()
+        {
+            var csv = ConvertHost.Plugin<CsvToMtiX>();
+            ConvertHost.Definition(csv, "ids.csv", "ID;English\r\n7;water\r\n");
+            csv.Init();
+            ((CsvReader)csv.Reader).Separator = new[] { ';' };
+            var page = csv.Pages["HeaderPluginPage"];
+            page.WizardController = new WizardController();
+            page.Init();
+            page.OnShow();
+            Control Find(string name) => page.Controls.Find(name, true)[0];
+            ((RadioButton)Find("IdRadio")).Checked = true;
+            ((ListBox)Find("headerFieldsList")).SelectedIndex = 1;
+            ((RadioButton)Find("indexRadio")).Checked = true;
+            Assert.True(page.OnNext());
+            Assert.Equal(0, csv.ConceptIdIndex);
+
+            page.OnShow();
+            ((RadioButton)Find("descriptiveRadio")).Checked = true;
+            Assert.True(page.OnNext());
+
+            Assert.Equal(-1, csv.ConceptIdIndex);
         }
 
         [Fact]
