@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Garletor.MultiTerm.Convert.Api;
 using Garletor.MultiTerm.Convert.Plugins;
+using Garletor.MultiTerm.Convert.Wizard;
 
 namespace Garletor.MultiTerm.Tests.Convert
 {
@@ -23,6 +24,11 @@ namespace Garletor.MultiTerm.Tests.Convert
         public static PluginCollection Plugins => plugins.Value;
 
         public static Main Main => main.Value;
+
+        /// <summary>The wizard's window the pages are shown in (it loads its strings once a process, so it is made once).</summary>
+        public static WizardController Wizard => wizard.Value;
+
+        private static readonly Lazy<WizardController> wizard = new Lazy<WizardController>(() => new WizardController());
 
         public static T Plugin<T>() where T : class, IPlugin
         {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Garletor.MultiTerm.Convert.Plugins.SpreadSheet;
-using Garletor.MultiTerm.Convert.Wizard;
 using Xunit;
 
 namespace Garletor.MultiTerm.Tests.Convert
@@ -43,7 +42,7 @@ namespace Garletor.MultiTerm.Tests.Convert
             csv.Init();
             ((CsvReader)csv.Reader).Separator = new[] { ';' };
             var page = csv.Pages["HeaderPluginPage"];
-            page.WizardController = new WizardController();
+            page.WizardController = ConvertHost.Wizard;
             page.Init();
             page.OnShow();
             Control Find(string name) => page.Controls.Find(name, true)[0];

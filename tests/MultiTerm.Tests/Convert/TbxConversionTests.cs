@@ -111,8 +111,7 @@ namespace Garletor.MultiTerm.Tests.Convert
             tbx.Init();
             tbx.Definition.AllFields = new DescriptiveFields(tbx.DefinitionBuilder.DescriptiveFields);
             var page = tbx.Pages.OfType<FieldsPluginPage>().Single();
-            using var wizard = new WizardController();
-            page.WizardController = wizard;
+            page.WizardController = ConvertHost.Wizard;
             page.OnShow();
             var field = (string)page.Controls.OfType<ListBox>().Single().SelectedItem;
             var targetName = page.Controls.OfType<TextBox>().Single();
