@@ -68,6 +68,30 @@ namespace Garletor.Cloud.Tests
             Assert.Equal(" zum ", Assert.IsType<lite.TextMarkup>(compared.Children.ElementAt(2)).Text);
         }
 
+        [Fact]
+        public void Tags_the_translation_keeps_stay_in_the_compared_segment()
+        {
+            lite.Segment Segment(string before, string tagged)
+            {
+                var segment = new lite.Segment("1");
+                segment.Add(new lite.TextMarkup(before));
+                var tagPair = new lite.TagPair("1", 5);
+                tagPair.Add(new lite.TextMarkup(tagged));
+                segment.Add(tagPair);
+                segment.Add(new lite.PlaceholderTag("2", 7));
+                return segment;
+            }
+
+            var builder = new LiteSegmentStateBuilder(new LiteSegmentVisitor());
+            builder.UpdateSegment(Segment("Press ", "Save"), Segment("Drücken Sie ", "Sichern"), "Drücken Sie <TagPair1>Speichern</TagPair1><Placeholder2/>");
+            var compared = new LiteSegmentProcessorService().ProcessSegment(
+                new LiteSegmentComparerService().GetComparisonResult(builder.OriginalElements, builder.UpdatedElements, true),
+                "1", new List<TermEntry>(), builder.TagMappings);
+
+            Assert.Equal(5, Assert.IsType<lite.TagPair>(compared.Children.ElementAt(1)).TagPairDefinitionId);
+            Assert.Equal(7, Assert.IsType<lite.PlaceholderTag>(compared.Children.ElementAt(2)).PlaceholderTagDefinitionId);
+        }
+
         /// <summary>
         /// The assistant's settings window adds or edits a prompt through its view model: a prompt needs a name and a
         /// text, and no other prompt of its name; an edited prompt may keep its own.

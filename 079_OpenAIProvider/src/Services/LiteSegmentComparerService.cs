@@ -50,9 +50,10 @@ namespace OpenAI.Provider.Services
                     if (elementTagPair.Type == Model.Element.TagType.TagOpen)
                     {
                         type = SegmentComparer.Structure.Tag.TagType.TagOpen;
-                        // Tag ids are folded into the name, e.g. id 3 gives "<TagPair3>" and
+                        // Tag ids are folded into the text, e.g. id 3 gives "<TagPair3>" and
                         // "</TagPair3>", so open and close tags of different pairs never compare
-                        // as equal.
+                        // as equal; the name is "TagPair3", the tag mapping's id the processor
+                        // rebuilds the tag from.
                         name = $"<{name}{elementTagPair.TagId}>";
                     }
                     else
@@ -61,13 +62,13 @@ namespace OpenAI.Provider.Services
                         name = $"</{name}{elementTagPair.TagId}>";
                     }
 
-                    sections.Add(new Tag { Id = elementTagPair.TagId, Name = name, Type = type, Text = name });
+                    sections.Add(new Tag { Id = elementTagPair.TagId, Name = @"TagPair" + elementTagPair.TagId, Type = type, Text = name });
                 }
                 else if (element is Model.ElementPlaceholder placeholderElement)
                 {
                     // Every placeholder gets the same name and text, so placeholders differ only
                     // by Id in the comparison.
-                    sections.Add(new Tag { Id = placeholderElement.TagId, Name = "</Placeholder>", Text = "</Placeholder>", Type = Tag.TagType.Other });
+                    sections.Add(new Tag { Id = placeholderElement.TagId, Name = "Placeholder", Text = "</Placeholder>", Type = Tag.TagType.Other });
                 }
                 else if (element is Model.ElementGenericPlaceholder genericPlaceholderElement)
                 {
