@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Reflection;
 using Garletor.Core.PluginFramework;
 using Garletor.Desktop.Platform;
@@ -9,6 +11,7 @@ using Garletor.TellMe.ProviderApi;
 using Garletor.TellMe.Search.Implementation;
 using Garletor.Tests;
 using Garletor.TranslationStudio.Api.ProjectManagement;
+using MideLix.TellMeProvider.Implementation;
 using Moq;
 using Xunit;
 
@@ -41,6 +44,25 @@ namespace Garletor.Services.Tests
             Assert.Equal("Batch Tasks", action.Name);
             Assert.Equal("Commands", action.Category);
             Assert.Empty(search.SearchForSuggestion("options"));
+        }
+
+        [Fact]
+        public void TheJsonWriterMakesTheFolderItWritesInBesideTheAssemblyFromAnyWorkingFolder()
+        {
+            var folder = Path.Combine("TellMeWritten", "Data");
+            var installed = new FileServiceWrapper().GetExecutingAssemblyLocation();
+            var working = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
+            try
+            {
+                new TellMeJsonWriter<string>(new FileServiceWrapper(), "en-US").Write(folder, "Commands", new[] { "Batch Tasks" });
+                Assert.True(Directory.Exists(Path.Combine(installed, folder)));
+                Directory.Delete(Path.Combine(installed, "TellMeWritten"), true);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = working;
+            }
         }
     }
 }

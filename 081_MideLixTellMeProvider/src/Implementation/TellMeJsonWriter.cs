@@ -12,8 +12,9 @@ namespace MideLix.TellMeProvider.Implementation
 
         public void Write(string directoryPath, string filePrefix, IEnumerable<T> data)
         {
-            // The directory must exist before CreateText, which does not create parent folders.
-            EnsureDirectoryExists(directoryPath);
+            // The directory must exist before CreateText, which does not create parent folders; it is
+            // directoryPath under the assembly location, where GetFilePath puts the file.
+            EnsureDirectoryExists(FileService.PathCombine(FileService.GetExecutingAssemblyLocation(), directoryPath));
 
             var filePath = GetFilePath(filePrefix, CurrentUICulture, directoryPath);
 
