@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using Garletor.PackageApi;
 using Xunit;
 
@@ -43,6 +44,17 @@ namespace Garletor.ProjectApi.Tests
                 Assert.Equal("Be brief", File.ReadAllText(Path.Combine(api.Folder, "out", openedProject.ReferenceFiles.Single().PackageFile.Path, "style.txt")));
                 opened.Close();
             }
+        }
+
+        [Fact]
+        public void TheSourceItemsOfTranslatableFilesAreReadAndWrittenAsXml()
+        {
+            var serializer = new XmlSerializer(typeof(PackageApi.Xml.TranslatableFiles));
+            var files = serializer.Deserialize(new StringReader("<TranslatableFiles><SourceItem Name=\"intro\" Language=\"en\" /></TranslatableFiles>"));
+            var written = new StringWriter();
+            serializer.Serialize(written, files);
+
+            Assert.Contains("Name=\"intro\"", written.ToString());
         }
 
         [Fact]

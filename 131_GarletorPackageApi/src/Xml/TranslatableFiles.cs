@@ -9,7 +9,7 @@ namespace Garletor.PackageApi.Xml
     public class TranslatableFiles : PackageObject
     {
         [XmlElement(ElementName = "SourceItem")]
-        private List<SourceItem> SourceItem
+        public List<SourceItem> SourceItem
         {
             get { return _sourceItem; }
             set { _sourceItem = value; }
