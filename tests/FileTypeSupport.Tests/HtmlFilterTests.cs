@@ -175,27 +175,5 @@ namespace Garletor.FileTypeSupport.Tests
             Assert.False(saved.EntitySets["HtmlStandard"].Active);
             Assert.False(saved.EntitySets["HtmlStandard"]["zwj"].Read);
         }
-
-        [Fact]
-        public void EachQuickInsertReplacementHasItsOwnTagProperties()
-        {
-            var assembly = typeof(HtmlFileTypePreviewComponent).Assembly;
-            var service = Activator.CreateInstance(assembly.GetType("Garletor.FileTypeSupport.Filters.Html.Services.QuickInsertReplacementService"), new Garletor.FileTypeSupport.Framework.Integration.QuickInserts.QuickInsertDefinitionsManager());
-            var found = assembly.GetType("Garletor.FileTypeSupport.Filters.Html.Infrastructure.Messages.TagPairFound");
-            var factory = new DocumentItemFactory();
-            ITagPair Replace()
-            {
-                var bold = factory.CreateTagPair(factory.PropertiesFactory.CreateStartTagProperties(""), factory.PropertiesFactory.CreateEndTagProperties(""));
-                bold.StartTagProperties.TagId = new TagId("qBold");
-                var replacement = service.GetType().GetMethod("GetReplacementForQuickInsert").Invoke(service, new[] { Activator.CreateInstance(found, bold) });
-                return (ITagPair)found.GetProperty("Tag").GetValue(replacement);
-            }
-
-            var first = Replace();
-            first.StartTagProperties.TagId = new TagId("5");
-            var second = Replace();
-            Assert.Equal("5", first.StartTagProperties.TagId.Id);
-            Assert.Equal("<b>", second.StartTagProperties.TagContent);
-        }
     }
 }

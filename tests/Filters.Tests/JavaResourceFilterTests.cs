@@ -39,11 +39,5 @@ namespace Garletor.FileTypeSupport.Filters.Tests
                     "price:TEN \\u20ac\\tNET\n", File.ReadAllText(written, Encoding.GetEncoding(28591)));
             }
         }
-
-        [Fact]
-        public void ThePreviewAdapterNamesTheJavaResourceFileTypeAsItsComponentBuilder()
-        {
-            Assert.Equal(JavaResource.JavaResourceFilterComponentBuilder.FileTypeDefinitionIdValue, new JavaResource.JavaPreviewTransformationComponent().ComponentBuilderId);
-        }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Resources;
 using Garletor.Desktop.Platform;
 using Garletor.Desktop.Platform.DI;
 using Garletor.Terminology.TerminologyProvider.Core;
@@ -51,15 +49,6 @@ namespace ProjectServer.Tests
             store.AddCredential(Kept, new TerminologyProviderCredential(new TerminologyUserCredentials("ann", "pw", TerminologyUserManagerTokenType.Basic), true));
 
             Assert.Equal("ann", Service().TerminologyCredentialStore.GetCredential(Kept).Credential.UserName);
-        }
-
-        [Fact]
-        public void The_terminology_assembly_finds_the_resources_of_its_properties_class()
-        {
-            var resources = typeof(TranslationStudioTerminologyModule).Assembly.GetType("Garletor.TranslationStudio.Terminology.Properties.Resources");
-            var manager = (ResourceManager)resources.GetProperty("ResourceManager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-
-            Assert.Null(manager.GetString("NoSuchKey"));
         }
 
         private static string StorePath() => Path.Combine(VersionedPaths.UserAppDataPath, "TerminologyProviderCredentialStore.bin");

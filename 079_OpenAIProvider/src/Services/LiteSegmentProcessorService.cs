@@ -98,8 +98,7 @@ namespace OpenAI.Provider.Services
                     TextAnnotationUtils.TryAddTextMarkup(current, str, ref termbaseIndex, termEntries);
                     str = string.Empty;
 
-                    // Tag names produced by the comparer are matched by prefix, so a name starting
-                    // with "<" or "</" does not take these branches.
+                    // Tag names produced by the comparer (TagPairN, Placeholder, Locked) are matched by prefix.
                     if (tagSection.Name.StartsWith("Placeholder"))
                     {
                         current.Add(LiteTagFactory.CreatePlaceholderTag(tagSection.Name, index, tagMappings));
