@@ -92,11 +92,12 @@ namespace Garletor.FileTypeSupport.Native.Xml.WinUI
                     // which clears every field. The stored values are written only after that
                     // reset so they survive it.
                     comboBoxStandardContext.SelectedIndex = 0;
-                    textBoxContextType.Text = _XmlContextInfo.ContextType;
                     textBoxDisplayName.Text = _XmlContextInfo.DisplayName;
                     // Assigned after the display name on purpose: in custom mode, setting the name
-                    // fires textBoxDisplayName_TextChanged, which overwrites the code with an
-                    // abbreviation, so the stored code must be written last.
+                    // fires textBoxDisplayName_TextChanged, which overwrites the type with the
+                    // lowercased name and the code with an abbreviation, so the stored type and
+                    // code must be written after it.
+                    textBoxContextType.Text = _XmlContextInfo.ContextType;
                     textBoxDisplayCode.Text = _XmlContextInfo.DisplayCode;
                     textBoxDescription.Text = _XmlContextInfo.Description;
                     _textBoxDescriptionXPath.Text = _XmlContextInfo.DescriptionXPath;

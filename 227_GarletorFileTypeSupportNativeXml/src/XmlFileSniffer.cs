@@ -84,10 +84,10 @@ namespace Garletor.FileTypeSupport.Native.Xml
                 _SnifferSettings.PopulateFromSettingsBundle(settingsGroup.SettingsBundle, settingsGroup.Id);
             }
 
-            Initialize(nativeFilePath);
-
             if (File.Exists(nativeFilePath))
             {
+                Initialize(nativeFilePath);
+
                 SniffInfo info = new SniffInfo();
                 info.IsSupported = false;
 

@@ -49,6 +49,16 @@ namespace Garletor.FileTypeSupport.Filters.Tests
         }
 
         [Fact]
+        public void TheNativeAnyXmlTypeFindsNoSniffInfoForAFileThatIsNotThere()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var definition = roundTrip.Manager.FileTypeDefinitions.Single(d => d.FileTypeInformation.FileTypeDefinitionId.Id == "XML: Any v 1.2.0.0");
+                Assert.Null(definition.SniffFile(roundTrip.Path("absent.xml"), null, null, null, roundTrip.Manager.SettingsBundle));
+            }
+        }
+
+        [Fact]
         public void AnItsDocumentIsOfferedToTheItsTypeAndKeepsWhatItsRulesAndMarkupSayIsNotTranslated()
         {
             using (var roundTrip = new FilterRoundTrip())

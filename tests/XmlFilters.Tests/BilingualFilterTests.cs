@@ -108,6 +108,34 @@ namespace Garletor.FileTypeSupport.XmlFilters.Tests
         }
 
         [Fact]
+        public void TheThemeColoursZeroToThreeAreTheLightAndDarkColoursOfTheWorkbooksTheme()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("theme.xlsx");
+                Run Coloured(uint theme, string text) => new Run(new RunProperties(new Color { Theme = theme }), new Text(text));
+                Run Space() => new Run(new Text(" ") { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve });
+                CreateWorkbook(file,
+                    new[] { new SharedStringItem(Coloured(0, "light"), Space(), Coloured(1, "dark"), Space(), Coloured(2, "light two"), Space(), Coloured(3, "dark two")) },
+                    new Row(SharedString("A1", 0)) { RowIndex = 1 });
+                using (var document = SpreadsheetDocument.Open(file, true))
+                using (var writer = new StreamWriter(document.WorkbookPart.AddNewPart<ThemePart>().GetStream(FileMode.Create)))
+                {
+                    // A theme's colour scheme lists the dark colour before the light one; the sheet's theme indexes 0 and 2 are the light ones.
+                    writer.Write("<a:theme xmlns:a=\"http://schemas.openxmlformats.org/drawingml/2006/main\" name=\"Office\"><a:themeElements><a:clrScheme name=\"Office\">" +
+                        "<a:dk1><a:srgbClr val=\"111111\"/></a:dk1><a:lt1><a:srgbClr val=\"EEEEEE\"/></a:lt1>" +
+                        "<a:dk2><a:srgbClr val=\"222222\"/></a:dk2><a:lt2><a:srgbClr val=\"DDDDDD\"/></a:lt2>" +
+                        "</a:clrScheme></a:themeElements></a:theme>");
+                }
+                PutBilingualExcelFirst(roundTrip);
+
+                var units = roundTrip.ToBilingual(file, file + ".sdlxliff");
+                Assert.Equal("<cf color=\"EEEEEE\">light</cf> <cf color=\"111111\">dark</cf> <cf color=\"DDDDDD\">light two</cf> <cf color=\"222222\">dark two</cf>",
+                    units.SelectMany(unit => unit.SegmentPairs).Single().Source.ToString());
+            }
+        }
+
+        [Fact]
         public void TheBilingualExcelPageSavesTheColumnsItWasGivenAndRefusesAColumnUsedTwice()
         {
             var bundle = Garletor.Core.Settings.SettingsUtil.CreateSettingsBundle();

@@ -22,10 +22,8 @@ namespace Garletor.FileTypeSupport.Filters.Visio.Writer
                 case ".vsx": return SaveFileFormat.Vsx;
                 case ".vtx": return SaveFileFormat.Vtx;
                 case ".vdx": return SaveFileFormat.Vdx;
-                // The stencil and template extensions map to save formats whose names do not
-                // follow the extension; keep these pairs as they stand.
-                case ".vssx": return SaveFileFormat.VisioTemplateX;
-                case ".vstx": return SaveFileFormat.VisioStencilX;
+                case ".vssx": return SaveFileFormat.VisioStencilX;
+                case ".vstx": return SaveFileFormat.VisioTemplateX;
                 case ".vssm": return SaveFileFormat.VisioStencilMacroEnabled;
                 case ".vsdm": return SaveFileFormat.VisioDrawingMacroEnabled;
                 case ".vstm": return SaveFileFormat.VisioStencilTemplateMacroEnabled;

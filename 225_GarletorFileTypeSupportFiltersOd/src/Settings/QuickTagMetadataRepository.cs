@@ -35,7 +35,7 @@ namespace Garletor.FileTypeSupport.Filters.Odf.Settings
                 {QuickInsertIds.SinglePlacedFormattingNoItalic, CreateQuickInsertMetadata(UserFormattingType.NoItalic.GetTagContent(), formattingItemFactory.NoItalic())},
                 {QuickInsertIds.SinglePlacedFormattingNoUnderline, CreateQuickInsertMetadata(UserFormattingType.NoUnderline.GetTagContent(), formattingItemFactory.NoUnderline())},
                 {QuickInsertIds.SinglePlacedFormattingNormalPosition, CreateQuickInsertMetadata(UserFormattingType.NormalPosition.GetTagContent(), formattingItemFactory.TextPosition("Normal"))},
-                {QuickInsertIds.SinglePlacedFormattingNormalCase, CreateQuickInsertMetadata(UserFormattingType.NormalPosition.GetTagContent(), formattingItemFactory.TextPosition("Normal"))}
+                {QuickInsertIds.SinglePlacedFormattingNormalCase, CreateQuickInsertMetadata(UserFormattingType.NormalCase.GetTagContent(), formattingItemFactory.Other("Capitalization", "Normal"))}
             };
         }
 

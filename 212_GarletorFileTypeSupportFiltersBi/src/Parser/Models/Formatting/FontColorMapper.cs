@@ -92,17 +92,24 @@ namespace Garletor.FileTypeSupport.Filters.BilingualExcel.Parser.Models.Formatti
         }
 
         /// <summary>
-        /// Only 1 and 3 are remapped, to 0 and 2. Every other index, including 0 and 2, passes
-        /// through unchanged, so 1 and 0 both read theme colour 0.
+        /// 0 and 1 are swapped, as are 2 and 3; every other index passes through unchanged.
         /// </summary>
         private static int AdjustedSpreadSheetMLThemeIndex(uint themeIndex)
         {
             // SpreadsheetML supports 12 color theme elements of which 
             // the first 4 are 'window colors' ordered to deliberately interleave the dark/light thelme color
             // so we need to swap the first and second color theme indexes
-            if (themeIndex == 1)
+            if (themeIndex == 0)
+            {
+                themeIndex = 1;
+            }
+            else if (themeIndex == 1)
             {
                 themeIndex = 0;
+            }
+            else if (themeIndex == 2)
+            {
+                themeIndex = 3;
             }
             else if (themeIndex == 3)
             {
