@@ -274,7 +274,7 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice
                                       FiltersResourceAssemblyName, 
                                       "Garletor.FileTypeSupport.Filters.Resources.quickTagAllCaps.ico",
                                       false,
-                                      CreateFormatting(new TextPosition(TextPosition.SuperSub.Normal)),
+                                      CreateFormatting(new UnknownFormatting("smallCaps", Boolean.FalseString)),
                                       true,
                                       false,
                                       false),

@@ -1,8 +1,11 @@
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Garletor.Core.Globalization;
 using Garletor.FileTypeSupport.Filters.Tests;
+using Garletor.FileTypeSupport.Framework;
 using Garletor.FileTypeSupport.Framework.BilingualApi;
+using Garletor.FileTypeSupport.Framework.Formatting;
 using Xunit;
 
 namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
@@ -54,6 +57,38 @@ namespace Garletor.FileTypeSupport.Filters.OfficeFilters.Tests
                 {
                     Thread.CurrentThread.CurrentCulture = culture;
                 }
+            }
+        }
+
+        [Fact]
+        public void AnEmptyDatePickerOfARightToLeftSourceIsWrittenBackEmpty()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var file = roundTrip.Path("due.docx");
+                WordDocumentFile.CreateWithDatePicker(file, "\u0645\u0648\u0639\u062F ", "");
+                var converter = roundTrip.Manager.GetConverterToDefaultBilingual(new[] { file }, roundTrip.Path("due.docx.sdlxliff"), new Language("de-DE"), null, null);
+                foreach (var extractor in converter.Extractors)
+                {
+                    extractor.FileConversionProperties.SourceLanguage = new Language("ar-SA");
+                }
+                converter.Parse();
+
+                var written = Assert.Single(roundTrip.ToNative(roundTrip.Path("due.docx.sdlxliff"), text => text, roundTrip.Path("de")));
+                Assert.Contains("<w:t></w:t>", WordDocumentFile.DocumentXml(written));
+            }
+        }
+
+        [Fact]
+        public void TheNoSmallCapsQuickTagTurnsSmallCapsOffAndLeavesTheTextPosition()
+        {
+            using (var roundTrip = new FilterRoundTrip())
+            {
+                var quickTags = roundTrip.Manager.FindFileTypeDefinition(new FileTypeDefinitionId("WordprocessingML v. 2")).BuildQuickTags(null);
+                var formatting = Assert.IsAssignableFrom<ITagPair>(Assert.Single(quickTags["Documents.NoSmallCaps"].MarkupDataContent)).StartTagProperties.Formatting;
+
+                Assert.False(formatting.Contains(TextPosition.Name));
+                Assert.Equal(bool.FalseString, formatting["smallCaps"].StringValue);
             }
         }
 

@@ -357,14 +357,15 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Services
 
             // With no replaced ranges, the entities are written out whole. When nothing was
             // collected through the reference-content event, the tracked entities are used
-            // instead, wrapped in run tags unless they already start or end with a run.
+            // instead. Either way they are wrapped in run tags unless they already start or end
+            // with a run.
             if (_illustrationContentReplacingIndexPositions.Count == 0)
             {
                 if (_illustrationContentEntities.Count == 0)
                 {
                     RequestEntities();
-                    AddRunStartTag(alternateContentMetadataBuilder);
                 }
+                AddRunStartTag(alternateContentMetadataBuilder);
                 foreach (var alternateContentEntity in _illustrationContentEntities)
                 {
                     alternateContentMetadataBuilder.Append(alternateContentEntity.ToTagContent());

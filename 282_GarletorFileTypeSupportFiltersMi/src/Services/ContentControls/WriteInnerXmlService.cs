@@ -112,9 +112,9 @@ namespace Garletor.FileTypeSupport.Filters.MicrosoftOffice.Word.Services.Illustr
                 }
             }
 
-            // For a right-to-left source language the first character of the joined text is
-            // dropped before conversion. Empty text here would make Substring(1) throw.
-            if (LanguageCulture.IsBidiLanguage(_docxWriterContext.SourceLanguage))
+            // For a right-to-left source language the first character of the joined text, where
+            // there is one, is dropped before conversion.
+            if (LanguageCulture.IsBidiLanguage(_docxWriterContext.SourceLanguage) && allDateInnerText.Length > 0)
             {
                 allDateInnerText = allDateInnerText.Substring(1);
             }
