@@ -71,13 +71,14 @@ namespace Garletor.MultiTerm.Studio.Catalogue
                 return;
             }
             // Set before RequestOpenTermWindow, so if OpenTermWindow is raised again during that
-            // request, the nested call returns at once.
+            // request, the nested call returns at once. Cleared when the request is done.
             _AlreadyInOpenWindowCall = true;
             if (ViewSite.Window.ActiveView != ViewSite.Window.Views["MultiTerm.Studio.EditorView"])
             {
                 ViewSite.Window.ActiveView = ViewSite.Window.Views["MultiTerm.Studio.EditorView"];
             }
             MultiTermServices.TermService.RequestOpenTermWindow(term, newWindow, addToHistory);
+            _AlreadyInOpenWindowCall = false;
         }
 
 

@@ -377,7 +377,7 @@ namespace Garletor.AppStoreIntegration.ViewModel
 			// Once the user has opted out of the question, the action is performed without asking.
 			if (!repeatQuestion)
 			{
-				return (true, repeatQuestion);
+				return (true, !repeatQuestion);
 			}
 
 			var (dialogResult, showAgain) = _messageService.AskRepeatedQuestion(message, title, Garletor.Platform.Interfaces.UI.Buttons.YesNo);

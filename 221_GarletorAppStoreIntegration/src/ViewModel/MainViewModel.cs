@@ -480,13 +480,13 @@ namespace Garletor.AppStoreIntegration.ViewModel
 
 		/// <summary>
 		/// With repeatQuestion false the user is not asked, the action counts as confirmed, and the
-		/// flag is returned unchanged.
+		/// answer counts as remembered, as the user chose before.
 		/// </summary>
 		private (bool shouldPerformAction, bool repeatQuestion) ShouldPerformAction(string message, string title, bool repeatQuestion)
 		{
 			if (!repeatQuestion)
 			{
-				return (true, repeatQuestion);
+				return (true, !repeatQuestion);
 			}
 
 			(Buttons button, bool repeatQuestion) result = _messageService.AskRepeatedQuestion(message, title);

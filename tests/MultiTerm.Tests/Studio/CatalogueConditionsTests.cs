@@ -1,16 +1,22 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Garletor.Core.PluginFramework;
 using Garletor.MultiTerm.Catalog.Interop;
+using Garletor.MultiTerm.Client.TermAccess.Interfaces;
 using Garletor.MultiTerm.Core.Common.DataContainers;
 using Garletor.MultiTerm.Core.Common.Interfaces;
+using Garletor.MultiTerm.Desktop.Platform;
 using Garletor.MultiTerm.Desktop.Platform.CommandBars;
 using Garletor.MultiTerm.Desktop.Platform.Extensions;
 using Garletor.MultiTerm.Desktop.Platform.Services;
 using Garletor.MultiTerm.Studio.Catalogue.Conditions;
+using Garletor.MultiTerm.Studio.Common;
 using Garletor.MultiTerm.Studio.Common.Interfaces;
 using Garletor.MultiTerm.TMO.Interop;
+using Garletor.Tests;
 using Moq;
 using Xunit;
 
@@ -111,6 +117,45 @@ namespace Garletor.MultiTerm.Tests.Studio
             Assert.Throws<COMException>(() => action.Execute());
 
             Assert.True(_catalogue.Object.Unlocked);
+        }
+
+        [Fact]
+        public void OpeningATermAgainAfterTheFirstIsOpenedBringsTheEditorViewToTheFrontAgain()
+        {
+            IPluginRegistry registry = PluginManager.CreatePluginRegistry(new DefaultPluginLocator(Programs.Bin));
+            var view = (IView)registry.GetExtensionPoint<ViewAttribute>().Extensions.Cast<IExtension>()
+                .Single(e => e.ExtensionAttribute.Id == "MultiTerm.Studio.CatalogueView").CreateInstance();
+            var editorView = new Mock<IViewReference>();
+            editorView.SetupGet(v => v.Id).Returns("MultiTerm.Studio.EditorView");
+            var catalogueView = new Mock<IViewReference>();
+            catalogueView.SetupGet(v => v.Id).Returns("MultiTerm.Studio.CatalogueView");
+            var window = new Mock<IStudioWindow>();
+            window.SetupGet(w => w.Views).Returns((ViewReferenceCollection)Activator.CreateInstance(typeof(ViewReferenceCollection),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new List<IViewReference> { editorView.Object, catalogueView.Object } }, null));
+            window.SetupProperty(w => w.ActiveView, catalogueView.Object);
+            var site = new Mock<IViewSite>();
+            site.SetupGet(s => s.Window).Returns(window.Object);
+            typeof(AbstractView).GetField("_site", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, site.Object);
+            var terms = new Mock<ITermService>();
+            var context = new Mock<IServiceContext>();
+            context.Setup(c => c.GetService<ITermService>()).Returns(terms.Object);
+            MultiTermServices.ServiceContext = context.Object;
+            try
+            {
+                // The handler the view hangs on the term service's OpenTermWindow.
+                var openTermWindow = (OpenTermWindowHandler)Delegate.CreateDelegate(typeof(OpenTermWindowHandler), view, "_TermService_OpenTermWindow");
+
+                openTermWindow(new Mock<ITermHit>().Object, false, true);
+                window.Object.ActiveView = catalogueView.Object;
+                openTermWindow(new Mock<ITermHit>().Object, false, true);
+
+                Assert.Same(editorView.Object, window.Object.ActiveView);
+                terms.Verify(t => t.RequestOpenTermWindow(It.IsAny<ITermHit>(), false, true), Times.Exactly(2));
+            }
+            finally
+            {
+                MultiTermServices.ServiceContext = null;
+            }
         }
     }
 }

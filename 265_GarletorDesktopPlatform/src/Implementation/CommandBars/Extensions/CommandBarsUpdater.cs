@@ -76,12 +76,16 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 				foreach (var wrapper in commandBarItemsGroupedByPath[path])
 				{
 					var existingItem = finalSetOfItems.FirstOrDefault(existingItems => existingItems.Id == wrapper.Id);
-					// A plug-in wrapper whose id matches an existing item only moves that item. It
-					// is not inserted a second time.
+					// A plug-in wrapper whose id matches an existing item moves that item: the
+					// existing item leaves the bar, and the plug-in's item takes its place in the
+					// list, so it is inserted below at the index its hints give it.
 					if (existingItem != null)
 					{
-						existingItem.InsertAfter = wrapper.InsertAfter;
-						existingItem.InsertBefore = wrapper.InsertBefore;
+						if (!existingItem.IsPluginItem)
+						{
+							commandBar.Remove(existingItem.Id);
+						}
+						finalSetOfItems[finalSetOfItems.IndexOf(existingItem)] = wrapper;
 					}
 					else
 					{
