@@ -138,7 +138,7 @@ namespace Garletor.Cloud.Tests
         [Fact]
         public void Bcm_metadata_dates_are_written_with_milliseconds_and_z()
         {
-            var json = JsonConvert.SerializeObject(new BcmDocumentMetadata { Timestamp = new DateTime(2020, 1, 2, 3, 4, 5, 6) });
+            var json = JsonConvert.SerializeObject(new BcmDocumentMetadata { Timestamp = new DateTime(2020, 1, 2, 3, 4, 5, 6, DateTimeKind.Utc) });
 
             Assert.Contains("\"2020-01-02T03:04:05.006Z\"", json);
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Newtonsoft.Json.Converters;
 
 namespace Garletor.ApiClientSdk.BCMApi.Models
@@ -6,9 +7,10 @@ namespace Garletor.ApiClientSdk.BCMApi.Models
 	{
 		public CustomDateTimeConverter()
 		{
-			// The literal 'Z' is written without converting the value, so values should already be
-			// UTC; for example 2020-01-02T03:04:05.006Z.
+			// The value is converted to UTC before the literal 'Z' is written; for example
+			// 2020-01-02T03:04:05.006Z.
 			DateTimeFormat = "yyyy-MM-dd'T'HH:mm:ss.fff'Z'";
+			DateTimeStyles = DateTimeStyles.AdjustToUniversal;
 		}
 	}
 }

@@ -14,6 +14,6 @@ namespace Garletor.ApiClientSdk.StudioBFF.Models.SegmentationRules
 
 		[JsonConverter(typeof(StringEnumConverter))]
 		[JsonProperty(DefaultValueHandling = DefaultValueHandling.Include)]
-		public LanguageResourceModel RulesType { get; set; }
+		public SegmentationRulesType RulesType { get; set; }
 	}
 }
