@@ -14,8 +14,8 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 	/// Keeps TM usage reports in the local SQLite database that DatabaseDeployer deploys and
 	/// migrates, until the synchronization has sent them on. Rows are written as the entity
 	/// conversions in ServiceContractToEntityExtensions describe: each report gets its own
-	/// ApplicationData row, the timestamp keeps the date only and the usage category is stored by
-	/// its number.
+	/// ApplicationData row, the timestamp keeps its date and time of day and the usage category is
+	/// stored by its number.
 	/// </summary>
 	public class ProductTelemetricsSqliteRepository : IProductTelemetricsRepository
 	{
@@ -50,7 +50,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 				using (var command = new SQLiteCommand(InsertTmDataSql, connection, transaction))
 				{
 					command.Parameters.AddWithValue("@application_id", applicationId);
-					command.Parameters.AddWithValue("@timestamp", tmData.Timestamp.Date);
+					command.Parameters.AddWithValue("@timestamp", tmData.Timestamp);
 					command.Parameters.AddWithValue("@tm_provider_id", tmData.TmProviderId);
 					command.Parameters.AddWithValue("@source_language", tmData.SourceLanguage);
 					command.Parameters.AddWithValue("@target_language", tmData.TargetLanguage);

@@ -35,7 +35,7 @@ namespace Garletor.Desktop.ProductTelemetrics.Repository.Sqlite
 			return new TmData
 			{
 				ApplicationData = tmData.Application.ToApplicationDataEntity(),
-				timestamp = tmData.Timestamp.Date, 
+				timestamp = tmData.Timestamp, 
 				segment_count = tmData.SegmentCount,
 				source_language = tmData.SourceLanguage,
 				target_language = tmData.TargetLanguage,

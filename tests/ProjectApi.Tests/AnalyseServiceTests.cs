@@ -255,6 +255,33 @@ namespace Garletor.ProjectApi.Tests
             Assert.Contains("<h2>Total</h2>", html);
             Assert.Matches(@"<td>New</td>\s*<td>1</td>\s*<td>3</td>", html);
         }
+
+        /// <summary>
+        /// A clipboard report of an analysed project is the CF_HTML text of its table, written in the service's
+        /// temporary reports folder.
+        /// </summary>
+        [Fact]
+        public void AClipboardReportIsTheTableOfTheProjectsAnalysisAsClipboardHtml()
+        {
+            var project = AnalysedProject("Copied");
+            var request = new JObject
+            {
+                ["ProjectLocalPath"] = project.FilePath,
+                ["ReportFolderPath"] = Path.Combine(_api.Folder, "clipboard"),
+                ["Type"] = "Clipboard",
+                ["DisplayType"] = "Count",
+                ["UnitType"] = "Word",
+                ["LanguagePairs"] = new JArray()
+            };
+
+            var response = _client.PostAsync("analyse/report", new StringContent(request.ToString(), Encoding.UTF8, "application/json")).Result;
+            var body = response.Content.ReadAsStringAsync().Result;
+
+            Assert.True(response.IsSuccessStatusCode, body);
+            var text = File.ReadAllText((string)Assert.Single(JArray.Parse(body)));
+            Assert.StartsWith("Version:0.9", text);
+            Assert.Contains("<th>NoMatch</th>", text);
+        }
     }
 
     /// <summary>

@@ -911,13 +911,13 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Implementation
 					Password = form.NewPassword,
 					UserType = UserManagerTokenType.CustomUser,
 				};
-				_identityInfoCache.SetCredentials(baseAddress.ToString(), updatedCredentials, false);
 				// The password change call authenticates with the old credentials, since the new
 				// password is not valid on the server until this call succeeds.
 				using (var userManagerClient = _userManagerClientFactory.Create(baseAddress.AbsoluteUri, currentCredentials))
 				{
 					userManagerClient.ChangePassword(updatedCredentials.UserName, updatedCredentials.Password);
 				}
+				_identityInfoCache.SetCredentials(baseAddress.ToString(), updatedCredentials, false);
 			}
 			catch (Exception ex)
 			{

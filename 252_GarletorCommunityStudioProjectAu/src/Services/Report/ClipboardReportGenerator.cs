@@ -16,10 +16,9 @@ namespace Garletor.Community.Studio.Project.Automation.Service.Services.Report
 	{
 		private ILocation location;
 
-		public ClipboardReportGenerator(IAnalysisResultService analysisResultService) : base(analysisResultService)
+		public ClipboardReportGenerator(IAnalysisResultService analysisResultService, ILocation location) : base(analysisResultService)
 		{
-			// This assigns the field to itself, so it stays null.
-			location = location;
+			this.location = location;
 		}
 		public override string Extension => "clp";
 

@@ -32,10 +32,10 @@ namespace Garletor.Desktop.Platform.ServerConnectionPlugin.Client.IdentityModel
                 // try to load the assembly first
                 string assemblyName = ex.Detail.AssemblyQualifiedName.Substring(ex.Detail.AssemblyQualifiedName.IndexOf(',') + 1).TrimStart();
                 AssemblyName asmName = new AssemblyName(assemblyName);
-                Assembly asm = Assembly.Load(asmName.FullName);
                 string[] exTypeSplit = ex.Detail.AssemblyQualifiedName.Split(',');
                 try
                 {
+                    Assembly asm = Assembly.Load(asmName.FullName);
                     exceptionType = asm.GetType(exTypeSplit[0]);
                 }
                 catch (Exception)
