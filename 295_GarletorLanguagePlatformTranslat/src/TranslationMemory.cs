@@ -655,13 +655,13 @@ namespace Garletor.LanguagePlatform.TranslationMemory
         iter.Forward = true;
         int count = 0;
         // This returns only the first non-empty batch of previewed units, not all matches. Empty
-        // or null batches just advance the iterator.
+        // or null batches just advance the iterator, until a batch scans no units (the end).
         do
         {
           tus = Service.PreviewEditTranslationUnitsWithIterator(Container, Setup.ResourceId, editScript, ref iter);
           count = (tus != null) ? tus.Length : 0;
         }
-        while (count == 0);
+        while (count == 0 && iter.ScannedTranslationUnits > 0);
         return tus;
       }
       catch (FaultException<FaultDescription> ex) 

@@ -35,6 +35,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private ITranslationProvider _TranslationProvider;
+    [DataMember]
     public ITranslationProvider TranslationProvider
     {
       get { return _TranslationProvider; }
@@ -42,6 +43,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private int _ProviderPenalty;
+    [DataMember]
     public int ProviderPenalty
     {
       get { return _ProviderPenalty; }
@@ -49,6 +51,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private CascadeSearchInclusionMode _SearchMode;
+    [DataMember]
     public CascadeSearchInclusionMode SearchMode
     {
       get { return _SearchMode; }
@@ -56,6 +59,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private bool _Update = false;
+    [DataMember]
     public bool Update
     {
       get { return _Update; }
@@ -63,6 +67,7 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private bool _Enabled = true;
+    [DataMember]
     public bool Enabled
     {
       get { return _Enabled; }

@@ -1,8 +1,12 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using Garletor.LanguagePlatform.Core;
 using Garletor.LanguagePlatform.TranslationMemory;
+using Garletor.LanguagePlatform.TranslationMemory.EditScripts;
 using Xunit;
 using TM = Garletor.LanguagePlatform.TranslationMemory.TranslationMemory;
 
@@ -173,6 +177,36 @@ namespace Garletor.Language.Tests
 			TM missing = new TM(_db.Service, _db.Container, "no-such-memory");
 			Assert.False(missing.Exists);
 			Assert.Equal(ErrorCode.TranslationMemoryDoesNotExist, Assert.Throws<LanguagePlatformException>(() => missing.GetTuCount()).ErrorCode);
+		}
+
+		[Fact]
+		public void PreviewingAnEditWhoseFilterMatchesNoUnitEndsWithNoUnits()
+		{
+			TM tm = CreateMemory(new Field("Note", FieldValueType.SingleString));
+			tm.AddTranslationUnit(WithField(Unit("Insert the cable.", "Stecken Sie das Kabel ein."), new SingleStringFieldValue("Note", "checked")), new ImportSettings());
+			EditScript script = new EditScript();
+			script.Add(new EditActionSearchReplace { SearchPattern = "cable", ReplacementPattern = "wire" });
+
+			Task<TranslationUnit[]> preview = Task.Run(() => tm.PreviewEditTranslationUnits(script,
+				new AtomicExpression(new SingleStringFieldValue("Note", "draft"), AtomicExpression.Operator.Equal)));
+			Assert.True(preview.Wait(TimeSpan.FromSeconds(60)));
+			Assert.Empty(preview.Result);
+		}
+
+		[Fact]
+		public void ACascadeEntryKeepsItsSettingsThroughTheDataContractSerializer()
+		{
+			TranslationProviderCascadeEntry entry = new TranslationProviderCascadeEntry(null, 7, CascadeSearchInclusionMode.IncludeInConcordanceSearches) { Update = true, Enabled = false };
+			DataContractSerializer serializer = new DataContractSerializer(typeof(TranslationProviderCascadeEntry));
+			MemoryStream stream = new MemoryStream();
+			serializer.WriteObject(stream, entry);
+			stream.Position = 0;
+
+			TranslationProviderCascadeEntry read = (TranslationProviderCascadeEntry)serializer.ReadObject(stream);
+			Assert.Equal(7, read.ProviderPenalty);
+			Assert.Equal(CascadeSearchInclusionMode.IncludeInConcordanceSearches, read.SearchMode);
+			Assert.True(read.Update);
+			Assert.False(read.Enabled);
 		}
 	}
 }
