@@ -35,7 +35,6 @@ namespace Garletor.LanguagePlatform.TranslationMemory
     }
 
     private ITranslationProvider _TranslationProvider;
-    [DataMember]
     public ITranslationProvider TranslationProvider
     {
       get { return _TranslationProvider; }

@@ -380,15 +380,15 @@ namespace Garletor.AppStoreIntegration.ViewModel
 				return (true, !repeatQuestion);
 			}
 
-			var (dialogResult, showAgain) = _messageService.AskRepeatedQuestion(message, title, Garletor.Platform.Interfaces.UI.Buttons.YesNo);
-			return (dialogResult == Garletor.Platform.Interfaces.UI.Buttons.Yes, showAgain);
+			var (dialogResult, isToBeRemembered) = _messageService.AskRepeatedQuestion(message, title, Garletor.Platform.Interfaces.UI.Buttons.YesNo);
+			return (dialogResult == Garletor.Platform.Interfaces.UI.Buttons.Yes, isToBeRemembered);
 		}
 
 		private void AskToOpenFileLocation(Plugin plugin)
 		{
 			var message = string.Format(StringResources.PluginAction_OperationComplete_OpenFileLocation, plugin.Name);
 			var result = ShouldPerformAction(message, StringResources.PluginAction_OperationComplete_Title, _askToOpenFileLocation);
-			// The returned flag means "show again", so the stored ask-flag is that value inverted.
+			// The returned flag means the answer is to be remembered, so the stored ask-flag is that value inverted.
 			_askToOpenFileLocation = !result.repeatQuestion;
 			if (result.shouldPerformAction)
 			{

@@ -1462,20 +1462,19 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 				{
 					// Contains compares wrappers by command bar item Id only. A plugin item that
 					// reuses the Id of an item already in the bar does not add a second entry. It
-					// takes that entry's place: the item leaves the bar, and the plugin item is
-					// inserted below at the index its InsertBefore and InsertAfter give it.
+					// only replaces that entry's InsertBefore and InsertAfter.
 					if (!newCommandBarItemWrappers.Contains(wrapper))
 					{
 						newCommandBarItemWrappers.Add(wrapper);
 					}
 					else
 					{
-						// replace the existing item with the plugin item, placed by the new insertbefore/insertafter information
+						// update the insertbefore/insertafter information of the existing item, based on the new insertbefore/insertafter information
 						var existingCommandBarItemWrapper = newCommandBarItemWrappers.Where(a => a.Id == wrapper.Id).First();
 						if(existingCommandBarItemWrapper != null)
 						{
-							if (!existingCommandBarItemWrapper.IsPluginItem) commandBar.Remove(existingCommandBarItemWrapper.Id);
-							newCommandBarItemWrappers[newCommandBarItemWrappers.IndexOf(existingCommandBarItemWrapper)] = wrapper;
+							existingCommandBarItemWrapper.InsertAfter = wrapper.InsertAfter;
+							existingCommandBarItemWrapper.InsertBefore = wrapper.InsertBefore;
 						}
 					}
 				}
@@ -1492,8 +1491,8 @@ namespace Garletor.MultiTerm.Desktop.Platform.Implementation.CommandBars.Extensi
 				{
 					var item = newCommandBarItemWrappers[n];
 					// Only plugin wrappers are inserted. A plugin item whose Id matches an
-					// existing item took its place above, and the existing item left the bar, so
-					// the Id is never in the bar twice.
+					// existing item was merged into the existing, non-plugin wrapper above, so it
+					// is never inserted a second time.
 					if (!item.IsPluginItem) continue;
 					// Inserting at the sorted index n works because the loop runs in ascending
 					// order. By the time index n is reached, every entry before it is already in

@@ -76,16 +76,15 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 				foreach (var wrapper in commandBarItemsGroupedByPath[path])
 				{
 					var existingItem = finalSetOfItems.FirstOrDefault(existingItems => existingItems.Id == wrapper.Id);
-					// A plug-in wrapper whose id matches an existing item moves that item: the
-					// existing item leaves the bar, and the plug-in's item takes its place in the
-					// list, so it is inserted below at the index its hints give it.
+					// A plug-in wrapper whose id matches an existing item moves that item: it leaves
+					// the bar and is inserted again below, at the index the plug-in's hints give it.
 					if (existingItem != null)
 					{
 						if (!existingItem.IsPluginItem)
 						{
 							commandBar.Remove(existingItem.Id);
 						}
-						finalSetOfItems[finalSetOfItems.IndexOf(existingItem)] = wrapper;
+						finalSetOfItems[finalSetOfItems.IndexOf(existingItem)] = new CommandBarItemWrapper(existingItem.CommandBarItem, path, wrapper.InsertBefore, wrapper.InsertAfter, true);
 					}
 					else
 					{
