@@ -77,7 +77,7 @@ namespace Platform.Tests
         public void Add(ICommandBarItem item) => throw new NotSupportedException();
         public void InsertBefore(string itemId, ICommandBarItem item) => throw new NotSupportedException();
         public void InsertAfter(string itemId, ICommandBarItem item) => throw new NotSupportedException();
-        public void Remove(string itemId) => _items.RemoveAll(item => item.Id == itemId);
+        public void Remove(string itemId) => throw new NotSupportedException();
         public void Remove(ICommandBarItem item) => throw new NotSupportedException();
         public void Clear() => throw new NotSupportedException();
         public void UpdateCommandBar(bool force = false) { }

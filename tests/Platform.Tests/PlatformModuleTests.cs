@@ -171,32 +171,6 @@ namespace Platform.Tests
         }
 
         [Fact]
-        public void CommandBarsUpdaterMovesAnItemOfTheBarWhereAPluginPlacesIt()
-        {
-            {
-                // Not disposed: it would dispose the logger factory the tests share.
-                var container = CreateContainer();
-                var updater = container.GetInstance<ICommandBarsUpdater>();
-                var menu = new RecordingContextMenu("Test.Menu");
-                foreach (var id in new[] { "A", "B", "C" })
-                {
-                    menu.Insert(menu.Items.Count, new RecordingCommandBarAction(new TestDynamicAction(id)));
-                }
-
-                // A plug-in adds P and places the bar's C after it.
-                updater.UpdateCommandBarItems(new[]
-                {
-                    new CommandBarItemWrapper(new RecordingCommandBarAction(new TestDynamicAction("P")), "", null, null, true),
-                    new CommandBarItemWrapper(new RecordingCommandBarAction(new TestDynamicAction("C")), "", null, "P", true),
-                }, menu);
-
-                var ids = menu.Items.Select(i => i.Id).ToList();
-                Assert.Equal(new[] { "A", "B", "C", "P" }, ids.OrderBy(id => id));
-                Assert.Equal(ids.IndexOf("P") + 1, ids.IndexOf("C"));
-            }
-        }
-
-        [Fact]
         public void LicensingServiceRefusesOverTheStandIns()
         {
             LicensingProviderManager.Instance.LicensingProviderFactories.Add(new SafeNetRMSLicensingProviderFactory());

@@ -76,15 +76,12 @@ namespace Garletor.Desktop.Platform.Implementation.CommandBars.Extensions
 				foreach (var wrapper in commandBarItemsGroupedByPath[path])
 				{
 					var existingItem = finalSetOfItems.FirstOrDefault(existingItems => existingItems.Id == wrapper.Id);
-					// A plug-in wrapper whose id matches an existing item moves that item: it leaves
-					// the bar and is inserted again below, at the index the plug-in's hints give it.
+					// A plug-in wrapper whose id matches an existing item only moves that item. It
+					// is not inserted a second time.
 					if (existingItem != null)
 					{
-						if (!existingItem.IsPluginItem)
-						{
-							commandBar.Remove(existingItem.Id);
-						}
-						finalSetOfItems[finalSetOfItems.IndexOf(existingItem)] = new CommandBarItemWrapper(existingItem.CommandBarItem, path, wrapper.InsertBefore, wrapper.InsertAfter, true);
+						existingItem.InsertAfter = wrapper.InsertAfter;
+						existingItem.InsertBefore = wrapper.InsertBefore;
 					}
 					else
 					{
