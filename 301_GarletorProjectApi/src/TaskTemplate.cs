@@ -45,6 +45,6 @@ namespace Garletor.ProjectApi
         /// <summary>
         /// None.
         /// </summary>
-        None = Files
+        None
     }
 }

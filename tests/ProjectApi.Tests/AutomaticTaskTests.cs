@@ -115,6 +115,45 @@ namespace Garletor.ProjectApi.Tests
         }
 
         [Fact]
+        public void AFileSectionOverSeveralFilesAddsItsFeedbackPenaltyOnce()
+        {
+            using (var api = new ProjectApi())
+            {
+                var project = api.Open().CreateNewProject(api.ProjectFile("Feedback"), ProjectApi.English, ProjectApi.German, (IProjectTemplate)null);
+                var file = project.AddTranslatableFile(api.WriteFile("a.txt", "x"), "");
+                var tqa = project.Settings.GetSettingsGroup<Garletor.ProjectApi.Settings.TranslationQualityAssessmentSettings>();
+                tqa.FailCriteriaScore.Value = 1;
+                tqa.FailCriteriaLength.Value = 10;
+                tqa.FailCriteriaUnit.Value = "words";
+                file.AnalysisStatistics.Total.Words = 20;
+                var tokenizer = new Tokenizer(TokenizerSetupFactory.Create(new CultureCode("en-US"), BuiltinRecognizers.RecognizeAll));
+                var processor = new Garletor.ProjectApi.AutomaticTasks.Feedback.FeedbackProcessor(file, tokenizer);
+                var items = new DocumentItemFactory();
+                var opening = items.CreateFileProperties();
+                opening.FileConversionProperties.SetMetaData(Garletor.FileTypeSupport.Framework.BilingualApi.FilePropertiesExtensions.SubContentFileStartKey, "true");
+                var closing = items.CreateFileProperties();
+                closing.FileConversionProperties.SetMetaData(Garletor.FileTypeSupport.Framework.BilingualApi.FilePropertiesExtensions.SubContentStreamKey, "true");
+                closing.FileConversionProperties.SetMetaData(Garletor.FileTypeSupport.Framework.BilingualApi.FilePropertiesExtensions.SubContentFileEndKey, "true");
+
+                foreach (var properties in new[] { opening, closing })
+                {
+                    processor.SetFileProperties(properties);
+                    processor.ProcessParagraphUnit(items.CreateParagraphUnit(LockTypeFlags.Unlocked));
+                    processor.FileComplete();
+                }
+
+                Assert.Equal("0/2", processor.Penalty);
+                Assert.Equal("0/2", processor.FileFeedbackCountData[0].Penalty);
+            }
+        }
+
+        [Fact]
+        public void ATaskTakingNoInputIsToldFromOneTakingFiles()
+        {
+            Assert.NotEqual(TaskInputData.Files, TaskInputData.None);
+        }
+
+        [Fact]
         public void SignOffProgressIsTheShareOfSegmentsPastApprovedTranslation()
         {
             var statistics = new ConfirmationStatistics();

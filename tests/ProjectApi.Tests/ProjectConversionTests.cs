@@ -79,6 +79,27 @@ namespace Garletor.ProjectApi.Tests
             Assert.Equal(TagType.Structure, div.TagType);
         }
         [Fact]
+        public void AnOlderIdmlDefinitionsFontMappingDescriptionTakesTheSharedDescription()
+        {
+            const string Resources = "Garletor.FileTypeSupport.Filters.Idml.WinUI/Garletor.FileTypeSupport.Filters.Idml.WinUI.StringResources/";
+            var transformer = System.Activator.CreateInstance(typeof(CustomGarletorFileTypeConverter).Assembly.GetType(
+                "Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType.SpringFileTypeDefinitionTransformer", true));
+            string definition = "<objects xmlns='http://www.springframework.net'>" +
+                "<object id='FileTypeInformation'>" +
+                "<property name='FileTypeFrameworkVersion'><object type='System.Version'><constructor-arg value='2.2.1.0'/></object></property>" +
+                "</object>" +
+                "<object id='FontMappingPage'><property name='Name'><value>assembly://" + Resources + "Font_Mapping</value></property>" +
+                "<property name='Description'><value>assembly://" + Resources + "Font_MappingDesc</value></property></object>" +
+                "</objects>";
+
+            var output = (string)transformer.GetType().GetMethod("Transform").Invoke(transformer, new object[] { definition });
+
+            const string Shared = "assembly://Garletor.FileTypeSupport.Framework.AdministrationUI/Garletor.FileTypeSupport.Framework.AdministrationUI.StringResources/";
+            Assert.Contains("<value>" + Shared + "Font_Mapping</value>", output);
+            Assert.Contains("<value>" + Shared + "Font_Mapping_Description</value>", output);
+        }
+
+        [Fact]
         public void AnOlderCustomXmlFileTypeGivesItsDetectionEntityAndQuickInsertSettings()
         {
             const string Spring = "<objects xmlns='http://www.springframework.net'>";

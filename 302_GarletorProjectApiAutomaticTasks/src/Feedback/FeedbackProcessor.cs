@@ -93,7 +93,7 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 		/// </summary>
 		public string TQAResult => _TQAResult.HasValue ? _TQAResult.Value.ToString().ToLower() : string.Empty;
 		/// <summary>
-		/// Sums over every FileComplete call, so this covers all child files.
+		/// Sums over the end of every child file section, so this covers all child files.
 		/// </summary>
 		public string Penalty => _fileTotalPenaltyPoints + "/" + _fileTotalAllowedPenaltyPoints;
 		public bool Pass => _fileTotalPenaltyPoints <= _fileTotalAllowedPenaltyPoints;
@@ -582,17 +582,17 @@ namespace Garletor.ProjectApi.AutomaticTasks.Feedback
 		}
 
 		/// <summary>
-		/// The penalty is computed on every call. Counts and the child index move on only at the
-		/// end of a file section, and the current child's Total must be added before the index
-		/// advances.
+		/// The penalty, counts and the child index move on only at the end of a file section, so
+		/// each child is added to the totals once, and the current child's Total must be added
+		/// before the index advances.
 		/// </summary>
 		public override void FileComplete()
 		{
-			CalculateFilePenalty();
 			if (!_fileInfo.IsEndOfFileSection())
 			{
 				return;
 			}
+			CalculateFilePenalty();
 			_totalCountData.Increment(_fileFeedbackCountData[_fileIndex].Total);
 			++_fileIndex;
 		}

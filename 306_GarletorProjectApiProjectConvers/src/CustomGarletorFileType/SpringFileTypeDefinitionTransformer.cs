@@ -1081,8 +1081,8 @@ namespace Garletor.ProjectApi.ProjectConversion.CustomGarletorFileType
 
             inputFile = inputFile.Replace("Garletor.FileTypeSupport.Filters.Idml.WinUI.FontMappingPage, Garletor.FileTypeSupport.Filters.Idml.WinUI", "Garletor.FileTypeSupport.Framework.AdministrationUI.FontMappingPage, Garletor.FileTypeSupport.Framework.AdministrationUI");
 
-            inputFile = inputFile.Replace("assembly://Garletor.FileTypeSupport.Filters.Idml.WinUI/Garletor.FileTypeSupport.Filters.Idml.WinUI.StringResources/Font_Mapping", "assembly://Garletor.FileTypeSupport.Framework.AdministrationUI/Garletor.FileTypeSupport.Framework.AdministrationUI.StringResources/Font_Mapping");
             inputFile = inputFile.Replace("assembly://Garletor.FileTypeSupport.Filters.Idml.WinUI/Garletor.FileTypeSupport.Filters.Idml.WinUI.StringResources/Font_MappingDesc", "assembly://Garletor.FileTypeSupport.Framework.AdministrationUI/Garletor.FileTypeSupport.Framework.AdministrationUI.StringResources/Font_Mapping_Description");
+            inputFile = inputFile.Replace("assembly://Garletor.FileTypeSupport.Filters.Idml.WinUI/Garletor.FileTypeSupport.Filters.Idml.WinUI.StringResources/Font_Mapping", "assembly://Garletor.FileTypeSupport.Framework.AdministrationUI/Garletor.FileTypeSupport.Framework.AdministrationUI.StringResources/Font_Mapping");
 
             // The shorter key also matches the "_Description" entry and already turns it into the
             // same target, so the next line has nothing left to match.
