@@ -11,6 +11,7 @@ using Garletor.Tests;
 using Garletor.Core.Processing.Alignment.Core;
 using Garletor.Desktop.Platform.Implementation.Services;
 using Garletor.TranslationStudio.AlignmentEditor;
+using Garletor.TranslationStudio.AlignmentEditor.Commands;
 using Garletor.TranslationStudio.AlignmentEditor.Jobs;
 using Xunit;
 
@@ -117,6 +118,28 @@ namespace Garletor.Alignment.Tests
 			Assert.Equal(twoToOne.LeftIds.Concat(twoToOne.RightIds),
 				session.AlignmentList.Single(a => a.LeftIds.Count == 2).LeftIds.Concat(session.AlignmentList.Single(a => a.LeftIds.Count == 2).RightIds));
 			viewPart.Dispose();
+		}
+
+		/// <summary>
+		/// Confirm all, then undo: the alignment the user had confirmed before stays confirmed, the others are rejected again.
+		/// </summary>
+		[Fact]
+		public void UndoOfConfirmAllKeepsTheAlignmentConfirmedBefore()
+		{
+			AlignmentEditorService service = new AlignmentEditorService(null, null, null);
+			AlignmentSession session = Aligned(service, out ITranslationMemoryLanguageDirection direction);
+			AlignmentModel model = new AlignmentModel(session.AlignmentList);
+			AlignmentData[] pairs = model.Alignments.Where(a => a.LeftIds.Count > 0 && a.RightIds.Count > 0).ToArray();
+			model.SetConfirmationOnAlignments(pairs, false);
+			model.SetConfirmationOnAlignments(pairs.Take(1), true);
+
+			ConfirmAllAlignmentsCommand confirmAll = new ConfirmAllAlignmentsCommand(model, true);
+			confirmAll.Do();
+			Assert.All(pairs, a => Assert.True(a.Confirmed));
+			confirmAll.Undo();
+
+			Assert.Equal(new[] { true }.Concat(Enumerable.Repeat(false, pairs.Length - 1)), pairs.Select(a => a.Confirmed));
+			session.Dispose();
 		}
 	}
 }

@@ -39,5 +39,46 @@ namespace Garletor.Cloud.Tests
             Assert.Throws<Garletor.TranslationResourcesApi.TB.Exceptions.MissingTerminologyProviderException>(
                 () => TerminologyProviderManager.Instance.GetTerminologyProvider(new Uri("faketb://other/")));
         }
+
+        [Fact]
+        public void A_plugins_viewer_tells_its_internal_subscribers_of_term_changes_and_selections()
+        {
+            var viewer = new Viewer();
+            var adapter = (Garletor.TranslationResourcesApi.TB.ITerminologyProviderViewerWinFormsUI)Activator.CreateInstance(typeof(TerminologyProviderManager).Assembly
+                .GetType("Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInternal.TerminologyProviderViewerWinFormsUIAdapter"), viewer);
+            int changes = 0;
+            Garletor.TranslationResourcesApi.TB.Entry selected = null;
+            adapter.TermChanged += (sender, e) => changes++;
+            adapter.SelectedTermChanged += (sender, e) => selected = e.Entry;
+
+            viewer.TermChanged(viewer, EventArgs.Empty);
+            viewer.SelectedTermChanged(viewer, new EntryEventArgs(new Entry { Id = 7 }));
+
+            Assert.Equal(1, changes);
+            Assert.Equal(7, selected.Id);
+        }
+
+        /// <summary>A plug-in's termbase viewer that raises its events when the test says.</summary>
+        private sealed class Viewer : ITerminologyProviderViewerWinFormsUI
+        {
+            public EventHandler TermChanged;
+            public EventHandler<EntryEventArgs> SelectedTermChanged;
+            event EventHandler ITerminologyProviderViewerWinFormsUI.TermChanged { add => TermChanged += value; remove => TermChanged -= value; }
+            event EventHandler<EntryEventArgs> ITerminologyProviderViewerWinFormsUI.SelectedTermChanged { add => SelectedTermChanged += value; remove => SelectedTermChanged -= value; }
+            public bool SupportsTerminologyProviderUri(Uri terminologyProviderUri) => true;
+            public void JumpToTerm(Entry entry) { }
+            public void AddTerm(string source, string target) { }
+            public bool CanAddTerm => false;
+            public void EditTerm(Entry term) { }
+            public bool IsEditing => false;
+            public void AddAndEditTerm(Entry term, string source, string target) { }
+            public void CancelTerm() { }
+            public void SaveTerm() { }
+            public void Initialize(ITerminologyProvider terminologyProvider, Garletor.Core.Globalization.CultureCode source, Garletor.Core.Globalization.CultureCode target) { }
+            public void Release() { }
+            public System.Windows.Forms.Control Control => null;
+            public bool Initialized => false;
+            public Entry SelectedTerm { get; set; }
+        }
     }
 }

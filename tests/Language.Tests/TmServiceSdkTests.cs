@@ -118,5 +118,18 @@ namespace Garletor.Language.Tests
 				Assert.Equal("LC SID=sid-9", count.Authorization);
 			}
 		}
+
+		[Fact]
+		public void ACloudUserLogsInOnceForSeveralRequests()
+		{
+			using (TestHttpServer service = new TestHttpServer(call => call.Path == "/gw-identity-web/login" ? (200, "{\"Token\":\"sid-7\"}") : (200, "3")))
+			{
+				TmServiceRestClient client = new TmServiceRestClient(new Uri(service.BaseUrl), "fred", "pw", new ClientSettings());
+				Guid tm = Guid.NewGuid();
+				Assert.Equal(3, client.GetTuCount(tm, "en-US", "de-DE"));
+				Assert.Equal(3, client.GetTuCount(tm, "en-US", "de-DE"));
+				Assert.Single(service.Calls, c => c.Path == "/gw-identity-web/login");
+			}
+		}
 	}
 }

@@ -41,7 +41,8 @@ namespace Garletor.TmService.Sdk.Authentication
 
         /// <summary>
         /// Posts the credentials as JSON on every call and blocks until the response arrives. A
-        /// non-success status throws.
+        /// non-success status throws. The token is cached for thirty minutes, the cloud session's
+        /// timeout, so that ForceRefreshToken asks for no new login before then.
         /// </summary>
         public AuthenticationHeaderValue LoginUser()
         {
@@ -55,6 +56,7 @@ namespace Garletor.TmService.Sdk.Authentication
 
             var result = message.Content.ReadAsStringAsync().Result;
             var loginResult = JsonConvert.DeserializeAnonymousType(result, new { Token = ""});
+            _identityService.Upsert(_baseUrl, _authInfo.Username, loginResult.Token, TimeSpan.FromMinutes(30));
 
             // Uses the "LC" scheme with the token prefixed by "SID=", not a bearer token.
             return new AuthenticationHeaderValue("LC", "SID=" + loginResult.Token);

@@ -1,17 +1,21 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 using Garletor.DesktopEditor.EditorApi.Implementation;
+using Garletor.Core.Processing.Alignment.Core;
 
 namespace Garletor.TranslationStudio.AlignmentEditor.Commands
 {
 	/// <summary>
-	/// Undoable confirm or reject of every alignment; undo applies the opposite flag to all of
-	/// them.
+	/// Undoable confirm or reject of every alignment; undo gives the alignments that Do changed
+	/// their earlier flag back.
 	/// </summary>
 	public class ConfirmAllAlignmentsCommand : AbstractCollectiveUndoCommand
 	{
 		private readonly AlignmentModel _alignmentModel;
 		private readonly bool _alignmentConfirmation;
+		private List<AlignmentData> _changedAlignments;
 
 		public Action AfterCommandExecuted { get; set; }
 
@@ -24,14 +28,15 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Commands
 
 		public override void Do()
 		{
+			_changedAlignments = _alignmentModel.Alignments.Where(a => a.Confirmed != _alignmentConfirmation).ToList();
 			_alignmentModel.SetConfirmationOnAllAlignments(_alignmentConfirmation);
 			AfterCommandExecuted?.Invoke();
 		}
 
 		public override void Undo()
 		{
-			// All alignments receive the opposite value, whatever each one held before Do.
-			_alignmentModel.SetConfirmationOnAllAlignments(!_alignmentConfirmation);
+			// Only the alignments that Do changed get the opposite value back.
+			_alignmentModel.SetConfirmationOnAlignments(_changedAlignments, !_alignmentConfirmation);
 			AfterCommandExecuted?.Invoke();
 		}
 	}

@@ -20,6 +20,8 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
             Core.ITerminologyProviderViewerWinFormsUI publicTerminologyProviderViewerWinFormsUI)
         {
             _publicTerminologyProviderViewerWinFormsUI = publicTerminologyProviderViewerWinFormsUI;
+            _publicTerminologyProviderViewerWinFormsUI.TermChanged += (sender, e) => TermChanged?.Invoke(this, e);
+            _publicTerminologyProviderViewerWinFormsUI.SelectedTermChanged += (sender, e) => SelectedTermChanged?.Invoke(this, new EntryEventArgs(e.Entry.ToInternalEntry()));
         }
 
         public bool CanAddTerm => _publicTerminologyProviderViewerWinFormsUI.CanAddTerm;
@@ -41,8 +43,8 @@ namespace Garletor.Terminology.TerminologyProvider.Core.Adapters.PublicToInterna
         }
 
         /// <summary>
-        /// Neither event is raised or forwarded from the public viewer, so subscribers here are
-        /// never notified by this adapter.
+        /// Both events are forwarded from the public viewer, with this adapter as the sender and
+        /// the selected entry converted to the internal form.
         /// </summary>
         public event EventHandler TermChanged;
 
