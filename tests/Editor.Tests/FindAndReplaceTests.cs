@@ -58,6 +58,32 @@ namespace Garletor.DesktopEditor.Tests
         }
 
         [Fact]
+        public void ReplaceAllAfterAFindReplacesOnlyTheNewFindText()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die rote Lampe leuchtet.\"}");
+            _program.Run(null, (container, window) =>
+            {
+                var document = _program.Open(container, file);
+                var view = document.EditingView;
+                var segments = document.TargetSegments.ToList();
+                view.ActivateSegment(segments[1], true, false);
+                SideBySideEditorTests.Type(view.TargetEditControl.Control, "Press the red button, not the red lamp.");
+
+                // A match of an earlier find is still selected when another text is replaced in all segments.
+                window.ActionService.GetAction("Find").Execute();
+                var dialog = (FindAndReplaceDialog)FindAndReplaceActionHandler.DialogForm;
+                dialog.ShowReplaceControl();
+                Child<ComboBox>(dialog.ReplaceControl, "findCombo").Text = "lamp";
+                Child<Button>(dialog.ReplaceControl, "findNextButton").PerformClick();
+                Child<ComboBox>(dialog.ReplaceControl, "findCombo").Text = "red";
+                Child<ComboBox>(dialog.ReplaceControl, "replaceCombo").Text = "green";
+                Child<Button>(dialog.ReplaceControl, "replaceAllButton").PerformClick();
+                Assert.Equal(new[] { "", "Press the green button, not the green lamp." }, segments.Select(TextOf));
+                dialog.Close();
+            });
+        }
+
+        [Fact]
         public void FindNextFindsTextWithBracesAsWritten()
         {
             var file = _program.PreparedFile("{\"a\": \"Drücken Sie die rote Taste.\", \"b\": \"Die rote Lampe leuchtet.\"}");

@@ -76,6 +76,46 @@ namespace Garletor.TranslationStudio.Tests
 			}
 		}
 
+		[Fact]
+		public async System.Threading.Tasks.Task PreviewOfACloudFileWhoseExportFailsEndsWithoutAFile()
+		{
+			var project = new Mock<Garletor.ProjectApi.IProject>();
+			var file = new Mock<Garletor.ProjectApi.ITranslatableFile>();
+			file.Setup(f => f.Project).Returns(project.Object);
+			var apiContext = new Mock<Garletor.BestMatchServiceStudioIntegration.Common.IApiContext>();
+			apiContext.Setup(c => c.HasAccountLoggedIn).Returns(true);
+			var selector = new Mock<Garletor.TranslationStudio.Api.Common.IManualTasksSelector>();
+			selector.Setup(s => s.GetNewTasks(It.IsAny<IList<Garletor.ProjectApi.ITranslatableFile>>(), It.IsAny<string>()))
+				.Returns(new List<Garletor.ProjectApi.IManualTask> { new Mock<Garletor.ProjectApi.IManualTask>().Object });
+			selector.Setup(s => s.GetTasksForAutoAccept(It.IsAny<IList<Garletor.ProjectApi.IManualTask>>(), It.IsAny<string>(), It.IsAny<Garletor.ProjectApi.IProject>()))
+				.Returns(new List<Garletor.ProjectApi.IManualTask>());
+			selector.Setup(s => s.GetAlreadyAcceptedTasksButNoFileDownloaded(It.IsAny<IList<Garletor.ProjectApi.ITranslatableFile>>(), It.IsAny<string>()))
+				.Returns(new List<Garletor.ProjectApi.IManualTask>());
+			selector.Setup(s => s.GetOtherUsersTaskFiles(It.IsAny<IList<Garletor.ProjectApi.ITranslatableFile>>(), It.IsAny<string>()))
+				.Returns(new List<Garletor.ProjectApi.IProjectFile>());
+			selector.Setup(s => s.GetGroupAcceptedTasks(It.IsAny<IList<Garletor.ProjectApi.ITranslatableFile>>()))
+				.Returns(new List<Garletor.ProjectApi.IProjectFile>());
+			var dialog = new Mock<Garletor.TranslationStudio.Common.Files.TaskActionDialog.ITaskActionDialogWrapper>();
+			dialog.Setup(d => d.SelectedAction).Returns(Garletor.TranslationStudio.Common.Files.TaskActionDialog.TaskAction.Preview);
+			var studioBff = new Mock<Garletor.ApiClientSdk.StudioBFF.IStudioBFFService>();
+			studioBff.Setup(s => s.CreateAutomaticTaskAsync("export", It.IsAny<Garletor.ApiClientSdk.StudioBFF.RequestModels.NewAutomaticTasksRequest>()))
+				.ReturnsAsync(new Garletor.ApiClientSdk.StudioBFF.ResponseModels.CreatedTasksResponse { Items = new[] { new Garletor.ApiClientSdk.StudioBFF.Models.AutomaticTaskResponse { ExportTaskId = "t1" } } });
+			// The cloud reports the export failed.
+			studioBff.Setup(s => s.MonitorTasksAsync("export", It.IsAny<string[]>()))
+				.ReturnsAsync(new Garletor.ApiClientSdk.StudioBFF.ResponseModels.TaskStatusesResponse { Items = new[] { new Garletor.ApiClientSdk.StudioBFF.Models.TaskStatusResponse { TaskId = "t1", Status = Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Failed } } });
+			var handler = new Garletor.TranslationStudio.Common.Files.TranslatableTasksHandler(studioBff.Object, dialog.Object, apiContext.Object,
+				new Mock<IEventAggregator>().Object, new Mock<Garletor.ProjectApi.IFilesMetadataSettingsManager>().Object, new Mock<IMessageService>().Object,
+				selector.Object, new Mock<Garletor.TranslationStudio.Common.Interfaces.ITranslatableHandlerHelper>().Object,
+				new Mock<Garletor.Desktop.Platform.DispatcherWrapper.IApplicationDispatcher>().Object, new Mock<Garletor.Platform.Interfaces.SystemIO.IFile>().Object,
+				new Mock<IUserSettingsService>().Object, new Mock<Garletor.TranslationStudio.Common.Files.Actions.ITranslatableTasksHandlerNotifier>().Object, new Mock<IJobService>().Object);
+
+			var open = handler.HandleAvailableTasksAsync(new[] { file.Object });
+
+			Assert.Same(open, await System.Threading.Tasks.Task.WhenAny(open, System.Threading.Tasks.Task.Delay(5000)));
+			Assert.False(await open);
+			studioBff.Verify(s => s.DownloadFileAsync(It.IsAny<string>()), Times.Never);
+		}
+
 		/// <summary>
 		/// The paragraph units of the document, as its content output hands them on.
 		/// </summary>

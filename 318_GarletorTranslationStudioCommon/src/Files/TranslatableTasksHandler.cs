@@ -322,9 +322,15 @@ namespace Garletor.TranslationStudio.Common.Files
 
 			if (monitorTaskResponse.Items.FirstOrDefault().Status != Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Completed)
 			{
-				// Loops with no timeout and stops only on Completed.
+				// Loops with no timeout and stops on Completed, or on Failed or Skipped, which end the
+				// preview with no file.
 				while (monitorTaskResponse.Items.FirstOrDefault().Status != Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Completed)
 				{
+					if (monitorTaskResponse.Items.FirstOrDefault().Status is Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Failed or Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Skipped)
+					{
+						this._eventAggregator.Publish(new RemoveNotificationFromNotificationGroupEvent("LCTaskNotificationGroup", notificationID));
+						return;
+					}
 					monitorTaskResponse = await _studioBFFService.MonitorTasksAsync("export", [exportTaskResponse.Items.FirstOrDefault().ExportTaskId]);
 					await Task.Delay(1000).ConfigureAwait(false);
 				}

@@ -416,9 +416,9 @@ namespace Garletor.TranslationStudio.Common.FindAndReplace
 
 		private void ReplaceAll()
 		{
-			// Replace runs first, so ReplaceInvoked and a find are raised before
-			// ReplaceAllInvoked.
-			Replace();
+			// A find runs first, so FindInvoked is raised before ReplaceAllInvoked and its
+			// handlers get the find arguments the replace all uses.
+			FindNext();
 
 			if (ReplaceAllInvoked == null) return;
 

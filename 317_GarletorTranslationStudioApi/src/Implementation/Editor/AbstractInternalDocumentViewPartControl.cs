@@ -46,7 +46,6 @@ namespace Garletor.TranslationStudio.Api.Implementation.Editor
                     {
                         this.UpdateDocumentViewProviderCommandBars();
                         documentViewRef.DocumentView.OnActivate();
-                        return;
                     }
                     catch (System.Exception ex)
                     {
