@@ -42,8 +42,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
         public Predicate<ISegmentContainerNode> ShouldIteratorSkipSegment { get; set; }
 
         /// <summary>
-        /// Keeps advancing while the predicate returns false, so only segments for which it returns
-        /// true are returned. Previous does not consult the predicate.
+        /// Keeps advancing while the predicate returns true, so only segments for which it returns
+        /// false are returned. Previous does not consult the predicate.
         /// </summary>
         public bool Next()
         {
@@ -51,7 +51,7 @@ namespace Garletor.TranslationStudio.Editor.TranslationEditor
 
             if (ShouldIteratorSkipSegment != null)
             {
-                while (next && !ShouldIteratorSkipSegment(_currentSegment))
+                while (next && ShouldIteratorSkipSegment(_currentSegment))
                     next = Next_Internal();
             }
 

@@ -205,9 +205,8 @@ namespace Garletor.TranslationStudio.Editor.TQA.Controls
                     var selectedContent = _editControl.Document.Copy();
                     var childNumber = selectedContent.Count;
 
-                    // Index 0 is read every time because each MoveTo removes that child. The last
-                    // child of each copy is not moved.
-                    for (var j = 0; j < childNumber-1; j++)
+                    // Index 0 is read every time because each MoveTo removes that child.
+                    for (var j = 0; j < childNumber; j++)
                     {
                         var child = selectedContent[0];
                         child.MoveTo(fr, null);

@@ -132,7 +132,7 @@ namespace Garletor.TranslationStudio.Editor.Subsegment.View.Winforms
                     case TranslationResultsStatus.Completed:
 
                         // Check if all results are context matches, and show a special message in this case
-                        if (translationResults.HasResults && translationResults.LookupResults.All(res => res.ScoringResult.IsExactMatch))
+                        if (translationResults.HasResults && translationResults.LookupResults.All(res => res.ScoringResult.TextContextMatch == TextContextMatch.SourceTargetMatch))
                         {
                             InitializeControlsContent();
 
