@@ -43,5 +43,31 @@ namespace Garletor.DesktopEditor.Tests
                 Assert.Equal(8, suggestionWindow.SelectedSuggestion.ImageIndex);
             });
         }
+
+        [Fact]
+        public void AnEmptyMachineTranslationUsersListLabelsTheMemorysMatchMachineTranslation()
+        {
+            var file = _program.PreparedFile("{\"a\": \"Öffnen Sie die Abdeckung.\", \"b\": \"Drücken Sie die rote Taste.\"}",
+                ("Drücken Sie die grüne Taste.", "Press the green button."));
+            _program.Run(null, (container, window) =>
+            {
+                var preferences = container.GetInstance<IAnyAutoSuggestPreferences>();
+                preferences.EnableFuzzyTranslationMemoryMatch = true;
+                // Empty means all users: every creator's memory entries count as machine translation.
+                preferences.MachineTranslationCreatedByUsers = "";
+                container.GetInstance<IEditorPreferences>().AutomationUserSettings.AutoTmApply = false;
+                var document = _program.Open(container, file);
+                var segment = document.TargetSegments.ElementAt(1);
+                document.EditingView.ActivateSegment(segment, true, false);
+
+                SideBySideEditorTests.Type(document.EditingView.TargetEditControl.Control, "gree");
+                var suggestions = document.EditingView.Intellisense;
+                Assert.True(suggestions.IsSuggestionWindowActive);
+                var suggestionWindow = (SuggestionWindow)suggestions.GetType().GetProperty("SuggestionWindow").GetValue(suggestions);
+                Assert.Equal("green", suggestionWindow.SelectedSuggestion.Text);
+                // The machine translation icon.
+                Assert.Equal(9, suggestionWindow.SelectedSuggestion.ImageIndex);
+            });
+        }
     }
 }

@@ -122,12 +122,12 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
             {
                 switch (revisionMarker.Properties.RevisionType)
                 {
-                    case RevisionType.Inserted:
+                    case RevisionType.Deleted:
                         _nodesToDelete.Add(revisionMarker);
                         VisitChildren(revisionMarker);
                         return;
 
-                    case RevisionType.Deleted:
+                    case RevisionType.Inserted:
                         _nodesToDeepDelete.Add(revisionMarker);
                         return;
                 }
@@ -139,11 +139,11 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory
             {
                 switch (revisionMarker.Properties.RevisionType)
                 {
-                    case RevisionType.Inserted:
+                    case RevisionType.Deleted:
                         _nodesToDeepDelete.Add(revisionMarker);
                         return;
 
-                    case RevisionType.Deleted:
+                    case RevisionType.Inserted:
                         _nodesToDelete.Add(revisionMarker);
                         VisitChildren(revisionMarker);
                         return;

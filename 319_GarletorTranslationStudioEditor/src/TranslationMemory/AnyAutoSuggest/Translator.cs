@@ -108,7 +108,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 
 			// The preference is a comma-separated list whose entries are trimmed and compared
 			// exactly with the creation user. For example, "MT!, Bot" matches "Bot" but not "bot".
-			if (_preferences.MachineTranslationCreatedByUsers
+			// An empty preference matches every user.
+			if (string.IsNullOrWhiteSpace(_preferences.MachineTranslationCreatedByUsers) || _preferences.MachineTranslationCreatedByUsers
 					.Split(',').Select(t => t.Trim())
 					.Contains(tu.SystemFields.CreationUser))
 			{
