@@ -381,6 +381,22 @@ namespace Garletor.TranslationStudio.ProjectManagement.Tests
 		}
 
 		/// <summary>
+		/// The source language selection's validation service is attached to an element through the attached property's
+		/// accessors, as markup sets it, and the accessor gives the same service back.
+		/// </summary>
+		[Fact]
+		public void TheSourceLanguageSelectionsValidationServiceIsAttachedThroughItsAccessors()
+		{
+			var project = _projectManagement.ProjectsProvider.CreateNewProject(Path.Combine(_folder, "Book", "Book.sdlproj"), English, German, (IProjectTemplate)null);
+			var validationService = new ValidationService(project, Mock.Of<IMessageService>(), new DirectoryWrapper());
+			var element = new System.Windows.DependencyObject();
+
+			SourceLanguageSelectionValidationService.SetOneStepValidationService(element, validationService);
+
+			Assert.Same(validationService, SourceLanguageSelectionValidationService.GetOneStepValidationService(element));
+		}
+
+		/// <summary>
 		/// The project settings operation (among the program's project operations: allowed on a local project that is not
 		/// disabled) opens the settings dialog through the project settings dialog helper on the category its arguments name;
 		/// what is changed in the dialog is saved when the dialog is saved, and its closing is published with the project's id.

@@ -152,9 +152,8 @@ namespace Garletor.TranslationStudio.Packaging.ProjectPackageCreationWizard.View
             var newDueDate = DateTime.MaxValue;
             if (AddDueDate)
             {
-                // Comparing a nullable with MaxValue is true when the value is null, so a null
-                // date or time passes this check and fails at .Value.
-                if (DueDateDate != DateTime.MaxValue && DueDateTime != DateTime.MaxValue)
+                // A cleared date or time picker (null) is taken like MaxValue: no due date.
+                if (DueDateDate.HasValue && DueDateTime.HasValue && DueDateDate != DateTime.MaxValue && DueDateTime != DateTime.MaxValue)
                 {
                     // Combines the date part of one picker with the time part of the other, e.g. 5
                     // Mar plus 14:30:00 gives 5 Mar 14:30:00; milliseconds are dropped.

@@ -22,9 +22,9 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
             new PropertyMetadata(false, OnSelectionValidationChanged));
 
         /// <summary>
-        /// Typed as ValidationService, while the accessors below cast to and pass bool; reads in
-        /// the handler use GetValue directly with an as-cast, so a missing or differently typed
-        /// value yields null and skips language validation.
+        /// Typed as ValidationService, as are the accessors below; reads in the handler use
+        /// GetValue directly with an as-cast, so a missing value yields null and skips language
+        /// validation.
         /// </summary>
         public static readonly DependencyProperty OneStepValidationServiceProperty = DependencyProperty.Register("OneStepValidationService",
             typeof(ValidationService), typeof(SourceLanguageSelectionValidationService));
@@ -43,12 +43,12 @@ namespace Garletor.TranslationStudio.ProjectManagement.ProjectWizard.OneStep.Ser
             depObj.SetValue(SelectionValidationProperty, value);
         }
 
-        public static bool GetOneStepValidationService(DependencyObject depObj)
+        public static ValidationService GetOneStepValidationService(DependencyObject depObj)
         {
-            return (bool)depObj.GetValue(OneStepValidationServiceProperty);
+            return (ValidationService)depObj.GetValue(OneStepValidationServiceProperty);
         }
 
-        public static void SetOneStepValidationService(DependencyObject depObj, bool value)
+        public static void SetOneStepValidationService(DependencyObject depObj, ValidationService value)
         {
             depObj.SetValue(OneStepValidationServiceProperty, value);
         }
