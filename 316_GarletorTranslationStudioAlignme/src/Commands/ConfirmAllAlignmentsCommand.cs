@@ -8,8 +8,8 @@ using Garletor.Core.Processing.Alignment.Core;
 namespace Garletor.TranslationStudio.AlignmentEditor.Commands
 {
 	/// <summary>
-	/// Undoable confirm or reject of every alignment; undo gives the alignments that Do changed
-	/// their earlier flag back.
+	/// Undoable confirm or reject of every alignment; undo gives the alignments that did not hold
+	/// the new flag before Do their earlier flag back.
 	/// </summary>
 	public class ConfirmAllAlignmentsCommand : AbstractCollectiveUndoCommand
 	{
@@ -35,7 +35,7 @@ namespace Garletor.TranslationStudio.AlignmentEditor.Commands
 
 		public override void Undo()
 		{
-			// Only the alignments that Do changed get the opposite value back.
+			// Only the alignments that did not hold the new value before Do get the opposite value back.
 			_alignmentModel.SetConfirmationOnAlignments(_changedAlignments, !_alignmentConfirmation);
 			AfterCommandExecuted?.Invoke();
 		}

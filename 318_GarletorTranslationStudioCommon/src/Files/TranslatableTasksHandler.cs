@@ -303,7 +303,8 @@ namespace Garletor.TranslationStudio.Common.Files
 
 		/// <summary>
 		/// Exports the file in the cloud, polls about once a second until the export completes,
-		/// downloads it to a temp file and shows it in a preview dialog.
+		/// downloads it to a temp file and shows it in a preview dialog. An export that fails or is
+		/// skipped ends the preview with no file.
 		/// </summary>
 		private async Task ShowFilePreviewAsync(ITranslatableFile file)
 		{
@@ -328,7 +329,6 @@ namespace Garletor.TranslationStudio.Common.Files
 				{
 					if (monitorTaskResponse.Items.FirstOrDefault().Status is Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Failed or Garletor.ApiClientSdk.StudioBFF.Models.TaskStatus.Skipped)
 					{
-						this._eventAggregator.Publish(new RemoveNotificationFromNotificationGroupEvent("LCTaskNotificationGroup", notificationID));
 						return;
 					}
 					monitorTaskResponse = await _studioBFFService.MonitorTasksAsync("export", [exportTaskResponse.Items.FirstOrDefault().ExportTaskId]);

@@ -477,7 +477,8 @@ namespace Garletor.TranslationStudio.Editor.TranslationMemory.AnyAutoSuggest
 			}
 
 			// Memory units created by a user in the comma-separated preference list count as
-			// machine translation. For example, "mt1, mt2" gives {"mt1","mt2"}. An empty list means all users.
+			// machine translation. For example, "mt1, mt2" gives {"mt1","mt2"}. An empty list means
+			// all users.
 			if (string.IsNullOrWhiteSpace(_anyAutoSuggestPreference.MachineTranslationCreatedByUsers) || _anyAutoSuggestPreference.MachineTranslationCreatedByUsers.Split(',').Select(t => t.Trim()).Contains(tu.SystemFields.CreationUser))
 			{
 				return TranslationResultType.MachineTranslation;
